@@ -1,0 +1,3 @@
+namespace Bentley.Civil.CadSystem
+{
+}

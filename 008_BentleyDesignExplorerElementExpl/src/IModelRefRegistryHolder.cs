@@ -1,0 +1,13 @@
+namespace Bentley.DesignExplorer.ElementExplorer
+{
+    /// <summary>
+    /// Exposes a registry keyed by uint model references.
+    /// </summary>
+    public interface IModelRefRegistryHolder
+    {
+        /// <summary>
+        /// Read-only; holders supply the instance.
+        /// </summary>
+        Registry<uint> RegistryModelRef { get; }
+    }
+}

@@ -1,0 +1,40 @@
+using System.Drawing.Design;
+using System.Windows.Forms;
+
+
+using Bentley.UI;
+using Bentley.General;
+using Bentley.Windowing;
+
+using Bentley.Functions;
+using MS = Bentley.Internal.MicroStation;
+using MSE = Bentley.MicroStation.Elements;
+using MDL = Bentley.Internal.MicroStation.Runtime;
+using MSI = Bentley.MicroStation.Interfaces;
+
+using ECO = Bentley.ECObjects;
+using ECC = Bentley.ECObjects.Conversion;
+using ECI = Bentley.ECObjects.Instance;
+using ECX = Bentley.ECObjects.XML;
+using ECS = Bentley.ECObjects.Schema;
+using MU = Bentley.MicroStation.Utilities;
+using MSW = Bentley.MicroStation.WinForms;
+using PM = Bentley.PropertyManager;
+using BSIWin = Bentley.ECObjects.UI;
+
+//	=====================================================================================
+
+namespace Bentley.DesignLinksApp
+	{
+	//	=================================================================================
+	public partial class AnnotationLinkMenuProvider : BSIWin.IECContextMenuProvider
+		{
+		/// <summary>
+		/// The constructor does no setup; the provider has no state to prepare before entries are
+		/// asked for.
+		/// </summary>
+		public AnnotationLinkMenuProvider ()
+			{
+			}
+		}
+	}	// namespace DesignLinksApp

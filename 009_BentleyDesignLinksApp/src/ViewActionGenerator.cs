@@ -1,0 +1,14 @@
+using Bentley.DesignExplorer;
+using Bentley.DesignExplorer.ElementExplorer;
+using Bentley.MicroStation.Interfaces.ElementExplorer;
+using Bentley.MicroStation.WinForms.Controls;
+using Bentley.ECObjects;
+using Bentley.ECObjects.Schema;
+using Bentley.ECObjects.Instance;
+
+
+//	=====================================================================================
+
+namespace Bentley.DesignLinksApp
+	{
+	} // namespace DesignLinksApp

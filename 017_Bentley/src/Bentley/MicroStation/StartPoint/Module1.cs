@@ -1,0 +1,792 @@
+using System;
+using System.Runtime.InteropServices;
+using Bentley.Ustn;
+
+namespace Bentley.MicroStation.StartPoint
+{
+    public partial class RasterHooks
+    {
+        private const int StatusSuccess = 0;
+        private const int StatusError = 32768;
+
+        public RasterHooks()
+        {
+        }
+        //Called when a raster reference is detached in MicroStation 05 by the user.
+        public static unsafe int Detached(Bentley.Ustn.Raster.HIERaster* rasterP)
+        {
+            Log.BeginFunction("Detached");
+            int ret = PutRasterFile(rasterP);
+            Log.EndFunction("Detached");
+            return ret;
+        }
+
+        public static unsafe void RasterManagerCallbackFunction(eventAppInfo* pio_pEvent, int eventMode)
+        {
+            Log.BeginFunction($"RasterManagerCallbackFunction : {DebugUtils.RasterManagerDebugMessageType(pio_pEvent)}");
+
+            if (null != pio_pEvent)
+            {
+                // This dereference is guarded by the null check, but the switch below reads the
+                // request type without one, so a null event still faults there.
+                Log.Trace($"  handle   : {*(int*)((IntPtr)pio_pEvent +20 )}");
+                Log.Trace($"  mode     : {eventMode}");
+                Log.Trace($"  file     : {new string((sbyte*)((IntPtr)pio_pEvent +24 ))}");
+            }
+
+            // The first int of the event is the request type; offset 4 is the phase flag (1 before
+            // the operation, 0 after), offset 12 the return code written back, offset 20 the
+            // raster handle and offset 24 a null-terminated filename.
+            switch ((RasterManagerRequestTypes)(*(int*)pio_pEvent))
+            {
+                case RasterManagerRequestTypes.MDLRASTER_APPATTACH:
+                case RasterManagerRequestTypes.MDLRASTER_APPATTACHEX:
+                    // An attach that follows a successful multi-select attach must not open the
+                    // single-file dialog again; the flag is cleared right after, so only the next
+                    // attach event is skipped.
+                    if (!s_FromMultiSelect && *(int*)((IntPtr)pio_pEvent +4 ) == 1)
+                    {
+                        Log.Trace("Not in a multiple select/attach workflow. Bringing up single raster reference select dialog ... ");
+                        SelectSingleFile(pio_pEvent);
+                    }
+                    s_FromMultiSelect = false;
+                    break;
+
+                case RasterManagerRequestTypes.MDLRASTER_APPDETACH:
+                    // The in-progress flag is set in the pre phase and is never cleared in this
+                    // method.
+                    if( 1 == *(int *)((IntPtr)pio_pEvent +4 ) )
+                        m_RasterDetachInProgress = true;
+                    s_FromMultiSelect = false;
+
+                    // The per-raster detach runs only in the post phase of a single detach; during
+                    // a multi-detach the DetachMulti case does the work instead, so running it
+                    // here too would process each raster twice.
+                    if (s_DetachMulti || 0 != *(int *)((IntPtr)pio_pEvent +4 ))
+                        break;
+                    Log.Trace("Not in a multiple detach workflow. Detaching raster reference ... ");
+
+                    DetachMulti(pio_pEvent);
+
+                    break;
+
+                case RasterManagerRequestTypes.MDLRASTER_APPSELECT:
+                    Reload(pio_pEvent);
+                    s_FromMultiSelect = false;
+                    break;
+
+                case RasterManagerRequestTypes.MDLRASTER_APPSAVEAS:
+                    if (*(int *)((IntPtr)pio_pEvent +4 ) == 1)
+                    {
+                        Log.Trace("Preparing for \"Save As\" the raster reference ... ");
+
+                        PreSaveAs(pio_pEvent);
+                    }
+                    else
+                    {
+                        Log.Trace("Attempting to \"Save As\" the raster reference ... ");
+
+                        PostSaveAs(pio_pEvent, false);
+                    }
+                    s_FromMultiSelect = false;
+                    break;
+                case RasterManagerRequestTypes.MDLRASTER_APPREMAP:
+                    if (0 == *(int *)((IntPtr)pio_pEvent +4 ))
+                    {
+                        Log.Trace($"Remapping raster with handle: {*(int*)((IntPtr)pio_pEvent+20)}");
+                        FetchRasterFile(*(int *)((IntPtr)pio_pEvent +20), MSDocumentFetchMode.Auto, false);
+                    }
+                    s_FromMultiSelect = false;
+                    break;
+                case RasterManagerRequestTypes.MDLRASTER_APPATTACHMULTI:
+                case RasterManagerRequestTypes.MDLRASTER_APPSELECTMULTI:
+                    // Both multi cases share this code; the request type is read again to tell
+                    // them apart.
+                    if (RasterManagerRequestTypes.MDLRASTER_APPATTACHMULTI == (RasterManagerRequestTypes)(*(int*)pio_pEvent))
+                        Log.Trace("type: MDLRASTER_APPATTACHMULTI");
+                    // This trace is written for both request types, so an attach-multi event logs
+                    // both type lines.
+                    Log.Trace("type: MDLRASTER_APPSELECTMULTI");
+                    if (*(int *)((IntPtr)pio_pEvent +4 ) == 1)
+                    {
+                        SelectFiles(pio_pEvent);
+                        // The multi-select flag is set only when an attach-multi pre phase reports
+                        // success in the return code, which SelectFiles is expected to have
+                        // written.
+                        if (RasterManagerRequestTypes.MDLRASTER_APPATTACHMULTI == (RasterManagerRequestTypes)(*(int*)pio_pEvent) && (int)RasterManagerReturnType.MDLRASTER_SUCCESS == *(int*)((IntPtr)pio_pEvent +12 ))
+                            s_FromMultiSelect = true;
+                        else
+                            s_FromMultiSelect = false;
+                    }
+                    else
+                    {
+                        s_FromMultiSelect = false;
+                    }
+                    break;
+                case RasterManagerRequestTypes.MDLRASTER_APPEXISTS:
+                    s_FromMultiSelect = false;
+                    break;
+                case RasterManagerRequestTypes.MDLRASTER_APPCREATE:
+                    if (*(int *)((IntPtr)pio_pEvent +4 ) == 0)
+                    {
+                        Log.Trace("Attempting to create new raster on DMS ... ");
+
+                        Create(pio_pEvent);
+                        // Create only checks the filename and sets the return code, so PostSaveAs
+                        // does the actual upload; it must run after Create because it overwrites
+                        // the return code.
+                        PostSaveAs(pio_pEvent, false);
+                    }
+                    s_FromMultiSelect = false;
+
+                    break;
+                // The copy, detach-multi, sister-file, batch and make-readable cases leave the
+                // multi-select flag unchanged, unlike the other cases.
+                case RasterManagerRequestTypes.MDLRASTER_APPCOPY:
+                    if (1 == *(int *)((IntPtr)pio_pEvent +4 ))
+                    {
+                        Log.Trace("Making raster reference writable ... ");
+                        MakeWritable(pio_pEvent);
+                    }
+                    break;
+                case RasterManagerRequestTypes.MDLRASTER_APPDETACHMULTI:
+                    if (1 == *(int *)((IntPtr)pio_pEvent +4 ))
+                    {
+                        m_RasterDetachInProgress = true;
+                        Log.Trace("Preparing for multiple raster reference detach operation ...");
+                        // The multi-detach flag stays set between the pre phase and the post
+                        // phase, so single detach events in between skip their own DetachMulti
+                        // call.
+                        s_DetachMulti = true;
+                    }
+                    else
+                    {
+                        Log.Trace("Detaching raster as part of multiple raster reference detach operation ... ");
+
+                        DetachMulti(pio_pEvent);
+
+                        s_DetachMulti = false;
+                    }
+                    break;
+                case RasterManagerRequestTypes.MDLRASTER_APPGETSIDEFILES:
+                    if (0 == *(int *)((IntPtr)pio_pEvent +4 ))
+                    {
+                        Log.Trace("Creating sister file for raster reference ... ");
+
+                        CreateSisterFile(pio_pEvent);
+                    }
+                    break;
+
+                case RasterManagerRequestTypes.MDLRASTER_APPSAVEAS_MULTI:
+                    if (*(int *)((IntPtr)pio_pEvent +4 ) == 0)
+                    {
+                        Log.Trace("Attempting to create new raster on DMS ...");
+                        Create(pio_pEvent);
+
+                        // Passes true for the multi save-as, while the single create and save-as
+                        // pass false; PostSaveAs does not use this flag.
+                        PostSaveAs(pio_pEvent, true);
+                    }
+                    s_FromMultiSelect = false;
+                    break;
+
+                case RasterManagerRequestTypes.MDLRASTER_APPBATCHPROCESS:
+                    Log.Trace("Adding raster reference to batch processing ... ");
+
+                    BatchProcess(pio_pEvent);
+
+                    break;
+
+                case RasterManagerRequestTypes.MDLRASTER_APPMAKEREADABLE:
+                    if (0 != *(int *)((IntPtr)pio_pEvent +4 ))
+                        break;
+                    Log.Trace("Changing raster reference mode from RW to RO ... ");
+
+                    MakeReadable(pio_pEvent);
+
+                    break;
+                default:
+                    s_FromMultiSelect = false;
+                    break;
+            }
+            
+            Log.EndFunction("RasterManagerCallbackFunction");
+        }
+
+        /// <summary>
+        /// Builds a world-file extension from a raster extension. Longer than three characters (dot
+        /// included): keeps the dot and first letter, takes the last letter, then adds 'w', e.g.
+        /// ".tiff" gives ".tfw". Up to three characters appends 'w', e.g. ".bm" gives ".bmw". Null
+        /// or empty gives ".w".
+        /// </summary>
+        public static string ConvertToWorldFileExt(string extension)
+        {
+            Log.BeginFunction("ConvertToWorldFileExt");
+            string newExt = ".w";
+            if (null != extension && extension.Length >= 1)
+            {
+                System.Text.StringBuilder newExtint = new System.Text.StringBuilder(extension);
+                if (extension.Length > 3)
+                {
+                    newExtint[2] = extension[extension.Length - 1];
+                    newExtint[3] = newExt[1];
+                    newExtint.Length = 4;
+                }
+                else
+                {
+                    newExtint.Append("w");
+                }
+
+                Log.EndFunction("ConvertToWorldFileExt");
+
+                return newExtint.ToString();
+            }
+
+            // EndFunction is not logged on this path.
+            return newExt;
+        }
+
+        public static unsafe int Create(eventAppInfo* pio_pEvent)
+        {
+            Log.BeginFunction("Create");
+
+            if (null == pio_pEvent)
+            {
+                Log.Error("The raster event information is invalid!, Skipped processing!");
+                return StatusError;
+            }
+
+            *(int *)((IntPtr)pio_pEvent +12 ) = 1;//initialize return code
+
+            var _filenameStart = (eventAppInfo *)((IntPtr)pio_pEvent +24 );
+            eventAppInfo *_filenameEnd;
+            eventAppInfo *_filenameBegin;
+            _filenameBegin = _filenameStart;
+            _filenameEnd = _filenameBegin;
+            if (0 != *(sbyte *)_filenameBegin)
+            {
+                do
+                {
+                    _filenameEnd = (eventAppInfo *)((IntPtr)_filenameEnd +1);
+                } while (0 != *(sbyte *)_filenameEnd);
+            }
+
+            // The byte distance from start to terminator is the string length; zero means the
+            // filename is empty.
+            uint _nAllocated = (uint)(int)((byte*)_filenameEnd - (byte*)_filenameBegin);
+            // The value is unsigned, so this test is true only when the length is exactly zero.
+            if (0 >= _nAllocated)
+            {
+                Log.Error("The raster filename for which the document should be created is invalid! Skipped processing!");
+                return StatusError;
+            }
+
+            var filename = new System.String((System.SByte*)_filenameStart);
+            Log.Debug($"Attempting to create a new document on server for the file: {filename}");
+
+            Log.EndFunction("Create");
+            return StatusSuccess;
+        }
+
+        //Utility function to create the document record for child documents and also uploads the local files to the server depending
+        //on the check-in status.
+        public static int CreateChildDocument(SPManagedDocument RasterDoc, string childFileName, [MarshalAs(UnmanagedType.U1)]bool bCheckIn)
+        {
+            Log.BeginFunction("CreateChildDocument");
+            SPManagedDocument pSPChildDoc;
+            int retValue = StatusError;
+            var childBaseFileName = System.IO.Path.GetFileName(childFileName);
+
+            pSPChildDoc = new SPManagedDocument();
+
+            try
+            {
+                pSPChildDoc.ECDirNode = RasterDoc.ECDirNode;
+                pSPChildDoc.ECDirKey = RasterDoc.ECDirKey;
+
+                pSPChildDoc.ECBaseFileName = childBaseFileName;
+                pSPChildDoc.ConstructNewLocalFileName();
+                pSPChildDoc.ConstructNewServerFileName();
+                pSPChildDoc.EnsureLocalDirectoryExists();
+
+                // If there is no server instance for the file yet, it is uploaded as new;
+                // otherwise the existing server copy is updated from the local files.
+                if (null == ECOMProvider.GetInstance(pSPChildDoc.ServerFilename))
+                    pSPChildDoc.DocumentCreateState = MSDocumentState.PutMode;
+                else
+                    pSPChildDoc.DocumentCreateState = MSDocumentState.FetchMode;
+                
+                switch (pSPChildDoc.DocumentCreateState)
+                {
+                    case MSDocumentState.PutMode:
+                        pSPChildDoc.UploadNewDocument();
+                        // On servers that require check-out, a new upload stays checked out until
+                        // it is put back, so it is checked in here as a minor version.
+                        if ((int)eServerVersionType.SHAREPOINT2007 <= (int)MSSession.ServerVersion && pSPChildDoc.RequireCheckOut)
+                        {
+                            pSPChildDoc.CheckInType = eCheckInType.MinorCheckIn;
+                            pSPChildDoc.PutEx(MSDocumentPutMode.Put);//check it in
+                        }
+                        if (!bCheckIn)
+                            pSPChildDoc.FetchEx(MSDocumentFetchMode.Auto, 0);//copy it out
+                        break;
+                    case MSDocumentState.FetchMode:
+                        pSPChildDoc.PutEx(MSDocumentPutMode.UpdateServerCopy);//update the server with the details of the files that exist locally
+                        if (!bCheckIn)
+                            pSPChildDoc.FetchEx(MSDocumentFetchMode.Auto, 0);//copy the child file out in case it does not exists locally at the time of the save as operation
+                        else
+                            pSPChildDoc.PutEx(MSDocumentPutMode.Free);
+                        break;
+                }
+
+                // we've been asked to add the sister doc, but the final results will be checked out
+                // by someone else. Do not add this locally to the MS_MessageCenter as a result.
+                if (MSDocumentAccess.Denied != pSPChildDoc.GetCurrentUserAccess())
+                    RasterDoc.AddChildDoc(pSPChildDoc);
+                
+                retValue = StatusSuccess;
+            }
+            catch (Bentley.EC.Persistence.Operations.LockRequiredException gEx)
+            {
+                StartPointMessageBox.Show(gEx.Message, Utilities.GetLocalizedString("Caption_Information"),
+                                  System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
+                retValue = StatusError;
+            }
+            catch (Bentley.EC.Persistence.Operations.FileTransferCancelException)
+            {
+                retValue = StatusError;
+            }
+            catch (System.Exception Ex)
+            {
+                Log.DisplayMessage(Ex.ToString());
+                StartPointUstationHooks.HandleExceptions(pSPChildDoc, "Error_Raster_CreatingChildDocument", Ex);
+                retValue = StatusError;
+            }
+            Log.EndFunction("CreateChildDocument");
+            return retValue;
+        }
+
+        public static unsafe int PostSaveAs(eventAppInfo* pio_pEvent, [MarshalAs(UnmanagedType.U1)]bool bCheckIn)
+        {
+            Log.BeginFunction("PostSaveAs");
+            SPManagedDocument SPManagedDoc;
+            string RasterFilename;
+
+            try
+            {
+                if (null == pio_pEvent)
+                {
+                    Log.Error("The raster event information is invalid! Skipped processing! ");
+                    return StatusError;
+                }
+
+                *(int*)((IntPtr)pio_pEvent +12 ) = (int)RasterManagerReturnType.MDLRASTER_FAIL;
+                RasterFilename = new string((SByte*)((IntPtr)pio_pEvent +24 ));
+                if (RasterFilename.Length <= 0)
+                {
+                    Log.Error("The raster filename for which the StartPoint document should be saved is invalid! Skipped processing! ");
+                    return StatusError;
+                }
+                Log.Debug($"Attempting to save the file: {RasterFilename} to SharePoint ... ");
+
+                SPManagedDoc = MSSession.GetSPManagedDocumentFromList(RasterFilename);
+                // A filename that is not a managed document is not an error; the event still
+                // reports success.
+                if (null != SPManagedDoc)
+                {
+                    switch (SPManagedDoc.DocumentCreateState)
+                    {
+                        case MSDocumentState.PutMode:
+                            if (0 == SPManagedDoc.UploadNewDocument())
+                                SPManagedDoc.FetchEx(MSDocumentFetchMode.Auto, 0);
+                            break;
+                        case MSDocumentState.FetchMode:
+                            SPManagedDoc.PutEx(MSDocumentPutMode.UpdateServerCopy);
+                            SPManagedDoc.FetchEx(MSDocumentFetchMode.Auto, 0);
+                            break;
+                    }
+
+                    // Access is checked after the upload or update, so a denied user fails the
+                    // event before any sister or related files are uploaded.
+                    if (MSDocumentAccess.Denied == SPManagedDoc.GetCurrentUserAccess())
+                    {
+                        *(int *)((IntPtr)pio_pEvent +12 ) = (int)RasterManagerReturnType.MDLRASTER_FAIL;
+                        return StatusError;
+                    }
+
+                    PutSisterFile(SPManagedDoc, false);
+                    PutRelatedFiles(SPManagedDoc, false);
+                }
+                *(int *)((IntPtr)pio_pEvent +12 ) = (int)RasterManagerReturnType.MDLRASTER_SUCCESS;
+            }
+            catch (Bentley.EC.Persistence.Operations.FileTransferCancelException)
+            {
+                *(int *)((IntPtr)pio_pEvent +12 ) = (int)RasterManagerReturnType.MDLRASTER_ERROR;
+            }
+            catch (System.Exception retValue)
+            {
+                Log.DisplayMessage(retValue.ToString());
+                Utilities.HandleAllExceptions(retValue);
+                *(int *)((IntPtr)pio_pEvent +12 ) = (int)RasterManagerReturnType.MDLRASTER_FAIL;
+            }
+
+            Log.EndFunction("PostSaveAs");
+            // Always StatusSuccess once the event is valid; the real outcome is in the event's
+            // return code.
+            return StatusSuccess;
+        }
+
+        public static int FetchSisterFile(SPManagedDocument rasterDoc, MSDocumentFetchMode rasterFetchMode)
+        {
+            Log.BeginFunction("FetchSisterFile");
+            SPManagedDocument pChildDoc, pChildDoc2;
+            string filename;
+            int retValue = 0;
+
+            filename = System.IO.Path.GetFileName(rasterDoc.LocalFilename);
+            var rasterExtension = System.IO.Path.GetExtension(rasterDoc.LocalFilename); //the extension of the raster file without the base file name
+
+            // The .hgr sister file takes precedence; the world file is tried only when no .hgr
+            // reference is found on the server.
+            var worldHgrFileName = System.IO.Path.ChangeExtension(filename, ".hgr");
+            pChildDoc2 = rasterDoc.GetReferenceFromServer(worldHgrFileName, rasterFetchMode, false, false);
+            if (null != pChildDoc2)
+            {
+                rasterDoc.AddChildDoc(pChildDoc2);
+            }
+            else
+            {
+                var worldExtension = ConvertToWorldFileExt(rasterExtension);
+                var worldFileName = System.IO.Path.ChangeExtension(filename, worldExtension);
+                pChildDoc = rasterDoc.GetReferenceFromServer(worldFileName, rasterFetchMode, false, false);
+                if (null != pChildDoc)
+                    rasterDoc.AddChildDoc(pChildDoc);
+                else
+                    retValue = StatusError;
+            }
+
+            Log.EndFunction("FetchSisterFile");
+            return retValue;
+        }
+
+        public static int PutSisterFile(SPManagedDocument rasterDoc, [MarshalAs(UnmanagedType.U1)]bool bCheckIn)
+        {
+            Log.BeginFunction("PutSisterFile");
+            int retValue = 0;
+            var LocalRasterExtension = System.IO.Path.GetExtension(rasterDoc.LocalFilename);
+            var SisterHgrHybridImageFile = System.IO.Path.ChangeExtension(rasterDoc.LocalFilename, ".hgr");
+            string WorldFilename;
+          
+            // Mirrors FetchSisterFile: .hgr first, otherwise the world file. If neither exists
+            // locally, the result stays 0 (success).
+            if (System.IO.File.Exists(SisterHgrHybridImageFile))
+            {
+                retValue = CreateChildDocument(rasterDoc, SisterHgrHybridImageFile, bCheckIn);
+            }
+            else
+            {
+                var worldExtension = ConvertToWorldFileExt(LocalRasterExtension);
+                WorldFilename = System.IO.Path.ChangeExtension(rasterDoc.LocalFilename, worldExtension);
+                if (System.IO.File.Exists(WorldFilename))
+                    retValue = CreateChildDocument(rasterDoc, WorldFilename, bCheckIn);
+            }
+
+            Log.EndFunction("PutSisterFile");
+            return retValue;
+        }
+
+        //Indicates that a raster detach operation is in progress.
+        private static bool m_RasterDetachInProgress = false;
+    }
+    internal class ManagedTrapOptions
+    {
+        //Can be 0, 1 or 2 where 0 does not dump any extra information, 1, the default, dumps the function calls with arguments and 2 dumps all possible information
+        public int DumpExtraInformation = 1;
+        public bool DisplayExceptionDialog = true;//!<Indicates whether to display an message box indicating that an exception has occurred
+        public bool DumpStackAtCatchPoint = true;//!<Indicates whether to dump the stack at the catch point
+        public bool Rethrow = false;//!<Indicates whether to rethrow the current exception and continue execution of the catch handler
+
+        /// <summary>
+        /// The ordinal is incremented before the recursive call, so the outermost inner exception
+        /// gets number 1. The text is appended deepest-first, so the innermost exception appears at
+        /// the top of the message.
+        /// </summary>
+        private unsafe void AddInnerExceptionsToStringBuilder(System.Text.StringBuilder msgBuilder, int* innerExceptionOrdinal,
+                                                        System.Exception ex)
+        {
+            System.Exception innerEx = ex.InnerException;
+            if (null != innerEx)
+            {
+                *innerExceptionOrdinal = *innerExceptionOrdinal + 1;
+                int currentExIndex = *innerExceptionOrdinal;
+
+                AddInnerExceptionsToStringBuilder(msgBuilder, innerExceptionOrdinal, innerEx);
+
+                System.String ordinalStr = currentExIndex.ToString();
+
+                msgBuilder.AppendFormat("Inner Exception {0} Message : ", ordinalStr);
+                msgBuilder.Append(innerEx.Message);
+                msgBuilder.AppendFormat("\nInner Exception {0} Type    : ", ordinalStr);
+                msgBuilder.Append(innerEx.GetType().ToString());
+                msgBuilder.AppendFormat("\nInner Exception {0} Managed call stack:\n", ordinalStr);
+                msgBuilder.Append(innerEx.StackTrace);
+                msgBuilder.Append("\n\n");
+            }
+        }
+        
+        public ManagedTrapOptions()
+        {
+            string defaultcfg = System.Environment.GetEnvironmentVariable("MS_TRAPMANAGED");
+            if (null != defaultcfg)
+            {
+                char[] tokenDelimiters = {','};
+                string[] tokens = defaultcfg.Split(tokenDelimiters);
+                int tokenIndex = 0;
+
+                // Split always returns at least one token, so this guard never skips; an empty
+                // variable gives one empty token, which matches no option.
+                if (0 < tokens.Length)
+                {
+                    do
+                    {
+                        // Options are compared case-insensitively and applied left to right, so a
+                        // later option can override an earlier one. Unknown tokens are ignored.
+                        // Tokens are not trimmed, so spaces after a comma stop a match.
+                        if (0 == System.String.Compare("NOEXTRAINFO", tokens[tokenIndex], true))
+                        {
+                            DumpExtraInformation = 0;
+                        }
+                        else if (0 == System.String.Compare("NOEXCEPTIONDIALOG", tokens[tokenIndex], true))
+                        {
+                            DisplayExceptionDialog = false;
+                        }
+                        else if (0 == System.String.Compare("NOCATCHPOINTSTACK", tokens[tokenIndex], true))
+                        {
+                            DumpStackAtCatchPoint = false;
+                        }
+                        else if (0 == System.String.Compare("RETHROW", tokens[tokenIndex], true))
+                        {
+                            Rethrow = true; //The rethrow forces the CLR and MMA to display the unhandled exception dialog
+                            DumpExtraInformation = 0;
+                        }
+                        else if (0 == System.String.Compare("NOTHING", tokens[tokenIndex], true))
+                        {
+                            DisplayExceptionDialog = false;
+                            DumpExtraInformation = 0;
+                            DumpStackAtCatchPoint = false;
+                        }
+                        tokenIndex++;
+                    } while (tokenIndex < tokens.Length);
+                }
+            }
+        }
+    };
+    //  Class used specifically for MDD based PowerPlatform (MicroStation)
+    //  Contains native and managed methods. This allows the AddIn app to be shared
+    //  in MDD applications.
+    public class Mdl
+    {
+        private static AddIn s_App = null;
+
+        public static unsafe int Main(int argc, sbyte** argv)
+        {
+            string[] args = new string[argc];
+            for (int argIndex = 0; argIndex < argc; argIndex++)
+                args[argIndex] = Marshal.PtrToStringAnsi((IntPtr)argv[argIndex]);
+
+            IntPtr mdlDescriptor = (IntPtr)(void*)Module1.mdlSystem_getCurrMdlDesc();
+            return AddIn.Load(args, mdlDescriptor);
+        }
+    }
+
+    //Request types passed by the raster manager to the application callback
+    internal enum RasterManagerRequestTypes
+    {
+        MDLRASTER_APPATTACH = 2000,
+        MDLRASTER_APPDETACH = 2001,
+        MDLRASTER_APPEXISTS = 2002,
+        MDLRASTER_APPSELECT = 2003,
+        MDLRASTER_APPSAVEAS = 2004,
+        MDLRASTER_APPREMAP = 2005,
+        MDLRASTER_APPATTACHEX = 2006,
+        MDLRASTER_APPSELECTMULTI = 2007,
+        MDLRASTER_APPCREATE = 2008,
+        MDLRASTER_APPATTACHMULTI = 2009,
+        MDLRASTER_APPCOPY = 2010,
+        MDLRASTER_APPDETACHMULTI = 2011,
+        MDLRASTER_APPGETSIDEFILES = 2012,
+        MDLRASTER_APPSAVEAS_MULTI = 2013,
+        MDLRASTER_APPBATCHPROCESS = 2014,
+        MDLRASTER_APPMAKEREADABLE = 2015
+    };
+
+    //Return codes written back to the raster manager event
+    internal enum RasterManagerReturnType
+    {
+        MDLRASTER_SUCCESS = 0,
+        MDLRASTER_FAIL = 1,
+        MDLRASTER_ERROR = 2
+    };
+
+    public enum eDialogResult
+    {
+        Handled = 1,
+        Ignored = 0,
+        Canceled = 2,
+        Created = 3,
+        NameTooLong = 4
+    };
+}
+
+namespace Bentley.MicroStation.StartPoint
+{
+    //Enum identifying the in memory history of user selections
+    public enum eSavedHistory
+    {
+        Filename = 0,
+        Filter = 1,
+        Directory = 2
+    };
+    
+    //Enum identifying a scope of a file such as project wise/..     
+    public enum eFileScope
+    {
+        Local = 0,
+        SharePoint = 1,
+        ProjectWise = 2
+    };
+
+    public enum eDocStatus   //Enum identifying state of a document
+    {
+        DOCSTATUS_Unknown = 0,
+        DOCSTATUS_LocalFileModified = 1,
+        DOCSTATUS_LocalFileNotModified = 2,
+        DOCSTATUS_LocalFileAppliedAlready = 3,
+        DOCSTATUS_LocalFileOutDate = 4,
+        DOCSTATUS_ServerFileMissing = 5,
+        DOCSTATUS_LocalFileMissing = 6,
+        DOCSTATUS_LocalServerFileMissing = 7
+    };
+
+    public enum eOrganizerEventTrigger
+    {
+        SessionFileManager = 0,
+        FileClose = 1,
+        RasterDetachMultiple = 2,
+        SingleFileCheckIn = 3,
+        MultipleFilesCheckIn = 4,
+        ReferenceFileCheckIn = 5
+    };
+    
+    public enum eRedLineInterfaceInfo
+    {
+        REDLINE = 0,
+        VIEWONLY = 1
+    };
+    
+    public enum eSPDefaultFileInfo // Enum identifying historical values in the registry at the user level
+    {
+        Signature = 0,
+        Version = 1,
+        Filename = 2,
+        Filter = 3,
+        Directory = 4,
+        MRU = 5
+    };
+    
+    public enum eCheckinOpt
+    {
+        UNKNOWN = 0,
+        SHOWN_SFM = 1,
+        NOSFM_CHECKIN = 2,
+        NOSFM_DONTCHECKIN = 3,
+        NOSFM_DONTCHECKIN_FREE = 4
+    };
+
+    public enum eFileOpenPreprocess // value returned from FileManager::FileOpenPreprocessReturn
+    {
+        Ignored = 0,
+        Handled = 1,
+        Canceled = 2,
+        Created = 3
+    };
+    
+    public enum eFileOpenPostProcess // value returned from FileManager::FileOpenPostprocessReturn
+    {
+        Abort = 3,
+        Continue = 1,
+        Replace = 2
+    };
+
+    public enum eRasterCheckOutMode
+    {
+        CopyOutReferences = 0,
+        CheckOutReferences = 1
+    }; 
+
+    public enum eIntegratedMode
+    {
+        LocalFileSystem = 0,
+        SharePoint = 1
+    };
+
+    public enum FilePutMode
+    {
+        Free = 1,
+        UpdateServerCopy = 2,
+        Put = 3
+    };
+
+    public enum FileGetMode
+    {
+        CopyOut = 1,
+        MarkCheckOut = 2,
+        CheckOut = 3
+    };
+
+    public enum eDialogType // Enum identifying  various types of dialogs used
+    {
+        Create = 0,
+        CreateFromSeed = 1,
+        Open = 2,
+        SaveAs = 3
+    };
+
+    public enum AcadVersion
+    {
+        AutoCAD02 = 0,
+        AutoCAD04 = 1,
+        AutoCAD07 = 2
+    };
+
+    public enum eSpecialDefaultIds 
+    {
+        defId_DEFDGNFILE_ID = -101,   //DEFAULT DGNFILE ID 
+        defId_SP_SPECIALID = -991
+    };
+}
+
+public enum eCheckInOption
+{
+    Default = 0,
+    CheckIn = 1,
+    LeaveCheckedOut = 2,
+    UndoCheckOut = 3,
+    UpdateServerCopy = 4
+};
+
+public enum eCheckInType
+{
+    Default = 0,
+    MinorCheckIn = 1,
+    MajorCheckIn = 2,
+    Overwrite = 3
+};
+
+//Enum identifying the sp managed document server version
+public enum eServerVersionType
+{
+    SHAREPOINT2003 = 2,
+    SHAREPOINT2007 = 3,
+    SHAREPOINT2010 = 4
+};

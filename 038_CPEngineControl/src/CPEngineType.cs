@@ -1,0 +1,12 @@
+namespace CPEngineControl
+{
+    /// <summary>
+    /// The rendering backends a control can report.
+    /// </summary>
+    public enum CPEngineType
+    {
+        OpenGL,
+        DirectX,
+        XNA,
+    }
+}

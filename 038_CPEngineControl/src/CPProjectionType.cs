@@ -1,0 +1,11 @@
+namespace CPEngineControl
+{
+    /// <summary>
+    /// Orthogonal or perspective camera projection.
+    /// </summary>
+    public enum CPProjectionType
+    {
+        Orthogonal,
+        Perspective
+    }
+}

@@ -1,0 +1,39 @@
+namespace CPEngineControl.Drawable
+{
+    /// <summary>
+    /// Commands in a drawable collection. The paired values, such as Begin/End and
+    /// Continuous/ContinuousEnd, open and close a section.
+    /// </summary>
+    public enum DrawableType
+    {
+        Begin,
+        End,
+        GroupStart,
+        GroupEnd,
+        SetColor,
+        SetThickness,
+        SetShowMesh,
+        SetTranslationPoint,
+        Image,
+        Continuous,
+        ContinuousEnd,
+        Pair,
+        PairEnd,
+        Pixel,
+        PixelEnd,
+        Fill,
+        FillEnd,
+        Point,
+        Text,
+        VertexArray,
+        TriangleArray,
+        QuadArray,
+        ColorArray,
+        Symbol,
+        Mark,
+        PhotoFrame,
+        PhotoFrameEnd,
+        PointCloudTranslation,
+        AlphaColor,
+    }
+}

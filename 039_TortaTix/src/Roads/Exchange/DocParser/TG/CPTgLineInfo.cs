@@ -1,0 +1,10 @@
+namespace TortaTix.Roads.Exchange.DocParser.TG
+{
+    /// <summary>
+    /// Empty base type with a protected constructor; it can only be built through a subclass.
+    /// </summary>
+    internal abstract class CPTgLineInfo
+    {
+        protected CPTgLineInfo() { }
+    }
+}

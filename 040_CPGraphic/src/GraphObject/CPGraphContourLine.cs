@@ -1,0 +1,222 @@
+using SysaNix;
+using CPStyle = CPGraphic.Style.CPStyle;
+
+namespace CPGraphic.GraphObject
+{
+    using Attribute;
+    using CPEngineControl;
+    using CPEngineControl.Drawable;
+    using TortaTix.General;
+    using TortaTix.Point;
+    using TortaTix.PointCloud;
+    using TortaTix.PointCloud.Contours;
+    using global::CPGraphic.Document;
+    using global::CPGraphic.Font;
+    using global::CPGraphic.Layer;
+    using global::CPGraphic.Style;
+    using System;
+    using System.Collections.Generic;
+    using System.Drawing;
+    using System.IO;
+
+    public class CPGraphContourLine : CPExtendedGraphObject
+    {
+        #region Members
+
+        #region Private
+
+        private CPContourLine contourLine;
+
+        #endregion
+
+        #endregion
+
+        #region Proprieta'
+
+        public CPContourLine ContourLine { get { return contourLine; } }
+
+        public CPStyleLabel LabelStyle { get; set; }
+
+        /// <summary>
+        /// Visibility follows only the document's contour setting and ignores any per-object state.
+        /// </summary>
+        public override bool Visible
+        {
+            get
+            {
+                return GraphDoc.Settings.ContourSettings.ShowContours;
+            }
+        }
+
+        /// <summary>
+        /// Contour lines can never be selected.
+        /// </summary>
+        public override bool IsSelectable
+        {
+            get
+            {
+                return false;
+            }
+        }
+
+        #endregion
+
+        #region Costruttori
+
+        public CPGraphContourLine(CPLayer layer,
+                                  CPStyle style,
+                                  CPContourLine contourLine,
+                                  bool addToLayer = true)
+            : base(layer, style, GraphType.ContourLine, addToLayer)
+        {
+            this.contourLine = contourLine;
+            this.LabelStyle = null;
+        }
+
+        #endregion
+
+        private CPGraphLabel CreateQuotaLabelAt(int index)
+        {
+            // Returns null when there are no points or no label style, so labels are simply
+            // skipped.
+            if (contourLine.Points.Count > 0 && LabelStyle != null)
+            {
+                CPPoint3D ptCenter = contourLine.Points[0];
+                // A single-point line reuses its only point, giving a zero-length direction for
+                // the angle.
+                CPPoint3D ptBack = contourLine.Points.Count > 1 ? contourLine.Points[1] : contourLine.Points[0];
+                CPAngle azCenter = new CPAngle(ptCenter, ptBack);
+
+                // The label is not added to the layer; it exists only to produce drawables.
+                var quotaLabel = new CPGraphLabel(Layer, LabelStyle, contourLine.GetQuotaLabelPointAt(index),
+                    String.Format("{0:0.###}", contourLine.Elevation), false);
+                var labelAttr = quotaLabel.GetLabelAttribute();
+                // Angles above pi are turned half a turn and aligned left, so the elevation text
+                // is not drawn upside down.
+                labelAttr.Rotation = azCenter.Radian > Math.PI ? azCenter.Radian + Math.PI : azCenter.Radian;
+                labelAttr[AttributeLabelFlagType.Rotation] = true;
+                labelAttr.Alignment = azCenter.Radian > Math.PI ? TextAlignment.AlignLeft : TextAlignment.AlignRight;
+                labelAttr[AttributeLabelFlagType.Alignment] = true;
+
+                quotaLabel.SetAttribute(labelAttr);
+
+                return quotaLabel;
+            }
+            else
+                return null;
+        }
+
+        public override CPDrawableCollection PopulateDrawableCollection(CPObjectFilter filter, bool isLink)
+        {
+            DrawableCollection.Clear();
+
+            // A line loaded without geometry is looked up by Guid in the points-cloud document.
+            // This cast assumes GraphDoc is a CPGraphDocPointsCloud.
+            if (contourLine == null)
+            {
+                if (HasValidGuid())
+                {
+                    contourLine = ((CPGraphDocPointsCloud)GraphDoc).GetContourLine(Guid);
+                    if (contourLine == null)
+                    {
+                        return DrawableCollection;
+                    }
+                }
+            }
+
+            var attributeLine = GetLineAttribute();
+
+            Color color = attributeLine.Color;
+
+            // Elevation labels are emitted only for main lines, before the line's own format
+            // entries.
+            if (contourLine.IsMainLine)
+            {
+                if (contourLine.HasQuotaLabels())
+                {
+                    for (int i = 0; i < contourLine.GetQuotaLabelCount(); i++)
+                    {
+                        var quotaLabel = CreateQuotaLabelAt(i);
+                        if (quotaLabel != null)
+                            DrawableCollection.AddRange(quotaLabel.PopulateDrawableCollection(filter, isLink));
+                    }
+                }
+            }
+
+            // Each format step must succeed before the next is added; on failure the line is left
+            // out, but any labels already added stay in the collection.
+            if (DrawableCollection.AddDrawableFormat(DrawableType.GraphObject, this) == CPStatus.Success)
+            {
+                if (DrawableCollection.AddDrawableFormat(DrawableType.Color, color) == CPStatus.Success)
+                {
+                    if (DrawableCollection.AddDrawableFormat(DrawableType.Thickness, attributeLine.Thickness) == CPStatus.Success)
+                    {
+                        CPPoint3D ptOrigin = new CPPoint3D(0, 0, 0);
+
+                        if (ContourLine.Method == ContoursInterpolationMethod.Linear)
+                        {
+                            DrawableCollection.AddDrawable(DrawableType.PushPolyline);
+                            foreach (var point in contourLine.Points)
+                            {
+                                // Each point's Z is replaced by the line's elevation, so the line
+                                // lies flat at that height.
+                                DrawableCollection.AddDrawablePoint(ptOrigin.X + point.X, ptOrigin.Y + point.Y, ptOrigin.Z + ContourLine.Elevation);
+                            }
+                            DrawableCollection.AddDrawable(DrawableType.PopPolyline);
+                        }
+                        else
+                        {
+                            // If the spline fails, nothing is drawn for a smoothed line, but the
+                            // pop and extents steps still run.
+                            if (contourLine.CalculateSpLine() == CPStatus.Success)
+                            {
+                                DrawableCollection.AddDrawable(DrawableType.PushLineString);
+                                foreach (var spPoint in contourLine.SplinePoints)
+                                {
+                                    DrawableCollection.AddDrawablePoint(ptOrigin.X + spPoint.X, ptOrigin.Y + spPoint.Y, ptOrigin.Z + ContourLine.Elevation);
+                                }
+                                DrawableCollection.AddDrawable(DrawableType.PopLineString);
+                            }
+                        }
+                        if (isLink)
+                            DrawableCollection.AddDrawableFormat(DrawableType.Alpha, GraphDoc.Settings.DrawingSettings.AlphaColorForLinks);
+                        DrawableCollection.AddDrawable(DrawableType.PopDrawableList);
+                        CalculateMaxMin();
+                    }
+                }
+            }
+
+            return DrawableCollection;
+        }
+
+        protected override List<CPBlip> CalculateBlips(CPObjectFilter filter)
+        {
+            var blips = new List<CPBlip>();
+
+            // Contour lines give no snap points.
+            return blips;
+        }
+
+        #region Serializzazione
+
+        public override void SerializeIn(BinaryReader binStream)
+        {
+            base.SerializeIn(binStream);
+
+            if (Version == 1)
+            {
+                // A placeholder line is created first and then filled in from the stream.
+                contourLine = new CPContourLine(0, false, ContoursInterpolationMethod.Linear);
+                contourLine.SerializeIn(binStream);
+            }
+        }
+
+        public override void SerializeOut(BinaryWriter binStream)
+        {
+            base.SerializeOut(binStream);
+
+            contourLine.SerializeOut(binStream);
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,15 @@
+using Bentley.ECObjects.Schema;
+using Bentley.ECObjects.Instance;
+using Bentley.ECObjects.XML;
+using Bentley.ECObjects.UI;
+using BentleyPointCloud;
+
+namespace Bentley.PointCloud
+{
+    /// <summary>
+    /// Summary description for ElevationRampListConverter.
+    /// </summary>
+    public class ElevationRampListConverter : ECSimpleListTypeConverter
+    {
+    }
+}

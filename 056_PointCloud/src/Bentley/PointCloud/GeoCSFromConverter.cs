@@ -1,0 +1,14 @@
+using Bentley.ECObjects.Schema;
+using Bentley.ECObjects.Instance;
+using Bentley.ECObjects.XML;
+using Bentley.ECObjects.UI;
+
+namespace Bentley.PointCloud
+{
+    /// <summary>
+    /// Summary description for GeoCSFromConverter.
+    /// </summary>
+    public class GeoCSFromConverter : ECSimpleListTypeConverter
+    {
+    }
+}

@@ -1,0 +1,35 @@
+using Bentley.PointCloud;
+
+using Bentley.Collections;
+using Bentley.ECObjects;
+using Bentley.ECObjects.Schema;
+using Bentley.ECObjects.UI;
+using Bentley.ECObjects.Instance;
+using Bentley.ECObjects.VB5;
+
+using Bentley.Geometry.Common;
+using Bentley.DesignExplorer;
+using Bentley.ElementExplorer.Utilities;
+using Bentley.PowerPlatform.FeatureAspects;
+
+/// <summary>
+/// Node filter that keeps every node.
+/// </summary>
+public class StyleNodeFilter : NodeFilter
+  {
+  public StyleNodeFilter(bool doNotNegateIn) 
+    : base(doNotNegateIn)
+    { }
+
+  public StyleNodeFilter()
+    {
+    }
+
+  /// <summary>
+  /// Always true, so no node is ever filtered out.
+  /// </summary>
+  protected override bool FilterNode(NavigatorNode nodeIn)
+    {
+    return true;
+    }
+  }

@@ -1,0 +1,122 @@
+using System;
+using Bentley.DGNECPlugin;
+using Bentley.ECObjects.Instance;
+using Bentley.ECUISupport;
+using Bentley.EC.Persistence.Query;
+using System.ServiceModel;
+using System.ServiceModel.Security;
+using Microsoft.Win32;
+using System.ServiceModel.Channels;
+using Bentley.Logging.LogDataPublisher;
+using Bentley.Geometry;
+using Bentley.Logging;
+
+[System.CodeDom.Compiler.GeneratedCode("System.ServiceModel", "3.0.0.0")]
+[System.ServiceModel.ServiceContract(Namespace = "Bentley.MicroStation.Print", ConfigurationName = "IPrintWorkerContract", CallbackContract = typeof(IPrintWorkerContractCallback))]
+internal interface IPrintWorkerContract
+{
+    [System.ServiceModel.OperationContract(Action = "Bentley.MicroStation.Print/IPrintWorkerContract/LoadDesignFile", ReplyAction = "Bentley.MicroStation.Print/IPrintWorkerContract/LoadDesignFileResponse")]
+    bool LoadDesignFile(Bentley.Print.FileSpec dgnFspec);
+
+    [System.ServiceModel.OperationContract(Action = "Bentley.MicroStation.Print/IPrintWorkerContract/GetCurrentDesignFile", ReplyAction = "Bentley.MicroStation.Print/IPrintWorkerContract/GetCurrentDesignFileResponse")]
+    Bentley.Print.FileSpec GetCurrentDesignFile();
+
+    [System.ServiceModel.OperationContract(Action = "Bentley.MicroStation.Print/IPrintWorkerContract/LoadViewGroup", ReplyAction = "Bentley.MicroStation.Print/IPrintWorkerContract/LoadViewGroupResponse")]
+    bool LoadViewGroup(string viewGroupName);
+
+    [System.ServiceModel.OperationContract(Action = "Bentley.MicroStation.Print/IPrintWorkerContract/LoadNamedView", ReplyAction = "Bentley.MicroStation.Print/IPrintWorkerContract/LoadNamedViewResponse")]
+    bool LoadNamedView(string viewName, int viewIndex);
+
+    [System.ServiceModel.OperationContract(Action = "Bentley.MicroStation.Print/IPrintWorkerContract/LoadMasterModel", ReplyAction = "Bentley.MicroStation.Print/IPrintWorkerContract/LoadMasterModelResponse")]
+    bool LoadMasterModel(string modelName);
+
+    [System.ServiceModel.OperationContract(Action = "Bentley.MicroStation.Print/IPrintWorkerContract/ExpandCfgVarNoFmt", ReplyAction = "Bentley.MicroStation.Print/IPrintWorkerContract/ExpandCfgVarNoFmtResponse")]
+    string ExpandCfgVarNoFmt(string unexpanded);
+
+    [System.ServiceModel.OperationContract(Action = "Bentley.MicroStation.Print/IPrintWorkerContract/GetDesignState", ReplyAction = "Bentley.MicroStation.Print/IPrintWorkerContract/GetDesignStateResponse")]
+    byte[] GetDesignState(Bentley.MicroStation.Print.DesignStateOptions designStateOptions);
+
+    [System.ServiceModel.OperationContract(Action = "Bentley.MicroStation.Print/IPrintWorkerContract/GetFenceFromFitRange", ReplyAction = "Bentley.MicroStation.Print/IPrintWorkerContract/GetFenceFromFitRangeResponse")]
+    Bentley.Geometry.DPoint3d[] GetFenceFromFitRange(int viewIndex, bool fitAll);
+
+    [System.ServiceModel.OperationContract(Action = "Bentley.MicroStation.Print/IPrintWorkerContract/SetPrintSetSchema", ReplyAction = "Bentley.MicroStation.Print/IPrintWorkerContract/SetPrintSetSchemaResponse")]
+    bool SetPrintSetSchema(byte[] printSchemaArray);
+
+    [System.ServiceModel.OperationContract(Action = "Bentley.MicroStation.Print/IPrintWorkerContract/SetPrinter", ReplyAction = "Bentley.MicroStation.Print/IPrintWorkerContract/SetPrinterResponse")]
+    bool SetPrinter(byte[] printerArray);
+
+    [System.ServiceModel.OperationContract(Action = "Bentley.MicroStation.Print/IPrintWorkerContract/Print", ReplyAction = "Bentley.MicroStation.Print/IPrintWorkerContract/PrintResponse")]
+    bool Print(byte[] printDefinitionArray, byte[] printSetSurrogateArray, byte[] printDefinitionSurrogateArray, string outputHfs, bool isPartOfPrintSet, int timeoutSec, int numCopies);
+
+    [System.ServiceModel.OperationContract(Action = "Bentley.MicroStation.Print/IPrintWorkerContract/Preview", ReplyAction = "Bentley.MicroStation.Print/IPrintWorkerContract/PreviewResponse")]
+    bool Preview(byte[] printDefinitionArray, byte[] printSetSurrogateArray, byte[] printDefinitionSurrogateArray, Bentley.Geometry.DPoint2d scaleRatio, Bentley.Geometry.DPoint2d offset, int timeoutSec);
+
+    [System.ServiceModel.OperationContract(Action = "Bentley.MicroStation.Print/IPrintWorkerContract/Cancel", ReplyAction = "Bentley.MicroStation.Print/IPrintWorkerContract/CancelResponse")]
+    void Cancel();
+
+    [System.ServiceModel.OperationContract(Action = "Bentley.MicroStation.Print/IPrintWorkerContract/AutoAreaScan", ReplyAction = "Bentley.MicroStation.Print/IPrintWorkerContract/AutoAreaScanResponse")]
+    Bentley.MicroStation.Print.AutoAreaResult[] AutoAreaScan(byte[] printDefinitionArray, Bentley.MicroStation.Print.AutoAreaParams autoAreaParams);
+
+    [System.ServiceModel.OperationContract(Action = "Bentley.MicroStation.Print/IPrintWorkerContract/CloseWorker", ReplyAction = "Bentley.MicroStation.Print/IPrintWorkerContract/CloseWorkerResponse")]
+    void CloseWorker();
+}
+
+[System.CodeDom.Compiler.GeneratedCode("System.ServiceModel", "3.0.0.0")]
+internal interface IPrintWorkerContractCallback
+{
+    [System.ServiceModel.OperationContract(Action = "Bentley.MicroStation.Print/IPrintWorkerContract/OnWorkerUserMessage", ReplyAction = "Bentley.MicroStation.Print/IPrintWorkerContract/OnWorkerUserMessageResponse")]
+    void OnWorkerUserMessage(Bentley.Print.UserMessage userMessage);
+
+    [System.ServiceModel.OperationContract(Action = "Bentley.MicroStation.Print/IPrintWorkerContract/OnWorkerOperationStatus", ReplyAction = "Bentley.MicroStation.Print/IPrintWorkerContract/OnWorkerOperationStatusResponse")]
+    void OnWorkerOperationStatus(Bentley.MicroStation.Print.OperationStatus status);
+
+    [System.ServiceModel.OperationContract(Action = "Bentley.MicroStation.Print/IPrintWorkerContract/OnWorkerPreviewGraphics", ReplyAction = "Bentley.MicroStation.Print/IPrintWorkerContract/OnWorkerPreviewGraphicsResponse")]
+    void OnWorkerPreviewGraphics(byte[] graphics);
+
+    [System.ServiceModel.OperationContract(Action = "Bentley.MicroStation.Print/IPrintWorkerContract/OnTerminate", ReplyAction = "Bentley.MicroStation.Print/IPrintWorkerContract/OnTerminateResponse")]
+    void OnTerminate();
+}
+
+namespace Bentley.MicroStation.Print
+{
+    public struct ECClassName
+    {
+        public const string PrintSetSchema = "PrintSet";
+        public const string PrintSetSchemaPrefix = "pset";
+        public const string PrintSet = "PrintSet";
+        public const string Folder = "Folder";
+        public const string PrintSetItem = "PrintSetItem";
+        public const string FolderEmbedsItem = "FolderEmbedsItem";
+        public const string CustomProperty = "CustomProperty";
+        public const string FileSpec = "FileSpec";
+        public const string PrintDefinition = "PrintDefinition";
+        public const string CadPrintDefinition = "CadPrintDefinition";
+        public const string QueryPrintDefinition = "QueryPrintDefinition";
+        public const string LevelOverride = "LevelOverride";
+        public const string ReferenceOverride = "ReferenceOverride";
+    }
+
+    public struct InternalFileSpecPropertyName
+    {
+        public const string Ufs = "Ufs";
+        public const string Hfs = "Hfs";
+        public const string MonikerString = "Moniker";
+    }
+
+    public struct InternalPrinterPropertyName
+    {
+        public const string DeviceInfo = "DeviceInfo";
+        public const string SystemPrinterName = "SystemPrinterName";
+        public const string Printer = "Printer";
+        public const string PrinterForm = "PrinterForm";
+    }
+
+    public interface IInternalPrinter : IPrinter, ICloneable
+    {
+        event PropertyValueChangedDelegate OnPropertyValueChanged;
+        bool InitializeFromPrncfgFile(Bentley.Print.FileSpec prncfgFspec, IntPtr devmode, IntPtr devnames);
+        bool InitializeFromPrncfgType(PrinterDriverConfigurationType prncfgType, IntPtr devmode, IntPtr devnames);
+        IntPtr NativePlotter { get; }
+        IInternalPrinterDriver InternalPrinterDriver { get; }
+    }
+}

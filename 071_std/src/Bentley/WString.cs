@@ -1,0 +1,29 @@
+using Microsoft.VisualC;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+namespace Bentley
+{
+	/// <summary>
+	/// A 28-byte native wide string. Assignment copies through AssignWString and release goes
+	/// through up, so raw byte copies would share one buffer.
+	/// </summary>
+	[StructLayout(LayoutKind.Sequential, Size = 28)]
+	[NativeCppClass]
+	[MiscellaneousBits(65)]
+	[DebugInfoInPDB]
+	internal struct WString
+	{
+		[SpecialName]
+		public unsafe static void AssignFrom([In] WString *p, [In] WString *s)
+		{
+			Module1.AssignWString(p, (std.au *)s);
+		}
+
+		[SpecialName]
+		public unsafe static void ReleaseString(WString *p)
+		{
+			Module1.up(p);
+		}
+	}
+}

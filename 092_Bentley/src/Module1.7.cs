@@ -1,0 +1,224 @@
+using System;
+using System.Runtime.InteropServices;
+using Bentley.PrintPreparation;
+
+internal partial class Module1
+{
+    #region PrimitiveLibraryAccess
+
+    // Return the active runtime info, or if none, the default one.
+    internal static unsafe FrameRuntimeInfo* GetFrameRuntimeInfo()
+    {
+        // A null active runtime info falls back to the default, so the caller sees null only when
+        // both are null.
+        if (ActiveRuntimeInfo != null)
+            {
+            return ActiveRuntimeInfo;
+            }
+        return DefaultRuntimeInfo;
+    }
+
+    // Test whether one wide string is ordered before (-1), equal to (0) or after (1) another.
+    internal static unsafe int CompareWString(Bentley.WString* e, Bentley.WString* other)
+        {
+        short* pInt2 = (short*) GetNativeWStringBuffer((std.NativeWString*) other);
+        short* pInt1 = (short*) GetNativeWStringBuffer((std.NativeWString*) e);
+        short num = *pInt1;
+        short num2 = *pInt2;
+        // Both buffers must be zero-terminated; the loop stops at the first differing unit or at a
+        // shared terminator. Units are compared as signed shorts, so a unit of 0x8000 or above
+        // sorts before a plain ASCII one.
+        while (num >= num2)
+            {
+            if (num > num2)
+                {
+                return 1;
+                }
+            // Here num equals num2, so a zero means both strings ended together and are equal.
+            if (num == 0)
+                {
+                return 0;
+                }
+            pInt1++;
+            pInt2++;
+            num = *pInt1;
+            num2 = *pInt2;
+            }
+        // The loop leaves only when the first string's unit is smaller, which includes the first
+        // string ending before the second.
+        return -1;
+        }
+
+    // Return the active model.
+    internal static unsafe Bentley.Ustn.DgnModelRef* GetActiveModelRef(FrameRuntimeInfo* e)
+    {
+        return mdlModelRef_getActive();
+    }
+
+    // Test whether the point lies inside the frame area identified by the key.
+    internal static unsafe int HitTestArea(FrameRuntimeInfo* e, _dPoint3d* point, uint areaKey)
+    {
+        FrameArea* area = GetFrameArea(e, areaKey);
+        if (area != null)
+            return IsPointInFrameArea(area, point);
+
+        // 32768 is the failure code returned throughout this module when the runtime info, an area
+        // or an entry is not found.
+        return 32768;
+    }
+
+    // Get the current value of a user text parameter.
+    internal static unsafe string GetUserText(FrameRuntimeInfo* e, string key)
+        {
+        // The runtime info's handle must already point at a UserTextInfo; an empty or freed handle
+        // has no target to index.
+        return GetUserTextInfo(&e->SendToImageInfoList)[key];
+        }
+
+    // Set the value of a user text param as specified by the key and value
+    internal static unsafe void SetUserText(FrameRuntimeInfo* e, string key, string newValue)
+        {
+        GetUserTextInfo(&e->SendToImageInfoList)[key] = newValue;
+        }
+
+    internal static unsafe msclr.UserTextHandle* AllocUserTextHandle(msclr.UserTextHandle* _Ptr)
+        {
+        // The handle starts with a null target and stays that way until SetUserTextTarget fills it
+        // in.
+        GCHandle hPtr = GCHandle.Alloc(null);
+        // The GCHandle is kept narrowed to an int, so the handle value has to fit in 32 bits.
+        _Ptr->gcHandle = (int)(IntPtr) hPtr;
+        return _Ptr;
+        }
+
+    internal static unsafe void FreeUserTextHandle(msclr.UserTextHandle* _Ptr)
+        {
+        int handle = _Ptr->gcHandle;
+        GCHandle hPtr = (GCHandle)(IntPtr) handle;
+        // Every handle must be freed exactly once; zeroing the field afterwards marks the slot as
+        // empty.
+        hPtr.Free();
+        _Ptr->gcHandle = 0;
+        }
+
+    internal static unsafe msclr.UserTextHandle* SetUserTextTarget(msclr.UserTextHandle* _Ptr, UserTextInfo userText)
+        {
+        int handle = _Ptr->gcHandle;
+        GCHandle hPtr = (GCHandle)(IntPtr) handle;
+        
+        // Retargeting keeps the same handle, so native code holding this slot sees the new object
+        // without being updated.
+        hPtr.Target = userText;
+            
+        return _Ptr;
+        }
+
+    // Convert a handle into the managed object it holds.
+    internal static unsafe UserTextInfo GetUserTextInfo(msclr.UserTextHandle* _Ptr)
+        {
+        int handle = _Ptr->gcHandle;
+        GCHandle hPtr = (GCHandle)(IntPtr)handle;
+        return (UserTextInfo) hPtr.Target; 
+        }   
+
+    // Convert a handle into the managed object it holds.
+    internal static unsafe UserTextInfo GetUserTextInfoCopy(msclr.UserTextHandle* _Ptr)
+        {
+        int handle = _Ptr->gcHandle;
+
+        GCHandle hPtr = (GCHandle)(IntPtr)handle;
+        UserTextInfo userText = (UserTextInfo) hPtr.Target;
+        return userText;
+        }
+
+    internal static unsafe msclr.GcBoxHandle* AllocGcBoxHandle(msclr.GcBoxHandle* _Ptr)
+        {
+        GCHandle hPtr = GCHandle.Alloc(null);
+        _Ptr->gcHandle = (int)(IntPtr) hPtr;
+        return _Ptr;
+        }
+
+    internal static unsafe void FreeGcBoxHandle(msclr.GcBoxHandle* _Ptr)
+        {
+        int handle = _Ptr->gcHandle;
+        GCHandle hPtr = (GCHandle)(IntPtr) handle;
+        hPtr.Free();
+        _Ptr->gcHandle = 0;
+        }
+
+    // Frame Error Handling Functions
+    // Reset our message field.
+    internal static unsafe void ClearExceptionText(FrameException* e)
+        {
+        Bentley.WString* info = &e->Memo;
+        ClearNativeWString((std.NativeWString*) info);
+        return;
+        }
+
+    // Test whether the frame output has been modified.
+    internal static unsafe bool IsOutputModified
+        (FrameOutput* pOutput)
+        {
+        return pOutput->Modified != 0;
+        }
+
+    // Get the frame output model.
+    internal static unsafe Bentley.Ustn.DgnModelRef* GetOutputModelRef(FrameOutput* pOutput)
+        {
+        Bentley.Ustn.DgnModelRef* handle = pOutput->OutputModel;
+        return handle;
+        }
+    
+
+    // Return the work area for the supplied scanner.
+    internal static unsafe void* GetScannerTargetPointer(FrameScanner* e)
+    {
+        void* v;
+        if (e->WorkList != null)
+        {
+            v = e->WorkList;
+        }
+        else
+        {
+            v = e->ScanList;
+        }
+        return v;
+    }     
+
+    // This is the callback function invoked by the mdlModify_elementSingle callback.
+    internal static unsafe int ModifyScannedElement(Bentley.IElementRef* elemRef, FrameScanner* scanner, scanCriteria* scanCrit)
+    {
+        uint filePos = elementRef_getFilePos(elemRef);
+        // The element is modified at its file position in the scanner's model, using the work list
+        // when one exists and otherwise the scan list.
+        mdlModify_elementSingle(mdlScanCriteria_getModel(scanner->model), filePos, 1, 2, GetScannerTargetPointer(scanner), scanner, 0);
+        // The result comes from the scanner's status field, which the modify callback sets, and
+        // not from the modify call itself.
+        return scanner->status; 
+    }
+
+    // This is the callback function invoked by the mdlElmdscr_operation.
+    internal static unsafe int ApplyScannerOperation(msElementDescr* descr, FrameScanner* scanner, scanCriteria* scanCrit)
+    {
+        int operation = scanner->operation;
+        return mdlElmdscr_operation(descr, GetScannerTargetPointer(scanner), scanner, operation);
+    }
+
+    // Run the config scan callback over the element descriptor.
+    internal static unsafe int ApplyScanOperation(msElementDescr* pDescr, configscaninfo* pInfo, scanCriteria* pScan)
+    {
+        // The operation result is dropped, so this callback always reports 0 to the scan.
+        mdlElmdscr_operation(pDescr, (void*) ConfigScanCallback, pInfo, 11);
+        return 0;
+    }
+    #endregion // PrimitiveLibraryAccess
+
+    #region FramesGUI
+
+    // Get the area object associated with this output.
+    internal static unsafe FrameArea* GetGuiOutputArea(GuiOutput* pFrameOutput)
+    {
+        return pFrameOutput->FrameArea;
+    }
+    #endregion //FramesGUI
+}

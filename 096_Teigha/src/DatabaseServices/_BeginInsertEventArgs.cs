@@ -1,0 +1,15 @@
+using System;
+using Teigha.Runtime;
+using Teigha.Core;
+using Teigha.Geometry;
+
+
+namespace Teigha.DatabaseServices
+{
+	/// <summary>
+	/// InsertingBlock Event Delegate
+	/// </summary>
+	/// <param name="sender">The source of the event</param>
+	/// <param name="e">The event data</param>
+	public delegate void BeginInsertEventHandler(object sender, BeginInsertEventArgs e);
+}

@@ -1,0 +1,13 @@
+using System;
+using Teigha.Runtime;
+
+
+namespace Teigha.DatabaseServices
+{
+	/// <summary>
+	/// WblockingSelectedObjects Event Delegate
+	/// </summary>
+	/// <param name="sender">The source of the event</param>
+	/// <param name="e">The event data</param>
+	public delegate void BeginWblockSelectedObjectsEventHandler(object sender, BeginWblockSelectedObjectsEventArgs e);
+}

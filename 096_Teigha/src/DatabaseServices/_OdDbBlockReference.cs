@@ -1,0 +1,13 @@
+using System;
+using Teigha.Runtime;
+using Teigha.Core;
+using Teigha.Geometry;
+
+
+namespace Teigha.DatabaseServices
+{
+  /// <summary>
+  /// InsertingBlock Event Delegate
+  /// </summary>
+  public delegate void BlockInsertionPointsEventHandler(object sender, BlockInsertionPointsEventArgs e);
+}
