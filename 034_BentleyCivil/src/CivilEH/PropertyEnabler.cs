@@ -5,6 +5,13 @@ namespace Bentley.Civil.CivilEH
 {
 	public class PropertyEnablerHelper
 	{
+		/// <summary>
+		/// Unknown leaves the pane's default presentation of the property unchanged.
+		/// </summary>
+		public static PresentationFilterReturnValue FilterProperty(string requestor, string controlType, string propertyEnabler, string category, string stateFileName, IECPropertyValue propertyValue, ECInstanceListSet instanceListSet)
+		{
+			return PresentationFilterReturnValue.Unknown;
+		}
 	}
 	[InstanceOnLoad]
 	internal class PropertyEnabler : IECPresentationFilter

@@ -1,0 +1,16 @@
+#!/usr/bin/env bash
+# Builds the whole solution (parts, stand-ins, tests), then runs every test assembly under Mono with the xunit
+# console runner, in a virtual display when there is none. Ends with the line "N passed, N failed".
+set -uo pipefail
+cd "$(dirname "$0")"
+export MONO_IOMAP=all
+dotnet build Project.sln -nologo -clp:ErrorsOnly -m || exit 1
+runner=$(ls "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
+tests=$(ls tests/*/bin/*.Tests.dll)
+display=()
+[ -n "${DISPLAY:-}" ] || display=(xvfb-run -a)
+"${display[@]}" mono "$runner" $tests -noshadow -xml tests/results.xml
+status=$?
+count () { grep -o '<assembly [^>]*' tests/results.xml | grep -o " $1=\"[0-9]*\"" | grep -o '[0-9]*' | awk '{ n += $1 } END { print n + 0 }'; }
+echo "$(count passed) passed, $(count failed) failed"
+exit $status

@@ -1,0 +1,79 @@
+// Stand-in for the host program: the base class of every add-in. The host creates the subclass through its
+// constructor taking the add-in's descriptor, calls Run, and raises the unloading events when it unloads it.
+using System;
+using Bentley.ResourceManagement;
+
+namespace Bentley.MicroStation
+{
+    public abstract class AddIn : IMatchLifetime, IDisposable
+    {
+        public class UnloadingEventArgs : EventArgs
+        {
+        }
+
+        public class UnloadedEventArgs : EventArgs
+        {
+        }
+
+        public delegate void UnloadingEventHandler (AddIn sender, UnloadingEventArgs eventArgs);
+        public delegate void UnloadedEventHandler (AddIn sender, UnloadedEventArgs eventArgs);
+
+        public event UnloadingEventHandler UnloadingEvent;
+        public event UnloadedEventHandler UnloadedEvent;
+
+        private readonly IntPtr m_mdlDesc;
+        private static readonly MessageCenter s_messageCenter = new MessageCenter ();
+
+        protected AddIn (IntPtr mdlDesc)
+        {
+            m_mdlDesc = mdlDesc;
+        }
+
+        public IntPtr MdlDesc
+        {
+            get { return m_mdlDesc; }
+        }
+
+        public MessageCenter MessageCenter
+        {
+            get { return s_messageCenter; }
+        }
+
+        internal static MessageCenter HostMessageCenter
+        {
+            get { return s_messageCenter; }
+        }
+
+        /// <summary>Called once after the host has created the add-in; a non-zero result is an error.</summary>
+        protected virtual int Run (string[] commandLine)
+        {
+            return 0;
+        }
+
+        protected virtual void OnUnloading (UnloadingEventArgs eventArgs)
+        {
+            UnloadingEvent?.Invoke (this, eventArgs);
+        }
+
+        protected virtual void OnUnloaded (UnloadedEventArgs eventArgs)
+        {
+            UnloadedEvent?.Invoke (this, eventArgs);
+        }
+
+        public virtual void Dispose ()
+        {
+        }
+
+        internal int InvokeRun (string[] commandLine)
+        {
+            return Run (commandLine);
+        }
+
+        internal void Unload ()
+        {
+            OnUnloading (new UnloadingEventArgs ());
+            OnUnloaded (new UnloadedEventArgs ());
+            Dispose ();
+        }
+    }
+}

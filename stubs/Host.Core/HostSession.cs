@@ -1,0 +1,220 @@
+// Stand-in for the host program's core: it loads the add-ins its config file lists, creates each AddIn subclass,
+// runs it, reads its keyin table and dispatches typed keyins to the handlers the tables name.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Reflection;
+using Bentley.MicroStation;
+using Bentley.Properties;
+using Bentley.MicroStation.XmlObjectModels.CommandTables;
+
+namespace Bentley.Internal.MicroStation
+{
+    public static class HostSession
+    {
+        public const string ConfigFileName = "host.cfg";
+
+        private class LoadedAddIn
+        {
+            public AddIn Instance;
+            public AddInAttribute Attribute;
+            public KeyinTree KeyinTree;
+        }
+
+        private static readonly List<LoadedAddIn> s_addIns = new List<LoadedAddIn> ();
+        private static readonly Dictionary<string, string> s_configVariables = new Dictionary<string, string> (StringComparer.OrdinalIgnoreCase);
+        private static bool s_started;
+
+        public static bool IsStarted
+        {
+            get { return s_started; }
+        }
+
+        /// <summary>Starts the core from the config file in the host's folder; false when there is none.</summary>
+        public static bool Start ()
+        {
+            return Start (Path.Combine (Path.GetDirectoryName (typeof (HostSession).Assembly.Location), ConfigFileName));
+        }
+
+        /// <summary>
+        /// Reads the config file: a line NAME = value defines a configuration variable, any other line names an
+        /// add-in assembly to load. An add-in that fails to load is reported and skipped.
+        /// </summary>
+        public static bool Start (string configFile)
+        {
+            if (!File.Exists (configFile))
+                return false;
+            s_started = true;
+            string baseDir = Path.GetDirectoryName (Path.GetFullPath (configFile));
+            foreach (string rawLine in File.ReadAllLines (configFile))
+            {
+                string line = rawLine.Trim ();
+                if (line.Length == 0 || line.StartsWith ("#"))
+                    continue;
+                int equals = line.IndexOf ('=');
+                if (equals > 0)
+                {
+                    s_configVariables[line.Substring (0, equals).Trim ()] = line.Substring (equals + 1).Trim ();
+                    continue;
+                }
+                try
+                {
+                    LoadAddIn (Path.Combine (baseDir, line));
+                }
+                catch (Exception ex)
+                {
+                    Exception cause = ex is TargetInvocationException && null != ex.InnerException ? ex.InnerException : ex;
+                    Console.Out.WriteLine ("Error: cannot load add-in " + line + ": " + cause.Message);
+                }
+            }
+            return true;
+        }
+
+        /// <summary>Unloads the add-ins, last loaded first.</summary>
+        public static void Stop ()
+        {
+            for (int i = s_addIns.Count - 1; i >= 0; i--)
+                s_addIns[i].Instance.Unload ();
+            s_addIns.Clear ();
+            s_configVariables.Clear ();
+            s_started = false;
+        }
+
+        public static string GetConfigurationVariable (string name)
+        {
+            string value;
+            if (s_configVariables.TryGetValue (name, out value))
+                return value;
+            return Environment.GetEnvironmentVariable (name);
+        }
+
+        public static void DefineConfigurationVariable (string name, string value)
+        {
+            s_configVariables[name] = value;
+        }
+
+        /// <summary>
+        /// Loads an add-in assembly as the host does: creates the classes marked InstanceOnLoad, creates the AddIn
+        /// subclass through its descriptor constructor, calls Run and reads the keyin table its attribute names.
+        /// </summary>
+        public static AddIn LoadAddIn (string assemblyPath)
+        {
+            Assembly assembly = Assembly.LoadFrom (assemblyPath);
+            Type[] types;
+            try
+            {
+                types = assembly.GetTypes ();
+            }
+            catch (ReflectionTypeLoadException ex)
+            {
+                types = ex.Types.Where (t => null != t).ToArray ();
+            }
+            Type addInType = types.FirstOrDefault (t => typeof (AddIn).IsAssignableFrom (t) && !t.IsAbstract && null != t.GetCustomAttribute<AddInAttribute> ());
+            if (null == addInType)
+                throw new InvalidOperationException ("no AddIn class in " + assembly.GetName ().Name);
+            AddInAttribute attribute = addInType.GetCustomAttribute<AddInAttribute> ();
+            ConstructorInfo constructor = addInType.GetConstructor (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new[] { typeof (IntPtr) }, null);
+            if (null == constructor)
+                throw new InvalidOperationException (addInType.FullName + " has no constructor taking the add-in descriptor");
+            AddIn addIn = (AddIn)constructor.Invoke (new object[] { new IntPtr (s_addIns.Count + 1) });
+            LoadedAddIn loaded = new LoadedAddIn { Instance = addIn, Attribute = attribute, KeyinTree = ReadKeyinTree (assembly, attribute.KeyinTree) };
+            s_addIns.Add (loaded);
+            foreach (Type type in types.Where (t => null != t.GetCustomAttribute<InstanceOnLoadAttribute> ()))
+                Activator.CreateInstance (type, true);
+            int status = addIn.InvokeRun (new[] { attribute.MdlTaskID });
+            if (0 != status)
+                Console.Out.WriteLine ("Error: " + attribute.MdlTaskID + " returned " + status + " from Run");
+            Console.Out.WriteLine ("Loaded " + attribute.MdlTaskID);
+            return addIn;
+        }
+
+        /// <summary>The keyin table in the assembly's resource of that name; a name ending in .Deflate is compressed.</summary>
+        private static KeyinTree ReadKeyinTree (Assembly assembly, string resourceName)
+        {
+            if (string.IsNullOrEmpty (resourceName))
+                return null;
+            string found = assembly.GetManifestResourceNames ().FirstOrDefault (n => n == resourceName || n.EndsWith ("." + resourceName, StringComparison.OrdinalIgnoreCase));
+            if (null == found)
+                return null;
+            using (Stream stream = assembly.GetManifestResourceStream (found))
+            using (Stream xml = found.EndsWith (".Deflate", StringComparison.OrdinalIgnoreCase) ? new DeflateStream (stream, CompressionMode.Decompress) : stream)
+                return (KeyinTree)new KeyinTreeSerializer ().Deserialize (xml);
+        }
+
+        /// <summary>Runs a typed keyin through the handler the loaded tables name; false when none takes it.</summary>
+        public static bool ProcessKeyin (string keyin)
+        {
+            string[] words = (keyin ?? "").Split ((char[])null, StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length > 0)
+            {
+                foreach (LoadedAddIn addIn in s_addIns.ToArray ())
+                {
+                    if (null != addIn.KeyinTree && Dispatch (addIn, words))
+                        return true;
+                }
+            }
+            AddIn.HostMessageCenter.ShowErrorMessage ("Unknown keyin: " + string.Join (" ", words), null, false);
+            return false;
+        }
+
+        /// <summary>
+        /// Walks the keyword tables from the root, a word a table (a table's Default keyword stands in for a word
+        /// it lacks), then runs the handler of the longest keyin walked, passing the words left over.
+        /// </summary>
+        private static bool Dispatch (LoadedAddIn addIn, string[] words)
+        {
+            KeyinTree tree = addIn.KeyinTree;
+            List<string> walked = new List<string> ();
+            List<int> used = new List<int> ();
+            int next = 0;
+            KeyinTable table = tree.RootKeyinTable;
+            while (null != table && null != table.Keyword)
+            {
+                Keyword keyword = next < words.Length ? table.Keyword.FirstOrDefault (k => string.Equals (k.CommandWord, words[next], StringComparison.OrdinalIgnoreCase)) : null;
+                if (null != keyword)
+                    next++;
+                else if (walked.Count > 0)
+                    keyword = table.Keyword.FirstOrDefault (k => null != k.Options && k.Options.Default);
+                if (null == keyword)
+                    break;
+                walked.Add (keyword.CommandWord);
+                used.Add (next);
+                table = null == keyword.SubtableRef || null == tree.SubKeyinTables ? null : tree.SubKeyinTables.FirstOrDefault (t => t.ID == keyword.SubtableRef);
+            }
+            for (int n = walked.Count; n > 0; n--)
+            {
+                string walkedKeyin = string.Join (" ", walked.Take (n));
+                KeyinHandler handler = null == tree.KeyinHandlers ? null : tree.KeyinHandlers.FirstOrDefault (h => string.Equals (string.Join (" ", (h.Keyin ?? "").Split ((char[])null, StringSplitOptions.RemoveEmptyEntries)), walkedKeyin, StringComparison.OrdinalIgnoreCase));
+                if (null != handler)
+                    return Invoke (addIn, handler.Function, string.Join (" ", words.Skip (used[n - 1])));
+            }
+            return false;
+        }
+
+        private static bool Invoke (LoadedAddIn addIn, string function, string unparsed)
+        {
+            int dot = (function ?? "").LastIndexOf ('.');
+            if (dot <= 0)
+                return false;
+            string typeName = function.Substring (0, dot);
+            Type type = addIn.Instance.GetType ().Assembly.GetType (typeName)
+                ?? AppDomain.CurrentDomain.GetAssemblies ().Select (a => a.GetType (typeName)).FirstOrDefault (t => null != t);
+            MethodInfo method = null == type ? null : type.GetMethod (function.Substring (dot + 1), BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic, null, new[] { typeof (string) }, null);
+            if (null == method)
+                return false;
+            try
+            {
+                method.Invoke (null, new object[] { unparsed });
+            }
+            catch (TargetInvocationException ex)
+            {
+                Exception cause = ex.InnerException ?? ex;
+                AddIn.HostMessageCenter.ShowErrorMessage (cause.GetType ().Name + ": " + cause.Message, null, false);
+                Console.Error.WriteLine (cause);
+            }
+            return true;
+        }
+    }
+}
