@@ -39,6 +39,13 @@ namespace SysaNix
 		TheMethodOrOperationIsNotImplemented,
 		NoneParabolaCanBeCalculatedFromTheseParameters,
 		GraphicsDeviceResetFailed,
-		False
+		False,
+		TriangularMeshFail,
+		RectangularMeshFail,
+		OutOfRoad,
+		/// <summary>
+		/// Base of the search-failure codes: a search returns SearchItem plus the reason's number.
+		/// </summary>
+		SearchItem
 	}
 }

@@ -5,6 +5,16 @@ namespace SysaNix
     public static class CPUserMessage
     {
         /// <summary>
+        /// Text of the string resource named key, or the key itself when there is none, so that a
+        /// caller can replace the key later.
+        /// </summary>
+        public static string GetResource(string key)
+        {
+            string text = SysaNixStrings.ResourceManager.GetString(key);
+            return text ?? key;
+        }
+
+        /// <summary>
         /// Each type picks its own title, buttons and icon; an unlisted type falls back to a plain
         /// OK box.
         /// </summary>

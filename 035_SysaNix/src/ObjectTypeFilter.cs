@@ -17,6 +17,14 @@ namespace SysaNix
 		FieldBook,
 		Traverse,
 		RadialShots,
-		Volumes
+		Volumes,
+		Topographic,
+		Outside,
+		SoilBase,
+		LandBidingProject,
+		LandBidingView,
+		OnlyLayers,
+		Local,
+		SectionStakeout
 	}
 }

@@ -13,6 +13,7 @@ namespace SysaNix
 		Vertex,
 		Center,
 		Middle,
-		Perpendicular
+		Perpendicular,
+		RoadCenter
 	}
 }
