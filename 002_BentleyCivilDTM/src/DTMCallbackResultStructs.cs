@@ -119,7 +119,7 @@ namespace Bentley.Civil.DTM
     /// <summary>
     /// Duplicate point found in the DTM
     /// </summary>
-    public class DTMDuplicatePointError
+    public partial class DTMDuplicatePointError
         {
         private double m_X;
         private double m_Y;
@@ -175,7 +175,7 @@ namespace Bentley.Civil.DTM
     /// <summary>
     /// Two features crossing in the DTM
     /// </summary>
-    public class DTMCrossingFeatureError
+    public partial class DTMCrossingFeatureError
         {
         private double m_intersectionX;
         private double m_intersectionY;
@@ -457,7 +457,7 @@ namespace Bentley.Civil.DTM
 	/// <summary>
 	/// A single volume polygon used with the VolumeResult classes.
 	/// </summary>
-    public class VolumePolygon
+    public partial class VolumePolygon
 		{
 		private Bentley.Geometry.DPoint3d[] _points;
 
@@ -482,7 +482,7 @@ namespace Bentley.Civil.DTM
 	/// <summary>
 	/// Volume Calculations Result includes results plus an array of closed polygons for reporting.
 	/// </summary>
-    public class VolumeResult
+    public partial class VolumeResult
 		{
 		private Double _cutVolume;
 		private Double _fillVolume;

@@ -46,3 +46,19 @@ namespace Bentley.Civil.DTM
         }
     }
 }
+namespace Bentley.Civil.DTM
+{
+    public partial class DTMException
+    {
+        /// <summary>
+        /// Throws the engine's last error as a DTMException when status is not 0.
+        /// </summary>
+        public static void CheckForErrorStatus (int status)
+        {
+            if (status == 0)
+                return;
+            string message = Bentley.DTM.TinModel.LastMessage ?? "DTM Error";
+            throw Bentley.Exceptions.ThrowingPolicy.Apply (new DTMException (status, Bentley.DTM.TinModel.LastErrorNumber, message));
+        }
+    }
+}

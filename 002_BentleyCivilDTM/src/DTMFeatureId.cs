@@ -162,7 +162,7 @@ namespace Bentley.Civil.DTM
     /// <summary>
     /// A linear DTM feature
     /// </summary>
-    public class DTMLinearFeature : DTMFeature
+    public partial class DTMLinearFeature : DTMFeature
         {
         internal unsafe DTMLinearFeature (IBcDTMFeature* dtmLinearFeature): base (dtmLinearFeature)
             {}

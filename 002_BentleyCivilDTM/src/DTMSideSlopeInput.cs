@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Runtime.InteropServices;
+using Bentley.DTM;
 using Bentley.Geometry;
 
 namespace Bentley.Civil.DTM

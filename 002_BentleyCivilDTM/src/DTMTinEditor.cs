@@ -149,7 +149,7 @@ namespace Bentley.Civil.DTM
     /// <summary>
     /// This class defines drape point
     /// </summary>
-    public class DTMDrapedLinearElementPoint
+    public partial class DTMDrapedLinearElementPoint
         {
         #region Public Properties
         /// <summary>

@@ -58,7 +58,8 @@ namespace Bentley.Civil.DTM
       /// </summary>
       NoRemove = 1,           // Does not remove any twisted triangle
       RemoveSliver = 2,       // Removes the twisted triangle formed by an edge with angle >90 but <= 135 degree. replaces with point on intercepted segment.
-      RemoveMaxSide = 3       // Removes the twisted triangle formed by an edge with angle > 90 degree
+      RemoveMaxSide = 3,      // Removes the twisted triangle formed by an edge with angle > 90 degree
+      UseAt2dProximity = 4    // Removes only the outer triangles whose 2d edge is longer than the max side
    }
 
    /// <summary>
@@ -133,6 +134,24 @@ namespace Bentley.Civil.DTM
       ///<summary>
       ///Slope Toe
       ///</summary>
+      Spot = 2,
+      InsertPoint = 3,
+      RandomSpots = 4,
+      GroupSpots = 5,
+      FeaturePoints = 6,
+      TriangleEdge = 7,
+      TriangleFace = 8,
+      HardBreakline = 9,
+      ConstructionLines = 12,
+      Grid = 15,
+      ToPolyline = 16,
+      FilledContour = 17,
+      GraphLines = 18,
+      ConditionalMark = 19,
+      FootPrint = 27,
+      UserDefined = 29,
+      Boundary = Hull,
+      Break = Breakline,
       SlopeToe = 220,                         //!< Slope Toe contour (3DLine)  Used to internally surface break lines on the surface boundaries;
       Region = 431,
    }
@@ -205,7 +224,7 @@ namespace Bentley.Civil.DTM
     {
        /// <summary>
        /// These codes share numbers with unrelated members of DTMFeatureType. For example,
-       /// TriangleInfo is 4 here while 4 is unused there, and Theme is 210. Always compare them
+       /// TriangleInfo is 4 here while 4 is RandomSpots there, and Theme is 210. Always compare them
        /// within this enum only.
        /// </summary>
        LowPoint = 400,
@@ -227,7 +246,79 @@ namespace Bentley.Civil.DTM
        TriangleInfo = 4,
        TriangleVertex=15,
        TriangleEdge=102,
-       Triangle=101
+       Triangle=101,
+       /// <summary>
+       /// First FeaturePoint is the intersect point.
+       /// </summary>
+       CrossingFeature = 0,
+       /// <summary>
+       /// Point0 and 1 are crosssection start and end points in coords along section. Other points are other features.
+       /// </summary>
+       Section = 1,
+       /// <summary>
+       /// Point0 is high end slope point and Point 1 in low end slope point.
+       /// </summary>
+       SlopeBrowse = 3,
+       /// <summary>
+       /// Line from pond start point to spill point along surface flow path.
+       /// </summary>
+       PondSurfaceFlow = 4,
+       /// <summary>
+       /// Shortest line from pond start point to spill point.
+       /// </summary>
+       PondShortestFlow = 5,
+       /// <summary>
+       /// Fill area boundary at spill elevation.
+       /// </summary>
+       PondSpillBoundary = 6,
+       /// <summary>
+       /// Area of pond at spill elevation Point0 = pnln Point1 = pnX Point2 = pnY.
+       /// </summary>
+       PondArea = 7,
+       /// <summary>
+       /// Optional user ID of the feature. Or use elevation = Z. Both are signed.
+       /// </summary>
+       UserDefinedDynamic = 8,
+       /// <summary>
+       /// Point0 is begin Point1 is end else points are other features encountered.
+       /// </summary>
+       NonUniformSection = 9,
+       /// <summary>
+       /// Line on terrain between start and end Points often a NonUniformSectionalignment.
+       /// </summary>
+       ProjectedVertical = 10,
+       /// <summary>
+       /// Line on terrain between start and end Points often a NonUniformSectionalignment.
+       /// </summary>
+       HorizontalSchematic = 11,
+       /// <summary>
+       /// Line on terrain between start and end Points often a NonUniformSectionalignment.
+       /// </summary>
+       Schematic = 12,
+       /// <summary>
+       /// Line on terrain between start and end Points often a NonUniformSectionalignment.
+       /// </summary>
+       PolygonCut = 13,
+       /// <summary>
+       /// Line on terrain between start and end Points often a NonUniformSectionalignment.
+       /// </summary>
+       PolygonFill = 14,
+       /// <summary>
+       /// line on terrain between start and end Points as seen by perspective point.
+       /// </summary>
+       PerspectiveOccludedVisible = 15,
+       /// <summary>
+       /// line on terrain between start and end Points as not seen by perspective point.
+       /// </summary>
+       PerspectiveOccludedHidden = 16,
+       /// <summary>
+       /// line on perspective border.
+       /// </summary>
+       PerspectiveUnocludedHidden = 17,
+       BreakLine = 0x1000,
+       ThreeSideStandard = 0x2000,
+       Island = 0x4000,
+       VoidIsland = 0x8000
     }
 
     /// <summary>

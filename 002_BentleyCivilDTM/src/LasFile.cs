@@ -28,7 +28,7 @@ namespace Bentley.Civil.DTM
    /// <summary>
    /// LAS point cloud file
    /// </summary>
-   public class LasFile
+   public partial class LasFile
    {
       /// <summary>
       /// This equals the number of LasFeatureType members, 0 to 11. Both input arrays must hold at

@@ -28,7 +28,7 @@ namespace Bentley.Remoting
         private ResolveEventHandler m_resolveEventHandler = null;
         /// <summary>
         /// Created on first use, so an instance that never registers a macro keeps no list. Entries
-        /// are stored uppercased with invariant culture and without duplicates.
+        /// keep their spelling and are compared ignoring case, without duplicates.
         /// </summary>
         private ArrayList MacrosToProbe
         {
@@ -40,7 +40,7 @@ namespace Bentley.Remoting
             }
         }
         /// <summary>
-        /// Same lazy creation as MacrosToProbe; entries are uppercased paths, searched after every
+        /// Same lazy creation as MacrosToProbe; entries are paths as given, searched after every
         /// directory taken from the macros.
         /// </summary>
         private ArrayList PathsToProbe
@@ -107,16 +107,16 @@ namespace Bentley.Remoting
         /// <param name="singlePath"></param>
         public void AddPathToProbePathList(string singlePath)
         {
-            // Make sure that all paths stored are uppercase for the case insensitive comparison
-            string upperPath = singlePath.ToUpper(CultureInfo.InvariantCulture);
+            // The spelling is kept (names and folders are case-sensitive on some systems); the
+            // comparison ignores case.
+            string pathToAdd = singlePath;
 
-            // Only the uppercased form is compared, so "c:\Bin" and "C:\BIN" count as one entry. A
-            // null path fails before this on ToUpper.
-            int index = PathsToProbe.IndexOf(upperPath);
+            // Case is ignored, so "c:\Bin" and "C:\BIN" count as one entry.
+            int index = IndexOfIgnoreCase(PathsToProbe, pathToAdd);
 
             if (-1 == index)
             {
-                PathsToProbe.Add(upperPath);
+                PathsToProbe.Add(pathToAdd);
                 return;
             }
         }
@@ -127,9 +127,9 @@ namespace Bentley.Remoting
         /// <param name="singlePath"></param>
         public void RemovePathFromProbePathList(string singlePath)
         {
-            // Removal uppercases the same way as Add, so any casing of a stored path removes it;
-            // an unknown or null path leaves the list unchanged.
-            int index = PathsToProbe.IndexOf(null == singlePath ? null : singlePath.ToUpper(CultureInfo.InvariantCulture));
+            // Case is ignored as in Add, so any casing of a stored path removes it; an unknown or
+            // null path leaves the list unchanged.
+            int index = IndexOfIgnoreCase(PathsToProbe, singlePath);
 
             if (-1 != index)
                 PathsToProbe.RemoveAt(index);
@@ -141,16 +141,16 @@ namespace Bentley.Remoting
         /// <param name="macroName"></param>
         public void AddMacroToProbePathList(string macroName)
         {
-            // Make sure that all paths stored are uppercase for the case insensitive comparison
-            string upperPath = macroName.ToUpper(CultureInfo.InvariantCulture);
+            // The spelling is kept (names and folders are case-sensitive on some systems); the
+            // comparison ignores case.
+            string pathToAdd = macroName;
 
-            // Macro names are deduplicated case-insensitively in the same way as paths; a null
-            // name fails on ToUpper.
-            int index = MacrosToProbe.IndexOf(upperPath);
+            // Macro names are deduplicated case-insensitively in the same way as paths.
+            int index = IndexOfIgnoreCase(MacrosToProbe, pathToAdd);
 
             if (-1 == index)
             {
-                MacrosToProbe.Add(upperPath);
+                MacrosToProbe.Add(pathToAdd);
                 return;
             }
         }
@@ -163,10 +163,20 @@ namespace Bentley.Remoting
         {
             // Mirrors RemovePathFromProbePathList for macro names; nothing happens if the name was
             // never added.
-            int index = MacrosToProbe.IndexOf(null == macroName ? null : macroName.ToUpper(CultureInfo.InvariantCulture));
+            int index = IndexOfIgnoreCase(MacrosToProbe, macroName);
 
             if (-1 != index)
                 MacrosToProbe.RemoveAt(index);
+        }
+
+        private static int IndexOfIgnoreCase(ArrayList list, string value)
+        {
+            for (int i = 0; i < list.Count; i++)
+            {
+                if (0 == string.Compare((string)list[i], value, StringComparison.OrdinalIgnoreCase))
+                    return i;
+            }
+            return -1;
         }
 
         /// <summary>

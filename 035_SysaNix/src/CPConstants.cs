@@ -71,6 +71,7 @@ namespace SysaNix
         /// it to get radians.
         /// </summary>
         public const double RADTODEGREE = 0.0174532925199432958;
+        public const double GR_IN_RAD = 0.0157079632679489662;
         /// <summary>
         /// One arc second in radians, pi / 648000.
         /// </summary>

@@ -13,7 +13,7 @@ namespace TortaTix {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    class TortaTixStringTable {
+    partial class TortaTixStringTable {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

@@ -5,7 +5,6 @@ using System.Runtime.InteropServices;
 
 using System.Windows.Forms;
 using Bentley.GeoCoordinates;
-using Bentley.UI;
 
 namespace Bentley.GeoCoordinates
     {
@@ -49,7 +48,7 @@ namespace Bentley.GeoCoordinates
     /// <summary>
     /// Manages global settings for geo coordinate system services
     /// </summary>
-    public class GeoCoordinateManager
+    public partial class GeoCoordinateManager
         {
         static System.Resources.ResourceManager s_stringResourceManager;
         } // GeoCoordinateManager
@@ -813,7 +812,7 @@ namespace Bentley.GeoCoordinates
         unsafe public double     Point2Latitude
             {
             get { return Module1.cs_geocoord_wrap__BaseGCS_Point2Latitude_get (this.m_baseGCSPeer); }
-            set { Module1.cs_geocoord_wrap__BaseGCS_Point2Longitude_set (this.m_baseGCSPeer, value); }
+            set { Module1.cs_geocoord_wrap__BaseGCS_Point2Latitude_set (this.m_baseGCSPeer, value); }
             }
 
         /// <summary>
@@ -955,7 +954,7 @@ namespace Bentley.GeoCoordinates
         /// <summary>
     /// Represents an ellipsoid definition in the coordinate system library.
     /// </summary>
-        public class GeoEllipsoid : IDisposable
+        public partial class GeoEllipsoid : IDisposable
             {
             private unsafe Ellipsoid*  m_ellipsoid;
             private bool    m_canEdit;
@@ -1072,7 +1071,7 @@ namespace Bentley.GeoCoordinates
     /// <summary>
     /// Data for a geodetic datum definition,  See my library for detailed information of datums.
     /// </summary>
-    public class GeoDatum : IDisposable
+    public partial class GeoDatum : IDisposable
         {
         private unsafe Datum*   m_datum;
         private bool    m_canEdit;

@@ -385,7 +385,6 @@ namespace Bentley.SQLECPlugin
             TokenSequence token = new TokenSequence();
             token.AppendPropertyReference(name);
             token.AppendRelationalOperator(RelationalOperator2UnaryValueComparisonOperation(op));
-            token.AppendCloseBracket();
             return token;
             }
 

@@ -338,6 +338,8 @@ namespace Bentley.EC.DBStructure
         public void WriteXml(XmlWriter writer)
             {
                 base.WriteXml(writer);
+                if (!string.IsNullOrEmpty(ConnectionString))
+                    writer.WriteAttributeString(_ConnectionStringAttr, ConnectionString);
                 // The Tables element is omitted when there are no tables. ReadXml treats it as
                 // optional to match.
                 if (Tables.Count > 0)
@@ -348,6 +350,7 @@ namespace Bentley.EC.DBStructure
         public void ReadXml(XmlReader reader)
             {
                 base.ReadXml(reader);
+                _ConnectionString = reader.GetAttribute(_ConnectionStringAttr) ?? "";
                 // A self-closing database element has no children. It returns before advancing, so
                 // no tables are loaded and foreign keys are not built.
                 if (reader.IsEmptyElement)

@@ -6,10 +6,10 @@ using System.Security;
 internal class Module1
 {
     /// <summary>
-    /// Implemented in native code within this mixed-mode assembly. Security stack walks are
+    /// Implemented in native code (the host's feature-aspect table). Security stack walks are
     /// suppressed on each call, and any non-zero result means allowed.
     /// </summary>
-    [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
+    [DllImport("PowerPlatform.dll", CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int featureAspect_isAllowed(int param0);
 

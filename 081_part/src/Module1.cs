@@ -8,11 +8,11 @@ using Bentley.ECObjects.Schema;
 using Bentley.GeoCoordinates;
 using Bentley.Ustn;
 
-internal class Module1
+internal static partial class Module1
 {
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[MethodImpl(MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe extern static GeoCoordType66Handler* GeoCoordType66Handler_Construct(GeoCoordType66Handler* p0);
+	public unsafe static GeoCoordType66Handler* GeoCoordType66Handler_Construct(GeoCoordType66Handler* p0) => GeoCoordNative.GeoCoordType66Handler_Construct(p0);
 
 	[DllImport("<unknown DLL>", EntryPoint = "??4exception@std@@QAEAAV01@ABV01@@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
@@ -34,113 +34,113 @@ internal class Module1
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe extern static void memutil_free(void* p0);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("msvcrt.dll", EntryPoint = "??3@YAXPAX@Z", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe extern static void delete(void* p0);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("msvcrt.dll", EntryPoint = "free", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe extern static void ReleaseMemory(void* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[MethodImpl(MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe extern static Bentley.v* NamedModelObject_Construct(Bentley.v* p0, sbyte* p1, Bentley.Ustn.DgnModelRef* p2);
+	public unsafe static Bentley.v* NamedModelObject_Construct(Bentley.v* p0, sbyte* p1, Bentley.Ustn.DgnModelRef* p2) => GeoCoordNative.NamedModelObject_Construct(p0, p1, p2);
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[MethodImpl(MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe extern static void MstnGCS_CartesianFromUors(Bentley.GeoCoordinates.MstnGCS* p0, _dPoint3d* p1, _dPoint3d* p2);
+	public unsafe static void MstnGCS_CartesianFromUors(Bentley.GeoCoordinates.MstnGCS* p0, _dPoint3d* p1, _dPoint3d* p2) => GeoCoordNative.MstnGCS_CartesianFromUors(p0, p1, p2);
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[MethodImpl(MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe extern static void MstnGCS_UorsFromCartesian(Bentley.GeoCoordinates.MstnGCS* p0, _dPoint3d* p1, _dPoint3d* p2);
+	public unsafe static void MstnGCS_UorsFromCartesian(Bentley.GeoCoordinates.MstnGCS* p0, _dPoint3d* p1, _dPoint3d* p2) => GeoCoordNative.MstnGCS_UorsFromCartesian(p0, p1, p2);
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[MethodImpl(MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe extern static int MstnGCS_LatLongFromUors(Bentley.GeoCoordinates.MstnGCS* p0, _dPoint3d* p1, GeoPoint* p2);
+	public unsafe static int MstnGCS_LatLongFromUors(Bentley.GeoCoordinates.MstnGCS* p0, _dPoint3d* p1, GeoPoint* p2) => GeoCoordNative.MstnGCS_LatLongFromUors(p0, p1, p2);
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[MethodImpl(MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe extern static int MstnGCS_UorsFromLatLong(Bentley.GeoCoordinates.MstnGCS* p0, GeoPoint* p1, _dPoint3d* p2);
+	public unsafe static int MstnGCS_UorsFromLatLong(Bentley.GeoCoordinates.MstnGCS* p0, GeoPoint* p1, _dPoint3d* p2) => GeoCoordNative.MstnGCS_UorsFromLatLong(p0, p1, p2);
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[MethodImpl(MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe extern static int MstnGCS_Store(Bentley.GeoCoordinates.MstnGCS* p0, Bentley.Ustn.DgnModelRef* p1, [MarshalAs(UnmanagedType.U1)] bool p2, [MarshalAs(UnmanagedType.U1)] bool p3, [MarshalAs(UnmanagedType.U1)] bool p4);
+	public unsafe static int MstnGCS_Store(Bentley.GeoCoordinates.MstnGCS* p0, Bentley.Ustn.DgnModelRef* p1, [MarshalAs(UnmanagedType.U1)] bool p2, [MarshalAs(UnmanagedType.U1)] bool p3, [MarshalAs(UnmanagedType.U1)] bool p4) => GeoCoordNative.MstnGCS_Store(p0, p1, p2, p3, p4);
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[MethodImpl(MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe extern static Bentley.GeoCoordinates.MstnGCS* MstnGCS_FromModel(Bentley.Ustn.DgnModelRef* p0, [MarshalAs(UnmanagedType.U1)] bool p1);
+	public unsafe static Bentley.GeoCoordinates.MstnGCS* MstnGCS_FromModel(Bentley.Ustn.DgnModelRef* p0, [MarshalAs(UnmanagedType.U1)] bool p1) => GeoCoordNative.MstnGCS_FromModel(p0, p1);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("msvcrt.dll", EntryPoint = "??0exception@std@@QAE@ABV01@@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe extern static std.exception* StdExceptionCopy(std.exception* p0, std.exception* p1);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("msvcrt.dll", EntryPoint = "??1exception@std@@UAE@XZ", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe extern static void StdExceptionDestroy(std.exception* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[MethodImpl(MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe extern static void ElemHandle_Destroy(Bentley.Ustn.Element.ElemHandle* p0);
+	public unsafe static void ElemHandle_Destroy(Bentley.Ustn.Element.ElemHandle* p0) => GeoCoordNative.ElemHandle_Destroy(p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[MethodImpl(MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe extern static Bentley.Ustn.Element.ElemHandle* ElemHandle_Construct(Bentley.Ustn.Element.ElemHandle* p0, Bentley.IElementRef* p1, Bentley.Ustn.DgnModelRef* p2);
+	public unsafe static Bentley.Ustn.Element.ElemHandle* ElemHandle_Construct(Bentley.Ustn.Element.ElemHandle* p0, IElementRef* p1, Bentley.Ustn.DgnModelRef* p2) => GeoCoordNative.ElemHandle_Construct(p0, p1, p2);
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[MethodImpl(MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe extern static ReprojectionSettings* ReprojectionSettings_Construct(ReprojectionSettings* p0);
+	public unsafe static ReprojectionSettings* ReprojectionSettings_Construct(ReprojectionSettings* p0) => GeoCoordNative.ReprojectionSettings_Construct(p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[MethodImpl(MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe extern static ReprojectionSettings* ReprojectionSettings_Construct(ReprojectionSettings* p0, ReprojectionSettings* p1);
+	public unsafe static ReprojectionSettings* ReprojectionSettings_Construct(ReprojectionSettings* p0, ReprojectionSettings* p1) => GeoCoordNative.ReprojectionSettings_Construct(p0, p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[MethodImpl(MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe extern static void ReprojectionSettings_SetStrokeTolerance(ReprojectionSettings* p0, double p1);
+	public unsafe static void ReprojectionSettings_SetStrokeTolerance(ReprojectionSettings* p0, double p1) => GeoCoordNative.ReprojectionSettings_SetStrokeTolerance(p0, p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[MethodImpl(MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe extern static void ReprojectionSettings_SetCellElements(ReprojectionSettings* p0, ReprojectionOption p1);
+	public unsafe static void ReprojectionSettings_SetCellElements(ReprojectionSettings* p0, ReprojectionOption p1) => GeoCoordNative.ReprojectionSettings_SetCellElements(p0, p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[MethodImpl(MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe extern static void ReprojectionSettings_SetMultilineTextElements(ReprojectionSettings* p0, ReprojectionOption p1);
+	public unsafe static void ReprojectionSettings_SetMultilineTextElements(ReprojectionSettings* p0, ReprojectionOption p1) => GeoCoordNative.ReprojectionSettings_SetMultilineTextElements(p0, p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[MethodImpl(MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe extern static void ReprojectionSettings_SetScaleText(ReprojectionSettings* p0, [MarshalAs(UnmanagedType.U1)] bool p1);
+	public unsafe static void ReprojectionSettings_SetScaleText(ReprojectionSettings* p0, [MarshalAs(UnmanagedType.U1)] bool p1) => GeoCoordNative.ReprojectionSettings_SetScaleText(p0, p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[MethodImpl(MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe extern static void ReprojectionSettings_SetRotateText(ReprojectionSettings* p0, [MarshalAs(UnmanagedType.U1)] bool p1);
+	public unsafe static void ReprojectionSettings_SetRotateText(ReprojectionSettings* p0, [MarshalAs(UnmanagedType.U1)] bool p1) => GeoCoordNative.ReprojectionSettings_SetRotateText(p0, p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[MethodImpl(MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe extern static void ReprojectionSettings_SetScaleCells(ReprojectionSettings* p0, [MarshalAs(UnmanagedType.U1)] bool p1);
+	public unsafe static void ReprojectionSettings_SetScaleCells(ReprojectionSettings* p0, [MarshalAs(UnmanagedType.U1)] bool p1) => GeoCoordNative.ReprojectionSettings_SetScaleCells(p0, p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[MethodImpl(MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe extern static void ReprojectionSettings_SetRotateCells(ReprojectionSettings* p0, [MarshalAs(UnmanagedType.U1)] bool p1);
+	public unsafe static void ReprojectionSettings_SetRotateCells(ReprojectionSettings* p0, [MarshalAs(UnmanagedType.U1)] bool p1) => GeoCoordNative.ReprojectionSettings_SetRotateCells(p0, p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[MethodImpl(MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe extern static void ReprojectionSettings_SetStrokeArcs(ReprojectionSettings* p0, ReprojectionOption p1);
+	public unsafe static void ReprojectionSettings_SetStrokeArcs(ReprojectionSettings* p0, ReprojectionOption p1) => GeoCoordNative.ReprojectionSettings_SetStrokeArcs(p0, p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[MethodImpl(MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe extern static void ReprojectionSettings_SetStrokeEllipses(ReprojectionSettings* p0, ReprojectionOption p1);
+	public unsafe static void ReprojectionSettings_SetStrokeEllipses(ReprojectionSettings* p0, ReprojectionOption p1) => GeoCoordNative.ReprojectionSettings_SetStrokeEllipses(p0, p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[MethodImpl(MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe extern static void ReprojectionSettings_SetStrokeCurves(ReprojectionSettings* p0, ReprojectionOption p1);
+	public unsafe static void ReprojectionSettings_SetStrokeCurves(ReprojectionSettings* p0, ReprojectionOption p1) => GeoCoordNative.ReprojectionSettings_SetStrokeCurves(p0, p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[MethodImpl(MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe extern static void ReprojectionSettings_SetPostStrokeLinear(ReprojectionSettings* p0, [MarshalAs(UnmanagedType.U1)] bool p1);
+	public unsafe static void ReprojectionSettings_SetPostStrokeLinear(ReprojectionSettings* p0, [MarshalAs(UnmanagedType.U1)] bool p1) => GeoCoordNative.ReprojectionSettings_SetPostStrokeLinear(p0, p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[MethodImpl(MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe extern static void ReprojectionSettings_SetReprojectElevation(ReprojectionSettings* p0, [MarshalAs(UnmanagedType.U1)] bool p1);
+	public unsafe static void ReprojectionSettings_SetReprojectElevation(ReprojectionSettings* p0, [MarshalAs(UnmanagedType.U1)] bool p1) => GeoCoordNative.ReprojectionSettings_SetReprojectElevation(p0, p1);
 
 	[DllImport("gcc\\Bentley.Ustn.ECObjects.0.1.dll", EntryPoint = "?new@Bentley@@YAPAXID@Z", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
@@ -156,7 +156,7 @@ internal class Module1
 
 	[DllImport("ustation.dll", EntryPoint = "?findElemByID@DgnCache@Bentley@@QAEPAVIElementRef@2@_K@Z", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe extern static Bentley.IElementRef* dgnCache_findElemByID(Bentley.DgnCache* pThis, ulong elementID);
+	public unsafe extern static IElementRef* dgnCache_findElemByID(Bentley.DgnCache* pThis, ulong elementID);
 
 	[DllImport("ustation.dll", EntryPoint = "?util_findFile@@YAHPA_KPBD0001H@Z", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]

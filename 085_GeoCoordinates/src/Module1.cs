@@ -1,4 +1,4 @@
-internal static class Module1
+internal static partial class Module1
 {
     [System.Runtime.InteropServices.DllImport("ustation.dll", EntryPoint = "mdlSystem_getCurrMdlDesc", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -52,10 +52,10 @@ internal static class Module1
         // Depth must be set before images are added, since changing ColorDepth afterwards clears
         // the collection.
         imageList1.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
-        Bentley.MicroStation.WinForms.Icon icon1 = new Bentley.MicroStation.WinForms.Icon("FolderClosed", (Bentley.MicroStation.WinForms.IconType)1464427374, (Bentley.MicroStation.WinForms.IconStyle)0, (Bentley.MicroStation.WinForms.ColorIndex)(-1), ref imageSize1);
-        Bentley.MicroStation.WinForms.Icon icon2 = new Bentley.MicroStation.WinForms.Icon("FolderClosed", (Bentley.MicroStation.WinForms.IconType)1464427374, (Bentley.MicroStation.WinForms.IconStyle)0, (Bentley.MicroStation.WinForms.ColorIndex)(-1), ref imageSize1);
-        Bentley.MicroStation.WinForms.Icon icon3 = new Bentley.MicroStation.WinForms.Icon("FolderClosed", (Bentley.MicroStation.WinForms.IconType)1464427374, (Bentley.MicroStation.WinForms.IconStyle)0, (Bentley.MicroStation.WinForms.ColorIndex)(-1), ref imageSize1);
-        Bentley.MicroStation.WinForms.Icon icon4 = new Bentley.MicroStation.WinForms.Icon("GeoCoord", (Bentley.MicroStation.WinForms.IconType)1464427374, (Bentley.MicroStation.WinForms.IconStyle)0, (Bentley.MicroStation.WinForms.ColorIndex)(-1), ref imageSize1);
+        Bentley.Internal.MicroStation.Icon icon1 = new Bentley.Internal.MicroStation.Icon("FolderClosed", (Bentley.Internal.MicroStation.IconType)1464427374, (Bentley.Internal.MicroStation.IconStyle)0, (Bentley.Internal.MicroStation.ColorIndex)(-1), ref imageSize1);
+        Bentley.Internal.MicroStation.Icon icon2 = new Bentley.Internal.MicroStation.Icon("FolderClosed", (Bentley.Internal.MicroStation.IconType)1464427374, (Bentley.Internal.MicroStation.IconStyle)0, (Bentley.Internal.MicroStation.ColorIndex)(-1), ref imageSize1);
+        Bentley.Internal.MicroStation.Icon icon3 = new Bentley.Internal.MicroStation.Icon("FolderClosed", (Bentley.Internal.MicroStation.IconType)1464427374, (Bentley.Internal.MicroStation.IconStyle)0, (Bentley.Internal.MicroStation.ColorIndex)(-1), ref imageSize1);
+        Bentley.Internal.MicroStation.Icon icon4 = new Bentley.Internal.MicroStation.Icon("GeoCoord", (Bentley.Internal.MicroStation.IconType)1464427374, (Bentley.Internal.MicroStation.IconStyle)0, (Bentley.Internal.MicroStation.ColorIndex)(-1), ref imageSize1);
         images1.Add(Bentley.GeoCoordinates.GCSSelectionPanel.LibraryImageKey, icon1.GetIcon());
         images1.Add(Bentley.GeoCoordinates.GCSSelectionPanel.FavoritesImageKey, icon2.GetIcon());
         images1.Add(Bentley.GeoCoordinates.GCSSelectionPanel.GroupImageKey, icon3.GetIcon());

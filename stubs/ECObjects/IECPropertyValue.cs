@@ -3,5 +3,13 @@ namespace Bentley.ECObjects.Instance
 {
     public interface IECPropertyValue
     {
+        IECInstance Instance { get; }
+        Bentley.ECObjects.Schema.IECProperty Property { get; }
+        string AccessString { get; }
+        bool IsNull { get; }
+        string StringValue { get; set; }
+        int IntValue { get; set; }
+        double DoubleValue { get; set; }
+        object NativeValue { get; set; }
     }
 }

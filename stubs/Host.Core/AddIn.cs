@@ -15,6 +15,17 @@ namespace Bentley.MicroStation
         {
         }
 
+        /// <summary>The argument of the design-file-opened event: the file's name.</summary>
+        public class NewDesignFileEventArgs : EventArgs
+        {
+            public NewDesignFileEventArgs (string name)
+            {
+                Name = name;
+            }
+
+            public string Name { get; private set; }
+        }
+
         public delegate void UnloadingEventHandler (AddIn sender, UnloadingEventArgs eventArgs);
         public delegate void UnloadedEventHandler (AddIn sender, UnloadedEventArgs eventArgs);
 
@@ -62,6 +73,15 @@ namespace Bentley.MicroStation
 
         public virtual void Dispose ()
         {
+        }
+
+        /// <summary>
+        /// Loads the add-in of the calling assembly as the host does when native code asks for it (the descriptor is
+        /// the one the host assigns).
+        /// </summary>
+        public static void Load (string[] commandLine, IntPtr mdlDesc)
+        {
+            Bentley.Internal.MicroStation.HostSession.LoadAddIn (System.Reflection.Assembly.GetCallingAssembly ().Location);
         }
 
         internal int InvokeRun (string[] commandLine)

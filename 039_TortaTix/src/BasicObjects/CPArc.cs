@@ -459,7 +459,7 @@ namespace TortaTix.BasicObjects
         public CPStatus CalculateXY(double distance, ref double x, ref double y)
         {
             if (Radius == 0.0)
-                return CPStatus.DivisionByZero;
+                return CPStatus.Division_by_zero;
 
             // The distance along the arc divided by the radius is the central angle measured from
             // the start. A zero radius is refused above to avoid dividing by zero.

@@ -359,9 +359,9 @@ namespace TortaTix.BasicObjects
             {
                 CPAzimuth azi;
                 if (ClothoidSense == ClothoidSense.Left)
-                    azi = new CPAzimuth(OutputAzimuth - Constants.HALFPI);
+                    azi = new CPAzimuth(OutputAzimuth - CPConstants.MPI);
                 else
-                    azi = new CPAzimuth(OutputAzimuth + Constants.HALFPI);
+                    azi = new CPAzimuth(OutputAzimuth + CPConstants.MPI);
 
                 // The centre is R from the end point along the normal to the output tangent.
                 return new CPPoint3D(EndPoint, (double)azi, R);
@@ -495,11 +495,11 @@ namespace TortaTix.BasicObjects
             // points is taken as the length, and theta follows as L / 2R.
             bool constRadius = (type == ClothoidType.Outgoing && radius != double.PositiveInfinity);
             deflectionAngle = Math.Abs(lineAngle.Radian - targetAngle.Radian);
-            if (deflectionAngle > Constants.PI)
-                deflectionAngle = (2 * Constants.PI) - deflectionAngle;
+            if (deflectionAngle > CPConstants.PI)
+                deflectionAngle = (2 * CPConstants.PI) - deflectionAngle;
             // An exactly perpendicular or zero deflection cannot be met by a spiral from this
             // tangent, so the parameters are marked undefined.
-            if (deflectionAngle == Constants.HALFPI || CPMath.Fix(deflectionAngle, 7) == 0)
+            if (deflectionAngle == CPConstants.MPI || CPMath.Fix(deflectionAngle, 7) == 0)
                 R = L = A = double.PositiveInfinity;
 
             // An outgoing spiral is solved backwards from its end point. The points are swapped,
@@ -511,15 +511,15 @@ namespace TortaTix.BasicObjects
                 CPPoint3D pPtAux;
                 // A target behind the perpendicular is measured against a tangent turned 90
                 // degrees toward the spiral side, and the reversed target direction is used.
-                if (deflectionAngle > Constants.HALFPI)
+                if (deflectionAngle > CPConstants.MPI)
                 {
-                    dAz = lineAngle.Radian + sense * Constants.HALFPI;
+                    dAz = lineAngle.Radian + sense * CPConstants.MPI;
                     deflectionAngle = Math.Abs(dAz - targetAngle.CounterAzimuth().Radian);
-                    if (deflectionAngle > Constants.PI)
-                        deflectionAngle = 2 * Constants.PI - deflectionAngle;
+                    if (deflectionAngle > CPConstants.PI)
+                        deflectionAngle = 2 * CPConstants.PI - deflectionAngle;
                 }
                 theta = deflectionAngle;
-                if (theta == Constants.HALFPI || CPMath.Fix(deflectionAngle, 7) == 0)
+                if (theta == CPConstants.MPI || CPMath.Fix(deflectionAngle, 7) == 0)
                 {
                     R = L = A = double.PositiveInfinity;
                     return;
@@ -1050,7 +1050,7 @@ namespace TortaTix.BasicObjects
                     {
                         // The bracketing walk gives up with PositiveInfinity once theta has moved
                         // a full turn without the error changing sign.
-                        if (Math.Abs(dTetaSup - dTetaOld) >= (2.0 * Constants.PI - double.Epsilon))
+                        if (Math.Abs(dTetaSup - dTetaOld) >= (2.0 * CPConstants.PI - double.Epsilon))
                             return double.PositiveInfinity;
                         dTeta = dTetaSup;
                         dTetaSup = erroIncreases ? (dTetaSup - h) : (dTetaSup + h);
@@ -1061,7 +1061,7 @@ namespace TortaTix.BasicObjects
                 {
                     while (dTempErr <= 0)
                     {
-                        if (Math.Abs(dTetaSup - dTetaOld) >= (2.0 * Constants.PI - double.Epsilon))
+                        if (Math.Abs(dTetaSup - dTetaOld) >= (2.0 * CPConstants.PI - double.Epsilon))
                             return double.PositiveInfinity;
                         dTeta = dTetaSup;
                         dTetaSup = erroIncreases ? (dTetaSup + h) : (dTetaSup - h);
@@ -1211,22 +1211,22 @@ namespace TortaTix.BasicObjects
                 outClot.ClothoidSense = ClothoidSense.Right;
                 // The outgoing spiral is stored from its straight end. Its azimuth is the incoming
                 // azimuth turned back by theta and reversed by pi.
-                outClot.Azimuth = new CPAzimuth(incomingAzimuth - outClot.Theta + Constants.PI);
+                outClot.Azimuth = new CPAzimuth(incomingAzimuth - outClot.Theta + CPConstants.PI);
             }
             else
             {
                 outClot.ClothoidSense = ClothoidSense.Left;
-                outClot.Azimuth = new CPAzimuth(incomingAzimuth + outClot.Theta + Constants.PI);
+                outClot.Azimuth = new CPAzimuth(incomingAzimuth + outClot.Theta + CPConstants.PI);
             }
             double x, y;
             CalculateXY(outClot.L, outClot.A, 0.0, out x, out y);
             // The start point is reached from the joint by going back x along the reversed
             // azimuth, and then y sideways toward the spiral's side.
-            outClot.StartPoint = new CPPoint3D(initialPoint, outClot.Azimuth.Radian + Constants.PI, x);
+            outClot.StartPoint = new CPPoint3D(initialPoint, outClot.Azimuth.Radian + CPConstants.PI, x);
             if (outClot.ClothoidSense == ClothoidSense.Left)
-                outClot.StartPoint = new CPPoint3D(outClot.StartPoint, outClot.Azimuth.Radian - Constants.HALFPI, y);
+                outClot.StartPoint = new CPPoint3D(outClot.StartPoint, outClot.Azimuth.Radian - CPConstants.MPI, y);
             else
-                outClot.StartPoint = new CPPoint3D(outClot.StartPoint, outClot.Azimuth.Radian + Constants.HALFPI, y);
+                outClot.StartPoint = new CPPoint3D(outClot.StartPoint, outClot.Azimuth.Radian + CPConstants.MPI, y);
             return outClot;
         }
 
@@ -1244,7 +1244,7 @@ namespace TortaTix.BasicObjects
                 // geometry comes from an outgoing spiral of that radius built backwards from the
                 // initial point.
                 double dR1 = A * A / L1;
-                CPClothoid outClot = CreateOutgoingClothoid(initialPoint, incomingAzimuth + Constants.PI, (ClothoidSense)(sense == ClothoidSense.Left ? 0 : 1), dR1, A);
+                CPClothoid outClot = CreateOutgoingClothoid(initialPoint, incomingAzimuth + CPConstants.PI, (ClothoidSense)(sense == ClothoidSense.Left ? 0 : 1), dR1, A);
                 outClot.ClothoidType = ClothoidType.Incoming;
                 cloth = new CPClothoid();
                 cloth.ClothoidType = ClothoidType.Incoming;
@@ -1435,9 +1435,9 @@ namespace TortaTix.BasicObjects
             PointPosition sidePoint = CPMath.Side(coord.X, coord.Y, pAux.X, pAux.Y, Center.X, Center.Y);
             CPAzimuth azCentro;
             if (sidePoint == PointPosition.Left)
-                azCentro = new CPAzimuth(Azimuth - Constants.HALFPI);
+                azCentro = new CPAzimuth(Azimuth - CPConstants.MPI);
             else
-                azCentro = new CPAzimuth(Azimuth + Constants.HALFPI);
+                azCentro = new CPAzimuth(Azimuth + CPConstants.MPI);
             return new CPPoint3D(coord, (double)azCentro, dXC);
         }
 
@@ -1484,20 +1484,20 @@ namespace TortaTix.BasicObjects
             double dDeflexAng;
             double dInitialAz = oAzi.Radian;
             // The azimuth is brought into [0, 2π) before differences are taken.
-            if (dInitialAz >= 2 * Constants.PI)
-                dInitialAz -= (2 * Constants.PI);
+            if (dInitialAz >= 2 * CPConstants.PI)
+                dInitialAz -= (2 * CPConstants.PI);
             if (dInitialAz < 0)
-                dInitialAz += (2 * Constants.PI);
+                dInitialAz += (2 * CPConstants.PI);
 
             double dx = oPto3.X - oPto1.X;
             double dy = oPto3.Y - oPto1.Y;
             double dLinAz = new CPAzimuth(dx, dy).Radian;
 
             dDeflexAng = Math.Abs(dLinAz - dInitialAz);
-            if (dDeflexAng > Constants.PI)
-                dDeflexAng = 2.0 * Constants.PI - dDeflexAng;
+            if (dDeflexAng > CPConstants.PI)
+                dDeflexAng = 2.0 * CPConstants.PI - dDeflexAng;
 
-            if (dDeflexAng == TortaTix.Constants.HALFPI || CPMath.Fix(dDeflexAng, 7) == 0)
+            if (dDeflexAng == CPConstants.MPI || CPMath.Fix(dDeflexAng, 7) == 0)
             {
                 return false;
             }
@@ -1505,25 +1505,25 @@ namespace TortaTix.BasicObjects
             double dBackwardAng = 0;
             if (bSaida)
             {
-                if (dDeflexAng > TortaTix.Constants.HALFPI)
+                if (dDeflexAng > CPConstants.MPI)
                 {
-                    dInitialAz += ((nSentido * Constants.PI) / 2.0);
+                    dInitialAz += ((nSentido * CPConstants.PI) / 2.0);
                     oPto2 = new CPPoint3D(oPto1, dInitialAz, 100.0);
                     dInitialAz = new CPAzimuth(oPto2.X - oPto1.X, oPto2.Y - oPto1.Y).Radian;
                     dDeflexAng = Math.Abs(dLinAz - dInitialAz);
-                    if (dDeflexAng > Constants.PI)
-                        dDeflexAng = 2.0 * Constants.PI - dDeflexAng;
+                    if (dDeflexAng > CPConstants.PI)
+                        dDeflexAng = 2.0 * CPConstants.PI - dDeflexAng;
                 }
                 dBackwardAng = dDeflexAng;
                 // The check here uses 9 decimals where the first check used 7, so a smaller
                 // backward angle is still accepted.
-                if (dDeflexAng == TortaTix.Constants.HALFPI || CPMath.Fix(dDeflexAng, 9) == 0)
+                if (dDeflexAng == CPConstants.MPI || CPMath.Fix(dDeflexAng, 9) == 0)
                 {
                     return false;
                 }
                 dDeflexAng /= 2.0;
                 nSentido *= -1;
-                dLinAz += Constants.PI;
+                dLinAz += CPConstants.PI;
                 dInitialAz = dLinAz - ((double)nSentido * dDeflexAng);
 
                 // The point coordinates are swapped in place, so the caller's oPto1 and oPto3
@@ -1540,15 +1540,15 @@ namespace TortaTix.BasicObjects
             StartPoint = new CPPoint3D(oPto1.X, oPto1.Y);
             // A deflection of 90 degrees or more is measured from the reversed tangent, with the
             // sense flipped.
-            if (dDeflexAng >= TortaTix.Constants.HALFPI)
+            if (dDeflexAng >= CPConstants.MPI)
             {
                 nSentido *= -1;
-                dInitialAz += Constants.PI;
-                dDeflexAng = Constants.PI - dDeflexAng;
+                dInitialAz += CPConstants.PI;
+                dDeflexAng = CPConstants.PI - dDeflexAng;
             }
 
             // Incoming spirals are limited to a pi/4 chord deflection.
-            double dAngLimit = TortaTix.Constants.PI / 4;
+            double dAngLimit = CPConstants.PI / 4;
             if (!bSaida && dDeflexAng > dAngLimit)
                 return false;
 
@@ -1689,13 +1689,13 @@ namespace TortaTix.BasicObjects
             // A point along the radius direction at the end lies on the normal there. That end is
             // taken as the projection.
             objSide = angR.CompareWith(angP, 5);
-            if (objSide == PointPosition.Collinear)
+            if (objSide == PointPosition.Aligned)
                 return (L - L2);
 
             //Verifies the side of the point at the start of the spiral.
             if (L1 == 0) //its not an arc in the start
             {
-                angR = new CPAzimuth(Azimuth.Radian - (ClothoidSense == ClothoidSense.Left ? Constants.HALFPI : -1 * Constants.HALFPI));
+                angR = new CPAzimuth(Azimuth.Radian - (ClothoidSense == ClothoidSense.Left ? CPConstants.MPI : -1 * CPConstants.MPI));
                 angP = new CPAzimuth(StartPoint, pt);
             }
             else //is an arc
@@ -1706,7 +1706,7 @@ namespace TortaTix.BasicObjects
                 angP = new CPAzimuth(_tempResult2, pt);
             }
             objSide = angR.CompareWith(angP, 5);
-            if (objSide == PointPosition.Collinear)
+            if (objSide == PointPosition.Aligned)
                 return L1;
 
             if ((ClothoidSense == ClothoidSense.Left && objSide == PointPosition.Left) ||
@@ -1726,7 +1726,7 @@ namespace TortaTix.BasicObjects
                 angR = new CPAzimuth(coordCenter, _tempResult2);
                 angP = new CPAzimuth(_tempResult2, pt);
                 objSide = angR.CompareWith(angP, 5);
-                if (objSide == PointPosition.Collinear)
+                if (objSide == PointPosition.Aligned)
                     return dInterval;
                 if (objSide == PointPosition.Right)
                 {
@@ -1767,7 +1767,7 @@ namespace TortaTix.BasicObjects
             CPAzimuth incomingAzimuth = Azimuth;
             CPAzimuth outComingAzimuth = OutputAzimuth.CounterAzimuth();
             CPPoint3D fraco = new CPPoint3D(StartPoint, (double)incomingAzimuth, LongTangent);
-            double errorFix = Constants.HALFPI;
+            double errorFix = CPConstants.MPI;
             ArcSense sense = ArcSense.Clockwise;
 
             if (ClothoidSense == ClothoidSense.Left)
@@ -1777,18 +1777,18 @@ namespace TortaTix.BasicObjects
             }
             // No tangent line is produced when the point lies behind the start or the end, or
             // inside the curve.
-            if (point.InsidePlane(StartPoint, incomingAzimuth + errorFix, incomingAzimuth - Constants.PI, sense))
+            if (point.InsidePlane(StartPoint, incomingAzimuth + errorFix, incomingAzimuth - CPConstants.PI, sense))
                 return;
             if (PointInside(point))
                 return;
-            errorFix = Constants.HALFPI;
+            errorFix = CPConstants.MPI;
             sense = ArcSense.Clockwise;
             if (ClothoidSense == ClothoidSense.Left)
             {
                 errorFix *= -1;
                 sense = ArcSense.CounterClockwise;
             }
-            if (point.InsidePlane(EndPoint, outComingAzimuth + Constants.PI, outComingAzimuth - errorFix, sense))
+            if (point.InsidePlane(EndPoint, outComingAzimuth + CPConstants.PI, outComingAzimuth - errorFix, sense))
                 return;
 
             sense = (ClothoidSense == ClothoidSense.Left) ? ArcSense.Clockwise : ArcSense.CounterClockwise;
@@ -1799,8 +1799,8 @@ namespace TortaTix.BasicObjects
             // In the region between both tangent extensions two tangents exist. The search is
             // split at the projection of the point.
             int lastCondition = 2;
-            if (point.InsidePlane(fraco, incomingAzimuth - Constants.PI, outComingAzimuth, sense)
-                || point.InsidePlane(fraco, incomingAzimuth, outComingAzimuth - Constants.PI, sense))
+            if (point.InsidePlane(fraco, incomingAzimuth - CPConstants.PI, outComingAzimuth, sense)
+                || point.InsidePlane(fraco, incomingAzimuth, outComingAzimuth - CPConstants.PI, sense))
                 lastCondition = 1;
 
             CPLine line1 = null;
@@ -1872,7 +1872,7 @@ namespace TortaTix.BasicObjects
                 // tangent means the line touches here.
                 int objSideA = angR.SignedCompareWith(angP, 5);
 
-                angR += sentido * Constants.HALFPI;
+                angR += sentido * CPConstants.MPI;
                 int objSideB = angR.SignedCompareWith(angP, 5);
                 if (objSideB == 0)
                 {
@@ -2403,7 +2403,7 @@ namespace TortaTix.BasicObjects
                 CPArc _arc = (CPArc)obj;
 
                 //Need of the complete circle
-                CPArc extendedArc = new CPArc(_arc.Center, 0, 2 * Constants.PI, _arc.Radius, ArcSense.CounterClockwise, true);
+                CPArc extendedArc = new CPArc(_arc.Center, 0, 2 * CPConstants.PI, _arc.Radius, ArcSense.CounterClockwise, true);
                 Intersection(extendedArc, intersectionsWithNormal);
                 cloth.Intersection(extendedArc, intersectionsWithExtendedBase);
             }
@@ -2457,7 +2457,7 @@ namespace TortaTix.BasicObjects
             // The extension is taken to the spiral whose chord deflects pi/4. Its theta from the
             // series is about 2.356 + 0.111 + 0.031 + 0.010 = 2.508. The new radius is A / √(2θ),
             // about A / 2.24, and A is kept.
-            double dAngle = Constants.HALFPI / 2.0;
+            double dAngle = CPConstants.MPI / 2.0;
             double x1 = dAngle * dAngle * dAngle;
             double x2 = x1 * dAngle * dAngle;
             double x3 = x2 * dAngle * dAngle;
@@ -3086,7 +3086,7 @@ namespace TortaTix.BasicObjects
             {
                 Tscheby(dIncrement, A, 0, out x, out y);
                 double ang = Math.Abs(Math.Atan(y / x));
-                if (ang > (Constants.PI / 4.0))
+                if (ang > (CPConstants.PI / 4.0))
                 {
                     CPUserMessage.ShowError(TortaTixStringTable.ChordTangentAngleGreaterThan45);
                     return false;

@@ -396,7 +396,7 @@ namespace TortaTix.BasicObjects
         /// <param name="distance"> The distance. </param>
         /// <param name="x"> The x. </param>
         /// <param name="y"> The y. </param>
-        /// <returns> SysaNix.CPStatus.ERR_SUCCESS </returns>
+        /// <returns> SysaNix.CPStatus.OK </returns>
         public CPStatus LocateStart(double distance, ref double x, ref double y)
         {
             CPAzimuth azimuth = new CPAzimuth(
@@ -410,7 +410,7 @@ namespace TortaTix.BasicObjects
             y = point.Y;
 
             // Always reports success.
-            return CPStatus.ERR_SUCCESS;
+            return CPStatus.OK;
         }
 
         /// <summary>
@@ -476,12 +476,12 @@ namespace TortaTix.BasicObjects
         /// Extends the object on the start.
         /// </summary>
         /// <param name="distance"> The distance - a negative distance shortens the Segment </param>
-        /// <returns> CPStatus.CP_ERR_SUCCESS </returns>
+        /// <returns> CPStatus.OK </returns>
         public CPStatus ExtendStart(double distance)
         {
             // Moves StartPoint outward by distance; a negative distance moves it inward.
             this.StartPoint = this.LocateStart(distance);
-            return CPStatus.ERR_SUCCESS;
+            return CPStatus.OK;
         }
 
         /// <summary>
@@ -490,7 +490,7 @@ namespace TortaTix.BasicObjects
         /// <param name="distance"> The distance. </param>
         /// <param name="x"> The x. </param>
         /// <param name="y"> The y. </param>
-        /// <returns> SysaNix.CPStatus.ERR_SUCCESS </returns>
+        /// <returns> SysaNix.CPStatus.OK </returns>
         public CPStatus LocateEnd(double distance, ref double x, ref double y)
         {
             // Points from EndPoint back toward StartPoint, so a positive distance lands inside the
@@ -504,7 +504,7 @@ namespace TortaTix.BasicObjects
             x = point.X;
             y = point.Y;
 
-            return CPStatus.ERR_SUCCESS;
+            return CPStatus.OK;
         }
 
         /// <summary>
@@ -527,13 +527,13 @@ namespace TortaTix.BasicObjects
         /// Extends the object on the End.
         /// </summary>
         /// <param name="distance"> The distance - a negative distance shortens the Segment </param>
-        /// <returns> CPStatus.CP_ERR_SUCCESS </returns>
+        /// <returns> CPStatus.OK </returns>
         public CPStatus ExtendEnd(double distance)
         {
             // Moves EndPoint outward by distance; a negative distance pulls it back toward
             // StartPoint.
             this.EndPoint = this.LocateEnd(distance);
-            return CPStatus.ERR_SUCCESS;
+            return CPStatus.OK;
         }
 
         /// <summary> 
@@ -548,7 +548,7 @@ namespace TortaTix.BasicObjects
                 this.EndPoint.X - this.StartPoint.X, this.EndPoint.Y - this.StartPoint.Y);
             // Pushes EndPoint further along the start-to-end direction by distance.
             this.EndPoint = new CPPoint3D(this.EndPoint, azimuth.Radian, distance);
-            return CPStatus.ERR_SUCCESS;
+            return CPStatus.OK;
         }
 
         /// <summary>
@@ -701,7 +701,7 @@ namespace TortaTix.BasicObjects
         /// Sets the end point for length.
         /// </summary>
         /// <param name="length"> The length. </param>
-        /// <returns> SysaNix.CPStatus.ERR_SUCCESS </returns>
+        /// <returns> SysaNix.CPStatus.OK </returns>
         public CPStatus SetEndPointForLength(double length)
         {
             CPPoint3D pt = new CPPoint3D();
@@ -718,7 +718,7 @@ namespace TortaTix.BasicObjects
             pt.Y = y;
 
             this.EndPoint = new CPPoint3D(pt);
-            return CPStatus.ERR_SUCCESS;
+            return CPStatus.OK;
         }
 
         /// <summary>

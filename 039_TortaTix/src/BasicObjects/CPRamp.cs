@@ -16,7 +16,7 @@ namespace TortaTix.BasicObjects
 
     /// <summary>Constructor.</summary>
     public CPRamp()
-      : base(ObjectType.None, 1)
+      : base(ObjectType.Undefined, 1)
     {
       RampType = GeomRampType.Head;
       InvertFooter = false;
@@ -25,7 +25,7 @@ namespace TortaTix.BasicObjects
     /// <summary>Copy constructor.</summary>
     /// <param name="oRamp">Object to copy.</param>
     public CPRamp(CPRamp oRamp)
-      : base(ObjectType.None, 1)
+      : base(ObjectType.Undefined, 1)
     {
       RampType = oRamp.RampType;
       InvertFooter = oRamp.InvertFooter;

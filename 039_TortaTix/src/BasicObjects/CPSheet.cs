@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using TortaTix.Point;
-using TortaTix.Map;
 using TortaTix.General;
 
 namespace TortaTix.BasicObjects

@@ -57,7 +57,7 @@ namespace TortaTix.General
         /// True decimal degrees, unlike Degree. Unset angles give PositiveInfinity divided by the
         /// factor.
         /// </summary>
-        public double DecimalDegree { get { return Radian / Geom.DG_IN_RAD; } }
+        public double DecimalDegree { get { return Radian / CPConstants.RADTODEGREE; } }
 
         /// <summary>
         /// Конструктор
@@ -92,7 +92,7 @@ namespace TortaTix.General
             base(ObjectType.Geometric, 1)
         {
             // Fallback for dx == 0 and dy < 0: the direction straight down the OY axis, 3π/2.
-            double angle = 1.5 * Geom.PI;
+            double angle = 1.5 * CPConstants.PI;
 
             if (dx > 0)
             {
@@ -105,19 +105,19 @@ namespace TortaTix.General
                 angle = Math.Atan(dy / dx);
                 // For dx < 0 the half-turn moves the Atan result into quadrants 2 or 3, e.g. dx =
                 // -1, dy = -1 gives π/4 + π = 5π/4.
-                angle += Geom.PI;
+                angle += CPConstants.PI;
             }
             else if (dy >= 0)
             {
                 // dx == 0 with dy >= 0 is treated as straight up; a zero-length vector also ends
                 // here at π/2.
-                angle = 0.5 * Geom.PI;
+                angle = 0.5 * CPConstants.PI;
             }
 
             // Only the dx > 0, dy < 0 case can be negative, e.g. -π/4 becomes 7π/4.
             if (angle < 0)
             {
-                angle += 2 * Geom.PI;
+                angle += 2 * CPConstants.PI;
             }
 
             AcceptSign = false;
@@ -185,14 +185,14 @@ namespace TortaTix.General
                 // parsed with the invariant culture.
                 v2[1] = v2[1].Replace(',', '.');
                 double sec = Convert.ToDouble(v2[1], CultureInfo.InvariantCulture);
-                Radian = scalef * ((sec / 60 + min) / 60 + deg) * Geom.DG_IN_RAD;
+                Radian = scalef * ((sec / 60 + min) / 60 + deg) * CPConstants.RADTODEGREE;
             }
             else
             {
                 // Grade input is parsed with the thread culture, unlike the invariant culture used
                 // for the degree branch.
                 double g = Convert.ToDouble(Gmsds, Thread.CurrentThread.CurrentCulture);
-                Radian = g * Geom.GR_IN_RAD;
+                Radian = g * CPConstants.GR_IN_RAD;
             }
         }
 
@@ -216,7 +216,7 @@ namespace TortaTix.General
 
         public static double GmsToRadian(double Gmsds)
         {
-            return GmsToDecimal(Gmsds) * Geom.DG_IN_RAD;
+            return GmsToDecimal(Gmsds) * CPConstants.RADTODEGREE;
         }
 
         /// <summary>
@@ -256,7 +256,7 @@ namespace TortaTix.General
             {
                 // Turns a mathematical angle from OX, counter-clockwise, into an azimuth from the
                 // north axis, clockwise; the azimuth normalizes a negative result into [0, 2π).
-                az.SetRadian(Geom.PI / 2 - radian);
+                az.SetRadian(CPConstants.PI / 2 - radian);
             }
             return az;
         }
@@ -408,14 +408,14 @@ namespace TortaTix.General
         {
             // Adding π turns the back azimuth into the direction back along the line, so the angle
             // is measured clockwise from the backsight to the foresight.
-            double horAngle = Az2 + Geom.PI - Az1;
+            double horAngle = Az2 + CPConstants.PI - Az1;
             if (horAngle < 0)
             {
-                horAngle += 2.0 * Geom.PI;
+                horAngle += 2.0 * CPConstants.PI;
             }
-            else if (horAngle > 2.0 * Geom.PI)
+            else if (horAngle > 2.0 * CPConstants.PI)
             {
-                horAngle -= 2.0 * Geom.PI;
+                horAngle -= 2.0 * CPConstants.PI;
             }
             CPAngle angle = new CPAngle(horAngle);
             return angle;
@@ -423,11 +423,11 @@ namespace TortaTix.General
 
         public static double GradeToRadian(double grades)
         {
-            return grades * Geom.PI / 200.0;
+            return grades * CPConstants.PI / 200.0;
         }
         static private double RadianToGrade(double radian)
         {
-            return (radian * 200.0 / Geom.PI);
+            return (radian * 200.0 / CPConstants.PI);
         }
         // Represent double value in absolute DMS view:
         // angle degree with 8 valuable digits and precision of 0.0001 second
@@ -471,7 +471,7 @@ namespace TortaTix.General
                 deg = Math.IEEERemainder(deg, 360);
             }
             // Convert to radians
-            double ConvFactor = Geom.PI / 180.0;
+            double ConvFactor = CPConstants.PI / 180.0;
             double ret = scalef * (deg * ConvFactor + min * ConvFactor / 60.0 + sec * ConvFactor / 3600.0);
             return ret;
         }
@@ -527,7 +527,7 @@ namespace TortaTix.General
             double scalef = (radian < 0) ? -1 : 1;
             // The sign is removed before splitting and put back on degrees only at the end;
             // minutes and seconds always come out non-negative.
-            double tmp_d = Math.Abs(radian) * 360.0 / (2.0 * Geom.PI);
+            double tmp_d = Math.Abs(radian) * 360.0 / (2.0 * CPConstants.PI);
 
             degrees = (int)tmp_d;
             tmp_d = (tmp_d - degrees) * 60;
@@ -695,7 +695,7 @@ namespace TortaTix.General
 			string format = "{0:f" + (decimals + 4).ToString() + "}";
 			return string.Format(
 				format,
-				radian * 200.0 / Geom.PI);
+				radian * 200.0 / CPConstants.PI);
         }
 
         private string ToDegreeString(int decimals)
@@ -896,8 +896,8 @@ namespace TortaTix.General
 			tmp_radian = CPMath.Fix(tmp_radian, precision);
 			// Values at or above a full turn are reduced with %, which keeps the sign removed
 			// above, so 7π becomes π.
-			if (tmp_radian >= 2 * Geom.PI)
-				tmp_radian = tmp_radian % (2 * Geom.PI);
+			if (tmp_radian >= 2 * CPConstants.PI)
+				tmp_radian = tmp_radian % (2 * CPConstants.PI);
 			// Возвращаем знак и записываем новое значение в радианах
 			this.radian = Scalef * tmp_radian;
 			// With AcceptSign off, a negative value maps into [0, 2π): -π/2 becomes 3π/2.
@@ -905,7 +905,7 @@ namespace TortaTix.General
 			{
 				if (Scalef < 0)
 				{
-					this.radian += 2 * Geom.PI;
+					this.radian += 2 * CPConstants.PI;
 				}
 			}
         }

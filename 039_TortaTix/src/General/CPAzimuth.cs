@@ -1,7 +1,6 @@
 using System;
 using SysaNix;
 using TortaTix.Point;
-using TortaTix.Rectangle;
 using System.ComponentModel;
 
 namespace TortaTix.General
@@ -47,22 +46,22 @@ namespace TortaTix.General
             else
             {
                 // dy == 0: due east (π/2) for dx > 0; the checks below turn dx <= 0 into 3π/2.
-                angle = 0.5 * Geom.PI;
+                angle = 0.5 * CPConstants.PI;
             }
 
             // The edges go to the first matching branch: dx = 0 with dy > 0 gives 2π, which
             // normalizes to 0.
             if (dy >= 0 && dx <= 0)
             {
-                angle = 2 * Geom.PI - angle;
+                angle = 2 * CPConstants.PI - angle;
             }
             else if (dy <= 0 && dx <= 0)
             {
-                angle += Geom.PI;
+                angle += CPConstants.PI;
             }
             else if (dy <= 0 && dx > 0)
             {
-                angle = Geom.PI - angle;
+                angle = CPConstants.PI - angle;
             }
 
             Radian = angle;
@@ -110,7 +109,7 @@ namespace TortaTix.General
         public CPAzimuth CounterAzimuth()
         {
             // A negative result wraps by normalization, e.g. π/4 gives 5π/4.
-            return new CPAzimuth(Radian - Geom.PI);
+            return new CPAzimuth(Radian - CPConstants.PI);
         }
 
 
@@ -126,7 +125,7 @@ namespace TortaTix.General
             {
                 // The same transform as CPAngle.ToAzimuth, in reverse: azimuth from north,
                 // clockwise, back to an angle from OX, counter-clockwise.
-                ang.Radian = (Geom.PI / 2) - radian;
+                ang.Radian = (CPConstants.PI / 2) - radian;
             }
             return ang;
         }
@@ -148,53 +147,53 @@ namespace TortaTix.General
             // The cardinal directions are compared at 8 decimals, so azimuths within about 1e-8 of
             // them count as exact.
             double mradian = CPMath.Fix(radian, 8);
-            if ((mradian == 0) || (mradian == CPMath.Fix(2.0 * Geom.PI, 8)))
+            if ((mradian == 0) || (mradian == CPMath.Fix(2.0 * CPConstants.PI, 8)))
             {
                 // For an exact cardinal direction the angle text is zero and only the direction
                 // strings carry the meaning.
-                str = new CPAzimuth(0).ToString(precision, angUnit);
+                str = new CPAzimuth(0.0).ToString(precision, angUnit);
                 sdir1 = TortaTixStringTable.IDS_S;
                 sdir2 = TortaTixStringTable.IDS_N;
             }
-            else if (Radian < Geom.PI / 2)
+            else if (Radian < CPConstants.PI / 2)
             {
                 str = new CPAzimuth(Radian).ToString(precision, angUnit);
                 sdir1 = TortaTixStringTable.IDS_SW;
                 sdir2 = TortaTixStringTable.IDS_NE;
             }
-            else if (mradian == CPMath.Fix(Geom.PI / 2, 8))
+            else if (mradian == CPMath.Fix(CPConstants.PI / 2, 8))
             {
-                str = new CPAzimuth(0).ToString(precision, angUnit);
+                str = new CPAzimuth(0.0).ToString(precision, angUnit);
                 sdir1 = TortaTixStringTable.IDS_W;
                 sdir2 = TortaTixStringTable.IDS_E;
             }
-            else if (Radian < Geom.PI)
+            else if (Radian < CPConstants.PI)
             {
-                str = new CPAzimuth(Geom.PI - Radian).ToString(precision, angUnit);
+                str = new CPAzimuth(CPConstants.PI - Radian).ToString(precision, angUnit);
                 sdir1 = TortaTixStringTable.IDS_NW;
                 sdir2 = TortaTixStringTable.IDS_SE;
             }
-            else if (mradian == CPMath.Fix(Geom.PI, 8))
+            else if (mradian == CPMath.Fix(CPConstants.PI, 8))
             {
-                str = new CPAzimuth(0).ToString(precision, angUnit);
+                str = new CPAzimuth(0.0).ToString(precision, angUnit);
                 sdir1 = TortaTixStringTable.IDS_N;
                 sdir2 = TortaTixStringTable.IDS_S;
             }
-            else if (Radian < 3 * Geom.PI / 2)
+            else if (Radian < 3 * CPConstants.PI / 2)
             {
-                str = new CPAzimuth(Radian - Geom.PI).ToString(precision, angUnit);
+                str = new CPAzimuth(Radian - CPConstants.PI).ToString(precision, angUnit);
                 sdir1 = TortaTixStringTable.IDS_NE;
                 sdir2 = TortaTixStringTable.IDS_SW;
             }
-            else if (mradian == CPMath.Fix(3 * Geom.PI / 2, 8))
+            else if (mradian == CPMath.Fix(3 * CPConstants.PI / 2, 8))
             {
-                str = new CPAzimuth(0).ToString(precision, angUnit);
+                str = new CPAzimuth(0.0).ToString(precision, angUnit);
                 sdir1 = TortaTixStringTable.IDS_E;
                 sdir2 = TortaTixStringTable.IDS_W;
             }
             else
             {
-                str = new CPAzimuth(2.0 * Geom.PI - Radian).ToString(precision, angUnit);
+                str = new CPAzimuth(2.0 * CPConstants.PI - Radian).ToString(precision, angUnit);
                 sdir1 = TortaTixStringTable.IDS_SE;
                 sdir2 = TortaTixStringTable.IDS_NW;
             }
@@ -235,14 +234,14 @@ namespace TortaTix.General
             }
             // Quarter-turn division: π/4 gives 1 and 3π/2 gives 4. A negative azimuth with
             // AcceptSign gives 0 or wraps as a byte.
-            return ((byte)(Radian / (Geom.PI/2) + 1));
+            return ((byte)(Radian / (CPConstants.PI/2) + 1));
         }
 
         public int SignedCompareWith(CPAzimuth oAz, int precision = 5)
         {
             // OnLine gives 0, Right gives -1, Left gives 1.
             PointPosition relation = CompareWith(oAz, precision);
-            if (relation == PointPosition.OnLine)
+            if (relation == PointPosition.Aligned)
             {
                 return 0;
             }
@@ -274,22 +273,22 @@ namespace TortaTix.General
             // side.
             while (AzR2 < 0)
             {
-                AzR2 += 2 * Geom.PI;
+                AzR2 += 2 * CPConstants.PI;
             }
-            while (AzR2 > 2 * Geom.PI)
+            while (AzR2 > 2 * CPConstants.PI)
             {
-                AzR2 -= 2 * Geom.PI;
+                AzR2 -= 2 * CPConstants.PI;
             }
             double dAzR2 = CPMath.Fix(AzR2, precision);
 
             // Both 0 and π count as collinear, so the same direction and the opposite direction
             // both give OnLine.
-            if (dAzR2 == 0 || dAzR2 == CPMath.Fix(Geom.PI, precision) || 
-                dAzR2 == CPMath.Fix(2 * Geom.PI, precision))
+            if (dAzR2 == 0 || dAzR2 == CPMath.Fix(CPConstants.PI, precision) || 
+                dAzR2 == CPMath.Fix(2 * CPConstants.PI, precision))
             {
-                return PointPosition.OnLine;
+                return PointPosition.Aligned;
             }
-            if (AzR2 < 1 * Geom.PI)
+            if (AzR2 < 1 * CPConstants.PI)
             {
                 return PointPosition.Right;
             }

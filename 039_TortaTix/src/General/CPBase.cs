@@ -113,7 +113,7 @@ namespace TortaTix.General
             }
             catch 
             {
-                return SysaNix.CPStatus.Fail;
+                return SysaNix.CPStatus.Generic;
             }
 
             return SysaNix.CPStatus.OK;
@@ -163,7 +163,7 @@ namespace TortaTix.General
             }
             catch 
             {
-                return SysaNix.CPStatus.Fail;
+                return SysaNix.CPStatus.Generic;
             }
 
             return SysaNix.CPStatus.OK;
@@ -180,7 +180,7 @@ namespace TortaTix.General
                 return SysaNix.CPStatus.OK;
             }
 
-            return SysaNix.CPStatus.Fail;
+            return SysaNix.CPStatus.Generic;
         }
 
         /// <summary>
@@ -193,7 +193,7 @@ namespace TortaTix.General
                 RemoveAt(this.Count - 1);
                 return SysaNix.CPStatus.OK;
             }
-            return SysaNix.CPStatus.Fail;
+            return SysaNix.CPStatus.Generic;
         }
 
         /// <summary>

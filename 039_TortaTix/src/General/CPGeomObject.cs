@@ -5,7 +5,6 @@ using System.IO;
 using System.ComponentModel;
 using SysaNix;
 using TortaTix.Point;
-using TortaTix.Map;
 using TortaTix.General;
 
 namespace TortaTix.General
@@ -19,7 +18,7 @@ namespace TortaTix.General
 
     /// <summary>Constructor</summary>
     protected CPGeomObject(GeometricType geometricType = GeometricType.Undefined, byte objectVersion = 1)
-      : base(ObjectType.Geom, objectVersion)
+      : base(ObjectType.Geometric, objectVersion)
     {
       // The type is fixed by the caller; the subclasses shown here all pass Undefined.
       GeometricType = geometricType;
@@ -94,17 +93,17 @@ namespace TortaTix.General
       // An object without a parent reports no tag type, the same as a parent of any type other
       // than TagQ, TagR or TagG.
       if (Parent == null)
-        return TagType.None;
+        return TagType.Unknown;
       switch (Parent.ObjectType)
       {
-        case ObjectType.TagQ:
-          return TagType.TagQ;
-        case ObjectType.TagR:
-          return TagType.TagR;
-        case ObjectType.TagG:
-          return TagType.TagG;
+        case ObjectType.Geometric:
+          return TagType.Geometric;
+        case ObjectType.Graphic:
+          return TagType.Graphic;
+        case ObjectType.GraphDoc:
+          return TagType.GraphDoc;
         default:
-          return TagType.None;
+          return TagType.Unknown;
       }
     }
 

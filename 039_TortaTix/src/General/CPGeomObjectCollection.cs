@@ -78,7 +78,7 @@ namespace TortaTix.General
 				// Insert shifts later items up; elemPos equal to Count appends, and anything
 				// outside 0..Count is caught and reported as ERROR instead of throwing.
 				this.Insert(elemPos, inputObject);
-			}catch{ return CPStatus.ERROR; }
+			}catch{ return CPStatus.Generic; }
 			return CPStatus.OK;
 		}
 		
@@ -126,7 +126,7 @@ namespace TortaTix.General
 				// An invalid position is turned into ERROR; the list is left unchanged in that
 				// case.
 				this.RemoveAt(elemPos);
-			}catch { return CPStatus.ERROR; }
+			}catch { return CPStatus.Generic; }
 			
 			return CPStatus.OK;
 		}
@@ -143,7 +143,7 @@ namespace TortaTix.General
 			if(this.Remove(inputObject))
 				return CPStatus.OK;
 			else
-				return CPStatus.ERROR;
+				return CPStatus.Generic;
 		
 		}
 		
@@ -159,7 +159,7 @@ namespace TortaTix.General
 				return CPStatus.OK;
 			}
 			
-			return CPStatus.ERROR;
+			return CPStatus.Generic;
 		}
 		
 	

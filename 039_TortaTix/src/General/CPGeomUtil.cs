@@ -403,7 +403,7 @@ namespace TortaTix.General
 			
 			if( ((CPMath.Fix(evalAz.Radian, 3.0) == 0.0)) ||
 		     	((CPMath.Fix(evalAz.Radian, 3.0) == CPMath.Fix(Math.PI, 3.0))) ||
-		     	((CPMath.Fix(evalAz.Radian, 3.0) == CPMath.Fix(2*Math.PI, 3.0))) ) return PointPosition.Over;
+		     	((CPMath.Fix(evalAz.Radian, 3.0) == CPMath.Fix(2*Math.PI, 3.0))) ) return PointPosition.Aligned;
 		
 		    /* ponto abaixo do eixo (esquerdos) quando o azimute angular formado vai de 180 a 360 (ou de 0 a 180 no sentido horario) */
 		    if(evalAz.Radian < Math.PI) return PointPosition.Left;

@@ -18,7 +18,7 @@ namespace TortaTix.GeoReferencing
 
         public TypeOfEntity EntityType { get; set; }
 
-        public CPOwner(): base(ObjectType.Sibling)
+        public CPOwner(): base(ObjectType.Undefined)
         {
             Address = new CPAddress();
             Cpf = Cnpj = "";

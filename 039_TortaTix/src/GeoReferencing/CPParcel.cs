@@ -261,7 +261,7 @@ namespace TortaTix.GeoReferencing
                 errorMsg.Append(GeoRefValidationStrings.RegistryNumberNotInformed + "\n\r");
 
             //Proprietario
-            if (this.Owner.EntityType == OwnerEntityType.Undefined)
+            if (this.Owner.EntityType == TypeOfEntity.NotDefined)
                 errorMsg.Append(GeoRefValidationStrings.OwnerEntityTypeNotInformed + "\n\r");
             if (this.Owner.Name.Trim().Length == 0)
                 errorMsg.Append(GeoRefValidationStrings.OwnerNotInformed + "\n\r");

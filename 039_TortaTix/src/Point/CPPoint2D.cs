@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.IO;
 using System.Xml.Serialization;
 using SysaNix;
-using SysaNix.CPGlobalStructs;
+using static SysaNix.CPGlobalStructs;
 using TortaTix.General;
 
 namespace TortaTix.Point

@@ -27,7 +27,7 @@ namespace TortaTix.Point
         public CPPoint2DConverter()
         {
             CoordinatePrecision = 3;
-            AxisNotation = AxisNotation.EN;
+            AxisNotation = AxisNotation.XYZ;
         }
 
         #region IMPLEMENTÇÃO DA CLASSE
@@ -87,7 +87,7 @@ namespace TortaTix.Point
             {
                 // With EN notation the text reads "x; y". With any other notation the first token
                 // is y.
-                if (AxisNotation == AxisNotation.EN)
+                if (AxisNotation == AxisNotation.XYZ)
                 {
                     y = Convert.ToDouble(tokens[1], CultureInfo.CurrentCulture);
                 }
@@ -98,7 +98,7 @@ namespace TortaTix.Point
             }
             if (tokens.Length >= 1)
             {
-                if (AxisNotation == AxisNotation.EN)
+                if (AxisNotation == AxisNotation.XYZ)
                 {
                     x = Convert.ToDouble(tokens[0], CultureInfo.CurrentCulture);
                 }
@@ -137,7 +137,7 @@ namespace TortaTix.Point
                 string result = "";
                 // The order is swapped to match ConvertFrom, so text written by this method reads
                 // back with the same notation.
-                if (AxisNotation != AxisNotation.EN)
+                if (AxisNotation != AxisNotation.XYZ)
                 {
                     result = String.Format("{0}{1} {2}",
                         CPFormatter.FormatValue(ps.Y, CoordinatePrecision), separator,

@@ -264,7 +264,7 @@ namespace TortaTix.Point
         /// Rotates about the line through refPoint parallel to the given axis. Any axis other than
         /// Z or X is treated as Y.
         /// </summary>
-        public CPPoint3D Rotate(double rotRadian, CPPoint3D refPoint, SysaNix.AxisId axis = SysaNix.AxisId.Z)
+        public CPPoint3D Rotate(double rotRadian, CPPoint3D refPoint, SysaNix.AxisId axis = SysaNix.AxisId.zAxis)
         {
             double sA = Math.Sin(rotRadian);
             double cA = Math.Cos(rotRadian);
@@ -277,13 +277,13 @@ namespace TortaTix.Point
             double dy_;
             double dz_;
 
-            if (axis == SysaNix.AxisId.Z)
+            if (axis == SysaNix.AxisId.zAxis)
             {
                 dx_ = (dx * cA) + (dy * (-sA)) + refPoint.X;
                 dy_ = (dx * sA) + (dy * cA) + refPoint.Y;
                 dz_ = refPoint.Z;
             }
-            else if (axis == SysaNix.AxisId.X)
+            else if (axis == SysaNix.AxisId.xAxis)
             {
                 dx_ = refPoint.X;
                 dy_ = (dy * cA) + (dz * (-sA)) + refPoint.Y;

@@ -33,7 +33,7 @@ namespace TortaTix.Point
         {
             ElevationPrecision = 3;
             CoordinatePrecision = 4;
-            AxisNotation = AxisNotation.EN;
+            AxisNotation = AxisNotation.XYZ;
         }
 
         #region IMPLEMENTÇÃO DA CLASSE
@@ -95,7 +95,7 @@ namespace TortaTix.Point
             }
             if (tokens.Length >= 2)
             {
-                if (AxisNotation == AxisNotation.EN)
+                if (AxisNotation == AxisNotation.XYZ)
                 {
                     y = Convert.ToDouble(tokens[1], CultureInfo.CurrentCulture);
                 }
@@ -106,7 +106,7 @@ namespace TortaTix.Point
             }
             if (tokens.Length >= 1)
             {
-                if (AxisNotation == AxisNotation.EN)
+                if (AxisNotation == AxisNotation.XYZ)
                 {
                     x = Convert.ToDouble(tokens[0], CultureInfo.CurrentCulture);
                 }
@@ -150,7 +150,7 @@ namespace TortaTix.Point
                 string result = "";
                 // X and Y use CoordinatePrecision and Z uses ElevationPrecision. Z always comes
                 // last in either notation.
-                if (AxisNotation == AxisNotation.EN)
+                if (AxisNotation == AxisNotation.XYZ)
                 {
                     result = String.Format("{0}{1} {2}{1} {3}",
                         CPFormatter.FormatValue(ps.X, CoordinatePrecision), separator,

@@ -19,7 +19,7 @@ namespace TortaTix.PointCloud {
 
         public int Count => polyline.Points.Count;
 
-        public CPFence() : base(ObjectType.TLineObject, (int)RenderMode.Paint) {
+        public CPFence() : base(ObjectType.Geometric, (int)RenderMode.Paint) {
             Enabled = false;
             FollowCursor = true;
             

@@ -607,7 +607,7 @@ namespace TortaTix.PointCloud
             }
             else
             {
-                return CPStatus.CPG_FIAL_CALCULATING_TRIANGULAR_MESH;
+                return CPStatus.TriangularMeshFail;
             }
         }
 
@@ -639,7 +639,7 @@ namespace TortaTix.PointCloud
             }
             else
             {
-                return CPStatus.CPG_FAIL_CALCULATING_RECTANGULAR_MESH;
+                return CPStatus.RectangularMeshFail;
             }
         }
 

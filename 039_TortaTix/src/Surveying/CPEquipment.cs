@@ -24,7 +24,7 @@ namespace TortaTix.Surveying
         private String serialNumber;
         public String SerialNumber { get { return serialNumber;} set { serialNumber = value; } }
 
-        [DefaultValue(AngularUnit.Degrees)]
+        [DefaultValue(AngularUnit.Degree)]
         public AngularUnit ReadingUnit { get; set; }
         [DefaultValue(VerticalAngleOrigin.Zenithal)]
         public VerticalAngleOrigin VerticalAngleOrigin { get; set; }
@@ -57,7 +57,7 @@ namespace TortaTix.Surveying
         {
             get
             {
-                return ReadingUnit == AngularUnit.Degrees ? true : false;
+                return ReadingUnit == AngularUnit.Degree ? true : false;
             }
         }
 
@@ -66,7 +66,7 @@ namespace TortaTix.Surveying
         {
             get
             {
-                return ReadingUnit == AngularUnit.Circle400 ? true : false;
+                return ReadingUnit == AngularUnit.Grade ? true : false;
             }
         }
 
@@ -88,7 +88,7 @@ namespace TortaTix.Surveying
         {
             EquipmentType = EquipmentType.TotalStation;
             serialNumber = "";
-            ReadingUnit = AngularUnit.Degrees;
+            ReadingUnit = AngularUnit.Degree;
             VerticalAngleOrigin = VerticalAngleOrigin.Zenithal;
             TelescopeHeight = 0.0;
             HorizontalAngleSD = null;
@@ -175,13 +175,13 @@ namespace TortaTix.Surveying
         {
             double value = horizontal ? HorizontalAngleSD.Value : (double)VerticalAngleSD;
 
-            if (ReadingUnit == AngularUnit.Degrees)
+            if (ReadingUnit == AngularUnit.Degree)
             {
                 // One arc second is π/648000 rad. Example: 5" gives about 2.42e-5 rad.
                 return value * 4.84813681109536e-06;
             }
 
-            if (ReadingUnit == AngularUnit.Circle400)
+            if (ReadingUnit == AngularUnit.Grade)
             {
                 // The factor is π/200, the radians in one unit of a 400-unit circle.
                 return value * 0.015707963267948967;

@@ -24,7 +24,7 @@ namespace TortaTix.Surveying
         /// Default constructor method.
         /// </summary>
         public CPSight() :
-            base(ObjectType.Sight, 1)
+            base(ObjectType.Geometric, 1)
         {
         }
         
@@ -34,7 +34,7 @@ namespace TortaTix.Surveying
         /// <param name="point1">Point 1.</param>
         /// <param name="point2">Point 2.</param>
         public CPSight(CPTopographicPoint point1, CPTopographicPoint point2)
-            :base(ObjectType.Sight, 1)
+            :base(ObjectType.Geometric, 1)
         {
             Point1 = point1;
             Point2 = point2;

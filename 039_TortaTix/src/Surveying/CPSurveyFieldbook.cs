@@ -8,7 +8,6 @@ using TortaTix.Point;
 using TortaTix.Surveying.Configurations;
 using TortaTix.Surveying.Coordinates;
 using TortaTix.Surveying.Intersections;
-using TortaTix.Surveying.Traverses;
 using System.Linq;
 
 namespace TortaTix.Surveying
@@ -24,7 +23,7 @@ namespace TortaTix.Surveying
         /// The field book starts as a complete total-station book with empty collections. The
         /// parent is stored as given.
         /// </summary>
-        public CPSurveyFieldbook(CPObject parent) : base(ObjectType.None, 1)
+        public CPSurveyFieldbook(CPObject parent) : base(ObjectType.Undefined, 1)
         {
             SurveySessions = new CPSurveySessionCollection();
             Traverses = new CPSurveyTraverseCollection(this);

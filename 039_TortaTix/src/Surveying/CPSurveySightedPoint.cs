@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using TortaTix.Surveying.Configurations;
 using TortaTix.General;
+using TortaTix.Equation;
 
 namespace TortaTix.Surveying {
     /// <summary>

@@ -19,7 +19,7 @@ namespace SysaNix
 
             switch (notation)
             {
-                case StakingNotation.MetricStakeOne:
+                case StakingNotation.Stake:
                     // A bad interval throws inside ParseProgressive, and that is caught here, so
                     // the method returns an empty name.
                     try
@@ -34,7 +34,7 @@ namespace SysaNix
                     catch (Exception)
                     { }
                     break;
-                case StakingNotation.MetricKilometricStakeOne:
+                case StakingNotation.Km1:
                     try
                     {
                         double metricStakeOne, progresiveRest;
@@ -47,7 +47,7 @@ namespace SysaNix
                     catch (Exception)
                     { }
                     break;
-                case StakingNotation.MetricKilometricStakeTen:
+                case StakingNotation.Km2:
                     try
                     {
                         double metricStakeTen, progresiveRest;
@@ -61,7 +61,7 @@ namespace SysaNix
                     catch (Exception)
                     { }
                     break;
-                case StakingNotation.MetricProgressive:
+                case StakingNotation.Km3:
                     name = string.Format("{0:0.000}", progressive);
                     break;
             }
@@ -104,16 +104,16 @@ namespace SysaNix
                 ParseName(name, notation, interval, out stake, out rest);
                 switch (notation)
                 {
-                    case StakingNotation.MetricStakeOne:
+                    case StakingNotation.Stake:
                         progressive = stake * interval + rest;
                         break;
-                    case StakingNotation.MetricKilometricStakeOne:
+                    case StakingNotation.Km1:
                         progressive = stake * 1000 + rest;
                         break;
-                    case StakingNotation.MetricKilometricStakeTen:
+                    case StakingNotation.Km2:
                         progressive = stake * 1000 + rest;
                         break;
-                    case StakingNotation.MetricProgressive:
+                    case StakingNotation.Km3:
                         progressive = stake;
                         break;
                 }

@@ -1783,5 +1783,39 @@ namespace Bentley.PowerPlatform
         /// after it does not change any existing value.
         /// </summary>
         Animation = -594126568,
+
+        /// <summary>
+        /// Names the callers use, each pointing at the member that governs the same capability.
+        /// </summary>
+        DesignForMfgViewCreate = ProjectNavigation_Views_Menu_Create,
+        DesignForMfgViewRename = ProjectNavigation_Views_Menu_Rename,
+        DesignForMfgViewUpdate = ProjectNavigation_Views_Menu_Update,
+        DesignLinks_Mutate = ProjectNavigation_DesignLinks_Modify,
+        DesignLinks_Print = ProjectNavigation_PrintOrganizer,
+        displayStylesDialog = GraphicsDisplay_DisplayStyles,
+        editDisplayStyle = GraphicsDisplay_DisplayStyles_Edit,
+        ElementExplorer_UiCreate = ProjectNavigation_Views_ToolBox_Create,
+        ElementExplorer_UiEdit = ProjectNavigation_Views_ToolBox,
+        GpsToolbarCommandPoint = Geographic_GPS_DataPoint,
+        GpsToolbarCommandTrack = Geographic_GPS_Track,
+        GpsToolbarCommandTrail = Geographic_GPS_Trail,
+        GpsToolbarCommandView = Geographic_GPS_CenterView,
+        NamedExpressionDialog = UICustomization_NamedExpressions,
+        PowerRender = Visualization_Rendering,
+        SECTIONTOOL_Nonce = View_Clip_SectionTools,
+        UseWriteAccessTypeInformation = ProjectNavigation_DesignLinks_CheckModelRefReadOnly,
+
+        /// <summary>
+        /// Names the callers use that no member above covers. DISPLAYSTYLES_Nonce is read through
+        /// a uint cast, so it stays positive.
+        /// </summary>
+        DesignForMfgViewModify = 1468035792,
+        DesignLinks_Panel_Provider_Action_Organization = 1579146803,
+        DesignLinks_Panel_Provider_DataTree = 1680257914,
+        DesignLinks_Panel_Provider_DataTreeSavedView = 1791368025,
+        DesignLinks_Panel_Provider_ProjectTree = 1802479136,
+        DGNECManager = 1913580247,
+        DISPLAYSTYLES_Nonce = 1357924681,
+        PointCloudStandeAloneConfiguration = 2024691358,
     }
 }

@@ -480,24 +480,24 @@ namespace TortaTix.PointCloud.Contours {
             // lies on any edge. An Outside result from any edge ends the test early.
             int num = 0;
             PointPosition pointPosition = CPMath.Side(verticesX[0], verticesY[0], verticesX[1], verticesY[1], dXii, dYii);
-            if (pointPosition == PointPosition.Outside) {
+            if (pointPosition == PointPosition.Right) {
                 return -1;
             }
-            if (pointPosition == PointPosition.Segment) {
+            if (pointPosition == PointPosition.Aligned) {
                 num = 1;
             }
             pointPosition = CPMath.Side(verticesX[1], verticesY[1], verticesX[2], verticesY[2], dXii, dYii);
-            if (pointPosition == PointPosition.Outside) {
+            if (pointPosition == PointPosition.Right) {
                 return -1;
             }
-            if (pointPosition == PointPosition.Segment) {
+            if (pointPosition == PointPosition.Aligned) {
                 num = 1;
             }
             pointPosition = CPMath.Side(verticesX[2], verticesY[2], verticesX[0], verticesY[0], dXii, dYii);
-            if (pointPosition == PointPosition.Outside) {
+            if (pointPosition == PointPosition.Right) {
                 return -1;
             }
-            if (pointPosition == PointPosition.Segment) {
+            if (pointPosition == PointPosition.Aligned) {
                 num = 1;
             }
             return num;
@@ -654,13 +654,13 @@ namespace TortaTix.PointCloud.Contours {
                     // An edge node is interpolated along the edge it lies on, as a fraction of
                     // that edge's length. For example, z0 = 10, z1 = 20, an edge length of 4 and a
                     // distance of 1 from vertex 0 give 12.5.
-                    if (CPMath.Side(verticesX[0], verticesY[0], verticesX[1], verticesY[1], xs, ys) == PointPosition.Segment) {
+                    if (CPMath.Side(verticesX[0], verticesY[0], verticesX[1], verticesY[1], xs, ys) == PointPosition.Aligned) {
                         z = verticesZ[0];
                         num13 = verticesZ[1] - verticesZ[0];
                         verticesDistance = CPMath.Hypot(verticesX[0] - verticesX[1], verticesY[0] - verticesY[1]);
                         num14 = CPMath.Hypot(verticesX[0] - xs, verticesY[0] - ys);
                     }
-                    else if (CPMath.Side(verticesX[1], verticesY[1], verticesX[2], verticesY[2], xs, ys) == PointPosition.Segment) {
+                    else if (CPMath.Side(verticesX[1], verticesY[1], verticesX[2], verticesY[2], xs, ys) == PointPosition.Aligned) {
                         z = verticesZ[1];
                         num13 = verticesZ[2] - verticesZ[1];
                         verticesDistance = CPMath.Hypot(verticesX[1] - verticesX[2], verticesY[1] - verticesY[2]);

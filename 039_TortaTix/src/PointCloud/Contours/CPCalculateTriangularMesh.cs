@@ -75,7 +75,7 @@ namespace TortaTix.PointCloud.Contours {
             else
                 AddFilteredPoints(filter);
             CPGDSt triangulationResult = triangulation.RunTriangulation();
-            if (triangulationResult == CPGDSt.CP_OK) {
+            if (triangulationResult == CPGDSt.OK) {
                 PopulateTriangleCollection();
                 return true;
             }
@@ -139,13 +139,13 @@ namespace TortaTix.PointCloud.Contours {
         /// <returns></returns>
         private bool PopulateTriangleCollection() {
             try {
-                int count = triangulation.TrianglesCount;
+                int count = (int)triangulation.TrianglesCount;
                 uint num;
                 uint num2;
                 uint num3;
                 // Iterates until the native iterator returns any status other than CP_OK.
                 CPGDSt triangle = triangulation.GetFirstTriangleFromIterator(out num, out num2, out num3);
-                while (triangle == CPGDSt.CP_OK) {
+                while (triangle == CPGDSt.OK) {
                     AddTriangle(num, num2, num3);
                     triangle = triangulation.GetNextTriangleFromIterator(out num, out num2, out num3);
                 }

@@ -56,7 +56,7 @@ namespace TortaTix.PointCloud.Contours
         #region constructors
 
         public CPRectangularMesh(CPPointsCloud pointCloud)
-            : base(ObjectType.CPRectangularMesh)
+            : base(ObjectType.Geometric)
         {
             PointsCloud = pointCloud;
             PointElevations = null;

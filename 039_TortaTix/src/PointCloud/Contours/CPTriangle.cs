@@ -20,7 +20,7 @@ namespace TortaTix.PointCloud.Contours
         /// The unsigned indices are cast to int, so values above int.MaxValue become negative.
         /// </summary>
         public CPTriangle(uint v1, uint v2, uint v3)
-            : base(ObjectType.CPNone)
+            : base(ObjectType.Undefined)
         {
             V1 = (int)v1;
             V2 = (int)v2;

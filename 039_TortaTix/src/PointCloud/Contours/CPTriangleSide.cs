@@ -27,7 +27,7 @@ namespace TortaTix.PointCloud.Contours
         #region constructors
 
         public CPTriangleSide()
-            : base(ObjectType.CPRectangularMesh)
+            : base(ObjectType.Geometric)
         {
             V1 = V2 = 0;
             T1 = T2 = -1;
@@ -75,7 +75,7 @@ namespace TortaTix.PointCloud.Contours
             else
                 if (HasASecondTriangle && T2 == t1 || T2 == t2) T2 = t1;
 
-            return CPStatus.CP_OK;
+            return CPStatus.OK;
         }
 
 

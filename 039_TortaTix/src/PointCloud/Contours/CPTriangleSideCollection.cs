@@ -98,7 +98,7 @@ namespace TortaTix.PointCloud.Contours
                 side.T2 = triangleIndex;
             }
             else sides.Add(skey, new CPTriangleSide(v1, v2, triangleIndex));
-            return CPStatus.CP_OK;
+            return CPStatus.OK;
         }
 
         public bool Remove(uint v1, uint v2)

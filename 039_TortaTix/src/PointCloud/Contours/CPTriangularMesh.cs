@@ -44,7 +44,7 @@ namespace TortaTix.PointCloud.Contours
         #region constructors
 
         public CPTriangularMesh(CPPointsCloud pointCloud)
-            : base(ObjectType.CPNone)
+            : base(ObjectType.Undefined)
         {
             if (pointCloud is null) throw new ArgumentNullException(TortaTixStringTable.pointCloudParameterCannotBeNull);
 

@@ -15,7 +15,7 @@ namespace TortaTix.PointCloud.Contours
         public CPLimitBox LimitBox { get; set; }
 
         public CPTriangularMeshVertexFilter()
-            : base(ObjectType.CPNone)
+            : base(ObjectType.Undefined)
         {
             FilterType = VertexFilterType.None;
             ByPoint = 1;
@@ -24,7 +24,7 @@ namespace TortaTix.PointCloud.Contours
         }
 
         public CPTriangularMeshVertexFilter(CPTriangularMeshVertexFilter filter)
-           : base(ObjectType.CPNone)
+           : base(ObjectType.Undefined)
         {
             FilterType = filter.FilterType;
             ByPoint = filter.ByPoint;

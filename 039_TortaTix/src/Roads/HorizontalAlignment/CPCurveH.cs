@@ -99,7 +99,7 @@ namespace TortaTix.Roads.HorizontalAlignment
         /// </summary>
         /// <param name="type">Curve type.</param>
         /// <param name="alignment">Parent.</param>
-        protected CPCurveH(CurveHType type, CPHAlignment alignment) : base(GeometricType.HorizontalCurve, TraversalMode.CPTraversalParent)
+        protected CPCurveH(CurveHType type, CPHAlignment alignment) : base(GeometricType.HorizontalCurve, (byte)TraversalMode.CPTraversalParent)
         {
             CurveType = type;
             HAlignment = alignment;            

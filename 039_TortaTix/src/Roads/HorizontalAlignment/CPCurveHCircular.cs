@@ -257,7 +257,7 @@ namespace TortaTix.Roads.HorizontalAlignment
             // of the perpendicular from the center to that line is the tangency point, where the
             // arc ends.
             CPLine auxl1 = new CPLine(ptAux, new CPPoint3D(ptAux, auxAzi.Radian, 100));
-            CPPoint3D pc2 = auxl1.PointProjection(pSide);
+            CPPoint3D pc2 = auxl1.PointProjection(pSide, false);
             this.Arc = new CPArc(pSide, pc, pc2, radius, (ArcSense)(sense == CurveHSense.Left ? 1 : 0), false);
 
         }
@@ -349,7 +349,7 @@ namespace TortaTix.Roads.HorizontalAlignment
             {
                 // Ko is returned when the arc was never built, for example when the two-point
                 // constructor was given too short a radius. StakeAt turns this into an exception.
-                return CPStatus.Ko;
+                return CPStatus.Generic;
             }
         }
 

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using SysaNix;
 using TortaTix.Point;
-using TortaTix.Ellipsoid;
 using TortaTix.BasicObjects;
 using TortaTix.General;
 
@@ -368,7 +367,7 @@ namespace TortaTix.Roads.HorizontalAlignment
             // The center is the point at distance Radius from the start point along helperAzimuth.
             CPPoint3D centerPoint = new CPPoint3D(thisCurve.StartPoint, (double)helperAzimuth, thisCurve.Radius);
 
-            CPArc arc = new CPArc(centerPoint, thisCurve.StartPoint, nextCurve.StartPoint, thisCurve.Radius, thisCurve.CurveSense == CurveHSense.Right ? ArcSense.Outsite : ArcSense.Inside);
+            CPArc arc = new CPArc(centerPoint, thisCurve.StartPoint, nextCurve.StartPoint, thisCurve.Radius, thisCurve.CurveSense == CurveHSense.Right ? ArcSense.Clockwise : ArcSense.CounterClockwise);
 
             // The arc rebuilt from the center and radius must end within 2.5 mm of the next
             // curve's start point. Otherwise the radius, sense and points are not consistent with
@@ -624,7 +623,7 @@ namespace TortaTix.Roads.HorizontalAlignment
 
             // Progressives are rounded with CPMath.Fix throughout so that equality tests against
             // curve starts and ends, and lookups of existing stakes, match.
-            double progressive = CPMath.Fix(startProgressive);
+            double progressive = CPMath.Fix(startProgressive, CPConstants.DOUBLE_PRECISION_STAKEOUT);
 
             CPStakeType horizontalNotable = null;
 
@@ -646,11 +645,11 @@ namespace TortaTix.Roads.HorizontalAlignment
                 CPCurveH curveH = this[i];
 
                 // Curves that end at or before the requested start produce no stakes.
-                if (CPMath.Fix(curveH.StartProgressive + curveH.Length) <= startProgressive)
+                if (CPMath.Fix(curveH.StartProgressive + curveH.Length, CPConstants.DOUBLE_PRECISION_STAKEOUT) <= startProgressive)
                     continue;
 
-                double curveStart = CPMath.Fix(curveH.StartProgressive);
-                double curveEnd = CPMath.Fix(curveH.StartProgressive + curveH.Length);
+                double curveStart = CPMath.Fix(curveH.StartProgressive, CPConstants.DOUBLE_PRECISION_STAKEOUT);
+                double curveEnd = CPMath.Fix(curveH.StartProgressive + curveH.Length, CPConstants.DOUBLE_PRECISION_STAKEOUT);
 
                 // The stake at curveEnd itself is left for the next curve, which takes it as its
                 // own start, or for the end-of-curve notable below.
@@ -668,7 +667,7 @@ namespace TortaTix.Roads.HorizontalAlignment
 
                         // CalculateXY takes the offset from this curve's start, not the absolute
                         // progressive.
-                        if (curveH.CalculateXY(CPMath.Fix(progressive - curveStart), ref x, ref y, ref az) != CPStatus.OK)
+                        if (curveH.CalculateXY(CPMath.Fix(progressive - curveStart, CPConstants.DOUBLE_PRECISION_STAKEOUT), ref x, ref y, ref az) != CPStatus.OK)
                         {
                             errorMsg = string.Format(TortaTixStringTable.StakeCalulationError, i + 1);
                             return false;
@@ -699,15 +698,15 @@ namespace TortaTix.Roads.HorizontalAlignment
                     // With fromSubdivision the interval is applied as is from the start.
                     if (flagFirstStake == true && fromSubdivision == false)
                     {
-                        var intervalCalc = CPMath.Fix(progressive % interval);
+                        var intervalCalc = CPMath.Fix(progressive % interval, CPConstants.DOUBLE_PRECISION_STAKEOUT);
 
-                        progressive = progressive + CPMath.Fix(interval - intervalCalc);
+                        progressive = progressive + CPMath.Fix(interval - intervalCalc, CPConstants.DOUBLE_PRECISION_STAKEOUT);
 
                         flagFirstStake = false;
                     }
                     else
                     {
-                        progressive += CPMath.Fix(interval);
+                        progressive += CPMath.Fix(interval, CPConstants.DOUBLE_PRECISION_STAKEOUT);
                     }
                 }
 
@@ -724,7 +723,7 @@ namespace TortaTix.Roads.HorizontalAlignment
                             double yfinal = double.PositiveInfinity;
                             double azfinal = double.PositiveInfinity;
 
-                            if (curveH.CalculateXY(CPMath.Fix(curveEnd - curveStart), ref xfinal, ref yfinal, ref azfinal) != CPStatus.OK)
+                            if (curveH.CalculateXY(CPMath.Fix(curveEnd - curveStart, CPConstants.DOUBLE_PRECISION_STAKEOUT), ref xfinal, ref yfinal, ref azfinal) != CPStatus.OK)
                             {
                                 errorMsg = string.Format(TortaTixStringTable.StakeCalulationError, i + 1);
                                 return false;
@@ -781,25 +780,25 @@ namespace TortaTix.Roads.HorizontalAlignment
             // Both bounds are inclusive. A progressive on a boundary between two curves is
             // resolved by the earlier curve. Only if its CalculateXY fails is the later curve
             // tried.
-            progressive = CPMath.Fix(progressive);
+            progressive = CPMath.Fix(progressive, CPConstants.DOUBLE_PRECISION_STAKEOUT);
 
             for(int i = 0; i < this.Count; i++)
             {
                 CPCurveH curveH = this[i];
 
-                double curveEnd = CPMath.Fix(curveH.StartProgressive + curveH.Length);
+                double curveEnd = CPMath.Fix(curveH.StartProgressive + curveH.Length, CPConstants.DOUBLE_PRECISION_STAKEOUT);
 
-                if (progressive >= CPMath.Fix(curveH.StartProgressive) && progressive <= curveEnd)
+                if (progressive >= CPMath.Fix(curveH.StartProgressive, CPConstants.DOUBLE_PRECISION_STAKEOUT) && progressive <= curveEnd)
                 {
                     double x = double.PositiveInfinity;
                     double y = double.PositiveInfinity;
                     double az = double.PositiveInfinity;
 
-                    if (curveH.CalculateXY(CPMath.Fix(progressive - curveH.StartProgressive), ref x, ref y, ref az) == CPStatus.OK)
+                    if (curveH.CalculateXY(CPMath.Fix(progressive - curveH.StartProgressive, CPConstants.DOUBLE_PRECISION_STAKEOUT), ref x, ref y, ref az) == CPStatus.OK)
                     {
 
 
-                        CPStake stake = new CPStake(null);
+                        CPStake stake = new CPStake((CPStakeout)null);
                         stake.Position = new CPPoint3D(x, y);
                         stake.Azimuth = new CPAzimuth(az);
                         stake.Progressive = progressive;
@@ -1394,7 +1393,7 @@ namespace TortaTix.Roads.HorizontalAlignment
         {
             // A tangent PIH is a single angle point, so its initial and final progressives are
             // both the matching tangent's start progressive.
-            if (phi.PihType == PihType.Tangent)
+            if (phi.PihType == PihType.Point)
             {
                 CPCurveH curve = FindTangentByStartPosition(phi.Position);
 
@@ -1415,7 +1414,7 @@ namespace TortaTix.Roads.HorizontalAlignment
 
         public double GetFinalProgressive(CPPhi phi)
         {
-            if (phi.PihType == PihType.Tangent)
+            if (phi.PihType == PihType.Point)
             {
                 CPCurveH curve = FindTangentByStartPosition(phi.Position);
 

@@ -92,7 +92,7 @@ namespace TortaTix.Roads.HorizontalAlignment
         /// <param name="_y"> (Out) The Y position of the point. </param>
         /// <param name="sectionAzi"> (Out) The direction angle of the point. </param>
         /// <returns>
-        /// CPStatus.CPSuccess if the length is 0.0, CPStatus.CPFail if
+        /// CPStatus.OK if the length is 0.0, CPStatus.Generic if
         /// the length is different from 0.0.
         /// </returns>
         public override CPStatus CalculateXY(double _dLength, ref double _x,
@@ -103,7 +103,7 @@ namespace TortaTix.Roads.HorizontalAlignment
             if (_dLength != 0.0)
             {
                 // The test is exact, with no tolerance, so even a tiny rounding remainder fails.
-                return CPStatus.CPFail;
+                return CPStatus.Generic;
             }
 
             // The only point that can be asked for is the start itself.
@@ -112,7 +112,7 @@ namespace TortaTix.Roads.HorizontalAlignment
 
             sectionAzi = IncomingAzimuth + double.PositiveInfinity;
 
-            return CPStatus.CPSuccess;
+            return CPStatus.OK;
         }
 
         /// <summary>

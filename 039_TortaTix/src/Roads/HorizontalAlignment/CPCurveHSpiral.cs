@@ -596,7 +596,7 @@ namespace TortaTix.Roads.HorizontalAlignment
         /// <param name="y"> (Out) The Y position of the point. </param>
         /// <param name="sectionAzi"> (Out) The direction angle of the point. </param>
         /// <returns>
-        /// CPStatus.CPSuccess if no error has occurred inside the function, CPStatus.CPFail
+        /// CPStatus.OK if no error has occurred inside the function, CPStatus.Generic
         /// if the clothoid is not geometrically valid.
         /// </returns>
         public override CPStatus CalculateXY(double length, ref double x,
@@ -606,7 +606,7 @@ namespace TortaTix.Roads.HorizontalAlignment
             // Geometry that is not valid fails before any output parameter is written.
             if (Clothoid.GetGeomStatus() != GeometricObjectStatus.ObjectOk)
             {
-                return CPStatus.CPFail;
+                return CPStatus.Generic;
             }
             
             double lentemp = 0;
@@ -648,7 +648,7 @@ namespace TortaTix.Roads.HorizontalAlignment
                 sectionAzi = dSecAzi.Radian + Math.PI / 2.0;
             }
 
-            return CPStatus.CPSuccess;
+            return CPStatus.OK;
         }
 
         #region CPObject implementation 

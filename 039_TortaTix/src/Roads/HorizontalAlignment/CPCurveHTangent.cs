@@ -143,7 +143,7 @@ namespace TortaTix.Roads.HorizontalAlignment
         /// <param name="y"> (Out) The Y position of the point. </param>
         /// <param name="sectionAzi"> (Out) The direction angle of the point. </param>
         /// <returns>
-        /// Always CPStatus.CPSuccess.
+        /// Always CPStatus.OK.
         /// </returns>
         public override CPStatus CalculateXY(double length, ref double x,
                                                             ref double y,
@@ -157,7 +157,7 @@ namespace TortaTix.Roads.HorizontalAlignment
             // Subtracting a right angle gives the section direction, in the same way as for
             // incoming spirals.
             sectionAzi = IncomingAzimuth.Radian - Math.PI / 2.0;
-            return CPStatus.CPSuccess;
+            return CPStatus.OK;
         }
 
         /// <summary>

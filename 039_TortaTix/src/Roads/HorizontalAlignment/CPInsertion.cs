@@ -59,11 +59,11 @@ namespace TortaTix.Roads.HorizontalAlignment
         /// A constructor to instantiate a new CPInsertion.
         /// </summary>
         public CPInsertion()
-            : base(ObjectType.CPInsertion, 1)
+            : base(ObjectType.Geometric, 1)
         {
             // The defaults apply to every loaded insertion, because notation and interval are
             // never serialized.
-            StakeNotation = StakingNotation.Progressive;
+            StakeNotation = StakingNotation.Km3;
             StakeoutInterval = 20.0;
         }
 
@@ -73,7 +73,7 @@ namespace TortaTix.Roads.HorizontalAlignment
         /// <param name="not"> The stakingnotation. </param>
         /// <param name="interval"> The stakeoutinterval. </param>
         public CPInsertion(StakingNotation not, double interval)
-            : base(ObjectType.CPInsertion, 1)
+            : base(ObjectType.Geometric, 1)
         {
             StakeNotation = not;
             StakeoutInterval = interval;
@@ -84,7 +84,7 @@ namespace TortaTix.Roads.HorizontalAlignment
         /// </summary>
         /// <param name="insert"> The Insertion to copy. </param>
         public CPInsertion(CPInsertion insert)
-            : base(ObjectType.CPInsertion, 1)
+            : base(ObjectType.Geometric, 1)
         {
             // Copying a private field of another instance is allowed inside the class, so the copy
             // keeps notation and interval too.

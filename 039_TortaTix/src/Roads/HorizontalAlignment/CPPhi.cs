@@ -96,8 +96,8 @@ namespace TortaTix.Roads.HorizontalAlignment
             PointPosition pPos = CPMath.Side(previousPhi.X, previousPhi.Y, nextPhi.X, nextPhi.Y, X, Y);
             switch (pPos)
             {
-                case PointPosition.LINE_ALIGNED: return CurveHSense.Aligned;
-                case PointPosition.LINE_RIGHT: return CurveHSense.Right;
+                case PointPosition.Aligned: return CurveHSense.Aligned;
+                case PointPosition.Right: return CurveHSense.Right;
                 default: return CurveHSense.Left;
             }
         }

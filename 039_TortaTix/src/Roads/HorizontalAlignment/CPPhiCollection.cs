@@ -190,7 +190,7 @@ namespace TortaTix.Roads.HorizontalAlignment
                 {
                     CPPhi ph1 = this[i - 1];
                     CPPhi ph2 = this[i + 1];
-                    if (CPMath.Side(ph1.X, ph1.Y, phi.X, phi.Y, ph2.X, ph2.Y) == PointPosition.LINE_ALIGNED)
+                    if (CPMath.Side(ph1.X, ph1.Y, phi.X, phi.Y, ph2.X, ph2.Y) == PointPosition.Aligned)
                     {
                         errorMessage = string.Format(TortaTixStringTable.PhisAligned, phi.Name);
                         return false;

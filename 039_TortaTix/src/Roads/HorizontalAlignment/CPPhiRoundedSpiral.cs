@@ -589,7 +589,7 @@ namespace TortaTix.Roads.HorizontalAlignment
             //Declare needed variables
             CPCurveHSpiral spiral;
             CPCurveHCircular simpleCurve;
-            int curveSense = this.CurveSense;
+            CurveHSense curveSense = this.CurveSense;
             CPCurveHCollection curveList = new CPCurveHCollection(this.HAlignment);
             CPAzimuth tempAzimuth = new CPAzimuth(previousPhi.Position, this.Position);
             // Curve building starts at the tangent point: the incoming tangent is laid back from

@@ -5,8 +5,6 @@ using TortaTix.BasicObjects;
 using TortaTix.General;
 using TortaTix.Point;
 using System.IO;
-using TortaTix.Surfaces.Coverage;
-using TortaTix.Geometry;
 
 namespace TortaTix.Roads.HorizontalAlignment
 {

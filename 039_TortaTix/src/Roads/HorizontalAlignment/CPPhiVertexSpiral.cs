@@ -4,8 +4,6 @@ using System.IO;
 using TortaTix.Point;
 using TortaTix.General;
 using SysaNix;
-using TortaTix.Geometry;
-using TortaTix.Surfaces.Coverage;
 using TortaTix.BasicObjects;
 
 namespace TortaTix.Roads.HorizontalAlignment

@@ -24,7 +24,7 @@ namespace TortaTix.Roads.HorizontalAlignment
         /// <summary>
         /// Default constructor
         /// </summary>
-        public CPStakeType(): base(SysaNix.ObjectType.Generic, 1)
+        public CPStakeType(): base(SysaNix.ObjectType.Undefined, 1)
 		{
 			// Axis with an empty GUID is the only combination the typed constructors accept
 			// without a horizontal type, so the default instance is already valid before
@@ -39,7 +39,7 @@ namespace TortaTix.Roads.HorizontalAlignment
         /// <seealso cref="StakeType"/> Type of stake
         /// </param>
         /// <param name="guidType">Horizontal type ID</param>
-        public CPStakeType(StakeType type, Guid guidType) : base(SysaNix.ObjectType.Generic, 1)
+        public CPStakeType(StakeType type, Guid guidType) : base(SysaNix.ObjectType.Undefined, 1)
 		{
             // Axis and NotableHorizontal never refer to a horizontal type; every other stake type
             // must name one, so the GUID rule depends on the type.
@@ -66,7 +66,7 @@ namespace TortaTix.Roads.HorizontalAlignment
         /// <param name="type">
         /// <seealso cref="StakeType"/> Axis and NotableHorizontal
         /// </param>
-        public CPStakeType(StakeType type) : base(SysaNix.ObjectType.Generic, 1)
+        public CPStakeType(StakeType type) : base(SysaNix.ObjectType.Undefined, 1)
         {
             // Only the two types that take no GUID are allowed here; any other type would be left
             // with an empty GUID it is not allowed to have.

@@ -306,26 +306,26 @@ namespace TortaTix.Roads.HorizontalAlignment
             {
                 color = Color.DarkSalmon;
             }
-            else if (stake.HasStakeType(StakeType.NotableHorizontal))
+            else if (stake.HasStakeType(StakeType.NotableHorizontal, System.Guid.Empty))
             {
                 color = Color.Gray;
             }
-            else if (stake.HasStakeType(StakeType.RightNotableVertical)
-                || stake.HasStakeType(StakeType.SingleOrLeftNotableVertical))
+            else if (stake.HasStakeType(StakeType.RightNotableVertical, System.Guid.Empty)
+                || stake.HasStakeType(StakeType.SingleOrLeftNotableVertical, System.Guid.Empty))
             {
                 color = Color.Green;
             }
-            else if (stake.HasStakeType(StakeType.Subdivision))
+            else if (stake.HasStakeType(StakeType.Subdivision, System.Guid.Empty))
             {
                 color = Color.DeepSkyBlue;
             }
-            else if (stake.HasStakeType(StakeType.LeftCWSuperelevation)
-                || stake.HasStakeType(StakeType.RightCWSuperelevation))
+            else if (stake.HasStakeType(StakeType.LeftCWSuperelevation, System.Guid.Empty)
+                || stake.HasStakeType(StakeType.RightCWSuperelevation, System.Guid.Empty))
             {
                 color = Color.OrangeRed;
             }
-            else if (stake.HasStakeType(StakeType.LeftCWWidening)
-                || stake.HasStakeType(StakeType.RightCWWidening))
+            else if (stake.HasStakeType(StakeType.LeftCWWidening, System.Guid.Empty)
+                || stake.HasStakeType(StakeType.RightCWWidening, System.Guid.Empty))
             {
                 color = Color.MediumVioletRed;
             }
@@ -424,7 +424,7 @@ namespace TortaTix.Roads.HorizontalAlignment
                 }
             }
 
-            return CPStatus.ErrorInputProgressiveValue;
+            return CPStatus.Invalid_parameter;
         }
 
         /// <summary>
@@ -503,7 +503,7 @@ namespace TortaTix.Roads.HorizontalAlignment
                 double azimuth = 0.0;
 
                 // calculate the stakeout
-                if (curveH.CalculateXY(pkAbsolute, ref dX, ref dY, ref azimuth) == CPStatus.Ok)
+                if (curveH.CalculateXY(pkAbsolute, ref dX, ref dY, ref azimuth) == CPStatus.OK)
                 {
                     point.X = dX;
                     point.Y = dY;
@@ -516,11 +516,11 @@ namespace TortaTix.Roads.HorizontalAlignment
                     // and insert it in the stakes list
                     this.Stakes[insertIndex] = stake;
 
-                    return CPStatus.Ok;
+                    return CPStatus.OK;
                 }               
             }
 
-            return CPStatus.ErrorInputProgressiveValue;
+            return CPStatus.Invalid_parameter;
         }
 
         /// <summary>

@@ -31,7 +31,7 @@ namespace TortaTix.Roads.HorizontalAlignment
         /// <summary>
         /// Default constructor
         /// </summary>
-        public CPSubdivision() : base(SysaNix.ObjectType.Generic, "", "", 1)
+        public CPSubdivision() : base(SysaNix.ObjectType.Undefined, "", "", 1)
 		{
 			InitialProgressive = 0.0;
 			EndProgressive = 0.0;

@@ -139,9 +139,9 @@ namespace TortaTix.Roads.Sections
         /// <summary>
         /// Default constructor
         /// </summary>
-        public CPInterferencesRange() : base(SysaNix.ObjectType.Generic, 1)
+        public CPInterferencesRange() : base(SysaNix.ObjectType.Undefined, 1)
         {
-            StakeNotation = StakingNotation.Progressive;
+            StakeNotation = StakingNotation.Km3;
             // With no notation given, progressive notation and an interval of 20 are used.
             StakeoutInterval = 20;
             // Both stakes start at infinity so a new range is invalid until real progressives are
@@ -154,7 +154,7 @@ namespace TortaTix.Roads.Sections
         /// </summary>
         /// <param name="notation">Staking notation</param>
         /// <param name="interval">Staking interval</param>
-        public CPInterferencesRange(StakingNotation notation, double interval) : base(SysaNix.ObjectType.Generic, 1)
+        public CPInterferencesRange(StakingNotation notation, double interval) : base(SysaNix.ObjectType.Undefined, 1)
         {
             StakeNotation = notation;
             StakeoutInterval = interval;
@@ -165,7 +165,7 @@ namespace TortaTix.Roads.Sections
         /// Copy constructor
         /// </summary>
         /// <param name="interf">Interference</param>
-        public CPInterferencesRange(CPInterferencesRange interf) : base(SysaNix.ObjectType.Generic, 1)
+        public CPInterferencesRange(CPInterferencesRange interf) : base(SysaNix.ObjectType.Undefined, 1)
         {
             StakeNotation = interf.StakeNotation;
             StakeoutInterval = interf.StakeoutInterval;

@@ -31,7 +31,7 @@ namespace TortaTix.Roads.Sections
     public double GraduationOriginX { get; set; }
     public double GraduationOriginZ { get; set; }
 
-    public CPSectionProfile(ProfileType type) : base(ObjectType.GENERIC, 1)
+    public CPSectionProfile(ProfileType type) : base(ObjectType.Undefined, 1)
     {
       // new Guid() gives the all-zero Guid, not a fresh one; the copy constructor keeps the source
       // Guid instead.
@@ -48,7 +48,7 @@ namespace TortaTix.Roads.Sections
       GraduationOriginZ = double.PositiveInfinity;
     }
 
-    public CPSectionProfile(Guid guid, ProfileType type, string name, int measurement, GeologicalCategory category) : base(ObjectType.GENERIC, 1)
+    public CPSectionProfile(Guid guid, ProfileType type, string name, int measurement, GeologicalCategory category) : base(ObjectType.Undefined, 1)
     {
       Guid = guid;
 
@@ -61,7 +61,7 @@ namespace TortaTix.Roads.Sections
       GraduationOriginZ = double.PositiveInfinity;
     }
 
-    public CPSectionProfile(CPSectionProfile profile) : base(ObjectType.GENERIC, 1)
+    public CPSectionProfile(CPSectionProfile profile) : base(ObjectType.Undefined, 1)
     {
       Guid = profile.Guid;
 

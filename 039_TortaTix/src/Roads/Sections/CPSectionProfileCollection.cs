@@ -13,7 +13,7 @@ namespace TortaTix.Roads.Sections
   {
     public List<CPSectionProfile> Profiles { get; set; }
 
-    public CPSectionProfileCollection() : base(ObjectType.GENERIC, 1)
+    public CPSectionProfileCollection() : base(ObjectType.Undefined, 1)
     {
       Profiles = new List<CPSectionProfile>();
     }

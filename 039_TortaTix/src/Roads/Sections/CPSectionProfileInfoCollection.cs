@@ -14,7 +14,7 @@ namespace TortaTix.Roads.Sections {
         public List<CPSectionProfileInfo> Infos { get; set; }
 
         public CPSectionProfileInfoCollection()
-            : base(ObjectType.UndefinedObject, 1) {
+            : base(ObjectType.Undefined, 1) {
             Infos = new List<CPSectionProfileInfo>();
         }
 

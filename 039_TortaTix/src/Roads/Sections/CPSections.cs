@@ -4,15 +4,12 @@ using System.Linq;
 using SysaNix;
 using TortaTix.Point;
 using TortaTix.Roads.HorizontalAlignment;
-using TortaTix.Roads.Sections.GeometrySections;
 using TortaTix.Roads.Sections.Template;
 using TortaTix.Roads.VerticalAlignment;
 using System.IO;
-using TortaTix.Roads.Sections.TableSections;
 using System.ComponentModel;
 using TortaTix.BasicObjects;
 using TortaTix.Roads.Sections.Volumes;
-using TortaTix.GeometricAux;
 using TortaTix.General;
 using TortaTix.Roads.Super;
 

@@ -119,27 +119,27 @@ namespace TortaTix.Roads.Sections
 
         //===============================================================================================
         public CPVegetalLayerRange()
-            : base(ObjectType.CPVegetalLayerRange, 1)
+            : base(ObjectType.Geometric, 1)
         {
             // Defaults used when no notation is given, for example an interval of 20 between
             // stakes.
-            StakeNotation = StakingNotation.dotMeter;
+            StakeNotation = StakingNotation.Km3;
             StakeoutInterval = 20;
 
             // The stake starts at the infinity marker so Progressive reads null until a station is
             // assigned.
-            Stake = new CPStake(null);
+            Stake = new CPStake((CPStakeout)null);
             Stake.Progressive = double.PositiveInfinity;
         }
 
         public CPVegetalLayerRange( StakingNotation not, double interval )
             :
-            base( ObjectType.CPVegetalLayerRange, 1 )
+            base( ObjectType.Geometric, 1 )
         {
             StakeNotation = not;
             StakeoutInterval = interval;
 
-            Stake = new CPStake( null );
+            Stake = new CPStake((CPStakeout)null);
             Stake.Progressive = double.PositiveInfinity;
         }
 
@@ -156,7 +156,7 @@ namespace TortaTix.Roads.Sections
             {
                 // A fresh stake replaces any existing one; only its progressive is stored in the
                 // file.
-                Stake = new CPStake(null);
+                Stake = new CPStake((CPStakeout)null);
                 Stake.Progressive = binStream.ReadDouble();
 
                 double height = binStream.ReadDouble();

@@ -22,7 +22,7 @@ namespace TortaTix.Roads.Super
         /// wheel space meaning no value has been set.
         /// </summary>
         public CPSuperElevWidening(TortaTix.Roads.HorizontalAlignment.CPHAlignment hAlign)
-            : base(SysaNix.ObjectType.CPSuperWidening,"","",1)
+            : base(SysaNix.ObjectType.Geometric,"","",1)
         {
             this.HAlignment = hAlign;
             this.PHIInfos = new CPInfoPHISuperCollection();
@@ -39,7 +39,7 @@ namespace TortaTix.Roads.Super
         /// one changes both. Only the two carriageway data objects are copied.
         /// </summary>
         public CPSuperElevWidening(TortaTix.Roads.Super.CPSuperElevWidening oSeW)
-            : base(SysaNix.ObjectType.CPSuperWidening, "", "",1)
+            : base(SysaNix.ObjectType.Geometric, "", "",1)
         {
             this.HAlignment = oSeW.HAlignment;
             this.PHIInfos = oSeW.PHIInfos;
@@ -89,7 +89,7 @@ namespace TortaTix.Roads.Super
                     phiSuper.Sense = phi.CurveSense;
                     phiSuper.TangentRunOutNeeded = false;
 
-                    if (phi.PihType == PihType.Pih)
+                    if (phi.PihType == PihType.Point)
                     {
                         // Only inner plain points get a null radius and a zero length. The first
                         // and last points get no curve lengths at all.
@@ -303,7 +303,7 @@ namespace TortaTix.Roads.Super
         public Double GetInBetweenPHISTangent(CPPhi PHI1, CPPhi PHI2)
         {
             CPPoint3D posIni = new CPPoint3D();
-            if (PHI1.PihType == PihType.Pih)
+            if (PHI1.PihType == PihType.Point)
             {
                 posIni = PHI1.Position;
             }
@@ -330,7 +330,7 @@ namespace TortaTix.Roads.Super
             }
 
             CPPoint3D posEnd = new CPPoint3D();
-            if (PHI2.PihType == PihType.Pih)
+            if (PHI2.PihType == PihType.Point)
             {
                 posEnd = PHI2.Position;
             }
@@ -370,14 +370,14 @@ namespace TortaTix.Roads.Super
             CPTemplateStep firstTemplateStep = vAlignment.TemplateSequence.Steps[0];
             CPTemplate template = firstTemplateStep.Template;
             StatusSEWDistribution result = StatusSEWDistribution.NotDefined;
-            SysaNix.CPStatus status = SysaNix.CPStatus.Undefined;
+            SysaNix.CPStatus status = SysaNix.CPStatus.Status_not_Assigned;
 
             CPPlatform[] platforms = template.GetPlatforms(template, ref status);
-            if (status != SysaNix.CPStatus.Success)
+            if (status != SysaNix.CPStatus.OK)
                 return StatusSEWDistribution.NoPlatforms;
 
             CPTemplateStep nextTemplateStep = null;
-            Side cwSide = (vAlignment.ViewCarriagewaySide == Side.Left) ? Side.Left : Side.Right;
+            Side cwSide = (vAlignment.ViewCarriagewaySide == CarriagewaySide.Left) ? Side.Left : Side.Right;
 
             // With a single step the start and end are the same step. The stake loop below then
             // runs from that progressive to the end of the stakeout, because the first stake past
@@ -410,7 +410,7 @@ namespace TortaTix.Roads.Super
             TortaTix.Roads.HorizontalAlignment.CPStakeout stakeout, CPTemplateStep firstTemplateStep, 
             TortaTix.Roads.Sections.Template.CPTemplateStep nextTemplateStep, Side cwSide)
         {
-            SysaNix.CPStatus status = SysaNix.CPStatus.Undefined;
+            SysaNix.CPStatus status = SysaNix.CPStatus.Status_not_Assigned;
 
             CPTemplate template = firstTemplateStep.Template;
             CPTemplate nexttemplate = nextTemplateStep.Template;
@@ -428,7 +428,7 @@ namespace TortaTix.Roads.Super
             }
 
             // Only the status of the last GetPlatforms call is checked.
-            if (status != SysaNix.CPStatus.Success)
+            if (status != SysaNix.CPStatus.OK)
                 return StatusSEWDistribution.NoPlatforms;
 
             if (cwSide == Side.Right)
@@ -499,13 +499,13 @@ namespace TortaTix.Roads.Super
             CPTemplateStep firstTemplateStep = vAlignment.TemplateSequence.Steps[0];
             CPTemplate template = firstTemplateStep.Template;
             StatusSEWDistribution result = StatusSEWDistribution.NotDefined;
-            SysaNix.CPStatus status = SysaNix.CPStatus.Undefined;
+            SysaNix.CPStatus status = SysaNix.CPStatus.Status_not_Assigned;
 
             CPPlatform[] platforms = template.GetPlatforms(template, ref status);
-            if (status != SysaNix.CPStatus.Success)
+            if (status != SysaNix.CPStatus.OK)
                 return StatusSEWDistribution.NoPlatforms;
 
-            Side cwSide = (vAlignment.ViewCarriagewaySide == Side.Left) ? Side.Left : Side.Right;
+            Side cwSide = (vAlignment.ViewCarriagewaySide == CarriagewaySide.Left) ? Side.Left : Side.Right;
             CPTemplateStep nextTemplateStep = null;
 
             if (vAlignment.TemplateSequence.Steps.Count == 1)
@@ -536,7 +536,7 @@ namespace TortaTix.Roads.Super
             TortaTix.Roads.HorizontalAlignment.CPStakeout stakeout, CPTemplateStep firstTemplateStep, 
             CPTemplateStep nextTemplateStep, Side cwSide)
         {
-            SysaNix.CPStatus status = SysaNix.CPStatus.Undefined;
+            SysaNix.CPStatus status = SysaNix.CPStatus.Status_not_Assigned;
 
             CPTemplate template = firstTemplateStep.Template;
             CPTemplate nexttemplate = nextTemplateStep.Template;
@@ -545,7 +545,7 @@ namespace TortaTix.Roads.Super
             // Unlike superelevation, a step with no template is not handled here.
             CPPlatform[] nextPlatforms = nexttemplate.GetPlatforms(nexttemplate, ref status);
 
-            if (status != SysaNix.CPStatus.Success)
+            if (status != SysaNix.CPStatus.OK)
                 return StatusSEWDistribution.NoPlatforms;
 
             if (cwSide == Side.Right)
@@ -601,7 +601,7 @@ namespace TortaTix.Roads.Super
             Double? stakeElevLeft = new Double?();
             Double? stakeElevRight = new Double?();
 
-            if (cwSuperElevData.Distribution == CPSEWDistribution.Linear)
+            if (cwSuperElevData.Distribution == DistributionType.Linear)
             {
                 this.LinearSuperElevation(stake, cwSuperElevData, ref stakeElevLeft, ref stakeElevRight);
             }
@@ -1095,7 +1095,7 @@ namespace TortaTix.Roads.Super
             Int32 side = 0;
             // On a flat platform the side comes from a fixed Left or Right turn, or else from the
             // curve direction at the stake: the inside of a right-hand curve is the right side.
-            if (platform.PlatformCamber == PlatformCamber.Flat)
+            if (platform.PlatformCamber == PlatformCamber.Straight)
             {
                 //caso o degrau seja sem Turn - legado percorrendo-se o alinhamento no sentido crescente de progressivas
                 if ((PlatformTurn.Left == PATurn) || (PlatformTurn.Right == PATurn))

@@ -27,10 +27,10 @@ namespace TortaTix.Roads.VerticalAlignment
             : base(CurveVType.Circular, alignment)
         {
             // A falling gradient (outgoing below incoming) gives a negative arc sense.
-            ArcSense sense = (endGradient < initialGradient) ? ArcSense.Neg : ArcSense.Pos;
+            ArcSense sense = (endGradient < initialGradient) ? ArcSense.Clockwise : ArcSense.CounterClockwise;
             CPAzimuth firstAzimuth = (CPAzimuth)CPGeomUtil.RampToAzimuth(initialGradient);
             // The azimuth is turned a quarter turn from the tangent toward the side of the center.
-            if (sense == ArcSense.Neg)
+            if (sense == ArcSense.Clockwise)
             {
                 firstAzimuth += Math.PI / 2.0;
             }
@@ -41,7 +41,7 @@ namespace TortaTix.Roads.VerticalAlignment
 
             // The center lies one radius from the PCV along the normal.
             CPPoint3D center = pcv.Locate(firstAzimuth, radius);
-            if (sense == ArcSense.Neg)
+            if (sense == ArcSense.Clockwise)
             {
                 // Reversing the center-to-PCV direction (π) and then turning by the central angle
                 // gives a net turn of π minus the central angle. This is the direction from the
@@ -65,12 +65,12 @@ namespace TortaTix.Roads.VerticalAlignment
         public CPCurveVCircular(double startStation, double startElevation, double incomingGradient, double outgoingGradient, double radius, double length, double finalElevation, CPVAlignment alignment)
             : base(CurveVType.Circular, alignment)
         {
-            ArcSense sense = (outgoingGradient < incomingGradient) ? ArcSense.Neg : ArcSense.Pos;
+            ArcSense sense = (outgoingGradient < incomingGradient) ? ArcSense.Clockwise : ArcSense.CounterClockwise;
             double centralAngle = CPGeomUtil.GetRadianAngleFromRampInRampOut(incomingGradient, outgoingGradient);
             CPAzimuth azimuth1 = new CPAzimuth(CPGeomUtil.RampToAzimuth(incomingGradient));
             CPAzimuth azimuth2 = new CPAzimuth(CPGeomUtil.RampToAzimuth(outgoingGradient));
 
-            double factor = (sense == ArcSense.Neg) ? 1 : -1;
+            double factor = (sense == ArcSense.Clockwise) ? 1 : -1;
             CPAzimuth normalAzimuth1 = new CPAzimuth(azimuth1 + factor * Math.PI / 2.0);
             CPAzimuth normalAzimuth2 = new CPAzimuth(azimuth2 + factor * Math.PI / 2.0);
 
@@ -90,12 +90,12 @@ namespace TortaTix.Roads.VerticalAlignment
         public CPCurveVCircular(double startStation, double startElevation, double incomingGradient, double outgoingGradient, double radius, CPVAlignment alignment)
             : base(CurveVType.Circular, alignment)
         {
-            ArcSense sense = (outgoingGradient < incomingGradient) ? ArcSense.Neg : ArcSense.Pos;
+            ArcSense sense = (outgoingGradient < incomingGradient) ? ArcSense.Clockwise : ArcSense.CounterClockwise;
             double radianAngle;
             radianAngle = CPGeomUtil.GetRadianAngleFromRampInRampOut(incomingGradient, outgoingGradient);
             CPAzimuth azimuth1 = new CPAzimuth(CPGeomUtil.RampToAzimuth(incomingGradient));
 
-            double factor = (sense == ArcSense.Neg) ? 1 : -1;
+            double factor = (sense == ArcSense.Clockwise) ? 1 : -1;
             CPAzimuth normalAzimuth1 = new CPAzimuth(azimuth1 + factor * Math.PI / 2.0);
 
             CPPoint3D pPoint = new CPPoint3D(startStation, startElevation);
@@ -257,7 +257,7 @@ namespace TortaTix.Roads.VerticalAlignment
             // This is the vertical offset from the circle equation. Example: radius 1000 and dx 60
             // give sqrt(1000000 - 3600) ≈ 998.2, minus dy.
             double delta = Math.Sqrt(Arc.Radius * Arc.Radius - dx * dx) - dy;
-            if (Arc.Sense == ArcSense.Neg)
+            if (Arc.Sense == ArcSense.Clockwise)
             {
                 // With negative sense (crest), the elevation is measured above the center.
                 return Arc.Center.Y + dy + delta;

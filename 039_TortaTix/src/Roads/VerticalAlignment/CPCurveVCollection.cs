@@ -124,7 +124,7 @@ namespace TortaTix.Roads.VerticalAlignment
             CPStakeout stakeout = VAlignment.Stakeout;
 
             //Borro la información que ha colocado este algoritmo, si ya lo ha ejecutado antes.
-            if (side == CarriagewaySide.Single)
+            if (side == CarriagewaySide.Left)
             {
                 stakeout.RemoveStakeType(StakeType.SingleOrLeftNotableVertical, VAlignment.Guid);
                 stakeout.RemoveStakeType(StakeType.LeftCWSuperelevation, VAlignment.Guid);
@@ -145,7 +145,7 @@ namespace TortaTix.Roads.VerticalAlignment
         private CPStakeType AddNotableVerticalStakeType(CarriagewaySide side)
         {
             //Añado el stake para los pivs de enlace;
-            if (side == CarriagewaySide.Single)
+            if (side == CarriagewaySide.Left)
             {
                 return VAlignment.Stakeout.AddStakeType(StakeType.SingleOrLeftNotableVertical, VAlignment.Guid);
             }

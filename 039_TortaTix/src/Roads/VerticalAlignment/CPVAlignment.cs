@@ -329,7 +329,7 @@ namespace TortaTix.Roads.VerticalAlignment
 
             if (curves.Count < 1)
             {
-                return CPStatus.CPSearchItem + CPTerm.CPNotFoundCurveInAlignment;
+                return CPStatus.SearchItem + (int)CPTerm.CPNotFoundCurveInAlignment;
             }
 
             // The search accumulates horizontal lengths from the first curve's start station
@@ -349,13 +349,13 @@ namespace TortaTix.Roads.VerticalAlignment
                     if (progressive + crv.HorizontalLength >= progressiveAt)
                     {
                         idx = i;
-                        return CPStatus.CPSuccess;
+                        return CPStatus.OK;
                     }
                     progressive += crv.HorizontalLength;
                 }
             }
 
-            return CPStatus.CPSearchItem + CPTerm.CPProgNotFound;
+            return CPStatus.SearchItem + (int)CPTerm.CPProgNotFound;
         }
 
         /// <summary>

@@ -19,7 +19,7 @@ namespace TortaTix.Surveying.Coordinates
         public int? Symbol { get; set; }        
 
         public CPDescriptionCode() 
-            : base(ObjectType.DescriptionCode,1)
+            : base(ObjectType.Geometric,1)
         {
             Description = "";
             Code = "";
@@ -27,7 +27,7 @@ namespace TortaTix.Surveying.Coordinates
         }
 
         public CPDescriptionCode( String description, String code, int? symbol)
-            : base(ObjectType.DescriptionCode, 1)
+            : base(ObjectType.Geometric, 1)
         {
             Description = description;
             Code = code;

@@ -65,7 +65,7 @@ namespace TortaTix.Surveying.Coordinates
 
 		#region Constructors and Destructors
 		public CPCoordinate()
-			: base(GeometricType.TopographicalPoint)
+			: base(GeometricType.TopographicalPoint, "")
 		{
 			Point = new CPPoint3D();
 			Reference = null;

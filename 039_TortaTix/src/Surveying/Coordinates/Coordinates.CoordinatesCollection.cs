@@ -119,7 +119,7 @@ namespace TortaTix.Surveying.Coordinates
 			double? yl = last.Point.Y == double.PositiveInfinity ? (double?)null : last.Point.Y;
 			// The last point has no next point, so it gets an empty azimuth and no distance; n
 			// points give n entries.
-			ad=new CPAzimuthDistance(last.Name,xl,yl,new CPAzimuth());
+			ad=new CPAzimuthDistance(last.Name,xl,yl,new CPAzimuth(),null);
 			azdists.Add(ad);
 			return azdists;
 		}

@@ -34,7 +34,7 @@ namespace TortaTix.Surveying.GeoDatum
 
         /// <summary> Default constructor </summary>
         public CPDatum()
-            : base(ObjectType.Object, "", "", 1)
+            : base(ObjectType.Undefined, "", "", 1)
         {
             Name = "";
             Description = "";
@@ -42,7 +42,7 @@ namespace TortaTix.Surveying.GeoDatum
 
         /// <summary> Copy constructor </summary>
         public CPDatum(CPDatum datum)
-            : base(ObjectType.Object, "", "", 1)
+            : base(ObjectType.Undefined, "", "", 1)
         {
             // The copy takes name, description and the six parameters but not the source Guid, so
             // a copy of a reserved datum is not itself reserved.
@@ -61,7 +61,7 @@ namespace TortaTix.Surveying.GeoDatum
         /// <param name="descript">Nombre fuente de la realización.</param>
         /// <param name="major">Semieje mayor del elipsoide.[m]</param>
         public CPDatum(string name, string descript, double? major, double? flat, double? dX, double? dY, double? dZ)
-            : base(ObjectType.Object, "", "", 1)
+            : base(ObjectType.Undefined, "", "", 1)
         {
             Name = name;
             Description = descript;

@@ -36,7 +36,7 @@ namespace TortaTix.Surveying.GeoDatum
 		}
 		
 		public CPDatumClass() {
-			sinOneSec = Math.Sin(MathR.pi/(3600.0*180.0));
+			sinOneSec = Math.Sin(CPConstants.PI/(3600.0*180.0));
 			sinOneSecSquared = sinOneSec*sinOneSec;
 			sinOneSecCubed = sinOneSecSquared*sinOneSec;
 			// Datum is set through the property, so the ellipsoid values are initialised before
@@ -255,7 +255,7 @@ namespace TortaTix.Surveying.GeoDatum
 			// restored.
 			CPAngle aux = centralMeridian;
 			Hemisphere auxHemisphere = hemisphere;
-			double longitudeDeg = longitudeRad / MathR.deg2rad;
+			double longitudeDeg = longitudeRad / CPConstants.RADTODEGREE;
 			double signalAux = (longitudeDeg < 0.0 ? -1.0 : 1.0);
 			// Zone central meridian in degrees, 6° zones centred 3° in, for example longitude
 			// -45.5 gives (7 * 6 - 3) * -1 = -39. It is stored through Radian, and
@@ -274,7 +274,7 @@ namespace TortaTix.Surveying.GeoDatum
 		/// central meridian.
 		/// </summary>
 		public double CalculateConvergence(double latitudeRad, double longitudeRad) {
-			double L0 = Math.Abs(centralMeridian.Radian * MathR.deg2rad);
+			double L0 = Math.Abs(centralMeridian.Radian * CPConstants.RADTODEGREE);
 			double Phi = Math.Abs(latitudeRad);
 			double L = Math.Abs(longitudeRad);
 			double cxf = Math.Cos(Phi);
@@ -282,7 +282,7 @@ namespace TortaTix.Surveying.GeoDatum
 			double b = ellipsoidVar.el2;
 			double rhoSqr = sinOneSecSquared;
 			double DeltaDeg = Math.Abs(L0 - L);
-			DeltaDeg = DeltaDeg / MathR.deg2rad * 3600.0;
+			DeltaDeg = DeltaDeg / CPConstants.RADTODEGREE * 3600.0;
 			// The longitude difference in arc-seconds is scaled by 1e-4; the 1e+12 and 1e+20
 			// factors below make up for the cubed and fifth powers.
 			double dlambd = 0.0001 * DeltaDeg;
@@ -293,12 +293,12 @@ namespace TortaTix.Surveying.GeoDatum
 			rin_sf = rin_sf * (2 - Math.Tan(Phi) * Math.Tan(Phi)) * 1e+20;
 			double dlambd3 = dlambd * dlambd * dlambd;
 			double dlambd5 = dlambd3 * dlambd * dlambd;
-			double xF = Math.Abs(sf * dlambd + rsq_sf * dlambd3 + rin_sf * dlambd5) / 3600.0 * MathR.deg2rad;
+			double xF = Math.Abs(sf * dlambd + rsq_sf * dlambd3 + rin_sf * dlambd5) / 3600.0 * CPConstants.RADTODEGREE;
 			// Values below 1e-11 rad are treated as zero, so points on the central meridian get
 			// exactly 0 and no sign flip.
 			if (Math.Abs(xF) < 1e-11)
 				xF = 0.0;
-			if (xF < MathR.halfPi) {
+			if (xF < CPConstants.MPI) {
 				bool isEast = (L - L0 > 0.0);
 				// The sign is negative for northern points east of the meridian and southern
 				// points west of it. The southern test does not check xF != 0, but negating zero
@@ -436,7 +436,7 @@ namespace TortaTix.Surveying.GeoDatum
 			
 			// A latitude above 90° means the northing was not valid for this series, and 0 is
 			// returned as a sentinel.
-			if (dLatitud > 0.5 * MathR.pi)
+			if (dLatitud > 0.5 * CPConstants.PI)
 				return 0.0;
 			
 			double sf = Math.Sin(dLatitud);
@@ -463,8 +463,8 @@ namespace TortaTix.Surveying.GeoDatum
 			double longitudDecimalDegree = double.PositiveInfinity;
 			if (UTMToGeodetic(ref latitudeDecimalDegree, ref longitudDecimalDegree, eastingUTM, northingUTM)) {
 				latitud.AcceptSign = longitud.AcceptSign = true;
-				latitud.Radian = latitudeDecimalDegree * MathR.deg2rad;
-				longitud.Radian = longitudDecimalDegree * MathR.deg2rad;
+				latitud.Radian = latitudeDecimalDegree * CPConstants.RADTODEGREE;
+				longitud.Radian = longitudDecimalDegree * CPConstants.RADTODEGREE;
 			}
 			return false;
 		}
@@ -539,7 +539,7 @@ namespace TortaTix.Surveying.GeoDatum
 			double bi4 = tgDelta * (5.0 + 3.0 * tgDeltaCub + 6.0 * NiAuxDois - 6.0 * NiAuxDois * tgDeltaCub - 3.0 * NiAuxQuart - 9.0 * NiAuxQuart * tgDeltaCub) / (24.0 * deltaVar * deltaVar * deltaVar * deltaVar * aux2);
 			double bi6 = tgDelta * (61.0 + 90.0 * tgDeltaCub + 45.0 * GrPQuart + 107.0 * NiAuxDois - 162.0 * NiAuxDois * tgDeltaCub - 45.0 * GrPQuart * NiAuxDois) / (720.0 * deltaVar * deltaVar * deltaVar * deltaVar * deltaVar * deltaVar * aux3);
 			double dLatitud = fialt - bi2 * Yc2 + bi4 * Yc4 - bi6 * Yc5;
-			latitudeDecimalDegree = dLatitud / MathR.deg2rad;
+			latitudeDecimalDegree = dLatitud / CPConstants.RADTODEGREE;
 			double aux = aux1 * ellipsoidVar.K0;
 			double au5 = aux1 * aux;
 			double Yc3 = Yc2 * Yc;
@@ -555,7 +555,7 @@ namespace TortaTix.Surveying.GeoDatum
 			bi4 = (1.0 + 2.0 * tgDeltaCub + NiAuxDois) / (6.0 * sendlta3 * cosvar * aux);
 			bi6 = (5.0 + 28.0 * tgDeltaCub + 24.0 * GrPQuart + 6.0 * NiAuxDois + 8.0 * NiAuxDois * tgDeltaCub) / (120.0 * sendlta5 * cosvar * au5);
 			double dLongaux = bi2 * Yc - bi4 * Yc3 + bi6 * Yc5D;
-			dLongaux = dLongaux / MathR.deg2rad;
+			dLongaux = dLongaux / CPConstants.RADTODEGREE;
 			if (Yc < 500000)
 				longitudDecimalDegree = centralMeridian.DecimalDegree + dLongaux;
 			else
@@ -581,8 +581,8 @@ namespace TortaTix.Surveying.GeoDatum
 		public void UTMToTopoGraphicalAbnt(double dPhiOrg, double dLbdOrg, double dPhiPt, double dLbdPt, double dNOrg, double dEOrg, double dHt, double dRotRad, ref double Ntop, ref double Etop, ref double dLocalConvergence, ref double dK){
 			// dPhiOrg, dLbdOrg, dPhiPt and dLbdPt are in decimal degrees. The differences below
 			// become arc-seconds for the series.
-			double dLatRad = dPhiOrg * MathR.deg2rad;
-			double PhiPt = dPhiPt * MathR.deg2rad;
+			double dLatRad = dPhiOrg * CPConstants.RADTODEGREE;
+			double PhiPt = dPhiPt * CPConstants.RADTODEGREE;
 
 			double sinLat = Math.Sin(dLatRad);
 			double aux = 1 - ellipsoidVar.e2 * sinLat * sinLat;
@@ -594,7 +594,7 @@ namespace TortaTix.Surveying.GeoDatum
 			double fi = (fi_aux) * 3600;
 			double lbd_aux =  dLbdPt - dLbdOrg;
 			double lbd = (lbd_aux) * 3600;
-			double fim = ((dPhiPt + dPhiOrg) / 2.0) * MathR.deg2rad;
+			double fim = ((dPhiPt + dPhiOrg) / 2.0) * CPConstants.RADTODEGREE;
 
 			// ro_seg is one arc-second in radians (pi / 648000).
 			double ro_seg = 4.84813681109536e-06;
@@ -631,7 +631,7 @@ namespace TortaTix.Surveying.GeoDatum
 				Az = new CPAzimuth(Y, X).Radian;
 				// Convergence in arc-seconds from the longitude difference and mean latitude, then
 				// converted to degrees. The sign is set below.
-				double Rkl = 1.0 / Math.Cos(fi_aux * MathR.deg2rad / 2.0);
+				double Rkl = 1.0 / Math.Cos(fi_aux * CPConstants.RADTODEGREE / 2.0);
 				lat = (lbd * Math.Sin(fim) * Rkl + c4 * Math.Pow(lbd, 3.0));
 				lat = Math.Abs(lat / 3600.0);
 			}
@@ -652,25 +652,25 @@ namespace TortaTix.Surveying.GeoDatum
 					lat = lat * signal;
 			}
 
-			dLocalConvergence = lat * MathR.deg2rad;
+			dLocalConvergence = lat * CPConstants.RADTODEGREE;
 			double auxAz = Az;
 			
 			// Az and auxAz are computed only when convergence is non-zero; Az does not feed any
 			// output.
-			if (Az > MathR.pi)
-				Az = Az - MathR.pi;
+			if (Az > CPConstants.PI)
+				Az = Az - CPConstants.PI;
 			else
-					Az = Az + MathR.pi;
+					Az = Az + CPConstants.PI;
 				Az = Az + dLocalConvergence;
 
 			// A rotation of PositiveInfinity or 0 means no rotation; otherwise the offset is
 			// turned by -dRotRad, keeping its length.
 			if (dRotRad != double.PositiveInfinity && dRotRad != 0){
 				double AzTopo = auxAz - dRotRad;
-				if (AzTopo >= 2.0 * MathR.pi)
-					AzTopo -= 2.0 * MathR.pi;
+				if (AzTopo >= 2.0 * CPConstants.PI)
+					AzTopo -= 2.0 * CPConstants.PI;
 				if (AzTopo < 0.0)
-					AzTopo += 2.0 * MathR.pi;
+					AzTopo += 2.0 * CPConstants.PI;
 				
 				double DistTopo = CPMath.Hypot(Y,X);
 
@@ -745,9 +745,9 @@ namespace TortaTix.Surveying.GeoDatum
 
 			if (inX == 0) {
 				if (inY > 0)
-					atgDeltaAlfa = MathR.halfPi;
+					atgDeltaAlfa = CPConstants.MPI;
 				else
-					atgDeltaAlfa = -MathR.halfPi;
+					atgDeltaAlfa = -CPConstants.MPI;
 			}
 			else {
 				atgDeltaAlfa = Math.Atan(inY / inX);
@@ -766,7 +766,7 @@ namespace TortaTix.Surveying.GeoDatum
 			double rO = 1 + (ro_seg * ro_seg / 6.0) * (fi_aux * fi_aux);
 			double fi_seg = fi_aux * rO;
 			
-			double Lat = Math.Abs(fi_seg / 3600.0 * MathR.deg2rad);
+			double Lat = Math.Abs(fi_seg / 3600.0 * CPConstants.RADTODEGREE);
 			if (X < 0.0)
 				Lat = -Lat;
 
@@ -778,7 +778,7 @@ namespace TortaTix.Surveying.GeoDatum
 			double Lon = (1 / (vv * ro_seg)) * (Hipotenusa * Math.Sin(atgDeltaAlfa) * Vlat);
 			rO = 1 + (ro_seg * ro_seg / 6.0) * (Lon * Lon);
 			double lbd_seg = Lon * rO;
-			Lon = Math.Abs(lbd_seg / 3600.0 * MathR.deg2rad);
+			Lon = Math.Abs(lbd_seg / 3600.0 * CPConstants.RADTODEGREE);
 			if (Y < 0.0)
 				Lon = -Lon;
 			dLambda = dLonOrgRad + Lon;
@@ -799,9 +799,9 @@ namespace TortaTix.Surveying.GeoDatum
 		public void CalculateEllipsoidalAziDist(double dLatA, double dLongA, double dLatB, double dLongB, ref double dDistElipsoidico, ref double dAzimElipsoidico, ref double dContraAzimElipsoidico, bool bGeodeticAzimuth = false) {
 			double dFim = (dLatB + dLatA) / 2.0;
 			double dDeltaPhi = dLatB - dLatA;
-			double deltaDir = dDeltaPhi / MathR.deg2rad * 3600.0;
+			double deltaDir = dDeltaPhi / CPConstants.RADTODEGREE * 3600.0;
 			double DeltaLbd = dLongB - dLongA;
-			double deltalembr = DeltaLbd / MathR.deg2rad * 3600.0;
+			double deltalembr = DeltaLbd / CPConstants.RADTODEGREE * 3600.0;
 			
 			double sinLata = Math.Sin(dLatA);
 			double cosLata = Math.Cos(dLatA);
@@ -848,7 +848,7 @@ namespace TortaTix.Surveying.GeoDatum
 				DistY = -DistY;
 
 			double Azim = (double)new CPAzimuth(DistX,DistY);
-			Azim /= MathR.deg2rad;
+			Azim /= CPConstants.RADTODEGREE;
 			// With bGeodeticAzimuth set, the azimuth is turned 180°, for example 30° becomes 210°.
 			if (bGeodeticAzimuth) {
 				if (Azim >= 180.0)
@@ -895,15 +895,15 @@ namespace TortaTix.Surveying.GeoDatum
 			if (deltaY != 0.0)
 				dAzimRad = Math.Atan(Math.Abs(deltaX / deltaY));
 			else
-				dAzimRad = MathR.halfPi;
+				dAzimRad = CPConstants.MPI;
 			// The order of the quadrant tests matters because the boundaries overlap: deltaX = 0
 			// with deltaY > 0 falls into the first branch and gives 2π.
 			if (deltaY >= 0.0 && deltaX <= 0.0)
-				dAzimRad = MathR.twoPi - dAzimRad;
+				dAzimRad = CPConstants.DPI - dAzimRad;
 			else if (deltaY <= 0.0 && deltaX <= 0.0)
-				dAzimRad = dAzimRad + MathR.pi;
+				dAzimRad = dAzimRad + CPConstants.PI;
 			else if (deltaY <= 0.0 && deltaX > 0.0)
-				dAzimRad = MathR.pi - dAzimRad;
+				dAzimRad = CPConstants.PI - dAzimRad;
 			dDist = CPMath.Hypot(deltaX, deltaY);
 		}
 
@@ -926,7 +926,7 @@ namespace TortaTix.Surveying.GeoDatum
 			// difference is in arc-seconds, and the sign is restored when the easting is built.
 			double DeltaLambda = Math.Abs(longDecimalDegree) - Math.Abs(cm);
 			DeltaLambda *= 3600.0;
-			double radLat = latDecimalDegree * MathR.deg2rad;
+			double radLat = latDecimalDegree * CPConstants.RADTODEGREE;
 			// Meridian arc length; alfa takes degrees and the sine terms take radians.
 			double AuxN = ellipsoidVar.alfa * latDecimalDegree - ellipsoidVar.beta * Math.Sin(2.0 * radLat) + ellipsoidVar.gama * Math.Sin(4.0 * radLat) - ellipsoidVar.delta * Math.Sin(6.0 * radLat) + ellipsoidVar.epsilon * Math.Sin(8.0 * radLat) - ellipsoidVar.zeta * Math.Sin(10.0 * radLat);
 			double sLat = Math.Sin(radLat);
@@ -991,8 +991,8 @@ namespace TortaTix.Surveying.GeoDatum
 			// Height is the distance from the axis divided by cos(lat), minus N; it loses
 			// precision near the poles.
 			elevation = dl1 / Math.Cos(dF) - aux0;
-			latDecimalDegree = dF / MathR.deg2rad;
-			lonDecimalDegree = dLb / MathR.deg2rad;
+			latDecimalDegree = dF / CPConstants.RADTODEGREE;
+			lonDecimalDegree = dLb / CPConstants.RADTODEGREE;
 		}
 
 		/// <summary>

@@ -5,14 +5,12 @@ using Bentley.Internal.MicroStation.Interop;
 using System.Windows.Forms;
 using Bentley.MicroStation.WinForms;
 using Bentley.ECObjects.Instance;
-using Bentley.GeoCoord;
 using System.Resources;
-using Bentley.MicroStation.Internal;
 
 namespace Bentley.GeoCoordinates
     {
     [AddInAttribute (MdlTaskID = "GCSDIALOG", KeyinTree = "CoordinateDialog.keyins", Password = "ADDIN_PASSWORD_PLACEHOLDER")]
-    public sealed class GCSAddIn : AddIn
+    public sealed partial class GCSAddIn : AddIn
         {
         /// <summary>
         /// Null until the host constructs the add-in. The forms read it through Instance when

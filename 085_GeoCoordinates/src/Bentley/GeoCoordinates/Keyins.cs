@@ -1,7 +1,6 @@
 using System;
 
 using Bentley.ECObjects.Instance;
-using Bentley.GeoCoord;
 using Bentley.General;
 using Bentley.MicroStation;
 using System.Windows.Forms;

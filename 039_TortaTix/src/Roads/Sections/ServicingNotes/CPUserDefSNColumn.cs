@@ -27,7 +27,7 @@ namespace TortaTix.Roads.Sections.ServicingNotes
         //Constructors
         //===============================================================================================
         public CPUserDefSNColumn()
-            : base(ObjectType.CPUserDefSNColumn)
+            : base(ObjectType.Geometric)
         {
             Contents = UDSNContents.None;
             Align = UDSNHorizAlign.None;

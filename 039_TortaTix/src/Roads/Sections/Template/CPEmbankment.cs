@@ -285,7 +285,7 @@ namespace TortaTix.Roads.Sections.Template
             // The pavement edge is adjusted only when the previous element follows the pavement
             // and the pavement has at least two points.
             if (platform.Pavement == null  ||  element == null  ||  platform.Pavement.ProjectPoints.Count < 2 ||
-                !(element is CPTemplateElement)  ||  (element as CPTemplateElement).Follow == FollowType.None)
+                !(element is CPTemplateElement)  ||  (element as CPTemplateElement).Follow != ElementFollow.Pavement)
                 return CodeError.Success;
 
             List<CPPoint2D> pts = platform.Pavement.ProjectPoints;

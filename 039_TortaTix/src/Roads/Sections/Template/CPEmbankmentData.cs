@@ -92,7 +92,7 @@ namespace TortaTix.Roads.Sections.Template
         /// <summary>
         /// Constructor
         /// </summary>
-        public CPEmbankmentData() : base(ObjectType.Basic, 1)
+        public CPEmbankmentData() : base(ObjectType.Undefined, 1)
         {
             // Infinity marks a distance, height or slope as unset, and -1 does the same for the
             // counts and numbers, so none of them reads as a real zero.

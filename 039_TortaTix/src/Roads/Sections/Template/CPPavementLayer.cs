@@ -107,7 +107,7 @@ namespace TortaTix.Roads.Sections.Template
     /// A new layer has infinite Height as an unset marker and vertical cut and fill faces (Dx 0, Dy
     /// 1); point lists stay null until computed.
     /// </summary>
-    public CPPavementLayer(PavementLayerType type = PavementLayerType.Generic) : base(ObjectType.CPPavementLayer)
+    public CPPavementLayer(PavementLayerType type = PavementLayerType.Generic) : base(ObjectType.Geometric)
     {
       Type = type;
       FollowShoulder = FollowShoulder.Higher;

@@ -1,7 +1,6 @@
 using SysaNix;
 using TortaTix.General;
 using TortaTix.Point;
-using TortaTix.Roads.Sections.Corridors;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -180,7 +179,7 @@ namespace TortaTix.Roads.Sections.Template
 
       // If the terrain gives no answer, the left side counts as cut and the right side, below, as
       // fill.
-      localUse = ((localUse == ObjectUse.None) ? ObjectUse.Cut : localUse);
+      localUse = ((localUse == ObjectUse.Undefined) ? ObjectUse.Cut : localUse);
 
       // After the terrain check the height is taken again over the full half width of the chosen
       // case.
@@ -200,7 +199,7 @@ namespace TortaTix.Roads.Sections.Template
 
       ObjectUse localUse2;
       localUse2 = CheckUse(side1 + DistanceToBaseLine, localHeightRight + HeightRelatedToGrade + (double)elevation, terrain);
-      localUse2 = ((localUse2 == ObjectUse.None) ? ObjectUse.Fill : localUse2);
+      localUse2 = ((localUse2 == ObjectUse.Undefined) ? ObjectUse.Fill : localUse2);
 
       localHeightRight = ((localUse2 == ObjectUse.Fill) ? Math.Abs(auxSlopeRight * totalFill) : Math.Abs(auxSlopeRight * totalCut));
       localHeightRight = (auxSlopeRight < 0) ? -localHeightRight : localHeightRight;
@@ -256,7 +255,7 @@ namespace TortaTix.Roads.Sections.Template
           aux = new CPPoint2D(points[2], GeometricType.Point2D);
         }
       }
-      else if (curveSense == CurveHSense.Zero)
+      else if (curveSense == CurveHSense.Aligned)
       {
         // On a tangent with no superelevation, or with the default crown values, the pivot border
         // follows the sign of Slope.
@@ -424,7 +423,7 @@ namespace TortaTix.Roads.Sections.Template
         // outer side uses the external ones.
         if ((curveSense == CurveHSense.Right && isRight) ||
             (curveSense == CurveHSense.Left && !isRight) ||
-            (curveSense == CurveHSense.Zero))
+            (curveSense == CurveHSense.Aligned))
         {
           auxHeight = Math.Abs(surfaceSlope * shoulder.Width) * -1;
           if (si < 9)
@@ -445,7 +444,7 @@ namespace TortaTix.Roads.Sections.Template
       {
         if ((curveSense == CurveHSense.Right && isRight) ||
         (curveSense == CurveHSense.Left && !isRight) ||
-        (curveSense == CurveHSense.Zero))
+        (curveSense == CurveHSense.Aligned))
         {
           // The internal slope is at least InternalFormula[0], and the external slope is at most
           // ExternalFormula[0]; only element 0 is read.

@@ -37,7 +37,7 @@ namespace TortaTix.Roads.Sections.Template
     /// By default a new shoulder is turned off, its Width is infinite as an unset marker, it has no
     /// pavement number (-1) and it takes its slope from the table.
     /// </summary>
-    public CPShoulder() : base(ObjectType.CPShoulder)
+    public CPShoulder() : base(ObjectType.Geometric)
     {
       UseIt = false;
       Width = Double.PositiveInfinity;

@@ -22,7 +22,7 @@ namespace TortaTix.Roads.Sections.Template
     /// Both tables have 9 rows, indexed by whole-percent superelevation 0 to 8. Callers read up to
     /// row 8.
     /// </summary>
-    public CPShoulderData() : base(SysaNix.ObjectType.CPShoulderData)
+    public CPShoulderData() : base(SysaNix.ObjectType.Geometric)
     {
       InternalTable = new List<double>();
       InternalTable.Add(0.05);

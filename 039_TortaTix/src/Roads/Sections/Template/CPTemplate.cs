@@ -206,7 +206,7 @@ namespace TortaTix.Roads.Sections.Template
                         {
                             CPEmbankment embankObj = new CPEmbankment(obj as CPEmbankment);
                             // CUT
-                            if (embankObj.IntersectionType == IntersectionType.None)
+                            if (embankObj.IntersectionType == IntersectionType.Terrain)
                             {
                                 CodeError rslt = embankObj.CalculatePoints(naturalProfile, startUse,
                                     -1.0, ref startPoint[i], previousObject, platform[i]);
@@ -418,7 +418,7 @@ namespace TortaTix.Roads.Sections.Template
                         {
                             CPEmbankment embankObj = new CPEmbankment(obj as CPEmbankment);
                             // Fill
-                            if (embankObj.IntersectionType == IntersectionType.None)
+                            if (embankObj.IntersectionType == IntersectionType.Terrain)
                             {
                                 CodeError rslt = embankObj.CalculatePoints(naturalProfile, endUse,
                                     1.0, ref endPoint[i], previousObject, platform[i]);
@@ -643,7 +643,7 @@ namespace TortaTix.Roads.Sections.Template
             status = SysaNix.CPStatus.OK;
             if (platformTemplate.Count < 1)
             {
-                status = SysaNix.CPStatus.Template_InvalidTemplate;
+                status = SysaNix.CPStatus.Not_consistent;
                 return null;
             }
             platform[0] = platformTemplate[0];

@@ -1,7 +1,6 @@
 #region Using directives
 
 using SysaNix;
-using TortaTix.Properties;
 using TortaTix.Point;
 using System;
 using System.Collections.Generic;

@@ -56,7 +56,7 @@ namespace TortaTix.Roads.Sections.Template
         //Constructors
         //===============================================================================================
         public CPTemplateObject()
-            : base(ObjectType.CPTemplateObject)
+            : base(ObjectType.Geometric)
         {
             TemplateObjectType = TemplateObject.Generic;
             Use = ObjectUse.CutAndFill;
@@ -68,7 +68,7 @@ namespace TortaTix.Roads.Sections.Template
         }
         //-----------------------------------------------------------------------------------------------
         public CPTemplateObject(TemplateObject type)
-            : base(ObjectType.CPTemplateObject)
+            : base(ObjectType.Geometric)
         {
             TemplateObjectType = type;
             Use = ObjectUse.CutAndFill;

@@ -144,7 +144,7 @@ namespace TortaTix.Roads.Sections.Template
 			this.Stake = null;
 			// Default notation is kilometres with a 20 interval; these only affect how StakeName
 			// is formatted.
-			this.StakeNotation = StakingNotation.Kilometers;
+			this.StakeNotation = StakingNotation.Km1;
 			this.StakeoutInterval = 20;
 			this.stakeName = "";
 			this.templateName = "";
@@ -186,7 +186,7 @@ namespace TortaTix.Roads.Sections.Template
 				// Only the progressive and a template name are restored, into placeholder objects.
 				// The template here is not the library's instance and holds nothing but its name,
 				// so a caller has to look it up by name, for example with CPTemplateLib.Find.
-				this.Stake = new CPStake(null);
+				this.Stake = new CPStake((CPStakeout)null);
 				this.Stake.Progressive = binStream.ReadDouble();
 				this.Template = new CPTemplate();
 				this.Template.Name = binStream.ReadString();

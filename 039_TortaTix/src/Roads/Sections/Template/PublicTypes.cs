@@ -60,7 +60,8 @@ namespace TortaTix.Roads.Sections.Template
         Left,
         Right,
         Internal,
-        External
+        External,
+        NoTurn
     }
 
     /// <summary>

@@ -132,7 +132,7 @@ namespace TortaTix.Roads.Sections.Volumes
         {
             this.Notation = notation;
             this.Interval = interval;
-            this.Stake = new CPStake(null);
+            this.Stake = new CPStake((CPStakeout)null);
             this.Distance = 0;
 
             this.AllAreasCut = new double[5];
@@ -185,7 +185,7 @@ namespace TortaTix.Roads.Sections.Volumes
 
             if (v >= 1)
             {
-                this.Stake = new CPStake(null);
+                this.Stake = new CPStake((CPStakeout)null);
                 this.Stake.Name = binStream.ReadString();
                 this.Stake.Progressive = binStream.ReadDouble();
                 this.Distance = binStream.ReadDouble();

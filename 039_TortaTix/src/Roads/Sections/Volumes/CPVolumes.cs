@@ -189,7 +189,7 @@ namespace TortaTix.Roads.Sections.Volumes
                     // The areas are restored with kilometres and a 20 interval rather than the
                     // notation that was in use before saving, so StakeName can format differently
                     // after a reload.
-                    CPStakeAreas stakeArea = new CPStakeAreas(StakingNotation.Kilometers, 20);
+                    CPStakeAreas stakeArea = new CPStakeAreas(StakingNotation.Km1, 20);
                     stakeArea.SerializeIn(binStream);
                     this.StakeAreas.Add(stakeArea);
                 }

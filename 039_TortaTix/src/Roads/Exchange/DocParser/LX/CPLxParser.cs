@@ -239,7 +239,7 @@ namespace TortaTix.Roads.Exchange.DocParser.LX
 		{
 			// The radius sign is dropped here; the turn direction comes only from CurveSense.
 			var arc = new CPCurveHCircular(element.StartPoint.X, element.StartPoint.Y, element.CurveSense, 
-				element.AzimuthIn, Math.Abs(element.Radius), element.Length);
+				element.AzimuthIn, Math.Abs(element.Radius), element.Length, null);
 			return arc;
 		}
 
@@ -257,14 +257,14 @@ namespace TortaTix.Roads.Exchange.DocParser.LX
 			double spiralValue = Math.Sqrt(element.RadiusEnd * element.Length);
 
 			var spiral = new CPCurveHSpiral(type, new CPPoint3D(element.StartPoint), 
-				element.AzimuthIn, element.SpiralSense, element.RadiusEnd, spiralValue);
+				element.AzimuthIn, element.SpiralSense, element.RadiusEnd, spiralValue, null);
 			return spiral;
 		}
 
 		private CPCurveHTangent BuildHTangent(CPLxHTangent element)
 		{
 			var tangent = new CPCurveHTangent(element.StartPoint.X, element.StartPoint.Y,
-				element.EndPoint.X, element.EndPoint.Y);
+				element.EndPoint.X, element.EndPoint.Y, null);
 			return tangent;
 		}
 
@@ -292,14 +292,14 @@ namespace TortaTix.Roads.Exchange.DocParser.LX
 		private CPCurveVCircular BuildVCircular(CPLxVCircular element)
 		{
 			CPCurveVCircular circularV = new CPCurveVCircular(element.InitialPoint.X, element.InitialPoint.Y,
-				element.StartGradient, element.EndGradient, element.Radius);
+				element.StartGradient, element.EndGradient, element.Radius, null);
 			return circularV;
 		}
 
 		private CPCurveVGradient BuildVGradient(CPLxVGradient element)
 		{
 			CPCurveVGradient gradientV = new CPCurveVGradient(element.InitialPoint.X, element.InitialPoint.Y, 
-				element.FinalPoint.X, element.FinalPoint.Y);
+				element.FinalPoint.X, element.FinalPoint.Y, null);
 			return gradientV;
 		}
 
@@ -308,7 +308,7 @@ namespace TortaTix.Roads.Exchange.DocParser.LX
 			// The parabola is defined by its horizontal length, not by a K value or a radius.
 			var param = new CPParabolaParam(ParabolaParamType.HorizontalLength, element.Length);
 			CPCurveVParabola parabolaV = new CPCurveVParabola(element.InitialPoint.X, element.InitialPoint.Y,
-				element.StartGradient, element.EndGradient, param);
+				element.StartGradient, element.EndGradient, param, null);
 			return parabolaV;
 		}
 

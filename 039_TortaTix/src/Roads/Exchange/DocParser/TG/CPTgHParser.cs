@@ -248,7 +248,7 @@ namespace TortaTix.Roads.Exchange.DocParser.TG
             CPAzimuth azimuth = new CPAzimuth(CPAngle.GradeToRadian(lineInfo.Azimuth));
             // The radius sign is dropped. The turn direction comes from the curve type alone.
             return new CPCurveHCircular(lineInfo.X, lineInfo.Y, sense, azimuth, Math.Abs(lineInfo.RadiusStart),
-                                        lineInfo.Length)
+                                        lineInfo.Length, null)
             {StartProgressive = lineInfo.Progressive};
         }
 
@@ -275,7 +275,7 @@ namespace TortaTix.Roads.Exchange.DocParser.TG
             }
 
             CPTgHLineInfo nextLineInfo = this.parsedLines[index + 1];
-            return new CPCurveHTangent(lineInfo.X, lineInfo.Y, nextLineInfo.X, nextLineInfo.Y)
+            return new CPCurveHTangent(lineInfo.X, lineInfo.Y, nextLineInfo.X, nextLineInfo.Y, null)
                        {StartProgressive = lineInfo.Progressive};
         }
 
@@ -287,7 +287,7 @@ namespace TortaTix.Roads.Exchange.DocParser.TG
         private CPCurveHEndPoint BuildEndPoint(int index)
         {
             CPTgHLineInfo lineInfo = this.parsedLines[index];
-            return new CPCurveHEndPoint(lineInfo.X, lineInfo.Y) {StartProgressive = lineInfo.Progressive};
+            return new CPCurveHEndPoint(lineInfo.X, lineInfo.Y, null) {StartProgressive = lineInfo.Progressive};
         }
 
         /// <summary>
@@ -321,7 +321,7 @@ namespace TortaTix.Roads.Exchange.DocParser.TG
                     double param = Math.Abs(lineInfo.RadiusStart);
                     double param1 = lineInfo.Parameter;
 
-                    hSpiral = new CPCurveHSpiral(type, startPoint, azimuth, sense, param, param1);
+                    hSpiral = new CPCurveHSpiral(type, startPoint, azimuth, sense, param, param1, null);
                     break;
                 case TghCurveType.MiddleSpiralToLeft:
                 case TghCurveType.MiddleSpiralToRight:
@@ -375,7 +375,7 @@ namespace TortaTix.Roads.Exchange.DocParser.TG
                         // it is 6.
                         double bottom = (lenght * lenght) / firstRadius;
                         
-                        hSpiral = new CPCurveHSpiral(startPoint1, azimuth1, type1, sense1, secondRadius, lenght, bottom);
+                        hSpiral = new CPCurveHSpiral(startPoint1, azimuth1, type1, sense1, secondRadius, lenght, bottom, null);
                     }
 
                     break;

@@ -70,7 +70,7 @@ namespace TortaTix.Roads.Exchange.DocParser.TG
                     return null;
                 }
 
-                CPSectionProfile retval = new CPSectionProfile();
+                CPSectionProfile retval = new CPSectionProfile(ProfileType.Undefined);
 
                 foreach (var point in Points)
                 {

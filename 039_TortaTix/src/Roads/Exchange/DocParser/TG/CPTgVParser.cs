@@ -143,7 +143,7 @@ namespace TortaTix.Roads.Exchange.DocParser.TG
             if (lineInfo.Length == 0)
             {
                 if (index == this.parsedLines.Count - 1) {
-                    var endPoint = new CPCurveVEndPoint(lineInfo.Station, lineInfo.Elevation, lineInfo.Gradient);
+                    var endPoint = new CPCurveVEndPoint(lineInfo.Station, lineInfo.Elevation, lineInfo.Gradient, null);
                     return endPoint;
                 }
                 else
@@ -160,7 +160,7 @@ namespace TortaTix.Roads.Exchange.DocParser.TG
             CPTgVLineInfo nextLineInfo = this.parsedLines[index + 1];
             // A gradient runs from this station and elevation to the next line's station and
             // elevation. The length read from the file is not used.
-            CPCurveVGradient newGradient = new CPCurveVGradient(lineInfo.Station, lineInfo.Elevation, nextLineInfo.Station, nextLineInfo.Elevation);
+            CPCurveVGradient newGradient = new CPCurveVGradient(lineInfo.Station, lineInfo.Elevation, nextLineInfo.Station, nextLineInfo.Elevation, null);
             return newGradient;
         }
         
@@ -181,7 +181,7 @@ namespace TortaTix.Roads.Exchange.DocParser.TG
             CPTgVLineInfo nextLineInfo = this.parsedLines[index + 1];
             // A circular curve needs the next gradient and the elevation from the following file
             // line.
-            CPCurveVCircular circCurve = new CPCurveVCircular(lineInfo.Station, lineInfo.Elevation, lineInfo.Gradient, nextLineInfo.Gradient, Math.Abs(lineInfo.Radius), lineInfo.Length, lineInfo.finalElevation);
+            CPCurveVCircular circCurve = new CPCurveVCircular(lineInfo.Station, lineInfo.Elevation, lineInfo.Gradient, nextLineInfo.Gradient, Math.Abs(lineInfo.Radius), lineInfo.Length, lineInfo.finalElevation, null);
             return circCurve;
         }
 
@@ -201,7 +201,7 @@ namespace TortaTix.Roads.Exchange.DocParser.TG
             CPTgVLineInfo nextLineInfo = this.parsedLines[index + 1];
             // The parabola length is given as a horizontal length.
             CPParabolaParam param = new CPParabolaParam(ParabolaParamType.HorizontalLength, lineInfo.Length);
-            CPCurveVParabola curve = new CPCurveVParabola(lineInfo.Station, lineInfo.Elevation, lineInfo.Gradient, nextLineInfo.Gradient, param);
+            CPCurveVParabola curve = new CPCurveVParabola(lineInfo.Station, lineInfo.Elevation, lineInfo.Gradient, nextLineInfo.Gradient, param, null);
             return curve;
         }
 

@@ -1,0 +1,91 @@
+using System;
+using System.Runtime.InteropServices;
+
+// The native structures the glue code points at. The terrain engine they came from is not here; its work is done
+// in managed code (TinModel), and each handle type below is a small block of unmanaged memory whose first word is
+// a GCHandle to the managed object it stands for (see NativeHandle). Blocks that the glue code reads at fixed byte
+// offsets are given room for those offsets.
+namespace Bentley.DTM
+{
+    [StructLayout (LayoutKind.Sequential)]
+    public struct _dPoint3d
+    {
+        public double x;
+        public double y;
+        public double z;
+    }
+
+    public struct IBcDTM { public IntPtr handle; }
+    public struct IBcDTMFeature { public IntPtr handle; }
+    public struct IBcDTMDrapedLine { public IntPtr handle; }
+    public struct IBcDTMDrapedLinePoint { public IntPtr handle; }
+    public struct IBcDTMMesh { public IntPtr handle; }
+    public struct IBcDTMEdges { public IntPtr handle; }
+    public struct IBcDtmStream { public IntPtr handle; }
+    public unsafe struct ManagedBcDTMStream { fixed byte data[16]; }
+    public unsafe struct BC_DTM_OBJ { fixed byte data[64]; }
+    public unsafe struct DtmString { public sbyte* buffer; public int length; }
+    public unsafe struct DTMDynamicFeature { public int featureType; public long featureTag; public long featureId; public _dPoint3d* points; public int numPoints; }
+    public unsafe struct DTMFeatureCache { fixed byte data[64]; }
+    public struct VOLRANGETAB { public double Low; public double High; public double Cut; public double Fill; }
+    public struct P3D { public double x; public double y; public double z; }
+    public unsafe struct transform { public fixed double form3d[12]; }
+    public unsafe struct DTM_SLOPE_TABLE { fixed byte data[24]; }
+    public unsafe struct DTM_SIDE_SLOPE_TABLE { fixed byte data[128]; }
+    public unsafe struct DTM_DUPLICATE_POINT_ERROR { public double x; public double y; public double z; public int dtmFeatureType; public int pad; public long dtmFeatureId; public long dtmUserTag; }
+    public unsafe struct DTM_CROSSING_FEATURE_ERROR { public double intersectionX; public double intersectionY; public int dtmFeatureType1; public long dtmFeatureId1; public int segmentOfset1; public double elevation1; public double distance1; public int dtmFeatureType2; public long dtmFeatureId2; public int segmentOfset2; public double elevation2; public double distance2; }
+
+    [Flags]
+    public enum CleanUpOptions
+    {
+        None = 0,
+        CleanUpDuplicateFeaturePoints = 1,
+        CleanUpCollinearPoints = 2,
+    }
+
+    /// <summary>Each forwarder keeps three GCHandle words: itself, the user object (+4) and the delegate (+8).</summary>
+    public unsafe struct DTMTransformCallbackForwarder { fixed byte data[16]; }
+    public unsafe struct DTMDuplicatePointsBrowsingCallbackForwarder { fixed byte data[16]; }
+    public unsafe struct DTMCrossingFeaturesBrowsingCallbackForwarder { fixed byte data[16]; }
+    public unsafe struct DTMDynamicFeaturesBrowsingCallbackForwarder { fixed byte data[16]; }
+    public unsafe struct DTMFeaturesBrowsingCallbackForwarder { fixed byte data[16]; }
+    public unsafe struct DTMPointsCallbackForwarder { fixed byte data[16]; }
+    public unsafe struct DTMPointFeaturesCallbackForwarder { fixed byte data[16]; }
+    public unsafe struct DTMTriangleMeshBrowsingCallbackForwarder { fixed byte data[16]; }
+    public unsafe struct DTMContoursBrowsingCallbackForwarder { fixed byte data[16]; }
+    public unsafe struct DTMSinglePointFeaturesBrowsingCallbackForwarder { fixed byte data[16]; }
+    public unsafe struct DTMSlopeIndicatorCallbackForwarder { fixed byte data[16]; }
+}
+
+/// <summary>GCHandle roots kept by the glue code: one 32-bit word each.</summary>
+public struct af { public int handle; }
+public struct ag { public int handle; }
+public struct ah { public int handle; }
+public struct ai { public int handle; }
+public struct aj { public int handle; }
+public struct ak { public int handle; }
+public struct al { public int handle; }
+public struct am { public int handle; }
+public struct an { public int handle; }
+public struct ao { public int handle; }
+public struct ap { public int handle; }
+public struct aq { public int handle; }
+public struct ar { public int handle; }
+public struct at { public int handle; }
+public struct au { public int handle; }
+public unsafe struct _s__ThrowInfo { fixed byte data[16]; }
+public unsafe struct _EXCEPTION_POINTERS { public void* ExceptionRecord; public void* ContextRecord; }
+
+namespace std
+{
+    /// <summary>Vectors: allocator word, then first, last and end pointers (32-bit).</summary>
+    public unsafe struct aa { fixed byte data[16]; }
+    public unsafe struct ab { public int ptr; }
+    public unsafe struct ad { fixed byte data[16]; }
+    public unsafe struct h { fixed byte data[16]; }
+    public unsafe struct av { fixed byte data[4]; }
+    public unsafe struct ax { fixed byte data[4]; }
+    public unsafe struct exception { fixed byte data[12]; }
+    public unsafe struct f { fixed byte data[12]; }
+    public unsafe struct logic_error { fixed byte data[40]; }
+}

@@ -1,0 +1,61 @@
+using System;
+using System.Collections.Generic;
+
+namespace Bentley.MicroStation.Templates.Support
+    {
+    /// <summary>
+    /// The child nodes of a tree node or of a file entry, in order.
+    /// </summary>
+    public class ECXDataTreeNodeCollection : List<ECXDataTreeNode>
+        {
+        private readonly IECXDataTreeNodeCollectionOwner m_owner;
+
+        public ECXDataTreeNodeCollection(IECXDataTreeNodeCollectionOwner owner)
+            {
+            m_owner = owner;
+            }
+
+        /// <summary>
+        /// The node or file entry owning the collection.
+        /// </summary>
+        public IECXDataTreeNodeCollectionOwner Owner
+            {
+            get { return m_owner; }
+            }
+
+        /// <summary>
+        /// Adds the node, making the owner its parent.
+        /// </summary>
+        public new void Add(ECXDataTreeNode node)
+            {
+            node.Parent = m_owner as ECXDataTreeNode;
+            if (m_owner is DgnFileEntry)
+                node.FileEntry = (DgnFileEntry)m_owner;
+            base.Add(node);
+            }
+
+        /// <summary>
+        /// The node of that name (compared without case), or null.
+        /// </summary>
+        public ECXDataTreeNode this[String name]
+            {
+            get { return Find(node => String.Equals(node.Name, name, StringComparison.OrdinalIgnoreCase)); }
+            }
+
+        /// <summary>
+        /// Counts the nodes; with includeSubTrees every node below, else only the leaves.
+        /// </summary>
+        public int GetNodeCount(bool includeSubTrees)
+            {
+            int count = 0;
+            foreach (ECXDataTreeNode node in this)
+                {
+                int below = node.Nodes.GetNodeCount(includeSubTrees);
+                if (0 == node.Nodes.Count || includeSubTrees)
+                    count++;
+                count += below;
+                }
+            return count;
+            }
+        }
+    }

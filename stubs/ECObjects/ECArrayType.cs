@@ -1,0 +1,23 @@
+// Stand-in for the EC object framework: an array of struct (or primitive) members.
+namespace Bentley.ECObjects.Schema
+{
+    public class ECArrayType : IECType
+    {
+        private readonly IECType m_memberType;
+
+        public ECArrayType (IECType memberType)
+        {
+            m_memberType = memberType;
+        }
+
+        public IECType MemberType
+        {
+            get { return m_memberType; }
+        }
+
+        public string Name
+        {
+            get { return m_memberType.Name + "[]"; }
+        }
+    }
+}

@@ -1,0 +1,81 @@
+// Stand-in for the EC object framework: a class (or struct) with its own properties and those it inherits.
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using Bentley.ECObjects.Instance;
+
+namespace Bentley.ECObjects.Schema
+{
+    public class ECClass : IECClass
+    {
+        private readonly string m_name;
+        private readonly IECClass m_baseClass;
+        private readonly bool m_isStruct;
+        private readonly List<IECProperty> m_properties = new List<IECProperty> ();
+
+        public ECClass (string name) : this (name, null, false)
+        {
+        }
+
+        public ECClass (string name, bool isStruct) : this (name, null, isStruct)
+        {
+        }
+
+        public ECClass (string name, IECClass baseClass, bool isStruct)
+        {
+            m_name = name;
+            m_baseClass = baseClass;
+            m_isStruct = isStruct;
+        }
+
+        public string Name
+        {
+            get { return m_name; }
+        }
+
+        public IECClass BaseClass
+        {
+            get { return m_baseClass; }
+        }
+
+        public bool IsStruct
+        {
+            get { return m_isStruct; }
+        }
+
+        public IECSchema Schema { get; set; }
+
+        /// <summary>Adds the property; one of the same name (own or inherited) is replaced.</summary>
+        public void Add (IECProperty property)
+        {
+            m_properties.RemoveAll (p => p.Name == property.Name);
+            m_properties.Add (property);
+        }
+
+        public IECProperty this[string propertyName]
+        {
+            get { return this.LastOrDefault (p => p.Name == propertyName); }
+        }
+
+        public IECInstance CreateInstance ()
+        {
+            return new ECInstance (this);
+        }
+
+        public IEnumerator<IECProperty> GetEnumerator ()
+        {
+            IEnumerable<IECProperty> inherited = null == m_baseClass ? Enumerable.Empty<IECProperty> () : m_baseClass.Where (p => !m_properties.Any (o => o.Name == p.Name));
+            return inherited.Concat (m_properties).GetEnumerator ();
+        }
+
+        IEnumerator IEnumerable.GetEnumerator ()
+        {
+            return GetEnumerator ();
+        }
+
+        public override string ToString ()
+        {
+            return m_name;
+        }
+    }
+}

@@ -1,0 +1,78 @@
+// Stand-in for the EC object framework: an instance kept in memory, one value per property of its class.
+using System.Collections;
+using System.Collections.Generic;
+using Bentley.ECObjects.Schema;
+
+namespace Bentley.ECObjects.Instance
+{
+    public class ECInstance : IECInstance, System.ICloneable
+    {
+        private readonly IECClass m_class;
+        private readonly ECPropertyValue m_values;
+        private readonly ECRelationshipInstanceList m_relationships = new ECRelationshipInstanceList ();
+
+        public ECInstance (IECClass ecClass)
+        {
+            m_class = ecClass;
+            m_values = ECPropertyValue.CreateStruct (this, ecClass);
+        }
+
+        public IECClass ClassDefinition
+        {
+            get { return m_class; }
+        }
+
+        public string InstanceId { get; set; }
+
+        public object ReferenceObject { get; set; }
+
+        public IECPropertyValue this[string accessString]
+        {
+            get { return GetPropertyValue (accessString); }
+        }
+
+        public IECPropertyValue GetPropertyValue (string accessString)
+        {
+            return m_values.GetPropertyValue (accessString);
+        }
+
+        public IECRelationshipInstanceList GetRelationshipInstances ()
+        {
+            return m_relationships;
+        }
+
+        public void RemoveValue (IECPropertyValue propertyValue)
+        {
+            propertyValue.NativeValue = null;
+        }
+
+        /// <summary>The values of the class's properties, in the class's order.</summary>
+        public IEnumerator<IECPropertyValue> GetEnumerator ()
+        {
+            foreach (IECProperty property in m_class)
+                yield return m_values.GetPropertyValue (property.Name);
+        }
+
+        IEnumerator IEnumerable.GetEnumerator ()
+        {
+            return GetEnumerator ();
+        }
+
+        /// <summary>A new instance of the same class with a copy of each primitive value and the same id.</summary>
+        public object Clone ()
+        {
+            ECInstance copy = new ECInstance (m_class);
+            copy.InstanceId = InstanceId;
+            copy.ReferenceObject = ReferenceObject;
+            foreach (IECPropertyValue value in this)
+                if (!(value.Property.Type is IECClass) && !(value.Property.Type is ECArrayType))
+                    copy[value.AccessString].NativeValue = value.NativeValue;
+            return copy;
+        }
+
+        public override string ToString ()
+        {
+            return m_class.Name;
+        }
+    }
+}

@@ -1,0 +1,21 @@
+// Stand-in for the EC object framework: a criterion on instance ids ("ECInstanceId" EQ/IN/NOTIN ids).
+namespace Bentley.EC.Persistence.Query
+{
+    public class ECInstanceIdExpression : WhereCriterion
+    {
+        public const string LHS_ECInstanceID = "ECInstanceId";
+
+        public ECInstanceIdExpression (RelationalOperator relationalOperator, params string[] instanceIds)
+        {
+            LeftSideString = LHS_ECInstanceID;
+            Operator = relationalOperator;
+            InstanceIdSet = instanceIds;
+        }
+
+        public string LeftSideString { get; set; }
+
+        public RelationalOperator Operator { get; private set; }
+
+        public string[] InstanceIdSet { get; private set; }
+    }
+}

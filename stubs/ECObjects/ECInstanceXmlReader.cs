@@ -1,0 +1,64 @@
+// Stand-in for the EC object framework: reads instances from EC instance XML. An instance is an element named
+// after its class; each child element holds a property: text for a primitive, member elements for a struct,
+// one element per member for an array.
+using System.Xml;
+using Bentley.ECObjects.Instance;
+using Bentley.ECObjects.Schema;
+
+namespace Bentley.ECObjects.XML
+{
+    public class ECInstanceXmlReader
+    {
+        private readonly IECSchema m_schema;
+
+        public ECInstanceXmlReader (IECSchema schema)
+        {
+            m_schema = schema;
+        }
+
+        /// <summary>The instance the element holds; null when the schema has no class of the element's name.</summary>
+        public IECInstance Deserialize (XmlElement instanceElement)
+        {
+            IECClass ecClass = m_schema[instanceElement.LocalName];
+            if (null == ecClass)
+                return null;
+            IECInstance instance = ecClass.CreateInstance ();
+            string instanceId = instanceElement.GetAttribute ("instanceID");
+            if (instanceId.Length > 0)
+                instance.InstanceId = instanceId;
+            ReadMembers (instance, instanceElement);
+            return instance;
+        }
+
+        private static void ReadMembers (IECValueContainer container, XmlElement parent)
+        {
+            foreach (XmlNode node in parent.ChildNodes)
+            {
+                XmlElement element = node as XmlElement;
+                if (null == element)
+                    continue;
+                ECPropertyValue value = container.GetPropertyValue (element.LocalName) as ECPropertyValue;
+                if (null == value)
+                    continue;
+                if (value.IsArray)
+                {
+                    foreach (XmlNode memberNode in element.ChildNodes)
+                    {
+                        XmlElement memberElement = memberNode as XmlElement;
+                        if (null == memberElement)
+                            continue;
+                        ECPropertyValue member = value.AddArrayElement ();
+                        if (member.Type is IECClass)
+                            ReadMembers (member, memberElement);
+                        else
+                            member.StringValue = memberElement.InnerText;
+                    }
+                }
+                else if (value.Type is IECClass)
+                    ReadMembers (value, element);
+                else
+                    value.StringValue = element.InnerText;
+            }
+        }
+    }
+}

@@ -1,0 +1,129 @@
+// Stand-in for the EC property pane: the presentation metadata set on properties (priority, category, standard
+// values, extended types with their converter and editor) and the change events around a multi-instance edit.
+// The metadata is kept in each property's Attributes under the names below.
+using System;
+using Bentley.ECObjects.Instance;
+using Bentley.ECObjects.Schema;
+
+namespace Bentley.ECObjects.UI
+{
+    public static class ECPropertyPane
+    {
+        public enum PropertyExtendedType
+        {
+            Default = 0,
+            Angle = 1,
+            DistanceDouble = 2,
+        }
+
+        private static readonly IECType s_typeType = new ECPrimitiveType ("type", typeof (Type));
+        private static readonly ECClass s_extendedTypeClass = CreateExtendedTypeClass ();
+        private static readonly ECClass s_categoryClass = CreateCategoryClass ();
+
+        public static event EventHandler MultiInstanceBeforeChange;
+        public static event EventHandler MultiInstanceAfterChange;
+
+        private static ECClass CreateExtendedTypeClass ()
+        {
+            ECClass extendedTypeClass = new ECClass ("ExtendedType");
+            extendedTypeClass.Add (new ECProperty ("Name", ECObjects.StringType));
+            extendedTypeClass.Add (new ECProperty ("TypeConverter", s_typeType));
+            extendedTypeClass.Add (new ECProperty ("WinFormUIEditor", s_typeType));
+            return extendedTypeClass;
+        }
+
+        private static ECClass CreateCategoryClass ()
+        {
+            ECClass categoryClass = new ECClass ("Category");
+            categoryClass.Add (new ECProperty ("Name", ECObjects.StringType));
+            categoryClass.Add (new ECProperty ("DisplayLabel", ECObjects.StringType));
+            categoryClass.Add (new ECProperty ("Description", ECObjects.StringType));
+            categoryClass.Add (new ECProperty ("Priority", ECObjects.IntegerType));
+            categoryClass.Add (new ECProperty ("Expand", ECObjects.BooleanType));
+            return categoryClass;
+        }
+
+        public static void SetPriority (IECProperty property, int priority)
+        {
+            property.Attributes["Priority"] = priority;
+        }
+
+        public static void HideProperty (IECProperty property)
+        {
+            property.Attributes["Hidden"] = true;
+        }
+
+        public static void SetRequiresRefresh (IECProperty property)
+        {
+            property.Attributes["RequiresRefresh"] = true;
+        }
+
+        public static void SetStandardIntValues (IECProperty property, bool mustBeFromList, string[] displayStrings, int[] values)
+        {
+            ECStandardValueMember[] members = new ECStandardValueMember[Math.Min (displayStrings.Length, values.Length)];
+            for (int index = 0; index < members.Length; index++)
+                members[index] = new ECStandardValueMember (displayStrings[index], values[index]);
+            property.Attributes["StandardValues"] = members;
+            property.Attributes["MustBeFromList"] = mustBeFromList;
+        }
+
+        public static IECInstance CreateCategory (string name, string displayLabel, string description, int priority, bool expand)
+        {
+            IECInstance category = s_categoryClass.CreateInstance ();
+            category["Name"].StringValue = name;
+            category["DisplayLabel"].StringValue = displayLabel;
+            category["Description"].StringValue = description;
+            category["Priority"].IntValue = priority;
+            category["Expand"].NativeValue = expand;
+            return category;
+        }
+
+        public static void SetCategory (IECProperty property, IECInstance category)
+        {
+            property.Attributes["Category"] = category;
+        }
+
+        public static IECInstance CreateExtendedType (string name)
+        {
+            IECInstance extendedType = s_extendedTypeClass.CreateInstance ();
+            extendedType["Name"].StringValue = name;
+            return extendedType;
+        }
+
+        public static void SetExtendedTypeTypeConverter (IECInstance extendedType, Type converterType)
+        {
+            extendedType["TypeConverter"].NativeValue = converterType;
+        }
+
+        public static void SetExtendedTypeWinFormUIEditor (IECInstance extendedType, Type editorType)
+        {
+            extendedType["WinFormUIEditor"].NativeValue = editorType;
+        }
+
+        public static void SetExtendedType (IECProperty property, IECInstance extendedType)
+        {
+            property.Attributes["ExtendedType"] = extendedType;
+        }
+
+        public static void SetExtendedType (IECProperty property, PropertyExtendedType extendedType)
+        {
+            property.Attributes["ExtendedType"] = extendedType;
+        }
+
+        /// <summary>The extended type of each member of an array property.</summary>
+        public static void SetMemberExtendedType (IECProperty property, IECInstance extendedType)
+        {
+            property.Attributes["MemberExtendedType"] = extendedType;
+        }
+
+        public static void CallMultiInstanceBeforeChangeEvent (ECEnumerablePropertyDescriptor propertyDescriptor)
+        {
+            MultiInstanceBeforeChange?.Invoke (propertyDescriptor, EventArgs.Empty);
+        }
+
+        public static void CallMultiInstanceAfterChangeEvent (ECEnumerablePropertyDescriptor propertyDescriptor)
+        {
+            MultiInstanceAfterChange?.Invoke (propertyDescriptor, EventArgs.Empty);
+        }
+    }
+}

@@ -1,0 +1,180 @@
+// Stand-in for the EC object framework: the value of one property. A primitive holds its value, a struct holds a
+// value per member, an array holds its members.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using Bentley.ECObjects.Schema;
+
+namespace Bentley.ECObjects.Instance
+{
+    public class ECPropertyValue : IECPropertyValue, IECValueContainer
+    {
+        private readonly IECInstance m_instance;
+        private readonly IECProperty m_property;
+        private readonly IECType m_type;
+        private readonly string m_accessString;
+        private object m_value;
+        private Dictionary<string, ECPropertyValue> m_members;
+        private List<ECPropertyValue> m_arrayMembers;
+
+        private ECPropertyValue (IECInstance instance, IECProperty property, IECType type, string accessString)
+        {
+            m_instance = instance;
+            m_property = property;
+            m_type = type;
+            m_accessString = accessString;
+            IECClass structClass = type as IECClass;
+            if (null != structClass)
+            {
+                m_members = new Dictionary<string, ECPropertyValue> ();
+                foreach (IECProperty member in structClass)
+                    m_members[member.Name] = new ECPropertyValue (instance, member, member.Type, Join (accessString, member.Name));
+            }
+            else if (type is ECArrayType)
+                m_arrayMembers = new List<ECPropertyValue> ();
+        }
+
+        internal static ECPropertyValue CreateStruct (IECInstance instance, IECClass ecClass)
+        {
+            return new ECPropertyValue (instance, null, ecClass, null);
+        }
+
+        private static string Join (string prefix, string name)
+        {
+            return string.IsNullOrEmpty (prefix) ? name : prefix + "." + name;
+        }
+
+        public IECInstance Instance
+        {
+            get { return m_instance; }
+        }
+
+        public IECProperty Property
+        {
+            get { return m_property; }
+        }
+
+        public string AccessString
+        {
+            get { return m_accessString; }
+        }
+
+        public IECType Type
+        {
+            get { return m_type; }
+        }
+
+        public bool IsArray
+        {
+            get { return null != m_arrayMembers; }
+        }
+
+        public bool IsNull
+        {
+            get { return null == m_members && null == m_arrayMembers && null == m_value; }
+        }
+
+        /// <summary>Members of an array value.</summary>
+        public int Count
+        {
+            get { return null == m_arrayMembers ? 0 : m_arrayMembers.Count; }
+        }
+
+        public ECPropertyValue this[int index]
+        {
+            get { return m_arrayMembers[index]; }
+        }
+
+        /// <summary>The member value at the access string (relative to this value).</summary>
+        public IECPropertyValue this[string accessString]
+        {
+            get { return GetPropertyValue (accessString); }
+        }
+
+        /// <summary>Appends a member to an array value and returns it.</summary>
+        public ECPropertyValue AddArrayElement ()
+        {
+            if (null == m_arrayMembers)
+                throw new InvalidOperationException (m_accessString + " is not an array");
+            ECPropertyValue member = new ECPropertyValue (m_instance, m_property, ((ECArrayType)m_type).MemberType, m_accessString + "[" + m_arrayMembers.Count + "]");
+            m_arrayMembers.Add (member);
+            return member;
+        }
+
+        public object NativeValue
+        {
+            get { return m_value; }
+            set { m_value = Convert (value); }
+        }
+
+        public string StringValue
+        {
+            get { return null == m_value ? null : System.Convert.ToString (m_value, CultureInfo.InvariantCulture); }
+            set { m_value = Convert (value); }
+        }
+
+        public int IntValue
+        {
+            get { return null == m_value ? 0 : System.Convert.ToInt32 (m_value, CultureInfo.InvariantCulture); }
+            set { m_value = Convert (value); }
+        }
+
+        public double DoubleValue
+        {
+            get { return null == m_value ? 0.0 : System.Convert.ToDouble (m_value, CultureInfo.InvariantCulture); }
+            set { m_value = Convert (value); }
+        }
+
+        /// <summary>Converts a value to the .NET type of the property's primitive type; text is parsed invariantly.</summary>
+        private object Convert (object value)
+        {
+            ECPrimitiveType primitive = m_type as ECPrimitiveType;
+            if (null == value || null == primitive || null == primitive.ValueType || primitive.ValueType.IsInstanceOfType (value))
+                return value;
+            if (primitive.ValueType == typeof (double[]))
+            {
+                string[] parts = System.Convert.ToString (value, CultureInfo.InvariantCulture).Split (',');
+                return Array.ConvertAll (parts, p => double.Parse (p.Trim (), CultureInfo.InvariantCulture));
+            }
+            if (primitive.ValueType == typeof (bool) && value is string)
+            {
+                string text = ((string)value).Trim ();
+                return text == "1" || text.Equals ("true", StringComparison.OrdinalIgnoreCase);
+            }
+            return System.Convert.ChangeType (value, primitive.ValueType, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>Finds a member by access string: "Member", "Member.Sub", "Array[2].Member"; null when there is none.</summary>
+        public IECPropertyValue GetPropertyValue (string accessString)
+        {
+            if (string.IsNullOrEmpty (accessString))
+                return this;
+            int dot = accessString.IndexOf ('.');
+            string head = dot < 0 ? accessString : accessString.Substring (0, dot);
+            string rest = dot < 0 ? null : accessString.Substring (dot + 1);
+            int index = -1;
+            int bracket = head.IndexOf ('[');
+            if (bracket > 0 && head.EndsWith ("]"))
+            {
+                if (!int.TryParse (head.Substring (bracket + 1, head.Length - bracket - 2), out index))
+                    return null;
+                head = head.Substring (0, bracket);
+            }
+            ECPropertyValue member;
+            if (null == m_members || !m_members.TryGetValue (head, out member))
+                return null;
+            if (index >= 0)
+            {
+                if (index >= member.Count)
+                    return null;
+                member = member[index];
+            }
+            return member.GetPropertyValue (rest);
+        }
+
+        public override string ToString ()
+        {
+            return StringValue;
+        }
+    }
+}

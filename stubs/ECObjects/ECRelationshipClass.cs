@@ -1,0 +1,30 @@
+// Stand-in for the EC object framework: a relationship class; its instances are relationship instances.
+using Bentley.ECObjects.Instance;
+
+namespace Bentley.ECObjects.Schema
+{
+    public class ECRelationshipClass : ECClass, IECRelationshipClass, IECClass
+    {
+        private readonly ECRelationshipConstraint m_source = new ECRelationshipConstraint ();
+        private readonly ECRelationshipConstraint m_target = new ECRelationshipConstraint ();
+
+        public ECRelationshipClass (string name) : base (name)
+        {
+        }
+
+        public IECRelationshipConstraint Source
+        {
+            get { return m_source; }
+        }
+
+        public IECRelationshipConstraint Target
+        {
+            get { return m_target; }
+        }
+
+        public new IECInstance CreateInstance ()
+        {
+            return new ECRelationshipInstance (this);
+        }
+    }
+}

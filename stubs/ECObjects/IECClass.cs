@@ -1,0 +1,17 @@
+// Stand-in for the EC object framework: a class (or struct) of a schema; enumerating it gives its properties,
+// inherited ones first.
+using System.Collections.Generic;
+using Bentley.ECObjects.Instance;
+
+namespace Bentley.ECObjects.Schema
+{
+    public interface IECClass : IECType, IEnumerable<IECProperty>
+    {
+        IECClass BaseClass { get; }
+        bool IsStruct { get; }
+        IECSchema Schema { get; set; }
+        void Add (IECProperty property);
+        IECProperty this[string propertyName] { get; }
+        IECInstance CreateInstance ();
+    }
+}

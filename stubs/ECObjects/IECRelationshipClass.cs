@@ -1,0 +1,9 @@
+// Stand-in for the EC object framework: a relationship class with its source and target constraints.
+namespace Bentley.ECObjects.Schema
+{
+    public interface IECRelationshipClass : IECClass
+    {
+        IECRelationshipConstraint Source { get; }
+        IECRelationshipConstraint Target { get; }
+    }
+}

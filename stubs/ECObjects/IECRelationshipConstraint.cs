@@ -1,0 +1,12 @@
+// Stand-in for the EC object framework: one end of a relationship class: the classes allowed there and how many.
+using System.Collections.Generic;
+
+namespace Bentley.ECObjects.Schema
+{
+    public interface IECRelationshipConstraint
+    {
+        IList<IECClass> Classes { get; }
+        bool IsPolymorphic { get; set; }
+        IECRelationshipCardinality Cardinality { get; set; }
+    }
+}

@@ -1,0 +1,15 @@
+// Stand-in for the EC object framework: a schema, a named set of classes.
+using System.Collections.Generic;
+
+namespace Bentley.ECObjects.Schema
+{
+    public interface IECSchema
+    {
+        string Name { get; }
+        /// <summary>The schema name with its version, "Name.01.00"; the name alone when it has no version.</summary>
+        string FullName { get; }
+        void AddClass (IECClass ecClass);
+        IECClass this[string className] { get; }
+        IEnumerable<IECClass> Classes { get; }
+    }
+}

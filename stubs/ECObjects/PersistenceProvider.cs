@@ -1,0 +1,17 @@
+// Stand-in for the EC object framework: the base of a plug-in's provider, which answers queries for its repositories.
+using Bentley.EC.Persistence.Query;
+using Bentley.ECSystem.Repository;
+
+namespace Bentley.EC.Persistence
+{
+    public abstract class PersistenceProvider
+    {
+        /// <summary>The plug-in id of the repositories this provider serves: its class name unless it says otherwise.</summary>
+        public virtual string ECPluginId
+        {
+            get { return GetType ().Name; }
+        }
+
+        public abstract QueryResults ExecuteQuery (RepositoryConnection connection, ECQuery query, int pageSize, LoadModifiers loadModifiers, IExtendedParameters extendedParameters);
+    }
+}

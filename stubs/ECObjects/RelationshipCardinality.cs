@@ -1,0 +1,25 @@
+// Stand-in for the EC object framework: a cardinality such as (0,1) or (0,N); N is int.MaxValue.
+namespace Bentley.ECObjects.Schema
+{
+    public class RelationshipCardinality : IECRelationshipCardinality
+    {
+        private readonly int m_lower;
+        private readonly int m_upper;
+
+        public RelationshipCardinality (int lowerLimit, int upperLimit)
+        {
+            m_lower = lowerLimit;
+            m_upper = upperLimit;
+        }
+
+        public int LowerLimit
+        {
+            get { return m_lower; }
+        }
+
+        public int UpperLimit
+        {
+            get { return m_upper; }
+        }
+    }
+}

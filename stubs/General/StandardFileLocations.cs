@@ -1,0 +1,20 @@
+// Stand-in for the framework's general library: the standard folders where applications keep their files.
+using System;
+using System.IO;
+
+namespace Bentley.General.Switchboard
+{
+    public static class StandardFileLocations
+    {
+        /// <summary>The user's local application data folder for the program (created when missing).</summary>
+        public static string LocalUserApplicationDataPath
+        {
+            get
+            {
+                string path = Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.LocalApplicationData), "HostProgram");
+                Directory.CreateDirectory (path);
+                return path;
+            }
+        }
+    }
+}

@@ -1,0 +1,12 @@
+// Stand-in for the host program: a kind of value for an icon of the host's icon resources, by id.
+
+namespace Bentley.MicroStation
+{
+    public enum ColorIndex
+    {
+        Default = -1,
+        Background = 0,
+        White = 1,
+        LastStandardColor = 255,
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for the host program: the native handle of an element being edited, opaque to managed code.
+namespace Bentley.Ustn.Element
+{
+    public struct EditElemHandle
+    {
+        public long ElementId;
+    }
+}

@@ -1,0 +1,82 @@
+// Stand-in for the host program: an element of a model, kept in memory: its type, level, symbology, linkages and
+// XAttributes.
+using System;
+using System.Collections.Generic;
+
+namespace Bentley.Internal.MicroStation.Elements
+{
+    public class Element
+    {
+        public enum ElementType
+        {
+            LINE = 3,
+            LINE_STRING = 4,
+            SHAPE = 6,
+            TEXT_NODE = 7,
+            TEXT = 17,
+        }
+
+        private readonly ModelReference m_model;
+        private readonly List<Linkage> m_linkages = new List<Linkage> ();
+        private readonly List<XAttribute> m_xAttributes = new List<XAttribute> ();
+
+        public Element (ModelReference model, ElementType type)
+        {
+            m_model = model;
+            Type = type;
+            LevelID = model.ActiveLevel;
+            Color = (ElementColor)model.ActiveColor.Clone ();
+            Weight = model.ActiveWeight;
+            LineStyle = model.ActiveLineStyle;
+        }
+
+        public ElementType Type { get; private set; }
+
+        public LevelID LevelID { get; set; }
+
+        public ElementColor Color { get; set; }
+
+        public int Weight { get; set; }
+
+        public LineStyleID LineStyle { get; set; }
+
+        public Level Level
+        {
+            get { return new Level (m_model, LevelID); }
+        }
+
+        public IntPtr ModelRef
+        {
+            get { return m_model.Handle; }
+        }
+
+        public ModelReference GetModelReference ()
+        {
+            return m_model;
+        }
+
+        public IList<Linkage> Linkages
+        {
+            get { return m_linkages; }
+        }
+
+        public IList<XAttribute> XAttributes
+        {
+            get { return m_xAttributes; }
+        }
+
+        /// <summary>The index-th linkage of the type (-1: any type); null past the last.</summary>
+        public Linkage GetLinkage (int index, int linkageType)
+        {
+            List<Linkage> matching = m_linkages.FindAll (l => -1 == linkageType || l.Type == linkageType);
+            return index < matching.Count ? matching[index] : null;
+        }
+
+        /// <summary>The index-th XAttribute of the handler (-1: any handler); null past the last.</summary>
+        public XAttribute GetXAttribute (int index, int handlerId, int id)
+        {
+            List<XAttribute> matching = m_xAttributes.FindAll (x => -1 == handlerId || x.HandlerId == (uint)handlerId);
+            return index < matching.Count ? matching[index] : null;
+        }
+    }
+}

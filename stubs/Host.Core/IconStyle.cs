@@ -1,0 +1,10 @@
+// Stand-in for the host program: a kind of value for an icon of the host's icon resources, by id.
+
+namespace Bentley.MicroStation
+{
+    public enum IconStyle
+    {
+        Default = 0,
+        IMAGE_STYLE = 1,
+    }
+}

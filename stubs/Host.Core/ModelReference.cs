@@ -1,0 +1,170 @@
+// Stand-in for the host program: a model of the open design file, kept in memory: its levels, line styles, display
+// styles, working units and the active settings (level, colour, weight, line style) new elements take.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using Bentley.Geometry;
+using Bentley.Internal.MicroStation.Elements;
+
+namespace Bentley.Internal.MicroStation
+{
+    public class ModelReference
+    {
+        private static readonly List<ModelReference> s_models = new List<ModelReference> ();
+        private static ModelReference s_active;
+
+        private readonly IntPtr m_handle;
+        private readonly List<Level> m_levels = new List<Level> ();
+        private readonly List<string> m_lineStyleNames = new List<string> ();
+        private readonly List<DisplayStyleHolder> m_displayStyles = new List<DisplayStyleHolder> ();
+        private readonly List<ModelReference> m_references = new List<ModelReference> ();
+        private readonly List<Bentley.ECObjects.Instance.IECInstance> m_ecInstances = new List<Bentley.ECObjects.Instance.IECInstance> ();
+
+        public ModelReference (string name)
+        {
+            lock (s_models)
+            {
+                s_models.Add (this);
+                m_handle = new IntPtr (s_models.Count);
+            }
+            Name = name;
+            UorPerMaster = 1000.0;
+            ActiveLevelFilterString = "(All Levels)";
+            ActiveColor = new ElementColor (0);
+            ActiveLevel = AddLevel ("Default", LevelID.Default).Number;
+        }
+
+        /// <summary>The active model; created on first use with the default level.</summary>
+        public static ModelReference Active
+        {
+            get
+            {
+                if (null == s_active)
+                    s_active = new ModelReference ("Default");
+                return s_active;
+            }
+            set { s_active = value; }
+        }
+
+        public static ModelReference FromHandle (IntPtr handle)
+        {
+            lock (s_models)
+            {
+                int index = handle.ToInt32 () - 1;
+                return index >= 0 && index < s_models.Count ? s_models[index] : null;
+            }
+        }
+
+        public IntPtr Handle
+        {
+            get { return m_handle; }
+        }
+
+        /// <summary>The native coordinate system stored with the model (IntPtr.Zero: none); the geo-coordinate code owns it.</summary>
+        public IntPtr GeoCoordinateSystem { get; set; }
+
+        /// <summary>The model this one is attached to as a reference; null for a model that is not a reference.</summary>
+        public ModelReference Parent { get; private set; }
+
+        /// <summary>The references attached to this model.</summary>
+        public IList<ModelReference> References
+        {
+            get { return m_references; }
+        }
+
+        /// <summary>The EC instances stored on the model (on a reference: on its attachment).</summary>
+        public IList<Bentley.ECObjects.Instance.IECInstance> ECInstances
+        {
+            get { return m_ecInstances; }
+        }
+
+        /// <summary>Attaches the model as a reference of this one.</summary>
+        public ModelReference AttachReference (string name)
+        {
+            ModelReference reference = new ModelReference (name);
+            reference.Parent = this;
+            m_references.Add (reference);
+            return reference;
+        }
+
+        /// <summary>A native model reference list (count, then the handles) of these models; free it with Marshal.FreeHGlobal.</summary>
+        public static IntPtr CreateModelRefList (IList<ModelReference> models)
+        {
+            IntPtr list = System.Runtime.InteropServices.Marshal.AllocHGlobal (IntPtr.Size * (models.Count + 1));
+            System.Runtime.InteropServices.Marshal.WriteIntPtr (list, new IntPtr (models.Count));
+            for (int i = 0; i < models.Count; i++)
+                System.Runtime.InteropServices.Marshal.WriteIntPtr (list, IntPtr.Size * (i + 1), models[i].Handle);
+            return list;
+        }
+
+        public string Name { get; set; }
+
+        public DPoint3d GlobalOrigin { get; set; }
+
+        /// <summary>Units of resolution per master unit.</summary>
+        public double UorPerMaster { get; set; }
+
+        public string ActiveLevelFilterString { get; set; }
+
+        public LevelID ActiveLevel { get; set; }
+
+        public ElementColor ActiveColor { get; set; }
+
+        public int ActiveWeight { get; set; }
+
+        public LineStyleID ActiveLineStyle { get; set; }
+
+        public IList<Level> Levels
+        {
+            get { return m_levels; }
+        }
+
+        /// <summary>Names of the named (custom) line styles the file holds.</summary>
+        public IList<string> LineStyleNames
+        {
+            get { return m_lineStyleNames; }
+        }
+
+        public IList<DisplayStyleHolder> DisplayStyles
+        {
+            get { return m_displayStyles; }
+        }
+
+        public Level AddLevel (string name, LevelID number)
+        {
+            Level level = new Level (this, number, name);
+            m_levels.Add (level);
+            return level;
+        }
+
+        public Level FindLevel (LevelID number)
+        {
+            return m_levels.Find (l => l.Number == number);
+        }
+
+        public Level FindLevel (string name)
+        {
+            return m_levels.Find (l => l.DisplayName == name);
+        }
+
+        public string FormatCoordinate (double uors, bool useWorkingUnitsOnly)
+        {
+            return (uors / UorPerMaster).ToString ("0.0000", CultureInfo.CurrentCulture);
+        }
+
+        public double ParseCoordinate (string value, bool useWorkingUnitsOnly)
+        {
+            return double.Parse (value, NumberStyles.Float, CultureInfo.CurrentCulture) * UorPerMaster;
+        }
+
+        public string FormatArea (double area, bool useWorkingUnitsOnly)
+        {
+            return (area / (UorPerMaster * UorPerMaster)).ToString ("0.0000", CultureInfo.CurrentCulture);
+        }
+
+        public double ParseArea (string value, bool useWorkingUnitsOnly)
+        {
+            return double.Parse (value, NumberStyles.Float, CultureInfo.CurrentCulture) * UorPerMaster * UorPerMaster;
+        }
+    }
+}

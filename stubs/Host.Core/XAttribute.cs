@@ -1,0 +1,24 @@
+// Stand-in for the host program: an XAttribute of an element: its handler, id and raw data.
+namespace Bentley.Internal.MicroStation.Elements
+{
+    public class XAttribute
+    {
+        private readonly byte[] m_data;
+
+        public XAttribute (uint handlerId, uint id, byte[] data)
+        {
+            HandlerId = handlerId;
+            ID = id;
+            m_data = data;
+        }
+
+        public uint HandlerId { get; private set; }
+
+        public uint ID { get; private set; }
+
+        public byte[] ReadRawData ()
+        {
+            return (byte[])m_data.Clone ();
+        }
+    }
+}

@@ -1,0 +1,9 @@
+// Stand-in for the framework's logging library: a named logger.
+namespace Bentley.Logging
+{
+    public interface ILogger
+    {
+        void error (string message);
+        void debug (string message);
+    }
+}

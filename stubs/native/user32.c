@@ -1,0 +1,57 @@
+/* Stand-in for the DDE client functions of user32.dll. There is no DDE here: a conversation always connects, and
+   each XTYP_EXECUTE command is recorded, one line a command, in the file named by the environment variable
+   DDE_RECORD (else on standard error). */
+#include <stdio.h>
+#include <stdlib.h>
+#include <stdint.h>
+
+#define XTYP_EXECUTE 0x4050
+
+unsigned int DdeInitializeW (uint32_t *instance, void *callback, uint32_t command, uint32_t reserved)
+{
+    *instance = 1;
+    return 0;
+}
+
+void *DdeCreateStringHandleW (uint32_t instance, const uint16_t *text, int codePage)
+{
+    return (void *) text;
+}
+
+int DdeFreeStringHandle (uint32_t instance, void *handle)
+{
+    return 1;
+}
+
+void *DdeConnect (uint32_t instance, void *service, void *topic, void *context)
+{
+    return (void *) 1;
+}
+
+void *DdeClientTransaction (const char *data, uint32_t length, void *conversation, void *item, unsigned int format,
+                            unsigned int type, uint32_t timeout, uint32_t *result)
+{
+    if (type == XTYP_EXECUTE && data != NULL)
+    {
+        const char *path = getenv ("DDE_RECORD");
+        FILE *out = path != NULL ? fopen (path, "a") : stderr;
+        if (out == NULL)
+            return NULL;
+        fprintf (out, "%.*s\n", (int) length, data);
+        if (out != stderr)
+            fclose (out);
+    }
+    if (result != NULL)
+        *result = 0;
+    return (void *) 1;
+}
+
+int DdeDisconnect (void *conversation)
+{
+    return 1;
+}
+
+int DdeUninitialize (uint32_t instance)
+{
+    return 1;
+}
