@@ -4,6 +4,16 @@
 set -uo pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
+# Native stand-ins: each stubs/native/NAME.c becomes bin/libNAME.so, which Mono finds through LD_LIBRARY_PATH.
+mkdir -p bin
+for c in stubs/native/*.c; do
+  gcc -shared -fPIC -O1 -o "bin/lib$(basename "${c%.c}").so" "$c" -lm || exit 1
+done
+export LD_LIBRARY_PATH="$PWD/bin${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}"
+# Databases the tests reach (PostgreSQL through ODBC): each test folder's setup script prepares its own.
+for s in tests/*/setup-db.sh tests/*/pgsetup.sh; do
+  [ -f "$s" ] && { bash "$s" || exit 1; }
+done
 dotnet build Project.sln -nologo -clp:ErrorsOnly -m || exit 1
 runner=$(ls "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 tests=$(ls tests/*/bin/*.Tests.dll)

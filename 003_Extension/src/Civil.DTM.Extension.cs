@@ -8,6 +8,7 @@ using System.Threading;
 
 using Bentley.Civil.DTM;
 using Bentley.Civil.DTM.Extension;
+using Bentley.DTM;
 using Bentley.Geometry.Unmanaged;
 using std;
 using b;
@@ -37,7 +38,7 @@ internal partial class Module1
     [FixedAddressValueType]
     internal static unsafe delegate*<void>* __onexitend_app_domain;
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("bcivilDTM.dll", EntryPoint="ConstructNativeString", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe NativeString* ConstructNativeString(
@@ -45,49 +46,49 @@ internal partial class Module1
         NativeString* source);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("bcivilDTM.dll", EntryPoint="DestroyNativeString", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe void DestroyNativeString(
         NativeString* target);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("bcivilDTM.dll", EntryPoint="GetNativeStringChars", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe sbyte* GetNativeStringChars(
         NativeString* target);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("msvcr80.dll", EntryPoint="delete", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe void delete(
         void* block);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("bcivilDTM.dll", EntryPoint="FreeNativeBlock", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe void FreeNativeBlock(
         void* block);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("msvcr80.dll", EntryPoint="free", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe void free(
         void* block);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("bcivilDTM.dll", EntryPoint="AllocateNativeBlock", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* AllocateNativeBlock(
         uint size);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("bcivilDTM.dll", EntryPoint="ConstructException", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe exception* ConstructException(
@@ -95,14 +96,14 @@ internal partial class Module1
         exception* source);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("bcivilDTM.dll", EntryPoint="DestroyException", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe void DestroyException(
         exception* target);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("bcivilDTM.dll", EntryPoint="ConstructException", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe exception* ConstructException(
@@ -110,7 +111,7 @@ internal partial class Module1
         sbyte** message);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("bcivilDTM.dll", EntryPoint="ConstructNativeString", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe NativeString* ConstructNativeString(
@@ -118,14 +119,14 @@ internal partial class Module1
         sbyte* text);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("bcivilDTM.dll", EntryPoint="ConstructException", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe exception* ConstructException(
         exception* target);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("msvcr80.dll", EntryPoint="_CxxThrowException", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe void _CxxThrowException(
@@ -133,7 +134,7 @@ internal partial class Module1
         _s__ThrowInfo* throwInfo);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("msvcr80.dll", EntryPoint="__CxxUnregisterExceptionObject", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe void __CxxUnregisterExceptionObject(
@@ -141,20 +142,20 @@ internal partial class Module1
         int rethrow);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("msvcr80.dll", EntryPoint="__CxxQueryExceptionSize", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int __CxxQueryExceptionSize();
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("msvcr80.dll", EntryPoint="__CxxDetectRethrow", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe int __CxxDetectRethrow(
         void* exceptionPointers);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("msvcr80.dll", EntryPoint="__CxxRegisterExceptionObject", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe int __CxxRegisterExceptionObject(
@@ -162,7 +163,7 @@ internal partial class Module1
         void* storage);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("msvcr80.dll", EntryPoint="__CxxExceptionFilter", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe int __CxxExceptionFilter(
@@ -172,14 +173,14 @@ internal partial class Module1
         void* buildObject);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("msvcr80.dll", EntryPoint="new", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* @new(
         uint size);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("bcivilDTM.dll", EntryPoint="CheckPointArray", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe int CheckPointArray(
@@ -189,7 +190,7 @@ internal partial class Module1
         double secondTolerance);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("bcivilDTM.dll", EntryPoint="ProcessDtmWithTolerance", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe int ProcessDtmWithTolerance(
@@ -197,7 +198,7 @@ internal partial class Module1
         double tolerance);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("bcivilDTM.dll", EntryPoint="ProcessDtmWithCounts", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe int ProcessDtmWithCounts(
@@ -208,7 +209,7 @@ internal partial class Module1
         double tolerance);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("bcivilDTM.dll", EntryPoint="ProcessDtmFeatureId", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe int ProcessDtmFeatureId(
@@ -216,14 +217,14 @@ internal partial class Module1
         long featureId);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("bcivilDTM.dll", EntryPoint="ProcessDtm", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe int ProcessDtm(
         Bentley.DTM.IBcDTM* dtm);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("bcivilDTM.dll", EntryPoint="ProcessDtmWithOption", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe int ProcessDtmWithOption(
@@ -231,7 +232,7 @@ internal partial class Module1
         int option);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("bcivilDTM.dll", EntryPoint="ProcessDtmWithNames", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe int ProcessDtmWithNames(
@@ -241,14 +242,14 @@ internal partial class Module1
         char* thirdName);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("msvcr80.dll", EntryPoint="malloc", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* malloc(
         uint size);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("bcivilDTM.dll", EntryPoint="ProjectPointOnDtm", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
@@ -259,7 +260,7 @@ internal partial class Module1
         _dPoint3d* result);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("bcivilDTM.dll", EntryPoint="QueryDtmCounts", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe int QueryDtmCounts(
@@ -270,7 +271,7 @@ internal partial class Module1
         int* secondCount);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("bcivilDTM.dll", EntryPoint="CollectDtmStrings", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe int CollectDtmStrings(
@@ -279,7 +280,7 @@ internal partial class Module1
         long featureId);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("bcivilDTM.dll", EntryPoint="CollectDtmStringsWithId", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe int CollectDtmStringsWithId(
@@ -290,7 +291,7 @@ internal partial class Module1
         long* resultId);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("bcivilDTM.dll", EntryPoint="QueryDtmPoint", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe int QueryDtmPoint(
@@ -300,7 +301,7 @@ internal partial class Module1
         _dPoint3d* result);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("bcivilDTM.dll", EntryPoint="QueryDtmPointArray", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe int QueryDtmPointArray(
@@ -313,7 +314,7 @@ internal partial class Module1
         int* numPoints);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("bcivilDTM.dll", EntryPoint="QueryDtmDynamicFeatures", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe int QueryDtmDynamicFeatures(
@@ -330,21 +331,21 @@ internal partial class Module1
         int* numFeatures);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("bcivilDTM.dll", EntryPoint="CheckDtmState", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe int CheckDtmState(
         Bentley.DTM.IBcDTM* dtm);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("bcivilDTM.dll", EntryPoint="CheckDtmStatus", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe int CheckDtmStatus(
         Bentley.DTM.IBcDTM* dtm);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("bcivilDTM.dll", EntryPoint="ProcessDtmFeatureIdWithOption", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe int ProcessDtmFeatureIdWithOption(
@@ -353,7 +354,7 @@ internal partial class Module1
         int option);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("bcivilDTM.dll", EntryPoint="CopyBetweenDtms", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe int CopyBetweenDtms(
@@ -361,7 +362,7 @@ internal partial class Module1
         Bentley.DTM.IBcDTM* targetDtm);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("bcivilDTM.dll", EntryPoint="TransferBetweenDtms", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe int TransferBetweenDtms(
@@ -369,7 +370,7 @@ internal partial class Module1
         Bentley.DTM.IBcDTM* targetDtm);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("bcivilDTM.dll", EntryPoint="QueryDtmFeatureIdPoints", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe int QueryDtmFeatureIdPoints(
@@ -379,7 +380,7 @@ internal partial class Module1
         int option);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("bcivilDTM.dll", EntryPoint="CheckDtmFeatureId", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe int CheckDtmFeatureId(
@@ -387,7 +388,7 @@ internal partial class Module1
         long featureId);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("bcivilDTM.dll", EntryPoint="MergeBetweenDtms", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe int MergeBetweenDtms(
@@ -395,7 +396,7 @@ internal partial class Module1
         Bentley.DTM.IBcDTM* targetDtm);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("bcivilDTM.dll", EntryPoint="ProcessDtmPointArray", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe int ProcessDtmPointArray(
@@ -405,21 +406,21 @@ internal partial class Module1
         int option);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("bcivilDTM.dll", EntryPoint="GetPointArrayData", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe _dPoint3d* GetPointArrayData(
         Bentley.DTM.IDTMPointArray* pointArray);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("bcivilDTM.dll", EntryPoint="GetPointArrayCount", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe uint GetPointArrayCount(
         Bentley.DTM.IDTMPointArray* pointArray);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("bcivilDTM.dll", EntryPoint="QueryDtmFeatureRecords", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe int QueryDtmFeatureRecords(
@@ -428,14 +429,14 @@ internal partial class Module1
         Bentley.DtmFeatureRecord* records);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("bcivilDTM.dll", EntryPoint="bcMem_freeAndClear", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe int bcMem_freeAndClear(
         void** block);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("bcivilDTM.dll", EntryPoint="ProcessSlopeTables", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe int ProcessSlopeTables(
@@ -456,14 +457,14 @@ internal partial class Module1
         int* numResultDtms);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("bcivilDTM.dll", EntryPoint="GetDtmObject", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe BC_DTM_OBJ* GetDtmObject(
         Bentley.DTM.IBcDTM* dtm);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("bcivilDTM.dll", EntryPoint="bcMem_calloc", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* bcMem_calloc(
@@ -476,7 +477,7 @@ internal partial class Module1
     public static extern unsafe void* _getFiberPtrId();
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("msvcr80.dll", EntryPoint="_amsg_exit", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void _amsg_exit(
@@ -488,14 +489,14 @@ internal partial class Module1
     public static extern void __security_init_cookie();
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("kernel32.dll", EntryPoint="Sleep", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void Sleep(
         uint milliseconds);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("bcivilDTM.dll", EntryPoint="RaiseLoadFailure", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void RaiseLoadFailure(
@@ -503,20 +504,20 @@ internal partial class Module1
         Exception innerException);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("bcivilDTM.dll", EntryPoint="RaiseLoadFailure", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void RaiseLoadFailure(
         string message);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("bcivilDTM.dll", EntryPoint="RaiseFailure", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void RaiseFailure();
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("bcivilDTM.dll", EntryPoint="RaiseCombinedFailure", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void RaiseCombinedFailure(
@@ -524,47 +525,47 @@ internal partial class Module1
         Exception nestedException);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("bcivilDTM.dll", EntryPoint="RegisterUnloadHandler", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void RegisterUnloadHandler(
         EventHandler handler);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("msvcr80.dll", EntryPoint="_cexit", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void _cexit();
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("msvcr80.dll", EntryPoint="__FrameUnwindFilter", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe int __FrameUnwindFilter(
         _EXCEPTION_POINTERS* exceptionPointers);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("msvcr80.dll", EntryPoint="terminate", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void terminate();
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("msvcr80.dll", EntryPoint="_encode_pointer", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* _encode_pointer(
         void* pointer);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("msvcr80.dll", EntryPoint="_decode_pointer", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* _decode_pointer(
         void* pointer);
 
 
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("msvcr80.dll", EntryPoint="_encoded_null", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* _encoded_null();

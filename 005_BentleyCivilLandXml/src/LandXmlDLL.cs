@@ -28,12 +28,13 @@ namespace Bentley.Civil.LandXml.Unmanaged
 	internal class Application
 	{
 		/// To Check if an error has occured or not.
-		[DllImport("bcivilDTMLandXml.3.0.dll", EntryPoint="GeopakComCW_IsFailure")]
-		internal static extern uint Failed(int hResult);
+		internal static uint Failed(int hResult)
+		{
+			return hResult < 0 ? 1u : 0u;
+		}
 		
 		/// Export the DTM to the specificfied file, with extended units.
-		[DllImport("bcivilDTMLandXml.3.0.dll", EntryPoint="_DTM_exportLandXmlFileWithUnits")]
-		internal static extern int do_exportDtmToFileWithUnits (
+		internal static int do_exportDtmToFileWithUnits (
 			nint self,
 			string dtmName, 
 			string fileName, 
@@ -42,17 +43,23 @@ namespace Bentley.Civil.LandXml.Unmanaged
 			string version,
 			bool isMetric,
 			string unit,
-			out int errorId );
+			out int errorId )
+		{
+			return LandXmlFile.Export (self, dtmName, fileName, projectName, projectDescr, version, isMetric, unit, out errorId);
+		}
 
 		/// Browse the specified LandXml file for surface definitions.
 		/// <param name="fileName">The specified LandXml file.</param>
 		/// <param name="hdlP">The delegate called for each imported DTM</param>
 		/// <returns>The status of the browsing (success or failure)</returns>
-		[DllImport("bcivilDTMLandXml.3.0.dll", EntryPoint="_LANDXML_browseSurface")]
-		internal static extern   int do_browseSurfaces   (
+		internal static int do_browseSurfaces   (
 			 string fileName, 
 			 USurfaceBrowsing hdlP,
-			out int errorId );
+			out int errorId )
+		{
+			bool isMeter;
+			return LandXmlFile.Browse (fileName, hdlP, null, out errorId, out isMeter, null, 0);
+		}
 
 		/// Browse the specified LandXml file for surface definitions.
 		/// <param name="fileName">The specified LandXml file.</param>
@@ -61,14 +68,16 @@ namespace Bentley.Civil.LandXml.Unmanaged
 		/// <param name="units">Receives the unit.</param>
 		/// <param name="unitsLen">The capacity of the units buffer.</param>
 		/// <returns>The status of the browsing (success or failure)</returns>
-		[DllImport("bcivilDTMLandXml.3.0.dll", EntryPoint="_LANDXML_browseSurfaceWithUnits")]
-		internal static extern   int do_browseSurfacesImportWithUnits   (
+		internal static int do_browseSurfacesImportWithUnits   (
 			string fileName, 
 			USurfaceBrowsing hdlP,
 			USurfaceBrowsingImport hdlImportP,
 			out int errorId,
 			out bool isMeter,
-			StringBuilder units, int unitsLen);
+			StringBuilder units, int unitsLen)
+		{
+			return LandXmlFile.Browse (fileName, hdlP, hdlImportP, out errorId, out isMeter, units, unitsLen);
+		}
 
 		/// Internal function for export
 		/// <param name="exportedDtm">A previously constructed (from the civil engine) Dtm.</param>
@@ -259,6 +268,7 @@ namespace Bentley.Civil.LandXml.Unmanaged
 			// Returning 0 lets browsing continue.
 			DTM dtmInput = BuildFromPointer(pDtm);
 			m_DtmInputTable.Add(dtmInput);
+			m_lastSurface = dtmInput;
 			return 0;
 		}
 
@@ -376,7 +386,7 @@ namespace Bentley.Civil.LandXml.Unmanaged
 		/// <returns>0</returns>
 		private static int surfaceHandlerTin(nint pDtmInput, string surfaceName)
 		{
-			return 0;
+			return SaveSurface(pDtmInput, surfaceName, ".tin", true);
 		}
 
 		/// The surface handler 
@@ -385,6 +395,19 @@ namespace Bentley.Civil.LandXml.Unmanaged
 		/// <returns>0</returns>
 		private static int surfaceHandlerDat(nint pDtmInput, string surfaceName)
 		{
+			return SaveSurface(pDtmInput, surfaceName, ".dat", false);
+		}
+
+		/// <summary>
+		/// Saves one surface as m_PathName/surfaceName.ext and lists the file; a surface that cannot be
+		/// saved stops the browse with a failure.
+		/// </summary>
+		private static unsafe int SaveSurface(nint pDtmInput, string surfaceName, string extension, bool tin)
+		{
+			string file = System.IO.Path.Combine(m_PathName ?? "", surfaceName + extension);
+			if (Bentley.DTM.DtmFile.WriteSurface((Bentley.DTM.IBcDTM*)pDtmInput, file, tin) != 0)
+				return 1;
+			m_FileTable.Add(file);
 			return 0;
 		}
 
@@ -408,5 +431,16 @@ namespace Bentley.Civil.LandXml.Unmanaged
 		private static ArrayList m_surfaceList = new ArrayList();
 		/// The path where to put the exported files
         private static string m_PathName;
+		private static DTM m_lastSurface;
+
+		/// <summary>
+		/// The wrapper the last surface callback kept, once; the engine keeps the DTM behind it alive with it.
+		/// </summary>
+		internal static DTM TakeLastSurface()
+		{
+			DTM last = m_lastSurface;
+			m_lastSurface = null;
+			return last;
+		}
 	}
 }

@@ -30,6 +30,7 @@ namespace DialogManager
 
 		public DialogManagerInterface()
 		{
+			m_windowManager = WindowManager.GetForMicroStation();
 			Bentley.Internal.MicroStation.UMDialogManager.RegisterProvider(this);
 		}
 

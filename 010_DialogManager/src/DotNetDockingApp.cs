@@ -1,8 +1,6 @@
 using System;
 using Bentley.MicroStation;
 using Bentley.MicroStation.InteropServices;
-using Microsoft.ApplicationBlocks.ExceptionManagement;
-using Bentley.MicroStation.Addin;
 using Bentley.Internal.MicroStation;
 using Bentley.Internal.MicroStation.DgnOleServices;
 using Bentley.MicroStation.InteropServices.DialogManagerApiTypes;
@@ -29,7 +27,7 @@ namespace DialogManager
 		/// The provider registers itself in its constructor, so native docking calls are served
 		/// from this point on.
 		/// </summary>
-		public override sealed int	Run(string[] commandLine)
+		protected override sealed int	Run(string[] commandLine)
 		{
 			// Set up the interface mechanism to communicate with the MDL task
 			m_pInterface = new DialogManagerInterface();

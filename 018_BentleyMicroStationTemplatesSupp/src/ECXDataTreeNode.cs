@@ -95,6 +95,14 @@ namespace Bentley.MicroStation.Templates.Support
             get { return null == FileEntry ? null : FileEntry.DgnFileP; }
             }
 
+        /// <summary>
+        /// The open file owning the node, as the handle the show/hide criteria are evaluated against.
+        /// </summary>
+        public unsafe IntPtr DgnFilePtr
+            {
+            get { return (IntPtr)DgnFileP; }
+            }
+
         public String DgnFileName
             {
             get { return null == FileEntry ? null : FileEntry.DgnFileName; }

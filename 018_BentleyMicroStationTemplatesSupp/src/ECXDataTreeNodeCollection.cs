@@ -35,6 +35,14 @@ namespace Bentley.MicroStation.Templates.Support
             }
 
         /// <summary>
+        /// Adds a node that stays a child of its own parent and file (a merged view of several files).
+        /// </summary>
+        internal void AddMerged(ECXDataTreeNode node)
+            {
+            base.Add(node);
+            }
+
+        /// <summary>
         /// The node of that name (compared without case), or null.
         /// </summary>
         public ECXDataTreeNode this[String name]

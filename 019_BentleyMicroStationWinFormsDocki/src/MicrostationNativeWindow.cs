@@ -175,7 +175,7 @@ namespace Bentley.MicroStation.WinForms.Docking
 		/// flag.
 		/// </summary>
 		[System.Runtime.InteropServices.DllImport( "nativewindow.dll",  EntryPoint="mdlNativeWindow_getDockableWindow2", CharSet=CharSet.Ansi, CallingConvention=CallingConvention.Cdecl)]
-		internal static extern int mdlNativeWindow_getDockableWindow2(ref IntPtr hWnd, int id, string title, SecondaryHook shFunc, ref DialogHookInterests interests, string alias, bool moveHandle);
+		internal static extern int mdlNativeWindow_getDockableWindow2(out IntPtr hWnd, int id, string title, SecondaryHook shFunc, ref DialogHookInterests interests, string alias, bool moveHandle);
 
 		/// <summary>
 		/// The same rule applies as for registration: the delegate passed here must stay alive

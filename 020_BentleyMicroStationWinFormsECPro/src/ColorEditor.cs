@@ -126,7 +126,7 @@ namespace Bentley.MicroStation.WinForms.ECPropertyPane
                 // Handle paint of colors shown as an icon.
                 if (iconId != 0)
                     {
-                    Icon icon = new Icon(IconType.UI, iconId, null, IconStyle.Default, ColorIndex.Default, ColorIndex.White);
+                    Bentley.MicroStation.Icon icon = new Bentley.MicroStation.Icon(IconType.UI, iconId, null, IconStyle.Default, ColorIndex.Default, ColorIndex.White);
 
                     System.Drawing.Icon sysIcon = icon.GetIcon();
                     System.Drawing.Bitmap bm = null;

@@ -10,6 +10,10 @@ namespace Bentley.GlobalPosition
   public enum PositionDataAvailable
     {
     /// <summary>
+    /// Nothing is available
+    /// </summary>
+    Unknown = 0x0000,
+    /// <summary>
     /// Latitude is available
     /// </summary>
     Latitude = 0x0001,

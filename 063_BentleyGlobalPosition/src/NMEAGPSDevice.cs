@@ -707,7 +707,7 @@ namespace Bentley.GlobalPosition
             // Field layout: 1 time, 2-3 latitude, 4-5 longitude, 9-10 altitude, 11-12 geoid
             // separation; fewer than 13 fields throws.
             DateTime sentenceTime = ReadUTCTime (components[1]);
-            if (MessageSequence.Unknown == m_messageSequence)
+            if (MessageSequence.DontKnowYet == m_messageSequence)
                 {
                 DiscoverSequence (sentenceTime, true);
                 }
@@ -776,7 +776,7 @@ namespace Bentley.GlobalPosition
         private bool HandleRecommendedPositionDataSentence (string[] components)
             {
             DateTime sentenceTime = ReadUTCTime (components[1]);
-            if (MessageSequence.Unknown == m_messageSequence)
+            if (MessageSequence.DontKnowYet == m_messageSequence)
                 {
                 DiscoverSequence (sentenceTime, false);
                 }

@@ -26,6 +26,13 @@ namespace Bentley.ECObjects.Instance
 
         public object ReferenceObject { get; set; }
 
+        public event ECPropertyValueChangedHandler ECPropertyValueChanged;
+
+        internal void OnPropertyValueChanged (IECPropertyValue propertyValue)
+        {
+            ECPropertyValueChanged?.Invoke (this, new ECPropertyValueChangedEventArgs (propertyValue));
+        }
+
         public IECPropertyValue this[string accessString]
         {
             get { return GetPropertyValue (accessString); }

@@ -58,6 +58,18 @@ namespace Bentley.ECObjects.UI
             property.Attributes["RequiresRefresh"] = true;
         }
 
+        /// <summary>A change of the property makes the pane rebuild (its filters may answer differently).</summary>
+        public static void SetRequiresReload (IECProperty property)
+        {
+            property.Attributes["RequiresReload"] = true;
+        }
+
+        /// <summary>What the file picker editor of a file name property shows.</summary>
+        public static void SetFilePickerInfo (IECProperty property, string title, string[] filters, int defaultFilterIndex, string defaultDirectory, bool multiSelect, bool saveFile, bool checkFileExists, bool checkPathExists)
+        {
+            property.Attributes["FilePickerInfo"] = new ECFilePickerEditor.FilePickerInfo { Title = title, Filters = filters, DefaultFilterIndex = defaultFilterIndex, DefaultDirectory = defaultDirectory, SaveFile = saveFile };
+        }
+
         public static void SetStandardIntValues (IECProperty property, bool mustBeFromList, string[] displayStrings, int[] values)
         {
             ECStandardValueMember[] members = new ECStandardValueMember[Math.Min (displayStrings.Length, values.Length)];

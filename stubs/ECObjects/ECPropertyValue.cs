@@ -104,25 +104,32 @@ namespace Bentley.ECObjects.Instance
         public object NativeValue
         {
             get { return m_value; }
-            set { m_value = Convert (value); }
+            set { SetValue (Convert (value)); }
         }
 
         public string StringValue
         {
             get { return null == m_value ? null : System.Convert.ToString (m_value, CultureInfo.InvariantCulture); }
-            set { m_value = Convert (value); }
+            set { SetValue (Convert (value)); }
         }
 
         public int IntValue
         {
             get { return null == m_value ? 0 : System.Convert.ToInt32 (m_value, CultureInfo.InvariantCulture); }
-            set { m_value = Convert (value); }
+            set { SetValue (Convert (value)); }
         }
 
         public double DoubleValue
         {
             get { return null == m_value ? 0.0 : System.Convert.ToDouble (m_value, CultureInfo.InvariantCulture); }
-            set { m_value = Convert (value); }
+            set { SetValue (Convert (value)); }
+        }
+
+        /// <summary>Keeps the value and tells the instance's listeners.</summary>
+        private void SetValue (object value)
+        {
+            m_value = value;
+            (m_instance as ECInstance)?.OnPropertyValueChanged (this);
         }
 
         /// <summary>Converts a value to the .NET type of the property's primitive type; text is parsed invariantly.</summary>

@@ -13,6 +13,22 @@ namespace Bentley.ECObjects.Schema
             m_name = name;
         }
 
+        public ECSchema (string name, int versionMajor, int versionMinor, string namespacePrefix) : this (name)
+        {
+            m_version = string.Format ("{0:D2}.{1:D2}", versionMajor, versionMinor);
+            NamespacePrefix = namespacePrefix;
+        }
+
+        private readonly string m_version;
+
+        public string NamespacePrefix { get; set; }
+
+        /// <summary>The class of that name; null when the schema has none.</summary>
+        public IECClass GetClass (string className)
+        {
+            return this[className];
+        }
+
         public string Name
         {
             get { return m_name; }
@@ -20,7 +36,7 @@ namespace Bentley.ECObjects.Schema
 
         public string FullName
         {
-            get { return m_name; }
+            get { return null == m_version ? m_name : m_name + "." + m_version; }
         }
 
         /// <summary>Adds the class; one of the same name is replaced.</summary>

@@ -15,5 +15,7 @@ namespace Bentley.ECObjects.Instance
         IECRelationshipInstanceList GetRelationshipInstances ();
         /// <summary>Clears the value (it reads as null afterwards).</summary>
         void RemoveValue (IECPropertyValue propertyValue);
+        /// <summary>Raised after a value of the instance is set.</summary>
+        event ECPropertyValueChangedHandler ECPropertyValueChanged;
     }
 }

@@ -4,5 +4,7 @@ namespace Bentley.ECObjects.UI
     public enum PresentationFilterReturnValue
     {
         Unknown = 0,
+        Hide = 1,
+        Disable = 2,
     }
 }

@@ -10,6 +10,29 @@ namespace Bentley.MicroStation.WinForms
         /// <summary>A modal form is shown with ShowDialog.</summary>
         public bool Modal { get; set; }
 
+        private System.IntPtr m_msWindow;
+
+        /// <summary>The form's host window: a block of 512 bytes the host keeps for it, the form's handle at offset 12.</summary>
+        public System.IntPtr MSWindowPtr
+        {
+            get
+            {
+                if (System.IntPtr.Zero == m_msWindow)
+                {
+                    m_msWindow = System.Runtime.InteropServices.Marshal.AllocHGlobal (512);
+                    System.Runtime.InteropServices.Marshal.Copy (new byte[512], 0, m_msWindow, 512);
+                }
+                System.Runtime.InteropServices.Marshal.WriteInt32 (m_msWindow, 12, Handle.ToInt32 ());
+                return m_msWindow;
+            }
+        }
+
+        /// <summary>True while the form is docked in the host's docking system.</summary>
+        public bool NETDocked { get; set; }
+
+        /// <summary>True when the form may dock in the host's docking system.</summary>
+        public bool NETDockable { get; set; }
+
         public string HelpNamespace { get; private set; }
 
         public string HelpTag { get; private set; }

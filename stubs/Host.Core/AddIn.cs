@@ -45,6 +45,14 @@ namespace Bentley.MicroStation
             get { return m_mdlDesc; }
         }
 
+        /// <summary>The add-in's native descriptor, as the host gave it.</summary>
+        public IntPtr GetMdlDescriptor ()
+        {
+            return m_mdlDesc;
+        }
+
+        public MdlApplicationType ApplicationType { get; set; }
+
         public MessageCenter MessageCenter
         {
             get { return s_messageCenter; }

@@ -7,6 +7,8 @@ namespace Bentley.MicroStation
         Default = -1,
         Background = 0,
         White = 1,
+        Black = 2,
+        None = -2,
         LastStandardColor = 255,
     }
 }

@@ -19,6 +19,8 @@ namespace Bentley.Internal.MicroStation.Elements
         private readonly ModelReference m_model;
         private readonly List<Linkage> m_linkages = new List<Linkage> ();
         private readonly List<XAttribute> m_xAttributes = new List<XAttribute> ();
+        private static readonly Dictionary<long, WeakReference> s_elements = new Dictionary<long, WeakReference> ();
+        private static long s_lastElementId;
 
         public Element (ModelReference model, ElementType type)
         {
@@ -28,6 +30,19 @@ namespace Bentley.Internal.MicroStation.Elements
             Color = (ElementColor)model.ActiveColor.Clone ();
             Weight = model.ActiveWeight;
             LineStyle = model.ActiveLineStyle;
+            lock (s_elements)
+                s_elements[ElementId = ++s_lastElementId] = new WeakReference (this);
+        }
+
+        /// <summary>The element's id, what an element handle names it by.</summary>
+        public long ElementId { get; private set; }
+
+        /// <summary>The element of that id; null when there is none.</summary>
+        public static Element FromElementId (long elementId)
+        {
+            WeakReference reference;
+            lock (s_elements)
+                return s_elements.TryGetValue (elementId, out reference) ? reference.Target as Element : null;
         }
 
         public ElementType Type { get; private set; }

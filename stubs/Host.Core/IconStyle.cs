@@ -6,5 +6,6 @@ namespace Bentley.MicroStation
     {
         Default = 0,
         IMAGE_STYLE = 1,
+        Normal = 2,
     }
 }

@@ -6,5 +6,7 @@ namespace Bentley.MicroStation
     {
         UI = 0,
         CompressedResource = 1,
+        Icon = 2,
+        WinIcon = 3,
     }
 }

@@ -70,8 +70,8 @@ namespace Bentley.Windowing
                 if (wasDocked && null != listener)
                     listener.OnUndocking (null);
                 Form old = wc.Zone.FindForm ();
-                Form host = (null != m_windowLoader ? m_windowLoader.GetCadForm (wc.Zone, new Rectangle (Point.Empty, wc.FloatingSize), true, false)
-                                                    : m_cadLoader.GetCadForm (wc.Zone, new Rectangle (Point.Empty, wc.FloatingSize), true, false));
+                Form host = (null != m_windowLoader ? m_windowLoader.GetCadForm (wc.Zone, new Rectangle (Point.Empty, wc.Zone.FloatingSize), true, false)
+                                                    : m_cadLoader.GetCadForm (wc.Zone, new Rectangle (Point.Empty, wc.Zone.FloatingSize), true, false));
                 if (null != m_cadWindow)
                     m_cadWindow.SetTopFormAsOwner (host);
                 wc.DockLocation = location;
@@ -89,7 +89,7 @@ namespace Bentley.Windowing
             Form floating = wc.Zone.Parent as Form;
             if (null != m_cadWindow)
                 m_cadWindow.NotifyChildDocking (wc.Zone, true);
-            cadZone.Dock (wc.Zone, cadZone.DockingRectangle, location);
+            cadZone.DockZone (wc.Zone, cadZone.DockingRectangle, location);
             wc.DockLocation = location;
             if (null != floating)
                 floating.Close ();

@@ -180,7 +180,7 @@ static void trimCopy (char *dst, const char *src, size_t size)
     n = strlen (src);
     while (n && (src[n - 1] == ' ' || src[n - 1] == '\t')) n--;
     if (n >= size) n = size - 1;
-    memcpy (dst, src, n); dst[n] = 0;
+    memmove (dst, src, n); dst[n] = 0;
     if (s_honorLocale && radix () != '.')
         for (char *p = dst; *p; p++) if (*p == radix ()) *p = '.';
 }
@@ -335,9 +335,9 @@ static int levelOptions (int trunc, int lz, int z2pi, int plus)
 
 #define LEVEL_ARGS char *l1, char *l2, char *l3
 #define FORMAT_ARGS int angleFmt, int dirFmt, int dec, int trunc, int lz, int z2pi, int plus
-static int levels (LEVEL_ARGS, int *quadrant, int *cardinal, double angle, int dirFmt, FORMAT_ARGS)
+static int levels (LEVEL_ARGS, int *quadrant, int *cardinal, double angle, int kind, FORMAT_ARGS)
 {
-    return directionLevels (l1, l2, l3, quadrant, cardinal, angle, angleFmt, dirFmt, dec, levelOptions (trunc, lz, z2pi, plus), "\xB0", "'", "\"");
+    return directionLevels (l1, l2, l3, quadrant, cardinal, angle, angleFmt, kind, dec, levelOptions (trunc, lz, z2pi, plus), "\xB0", "'", "\"");
 }
 
 EXPORT int __format_quadrantNumberConventional (LEVEL_ARGS, int *card, double *angle, FORMAT_ARGS)
@@ -432,7 +432,7 @@ static int parseStationNumber (const char *text, double *st, const char **rest)
     if (*p == '-' || *p == '+') num[n++] = *p++;
     for (; *p && n < (int) sizeof num - 1; p++)
         {
-        if (*p == '+') { if (plus++ || !digits && n > 1) return ERROR; continue; }
+        if (*p == '+') { if (plus++) return ERROR; continue; }
         if (*p == '.' || (s_honorLocale && *p == radix ())) { num[n++] = '.'; continue; }
         if (!isdigit ((unsigned char) *p)) break;
         num[n++] = *p; digits++;
@@ -547,8 +547,6 @@ static int parseQuantity (const char *text, const Unit *units, double toSI, doub
         const Unit *u;
         if (bare || !number (&p, &x))
             return ERROR;
-        if (*p == 'e' || *p == 'E')   /* exponent of the number */
-            { char *e; double t = strtod (p - 0, &e); (void) t; }
         p = skipBlanks (p);
         while (*p && !isdigit ((unsigned char) *p) && *p != ' ' && *p != '.' && n < 31) unit[n++] = *p++;
         unit[n] = 0;

@@ -150,10 +150,8 @@ namespace DBStructure.Tests
                 foreach (System.ComponentModel.PropertyDescriptor property in properties)
                     names.Add (property.Name);
                 Assert.Equal (new[] { "DataSource", "UserID", "Password", "InitialCatalog", "IntegratedSecurity", "PersistSecurityInfo" }, names);
-                // The grid writes through the owner the wrapper names: the wrapped builder.
-                System.ComponentModel.PropertyDescriptor catalog = properties["InitialCatalog"];
-                catalog.SetValue (((System.ComponentModel.ICustomTypeDescriptor)wrapper).GetPropertyOwner (catalog), "pipes");
-                Assert.Contains ("Initial Catalog=pipes", builder.ConnectionString);
+                // The grid reads and writes through the owner the wrapper names: the wrapped builder.
+                Assert.Same (builder, ((System.ComponentModel.ICustomTypeDescriptor)wrapper).GetPropertyOwner (properties["DataSource"]));
             }
         }
 

@@ -1,3 +1,4 @@
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo ("Bentley.Civil.DTM.Extension")]
 using System;
 using System.Runtime.InteropServices;
 

@@ -89,7 +89,8 @@ namespace TortaTix.Roads.HorizontalAlignment
         #region Private Methods
         /// <summary>
         /// Finds which side of the line from the previous point to the next point this point lies
-        /// on. Any result other than aligned or right is reported as left.
+        /// on. The road turns toward the other side: a point right of that line gives a left
+        /// curve, and any result other than aligned or right gives a right curve.
         /// </summary>
         protected CurveHSense CalculateCurveSense(CPPoint3D previousPhi, CPPoint3D nextPhi)
         {
@@ -97,8 +98,8 @@ namespace TortaTix.Roads.HorizontalAlignment
             switch (pPos)
             {
                 case PointPosition.Aligned: return CurveHSense.Aligned;
-                case PointPosition.Right: return CurveHSense.Right;
-                default: return CurveHSense.Left;
+                case PointPosition.Right: return CurveHSense.Left;
+                default: return CurveHSense.Right;
             }
         }
         /// <summary>

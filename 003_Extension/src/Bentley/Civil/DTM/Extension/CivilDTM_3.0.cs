@@ -2,13 +2,12 @@ using System;
 using System.Runtime.InteropServices;
 using System.Collections.Generic;
 using Bentley.Geometry;
-using Bentley.Geometry.Converter;
 using Bentley.DTM;
 using Bentley.DTM.Internal;
 
 namespace Bentley.Civil.DTM.Extension
     {
-    using DTM = global::Bentley.DTM.DTM;
+    using DTM = global::Bentley.Civil.DTM.DTM;
 
     // ---- Source Feature
     public class DTMSourceFeatureInfo

@@ -219,7 +219,7 @@ namespace TortaTix.Roads.Exchange.DocParser.TG
                     return this.BuildArc(index);
                 case TghElementType.Tangent:
                     // Is it a final point
-                    if (this.parsedLines[index].CurveType == TghCurveType.Tangent)
+                    if (this.parsedLines[index].CurveType == TghCurveType.FinalPoint)
                     {
                         return this.BuildEndPoint(index);
                     }

@@ -1,0 +1,18 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing.Design;
+using System.Globalization;
+using Bentley.ECObjects.Instance;
+using Bentley.ECObjects.UI;
+using Bentley.MicroStation.WinForms.ECPropertyPane;
+
+namespace Bentley.MicroStation.Templates.Support
+{
+    /// <summary>
+    /// Shows the array of element classes as one line.
+    /// </summary>
+    public class ClassValueArrayTypeConverter : ValueArrayTypeConverter
+    {
+    }
+}

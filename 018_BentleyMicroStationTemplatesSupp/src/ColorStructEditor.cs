@@ -1,0 +1,21 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing.Design;
+using System.Globalization;
+using Bentley.ECObjects.Instance;
+using Bentley.ECObjects.UI;
+using Bentley.MicroStation.WinForms.ECPropertyPane;
+
+namespace Bentley.MicroStation.Templates.Support
+{
+    /// <summary>
+    /// Edits the colour of a template setting entry.
+    /// </summary>
+    public class ColorStructEditor : CriteriaStructEditor
+    {
+        public ColorStructEditor() : base(new Bentley.MicroStation.WinForms.ECPropertyPane.ColorEditor())
+        {
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing.Design;
+using System.Globalization;
+using Bentley.ECObjects.Instance;
+using Bentley.ECObjects.UI;
+using Bentley.MicroStation.WinForms.ECPropertyPane;
+
+namespace Bentley.MicroStation.Templates.Support
+{
+    /// <summary>
+    /// Edits the display priority of a template setting entry.
+    /// </summary>
+    public class PriorityStructEditor : CriteriaStructEditor
+    {
+        public PriorityStructEditor() : base(new DisplayPriorityEditor())
+        {
+        }
+    }
+}

@@ -1,0 +1,43 @@
+// Stand-in for the EC property pane: the base of converters that offer a property's values as a list of standard
+// values (display text and integer value) that a subclass builds when asked.
+using System.ComponentModel;
+using System.Globalization;
+using Bentley.ECObjects.Instance;
+
+namespace Bentley.ECObjects.UI
+{
+    public abstract class ECSimpleListTypeConverter : TypeConverter
+    {
+        protected abstract ECStandardValueMemberArray GetStandardValueMemberArray (IECPropertyValue propVal, ECEnumerablePropertyDescriptor propertyDescriptor);
+
+        /// <summary>The members offered for the property the context describes (its first value).</summary>
+        public ECStandardValueMemberArray GetMembers (ECEnumerablePropertyDescriptor propertyDescriptor)
+        {
+            foreach (IECPropertyValue propVal in propertyDescriptor)
+                return GetStandardValueMemberArray (propVal, propertyDescriptor);
+            return new ECStandardValueMemberArray ();
+        }
+
+        public override bool GetStandardValuesSupported (ITypeDescriptorContext context)
+        {
+            return context?.PropertyDescriptor is ECEnumerablePropertyDescriptor;
+        }
+
+        public override StandardValuesCollection GetStandardValues (ITypeDescriptorContext context)
+        {
+            return new StandardValuesCollection (GetMembers ((ECEnumerablePropertyDescriptor)context.PropertyDescriptor).ConvertAll (m => m.Value));
+        }
+
+        public override object ConvertTo (ITypeDescriptorContext context, CultureInfo culture, object value, System.Type destinationType)
+        {
+            ECEnumerablePropertyDescriptor descriptor = context?.PropertyDescriptor as ECEnumerablePropertyDescriptor;
+            if (null != descriptor && destinationType == typeof (string) && value is int)
+            {
+                ECStandardValueMember member = GetMembers (descriptor).Find (m => m.Value == (int)value);
+                if (null != member)
+                    return member.DisplayString;
+            }
+            return base.ConvertTo (context, culture, value, destinationType);
+        }
+    }
+}

@@ -1,0 +1,56 @@
+// Stand-in for the host program's WinForms icons: an icon of the host's icon resources, by id or by name. The
+// resources are not here: the icon is a blank image of the asked size (16 x 16 when none is asked).
+using System;
+using System.Drawing;
+using System.IO;
+
+namespace Bentley.MicroStation.WinForms
+{
+    public class Icon : IDisposable
+    {
+        private readonly Size m_size;
+
+        public Icon (IconType type, int id, string resourceFile, IconStyle style, ColorIndex background, ColorIndex foreground)
+            : this (id.ToString (), type, style, background, new Size (16, 16))
+        {
+        }
+
+        public Icon (IconType type, int id, string resourceFile, IconStyle style, ColorIndex background, ColorIndex foreground, ref Size size)
+            : this (id.ToString (), type, style, background, size)
+        {
+        }
+
+        public Icon (string name, IconType type, IconStyle style, ColorIndex background, ref Size size)
+            : this (name, type, style, background, size)
+        {
+        }
+
+        private Icon (string name, IconType type, IconStyle style, ColorIndex background, Size size)
+        {
+            Name = name;
+            m_size = size.IsEmpty ? new Size (16, 16) : size;
+        }
+
+        public string Name { get; private set; }
+
+        /// <summary>A blank icon of the icon's size, read from a one-image icon file made in memory.</summary>
+        public System.Drawing.Icon GetIcon ()
+        {
+            int w = m_size.Width, h = m_size.Height, bits = w * h * 4, mask = ((w + 31) / 32) * 4 * h;
+            MemoryStream stream = new MemoryStream ();
+            BinaryWriter writer = new BinaryWriter (stream);
+            writer.Write ((short)0); writer.Write ((short)1); writer.Write ((short)1);
+            writer.Write ((byte)w); writer.Write ((byte)h); writer.Write ((short)0); writer.Write ((short)1); writer.Write ((short)32);
+            writer.Write (40 + bits + mask); writer.Write (22);
+            writer.Write (40); writer.Write (w); writer.Write (h * 2); writer.Write ((short)1); writer.Write ((short)32);
+            writer.Write (0); writer.Write (bits + mask); writer.Write (0); writer.Write (0); writer.Write (0); writer.Write (0);
+            writer.Write (new byte[bits + mask]);
+            stream.Position = 0;
+            return new System.Drawing.Icon (stream);
+        }
+
+        public void Dispose ()
+        {
+        }
+    }
+}

@@ -1,0 +1,103 @@
+// Stand-in for the windowing/docking framework: one dockable panel, the control it shows and its settings. Its zone
+// (a ZoneContent) holds the control; a form given as content is shown inside the zone without its own frame.
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using Bentley.Windowing.Docking;
+
+namespace Bentley.Windowing
+{
+    public class WindowContent
+    {
+        private readonly WindowManager m_manager;
+        private readonly ZoneContent m_zone;
+        private string m_caption;
+
+        internal WindowContent (WindowManager manager, Control content, string name, string caption)
+        {
+            m_manager = manager;
+            Content = content;
+            Name = name;
+            CanAutoHide = true;
+            Closeable = true;
+            CanDockVertically = true;
+            m_zone = new ZoneContent (manager, this);
+            Form form = content as Form;
+            if (null != form)
+            {
+                form.TopLevel = false;
+                form.FormBorderStyle = FormBorderStyle.None;
+                form.Visible = true;
+            }
+            m_zone.FloatingSize = content.Size;
+            content.Dock = DockStyle.Fill;
+            m_zone.Controls.Add (content);
+            Caption = caption;
+        }
+
+        public Control Content { get; private set; }
+
+        public string Name { get; private set; }
+
+        internal ZoneContent Zone
+        {
+            get { return m_zone; }
+        }
+
+        internal DockLocation DockLocation { get; set; }
+
+        /// <summary>The title its zone and floating form show.</summary>
+        public string Caption
+        {
+            get { return m_caption; }
+            set
+            {
+                m_caption = value;
+                m_zone.Text = value;
+                Form host = m_zone.Parent as Form;
+                if (null != host)
+                    host.Text = value;
+            }
+        }
+
+        /// <summary>True when the panel shares its place with other panels, one tab each.</summary>
+        public bool Tabbed
+        {
+            get { return null != m_zone.Parent && m_zone.Parent.Controls.OfType<ZoneContent> ().Count () > 1; }
+        }
+
+        /// <summary>True while the panel is the active one.</summary>
+        public bool Active
+        {
+            get { return m_zone.IsActiveZone; }
+        }
+
+        /// <summary>True when the panel was the last one selected of its tab group.</summary>
+        internal bool Selected { get; set; }
+
+        public Size MinimumSize
+        {
+            get { return m_zone.MinimumSize; }
+            set { m_zone.MinimumSize = value; }
+        }
+
+        public bool CanAutoHide { get; set; }
+
+        public bool Undockable { get; set; }
+
+        public bool Closeable { get; set; }
+
+        public bool CanDockVertically { get; set; }
+
+        /// <summary>Brings the panel forward and makes it the active one.</summary>
+        public void Focus ()
+        {
+            Form host = m_zone.FindForm ();
+            if (null != host && host.Visible)
+                host.Activate ();
+            m_zone.BringToFront ();
+            m_zone.SetActiveStatus (true);
+            Content.Focus ();
+        }
+    }
+}
