@@ -256,10 +256,10 @@ namespace Bentley.Civil
 				public static byte[] StringToByteArray(string inString)
 				{
 					// Each char is cast to byte, keeping only its low 8 bits, so only characters
-					// up to U+00FF survive unchanged. The array is exactly as long as the string
-					// and gets no terminating zero. A null string throws, and an empty string
-					// gives an empty array.
-					byte [] outByteArray = new byte[inString.Length];
+					// up to U+00FF survive unchanged. The array ends with a terminating zero, so
+					// native code finds where the text ends. A null string throws, and an empty
+					// string gives just the zero.
+					byte [] outByteArray = new byte[inString.Length + 1];
 					for(int i = 0; i < inString.Length; i++)
 					{
 						outByteArray[i] = (byte)inString[i];

@@ -159,7 +159,7 @@ namespace Bentley.GlobalPosition
         /*-----------------------------------------------------------------------------------
         *  Format a Pause Record.
         +----------------+---------------+---------------+---------------+---------------+----*/
-        public virtual bool FormatPauseRecord (ref string stringData, ref byte []data, DateTime utcTime)
+        public virtual bool FormatPauseRecord (out string stringData, out byte []data, DateTime utcTime)
             {
             stringData  = null;
             data        = FormatBentleyPauseResumePacket (true, utcTime);
@@ -168,7 +168,7 @@ namespace Bentley.GlobalPosition
         /*-----------------------------------------------------------------------------------
         *  Format a Resume Record.
         +----------------+---------------+---------------+---------------+---------------+----*/
-        public virtual bool FormatResumeRecord (ref string stringData, ref byte []data, DateTime utcTime)
+        public virtual bool FormatResumeRecord (out string stringData, out byte []data, DateTime utcTime)
             {
             stringData  = null;
             data        = FormatBentleyPauseResumePacket (false, utcTime);
@@ -345,25 +345,25 @@ namespace Bentley.GlobalPosition
 		            }
 		        case 2:     // 2D
                     {
-			        m_currentGPSPosition.FixType				= FixType.GPS;
+			        m_currentGPSPosition.FixType				= FixType.Autonomous;
 			        m_currentGPSPosition.FixDimension			= 2;
                     break;
 		            }
                 case 3:     // 3D
                     {
-			        m_currentGPSPosition.FixType				= FixType.GPS;
+			        m_currentGPSPosition.FixType				= FixType.Autonomous;
 			        m_currentGPSPosition.FixDimension			= 3;
                     break;
 		            }
                 case 4:     // differential 2D
                     {
-			        m_currentGPSPosition.FixType				= FixType.OmniSTAR;
+			        m_currentGPSPosition.FixType				= FixType.Differential;
 			        m_currentGPSPosition.FixDimension			= 2;
                     break;
 		            }
                 case 5:     // differential 3D
                     {
-			        m_currentGPSPosition.FixType				= FixType.OmniSTAR;
+			        m_currentGPSPosition.FixType				= FixType.Differential;
 			        m_currentGPSPosition.FixDimension			= 3;
                     break;
 		            }
@@ -750,11 +750,11 @@ namespace Bentley.GlobalPosition
             )
             {
             // Only properties of this factory's settings class are filtered; others are left
-            // hidden by this filter.
+            // as they are by this filter.
             if (null == m_ecSettings)
-                return PresentationFilterReturnValue.eSHOW_NONE;
+                return PresentationFilterReturnValue.Unknown;
             if ((object)propertyValue.Instance.ClassDefinition != (object)m_settingsClass)
-                return PresentationFilterReturnValue.eSHOW_NONE;
+                return PresentationFilterReturnValue.Unknown;
             // Playback file and speed are shown only while Source is 0; with Source 1 every
             // property gets eSHOW_NONE.
             if (0 == m_ecSettings["Source"].IntValue)
@@ -762,9 +762,9 @@ namespace Bentley.GlobalPosition
                 // USB device selected: filter the file playback properties
                 if (propertyValue.AccessString.Equals ("PlaybackFile") ||
                     propertyValue.AccessString.Equals ("PlaybackSpeed"))
-                    return PresentationFilterReturnValue.eNORMAL_SHOW;
+                    return PresentationFilterReturnValue.Hide;
                 }
-            return PresentationFilterReturnValue.eSHOW_NONE;
+            return PresentationFilterReturnValue.Unknown;
             }
 
         /*-----------------------------------------------------------------------------------

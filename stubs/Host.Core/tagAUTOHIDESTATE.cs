@@ -1,11 +1,8 @@
 // Stand-in for the host program's interop types: the auto-hide states of a docked dialog.
-namespace Bentley.MicroStation.InteropServices.DialogManagerApiTypes
+public enum tagAUTOHIDESTATE
 {
-    public enum tagAUTOHIDESTATE
-    {
-        AUTOHIDESTATE_PINNED = 0,
-        AUTOHIDESTATE_COLLAPSED = 1,
-        AUTOHIDESTATE_EXPANDED = 2,
-        AUTOHIDESTATE_AUTOEXPAND = 3,
-    }
+    AUTOHIDESTATE_PINNED = 0,
+    AUTOHIDESTATE_COLLAPSED = 1,
+    AUTOHIDESTATE_EXPANDED = 2,
+    AUTOHIDESTATE_AUTOEXPAND = 3,
 }

@@ -1,6 +1,7 @@
-[assembly: System.Runtime.CompilerServices.InternalsVisibleTo ("Bentley.Civil.DTM.Extension")]
 using System;
 using System.Runtime.InteropServices;
+
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo ("Bentley.Civil.DTM.Extension")]
 
 namespace Bentley.DTM
 {
