@@ -1,12 +1,12 @@
 using System;
 using System.Drawing;
 using Bentley.Geometry;
-using Bentley.Geometry.Symbology;
 using Bentley.Civil;
 using Bentley.Civil.Graphics;
 using Bentley.Civil.Objects;
 using Bentley.Civil.Geometry;
 using Bentley.Civil.Geometry.Linear;
+using Bentley.ECSystem.Repository;
 
 namespace Bentley.Civil.CadSystem
 {

@@ -2,7 +2,6 @@ using Bentley.Geometry;
 using Bentley.Civil.Geometry;
 using Bentley.Civil.Objects;
 using Bentley.Civil.BCSystem;
-using Bentley.Civil.BCSystem.Diagnostics;
 
 namespace Bentley.Civil.CadSystem
     {

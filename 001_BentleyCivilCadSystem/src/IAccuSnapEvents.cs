@@ -2,7 +2,6 @@ using System.Drawing;
 
 using Bentley.Civil.BCSystem;
 using Bentley.Geometry;
-using Bentley.Geometry.Common;
 
 using Bentley.Civil;
 using Bentley.Civil.Graphics;

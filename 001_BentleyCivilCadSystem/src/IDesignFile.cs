@@ -1,6 +1,5 @@
 using Bentley.Civil.Objects;
 using Bentley.Geometry;
-using Bentley.Geometry.Common;
 
 using Bentley.Civil;
 using Bentley.Civil.Geometry;

@@ -1,5 +1,4 @@
 using Bentley.Geometry;
-using Bentley.Geometry.Common;
 using Bentley.Civil.Graphics;
 
 using Bentley.Civil;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Bentley.Civil;
 using Bentley.Civil.Objects;
-using Bentley.Civil.BCSystem.Diagnostics;
 using Bentley.ECObjects.Instance;
 using Bentley.ECObjects.Schema;
 using Bentley.Civil.Graphics;

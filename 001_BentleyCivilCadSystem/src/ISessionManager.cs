@@ -12,6 +12,7 @@ using System.Windows.Forms;
 using Bentley.ECObjects.Instance;
 using Bentley.ECObjects.Schema;
 using EC = Bentley.ECObjects;
+using Bentley.ECSystem.Repository;
 
 namespace Bentley.Civil.CadSystem
     {

@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using System.Collections.Generic;
 using Bentley.Geometry;
-using Bentley.Geometry.Common;
 using Bentley.Civil;
 using Bentley.Civil.Objects;
 
@@ -198,7 +197,7 @@ namespace Bentley.Civil.CadSystem
                     builder.Add (snapDescriptor.ConstraintInfo [i].Value.ToString ()); // 3 ... - constraint value
                     // Only point references carry a nested snap. The nested string is itself
                     // colon-joined and is embedded as is.
-                    if (snapDescriptor.ConstraintInfo [i].ConstraintType.ReferenceType.EntityType == Civil.ReferenceEntityType.Point)
+                    if (snapDescriptor.ConstraintInfo [i].ConstraintType.ReferenceType.EntityType == ReferenceEntityType.Point)
                         builder.Add (JournalCurrentSnapDescriptor (snapDescriptor.ConstraintInfo [i].PointReference.SnapInfo)); // 4... - journalled string for any snapped points to be constrained against
                     else
                         builder.Add (""); // 4... - none required

@@ -66,8 +66,14 @@ namespace Bentley.Civil.LandXml.Unmanaged
             foreach (DTMFeatureType type in new[] { DTMFeatureType.Breakline, DTMFeatureType.SoftBreakline })
                 dtm.BrowseLinearFeatures (new LinearFeaturesBrowsingCriteria (), type, (info, pts, arg) =>
                 {
-                    breaklines.Add (new XElement (ns + "Breakline", new XAttribute ("brkType", type == DTMFeatureType.Breakline ? "standard" : "soft"),
-                                                  new XElement (ns + "PntList3D", string.Join (" ", pts.Select (PointText)))));
+                    XElement breakline = new XElement (ns + "Breakline", new XAttribute ("brkType", type == DTMFeatureType.Breakline ? "standard" : "soft"),
+                                                       new XElement (ns + "PntList3D", string.Join (" ", pts.Select (PointText))));
+                    if (FeatureNames.Table.TryGet (long.Parse (info.DtmFeatureId.ToString (), CultureInfo.InvariantCulture), out string featureName, out string definition))
+                    {
+                        breakline.Add (new XAttribute ("name", featureName));
+                        breakline.Add (new XAttribute ("desc", definition));
+                    }
+                    breaklines.Add (breakline);
                     return true;
                 }, null);
             List<XElement> boundaries = new List<XElement> ();
@@ -164,7 +170,12 @@ namespace Bentley.Civil.LandXml.Unmanaged
                     {
                         XElement list = b.Elements ().FirstOrDefault (e => e.Name.LocalName == "PntList3D");
                         if (list != null)
-                            dtm.AddLinearFeature (ReadPoints (list.Value), (string)b.Attribute ("brkType") == "soft" ? DTMFeatureType.SoftBreakline : DTMFeatureType.Breakline);
+                        {
+                            DTMFeatureType type = (string)b.Attribute ("brkType") == "soft" ? DTMFeatureType.SoftBreakline : DTMFeatureType.Breakline;
+                            DPoint3d[] linePoints = ReadPoints (list.Value);
+                            DTMFeatureId id = dtm.AddLinearFeature (linePoints, type);
+                            FeatureNames.Table.Report (long.Parse (id.ToString (), CultureInfo.InvariantCulture), (string)b.Attribute ("desc"), (string)b.Attribute ("name"), "", (int)type, linePoints);
+                        }
                     }
                     foreach (XElement b in all ("Boundary"))
                     {

@@ -1,9 +1,4 @@
 using Bentley.Civil;
-using Ustation.Civil.Localization;
-using Bentley.DgnPlatformNET;
-using Bentley.DgnPlatformNET.GenericConfigVars;
-using Bentley.FileFormats;
-using Bentley.Interop.MicroStationDGN;
 
 namespace Bentley.Civil.MicroStation.Utils
 {

@@ -1,12 +1,4 @@
 using Bentley.Civil;
-using Bentley.MicroStation.DgnScript.Hosting.Elements;
-using Bentley.MicroStation.DgnScript.Hosting.Geometry;
-using Bentley.MicroStation.InteropServices;
-using Bentley.MicroStation.DgnScript.Hosting.Private;
-using Bentley.MicroStation.DgnScript.Hosting.Level;
-using Bentley.MicroStation.DgnScript.Hosting.Color;
-using Bentley.MicroStation.SharedCell;
-using Bentley.MicroStation.CustomElement;
 
 namespace Bentley.Civil.MicroStation.Utils
 {

@@ -1,23 +1,4 @@
 using System;
-using Bentley.Civil.Alignment.Geometry;
-using Bentley.MicroStation.German;
-using Bentley.MicroStation.DgnScript.Hosting.Elements;
-using Bentley.MicroStation.DgnScript.Hosting.Private;
-using Bentley.MicroStation.DgnScript.Hosting.Level;
-using Bentley.MicroStation.DgnScript.Hosting.Color;
-using Bentley.MicroStation.DgnScript.Hosting.Geometry;
-using Bentley.MicroStation.SharedCell;
-using Bentley.MicroStation.CustomElement;
-using Bentley.MicroStation.InteropServices;
-using Bentley.Civil.Services.Generation;
-using Bentley.ECObjects.Schema;
-using Bentley.ECObjects.Instance;
-using Bentley.Interop.MicroStationDGN;
-using Bentley.Civil.Services.Schema;
-using Bentley.Civil.Description;
-using Bentley.Civil.Services;
-using Bentley.Civil.Interfaces;
-using Bentley.Civil.MicroStation.Base;
 
 namespace Bentley.Civil.MicroStation.Utils
 {
@@ -72,5 +53,12 @@ namespace Bentley.Civil.MicroStation.Utils
         DumbBell = 9,
         Target = 10,
         DefaultPoint = 0x7fff,
+    }
+
+    /// <summary>
+    /// How a point is drawn: as a point, a cell, text or one of the marker shapes (PointDefinitionType).
+    /// </summary>
+    public class PointDefinition
+    {
     }
 }

@@ -1,5 +1,3 @@
-using Bentley.Civil.Alignment.Geometry;
-using Bentley.MicroStation.DgnScript.Hosting.Geometry;
 
 namespace Bentley.Civil.MicroStation.Utils
 {

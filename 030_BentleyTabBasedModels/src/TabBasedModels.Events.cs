@@ -57,6 +57,9 @@ namespace Bentley.TabBasedModels
 		private void ViewGroupDataGrid_SelectedIndexChanged (System.Object sender, EventArgs e)
 		{
 			string viewGroupName;
+			// The grid also changes its selection while it has no current row (when it binds or clears).
+			if (null == m_viewGroupDataGrid.CurrentRow)
+				return;
 			DataGridViewCell cell = m_viewGroupDataGrid.CurrentRow.Cells[0];
 			viewGroupName = cell.Value as string;
 			m_selectedViewGroupName = viewGroupName;

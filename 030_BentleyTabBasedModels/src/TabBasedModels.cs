@@ -13,6 +13,16 @@ namespace Bentley.TabBasedModels
         {
         }
 
+        /// <summary>
+        /// Keeps the single instance and its string resources.
+        /// </summary>
+        protected override int Run(string[] commandLine)
+        {
+            s_TabBasedModels = this;
+            ResourceManager = new ResourceManager("Bentley.TabBasedModels.TabBasedModels", typeof(TabBasedModels).Assembly);
+            return 0;
+        }
+
         // single instance of our AddIn
         private static TabBasedModels s_TabBasedModels;
         public static TabBasedModels Get()

@@ -89,7 +89,7 @@ namespace CPEngineControl
         {
             foreach (CPPoint3D p in Points)
             {
-                CPPoint3D rotatedPoint = p.Rotate(rotation, ReferencePoint, AxisId.Z);
+                CPPoint3D rotatedPoint = p.Rotate(rotation, ReferencePoint, AxisId.zAxis);
                 p.X = rotatedPoint.X;
                 p.Y = rotatedPoint.Y;
                 p.Z = rotatedPoint.Z;

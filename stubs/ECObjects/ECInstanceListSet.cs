@@ -1,7 +1,7 @@
 // Stand-in for the EC object framework: the instance lists a property pane shows together.
 namespace Bentley.ECObjects.Instance
 {
-    public class ECInstanceListSet
+    public class ECInstanceListSet : System.Collections.Generic.List<ECInstanceList>
     {
     }
 }

@@ -7,7 +7,7 @@ using Bentley.ECObjects.Schema;
 
 namespace Bentley.ECObjects.UI
 {
-    public static class ECPropertyPane
+    public partial class ECPropertyPane
     {
         public enum PropertyExtendedType
         {

@@ -8,6 +8,11 @@ namespace Bentley.ECSystem.Repository
             RepositoryIdentifier = repositoryIdentifier;
         }
 
+        // A connection whose repository is named later (subclasses of the host's working connections).
+        protected RepositoryConnection ()
+        {
+        }
+
         public RepositoryIdentifier RepositoryIdentifier { get; private set; }
     }
 }

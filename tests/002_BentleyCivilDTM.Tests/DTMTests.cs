@@ -153,6 +153,13 @@ namespace TerrainModel.Tests
                 Assert.Equal (507.5, dtm.DrapePoint (new DPoint3d (5, 5, 0)).Coordinates.z, 6);
 
                 DTM shared = DTM.FromHandle (clone.ExternalHandle);
+                IntPtr saved = IntPtr.Zero;
+                unsafe
+                {
+                    Bentley.DTM.unsafeNative.bcdtmObject_setSaveFunction ((Bentley.DTM.IBcDTM*)clone.ExternalHandle, h => { saved = h; return 0; });
+                }
+                shared.Commit ();
+                Assert.Equal (clone.ExternalHandle, saved);
                 shared.DeleteFeaturesByType (DTMFeatureType.Breakline);
                 Assert.Equal (0, clone.BreakLinesCount);
                 Assert.Throws<DTMException> (() => clone.DeleteFeatureByUserTag (77));
@@ -263,6 +270,35 @@ namespace TerrainModel.Tests
             finally
             {
                 File.Delete (las);
+            }
+        }
+        delegate void FeatureDelegate (long featureId, string featureDefinitionName, string featureName, string description, int featureType, DPoint3d[] points, int numberOfPoints);
+
+        [Fact]
+        public void FeatureNamesTravelWithDtmFiles ()
+        {
+            string file = Path.Combine (Path.GetTempPath (), "k15" + Guid.NewGuid ().ToString ("N") + ".dtm");
+            try
+            {
+                using (DTM dtm = Plane ())
+                {
+                    long id = 0;
+                    dtm.BrowseLinearFeatures (new LinearFeaturesBrowsingCriteria (), DTMFeatureType.Breakline, (info, pts, arg) => { id = long.Parse (info.DtmFeatureId.ToString ()); return true; }, null);
+                    Bentley.DTM.FeatureNames.dtmLink_clearFeatureNames ();
+                    Bentley.DTM.FeatureNames.dtmLink_addFeature (id, "Edge", "Curb");
+                    dtm.ExportToDtmFile (file);
+                    Bentley.DTM.FeatureNames.dtmLink_clearFeatureNames ();
+                }
+                List<string> seen = new List<string> ();
+                Bentley.DTM.FeatureNames.bcdtmInRoads_setFeatureCallbackFunction (new FeatureDelegate ((id, def, name, desc, type, pts, n) => seen.Add (def + "/" + name + "/" + type + "/" + n)));
+                DTM.ImportFromInroadsDtmFile (file).Dispose ();
+                Bentley.DTM.FeatureNames.bcdtmInRoads_releaseFeatureCallbackFunction ();
+                DTM.ImportFromInroadsDtmFile (file).Dispose ();
+                Assert.Equal (new[] { "Curb/Edge/" + (int)DTMFeatureType.Breakline + "/2" }, seen.ToArray ());
+            }
+            finally
+            {
+                File.Delete (file);
             }
         }
     }

@@ -82,5 +82,26 @@ namespace LandXmlExchange.Tests
             using (DTM dtm = Surface (0))
                 Assert.Equal ("Unable to create the file:" + noDir, Assert.Throws<InvalidOperationException> (() => landXml.ExportDTM (dtm, noDir, "P", "D", "1", false)).Message);
         }
+        delegate void FeatureDelegate (long featureId, string featureDefinitionName, string featureName, string description, int featureType, DPoint3d[] points, int numberOfPoints);
+
+        [Fact]
+        public void FeatureNamesNameExportedBreaklines ()
+        {
+            string xml = Path.Combine (m_dir, "named.xml");
+            using (DTM dtm = Surface (0))
+            {
+                long id = 0;
+                dtm.BrowseLinearFeatures (new LinearFeaturesBrowsingCriteria (), DTMFeatureType.Breakline, (info, pts, arg) => { id = long.Parse (info.DtmFeatureId.ToString ()); return true; }, null);
+                Bentley.Civil.LandXml.Unmanaged.FeatureNames.ClearFeatureNames ();
+                Bentley.Civil.LandXml.Unmanaged.FeatureNames.AddFeatureName (id, "Ridge", "Crest");
+                LandXml.GetInstance ().ExportDTM (dtm, xml, "P", "D", "1", true);
+                Bentley.Civil.LandXml.Unmanaged.FeatureNames.ClearFeatureNames ();
+            }
+            string seen = null;
+            Bentley.Civil.LandXml.Unmanaged.FeatureNames.SetFeatureNameCallbackFunction (new FeatureDelegate ((id, def, name, desc, type, pts, n) => seen = def + "/" + name + "/" + n));
+            LandXml.GetInstance ().ImportSurfaces (xml);
+            Bentley.Civil.LandXml.Unmanaged.FeatureNames.ReleaseFeatureNameCallbackFunction ();
+            Assert.Equal ("Crest/Ridge/2", seen);
+        }
     }
 }

@@ -9,7 +9,7 @@ namespace Bentley.DTM
     /// <summary>
     /// The engine's files, in its own binary layouts: a four-byte signature ("BDTM" whole model, "BTIN" the TIN,
     /// "BDAT" the data), a version, then the parts the kind holds. .dtm files keep everything and read back whole;
-    /// .tin files keep the triangulated surface, .dat files the points and features.
+    /// .tin files keep the triangulated surface, .dat files the points and features. Feature names end the file.
     /// </summary>
     public static class DtmFile
     {
@@ -42,6 +42,14 @@ namespace Bentley.DTM
                 w.Write (writeTin ? model.Triangles.Count : 0);
                 if (writeTin)
                     foreach (int[] t in model.Triangles) { w.Write (t[0]); w.Write (t[1]); w.Write (t[2]); }
+                // The feature names given through dtmLink_addFeature follow.
+                var named = features.Where (f => FeatureNames.Table.TryGet (f.Id, out _, out _)).ToList ();
+                w.Write (named.Count);
+                foreach (TinModel.Feature f in named)
+                {
+                    FeatureNames.Table.TryGet (f.Id, out string name, out string definition);
+                    w.Write (f.Id); w.Write (name); w.Write (definition);
+                }
             }
         }
 
@@ -79,6 +87,10 @@ namespace Bentley.DTM
                 for (int i = 0; i < n; i++) m.Vertices.Add (ReadPoint (r));
                 n = r.ReadInt32 ();
                 for (int i = 0; i < n; i++) m.Triangles.Add (new[] { r.ReadInt32 (), r.ReadInt32 (), r.ReadInt32 () });
+                var names = new System.Collections.Generic.Dictionary<long, (string, string)> ();
+                n = r.ReadInt32 ();
+                for (int i = 0; i < n; i++) names[r.ReadInt64 ()] = (r.ReadString (), r.ReadString ());
+                FeatureNames.Report (m, names);
                 TinModel.Ok ();
                 return m;
             }

@@ -37,6 +37,7 @@ namespace Bentley.DTM
         internal int EdgeOption = 1;
         internal int InitialPoints = 1000, IncrementPoints = 1000;
         internal string FileName;
+        internal Func<IntPtr, int> SaveFunction;
 
         // The TIN.
         internal List<DPoint3d> Vertices = new List<DPoint3d> ();

@@ -280,10 +280,21 @@ namespace Bentley.DTM
             return TinModel.Ok ();
         }
 
-        /// <summary>Saves the model to the file it was read from, when it has one.</summary>
+        /// <summary>
+        /// Sets the function that saves the DTM for the handle's owner (a DTM kept in an element, say); it is
+        /// given the handle and returns 0 when saved.
+        /// </summary>
+        public static void bcdtmObject_setSaveFunction (IBcDTM* dtm, Func<IntPtr, int> saveFunction)
+        {
+            NativeHandle.Model (dtm).SaveFunction = saveFunction;
+        }
+
+        /// <summary>Saves the model through its owner's save function, else to the file it was read from.</summary>
         public static int bcdtmObject_saveDtmObject (IBcDTM* dtm, int mode)
         {
             TinModel model = NativeHandle.Model (dtm);
+            if (model.SaveFunction != null)
+                return model.SaveFunction ((IntPtr)dtm) == 0 ? TinModel.Ok () : TinModel.Fail (71, "DTM Owner Could Not Save It");
             if (model.FileName == null)
                 return TinModel.Fail (70, "DTM Has No File To Save To");
             DtmFile.Write (model, model.FileName);

@@ -46,7 +46,7 @@ namespace CPEngineControl.Drawable
 
         /// <summary>
         /// Writes one line per drawable and flushes on every call. Any write error is rethrown as a
-        /// CPException with ExceptionFileWrite.
+        /// CPException with File_write_fail.
         /// </summary>
         public void SaveToStream(StreamWriter writer)
         {
@@ -57,7 +57,7 @@ namespace CPEngineControl.Drawable
             }
             catch (Exception e)
             {
-                throw new CPException(CPStatus.ExceptionFileWrite, MethodInfo.GetCurrentMethod(), e);
+                throw new CPException(CPStatus.File_write_fail, MethodInfo.GetCurrentMethod(), e);
             }
         }
     }

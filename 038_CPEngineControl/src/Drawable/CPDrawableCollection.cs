@@ -14,13 +14,13 @@ namespace CPEngineControl.Drawable
         }
 
         /// <summary>
-        /// An invalid item is not thrown. It is reported as ExceptionNullOrEmpty and the list is
+        /// An invalid item is not thrown. It is reported as Invalid_parameter and the list is
         /// left unchanged.
         /// </summary>
         private CPStatus AddDrawable(CPDrawable inputObject)
         {
             if (!inputObject.IsValid())
-                return CPStatus.ExceptionNullOrEmpty;
+                return CPStatus.Invalid_parameter;
 
             Add(inputObject);
 
@@ -151,7 +151,7 @@ namespace CPEngineControl.Drawable
         }
 
         /// <summary>
-        /// This constructor does no checks, so an x or y of +infinity produces ExceptionNullOrEmpty
+        /// This constructor does no checks, so an x or y of +infinity produces Invalid_parameter
         /// rather than an exception.
         /// </summary>
         public CPStatus AddDrawablePoint(double x, double y, double z = 0)

@@ -26,7 +26,7 @@ namespace CPEngineControl.Drawable
 
         public Color NumberColor { get; private set; }
 
-        public Boolean ShowNumber { get; private set; }
+        public bool ShowNumber { get; private set; }
 
         public Font TextFont { get; set; }
 
@@ -36,7 +36,7 @@ namespace CPEngineControl.Drawable
         //**********************************************
         //  constructor
         //**********************************************
-        internal CPDrawableMark(double x, double y, double z, String text, Color markColor, int markSize, Color numberColor, Font textFont, Boolean showNumber) : base(DrawableType.Mark)
+        internal CPDrawableMark(double x, double y, double z, String text, Color markColor, int markSize, Color numberColor, Font textFont, bool showNumber) : base(DrawableType.Mark)
         {
             X = x;
             Y = y;

@@ -1,6 +1,5 @@
 using CPEngineControl.Interfaces;
 using TortaTix.Point;
-using TortaTix.Math;
 using CPEngineControl.Drawable;
 
 namespace CPEngineControl.Events

@@ -1,10 +1,8 @@
 using System.Collections.Generic;
-using CPEngineControl.OpenGL.GLControl;
 using TortaTix.PointCloud;
 using TortaTix.Point;
 using System.Drawing;
 using SysaNix;
-using TortaTix.Math;
 using System.Windows.Forms;
 using CPEngineControl.OpenGL;
 using CPEngineControl.Events;

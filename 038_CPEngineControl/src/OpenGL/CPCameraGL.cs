@@ -29,7 +29,7 @@ namespace CPEngineControl.OpenGL
         /// The default camera sits 100 units up +Z looking at the origin, with a 45 degree field of
         /// view.
         /// </summary>
-        internal CPCameraGL() : base(ObjectType.Unknown, 1)
+        internal CPCameraGL() : base(ObjectType.Undefined, 1)
         {
             Position = new Vector3(0.0f, 0.0f, 100.0f);
             ViewDirection = new Vector3(0.0f, 0.0f, -1.0f);
@@ -38,7 +38,7 @@ namespace CPEngineControl.OpenGL
             Origin = new Vector3(0.0f, 0.0f, 0.0f);
 
             AspectRatio = 1.0f;
-            Fov = CPValue.Pi/4.0f;
+            Fov = (float)CPConstants.PI/4.0f;
             ZNear = 1e-3f;
             ZFar = 1e5f;
 

@@ -2,8 +2,6 @@ namespace CPEngineControl.OpenGL
 {
   using System;
   using SysaNix;
-  using TortaTix.Geometric2D;
-  using TortaTix.Geometric3D;
   using CPEngineControl.Interfaces;
   using System.IO;
   using System.Drawing;

@@ -10,7 +10,6 @@ using CPEngineControl.Drawable;
 using CPEngineControl.OpenGL.Solids;
 using CPEngineControl.Events;
 using CPEngineControl.Interfaces;
-using SysaNix.Geometric.Math.Geometry;
 
 namespace CPEngineControl.OpenGL
 {

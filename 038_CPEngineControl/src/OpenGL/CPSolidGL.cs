@@ -1,19 +1,6 @@
 using OpenTK;
 using CPEngineControl.OpenGL.Solids;
 
-namespace CPEngineControl.OpenGL
-{
-    /// <summary>
-    /// The uses of these mesh kinds are not shown here.
-    /// </summary>
-    internal enum MeshType
-    {
-        Triangular,
-        TriangleSides,
-        Rectangular
-    }
-}
-
 namespace CPEngineControl.OpenGL.Solids
 {
     /// <summary>

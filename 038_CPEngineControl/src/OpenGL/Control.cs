@@ -10,7 +10,6 @@ using System.Linq;
 
 namespace CPEngineControl.OpenGL
 {
-    public delegate void ProjectionViewChangedEvent(Object sender, EventArgs e);
     public delegate void CreateOpenGLControlEvent(Object sender, EventArgs e);
 
     /// <summary>
@@ -1805,7 +1804,7 @@ namespace CPEngineControl.OpenGL
                             }
 
                             currentObjectGLOfGraphicObject.PointCloud.FaceIndexes = ((Drawable.CPDrawableMesh)drawable).Int32Array;
-                            currentObjectGLOfGraphicObject.PointCloud.MeshType = MeshType.Triangular;
+                            currentObjectGLOfGraphicObject.PointCloud.MeshType = MeshType.TrianglePoints;
                         }
                         break;
                     case Drawable.DrawableType.QuadArray:
@@ -1820,7 +1819,7 @@ namespace CPEngineControl.OpenGL
                             }
 
                             currentObjectGLOfGraphicObject.PointCloud.FaceIndexes = ((Drawable.CPDrawableMesh)drawable).Int32Array;
-                            currentObjectGLOfGraphicObject.PointCloud.MeshType = MeshType.Rectangular;
+                            currentObjectGLOfGraphicObject.PointCloud.MeshType = MeshType.Squares;
                         }
                         break;
                     case Drawable.DrawableType.SetShowMesh:

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 
 namespace TortaTix.GeoReferencing
@@ -116,6 +117,7 @@ namespace TortaTix.GeoReferencing
 
             if (wmmReader != null)
                 wmmReader.Close();
+            errorMsg = errorMessage;
         }
 
         /// <summary>
@@ -138,46 +140,49 @@ namespace TortaTix.GeoReferencing
         }
 
 
+        // The model and the last position and time stay between the reading entry and the
+        // evaluating entries.
+        int maxord = 999999;
+        // Degree and order go up to 12; snorm is the same 13x13 grid flattened as m + n*13.
+        double[,] c = new double[13, 13];
+        double[,] cd = new double[13, 13];
+        double[,] tc = new double[13, 13];
+        double[,] dp = new double[13, 13];
+        double[,] k = new double[13, 13];
+        double[] snorm = new double[169];
+        double[] sp = new double[13];
+        double[] cp = new double[13];
+        double[] fn = new double[13];
+        double[] fm = new double[13];
+        double[] pp = new double[13];
+        double re = double.PositiveInfinity;
+        double a2 = double.PositiveInfinity, b2 = double.PositiveInfinity, c2 = double.PositiveInfinity, a4 = double.PositiveInfinity;
+        double c4 = double.PositiveInfinity;
+        double epoch = double.PositiveInfinity;
+        double otime = double.PositiveInfinity, oalt = double.PositiveInfinity, olat = double.PositiveInfinity, olon = double.PositiveInfinity;
+        double ct = double.PositiveInfinity, st = double.PositiveInfinity;
+        double r = double.PositiveInfinity;
+        double ca = double.PositiveInfinity, sa = double.PositiveInfinity;
+
         /// <summary>
         /// IENTRY 1 evaluates the field. Any other value loads the coefficients and returns.
         /// </summary>
         void E0000(int IENTRY, ref int maxdeg, double alt, double glat, double glon, double time, ref double declination, ref double dip, ref double totalIntensity, ref double gv)
         {
             bool lcmadeCalculos = false;
-            int maxord = 999999;
             int i;
             int m = 0, n = 0;
             int j;
-            // Degree and order go up to 12; snorm is the same 13x13 grid flattened as m + n*13.
-            double[,] c = new double[13, 13];
-            double[,] cd = new double[13, 13];
-            double[,] tc = new double[13, 13];
-            double[,] dp = new double[13, 13];
-            double[,] k = new double[13, 13];
-            double[] snorm = new double[169];
-            double[] sp = new double[13];
-            double[] cp = new double[13];
-            double[] fn = new double[13];
-            double[] fm = new double[13];
-            double[] pp = new double[13];
 
             double a, b;
-            double re = double.PositiveInfinity;
-            double a2 = double.PositiveInfinity, b2 = double.PositiveInfinity, c2 = double.PositiveInfinity, a4 = double.PositiveInfinity;
             double b4;
-            double c4 = double.PositiveInfinity;
 
-            double epoch = double.PositiveInfinity;
             double gnm = double.PositiveInfinity, hnm = double.PositiveInfinity, dgnm = double.PositiveInfinity, dhnm = double.PositiveInfinity;
             double flnmj;
-            double otime = double.PositiveInfinity, oalt = double.PositiveInfinity, olat = double.PositiveInfinity, olon = double.PositiveInfinity;
             double dt;
             double q, q1, q2;
-            double ct = double.PositiveInfinity, st = double.PositiveInfinity;
             double r2;
-            double r = double.PositiveInfinity;
             double d;
-            double ca = double.PositiveInfinity, sa = double.PositiveInfinity;
             double aor, ar, br, bt, bp, bpp, par, temp1, temp2, parp, bx, by, bz, bh;
 
             char[] cspace = new char[20];
@@ -210,8 +215,7 @@ namespace TortaTix.GeoReferencing
                 //* READ WORLD MAGNETIC MODEL SPHERICAL HARMONIC COEFFICIENTS
                 //*
                 wmmReader.Read(card, 0, 80);
-                stringValue = string.Format("{0:0.#}{1}", epoch, cspace);
-                stringValue.CopyTo(0, card, 0, stringValue.Length);
+                epoch = double.Parse(new string(card).Split(new[] { ' ', '\t', '\0' }, StringSplitOptions.RemoveEmptyEntries)[0], CultureInfo.InvariantCulture);
 
                 // Reads 80-character records until one begins with "9999", which ends the
                 // coefficient list.
@@ -224,7 +228,7 @@ namespace TortaTix.GeoReferencing
                         nin[i] = card[i];
                         nin[i + 1] = '\0';
                     }
-                    majek = new string(nin);
+                    majek = new string(nin).TrimEnd('\0');
                     lcmadeCalculos = ("9999" == majek);
 
                     if (lcmadeCalculos)
@@ -232,7 +236,13 @@ namespace TortaTix.GeoReferencing
                         break;
                     }
 
-                    stringValue = string.Format("{0}{1}{2:0.#}{3:0.#}{4:0.#}{5:0.#}", m, n, gnm, hnm, dgnm, dhnm);
+                    string[] fields = new string(card).Split(new[] { ' ', '\t', '\r', '\n', '\0' }, StringSplitOptions.RemoveEmptyEntries);
+                    m = int.Parse(fields[0]);
+                    n = int.Parse(fields[1]);
+                    gnm = double.Parse(fields[2], CultureInfo.InvariantCulture);
+                    hnm = double.Parse(fields[3], CultureInfo.InvariantCulture);
+                    dgnm = double.Parse(fields[4], CultureInfo.InvariantCulture);
+                    dhnm = double.Parse(fields[5], CultureInfo.InvariantCulture);
                     // Only order <= degree is stored. g goes to c[order, degree] and h to
                     // c[degree, order-1], so both share one 13x13 array; order 0 has no h term.
                     if (n <= m)

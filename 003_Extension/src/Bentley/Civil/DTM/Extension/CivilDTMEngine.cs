@@ -81,9 +81,10 @@ namespace Bentley.DTM.Internal
             List<TinModel.Feature> clips = boundary.LiveFeatures.Where (f => f.Type == TinModel.Void || f.Type == TinModel.Hole || f.Type == TinModel.Island).ToList ();
             if (clips.Count == 0)
                 return TinModel.Fail (110, "Boundary DTM Has No Voids Or Islands");
+            bool wasTin = model.State == TinModel.StateTin;
             foreach (TinModel.Feature f in clips)
                 model.AddFeature (f.Type, f.UserTag, f.Points);
-            return Retriangulate (model);
+            return wasTin ? model.Triangulate () : TinModel.Ok ();
             }
 
         internal static int dtmModifyUserTagAllFeatures (IBcDTM* dtm, long userTag)
@@ -154,12 +155,12 @@ namespace Bentley.DTM.Internal
             return unsafeNative.bcdtmObject_deleteFeaturesByTypeDTMObject (dtm, dtmFeatureType);
             }
 
-        /// <summary>Numbers the features 1, 2, ... in the order they were added.</summary>
+        /// <summary>Numbers the features not deleted 1, 2, ... in the order they were added.</summary>
         internal static int bcdtmFeature_assignFeatureIdsSourceFeatures (IBcDTM* dtm)
             {
             TinModel model = NativeHandle.Model (dtm);
             long id = 1;
-            foreach (TinModel.Feature f in model.Features)
+            foreach (TinModel.Feature f in model.LiveFeatures)
                 f.Id = id++;
             model.NextFeatureId = id;
             return TinModel.Ok ();

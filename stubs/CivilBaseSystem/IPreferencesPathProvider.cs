@@ -1,0 +1,7 @@
+// Stand-in for the civil base system: where preferences are stored.
+namespace Bentley.Civil.BCSystem
+{
+    public interface IPreferencesPathProvider
+    {
+    }
+}

@@ -1,0 +1,68 @@
+// Stand-in for the EC property pane: the pane itself, a property grid showing the values of the instances it is
+// given, one row a property, less those its presentation filters hide.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Windows.Forms;
+using Bentley.ECObjects.Instance;
+
+namespace Bentley.ECObjects.UI
+{
+    public partial class ECPropertyPane : UserControl
+    {
+        private readonly ECFilterList m_filters;
+        private readonly string m_requestor;
+        private readonly PropertyGrid m_grid = new PropertyGrid ();
+
+        public ECPropertyPane (ECInstanceListSet instanceListSet, ECFilterList filters, object hostData, string requestor, bool showCategories, bool showToolbar, bool showDescription, string stateFileName, int labelWidth)
+        {
+            m_filters = filters ?? new ECFilterList ();
+            m_requestor = requestor;
+            m_grid.Dock = DockStyle.Fill;
+            m_grid.ToolbarVisible = showToolbar;
+            m_grid.HelpVisible = showDescription;
+            Controls.Add (m_grid);
+            SetInstanceListSet (instanceListSet);
+        }
+
+        /// <summary>The properties the pane shows now, after its filters.</summary>
+        public List<IECPropertyValue> ShownValues { get; } = new List<IECPropertyValue> ();
+
+        public void SetInstanceListSet (ECInstanceListSet instanceListSet)
+        {
+            ShownValues.Clear ();
+            foreach (ECInstanceList list in instanceListSet ?? new ECInstanceListSet ())
+                foreach (IECInstance instance in list)
+                    if (null != instance)
+                        foreach (IECPropertyValue value in instance)
+                            if (!m_filters.Exists (f => PresentationFilterReturnValue.Hide == f.FilterProperty (m_requestor, "ECPropertyPane", null, null, null, value, instanceListSet)))
+                                ShownValues.Add (value);
+            m_grid.SelectedObject = new ValuesDescriptor (ShownValues);
+        }
+
+        private class ValuesDescriptor : CustomTypeDescriptor
+        {
+            private readonly List<IECPropertyValue> m_values;
+
+            public ValuesDescriptor (List<IECPropertyValue> values)
+            {
+                m_values = values;
+            }
+
+            public override PropertyDescriptorCollection GetProperties (Attribute[] attributes)
+            {
+                return GetProperties ();
+            }
+
+            public override PropertyDescriptorCollection GetProperties ()
+            {
+                return new PropertyDescriptorCollection (m_values.ConvertAll (v => (PropertyDescriptor)new ECEnumerablePropertyDescriptor (v.AccessString, v)).ToArray ());
+            }
+
+            public override object GetPropertyOwner (PropertyDescriptor pd)
+            {
+                return this;
+            }
+        }
+    }
+}

@@ -1,0 +1,14 @@
+/* Stand-in for the few kernel32.dll functions the parts call with no device open: closing a handle that is not an
+   open file (nothing is open here, so it fails as the host system does) and the unhandled-exception filter
+   (there is none to replace: the previous one is reported as none). */
+#include <stdint.h>
+
+int CloseHandle (void *handle)
+{
+    return 0;
+}
+
+void *SetUnhandledExceptionFilter (void *newFilter)
+{
+    return 0;
+}
