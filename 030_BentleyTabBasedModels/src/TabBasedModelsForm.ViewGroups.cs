@@ -84,6 +84,7 @@ namespace Bentley.TabBasedModels
 		/// </summary>
 		public void CreateViewGroup(string unparsedIn, string viewGroupName, string viewGroupDescr)
 		{
+			CancelGridEdit();
 			if (null != unparsedIn)
 			{
 				viewGroupName = unparsedIn.Trim();
@@ -100,6 +101,7 @@ namespace Bentley.TabBasedModels
 		/// </summary>
 		public void DeleteViewGroup(string unparsedIn, string viewGroupName)
 		{
+			CancelGridEdit();
 			if (null != unparsedIn)
 				viewGroupName = unparsedIn.Trim();
 			int result = Module1.mdlViewGroup_deleteByName(viewGroupName);
@@ -139,6 +141,18 @@ namespace Bentley.TabBasedModels
 			if (null == unparsedIn)
 				ReloadDialog();
 			m_editInProgress = false;
+		}
+
+		/// <summary>
+		/// An edit the EditViewGroup key-in started and the user left open ends unchanged.
+		/// </summary>
+		void CancelGridEdit()
+		{
+			if (m_viewGroupDataGrid.IsCurrentCellInEditMode)
+			{
+				m_viewGroupDataGrid.CancelEdit();
+				m_viewGroupDataGrid.EndEdit();
+			}
 		}
 
 		unsafe void PrintError(string text)

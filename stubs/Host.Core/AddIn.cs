@@ -9,6 +9,14 @@ namespace Bentley.MicroStation
     {
         public class UnloadingEventArgs : EventArgs
         {
+            public enum Response
+            {
+                Allow = 0,
+                Disallow = 1,
+            }
+
+            /// <summary>What the add-in answers to the unloading: Disallow keeps it loaded when the host asks.</summary>
+            public Response ResponseCode { get; set; }
         }
 
         public class UnloadedEventArgs : EventArgs
@@ -18,15 +26,90 @@ namespace Bentley.MicroStation
         /// <summary>The argument of the design-file-opened event: the file's name.</summary>
         public class NewDesignFileEventArgs : EventArgs
         {
+            public enum When
+            {
+                BeforeDesignFileClose = 1,
+                AfterDesignFileOpen = 2,
+            }
+
             public NewDesignFileEventArgs (string name)
             {
                 Name = name;
+                WhenCode = When.AfterDesignFileOpen;
             }
+
+            public NewDesignFileEventArgs (string name, When whenCode)
+            {
+                Name = name;
+                WhenCode = whenCode;
+            }
+
+            public When WhenCode { get; private set; }
 
             public string Name { get; private set; }
         }
 
+        /// <summary>The argument of the model-changed event: what changed.</summary>
+        public class ModelChangedEventArgs : EventArgs
+        {
+            public enum ChangeType
+            {
+                Active = 1,
+            }
+
+            public ModelChangedEventArgs (ChangeType change)
+            {
+                Change = change;
+            }
+
+            public ChangeType Change { get; private set; }
+        }
+
+        /// <summary>The argument of the XAttribute undo/redo event: the XAttribute undone or redone.</summary>
+        public class XAttributeUndoRedoEventArgs : EventArgs
+        {
+            public XAttributeUndoRedoEventArgs (Bentley.Internal.MicroStation.Elements.XAttribute xAttribute)
+            {
+                XAttribute = xAttribute;
+            }
+
+            public Bentley.Internal.MicroStation.Elements.XAttribute XAttribute { get; private set; }
+        }
+
+        public class UndoRedoFinishedEventArgs : EventArgs
+        {
+        }
+
+        /// <summary>The argument of the selection-changed event: a change all at once, or the start or end of a batch.</summary>
+        public class SelectionChangedEventArgs : EventArgs
+        {
+            public enum ActionKind
+            {
+                SelectionAllAtOnce = 1,
+                SelectionFromBeginning = 2,
+                SelectionToEnd = 3,
+            }
+
+            public SelectionChangedEventArgs (ActionKind action)
+            {
+                Action = action;
+            }
+
+            public ActionKind Action { get; private set; }
+        }
+
         public delegate void UnloadingEventHandler (AddIn sender, UnloadingEventArgs eventArgs);
+        public delegate void NewDesignFileEventHandler (AddIn sender, NewDesignFileEventArgs eventArgs);
+        public delegate void ModelChangedEventHandler (AddIn sender, ModelChangedEventArgs eventArgs);
+        public delegate void XAttributeUndoRedoEventHandler (AddIn sender, XAttributeUndoRedoEventArgs eventArgs);
+        public delegate void UndoRedoFinishedEventHandler (AddIn sender, UndoRedoFinishedEventArgs eventArgs);
+        public delegate void SelectionChangedEventHandler (AddIn sender, SelectionChangedEventArgs eventArgs);
+
+        public event NewDesignFileEventHandler NewDesignFileEvent;
+        public event ModelChangedEventHandler ModelChangedEvent;
+        public event XAttributeUndoRedoEventHandler XAttributeUndoRedoEvent;
+        public event UndoRedoFinishedEventHandler UndoRedoFinishedEvent;
+        public event SelectionChangedEventHandler SelectionChangedEvent;
         public delegate void UnloadedEventHandler (AddIn sender, UnloadedEventArgs eventArgs);
 
         public event UnloadingEventHandler UnloadingEvent;
@@ -95,6 +178,72 @@ namespace Bentley.MicroStation
         internal int InvokeRun (string[] commandLine)
         {
             return Run (commandLine);
+        }
+
+        /// <summary>Raises the selection-changed event of every loaded add-in (the selection set changed).</summary>
+        internal static void RaiseSelectionChanged (SelectionChangedEventArgs.ActionKind action)
+        {
+            foreach (AddIn addIn in Bentley.Internal.MicroStation.HostSession.LoadedAddIns)
+                addIn.SelectionChangedEvent?.Invoke (addIn, new SelectionChangedEventArgs (action));
+        }
+
+        /// <summary>Raises the design-file event of every loaded add-in (a design file closes or opens).</summary>
+        internal static void RaiseNewDesignFile (string name, NewDesignFileEventArgs.When whenCode)
+        {
+            foreach (AddIn addIn in Bentley.Internal.MicroStation.HostSession.LoadedAddIns)
+                addIn.NewDesignFileEvent?.Invoke (addIn, new NewDesignFileEventArgs (name, whenCode));
+        }
+
+        /// <summary>True when an add-in of that task id is loaded.</summary>
+        public static bool IsAddInLoaded (string mdlTaskID)
+        {
+            return Bentley.Internal.MicroStation.HostSession.IsAddInLoaded (mdlTaskID);
+        }
+
+        /// <summary>Loads the add-in assembly of that name (beside the host) unless its task is loaded; false when it is not there.</summary>
+        public static bool LoadLibraryAddIn (string assemblyName, string mdlTaskID, string domainName, string commandLine)
+        {
+            if (IsAddInLoaded (mdlTaskID))
+                return true;
+            string path = System.IO.Path.Combine (System.IO.Path.GetDirectoryName (typeof (AddIn).Assembly.Location), assemblyName + ".dll");
+            if (!System.IO.File.Exists (path))
+                return false;
+            Bentley.Internal.MicroStation.HostSession.LoadAddIn (path);
+            return true;
+        }
+
+        /// <summary>
+        /// Loads the assemblies the configuration variable lists (separated by ';', relative names beside the host)
+        /// and creates each of their classes marked with the attribute; returns how many assemblies loaded. A failure
+        /// is printed when reportErrors is set, else skipped.
+        /// </summary>
+        public static int LoadAssemblyListByConfigVar (string configVariable, string mdlTaskID, Type instanceOnLoadAttribute, bool reportErrors, object reserved)
+        {
+            string list = Bentley.Internal.MicroStation.Interop.MdlConfigVar.GetExpandedConfigVar (configVariable);
+            if (string.IsNullOrEmpty (list))
+                return 0;
+            int loaded = 0;
+            string baseDir = System.IO.Path.GetDirectoryName (typeof (AddIn).Assembly.Location);
+            foreach (string entry in list.Split (new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string name = entry.Trim ();
+                try
+                {
+                    System.Reflection.Assembly assembly = System.Reflection.Assembly.LoadFrom (System.IO.Path.IsPathRooted (name) ? name : System.IO.Path.Combine (baseDir, name));
+                    foreach (Type type in assembly.GetTypes ())
+                    {
+                        if (!type.IsAbstract && type.IsDefined (instanceOnLoadAttribute, false))
+                            Activator.CreateInstance (type, true);
+                    }
+                    loaded++;
+                }
+                catch (Exception ex)
+                {
+                    if (reportErrors)
+                        HostMessageCenter.ShowErrorMessage (mdlTaskID + ": cannot load " + name, ex.Message, false);
+                }
+            }
+            return loaded;
         }
 
         internal void Unload ()

@@ -82,6 +82,17 @@ namespace Bentley.Internal.MicroStation
             s_started = false;
         }
 
+        /// <summary>The loaded add-ins, in load order.</summary>
+        public static IList<AddIn> LoadedAddIns
+        {
+            get { return s_addIns.Select (a => a.Instance).ToList (); }
+        }
+
+        public static bool IsAddInLoaded (string mdlTaskID)
+        {
+            return s_addIns.Any (a => string.Equals (a.Attribute.MdlTaskID, mdlTaskID, StringComparison.OrdinalIgnoreCase));
+        }
+
         public static string GetConfigurationVariable (string name)
         {
             string value;

@@ -1,0 +1,11 @@
+// Stand-in for the UI control library: a menu strip that can take a click while its window is not active.
+using System.Windows.Forms;
+
+namespace Bentley.UI.Controls.WinForms
+{
+    public class BentleyMenuStrip : MenuStrip
+    {
+        /// <summary>A click on the strip of an inactive window acts at once instead of only activating the window.</summary>
+        public bool AllowClickThrough { get; set; }
+    }
+}
