@@ -66,7 +66,7 @@ namespace Docking.Tests
             Assert.Equal (new Size (200, 100), host.ClientSize);
             Assert.Same (ZoneContent.FindZoneContent (content), host.Zone);
 
-            Form placed = new UStationLoader ().GetCadForm (new Panel (), new Rectangle (40, 50, 300, 200), false, true);
+            Form placed = new UStationLoader ().GetCadForm (new ZoneCadBase (manager, "", CadZoneLocation.Content), new Rectangle (40, 50, 300, 200), false, true);
             Assert.Equal (new Rectangle (40, 50, 300, 200), placed.Bounds);
             host.Close ();
         }

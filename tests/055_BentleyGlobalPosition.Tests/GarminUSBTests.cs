@@ -19,7 +19,7 @@ namespace GlobalPosition.Tests
         }
 
         /// <summary>A recorded record: the Int32 length, then the packet (12-byte header, then its data).</summary>
-        internal static void WritePacket (BinaryWriter writer, ushort id, byte[] data)
+        public static void WritePacket (BinaryWriter writer, ushort id, byte[] data)
         {
             writer.Write (12 + data.Length);
             writer.Write ((int)20);
@@ -28,7 +28,7 @@ namespace GlobalPosition.Tests
             writer.Write (data);
         }
 
-        internal static byte[] Pvt (short fixType, double timeOfWeek, double latDegrees, double lonDegrees, float east, float north)
+        public static byte[] Pvt (short fixType, double timeOfWeek, double latDegrees, double lonDegrees, float east, float north)
         {
             MemoryStream stream = new MemoryStream ();
             BinaryWriter w = new BinaryWriter (stream);
@@ -43,7 +43,7 @@ namespace GlobalPosition.Tests
             return stream.ToArray ();
         }
 
-        internal static void WriteTrack (string file)
+        public static void WriteTrack (string file)
         {
             using (BinaryWriter writer = new BinaryWriter (File.Create (file)))
             {

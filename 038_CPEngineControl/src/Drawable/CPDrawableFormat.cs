@@ -19,7 +19,7 @@ namespace CPEngineControl.Drawable
         internal CPDrawableFormat(DrawableType type, Object info = null) : base(type)
         {
             // Only these format types are accepted. Any other type throws.
-            if (type != DrawableType.GroupStart && type != DrawableType.GroupEnd && 
+            if (type != DrawableType.Begin && type != DrawableType.GroupStart && type != DrawableType.GroupEnd && 
                 type != DrawableType.Image && type != DrawableType.AlphaColor && 
                 type != DrawableType.SetShowMesh && type != DrawableType.SetColor && 
                 type != DrawableType.SetThickness && type != DrawableType.SetTranslationPoint)

@@ -35,5 +35,9 @@ namespace CPEngineControl.Drawable
         PhotoFrameEnd,
         PointCloudTranslation,
         AlphaColor,
+        /// <summary>
+        /// A section marker of a composite object that draws nothing and carries no data.
+        /// </summary>
+        Separator,
     }
 }

@@ -26,6 +26,7 @@ namespace CPEngineControl.Interfaces
         bool IsSelectable { get; }
         bool SelectedAux { get; }
         bool NeedReload { get; set; }
+        bool CanMove { get; }
 
         /// <summary>
         /// Must run before PtMax and PtMin are read after the geometry changes.

@@ -1865,6 +1865,9 @@ namespace CPEngineControl.OpenGL
                             currentObjectGLOfGraphicObject.AlphaColor = (int)(Convert.ToDouble(drawableFormat.Info) * 2.25);
                         }
                         break;
+                    case Drawable.DrawableType.Separator:
+                        // A section marker: nothing to draw.
+                        break;
                 }
             }
 

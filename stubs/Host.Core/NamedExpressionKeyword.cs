@@ -1,0 +1,33 @@
+// Stand-in for the host program: a keyword that named expressions are filed under: its name, label, description and
+// icon name.
+namespace Bentley.Internal.MicroStation
+{
+    public class NamedExpressionKeyword
+    {
+        public NamedExpressionKeyword ()
+            : this ("", "", "", "")
+        {
+        }
+
+        public NamedExpressionKeyword (string name, string label, string description, string iconName)
+        {
+            Name = name;
+            Label = label;
+            Description = description;
+            IconName = iconName;
+        }
+
+        public string Name { get; set; }
+
+        public string Label { get; set; }
+
+        public string Description { get; set; }
+
+        public string IconName { get; set; }
+
+        internal NamedExpressionKeyword Copy ()
+        {
+            return new NamedExpressionKeyword (Name, Label, Description, IconName);
+        }
+    }
+}
