@@ -4,7 +4,6 @@ using Bentley.Geometry;
 using System.IO;
 using Bentley.Civil.UI.Controls;
 using Bentley.ECObjects.Instance;
-using Bentley.Civil.LandXml.Administration;
 
 namespace Bentley.Civil.DTM.ImportExport
     {

@@ -276,6 +276,9 @@ namespace Bentley.MicroStation.WinForms.Docking
 
                 case Win32.WM.WINDOWPOSCHANGED:    // for controlling when WM changes the main CAD window
                     {
+                        // Mono's window system sends this message without a WINDOWPOS block
+                        if (IntPtr.Zero == m.LParam)
+                            break;
                         WINDOWPOS windowPos = (WINDOWPOS) Marshal.PtrToStructure (m.LParam, typeof (WINDOWPOS));
 
                         bool showAction = ((windowPos.flags & (uint) SetWindowPosFlags.SHOWWINDOW) != 0);

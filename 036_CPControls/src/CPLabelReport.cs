@@ -6,7 +6,6 @@ using SysaNix;
 using CPControls;
 using TortaTix;
 using TortaTix.Point;
-using TortaTix.Line;
 using System.IO;
 
 namespace CPControls

@@ -20,6 +20,7 @@ using Bentley.ECObjects.Expressions;
 using Bentley.MicroStation;
 using Bentley.MicroStation.Application;
 using Bentley.PowerPlatform;
+using MessageCenter = Bentley.MicroStation.Application.MessageCenter;
 
 namespace Bentley.Expressions
     {
@@ -289,7 +290,7 @@ namespace Bentley.Expressions
             {
             // When the NamedExpressionDialog feature aspect is not licensed or allowed, nothing
             // happens at all.
-            if (!FeatureAspects.IsAllowed (AspectID.NamedExpressionDialog))
+            if (!FeatureAspects.IsAllowed (AspectID.UICustomization_NamedExpressions_Edit))
                 return;
 
             // The dialog is created once and reused. Providers must be loaded first so the
@@ -1108,7 +1109,7 @@ namespace Bentley.Expressions
             m_symbolManager.AddSymbolsProvider (new MicroStationSymbolProvider ("MicroStationSymbolProvider", "MicroStation Symbol Provider"));
 
             // Add the ECObject symbols provider if a custom attribute feature is licensed.
-            if (FeatureAspects.IsAllowed (AspectID.DGNECManager))
+            if (FeatureAspects.IsAllowed (AspectID.UICustomization_NamedExpressions_UseECObjectsSymbols))
                 {
                 m_symbolManager.AddSymbolsProvider (new ECObjectsSymbolProvider ("ECObjectsSymbolProvider"));
                 }

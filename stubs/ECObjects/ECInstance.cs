@@ -1,6 +1,7 @@
 // Stand-in for the EC object framework: an instance kept in memory, one value per property of its class.
 using System.Collections;
 using System.Collections.Generic;
+using Bentley.Collections;
 using Bentley.ECObjects.Schema;
 
 namespace Bentley.ECObjects.Instance
@@ -10,6 +11,7 @@ namespace Bentley.ECObjects.Instance
         private readonly IECClass m_class;
         private readonly ECPropertyValue m_values;
         private readonly ECRelationshipInstanceList m_relationships = new ECRelationshipInstanceList ();
+        private OptimizedDictionary<object> m_extendedData;
 
         public ECInstance (IECClass ecClass)
         {
@@ -25,6 +27,16 @@ namespace Bentley.ECObjects.Instance
         public string InstanceId { get; set; }
 
         public object ReferenceObject { get; set; }
+
+        public IReadAndRemoveNamedValues<object> ExtendedData
+        {
+            get { return OptimizedDictionary<object>.GetToReadAndRemoveNamedValues (m_extendedData); }
+        }
+
+        public IAddAndSetNamedValues<object> ExtendedDataValueSetter
+        {
+            get { return OptimizedDictionary<object>.GetToAddAndSetNamedValues (ref m_extendedData); }
+        }
 
         public event ECPropertyValueChangedHandler ECPropertyValueChanged;
 

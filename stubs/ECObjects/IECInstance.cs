@@ -1,10 +1,11 @@
 // Stand-in for the EC object framework: an instance of a class holding a value for each property.
 using System.Collections.Generic;
+using Bentley.Collections;
 using Bentley.ECObjects.Schema;
 
 namespace Bentley.ECObjects.Instance
 {
-    public interface IECInstance : IECValueContainer, IECNamedValueContainer, IEnumerable<IECPropertyValue>
+    public interface IECInstance : IECValueContainer, IECNamedValueContainer, IEnumerable<IECPropertyValue>, IExtendable
     {
         IECClass ClassDefinition { get; }
         string InstanceId { get; set; }

@@ -4,6 +4,7 @@ namespace Bentley.ECObjects.UI
     public enum PresentationFilterReturnValue
     {
         Unknown = 0,
+        UnDefined = 0,
         Hide = 1,
         Disable = 2,
     }

@@ -36,6 +36,10 @@ namespace Bentley.Collections
 
         public bool Remove (string name) { return m_values.Remove (name); }
 
+        public IEnumerator<KeyValuePair<string, T>> GetEnumerator () { return m_values.GetEnumerator (); }
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator () { return GetEnumerator (); }
+
         public bool TryGetValueAs<TValue> (string name, out TValue value)
         {
             T stored;

@@ -6,6 +6,12 @@ namespace Bentley.General.Switchboard
 {
     public static class StandardFileLocations
     {
+        /// <summary>The user's temporary folder.</summary>
+        public static string LocalUserTemporaryPath
+        {
+            get { return Path.GetTempPath (); }
+        }
+
         /// <summary>The user's local application data folder for the program (created when missing).</summary>
         public static string LocalUserApplicationDataPath
         {

@@ -27,6 +27,14 @@ namespace Bentley.MicroStation.WinForms
             }
         }
 
+        /// <summary>A handle made again (the form docked or floated) is kept in the host window.</summary>
+        protected override void OnHandleCreated (System.EventArgs e)
+        {
+            base.OnHandleCreated (e);
+            if (System.IntPtr.Zero != m_msWindow)
+                System.Runtime.InteropServices.Marshal.WriteInt32 (m_msWindow, 12, Handle.ToInt32 ());
+        }
+
         /// <summary>True while the form is docked in the host's docking system.</summary>
         public bool NETDocked { get; set; }
 
@@ -47,6 +55,19 @@ namespace Bentley.MicroStation.WinForms
             if (!string.IsNullOrEmpty (windowName))
                 Name = windowName;
             StartPosition = FormStartPosition.CenterScreen;
+        }
+
+        /// <summary>Ends the form's registration as a window of the host.</summary>
+        public void DetachFromMicroStation ()
+        {
+            LifetimeOwner = null;
+        }
+
+        /// <summary>Shows a minimized form again at its size and position.</summary>
+        public void Restore ()
+        {
+            WindowState = FormWindowState.Normal;
+            Show ();
         }
 
         public void SetHelpInfo (string helpNamespace, string helpTag)

@@ -5,5 +5,6 @@ namespace Bentley.Internal.MicroStation
     public enum ColorIndex
     {
         Background = -1,
+        Default = -2,
     }
 }

@@ -26,9 +26,11 @@ namespace Bentley.Internal.MicroStation
             return new Bitmap (m_size.Width, m_size.Height);
         }
 
+        /// <summary>A blank icon of the asked size.</summary>
         public System.Drawing.Icon GetIcon ()
         {
-            return null;
+            using (Bitmap bitmap = GetBitmap ())
+                return System.Drawing.Icon.FromHandle (bitmap.GetHicon ());
         }
 
         public void Dispose ()

@@ -5,5 +5,6 @@ namespace Bentley.Internal.MicroStation
     public enum IconStyle
     {
         Color = 0,
+        None = 1,
     }
 }

@@ -5,5 +5,6 @@ namespace Bentley.Internal.MicroStation
     public enum IconType
     {
         Display = 0,
+        CursorStyle = 1,
     }
 }

@@ -15,6 +15,34 @@ namespace Bentley.Internal.MicroStation
             get { return s_instance; }
         }
 
+        private string m_activeFileName;
+
+        /// <summary>The active design file, kept in memory: Untitled.dgn in the current folder until another is named.</summary>
+        public string GetActiveFileName ()
+        {
+            if (null == m_activeFileName)
+                m_activeFileName = System.IO.Path.Combine (System.IO.Directory.GetCurrentDirectory (), "Untitled.dgn");
+            return m_activeFileName;
+        }
+
+        /// <summary>The master file: the active design file (the stand-in opens no other).</summary>
+        public string GetMasterFileName ()
+        {
+            return GetActiveFileName ();
+        }
+
+        /// <summary>True when windows can be shown (a display is there).</summary>
+        public bool IsGraphicsInitialized
+        {
+            get { return System.Environment.OSVersion.Platform == System.PlatformID.Win32NT || !string.IsNullOrEmpty (System.Environment.GetEnvironmentVariable ("DISPLAY")); }
+        }
+
+        /// <summary>The host's product code; the stand-in host is product 0.</summary>
+        public int Product
+        {
+            get { return 0; }
+        }
+
         public void Keyin (string keyin)
         {
             HostSession.ProcessKeyin (keyin);

@@ -25,6 +25,11 @@ namespace Bentley.MicroStation.WinForms
         {
         }
 
+        public Icon (string name, Bentley.Internal.MicroStation.IconType type, Bentley.Internal.MicroStation.IconStyle style, Bentley.Internal.MicroStation.ColorIndex background, ref Size size)
+            : this (name, IconType.UI, IconStyle.Default, ColorIndex.Default, size)
+        {
+        }
+
         private Icon (string name, IconType type, IconStyle style, ColorIndex background, Size size)
         {
             Name = name;
@@ -47,6 +52,12 @@ namespace Bentley.MicroStation.WinForms
             writer.Write (new byte[bits + mask]);
             stream.Position = 0;
             return new System.Drawing.Icon (stream);
+        }
+
+        /// <summary>A blank bitmap of the icon's size.</summary>
+        public Bitmap GetBitmap ()
+        {
+            return new Bitmap (m_size.Width, m_size.Height);
         }
 
         public void Dispose ()

@@ -16,6 +16,12 @@ namespace Bentley.Internal.MicroStation.Elements
 
         public uint ID { get; private set; }
 
+        /// <summary>The major id of the handler (its high 16 bits).</summary>
+        public ushort MajorId
+        {
+            get { return (ushort)(HandlerId >> 16); }
+        }
+
         public byte[] ReadRawData ()
         {
             return (byte[])m_data.Clone ();

@@ -5,5 +5,8 @@ namespace Bentley.Logging
     {
         void error (string message);
         void debug (string message);
+        void info (string message);
+        void trace (string message);
+        bool isSeverityEnabled (SEVERITY severity);
     }
 }

@@ -33,6 +33,24 @@ namespace Bentley.Logging
                 if (m_level == "debug")
                     Console.Error.WriteLine ("{0} DEBUG: {1}", m_name, message);
             }
+
+            public void info (string message)
+            {
+                if (m_level == "debug")
+                    Console.Error.WriteLine ("{0} INFO: {1}", m_name, message);
+            }
+
+            public void trace (string message)
+            {
+                if (m_level == "debug")
+                    Console.Error.WriteLine ("{0} TRACE: {1}", m_name, message);
+            }
+
+            /// <summary>Errors show at level error; every severity at level debug.</summary>
+            public bool isSeverityEnabled (SEVERITY severity)
+            {
+                return m_level == "debug" || (m_level == "error" && severity <= SEVERITY.LOG_ERROR);
+            }
         }
     }
 }

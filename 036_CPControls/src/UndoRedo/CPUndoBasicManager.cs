@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Janus.Windows.EditControls;
 using System.Drawing;
 using SysaNix;
-using TortaTix.Profile;
 
 namespace CPControls.UndoRedo
 {

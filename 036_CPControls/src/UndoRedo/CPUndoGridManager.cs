@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Collections;
 using Janus.Windows.GridEX;
-using TortaTix.Profile;
 
 namespace CPControls.UndoRedo
 {

@@ -1,6 +1,8 @@
 using System;
 using System.Runtime.InteropServices;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo ("085_GeoCoordinates.Tests")]
+
 namespace Bentley.GeoCoordinates
     {
     public sealed partial class GCSAddIn

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using SysaNix;
-using DrabeTix.UndoRedo;
+using CPControls.UndoRedo;
 using TortaTix.General;
 using TortaTix.Surveying;
 using Janus.Windows.GridEX;
@@ -18,7 +18,7 @@ using System.Text;
 using System.IO;
 using Bentley.Internal.MicroStation;
 
-namespace DrabeTix
+namespace CPControls
 {
     public class CPGridEX : GridEX
     {

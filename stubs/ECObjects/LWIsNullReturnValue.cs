@@ -1,0 +1,9 @@
+// Stand-in for the EC object framework: the answer of an IsNullDelegate.
+namespace Bentley.ECObjects.Lightweight
+{
+    public enum LWIsNullReturnValue
+    {
+        No = 0,
+        Yes = 1,
+    }
+}

@@ -1,0 +1,19 @@
+// Stand-in for the EC object framework: a class whose instances keep their values in the caller's object.
+using Bentley.ECObjects.Instance;
+using Bentley.ECObjects.Schema;
+
+namespace Bentley.ECObjects.Lightweight
+{
+    public class LightweightClass : ECClass
+    {
+        public LightweightClass (string name) : base (name)
+        {
+        }
+
+        /// <summary>An instance whose values are read from and written to instanceData through each property's type.</summary>
+        public IECInstance CreateInstance (object instanceData)
+        {
+            return new LightweightInstance (this, instanceData);
+        }
+    }
+}

@@ -1,0 +1,81 @@
+// Stand-in for the EC object framework: an instance of a lightweight class; each value is read and written
+// through its property's lightweight type, on the instance data given at creation.
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using Bentley.ECObjects.Schema;
+
+namespace Bentley.ECObjects.Lightweight
+{
+    public class LightweightInstance : Instance.IECInstance
+    {
+        private readonly IECClass m_class;
+        private readonly object m_instanceData;
+        private readonly Instance.ECRelationshipInstanceList m_relationships = new Instance.ECRelationshipInstanceList ();
+
+        public LightweightInstance (IECClass ecClass, object instanceData)
+        {
+            m_class = ecClass;
+            m_instanceData = instanceData;
+        }
+
+        public IECClass ClassDefinition
+        {
+            get { return m_class; }
+        }
+
+        /// <summary>The caller's object that holds the values.</summary>
+        public object InstanceData
+        {
+            get { return m_instanceData; }
+        }
+
+        public string InstanceId { get; set; }
+
+        public object ReferenceObject { get; set; }
+
+        public event Instance.ECPropertyValueChangedHandler ECPropertyValueChanged;
+
+        internal void OnPropertyValueChanged (Instance.IECPropertyValue propertyValue)
+        {
+            ECPropertyValueChanged?.Invoke (this, new Instance.ECPropertyValueChangedEventArgs (propertyValue));
+        }
+
+        public Instance.IECPropertyValue this[string accessString]
+        {
+            get { return GetPropertyValue (accessString); }
+        }
+
+        /// <summary>The value of the property of that name; null when the class has none.</summary>
+        public Instance.IECPropertyValue GetPropertyValue (string accessString)
+        {
+            LightweightProperty property = m_class[accessString] as LightweightProperty;
+            return null == property ? null : new LightweightPropertyValue (this, property);
+        }
+
+        public Instance.IECRelationshipInstanceList GetRelationshipInstances ()
+        {
+            return m_relationships;
+        }
+
+        public void RemoveValue (Instance.IECPropertyValue propertyValue)
+        {
+            propertyValue.NativeValue = null;
+        }
+
+        public IEnumerator<Instance.IECPropertyValue> GetEnumerator ()
+        {
+            return m_class.OfType<LightweightProperty> ().Select (p => (Instance.IECPropertyValue)new LightweightPropertyValue (this, p)).GetEnumerator ();
+        }
+
+        IEnumerator IEnumerable.GetEnumerator ()
+        {
+            return GetEnumerator ();
+        }
+
+        public override string ToString ()
+        {
+            return m_class.Name;
+        }
+    }
+}

@@ -1,0 +1,90 @@
+// Stand-in for the EC object framework: one value of a lightweight instance, read and written through its type.
+using System;
+using System.Globalization;
+using Bentley.ECObjects.Instance;
+using Bentley.ECObjects.Schema;
+
+namespace Bentley.ECObjects.Lightweight
+{
+    public class LightweightPropertyValue : IECPropertyValue
+    {
+        private readonly LightweightInstance m_instance;
+        private readonly LightweightProperty m_property;
+
+        internal LightweightPropertyValue (LightweightInstance instance, LightweightProperty property)
+        {
+            m_instance = instance;
+            m_property = property;
+        }
+
+        private LightweightPrimitiveType Type
+        {
+            get { return (LightweightPrimitiveType)m_property.Type; }
+        }
+
+        public IECInstance Instance
+        {
+            get { return m_instance; }
+        }
+
+        public IECProperty Property
+        {
+            get { return m_property; }
+        }
+
+        public string AccessString
+        {
+            get { return m_property.Name; }
+        }
+
+        public bool IsNull
+        {
+            get { return null == NativeValue; }
+        }
+
+        public object NativeValue
+        {
+            get { return Type.GetNativeValue (m_instance.InstanceData, m_property.PropertyData, -1, this); }
+            set
+            {
+                Type.SetNativeValue (m_instance.InstanceData, m_property.PropertyData, -1, this, value);
+                m_instance.OnPropertyValueChanged (this);
+            }
+        }
+
+        public string StringValue
+        {
+            get { return Type.GetStringValue (m_instance.InstanceData, m_property.PropertyData, -1, this); }
+            set
+            {
+                Type.SetStringValue (m_instance.InstanceData, m_property.PropertyData, -1, this, value);
+                m_instance.OnPropertyValueChanged (this);
+            }
+        }
+
+        public int IntValue
+        {
+            get { return Convert.ToInt32 (NativeValue, CultureInfo.InvariantCulture); }
+            set
+            {
+                Type.SetIntValue (m_instance.InstanceData, m_property.PropertyData, -1, this, value);
+                m_instance.OnPropertyValueChanged (this);
+            }
+        }
+
+        public double DoubleValue
+        {
+            get { return Convert.ToDouble (NativeValue, CultureInfo.InvariantCulture); }
+            set
+            {
+                Type.SetDoubleValue (m_instance.InstanceData, m_property.PropertyData, -1, this, value);
+                m_instance.OnPropertyValueChanged (this);
+            }
+        }
+
+        public override string ToString ()
+        {
+            return StringValue;
+        }
+    }
+}

@@ -1,0 +1,29 @@
+// Stand-in for the host program: a document chosen or created through the host's file dialogs.
+using System;
+
+namespace Bentley.Internal.MicroStation
+{
+    public class MSDocument : IDisposable
+    {
+        private readonly string m_fileName;
+
+        public MSDocument (string fileName)
+        {
+            m_fileName = fileName;
+        }
+
+        public string GetFileName ()
+        {
+            return m_fileName;
+        }
+
+        /// <summary>Tells the document manager the file has been written.</summary>
+        public void OnNewFileCreated ()
+        {
+        }
+
+        public void Dispose ()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+// Stand-in for the host program: what a document created through the host's save dialog is for.
+namespace Bentley.Internal.MicroStation
+{
+    public enum MSDocumentCreateOptions
+    {
+        Default = 0,
+        ReferenceFile = 1,
+    }
+}

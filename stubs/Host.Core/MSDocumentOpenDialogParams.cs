@@ -1,0 +1,60 @@
+// Stand-in for the host program: the settings of the host's file open/save dialog.
+using System;
+
+namespace Bentley.Internal.MicroStation
+{
+    public class MSDocumentOpenDialogParams : IDisposable
+    {
+        public string Title { get; private set; }
+
+        public FileListAttr OpenCreate { get; private set; }
+
+        /// <summary>The WinForms filter made of "pattern,description" (e.g. "*.xml,XML Files").</summary>
+        public string Filter { get; private set; }
+
+        public string DefaultFilter { get; private set; }
+
+        public string SuggestedFileName { get; private set; }
+
+        public int DefFileId { get; private set; }
+
+        public void SetDialogTitle (string title)
+        {
+            Title = title;
+        }
+
+        public void SetOpenCreate (FileListAttr attributes)
+        {
+            OpenCreate = attributes;
+        }
+
+        public void SetFilterInfoString (string filterInfo)
+        {
+            int comma = filterInfo.IndexOf (',');
+            Filter = comma < 0 ? filterInfo + "|" + filterInfo : filterInfo.Substring (comma + 1) + " (" + filterInfo.Substring (0, comma) + ")|" + filterInfo.Substring (0, comma);
+        }
+
+        public void SetPreIncludeCADFileOpenFilters (bool include)
+        {
+        }
+
+        public void SetDefaultFilter (string extension)
+        {
+            DefaultFilter = extension;
+        }
+
+        public void SetSuggestedFileName (string fileName)
+        {
+            SuggestedFileName = fileName;
+        }
+
+        public void SetDefFileId (int fileId)
+        {
+            DefFileId = fileId;
+        }
+
+        public void Dispose ()
+        {
+        }
+    }
+}

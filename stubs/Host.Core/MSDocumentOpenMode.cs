@@ -1,0 +1,9 @@
+// Stand-in for the host program: how a document chosen in the host's open dialog is opened.
+namespace Bentley.Internal.MicroStation
+{
+    public enum MSDocumentOpenMode
+    {
+        Normal = 0,
+        ReadOnly = 1,
+    }
+}

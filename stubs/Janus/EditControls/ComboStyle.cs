@@ -1,0 +1,8 @@
+// Stand-in for the Janus controls: whether a combo's text can be typed or only picked.
+namespace Janus.Windows.EditControls
+{
+    public enum ComboStyle
+    {
+        Combo, DropDownList
+    }
+}

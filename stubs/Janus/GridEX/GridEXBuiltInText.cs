@@ -1,0 +1,45 @@
+// Stand-in for the Janus controls: the texts a grid shows by itself (buttons, notices, filter conditions).
+namespace Janus.Windows.GridEX
+{
+    public enum GridEXBuiltInText
+    {
+        CalendarNoneButton,
+        CalendarTodayButton,
+        DropDownCancelButton,
+        DropDownOkButton,
+        EmptyGridInfo,
+        FilterRowConditionBeginsWith,
+        FilterRowConditionClear,
+        FilterRowConditionContains,
+        FilterRowConditionEndsWith,
+        FilterRowConditionEqual,
+        FilterRowConditionGreaterThan,
+        FilterRowConditionGreaterThanOrEqual,
+        FilterRowConditionIsEmpty,
+        FilterRowConditionLessThan,
+        FilterRowConditionLessThanOrEqual,
+        FilterRowConditionNotContains,
+        FilterRowConditionNotEqual,
+        FilterRowConditionNotIsEmpty,
+        FilterRowInfoText,
+        GroupByBoxInfo,
+        OutlookDateBeyondNextMonth,
+        OutlookDateEarlierThisMonth,
+        OutlookDateEmpty,
+        OutlookDateLastMonth,
+        OutlookDateLastWeek,
+        OutlookDateLaterThisMonth,
+        OutlookDateNextMonth,
+        OutlookDateNextWeek,
+        OutlookDateOlder,
+        OutlookDateThreeWeeksAgo,
+        OutlookDateThreeWeeksAway,
+        OutlookDateToday,
+        OutlookDateTomorrow,
+        OutlookDateTwoWeeksAgo,
+        OutlookDateTwoWeeksAway,
+        OutlookDateYesterday,
+        RecordNavigator,
+        RecordNavigatorError
+    }
+}

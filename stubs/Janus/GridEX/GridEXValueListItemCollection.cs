@@ -1,0 +1,22 @@
+// Stand-in for the Janus controls: the value/text pairs of a combo or drop-down list column.
+using System.Collections.Generic;
+
+namespace Janus.Windows.GridEX
+{
+    public class GridEXValueListItemCollection : List<KeyValuePair<object, string>>
+    {
+        public void Add (object value, string text)
+        {
+            Add (new KeyValuePair<object, string> (value, text));
+        }
+
+        /// <summary>The text shown for value, or null when the list has no such value.</summary>
+        internal string GetText (object value)
+        {
+            foreach (KeyValuePair<object, string> item in this)
+                if (Equals (item.Key, value))
+                    return item.Value;
+            return null;
+        }
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for the Janus controls: the colour scheme of grids and edit boxes.
+namespace Janus.Windows.GridEX
+{
+    public enum OfficeColorScheme
+    {
+        Blue, Silver, Black, Gray, Custom, Managed, Office2003, Office2007
+    }
+}

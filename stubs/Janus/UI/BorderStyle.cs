@@ -1,0 +1,8 @@
+// Stand-in for the Janus controls: the border drawn around combos.
+namespace Janus.Windows.UI
+{
+    public enum BorderStyle
+    {
+        None, Flat, Sunken, Raised
+    }
+}

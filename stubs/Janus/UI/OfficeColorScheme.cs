@@ -1,0 +1,8 @@
+// Stand-in for the Janus controls: the colour scheme of buttons, check boxes, combos and tabs.
+namespace Janus.Windows.UI
+{
+    public enum OfficeColorScheme
+    {
+        Blue, Silver, Black, Gray, Olive, Custom, Managed, Office2003, Office2007
+    }
+}
