@@ -13,6 +13,7 @@ namespace Bentley.Civil.DTM.ImportExport
             {
             Triangulation,
             SourceData,
+            Unknown,
             };
 
 

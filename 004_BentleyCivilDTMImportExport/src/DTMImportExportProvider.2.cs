@@ -155,7 +155,7 @@ namespace Bentley.Civil.DTM.ImportExport
             }
             String dll_directory = Assembly.GetExecutingAssembly().CodeBase;
 
-            dll_directory = Assembly.GetExecutingAssembly().Location;
+            dll_directory = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
 
             if (dll_directory == null)
                 return null;
@@ -178,7 +178,7 @@ namespace Bentley.Civil.DTM.ImportExport
                     String strName = Path.GetFileNameWithoutExtension(strPath);
 
                     // A null result from one assembly is skipped and does not stop the search.
-                    Type[] bcivilTypes = this.LoadTypesFromAssembly(strName, attributeType, false); // called from LocatePlugInsInAssemblies
+                    Type[] bcivilTypes = this.LoadTypesFromAssembly(strPath, attributeType, false); // called from LocatePlugInsInAssemblies
                     if (bcivilTypes != null)
                     {
                         for (Int32 j = 0; j < bcivilTypes.Length; j++)

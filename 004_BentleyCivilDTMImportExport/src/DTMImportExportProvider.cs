@@ -335,7 +335,7 @@ namespace Bentley.Civil.DTM.ImportExport
         /// <param name="property"></param>
         public virtual CivilPresentationFilterReturnValue FilterExportProperties(IECPropertyValue property)
             {
-            return CivilPresentationFilterReturnValue.Success;
+            return CivilPresentationFilterReturnValue.Include;
             }
 
 

@@ -19,18 +19,15 @@ namespace Bentley.Civil.DTM.ImportExport
         /// The native side keeps this delegate; the managed reference in FeatureCallback is what
         /// stops it being collected while the import runs.
         /// </summary>
-        [DllImport("bcivilDTM.3.0.dll", EntryPoint = "bcdtmInRoads_setFeatureCallbackFunction")]
-        internal extern static void SetFeatureNameCallbackFunction(DTMImportExportFeatureDelegate featureDelegate);
+        // bcivilDTM.3.0.dll / dtmLink.3.0.dll entry points: the terrain engine is managed code (Bentley.DTM.FeatureNames).
+        internal static void SetFeatureNameCallbackFunction(DTMImportExportFeatureDelegate featureDelegate) { Bentley.DTM.FeatureNames.bcdtmInRoads_setFeatureCallbackFunction(featureDelegate); }
 
-        [DllImport("bcivilDTM.3.0.dll", EntryPoint = "bcdtmInRoads_releaseFeatureCallbackFunction")]
-        internal extern static void ReleaseFeatureNameCallbackFunction();
+        internal static void ReleaseFeatureNameCallbackFunction() { Bentley.DTM.FeatureNames.bcdtmInRoads_releaseFeatureCallbackFunction(); }
 
-        [DllImport("dtmLink.3.0.dll", EntryPoint = "dtmLink_clearFeatureNames")]
-        internal extern static void ClearFeatureNames();
+        internal static void ClearFeatureNames() { Bentley.DTM.FeatureNames.dtmLink_clearFeatureNames(); }
 
-        [DllImport("dtmLink.3.0.dll", EntryPoint = "dtmLink_addFeature")]
-        internal extern static void AddFeature(long dtmFeatureID, [MarshalAs(UnmanagedType.LPWStr)]string featureName,
-    [MarshalAs(UnmanagedType.LPWStr)] string featureDefinition);
+        internal static void AddFeature(long dtmFeatureID, [MarshalAs(UnmanagedType.LPWStr)]string featureName,
+    [MarshalAs(UnmanagedType.LPWStr)] string featureDefinition) { Bentley.DTM.FeatureNames.dtmLink_addFeature(dtmFeatureID, featureName, featureDefinition); }
         [DllImport("kernel32.dll", EntryPoint = "GetModuleHandle")]
         internal extern static IntPtr GetModuleHandle(string lpModuleName);
         [DllImport("cnapi.3.0.dll", EntryPoint = "CNAPIIsRoadwayDesignerStandAlone")]

@@ -14,6 +14,8 @@ using Bentley.ECObjects.Instance;
 
 namespace Bentley.Civil.DTM.ImportExport
 {
+    using LandXml = Bentley.Civil.LandXml.LandXml;
+
     /// <summary>
     /// Imports and exports terrain surfaces as LandXML. Initialize caches the surface list and
     /// linear unit of one file at a time, so GetFileUnits and GetDTMNames answer for the most
@@ -109,20 +111,17 @@ namespace Bentley.Civil.DTM.ImportExport
         /// Native code calls back through this delegate, so the delegate must stay referenced until
         /// releaseFeatureNameCallbackFunction runs. FeatureCallback holds it until then.
         /// </summary>
-        [DllImport("bcivilDTMLandXml.3.0.dll", EntryPoint = "SetFeatureNameCallbackFunction")]
-        internal static extern void setFeatureNameCallbackFunction(DTMImportExportFeatureDelegate featureDelegate);
+        // bcivilDTMLandXml.3.0.dll entry points: the LandXML library is managed code (Bentley.Civil.LandXml.Unmanaged.FeatureNames).
+        internal static void setFeatureNameCallbackFunction(DTMImportExportFeatureDelegate featureDelegate) { Bentley.Civil.LandXml.Unmanaged.FeatureNames.SetFeatureNameCallbackFunction(featureDelegate); }
 
-        [DllImport("bcivilDTMLandXml.3.0.dll", EntryPoint = "ReleaseFeatureNameCallbackFunction")]
-        internal static extern void releaseFeatureNameCallbackFunction();
+        internal static void releaseFeatureNameCallbackFunction() { Bentley.Civil.LandXml.Unmanaged.FeatureNames.ReleaseFeatureNameCallbackFunction(); }
 
-        [DllImport("bcivilDTMLandXml.3.0.dll", EntryPoint = "ClearFeatureNames")]
-        internal static extern void clearFeatureNamesFunction();
+        internal static void clearFeatureNamesFunction() { Bentley.Civil.LandXml.Unmanaged.FeatureNames.ClearFeatureNames(); }
 
         /// <summary>
         /// The feature id is passed as a 64-bit value and both strings as UTF-16 pointers.
         /// </summary>
-        [DllImport("bcivilDTMLandXml.3.0.dll", EntryPoint = "AddFeatureName")]
-        internal static extern void addFeatureNameFunction(long featureID, [MarshalAs(UnmanagedType.LPWStr)] string featureName, [MarshalAs(UnmanagedType.LPWStr)] string featureDefinition);
+        internal static void addFeatureNameFunction(long featureID, [MarshalAs(UnmanagedType.LPWStr)] string featureName, [MarshalAs(UnmanagedType.LPWStr)] string featureDefinition) { Bentley.Civil.LandXml.Unmanaged.FeatureNames.AddFeatureName(featureID, featureName, featureDefinition); }
 
         /// <summary>
         /// Constructor: Initialize LandXML import with default filters

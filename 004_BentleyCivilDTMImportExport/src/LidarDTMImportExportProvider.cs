@@ -109,7 +109,7 @@ namespace Bentley.Civil.DTM.ImportExport
                                 {
                                 names.Add(GetString("Created"));
                                 }
-                            else if (features[i].FeatureType == LasFeatureType.Unclassified)
+                            else if (features[i].FeatureType == LasFeatureType.UnClassified)
                                 {
                                 names.Add(GetString("UnClassified"));
                                 }
@@ -145,7 +145,7 @@ namespace Bentley.Civil.DTM.ImportExport
                                 {
                                 names.Add(GetString("Water"));
                                 }
-                            else if (features[i].FeatureType == LasFeatureType.OverlapPoints)
+                            else if (features[i].FeatureType == LasFeatureType.Overlap)
                                 {
                                 names.Add(GetString("OverlapPoints"));
                                 }
@@ -185,7 +185,7 @@ namespace Bentley.Civil.DTM.ImportExport
                     }
                 else if (s == GetString("UnClassified"))
                     {
-                    filter.Add(LasFeatureType.Unclassified);
+                    filter.Add(LasFeatureType.UnClassified);
                     }
                 else if (s == GetString("Ground"))
                     {
@@ -221,7 +221,7 @@ namespace Bentley.Civil.DTM.ImportExport
                     }
                 else if (s == GetString("OverlapPoints"))
                     {
-                    filter.Add(LasFeatureType.OverlapPoints);
+                    filter.Add(LasFeatureType.Overlap);
                     }
                 else if (s == GetString("Others"))
                     {

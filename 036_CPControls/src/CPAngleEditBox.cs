@@ -37,7 +37,7 @@ namespace CPControls
 		public CPAngleEditBox()
 		{
 			InitializeComponent();
-			AngularUnit = AngularUnit.Decimal;
+			AngularUnit = AngularUnit.Degree;
 			angle = new CPAngle();
 			Decimals = 0;
 		}
@@ -93,7 +93,7 @@ namespace CPControls
                 return;
             }
 			string format = "";
-			if (AngularUnit == AngularUnit.Decimal)
+			if (AngularUnit == AngularUnit.Degree)
 			{
 				// While focused, degrees use the "d" format instead of "D" so the text can be
 				// edited.
@@ -148,7 +148,7 @@ namespace CPControls
 				angle.Radian = value;
 			}
 			//umrechnen in das geforderte Winkelmaß
-			else if (AngularUnit == AngularUnit.Decimal)
+			else if (AngularUnit == AngularUnit.Degree)
 			{
 				// The number typed in is read in the display unit, so it must be converted to
 				// radians before being stored.
@@ -166,7 +166,7 @@ namespace CPControls
 		}
 		private void CPAngleEditBox_Enter(object sender, EventArgs e)
 		{
-            if (AngularUnit == AngularUnit.Decimal)
+            if (AngularUnit == AngularUnit.Degree)
             {
                 FormatValue(true);
             }

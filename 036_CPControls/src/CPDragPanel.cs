@@ -488,8 +488,8 @@ namespace CPControls
                 if (CurrentControl is CPLabelReport)
                 {
                     
-                    // With Vertical only X changes; any other non-Free direction changes only Y.
-                    if ((CurrentControl as ICPControlReport).MoveDirection == ControlReportMoveDirection.Free)
+                    // With Vertical only X changes; any other direction but Any changes only Y.
+                    if ((CurrentControl as ICPControlReport).MoveDirection == ControlReportMoveDirection.Any)
                         CurrentControl.Location = new Point(x, y);
                     else if ((CurrentControl as ICPControlReport).MoveDirection == ControlReportMoveDirection.Vertical)
                         CurrentControl.Location = new Point(x, CurrentControl.Location.Y);

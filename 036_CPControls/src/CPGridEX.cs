@@ -437,7 +437,7 @@ namespace CPControls
             // In row selection every visible cell of each selected row is copied. Otherwise only
             // the selected cells are copied. Cells are joined by tabs and rows by "\n", in display
             // position order, which is the layout Paste reads back.
-            if(this.SelectionMode == SelectionMode.MultipleSelectionByRow || this.SelectionMode == SelectionMode.SingleSelectionByRow)
+            if(this.SelectionMode == Janus.Windows.GridEX.SelectionMode.MultipleSelectionByRow || this.SelectionMode == Janus.Windows.GridEX.SelectionMode.SingleSelectionByRow)
             {
                 foreach(GridEXSelectedItem item in this.SelectedItems)
                 {
@@ -531,7 +531,7 @@ namespace CPControls
             this.Copy();
 
             //remove selected
-            if(this.SelectionMode == SelectionMode.MultipleSelectionByRow || this.SelectionMode == SelectionMode.SingleSelectionByRow)
+            if(this.SelectionMode == Janus.Windows.GridEX.SelectionMode.MultipleSelectionByRow || this.SelectionMode == Janus.Windows.GridEX.SelectionMode.SingleSelectionByRow)
             {
                 // In row selection, whole rows are deleted, which goes through the record-deletion
                 // undo handlers.
@@ -664,6 +664,42 @@ namespace CPControls
         }
 
         /// <summary>
+        /// Appends count new objects to the bound list, so a paste has a row for each clipboard
+        /// line. A count of zero or less adds nothing. The list makes the objects when it can
+        /// (IBindingList.AddNew); otherwise the item type's parameterless constructor does.
+        /// </summary>
+        private void AddRowsToDataSource(int count)
+        {
+            System.Collections.IList list = ListBindingHelper.GetList(this.DataSource, this.DataMember) as System.Collections.IList;
+
+            if(count <= 0 || list == null || list.IsFixedSize)
+            {
+                return;
+            }
+
+            for(int i = 0; i < count; i++)
+            {
+                IBindingList bindingList = list as IBindingList;
+
+                if(bindingList != null && bindingList.AllowNew)
+                {
+                    bindingList.AddNew();
+                    ICancelAddNew pending = list as ICancelAddNew;
+                    if(pending != null)
+                    {
+                        pending.EndNew(list.Count - 1);
+                    }
+                }
+                else
+                {
+                    list.Add(Activator.CreateInstance(ListBindingHelper.GetListItemType(list)));
+                }
+            }
+
+            this.Refetch();
+        }
+
+        /// <summary>
         /// Builds a table of strings from clipboard text: lines split on "\n" and cells on tabs.
         /// For example, "1\t2\r\n3\t4\r\n" gives 2 rows of 2 columns. Empty or null input gives a
         /// table with no rows and no columns, so Paste writes nothing.
@@ -772,8 +808,8 @@ namespace CPControls
                             }
                             else //special case for Readin type
                             {
-                                SightType st = SightType.Direct;
-                                ReadingType rt = ReadingType.None;
+                                SightType st = SightType.Unknown;
+                                ReadingType rt = ReadingType.Clockwise;
 
                                 // Types are compared by name only.
                                 if(pInfo.PropertyType.Name == st.GetType().Name)
@@ -1486,7 +1522,7 @@ namespace CPControls
 
             // The payload uses the same slot layout as a cell edit: the removed object, no new
             // value, the row index, column 0, the data source and the parent object.
-            DeletedRowsUndoCollection.Add(new CPUndoGrid(e.Row, GridExUndoOpCode.OpCodeRecordDeleted, new object[]
+            DeletedRowsUndoCollection.Add(new CPUndoGrid(e.Row, GridExUndoOpCode.OpCodeRowDeleted, new object[]
                                                                                                         {
                                                                                                             deleted,
                                                                                                             null,
@@ -1583,7 +1619,7 @@ namespace CPControls
 
             // A row added through the new-record row becomes one undo step that holds the added
             // object.
-            var undoAction = new CPUndoGrid(row, GridExUndoOpCode.OpCodeRecordAdded,
+            var undoAction = new CPUndoGrid(row, GridExUndoOpCode.OpCodeRowAdded,
                 new object[]
                     {
                         added, null, row.RowIndex, 0, 

@@ -5,7 +5,6 @@ using SysaNix;
 using TortaTix;
 using Janus.Data;
 using Janus.Windows.GridEX;
-using Bentley.MicroStation.General;
 
 namespace CPControls
 {

@@ -72,7 +72,7 @@ namespace Bentley.GeoCoordinates
         unsafe public virtual bool MoveNext ()
             {
             int next = this.m_currentIndex + 1;
-            string name = null != this.m_group ? this.m_group.GetMemberName (next) : Module1.cs_geocoord_wrap__Library_GetCSName (this.m_library, next);
+            string name = GCSGroup.GetMemberName (this.m_group, this.m_library, next);
             if (null == name)
                 {
                 this.m_current = null;
@@ -89,7 +89,7 @@ namespace Bentley.GeoCoordinates
         unsafe public virtual bool MoveNext ()
             {
             int next = this.m_currentIndex + 1;
-            string name = null != this.m_group ? this.m_group.GetMemberName (next) : Module1.cs_geocoord_wrap__Library_GetCSName (this.m_library, next);
+            string name = GCSGroup.GetMemberName (this.m_group, this.m_library, next);
             if (null == name)
                 {
                 this.m_current = null;

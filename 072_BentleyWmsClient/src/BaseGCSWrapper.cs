@@ -162,7 +162,7 @@ namespace Bentley.WmsClient
                 return StatusSuccess;
             }
             else if (!m_name.Equals("EPSG:4326") &&
-                     BaseGeoCoordinateSystem.ProjectionCodeValue.Unity != m_baseGCS.ProjectionCode)
+                     BaseGeoCoordinateSystem.ProjectionCodeValue.pcvUnity != m_baseGCS.ProjectionCode)
                 return m_baseGCS.CartesianFromLatLong(ref outCartesian, ref inLatLong);
             else
             {
@@ -187,7 +187,7 @@ namespace Bentley.WmsClient
                 return StatusSuccess;
             }
             else if (!m_name.Equals("EPSG:4326") &&
-                     BaseGeoCoordinateSystem.ProjectionCodeValue.Unity != m_baseGCS.ProjectionCode)
+                     BaseGeoCoordinateSystem.ProjectionCodeValue.pcvUnity != m_baseGCS.ProjectionCode)
                 return m_baseGCS.LatLongFromCartesian(ref outLatLong, ref inCartesian);
             else
             {

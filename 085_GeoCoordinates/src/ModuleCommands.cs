@@ -12,12 +12,12 @@ internal static partial class Module1
     internal static unsafe GeoCoordType66Handler* s_type66Handler;
     internal static unsafe ReprojectionSettingsManager* s_reprojectionSettingsManager;
 
-    private static void Info(string key, params object[] args)
+    internal static void Info(string key, params object[] args)
     {
         GCSAddIn.Instance.MessageCenter.ShowInfoMessage(string.Format(CultureInfo.CurrentCulture, GeoCoordinateLocalization.GetLocalizedString(key), args), null, false);
     }
 
-    private static void Error(string key, params object[] args)
+    internal static void Error(string key, params object[] args)
     {
         GCSAddIn.Instance.MessageCenter.ShowErrorMessage(string.Format(CultureInfo.CurrentCulture, GeoCoordinateLocalization.GetLocalizedString(key), args), null, false);
     }

@@ -6,12 +6,13 @@ using Bentley.ECObjects.Instance;
 
 namespace Bentley.ECObjects.Schema
 {
-    public class ECClass : IECClass
+    public class ECClass : IECClass, IExtensibleMetadata
     {
         private readonly string m_name;
         private readonly IECClass m_baseClass;
         private readonly bool m_isStruct;
         private readonly List<IECProperty> m_properties = new List<IECProperty> ();
+        private readonly List<IECInstance> m_customAttributes = new List<IECInstance> ();
 
         public ECClass (string name) : this (name, null, false)
         {
@@ -36,6 +37,16 @@ namespace Bentley.ECObjects.Schema
         public IECClass BaseClass
         {
             get { return m_baseClass; }
+        }
+
+        public IECClass[] BaseClasses
+        {
+            get { return null == m_baseClass ? new IECClass[0] : new IECClass[] { m_baseClass }; }
+        }
+
+        public IList<IECInstance> CustomAttributes
+        {
+            get { return m_customAttributes; }
         }
 
         public bool IsStruct

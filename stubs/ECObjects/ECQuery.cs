@@ -1,5 +1,6 @@
 // Stand-in for the EC object framework: a query: classes searched, where clause, select clause, result limit.
 using System.Collections.Generic;
+using System.Xml;
 using Bentley.Collections;
 using Bentley.ECObjects.Schema;
 
@@ -30,6 +31,50 @@ namespace Bentley.EC.Persistence.Query
 
         /// <summary>Most instances returned; -1 for no limit.</summary>
         public int MaxResults { get; set; }
+
+        /// <summary>Writes the query as an ECQuery element: its limit and the classes it searches.</summary>
+        public void WriteXml (XmlWriter writer, IExtendedParameters extendedParameters)
+        {
+            writer.WriteStartElement ("ECQuery");
+            writer.WriteAttributeString ("MaxResults", MaxResults.ToString (System.Globalization.CultureInfo.InvariantCulture));
+            foreach (SearchClass searchClass in m_searchClasses)
+            {
+                writer.WriteStartElement ("SearchClass");
+                writer.WriteAttributeString ("schema", null == searchClass.Class.Schema ? "" : searchClass.Class.Schema.Name);
+                writer.WriteAttributeString ("class", searchClass.Class.Name);
+                writer.WriteAttributeString ("polymorphic", searchClass.IsPolymorphic ? "true" : "false");
+                writer.WriteEndElement ();
+            }
+            writer.WriteEndElement ();
+        }
+
+        /// <summary>Reads an ECQuery element; its classes are looked up by schema and class name in the schemas given.</summary>
+        public static ECQuery ReadXml (XmlReader reader, IEnumerable<IECSchema> schemas)
+        {
+            ECQuery query = new ECQuery ();
+            reader.MoveToContent ();
+            string maxResults = reader.GetAttribute ("MaxResults");
+            if (!string.IsNullOrEmpty (maxResults))
+                query.MaxResults = int.Parse (maxResults, System.Globalization.CultureInfo.InvariantCulture);
+            if (reader.IsEmptyElement)
+                return query;
+            while (reader.Read ())
+            {
+                if (reader.NodeType == XmlNodeType.EndElement && reader.Name == "ECQuery")
+                    break;
+                if (reader.NodeType != XmlNodeType.Element || reader.Name != "SearchClass")
+                    continue;
+                string schemaName = reader.GetAttribute ("schema"), className = reader.GetAttribute ("class");
+                IECClass found = null;
+                foreach (IECSchema schema in schemas ?? new IECSchema[0])
+                    if (schema.Name == schemaName && null != (found = schema[className]))
+                        break;
+                if (null == found)
+                    throw new XmlException ("Unknown class " + schemaName + ":" + className);
+                query.SearchClasses.Add (new SearchClass (found, reader.GetAttribute ("polymorphic") != "false"));
+            }
+            return query;
+        }
 
         public IReadAndRemoveNamedValues<object> ExtendedData
         {

@@ -8,6 +8,8 @@ namespace Bentley.ECObjects.Schema
     public interface IECClass : IECType, IEnumerable<IECProperty>
     {
         IECClass BaseClass { get; }
+        /// <summary>The base classes (none, or the one base class).</summary>
+        IECClass[] BaseClasses { get; }
         bool IsStruct { get; }
         IECSchema Schema { get; set; }
         void Add (IECProperty property);

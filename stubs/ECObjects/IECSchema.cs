@@ -10,6 +10,8 @@ namespace Bentley.ECObjects.Schema
         string FullName { get; }
         void AddClass (IECClass ecClass);
         IECClass this[string className] { get; }
+        /// <summary>The class of that name; null when the schema has none.</summary>
+        IECClass GetClass (string className);
         IEnumerable<IECClass> Classes { get; }
     }
 }

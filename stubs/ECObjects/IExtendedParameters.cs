@@ -1,7 +1,10 @@
-// Stand-in for the EC object framework: extra parameters a caller passes to a provider operation.
+// Stand-in for the EC object framework: extra parameters a caller passes to a provider operation: named values.
+using Bentley.Collections;
+
 namespace Bentley.EC.Persistence
 {
-    public interface IExtendedParameters
+    public interface IExtendedParameters : IReadAndRemoveNamedValues<object>, IAddAndSetNamedValues<object>
     {
+        new object this[string name] { get; set; }
     }
 }

@@ -3,6 +3,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using Bentley.Collections;
 using Bentley.ECObjects.Schema;
 
 namespace Bentley.ECObjects.Lightweight
@@ -12,6 +13,7 @@ namespace Bentley.ECObjects.Lightweight
         private readonly IECClass m_class;
         private readonly object m_instanceData;
         private readonly Instance.ECRelationshipInstanceList m_relationships = new Instance.ECRelationshipInstanceList ();
+        private OptimizedDictionary<object> m_extendedData;
 
         public LightweightInstance (IECClass ecClass, object instanceData)
         {
@@ -33,6 +35,16 @@ namespace Bentley.ECObjects.Lightweight
         public string InstanceId { get; set; }
 
         public object ReferenceObject { get; set; }
+
+        public IReadAndRemoveNamedValues<object> ExtendedData
+        {
+            get { return OptimizedDictionary<object>.GetToReadAndRemoveNamedValues (m_extendedData); }
+        }
+
+        public IAddAndSetNamedValues<object> ExtendedDataValueSetter
+        {
+            get { return OptimizedDictionary<object>.GetToAddAndSetNamedValues (ref m_extendedData); }
+        }
 
         public event Instance.ECPropertyValueChangedHandler ECPropertyValueChanged;
 

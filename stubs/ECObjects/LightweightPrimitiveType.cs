@@ -28,6 +28,22 @@ namespace Bentley.ECObjects.Lightweight
             SetStringValue (instanceData, propData, arrayIndex, propValue, Convert.ToString (value, CultureInfo.InvariantCulture));
         }
 
+        public virtual int GetIntValue (object instanceData, object propData, int arrayIndex, IECPropertyValue propValue)
+        {
+            return Convert.ToInt32 (GetNativeValue (instanceData, propData, arrayIndex, propValue), CultureInfo.InvariantCulture);
+        }
+
+        public virtual double GetDoubleValue (object instanceData, object propData, int arrayIndex, IECPropertyValue propValue)
+        {
+            return Convert.ToDouble (GetNativeValue (instanceData, propData, arrayIndex, propValue), CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>The value as written in XML: the invariant-culture text of the native value.</summary>
+        public virtual string GetXmlStringValue (object instanceData, object propData, int arrayIndex, IECPropertyValue propValue)
+        {
+            return Convert.ToString (GetNativeValue (instanceData, propData, arrayIndex, propValue), CultureInfo.InvariantCulture);
+        }
+
         public abstract void SetStringValue (object instanceData, object propData, int arrayIndex, IECPropertyValue propValue, string value);
 
         public virtual void SetIntValue (object instanceData, object propData, int arrayIndex, IECPropertyValue propValue, int value)

@@ -12,6 +12,12 @@ namespace Bentley.EC.Persistence
             get { return GetType ().Name; }
         }
 
+        /// <summary>The schemas of the connection's repository; none unless the provider says otherwise.</summary>
+        public virtual System.Collections.Generic.IList<Bentley.ECObjects.Schema.IECSchema> GetSchemas (RepositoryConnection connection)
+        {
+            return new Bentley.ECObjects.Schema.IECSchema[0];
+        }
+
         public abstract QueryResults ExecuteQuery (RepositoryConnection connection, ECQuery query, int pageSize, LoadModifiers loadModifiers, IExtendedParameters extendedParameters);
     }
 }

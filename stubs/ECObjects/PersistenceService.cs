@@ -16,7 +16,13 @@ namespace Bentley.EC.Persistence
             return GetProvider (connection.RepositoryIdentifier.ECPluginId).ExecuteQuery (connection, query, 0, LoadModifiers.None, null);
         }
 
-        private static PersistenceProvider GetProvider (string pluginId)
+        /// <summary>The schemas the connection's repository holds (its provider's), to resolve classes read from XML.</summary>
+        public object GetSchemaContext (RepositoryConnection connection)
+        {
+            return GetProvider (connection.RepositoryIdentifier.ECPluginId).GetSchemas (connection);
+        }
+
+        internal static PersistenceProvider GetProvider (string pluginId)
         {
             PersistenceProvider provider = FindProvider (AppDomain.CurrentDomain.GetAssemblies (), pluginId);
             if (null != provider)

@@ -10,6 +10,9 @@ namespace Bentley.EC.Persistence
 {
     public class QueryResults : IEnumerable<IECInstance>
     {
+        /// <summary>Takes one line of a dump.</summary>
+        public delegate void DumpDelegate (string line);
+
         private readonly List<IECInstance> m_instances = new List<IECInstance> ();
 
         public QueryResults (RepositoryConnection connection, int count, int pageSize, IPageableContainerDataSupplier<IECInstance> supplier, ECQuery query)
@@ -19,6 +22,14 @@ namespace Bentley.EC.Persistence
             supplier.Reset ();
             while (supplier.MoveNext ())
                 m_instances.Add (supplier.Current);
+        }
+
+        /// <summary>Results read from a supplier that hands out ranges: all its items, in order.</summary>
+        public QueryResults (RepositoryConnection connection, IPageableContainerRandomAccessDataSupplier<IECInstance> supplier, ECQuery query)
+        {
+            Connection = connection;
+            Query = query;
+            m_instances.AddRange (supplier.Items);
         }
 
         public RepositoryConnection Connection { get; private set; }

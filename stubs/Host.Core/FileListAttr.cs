@@ -11,5 +11,12 @@ namespace Bentley.Internal.MicroStation
         Create = 0x2,
         UseThumbnails = 0x4,
         Existing = 0x8,
+        DESIGN_FILES = 0x10,
+        Create2 = 0x20,
+        ExtraOptions = 0x40,
+        Save = 0x80,
+        SeedFile = 0x100,
+        FilterDir = 0x200,
+        ConfirmOverwrite = 0x400,
     }
 }

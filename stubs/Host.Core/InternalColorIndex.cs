@@ -6,5 +6,6 @@ namespace Bentley.Internal.MicroStation
     {
         Background = -1,
         Default = -2,
+        None = -3,
     }
 }

@@ -6,5 +6,6 @@ namespace Bentley.Internal.MicroStation
     {
         Color = 0,
         None = 1,
+        Normal = 2,
     }
 }

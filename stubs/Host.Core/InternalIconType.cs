@@ -6,5 +6,6 @@ namespace Bentley.Internal.MicroStation
     {
         Display = 0,
         CursorStyle = 1,
+        Smooth = 2,
     }
 }

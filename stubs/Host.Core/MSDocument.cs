@@ -22,6 +22,11 @@ namespace Bentley.Internal.MicroStation
         {
         }
 
+        /// <summary>Makes the file available locally; documents of the stand-in are plain local files already.</summary>
+        public void FetchByOptions (MSDocumentFetchOptions options)
+        {
+        }
+
         public void Dispose ()
         {
         }

@@ -5,5 +5,7 @@ namespace Bentley.Internal.MicroStation
     {
         Default = 0,
         ReferenceFile = 1,
+        ALLOW_SWITCH_TO_NEW_DOCUMENT = 2,
+        Modal = 3,
     }
 }

@@ -32,6 +32,7 @@ namespace Bentley.Internal.MicroStation
             dialog.Title = dialogParams.Title;
             dialog.Filter = dialogParams.Filter;
             dialog.DefaultExt = dialogParams.DefaultFilter;
+            dialog.InitialDirectory = dialogParams.DefaultDir;
             if (!string.IsNullOrEmpty (dialogParams.SuggestedFileName))
             {
                 dialog.FileName = Path.GetFileName (dialogParams.SuggestedFileName);

@@ -43,6 +43,14 @@ namespace Bentley.Internal.MicroStation
             DefaultFilter = extension;
         }
 
+        /// <summary>The folder the dialog opens in when no file name is suggested.</summary>
+        public string DefaultDir { get; private set; }
+
+        public void SetDefaultDir (string directory)
+        {
+            DefaultDir = directory;
+        }
+
         public void SetSuggestedFileName (string fileName)
         {
             SuggestedFileName = fileName;

@@ -5,5 +5,7 @@ namespace Bentley.Internal.MicroStation
     {
         Normal = 0,
         ReadOnly = 1,
+        WRITE_NORMAL = 2,
+        Open = 3,
     }
 }

@@ -18,8 +18,11 @@ namespace Bentley.Windowing.Docking
         {
             bool changed = active != IsActiveZone;
             base.SetActiveStatus (active);
-            if (active)
-                WindowContent.Selected = true;
+            if (active && null != Parent)
+            {
+                foreach (ZonePanel sibling in Parent.Controls.OfType<ZonePanel> ())
+                    sibling.WindowContent.Selected = sibling == this;
+            }
             IFocusListener listener = WindowContent.Content as IFocusListener;
             if (changed && null != listener)
             {

@@ -12,3 +12,9 @@ void *SetUnhandledExceptionFilter (void *newFilter)
 {
     return 0;
 }
+
+/* No Windows module is loaded in this process under its DLL name, so a named lookup finds none. */
+void *GetModuleHandle (const char *moduleName)
+{
+    return 0;
+}

@@ -55,3 +55,16 @@ int DdeUninitialize (uint32_t instance)
 {
     return 1;
 }
+
+/* Window messages and window rectangles: there are no native windows here, so a message is not handled (0) and a
+   window has no rectangle (zeroed, failure). */
+intptr_t SendMessage (void *window, intptr_t message, intptr_t wParam, intptr_t lParam)
+{
+    return 0;
+}
+
+int GetWindowRect (void *window, int32_t *rect)
+{
+    rect[0] = rect[1] = rect[2] = rect[3] = 0;
+    return 0;
+}

@@ -8,3 +8,17 @@ EXPORT int mdlDependency_processAffected (void)
 {
     return SUCCESS;
 }
+
+/* The host's icon settings: the stand-in host shows small icons, 16 x 16. */
+static int s_useLargeIcons = 0;
+
+EXPORT int mdlWindow_useLargeIcons (void)
+{
+    return s_useLargeIcons;
+}
+
+EXPORT int mdlWindow_getCommonIconSize (int *width, int *height)
+{
+    *width = *height = s_useLargeIcons ? 24 : 16;
+    return SUCCESS;
+}

@@ -1,6 +1,6 @@
-/* Stand-in for the host's C API (ustation.dll, with its forwarders stdmdlmap.dll and nativewindow.dll), built into one
-   library with ustation.c: host windows and dialogs, their docking and focus, the message center and view groups,
-   kept in memory. There are no native windows: a host window is a zeroed block of 512 bytes (an mswindow or
+/* Stand-in for the host's C API (ustation.dll, with its forwarders stdmdlmap.dll and nativewindow.dll) as parts 010,
+   019 and 030 call it: host windows and dialogs, their docking and focus, the message center and view groups, kept
+   in memory. There are no native windows: a host window is a zeroed block of 512 bytes (an mswindow or
    guidialog), whose fields the managed parts read by offset. Offsets kept here:
      0 dialog id            4 screen number         8 dock code (0 not docked, 1 left .. 4 bottom)
     12 content window handle (the form or control shown in it)

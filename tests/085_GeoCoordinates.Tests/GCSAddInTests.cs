@@ -148,16 +148,19 @@ namespace GeoCoordinates.Tests
             lock (s_lock)
             {
                 Load ();
+                double before = ReprojectionSettingsECObjects.Instance.GetDefaultReferenceSettingsInstance ()["StrokeTolerance"].DoubleValue;
                 Action<Form> edit = form =>
                 {
                     ReprojectionSettingsPanel panel = FindAll<ReprojectionSettingsPanel> (form).First ();
-                    panel.Settings["StrokeTolerance"].NativeValue = 0.75;
+                    panel.Settings["StrokeTolerance"].NativeValue = before + 0.25;
                 };
-                double before = ReprojectionSettingsECObjects.Instance.GetDefaultReferenceSettingsInstance ()["StrokeTolerance"].DoubleValue;
                 AnswerDialog ("geocoordinate settings", "ReprojectionSettings", edit, DialogResult.Cancel);
                 Assert.Equal (before, ReprojectionSettingsECObjects.Instance.GetDefaultReferenceSettingsInstance ()["StrokeTolerance"].DoubleValue);
                 AnswerDialog ("geocoordinate settings", "ReprojectionSettings", edit, DialogResult.OK);
-                Assert.Equal (0.75, ReprojectionSettingsECObjects.Instance.GetDefaultReferenceSettingsInstance ()["StrokeTolerance"].DoubleValue);
+                Assert.Equal (before + 0.25, ReprojectionSettingsECObjects.Instance.GetDefaultReferenceSettingsInstance ()["StrokeTolerance"].DoubleValue);
+                IECInstance restored = ReprojectionSettingsECObjects.Instance.GetDefaultReferenceSettingsInstance ();
+                restored["StrokeTolerance"].NativeValue = before;
+                ReprojectionSettingsECObjects.Instance.SetDefaultReferenceSettingsInstance (restored, true);
             }
         }
 
@@ -201,8 +204,8 @@ namespace GeoCoordinates.Tests
             Assert.Equal (0, settings->m_scaleText);
             Assert.Equal (ReprojectionOption.ReprojectionOptionNever, settings->m_strokeArcs);
 
-            // A stored value of the wrong type makes the stored settings unreadable: the defaults are used.
-            stored["StrokeTolerance"].NativeValue = "wide";
+            // A stored record missing a value is unreadable: the defaults are used.
+            stored.RemoveValue (stored["StrokeTolerance"]);
             settings = (ReprojectionSettings*)Module1.GetReprojectionSettings (manager, modelRef);
             Assert.Equal (((ReprojectionSettings*)cached)->m_strokeTolerance, settings->m_strokeTolerance);
 

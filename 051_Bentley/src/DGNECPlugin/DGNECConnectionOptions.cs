@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Bentley.Collections;
+using Bentley.EC.Persistence;
 using Bentley.ECSystem.Extensibility;
 
 

@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Linq;
 
 using Bentley.Collections;
+using Bentley.EC.Persistence;
 using Bentley.EC.Presentation.Image;
 using Bentley.ECObjects.Instance;
 using Bentley.ECObjects.Schema;

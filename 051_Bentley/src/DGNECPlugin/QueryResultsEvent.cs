@@ -3,6 +3,7 @@ using Bentley.EC.Persistence.Query;
 using Bentley.ECObjects.Instance;
 using Bentley.ECSystem.Repository;
 using Bentley.Collections;
+using Bentley.EC.Persistence;
 
 
 namespace Bentley.DGNECPlugin

@@ -145,6 +145,12 @@ namespace Bentley.GeoCoordinates
             return index >= 0 && index < m_members.Count ? m_members[index] : null;
             }
 
+        /// <summary>Name of the member at index of the group, else of the library; null past the last one.</summary>
+        unsafe internal static string GetMemberName (GCSGroup group, Library* library, int index)
+            {
+            return null != group ? group.GetMemberName (index) : Module1.cs_geocoord_wrap__Library_GetCSName (library, index);
+            }
+
         /// <summary>The groups of a library, in the order the library defines them.</summary>
         unsafe public static GCSGroup[] GetGroups (Library* library)
             {

@@ -7,29 +7,19 @@ namespace Bentley.GeoCoordinates
     {
     public partial class Keyins
         {
-        private static void Info (string key, params object[] args)
-            {
-            GCSAddIn.Instance.MessageCenter.ShowInfoMessage (string.Format (CultureInfo.CurrentCulture, GeoCoordinateLocalization.GetLocalizedString (key), args), null, false);
-            }
-
-        private static void Error (string key, params object[] args)
-            {
-            GCSAddIn.Instance.MessageCenter.ShowErrorMessage (string.Format (CultureInfo.CurrentCulture, GeoCoordinateLocalization.GetLocalizedString (key), args), null, false);
-            }
-
         /// <summary>Shows the properties of the active model's coordinate system; with edit, OK stores the edited system.</summary>
         unsafe private static void OpenGCSDialog (bool edit)
             {
             MstnGCS* gcs = Module1.MstnGCS_FromModel (Module1.ActiveModelRef, true);
             if (null == gcs)
                 {
-                Error ("NoActiveGCS");
+                Module1.Error ("NoActiveGCS");
                 return;
                 }
             if (Module1.ShowGCSPropertiesDialog (gcs, edit, edit) && edit)
                 {
                 Module1.MstnGCS_Store (gcs, Module1.ActiveModelRef, true, true, false);
-                Info ("GCSStored", ModelReference.Active.Name);
+                Module1.Info ("GCSStored", ModelReference.Active.Name);
                 }
             MstnGCS.Free (gcs);
             }
@@ -44,18 +34,18 @@ namespace Bentley.GeoCoordinates
                 numerator = 0.0;
             if (!double.TryParse (colon >= 0 ? text.Substring (colon + 1) : text, NumberStyles.Float, CultureInfo.InvariantCulture, out scale) || scale <= 0.0 || numerator <= 0.0)
                 {
-                Error ("BadPaperScale", text);
+                Module1.Error ("BadPaperScale", text);
                 return;
                 }
             MstnGCS* gcs = Module1.MstnGCS_FromModel (Module1.ActiveModelRef, true);
             if (null == gcs)
                 {
-                Error ("NoActiveGCS");
+                Module1.Error ("NoActiveGCS");
                 return;
                 }
             gcs->m_paperScale = scale / numerator;
             Module1.MstnGCS_Store (gcs, Module1.ActiveModelRef, true, true, reproject);
-            Info ("PaperScaleSet", gcs->m_paperScale, ModelReference.Active.Name);
+            Module1.Info ("PaperScaleSet", gcs->m_paperScale, ModelReference.Active.Name);
             MstnGCS.Free (gcs);
             }
 
@@ -68,7 +58,7 @@ namespace Bentley.GeoCoordinates
             string name = (unparsed ?? "").Trim ().Trim ('"');
             if (0 == name.Length)
                 {
-                Error ("NoGCSName");
+                Module1.Error ("NoGCSName");
                 return;
                 }
             BaseGeoCoordinateSystem gcs;
@@ -78,7 +68,7 @@ namespace Bentley.GeoCoordinates
                 }
             catch (ArgumentException)
                 {
-                Error ("UnknownGCS", name);
+                Module1.Error ("UnknownGCS", name);
                 return;
                 }
             using (gcs)
@@ -93,7 +83,7 @@ namespace Bentley.GeoCoordinates
                     reproject = System.Windows.Forms.DialogResult.Yes == System.Windows.Forms.MessageBox.Show (
                                     GeoCoordinateLocalization.GetLocalizedString ("ReprojectQuery"), GeoCoordinateLocalization.GetLocalizedString ("SelectGCS"), System.Windows.Forms.MessageBoxButtons.YesNo);
                 Module1.StoreGCS (gcs, Module1.ActiveModelRef, reproject);
-                Info ("GCSAssigned", gcs.Name, ModelReference.Active.Name);
+                Module1.Info ("GCSAssigned", gcs.Name, ModelReference.Active.Name);
                 }
             }
         }

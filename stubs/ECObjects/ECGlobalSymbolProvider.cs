@@ -1,0 +1,50 @@
+// Stand-in for the EC object framework's expressions: publishes the public static methods of the .NET types named
+// in the required symbol sets (e.g. "System.Math"), each by its own name and under the type's name (Math.Sqrt).
+using System;
+using System.Collections.Specialized;
+using System.Reflection;
+using System.Xml;
+
+namespace Bentley.ECObjects.Expressions
+{
+    public class ECGlobalSymbolProvider : IECSymbolProvider
+    {
+        public string Name
+        {
+            get { return "Globals"; }
+        }
+
+        public void DocumentSymbols (XmlTextWriter writer)
+        {
+            writer.WriteStartElement ("SymbolProvider");
+            writer.WriteAttributeString ("name", Name);
+            writer.WriteEndElement ();
+        }
+
+        public void PublishSymbols (ref ECContext context, object contextObject, StringCollection requiredSymbolSets)
+        {
+            if (null == requiredSymbolSets)
+                return;
+            foreach (string typeName in requiredSymbolSets)
+            {
+                Type type = Type.GetType (typeName);
+                if (null == type)
+                    continue;
+                ECContext typeContext = new ECContext ();
+                TypeIdentifier identifier = new TypeIdentifier (type);
+                foreach (MethodInfo method in type.GetMethods (BindingFlags.Public | BindingFlags.Static))
+                {
+                    if (null != typeContext.FindSymbol (method.Name))
+                        continue;
+                    typeContext.AddSymbol (new StaticMethodSymbol (method.Name, identifier, method.Name));
+                    context.AddSymbol (new StaticMethodSymbol (method.Name, identifier, method.Name));
+                }
+                context.AddSymbol (new NamespaceSymbol (type.Name, typeContext));
+            }
+        }
+
+        public void SymbolUsageComplete (StringCollection contextStrings)
+        {
+        }
+    }
+}
