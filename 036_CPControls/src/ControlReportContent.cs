@@ -28,6 +28,11 @@ namespace CPControls
 
         CompanyName,
 
-        UserText
+        UserText,
+
+        /// <summary>
+        /// The label's text taken as a report expression.
+        /// </summary>
+        Expression
     }
 }

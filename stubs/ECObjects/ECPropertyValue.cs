@@ -101,6 +101,11 @@ namespace Bentley.ECObjects.Instance
             return member;
         }
 
+        public void Validate (object value)
+        {
+            ECObjectsException.Check (Property, value);
+        }
+
         public object NativeValue
         {
             get { return m_value; }

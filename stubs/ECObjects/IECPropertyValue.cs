@@ -11,5 +11,7 @@ namespace Bentley.ECObjects.Instance
         int IntValue { get; set; }
         double DoubleValue { get; set; }
         object NativeValue { get; set; }
+        /// <summary>Throws ECObjectsException.CantConvert when the value cannot be held by the property's type.</summary>
+        void Validate (object value);
     }
 }

@@ -42,6 +42,11 @@ namespace Bentley.ECObjects.Lightweight
             get { return null == NativeValue; }
         }
 
+        public void Validate (object value)
+        {
+            ECObjectsException.Check (Property, value);
+        }
+
         public object NativeValue
         {
             get { return Type.GetNativeValue (m_instance.InstanceData, m_property.PropertyData, -1, this); }

@@ -56,10 +56,20 @@ int DdeUninitialize (uint32_t instance)
     return 1;
 }
 
-/* Window messages and window rectangles: there are no native windows here, so a message is not handled (0) and a
-   window has no rectangle (zeroed, failure). */
+/* Window messages and window rectangles: there are no native windows here. A list view's columns cannot be
+   reordered natively, so LVM_GETCOLUMNORDERARRAY gives the columns in their own order; any other message is not
+   handled (0), and a window has no rectangle (zeroed, failure). */
+#define LVM_GETCOLUMNORDERARRAY (0x1000 + 59)
+
 intptr_t SendMessage (void *window, intptr_t message, intptr_t wParam, intptr_t lParam)
 {
+    if ((int) message == LVM_GETCOLUMNORDERARRAY && lParam != 0)
+    {
+        int32_t *order = (int32_t *) lParam;
+        for (intptr_t i = 0; i < wParam; i++)
+            order[i] = (int32_t) i;
+        return 1;
+    }
     return 0;
 }
 

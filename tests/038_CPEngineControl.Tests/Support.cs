@@ -24,10 +24,14 @@ namespace CPEngineControl.Tests
 
         static Ui()
         {
-            var thread = new Thread(() => { foreach (Action a in queue.GetConsumingEnumerable()) a(); }) { IsBackground = true };
+            BlockingCollection<Action> actions = queue;
+            var thread = new Thread(() =>
+            {
+                CPOpenGLControl.InitializeOpenGlControl();
+                foreach (Action a in actions.GetConsumingEnumerable()) a();
+            }) { IsBackground = true };
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
-            Run(CPOpenGLControl.InitializeOpenGlControl);
         }
 
         public static void Run(Action action)
@@ -145,13 +149,11 @@ namespace CPEngineControl.Tests
             return new Point((int)Math.Round(s.X), this.Height - (int)Math.Round(s.Y));
         }
 
-        /// <summary>The shown frame, read back from the front buffer (top-left origin).</summary>
+        /// <summary>The frame just rendered (top-left origin). Mesa's software GL keeps it in the back buffer after the swap.</summary>
         public Color[,] Frame()
         {
             var raw = new byte[this.Width * this.Height * 4];
-            GL.ReadBuffer(ReadBufferMode.Front);
             GL.ReadPixels(0, 0, this.Width, this.Height, OpenTK.Graphics.OpenGL.PixelFormat.Rgba, PixelType.UnsignedByte, raw);
-            GL.ReadBuffer(ReadBufferMode.Back);
             var frame = new Color[this.Width, this.Height];
             for (int y = 0; y < this.Height; y++)
             {
