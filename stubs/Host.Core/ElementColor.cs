@@ -86,6 +86,15 @@ namespace Bentley.Internal.MicroStation.Elements
                 m_type = ColorType.Invalid;
         }
 
+        /// <summary>Takes the active colour of the active model: its index, source and type.</summary>
+        public void MatchActiveSettings ()
+        {
+            ElementColor active = ModelReference.Active.ActiveColor;
+            m_index = active.m_index;
+            m_source = active.m_source;
+            m_type = active.m_type;
+        }
+
         public object Clone ()
         {
             return MemberwiseClone ();

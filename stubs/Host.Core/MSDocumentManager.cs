@@ -27,6 +27,34 @@ namespace Bentley.Internal.MicroStation
                 return Run (dialog, dialogParams);
         }
 
+        /// <summary>
+        /// A moniker of the named file: a relative name is taken from the base file's folder (the search variable
+        /// names no further folders here). The stand-in's files are plain files, none embedded in a package.
+        /// </summary>
+        public MSDocumentMoniker CreateDocumentMoniker (string monikerString, string baseFileName, string searchConfigVar, bool isEmbedded)
+        {
+            string path = monikerString;
+            if (!string.IsNullOrEmpty (path) && !Path.IsPathRooted (path) && !string.IsNullOrEmpty (baseFileName))
+                path = Path.Combine (Path.GetDirectoryName (baseFileName), path);
+            return new MSDocumentMoniker (monikerString, null == path ? null : Path.GetFullPath (path), isEmbedded);
+        }
+
+        /// <summary>0 when both monikers name the same file (compared without case), else the order of their full names.</summary>
+        public int CompareMonikers (MSDocumentMoniker first, MSDocumentMoniker second)
+        {
+            return string.Compare (first.FullPath, second.FullPath, System.StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>The moniker, relative to the old base file, rewritten relative to the new base file's folder.</summary>
+        public string MonikerToNewBasePath (string monikerString, string oldBaseFileName, string newBaseFileName)
+        {
+            if (string.IsNullOrEmpty (monikerString) || Path.IsPathRooted (monikerString))
+                return monikerString;
+            string full = Path.GetFullPath (Path.Combine (Path.GetDirectoryName (oldBaseFileName), monikerString));
+            System.Uri newBase = new System.Uri (Path.GetFullPath (Path.GetDirectoryName (newBaseFileName)) + Path.DirectorySeparatorChar);
+            return System.Uri.UnescapeDataString (newBase.MakeRelativeUri (new System.Uri (full)).ToString ()).Replace ('/', Path.DirectorySeparatorChar);
+        }
+
         private static MSDocument Run (FileDialog dialog, MSDocumentOpenDialogParams dialogParams)
         {
             dialog.Title = dialogParams.Title;

@@ -1,5 +1,5 @@
 // Stand-in for the framework's logging library: creates loggers that write to standard error when the
-// environment variable BENTLEY_LOG names a level (error or debug).
+// environment variable LOG_LEVEL names a level (error or debug).
 using System;
 
 namespace Bentley.Logging
@@ -8,7 +8,7 @@ namespace Bentley.Logging
     {
         public static ILogger CreateLogger (string name)
         {
-            return new ConsoleLogger (name, Environment.GetEnvironmentVariable ("BENTLEY_LOG"));
+            return new ConsoleLogger (name, Environment.GetEnvironmentVariable ("LOG_LEVEL"));
         }
 
         private class ConsoleLogger : ILogger

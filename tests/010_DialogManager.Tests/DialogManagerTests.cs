@@ -95,6 +95,14 @@ namespace DialogManager.Tests
             WindowManager manager = WindowManager.GetForMicroStation ();
             manager.DockPanel (control, "Native", "Native", DockLocation.Floating);
             Assert.Equal (new Size (300, 200), provider.GetFloatingSize (gdP));
+            unsafe
+            {
+                int x = -1, y = -1;
+                Assert.Equal (0, provider.GetParentScrollOffset (gdP, &x, &y));
+                Assert.Equal (new Point (0, 0), new Point (x, y));
+                Assert.Equal (INVALID_HANDLE, provider.GetParentScrollOffset (IntPtr.Zero, &x, &y));
+            }
+            Assert.Equal (0, provider.ResetParentScrollOffset (gdP));
             Assert.Equal (INVALID_HANDLE, provider.AutoHideExpand (NewHostDialog (), Rectangle.Empty));
             Assert.Equal (0, provider.AutoHideUnpin (gdP));
             Assert.Equal (1, Marshal.ReadInt32 (gdP, 492));         // collapsed, stored once changed

@@ -12,8 +12,13 @@ namespace Docking.Tests
 {
     public class LoaderTests
     {
-        [DllImport ("ustation.dll")]
-        private static extern int mdlWindow_dockWindow (IntPtr window, int dock, int priority);
+        /// <summary>The host docks (dock code 1 to 4) or undocks (0) a host window, through the part's own import.</summary>
+        private static int DockWindow (IntPtr window, int dock)
+        {
+            Type native = typeof (UStationLoader).Assembly.GetType ("Bentley.MicroStation.WinForms.Docking.MicrostationNativeWindow");
+            MethodInfo dockWindow = native.GetMethod ("mdlWindow_dockWindow", BindingFlags.Static | BindingFlags.NonPublic);
+            return (int)dockWindow.Invoke (null, new object[] { window, Enum.ToObject (dockWindow.GetParameters ()[1].ParameterType, dock), 1 });
+        }
 
         private static IntPtr HostWindow (Zone zone)
         {
@@ -32,7 +37,7 @@ namespace Docking.Tests
             Assert.Equal (4013, Marshal.ReadInt32 (window, 0));
             Assert.Equal (3, Marshal.ReadInt32 (window, 8));
             Assert.Equal (1022, top.Width);
-            Assert.NotEqual (0, mdlWindow_dockWindow (window, 0, 1));
+            Assert.NotEqual (0, DockWindow (window, 0));
             Assert.Equal (3, Marshal.ReadInt32 (window, 8));
 
             Environment.SetEnvironmentVariable ("HOST_APPLICATION_WINDOWS", "2");

@@ -266,7 +266,12 @@ namespace CPControls.Tests
 
         private static Answer SaveAs(string file)
         {
-            return new Answer("SaveFileDialog", dlg => { });
+            // The stand-in's save dialog is the WinForms one: its first combo is the file name.
+            return new Answer("DialogForm", dlg =>
+            {
+                dlg.Controls.OfType<ComboBox>().First().Text = file;
+                dlg.Controls.OfType<Button>().First(b => b.Text == "Save").PerformClick();
+            });
         }
     }
 }

@@ -129,9 +129,16 @@ namespace CPEngineControl.Tests
         /// <summary>Loads the handler's display list, bounds it, fits and paints twice as the view's paint does.</summary>
         public void Show(Action<CPDrawableCollection> fill)
         {
-            this.LoadDrawables += (o, e) => fill(e.Drawables);
+            this.LoadDrawables += (o, e) => Document(e.Drawables, fill);
             this.CalculateVectors();
             this.Refit();
+        }
+
+        /// <summary>The document's list as 040 starts it: its translation point, here the origin, then its objects.</summary>
+        public static void Document(CPDrawableCollection d, Action<CPDrawableCollection> fill)
+        {
+            d.AddDrawableFormat(DrawableType.SetTranslationPoint, new CPPoint3D(0, 0, 0));
+            fill(d);
         }
 
         public void Refit()

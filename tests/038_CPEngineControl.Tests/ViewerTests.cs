@@ -315,15 +315,15 @@ namespace CPEngineControl.Tests
                 var v = new Viewer(null, true);
                 try
                 {
-                    v.LoadDrawables += (o, e) =>
+                    v.LoadDrawables += (o, e) => Viewer.Document(e.Drawables, d =>
                     {
-                        Scene(e.Drawables);
+                        Scene(d);
                         var mark = new Shape(50, 20, 0);
-                        e.Drawables.AddDrawableFormat(DrawableType.Begin, mark);
-                        e.Drawables.AddDrawableMark(50, 20, 0, "12", Color.White, 2, Color.Yellow, new Font(FontFamily.GenericSansSerif, 12), true);
-                        e.Drawables.AddDrawableSymbol("box", 80, 50, 0, 5, 0);
-                        e.Drawables.AddDrawable(DrawableType.End);
-                    };
+                        d.AddDrawableFormat(DrawableType.Begin, mark);
+                        d.AddDrawableMark(50, 20, 0, "12", Color.White, 2, Color.Yellow, new Font(FontFamily.GenericSansSerif, 12), true);
+                        d.AddDrawableSymbol("box", 80, 50, 0, 5, 0);
+                        d.AddDrawable(DrawableType.End);
+                    });
                     var square = new List<CPPoint3D> { new CPPoint3D(-1, -1, 0), new CPPoint3D(1, -1, 0), new CPPoint3D(1, 1, 0), new CPPoint3D(-1, 1, 0), new CPPoint3D(-1, -1, 0) };
                     v.InsertSymbol("box", new List<List<CPPoint3D>>(), new List<List<CPPoint3D>> { square });
                     v.CalculateVectors();
@@ -352,7 +352,7 @@ namespace CPEngineControl.Tests
                 try
                 {
                     first.AddBlip(new CPBlip(Red, 50, 50, 0, CPBlipType.Center));
-                    second.LoadDrawables += (o, e) => Scene(e.Drawables);
+                    second.LoadDrawables += (o, e) => Viewer.Document(e.Drawables, Scene);
                     second.FitToScreen();
                     second.Render();
                     second.Render();

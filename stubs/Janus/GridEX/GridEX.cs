@@ -136,7 +136,11 @@ namespace Janus.Windows.GridEX
         {
             laying = true;
             RootTable.Columns.Clear ();
-            foreach (PropertyDescriptor property in ListBindingHelper.GetListItemProperties (dataSource, dataMember, null))
+            IList list = List;
+            ITypedList typed = list as ITypedList;
+            PropertyDescriptorCollection properties = typed != null ? typed.GetItemProperties (null)
+                : TypeDescriptor.GetProperties (ListBindingHelper.GetListItemType (list));
+            foreach (PropertyDescriptor property in properties)
             {
                 GridEXColumn column = new GridEXColumn (property.Name);
                 column.Caption = property.DisplayName;

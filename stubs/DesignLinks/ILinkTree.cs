@@ -1,0 +1,9 @@
+// Stand-in for the design-links framework: a tree of links kept in a design file.
+namespace Bentley.DesignLinks
+{
+    public interface ILinkTree
+    {
+        /// <summary>The full name of the file the tree is stored in.</summary>
+        string GetOwningFile ();
+    }
+}

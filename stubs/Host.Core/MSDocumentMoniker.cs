@@ -1,0 +1,33 @@
+// Stand-in for the host program: a moniker of a document, the name it is stored under and the file it resolves to.
+using System;
+
+namespace Bentley.Internal.MicroStation
+{
+    public class MSDocumentMoniker : IDisposable
+    {
+        private readonly string m_moniker;
+        private readonly string m_fullPath;
+        private readonly bool m_isEmbedded;
+
+        public MSDocumentMoniker (string moniker, string fullPath, bool isEmbedded)
+        {
+            m_moniker = moniker;
+            m_fullPath = fullPath;
+            m_isEmbedded = isEmbedded;
+        }
+
+        public string FullPath
+        {
+            get { return m_fullPath; }
+        }
+
+        public bool IsEmbedded ()
+        {
+            return m_isEmbedded;
+        }
+
+        public void Dispose ()
+        {
+        }
+    }
+}
