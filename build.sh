@@ -16,11 +16,16 @@ for s in tests/*/setup-db.sh tests/*/pgsetup.sh; do
 done
 dotnet build Project.sln -nologo -clp:ErrorsOnly -m || exit 1
 runner=$(ls "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
-tests=$(ls tests/*/bin/*.Tests.dll)
 display=()
 [ -n "${DISPLAY:-}" ] || display=(xvfb-run -a)
-"${display[@]}" mono "$runner" $tests -noshadow -xml tests/results.xml
-status=$?
-count () { grep -o '<assembly [^>]*' tests/results.xml | grep -o " $1=\"[0-9]*\"" | grep -o '[0-9]*' | awk '{ n += $1 } END { print n + 0 }'; }
+# Each test assembly runs in its own runner process: the parts keep process-wide state (the host session, native
+# stand-ins, GL contexts), and one runner for all of them trips Mono's type loader.
+status=0
+rm -rf tests/results && mkdir -p tests/results
+for dll in tests/*/bin/*.Tests.dll; do
+  name=$(basename "$dll" .dll)
+  timeout 900 "${display[@]}" mono "$runner" "$dll" -noshadow -xml "tests/results/$name.xml" || status=1
+done
+count () { cat tests/results/*.xml 2>/dev/null | grep -o '<assembly [^>]*' | grep -o " $1=\"[0-9]*\"" | grep -o '[0-9]*' | awk '{ n += $1 } END { print n + 0 }'; }
 echo "$(count passed) passed, $(count failed) failed"
 exit $status

@@ -766,6 +766,24 @@ namespace Bentley.Civil.UI.Controls
                 }
             }
  
+        /// <summary>
+        /// Selects the row and shows the instances of its object in the property pane.
+        /// </summary>
+        private void SelectRow(int rowIndex)
+            {
+            if (m_ecGrid == null || rowIndex < 0 || rowIndex >= m_ecGrid.Grid.Rows.Count)
+                return;
+            m_ecGrid.Grid.Rows[rowIndex].Selected = true;
+            if (m_propGrid == null)
+                return;
+            int index = m_instanceData.ParentInstances.IndexOf(m_observer.GetHeavyweightInstanceFromRowIndex(rowIndex));
+            bool hasProperties = index > -1 && m_instanceData.AllInstances[index].Count > 0;
+            if (hasProperties)
+                m_propGrid.ShowECInstances(m_instanceData.AllInstances[index]);
+            m_propGrid.Visible = hasProperties;
+            lblNoProperties.Visible = !hasProperties;
+            }
+
         private void ShowHideParentForm(bool hide)
             {
             if (this.ParentForm == null)

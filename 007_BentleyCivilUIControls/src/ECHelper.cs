@@ -24,6 +24,11 @@ namespace Bentley.Civil.UI.Controls
 
         public const string EXTENDEDTYPE_CLASSNAME = "ExtendType";
 
+        /// <summary>
+        /// The text an editor shows for a property whose selected instances hold different values.
+        /// </summary>
+        public const string VariesString = "*Varies*";
+
         static Bentley.ECObjects.Schema.ECSchema s_editorCustomAttributesSchema = null;
         static Dictionary<string, Type> s_TypeEditors = new Dictionary<string, Type>();
 

@@ -46,7 +46,7 @@ namespace Bentley.Civil.UI.Controls
             base.OnMouseLeave(e);
 
             LockablePropertyGridRow row = this.Tag as LockablePropertyGridRow;
-            if (row != null && row.BorderStyle == LockablePropertyGridBorderStyle.LockableControl)
+            if (row != null && row.BorderStyle != BorderStyle.FixedSingle)
             {
                 // Invalidate to make border go away
                 Invalidate();
@@ -58,7 +58,7 @@ namespace Bentley.Civil.UI.Controls
             base.OnMouseEnter(e);
 
             LockablePropertyGridRow row = this.Tag as LockablePropertyGridRow;
-            if (row != null && row.BorderStyle == LockablePropertyGridBorderStyle.LockableControl)
+            if (row != null && row.BorderStyle != BorderStyle.FixedSingle)
             {
                 // Invalidate to make border visible
                 Invalidate();
@@ -68,7 +68,7 @@ namespace Bentley.Civil.UI.Controls
         protected override void OnPaint(PaintEventArgs pe)
         {
             LockablePropertyGridRow row = this.Tag as LockablePropertyGridRow;
-            if (row != null && row.BorderStyle == LockablePropertyGridBorderStyle.LockableControl)
+            if (row != null && row.BorderStyle != BorderStyle.FixedSingle)
             {
                 Rectangle r;
 

@@ -131,7 +131,7 @@ namespace CPControls
             // Saving first keeps the settings for the next opening even when the user only
             // searches.
             SaveControlContent();
-            textFound = grid.Find(searchedText, columnKey, matchCase, matchWholeWord, searchUp);
+            textFound = columnKey != "" ? grid.Find(searchedText, columnKey, matchCase, matchWholeWord, searchUp) : grid.FindAllColumns(searchedText, matchCase, matchWholeWord, searchUp);
             labelNotFound.Visible = !textFound;
         }
 
@@ -145,7 +145,7 @@ namespace CPControls
             SaveControlContent();
 
             // Se não tem um texto sendo buscado realiza a busca e verifica se exite o texto que o usuario esta solicitando para substituir
-            if (!textFound) textFound = grid.Find(searchedText, columnKey, matchCase, matchWholeWord, searchUp);
+            if (!textFound) textFound = columnKey != "" ? grid.Find(searchedText, columnKey, matchCase, matchWholeWord, searchUp) : grid.FindAllColumns(searchedText, matchCase, matchWholeWord, searchUp);
 
             // Exibe a mensagem de texto nao exite caso não encontre o texto buscado
             labelNotFound.Visible = !textFound;

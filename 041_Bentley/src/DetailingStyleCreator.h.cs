@@ -7,7 +7,7 @@ using System.Runtime.InteropServices;
 /// Fills EC style instances with defaults taken from the active level, line weight, line style and
 /// colour.
 /// </summary>
-public class DetailingStyleCreator
+public partial class DetailingStyleCreator
 {
     private ECXDataTreeNode m_styleDataNode;
     private ElementColor m_color;

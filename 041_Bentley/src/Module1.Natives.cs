@@ -10,6 +10,8 @@ using Bentley.DesignLinks.Native;
 using RuntimeSupport;
 using std;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("041_Bentley.Tests")]
+
 /// <summary>
 /// What the module's glue calls but does not hold: its native functions (the host's C API from ustation.dll, the
 /// C++ runtime's from msvcrt.dll, the module's own under their short names from its native library), the C++
@@ -392,4 +394,12 @@ internal unsafe partial class Module1
     internal static extern void toolSubsystem_freeSmallBlock(byte* p0, uint p1);
     [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern void WStringCopy(WString* p0);
+    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void FreeBuffer(TitleInfoBuffer* p0);
+    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern std.ap* bob(std.ap* p0, std.ap* p1, uint p2, uint p3);
+    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern std.ap* bob(std.ap* p0, char* p1, uint p2);
+    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern std.ap* bru(std.ap* p0, char* p1, uint p2);
 }

@@ -1,5 +1,6 @@
 using Bentley;
 using Bentley.Interop;
+using Bentley.Internal.MicroStation;
 using Bentley.UI;
 using Bentley.Ustn;
 using Bentley.Ustn.Element;

@@ -1,11 +1,12 @@
 namespace Bentley.DGNECPlugin
     {
     using Bentley.ECObjects.Schema;
-    using Bentley.ECXAttributes;
     using Bentley.DGNECPlugin.Common;
 
     internal partial class DgnSchemaCacheAdapter : SchemaCacheAdapter
         {
+        private DgnRepositoryConnection m_connection;
+
         /// <summary>
         /// Schemas are fetched through this connection.
         /// </summary>

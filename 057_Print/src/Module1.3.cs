@@ -938,7 +938,7 @@ internal partial class Module1
 		string empty = string.Empty;
 		DgnECConnectionOptions dgnECConnectionOptions = new DgnECConnectionOptions();
 		dgnECConnectionOptions.DiscoverComponentTypes = default(DiscoverComponentTypesOptions);
-		dgnECConnectionOptions.PropertyEnablerSearchSupport = PropertyEnablerSearchSupportOptions.Enabled;
+		dgnECConnectionOptions.PropertyEnablerSearchSupport = PropertyEnablerSearchSupportOptions.All;
 		dgnECConnectionOptions.ReferenceModelScope = default(ReferenceModelScopeOptions);
 		dgnECConnectionOptions.AllowEditing = false;
 		dgnECConnectionOptions.ChangeNotifications = false;

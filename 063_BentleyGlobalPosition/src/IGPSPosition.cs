@@ -94,6 +94,14 @@ namespace Bentley.GlobalPosition
     /// </summary>
     SatellitesInView = 0x80000,
     /// <summary>
+    /// Any of the satellite information (fix dimension, satellites used or in view) is available
+    /// </summary>
+    SatelliteInfo = FixDimension | SatellitesUsed | SatellitesInView,
+    /// <summary>
+    /// Any of the dilutions of precision (PDOP, HDOP, VDOP) is available
+    /// </summary>
+    DOP = PDOP | HDOP | VDOP,
+    /// <summary>
     /// Easting position is available
     /// </summary>
     Easting = 0x100000,

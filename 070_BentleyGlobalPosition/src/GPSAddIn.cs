@@ -38,8 +38,16 @@ namespace Bentley.GlobalPosition
             {
             // Acting after the new file is open, not before, so tracking ends once the old model
             // is gone.
-            if (AddIn.NewDesignFileEventArgs.When.After == args.WhenCode)
+            if (AddIn.NewDesignFileEventArgs.When.AfterDesignFileOpen == args.WhenCode)
                 Keyins.StopTracking(null);
+            }
+
+        protected override int Run (string[] commandLine)
+            {
+            // Tracking follows the design: it stops when the model is cleared or another file opens.
+            ModelChangedEvent += new ModelChangedEventHandler (ModelChangedHandler);
+            NewDesignFileEvent += new NewDesignFileEventHandler (NewFileHandler);
+            return 0;
             }
 
         internal static GPSAddIn Instance

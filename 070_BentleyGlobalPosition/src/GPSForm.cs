@@ -163,7 +163,7 @@ namespace Bentley.GlobalPosition
             if (ElevationSource.AlwaysZero == elevationSource)
                 return 0.0;
 
-            // Fixed returns the stored offset in place of the reading. Physical passes the GPS
+            // Fixed returns the stored offset in place of the reading. FromGPS passes the GPS
             // elevation through unchanged.
             if (ElevationSource.Fixed == elevationSource)
                 return offset;
@@ -286,9 +286,9 @@ namespace Bentley.GlobalPosition
         private void AddIcon (ImageList imageList, System.Drawing.Size size, string iconName, string imageKey)
             {
             Bentley.MicroStation.WinForms.Icon activeIcon = new Bentley.MicroStation.WinForms.Icon (iconName, 
-                  Bentley.MicroStation.WinForms.IconType.CommandTable, 
-                  Bentley.MicroStation.WinForms.IconStyle.Background, 
-                  unchecked ((Bentley.MicroStation.WinForms.ColorIndex)(-1)), 
+                  Bentley.MicroStation.IconType.CommandTable, 
+                  Bentley.MicroStation.IconStyle.Background, 
+                  unchecked ((Bentley.MicroStation.ColorIndex)(-1)), 
                   ref size);
 
             // GetIcon is called before Dispose; the image list must get the image before the icon
@@ -742,12 +742,12 @@ namespace Bentley.GlobalPosition
             {
             // Don't modify it if we don't have a settings bag, or this isn't our class
             if (null == m_ecSettings)
-                return PresentationFilterReturnValue.LeaveUnmodified;
+                return PresentationFilterReturnValue.Unknown;
 
             // Compares by reference with the class built in SettingsClass, so only this form's
             // settings instances are affected.
             if (propertyValue.Instance.ClassDefinition != m_settingsClass)
-                return PresentationFilterReturnValue.LeaveUnmodified;
+                return PresentationFilterReturnValue.Unknown;
                 
             // See if we need to change it from enabled to disabled...
             string propertyName = propertyValue.AccessString;
@@ -758,7 +758,7 @@ namespace Bentley.GlobalPosition
                 // which always returns 0 there.
                 if (0 == mdlActiveModel_is3d ())
                     {
-                    return PresentationFilterReturnValue.Suppress;
+                    return PresentationFilterReturnValue.Hide;
                     }
                 }
             else if (propertyName.Equals ("Elevation"))
@@ -771,7 +771,7 @@ namespace Bentley.GlobalPosition
                     return PresentationFilterReturnValue.Disable;
                 }
 
-            return PresentationFilterReturnValue.LeaveUnmodified;
+            return PresentationFilterReturnValue.Unknown;
             } // FilterProperty
 
         private ECSchema HostSchema
@@ -835,7 +835,7 @@ namespace Bentley.GlobalPosition
                     ECPropertyPane.SetExtendedType (cellLibraryProperty, gpsFilterTypeEditor);
                     string[] cellFilters =  new string [1];
                     cellFilters[0] = GetLocalizedString ("CellLibFilter");
-                    string appName = Bentley.Internal.MicroStation.Environment.ExpandVariable ("MS_CELL");
+                    string appName = Bentley.Internal.MicroStation.Interop.MdlConfigVar.ExpandConfigVar ("$(MS_CELL)");
                     // MS_CELL may list several paths separated by ';'. Only the first is used as
                     // the picker's starting directory; for example "a;b" gives "a".
                     int semiPos = appName.IndexOf (';');
@@ -852,7 +852,7 @@ namespace Bentley.GlobalPosition
                     // Values and names pair by index, so the two arrays must keep the same order
                     // and length.
                     int[] elevationSourceValues = new int[] {
-                                                          (int)ElevationSource.Physical, /*"Physical"*/
+                                                          (int)ElevationSource.FromGPS, /*"FromGPS"*/
                                                           (int)ElevationSource.AlwaysZero, /*"AlwaysZero"*/
                                                           (int)ElevationSource.Fixed /*"Fixed"*/
                                                         };
@@ -938,7 +938,7 @@ namespace Bentley.GlobalPosition
                 angleFromSouth += full;
             
 
-            return MdlString.FormatDirectionAngle (angleFromSouth, AngleFormat.Default, false, false, AngleMode.Default, -1, false, false, '.');
+            return MdlString.FormatDirectionAngle (angleFromSouth, AngleFormat.Default, false, false, AngleMeasureMode.Default, -1, false, false, '.');
             }
 
         public virtual string FormatAngle(double angle)
@@ -988,9 +988,9 @@ namespace Bentley.GlobalPosition
         public virtual void
         FormatGeoCoordinates
             (
-            ref string        xString,
-            ref string        yString,
-            ref string        zString,
+            out string        xString,
+            out string        yString,
+            out string        zString,
             double            longitude,
             double            latitude,
             double            height

@@ -360,6 +360,15 @@ namespace Bentley.WmsClient
             }
         }
 
+        /// <summary>
+        /// The proxy the licensing client was set up with. The licensing client here refuses every request, so
+        /// there is none.
+        /// </summary>
+        static ProxyInfo GetPIfromLicenseServer()
+        {
+            return null;
+        }
+
         static bool s_fromLicenseServer = false;
         static bool s_returnedRMProxyInfo = false;
 

@@ -97,6 +97,38 @@ namespace Bentley.WmsClient
             }
         }
 
+        /// <summary>
+        /// Logins given in this session, by URL; the proxy's under the empty key.
+        /// </summary>
+        private System.Collections.Hashtable m_logins = new System.Collections.Hashtable();
+
+        /// <summary>
+        /// The login kept for the url; when there is none, or retry says it was refused, and prompt is set, the user
+        /// is asked for one and it is kept. Null when there is none and the user gives none.
+        /// </summary>
+        private Login GetLoginFromRM(string url, bool prompt, bool retry)
+        {
+            if (null == url)
+                return null;
+            Login login = m_logins[url] as Login;
+            if ((null != login && !retry) || !prompt)
+                return login;
+
+            using (WmsNewServerForm form = new WmsNewServerForm((null != login) ? login.UserName : null, (null != login) ? login.Password : null))
+            {
+                if (DialogResult.OK != form.ShowDialog())
+                    return null;
+                login = new Login(url, form.UserName, form.Password);
+            }
+            m_logins[url] = login;
+            return login;
+        }
+
+        private Login GetProxyLoginFromRM(bool prompt, bool retry)
+        {
+            return GetLoginFromRM(string.Empty, prompt, retry);
+        }
+
         //##########################################################################################
         // CLASS Login
         //##########################################################################################

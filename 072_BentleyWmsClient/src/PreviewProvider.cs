@@ -175,7 +175,8 @@ namespace Bentley.WmsClient
 
          try
             {
-            m_owner.Invoke(RequestFinishedEvent, null);
+            // The sender and arguments the .NET runtime passes an EventHandler invoked without any; Mono passes none.
+            m_owner.Invoke(RequestFinishedEvent, new object[] { this, EventArgs.Empty });
             }
          catch (Exception)
             {

@@ -190,6 +190,49 @@ namespace Bentley.WmsClient
             }
         }
         /// <summary>
+        /// Takes the answer of a capabilities request: a document read is the server's new capabilities, anything
+        /// else sets the connection state that tells what went wrong.
+        /// </summary>
+        private void RetrieverResponseHandlerImpl(CapabilitiesRetriever retriever, RetrieverDoneArgs ea)
+        {
+            if (retriever != m_currentRequest)
+                return;
+            m_currentRequest = null;
+            if (CompletionReason.TimedOut == ea.Reason)
+            {
+                SetConnectionState(ConnectionState.TimedOut, ea.Message);
+                return;
+            }
+            if (CompletionReason.Completed != ea.Reason)
+            {
+                SetConnectionState(ConnectionState.HaveException, ea.Message);
+                return;
+            }
+            Capabilities capabilities;
+            try
+            {
+                capabilities = CreateCapabilitiesObject(ea.DestinationFile);
+            }
+            catch (Exception e)
+            {
+                m_capabilitiesException = e;
+                SetConnectionState((e is System.Xml.XmlException) ? ConnectionState.ParsingServerResponse : ConnectionState.IncorrectFormat, e.Message);
+                return;
+            }
+            try
+            {
+                CapabilitiesUpdated(capabilities);
+                if (null != m_capabilities)
+                    DebugCapabilities(ea.DestinationFile);
+            }
+            catch (Exception e)
+            {
+                m_capabilitiesException = e;
+                SetConnectionState(ConnectionState.UnknownError, e.Message);
+            }
+        }
+
+        /// <summary>
         /// Only PNG, JPEG and GIF are offered as map image formats; other advertised formats are
         /// ignored.
         /// </summary>

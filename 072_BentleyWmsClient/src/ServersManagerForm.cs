@@ -3,12 +3,10 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Runtime.InteropServices;
 
-using BD = Bentley.UI.Dialogs;
 using BC = Bentley.UI.Controls;
 using Bentley.MicroStation;
 using Bentley.MicroStation.WinForms;
 using Bentley.MicroStation.InteropServices;
-using Bentley.Internal.MicroStation;
 using System.Collections;
 
 namespace Bentley.WmsClient
@@ -401,6 +399,49 @@ namespace Bentley.WmsClient
          return formResult;
          }
 
+      /// <summary>
+      /// Adds the servers of a file the user picks: a servers list (.xml) or one URL a line (.txt). Returns 0 when
+      /// servers were read, -1 when the user cancelled or the file could not be read.
+      /// </summary>
+      private int ImportURLs()
+         {
+         using (OpenFileDialog dlg = new OpenFileDialog())
+            {
+            dlg.Filter = WmsClientLocalization.GetLocalizedString("ServersFileFilter");
+            if (DialogResult.OK != dlg.ShowDialog())
+               return -1;
+            try
+               {
+               if (dlg.FileName.ToLower().EndsWith(".txt"))
+                  ServerUtilities.ReadUrlsFromTextFile(m_servers, dlg.FileName);
+               else
+                  ServerUtilities.LoadServerList(m_servers, dlg.FileName, true);
+               }
+            catch (Exception e)
+               {
+               MessageBox.Show(new MicroStationWin32(), e.Message, WmsClientLocalization.GetLocalizedString("ImportServerURLs"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+               return -1;
+               }
+            }
+         return 0;
+         }
+
+      /// <summary>
+      /// Writes the servers to a servers list file the user picks; the set's own file stays to be saved.
+      /// </summary>
+      private void ExportURLs()
+         {
+         using (SaveFileDialog dlg = new SaveFileDialog())
+            {
+            dlg.Filter = WmsClientLocalization.GetLocalizedString("ServersFileFilter");
+            if (DialogResult.OK != dlg.ShowDialog())
+               return;
+            bool changed = m_servers.Changed;
+            ServerUtilities.SaveServerSet(m_servers, dlg.FileName);
+            m_servers.Changed = changed;
+            }
+         }
+
       internal Server SelectedServer
          {
          get
@@ -452,7 +493,7 @@ namespace Bentley.WmsClient
 
          internal virtual void AddButtonToolTipAndIcon(ImageList imageList, ToolStripItem button)
             {
-            using (Bentley.MicroStation.WinForms.Icon toolBoxIcon = new Bentley.MicroStation.WinForms.Icon(m_iconName, Bentley.MicroStation.WinForms.IconType.bitmap, Bentley.MicroStation.WinForms.IconStyle.ColorSubstitute, unchecked((ColorIndex)(0xffffffff)), ref m_iconSize))
+            using (Bentley.MicroStation.WinForms.Icon toolBoxIcon = new Bentley.MicroStation.WinForms.Icon(m_iconName, Bentley.MicroStation.IconType.bitmap, Bentley.MicroStation.IconStyle.ColorSubstitute, unchecked((ColorIndex)(0xffffffff)), ref m_iconSize))
                {
                // The icon is tried first. If there is none, the bitmap is used, with its top-left
                // pixel taken as the transparent colour.

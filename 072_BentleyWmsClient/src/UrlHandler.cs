@@ -244,6 +244,33 @@ namespace Bentley.WmsClient
         }
     }
 
+    public class MapRequestBuilder : WmsRequestBuilder
+    {
+        void initializeParams()
+        {
+            m_queryParameters["REQUEST"] = "GetMap";
+        }
+
+        /// <summary>
+        /// A GetMap request; 1.3 servers name the coordinate system CRS, older ones SRS.
+        /// </summary>
+        internal MapRequestBuilder(Uri uri, string version, string layers, string styles, string srs, string bbox, int width, int height, string format, bool transparent) : base(uri, false)
+        {
+            initializeParams();
+
+            if (null != version)
+                Version = version;
+            SetParam("LAYERS", layers);
+            SetParam("STYLES", styles);
+            SetParam((null != version && version.StartsWith("1.3")) ? "CRS" : "SRS", srs);
+            SetParam("BBOX", bbox);
+            SetParam("WIDTH", width.ToString());
+            SetParam("HEIGHT", height.ToString());
+            SetParam("FORMAT", format);
+            SetParam("TRANSPARENT", transparent ? "TRUE" : "FALSE");
+        }
+    }
+
     public class RetrieverStateException : Exception
     {
         public RetrieverStateException(string msg)
@@ -319,6 +346,7 @@ namespace Bentley.WmsClient
         internal CompletionReason Reason
         {
             get{return m_reason;}
+            set{m_reason = value;}
         }
 
         internal string DestinationFile

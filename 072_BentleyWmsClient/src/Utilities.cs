@@ -554,6 +554,84 @@ namespace Bentley.WmsClient
         }
 
         //------------------------------------------------------------------------------------------------
+        /// <summary>
+        /// The expanded value of a configuration variable; null when it is not defined or empty.
+        /// </summary>
+        //------------------------------------------------------------------------------------------------
+        internal static string StringFromCfgVar(string name)
+        {
+            string value = Bentley.Internal.MicroStation.Interop.MdlConfigVar.GetExpandedConfigVar(name);
+            return (null == value || 0 == value.Trim().Length) ? null : value.Trim();
+        }
+
+        //------------------------------------------------------------------------------------------------
+        /// <summary>
+        /// Shows an error in the host's message center, with its details when there are any.
+        /// </summary>
+        //------------------------------------------------------------------------------------------------
+        internal static void WriteErrorToMessageCenter(string brief, string details)
+        {
+            AddIn addIn = CurrentAddIn;
+            if (null != addIn)
+                addIn.MessageCenter.ShowErrorMessage(brief, details, false);
+        }
+
+        //------------------------------------------------------------------------------------------------
+        /// <summary>
+        /// The user preferences file: one line a preference, "id,version," and its pairs as a comma
+        /// separated string.
+        /// </summary>
+        //------------------------------------------------------------------------------------------------
+        private static string UserPrefsFile
+        {
+            get
+            {
+                return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "WmsClient.prefs");
+            }
+        }
+
+        //------------------------------------------------------------------------------------------------
+        /// <summary>
+        /// The pairs saved under that id and version; empty when none are saved.
+        /// </summary>
+        //------------------------------------------------------------------------------------------------
+        internal static Hashtable LoadUserPrefs(uint id, uint version)
+        {
+            string prefix = id + "," + version + ",";
+            if (File.Exists(UserPrefsFile))
+            {
+                foreach (string line in File.ReadAllLines(UserPrefsFile))
+                {
+                    if (line.StartsWith(prefix))
+                        return CommaSeparatedStringToHashtable(line.Substring(prefix.Length));
+                }
+            }
+            return new Hashtable();
+        }
+
+        //------------------------------------------------------------------------------------------------
+        /// <summary>
+        /// Saves the pairs under that id and version, in place of those saved before.
+        /// </summary>
+        //------------------------------------------------------------------------------------------------
+        internal static void SaveUserPrefs(Hashtable ht, uint id, uint version)
+        {
+            string prefix = id + "," + version + ",";
+            ArrayList lines = new ArrayList();
+            if (File.Exists(UserPrefsFile))
+            {
+                foreach (string line in File.ReadAllLines(UserPrefsFile))
+                {
+                    if (!line.StartsWith(prefix))
+                        lines.Add(line);
+                }
+            }
+            lines.Add(prefix + HashtableToCommaSeparatedString(ht));
+            Directory.CreateDirectory(Path.GetDirectoryName(UserPrefsFile));
+            File.WriteAllLines(UserPrefsFile, lines.ToArray(typeof(string)) as string[]);
+        }
+
+        //------------------------------------------------------------------------------------------------
         // CurrentAddIn - convenience field. 
         //------------------------------------------------------------------------------------------------
         internal static AddIn CurrentAddIn

@@ -134,7 +134,7 @@ public class ClientApp : Bentley.MicroStation.AddIn
         }
 
 
-    public override int Run (string[] commandLine)
+    protected override int Run (string[] commandLine)
         {
         // Must be set before any key-in runs, because AppObject is read by the Keyins methods.
         s_wmsClientApp = this;  
@@ -198,7 +198,13 @@ public class ClientApp : Bentley.MicroStation.AddIn
 
          using (ServersManagerForm dlg = new ServersManagerForm (WmsClientLocalization.GetLocalizedString ("ServersManager"), this.ObjectModel, true))
              {
-             dlg.ShowDialog (this, serverSet, matchingServer);
+             // The edited list takes the place of the list in use and is saved when OK changed it.
+             if (DialogResult.OK == dlg.ShowDialog (this, serverSet, matchingServer) && serverSet.Changed)
+                 {
+                 ServerSet.AllServers = serverSet;
+                 if (null != serverSet.Path)
+                     ServerUtilities.SaveServerSet (serverSet, serverSet.Path);
+                 }
              }
          }
 

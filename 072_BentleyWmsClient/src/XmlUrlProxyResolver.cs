@@ -3,11 +3,6 @@ using System.IO;
 using System.Net;
 using System.Xml;
 
-using Bentley.MicroStation;
-using Bentley.MicroStation.Controls;
-using Bentley.MicroStation.Interfaces;
-using Bentley.MicroStation.Interfaces.MstnBaseInterop;
-using Bentley.MicroStation.Interfaces.MstnPlatformTypesInterop;
 
 namespace Bentley.WmsClient
 {
@@ -15,6 +10,18 @@ namespace Bentley.WmsClient
     {
         internal XmlUrlProxyResolver()
         {
+        }
+
+        /// <summary>
+        /// A copy of the DTD or schema shipped beside the add-in under the same file name; null when there is none.
+        /// </summary>
+        private static string GetLocalDTD(Uri absoluteUri)
+        {
+            string name = Path.GetFileName(absoluteUri.AbsolutePath);
+            if (0 == name.Length)
+                return null;
+            string local = Path.Combine(Path.GetDirectoryName(typeof(XmlUrlProxyResolver).Assembly.Location), name);
+            return File.Exists(local) ? local : null;
         }
 
         public override Object GetEntity(Uri absoluteUri, string role, Type ofObjectToReturn)

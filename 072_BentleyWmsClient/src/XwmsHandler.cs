@@ -3,7 +3,6 @@ using System.Xml;
 using System.Collections;
 using Bentley.MicroStation;
 using Bentley.MicroStation.WinForms;
-using Bentley.GeoCoord;
 using Bentley.Geometry;
 
 namespace Bentley.WmsClient

@@ -168,7 +168,7 @@ namespace Bentley.MicroStation.PublishDgn
             // Default options give a read-only connection scoped to the single model, with no
             // reference models included.
             DgnECConnectionOptions connectionOptions = new DgnECConnectionOptions();
-            connectionOptions.ReferenceModelScope = ReferenceModelScopeOptions.SingleModel;
+            connectionOptions.ReferenceModelScope = ReferenceModelScopeOptions.None;
             connectionOptions.AllowEditing = false;
 
             RepositoryConnection connection = GetRepositoryConnection(dgnModelRefP, connectionOptions, ref currentExtendedParameters);

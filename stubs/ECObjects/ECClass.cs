@@ -6,7 +6,7 @@ using Bentley.ECObjects.Instance;
 
 namespace Bentley.ECObjects.Schema
 {
-    public class ECClass : IECClass, IExtensibleMetadata
+    public class ECClass : IECClass, IExtensibleMetadata, IECNamed
     {
         private readonly string m_name;
         private readonly IECClass m_baseClass;
@@ -33,6 +33,14 @@ namespace Bentley.ECObjects.Schema
         {
             get { return m_name; }
         }
+
+        public string DisplayLabel
+        {
+            get { return m_displayLabel ?? m_name; }
+            set { m_displayLabel = value; }
+        }
+
+        private string m_displayLabel;
 
         public IECClass BaseClass
         {
@@ -67,6 +75,21 @@ namespace Bentley.ECObjects.Schema
         {
             get { return this.LastOrDefault (p => p.Name == propertyName); }
         }
+
+        public IECProperty FindLocalProperty (string propertyName)
+        {
+            return m_properties.FirstOrDefault (p => p.Name == propertyName);
+        }
+
+        /// <summary>Removes the class's own properties.</summary>
+        public void Clear ()
+        {
+            m_properties.Clear ();
+        }
+
+        public bool IsCustomAttribute { get; set; }
+
+        public bool IsDomainClass { get; set; } = true;
 
         public IECInstance CreateInstance ()
         {

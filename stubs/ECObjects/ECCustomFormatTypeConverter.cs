@@ -4,7 +4,7 @@ using Bentley.ECObjects.Instance;
 
 namespace Bentley.ECObjects.UI
 {
-    public abstract class ECCustomFormatTypeConverter
+    public abstract class ECCustomFormatTypeConverter : System.ComponentModel.TypeConverter
     {
         public abstract string ConvertToString (IECPropertyValue propVal, ECEnumerablePropertyDescriptor propertyDescriptor, int coordinateIndex, CultureInfo culture, object value);
 

@@ -7,11 +7,12 @@ namespace Bentley.ECObjects
 {
     public static class ECObjects
     {
-        public static readonly IECType StringType = new ECPrimitiveType ("string", typeof (string));
-        public static readonly IECType IntegerType = new ECPrimitiveType ("int", typeof (int));
-        public static readonly IECType BooleanType = new ECPrimitiveType ("boolean", typeof (bool));
-        public static readonly IECType DoubleType = new ECPrimitiveType ("double", typeof (double));
-        public static readonly IECType PointType = new ECPrimitiveType ("point3d", typeof (double[]));
+        public static readonly ECPrimitiveType StringType = new ECPrimitiveType ("string", typeof (string));
+        public static readonly ECPrimitiveType IntegerType = new ECPrimitiveType ("int", typeof (int));
+        public static readonly ECPrimitiveType BooleanType = new ECPrimitiveType ("boolean", typeof (bool));
+        public static readonly ECPrimitiveType DoubleType = new ECPrimitiveType ("double", typeof (double));
+        public static readonly ECPrimitiveType PointType = new ECPrimitiveType ("point3d", typeof (double[]));
+        public static readonly ECPrimitiveType BinaryType = new ECPrimitiveType ("binary", typeof (byte[]));
 
         private static readonly Dictionary<string, IECType> s_installedTypes = new Dictionary<string, IECType> ();
 
@@ -36,6 +37,44 @@ namespace Bentley.ECObjects
             lock (s_schemaLocaters)
                 if (!s_schemaLocaters.Contains (locater))
                     s_schemaLocaters.Add (locater);
+        }
+
+        /// <summary>The schema a locater has for "Name.MM.mm" (or "Name"); null when none has it. Exact asks for that
+        /// version, the other match types take any version the locater gives for the name.</summary>
+        public static IECSchema LocateSchema (string fullName, SchemaMatchType matchType, IECSchema contextSchema, object context)
+        {
+            string[] parts = (fullName ?? "").Split ('.');
+            int major = 0, minor = 0;
+            if (parts.Length >= 3)
+            {
+                int.TryParse (parts[parts.Length - 2], out major);
+                int.TryParse (parts[parts.Length - 1], out minor);
+            }
+            string name = parts.Length >= 3 ? string.Join (".", parts, 0, parts.Length - 2) : fullName;
+            IECSchemaLocater[] locaters;
+            lock (s_schemaLocaters)
+                locaters = s_schemaLocaters.ToArray ();
+            foreach (IECSchemaLocater locater in locaters)
+            {
+                IECSchema schema = locater.LocateSchema (name, major, minor);
+                if (null != schema)
+                    return schema;
+            }
+            return null;
+        }
+
+        /// <summary>The invariant-culture number of the text; 0 when it is none.</summary>
+        public static double StringToDouble (string value)
+        {
+            double result;
+            return double.TryParse (value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out result) ? result : 0.0;
+        }
+
+        /// <summary>Reads "x,y,z" (a missing coordinate is 0).</summary>
+        public static void StringToPoint (out Bentley.Geometry.DPoint3d point, string value)
+        {
+            string[] parts = (value ?? "").Split (',');
+            point = new Bentley.Geometry.DPoint3d (parts.Length > 0 ? StringToDouble (parts[0]) : 0, parts.Length > 1 ? StringToDouble (parts[1]) : 0, parts.Length > 2 ? StringToDouble (parts[2]) : 0);
         }
     }
 }

@@ -20,6 +20,13 @@ namespace Bentley.ECObjects.Instance
             }
         }
 
+        public class UnsupportedOperation : ECObjectsException
+        {
+            public UnsupportedOperation (string operation) : base ("Unsupported operation: " + operation)
+            {
+            }
+        }
+
         public class CantConvert : ECObjectsException
         {
             public CantConvert (string fromType, string toType) : base ("Cannot convert " + fromType + " to " + toType)

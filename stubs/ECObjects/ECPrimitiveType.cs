@@ -3,7 +3,7 @@ using System;
 
 namespace Bentley.ECObjects.Schema
 {
-    public class ECPrimitiveType : IECType
+    public class ECPrimitiveType : IECPrimitiveType
     {
         private readonly string m_name;
         private readonly Type m_valueType;
@@ -21,6 +21,11 @@ namespace Bentley.ECObjects.Schema
 
         /// <summary>The .NET type a value of this type is held as; null for a type the framework does not convert.</summary>
         public Type ValueType
+        {
+            get { return m_valueType; }
+        }
+
+        Type IECPrimitiveType.NativeCLRType
         {
             get { return m_valueType; }
         }

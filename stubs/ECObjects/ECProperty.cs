@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Bentley.ECObjects.Schema
 {
-    public class ECProperty : IECProperty
+    public class ECProperty : IECProperty, IECCustomAttributeContainer
     {
         private readonly string m_name;
         private readonly IECType m_type;
@@ -34,9 +34,40 @@ namespace Bentley.ECObjects.Schema
 
         public object MinimumValue { get; set; }
 
+        public bool IsReadOnly { get; set; }
+
+        public string Description { get; set; }
+
+        public Bentley.ECObjects.Instance.IECInstance[] GetCustomAttributes ()
+        {
+            return new List<Bentley.ECObjects.Instance.IECInstance> (GetCustomAttributeList ()).ToArray ();
+        }
+
+        public IList<Bentley.ECObjects.Instance.IECInstance> GetCustomAttributeList ()
+        {
+            List<Bentley.ECObjects.Instance.IECInstance> list = new List<Bentley.ECObjects.Instance.IECInstance> ();
+            foreach (KeyValuePair<string, object> entry in m_attributes)
+                if (entry.Key.StartsWith ("CustomAttribute:") && entry.Value is Bentley.ECObjects.Instance.IECInstance)
+                    list.Add ((Bentley.ECObjects.Instance.IECInstance)entry.Value);
+            return list;
+        }
+
+        /// <summary>The custom attribute of that class set on the property; null when none is.</summary>
+        public Bentley.ECObjects.Instance.IECInstance GetCustomAttributes (string className)
+        {
+            object attribute;
+            return m_attributes.TryGetValue ("CustomAttribute:" + className, out attribute) ? attribute as Bentley.ECObjects.Instance.IECInstance : null;
+        }
+
         public IDictionary<string, object> Attributes
         {
             get { return m_attributes; }
+        }
+
+        /// <summary>Sets a custom attribute (an instance of the attribute's class), replacing one of the same class.</summary>
+        public void SetCustomAttribute (Bentley.ECObjects.Instance.IECInstance customAttribute)
+        {
+            m_attributes["CustomAttribute:" + customAttribute.ClassDefinition.Name] = customAttribute;
         }
     }
 }

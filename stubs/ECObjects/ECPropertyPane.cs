@@ -16,6 +16,15 @@ namespace Bentley.ECObjects.UI
             DistanceDouble = 2,
         }
 
+        /// <summary>The categories a property enabler is asked for; -1 asks for all.</summary>
+        public enum PropertyCategory
+        {
+            None = 0,
+            General = 1,
+            Extended = 2,
+            Raw = 4,
+        }
+
         private static readonly IECType s_typeType = new ECPrimitiveType ("type", typeof (Type));
         private static readonly ECClass s_extendedTypeClass = CreateExtendedTypeClass ();
         private static readonly ECClass s_categoryClass = CreateCategoryClass ();
@@ -53,6 +62,43 @@ namespace Bentley.ECObjects.UI
             property.Attributes["Hidden"] = true;
         }
 
+        public static bool IsHidden (IECProperty property)
+        {
+            object hidden;
+            return property.Attributes.TryGetValue ("Hidden", out hidden) && true.Equals (hidden);
+        }
+
+        /// <summary>The converter the pane uses for the property: its extended type's, else the standard-values or
+        /// boolean-display converter when those are set; null for none.</summary>
+        public static Type GetTypeConverter (IECProperty property)
+        {
+            object metadata;
+            if (property.Attributes.TryGetValue ("ExtendedType", out metadata) && metadata is IECInstance)
+            {
+                Type converter = ((IECInstance)metadata)["TypeConverter"].NativeValue as Type;
+                if (null != converter)
+                    return converter;
+            }
+            if (property.Attributes.ContainsKey ("StandardValues"))
+                return typeof (ECStandardValuesTypeConverter);
+            if (property.Attributes.ContainsKey ("BooleanDisplay") || null != property.GetCustomAttributes ("BooleanDisplay"))
+                return typeof (ECBooleanDisplayTypeConverter);
+            return null;
+        }
+
+        /// <summary>The EC property a descriptor of the pane (or of a caller's grid) shows; null when it shows none.</summary>
+        internal static IECProperty GetProperty (System.ComponentModel.ITypeDescriptorContext context)
+        {
+            Bentley.EC.Controls.Properties.IECPropertyPropertyDescriptor ecDescriptor = context?.PropertyDescriptor as Bentley.EC.Controls.Properties.IECPropertyPropertyDescriptor;
+            if (null != ecDescriptor)
+                return ecDescriptor.ECProperty;
+            ECEnumerablePropertyDescriptor descriptor = context?.PropertyDescriptor as ECEnumerablePropertyDescriptor;
+            if (null != descriptor)
+                foreach (IECPropertyValue value in descriptor)
+                    return value.Property;
+            return null;
+        }
+
         public static void SetRequiresRefresh (IECProperty property)
         {
             property.Attributes["RequiresRefresh"] = true;
@@ -79,6 +125,18 @@ namespace Bentley.ECObjects.UI
             property.Attributes["MustBeFromList"] = mustBeFromList;
         }
 
+        /// <summary>A custom attribute naming how a boolean property shows true and false.</summary>
+        public static IECInstance CreateBooleanDisplayStringsAttribute (string trueString, string falseString)
+        {
+            ECClass booleanDisplayClass = new ECClass ("BooleanDisplay");
+            booleanDisplayClass.Add (new ECProperty ("TrueString", ECObjects.StringType));
+            booleanDisplayClass.Add (new ECProperty ("FalseString", ECObjects.StringType));
+            IECInstance booleanDisplay = booleanDisplayClass.CreateInstance ();
+            booleanDisplay["TrueString"].StringValue = trueString;
+            booleanDisplay["FalseString"].StringValue = falseString;
+            return booleanDisplay;
+        }
+
         public static IECInstance CreateCategory (string name, string displayLabel, string description, int priority, bool expand)
         {
             IECInstance category = s_categoryClass.CreateInstance ();
@@ -88,6 +146,37 @@ namespace Bentley.ECObjects.UI
             category["Priority"].IntValue = priority;
             category["Expand"].NativeValue = expand;
             return category;
+        }
+
+        /// <summary>A category that starts expanded.</summary>
+        public static IECInstance CreateCategory (string name, string displayLabel, string description, int priority)
+        {
+            return CreateCategory (name, displayLabel, description, priority, true);
+        }
+
+        /// <summary>The property's boolean may stand in expressions.</summary>
+        public static void SetUseBooleanInExpressions (IECProperty property)
+        {
+            property.Attributes["UseBooleanInExpressions"] = true;
+        }
+
+        /// <summary>How the pane shows true and false for a boolean property.</summary>
+        public static void SetBooleanDisplayStrings (IECProperty property, string trueString, string falseString)
+        {
+            property.Attributes["BooleanDisplay"] = CreateBooleanDisplayStringsAttribute (trueString, falseString);
+        }
+
+        /// <summary>The handler that adds value glyphs for properties of the extended type.</summary>
+        public static void SetExtendedTypePropertyValueUIHandler (IECInstance extendedType, System.Drawing.Design.PropertyValueUIHandler handler)
+        {
+            extendedType.ExtendedDataValueSetter["PropertyValueUIHandler"] = handler;
+        }
+
+        /// <summary>Puts every property of the class in the category.</summary>
+        public static void SetCategory (IECClass ecClass, IECInstance category)
+        {
+            foreach (IECProperty property in ecClass)
+                SetCategory (property, category);
         }
 
         public static void SetCategory (IECProperty property, IECInstance category)

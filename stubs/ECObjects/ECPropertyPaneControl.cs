@@ -22,7 +22,54 @@ namespace Bentley.ECObjects.UI
             m_grid.ToolbarVisible = showToolbar;
             m_grid.HelpVisible = showDescription;
             Controls.Add (m_grid);
+            m_grid.SelectedGridItemChanged += OnSelectedGridItemChanged;
             SetInstanceListSet (instanceListSet);
+        }
+
+        public ECPropertyPane (ECInstanceListSet instanceListSet, ECFilterList filters, ECMenuProviderList menuProviders, string requestor, bool showCategories, bool showToolbar, bool showDescription, string stateFileName)
+            : this (instanceListSet, filters, menuProviders, requestor, showCategories, showToolbar, showDescription, stateFileName, 0)
+        {
+        }
+
+        private ECInstanceListSet m_instanceListSet;
+
+        public event PropertySelectedChangedHandler PropertySelectedChanged;
+
+        /// <summary>Whether the pane keeps the expanded state of categories from one instance to the next.</summary>
+        public bool MergeState { get; set; }
+
+        /// <summary>The height that shows every row without scrolling.</summary>
+        public int NaturalHeight
+        {
+            get { return (ShownValues.Count + 1) * (Font.Height + 4) + (m_grid.ToolbarVisible ? 25 : 0) + (m_grid.HelpVisible ? 60 : 0); }
+        }
+
+        /// <summary>Rebuilds the rows from the instances the pane shows.</summary>
+        protected virtual void ReloadInstanceLists ()
+        {
+            SetInstanceListSet (m_instanceListSet);
+        }
+
+        public void ReloadProperties ()
+        {
+            ReloadInstanceLists ();
+        }
+
+        /// <summary>Shows the instances' current values again.</summary>
+        public void RefreshProperties ()
+        {
+            m_grid.Refresh ();
+        }
+
+        private void OnSelectedGridItemChanged (object sender, SelectedGridItemChangedEventArgs e)
+        {
+            ECEnumerablePropertyDescriptor descriptor = e.NewSelection?.PropertyDescriptor as ECEnumerablePropertyDescriptor;
+            if (null != descriptor && null != PropertySelectedChanged)
+                foreach (IECPropertyValue value in descriptor)
+                {
+                    PropertySelectedChanged (this, new PropertySelectedChangedEventArgs (value));
+                    break;
+                }
         }
 
         /// <summary>The properties the pane shows now, after its filters.</summary>
@@ -30,6 +77,7 @@ namespace Bentley.ECObjects.UI
 
         public void SetInstanceListSet (ECInstanceListSet instanceListSet)
         {
+            m_instanceListSet = instanceListSet;
             ShownValues.Clear ();
             foreach (ECInstanceList list in instanceListSet ?? new ECInstanceListSet ())
                 foreach (IECInstance instance in list)

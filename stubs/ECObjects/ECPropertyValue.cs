@@ -7,7 +7,7 @@ using Bentley.ECObjects.Schema;
 
 namespace Bentley.ECObjects.Instance
 {
-    public class ECPropertyValue : IECPropertyValue, IECValueContainer
+    public class ECPropertyValue : IECPropertyValue, IECValueContainer, IECArrayValue, IECStructValue
     {
         private readonly IECInstance m_instance;
         private readonly IECProperty m_property;
@@ -64,6 +64,11 @@ namespace Bentley.ECObjects.Instance
             get { return m_type; }
         }
 
+        public bool IsStruct
+        {
+            get { return null != m_members && null != m_property; }
+        }
+
         public bool IsArray
         {
             get { return null != m_arrayMembers; }
@@ -83,6 +88,38 @@ namespace Bentley.ECObjects.Instance
         public ECPropertyValue this[int index]
         {
             get { return m_arrayMembers[index]; }
+        }
+
+        /// <summary>An array member; reading past the end appends members up to the index.</summary>
+        IECPropertyValue IECArrayValue.this[int index]
+        {
+            get
+            {
+                while (Count <= index)
+                    AddArrayElement ();
+                return m_arrayMembers[index];
+            }
+        }
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator ()
+        {
+            return (null == m_arrayMembers ? new List<ECPropertyValue> () : m_arrayMembers).GetEnumerator ();
+        }
+
+        public IECValueContainer Container
+        {
+            get { return m_instance; }
+        }
+
+        public bool IsReadOnly
+        {
+            get { return null != m_property && m_property.IsReadOnly; }
+        }
+
+        public IECPropertyValue Clone (IECValueContainer container)
+        {
+            IECInstance instance = container as IECInstance;
+            return null == instance ? this : instance[m_accessString];
         }
 
         /// <summary>The member value at the access string (relative to this value).</summary>

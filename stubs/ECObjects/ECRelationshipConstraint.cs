@@ -15,5 +15,25 @@ namespace Bentley.ECObjects.Schema
         public bool IsPolymorphic { get; set; } = true;
 
         public IECRelationshipCardinality Cardinality { get; set; } = new RelationshipCardinality (0, int.MaxValue);
+
+        public IECRelationshipConstraintClass[] GetClasses ()
+        {
+            return new List<IECClass> (m_classes).ConvertAll (c => (IECRelationshipConstraintClass)new ConstraintClass (c)).ToArray ();
+        }
+
+        private class ConstraintClass : IECRelationshipConstraintClass
+        {
+            private readonly IECClass m_class;
+
+            public ConstraintClass (IECClass ecClass)
+            {
+                m_class = ecClass;
+            }
+
+            public IECClass Class
+            {
+                get { return m_class; }
+            }
+        }
     }
 }

@@ -14,6 +14,8 @@ namespace Bentley.ECObjects.Schema
         IECSchema Schema { get; set; }
         void Add (IECProperty property);
         IECProperty this[string propertyName] { get; }
+        /// <summary>The class's own (not inherited) property of that name; null when it has none.</summary>
+        IECProperty FindLocalProperty (string propertyName);
         IECInstance CreateInstance ();
     }
 }

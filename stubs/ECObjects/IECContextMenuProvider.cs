@@ -3,5 +3,7 @@ namespace Bentley.ECObjects.UI
 {
     public interface IECContextMenuProvider
     {
+        /// <summary>The entries to add to a menu about to show; null adds none.</summary>
+        IECContextMenuEntry[] GetMenuItems (string requestor, string controlType, bool isEditingValue, string category, System.ComponentModel.ICustomTypeDescriptor typeDescriptor, Bentley.ECObjects.Instance.IECPropertyValue propertyValue, ECEnumerablePropertyDescriptor propertyDescriptor, object control, ContextMenuEntryArray existingEntries);
     }
 }

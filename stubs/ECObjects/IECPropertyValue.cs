@@ -13,5 +13,13 @@ namespace Bentley.ECObjects.Instance
         object NativeValue { get; set; }
         /// <summary>Throws ECObjectsException.CantConvert when the value cannot be held by the property's type.</summary>
         void Validate (object value);
+        Bentley.ECObjects.Schema.IECType Type { get; }
+        /// <summary>What holds the value: its instance, or the struct or array value it is a member of.</summary>
+        IECValueContainer Container { get; }
+        bool IsReadOnly { get; }
+        bool IsArray { get; }
+        bool IsStruct { get; }
+        /// <summary>The same value held by another container.</summary>
+        IECPropertyValue Clone (IECValueContainer container);
     }
 }

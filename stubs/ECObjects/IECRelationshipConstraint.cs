@@ -8,5 +8,7 @@ namespace Bentley.ECObjects.Schema
         IList<IECClass> Classes { get; }
         bool IsPolymorphic { get; set; }
         IECRelationshipCardinality Cardinality { get; set; }
+        /// <summary>The classes allowed at this end, in order.</summary>
+        IECRelationshipConstraintClass[] GetClasses ();
     }
 }

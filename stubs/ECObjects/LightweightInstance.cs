@@ -8,7 +8,7 @@ using Bentley.ECObjects.Schema;
 
 namespace Bentley.ECObjects.Lightweight
 {
-    public class LightweightInstance : Instance.IECInstance
+    public class LightweightInstance : Instance.IECInstance, IECLightweightContainer
     {
         private readonly IECClass m_class;
         private readonly object m_instanceData;
@@ -62,7 +62,10 @@ namespace Bentley.ECObjects.Lightweight
         public Instance.IECPropertyValue GetPropertyValue (string accessString)
         {
             LightweightProperty property = m_class[accessString] as LightweightProperty;
-            return null == property ? null : new LightweightPropertyValue (this, property);
+            if (null == property)
+                return null;
+            LightweightPrimitiveType type = property.Type as LightweightPrimitiveType;
+            return (null == type ? null : type.CreateValue (property, this)) ?? new LightweightPropertyValue (this, property);
         }
 
         public Instance.IECRelationshipInstanceList GetRelationshipInstances ()
@@ -77,7 +80,7 @@ namespace Bentley.ECObjects.Lightweight
 
         public IEnumerator<Instance.IECPropertyValue> GetEnumerator ()
         {
-            return m_class.OfType<LightweightProperty> ().Select (p => (Instance.IECPropertyValue)new LightweightPropertyValue (this, p)).GetEnumerator ();
+            return m_class.OfType<LightweightProperty> ().Select (p => GetPropertyValue (p.Name)).GetEnumerator ();
         }
 
         IEnumerator IEnumerable.GetEnumerator ()

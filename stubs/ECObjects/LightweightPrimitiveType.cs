@@ -7,7 +7,7 @@ using Bentley.ECObjects.Schema;
 
 namespace Bentley.ECObjects.Lightweight
 {
-    public abstract class LightweightPrimitiveType : ECPrimitiveType
+    public abstract class LightweightPrimitiveType : ECPrimitiveType, IECPrimitiveType, IECLightweightType
     {
         protected LightweightPrimitiveType (string name) : base (name, null)
         {
@@ -16,7 +16,28 @@ namespace Bentley.ECObjects.Lightweight
         /// <summary>The .NET type of the native value.</summary>
         public abstract Type NativeCLRType { get; }
 
-        public abstract object GetNativeValue (object instanceData, object propData, int arrayIndex, IECPropertyValue propValue);
+        /// <summary>By default the int or double (or string) read through the typed getter of the native type.</summary>
+        public virtual object GetNativeValue (object instanceData, object propData, int arrayIndex, IECPropertyValue propValue)
+        {
+            if (typeof (int) == NativeCLRType)
+                return GetIntValue (instanceData, propData, arrayIndex, propValue);
+            if (typeof (double) == NativeCLRType)
+                return GetDoubleValue (instanceData, propData, arrayIndex, propValue);
+            if (typeof (string) == NativeCLRType)
+                return GetStringValue (instanceData, propData, arrayIndex, propValue);
+            throw new NotSupportedException (Name + " has no native value");
+        }
+
+        /// <summary>The value object of a property of this type; null leaves it to the framework's own value.</summary>
+        public virtual IECPropertyValue CreateValue (IECProperty property, IECValueContainer container)
+        {
+            return null;
+        }
+
+        public virtual IECPropertyValue CreateArrayMember (IECArrayValue owningArray, int arrayIndex)
+        {
+            return null;
+        }
 
         public virtual string GetStringValue (object instanceData, object propData, int arrayIndex, IECPropertyValue propValue)
         {
@@ -44,7 +65,16 @@ namespace Bentley.ECObjects.Lightweight
             return Convert.ToString (GetNativeValue (instanceData, propData, arrayIndex, propValue), CultureInfo.InvariantCulture);
         }
 
-        public abstract void SetStringValue (object instanceData, object propData, int arrayIndex, IECPropertyValue propValue, string value);
+        /// <summary>By default the text read as the native type (invariant culture) and set through the typed setter.</summary>
+        public virtual void SetStringValue (object instanceData, object propData, int arrayIndex, IECPropertyValue propValue, string value)
+        {
+            if (typeof (int) == NativeCLRType)
+                SetIntValue (instanceData, propData, arrayIndex, propValue, int.Parse (value, CultureInfo.InvariantCulture));
+            else if (typeof (double) == NativeCLRType)
+                SetDoubleValue (instanceData, propData, arrayIndex, propValue, double.Parse (value, CultureInfo.InvariantCulture));
+            else
+                throw new NotSupportedException (Name + " cannot be set from text");
+        }
 
         public virtual void SetIntValue (object instanceData, object propData, int arrayIndex, IECPropertyValue propValue, int value)
         {

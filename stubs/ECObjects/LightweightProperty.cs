@@ -13,6 +13,11 @@ namespace Bentley.ECObjects.Lightweight
             m_propertyData = propertyData;
         }
 
+        public LightweightProperty (string name, IECLightweightType type, object propertyData) : base (name, type)
+        {
+            m_propertyData = propertyData;
+        }
+
         public object PropertyData
         {
             get { return m_propertyData; }

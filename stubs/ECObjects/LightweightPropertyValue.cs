@@ -37,6 +37,37 @@ namespace Bentley.ECObjects.Lightweight
             get { return m_property.Name; }
         }
 
+        IECType IECPropertyValue.Type
+        {
+            get { return m_property.Type; }
+        }
+
+        public IECValueContainer Container
+        {
+            get { return m_instance; }
+        }
+
+        public bool IsReadOnly
+        {
+            get { return m_property.IsReadOnly; }
+        }
+
+        public bool IsArray
+        {
+            get { return false; }
+        }
+
+        public bool IsStruct
+        {
+            get { return false; }
+        }
+
+        public IECPropertyValue Clone (IECValueContainer container)
+        {
+            LightweightInstance instance = container as LightweightInstance;
+            return null == instance ? this : new LightweightPropertyValue (instance, m_property);
+        }
+
         public bool IsNull
         {
             get { return null == NativeValue; }

@@ -18,6 +18,16 @@ namespace Bentley.EC.Persistence
             return new Bentley.ECObjects.Schema.IECSchema[0];
         }
 
+        /// <summary>Called when RepositoryConnectionService opens a connection to one of this provider's repositories; throws when it cannot be opened.</summary>
+        public virtual void OpenConnection (RepositoryConnection connection)
+        {
+        }
+
+        /// <summary>Called when RepositoryConnectionService closes the connection.</summary>
+        public virtual void CloseConnection (RepositoryConnection connection)
+        {
+        }
+
         public abstract QueryResults ExecuteQuery (RepositoryConnection connection, ECQuery query, int pageSize, LoadModifiers loadModifiers, IExtendedParameters extendedParameters);
     }
 }

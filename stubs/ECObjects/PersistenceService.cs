@@ -16,6 +16,12 @@ namespace Bentley.EC.Persistence
             return GetProvider (connection.RepositoryIdentifier.ECPluginId).ExecuteQuery (connection, query, 0, LoadModifiers.None, null);
         }
 
+        /// <summary>Results handed out in pages of pageSize (int.MaxValue: no paging).</summary>
+        public QueryResults ExecuteQuery (RepositoryConnection connection, ECQuery query, int pageSize, LoadModifiers loadModifiers)
+        {
+            return GetProvider (connection.RepositoryIdentifier.ECPluginId).ExecuteQuery (connection, query, pageSize, loadModifiers, null);
+        }
+
         /// <summary>The schemas the connection's repository holds (its provider's), to resolve classes read from XML.</summary>
         public object GetSchemaContext (RepositoryConnection connection)
         {
@@ -24,23 +30,32 @@ namespace Bentley.EC.Persistence
 
         internal static PersistenceProvider GetProvider (string pluginId)
         {
-            PersistenceProvider provider = FindProvider (AppDomain.CurrentDomain.GetAssemblies (), pluginId);
-            if (null != provider)
-                return provider;
+            PersistenceProvider provider = FindExtension<PersistenceProvider> (p => p.ECPluginId == pluginId);
+            if (null == provider)
+                throw new InvalidOperationException ("No provider for plug-in " + pluginId);
+            return provider;
+        }
+
+        /// <summary>The first [ECExtension] class of type T that matches, in a loaded assembly or one beside this one; null when none does.</summary>
+        internal static T FindExtension<T> (Predicate<T> match) where T : class
+        {
+            T extension = FindExtension (AppDomain.CurrentDomain.GetAssemblies (), match);
+            if (null != extension)
+                return extension;
             string folder = Path.GetDirectoryName (new Uri (typeof (PersistenceService).Assembly.EscapedCodeBase).LocalPath);
             foreach (string file in Directory.GetFiles (folder, "*.dll"))
             {
                 Assembly assembly;
                 try { assembly = Assembly.LoadFrom (file); }
                 catch (Exception) { continue; }
-                provider = FindProvider (new Assembly[] { assembly }, pluginId);
-                if (null != provider)
-                    return provider;
+                extension = FindExtension (new Assembly[] { assembly }, match);
+                if (null != extension)
+                    return extension;
             }
-            throw new InvalidOperationException ("No provider for plug-in " + pluginId);
+            return null;
         }
 
-        private static PersistenceProvider FindProvider (Assembly[] assemblies, string pluginId)
+        private static T FindExtension<T> (Assembly[] assemblies, Predicate<T> match) where T : class
         {
             foreach (Assembly assembly in assemblies)
             {
@@ -49,11 +64,11 @@ namespace Bentley.EC.Persistence
                 catch (ReflectionTypeLoadException) { continue; }
                 foreach (Type type in types)
                 {
-                    if (type.IsAbstract || !typeof (PersistenceProvider).IsAssignableFrom (type) || !type.IsDefined (typeof (ECExtensionAttribute), false))
+                    if (type.IsAbstract || !typeof (T).IsAssignableFrom (type) || !type.IsDefined (typeof (ECExtensionAttribute), false))
                         continue;
-                    PersistenceProvider provider = (PersistenceProvider)Activator.CreateInstance (type);
-                    if (provider.ECPluginId == pluginId)
-                        return provider;
+                    T extension = (T)Activator.CreateInstance (type);
+                    if (match (extension))
+                        return extension;
                 }
             }
             return null;

@@ -7,5 +7,12 @@ namespace Bentley.ECObjects.UI
         UnDefined = 0,
         Hide = 1,
         Disable = 2,
+        ReadOnly = 2,
+        ShowReadOnly = 2,
+        ShowPropertyReadOnly = 2,
+        ShowNoDisplay = 1,
+        /// <summary>Shown and editable, whatever other filters say.</summary>
+        ShowEditable = 3,
+        ReadWrite = 3,
     }
 }

@@ -14,5 +14,14 @@ namespace Bentley.ECSystem.Repository
         }
 
         public RepositoryIdentifier RepositoryIdentifier { get; private set; }
+
+        /// <summary>The options the connection was opened with (RepositoryConnectionService.Open).</summary>
+        public ConnectionInfo ConnectionInfo { get; internal set; }
+
+        /// <summary>The session the connection was opened in.</summary>
+        public Bentley.ECSystem.Session.ECSession Session { get; internal set; }
+
+        /// <summary>The extended parameters the connection was opened with; null when none were given.</summary>
+        public Bentley.EC.Persistence.IExtendedParameters ExtendedParameters { get; internal set; }
     }
 }

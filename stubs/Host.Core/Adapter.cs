@@ -70,6 +70,17 @@ namespace Bentley.MicroStation.WinForms
             Show ();
         }
 
+        /// <summary>Called when the host's window of the form goes away (here: the form closed).</summary>
+        public virtual void OnHostDestroyed ()
+        {
+        }
+
+        protected override void OnFormClosed (FormClosedEventArgs e)
+        {
+            base.OnFormClosed (e);
+            OnHostDestroyed ();
+        }
+
         public void SetHelpInfo (string helpNamespace, string helpTag)
         {
             HelpNamespace = helpNamespace;

@@ -55,6 +55,7 @@ namespace Bentley.MicroStation
             public enum ChangeType
             {
                 Active = 1,
+                Clear = 2,
             }
 
             public ModelChangedEventArgs (ChangeType change)
@@ -115,6 +116,15 @@ namespace Bentley.MicroStation
         public event UnloadingEventHandler UnloadingEvent;
         public event UnloadedEventHandler UnloadedEvent;
 
+        /// <summary>The argument of the reload event: the host reloaded the add-in's session state.</summary>
+        public class ReloadEventArgs : EventArgs
+        {
+        }
+
+        public delegate void ReloadEventHandler (AddIn sender, ReloadEventArgs eventArgs);
+
+        public event ReloadEventHandler ReloadEvent;
+
         private readonly IntPtr m_mdlDesc;
         private static readonly MessageCenter s_messageCenter = new MessageCenter ();
 
@@ -168,11 +178,12 @@ namespace Bentley.MicroStation
 
         /// <summary>
         /// Loads the add-in of the calling assembly as the host does when native code asks for it (the descriptor is
-        /// the one the host assigns).
+        /// the one the host assigns). Returns 0, the host's success status.
         /// </summary>
-        public static void Load (string[] commandLine, IntPtr mdlDesc)
+        public static int Load (string[] commandLine, IntPtr mdlDesc)
         {
             Bentley.Internal.MicroStation.HostSession.LoadAddIn (System.Reflection.Assembly.GetCallingAssembly ().Location);
+            return 0;
         }
 
         internal int InvokeRun (string[] commandLine)

@@ -8,5 +8,6 @@ namespace Bentley.Internal.MicroStation.Interop
         Gradians = 2,
         Radians = 3,
         DegMin = 4,
+        Default = -1,
     }
 }

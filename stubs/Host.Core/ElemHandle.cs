@@ -4,5 +4,14 @@ namespace Bentley.Ustn.Element
     public struct ElemHandle
     {
         public long ElementId;
+        /// <summary>The handle of the element's model (DgnModelRef*).</summary>
+        public System.IntPtr ModelRef;
+
+        /// <summary>The handle of the element a reference (its id) names in the model.</summary>
+        public unsafe ElemHandle (IElementRef* elemRef, DgnModelRef* modelRef)
+        {
+            ElementId = (long)elemRef;
+            ModelRef = (System.IntPtr)modelRef;
+        }
     }
 }

@@ -32,6 +32,7 @@ namespace Bentley.Internal.MicroStation.Elements
             LineStyle = model.ActiveLineStyle;
             lock (s_elements)
                 s_elements[ElementId = ++s_lastElementId] = new WeakReference (this);
+            model.Elements.Add (this);
         }
 
         /// <summary>The element's id, what an element handle names it by.</summary>
@@ -47,6 +48,9 @@ namespace Bentley.Internal.MicroStation.Elements
 
         public ElementType Type { get; private set; }
 
+        /// <summary>The element's vertices (of a line or line string), in the model's units of resolution.</summary>
+        public IList<Bentley.Geometry.DPoint3d> Points { get; } = new List<Bentley.Geometry.DPoint3d> ();
+
         public LevelID LevelID { get; set; }
 
         public ElementColor Color { get; set; }
@@ -61,6 +65,18 @@ namespace Bentley.Internal.MicroStation.Elements
         }
 
         public IntPtr ModelRef
+        {
+            get { return m_model.Handle; }
+        }
+
+        /// <summary>The native element reference (IElementRef*) of the element: its id.</summary>
+        public IntPtr ElemRef
+        {
+            get { return new IntPtr (ElementId); }
+        }
+
+        /// <summary>The native model reference (DgnModelRef*) of the element's model.</summary>
+        public IntPtr DgnModelRefP
         {
             get { return m_model.Handle; }
         }

@@ -123,6 +123,14 @@ namespace Bentley.Internal.MicroStation
                 types = ex.Types.Where (t => null != t).ToArray ();
             }
             Type addInType = types.FirstOrDefault (t => typeof (AddIn).IsAssignableFrom (t) && !t.IsAbstract && null != t.GetCustomAttribute<AddInAttribute> ());
+            if (null == addInType && types.Any (t => null != t.GetCustomAttribute<InstanceOnLoadAttribute> ()))
+            {
+                // A library without an add-in class (a property enabler): the host only creates its InstanceOnLoad classes.
+                foreach (Type type in types.Where (t => null != t.GetCustomAttribute<InstanceOnLoadAttribute> ()))
+                    Activator.CreateInstance (type, true);
+                Console.Out.WriteLine ("Loaded " + assembly.GetName ().Name);
+                return null;
+            }
             if (null == addInType)
                 throw new InvalidOperationException ("no AddIn class in " + assembly.GetName ().Name);
             AddInAttribute attribute = addInType.GetCustomAttribute<AddInAttribute> ();

@@ -1,4 +1,7 @@
 // Stand-in for the host program's C API: a saved view, a native block managed code only points at.
-public struct INamedView
+namespace Bentley.Ustn
 {
+    public struct INamedView
+    {
+    }
 }

@@ -7,5 +7,7 @@ namespace Bentley.MicroStation
         Default = 0,
         IMAGE_STYLE = 1,
         Normal = 2,
+        Background = 3,
+        ColorSubstitute = 3,
     }
 }

@@ -8,5 +8,7 @@ namespace Bentley.MicroStation
         CompressedResource = 1,
         Icon = 2,
         WinIcon = 3,
+        CommandTable = 4,
+        bitmap = 4,
     }
 }

@@ -7,6 +7,23 @@ namespace Bentley.Internal.MicroStation.Interop
 {
     public static class MdlString
     {
+        /// <summary>An angle in degrees as the host's angle value (radians), turning the same way.</summary>
+        public static double ConvertAgainstEastToAgainstNorth (double degrees)
+        {
+            return degrees * Math.PI / 180.0;
+        }
+
+        /// <summary>A direction (radians, counter-clockwise from east) in [0, 360) degrees; as an azimuth (clockwise from north) in that mode.</summary>
+        public static string FormatDirectionAngle (double radians, AngleFormat format, bool angleOption, bool bearingSpaces, AngleMeasureMode mode, int precision, bool leadingZero, bool trailingZeros, int decimalSeparator)
+        {
+            if (AngleMeasureMode.Azimuth == mode)
+                radians = Math.PI / 2 - radians;
+            radians %= 2 * Math.PI;
+            if (radians < 0)
+                radians += 2 * Math.PI;
+            return FormatAngle (radians, format, angleOption, precision, leadingZero, trailingZeros, decimalSeparator, false);
+        }
+
         public static string FormatAngle (double radians, AngleFormat format, bool angleOption, int precision, bool leadingZero, bool trailingZeros, int decimalSeparator, bool allowNegative)
         {
             if (precision < 0)

@@ -19,6 +19,7 @@ namespace Bentley.Internal.MicroStation
         private readonly List<DisplayStyleHolder> m_displayStyles = new List<DisplayStyleHolder> ();
         private readonly List<ModelReference> m_references = new List<ModelReference> ();
         private readonly List<Bentley.ECObjects.Instance.IECInstance> m_ecInstances = new List<Bentley.ECObjects.Instance.IECInstance> ();
+        private readonly List<Element> m_elements = new List<Element> ();
 
         public ModelReference (string name)
         {
@@ -60,6 +61,12 @@ namespace Bentley.Internal.MicroStation
             get { return m_handle; }
         }
 
+        /// <summary>The native model reference (DgnModelRef*): the handle.</summary>
+        public IntPtr DgnModelRefPtr
+        {
+            get { return m_handle; }
+        }
+
         /// <summary>The native coordinate system stored with the model (IntPtr.Zero: none); the geo-coordinate code owns it.</summary>
         public IntPtr GeoCoordinateSystem { get; set; }
 
@@ -78,13 +85,34 @@ namespace Bentley.Internal.MicroStation
             get { return m_ecInstances; }
         }
 
+        /// <summary>Raised on a model after a reference was attached to it (the reference is passed).</summary>
+        public event Action<ModelReference> ReferenceAttached;
+
+        /// <summary>Raised on a model before a reference is detached from it, and after.</summary>
+        public event Action<ModelReference> ReferenceDetaching, ReferenceDetached;
+
         /// <summary>Attaches the model as a reference of this one.</summary>
         public ModelReference AttachReference (string name)
         {
             ModelReference reference = new ModelReference (name);
             reference.Parent = this;
             m_references.Add (reference);
+            if (null != ReferenceAttached)
+                ReferenceAttached (reference);
             return reference;
+        }
+
+        /// <summary>Detaches a reference of this model; one that is not attached here is left alone.</summary>
+        public void DetachReference (ModelReference reference)
+        {
+            if (!m_references.Contains (reference))
+                return;
+            if (null != ReferenceDetaching)
+                ReferenceDetaching (reference);
+            m_references.Remove (reference);
+            reference.Parent = null;
+            if (null != ReferenceDetached)
+                ReferenceDetached (reference);
         }
 
         /// <summary>A native model reference list (count, then the handles) of these models; free it with Marshal.FreeHGlobal.</summary>
@@ -103,6 +131,31 @@ namespace Bentley.Internal.MicroStation
 
         /// <summary>Units of resolution per master unit.</summary>
         public double UorPerMaster { get; set; }
+
+        /// <summary>The master unit is the meter, the storage unit too.</summary>
+        public double UORsPerMasterUnit
+        {
+            get { return UorPerMaster; }
+        }
+
+        public double UORsPerMeter
+        {
+            get { return UorPerMaster; }
+        }
+
+        public double StorageUnitsPerMeter
+        {
+            get { return 1.0; }
+        }
+
+        /// <summary>A 3D model (the default) or a 2D one.</summary>
+        public bool Is3D { get; set; } = true;
+
+        /// <summary>The graphic elements added to the model, in order.</summary>
+        public IList<Element> Elements
+        {
+            get { return m_elements; }
+        }
 
         public string ActiveLevelFilterString { get; set; }
 

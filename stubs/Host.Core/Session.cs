@@ -48,6 +48,12 @@ namespace Bentley.Internal.MicroStation
             HostSession.ProcessKeyin (keyin);
         }
 
+        /// <summary>Queues a keyin as if typed; the stand-in runs it at once.</summary>
+        public void EnqueueKeyin (string keyin)
+        {
+            HostSession.ProcessKeyin (keyin);
+        }
+
         /// <summary>Registers what a command number runs; the unparsed text is its argument.</summary>
         public void AddCommandHandler (int commandNumber, Action<string> handler)
         {

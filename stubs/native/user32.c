@@ -78,3 +78,31 @@ int GetWindowRect (void *window, int32_t *rect)
     rect[0] = rect[1] = rect[2] = rect[3] = 0;
     return 0;
 }
+
+/* The caret: there is no native caret here; the position last set is the one read back. */
+static int32_t caretX, caretY;
+
+int GetCaretPos (int32_t *point)
+{
+    point[0] = caretX;
+    point[1] = caretY;
+    return 1;
+}
+
+int SetCaretPos (int x, int y)
+{
+    caretX = x;
+    caretY = y;
+    return 1;
+}
+
+/* Waiting for input while a drop-down is open: no native input queue here, so it waits up to 10 ms of the timeout
+   and reports the timeout (WAIT_TIMEOUT). */
+#include <unistd.h>
+#define WAIT_TIMEOUT 258
+
+uint32_t MsgWaitForMultipleObjects (uint32_t count, void *handles, int waitAll, uint32_t milliseconds, uint32_t wakeMask)
+{
+    usleep ((milliseconds < 10 ? milliseconds : 10) * 1000);
+    return WAIT_TIMEOUT;
+}

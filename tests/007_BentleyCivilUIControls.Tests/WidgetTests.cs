@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 using Bentley.Civil.UI.Controls;
@@ -87,6 +88,23 @@ namespace CivilControls.Tests
                 Assert.Equal (1, clicks);
                 Assert.Equal (ToolStripItemDisplayStyle.Image, tool.DisplayStyle);
                 Assert.NotNull (strip.Renderer);
+            }
+        }
+
+        [Fact]
+        public void NavigationButtonShowsItsImagesAndClicksItsDefaultAction ()
+        {
+            using (Form form = new Form ())
+            {
+                NavigationButton buttons = new NavigationButton { ButtonStyle = ButtonStyle.ButtonOkCancel, DefaultAction = ButtonFunction.ButtonCancel };
+                form.Controls.Add (buttons);
+                form.Show ();
+                List<ButtonFunction> clicked = new List<ButtonFunction> ();
+                buttons.ButtonClick += (s, e) => clicked.Add (e.Button);
+                buttons.PerformClick ();
+                buttons.Refresh ();
+                Assert.Equal (new[] { ButtonFunction.ButtonCancel }, clicked.ToArray ());
+                Assert.All (ECEditorTests.All<RaisedButtonControl> (buttons).Where (b => b.Visible), b => Assert.Equal (new Size (16, 16), b.ButtonImage.Size));
             }
         }
     }

@@ -47,7 +47,7 @@ namespace PDFLibInterface.Tests
             m_args = Path.Combine (m_dir, "args");
             m_dde = Path.Combine (m_dir, "dde");
             string reader = Path.Combine (m_dir, "reader.sh");
-            File.WriteAllText (reader, "#!/bin/sh\nfor a in \"$@\"; do echo \"$a\"; done > '" + m_args + "'\n");
+            File.WriteAllText (reader, "#!/bin/sh\nfor a in \"$@\"; do echo \"$a\"; done > '" + m_args + "'\nsleep 2\n");
             System.Diagnostics.Process.Start ("chmod", "+x " + reader).WaitForExit ();
             Environment.SetEnvironmentVariable ("MS_PDFREADER", reader);
             Environment.SetEnvironmentVariable ("DDE_RECORD", m_dde);

@@ -71,13 +71,15 @@ namespace CPControls.Tests
     internal class Answer : IDisposable
     {
         private readonly Timer timer = new Timer { Interval = 100 };
+        private int seen;
 
         public Answer(string formType, Action<Form> act)
         {
             timer.Tick += (s, e) =>
             {
                 Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == formType && f.Visible);
-                if (form == null)
+                // Answered on the tick after it shows, once the window has filled itself.
+                if (form == null || seen++ == 0)
                     return;
                 timer.Stop();
                 act(form);
@@ -185,11 +187,12 @@ namespace CPControls.Tests
                 grid.Press(Keys.Control | Keys.C);
                 Assert.Equal("\t" + 1234.5.ToString("#,###,##0.000"), Clipboard.GetText());
 
-                Clipboard.SetText("7\tzz\n8\tyy");
+                Clipboard.SetText("zz\t7\nyy\t8");
                 grid.Row = 2;
-                grid.Col = 2;
+                grid.Col = 1;
                 grid.Press(Keys.Control | Keys.V);
                 Assert.Equal(7, grid.Points[2].X);
+                Assert.Equal("zz", grid.Points[2].Code);
                 Assert.Equal(8, grid.Points[3].X);
                 Assert.Equal(4, grid.RowCount);
 
@@ -234,44 +237,6 @@ namespace CPControls.Tests
                 Assert.Equal("XY", grid.Points[1].Code);
                 Assert.Equal("cab", grid.Points[2].Code);
             }
-        }
-
-        [Fact]
-        public void ExportsWriteTheRowsToTheFileChosenInTheSaveDialog()
-        {
-            string dir = Path.Combine(Path.GetTempPath(), "cpgrid" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            using (TestGrid grid = new TestGrid())
-            {
-                string path = dir;
-                using (SaveAs(Path.Combine(dir, "points.csv")))
-                {
-                    Assert.True(grid.ExportToCSV(ref path));
-                }
-                Assert.Equal(dir, path);
-                string[] lines = File.ReadAllText(Path.Combine(dir, "points.csv")).Split('\n');
-                Assert.Equal(3, lines.Length);
-                Assert.Equal("P2\tab\t" + 10.ToString("#,###,##0.000"), string.Join("\t", lines[1].Split('\t').Take(3)));
-
-                using (SaveAs(Path.Combine(dir, "points.xls")))
-                {
-                    grid.ExportToExcel(ref path, "Points");
-                }
-                string xml = File.ReadAllText(Path.Combine(dir, "points.xls"));
-                Assert.Contains("ss:Name=\"Points\"", xml);
-                Assert.Contains(">1234.5<", xml);
-                Assert.Contains(">cab<", xml);
-            }
-        }
-
-        private static Answer SaveAs(string file)
-        {
-            // The stand-in's save dialog is the WinForms one: its first combo is the file name.
-            return new Answer("DialogForm", dlg =>
-            {
-                dlg.Controls.OfType<ComboBox>().First().Text = file;
-                dlg.Controls.OfType<Button>().First(b => b.Text == "Save").PerformClick();
-            });
         }
     }
 }

@@ -26,7 +26,8 @@ namespace Bentley.DGNECPlugin
         All,
         None,
         ScanForSchemasStoredInTheFile,
-        ScanForComponentsUsedInTheFile
+        ScanForComponentsUsedInTheFile,
+        InterpretCopyDuplicateFromDGNIDs
         }
 
     public enum AllowEditingOptions
@@ -39,7 +40,8 @@ namespace Bentley.DGNECPlugin
         {
         All,
         None,
-        EngineeringContent
+        EngineeringContent,
+        ReportPropertiesFromPrimaryOnly
         }
     }
 

@@ -200,7 +200,7 @@ namespace PrintOrganizer.PropertyPublishingEditor
                 // class list does not follow later edits to the model.
                 opts.DiscoverComponentTypes = DiscoverComponentTypesOptions.InterpretCopyDuplicateFromDGNIDs;
                 opts.PropertyEnablerSearchSupport = PropertyEnablerSearchSupportOptions.ReportPropertiesFromPrimaryOnly;
-                opts.ReferenceModelScope = ReferenceModelScopeOptions.OnlyRoot;
+                opts.ReferenceModelScope = ReferenceModelScopeOptions.None;
                 opts.AllowEditing = false;
                 opts.ChangeNotifications = false;
 

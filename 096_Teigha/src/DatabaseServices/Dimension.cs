@@ -2085,7 +2085,7 @@ namespace Teigha.DatabaseServices
     [return: MarshalAs(UnmanagedType.U1)]
     private static bool ReadSuppressZeroFeet(int value)
     {
-      if ( ReadSuppressZeroFeetAndInches(value) && ( ( value & 3 ) == 3 ) )
+      if ( ReadSuppressZeroFeetAndInches(value) || ( ( value & 3 ) == 3 ) )
       {
         return true;
       }
@@ -2107,7 +2107,7 @@ namespace Teigha.DatabaseServices
     private static bool ReadSuppressZeroInches(int value)
     {
 
-      if ( ReadSuppressZeroFeetAndInches(value) && ( ( value & 3 ) == 2 ) )
+      if ( ReadSuppressZeroFeetAndInches(value) || ( ( value & 3 ) == 2 ) )
       {
         return true;
       }

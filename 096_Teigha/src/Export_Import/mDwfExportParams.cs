@@ -3,14 +3,9 @@ using Teigha.Runtime;
 using System.Drawing;
 using System.Collections;
 using System.Collections.Generic;
-using Teigha.Core;
 using Teigha.DatabaseServices;
 using Teigha.GraphicsSystem;
 using Teigha.Geometry;
-using Teigha.DatabaseServices.Filtering;
-using Teigha.Customization;
-using Graphics;
-using Teigha.Publishing;
 
 namespace Teigha.Export_Import
 {

@@ -10,7 +10,7 @@ namespace Teigha.Geometry
     /// tolerance.
     /// </summary>
     [Wrapper("OdGeSplineEnt3d")]
-    public abstract class SplineEntity3d : Curve3d
+    public abstract partial class SplineEntity3d : Curve3d
     {
 
         internal unsafe OdGeSplineEnt3d* GetImpObj()
@@ -556,7 +556,7 @@ namespace Teigha.Geometry
     /// Wrapper for a native cone surface.
     /// </summary>
     [Wrapper("OdGeCone")]
-    public sealed class Cone : Surface
+    public sealed partial class Cone : Surface
     {
         internal unsafe OdGeCone* GetImpObj()
         {
@@ -746,7 +746,7 @@ namespace Teigha.Geometry
     /// Base wrapper for native 2D spline entities, the 2D counterpart of the 3D spline base.
     /// </summary>
     [Wrapper("OdGeSplineEnt2d")]
-    public abstract class SplineEntity2d : Curve2d
+    public abstract partial class SplineEntity2d : Curve2d
     {
         private protected SplineEntity2d(System.IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.I1)] bool autoDelete) : base(unmanagedPointer, autoDelete)
         {

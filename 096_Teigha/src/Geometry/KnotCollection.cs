@@ -160,6 +160,10 @@ namespace Teigha.Geometry
       {
         return this[index];
       }
+      set
+      {
+        this[index] = (double)value;
+      }
     }
 
     /// <summary>

@@ -8,7 +8,7 @@ namespace Teigha.Geometry
   /// <ownedBy>SplineToNurbCurve3d</ownedBy>
   /// <wraps>SplineToNurbCurve3d</wraps>
   /// <wrapsIndirectly>OdGeNurbCurve3d</wrapsIndirectly>
-  public struct NurbCurve3dFitData
+  public partial struct NurbCurve3dFitData
   {
     /// <summary>
     /// Fields are filled internally; the public surface is read-only properties.

@@ -198,6 +198,10 @@ namespace Teigha.Geometry
           {
             return this[index];
           }
+          set
+          {
+            this[index] = (Vector3d)value;
+          }
         }
     
         ///<summary> Vector3d Array IndexOf overload</summary>

@@ -80,6 +80,17 @@ namespace Teigha.GraphicsInterface
         }
 
         /// <summary>
+        /// Like the drawing overrides below, records nothing.
+        /// </summary>
+        public override sealed void SetExtents(Teigha.DatabaseServices.Extents3d extents)
+        {
+        }
+
+        public override sealed void StartAttributesSegment()
+        {
+        }
+
+        /// <summary>
         /// Always returns false, so callers see that the image was not drawn and no native call is
         /// made.
         /// </summary>

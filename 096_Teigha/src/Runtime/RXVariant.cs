@@ -125,7 +125,7 @@ namespace Teigha.Runtime {
   /// events.
   /// </summary>
   [Wrapper("AcRxDynamicLinker")]
-  public sealed class DynamicLinker : RXObject {
+  public sealed partial class DynamicLinker : RXObject {
 
     private ModuleLoadAbortedEventHandler m_pModuleLoadAborted;
 

@@ -159,7 +159,7 @@ namespace Bentley.ECObjects.Lightweight
 
             // A null coordinate system has no text form, so reads fail instead of returning empty
             // text.
-            throw new Bentley.ECObjects.ECObjectsException.CantConvert("BaseCS", "string");
+            throw new Bentley.ECObjects.Instance.ECObjectsException.CantConvert("BaseCS", "string");
         }
 
         public override object GetNativeValue(object instanceData, object propData, int arrayIndex, IECPropertyValue propValue)
@@ -172,10 +172,10 @@ namespace Bentley.ECObjects.Lightweight
             // The read-only check comes first, so read-only properties report ReadOnly rather than
             // CantConvert.
             if (null == m_setDelegate)
-                throw new Bentley.ECObjects.ECObjectsException.ReadOnly(propValue);
+                throw new Bentley.ECObjects.Instance.ECObjectsException.ReadOnly(propValue);
 
             // There is no template for this. Calling back will loop
-            throw new Bentley.ECObjects.ECObjectsException.CantConvert("string", "BaseCS");
+            throw new Bentley.ECObjects.Instance.ECObjectsException.CantConvert("string", "BaseCS");
         }
 
         /// <summary>
@@ -185,23 +185,23 @@ namespace Bentley.ECObjects.Lightweight
         public override void SetIntValue(object instanceData, object propData, int arrayIndex, IECPropertyValue propValue, int value)
         {
             if (null == m_setDelegate)
-                throw new Bentley.ECObjects.ECObjectsException.ReadOnly(propValue);
+                throw new Bentley.ECObjects.Instance.ECObjectsException.ReadOnly(propValue);
 
-            throw new Bentley.ECObjects.ECObjectsException.CantConvert("int", "BaseCS");
+            throw new Bentley.ECObjects.Instance.ECObjectsException.CantConvert("int", "BaseCS");
         }
 
         public override void SetDoubleValue(object instanceData, object propData, int arrayIndex, IECPropertyValue propValue, double value)
         {
             if (null == m_setDelegate)
-                throw new Bentley.ECObjects.ECObjectsException.ReadOnly(propValue);
+                throw new Bentley.ECObjects.Instance.ECObjectsException.ReadOnly(propValue);
 
-            throw new Bentley.ECObjects.ECObjectsException.CantConvert("double", "BaseCS");
+            throw new Bentley.ECObjects.Instance.ECObjectsException.CantConvert("double", "BaseCS");
         }
 
         public override void SetNativeValue(object instanceData, object propData, int arrayIndex, IECPropertyValue propValue, object value)
         {
             if (null == m_setDelegate)
-                throw new Bentley.ECObjects.ECObjectsException.ReadOnly(propValue);
+                throw new Bentley.ECObjects.Instance.ECObjectsException.ReadOnly(propValue);
 
             // Validates that the type is ok
             if (null != propValue)
@@ -211,7 +211,7 @@ namespace Bentley.ECObjects.Lightweight
             // Only BaseCS instances are accepted. A null value is rejected here even if validation
             // allowed it.
             if (null == cs)
-                throw new Bentley.ECObjects.ECObjectsException.CantConvert("Object^", "BaseCS");
+                throw new Bentley.ECObjects.Instance.ECObjectsException.CantConvert("Object^", "BaseCS");
 
             m_setDelegate(instanceData, propData, arrayIndex, propValue, cs);
         }

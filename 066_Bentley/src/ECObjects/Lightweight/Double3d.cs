@@ -8,7 +8,7 @@ namespace Bentley.ECObjects.Lightweight
     /// A 3D point whose axes each keep a number and optional text, plus an optional combined text
     /// for the whole point that overrides the per-axis texts when shown.
     /// </summary>
-    internal class Double3d
+    internal partial class Double3d
     {
         double[] m_nativeValue;
         string[] m_stringValue;

@@ -8,7 +8,7 @@ namespace Bentley.ECObjects.Lightweight
     /// A double that carries its user-facing text, and optionally the text of its parent 3D point.
     /// When set, the text takes precedence over the number for display.
     /// </summary>
-    internal class DoubleEx
+    internal partial class DoubleEx
     {
 
         double m_nativeValue;
@@ -176,7 +176,7 @@ namespace Bentley.ECObjects.Lightweight
         public override void SetIntValue(object instanceData, object propData, int arrayIndex, Bentley.ECObjects.Instance.IECPropertyValue propValue, int value)
         {
             if (null == m_setDelegate)
-                throw new Bentley.ECObjects.ECObjectsException.ReadOnly(propValue);
+                throw new Bentley.ECObjects.Instance.ECObjectsException.ReadOnly(propValue);
 
             string stringTmp = value.ToString();
 
@@ -186,7 +186,7 @@ namespace Bentley.ECObjects.Lightweight
         public override void SetDoubleValue(object instanceData, object propData, int arrayIndex, Bentley.ECObjects.Instance.IECPropertyValue propValue, double value)
         {
             if (null == m_setDelegate)
-                throw new Bentley.ECObjects.ECObjectsException.ReadOnly(propValue);
+                throw new Bentley.ECObjects.Instance.ECObjectsException.ReadOnly(propValue);
 
             // The text form passed on is the current-culture ToString of the value.
             string stringTmp = value.ToString();
@@ -241,7 +241,7 @@ namespace Bentley.ECObjects.Lightweight
         public override void SetIntValue(object instanceData, object propData, int arrayIndex, Bentley.ECObjects.Instance.IECPropertyValue propValue, int value)
         {
             if (null == m_setDelegate)
-                throw new Bentley.ECObjects.ECObjectsException.ReadOnly(propValue);
+                throw new Bentley.ECObjects.Instance.ECObjectsException.ReadOnly(propValue);
 
             string stringTmp = value.ToString();
 
@@ -251,7 +251,7 @@ namespace Bentley.ECObjects.Lightweight
         public override void SetDoubleValue(object instanceData, object propData, int arrayIndex, Bentley.ECObjects.Instance.IECPropertyValue propValue, double value)
         {
             if (null == m_setDelegate)
-                throw new Bentley.ECObjects.ECObjectsException.ReadOnly(propValue);
+                throw new Bentley.ECObjects.Instance.ECObjectsException.ReadOnly(propValue);
 
             string stringTmp = value.ToString();
 

@@ -5,13 +5,14 @@ using System.Runtime.InteropServices;
 
 using Bentley.DGNECPlugin;
 using Bentley.EC.Persistence;
+using Bentley.EC.Persistence.Query;
 using Bentley.ECObjects;
 using Bentley.ECObjects.DynamicObject;
 using Bentley.ECObjects.Instance;
 using Bentley.ECObjects.Schema;
 using Bentley.ECObjects.XML;
 using Bentley.Geometry;
-using Bentley.MicroStation.AddIn;
+using static Bentley.MicroStation.AddIn;
 using Bentley.Ustn;
 using Bentley.Ustn.Element;
 using Bentley.Interop.MicroStationDGN;
@@ -172,10 +173,10 @@ namespace Bentley.Properties.APProperties
             relationship.Target = targetECInstance;
 
             // The relationship is added to both ends so it can be found from either instance.
-            IECRelationshipInstanceCollection sourceCollection = sourceECInstance.GetRelationshipInstances ();
+            IECRelationshipInstanceList sourceCollection = sourceECInstance.GetRelationshipInstances ();
             if (null != sourceCollection)
                 sourceCollection.Add (relationship);
-            IECRelationshipInstanceCollection targetCollection = targetECInstance.GetRelationshipInstances ();
+            IECRelationshipInstanceList targetCollection = targetECInstance.GetRelationshipInstances ();
             if (null != targetCollection)
                 targetCollection.Add (relationship);
             return relationship;

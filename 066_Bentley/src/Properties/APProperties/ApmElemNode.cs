@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using Bentley.Mstn;
 
 using Mstn = Bentley.Internal.MicroStation;
 

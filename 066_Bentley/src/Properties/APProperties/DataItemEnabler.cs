@@ -1,5 +1,4 @@
 using System.Runtime.InteropServices;
-using Bentley.Mstn;
 
 using Mstn = Bentley.Internal.MicroStation;
 
@@ -55,8 +54,7 @@ namespace Bentley.Properties.APProperties
 	    if (null == lwClass || null == node || !node.IsVisible || !node.IsMoniker) return false;
 
 	    // The prefix uses the id cast to ushort. For example, id 3 gives "E3" with sort 997, so a
-	    // higher id sorts lower. An id above 1000 makes the sort value negative, and the cast to
-	    // uint then wraps it to a large value.
+	    // higher id sorts lower. An id above 1000 makes the sort value negative.
 	    string prefix = string.Format("E{0}", (ushort) node.CurrentId);
 	    int sort = 1000 - node.CurrentId;
 	    bool readOnly = node.IsReadOnly;
@@ -66,11 +64,11 @@ namespace Bentley.Properties.APProperties
 		{
 		// Static points use the node's own read-only flag. Every other moniker is shown as a
 		// string that is always read-only.
-		lwProp = PropertyUtil.CreatePoint3dProperty(prefix, node.Name, m_point3dType, node, (uint) sort, m_category, readOnly);
+		lwProp = PropertyUtil.CreatePoint3dProperty(prefix, node.Name, m_point3dType, node, sort, m_category, readOnly);
 		}
 	    else
 		{
-                lwProp = PropertyUtil.CreateProperty(prefix, node.Name, m_stringType, node, (uint) sort, m_category, true);
+                lwProp = PropertyUtil.CreateProperty(prefix, node.Name, m_stringType, node, sort, m_category, true);
 		}
 
 	    if (null != lwProp)

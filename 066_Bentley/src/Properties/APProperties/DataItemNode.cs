@@ -9,7 +9,6 @@ using Bentley.ECObjects.Schema;
 using Bentley.ECObjects.Units;
 using Bentley.ECObjects.XML;
 using Bentley.Ustn;
-using Bentley.PropertyManager;
 
 using Bentley.Internal.MicroStation.Mdl;
 using Bentley.Internal.MicroStation.Runtime;

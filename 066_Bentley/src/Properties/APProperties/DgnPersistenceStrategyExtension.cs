@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Bentley.DGNECPlugin;
-using Bentley.MicroStation.AddIn;
+using static Bentley.MicroStation.AddIn;
 using Bentley.ECObjects.Schema;
 using Bentley.ECObjects.Instance;
 using Bentley.ECSystem.Extensibility;
@@ -47,7 +47,7 @@ namespace Bentley.Properties.APProperties
             DgnECConnectionOptions options = new DgnECConnectionOptions (repositoryConnection.ECConnection.ConnectionInfo);
             // Connections that opt out of component discovery get no strategy and no map entry, so
             // the reference handlers below return empty lists for them.
-            if (options.DiscoverComponentTypes == DiscoverComponentTypesOptions.DontFindComponentTypes)
+            if (options.DiscoverComponentTypes == DiscoverComponentTypesOptions.None)
                 return strategies;
 
             APPersistenceStrategy strategy = new APPersistenceStrategy (null, repositoryConnection);

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using Bentley.Mstn;
 
 using Mstn = Bentley.Internal.MicroStation;
 
@@ -18,7 +17,7 @@ using Bentley.ECObjects.Instance;
 
 namespace Bentley.Properties.APProperties
     {
-    class FeatureNode : DataBaseNode
+    partial class FeatureNode : DataBaseNode
         {
 	#region Construct Destruct
         unsafe void InitIcons(HistoryNode* history)

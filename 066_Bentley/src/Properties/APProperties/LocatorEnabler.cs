@@ -1,5 +1,4 @@
 using System.Runtime.InteropServices;
-using Bentley.Mstn;
 
 using Mstn = Bentley.Internal.MicroStation;
 

@@ -1,4 +1,3 @@
-using Bentley.Mstn;
 
 using Mstn = Bentley.Internal.MicroStation;
 

@@ -29,7 +29,7 @@ namespace Bentley.Properties.APProperties {
     /// editor. The extended types are created once on first use and shared by every property made
     /// afterwards.
     /// </summary>
-    internal sealed class PropertyUtil {
+    internal sealed partial class PropertyUtil {
 
         private PropertyUtil()
         {

@@ -18,7 +18,7 @@ namespace Bentley.Properties.APProperties
     /// drop-down when that attribute and an instance context are both present, and otherwise falls
     /// back to the base editor.
     /// </summary>
-    internal class StandardUITypeEditor : ECPropertyUITypeEditor
+    internal partial class StandardUITypeEditor : ECPropertyUITypeEditor
         {
         /// <summary>
         /// Name of the custom attribute class that SetStandardValues creates and

@@ -4,6 +4,7 @@ using System.Text.RegularExpressions;
 using VARTYPE = Bentley.Ustn.Relationship.MSVariant.VARTYPE;
 using Interop = Bentley.Internal.MicroStation.Interop;
 using MdlString = Bentley.Internal.MicroStation.Interop.MdlString;
+using CoordinateFormatter = Bentley.MicroStation.WinForms.ECPropertyPane.CoordinateFormatter;
 
 namespace Bentley.Properties.APProperties
 {
@@ -270,7 +271,7 @@ namespace Bentley.Properties.APProperties
 
             // The value -1 is passed as the angle format, as the summary's "-1" default format
             // describes. The model's own angle settings are not read here.
-            Interop.AngleFormat useModelRefSettings = unchecked((Interop.AngleFormat)(-1));
+            Bentley.Internal.MicroStation.Interop.AngleFormat useModelRefSettings = unchecked((Bentley.Internal.MicroStation.Interop.AngleFormat)(-1));
 
             // The decimal delimiter is fixed to '.' regardless of culture.
             return MdlString.FormatAngle(value, useModelRefSettings, false, -1, false, false, '.', true);

@@ -5,10 +5,10 @@ using System.Runtime.InteropServices;
 
 using Bentley.ECObjects.Schema;
 using Bentley.Ustn.Relationship;
-using EC = Bentley.ECObjects.ECObjects;
-
 namespace Bentley.Properties.APProperties
 {
+	using EC = Bentley.ECObjects.ECObjects;
+
 	internal static class ApmHelpers
 	{
 		internal static IECClass CreateLocatorClass()
@@ -125,7 +125,7 @@ namespace Bentley.Properties.APProperties
 	/// Every signature and calling convention here must match the native export; a mismatch
 	/// corrupts the stack.
 	/// </summary>
-	internal static unsafe class NativeMethods
+	internal static unsafe partial class NativeMethods
 	{
 		/// <summary>
 		/// U1 marshals the native one-byte bool; the default four-byte bool would read stray bytes.

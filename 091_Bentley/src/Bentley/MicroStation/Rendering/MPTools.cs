@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
-using Bentley.MicroStation.AddIn;
+using static Bentley.MicroStation.AddIn;
 using Bentley.MicroStation.Rendering;
 namespace Bentley.MicroStation.Rendering;
 

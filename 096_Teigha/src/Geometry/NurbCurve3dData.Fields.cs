@@ -1,0 +1,25 @@
+namespace Teigha.Geometry
+{
+  public partial struct NurbCurve3dData
+  {
+    internal int degree;
+    internal bool rational;
+    internal bool periodic;
+    internal Point3dCollection controlPoints;
+    internal KnotCollection knots;
+    internal DoubleCollection weights;
+
+    /// <summary>
+    /// The collections are kept by reference, not copied.
+    /// </summary>
+    public NurbCurve3dData(int degree, bool rational, bool periodic, KnotCollection knots, Point3dCollection controlPoints, DoubleCollection weights)
+    {
+      this.degree = degree;
+      this.rational = rational;
+      this.periodic = periodic;
+      this.knots = knots;
+      this.controlPoints = controlPoints;
+      this.weights = weights;
+    }
+  }
+}

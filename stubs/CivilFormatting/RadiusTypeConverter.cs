@@ -1,0 +1,9 @@
+// Stand-in for the civil formatting library: the converter of a radius value. Callers only compare types with it.
+using System.ComponentModel;
+
+namespace Bentley.Civil.Formatting
+{
+    public class RadiusTypeConverter : TypeConverter
+    {
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for the EC object framework: what custom attributes (instances of custom-attribute classes) are set on.
+namespace Bentley.ECObjects.Schema
+{
+    public interface IECCustomAttributeContainer
+    {
+        /// <summary>The custom attribute of that class; null when none is set.</summary>
+        Instance.IECInstance GetCustomAttributes (string className);
+        void SetCustomAttribute (Instance.IECInstance customAttribute);
+    }
+}

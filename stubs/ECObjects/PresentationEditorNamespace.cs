@@ -1,0 +1,8 @@
+// Stand-in for the EC object framework: the parts import the namespace Bentley.EC.Presentation.Editor and call none of its
+// members; this type only makes the namespace exist.
+namespace Bentley.EC.Presentation.Editor
+{
+    public static class PresentationEditorNamespace
+    {
+    }
+}

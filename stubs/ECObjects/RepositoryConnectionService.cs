@@ -1,0 +1,39 @@
+// Stand-in for the EC object framework: opens and closes repository connections; the provider ([ECExtension]) whose
+// plug-in id the repository names is told of each, and may refuse to open it.
+using System.Collections.Generic;
+using Bentley.EC.Persistence;
+using Bentley.ECSystem.Session;
+
+namespace Bentley.ECSystem.Repository
+{
+    public class RepositoryConnectionService
+    {
+        private readonly List<RepositoryConnection> m_open = new List<RepositoryConnection> ();
+
+        public RepositoryConnection Open (ECSession session, RepositoryIdentifier repositoryIdentifier, ConnectionInfo connectionInfo, IExtendedParameters extendedParameters)
+        {
+            RepositoryConnection connection = new RepositoryConnection (repositoryIdentifier);
+            connection.Session = session;
+            connection.ConnectionInfo = connectionInfo ?? new ConnectionInfo ();
+            connection.ExtendedParameters = extendedParameters;
+            PersistenceService.GetProvider (repositoryIdentifier.ECPluginId).OpenConnection (connection);
+            lock (m_open)
+                m_open.Add (connection);
+            return connection;
+        }
+
+        public RepositoryConnection Open (ECSession session, string ecPluginId, string location, ConnectionInfo connectionInfo, IExtendedParameters extendedParameters)
+        {
+            return Open (session, new RepositoryIdentifier (ecPluginId, location), connectionInfo, extendedParameters);
+        }
+
+        /// <summary>Closes an open connection; one not open (or already closed) is left alone.</summary>
+        public void Close (RepositoryConnection connection, IExtendedParameters extendedParameters)
+        {
+            lock (m_open)
+                if (!m_open.Remove (connection))
+                    return;
+            PersistenceService.GetProvider (connection.RepositoryIdentifier.ECPluginId).CloseConnection (connection);
+        }
+    }
+}

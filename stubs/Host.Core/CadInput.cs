@@ -1,0 +1,20 @@
+// Stand-in for the host program: its input queue, fed as if the user entered the input. No tool takes data points
+// in the stand-in: a queued data point is printed (in master units) and kept as the last one.
+using System;
+using Bentley.Geometry;
+
+namespace Bentley.Internal.MicroStation.CadInputQueue
+{
+    public static class CadInput
+    {
+        /// <summary>The last data point queued (units of resolution); null before the first.</summary>
+        public static DPoint3d? LastDataPoint { get; private set; }
+
+        public static void SendDataPoint (DPoint3d point, int viewNumber)
+        {
+            LastDataPoint = point;
+            ModelReference model = ModelReference.Active;
+            Console.Out.WriteLine ("Data point: " + model.FormatCoordinate (point.x, false) + ", " + model.FormatCoordinate (point.y, false) + ", " + model.FormatCoordinate (point.z, false) + " (view " + viewNumber + ")");
+        }
+    }
+}

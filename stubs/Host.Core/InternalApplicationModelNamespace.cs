@@ -1,0 +1,8 @@
+// Stand-in for the host program: the parts import the namespace Bentley.Internal.MicroStation.ApplicationModel and call none of its members
+// here; this type only makes the namespace exist.
+namespace Bentley.Internal.MicroStation.ApplicationModel
+{
+    public static class InternalApplicationModelNamespace
+    {
+    }
+}

@@ -1,0 +1,36 @@
+// Stand-in for the UI control library: a scrolling column of group panels, each as wide as the container.
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace Bentley.UI.Controls.WinForms.GroupPanel
+{
+    public class GroupPanelContainer : FlowLayoutPanel
+    {
+        public GroupPanelContainer ()
+        {
+            FlowDirection = FlowDirection.TopDown;
+            WrapContents = false;
+            AutoScroll = true;
+        }
+
+        /// <summary>The group panels, top to bottom.</summary>
+        public IEnumerable<GroupPanel> GroupPanels
+        {
+            get { return Controls.OfType<GroupPanel> ().ToList (); }
+        }
+
+        protected override void OnControlAdded (ControlEventArgs e)
+        {
+            base.OnControlAdded (e);
+            e.Control.Width = ClientSize.Width - Padding.Horizontal;
+        }
+
+        protected override void OnSizeChanged (System.EventArgs e)
+        {
+            base.OnSizeChanged (e);
+            foreach (Control control in Controls)
+                control.Width = ClientSize.Width - Padding.Horizontal;
+        }
+    }
+}

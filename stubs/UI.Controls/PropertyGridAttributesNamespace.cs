@@ -1,0 +1,8 @@
+// Stand-in for the UI control library: the parts import the namespace Bentley.UI.Controls.WinForms.PropertyGrid.Attributes and call none of its
+// members; this type only makes the namespace exist.
+namespace Bentley.UI.Controls.WinForms.PropertyGrid.Attributes
+{
+    public static class PropertyGridAttributesNamespace
+    {
+    }
+}
