@@ -18,6 +18,7 @@ using Bentley.PowerPlatform;
 
 namespace Bentley.DesignExplorer.ElementExplorer
 {
+    using DesignExplorer = Bentley.DesignExplorer.DesignExplorerPackage.DesignExplorer;
     //-----------------------------------------------------------------
     // NavModelHeader
     //-----------------------------------------------------------------

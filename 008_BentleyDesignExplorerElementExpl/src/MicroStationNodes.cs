@@ -17,6 +17,7 @@ using Bentley.Ustn;
 
 namespace Bentley.DesignExplorer.ElementExplorer
 {
+    using DesignExplorer = Bentley.DesignExplorer.DesignExplorerPackage.DesignExplorer;
     //========================================================================================
     /// <summary>
     /// Entry class for Element Explorer. On first use it loads the enabler assemblies listed

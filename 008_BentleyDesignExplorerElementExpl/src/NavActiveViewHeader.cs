@@ -9,6 +9,7 @@ using Bentley.Designlinks.DgnView;
 
 namespace Bentley.DesignExplorer.ElementExplorer
     {
+    using DesignExplorer = Bentley.DesignExplorer.DesignExplorerPackage.DesignExplorer;
     /// <summary>
     /// Navigator node handler implementation for ElementExplorer active view header.
     /// </summary>

@@ -24,6 +24,7 @@ using Bentley.UI.Controls.WinForms;
 
 namespace Bentley.DesignExplorer.ElementExplorer
 {
+    using DesignExplorer = Bentley.DesignExplorer.DesignExplorerPackage.DesignExplorer;
     /// <summary>
     /// NavAttachment NodeModel Classes
     /// </summary>

@@ -14,6 +14,7 @@ using Bentley.PowerPlatform.ExceptionManagement;
 
 namespace Bentley.DesignExplorer.ElementExplorer
 	{
+    using DesignExplorer = Bentley.DesignExplorer.DesignExplorerPackage.DesignExplorer;
 	public unsafe partial class NavDimStyle : IGetNameHandler, IDisplayImageHandler, IDisposable, IActionGenerator, ISetNameHandler, IDisplayForeColorHandler
 		{
 		private dgndimstyle* m_dimStyle;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 namespace Bentley.DesignExplorer.ElementExplorer
 {
+    using DesignExplorer = Bentley.DesignExplorer.DesignExplorerPackage.DesignExplorer;
     using Bentley.Internal.MicroStation.Elements;
     using Bentley.Internal.MicroStation.Collections;
     using Bentley.Properties;

@@ -15,6 +15,7 @@ using ULDataRetrieval = Bentley.Interop.UstnUL.ULDataRetrieval;
 
 namespace Bentley.DesignExplorer.ElementExplorer
 {
+    using DesignExplorer = Bentley.DesignExplorer.DesignExplorerPackage.DesignExplorer;
     public partial class NavElementHeader : IChildHandler, IGetNameHandler, IDisplayImageHandler, IActionGenerator
     {
         public static string ELEMENT_HEADER_ORGANIZE_GROUP_ACTION = "ElementOrganize";

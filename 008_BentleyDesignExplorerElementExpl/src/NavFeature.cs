@@ -5,6 +5,7 @@ using Bentley.Internal.MicroStation.Elements;
 
 namespace Bentley.DesignExplorer.ElementExplorer
 	{
+    using DesignExplorer = Bentley.DesignExplorer.DesignExplorerPackage.DesignExplorer;
 	public class NavFeature : NavCell
 		{
 		public NavFeature(Element elementIn) : base (elementIn)

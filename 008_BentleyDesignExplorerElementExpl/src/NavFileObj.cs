@@ -1,4 +1,5 @@
 namespace Bentley.DesignExplorer.ElementExplorer {
+    using DesignExplorer = Bentley.DesignExplorer.DesignExplorerPackage.DesignExplorer;
     using System;
     using System.Collections.Generic;
     using MicroStation;

@@ -12,6 +12,7 @@ using Bentley.DesignExplorer;
 
 namespace Bentley.DesignExplorer.ElementExplorer
     {
+    using DesignExplorer = Bentley.DesignExplorer.DesignExplorerPackage.DesignExplorer;
     public partial class NavLevelHeader : IChildHandler, IGetNameHandler, IDisplayImageHandler, IPropertyGenerator, IActionGenerator
         {
         unsafe Bentley.Ustn.DgnModelRef* m_modelRef;

@@ -7,6 +7,7 @@ using Bentley.ECObjects.Instance;
 
 namespace Bentley.DesignExplorer.ElementExplorer
 {
+    using DesignExplorer = Bentley.DesignExplorer.DesignExplorerPackage.DesignExplorer;
     public partial class NavModelItem : IChildHandler
                               , IPropertyGenerator
                               , IDomainObjectHandler

@@ -3,6 +3,7 @@ using Bentley.Internal.MicroStation.Elements;
 
 namespace Bentley.DesignExplorer.ElementExplorer
 	{
+    using DesignExplorer = Bentley.DesignExplorer.DesignExplorerPackage.DesignExplorer;
 	public class NavNote : NavElement
 		{
 		public NavNote(Element elementIn) : base (elementIn)

@@ -2,6 +2,7 @@ using System;
 
 namespace Bentley.DesignExplorer.ElementExplorer
 {
+    using DesignExplorer = Bentley.DesignExplorer.DesignExplorerPackage.DesignExplorer;
     using Bentley.Internal.MicroStation.Elements;
     using Bentley.UI.Controls.WinForms;
     using Bentley.DesignLinks;

@@ -14,6 +14,7 @@ using Bentley.Ustn;
 
 namespace Bentley.DesignExplorer.ElementExplorer
     {
+    using DesignExplorer = Bentley.DesignExplorer.DesignExplorerPackage.DesignExplorer;
     /// <summary>
     /// Navigator node handler implementation for ElementExplorer raster header.
     /// </summary>

@@ -11,6 +11,7 @@ using Bentley.UI.Controls.WinForms;
 
 namespace Bentley.DesignExplorer.ElementExplorer
 	{
+    using DesignExplorer = Bentley.DesignExplorer.DesignExplorerPackage.DesignExplorer;
 	public partial class NavRootModel : NavModel, IGetNameHandler, ISetNameHandler, IDisplayForeColorHandler, IDisplayImageHandler, IActionGenerator, IClipboardSourceHandler, IDeleteHandler, IGetModelDescriptor
 		{
 		public static string ROOT_MODEL_SET_ACTIVE_ACTION   = "RootModelSetActive";

@@ -10,6 +10,7 @@ using Bentley.Ustn;
 
 namespace Bentley.DesignExplorer.ElementExplorer
     {
+    using DesignExplorer = Bentley.DesignExplorer.DesignExplorerPackage.DesignExplorer;
     /// <summary>
     /// Navigator node handler implementation for ElementExplorer saved view header.
     /// </summary>

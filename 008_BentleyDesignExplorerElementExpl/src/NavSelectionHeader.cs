@@ -16,6 +16,7 @@ using Bentley.Designlinks.DgnView;
 
 namespace Bentley.DesignExplorer.ElementExplorer
     {
+    using DesignExplorer = Bentley.DesignExplorer.DesignExplorerPackage.DesignExplorer;
     /// <summary>
     /// Navigator node handler implementation for ElementExplorer selection header.
     /// </summary>

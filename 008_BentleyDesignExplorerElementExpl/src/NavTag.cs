@@ -7,6 +7,7 @@ using Bentley.Internal.MicroStation.Elements;
 
 namespace Bentley.DesignExplorer.ElementExplorer
 	{
+    using DesignExplorer = Bentley.DesignExplorer.DesignExplorerPackage.DesignExplorer;
 	public partial class NavTagHeader : IChildHandler, IGetNameHandler, IDisplayImageHandler, IActionGenerator
 		{
         public static string TAG_ATTACH_DIALOG_ACTION    = "TagAttachDialog";

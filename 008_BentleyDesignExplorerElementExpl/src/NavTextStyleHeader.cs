@@ -12,6 +12,7 @@ using Bentley.DesignExplorer.ElementExplorer;
 
 namespace Bentley.DesignExplorer.ElementExplorer
     {
+    using DesignExplorer = Bentley.DesignExplorer.DesignExplorerPackage.DesignExplorer;
     /// <summary>
     /// Navigator node handler implementation for ElementExplorer text style header.
     /// </summary>

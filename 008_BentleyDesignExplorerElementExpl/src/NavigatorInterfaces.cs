@@ -10,13 +10,6 @@ namespace Bentley.DesignExplorer.ElementExplorer {
     bool OrganizeAttachmentsByHeader { get; set; }
   }
 
-  public interface IChangeHandler {
-    /// <summary>
-    /// Returns whether this handler dealt with the change described by changeContextIn.
-    /// </summary>
-    bool HandleChange(DgnProvider providerIn, IChangeContext changeContextIn);
-  }
-
   public interface IDgnCacheRegistryHolder {
     DgnCacheRegistry RegistryDgnCache { get; }
   }

@@ -4,6 +4,7 @@ using System.Runtime.InteropServices;
 
 namespace Bentley.DesignExplorer.ElementExplorer
 {
+    using DesignExplorer = Bentley.DesignExplorer.DesignExplorerPackage.DesignExplorer;
     /// <include file='$(TOOLSUBDIR)toolDocumentation.xml' path='LinkageInfo/LinkageInfo[@name="NavigatorNodeDefCLRVB"]/*'/>
     public class NavTagDef : IChildHandler, IGetNameHandler, IDisplayImageHandler, IDisposable
     {

@@ -80,6 +80,18 @@ namespace Bentley.MicroStation.Templates.Support
             internal set { m_fileEntry = value; }
             }
 
+        /// <summary>
+        /// True when the node may hold child nodes: a tool container, or a plain folder with no UI type.
+        /// </summary>
+        public bool AllowChildren
+            {
+            get
+                {
+                String uiType = ECInstanceHelper.GetInstanceStringValue(GetECInstanceByClassName(BaseUIExtender.BaseClassName), "UIType", null);
+                return String.IsNullOrEmpty(uiType) || "ToolContainer" == uiType;
+                }
+            }
+
         public bool IsInActiveFile
             {
             get { return null != FileEntry && FileEntry.IsInActiveFile; }

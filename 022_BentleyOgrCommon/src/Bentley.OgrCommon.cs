@@ -293,11 +293,11 @@ namespace Bentley.OgrCommon
             builder.AppendLine ("                    (");
             builder.AppendLine ("                    delegate (out DateTime dateTime, object instanceData, object extendedPropertyData, int arrayIndex, IECPropertyValue propVal)");
             builder.AppendLine ("                        {");
-            builder.AppendLine ("                        dateTime = ((" + m_ecClass.Name + ")instanceData)." + name + ";");
+            builder.AppendLine ("                        dateTime = ((" + m_ecClass.Name + "_CLRInstance)instanceData)." + name + ";");
             builder.AppendLine ("                        },");
             builder.AppendLine ("                    delegate (object instanceData, object extendedPropertyData, int arrayIndex, IECPropertyValue propVal, ref DateTime value)");
             builder.AppendLine ("                        {");
-            builder.AppendLine ("                        ((" + m_ecClass.Name + ")instanceData)." + name + " = value;");
+            builder.AppendLine ("                        ((" + m_ecClass.Name + "_CLRInstance)instanceData)." + name + " = value;");
             builder.AppendLine ("                        }),");
             builder.AppendLine ("                \"" + name + "\"");
             builder.AppendLine ("                );");
@@ -319,7 +319,7 @@ namespace Bentley.OgrCommon
             builder.AppendLine ("            lwGeomType.IsNullDelegate = ");
             builder.AppendLine ("                 delegate (object instanceData, object extendedPropertyData, int arrayIndex, IECPropertyValue propVal)");
             builder.AppendLine ("                     {");
-            builder.AppendLine ("                     if (((" + m_ecClass.Name + ")instanceData)." + name + " == null)");
+            builder.AppendLine ("                     if (((" + m_ecClass.Name + "_CLRInstance)instanceData)." + name + " == null)");
             builder.AppendLine ("                         return LWIsNullReturnValue.IsNullCanSet;");
             builder.AppendLine ("                     return LWIsNullReturnValue.NotNull;");
             builder.AppendLine ("                     };");
@@ -333,11 +333,11 @@ namespace Bentley.OgrCommon
             builder.AppendLine ("                    (");
             builder.AppendLine ("                    delegate (object instanceData, object extendedPropertyData, int arrayIndex, IECPropertyValue propVal)");
             builder.AppendLine ("                        {");
-            builder.AppendLine ("                        return ((" + m_ecClass.Name + ")instanceData)." + name + ";");
+            builder.AppendLine ("                        return ((" + m_ecClass.Name + "_CLRInstance)instanceData)." + name + ";");
             builder.AppendLine ("                        },");
             builder.AppendLine ("                    delegate (object instanceData, object extendedPropertyData, int arrayIndex, IECPropertyValue propVal, " + datatype + " value)");
             builder.AppendLine ("                        {");
-            builder.AppendLine ("                        ((" + m_ecClass.Name + ")instanceData)." + name + " = value;");
+            builder.AppendLine ("                        ((" + m_ecClass.Name + "_CLRInstance)instanceData)." + name + " = value;");
             builder.AppendLine ("                        }),");
             builder.AppendLine ("                \"" + name + "\"");
             builder.AppendLine ("                );");

@@ -12,7 +12,9 @@ namespace Bentley
     {
         New,
         View,
-        Edit
+        Edit,
+        Reference,
+        Save
     }
 
     public enum ApplicationType

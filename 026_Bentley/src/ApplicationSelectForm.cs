@@ -9,7 +9,7 @@ using System.Xml.Serialization;
 using System.IO;
 using Microsoft.Win32;
 using Bentley.Logging;
-using Bentley.Resources;
+using static Bentley.Resources;
 
 namespace Bentley
     {

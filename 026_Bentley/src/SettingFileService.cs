@@ -4,7 +4,7 @@ using System.IO;
 using System.Windows.Forms;
 using System.Xml;
 using System.Text;
-using Bentley.Utility;
+
 using System.Collections.Generic;
 using System.Threading;
 using Bentley.Logging;

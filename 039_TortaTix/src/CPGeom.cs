@@ -1,4 +1,4 @@
-namespace TortaTix
+﻿namespace TortaTix
 {
     public enum CircularPhiParameterType
     {
@@ -78,7 +78,7 @@ namespace TortaTix
 
     public enum PolylineType
     { 
-        Line, Multiline, Polyline 
+        Line, Multiline, Polyline, Polygon 
     }
     
     public enum SplineType

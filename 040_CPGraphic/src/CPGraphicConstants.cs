@@ -1,13 +1,7 @@
 using TortaTix.General;
 using TortaTix.BasicObjects;
 using CPGraphic.Symbol;
-using TortaTix.Surface;
 using TortaTix.Point;
-using TortaTix.General.Unit;
-using TortaTix.Document;
-using TortaTix.Border;
-using SysaNix.Misc;
-using TortaTix.SP;
 
 namespace CPGraphic
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Bentley.ECObjects.Schema;
 using Bentley.ECObjects;
 using Bentley.ECObjects.Instance;
-using Bentley.ECObjects.ECObjectsException;
 using Bentley.Exceptions;
 
 namespace Bentley.Rules

@@ -1,7 +1,7 @@
 using Bentley.ECObjects.Schema;
+using Bentley.EC.Persistence.Query;
 using Bentley.ECObjects.Instance;
 using Bentley.Exceptions;
-using Bentley.ECObjects.ECObjectsException;
 
 namespace Bentley.Rules
     {

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 using System.Globalization;
-using Bentley.ECObjects.ECObjectsException;
 using Bentley.ECObjects.Instance;
 using Bentley.Exceptions;
 

@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using Bentley.ECObjects;
 using Bentley.ECObjects.Schema;
+using Bentley.EC.Persistence.Query;
 using Bentley.ECObjects.Instance;
 using Bentley.Exceptions;
 

@@ -5,6 +5,7 @@ using Bentley.ECSystem;
 using Bentley.ECSystem.Repository;
 using Bentley.ECObjects;
 using Bentley.ECObjects.Schema;
+using Bentley.EC.Persistence.Query;
 using Bentley.ECObjects.Instance;
 using Bentley.EC.Persistence;
 using Bentley.Exceptions;

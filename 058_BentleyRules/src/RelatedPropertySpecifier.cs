@@ -1,8 +1,8 @@
 using System;
 using Bentley.ECObjects.Instance;
 using Bentley.ECObjects.Schema;
+using Bentley.EC.Persistence.Query;
 using Bentley.ECObjects;
-using Bentley.ECObjects.ECObjectsException;
 using Bentley.Exceptions;
 using System.Globalization;
 

@@ -8,7 +8,6 @@ namespace Bentley.Rules
 
     using Bentley.ECObjects.Schema;
     using Bentley.ECObjects.XML;
-    using Bentley.ECObjects.ECObjectsException;
     using Bentley.Exceptions;
 
     /// <summary>

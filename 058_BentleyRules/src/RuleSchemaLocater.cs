@@ -50,6 +50,14 @@ namespace Bentley.Rules
         }
 
         /// <summary>
+        /// The framework's lookup by name and version; the rules schema has only one version.
+        /// </summary>
+        IECSchema IECSchemaLocater.LocateSchema(String schemaName, Int32 versionMajor, Int32 versionMinor)
+        {
+            return LocateSchema(schemaName, versionMajor, versionMinor, SchemaMatchType.Exact, null, null);
+        }
+
+        /// <summary>
         /// Priority used when no priority is specified on a context.
         /// </summary>
         /// <param name="context"></param>

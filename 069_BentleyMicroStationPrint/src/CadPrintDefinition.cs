@@ -7,7 +7,6 @@ using Bentley.MicroStation.Internal.PrintCadDefinition;
 using Bentley.MicroStation.PrintAPI;
 using Bentley.MicroStation.PrintFoundation;
 using Bentley.Print;
-using Bentley.PrintTools;
 using Bentley.Ustn.Plot;
 
 namespace Bentley.MicroStation.Print {

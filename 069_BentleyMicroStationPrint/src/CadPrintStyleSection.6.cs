@@ -1,5 +1,4 @@
 using System;
-using Bentley.PrintTools;
 using Bentley.Geometry;
 using EC = Bentley.ECObjects.Instance;
 

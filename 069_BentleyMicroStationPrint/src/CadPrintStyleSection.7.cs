@@ -1,4 +1,3 @@
-using Bentley.PrintTools;
 using System;
 
 using System.Collections.Generic;

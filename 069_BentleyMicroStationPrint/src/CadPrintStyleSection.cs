@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;                               // needed for List<>
 using Bentley.PrintFoundation;
-using Bentley.PrintTools;
 
 namespace Bentley.MicroStation.Print
     {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using Bentley.SolriDor;
-using Bentley.PrintTools;
 using Bentley.Geometry;
 using Bentley.Print;
 using Microsoft.VisualC;

@@ -60,5 +60,40 @@ namespace Bentley.MicroStation.PublishDgn
             c.MouseEnter += new EventHandler(SetHelpTextForControl_MouseEnter);
             c.MouseLeave += new EventHandler(SetHelpTextForControl_MouseLeave);
             }
+        
+        /// <summary>
+        /// Text shown while the mouse is over a registered control or item; empty otherwise.
+        /// </summary>
+        public String CurrentHelpText
+            {
+            get { return m_currentHelpText; }
+            }
+        private String m_currentHelpText = String.Empty;
+
+        private void SetHelpTextForToolItem_MouseEnter(object sender, EventArgs e)
+            {
+            String text;
+            if (m_helpTextMapToolItem.TryGetValue((ToolStripItem)sender, out text) && null != text)
+                ShowHelpText(text);
+            }
+
+        private void SetHelpTextForControl_MouseEnter(object sender, EventArgs e)
+            {
+            String text;
+            if (m_helpTextMap.TryGetValue((Control)sender, out text) && null != text)
+                ShowHelpText(text);
+            }
+
+        private void SetHelpTextForControl_MouseLeave(object sender, EventArgs e)
+            {
+            ShowHelpText(String.Empty);
+            }
+
+        private void ShowHelpText(String text)
+            {
+            m_currentHelpText = text;
+            if (null != PublishDgnAddIn.Instance)
+                PublishDgnAddIn.Instance.MessageCenter.StatusMessage = text;
+            }
         }
     }

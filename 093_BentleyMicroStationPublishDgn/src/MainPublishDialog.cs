@@ -13,6 +13,7 @@ namespace Bentley.MicroStation.PublishDgn
     using Bentley.MicroStation.WinForms;
     using Bentley.MicroStation.WinForms.Controls;
     using Bentley.UI.Controls.WinForms;
+    using GroupPanel = Bentley.UI.Controls.WinForms.GroupPanel;
 
     public partial class MainPublishDialog : Bentley.MicroStation.WinForms.Adapter
     {
@@ -527,6 +528,41 @@ namespace Bentley.MicroStation.PublishDgn
                 System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MainPublishDialog));
                 this.Text = resources.GetString("$this.Text") + " - " + Path.GetFileName(m_settingsManager.SettingsFileName);
             }
+        }
+
+        /// <summary>
+        /// The settings can be published: a package, when one is made, has a usable name and the credential its
+        /// protection needs.
+        /// </summary>
+        private bool AreDialogSettingsValid()
+        {
+            PackageSettings package = m_settingsManager.CurrentPackageSettings;
+            if (!package.CreatePackage)
+                return true;
+            string name = (package.PackageFileDisplayName ?? string.Empty).Trim();
+            if (0 == name.Length || -1 != name.IndexOfAny(Path.GetInvalidFileNameChars()))
+                return false;
+            if (License_Type.Password == package.License_type)
+                return !string.IsNullOrEmpty(package.Password);
+            if (License_Type.Certificate == package.License_type)
+                return !string.IsNullOrEmpty(package.Certificate);
+            return true;
+        }
+
+        /// <summary>
+        /// Lets the user pick a settings file and loads it.
+        /// </summary>
+        private void XMLSettingFileOpenDialog()
+        {
+            using (OpenFileDialog dialog = new OpenFileDialog())
+            {
+                dialog.Filter = "XML (*.xml)|*.xml";
+                dialog.InitialDirectory = m_settingsManager.WorkingDirectory;
+                if (DialogResult.OK != dialog.ShowDialog())
+                    return;
+                m_settingsManager.LoadSettings(dialog.FileName);
+            }
+            MainPublishDialog_Load(this, EventArgs.Empty);
         }
 
         private void packageControl_ValidPackageSettings(object sender, ValidPackageSettingsEventArgs e)

@@ -731,6 +731,110 @@ namespace Bentley.MicroStation.PublishDgn
             else
                 txtPassword.PasswordChar = '*';
             }
+        /// <summary>
+        /// Native check of a package password: 1 when the password is accepted.
+        /// </summary>
+        [DllImport ("ustation.dll")]
+        static extern unsafe int protectApp_checkValidPassword (sbyte* password);
+
+        /// <summary>
+        /// Fills the controls from the current package settings.
+        /// </summary>
+        private void Init ()
+            {
+            bool loading = m_loading;
+            m_loading = true;
+            PackageSettings settings = m_settingsManager.CurrentPackageSettings;
+
+            if (null == m_index)
+                {
+                m_index = new int[] { License_Type.Protection_None, License_Type.Password, License_Type.Certificate };
+                cmbBoxProtection.Items.Clear ();
+                cmbBoxProtection.Items.AddRange (new object[] { "None", "Password", "Certificate" });
+                }
+            checkBoxCreatePackage.Checked = settings.CreatePackage;
+            cmbBoxProtection.SelectedIndex = Array.IndexOf (m_index, settings.License_type);
+            txtPassword.Text = settings.Password;
+            txtCertificate.Text = settings.Certificate;
+            m_chosenCertificateRecipient = settings.CertificateRecipient;
+            chkBoxExport.Checked = settings.RightExport;
+            chkBoxView.Checked = settings.RightView;
+            chkBoxEdit.Checked = settings.RightEdit;
+            chkBoxPrint.Checked = settings.RightPrint;
+            checkBoxRemoveAll.Checked = settings.RemoveIModelsAfterPackaging;
+            chkBoxExpires.Checked = DateTime.MaxValue != settings.ExpiryTime;
+            if (chkBoxExpires.Checked)
+                dateTimePicker.Value = settings.ExpiryTime;
+            UpdatePackageFileName ();
+            checkBoxCreatePackage_CheckedChanged (this, EventArgs.Empty);
+            m_loading = loading;
+            }
+
+        /// <summary>
+        /// Shows the package's full path, in <paramref name="parentDir"/>, as the tooltip of its name.
+        /// </summary>
+        private void updatePackageFileFullPathToolTip (string parentDir)
+            {
+            m_currentPackageFileFullPath = System.IO.Path.Combine (parentDir ?? string.Empty, textBoxPackageFileDisplayName.Text.Trim () + ".idgn");
+            toolTipPackageFileFullPath.SetToolTip (textBoxPackageFileDisplayName, m_currentPackageFileFullPath);
+            }
+
+        private void btnFolderBrowser_Click (object sender, EventArgs e)
+            {
+            // The Click event only; the designer also wires TextChanged here.
+            if (!(e is MouseEventArgs) && sender == btnFolderBrowser && !btnFolderBrowser.Focused)
+                return;
+            folderBrowserDialog.SelectedPath = System.IO.Path.GetDirectoryName (m_currentPackageFileFullPath);
+            if (DialogResult.OK != folderBrowserDialog.ShowDialog ())
+                return;
+            updatePackageFileFullPathToolTip (folderBrowserDialog.SelectedPath);
+            if (!m_loading)
+                m_settingsManager.IsDirty = true;
+            }
+
+        /// <summary>
+        /// Picks the certificate the package is protected for: from a certificate file, or from the user's store.
+        /// </summary>
+        private void certificateSelection (bool fromFile)
+            {
+            System.Security.Cryptography.X509Certificates.X509Certificate2 certificate = null;
+            if (fromFile)
+                {
+                using (OpenFileDialog dialog = new OpenFileDialog ())
+                    {
+                    dialog.Filter = "Certificates (*.cer)|*.cer";
+                    if (DialogResult.OK != dialog.ShowDialog ())
+                        return;
+                    certificate = new System.Security.Cryptography.X509Certificates.X509Certificate2 (dialog.FileName);
+                    txtCertificate.Text = dialog.FileName;
+                    }
+                }
+            else
+                {
+                System.Security.Cryptography.X509Certificates.X509Store store = new System.Security.Cryptography.X509Certificates.X509Store ();
+                store.Open (System.Security.Cryptography.X509Certificates.OpenFlags.ReadOnly);
+                using (Form chooser = new Form ())
+                    {
+                    ListBox list = new ListBox ();
+                    list.Dock = DockStyle.Fill;
+                    foreach (System.Security.Cryptography.X509Certificates.X509Certificate2 candidate in store.Certificates)
+                        list.Items.Add (candidate);
+                    list.DisplayMember = "Subject";
+                    list.DoubleClick += delegate { chooser.DialogResult = DialogResult.OK; };
+                    chooser.Controls.Add (list);
+                    store.Close ();
+                    if (DialogResult.OK != chooser.ShowDialog (this) || null == list.SelectedItem)
+                        return;
+                    certificate = (System.Security.Cryptography.X509Certificates.X509Certificate2) list.SelectedItem;
+                    txtCertificate.Text = certificate.Thumbprint;
+                    }
+                }
+            m_chosenCertificateRecipient = certificate.Subject;
+            ValidatePackageSetttings ();
+            if (!m_loading)
+                m_settingsManager.IsDirty = true;
+            }
+
         #region IDisposable Members
 
         protected override void Dispose(bool disposing)

@@ -6,15 +6,10 @@ namespace Bentley.MicroStation.PublishDgn
     using System.Xml.Serialization;
 
     using Bentley.Interop.MicroStationDGN;
-    using Bentley.MicroStation.Interfaces;
-    using Bentley.EC.Persistence.CachedInstance.Selection;
-    using Bentley.DGNECPlugin.DetailingSymbolECPlugin;
     using Bentley.DGNECPlugin.Common;
-    using Bentley.MicroStation.PublishDgn.UI;
 
     using global::PublishDgn.Interfaces.Transformation;
     using System.IO;
-    using Bentley.Publish;
 
     /// <summary>
     /// PublishFileSetStarted Event arguments.

@@ -169,5 +169,69 @@ namespace Bentley.MicroStation.PublishDgn
                 m_settingsManager.IsDirty = true;
                 }
             }
-        }
+        
+        private void Init ()
+            {
+            bool loading = m_loading;
+            m_loading = true;
+            PublishSettings settings = m_settingsManager.CurrentPublishSettings;
+            checkBoxCacheVisibleEdges.Checked = settings.CacheVisibleEdges;
+            checkBoxAcceptOutOfDateVECaches.Checked = settings.AcceptOutOfDateVECaches;
+            checkBoxFilterDesignHistory.Checked = settings.FilterDesignHistory;
+            checkBoxPublishDesignLinks.Checked = settings.PublishDesignLinks;
+            checkBoxRepublishAll.Checked = settings.RepublishAll;
+            m_loading = loading;
+            }
+
+        private void PublishSettingsControl_Load (object sender, EventArgs e)
+            {
+            Init ();
+            }
+
+        private void SettingsManager_LoadingSettings (object sender, SettingsEventArgs e)
+            {
+            Init ();
+            }
+
+        private void SettingsManager_ResetUISettings (object sender, EventArgs e)
+            {
+            Init ();
+            }
+
+        private void checkBoxCacheVisibleEdges_CheckedChanged (object sender, EventArgs e)
+            {
+            if (!m_loading)
+                {
+                m_settingsManager.CurrentPublishSettings.CacheVisibleEdges = this.checkBoxCacheVisibleEdges.Checked;
+                m_settingsManager.IsDirty = true;
+                }
+            }
+
+        private void checkBoxAcceptOutOfDateVECaches_CheckedChanged (object sender, EventArgs e)
+            {
+            if (!m_loading)
+                {
+                m_settingsManager.CurrentPublishSettings.AcceptOutOfDateVECaches = this.checkBoxAcceptOutOfDateVECaches.Checked;
+                m_settingsManager.IsDirty = true;
+                }
+            }
+
+        private void CheckBoxFilterDesignHistory_CheckedChanged (object sender, EventArgs e)
+            {
+            if (!m_loading)
+                {
+                m_settingsManager.CurrentPublishSettings.FilterDesignHistory = this.checkBoxFilterDesignHistory.Checked;
+                m_settingsManager.IsDirty = true;
+                }
+            }
+
+        private void CheckBoxRepublishAll_CheckedChanged (object sender, EventArgs e)
+            {
+            if (!m_loading)
+                {
+                m_settingsManager.CurrentPublishSettings.RepublishAll = this.checkBoxRepublishAll.Checked;
+                m_settingsManager.IsDirty = true;
+                }
+            }
+}
     }

@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using Bentley.ECObjects.Schema;
 using Bentley.ECObjects.Instance;
-using Bentley.ECObjects.Internal;
 using Bentley.Collections;
 using Bentley.ECObjects;
 using Bentley.Logging;
-using Bentley.Logging.LogMessages;
 
 namespace Bentley.MicroStation.PublishDgn
     {

@@ -15,6 +15,8 @@ using Bentley.MicroStation.Application;
 
 namespace Bentley.MicroStation.PublishDgn
     {
+    using MessageCenter = Bentley.MicroStation.Application.MessageCenter;
+
     /// <summary>
     /// Convenience class for easily loading and saving of settings
     /// </summary>
@@ -327,5 +329,69 @@ namespace Bentley.MicroStation.PublishDgn
 
             return true;
             }
-        }
+        
+        /// <summary>
+        /// Text of the add-in's UI message <paramref name="index"/>.
+        /// </summary>
+        public string GetMessageFromStringList (int index)
+            {
+            return PublishDgn.GetMessageFromStringList (PublishDgn.MESSAGELIST_PUBLISHDGNUIINFO_ID, index);
+            }
+
+        /// <summary>
+        /// Writes the settings to the current settings file, or to a file the user picks when there is none or
+        /// <paramref name="saveAs"/> is set. Fires off the <see cref="SavingSettings"/> event.
+        /// </summary>
+        public void SaveSettings (bool saveAs)
+            {
+            string fileName = m_settingFileName;
+            if (saveAs || string.IsNullOrEmpty (fileName))
+                {
+                using (SaveFileDialog dialog = new SaveFileDialog ())
+                    {
+                    dialog.Filter = "XML (*.xml)|*.xml";
+                    dialog.InitialDirectory = m_WorkingDirectory;
+                    if (DialogResult.OK != dialog.ShowDialog ())
+                        return;
+                    fileName = dialog.FileName;
+                    }
+                }
+
+            XmlDocument document = new XmlDocument ();
+            document.AppendChild (document.CreateElement ("PublishDgnSettings"));
+            document.DocumentElement.AppendChild (document.CreateElement ("TimeStamp")).InnerText = DateTime.Now.ToString ("o");
+            m_publishSettings.SavePublishSettings (document);
+            m_packageSettings.SavePackageSettings (document);
+            if (m_transformationsAvailable)
+                {
+                if (0 != m_transformSettings.MapSchemaSettingsList.Count)
+                    MapSchemaSettings.SerializeMapSchemaSettings (document, m_transformSettings.MapSchemaSettingsList, m_transformSettings.HideItemTypesWithNoItems);
+                else
+                    MapSchemaSettings.SerializeMapSchemaSettings (document, m_transformSettings.HideItemTypesWithNoItems);
+                }
+
+            //raise event for saving settings
+            if (null != SavingSettings)
+                SavingSettings (this, new SettingsEventArgs (document));
+
+            document.Save (fileName);
+            m_settingFileName = fileName;
+            m_isDirty = false;
+            }
+
+        /// <summary>
+        /// Puts every setting back to its default and forgets the settings file. Fires off the <see cref="ResetUISettings"/> event.
+        /// </summary>
+        public void ClearSettings ()
+            {
+            m_packageSettings = new PackageSettings ();
+            m_publishSettings = new PublishSettings ();
+            m_transformSettings = new TransformSettings (m_transformSettings.MergedSchema);
+            m_settingFileName = null;
+            m_isDirty = false;
+
+            if (null != ResetUISettings)
+                ResetUISettings (this, EventArgs.Empty);
+            }
+}
     }

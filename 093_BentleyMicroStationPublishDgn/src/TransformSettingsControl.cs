@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using Bentley.ECObjects.Schema;
 using Bentley.ECObjects;
 
-using BentleySystems.PublishDgn.Transformation;
 
 namespace Bentley.MicroStation.PublishDgn
     {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using MicroStationDGN = Bentley.Interop.MicroStationDGN;
 
 using Bentley.MicroStation;
-using Bentley.MicroStation.Elements;
+using Bentley.EC.Persistence;
 using Bentley.MicroStation.InteropServices;
 using Bentley.Ustn;
 
@@ -17,11 +17,9 @@ using Bentley.ECSystem.Repository;
 using Bentley.ECSystem.Session;
 using Bentley.EC.Controls;
 using Bentley.DGNECPlugin;
-using Bentley.PowerPlatform.FeatureAspects;
 
 using Bentley.Collections;
 
-using Publish;
 
 namespace Bentley.MicroStation.PublishDgn
     {

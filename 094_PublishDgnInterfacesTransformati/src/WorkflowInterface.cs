@@ -4,6 +4,7 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using Bentley.ECObjects.Schema;
 using Bentley.Collections;
+using Bentley.EC.Persistence;
 
 namespace PublishDgn.Interfaces.Transformation
     {

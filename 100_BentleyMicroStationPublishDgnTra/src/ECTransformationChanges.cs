@@ -1,8 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using Bentley.ECObjects.Schema;
-using ECPrimitiveType=Bentley.ECObjects.Schema.PrimitiveType;
-using Bentley.MicroStation.PublishDgn.Common;
 
 namespace Bentley.MicroStation.PublishDgn.TransformationControls
 {

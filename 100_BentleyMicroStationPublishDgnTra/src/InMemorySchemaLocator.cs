@@ -61,6 +61,11 @@ namespace Bentley.MicroStation.PublishDgn.TransformationControls
             return null;
             }
 
+        IECSchema IECSchemaLocater.LocateSchema (string schemaName, int versionMajor, int versionMinor)
+            {
+            return LocateSchema (schemaName, versionMajor, versionMinor, SchemaMatchType.Exact, null, null);
+            }
+
         #endregion
         }
     }

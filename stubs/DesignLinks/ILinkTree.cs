@@ -5,5 +5,9 @@ namespace Bentley.DesignLinks
     {
         /// <summary>The full name of the file the tree is stored in.</summary>
         string GetOwningFile ();
+        string GetName ();
+        ILinkTreeBranch GetRoot ();
+        /// <summary>The node of the bookmark provider the tree was loaded from; null for a tree of its own.</summary>
+        ILinkTreeNode GetBookmarkProviderNode ();
     }
 }

@@ -5,6 +5,8 @@ namespace Bentley.DesignLinks
     {
         ILinkTree GetTree ();
         string GetName ();
+        void SetName (string name);
+        ILinkHandler GetHandler ();
         /// <summary>The value of the node's named property; null when it has none.</summary>
         string GetPropertyValue (string name);
     }

@@ -21,5 +21,11 @@ namespace Bentley.Serialization
                 QueryDeserializationSchemaContext.TryGetFrom (extendedParameters, out context);
             return ECQuery.ReadXml (reader, context as IEnumerable<IECSchema>);
         }
+
+        /// <summary>Writes the attribute that names the object's type, so a reader knows what to create.</summary>
+        public static void WriteTypeAttribute (XmlWriter writer, object value)
+        {
+            writer.WriteAttributeString ("type", value.GetType ().AssemblyQualifiedName);
+        }
     }
 }

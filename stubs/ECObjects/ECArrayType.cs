@@ -1,7 +1,7 @@
 // Stand-in for the EC object framework: an array of struct (or primitive) members.
 namespace Bentley.ECObjects.Schema
 {
-    public class ECArrayType : IECType
+    public class ECArrayType : IECArrayType
     {
         private readonly IECType m_memberType;
 
@@ -19,5 +19,15 @@ namespace Bentley.ECObjects.Schema
         {
             get { return m_memberType.Name + "[]"; }
         }
+
+        public IECType ElementType
+        {
+            get { return m_memberType; }
+        }
+
+        public int MinOccurs { get; set; }
+
+        /// <summary>int.MaxValue: unbounded.</summary>
+        public int MaxOccurs { get; set; } = int.MaxValue;
     }
 }

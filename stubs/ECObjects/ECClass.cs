@@ -89,6 +89,13 @@ namespace Bentley.ECObjects.Schema
 
         public bool IsCustomAttribute { get; set; }
 
+        public string Description { get; set; }
+
+        public bool HasBaseClasses
+        {
+            get { return null != m_baseClass; }
+        }
+
         public bool IsDomainClass { get; set; } = true;
 
         public IECInstance CreateInstance ()

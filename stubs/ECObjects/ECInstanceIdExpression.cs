@@ -17,5 +17,11 @@ namespace Bentley.EC.Persistence.Query
         public RelationalOperator Operator { get; private set; }
 
         public string[] InstanceIdSet { get; private set; }
+
+        /// <summary>The ids (string[]).</summary>
+        public object RightSide
+        {
+            get { return InstanceIdSet; }
+        }
     }
 }

@@ -13,6 +13,9 @@ namespace Bentley.ECObjects
         public static readonly ECPrimitiveType DoubleType = new ECPrimitiveType ("double", typeof (double));
         public static readonly ECPrimitiveType PointType = new ECPrimitiveType ("point3d", typeof (double[]));
         public static readonly ECPrimitiveType BinaryType = new ECPrimitiveType ("binary", typeof (byte[]));
+        public static readonly ECPrimitiveType LongType = new ECPrimitiveType ("long", typeof (long));
+        public static readonly ECPrimitiveType DateTimeType = new ECPrimitiveType ("dateTime", typeof (DateTime));
+        public static readonly ECPrimitiveType GeometryType = new ECPrimitiveType ("Bentley.Geometry.Common.IGeometry", typeof (Bentley.Geometry.Common.IGeometry));
 
         private static readonly Dictionary<string, IECType> s_installedTypes = new Dictionary<string, IECType> ();
 

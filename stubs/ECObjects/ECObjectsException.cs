@@ -29,7 +29,40 @@ namespace Bentley.ECObjects.Instance
 
         public class CantConvert : ECObjectsException
         {
+            public CantConvert (string message) : base (message)
+            {
+            }
+
             public CantConvert (string fromType, string toType) : base ("Cannot convert " + fromType + " to " + toType)
+            {
+            }
+        }
+
+        public class NullValue : ECObjectsException
+        {
+            public NullValue (string valueName) : base ("The value " + valueName + " is null")
+            {
+            }
+        }
+
+        public class ClassNotFound : ECObjectsException
+        {
+            public ClassNotFound (string className, string schemaName) : base ("Class " + className + " not found in schema " + schemaName)
+            {
+            }
+        }
+
+        public class PropertyNotFound : ECObjectsException
+        {
+            public PropertyNotFound (IECClass ecClass, string propertyName)
+                : base ("Property " + propertyName + " not found in class " + (null == ecClass ? "" : ecClass.Name))
+            {
+            }
+        }
+
+        public class SchemaNotFound : ECObjectsException
+        {
+            public SchemaNotFound (string schemaName) : base ("Schema " + schemaName + " not found")
             {
             }
         }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Bentley.ECObjects.Schema
 {
-    public class ECProperty : IECProperty, IECCustomAttributeContainer
+    public class ECProperty : IECProperty, IECCustomAttributeContainer, System.IComparable
     {
         private readonly string m_name;
         private readonly IECType m_type;
@@ -24,6 +24,12 @@ namespace Bentley.ECObjects.Schema
         public IECType Type
         {
             get { return m_type; }
+        }
+
+        /// <summary>Properties sort by name (ordinal).</summary>
+        public int CompareTo (object other)
+        {
+            return string.CompareOrdinal (m_name, (other as IECProperty)?.Name);
         }
 
         public string DisplayLabel

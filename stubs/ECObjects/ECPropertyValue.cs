@@ -7,7 +7,7 @@ using Bentley.ECObjects.Schema;
 
 namespace Bentley.ECObjects.Instance
 {
-    public class ECPropertyValue : IECPropertyValue, IECValueContainer, IECArrayValue, IECStructValue
+    public class ECPropertyValue : IECPropertyValue, IECValueContainer, IECStructArrayValue, IECStructValue, IECNamedValueContainer
     {
         private readonly IECInstance m_instance;
         private readonly IECProperty m_property;
@@ -64,9 +64,32 @@ namespace Bentley.ECObjects.Instance
             get { return m_type; }
         }
 
+        /// <summary>The struct class of a struct value (an array's struct members have it too).</summary>
+        public IECClass ClassDefinition
+        {
+            get { return m_type as IECClass; }
+        }
+
         public bool IsStruct
         {
             get { return null != m_members && null != m_property; }
+        }
+
+        public bool IsPrimitive
+        {
+            get { return null == m_members && null == m_arrayMembers; }
+        }
+
+        public string XmlStringValue
+        {
+            get
+            {
+                if (null != m_arrayMembers)
+                    return string.Join ("|", m_arrayMembers.ConvertAll (m => m.XmlStringValue));
+                if (null != m_members)
+                    return string.Join (";", new List<ECPropertyValue> (m_members.Values).ConvertAll (m => m.XmlStringValue));
+                return StringValue;
+            }
         }
 
         public bool IsArray
@@ -126,6 +149,24 @@ namespace Bentley.ECObjects.Instance
         public IECPropertyValue this[string accessString]
         {
             get { return GetPropertyValue (accessString); }
+        }
+
+        /// <summary>Empties an array value, or sets a primitive value to null.</summary>
+        internal void Clear ()
+        {
+            if (null != m_arrayMembers)
+                m_arrayMembers.Clear ();
+            else if (null != m_members)
+                foreach (ECPropertyValue member in m_members.Values)
+                    member.Clear ();
+            else
+                SetValue (null);
+        }
+
+        /// <summary>The member values of a struct value, in the struct class's order.</summary>
+        internal IEnumerable<ECPropertyValue> Members
+        {
+            get { return null == m_members ? (IEnumerable<ECPropertyValue>)new ECPropertyValue[0] : m_members.Values; }
         }
 
         /// <summary>Appends a member to an array value and returns it.</summary>

@@ -22,6 +22,12 @@ namespace Bentley.ECObjects.Schema
             get { return m_target; }
         }
 
+        public StrengthType Strength { get; set; }
+
+        public Bentley.EC.Persistence.Query.RelatedInstanceDirection StrengthDirection { get; set; }
+
+        public bool IsExplicit { get; set; }
+
         public new IECInstance CreateInstance ()
         {
             return new ECRelationshipInstance (this);

@@ -21,6 +21,19 @@ namespace Bentley.ECObjects.Schema
             return new List<IECClass> (m_classes).ConvertAll (c => (IECRelationshipConstraintClass)new ConstraintClass (c)).ToArray ();
         }
 
+        public int GetClassCount ()
+        {
+            return m_classes.Count;
+        }
+
+        /// <summary>More than one instance may stand at this end: the upper limit is above one.</summary>
+        public bool IsMultiple
+        {
+            get { return Cardinality.UpperLimit > 1; }
+        }
+
+        public string RoleLabel { get; set; }
+
         private class ConstraintClass : IECRelationshipConstraintClass
         {
             private readonly IECClass m_class;

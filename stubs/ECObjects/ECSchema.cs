@@ -20,6 +20,29 @@ namespace Bentley.ECObjects.Schema
         }
 
         private readonly string m_version;
+        private readonly List<IECSchema> m_references = new List<IECSchema> ();
+
+        public int VersionMajor
+        {
+            get { return null == m_version ? 0 : int.Parse (m_version.Substring (0, 2)); }
+        }
+
+        public int VersionMinor
+        {
+            get { return null == m_version ? 0 : int.Parse (m_version.Substring (3)); }
+        }
+
+        public IECSchema[] GetReferencedSchemas ()
+        {
+            return m_references.ToArray ();
+        }
+
+        /// <summary>Adds a referenced schema; one already held is kept once.</summary>
+        public void AddReferencedSchema (IECSchema schema)
+        {
+            if (!m_references.Contains (schema))
+                m_references.Add (schema);
+        }
 
         public string NamespacePrefix { get; set; }
 
@@ -50,6 +73,11 @@ namespace Bentley.ECObjects.Schema
         public IECClass this[string className]
         {
             get { return m_classes.Find (c => c.Name == className); }
+        }
+
+        public IECClass[] GetClasses ()
+        {
+            return m_classes.ToArray ();
         }
 
         public IEnumerable<IECClass> Classes

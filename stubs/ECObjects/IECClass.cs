@@ -11,6 +11,11 @@ namespace Bentley.ECObjects.Schema
         /// <summary>The base classes (none, or the one base class).</summary>
         IECClass[] BaseClasses { get; }
         bool IsStruct { get; }
+        string DisplayLabel { get; }
+        string Description { get; }
+        bool HasBaseClasses { get; }
+        bool IsCustomAttribute { get; }
+        bool IsDomainClass { get; }
         IECSchema Schema { get; set; }
         void Add (IECProperty property);
         IECProperty this[string propertyName] { get; }

@@ -3,7 +3,7 @@ using Bentley.ECObjects.Schema;
 
 namespace Bentley.ECObjects.Instance
 {
-    public interface IECNamedValueContainer
+    public interface IECNamedValueContainer : IECValueContainer
     {
         IECClass ClassDefinition { get; }
     }

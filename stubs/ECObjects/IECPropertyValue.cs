@@ -19,6 +19,10 @@ namespace Bentley.ECObjects.Instance
         bool IsReadOnly { get; }
         bool IsArray { get; }
         bool IsStruct { get; }
+        /// <summary>Neither an array nor a struct.</summary>
+        bool IsPrimitive { get; }
+        /// <summary>The value as invariant text, members included.</summary>
+        string XmlStringValue { get; }
         /// <summary>The same value held by another container.</summary>
         IECPropertyValue Clone (IECValueContainer container);
     }

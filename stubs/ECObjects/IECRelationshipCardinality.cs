@@ -5,5 +5,7 @@ namespace Bentley.ECObjects.Schema
     {
         int LowerLimit { get; }
         int UpperLimit { get; }
+        /// <summary>True for (x,N): the upper limit is int.MaxValue.</summary>
+        bool IsUpperLimitUnbounded ();
     }
 }

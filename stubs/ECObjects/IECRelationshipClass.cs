@@ -5,5 +5,8 @@ namespace Bentley.ECObjects.Schema
     {
         IECRelationshipConstraint Source { get; }
         IECRelationshipConstraint Target { get; }
+        StrengthType Strength { get; }
+        Bentley.EC.Persistence.Query.RelatedInstanceDirection StrengthDirection { get; }
+        bool IsExplicit { get; }
     }
 }

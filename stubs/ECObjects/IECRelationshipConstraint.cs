@@ -10,5 +10,8 @@ namespace Bentley.ECObjects.Schema
         IECRelationshipCardinality Cardinality { get; set; }
         /// <summary>The classes allowed at this end, in order.</summary>
         IECRelationshipConstraintClass[] GetClasses ();
+        int GetClassCount ();
+        bool IsMultiple { get; }
+        string RoleLabel { get; }
     }
 }

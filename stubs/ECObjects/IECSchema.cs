@@ -13,5 +13,10 @@ namespace Bentley.ECObjects.Schema
         /// <summary>The class of that name; null when the schema has none.</summary>
         IECClass GetClass (string className);
         IEnumerable<IECClass> Classes { get; }
+        IECClass[] GetClasses ();
+        int VersionMajor { get; }
+        int VersionMinor { get; }
+        /// <summary>The schemas this one references.</summary>
+        IECSchema[] GetReferencedSchemas ();
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the EC object framework: a struct value, its members found by access string.
 namespace Bentley.ECObjects.Instance
 {
-    public interface IECStructValue : IECPropertyValue
+    public interface IECStructValue : IECPropertyValue, IECNamedValueContainer
     {
         IECPropertyValue this[string accessString] { get; }
     }

@@ -5,5 +5,7 @@ namespace Bentley.ECObjects.Lightweight
     {
         No = 0,
         Yes = 1,
+        NotNull = 2,
+        IsNullCanSet = 3,
     }
 }

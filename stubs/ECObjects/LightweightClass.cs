@@ -10,6 +10,11 @@ namespace Bentley.ECObjects.Lightweight
         {
         }
 
+        /// <summary>A class that starts with the properties of baseClass (its base class); its own properties replace them.</summary>
+        public LightweightClass (string name, IECClass baseClass) : base (name, baseClass, false)
+        {
+        }
+
         /// <summary>An instance whose values are read from and written to instanceData through each property's type.</summary>
         public IECInstance CreateInstance (object instanceData)
         {

@@ -65,6 +65,16 @@ namespace Bentley.ECObjects.Lightweight
             get { return false; }
         }
 
+        public bool IsPrimitive
+        {
+            get { return !IsArray && !IsStruct; }
+        }
+
+        public string XmlStringValue
+        {
+            get { return StringValue; }
+        }
+
         public bool IsStruct
         {
             get { return false; }

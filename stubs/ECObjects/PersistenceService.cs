@@ -28,9 +28,34 @@ namespace Bentley.EC.Persistence
             return GetProvider (connection.RepositoryIdentifier.ECPluginId).GetSchemas (connection);
         }
 
+        /// <summary>The full names of the schemas the connection's repository holds.</summary>
+        public string[] GetLocalSchemaNames (RepositoryConnection connection)
+        {
+            return GetProvider (connection.RepositoryIdentifier.ECPluginId).GetLocalSchemaNames (connection);
+        }
+
+        public Bentley.ECObjects.Schema.IECSchema GetSchema (RepositoryConnection connection, string schemaFullName)
+        {
+            return GetProvider (connection.RepositoryIdentifier.ECPluginId).GetSchema (connection, schemaFullName);
+        }
+
+        /// <summary>The policy of the connection's provider: those of the asked assertions it states.</summary>
+        public PersistenceServicePolicy GetProviderPolicy (RepositoryConnection connection, System.Collections.Generic.ICollection<string> policyAssertions)
+        {
+            PersistenceServicePolicy policy = new PersistenceServicePolicy (ECPolicyEnforcement.Enforce);
+            GetProvider (connection.RepositoryIdentifier.ECPluginId).GetProviderPolicy (policy, policyAssertions, null);
+            return policy;
+        }
+
+        public void CommitChangeSet (RepositoryConnection connection, ChangeSet changeSet, string comments)
+        {
+            GetProvider (connection.RepositoryIdentifier.ECPluginId).CommitChangeSet (connection, changeSet, comments, WriteModifiers.None, null, null, null, null);
+        }
+
+        /// <summary>The provider whose ECPluginId, or the id of whose GetECPluginIdentifier, is pluginId.</summary>
         internal static PersistenceProvider GetProvider (string pluginId)
         {
-            PersistenceProvider provider = FindExtension<PersistenceProvider> (p => p.ECPluginId == pluginId);
+            PersistenceProvider provider = FindExtension<PersistenceProvider> (p => p.ECPluginId == pluginId || p.GetECPluginIdentifier (null).Id == pluginId);
             if (null == provider)
                 throw new InvalidOperationException ("No provider for plug-in " + pluginId);
             return provider;

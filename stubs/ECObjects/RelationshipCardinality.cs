@@ -21,5 +21,10 @@ namespace Bentley.ECObjects.Schema
         {
             get { return m_upper; }
         }
+
+        public bool IsUpperLimitUnbounded ()
+        {
+            return int.MaxValue == m_upper;
+        }
     }
 }

@@ -23,5 +23,18 @@ namespace Bentley.ECSystem.Repository
 
         /// <summary>The extended parameters the connection was opened with; null when none were given.</summary>
         public Bentley.EC.Persistence.IExtendedParameters ExtendedParameters { get; internal set; }
+
+        private Bentley.Collections.OptimizedDictionary<object> m_extendedData;
+
+        /// <summary>Values a provider keeps on the connection, by name.</summary>
+        public Bentley.Collections.IReadAndRemoveNamedValues<object> ExtendedData
+        {
+            get { return Bentley.Collections.OptimizedDictionary<object>.GetToReadAndRemoveNamedValues (m_extendedData); }
+        }
+
+        public Bentley.Collections.IAddAndSetNamedValues<object> ExtendedDataValueSetter
+        {
+            get { return Bentley.Collections.OptimizedDictionary<object>.GetToAddAndSetNamedValues (ref m_extendedData); }
+        }
     }
 }

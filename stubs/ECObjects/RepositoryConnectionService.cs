@@ -1,5 +1,5 @@
-// Stand-in for the EC object framework: opens and closes repository connections; the provider ([ECExtension]) whose
-// plug-in id the repository names is told of each, and may refuse to open it.
+// Stand-in for the EC object framework: opens and closes repository connections; the provider and the connection
+// provider ([ECExtension]) whose plug-in id the repository names are told of each, and may refuse to open it.
 using System.Collections.Generic;
 using Bentley.EC.Persistence;
 using Bentley.ECSystem.Session;
@@ -17,6 +17,9 @@ namespace Bentley.ECSystem.Repository
             connection.ConnectionInfo = connectionInfo ?? new ConnectionInfo ();
             connection.ExtendedParameters = extendedParameters;
             PersistenceService.GetProvider (repositoryIdentifier.ECPluginId).OpenConnection (connection);
+            RepositoryConnectionProvider connectionProvider = PersistenceService.FindExtension<RepositoryConnectionProvider> (p => p.ECPluginId == repositoryIdentifier.ECPluginId);
+            if (null != connectionProvider)
+                connectionProvider.Open (connection, extendedParameters);
             lock (m_open)
                 m_open.Add (connection);
             return connection;
@@ -34,6 +37,9 @@ namespace Bentley.ECSystem.Repository
                 if (!m_open.Remove (connection))
                     return;
             PersistenceService.GetProvider (connection.RepositoryIdentifier.ECPluginId).CloseConnection (connection);
+            RepositoryConnectionProvider connectionProvider = PersistenceService.FindExtension<RepositoryConnectionProvider> (p => p.ECPluginId == connection.RepositoryIdentifier.ECPluginId);
+            if (null != connectionProvider)
+                connectionProvider.Close (connection, extendedParameters);
         }
     }
 }

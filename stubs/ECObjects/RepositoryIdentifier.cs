@@ -19,6 +19,11 @@ namespace Bentley.ECSystem.Repository
 
         public string ECPluginId { get; private set; }
 
+        public string ECPluginID
+        {
+            get { return ECPluginId; }
+        }
+
         public string Label { get; private set; }
 
         public string Description { get; private set; }

@@ -7,5 +7,6 @@ namespace Bentley.ECObjects.Schema
         Exact = 1,
         LatestCompatible = 2,
         Latest = 3,
+        LatestWriteable = 4,
     }
 }

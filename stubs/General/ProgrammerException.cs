@@ -10,6 +10,7 @@ namespace Bentley.Exceptions
         public ProgrammerException () { }
         public ProgrammerException (string message) : base (message) { }
         public ProgrammerException (string message, Exception innerException) : base (message, innerException) { }
+        public ProgrammerException (string message, params object[] args) : base (string.Format (System.Globalization.CultureInfo.CurrentCulture, message, args)) { }
         protected ProgrammerException (SerializationInfo info, StreamingContext context) : base (info, context) { }
     }
 }

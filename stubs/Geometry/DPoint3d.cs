@@ -22,6 +22,11 @@ namespace Bentley.Geometry
             return Math.Sqrt (dx * dx + dy * dy + dz * dz);
         }
 
+        public double Distance (ref DPoint3d other)
+        {
+            return Distance (other);
+        }
+
         public double DistanceXY (DPoint3d other)
         {
             double dx = other.x - x, dy = other.y - y;

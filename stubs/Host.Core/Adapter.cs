@@ -73,12 +73,67 @@ namespace Bentley.MicroStation.WinForms
         /// <summary>Called when the host's window of the form goes away (here: the form closed).</summary>
         public virtual void OnHostDestroyed ()
         {
+            OnHostDestroyedEvent?.Invoke (this, System.EventArgs.Empty);
         }
 
         protected override void OnFormClosed (FormClosedEventArgs e)
         {
             base.OnFormClosed (e);
             OnHostDestroyed ();
+        }
+
+        /// <summary>The host's icon size for tool icons (its user preference: 24 pixels).</summary>
+        public System.Drawing.Size CommonIconSize
+        {
+            get { return new System.Drawing.Size (24, 24); }
+        }
+
+        /// <summary>The host's size for a docked bar (its dock height).</summary>
+        public System.Drawing.Size CommonDockSize
+        {
+            get { return new System.Drawing.Size (200, 30); }
+        }
+
+        /// <summary>True when the host sizes the form's window from the form.</summary>
+        public bool UseHostSize { get; set; }
+
+        /// <summary>True when the host reopens the form at its next start with AutoOpenKeyin.</summary>
+        public bool AutoOpen { get; set; }
+
+        public string AutoOpenKeyin { get; set; }
+
+        /// <summary>Raised when the host's window of the form goes away.</summary>
+        public event System.EventHandler OnHostDestroyedEvent;
+
+        /// <summary>Registers the form as a dockable window of the host (here a top-level form), tied to the owner's lifetime.</summary>
+        public void AttachAsGuiDockable (IMatchLifetime owner, string windowName)
+        {
+            AttachAsTopLevelForm (owner, false, windowName);
+            NETDockable = true;
+        }
+
+        /// <summary>Ends the form's registration as a dockable window of the host.</summary>
+        public void DetachGuiDockable ()
+        {
+            DetachFromMicroStation ();
+            NETDockable = false;
+        }
+
+        /// <summary>Called when the host resizes the form's window.</summary>
+        protected virtual void OnHostResize ()
+        {
+        }
+
+        /// <summary>Called when the host has updated the form's window after a resize.</summary>
+        protected virtual void OnHostUpdate ()
+        {
+        }
+
+        protected override void OnResize (System.EventArgs e)
+        {
+            OnHostResize ();
+            base.OnResize (e);
+            OnHostUpdate ();
         }
 
         public void SetHelpInfo (string helpNamespace, string helpTag)

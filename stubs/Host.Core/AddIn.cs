@@ -56,6 +56,7 @@ namespace Bentley.MicroStation
             {
                 Active = 1,
                 Clear = 2,
+                XDataChanged = 3,
             }
 
             public ModelChangedEventArgs (ChangeType change)
@@ -107,6 +108,10 @@ namespace Bentley.MicroStation
         public delegate void SelectionChangedEventHandler (AddIn sender, SelectionChangedEventArgs eventArgs);
 
         public event NewDesignFileEventHandler NewDesignFileEvent;
+        public delegate void EventHandler (AddIn sender, EventArgs eventArgs);
+
+        /// <summary>Raised when the host leaves the active design file (here: when it ends).</summary>
+        public event EventHandler ExitDesignFileStateEvent;
         public event ModelChangedEventHandler ModelChangedEvent;
         public event XAttributeUndoRedoEventHandler XAttributeUndoRedoEvent;
         public event UndoRedoFinishedEventHandler UndoRedoFinishedEvent;
@@ -203,6 +208,13 @@ namespace Bentley.MicroStation
         {
             foreach (AddIn addIn in Bentley.Internal.MicroStation.HostSession.LoadedAddIns)
                 addIn.NewDesignFileEvent?.Invoke (addIn, new NewDesignFileEventArgs (name, whenCode));
+        }
+
+        /// <summary>Raises the exit-design-file event of every loaded add-in (the host leaves the file).</summary>
+        internal static void RaiseExitDesignFileState ()
+        {
+            foreach (AddIn addIn in Bentley.Internal.MicroStation.HostSession.LoadedAddIns)
+                addIn.ExitDesignFileStateEvent?.Invoke (addIn, EventArgs.Empty);
         }
 
         /// <summary>True when an add-in of that task id is loaded.</summary>

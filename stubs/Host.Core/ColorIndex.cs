@@ -9,6 +9,8 @@ namespace Bentley.MicroStation
         White = 1,
         Black = 2,
         None = -2,
+        TransparentOrNone = -2,
+        Blk = 2,
         LastStandardColor = 255,
     }
 }

@@ -75,6 +75,7 @@ namespace Bentley.Internal.MicroStation
         /// <summary>Unloads the add-ins, last loaded first.</summary>
         public static void Stop ()
         {
+            AddIn.RaiseExitDesignFileState ();
             for (int i = s_addIns.Count - 1; i >= 0; i--)
                 s_addIns[i].Instance.Unload ();
             s_addIns.Clear ();

@@ -9,5 +9,7 @@ namespace Bentley.MicroStation
         Normal = 2,
         Background = 3,
         ColorSubstitute = 3,
+        Active = 4,
+        Color = 5,
     }
 }

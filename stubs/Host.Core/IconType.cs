@@ -10,5 +10,7 @@ namespace Bentley.MicroStation
         WinIcon = 3,
         CommandTable = 4,
         bitmap = 4,
+        BMP = 4,
+        Symbol = 5,
     }
 }

@@ -39,6 +39,15 @@ namespace Bentley.Internal.MicroStation
             return new MSDocumentMoniker (monikerString, null == path ? null : Path.GetFullPath (path), isEmbedded);
         }
 
+        /// <summary>A moniker of the file, relative names taken from the base folder.</summary>
+        public MSDocumentMoniker MonikerFromFileName (string fileName, string basePath, string searchConfigVar)
+        {
+            string path = fileName;
+            if (!string.IsNullOrEmpty (path) && !Path.IsPathRooted (path) && !string.IsNullOrEmpty (basePath))
+                path = Path.Combine (basePath, path);
+            return new MSDocumentMoniker (path, null == path ? null : Path.GetFullPath (path), false);
+        }
+
         /// <summary>0 when both monikers name the same file (compared without case), else the order of their full names.</summary>
         public int CompareMonikers (MSDocumentMoniker first, MSDocumentMoniker second)
         {

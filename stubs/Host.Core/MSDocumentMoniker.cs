@@ -21,6 +21,12 @@ namespace Bentley.Internal.MicroStation
             get { return m_fullPath; }
         }
 
+        /// <summary>The name the moniker is stored under.</summary>
+        public string GetMonikerString ()
+        {
+            return m_moniker;
+        }
+
         public bool IsEmbedded ()
         {
             return m_isEmbedded;

@@ -5,5 +5,7 @@ namespace Bentley.MicroStation
     {
         Addin = 0,
         Required = 1,
+        KeyinEntry = 2,
+        Auxiliary = 3,
     }
 }

@@ -54,6 +54,40 @@ namespace Bentley.Internal.MicroStation
             HostSession.ProcessKeyin (keyin);
         }
 
+        /// <summary>Where a queued keyin goes in the input queue.</summary>
+        public enum InputQueuePosition
+        {
+            Front = 0,
+            Back = 1,
+        }
+
+        /// <summary>Who a queued keyin comes from.</summary>
+        public enum InputSource
+        {
+            Unknown = 0,
+            AddIn = 1,
+        }
+
+        /// <summary>The sources a keyin is sent from, cast to InputSource by callers.</summary>
+        public enum KeyinSource
+        {
+            Unknown = 0,
+            Application = 1,
+            Command = 2,
+        }
+
+        /// <summary>Queues a keyin from a source; the stand-in runs it at once.</summary>
+        public void EnqueueKeyinFrom (string keyin, InputSource source)
+        {
+            HostSession.ProcessKeyin (keyin);
+        }
+
+        /// <summary>Queues a keyin with the host's queue options; the stand-in runs it at once, front or back alike.</summary>
+        public void EnqueueKeyinFromExtended (string keyin, bool fromUser, InputQueuePosition position, string taskId, InputSource source, bool doImmediate, bool notUndoable)
+        {
+            HostSession.ProcessKeyin (keyin);
+        }
+
         /// <summary>Registers what a command number runs; the unparsed text is its argument.</summary>
         public void AddCommandHandler (int commandNumber, Action<string> handler)
         {

@@ -6,6 +6,7 @@ namespace Bentley.Logging
         void error (string message);
         void debug (string message);
         void info (string message);
+        void warning (string message);
         void trace (string message);
         bool isSeverityEnabled (SEVERITY severity);
     }

@@ -40,6 +40,12 @@ namespace Bentley.Logging
                     Console.Error.WriteLine ("{0} INFO: {1}", m_name, message);
             }
 
+            public void warning (string message)
+            {
+                if (m_level == "debug")
+                    Console.Error.WriteLine ("{0} WARNING: {1}", m_name, message);
+            }
+
             public void trace (string message)
             {
                 if (m_level == "debug")

@@ -7,5 +7,7 @@ namespace Bentley.UI.Controls.WinForms.GroupPanel
         Fixed = 0,
         Expanded = 1,
         Collapsed = 2,
+        OPENED = Expanded,
+        CLOSED = Collapsed,
     }
 }

@@ -39,10 +39,30 @@ namespace Bentley.UI.Controls.WinForms.GroupPanel
             get { return m_displayState; }
             set
             {
+                if (m_displayState == value)
+                    return;
                 m_displayState = value;
                 UpdateLook ();
+                if (null != GroupDisplayStateChanged)
+                    GroupDisplayStateChanged (this, new GroupDisplayStateChangedEventArgs (value));
             }
         }
+
+        public event GroupDisplayStateChangedDelegate GroupDisplayStateChanged;
+
+        /// <summary>The title bar.</summary>
+        public Control Header
+        {
+            get { return m_header; }
+        }
+
+        public GroupAutoOpenOptions AutoOpenOptions { get; set; }
+
+        public Image Icon { get; set; }
+
+        public string PersistentSettingsKey { get; set; }
+
+        public StandardGroupPanelRenderer Renderer { get; set; }
 
         /// <summary>The panel the group's controls go in.</summary>
         public Panel ContentPanel

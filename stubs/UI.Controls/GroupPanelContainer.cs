@@ -14,6 +14,16 @@ namespace Bentley.UI.Controls.WinForms.GroupPanel
             AutoScroll = true;
         }
 
+        public bool AllowGroupHeaderContextMenuManagement { get; set; }
+        public bool AllowGroupPanelReordering { get; set; }
+        public bool AllowGroupPanelShowHide { get; set; }
+        public bool AllowMultipleOpenGroups { get; set; }
+        public GroupAutoOpenOptions AutoOpenOptions { get; set; }
+        public int InterGroupPadding { get; set; }
+        public GroupLayoutPreset LayoutPreset { get; set; }
+        public int? MinimumColumnWidthOverride { get; set; }
+        public string PersistentSettingsKey { get; set; }
+
         /// <summary>The group panels, top to bottom.</summary>
         public IEnumerable<GroupPanel> GroupPanels
         {

@@ -106,3 +106,14 @@ uint32_t MsgWaitForMultipleObjects (uint32_t count, void *handles, int waitAll, 
     usleep ((milliseconds < 10 ? milliseconds : 10) * 1000);
     return WAIT_TIMEOUT;
 }
+
+/* Global keyboard hooks: there is no keyboard here, so a hook is installed (a handle) and never called. */
+int SetWindowsHookEx (int idHook, void *proc, void *module, uint32_t threadId)
+{
+    return idHook > 0 ? idHook : 1;
+}
+
+int UnhookWindowsHookEx (int hook)
+{
+    return 1;
+}

@@ -383,3 +383,15 @@ EXPORT int standin_queuedCommand (int index, int *sync)
 /* ---------------------------------------------------------------- active model */
 /* The stand-in's active model is a 3D model (as ModelReference.Is3D answers by default). */
 EXPORT int mdlActiveModel_is3d (void) { return 1; }
+
+/* ---------------------------------------------------------------- task navigation (parts 031, 067) */
+static char s_taskNavigationPath[1024];
+/* A docked bar's native content: detached while the host resizes it, attached again after (flag at offset 36). */
+EXPORT int mdlWindow_detachNativeContent (void *w) { if (w != NULL) AT (w, 36, int) = 0; return SUCCESS; }
+EXPORT int mdlWindow_attachNativeContent (void *w, int sizeToContent) { if (w != NULL) AT (w, 36, int) = 1; return SUCCESS; }
+/* The user's preferences: task navigation by task dialogs (mode 1), no position-mapping aids, focus not kept on home. */
+EXPORT int mdlDialog_getTaskNavigationModePref (void) { return 1; }
+EXPORT int mdlDialog_isShowPositionMappingAids (void) { return 0; }
+EXPORT int mdlDialog_isFocusOnHome (void) { return 0; }
+/* The task path the host's task navigation shows, as the managed side sets it. */
+EXPORT int mdlDialog_setTaskNavigationPathFromManaged (const char *path) { snprintf (s_taskNavigationPath, sizeof s_taskNavigationPath, "%s", path ? path : ""); return SUCCESS; }

@@ -6,8 +6,6 @@ using System.IO;
 using SysaNix;
 using TortaTix;
 using TortaTix.BasicObjects;
-using TortaTix.GeometricObject;
-using TortaTix.SpecialPurposeObjects;
 using CPGraphic.Document.Settings;
 
 namespace CPGraphic.Attribute
@@ -681,7 +679,7 @@ namespace CPGraphic.Attribute
     CPHashTable attributes = new CPHashTable(1);
 
     public CPAttributeHashtable(CPDrawingSettings drawingsSettings)
-      : base(ObjectType.None, 1)
+      : base(ObjectType.Undefined, 1)
     {
       // A null settings object is refused because DrawingSettings is also the parent, and
       // SerializeIn hands it to every attribute it creates.

@@ -42,7 +42,7 @@ namespace CPGraphic.Attribute
         /// </summary>
         /// <param name="drawingSettings"></param>
         protected CPAttribute(Document.Settings.CPDrawingSettings drawingSettings)
-            : base(ObjectType.CPAttribute, 1)
+            : base(ObjectType.Attribute, 1)
         {
             // This constructor leaves AttributeActive unset; a subclass built this way needs
             // SerializeIn or an explicit BitArray before hashing, comparing or Complete, which all
@@ -58,7 +58,7 @@ namespace CPGraphic.Attribute
         /// <param name="bitArraySize"></param>
         /// <param name="drawingSettings"></param>
         protected CPAttribute(AttributeType attributeType, int bitArraySize, Document.Settings.CPDrawingSettings drawingSettings)
-            :  base(ObjectType.CPAttribute, 1)
+            :  base(ObjectType.Attribute, 1)
         {
             this.AttributeType = attributeType;
             this.DrawingSettings = drawingSettings;
@@ -74,7 +74,7 @@ namespace CPGraphic.Attribute
         /// <param name="attribute"></param>
         /// <param name="drawingSettings">The drawing settings into which the attribut has to be copied</param>
         protected CPAttribute(CPAttribute attribute, Document.Settings.CPDrawingSettings drawingSettings = null)
-            : base(ObjectType.CPAttribute, 1)
+            : base(ObjectType.Attribute, 1)
         {
             this.AttributeType = attribute.AttributeType;
             if (drawingSettings != null)

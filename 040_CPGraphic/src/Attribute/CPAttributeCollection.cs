@@ -21,7 +21,7 @@ namespace CPGraphic.Attribute
         /// Creates an empty collection; orders are added later with SetAttribute or SerializeIn.
         /// </summary>
         public CPAttributeCollection()
-            : base(ObjectType.CPAttribute, 1)
+            : base(ObjectType.Attribute, 1)
         {
             this.Attributes = new Dictionary<int, CPAttribute>();
         }

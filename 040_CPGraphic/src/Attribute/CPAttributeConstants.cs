@@ -1,12 +1,9 @@
-using System;
+﻿using System;
 using System.Windows.Forms;
 using TortaTix.Point;
 using TortaTix.General;
-using TortaTix.General.Unit;
 using TortaTix.BasicObjects;
-using TortaTix.SP;
 using SysaNix;
-using SysaNix.Geometric;
 
 namespace CPGraphic.Attribute
 {
@@ -182,6 +179,14 @@ namespace CPGraphic.Attribute
         LabelStyle,
         PointStyle,
         LineStyle,
+    }
+
+    /// <summary>
+    /// Output precision asked of the font mapper; Default lets it choose.
+    /// </summary>
+    public enum Precision
+    {
+        Default = 0,
     }
 
     /// <summary>

@@ -39,7 +39,7 @@ namespace CPGraphic.Attribute
         /// </summary>
         /// <param name="drawingSettings">Drawing settings in which the attribute container is inserted</param>
         public CPAttributeContainer(Document.Settings.CPDrawingSettings drawingSettings)
-            : base(ObjectType.CPObject, 1)
+            : base(ObjectType.Undefined, 1)
         {
             if (drawingSettings == null)
             {

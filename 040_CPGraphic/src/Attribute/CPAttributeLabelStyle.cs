@@ -17,10 +17,10 @@ namespace CPGraphic.Attribute
 		/// </summary>
 		/// <param name="index">Name of the attribute property.</param>
 		/// <returns>Returns true if the attribute property is selected.</returns>
-		public bool this[AttributePointStyleLabelFlagType index]
+		public bool this[AttributeLabelFlagType index]
 		{
 
-			// The indexer takes AttributePointStyleLabelFlagType, while the constructor sizes the
+			// The indexer takes AttributeLabelFlagType, as the constructor sizes the
 			// flag array from the number of AttributeLabelFlagType values.
 			get { return this.AttributeActive[(int)index]; }
 

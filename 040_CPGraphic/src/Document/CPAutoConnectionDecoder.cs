@@ -710,7 +710,7 @@ namespace CPGraphic.Document
         private void CreatePolyline(int start, int end)
         {
             CPGraphPolyline graphPoly = new CPGraphPolyline(drawingDoc.LayerCollection.CurrentLayer,
-                drawingDoc.StyleCollection.GetCurrentStyle(StyleType.Line), null, PolylineType.PointToPoint, true);
+                drawingDoc.StyleCollection.GetCurrentStyle(StyleType.Line), null, PolylineType.Polyline, true);
             for (int i = start; i <= end; i++)
             {
                 graphPoly.Polyline.Points.Add(new CPPoint3D(points[i]));
@@ -916,7 +916,7 @@ namespace CPGraphic.Document
                     else if (element.ElementType == "P")
                     {
                         CPGraphPolyline polyline = new CPGraphPolyline(drawingDoc.LayerCollection.CurrentLayer,
-                            element.Style, null, PolylineType.PointToPoint, true);
+                            element.Style, null, PolylineType.Polyline, true);
                         polyline.Polyline.Points.AddRange(element.Points);
                     }
                 }

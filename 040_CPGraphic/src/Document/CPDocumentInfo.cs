@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Collections.Generic;
 using System.Linq;
 using SysaNix;
@@ -89,7 +89,7 @@ namespace CPGraphic.Document
         /// Oggetti di tipo docInfo di partenza
         /// </summary>
         public CPDocumentInfo()
-            : base(ObjectType.DocumentInfo, 1)
+            : base(ObjectType.Undefined, 1)
         {
             this.Date = DateTime.Now;
             this.Title = "";
@@ -419,71 +419,5 @@ namespace CPGraphic.Document
                     throw new Exception("Type not defined");
             }
         }
-    }
-
-    /// <summary>
-    /// Tipi di documento possibili
-    /// </summary>
-    public enum DocInfoType
-    {
-        /// <summary>
-        /// Permette di recuperare tutte le info di un intera commessa
-        /// </summary>
-        Job, //Caso limite di accesso al DocInfo
-
-        /// <summary>
-        /// Documento di tipo fieldbook
-        /// </summary>
-        Fieldbook,
-
-        /// <summary>
-        /// Documento di tipo topografico
-        /// </summary>
-        Topographic,
-
-        /// <summary>
-        /// Documento di tipo UTM
-        /// </summary>
-        UTM,
-
-        /// <summary>
-        /// Documento di tipo Cartesiano
-        /// </summary>
-        Cartesian,
-
-        /// <summary>
-        /// Documento di tipo cartografico
-        /// </summary>
-        Geodetic,
-
-        /// <summary>
-        /// Documento di tipo Strade
-        /// </summary>
-        Roads,
-
-        /// <summary>
-        /// Documento di tipo Movimenti terra
-        /// </summary>
-        Earthworks,
-
-        /// <summary>
-        /// Documento di tipo Nuvola di punti
-        /// </summary>
-        PointsCloud,
-
-        /// <summary>
-        /// Documento di tipo disegno
-        /// </summary>
-        Drawing,
-
-        /// <summary>
-        /// Documento di tipo sondaggio
-        /// </summary>
-        Boring,
-
-        /// <summary>
-        /// Documento di tipo compensazione rilievi di livellazione
-        /// </summary>
-        Leveling,
     }
 }

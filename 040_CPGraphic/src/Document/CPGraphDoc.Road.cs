@@ -11,16 +11,9 @@ using CPGraphic.Layer;
 using TortaTix.Point;
 using CPGraphic.Font;
 using System.Windows.Forms;
-using CPGraphic.Layout.Drawing;
-using CPGraphic.Layout;
 using CPGraphic.GraphObject;
-using CPGraphic.GraphObject.Layout.Selectables;
 using CPGraphic.Style;
 using System.Drawing;
-using CPGraphic.Grid;
-using CPEngineControl.Exceptions;
-using CPGraphic.Document.Longitudinal;
-using CPGraphic.GraphObject.Document.Longitudinal;
 using CPGraphic.GraphObject.CurveV;
 
 namespace CPGraphic.Document

@@ -1,30 +1,22 @@
 using SysaNix;
-using SysaNix.Auxiliar;
 using CPEngineControl.Drawable;
 using CPEngineControl.OpenGL;
 using TortaTix;
 using TortaTix.BasicObjects;
-using TortaTix.BIM;
 using TortaTix.General;
 using TortaTix.Point;
 using TortaTix.PointCloud;
 using TortaTix.PointCloud.Contours;
-using TortaTix.Roads.Cantoneiras;
-using TortaTix.Roads.Section;
 using TortaTix.Roads.Sections;
 using CPGraphic.Attribute;
 using CPGraphic.Document.Settings;
 using CPGraphic.Document.Structure;
 using CPGraphic.Font;
 using CPGraphic.GraphObject;
-using CPGraphic.GraphObject.BIM;
-using CPGraphic.GraphObject.Lancamento;
 using CPGraphic.GraphObject.LandLot;
 using CPGraphic.GraphObject.Sections;
-using CPGraphic.GraphObject.Vertical;
 using CPGraphic.Layer;
 using CPGraphic.Pattern;
-using CPGraphic.Report;
 using CPGraphic.Style;
 using CPGraphic.Symbol;
 using System;
@@ -681,7 +673,7 @@ namespace CPGraphic.Document {
                 return true;
             }
             // Cria filtro para todos os objetos do arquivo linkado
-            CPObjectFilter newFilter = new CPObjectFilter(ObjectTypeFilter.GraphObjects, graphDoc, true);
+            CPObjectFilter newFilter = new CPObjectFilter(ObjectTypeFilter.All, graphDoc, true);
             // Adiciona objeto a lista de documentos referenciados
             GraphDocLinkCollection.Add(new CPGraphDocLink(graphDoc, newFilter));
             return true;
@@ -1057,7 +1049,7 @@ namespace CPGraphic.Document {
         /// <param name="transPoint">The trans point.</param>
         /// <returns>CPStatus.</returns>
         private CPStatus AddTranslationPointDrawable(ref CPDrawableCollection collection, CPPoint3D transPoint) {
-            collection.AddDrawableFormat(DrawableType.TranslationPoint, transPoint);
+            collection.AddDrawableFormat(DrawableType.SetTranslationPoint, transPoint);
             return CPStatus.OK;
         }
         #endregion
@@ -1336,7 +1328,7 @@ namespace CPGraphic.Document {
                     DocViewStructures = new List<CPDocViewStructure>();
 
                     for(int idx = 0; idx < docViewStructureCount; idx++) {
-                        CPDocViewStructure docStructure = new CPDocViewStructure(null, null, null, ObjectTypeFilter.File);
+                        CPDocViewStructure docStructure = new CPDocViewStructure(null, null, null, ObjectTypeFilter.All);
                         docStructure.SerializeIn(binStream);
                         DocViewStructures.Add(docStructure);
                     }

@@ -4,22 +4,18 @@ using System.Collections.Generic;
 using System.IO;
 
 using SysaNix;
-using CPEngine;
 
 using TortaTix.Point;
 using TortaTix.Surveying;
 using TortaTix.Surveying.Coordinates;
-using TortaTix.Surveying.Topography;
 using TortaTix.Surveying.Configurations;
 using TortaTix.Roads;
 using TortaTix.Roads.HorizontalAlignment;
 
 using CPGraphic.Document.Settings;
 using CPGraphic.Style;
-using CPGraphic.XMLEngine;
 using CPGraphic.Layer;
 using CPGraphic.GraphObject;
-using CPGraphic.General;
 
 namespace CPGraphic.Document
 {

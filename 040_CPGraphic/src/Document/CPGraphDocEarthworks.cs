@@ -1,35 +1,25 @@
 using System;
 using System.Xml;
 
-using CPGraphic.Template;
 using CPGraphic.Attribute;
 using CPGraphic.Layer;
 using CPGraphic.Style;
 using CPGraphic.GraphObject;
-using CPGraphic.GraphObject.Axes;
-using CPGraphic.Extensions;
-using CPGraphic.Engine;
 using CPGraphic.GraphObject.CurveV;
 using CPGraphic.GraphObject.Sections;
 
 using SysaNix;
-using SysaNix.MathematicsTools;
 
 using TortaTix;
-using TortaTix.Eathworks;
 using TortaTix.Roads.Sections;
-using TortaTix.Roads.Sections.Profiles;
 using TortaTix.Roads.HorizontalAlignment;
 using TortaTix.Roads.Sections.Volumes;
 using TortaTix.Roads.VerticalAlignment;
 using TortaTix.Surveying.Coordinates;
-using TortaTix.Geodesy.MathematicalFormulation.Ellipsoids;
 using TortaTix.Surveying.Configurations;
 using TortaTix.Surveying.Leveling;
 
 using CPGraphic.Document.Settings;
-using CPGraphic.Document.Columns;
-using CPGraphic.Document.Settings.GraphAxes;
 
 
 namespace CPGraphic.Document

@@ -3,17 +3,13 @@ using System.IO;
 using System.Windows.Forms;
 
 using SysaNix;
-using CPControls.Dialog;
-using CPEngine;
 using TortaTix;
 using TortaTix.Roads.HorizontalAlignment;
 using TortaTix.Surveying;
 using TortaTix.Surveying.Coordinates;
-using TortaTix.Surveying.Entities;
 using TortaTix.Surveying.Configurations;
 using CPGraphic.Attribute;
 using CPGraphic.Document.Settings;
-using CPGraphic.Template;
 using CPGraphic.Layer;
 
 namespace CPGraphic.Document

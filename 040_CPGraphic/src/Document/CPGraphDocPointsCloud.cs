@@ -13,7 +13,6 @@ using TortaTix.Surveying;
 using TortaTix.Surveying.Coordinates;
 using CPGraphic.Attribute;
 using CPGraphic.Document.Settings;
-using CPGraphic.Drawable;
 using CPGraphic.GraphObject;
 using CPGraphic.Layer;
 using CPGraphic.Style;
@@ -122,10 +121,10 @@ namespace CPGraphic.Document
                 // KD-tree coordinates are relative, so PtTranslation is added to place segments in
                 // drawing coordinates.
                 CPGraphPolyline lineTree = new CPGraphPolyline(tempLayer, StyleCollection.GetCurrentStyle(StyleType.Line), loLines[i] + PtTranslation.X, loLines[i + 1] + PtTranslation.Y, loLines[i + 2] + PtTranslation.X, loLines[i + 3] + PtTranslation.Y, false);
-                CPAttributeLine attr = lineTree.GetLineAttribute();
+                CPAttributeLine attr = lineTree.GetLineAttribute(0);
                 attr.Color = Color.Yellow;
                 attr[Attribute.AttributeLineFlagType.Color] = true;
-                lineTree.SetAttribute(attr);
+                lineTree.SetAttribute(attr, 0);
                 tempLayer.AddGraphObject(lineTree);
 
                 // ponto inicial da linha
@@ -147,7 +146,7 @@ namespace CPGraphic.Document
             }
             catch (Exception)
             {
-                return CPStatus.FAIL;
+                return CPStatus.Generic;
             }
 
             // The stream is closed only on this path; an exception while writing leaves it open.
@@ -239,7 +238,7 @@ namespace CPGraphic.Document
             }
             catch (Exception)
             {
-                return CPStatus.FAIL;
+                return CPStatus.Generic;
             }
 
             SavePointsCloudToObjStream(ref _fileStream);

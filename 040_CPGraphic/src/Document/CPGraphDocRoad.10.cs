@@ -4,26 +4,18 @@ using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using SysaNix;
-using SysaNix.Attribute;
-using SysaNix.UndoRedos;
-using CPEngineControl.AlignmentHorizontal;
-using CPControl.PointEditor.List;
 using TortaTix;
 using TortaTix.Point;
 using TortaTix.Roads;
 using TortaTix.Roads.HorizontalAlignment;
-using TortaTix.Roads.Visitors;
 using TortaTix.Roads.Sections;
 using TortaTix.Roads.Sections.Volumes;
-using CPGraphic.Document.Manager.Sections;
 using CPGraphic.Document.Settings;
 using CPGraphic.Font;
 using CPGraphic.GraphObject;
 using CPGraphic.Layer;
 using CPGraphic.Style;
 using CPGraphic.Attribute;
-using CPGraphic.Graph.Property.Line;
-using CPGraphic.Layering;
 
 namespace CPGraphic.Document
 {
@@ -410,7 +402,7 @@ namespace CPGraphic.Document
 		private CPGraphPolyline CreateProfileGraphPolyline(CPLayer layer, CPStyleLine style, CPPoint3DCollection points, bool distort,
 			double distortFactor, CPStake stake = null, bool addToLayer = true)
 		{
-			CPGraphPolyline gp = new CPGraphPolyline(layer, style, null, PolylineType.SegmentedLineString, addToLayer);
+			CPGraphPolyline gp = new CPGraphPolyline(layer, style, null, PolylineType.Multiline, addToLayer);
 			foreach(var p in points)
 			{
 				double p2Z = p.Z;
@@ -501,7 +493,7 @@ namespace CPGraphic.Document
 		private CPGraphPolyline CreateGraphPolyline (CPLayer layer, CPStyleLine style, CPPoint3DCollection points,
 			bool distort, double scaleX, double scaleZ, bool addToLayer = true)
 		{
-			var gp = new CPGraphPolyline (layer, style, null, PolylineType.SegmentedLineString, addToLayer);
+			var gp = new CPGraphPolyline (layer, style, null, PolylineType.Multiline, addToLayer);
 			foreach (var p in points) {
 				double z = p.Z;
 				// Each point is changed in place to the drawing plane, Z moved to Y, so the

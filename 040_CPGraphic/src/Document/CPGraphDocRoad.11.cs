@@ -4,39 +4,24 @@ using System.Xml;
 using System.Collections.Generic;
 using System.ComponentModel;
 
-using CPGraphic.Template;
 using CPGraphic.Attribute;
 using CPGraphic.Layer;
 using CPGraphic.Style;
 using CPGraphic.GraphObject;
-using CPGraphic.GraphObject.Axes;
-using CPGraphic.Extensions;
-using CPGraphic.Engine;
 using CPGraphic.GraphObject.CurveV;
 using CPGraphic.GraphObject.Sections;
-using CPGraphic.GraphObject.Especial;
 
 using SysaNix;
-using SysaNix.MathematicsTools;
-using SysaNix.Geometry2D;
 
 using TortaTix;
-using TortaTix.Eathworks;
 using TortaTix.Roads.Sections;
-using TortaTix.Roads.Sections.Profiles;
 using TortaTix.Roads.HorizontalAlignment;
 using TortaTix.Roads.Sections.Volumes;
-using TortaTix.Roads.Intersections;
-using TortaTix.Surface.TriangleMesh;
 using TortaTix.Roads.VerticalAlignment;
-using TortaTix.Surveying.Tables;
 using TortaTix.Surveying.Coordinates;
 using TortaTix.Surveying.Configurations;
-using TortaTix.BlockingPlan;
 
-using CPGraphic.Document.Columns;
 using CPGraphic.Document.Settings;
-using CPGraphic.Document.Settings.GraphAxes;
 
 
 namespace CPGraphic.Document

@@ -97,7 +97,7 @@ namespace CPGraphic.Document
 
                 polyLine.Points.Add(new CPPoint3D(tangent.EndPoint, tangent.IncomingAzimuth + Math.PI / 2, distance));
             }
-            var graph = new CPGraphPolyline(layer, style, polyLine, PolylineType.Open, true);
+            var graph = new CPGraphPolyline(layer, style, polyLine, PolylineType.Polyline, true);
 
             return graph;
         }
@@ -190,7 +190,7 @@ namespace CPGraphic.Document
                 polyLine.Points.Reverse();
             }
 
-            var graph = new CPGraphPolyline(layer, style, polyLine, PolylineType.Open, true);
+            var graph = new CPGraphPolyline(layer, style, polyLine, PolylineType.Polyline, true);
 
             return graph;
         }
@@ -300,7 +300,7 @@ namespace CPGraphic.Document
                         {
                             if (polyline.Points.Count >= 2)
                             {
-                                var graph = new CPGraphPolyline(layer, lineStyle, polyline, PolylineType.Open, true);
+                                var graph = new CPGraphPolyline(layer, lineStyle, polyline, PolylineType.Polyline, true);
                             }
 
                             polyline = new CPPolyline();
@@ -313,7 +313,7 @@ namespace CPGraphic.Document
 
                     if (polyline.Points.Count >= 2)
                     {
-                        var graph = new CPGraphPolyline(layer, lineStyle, polyline, PolylineType.Open, true);
+                        var graph = new CPGraphPolyline(layer, lineStyle, polyline, PolylineType.Polyline, true);
                     }
                 }
             }
@@ -484,7 +484,7 @@ namespace CPGraphic.Document
                 {
                     if (polyline.Points.Count >= 2)
                     {
-                        var graph = new CPGraphPolyline(layer, style, polyline, PolylineType.Open, true);
+                        var graph = new CPGraphPolyline(layer, style, polyline, PolylineType.Polyline, true);
                     }
 
                     polyline = new CPPolyline();
@@ -497,7 +497,7 @@ namespace CPGraphic.Document
 
             if (polyline.Points.Count >= 2)
             {
-                var graph = new CPGraphPolyline(layer, style, polyline, PolylineType.Open, true);
+                var graph = new CPGraphPolyline(layer, style, polyline, PolylineType.Polyline, true);
             }
 
             polyline = new CPPolyline();
@@ -508,7 +508,7 @@ namespace CPGraphic.Document
                 {
                     if (polyline.Points.Count >= 2)
                     {
-                        var graph = new CPGraphPolyline(layer, style, polyline, PolylineType.Open, true);
+                        var graph = new CPGraphPolyline(layer, style, polyline, PolylineType.Polyline, true);
                     }
 
                     polyline = new CPPolyline();
@@ -521,7 +521,7 @@ namespace CPGraphic.Document
 
             if (polyline.Points.Count >= 2)
             {
-                var graph = new CPGraphPolyline(layer, style, polyline, PolylineType.Open, true);
+                var graph = new CPGraphPolyline(layer, style, polyline, PolylineType.Polyline, true);
             }
         }
         
@@ -569,7 +569,7 @@ namespace CPGraphic.Document
 
                     // A sign of 1 means fill and is drawn in the fill style; any other sign is
                     // drawn in the cut style.
-                    var graph = new CPGraphPolyline(layer, signal == 1 ? fillStyle : cutStyle, polyline, PolylineType.Open, true);
+                    var graph = new CPGraphPolyline(layer, signal == 1 ? fillStyle : cutStyle, polyline, PolylineType.Polyline, true);
 
                     polyline = new CPPolyline();
 
@@ -585,7 +585,7 @@ namespace CPGraphic.Document
 
             if (polyline.Points.Count >= 2)
             {
-                var graph = new CPGraphPolyline(layer, signal == 1 ? fillStyle : cutStyle, polyline, PolylineType.Open, true);
+                var graph = new CPGraphPolyline(layer, signal == 1 ? fillStyle : cutStyle, polyline, PolylineType.Polyline, true);
             }
         }
         

@@ -4,26 +4,19 @@ using System.Collections.Generic;
 using System.Drawing;
 
 using SysaNix;
-using SysaNix.Json;
+using TortaTix;
 
-using CPEngineControl.Box;
 
-using TortaTix.List;
 using TortaTix.Point;
-using TortaTix.Enumerators;
 using TortaTix.BasicObjects;
 using TortaTix.General;
 using TortaTix.Roads.HorizontalAlignment;
-using TortaTix.Tools;
 
 using CPGraphic.Attribute;
-using CPGraphic.Enumerators;
 using CPGraphic.Font;
 using CPGraphic.GraphObject;
 using CPGraphic.GraphObject.CurveH;
 using CPGraphic.Layer;
-using CPGraphic.List;
-using CPGraphic.Object;
 using CPGraphic.Style;
 
 namespace CPGraphic.Document
@@ -427,14 +420,14 @@ namespace CPGraphic.Document
             // the tangent polygon is still visible.
             if (this.HAlignment.Curves.Count == 0  && allPismPoints.Count > 1)
             {
-                CPPolyline line = new CPPolyline(PolylineType.Open);
+                CPPolyline line = new CPPolyline(PolylineType.Polyline);
                 foreach (CPPoint3D point in allPismPoints)
                 {
                     point.Z = 0;
                     line.Points.Add(point);
                 }
 
-                CPGraphPolyline pismTramo = new CPGraphPolyline(HAlignPihLayer, lineStyle, line, PolylineType.Open, true);
+                CPGraphPolyline pismTramo = new CPGraphPolyline(HAlignPihLayer, lineStyle, line, PolylineType.Polyline, true);
                 pismTramo.IsSelectable = false;
             }
         }
@@ -454,7 +447,7 @@ namespace CPGraphic.Document
             
             // A PI with an invalid position gets nothing drawn.
             if (!phiPoint.IsValid()) return;
-            CPGraphPolyline mirrorLine = new CPGraphPolyline(HAlignPihLayer, lineStyle, (CPPolyline)null, PolylineType.Open, false);
+            CPGraphPolyline mirrorLine = new CPGraphPolyline(HAlignPihLayer, lineStyle, (CPPolyline)null, PolylineType.Polyline, false);
             if (previousPhi != null && azimuth1.IsValid() && graphPhi.Pih.Position.IsValid() && previousPhi.Position.IsValid())
             {
                 point1 = new CPPoint3D(graphPhi.Pih.Position, (double)azimuth1, graphPhi.Pih.Position.GetDistance(previousPhi.Position) / 2);

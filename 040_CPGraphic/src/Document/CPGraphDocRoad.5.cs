@@ -10,14 +10,11 @@ using TortaTix.Point;
 using TortaTix.Roads;
 using TortaTix.Roads.HorizontalAlignment;
 using TortaTix.Roads.VerticalAlignment;
-using TortaTix.Settings;
 using CPGraphic.Attribute;
 using CPGraphic.Document.Settings;
 using CPGraphic.GraphObject;
 using CPGraphic.Layer;
 using CPGraphic.Style;
-using CPGraphic.Tool;
-using CPGraphic.Tool.Dialog.PresentationForm;
 
 namespace CPGraphic.Document
 {
@@ -52,7 +49,7 @@ namespace CPGraphic.Document
             {
                 CPGraphPolyline polyline =
                     new CPGraphPolyline(Layer, lineStyle, null,
-                    PolylineType.Simple, true);
+                    PolylineType.Polyline, true);
                 polyline.IsSelectable = false;
 
                 foreach (CPStake stake in stakes)

@@ -6,21 +6,16 @@ using CPGraphic.Style;
 using CPGraphic.Attribute;
 using CPGraphic.Font;
 using TortaTix.Roads.VerticalAlignment;
-using CPGraphic.Document.Vertical;
 using SysaNix;
-using Geometric.Point;
 using CPGraphic.GraphObject;
 using CPGraphic.GraphObject.CurveV;
 using TortaTix.Roads.HorizontalAlignment;
 using TortaTix.Roads;
 using TortaTix;
-using CPGraphic.Matrix;
 using TortaTix.Point;
 using CPGraphic.Document.Settings;
 using CPGraphic.Document;
-using Geometric.HorizontalAlignment;
 using CPGraphic.Layer;
-using CPGraphic.Document.Plan;
 
 namespace CPGraphic.Document
 {

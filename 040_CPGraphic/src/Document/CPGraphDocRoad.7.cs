@@ -55,7 +55,7 @@ namespace CPGraphic.Document
                 {
                     textAlignWorld = TextAlignment.TopLeft;
                 }
-                else if (frameType == VerticalFrameType.Name && frame.TextOrientation == TextOrientation.Horizontal)
+                else if (frameType == VerticalFrameType.Name && frame.TextOrientation == FrameTextOrientation.Horizontal)
                 {
                     textAlignWorld = TextAlignment.MiddleCenter;
                     angle = 0;
@@ -63,7 +63,7 @@ namespace CPGraphic.Document
             }
             else if (position == -1)
             {
-                if (frameType == VerticalFrameType.Name && frame.TextOrientation == TextOrientation.Horizontal)
+                if (frameType == VerticalFrameType.Name && frame.TextOrientation == FrameTextOrientation.Horizontal)
                 {
                     textAlignWorld = TextAlignment.MiddleRight;
                     angle = 0;
@@ -71,7 +71,7 @@ namespace CPGraphic.Document
             }
             else
             {
-                if (frameType == VerticalFrameType.Name && frame.TextOrientation == TextOrientation.Horizontal)
+                if (frameType == VerticalFrameType.Name && frame.TextOrientation == FrameTextOrientation.Horizontal)
                 {
                     textAlignWorld = TextAlignment.MiddleLeft;
                     angle = 0;
@@ -96,7 +96,7 @@ namespace CPGraphic.Document
                         // Horizontal name text sits across the middle of the band. Only 1-unit
                         // ticks are drawn at the top and bottom edges, so the text is not struck
                         // through.
-                        if (frameType == VerticalFrameType.Name && frame.TextOrientation == TextOrientation.Horizontal  && position == 0)
+                        if (frameType == VerticalFrameType.Name && frame.TextOrientation == FrameTextOrientation.Horizontal  && position == 0)
                         {
                             CreateProfileGraphLine(profileLayer, markerLineStyle, new CPPoint3D(pos, 0, frameTopPosition), new CPPoint3D(pos, 0, frameTopPosition - 1), false, vAlignment.DistortFactor, false,null, true);
                             CreateProfileGraphLine(profileLayer, markerLineStyle, new CPPoint3D(pos, 0, bottom), new CPPoint3D(pos, 0, bottom + 1), false, vAlignment.DistortFactor, false, null, true);
@@ -144,7 +144,7 @@ namespace CPGraphic.Document
                     // Rotated text is nudged 0.5 to the side of the marker, matching its
                     // alignment, so it does not sit on the line.
                     CPPoint3D textPoint = new CPPoint3D(pos, 0, bottom + 0.5);
-                    if (frameType == VerticalFrameType.Name && frame.TextOrientation == TextOrientation.Horizontal) 
+                    if (frameType == VerticalFrameType.Name && frame.TextOrientation == FrameTextOrientation.Horizontal) 
                         textPoint.Z = (frameTopPosition + bottom) / 2;
                     else if ((textAlignWorld & TextAlignment.Bottom) != 0)
                         textPoint.X -= 0.5;
@@ -351,7 +351,7 @@ namespace CPGraphic.Document
                         info.CurveHType = CurveHType.Circular;
                         info.L = circ.Length;
                         info.R = circ.Radius;
-                        double pos = circ.CurveSense == CurveHSense.Clockwise ? -h : h;
+                        double pos = circ.CurveSense == CurveHSense.Right ? -h : h;
                         info.PtStart = new CPPoint3D(circ.StartProgressive, 0, pos);
                         info.PtEnd = new CPPoint3D(circ.StartProgressive + circ.Length, 0, pos);
                         break;
@@ -366,12 +366,12 @@ namespace CPGraphic.Document
                         if (curve.CurveType == CurveHType.ClothoidIn)
                         {
                             info.PtStart = new CPPoint3D(clot.StartProgressive, 0, 0);
-                            pos = clot.CurveSense == CurveHSense.Clockwise ? -h : h;
+                            pos = clot.CurveSense == CurveHSense.Right ? -h : h;
                             info.PtEnd = new CPPoint3D(clot.StartProgressive + clot.Length, 0, pos);
                         }
                         else
                         {
-                            if (clot.CurveSense == CurveHSense.Clockwise)
+                            if (clot.CurveSense == CurveHSense.Right)
                                 info.PtStart = new CPPoint3D(clot.StartProgressive, 0, -h);
                             else
                                 info.PtStart = new CPPoint3D(clot.StartProgressive, 0, h);
@@ -383,7 +383,7 @@ namespace CPGraphic.Document
                         info.CurveHType = CurveHType.Clothoid;
                         info.L = clot2.Length;
                         info.A = clot2.A;
-                        if (clot2.CurveSense == CurveHSense.Clockwise)
+                        if (clot2.CurveSense == CurveHSense.Right)
                             info.PtStart = new CPPoint3D(clot2.StartProgressive, 0, h);
                         else
                             info.PtStart = new CPPoint3D(clot2.StartProgressive, 0, -h);
@@ -486,7 +486,7 @@ namespace CPGraphic.Document
                     string value = CPStakeFormatter.ToString(stake.Progressive.Value, Settings.RoadSettings.StakingNotation, vAlignment.Stakeout.StakeoutInterval);
                     // In Normal notation only the part from the '+' on is shown, which shortens
                     // the label in the narrow band.
-                    if (Settings.RoadSettings.StakingNotation == StakingNotation.Normal)
+                    if (Settings.RoadSettings.StakingNotation == StakingNotation.Stake)
                     {
                         value =  GetStakeNameFinalPart(value, frame.Precision);
                     }
@@ -559,7 +559,7 @@ namespace CPGraphic.Document
                 CreateProfileGraphLine(profileLayer, lineStyle, new CPPoint3D(pos, 0, frameTopPosition), new CPPoint3D(pos, 0, bottom), false, vAlignment.DistortFactor, false,null,true);
 
                 string value =CPStakeFormatter.ToString(curve.StartStation, Settings.RoadSettings.StakingNotation, vAlignment.Stakeout.StakeoutInterval);
-                if (Settings.RoadSettings.StakingNotation == StakingNotation.Normal)
+                if (Settings.RoadSettings.StakingNotation == StakingNotation.Stake)
                 {
                     value = GetStakeNameFinalPart(value, frame.Precision);
                 }

@@ -3,26 +3,17 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using SysaNix;
-using CPEngine.GeometricDrawing;
 using TortaTix;
 using TortaTix.Point;
 using TortaTix.Roads.HorizontalAlignment;
 using TortaTix.Roads.Sections;
 using TortaTix.Roads.Sections.Template;
-using TortaTix.Roads.Section.ThreeDSurface;
-using TortaTix.Roads.VolumeObjects;
 using CPGraphic.Document.Settings;
 using CPGraphic.Font;
 using CPGraphic.GraphObject;
-using CPGraphic.GraphObject.Helpers;
 using CPGraphic.GraphObject.Sections;
-using CPGraphic.Hatching;
 using CPGraphic.Layer;
-using CPGraphic.Project;
-using CPGraphic.Render;
 using CPGraphic.Style;
-using CPGraphic.Util;
-using CPGraphic.Zoom;
 
 namespace CPGraphic.Document
 {
@@ -83,7 +74,7 @@ namespace CPGraphic.Document
 
 
 			string text2 = "";
-			if (this.Settings.RoadSettings.StakingNotation == StakingNotation.Station)
+			if (this.Settings.RoadSettings.StakingNotation == StakingNotation.Stake)
 				text2 = GraphDocStrings.Stake + ": ";
 			else
 				text2 = GraphDocStrings.Km + ": ";

@@ -1,14 +1,11 @@
 using System;
 using System.Collections.Generic;
 using SysaNix;
-using SysaNix.MVVM;
 using CPEngineControl.Drawable;
 using TortaTix;
 using TortaTix.BasicObjects;
-using TortaTix.Exceptions;
 using TortaTix.Point;
 using TortaTix.Roads;
-using TortaTix.Roads.Exceptions;
 using TortaTix.Roads.HorizontalAlignment;
 using TortaTix.Roads.Sections;
 using TortaTix.Roads.VerticalAlignment;
@@ -85,14 +82,14 @@ namespace CPGraphic.Document
                 ptTranslation = null;
             switch (filter.ObjectTypeFilter)
             {
-                case ObjectTypeFilter.Geometry:
-                case ObjectTypeFilter.Design:
+                case ObjectTypeFilter.HorizontalAlignment:
+                case ObjectTypeFilter.HorizontalAlignment:
                     GenerateHAlignmentObjects(filter);
                     break;
-                case ObjectTypeFilter.AlignmentStakes:
+                case ObjectTypeFilter.Stakeout:
                     GenerateStakoutObjects(filter);
                     break;
-                case ObjectTypeFilter.ProfileStakeout:
+                case ObjectTypeFilter.Profile:
                     ptTranslation = PtTranslation;
                     PtTranslation = new CPPoint3D(0d, 0d, 0d);
                     CarriagewaySide

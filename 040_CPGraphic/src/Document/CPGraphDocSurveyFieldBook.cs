@@ -10,20 +10,15 @@ using SysaNix;
 using TortaTix.Point;
 using TortaTix.General;
 using TortaTix.Surveying;
-using TortaTix.Miscellaneous;
 using TortaTix.Surveying.Configurations;
-using TortaTix.Surveying.Observations;
 using TortaTix.Surveying.Coordinates;
 
 using CPEngineControl.Drawable;
-using CPEngineControl.Field.Survey;
 
 using CPGraphic.GraphObject;
 using CPGraphic.Style;
 using CPGraphic.Layer;
-using CPGraphic.Views;
 using CPGraphic.Document;
-using CPGraphic.Document.Surveying;
 using CPGraphic.Document.Settings;
 using CPGraphic.Pattern;
 
@@ -112,8 +107,8 @@ namespace CPGraphic.Document
             // collection as it stands.
             switch (filter.ObjectTypeFilter)
             {
-                case ObjectTypeFilter.SurveyFieldBook:
-                case ObjectTypeFilter.None:
+                case ObjectTypeFilter.FieldBook:
+                case ObjectTypeFilter.All:
                     GenerateFieldBookDrawable(filter);
                     break;
                 

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using SysaNix;
-using TortaTix.Geodetic;
 using TortaTix.Point;
 using TortaTix.General;
 using TortaTix.Surveying;
@@ -15,11 +14,8 @@ using CPEngineControl.Drawable;
 
 using CPGraphic.GraphObject;
 using CPGraphic.Style;
-using CPGraphic.Views;
-using CPGraphic.Document.Surveying;
 using CPGraphic.Document.Settings;
 
-using CPEngineControl.Field.Survey;
 using System.Windows;
 
 namespace CPGraphic.Document

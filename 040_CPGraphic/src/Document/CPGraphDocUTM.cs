@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using SysaNix;
-using TortaTix.Geodetic;
 using TortaTix.Point;
 using TortaTix.Surveying;
 using TortaTix.Surveying.Configurations;
@@ -14,11 +13,8 @@ using CPEngineControl.Drawable;
 
 using CPGraphic.GraphObject;
 using CPGraphic.Style;
-using CPGraphic.Views;
-using CPGraphic.Document.Surveying;
 using CPGraphic.Document.Settings;
 
-using CPEngineControl.Field.Survey;
 
 namespace CPGraphic.Document
 {

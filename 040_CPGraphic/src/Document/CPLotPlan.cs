@@ -1,6 +1,5 @@
 using System.IO;
 using SysaNix;
-using SysaNix.Utility;
 
 using TortaTix.Georeferencing;
 using TortaTix.GeoReferencing;

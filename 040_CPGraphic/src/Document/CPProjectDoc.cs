@@ -99,7 +99,7 @@ namespace CPGraphic.Document
             // Constructor methods
             //--------------------
             public CPProjectDoc(string name=null, string description=null, CPSettings settings=null)
-                : base(ObjectType.CPProjectDoc, 1)
+                : base(ObjectType.ProjectDoc, 1)
             {
                 // Init base object
                 this.Content = new CPDocumentInfo();

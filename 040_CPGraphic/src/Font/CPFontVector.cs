@@ -463,7 +463,7 @@ namespace CPGraphic.Font
 	        
 	        this.Rotate(pairsTranslated, attribute.Rotation);
 	        
-	        label.DrawableCollection.AddDrawable(DrawableType.CharacterSpaceBeginSymbol);
+	        label.DrawableCollection.AddDrawable(DrawableType.Pair);
 	         
 	        double xOrigin = label.PtOrigin.X + attribute.DisplacementXWorld;
 	        double yOrigin = label.PtOrigin.Y + attribute.DisplacementYWorld;
@@ -476,7 +476,7 @@ namespace CPGraphic.Font
 				label.DrawableCollection.AddDrawablePoint(pairsTranslated[2*n] + xOrigin,
 				                                          pairsTranslated[2*n+1] + yOrigin,zOrigin); 
 	        }
-	        label.DrawableCollection.AddDrawable(DrawableType.CharacterSpaceEndSymbol );
+	        label.DrawableCollection.AddDrawable(DrawableType.PairEnd );
 			
 						
 			// wordSize and the end position use the unrotated text size, so the recorded extent

@@ -145,7 +145,7 @@ namespace CPGraphic.Font
         #region Constructores
         //Constructor por defecto.
         public CPTextProperties():
-        base(ObjectType.CPTextProperties,1) 
+        base(ObjectType.Style,1) 
         //Constructor
         {
             // These are the defaults for a new style. Width 1.1 and height 1.5 are in mm, so
@@ -186,7 +186,7 @@ namespace CPGraphic.Font
         
         //Constructor copia
         public CPTextProperties(CPTextProperties textProperties):
-        base(ObjectType.CPTextProperties,1) //Constructor
+        base(ObjectType.Style,1) //Constructor
         {
             // Every field is copied, including displacement, rotation and alignment, which the
             // parameter constructor leaves at their defaults.
@@ -283,7 +283,7 @@ namespace CPGraphic.Font
     /// This attribute marks which optional text settings an editor should offer for a member.
     /// Rotation, displacement and alignment can each be shown or hidden.
     /// </summary>
-    public class CPTextPropertiesAttribute:Attribute
+    public class CPTextPropertiesAttribute:System.Attribute
     {
         public bool ShowRotation
         {

@@ -1,4 +1,4 @@
-#region
+﻿#region
 
 using System;
 using System.Collections.Generic;
@@ -13,6 +13,7 @@ using TortaTix.BasicObjects;
 using TortaTix.General;
 using TortaTix.Point;
 using CPGraphic.Attribute;
+using CPGraphic.Layer;
 using CPGraphic.Document;
 using CPGraphic.Document.Settings;
 using CPGraphic.Font;
@@ -32,6 +33,19 @@ namespace CPGraphic.GraphObject
     public class CPExtendedGraphObject : CPGraphObject
     {
         #region Constructor
+
+        /// <summary>
+        /// A new element on layer drawn with style: it starts with no attribute overrides and no
+        /// drawables, so every display value comes from the style until one is set.
+        /// </summary>
+        protected CPExtendedGraphObject(CPLayer layer, CPStyle style, GraphType graphType, bool addToLayer = true)
+            : base(layer, graphType, addToLayer)
+        {
+            Style = style;
+            AttributeCollection = new CPAttributeCollection();
+            DrawableCollection = new CPDrawableCollection();
+            OwnGeomObject = true;
+        }
 
         /// <summary>
         /// Copies the settings of another element. The Style, Parent, Owner and Layer references
@@ -118,9 +132,9 @@ namespace CPGraphic.GraphObject
                     blip.Y += transPoint.Y;
                     blip.Z += transPoint.Z;
                 }
-                return CPStatus.STAT_OK;
+                return CPStatus.OK;
             }
-            return CPStatus.STAT_E_OBJREAD;
+            return CPStatus.Invalid_pointer;
         }
 
         #region Attribute
@@ -160,7 +174,7 @@ namespace CPGraphic.GraphObject
                 // gaps. Without one, the lookup fails instead of returning partly unset values.
                 if (styleAttribute == null)
                 {
-                    throw new CPException(CPStatus.STAT_OBJECT_NULL, MethodBase.GetCurrentMethod());
+                    throw new CPException(CPStatus.Invalid_pointer, MethodBase.GetCurrentMethod());
                 }
 
                 // Each field that has no flag of its own takes the style's value. Flags are not
@@ -249,7 +263,7 @@ namespace CPGraphic.GraphObject
             // lookup throws.
             if (styleAttribute == null)
             {
-                throw new CPException(CPStatus.STAT_OBJECT_NULL, MethodBase.GetCurrentMethod());
+                throw new CPException(CPStatus.Invalid_pointer, MethodBase.GetCurrentMethod());
             }
 
             return styleAttribute;
@@ -285,7 +299,7 @@ namespace CPGraphic.GraphObject
 
                 if (styleAttribute == null)
                 {
-                    throw new CPException(CPStatus.STAT_OBJECT_NULL, MethodBase.GetCurrentMethod());
+                    throw new CPException(CPStatus.Invalid_pointer, MethodBase.GetCurrentMethod());
                 }
 
 
@@ -319,7 +333,7 @@ namespace CPGraphic.GraphObject
             }
             if (styleAttribute == null)
             {
-                throw new CPException(CPStatus.STAT_OBJECT_NULL, MethodBase.GetCurrentMethod());
+                throw new CPException(CPStatus.Invalid_pointer, MethodBase.GetCurrentMethod());
             }
 
             return styleAttribute;
@@ -353,7 +367,7 @@ namespace CPGraphic.GraphObject
 
                 if (styleAttribute == null)
                 {
-                    throw new CPException(CPStatus.STAT_OBJECT_NULL, MethodBase.GetCurrentMethod());
+                    throw new CPException(CPStatus.Invalid_pointer, MethodBase.GetCurrentMethod());
                 }
 
                 if (!graphAttribute.ColorOK())
@@ -373,7 +387,7 @@ namespace CPGraphic.GraphObject
             }
             if (styleAttribute == null)
             {
-                throw new CPException(CPStatus.STAT_OBJECT_NULL, MethodBase.GetCurrentMethod());
+                throw new CPException(CPStatus.Invalid_pointer, MethodBase.GetCurrentMethod());
             }
 
             return styleAttribute;
@@ -407,7 +421,7 @@ namespace CPGraphic.GraphObject
 
                 if (styleAttribute == null)
                 {
-                    throw new CPException(CPStatus.STAT_OBJECT_NULL, MethodBase.GetCurrentMethod());
+                    throw new CPException(CPStatus.Invalid_pointer, MethodBase.GetCurrentMethod());
                 }
 
                 if (!graphAttribute.TopMarginOK())
@@ -447,7 +461,7 @@ namespace CPGraphic.GraphObject
             }
             if (styleAttribute == null)
             {
-                throw new CPException(CPStatus.STAT_OBJECT_NULL, MethodBase.GetCurrentMethod());
+                throw new CPException(CPStatus.Invalid_pointer, MethodBase.GetCurrentMethod());
             }
 
             return styleAttribute;
@@ -481,7 +495,7 @@ namespace CPGraphic.GraphObject
 
                 if (styleAttribute == null)
                 {
-                    throw new CPException(CPStatus.STAT_OBJECT_NULL, MethodBase.GetCurrentMethod());
+                    throw new CPException(CPStatus.Invalid_pointer, MethodBase.GetCurrentMethod());
                 }
 
                 if (!graphAttribute.WidthOK())
@@ -537,7 +551,7 @@ namespace CPGraphic.GraphObject
             }
             if (styleAttribute == null)
             {
-                throw new CPException(CPStatus.STAT_OBJECT_NULL, MethodBase.GetCurrentMethod());
+                throw new CPException(CPStatus.Invalid_pointer, MethodBase.GetCurrentMethod());
             }
 
             return styleAttribute;
@@ -571,7 +585,7 @@ namespace CPGraphic.GraphObject
 
                 if (styleAttribute == null)
                 {
-                    throw new CPException(CPStatus.STAT_OBJECT_NULL, MethodBase.GetCurrentMethod());
+                    throw new CPException(CPStatus.Invalid_pointer, MethodBase.GetCurrentMethod());
                 }
 
                 if (!graphAttribute.TurnedOnHatchOK())
@@ -595,7 +609,7 @@ namespace CPGraphic.GraphObject
             }
             if (styleAttribute == null)
             {
-                throw new CPException(CPStatus.STAT_OBJECT_NULL, MethodBase.GetCurrentMethod());
+                throw new CPException(CPStatus.Invalid_pointer, MethodBase.GetCurrentMethod());
             }
 
             return styleAttribute;
@@ -628,7 +642,7 @@ namespace CPGraphic.GraphObject
 
                 if (styleAttribute == null)
                 {
-                    throw new CPException(CPStatus.STAT_OBJECT_NULL, MethodBase.GetCurrentMethod());
+                    throw new CPException(CPStatus.Invalid_pointer, MethodBase.GetCurrentMethod());
                 }
 
                 if (!graphAttribute.ColorOK())
@@ -644,7 +658,7 @@ namespace CPGraphic.GraphObject
             }
             if (styleAttribute == null)
             {
-                throw new CPException(CPStatus.STAT_OBJECT_NULL, MethodBase.GetCurrentMethod());
+                throw new CPException(CPStatus.Invalid_pointer, MethodBase.GetCurrentMethod());
             }
 
             return styleAttribute;
@@ -678,7 +692,7 @@ namespace CPGraphic.GraphObject
 
                 if (styleAttribute == null)
                 {
-                    throw new CPException(CPStatus.STAT_OBJECT_NULL, MethodBase.GetCurrentMethod());
+                    throw new CPException(CPStatus.Invalid_pointer, MethodBase.GetCurrentMethod());
                 }
 
                 if (!graphAttribute.ColorOK())
@@ -706,7 +720,7 @@ namespace CPGraphic.GraphObject
             }
             if (styleAttribute == null)
             {
-                throw new CPException(CPStatus.STAT_OBJECT_NULL, MethodBase.GetCurrentMethod());
+                throw new CPException(CPStatus.Invalid_pointer, MethodBase.GetCurrentMethod());
             }
 
             return styleAttribute;
@@ -740,7 +754,7 @@ namespace CPGraphic.GraphObject
 
                 if (styleAttribute == null)
                 {
-                    throw new CPException(CPStatus.STAT_OBJECT_NULL, MethodBase.GetCurrentMethod());
+                    throw new CPException(CPStatus.Invalid_pointer, MethodBase.GetCurrentMethod());
                 }
 
                 if (!graphAttribute.RampTypeOK())
@@ -777,7 +791,7 @@ namespace CPGraphic.GraphObject
             }
             if (styleAttribute == null)
             {
-                throw new CPException(CPStatus.STAT_OBJECT_NULL, MethodBase.GetCurrentMethod());
+                throw new CPException(CPStatus.Invalid_pointer, MethodBase.GetCurrentMethod());
             }
 
             return styleAttribute;
@@ -811,7 +825,7 @@ namespace CPGraphic.GraphObject
 
                 if (styleAttribute == null)
                 {
-                    throw new CPException(CPStatus.STAT_OBJECT_NULL, MethodBase.GetCurrentMethod());
+                    throw new CPException(CPStatus.Invalid_pointer, MethodBase.GetCurrentMethod());
                 }
 
                 if (!graphAttribute.ShowFrameOK())
@@ -835,7 +849,7 @@ namespace CPGraphic.GraphObject
             }
             if (styleAttribute == null)
             {
-                throw new CPException(CPStatus.STAT_OBJECT_NULL, MethodBase.GetCurrentMethod());
+                throw new CPException(CPStatus.Invalid_pointer, MethodBase.GetCurrentMethod());
             }
 
             return styleAttribute;
@@ -868,7 +882,7 @@ namespace CPGraphic.GraphObject
 
                 if (styleAttribute == null)
                 {
-                    throw new CPException(CPStatus.STAT_OBJECT_NULL, MethodBase.GetCurrentMethod());
+                    throw new CPException(CPStatus.Invalid_pointer, MethodBase.GetCurrentMethod());
                 }
 
                 if (!graphAttribute.RSplineTypeOK())
@@ -888,7 +902,7 @@ namespace CPGraphic.GraphObject
             }
             if (styleAttribute == null)
             {
-                throw new CPException(CPStatus.STAT_OBJECT_NULL, MethodBase.GetCurrentMethod());
+                throw new CPException(CPStatus.Invalid_pointer, MethodBase.GetCurrentMethod());
             }
 
             return styleAttribute;
@@ -1915,7 +1929,7 @@ namespace CPGraphic.GraphObject
 
             if (geomParent != null)
             {
-                return TagType.TAG_GEOMOBJECT;
+                return TagType.Geometric;
             }
             else
             {
@@ -1923,7 +1937,7 @@ namespace CPGraphic.GraphObject
 
                 if (graphParent != null)
                 {
-                    return TagType.TAG_GRAPHOBJECT;
+                    return TagType.Graphic;
                 }
                 else 
                 {
@@ -1931,11 +1945,11 @@ namespace CPGraphic.GraphObject
 
                     if (docParent != null)
                     {
-                        return TagType.TAG_GRAPHDOCUMENT;
+                        return TagType.GraphDoc;
                     }
                     else
                     {
-                        return TagType.TAG_NONE;
+                        return TagType.Unknown;
                     }
                 }   
             }
@@ -1961,7 +1975,7 @@ namespace CPGraphic.GraphObject
         /// </summary>
         public virtual CPStatus GetBoundaryPoints(CPPoint3DCollection collection)
         {
-            return CPStatus.STAT_NOT_IMPL;
+            return CPStatus.Missing_implementation;
         }
 
         /// <summary>
@@ -1986,9 +2000,9 @@ namespace CPGraphic.GraphObject
                         drawablePoint.Y = y + originPoint.Y;
                     }
                 }
-                return CPStatus.STAT_OK;
+                return CPStatus.OK;
             }
-            return CPStatus.STAT_E_OBJREAD;
+            return CPStatus.Invalid_pointer;
         }
 
         /// <summary>
@@ -2023,9 +2037,9 @@ namespace CPGraphic.GraphObject
                         drawablePoint.Y = x * dRSin + y * dRCos + origin.Y;
                     }
                 }
-                return CPStatus.STAT_OK;
+                return CPStatus.OK;
             }
-            return CPStatus.STAT_E_OBJREAD;
+            return CPStatus.Invalid_pointer;
         }
 
         /// <summary>
@@ -2047,9 +2061,9 @@ namespace CPGraphic.GraphObject
                         drawablePoint.Z += transPoint.Z;
                     }
                 }
-                return CPStatus.STAT_OK;
+                return CPStatus.OK;
             }
-            return CPStatus.STAT_E_OBJREAD;
+            return CPStatus.Invalid_pointer;
         }
 
         /// <summary>
@@ -2063,7 +2077,7 @@ namespace CPGraphic.GraphObject
                                         ref double dRotation, 
                                         ref double dScale)
         {
-            CPStatus eStatus = CPStatus.STAT_OK;
+            CPStatus eStatus = CPStatus.OK;
             CPPoint3D ptOrg = new CPPoint3D(0, 0, 0);
             if (Block != null)
             {
@@ -2072,17 +2086,17 @@ namespace CPGraphic.GraphObject
             }
 
             // A zero rotation is skipped here, because RotatePoints would report an error for it.
-            if (eStatus == CPStatus.STAT_OK && dRotation != 0)
+            if (eStatus == CPStatus.OK && dRotation != 0)
             {
                 // Each step gets its own copy of the pivot point.
                 eStatus = RotatePoints(collection, dRotation, new CPPoint3D(ptOrg));
             }
             // A scale of exactly 1 is skipped as a no-op.
-            if (eStatus == CPStatus.STAT_OK && dScale != 1)
+            if (eStatus == CPStatus.OK && dScale != 1)
             {
                 eStatus = ScalePoints(collection, dScale, new CPPoint3D(ptOrg));
             }
-            if (eStatus == CPStatus.STAT_OK && transPoint != null && transPoint != PtOrigin)
+            if (eStatus == CPStatus.OK && transPoint != null && transPoint != PtOrigin)
             {
                 // The translation is skipped when both X and Y are zero, even if Z is non-zero.
                 if (transPoint.X != 0 || transPoint.Y != 0)

@@ -18,9 +18,6 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using CPGraphic.Pattern;
 using TortaTix.General;
-using SysaNix.Dialog;
-using CPGraphic.CPAttributeCollection;
-using CPGraphic.Dialogs;
 
 namespace CPGraphic.GraphObject
 {
@@ -304,20 +301,20 @@ namespace CPGraphic.GraphObject
                 ptOrigin.Z += Block.PtOrigin.Z;
             }
 
-            CPAttributeLine attributeLine = GetLineAttribute();
+            CPAttributeLine attributeLine = GetLineAttribute(0);
 
             CPPoint3DCollection pointCollection = new CPPoint3DCollection();
 
             Color lineColor = attributeLine.Color;
             GetFollowColor(ref lineColor);
 
-            DrawableCollection.AddDrawableFormat(DrawableType.SetObjectId, this);
+            DrawableCollection.AddDrawableFormat(DrawableType.Begin, this);
             DrawableCollection.AddDrawableFormat(DrawableType.SetColor, lineColor);
-            DrawableCollection.AddDrawableFormat(DrawableType.SetWeight, attributeLine.Thickness);
+            DrawableCollection.AddDrawableFormat(DrawableType.SetThickness, attributeLine.Thickness);
 
             // The curve is sampled every 1 degree. For example, an arc of 90 degrees gives the
             // start point, 89 inner points and the end point, 91 points in all.
-            double radianInc = 1 * CPMath.DEGtoRAD;
+            double radianInc = 1 * CPConstants.RADTODEGREE;
             double centerX = Arc.Center.X;
             double centerY = Arc.Center.Y;
 
@@ -329,7 +326,7 @@ namespace CPGraphic.GraphObject
             if (Arc.IsCircle)
             {
                 startAngle = 0;
-                endAngle = 2 * CPMath.PI;
+                endAngle = 2 * CPConstants.PI;
                 Arc.Sense = ArcSense.ArcSenseRight;
             }
             else
@@ -340,12 +337,12 @@ namespace CPGraphic.GraphObject
                 if (Arc.Sense == ArcSense.ArcSenseLeft)
                 {
                     while (startAngle < endAngle)
-                        startAngle += 2 * CPMath.PI;
+                        startAngle += 2 * CPConstants.PI;
                 }
                 else
                 {
                     while (endAngle < startAngle)
-                        endAngle += 2 * CPMath.PI;
+                        endAngle += 2 * CPConstants.PI;
                 }
             }
 
@@ -383,17 +380,17 @@ namespace CPGraphic.GraphObject
 
             // The points go to the line pattern, which turns the polyline into dashes or other
             // drawables.
-            DrawableCollection.AddRange(attributeLine.PatternLine.PopulateDrawableCollection(pointCollection, PolylineType.Arc));
+            DrawableCollection.AddRange(attributeLine.PatternLine.PopulateDrawableCollection(pointCollection, PolylineType.Polyline));
 
             //Add these format to the end of the chain because we can modify this with links
             if (isLink)
             {
                 // The alpha format has to come after the geometry, so that link drawing can change
                 // it without touching the base color.
-                DrawableCollection.AddDrawableFormat(DrawableType.SetColorAlpha, GraphDoc.Settings.DrawingSettings.AlphaColorForLinks);
+                DrawableCollection.AddDrawableFormat(DrawableType.AlphaColor, GraphDoc.Settings.DrawingSettings.AlphaColorForLinks);
             }
 
-            DrawableCollection.AddDrawable(DrawableType.CloseObjectID);                   
+            DrawableCollection.AddDrawable(DrawableType.End);                   
 
             //Calculamos los máximos y mínimos
             CalculateMaxMin();
@@ -415,8 +412,8 @@ namespace CPGraphic.GraphObject
                 return type == SnapType.Center || type == SnapType.Perpendicular;
             }
 
-            return type == SnapType.Endpoint ||
-                type == SnapType.Midpoint ||
+            return type == SnapType.Vertex ||
+                type == SnapType.Middle ||
                 type == SnapType.Center ||
                 type == SnapType.Perpendicular;
         }
@@ -432,7 +429,7 @@ namespace CPGraphic.GraphObject
         {
             switch (snapType)
             {
-                case SnapType.Endpoint:
+                case SnapType.Vertex:
                     if (Arc.IsCircle)
                     {
                         return null;
@@ -448,7 +445,7 @@ namespace CPGraphic.GraphObject
                         return new CPPoint3D(Arc.EndPoint);
                     }
 
-                case SnapType.Midpoint:
+                case SnapType.Middle:
                     if (Arc.IsCircle)
                     {
                         return null;
@@ -504,10 +501,10 @@ namespace CPGraphic.GraphObject
             if (Arc.IsCircle)
             {
                 //Add midpoint blips
-                blips.Add(new CPBlip(this, Arc.Center.X + Arc.Radius, Arc.Center.Y, Arc.Center.Z, CPBlipType.MidPoint, -1));
-                blips.Add(new CPBlip(this, Arc.Center.X, Arc.Center.Y + Arc.Radius, Arc.Center.Z, CPBlipType.MidPoint, -1));
-                blips.Add(new CPBlip(this, Arc.Center.X - Arc.Radius, Arc.Center.Y, Arc.Center.Z, CPBlipType.MidPoint, -1));
-                blips.Add(new CPBlip(this, Arc.Center.X, Arc.Center.Y - Arc.Radius, Arc.Center.Z, CPBlipType.MidPoint, -1));
+                blips.Add(new CPBlip(this, Arc.Center.X + Arc.Radius, Arc.Center.Y, Arc.Center.Z, CPBlipType.MiddlePoint, -1));
+                blips.Add(new CPBlip(this, Arc.Center.X, Arc.Center.Y + Arc.Radius, Arc.Center.Z, CPBlipType.MiddlePoint, -1));
+                blips.Add(new CPBlip(this, Arc.Center.X - Arc.Radius, Arc.Center.Y, Arc.Center.Z, CPBlipType.MiddlePoint, -1));
+                blips.Add(new CPBlip(this, Arc.Center.X, Arc.Center.Y - Arc.Radius, Arc.Center.Z, CPBlipType.MiddlePoint, -1));
             }
             else
             {
@@ -537,7 +534,7 @@ namespace CPGraphic.GraphObject
             // Sense to right for circles.
             Collection<CPPoint3D> points = new Collection<CPPoint3D>();
             
-            double radianInc = 1 * CPMath.DEGtoRAD;
+            double radianInc = 1 * CPConstants.RADTODEGREE;
             double centerX = Arc.Center.X;
             double centerY = Arc.Center.Y;
 
@@ -547,7 +544,7 @@ namespace CPGraphic.GraphObject
             if (Arc.IsCircle)
             {
                 startAngle = 0;
-                endAngle = 2 * CPMath.PI;
+                endAngle = 2 * CPConstants.PI;
                 Arc.Sense = ArcSense.ArcSenseRight;
             }
             else
@@ -555,12 +552,12 @@ namespace CPGraphic.GraphObject
                 if (Arc.Sense == ArcSense.ArcSenseLeft)
                 {
                     while (startAngle < endAngle)
-                        startAngle += 2 * CPMath.PI;
+                        startAngle += 2 * CPConstants.PI;
                 }
                 else
                 {
                     while (endAngle < startAngle)
-                        endAngle += 2 * CPMath.PI;
+                        endAngle += 2 * CPConstants.PI;
                 }
             }
 
@@ -627,7 +624,7 @@ namespace CPGraphic.GraphObject
         /// <param name="rotOrigin">Origen de rotación</param>
         public override void RotateObject(double rotRadian, CPPoint3D rotOrigin)
         {
-            Arc.Center = Arc.Center.Rotate(rotRadian, rotOrigin, AxisId.Z);
+            Arc.Center = Arc.Center.Rotate(rotRadian, rotOrigin, AxisId.zAxis);
 
             // The start and end angles turn only when the rotation origin is the center itself,
             // within 0.00015. A rotation about any other point moves only the center here.
@@ -678,10 +675,10 @@ namespace CPGraphic.GraphObject
                 // Both gaps are normalized to [0, 2*pi) so that crossing zero does not flip the
                 // choice.
                 CPAngle endAngle = new CPAngle((arc.EndAngle - extAngle));
-                endAngle.Normalize(CPNormalizeRange.FromZero2Pi);
+                endAngle.Normalize();
                 
                 CPAngle startAngle = new CPAngle((extAngle - arc.StartAngle));
-                startAngle.Normalize(CPNormalizeRange.FromZero2Pi);
+                startAngle.Normalize();
                 
                 extFromStart = endAngle.Radian < startAngle.Radian;
             }
@@ -690,10 +687,10 @@ namespace CPGraphic.GraphObject
                 // For left-turning arcs the same two differences are used with their roles
                 // swapped.
                 CPAngle startAngle = new CPAngle((arc.EndAngle - extAngle));
-                startAngle.Normalize(CPNormalizeRange.FromZero2Pi);
+                startAngle.Normalize();
                 
                 CPAngle endAngle = new CPAngle((extAngle - arc.StartAngle));
-                endAngle.Normalize(CPNormalizeRange.FromZero2Pi);
+                endAngle.Normalize();
                                 
                 extFromStart = startAngle.Radian < endAngle.Radian;
             }

@@ -3,12 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.IO;
 using SysaNix;
-using SysaNix.Dialog;
 using TortaTix;
 using TortaTix.Point;
 using CPEngineControl.Drawable;
 using TortaTix.General;
-using CPGraphic.CPAttributeCollection;
 using TortaTix.BasicObjects;
 using CPGraphic.Document;
 using CPGraphic.Attribute;
@@ -18,10 +16,8 @@ using System.Collections.ObjectModel;
 using CPEngineControl;
 using System.Drawing;
 using CPEngineControl.Interfaces;
-using CPGraphic.Document.Manager;
 using CPGraphic.Layer;
 using CPGraphic.Document.Settings;
-using CPGraphic.Dialogs;
 using CPGraphic.Symbol;
 
 namespace CPGraphic.GraphObject
@@ -44,18 +40,18 @@ namespace CPGraphic.GraphObject
                     return Color.White;
                 }
 
-                return GetLineAttribute().Color;
+                return GetLineAttribute(0).Color;
             }
             set
             {
                 // A new attribute is built and its flag set, so the color counts as an override on
                 // the block. LinePattern below, in contrast, edits the returned attribute in
                 // place.
-                CPAttributeLine attributeLine = GetLineAttribute();
+                CPAttributeLine attributeLine = GetLineAttribute(0);
                 CPAttributeLine newAttributeLine = new CPAttributeLine(attributeLine);
                 newAttributeLine.Color = value;
                 newAttributeLine[AttributeLineFlagType.Color] = true;
-                SetAttribute(newAttributeLine);
+                SetAttribute(newAttributeLine, 0);
             }
         }
 
@@ -66,14 +62,14 @@ namespace CPGraphic.GraphObject
         {
             get
             {
-                return GetLineAttribute().PatternLine;
+                return GetLineAttribute(0).PatternLine;
             }
             set
             {
-                CPAttributeLine attributeLine = GetLineAttribute();
+                CPAttributeLine attributeLine = GetLineAttribute(0);
                 attributeLine.PatternLine = value;
                 attributeLine[AttributeLineFlagType.Pattern] = true;
-                SetAttribute(attributeLine);
+                SetAttribute(attributeLine, 0);
             }
         }
 
@@ -84,15 +80,15 @@ namespace CPGraphic.GraphObject
         {
             get
             {
-                return GetLineAttribute().Thickness;
+                return GetLineAttribute(0).Thickness;
             }
             set
             {
-                CPAttributeLine attributeLine = GetLineAttribute();
+                CPAttributeLine attributeLine = GetLineAttribute(0);
                 CPAttributeLine newAttributeLine = new CPAttributeLine(attributeLine);
                 newAttributeLine.Thickness = value;
                 newAttributeLine[AttributeLineFlagType.Thickness] = true;
-                SetAttribute(newAttributeLine);
+                SetAttribute(newAttributeLine, 0);
             }
         }
 
@@ -248,7 +244,7 @@ namespace CPGraphic.GraphObject
 
                 CPAttributeLine patternAttribute = new CPAttributeLine(Color.White, patternLine, 1, graphDoc.Settings.DrawingSettings);
                 patternAttribute = (CPAttributeLine)graphDoc.AttributeContainer.Add(patternAttribute);
-                this.Style.SetAttribute(patternAttribute);
+                this.Style.SetAttribute(patternAttribute, 0);
             }
         }
 
@@ -264,7 +260,7 @@ namespace CPGraphic.GraphObject
         {
             if (graphObject == null)
             {
-                return CPStatus.Failure;
+                return CPStatus.Generic;
             }
             
             // The child takes the block as its owner and is taken off its layer. It is then put on
@@ -283,7 +279,7 @@ namespace CPGraphic.GraphObject
             //Nos aseguramos de que el elemento a añadir esté en la capa del bloque
             graphObject.Layer = this.Layer;
 
-            return CPStatus.Success;
+            return CPStatus.OK;
         }
 
         /// <summary>
@@ -295,7 +291,7 @@ namespace CPGraphic.GraphObject
         {
             if (graphObject == null)
             {
-                return CPStatus.Failure;
+                return CPStatus.Generic;
             }
 
             // The child goes back onto the block's layer so that it is still held somewhere after
@@ -308,7 +304,7 @@ namespace CPGraphic.GraphObject
                 layer.AddGraphObject(graphObject);
             }
 
-            return CPStatus.Success;
+            return CPStatus.OK;
         }
 
         /// <summary>
@@ -380,7 +376,7 @@ namespace CPGraphic.GraphObject
         {
             // The origin, the rotation angle and every child are all turned.
             // PopulateDrawableCollection then rotates the gathered points again by Rotation.
-            this.PtOrigin = this.PtOrigin.Rotate(rotRadian, rotOrigin, AxisId.Z);
+            this.PtOrigin = this.PtOrigin.Rotate(rotRadian, rotOrigin, AxisId.zAxis);
 
             this.Rotation.Radian += rotRadian;
 
@@ -442,7 +438,7 @@ namespace CPGraphic.GraphObject
             {
                 //Create the blip in the insertion point
                 CPBlip blipInsertion = new CPBlip(this, this.PtOrigin.X, this.PtOrigin.Y,
-                    this.PtOrigin.Z, CPBlipType.InsertionPoint);
+                    this.PtOrigin.Z, CPBlipType.Origin);
                 blips.Add(blipInsertion);
 
                 return blips;

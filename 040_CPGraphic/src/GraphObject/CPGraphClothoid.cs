@@ -28,11 +28,11 @@ namespace CPGraphic.GraphObject
         {
             get
             {
-                return GetLineColor();
+                return GetLineColor(0);
             }
             set
             {
-                SetLineColor(value);
+                SetLineColor(0, value);
             }
         }
 
@@ -40,11 +40,11 @@ namespace CPGraphic.GraphObject
         {
             get
             {
-                return GetLinePattern();
+                return GetLinePattern(0);
             }
             set
             {
-                SetLinePattern(value);
+                SetLinePattern(0, value);
             }
         }
 
@@ -52,11 +52,11 @@ namespace CPGraphic.GraphObject
         {
             get
             {
-                return GetLineThickness();
+                return GetLineThickness(0);
             }
             set
             {
-                SetLineThickness(value);
+                SetLineThickness(0, value);
             }
         }
 
@@ -205,13 +205,13 @@ namespace CPGraphic.GraphObject
             }
 
             // Attributes
-            var lineAttr = GetLineAttribute();
+            var lineAttr = GetLineAttribute(0);
             Color color = lineAttr.Color;
             GetFollowColor(ref color);
 
-            DrawableCollection.AddDrawableFormat(DrawableType.GraphObject, this);
-            DrawableCollection.AddDrawableFormat(DrawableType.Color, color);
-            DrawableCollection.AddDrawableFormat(DrawableType.Thickness, lineAttr.Thickness);
+            DrawableCollection.AddDrawableFormat(DrawableType.Begin, this);
+            DrawableCollection.AddDrawableFormat(DrawableType.SetColor, color);
+            DrawableCollection.AddDrawableFormat(DrawableType.SetThickness, lineAttr.Thickness);
 
             // Create the linstrokes associated with the geometric points
             CPPoint3DCollection ptCollection = new CPPoint3DCollection();
@@ -259,13 +259,13 @@ namespace CPGraphic.GraphObject
 
             // The line pattern turns the sampled points into an open polyline, so the start and
             // end are never joined.
-            DrawableCollection.AddRange(lineAttr.PatternLine.PopulateDrawableCollection(ptCollection, PolylineType.Open));
+            DrawableCollection.AddRange(lineAttr.PatternLine.PopulateDrawableCollection(ptCollection, PolylineType.Polyline));
 
             if (isLink)
-                DrawableCollection.AddDrawableFormat(DrawableType.Alpha, GraphDoc.Settings.DrawingSettings.AlphaColorForLinks);
+                DrawableCollection.AddDrawableFormat(DrawableType.AlphaColor, GraphDoc.Settings.DrawingSettings.AlphaColorForLinks);
 
             // Aggiungo l'oggetto nella lista drawable
-            DrawableCollection.AddDrawable(DrawableType.PopDrawableList);
+            DrawableCollection.AddDrawable(DrawableType.End);
 
             // Extents are recomputed after every rebuild so they follow the freshly sampled
             // geometry.
@@ -390,10 +390,10 @@ namespace CPGraphic.GraphObject
         {
             switch (type)
             {
-                case SnapType.EndPoint:
-                case SnapType.MiddlePoint:
+                case SnapType.Vertex:
+                case SnapType.Middle:
                 case SnapType.Center:
-                case SnapType.Projection:
+                case SnapType.Perpendicular:
                     return true;
             }
 
@@ -406,12 +406,12 @@ namespace CPGraphic.GraphObject
         {
             switch (snapType)
             {
-                case SnapType.EndPoint:
+                case SnapType.Vertex:
                     double distStart = cursorPosition.GetDistance(Clothoid.StartPoint);
                     double distEnd = cursorPosition.GetDistance(Clothoid.EndPoint);
                     return distStart < distEnd ? new CPPoint3D(Clothoid.StartPoint) : new CPPoint3D(Clothoid.EndPoint);
 
-                case SnapType.MiddlePoint:
+                case SnapType.Middle:
                     // The evaluation distance is L plus half of the used length.
                     double interDelta = Clothoid.L + ((Clothoid.L - Clothoid.L1 - Clothoid.L2) / 2);
                     return Clothoid.GetPointAt(interDelta);
@@ -419,7 +419,7 @@ namespace CPGraphic.GraphObject
                 case SnapType.Center:
                     return new CPPoint3D(Clothoid.Center);
 
-                case SnapType.Projection:
+                case SnapType.Perpendicular:
                     if (origin == null || !origin.IsValid())
                     {
                         return null;

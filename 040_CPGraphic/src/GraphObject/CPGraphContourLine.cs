@@ -90,15 +90,15 @@ namespace CPGraphic.GraphObject
                 // The label is not added to the layer; it exists only to produce drawables.
                 var quotaLabel = new CPGraphLabel(Layer, LabelStyle, contourLine.GetQuotaLabelPointAt(index),
                     String.Format("{0:0.###}", contourLine.Elevation), false);
-                var labelAttr = quotaLabel.GetLabelAttribute();
+                var labelAttr = quotaLabel.GetLabelAttribute(0);
                 // Angles above pi are turned half a turn and aligned left, so the elevation text
                 // is not drawn upside down.
                 labelAttr.Rotation = azCenter.Radian > Math.PI ? azCenter.Radian + Math.PI : azCenter.Radian;
                 labelAttr[AttributeLabelFlagType.Rotation] = true;
-                labelAttr.Alignment = azCenter.Radian > Math.PI ? TextAlignment.AlignLeft : TextAlignment.AlignRight;
+                labelAttr.Alignment = azCenter.Radian > Math.PI ? TextAlignment.MiddleLeft : TextAlignment.MiddleRight;
                 labelAttr[AttributeLabelFlagType.Alignment] = true;
 
-                quotaLabel.SetAttribute(labelAttr);
+                quotaLabel.SetAttribute(labelAttr, 0);
 
                 return quotaLabel;
             }
@@ -124,7 +124,7 @@ namespace CPGraphic.GraphObject
                 }
             }
 
-            var attributeLine = GetLineAttribute();
+            var attributeLine = GetLineAttribute(0);
 
             Color color = attributeLine.Color;
 
@@ -145,42 +145,42 @@ namespace CPGraphic.GraphObject
 
             // Each format step must succeed before the next is added; on failure the line is left
             // out, but any labels already added stay in the collection.
-            if (DrawableCollection.AddDrawableFormat(DrawableType.GraphObject, this) == CPStatus.Success)
+            if (DrawableCollection.AddDrawableFormat(DrawableType.Begin, this) == CPStatus.OK)
             {
-                if (DrawableCollection.AddDrawableFormat(DrawableType.Color, color) == CPStatus.Success)
+                if (DrawableCollection.AddDrawableFormat(DrawableType.SetColor, color) == CPStatus.OK)
                 {
-                    if (DrawableCollection.AddDrawableFormat(DrawableType.Thickness, attributeLine.Thickness) == CPStatus.Success)
+                    if (DrawableCollection.AddDrawableFormat(DrawableType.SetThickness, attributeLine.Thickness) == CPStatus.OK)
                     {
                         CPPoint3D ptOrigin = new CPPoint3D(0, 0, 0);
 
                         if (ContourLine.Method == ContoursInterpolationMethod.Linear)
                         {
-                            DrawableCollection.AddDrawable(DrawableType.PushPolyline);
+                            DrawableCollection.AddDrawable(DrawableType.Continuous);
                             foreach (var point in contourLine.Points)
                             {
                                 // Each point's Z is replaced by the line's elevation, so the line
                                 // lies flat at that height.
                                 DrawableCollection.AddDrawablePoint(ptOrigin.X + point.X, ptOrigin.Y + point.Y, ptOrigin.Z + ContourLine.Elevation);
                             }
-                            DrawableCollection.AddDrawable(DrawableType.PopPolyline);
+                            DrawableCollection.AddDrawable(DrawableType.ContinuousEnd);
                         }
                         else
                         {
                             // If the spline fails, nothing is drawn for a smoothed line, but the
                             // pop and extents steps still run.
-                            if (contourLine.CalculateSpLine() == CPStatus.Success)
+                            if (contourLine.CalculateSpLine() == CPStatus.OK)
                             {
-                                DrawableCollection.AddDrawable(DrawableType.PushLineString);
+                                DrawableCollection.AddDrawable(DrawableType.Continuous);
                                 foreach (var spPoint in contourLine.SplinePoints)
                                 {
                                     DrawableCollection.AddDrawablePoint(ptOrigin.X + spPoint.X, ptOrigin.Y + spPoint.Y, ptOrigin.Z + ContourLine.Elevation);
                                 }
-                                DrawableCollection.AddDrawable(DrawableType.PopLineString);
+                                DrawableCollection.AddDrawable(DrawableType.ContinuousEnd);
                             }
                         }
                         if (isLink)
-                            DrawableCollection.AddDrawableFormat(DrawableType.Alpha, GraphDoc.Settings.DrawingSettings.AlphaColorForLinks);
-                        DrawableCollection.AddDrawable(DrawableType.PopDrawableList);
+                            DrawableCollection.AddDrawableFormat(DrawableType.AlphaColor, GraphDoc.Settings.DrawingSettings.AlphaColorForLinks);
+                        DrawableCollection.AddDrawable(DrawableType.End);
                         CalculateMaxMin();
                     }
                 }

@@ -452,7 +452,7 @@ namespace CPGraphic.GraphObject
         {
             foreach (CPPoint3D point in Crosshatch.PointsCollection)
             {
-                CPPoint3D pointAux = point.Rotate(rotRadian, rotOrigin, AxisId.Z);
+                CPPoint3D pointAux = point.Rotate(rotRadian, rotOrigin, AxisId.zAxis);
                 point.X = pointAux.X;
                 point.Y = pointAux.Y;
                 point.Z = pointAux.Z;
@@ -481,42 +481,42 @@ namespace CPGraphic.GraphObject
 
             if (line != null)
             {
-                DrawableCollection.AddDrawableFormat(DrawableType.PushGraphObject, this);
-                DrawableCollection.AddDrawableFormat(DrawableType.LinkOnObject, this);
+                DrawableCollection.AddDrawableFormat(DrawableType.GroupStart, this);
+                DrawableCollection.AddDrawableFormat(DrawableType.Begin, this);
 
                 if (BackgroundTurnedOn)
                 {
-                    DrawableCollection.AddDrawable(DrawableType.BeginLineStringSymbology);
-                    DrawableCollection.AddDrawableFormat(DrawableType.LineColor, BackgroundColor);
+                    DrawableCollection.AddDrawable(DrawableType.Continuous);
+                    DrawableCollection.AddDrawableFormat(DrawableType.SetColor, BackgroundColor);
 
                     foreach (CPPoint3D point in Crosshatch.PointsCollection)
                     {
                         DrawableCollection.AddDrawablePoint(point.X, point.Y, point.Z);
                     }
 
-                    DrawableCollection.AddDrawable(DrawableType.EndLineStringSymbology);
+                    DrawableCollection.AddDrawable(DrawableType.ContinuousEnd);
                 }
                 else
                 {
-                    DrawableCollection.AddDrawable(DrawableType.BeginShapeSymbology);
-                    DrawableCollection.AddDrawableFormat(DrawableType.LineColor, color);
-                    DrawableCollection.AddDrawableFormat(DrawableType.LineThickness, line.Thickness);
-                    DrawableCollection.AddDrawable(DrawableType.EndFillLineStringSymbology);
+                    DrawableCollection.AddDrawable(DrawableType.Separator);
+                    DrawableCollection.AddDrawableFormat(DrawableType.SetColor, color);
+                    DrawableCollection.AddDrawableFormat(DrawableType.SetThickness, line.Thickness);
+                    DrawableCollection.AddDrawable(DrawableType.End);
 
                     // This pushes a second entry; with the one above, the single PopGraphObject
                     // below leaves one still open.
-                    DrawableCollection.AddDrawable(DrawableType.PushGraphObject);
+                    DrawableCollection.AddDrawable(DrawableType.GroupStart);
 
                     CreateCrosshatch(isLink);
                 }
 
                 if (isLink)
                 {
-                    DrawableCollection.AddDrawableFormat(DrawableType.SetAlphaColor, GraphDoc.Settings.DrawingSettings.AlphaColorForLinks);
+                    DrawableCollection.AddDrawableFormat(DrawableType.AlphaColor, GraphDoc.Settings.DrawingSettings.AlphaColorForLinks);
                 }
 
-                DrawableCollection.AddDrawable(DrawableType.LinkOffObject);
-                DrawableCollection.AddDrawable(DrawableType.PopGraphObject);
+                DrawableCollection.AddDrawable(DrawableType.End);
+                DrawableCollection.AddDrawable(DrawableType.GroupEnd);
 
                 CalculateMaxMin();
             }
@@ -533,7 +533,7 @@ namespace CPGraphic.GraphObject
 
             foreach (CPPoint3D point in Crosshatch.PointsCollection)
             {
-                blipList.Add(new CPBlip(this, point.X, point.Y, point.Z, CPBlipType.Point));
+                blipList.Add(new CPBlip(this, point.X, point.Y, point.Z, CPBlipType.None));
             }
 
             return blipList;

@@ -169,9 +169,9 @@ namespace CPGraphic.GraphObject
 
             if (line != null)
             {
-                DrawableCollection.AddDrawableFormat(DrawableType.LinkOnObject, this);
-                DrawableCollection.AddDrawableFormat(DrawableType.LineColor, color);
-                DrawableCollection.AddDrawableFormat(DrawableType.LineThickness, line.Thickness);
+                DrawableCollection.AddDrawableFormat(DrawableType.Begin, this);
+                DrawableCollection.AddDrawableFormat(DrawableType.SetColor, color);
+                DrawableCollection.AddDrawableFormat(DrawableType.SetThickness, line.Thickness);
 
                 CPPoint3D ptAux = null;
 
@@ -187,10 +187,10 @@ namespace CPGraphic.GraphObject
 
                 if (isLink)
                 {
-                    DrawableCollection.AddDrawableFormat(DrawableType.SetAlphaColor, (GraphDoc.Settings.DrawingSettings.AlphaColorForLinks));
+                    DrawableCollection.AddDrawableFormat(DrawableType.AlphaColor, (GraphDoc.Settings.DrawingSettings.AlphaColorForLinks));
                 }
 
-                DrawableCollection.AddDrawable(DrawableType.LinkOffObject);
+                DrawableCollection.AddDrawable(DrawableType.End);
                 CalculateMaxMin();
             }
             return DrawableCollection;
@@ -217,16 +217,16 @@ namespace CPGraphic.GraphObject
 
             // Extreme points
             Ellipse.GetXY(0d, ref x, ref y);
-            blipList.Add(new CPBlip(this, x, y, PtOrigin.Z, CPBlipType.Point));
+            blipList.Add(new CPBlip(this, x, y, PtOrigin.Z, CPBlipType.None));
 
             Ellipse.GetXY(Math.PI / 2d, ref x, ref y);
-            blipList.Add(new CPBlip(this, x, y, PtOrigin.Z, CPBlipType.Point));
+            blipList.Add(new CPBlip(this, x, y, PtOrigin.Z, CPBlipType.None));
 
             Ellipse.GetXY(Math.PI, ref x, ref y);
-            blipList.Add(new CPBlip(this, x, y, PtOrigin.Z, CPBlipType.Point));
+            blipList.Add(new CPBlip(this, x, y, PtOrigin.Z, CPBlipType.None));
 
             Ellipse.GetXY(3 * Math.PI / 2, ref x, ref y);
-            blipList.Add(new CPBlip(this, x, y, PtOrigin.Z, CPBlipType.Point));
+            blipList.Add(new CPBlip(this, x, y, PtOrigin.Z, CPBlipType.None));
 
             return blipList;
         }
@@ -263,7 +263,7 @@ namespace CPGraphic.GraphObject
 
         public override void RotateObject(double rotRadian, CPPoint3D rotOrigin)
         {
-            PtOrigin = PtOrigin.Rotate(rotRadian, rotOrigin, AxisId.Z);
+            PtOrigin = PtOrigin.Rotate(rotRadian, rotOrigin, AxisId.zAxis);
             // Changes the angle through the returned CPAngle, which only takes effect if Rotation
             // returns the ellipse's own instance.
             Rotation.Radian += rotRadian;

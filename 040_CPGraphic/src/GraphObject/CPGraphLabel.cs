@@ -318,26 +318,26 @@ namespace CPGraphic.GraphObject
                     drawColor = this.Block.LineColor;
                 }
 
-                DrawableCollection.AddDrawableFormat(DrawableType.OwnerOfGraphObject, this);
-                DrawableCollection.AddDrawableFormat(DrawableType.LineColor, drawColor);
-                DrawableCollection.AddDrawableFormat(DrawableType.LineThickness, 1.0);
+                DrawableCollection.AddDrawableFormat(DrawableType.Begin, this);
+                DrawableCollection.AddDrawableFormat(DrawableType.SetColor, drawColor);
+                DrawableCollection.AddDrawableFormat(DrawableType.SetThickness, 1.0);
 
 
                 // The font adds the glyph drawables to this label; bounds are recalculated only
                 // when that succeeds.
-                if (selectedFont.GetDrawableString(this, labelAttribute, isPlan, isLink) == CPStatus.CP_OK)
+                if (selectedFont.GetDrawableString(this, labelAttribute, isPlan, isLink) == CPStatus.OK)
                 {
                     CalculateMaxMin();
                 }
 
                 if (isLink)
                 {
-                    DrawableCollection.AddDrawableFormat(DrawableType.LineAlphaComplement,
+                    DrawableCollection.AddDrawableFormat(DrawableType.AlphaColor,
                         GraphDoc.Settings.DrawingSettings.AlphaColorForLinks);
                 }
 
                 // The polygon end marker is added whether or not the string step succeeded.
-                DrawableCollection.AddDrawable(DrawableType.EndPolygon);
+                DrawableCollection.AddDrawable(DrawableType.End);
 
             }
 
@@ -364,7 +364,7 @@ namespace CPGraphic.GraphObject
 
         public override void RotateObject(double rotRadian, CPPoint3D rotOrigin)
         {
-            PtOrigin = PtOrigin.Rotate(rotRadian, rotOrigin, AxisId.Z);
+            PtOrigin = PtOrigin.Rotate(rotRadian, rotOrigin, AxisId.zAxis);
             // The given angle is added to the current text angle, so text rotated around an
             // outside point keeps its direction relative to the moved origin.
             double curRot = LabelRotation.Radian;
@@ -393,28 +393,28 @@ namespace CPGraphic.GraphObject
 
             CPMath.Rotate2DPoint(x, y, ref newPointX, ref newPointY, LabelRotation.Radian);
             blipList.Add(new CPBlip(this, newPointX, newPointY, PtOrigin.Z,
-                CPBlipType.Construction));
+                CPBlipType.None));
 
             newPointX = labelEndXPos;
             newPointY = labelEndYPos;
 
             CPMath.Rotate2DPoint(x, y, ref newPointX, ref newPointY, LabelRotation.Radian);
             blipList.Add(new CPBlip(this, newPointX, newPointY, PtOrigin.Z,
-                CPBlipType.Construction));
+                CPBlipType.None));
 
             newPointX = labelStartXPos;
             newPointY = labelEndYPos;
 
             CPMath.Rotate2DPoint(x, y, ref newPointX, ref newPointY, LabelRotation.Radian);
             blipList.Add(new CPBlip(this, newPointX, newPointY, PtOrigin.Z,
-                CPBlipType.Construction));
+                CPBlipType.None));
 
             newPointX = labelEndXPos;
             newPointY = labelStartYPos;
 
             CPMath.Rotate2DPoint(x, y, ref newPointX, ref newPointY, LabelRotation.Radian);
             blipList.Add(new CPBlip(this, newPointX, newPointY, PtOrigin.Z,
-                CPBlipType.Construction));
+                CPBlipType.None));
 
             return blipList;
         }

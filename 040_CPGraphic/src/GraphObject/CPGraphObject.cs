@@ -169,7 +169,7 @@ namespace CPGraphic.GraphObject
 
         #region Constructors
 
-        protected CPGraphObject(CPLayer layer, GraphType graphType, bool addToLayer = true, CPObject reference = null) : base(ObjectType.CPGraphObject, 1)
+        protected CPGraphObject(CPLayer layer, GraphType graphType, bool addToLayer = true, CPObject reference = null) : base(ObjectType.Graphic, 1)
         {
             GraphType = graphType;
             Layer = layer;
@@ -213,7 +213,7 @@ namespace CPGraphic.GraphObject
 
         public virtual CPStatus Explode()
         {
-            return CPStatus.CPNotImplementedError;
+            return CPStatus.Missing_implementation;
         }
 
         public virtual Collection<CPPoint3D> GetPoints()
@@ -286,7 +286,7 @@ namespace CPGraphic.GraphObject
             PtMin.Y = double.PositiveInfinity;
             PtMin.Z = double.PositiveInfinity;
 
-            return CPStatus.CPSuccess;
+            return CPStatus.OK;
         }
 
         public virtual CPStatus UpdateMaxMin(double x, double y, double z)
@@ -301,7 +301,7 @@ namespace CPGraphic.GraphObject
             PtMax.Y = PtMax.Y > y ? PtMax.Y : y;
             PtMax.Z = PtMax.Z > z ? PtMax.Z : z;
 
-            return CPStatus.CPSuccess;
+            return CPStatus.OK;
         }
 
         /// <summary>
@@ -314,7 +314,7 @@ namespace CPGraphic.GraphObject
 
             foreach (CPDrawable drawable in DrawableCollection)
             {
-                if (drawable.DrawableType == DrawableType.DrawablePoint)
+                if (drawable.DrawableType == DrawableType.Point)
                 {
                     CPDrawablePoint dwgPoint = (CPDrawablePoint)drawable;
                     UpdateMaxMin(

@@ -93,9 +93,9 @@ namespace CPGraphic.GraphObject
             DrawableCollection.Clear();
             var lineAttrib = GetLineAttribute(0);
 
-            DrawableCollection.AddDrawableFormat(DrawableType.CurveFormat, this);
-            DrawableCollection.AddDrawableFormat(DrawableType.LineFormat, lineAttrib.Color);
-            DrawableCollection.AddDrawable(DrawableType.Curve);
+            DrawableCollection.AddDrawableFormat(DrawableType.Begin, this);
+            DrawableCollection.AddDrawableFormat(DrawableType.SetColor, lineAttrib.Color);
+            DrawableCollection.AddDrawable(DrawableType.Continuous);
 
             var iStep = 1;
             double x = 0;
@@ -117,12 +117,12 @@ namespace CPGraphic.GraphObject
             }
             // Always ends exactly on PTV, whatever the step size.
             DrawableCollection.AddDrawablePoint(((CPPoint2D) Parabola.PTV).X, 0.0, ((CPPoint2D) Parabola.PTV).Y);
-            DrawableCollection.AddDrawable(DrawableType.CloseCurve);
+            DrawableCollection.AddDrawable(DrawableType.ContinuousEnd);
 
             if (isLink)
-                DrawableCollection.AddDrawableFormat(DrawableType.ProcessingAlpha, GraphDoc.Settings.DrawingSettings.AlphaColorForLinks);
+                DrawableCollection.AddDrawableFormat(DrawableType.AlphaColor, GraphDoc.Settings.DrawingSettings.AlphaColorForLinks);
 
-            DrawableCollection.AddDrawable(DrawableType.WriteGraph);
+            DrawableCollection.AddDrawable(DrawableType.End);
 
             CalculateMaxMin();
 

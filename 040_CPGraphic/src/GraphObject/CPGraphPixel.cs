@@ -66,22 +66,22 @@ namespace CPGraphic.GraphObject
         {
             DrawableCollection.Clear();
 
-            var success = DrawableCollection.AddDrawableFormat(DrawableType.CurveFormat, this);
-            if (success != CPStatus.CPSuccess) return DrawableCollection;
+            var success = DrawableCollection.AddDrawableFormat(DrawableType.Begin, this);
+            if (success != CPStatus.OK) return DrawableCollection;
 
-            success = DrawableCollection.AddDrawable(DrawableType.Marker);
-            if (success != CPStatus.CPSuccess) return DrawableCollection;
+            success = DrawableCollection.AddDrawable(DrawableType.Pixel);
+            if (success != CPStatus.OK) return DrawableCollection;
 
             // Throws if PtOrigin is null, for example on a pixel built with no origin and never
             // deserialized.
             DrawableCollection.AddDrawablePoint(PtOrigin.X, PtOrigin.Y, PtOrigin.Z);
 
-            DrawableCollection.AddDrawable(DrawableType.EndElement);
+            DrawableCollection.AddDrawable(DrawableType.PixelEnd);
 
             if (isLink)
-                DrawableCollection.AddDrawableFormat(DrawableType.ProcessingAlpha, GraphDoc.Settings.DrawingSettings.AlphaColorForLinks);
+                DrawableCollection.AddDrawableFormat(DrawableType.AlphaColor, GraphDoc.Settings.DrawingSettings.AlphaColorForLinks);
 
-            DrawableCollection.AddDrawable(DrawableType.WriteGraph);
+            DrawableCollection.AddDrawable(DrawableType.End);
 
             return DrawableCollection;
        }
@@ -89,12 +89,12 @@ namespace CPGraphic.GraphObject
        public override bool AcceptSnapType(SnapType type)
        {
            // Only end-point snapping is offered, and the end point is the pixel's origin.
-           return type == SnapType.EndPoint;
+           return type == SnapType.Vertex;
        }
 
        public override CPPoint3D GetSnapPoint(SnapType snapType, CPPoint3D cursorPosition, CPPoint3D origin = null)
        {
-           if(snapType == SnapType.EndPoint)
+           if(snapType == SnapType.Vertex)
                return new CPPoint3D(PtOrigin);
            return base.GetSnapPoint(snapType, cursorPosition, origin);
        }

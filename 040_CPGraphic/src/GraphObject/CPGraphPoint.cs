@@ -14,9 +14,7 @@ using CPEngineControl.Drawable;
 
 using SysaNix;
 
-using TortaTix.Line;
 using TortaTix.Point;
-using TortaTix.Matrix;
 
 namespace CPGraphic.GraphObject
 {
@@ -187,7 +185,7 @@ namespace CPGraphic.GraphObject
 
             GetFollowColor(ref color);
 
-            DrawableCollection.AddDrawableFormat(DrawableType.StartCompositeGraphObject, this);
+            DrawableCollection.AddDrawableFormat(DrawableType.GroupStart, this);
 
             // An empty name or description is skipped even when it is set to show, so no blank
             // label is emitted.
@@ -197,7 +195,7 @@ namespace CPGraphic.GraphObject
                 // have changed since the label was built.
                 LabelName.PtOrigin = this.PtOrigin;
                 CPAttributeLabel nameLabel = GetLabelAttribute(0);
-                LabelName.SetAttribute(nameLabel);
+                LabelName.SetAttribute(nameLabel, 0);
                 LabelName.PopulateDrawableCollection(filter, isLink);
                 DrawableCollection.AddRange(LabelName.DrawableCollection);
             }
@@ -206,7 +204,7 @@ namespace CPGraphic.GraphObject
             {
                 LabelDescription.PtOrigin = this.PtOrigin;
                 CPAttributeLabel descriptionLabel = GetLabelAttribute(1);
-                LabelDescription.SetAttribute(descriptionLabel);
+                LabelDescription.SetAttribute(descriptionLabel, 0);
                 LabelDescription.PopulateDrawableCollection(filter, isLink);
                 DrawableCollection.AddRange(LabelDescription.DrawableCollection);
             }
@@ -221,7 +219,7 @@ namespace CPGraphic.GraphObject
             {
                 LabelElevation.PtOrigin = this.PtOrigin;
                 CPAttributeLabel elevationLabel = GetLabelAttribute(2);
-                LabelElevation.SetAttribute(elevationLabel);
+                LabelElevation.SetAttribute(elevationLabel, 0);
                 // The elevation label is rebuilt from Z every time, so any stored label text is
                 // overwritten. Without the separator, 12.345 becomes "12 345" in a culture that
                 // uses '.'.
@@ -233,11 +231,11 @@ namespace CPGraphic.GraphObject
                 DrawableCollection.AddRange(LabelElevation.DrawableCollection);
             }
 
-            DrawableCollection.AddDrawableFormat(DrawableType.StartGraphObject, this);
-            DrawableCollection.AddDrawableFormat(DrawableType.Color, color);
-            DrawableCollection.AddDrawable(DrawableType.StartPoint);
+            DrawableCollection.AddDrawableFormat(DrawableType.Begin, this);
+            DrawableCollection.AddDrawableFormat(DrawableType.SetColor, color);
+            DrawableCollection.AddDrawable(DrawableType.Pixel);
             DrawableCollection.AddDrawablePoint(PtOrigin.X, PtOrigin.Y, z);
-            DrawableCollection.AddDrawable(DrawableType.EndPoint);
+            DrawableCollection.AddDrawable(DrawableType.PixelEnd);
 
             // This uses pointAttr without a null check, while the colour code above allows it to
             // be null.
@@ -253,10 +251,10 @@ namespace CPGraphic.GraphObject
             // Linked objects get an alpha value from the document settings so they can be drawn
             // faded.
             if (isLink)
-                DrawableCollection.AddDrawableFormat(DrawableType.AlphaForLink, GraphDoc.Settings.DrawingSettings.AlphaColorForLinks);
+                DrawableCollection.AddDrawableFormat(DrawableType.AlphaColor, GraphDoc.Settings.DrawingSettings.AlphaColorForLinks);
 
-            DrawableCollection.AddDrawable(DrawableType.EndGraphObject);
-            DrawableCollection.AddDrawable(DrawableType.EndCompositeGraphObject);
+            DrawableCollection.AddDrawable(DrawableType.End);
+            DrawableCollection.AddDrawable(DrawableType.GroupEnd);
 
             // The bounds are recomputed after every repopulation so extents follow edits to the
             // labels.
@@ -276,7 +274,7 @@ namespace CPGraphic.GraphObject
         /// </summary>
         public override bool AcceptSnapType(SnapType type)
         {
-            if (type == SnapType.Node)
+            if (type == SnapType.Point)
                 return true;
 
             return false;
@@ -285,7 +283,7 @@ namespace CPGraphic.GraphObject
         public override CPPoint3D GetSnapPoint(SnapType snapType, CPPoint3D cursorPosition, CPPoint3D origin = null)
         {
             // A copy is returned so the caller cannot move this point through the snap result.
-            if (snapType == SnapType.Node)
+            if (snapType == SnapType.Point)
                 return (new CPPoint3D(this.PtOrigin));
 
             return base.GetSnapPoint(snapType, cursorPosition, origin);
@@ -294,7 +292,7 @@ namespace CPGraphic.GraphObject
         protected override List<CPEngineControl.CPBlip> CalculateBlips(CPObjectFilter filter)
         {
             List<CPEngineControl.CPBlip> blips = new List<CPEngineControl.CPBlip>();
-            blips.Add(new CPEngineControl.CPBlip(this, PtOrigin.X, PtOrigin.Y, PtOrigin.Z, CPEngineControl.CPBlipType.Point));
+            blips.Add(new CPEngineControl.CPBlip(this, PtOrigin.X, PtOrigin.Y, PtOrigin.Z, CPEngineControl.CPBlipType.None));
             return blips;
         }
 

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using CPGraphic.Style;
 using CPGraphic.Layer;
 using CPGraphic.Document;
-using CPGraphic.Parameter;
 using CPGraphic.Document.Settings;
 
 using SysaNix;
@@ -16,13 +15,10 @@ using CPEngineControl.Drawable;
 
 using TortaTix.PointCloud;
 using TortaTix.Point;
-using TortaTix.Line;
 
 using TortaTix.General;
 
-using TortaTix.Triangle;
 
-using TortaTix.Matrix;
 
 namespace CPGraphic.GraphObject
 {
@@ -150,7 +146,7 @@ namespace CPGraphic.GraphObject
             List<CPEngineControl.CPBlip> blips = new List<CPEngineControl.CPBlip>();
 
             foreach (CPPoint3D point in SelectedPoints)
-                blips.Add(new CPEngineControl.CPBlip(this, point.X, point.Y, point.Z, CPEngineControl.CPBlipType.Point));
+                blips.Add(new CPEngineControl.CPBlip(this, point.X, point.Y, point.Z, CPEngineControl.CPBlipType.None));
 
             return blips;
         }
@@ -163,7 +159,7 @@ namespace CPGraphic.GraphObject
             PtMax = new CPPoint3D(PointsCloud.PtMax);
             PtMin = new CPPoint3D(PointsCloud.PtMin);
 
-            return CPStatus.Success;
+            return CPStatus.OK;
         }
 
         /// <summary>
@@ -188,10 +184,10 @@ namespace CPGraphic.GraphObject
             if (PointsCloud == null || PointsCloud.Count == 0)
                 return DrawableCollection;
 
-            DrawableCollection.AddDrawableFormat(DrawableType.StartGraphObject, this);
+            DrawableCollection.AddDrawableFormat(DrawableType.Begin, this);
             // The base colour is always the single colour; per-point colours are supplied on
             // request through GetValue(PointsColorsArray).
-            DrawableCollection.AddDrawableFormat(DrawableType.Color, GraphDoc.Settings.ContourSettings.SingleColor);
+            DrawableCollection.AddDrawableFormat(DrawableType.SetColor, GraphDoc.Settings.ContourSettings.SingleColor);
 
             DrawableCollection.AddDrawableDoubleArray(PointsCloud.PointsOfTheCloud);
 
@@ -206,23 +202,23 @@ namespace CPGraphic.GraphObject
 
             // The visibility flag is always written. The triangles are added whenever a mesh
             // exists, even when the mesh is hidden.
-            DrawableCollection.AddDrawableFormat(DrawableType.TriangularMesh, 
+            DrawableCollection.AddDrawableFormat(DrawableType.SetShowMesh, 
                 PointsCloud.TriangularMesh.Calculated && GraphDoc.Settings.ContourSettings.ShowTriangularMesh);
 
             if (PointsCloud.TriangularMesh.Calculated)
                 DrawableCollection.AddDrawableTriangleArray(PointsCloud.TriangularMesh.Triangles);
 
             if (isLink)
-                DrawableCollection.AddDrawableFormat(DrawableType.AlphaForLink, GraphDoc.Settings.DrawingSettings.AlphaColorForLinks);
+                DrawableCollection.AddDrawableFormat(DrawableType.AlphaColor, GraphDoc.Settings.DrawingSettings.AlphaColorForLinks);
 
-            DrawableCollection.AddDrawable(DrawableType.EndGraphObject);
+            DrawableCollection.AddDrawable(DrawableType.End);
 
             return DrawableCollection;
         }
 
         public override bool AcceptSnapType(SnapType type)
         {
-            if (type == SnapType.Node)
+            if (type == SnapType.Point)
                 return true;
 
             return false;

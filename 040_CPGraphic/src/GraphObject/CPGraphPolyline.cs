@@ -8,7 +8,6 @@ using TortaTix.BasicObjects;
 using TortaTix.General;
 using TortaTix.Point;
 using CPGraphic.Attribute;
-using CPGraphic.DataManager;
 using CPGraphic.Layer;
 using CPGraphic.Pattern;
 using CPGraphic.Style;
@@ -442,7 +441,7 @@ namespace CPGraphic.GraphObject
                 // The end point moves along the current direction, so the start point stays fixed.
                 return Line.ExtendEnd(length);
             }
-            return CPStatus.Err_WrongType;
+            return CPStatus.Invalid_parameter;
         }
 
         /// <summary>
@@ -460,7 +459,7 @@ namespace CPGraphic.GraphObject
             }
             else
             {
-                throw new Exception(CPStatus.Err_WrongType.ToString());
+                throw new Exception(CPStatus.Invalid_parameter.ToString());
             }
         }
 
@@ -485,7 +484,7 @@ namespace CPGraphic.GraphObject
             }
             else
             {
-                throw new Exception(CPStatus.Err_WrongType.ToString());
+                throw new Exception(CPStatus.Invalid_parameter.ToString());
             }
         }
 
@@ -501,7 +500,7 @@ namespace CPGraphic.GraphObject
             }
             else
             {
-                throw new Exception(CPStatus.Err_WrongType.ToString());
+                throw new Exception(CPStatus.Invalid_parameter.ToString());
             }
         }
 
@@ -522,7 +521,7 @@ namespace CPGraphic.GraphObject
             }
             else
             {
-                throw new Exception(CPStatus.Err_WrongType.ToString());
+                throw new Exception(CPStatus.Invalid_parameter.ToString());
             }
         }
 
@@ -540,7 +539,7 @@ namespace CPGraphic.GraphObject
                 Polyline.Points.Remove(newPoint);
                 return CPStatus.OK;
             }
-            return CPStatus.Err_WrongType;
+            return CPStatus.Invalid_parameter;
         }
 
         /// <summary>
@@ -559,7 +558,7 @@ namespace CPGraphic.GraphObject
                     PtOrigin = Polyline.Points[0];
                 return CPStatus.OK;
             }
-            return CPStatus.Err_WrongType;
+            return CPStatus.Invalid_parameter;
         }
 
         /// <summary>
@@ -596,11 +595,11 @@ namespace CPGraphic.GraphObject
                     lineColor = GraphDoc.Settings.ContourSettings.BreakLineColor;
                 }
             }
-            if (DrawableCollection.AddDrawableFormat(DrawableType.Type, this) == CPStatus.OK)
+            if (DrawableCollection.AddDrawableFormat(DrawableType.Begin, this) == CPStatus.OK)
             {
-                if (DrawableCollection.AddDrawableFormat(DrawableType.LineColor, lineColor) == CPStatus.OK)
+                if (DrawableCollection.AddDrawableFormat(DrawableType.SetColor, lineColor) == CPStatus.OK)
                 {
-                    if (DrawableCollection.AddDrawableFormat(DrawableType.LineThickness, attibuteLine.Thickness) == CPStatus.OK)
+                    if (DrawableCollection.AddDrawableFormat(DrawableType.SetThickness, attibuteLine.Thickness) == CPStatus.OK)
                     {
                         // In caso di pattern, quindi linea composita, lo si calcola e lo si aggiunge alla collezioni dei drawables
                         if (GraphType != GraphType.Line)
@@ -648,7 +647,7 @@ namespace CPGraphic.GraphObject
                             DrawableCollection.AddDrawableFormat(DrawableType.AlphaColor, GraphDoc.Settings.DrawingSettings.AlphaColorForLinks);
                         }
 
-                        if (DrawableCollection.AddDrawable(DrawableType.Geometry) == CPStatus.OK)
+                        if (DrawableCollection.AddDrawable(DrawableType.End) == CPStatus.OK)
                         {
                             // Bounds are recalculated only when the geometry drawable was added.
                             CalculateMaxMin();
@@ -668,8 +667,8 @@ namespace CPGraphic.GraphObject
         {
             switch (type)
             {
-                case SnapType.Node:
-                case SnapType.MiddleLine:
+                case SnapType.Point:
+                case SnapType.Middle:
                 case SnapType.Perpendicular:
                     return true;
                 default:
@@ -688,7 +687,7 @@ namespace CPGraphic.GraphObject
         {
             switch (snapType)
             {
-                case SnapType.Node:
+                case SnapType.Point:
                     if (GraphType == GraphType.Line)
                     {
                         // If the cursor is at the same distance from both ends, the end point is
@@ -717,7 +716,7 @@ namespace CPGraphic.GraphObject
                         return new CPPoint3D(nearPoint);
                     }
                 case SnapType.Perpendicular:
-                case SnapType.MiddleLine:
+                case SnapType.Middle:
                     {
                         CPLine nearLine = null;
                         if (GraphType == GraphType.Line)
@@ -740,7 +739,7 @@ namespace CPGraphic.GraphObject
                                 }
                             }
                         }
-                        if (snapType == SnapType.MiddleLine)
+                        if (snapType == SnapType.Middle)
                         {
                             // A new point is returned, so the caller cannot move the line's own
                             // middle point.
@@ -775,21 +774,21 @@ namespace CPGraphic.GraphObject
                     CPPoint3D point2 = Polyline.Points[i + 1];
                     CPLine line = new CPLine(point, point2);
                     // Punto di estremità 1.
-                    listBlips.Add(new CPBlip(this, point.X, point.Y, point.Z, CPBlipType.AC_AcadBlipNode));
+                    listBlips.Add(new CPBlip(this, point.X, point.Y, point.Z, CPBlipType.None));
                     // Purnto di estremità 2.
-                    listBlips.Add(new CPBlip(this, point2.X, point2.Y, point2.Z, CPBlipType.AC_AcadBlipNode));
+                    listBlips.Add(new CPBlip(this, point2.X, point2.Y, point2.Z, CPBlipType.None));
                     // Punto di mezzeria.
-                    listBlips.Add(new CPBlip(this, line.MiddlePoint.X, line.MiddlePoint.Y, line.MiddlePoint.Z, CPBlipType.AC_AcadBlipMiddle));
+                    listBlips.Add(new CPBlip(this, line.MiddlePoint.X, line.MiddlePoint.Y, line.MiddlePoint.Z, CPBlipType.MiddlePoint));
                 }
             }
             else
             {
                 // Punto di estremità 1.
-                listBlips.Add(new CPBlip(this, Line.StartPoint.X, Line.StartPoint.Y, Line.StartPoint.Z, CPBlipType.AC_AcadBlipCenter));
+                listBlips.Add(new CPBlip(this, Line.StartPoint.X, Line.StartPoint.Y, Line.StartPoint.Z, CPBlipType.Center));
                 // Purnto di estremità 2.
-                listBlips.Add(new CPBlip(this, Line.EndPoint.X, Line.EndPoint.Y, Line.EndPoint.Z, CPBlipType.AC_AcadBlipNode));
+                listBlips.Add(new CPBlip(this, Line.EndPoint.X, Line.EndPoint.Y, Line.EndPoint.Z, CPBlipType.None));
                 // Punto di mezzeria.
-                listBlips.Add(new CPBlip(this, Line.MiddlePoint.X, Line.MiddlePoint.Y, Line.MiddlePoint.Z, CPBlipType.AC_AcadBlipMiddle));
+                listBlips.Add(new CPBlip(this, Line.MiddlePoint.X, Line.MiddlePoint.Y, Line.MiddlePoint.Z, CPBlipType.MiddlePoint));
             }
             return listBlips;
         }

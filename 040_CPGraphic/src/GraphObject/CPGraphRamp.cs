@@ -269,11 +269,11 @@ namespace CPGraphic.GraphObject
             Color result1 = MajorLineColor;
             GetFollowColor(ref result1);
             
-            DrawableCollection.AddDrawableFormat(DrawableType.Moveable, this); //set movable
-            if (DrawableCollection.AddDrawableFormat(DrawableType.Visible, this) == CPStatus.Success       //set visible
-                && DrawableCollection.AddDrawableFormat(DrawableType.Color, result1) == CPStatus.Success   //define color
-                && DrawableCollection.AddDrawableFormat(DrawableType.LineThickness, MajorThickness) == CPStatus.Success //define Thickness
-                && DrawableCollection.AddDrawable(DrawableType.PushMatrix) == CPStatus.Success           //start matrix with new origin
+            DrawableCollection.AddDrawableFormat(DrawableType.GroupStart, this); //set movable
+            if (DrawableCollection.AddDrawableFormat(DrawableType.Begin, this) == CPStatus.OK       //set visible
+                && DrawableCollection.AddDrawableFormat(DrawableType.SetColor, result1) == CPStatus.OK   //define color
+                && DrawableCollection.AddDrawableFormat(DrawableType.SetThickness, MajorThickness) == CPStatus.OK //define Thickness
+                && DrawableCollection.AddDrawable(DrawableType.End) == CPStatus.OK           //start matrix with new origin
                 )
             {
                 #region Ramp drawing
@@ -281,19 +281,19 @@ namespace CPGraphic.GraphObject
                 CPPoint3D calcOrix = new CPPoint3D(0.0,0.0,0.0);
                 CPPoint3D calcPt = new CPPoint3D(calcOrix.X + PtOrigin.X, calcOrix.Y + PtOrigin.Y, calcOrix.Z + PtOrigin.Z);
 
-                DrawableCollection.AddDrawable(DrawableType.PushTransform);
+                DrawableCollection.AddDrawable(DrawableType.Separator);
 
                 DrawRamp(isLink);
 
                 //check link alpha
                 if (isLink)
                 {
-                    DrawableCollection.AddDrawableFormat(DrawableType.Alpha, GraphDoc.Settings.DrawingSettings.AlphaColorForLinks);
+                    DrawableCollection.AddDrawableFormat(DrawableType.AlphaColor, GraphDoc.Settings.DrawingSettings.AlphaColorForLinks);
                 }
 
-                if (DrawableCollection.AddDrawable(DrawableType.PopTransform) == CPStatus.Success)
+                if (DrawableCollection.AddDrawable(DrawableType.Separator) == CPStatus.OK)
                 {
-                    DrawableCollection.AddDrawable(DrawableType.UpdateMinMax);
+                    DrawableCollection.AddDrawable(DrawableType.GroupEnd);
                     this.CalculateMaxMin();
                 }
 

@@ -6,20 +6,14 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using SysaNix;
-using CPControls.General;
 using CPEngineControl;
-using CPEngineControl.Command;
 using CPEngineControl.Drawable;
 using CPEngineControl.Interfaces;
-using CPEngineControl.Properties;
 using TortaTix;
 using TortaTix.BasicObjects;
 using TortaTix.General;
 using TortaTix.Point;
 using CPGraphic.Attribute;
-using CPGraphic.Design.BlackAreaHandling;
-using CPGraphic.Design.JanusWindows.UserTypeControls;
-using CPGraphic.Design.XMLManagement;
 using CPGraphic.Layer;
 using CPGraphic.Pattern;
 using CPGraphic.Style;
@@ -165,7 +159,7 @@ namespace CPGraphic.GraphObject
         public override CPStatus GetBoundaryPoints(CPPoint3DCollection collection)
         {
             if(collection == null)
-                return CPStatus.StatError;
+                return CPStatus.Generic;
 
 
             // Corners are found from the origin: first along the width direction at the rotation
@@ -185,7 +179,7 @@ namespace CPGraphic.GraphObject
             collection.Add(new CPPoint3D(PtOrigin.X + deltax - delta2x, PtOrigin.Y + deltay + delta2y, PtOrigin.Z));
             collection.Add(new CPPoint3D(PtOrigin.X - delta2x, PtOrigin.Y + delta2y, PtOrigin.Z));
 
-            return CPStatus.StatOK;
+            return CPStatus.OK;
         }
 
         /// <summary>
@@ -203,9 +197,9 @@ namespace CPGraphic.GraphObject
 
             if (lineAttr != null)
             {
-                DrawableCollection.AddDrawableFormat(DrawableType.Object, this);
-                DrawableCollection.AddDrawableFormat(DrawableType.LineColor, actualColor);
-                DrawableCollection.AddDrawableFormat(DrawableType.LineWeight, lineAttr.Thickness);
+                DrawableCollection.AddDrawableFormat(DrawableType.Begin, this);
+                DrawableCollection.AddDrawableFormat(DrawableType.SetColor, actualColor);
+                DrawableCollection.AddDrawableFormat(DrawableType.SetThickness, lineAttr.Thickness);
 
                 double deltax = Rectangle.Width * Math.Cos(Rectangle.Angle.Radian);
                 double deltay = Rectangle.Width * Math.Sin(Rectangle.Angle.Radian);
@@ -230,14 +224,14 @@ namespace CPGraphic.GraphObject
                 polyVertices.Add(D);
                 polyVertices.Add(A);
 
-                DrawableCollection.AddRange(lineAttr.PatternLine.PopulateDrawableCollection(polyVertices, PolylineType.Open));
+                DrawableCollection.AddRange(lineAttr.PatternLine.PopulateDrawableCollection(polyVertices, PolylineType.Polyline));
 
                 if (isLink)
                 {
                     // Adds a link marker in the settings' link colour before the object is closed.
-                    DrawableCollection.AddDrawableFormat(DrawableType.LinkBlip, GraphDoc.Settings.DrawingSettings.AlphaColorForLinks);
+                    DrawableCollection.AddDrawableFormat(DrawableType.AlphaColor, GraphDoc.Settings.DrawingSettings.AlphaColorForLinks);
                 }
-                DrawableCollection.AddDrawable(DrawableType.EndObject);
+                DrawableCollection.AddDrawable(DrawableType.End);
                 // The snap and parallel code relies on the centre, first-side azimuth and winding
                 // side being refreshed here on every redraw.
                 CalculateMaxMin();
@@ -256,7 +250,7 @@ namespace CPGraphic.GraphObject
             var cpPoint3DCollection = GetPoints();
 
             foreach (var iPoint in cpPoint3DCollection)
-                collection.Add(new CPBlip(this, iPoint.X, iPoint.Y, iPoint.Z, CPBlipType.EditVertex));
+                collection.Add(new CPBlip(this, iPoint.X, iPoint.Y, iPoint.Z, CPBlipType.None));
 
             return collection;
         }
@@ -338,8 +332,8 @@ namespace CPGraphic.GraphObject
         {
             // Only these snap types are handled here. Others are passed to the base class in
             // GetSnapPoint.
-            return type == SnapType.EndPoint
-                || type == SnapType.MiddlePoint || type == SnapType.Perpendicular
+            return type == SnapType.Vertex
+                || type == SnapType.Middle || type == SnapType.Perpendicular
                 || type == SnapType.Center;
         }
 
@@ -351,7 +345,7 @@ namespace CPGraphic.GraphObject
             var vertices = GetPoints();
             switch (snapType)
             {
-                case SnapType.EndPoint:
+                case SnapType.Vertex:
                     {
                         // The first and last points are the same corner; the strict comparison
                         // keeps the earlier of any tied points.
@@ -371,7 +365,7 @@ namespace CPGraphic.GraphObject
                         return new CPPoint3D(minPoint);
                     }
                 case SnapType.Perpendicular:
-                case SnapType.MiddlePoint:
+                case SnapType.Middle:
                     {
 
                         CPLine minLine = null;
@@ -390,7 +384,7 @@ namespace CPGraphic.GraphObject
                             }
                         }
 
-                        if (snapType == SnapType.MiddlePoint)
+                        if (snapType == SnapType.Middle)
                         {
                             return new CPPoint3D(minLine.MiddlePoint);
                         }

@@ -278,14 +278,14 @@ namespace CPGraphic.GraphObject
 
             // Drawing goes on only while each format entry is accepted; if one fails, nothing of
             // the scale is emitted and the collection is returned as it stands.
-            if (DrawableCollection.AddDrawableFormat(DrawableType.OwnerOfGraphObject, this) == CPStatus.CP_OK &&
-                DrawableCollection.AddDrawableFormat(DrawableType.LineColor, drawColor) == CPStatus.CP_OK &&
-                DrawableCollection.AddDrawableFormat(DrawableType.LineThickness, LineThickness) == CPStatus.CP_OK &&
-                DrawableCollection.AddDrawable(DrawableType.Polygon) == CPStatus.CP_OK)
+            if (DrawableCollection.AddDrawableFormat(DrawableType.Begin, this) == CPStatus.OK &&
+                DrawableCollection.AddDrawableFormat(DrawableType.SetColor, drawColor) == CPStatus.OK &&
+                DrawableCollection.AddDrawableFormat(DrawableType.SetThickness, LineThickness) == CPStatus.OK &&
+                DrawableCollection.AddDrawable(DrawableType.End) == CPStatus.OK)
             {
-                DrawableCollection.AddDrawable(DrawableType.StartComplex);
+                DrawableCollection.AddDrawable(DrawableType.Separator);
 
-                DrawableCollection.AddDrawable(DrawableType.StartPath);
+                DrawableCollection.AddDrawable(DrawableType.Separator);
 
                 CPPoint3D drawPoint = null;
                 // A fresh copy is passed because DrawGraphicScale and DrawScaleBars overwrite its
@@ -294,16 +294,16 @@ namespace CPGraphic.GraphObject
 
                 DrawGraphicScale(drawPoint, isLink);
 
-                DrawableCollection.AddDrawable(DrawableType.EndPath);
+                DrawableCollection.AddDrawable(DrawableType.Separator);
 
                 if (isLink)
                 {
-                    DrawableCollection.AddDrawableFormat(DrawableType.LineAlphaComplement,
+                    DrawableCollection.AddDrawableFormat(DrawableType.AlphaColor,
                                                                                        GraphDoc.Settings.DrawingSettings.AlphaColorForLinks);
                 }
 
                 // Bounds are recalculated only once the polygon has been closed.
-                if (DrawableCollection.AddDrawable(DrawableType.EndPolygon) == CPStatus.CP_OK)
+                if (DrawableCollection.AddDrawable(DrawableType.End) == CPStatus.OK)
                 {
                     CalculateMaxMin();
 
@@ -391,7 +391,7 @@ namespace CPGraphic.GraphObject
             double incrementValue = ScaleIncrement(actualScalePosition);
 
             CPGraphPolyline polyline = new CPGraphPolyline(GraphDoc.LayerCollection.CurrentLayer,
-                GraphDoc.CurrentStyleCollection[StyleType.Line], null, PolylineType.StraightLine, false);
+                GraphDoc.CurrentStyleCollection[StyleType.Line], null, PolylineType.Polyline, false);
 
             newPointX = start.X;
             newPointY = start.Y;
@@ -452,7 +452,7 @@ namespace CPGraphic.GraphObject
 
             start = new CPPoint3D(newPointX, newPointY, newPointZ);
             polyline = new CPGraphPolyline(GraphDoc.LayerCollection.CurrentLayer,
-                                                  GraphDoc.CurrentStyleCollection[StyleType.Line], null, PolylineType.StraightLine,
+                                                  GraphDoc.CurrentStyleCollection[StyleType.Line], null, PolylineType.Polyline,
                                                   false);
 
             newPointX = start.X;
@@ -619,7 +619,7 @@ namespace CPGraphic.GraphObject
         {
             // The origin moves about the rotation centre and the angle is added to the current
             // rotation, so the bar keeps its direction relative to the moved origin.
-            PtOrigin = PtOrigin.Rotate(rotRadian, rotOrigin, AxisId.Z);
+            PtOrigin = PtOrigin.Rotate(rotRadian, rotOrigin, AxisId.zAxis);
             Rotation += rotRadian;
         }
 
@@ -636,7 +636,7 @@ namespace CPGraphic.GraphObject
 
             foreach (CPPoint3D point in pts)
             {
-                blipList.Add(new CPBlip(this, point.X, point.Y, 0, CPBlipType.Construction));
+                blipList.Add(new CPBlip(this, point.X, point.Y, 0, CPBlipType.None));
             }
 
             return blipList;

@@ -411,28 +411,28 @@ namespace CPGraphic.GraphObject
 
 			GetFollowColor(ref objectColor);
 
-			DrawableCollection.AddDrawableFormat(CPEngineControl.Drawable.DrawableType.SelectedItem, this);
+			DrawableCollection.AddDrawableFormat(CPEngineControl.Drawable.DrawableType.GroupStart, this);
 
 			// Each nested step runs only if the one before returned OK, so a failed Style or Color
 			// add leaves no group open.
-			if (DrawableCollection.AddDrawableFormat(CPEngineControl.Drawable.DrawableType.Style, this) == CPStatus.OK)
+			if (DrawableCollection.AddDrawableFormat(CPEngineControl.Drawable.DrawableType.Begin, this) == CPStatus.OK)
 			{
-				if (DrawableCollection.AddDrawableFormat(CPEngineControl.Drawable.DrawableType.Color, objectColor) == CPStatus.OK)
+				if (DrawableCollection.AddDrawableFormat(CPEngineControl.Drawable.DrawableType.SetColor, objectColor) == CPStatus.OK)
 				{
-					if (DrawableCollection.AddDrawable(CPEngineControl.Drawable.DrawableType.BeginGroup) == CPStatus.OK)
+					if (DrawableCollection.AddDrawable(CPEngineControl.Drawable.DrawableType.End) == CPStatus.OK)
 					{
-						DrawableCollection.AddDrawable(CPEngineControl.Drawable.DrawableType.BeginComplexItem);
+						DrawableCollection.AddDrawable(CPEngineControl.Drawable.DrawableType.Separator);
 
 						DrawSheet(PtOrigin, isLink);
 
 						if (isLink)
-							DrawableCollection.AddDrawableFormat(CPEngineControl.Drawable.DrawableType.Alpha, GraphDoc.Settings.DrawingSettings.AlphaColorForLinks);
+							DrawableCollection.AddDrawableFormat(CPEngineControl.Drawable.DrawableType.AlphaColor, GraphDoc.Settings.DrawingSettings.AlphaColorForLinks);
 
 						// CalculateMaxMin runs only when the group closes cleanly, after all items
 						// are in the collection.
-						if (DrawableCollection.AddDrawable(CPEngineControl.Drawable.DrawableType.EndGroup) == CPStatus.OK)
+						if (DrawableCollection.AddDrawable(CPEngineControl.Drawable.DrawableType.Separator) == CPStatus.OK)
 						{
-							DrawableCollection.AddDrawable(CPEngineControl.Drawable.DrawableType.EndComplexItem);
+							DrawableCollection.AddDrawable(CPEngineControl.Drawable.DrawableType.GroupEnd);
 							CalculateMaxMin();
 						}
 					}
@@ -510,7 +510,7 @@ namespace CPGraphic.GraphObject
 			double X = 0;
 			double Y = 0;
 			//Create the border polyline
-			CPGraphPolyline borderPolyline = new CPGraphPolyline(GraphDoc.LayerCollection.CurrentLayer, GraphDoc.CurrentStyleCollection[Style.StyleType.Line], null, TortaTix.PolylineType.Polygonal, false);
+			CPGraphPolyline borderPolyline = new CPGraphPolyline(GraphDoc.LayerCollection.CurrentLayer, GraphDoc.CurrentStyleCollection[Style.StyleType.Line], null, TortaTix.PolylineType.Polygon, false);
 			//Calculate each border point
 			//Top-Left
 			X = TopLeft.X;
@@ -599,7 +599,7 @@ namespace CPGraphic.GraphObject
 			for (double gridX = (Math.Floor(xLeftBorder / gridSize) + 1) * gridSize; gridX < yTopBorder; gridX += gridSize)
 			{
 				//New polyline
-				CPGraphPolyline rowmeshPolyline = new CPGraphPolyline(GraphDoc.LayerCollection.CurrentLayer, GraphDoc.CurrentStyleCollection[Style.StyleType.Line], null, TortaTix.PolylineType.Polygonal, false);
+				CPGraphPolyline rowmeshPolyline = new CPGraphPolyline(GraphDoc.LayerCollection.CurrentLayer, GraphDoc.CurrentStyleCollection[Style.StyleType.Line], null, TortaTix.PolylineType.Polygon, false);
 
 				InterceptAxisWithBorder(borderPolyline, new TortaTix.Point.CPPoint3D(gridX, xRigthBorder), new TortaTix.Point.CPPoint3D(gridX, yBottomBorder), ref PtP1Row1, ref PtP2Row1, ref P1SideIndex, ref P2SideIndex);
 
@@ -642,7 +642,7 @@ namespace CPGraphic.GraphObject
 			for (double gridY = (Math.Floor(xRigthBorder / gridSize) + 1) * gridSize; gridY < yBottomBorder; gridY += gridSize)
 			{
 				//New polyline
-				CPGraphPolyline rowmeshPolyline = new CPGraphPolyline(GraphDoc.LayerCollection.CurrentLayer, GraphDoc.CurrentStyleCollection[Style.StyleType.Line], null, TortaTix.PolylineType.Polygonal, false);
+				CPGraphPolyline rowmeshPolyline = new CPGraphPolyline(GraphDoc.LayerCollection.CurrentLayer, GraphDoc.CurrentStyleCollection[Style.StyleType.Line], null, TortaTix.PolylineType.Polygon, false);
 
 				InterceptAxisWithBorder(borderPolyline, new TortaTix.Point.CPPoint3D(xLeftBorder, gridY), new TortaTix.Point.CPPoint3D(yTopBorder, gridY), ref PtP1Row1, ref PtP2Row1, ref P1SideIndex, ref P2SideIndex);
 
@@ -716,7 +716,7 @@ namespace CPGraphic.GraphObject
 			TortaTix.Point.CPPoint3D ptP2Cross = new TortaTix.Point.CPPoint3D();
 			int P1SideIndex = -1;
 			int P2SideIndex = -1;
-			CPGraphPolyline tempPolCrossLine = new CPGraphPolyline(GraphDoc.LayerCollection.CurrentLayer, GraphDoc.CurrentStyleCollection[Style.StyleType.Line], null, TortaTix.PolylineType.Polygonal, false);
+			CPGraphPolyline tempPolCrossLine = new CPGraphPolyline(GraphDoc.LayerCollection.CurrentLayer, GraphDoc.CurrentStyleCollection[Style.StyleType.Line], null, TortaTix.PolylineType.Polygon, false);
 			InterceptAxisWithBorder(polyline, new TortaTix.Point.CPPoint3D(x1Cross, ptOrigin.Y), new TortaTix.Point.CPPoint3D(x2Cross, ptOrigin.Y), ref ptP1Cross, ref ptP2Cross, ref P1SideIndex, ref P2SideIndex);
 			// When the arm crosses no border, the full arm is drawn. Otherwise it is cut at the
 			// border, keeping the part on the centre side of the sheet.
@@ -807,7 +807,7 @@ namespace CPGraphic.GraphObject
 					pt2.Y -= PaperToWorld(MeshCrossSize / 1000d / 2d);
 				}
 			}
-			CPGraphPolyline tempPolCrossLine = new CPGraphPolyline(GraphDoc.LayerCollection.CurrentLayer, GraphDoc.CurrentStyleCollection[Style.StyleType.Line], null, TortaTix.PolylineType.Polygonal, false);
+			CPGraphPolyline tempPolCrossLine = new CPGraphPolyline(GraphDoc.LayerCollection.CurrentLayer, GraphDoc.CurrentStyleCollection[Style.StyleType.Line], null, TortaTix.PolylineType.Polygon, false);
 			// Starts from the border attribute but then takes the mesh colour and thickness.
 			CPGraphic.Attribute.CPAttributeLine lineattribute = GetLineAttribute((int)SheetLineAttributeType.Border);
 			tempPolCrossLine.Add3DPoint(line.Polyline.Points[0]);
@@ -823,7 +823,7 @@ namespace CPGraphic.GraphObject
 
 			// The second tick is built as a Spline polyline while the first is Polygonal; with two
 			// points both describe one segment.
-			CPGraphPolyline tempPolCrossLine2 = new CPGraphPolyline(GraphDoc.LayerCollection.CurrentLayer, GraphDoc.CurrentStyleCollection[Style.StyleType.Line], null, TortaTix.PolylineType.Spline, false);
+			CPGraphPolyline tempPolCrossLine2 = new CPGraphPolyline(GraphDoc.LayerCollection.CurrentLayer, GraphDoc.CurrentStyleCollection[Style.StyleType.Line], null, TortaTix.PolylineType.Polyline, false);
 			tempPolCrossLine2.Add3DPoint(line.Polyline.Points[1]);
 			tempPolCrossLine2.Add3DPoint(pt2);
 			lineattribute.Color = MeshColor;
@@ -1434,7 +1434,7 @@ namespace CPGraphic.GraphObject
 		/// <param name="rotOrigin">Rotation origin point</param>
 		public override void RotateObject(double rotRadian, TortaTix.Point.CPPoint3D rotOrigin)
 		{
-			PtOrigin = PtOrigin.Rotate(rotRadian, rotOrigin, SysaNix.AxisId.Z);
+			PtOrigin = PtOrigin.Rotate(rotRadian, rotOrigin, SysaNix.AxisId.zAxis);
 
 			CPGraphic.Attribute.CPAttributeSheet attSheet = GetSheetAttribute((int)SheetSheetAttributeType.Static);
 			// Adds the delta as azimuths so the stored rotation is wrapped back to the azimuth
@@ -1459,7 +1459,7 @@ namespace CPGraphic.GraphObject
 			foreach (TortaTix.Point.CPPoint3D p in graphPolyline.Polyline.Points)
 			{
 				// Cria e adiciona o blip na coleção de Blips
-				tempBlipCol.Add(new CPEngineControl.CPBlip(this, p.X, p.Y, 0, CPEngineControl.CPBlipType.Shape));
+				tempBlipCol.Add(new CPEngineControl.CPBlip(this, p.X, p.Y, 0, CPEngineControl.CPBlipType.None));
 			}
 
 			return tempBlipCol;

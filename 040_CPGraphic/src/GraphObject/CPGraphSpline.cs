@@ -7,14 +7,12 @@ using System.IO;
 
 using SysaNix;
 using TortaTix.BasicObjects;
-using TortaTix.Collection;
 using TortaTix.General;
 using TortaTix.Point;
 using CPEngineControl;
 using CPEngineControl.Drawable;
 using CPGraphic.Attribute;
 using CPGraphic.Layer;
-using CPGraphic.Parameters;
 using CPGraphic.Pattern;
 using CPGraphic.Style;
 using TortaTix;
@@ -149,7 +147,7 @@ namespace CPGraphic.GraphObject {
 			CPLayer layer = null,
 			CPStyle style = null,
 			CPSpline spline = null,
-			SplineType type = SplineType.Normal,
+			SplineType type = SplineType.Cubic,
 			bool addToLayer = true
 		)
 			: base(layer, style, GraphType.Spline, addToLayer) {
@@ -238,7 +236,7 @@ namespace CPGraphic.GraphObject {
 			// stream.
 			GetFollowColor(ref followColor);
 
-			DrawableCollection.AddDrawableFormat(DrawableType.SetId, this);
+			DrawableCollection.AddDrawableFormat(DrawableType.Begin, this);
 			DrawableCollection.AddDrawableFormat(DrawableType.SetColor, followColor);
 			DrawableCollection.AddDrawableFormat(DrawableType.SetThickness, lineattribute.Thickness);
 
@@ -253,15 +251,15 @@ namespace CPGraphic.GraphObject {
 					exitcoords.Add(spPoint);
 				}
 
-				DrawableCollection.AddRange(lineattribute.PatternLine.PopulateDrawableCollection(exitcoords, PolylineType.SimpleNoPatternedLine));
+				DrawableCollection.AddRange(lineattribute.PatternLine.PopulateDrawableCollection(exitcoords, PolylineType.Polyline));
 
 				if (isLink) {
 					// Linked objects are drawn with the settings alpha, added after the line and
 					// before EndId.
-					DrawableCollection.AddDrawableFormat(DrawableType.SetAlpha, GraphDoc.Settings.DrawingSettings.AlphaColorForLinks);
+					DrawableCollection.AddDrawableFormat(DrawableType.AlphaColor, GraphDoc.Settings.DrawingSettings.AlphaColorForLinks);
 				}
 
-				DrawableCollection.AddDrawable(DrawableType.EndId);
+				DrawableCollection.AddDrawable(DrawableType.End);
 
 				//Calculate min and max
 				CalculateMaxMin();

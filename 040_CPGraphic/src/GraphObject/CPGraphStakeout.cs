@@ -5,7 +5,6 @@ using System.IO;
 
 using SysaNix;
 using TortaTix.BasicObjects;
-using TortaTix.Collection;
 using TortaTix.Point;
 using TortaTix.Roads;
 using TortaTix.Roads.HorizontalAlignment;
@@ -118,7 +117,7 @@ namespace CPGraphic.GraphObject {
 		/// <param name="options">General filter</param>
 		/// <returns>Return status</returns>
 		public CPStatus CalculateStakeOutsAzimuthPoints(CPDrawableCollection collection, CPObjectFilter options) {
-			return CPStatus.NotImplemented;
+			return CPStatus.Missing_implementation;
 		}
 
 		/// <summary>
@@ -137,7 +136,7 @@ namespace CPGraphic.GraphObject {
 		/// <param name="options">General filter</param>
 		/// <returns>Return status</returns>
 		public CPStatus CalculateStakeOutsPoints(CPDrawableCollection collection, CPObjectFilter options) {
-			return CPStatus.NotImplemented;
+			return CPStatus.Missing_implementation;
 		}
 
 		/// <summary>

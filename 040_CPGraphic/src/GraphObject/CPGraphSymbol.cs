@@ -125,11 +125,11 @@ namespace CPGraphic.GraphObject
             // open when the collection runs out is never added.
             foreach (CPDrawable curEntity in drawableCollection) {
                 switch (curEntity.DrawableType) {
-                    case DrawableType.Unknown:
+                    case DrawableType.Begin:
                         bBuilding = true;
                         break;
 
-                    case DrawableType.ChangeAtribute:
+                    case DrawableType.End:
                         if (bBuilding) {
                             if (CurLine != null) {
                                 VectorLineList.Add(CurLine);
@@ -144,13 +144,13 @@ namespace CPGraphic.GraphObject
                         }
                         break;
 
-                    case DrawableType.CreateLine:
+                    case DrawableType.Pair:
                         if (bBuilding) {
                             CurLine = new List<CPPoint3D>();
                         }
                         break;
 
-                    case DrawableType.CreateLineString:
+                    case DrawableType.Continuous:
                         if (bBuilding) {
                             CurPolyline = new List<CPPoint3D>();
                         }
@@ -176,7 +176,7 @@ namespace CPGraphic.GraphObject
                         }
                         break;
 
-                    case DrawableType.EndElement:
+                    case DrawableType.PixelEnd:
                         break;
                 }
             }

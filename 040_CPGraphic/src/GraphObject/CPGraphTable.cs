@@ -9,15 +9,12 @@ using SysaNix;
 using CPEngineControl;
 using CPEngineControl.Drawable;
 using CPEngineControl.Interfaces;
-using CPEngineControl.Taskable;
 using TortaTix;
 using TortaTix.BasicObjects;
 using TortaTix.General;
 using TortaTix.Point;
 using CPGraphic.Attribute;
-using CPGraphic.FileManager;
 using CPGraphic.Font;
-using CPGraphic.GraphDocument;
 using CPGraphic.Layer;
 using CPGraphic.Pattern;
 using CPGraphic.Style;
@@ -561,31 +558,31 @@ namespace CPGraphic.GraphObject
                 CPGraphObject followBlock = FollowBlock;
             }
 
-            DrawableCollection.AddDrawableFormat(DrawableType.DT_OBJECT, this);
+            DrawableCollection.AddDrawableFormat(DrawableType.GroupStart, this);
             // Each format step runs only if the one before it succeeded. The grid is built only
             // after the table, colour and thickness markers are in place.
-            if (DrawableCollection.AddDrawableFormat(DrawableType.DT_TABLE, this) == CPStatus.ST_SUCCESS)
+            if (DrawableCollection.AddDrawableFormat(DrawableType.Begin, this) == CPStatus.OK)
             {
-                if (DrawableCollection.AddDrawableFormat(DrawableType.DT_COLOR, drawingColor)
-                    == CPStatus.ST_SUCCESS)
+                if (DrawableCollection.AddDrawableFormat(DrawableType.SetColor, drawingColor)
+                    == CPStatus.OK)
                 {
-                    if (DrawableCollection.AddDrawable(DrawableType.DT_THICKNESS) == CPStatus.ST_SUCCESS)
+                    if (DrawableCollection.AddDrawable(DrawableType.End) == CPStatus.OK)
                     {
                         {
-                            DrawableCollection.AddDrawable(DrawableType.DT_BLANKING);
+                            DrawableCollection.AddDrawable(DrawableType.Separator);
 
                             CreateGrid(_ptOrigin, filter, Selected, isLink);
                             if (isLink)
                             {
-                                DrawableCollection.AddDrawableFormat(DrawableType.DT_ALPHA,
+                                DrawableCollection.AddDrawableFormat(DrawableType.AlphaColor,
                                     GraphDoc.Settings.DrawingSettings.AlphaColorForLinks);
                             }
 
                             // The extents are calculated only after DT_END closes the list, so
                             // they cover every cell added by CreateGrid.
-                            if (DrawableCollection.AddDrawable(DrawableType.DT_END) == CPStatus.ST_SUCCESS)
+                            if (DrawableCollection.AddDrawable(DrawableType.Separator) == CPStatus.OK)
                             {
-                                DrawableCollection.AddDrawable(DrawableType.DT_MAXMIN);
+                                DrawableCollection.AddDrawable(DrawableType.GroupEnd);
                                 CalculateMaxMin();
                             }
                         }
@@ -626,7 +623,7 @@ namespace CPGraphic.GraphObject
         /// </summary>
         public override void RotateObject(double rotRadian, CPPoint3D rotOrigin)
         {
-            PtOrigin = PtOrigin.Rotate(rotRadian, rotOrigin, AxisId.Z);
+            PtOrigin = PtOrigin.Rotate(rotRadian, rotOrigin, AxisId.zAxis);
 
             AttributeTable = GetTableAttribute(2);
             AttributeTable.Rotation += rotRadian;
@@ -677,7 +674,7 @@ namespace CPGraphic.GraphObject
             {
                 foreach (CPPoint3D pt in points)
                 {
-                    blips.Add(new CPBlip(this, pt.X, pt.Y, 0.0, CPBlipType.BT_Point, -1));
+                    blips.Add(new CPBlip(this, pt.X, pt.Y, 0.0, CPBlipType.None, -1));
                 }
             }
 

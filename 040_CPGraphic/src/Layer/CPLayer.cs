@@ -12,7 +12,6 @@ using TortaTix.BasicObjects;
 using SysaNix;
 using TortaTix.Point;
 using TortaTix;
-using TortaTix.Shapes;
 
 namespace CPGraphic.Layer
 {
@@ -110,7 +109,7 @@ namespace CPGraphic.Layer
 
 
         #region ConstructorsDestructors
-        public CPLayer(CPGraphDoc graphDoc, Guid ownerGuid, CPGraphic.Pattern.CPPatternLine pattern, string name, string description, Color color, double thickness = 1) : base(ObjectType.cpLayer, name, description)
+        public CPLayer(CPGraphDoc graphDoc, Guid ownerGuid, CPGraphic.Pattern.CPPatternLine pattern, string name, string description, Color color, double thickness = 1) : base(ObjectType.Layer, name, description)
         {
             this.GraphDoc = graphDoc;
             this.OwnerGuid = ownerGuid;
@@ -134,7 +133,7 @@ namespace CPGraphic.Layer
         /// default, or null without a document. The collection and counts always start empty, even
         /// when copying.
         /// </summary>
-        public CPLayer(CPGraphDoc graphDoc, Guid ownerGuid, CPGraphic.Pattern.CPPatternLine pattern = null, CPLayer layer = null) : base(ObjectType.cpLayer, "", "")
+        public CPLayer(CPGraphDoc graphDoc, Guid ownerGuid, CPGraphic.Pattern.CPPatternLine pattern = null, CPLayer layer = null) : base(ObjectType.Layer, "", "")
         {
             this.OwnerGuid = ownerGuid;
             this.GraphDoc = graphDoc;
@@ -382,7 +381,7 @@ namespace CPGraphic.Layer
 
 
         #region Constructors and destructors
-        public CPLayerCollection(CPGraphDoc graphDoc) : base(ObjectType.cpLayerCollection)
+        public CPLayerCollection(CPGraphDoc graphDoc) : base(ObjectType.Layer)
         {
             Layers = new List<CPLayer>();
             this.graphDoc = graphDoc;
@@ -392,7 +391,7 @@ namespace CPGraphic.Layer
         /// <summary>
         /// Creates and registers the default current layer named TG with a white colour.
         /// </summary>
-        public CPLayerCollection(CPGraphDoc graphDoc, Guid ownerGuid) : base(ObjectType.cpLayerCollection)
+        public CPLayerCollection(CPGraphDoc graphDoc, Guid ownerGuid) : base(ObjectType.Layer)
         {
             Layers = new List<CPLayer>();
             this.graphDoc = graphDoc;

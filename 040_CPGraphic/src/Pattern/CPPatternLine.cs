@@ -79,7 +79,7 @@ namespace CPGraphic.Pattern
 
         #region Constructors And Destructors
         public CPPatternLine(string name, string description, CPDrawingSettings drawingSettings)
-            : base(ObjectType.cpPatternLine, name, description)
+            : base(ObjectType.Pattern, name, description)
         {
             DrawingSettings = drawingSettings;
             Reserved = false;
@@ -249,7 +249,7 @@ namespace CPGraphic.Pattern
             // decoded.
             if (this.Guid.ToString() == "2933fdf4-2a38-102f-8ea9-9b54d11b1517")
             {
-                if (polylineType == PolylineType.OpenPolyline)
+                if (polylineType == PolylineType.Polyline)
                 {
                     foreach (CPPoint3D point in vertexPoints)
                     {
@@ -268,14 +268,14 @@ namespace CPGraphic.Pattern
             {
                 // Open polylines step by one vertex so segments are consecutive; closed ones step
                 // by two and reset rest, treating each vertex pair separately.
-                int nPoints = polylineType == PolylineType.OpenPolyline ? 1 : 2;
+                int nPoints = polylineType == PolylineType.Polyline ? 1 : 2;
                 double rest = 0.0;
                 int currentPattern = 0; 
 
                 for (int i = 0; i < vertexPoints.Count - 1; i += nPoints)
                 {
                     DecodePattern(vertexPoints[i], vertexPoints[i + 1], ref rest, ref currentPattern);
-                    if (polylineType == PolylineType.ClosedPolyline)
+                    if (polylineType == PolylineType.Multiline)
                     {
                         rest = 0;
                     }
@@ -287,17 +287,17 @@ namespace CPGraphic.Pattern
 
             if (lines.Count > 1)
             {
-                collection.AddDrawable(CPDrawable.DrawableType.cpDrawableLines);
+                collection.AddDrawable(CPDrawable.DrawableType.Pair);
                 foreach (CPPoint3D point in lines)
                 {
                     collection.AddDrawablePoint(point.X, point.Y, point.Z);
                 }
-                collection.AddDrawable(CPDrawable.DrawableType.cpEndDrawableLines);
+                collection.AddDrawable(CPDrawable.DrawableType.PairEnd);
             }
 
             if (lineStrips.Count > 1)
             {
-                collection.AddDrawable(CPDrawable.DrawableType.cpDrawableLineStrip);
+                collection.AddDrawable(CPDrawable.DrawableType.Continuous);
 
                 // Strip points are paired start and end, so an odd trailing point is dropped.
                 for (int i = 0; i < lineStrips.Count - 1; i += 2)
@@ -306,19 +306,19 @@ namespace CPGraphic.Pattern
                     collection.AddDrawablePoint(lineStrips[i + 1].X, lineStrips[i + 1].Y, lineStrips[i + 1].Z);
                 }
 
-                collection.AddDrawable(CPDrawable.DrawableType.cpEndDrawableLineStrip);
+                collection.AddDrawable(CPDrawable.DrawableType.ContinuousEnd);
             }
 
             if (pixels.Count > 0)
             {
-                collection.AddDrawable(CPDrawable.DrawableType.cpDrawablePixels);
+                collection.AddDrawable(CPDrawable.DrawableType.Pixel);
                 
                 foreach (CPPoint3D point in pixels)
                 {
                     collection.AddDrawablePoint(point.X, point.Y, point.Z);
                 }
 
-                collection.AddDrawable(CPDrawable.DrawableType.cpEndDrawablePixels);
+                collection.AddDrawable(CPDrawable.DrawableType.PixelEnd);
             }
 
             if (symbolNames.Count > 0)
@@ -333,7 +333,7 @@ namespace CPGraphic.Pattern
         }
         #endregion
 
-        public CPDrawable.CPDrawableCollection PopulateDrawableCollection(CPPoint3DCollection vertexPoints, PolylineType polylineType = PolylineType.OpenPolyline)
+        public CPDrawable.CPDrawableCollection PopulateDrawableCollection(CPPoint3DCollection vertexPoints, PolylineType polylineType = PolylineType.Polyline)
         {
             this.vertexPoints = vertexPoints;
 

@@ -6,7 +6,6 @@ using CPGraphic.Pattern;
 using CPGraphic.Document.Settings;
 using CPGraphic.Symbol;
 using System.IO;
-using CPGraphic.Const;
 
 namespace CPGraphic.Pattern
 {
@@ -28,7 +27,7 @@ namespace CPGraphic.Pattern
         private Dictionary<Guid, CPPatternLine> Patterns { get; set; }
 
         public CPPatternLineCollection(CPDrawingSettings drawingSettings)
-            : base(ObjectType.Default, (Byte)VERSION.CP_VERSION)
+            : base(ObjectType.Undefined, (Byte)VERSION.CP_VERSION)
         {
             DrawingSettings = drawingSettings;
             Patterns = new Dictionary<Guid, CPPatternLine>();

@@ -3,7 +3,6 @@ using CPGraphic.Symbol;
 using System.IO;
 using CPGraphic.Document.Settings;
 using SysaNix;
-using CPGraphic.Const;
 
 namespace CPGraphic.Pattern
 {
@@ -27,14 +26,14 @@ namespace CPGraphic.Pattern
         /// Defaults to a line element of zero length with no symbol.
         /// </summary>
         public CPPatternLineObject(CPDrawingSettings drawingSettings)
-            : base(SysaNix.ObjectType.PatternLineObject, (Byte)VERSION.CP_VERSION)
+            : base(SysaNix.ObjectType.Pattern, (Byte)VERSION.CP_VERSION)
         {
             DrawingSettings = drawingSettings;
             PatternLineObjectType = PatternLineObjectType.Line;
         }
 
         public CPPatternLineObject(PatternLineObjectType patternLineObjectType, Double length, CPSymbol symbol, CPDrawingSettings drawingSettings)
-            : base(SysaNix.ObjectType.PatternLineObject, (Byte)VERSION.CP_VERSION)
+            : base(SysaNix.ObjectType.Pattern, (Byte)VERSION.CP_VERSION)
         {
             DrawingSettings = drawingSettings;
             PatternLineObjectType = patternLineObjectType;

@@ -2,17 +2,14 @@ using System;
 using System.Xml.Serialization;
 using System.Drawing;
 using SysaNix;
-using SysaNix.CPXMLHelpers;
 using TortaTix;
 using TortaTix.BasicObjects;
 using TortaTix.Point;
 using TortaTix.General;
-using CPGraphic.Style.Collection;
 using CPGraphic.Document.Settings;
 using CPGraphic.Layer;
 using CPGraphic.Attribute;
 using CPGraphic.GraphObject;
-using CPGraphic.Grid;
 namespace CPGraphic.Style
 {
     /// <summary>

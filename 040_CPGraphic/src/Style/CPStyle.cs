@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 
 using System.IO;
 using System.Reflection;
@@ -83,6 +83,17 @@ namespace CPGraphic.Style
         #region Class methods
 
         /// <summary>
+        /// Type of the attribute at an order; each style overrides it with its own order enum.
+        /// </summary>
+        public virtual AttributeType GetAttributeTypeAt(int order)
+        {
+            CPAttribute attribute = attributeCollection.GetAttribute(order);
+            if (attribute == null)
+                throw new IndexOutOfRangeException();
+            return attribute.AttributeType;
+        }
+
+        /// <summary>
         /// This method returns a color only attribute for a specific view.
         /// </summary>
         /// <param name="index">View index</param>
@@ -108,7 +119,7 @@ namespace CPGraphic.Style
 
                     // A parent that returns null is treated as an inconsistent style chain, not as
                     // a missing attribute.
-                    if (att == null) { throw new CPException(CPStatus.InconsistentAttribute, MethodBase.GetCurrentMethod()); }
+                    if (att == null) { throw new CPException(CPStatus.Not_consistent, MethodBase.GetCurrentMethod()); }
 
                     if (attribute.ColorOK() == false) { attribute.Color = att.Color; }
                 }
@@ -121,11 +132,11 @@ namespace CPGraphic.Style
                 {
                     CPAttributeColorOnly att = ParentStyle.GetColorOnlyAttribute(index);
 
-                    if (att == null) { throw new CPException(CPStatus.InconsistentAttribute, MethodBase.GetCurrentMethod()); }
+                    if (att == null) { throw new CPException(CPStatus.Not_consistent, MethodBase.GetCurrentMethod()); }
 
                     return att;
                 }
-                else { throw new CPException(CPStatus.AttributeNotFound, MethodBase.GetCurrentMethod()); }
+                else { throw new CPException(CPStatus.AttributeNotFilled, MethodBase.GetCurrentMethod()); }
             }
 
             return attribute;
@@ -154,13 +165,13 @@ namespace CPGraphic.Style
                     // filled in from its own ancestors.
                     CPAttributeBackground att = ParentStyle.GetBackgroundAttribute(index);
 
-                    if (att == null) { throw new CPException(CPStatus.InconsistentAttribute, MethodBase.GetCurrentMethod()); }
+                    if (att == null) { throw new CPException(CPStatus.Not_consistent, MethodBase.GetCurrentMethod()); }
 
                     if (attribute.ColorOK() == false) { attribute.Color = att.Color; }
                     if (attribute.TurnedOnOK() == false) { attribute.TurnedOn = att.TurnedOn; }
                 }
             }
-            else { throw new CPException(CPStatus.AttributeNotFound, MethodBase.GetCurrentMethod()); }
+            else { throw new CPException(CPStatus.AttributeNotFilled, MethodBase.GetCurrentMethod()); }
 
             return attribute;
         }
@@ -184,7 +195,7 @@ namespace CPGraphic.Style
                 {
                     CPAttributeCrosshatch att = ParentStyle.GetCrosshatchAttribute(index);
 
-                    if (att == null) { throw new CPException(CPStatus.InconsistentAttribute, MethodBase.GetCurrentMethod()); }
+                    if (att == null) { throw new CPException(CPStatus.Not_consistent, MethodBase.GetCurrentMethod()); }
 
                     if (attribute.TurnedOnBorderOK() == false) { attribute.TurnedOnBorder = att.TurnedOnBorder; }
                     if (attribute.TurnedOnHatchOK() == false) { attribute.TurnedOnHatch = att.TurnedOnHatch; }
@@ -192,7 +203,7 @@ namespace CPGraphic.Style
                     if (attribute.AngleOK() == false) { attribute.Angle = att.Angle; }
                 }
             }
-            else { throw new CPException(CPStatus.AttributeNotFound, MethodBase.GetCurrentMethod()); }
+            else { throw new CPException(CPStatus.AttributeNotFilled, MethodBase.GetCurrentMethod()); }
 
             return attribute;
         }
@@ -216,7 +227,7 @@ namespace CPGraphic.Style
                 {
                     CPAttributeLabel att = ParentStyle.GetLabelAttribute(index);
 
-                    if (att == null) { throw new CPException(CPStatus.InconsistentAttribute, MethodBase.GetCurrentMethod()); }
+                    if (att == null) { throw new CPException(CPStatus.Not_consistent, MethodBase.GetCurrentMethod()); }
 
                     if (attribute.ColorOK() == false) { attribute.Color = att.Color; }
                     if (attribute.FontNameOK() == false) { attribute.FontName = att.FontName; }
@@ -239,7 +250,7 @@ namespace CPGraphic.Style
                     if (attribute.PitchOK() == false) { attribute.Pitch = att.Pitch; }
                 }
             }
-            else { throw new CPException(CPStatus.AttributeNotFound, MethodBase.GetCurrentMethod()); }
+            else { throw new CPException(CPStatus.AttributeNotFilled, MethodBase.GetCurrentMethod()); }
 
             return attribute;
         }
@@ -258,7 +269,7 @@ namespace CPGraphic.Style
             // Label style attributes are copied but never completed from the parent, even when
             // they are incomplete.
             if (attribute != null) { attribute = new CPAttributeLabelStyle(attribute, DrawingSettings); }
-            else { throw new CPException(CPStatus.AttributeNotFound, MethodBase.GetCurrentMethod()); }
+            else { throw new CPException(CPStatus.AttributeNotFilled, MethodBase.GetCurrentMethod()); }
 
             return attribute;
         }
@@ -282,7 +293,7 @@ namespace CPGraphic.Style
                 {
                     CPAttributeTable att = ParentStyle.GetTableAttribute(index);
 
-                    if (att == null) { throw new CPException(CPStatus.InconsistentAttribute, MethodBase.GetCurrentMethod()); }
+                    if (att == null) { throw new CPException(CPStatus.Not_consistent, MethodBase.GetCurrentMethod()); }
 
                     if (attribute.TopMarginOK() == false) { attribute.TopMargin = att.TopMargin; }
                     // The bottom margin is governed by ButtonMarginOK.
@@ -292,7 +303,7 @@ namespace CPGraphic.Style
                     if (attribute.RotationOK() == false) { attribute.Rotation = att.Rotation; }
                 }
             }
-            else { throw new CPException(CPStatus.AttributeNotFound, MethodBase.GetCurrentMethod()); }
+            else { throw new CPException(CPStatus.AttributeNotFilled, MethodBase.GetCurrentMethod()); }
 
             return attribute;
         }
@@ -316,7 +327,7 @@ namespace CPGraphic.Style
                 {
                     CPAttributeGraphicScale att = ParentStyle.GetGraphicScaleAttribute(index);
 
-                    if (att == null) { throw new CPException(CPStatus.InconsistentAttribute, MethodBase.GetCurrentMethod()); }
+                    if (att == null) { throw new CPException(CPStatus.Not_consistent, MethodBase.GetCurrentMethod()); }
 
                     if (attribute.ColorOK() == false) { attribute.Color = att.Color; }
                     if (attribute.FillOK() == false) { attribute.Fill = att.Fill; }
@@ -333,11 +344,11 @@ namespace CPGraphic.Style
                     // the parent when empty, in the same way as color-only slots.
                     CPAttributeGraphicScale att = ParentStyle.GetGraphicScaleAttribute(index);
 
-                    if (att == null) { throw new CPException(CPStatus.InconsistentAttribute, MethodBase.GetCurrentMethod()); }
+                    if (att == null) { throw new CPException(CPStatus.Not_consistent, MethodBase.GetCurrentMethod()); }
 
                     return att;
                 }
-                else { throw new CPException(CPStatus.AttributeNotFound, MethodBase.GetCurrentMethod()); }
+                else { throw new CPException(CPStatus.AttributeNotFilled, MethodBase.GetCurrentMethod()); }
             }
 
             return attribute;
@@ -362,7 +373,7 @@ namespace CPGraphic.Style
                 {
                     CPAttributeLine att = ParentStyle.GetLineAttribute(index);
 
-                    if (att == null) { throw new CPException(CPStatus.InconsistentAttribute, MethodBase.GetCurrentMethod()); }
+                    if (att == null) { throw new CPException(CPStatus.Not_consistent, MethodBase.GetCurrentMethod()); }
 
                     if (attribute.ColorOK() == false) { attribute.Color = att.Color; }
                     if (attribute.PatternOK() == false) { attribute.PatternLine = att.PatternLine; }
@@ -375,11 +386,11 @@ namespace CPGraphic.Style
                 {
                     CPAttributeLine att = ParentStyle.GetLineAttribute(index);
 
-                    if (att == null) { throw new CPException(CPStatus.InconsistentAttribute, MethodBase.GetCurrentMethod()); }
+                    if (att == null) { throw new CPException(CPStatus.Not_consistent, MethodBase.GetCurrentMethod()); }
 
                     return att;
                 }
-                else { throw new CPException(CPStatus.AttributeNotFound, MethodBase.GetCurrentMethod()); }
+                else { throw new CPException(CPStatus.AttributeNotFilled, MethodBase.GetCurrentMethod()); }
             }
 
             return attribute; 
@@ -404,7 +415,7 @@ namespace CPGraphic.Style
                 {
                     CPAttributeLineStyle att = ParentStyle.GetLineStyleAttribute(index);
 
-                    if (att == null) { throw new CPException(CPStatus.InconsistentAttribute, MethodBase.GetCurrentMethod()); }
+                    if (att == null) { throw new CPException(CPStatus.Not_consistent, MethodBase.GetCurrentMethod()); }
 
                     if (attribute.ElementTemplateOK() == false) { attribute.ElementTemplate = att.ElementTemplate; }
                 }
@@ -415,11 +426,11 @@ namespace CPGraphic.Style
                 {
                     CPAttributeLineStyle att = ParentStyle.GetLineStyleAttribute(index);
 
-                    if (att == null) { throw new CPException(CPStatus.InconsistentAttribute, MethodBase.GetCurrentMethod()); }
+                    if (att == null) { throw new CPException(CPStatus.Not_consistent, MethodBase.GetCurrentMethod()); }
 
                     return att;
                 }
-                else { throw new CPException(CPStatus.AttributeNotFound, MethodBase.GetCurrentMethod()); }
+                else { throw new CPException(CPStatus.AttributeNotFilled, MethodBase.GetCurrentMethod()); }
             }
 
             return attribute; 
@@ -444,7 +455,7 @@ namespace CPGraphic.Style
                 {
                     CPAttributePoint att = ParentStyle.GetPointAttribute(index);
 
-                    if (att == null) { throw new CPException(CPStatus.InconsistentAttribute, MethodBase.GetCurrentMethod()); }
+                    if (att == null) { throw new CPException(CPStatus.Not_consistent, MethodBase.GetCurrentMethod()); }
 
                     if (attribute.ColorOK() == false) { attribute.Color = att.Color; }
                     if (attribute.SymbolOK() == false) { attribute.Symbol = att.Symbol; }
@@ -454,7 +465,7 @@ namespace CPGraphic.Style
                     if (attribute.SeparatorOK() == false) { attribute.Separator = att.Separator; }
                 }
             }
-            else { throw new CPException(CPStatus.AttributeNotFound, MethodBase.GetCurrentMethod()); }
+            else { throw new CPException(CPStatus.AttributeNotFilled, MethodBase.GetCurrentMethod()); }
 
             return attribute;
         }
@@ -478,7 +489,7 @@ namespace CPGraphic.Style
                 {
                     CPAttributePointStyle att = ParentStyle.GetPointStyleAttribute(index);
 
-                    if (att == null) { throw new CPException(CPStatus.InconsistentAttribute, MethodBase.GetCurrentMethod()); }
+                    if (att == null) { throw new CPException(CPStatus.Not_consistent, MethodBase.GetCurrentMethod()); }
 
                     if (attribute.ColorOK() == false) { attribute.Color = att.Color; }
                     if (attribute.SymbolOK() == false) { attribute.Symbol = att.Symbol; }
@@ -491,7 +502,7 @@ namespace CPGraphic.Style
                     if (attribute.ShowDescriptionOK() == false) { attribute.ShowDescription = att.ShowDescription; }
                 }
             }
-            else { throw new CPException(CPStatus.AttributeNotFound, MethodBase.GetCurrentMethod()); }
+            else { throw new CPException(CPStatus.AttributeNotFilled, MethodBase.GetCurrentMethod()); }
 
             return attribute;
         }
@@ -515,7 +526,7 @@ namespace CPGraphic.Style
                 {
                     CPAttributeSheet att = ParentStyle.GetSheetAttribute(index);
 
-                    if (att == null) { throw new CPException(CPStatus.InconsistentAttribute, MethodBase.GetCurrentMethod()); }
+                    if (att == null) { throw new CPException(CPStatus.Not_consistent, MethodBase.GetCurrentMethod()); }
 
                     if (attribute.HeightOK() == false) { attribute.Height = att.Height; }
                     if (attribute.WidthOK() == false) { attribute.Width = att.Width; }
@@ -524,7 +535,7 @@ namespace CPGraphic.Style
                     if (attribute.MeshCrossSizeOK() == false) { attribute.MeshCrossSize = att.MeshCrossSize; }
                 }
             }
-            else { throw new CPException(CPStatus.AttributeNotFound, MethodBase.GetCurrentMethod()); }
+            else { throw new CPException(CPStatus.AttributeNotFilled, MethodBase.GetCurrentMethod()); }
 
             return attribute;
         }
@@ -548,7 +559,7 @@ namespace CPGraphic.Style
                 {
                     CPAttributeRamp att = ParentStyle.GetRampAttribute(index);
 
-                    if (att == null) { throw new CPException(CPStatus.InconsistentAttribute, MethodBase.GetCurrentMethod()); }
+                    if (att == null) { throw new CPException(CPStatus.Not_consistent, MethodBase.GetCurrentMethod()); }
 
                     if (attribute.RampTypeOK() == false) { attribute.RampType = att.RampType; }
                     if (attribute.MajorTracePercentOK() == false) { attribute.MajorTracePercent = att.MajorTracePercent; }
@@ -564,11 +575,11 @@ namespace CPGraphic.Style
                 {
                     CPAttributeRamp att = ParentStyle.GetRampAttribute(index);
 
-                    if (att == null) { throw new CPException(CPStatus.InconsistentAttribute, MethodBase.GetCurrentMethod()); }
+                    if (att == null) { throw new CPException(CPStatus.Not_consistent, MethodBase.GetCurrentMethod()); }
 
                     return att;
                 }
-                else { throw new CPException(CPStatus.AttributeNotFound, MethodBase.GetCurrentMethod()); }
+                else { throw new CPException(CPStatus.AttributeNotFilled, MethodBase.GetCurrentMethod()); }
             }
 
             return attribute;
@@ -593,7 +604,7 @@ namespace CPGraphic.Style
                 {
                     CPAttributeImage att = ParentStyle.GetImageAttribute(index);
 
-                    if (att == null) { throw new CPException(CPStatus.InconsistentAttribute, MethodBase.GetCurrentMethod()); }
+                    if (att == null) { throw new CPException(CPStatus.Not_consistent, MethodBase.GetCurrentMethod()); }
 
                     if (attribute.ShowFrameOK() == false) { attribute.ShowFrame = att.ShowFrame; }
                     if (attribute.ShowPhotoCameraPositionOK() == false) { attribute.ShowPhotoCameraPosition = att.ShowPhotoCameraPosition; }
@@ -606,11 +617,11 @@ namespace CPGraphic.Style
                 {
                     CPAttributeImage att = ParentStyle.GetImageAttribute(index);
 
-                    if (att == null) { throw new CPException(CPStatus.InconsistentAttribute, MethodBase.GetCurrentMethod()); }
+                    if (att == null) { throw new CPException(CPStatus.Not_consistent, MethodBase.GetCurrentMethod()); }
 
                     return att;
                 }
-                else { throw new CPException(CPStatus.AttributeNotFound, MethodBase.GetCurrentMethod()); }
+                else { throw new CPException(CPStatus.AttributeNotFilled, MethodBase.GetCurrentMethod()); }
             }
 
             return attribute;
@@ -635,7 +646,7 @@ namespace CPGraphic.Style
                 {
                     CPAttributeSpline att = ParentStyle.GetSplineAttribute(index);
 
-                    if (att == null) { throw new CPException(CPStatus.InconsistentAttribute, MethodBase.GetCurrentMethod()); }
+                    if (att == null) { throw new CPException(CPStatus.Not_consistent, MethodBase.GetCurrentMethod()); }
 
                     // The spline type is governed by RSplineTypeOK.
                     if (attribute.RSplineTypeOK() == false) { attribute.SplineType = att.SplineType; }
@@ -649,11 +660,11 @@ namespace CPGraphic.Style
                 {
                     CPAttributeSpline att = ParentStyle.GetSplineAttribute(index);
 
-                    if (att == null) { throw new CPException(CPStatus.InconsistentAttribute, MethodBase.GetCurrentMethod()); }
+                    if (att == null) { throw new CPException(CPStatus.Not_consistent, MethodBase.GetCurrentMethod()); }
 
                     return att;
                 }
-                else { throw new CPException(CPStatus.AttributeNotFound, MethodBase.GetCurrentMethod()); }
+                else { throw new CPException(CPStatus.AttributeNotFilled, MethodBase.GetCurrentMethod()); }
             }
 
             return attribute;

@@ -28,7 +28,7 @@ namespace CPGraphic.Style
         /// Styles by the style's type and would throw on a missing key.
         /// </summary>
         public CPStyleCollection(CPDrawingSettings drawingSettings)
-            : base(SysaNix.ObjectType.Unknown, 1)
+            : base(SysaNix.ObjectType.Undefined, 1)
         {
             this.DrawingSetting = drawingSettings;
             Styles = new Dictionary<StyleType, Dictionary<Guid, CPStyle>>();

@@ -3,7 +3,6 @@ using CPGraphic.Attribute;
 using System.Drawing;
 using CPGraphic.Document.Settings;
 using CPGraphic.Pattern;
-using CPGraphic.File;
 
 namespace CPGraphic.Style
 {

@@ -226,7 +226,7 @@ namespace CPGraphic.Style
       attrLabel = (CPAttributeLabel)DrawingSettings.AttributeContainer.Add(attrLabel);
       // No index is given here, yet every property reads slot 0, so this attribute must end up at
       // that position.
-      this.SetAttribute(attrLabel);
+      this.SetAttribute(attrLabel, 0);
     }
 
     /// <summary>

@@ -1,6 +1,5 @@
 using System;
 
-using CPGraphic.Drawing;
 using CPGraphic.Attribute;
 using CPGraphic.Document.Settings;
 

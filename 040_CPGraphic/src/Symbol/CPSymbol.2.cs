@@ -43,7 +43,7 @@ namespace CPGraphic.Symbol
         #region Constructor
 
         public CPSymbolCollection( CPDrawingSettings drawingSettings )
-            : base( ObjectType.CPSymbolCollection )
+            : base( ObjectType.Symbol )
         {
             // Set before CreateDefaultSymbols, because every default symbol is built with the
             // collection's DrawingSettings.
@@ -69,7 +69,7 @@ namespace CPGraphic.Symbol
             // properties resolve to the same symbol across sessions.
             symbol.Reserved = true;
             symbol.Guid = new Guid( CPGraphConstants.GuidSymbolTriangle );
-            CPPolyline geo = new CPPolyline( PolylineType.Open );
+            CPPolyline geo = new CPPolyline( PolylineType.Polyline );
             // The last point repeats the first so the open polyline draws a closed triangle,
             // 0.0012 wide and 0.001 tall around the origin.
             geo.Points.Add( new CPPoint3D( -0.0006, -0.0003, 0 ) );
@@ -91,7 +91,7 @@ namespace CPGraphic.Symbol
             symbol = new CPSymbol( CPSymbolString.SquareString, CPSymbolString.Default, DrawingSettings );
             symbol.Reserved = true;
             symbol.Guid = new Guid( CPGraphConstants.GuidSymbolSquare );
-            geo = new CPPolyline( PolylineType.Open );
+            geo = new CPPolyline( PolylineType.Polyline );
             // Five points with the first repeated close the square; each side is 0.0005 long,
             // centred on the origin.
             geo.Points.Add( new CPPoint3D( -0.00025, -0.00025, 0 ) );
@@ -108,7 +108,7 @@ namespace CPGraphic.Symbol
             symbol.Guid = new Guid( CPGraphConstants.GuidSymbolCross );
             // With Ortogonal type the four points form two separate strokes, one horizontal and
             // one vertical, each 0.001 long through the origin.
-            geo = new CPPolyline( PolylineType.Ortogonal );
+            geo = new CPPolyline( PolylineType.Multiline );
             geo.Points.Add( new CPPoint3D( -0.0005, 0, 0 ) );
             geo.Points.Add( new CPPoint3D( 0.0005, 0, 0 ) );
             geo.Points.Add( new CPPoint3D( 0, -0.0005, 0 ) );
@@ -149,7 +149,7 @@ namespace CPGraphic.Symbol
             symbol = new CPSymbol( CPSymbolString.PoleString, CPSymbolString.Default, DrawingSettings );
             symbol.Reserved = true;
             symbol.Guid = new Guid( CPGraphConstants.GuidSymbolPole );
-            CPPolyline polyline = new CPPolyline( PolylineType.Ortogonal );
+            CPPolyline polyline = new CPPolyline( PolylineType.Multiline );
             // Three strokes: a 0.005 upright from the origin, a 0.003 bar at height 0.003 and a
             // 0.002 bar at height 0.004.
             polyline.Points.Add( new CPPoint3D( 0, 0, 0 ) );
@@ -165,7 +165,7 @@ namespace CPGraphic.Symbol
             symbol = new CPSymbol( CPSymbolString.XString, CPSymbolString.Default, DrawingSettings );
             symbol.Reserved = true;
             symbol.Guid = new Guid( CPGraphConstants.GuidSymbolX );
-            polyline = new CPPolyline( PolylineType.Ortogonal );
+            polyline = new CPPolyline( PolylineType.Multiline );
             // Two strokes crossing at the origin, each spanning 0.0007 wide by 0.001 tall.
             polyline.Points.Add( new CPPoint3D( -0.00035, -0.0005, 0 ) );
             polyline.Points.Add( new CPPoint3D( 0.00035, 0.0005, 0 ) );
@@ -178,7 +178,7 @@ namespace CPGraphic.Symbol
             symbol = new CPSymbol( CPSymbolString.BarsString, CPSymbolString.Default, DrawingSettings );
             symbol.Reserved = true;
             symbol.Guid = new Guid( CPGraphConstants.GuidSymbolBars );
-            polyline = new CPPolyline( PolylineType.Ortogonal );
+            polyline = new CPPolyline( PolylineType.Multiline );
             polyline.Points.Add( new CPPoint3D( -0.00035, -0.0005, 0 ) );
             polyline.Points.Add( new CPPoint3D( -0.0001, 0.0005, 0 ) );
             polyline.Points.Add( new CPPoint3D( 0.00035, 0.0005, 0 ) );
@@ -337,7 +337,7 @@ namespace CPGraphic.Symbol
         /// <param name="color">Cor</param>
         /// <param name="scale">Escala</param>
         public CPSymbolProperties( CPSymbol symbol, System.Drawing.Color color, double scale, CPAngle rotation )
-            : base( ObjectType.CPSymbolProperties )
+            : base( ObjectType.Style )
         {
             Symbol = symbol;
             Color = color;
@@ -350,7 +350,7 @@ namespace CPGraphic.Symbol
         /// drawing's collection.
         /// </summary>
         public CPSymbolProperties( CPSymbolProperties symbolProperties, CPDrawingSettings drawingSettings )
-            : base( ObjectType.CPSymbolProperties )
+            : base( ObjectType.Style )
         {
             Symbol = drawingSettings.SymbolCollection.Get( symbolProperties.Symbol.Guid );
             // If the target drawing lacks the symbol, the reserved point symbol is used instead,

@@ -7,7 +7,6 @@ using CPGraphic.Document.Settings;
 using CPGraphic.GraphObject;
 using CPGraphic.Attribute;
 using TortaTix.Point;
-using CPGraphic.MapElements;
 using System.Drawing;
 using System.Drawing.Design;
 using System.ComponentModel;

@@ -9,7 +9,6 @@ using System.Collections;
 using Bentley.EC.Presentation;
 using Bentley.Geometry;
 using System.Diagnostics;
-using Bentley.Rules.Automation;
 using System.Runtime.CompilerServices;
 using System.Globalization;
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Bentley.ECObjects.Schema;
+using Bentley.EC.Persistence.Query;
 using Bentley.ECObjects.UI;
 using System.Text.RegularExpressions;
 using System.Drawing;

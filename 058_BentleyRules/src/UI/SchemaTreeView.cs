@@ -11,7 +11,6 @@ using Bentley.EC.Persistence;
 using Bentley.EC.Persistence.Query;
 using System.Text.RegularExpressions;
 using System.Diagnostics;
-using Bentley.Rules.Automation;
 using System.Runtime.CompilerServices;
 using System.Globalization;
 

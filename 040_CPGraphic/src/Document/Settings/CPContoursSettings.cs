@@ -22,7 +22,7 @@ namespace CPGraphic.Document.Settings
 		/// must be non-null and already hold its drawing settings.
 		/// </summary>
 		public CPContoursSettings(CPSettings parentSettings, CPContoursSettings settings = null)
-            : base(ObjectType.CPSettings, 1)
+            : base(ObjectType.Undefined, 1)
         {
             // Must be set before the line properties below, because they are built from
             // ParentSettings.DrawingSettings, which is read through Parent.

@@ -15,7 +15,7 @@ namespace CPGraphic.Document.Settings
         /// both branches reach ParentSettings.ParentSettings.DrawingSettings.
         /// </summary>
         public CPCoordinatesSettings(CPSurveyingSettings parentObject, CPCoordinatesSettings settings = null)
-        : base(ObjectType.CPSettings, 1)
+        : base(ObjectType.Undefined, 1)
         {
             ParentSettings = parentObject;
             //if null, create a default object for handlers

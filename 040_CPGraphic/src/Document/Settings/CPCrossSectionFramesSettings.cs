@@ -17,7 +17,7 @@ namespace CPGraphic.Document.Settings
         /// Builds one frame per CrossSectionFrameType value and sets the default order 1, 2, 3.
         /// </summary>
         public CPCrossSectionFramesSettings(CPSectionSettings sSettings)
-        : base(ObjectType.CPSettings, 1)
+        : base(ObjectType.Undefined, 1)
         {
             Parent = sSettings;
 
@@ -50,7 +50,7 @@ namespace CPGraphic.Document.Settings
         /// list is copied element by element, so the copy shares no lists with frameSettings.
         /// </summary>
         public CPCrossSectionFramesSettings(CPCrossSectionFramesSettings frameSettings, CPSectionSettings sSettings)
-        : base(ObjectType.CPSettings, 1)
+        : base(ObjectType.Undefined, 1)
         {
             Parent = sSettings;
 

@@ -21,7 +21,7 @@ namespace CPGraphic.Document.Settings
 		/// groups can look up patterns and symbols from here.
 		/// </summary>
 		public CPDrawingSettings(CPSettings parentSettings)
-			: base(ObjectType.CPSettings, 1)
+			: base(ObjectType.Undefined, 1)
 		{
 			ParentSettings = parentSettings;
 

@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using SysaNix;
-using SysaNix.PreferenceSetter;
-using CPEngine;
 using TortaTix.General;
 using CPGraphic.Symbol;
 
@@ -32,7 +30,7 @@ namespace CPGraphic.Document.Settings
         public CPPointProperties StationPoint { get; set; }
         public CPPointProperties AuxiliaryPoint { get; set; }
         
-        public CPFieldbookSettings(CPSurveyingSettings parentObject, CPFieldbookSettings settings = null) : base(ObjectType.Settings)
+        public CPFieldbookSettings(CPSurveyingSettings parentObject, CPFieldbookSettings settings = null) : base(ObjectType.Undefined)
         {
             this.ParentSettings = parentObject;
 

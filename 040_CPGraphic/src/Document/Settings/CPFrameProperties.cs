@@ -64,7 +64,7 @@ namespace CPGraphic.Document.Settings {
         [Browsable(false)]
         public CPLineProperties SuperElevationRightAxis { get; set; }
         public CPFrameProperties( CPSettings settings )
-            : base( ObjectType.CPFrameProperties, 1 ) {
+            : base( ObjectType.Style, 1 ) {
 
                 this.Parent = settings;
 
@@ -97,7 +97,7 @@ namespace CPGraphic.Document.Settings {
         /// Text properties are copied into new instances.
         /// </summary>
         public CPFrameProperties( CPFrameProperties fProperties, CPSettings settings )
-            : base( ObjectType.CPFrameProperties, 1 ) {
+            : base( ObjectType.Style, 1 ) {
                 this.Parent = settings;
 
                 this.Border = new CPLineProperties(fProperties.Border, settings.DrawingSettings);

@@ -42,7 +42,7 @@ namespace CPGraphic.Document.Settings {
         /// Constructor for CPGeoReferenceSettings
         /// </summary>
         public CPGeoReferenceSettings( CPSettings parentSettings, CPGeoReferenceSettings geoRefSettings = null)
-            : base(ObjectType.CPGeoReferenceSettings, 1) {
+            : base(ObjectType.Undefined, 1) {
             //si geoRefSettings es NULL, crear unos valores por defecto
                 this.ParentSettings = parentSettings;
                 // A null geoRefSettings gives the defaults. Otherwise every field is copied from
@@ -62,7 +62,7 @@ namespace CPGraphic.Document.Settings {
                     this.GeoRefAreaHaPrecision = 4;
                     this.GeoRefLinearPrecision = 2;
                     this.GeoRefElevationPrecision = 2;
-                    this.AngUnit = AngularUnit.Sexagesimal;
+                    this.AngUnit = AngularUnit.Degree;
                     this.NeighborTextStyleName = "TG";
 					this.CartographicInfoTextStyleName = "TG";
                     this.InfoFrameTextStyleName = "TG";

@@ -28,7 +28,7 @@ namespace CPGraphic.Document.Settings {
         /// </summary>
         /// <param name="pattern"></param>
         public CPLineProperties(CPPatternLine pattern)
-            : base( ObjectType.CPLineProperties, 1 ) {//el nombre del objeto y la version 
+            : base( ObjectType.Style, 1 ) {//el nombre del objeto y la version 
                 // Defaults are white with zero thickness. The pattern is taken as given and may be
                 // whatever the caller looked up.
                 this.Color = Color.White;
@@ -40,7 +40,7 @@ namespace CPGraphic.Document.Settings {
         /// </summary>
         /// <param name="pattern"></param>
         public CPLineProperties(Color color, CPPatternLine pattern)
-            : base( ObjectType.CPLineProperties, 1 ){
+            : base( ObjectType.Style, 1 ){
                 this.Color = color;
                 this.Pattern = pattern;
                 this.Thickness = 0;
@@ -50,7 +50,7 @@ namespace CPGraphic.Document.Settings {
         /// </summary>
         /// <param name="pattern"></param>
         public CPLineProperties(Color color, CPPatternLine pattern, double thickness)
-            : base( ObjectType.CPLineProperties, 1 ){
+            : base( ObjectType.Style, 1 ){
                 this.Color = color;
                 this.Pattern = pattern;
                 this.Thickness = thickness;
@@ -61,7 +61,7 @@ namespace CPGraphic.Document.Settings {
         /// </summary>
         /// <param name="lineProperties"></param>
         public CPLineProperties(CPLineProperties lineProperties, CPDrawingSettings drawingSettings)
-            : base( ObjectType.CPLineProperties, 1 ) {
+            : base( ObjectType.Style, 1 ) {
                 // Resolves the source pattern by Guid in the target collection, so the copy never
                 // holds a pattern from another document. If the Guid is not there, it falls back
                 // to the fixed default Guid. lineProperties.Pattern must not be null.

@@ -9,12 +9,7 @@ using TortaTix.Surveying;
 using TortaTix.Surveying.GeoDatum;
 using TortaTix.Surveying.Configurations;
 
-using TortaTix.Component;
 
-using CPGraphic.Element;
-using CPGraphic.Element.Basic;
-using CPGraphic.Element.Surveying;
-using CPGraphic.Element.Surveying.PaperSheet;
 using CPGraphic.Symbol;
 
 namespace CPGraphic.Document.Settings
@@ -68,7 +63,7 @@ namespace CPGraphic.Document.Settings
 
         public int CentralMeridian { get; set; }
 
-        public GeoDatum.Hemisphere NSHemisphere { get; set; }
+        public TortaTix.Surveying.GeoDatum.Hemisphere NSHemisphere { get; set; }
 
         public EWHemisphere EWHemisphere { get; set; }
 
@@ -169,7 +164,7 @@ namespace CPGraphic.Document.Settings
         public string SheetStyleName { get; set; }
 
         public CPLotPlanSettings(CPSettings parentSettings, CPLotPlanSettings lotPlanSettings = null)
-            : base(ObjectType.Local, 1)
+            : base(ObjectType.Style, 1)
         {
             this.ParentSettings = parentSettings;
 
@@ -180,7 +175,7 @@ namespace CPGraphic.Document.Settings
             {
                 this.DatumName = "";
                 this.CentralMeridian = 0;
-                this.NSHemisphere = GeoDatum.Hemisphere.South;
+                this.NSHemisphere = TortaTix.Surveying.TortaTix.Surveying.GeoDatum.Hemisphere.Southern;
                 this.EWHemisphere = EWHemisphere.West;
 
                 this.AreaUnit = AreaUnits.SquareMeter;
@@ -351,7 +346,7 @@ namespace CPGraphic.Document.Settings
             {
                 this.DatumName = binStream.ReadString();
                 this.CentralMeridian = binStream.ReadInt32();
-                this.NSHemisphere = (GeoDatum.Hemisphere)binStream.ReadInt32();
+                this.NSHemisphere = (TortaTix.Surveying.GeoDatum.Hemisphere)binStream.ReadInt32();
                 this.EWHemisphere = (EWHemisphere)binStream.ReadInt32();
 
                 this.AreaUnit = (AreaUnits)binStream.ReadInt32();

@@ -10,16 +10,12 @@ using SysaNix;
 using TortaTix;
 using TortaTix.BasicObjects;
 using TortaTix.General;
-using TortaTix.Algorithms;
 using TortaTix.Surveying;
 using TortaTix.Surveying.Configurations;
 
-using TortaTix.Component;
 
 using CPGraphic.Symbol;
 using CPGraphic.Font;
-using CPGraphic.Hatch;
-using CPGraphic.Line;
 
 namespace CPGraphic.Document.Settings
 {
@@ -76,7 +72,7 @@ namespace CPGraphic.Document.Settings
         public CPTextProperties ElevationAttributeFont { get; set; }
 
         public CPPointProperties(CPSymbol symbol, System.Drawing.Color symbolColor, double symbolScale, bool showName, bool showDescription, bool showElevation)
-            :base(ObjectType.Local, 1)
+            :base(ObjectType.Style, 1)
         {
             this.ShowSymbol = true;
             this.SymbolProperties = new CPSymbolProperties(symbol, symbolColor, symbolScale, new CPAngle(0.0));
@@ -110,7 +106,7 @@ namespace CPGraphic.Document.Settings
         /// symbol properties do not touch the source's objects.
         /// </summary>
         public CPPointProperties(CPPointProperties pointProperties, CPDrawingSettings drawingSettings)
-            : base(ObjectType.Local, 1)
+            : base(ObjectType.Style, 1)
         {
             this.ShowSymbol = pointProperties.ShowSymbol;
             this.SymbolProperties = new CPSymbolProperties( pointProperties.SymbolProperties, drawingSettings );
@@ -202,7 +198,7 @@ namespace CPGraphic.Document.Settings
     /// <summary>
     /// Flags for whether rotation and scale are shown for a CPPointProperties member.
     /// </summary>
-    public class CPPointPropertiesAttribute : Attribute
+    public class CPPointPropertiesAttribute : System.Attribute
     {
         public bool ShowRotation { get; set; }
         public bool ShowScale { get; set; }

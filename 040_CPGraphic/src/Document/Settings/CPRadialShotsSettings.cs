@@ -32,7 +32,7 @@ namespace CPGraphic.Document.Settings
         public CPPointProperties RadialShotsPoint { get; set; }
 
         public CPRadialShotsSettings( CPSurveyingSettings parentObject, CPRadialShotsSettings settings = null )
-            : base(ObjectType.Local, 1)
+            : base(ObjectType.Style, 1)
         {
             this.ParentSettings = parentObject;
 

@@ -8,20 +8,8 @@ using System.Drawing;
 
 using SysaNix;
 using TortaTix.Point;
-using TortaTix.Segment;
-using TortaTix.Vector;
-using TortaTix.Surface;
 using TortaTix;
-using TortaTix.Civil_Point;
-using TortaTix.Trigonometry;
-using CPGraphic.TransverseMercator;
 
-using CPEngineControl.CPEngine;
-using CPEngineControl.CPCell;
-using CPEngineControl.CPGeometry;
-using CPGraphic.CPLevel.CPExport;
-using CPGraphic.DigitalTerrainModel;
-using TortaTix.Civil_DesignCriteria;
 using CPControls;
 
 namespace CPGraphic.Document.Settings
@@ -82,7 +70,7 @@ namespace CPGraphic.Document.Settings
         /// ParentSettings throws.
         /// </summary>
         public CPReportingSettings(CPObject parentObj) 
-            : base(ObjectType.REGULAR, 1)
+            : base(ObjectType.Undefined, 1)
         {
             Parent = parentObj;
             HeaderControls = new List<ICPControlReport>();
@@ -112,7 +100,7 @@ namespace CPGraphic.Document.Settings
         /// than shared.
         /// </summary>
         public CPReportingSettings(CPObject parentObj, CPReportingSettings settings) 
-            : base(ObjectType.REGULAR, 1)
+            : base(ObjectType.Undefined, 1)
         {
             Parent = parentObj;
             HeaderControls = new List<ICPControlReport>();
@@ -200,15 +188,15 @@ namespace CPGraphic.Document.Settings
             CPLabelReport label1 = new CPLabelReport();
             label1.IsEditable = true;
             label1.IsMoveable = true;
-            label1.MoveDirection = ControlReportMoveDirection.ALL;
-            label1.Content = ControlReportContent.CUSTOM;
+            label1.MoveDirection = ControlReportMoveDirection.Any;
+            label1.Content = ControlReportContent.UserText;
             // A null CompanyName on the parent makes the width calculation below throw.
             label1.Text = ParentSettings.CompanyName;
             label1.OriginalText = label1.Text;
             label1.Prompt = "";
             label1.ControlPosition = new CPPoint2D(0, line1);
-            label1.ReportSection = ControlReportSection.HEADER;
-            label1.Alignment = ControlReportAlignment.LEFT;
+            label1.ReportSection = ControlReportSection.Header;
+            label1.Alignment = ControlReportAlignment.Right;
             label1.ControlHeight = fontSize;
             // A rough width estimate: one font height per character, so 10 characters at 9 pt give
             // about 31.75 mm.
@@ -220,14 +208,14 @@ namespace CPGraphic.Document.Settings
             CPLabelReport label2 = new CPLabelReport();
             label2.IsEditable = false;
             label2.IsMoveable = true;
-            label2.MoveDirection = ControlReportMoveDirection.ALL;
-            label2.Content = ControlReportContent.REPORTNAME;
+            label2.MoveDirection = ControlReportMoveDirection.Any;
+            label2.Content = ControlReportContent.ReportName;
             label2.Text = SettingsStrings.VariableReportName;
             label2.OriginalText = label2.Text;
             label2.Prompt = SettingsStrings.ReportString;
             label2.ControlPosition = new CPPoint2D(0, line3);
-            label2.ReportSection = ControlReportSection.HEADER;
-            label2.Alignment = ControlReportAlignment.LEFT;
+            label2.ReportSection = ControlReportSection.Header;
+            label2.Alignment = ControlReportAlignment.Right;
             label2.ControlHeight = fontSize;
             label2.ControlWidth = (float)label2.Text.Length * fontSize;
             label2.ShowPrompt = false;
@@ -238,16 +226,16 @@ namespace CPGraphic.Document.Settings
             CPLabelReport label3 = new CPLabelReport();
             label3.IsEditable = false;
             label3.IsMoveable = true;
-            label3.MoveDirection = ControlReportMoveDirection.ALL;
-            label3.Content = ControlReportContent.PROJECT;
+            label3.MoveDirection = ControlReportMoveDirection.Any;
+            label3.Content = ControlReportContent.ProjectName;
             label3.Text = SettingsStrings.VariableProjectName;
             label3.OriginalText = label3.Text;
             label3.Prompt = SettingsStrings.ProjectString;
             // Labels sharing a row differ only in Alignment, which places them left, centre or
             // right; the X of 0 is the same for all.
             label3.ControlPosition = new CPPoint2D(0, line1);
-            label3.ReportSection = ControlReportSection.HEADER;
-            label3.Alignment = ControlReportAlignment.CENTER;
+            label3.ReportSection = ControlReportSection.Header;
+            label3.Alignment = ControlReportAlignment.Right;
             label3.ControlHeight = fontSize;
             label3.ControlWidth = (float)label3.Text.Length * fontSize;
             label3.ShowPrompt = true;
@@ -258,14 +246,14 @@ namespace CPGraphic.Document.Settings
             CPLabelReport label4 = new CPLabelReport();
             label4.IsEditable = false;
             label4.IsMoveable = true;
-            label4.MoveDirection = ControlReportMoveDirection.ALL;
-            label4.Content = ControlReportContent.JOB;
+            label4.MoveDirection = ControlReportMoveDirection.Any;
+            label4.Content = ControlReportContent.Site;
             label4.Text = SettingsStrings.VariableJobSite;
             label4.OriginalText = label4.Text;
             label4.Prompt = SettingsStrings.JobString;
             label4.ControlPosition = new CPPoint2D(0, line3);
-            label4.ReportSection = ControlReportSection.HEADER;
-            label4.Alignment = ControlReportAlignment.CENTER;
+            label4.ReportSection = ControlReportSection.Header;
+            label4.Alignment = ControlReportAlignment.Right;
             label4.ControlHeight = fontSize;
             label4.ControlWidth = (float)label4.Text.Length * fontSize;
             label4.ShowPrompt = true;
@@ -276,14 +264,14 @@ namespace CPGraphic.Document.Settings
             CPLabelReport label5 = new CPLabelReport();
             label5.IsEditable = false;
             label5.IsMoveable = true;
-            label5.MoveDirection = ControlReportMoveDirection.ALL;
-            label5.Content = ControlReportContent.DATE;
+            label5.MoveDirection = ControlReportMoveDirection.Any;
+            label5.Content = ControlReportContent.Date;
             label5.Text = SettingsStrings.VariableDate;
             label5.OriginalText = label5.Text;
             label5.Prompt = SettingsStrings.DateString;
             label5.ControlPosition = new CPPoint2D(0, line1);
-            label5.ReportSection = ControlReportSection.HEADER;
-            label5.Alignment = ControlReportAlignment.RIGHT;
+            label5.ReportSection = ControlReportSection.Header;
+            label5.Alignment = ControlReportAlignment.Right;
             label5.ControlHeight = fontSize;
             label5.ControlWidth = (float)label5.Text.Length * fontSize;
             label5.ShowPrompt = true;
@@ -294,14 +282,14 @@ namespace CPGraphic.Document.Settings
             CPLabelReport label6 = new CPLabelReport();
             label6.IsEditable = false;
             label6.IsMoveable = true;
-            label6.MoveDirection = ControlReportMoveDirection.ALL;
-            label6.Content = ControlReportContent.PAGENUMBER;
+            label6.MoveDirection = ControlReportMoveDirection.Any;
+            label6.Content = ControlReportContent.PageNumber;
             label6.Text = SettingsStrings.VariablePageNumber;
             label6.OriginalText = label6.Text;
             label6.Prompt = SettingsStrings.PageString;
             label6.ControlPosition = new CPPoint2D(0, line3);
-            label6.ReportSection = ControlReportSection.HEADER;
-            label6.Alignment = ControlReportAlignment.RIGHT;
+            label6.ReportSection = ControlReportSection.Header;
+            label6.Alignment = ControlReportAlignment.Right;
             label6.ControlHeight = fontSize;
             label6.ControlWidth = (float)label6.Text.Length * fontSize;
             label6.ShowPrompt = true;
@@ -310,9 +298,9 @@ namespace CPGraphic.Document.Settings
 
             CPLineReport line1Header = new CPLineReport();
             line1Header.IsMoveable = true;
-            line1Header.MoveDirection = ControlReportMoveDirection.ALL;
+            line1Header.MoveDirection = ControlReportMoveDirection.Any;
             line1Header.ControlPosition = new CPPoint2D(0, line2);
-            line1Header.ReportSection = ControlReportSection.HEADER;
+            line1Header.ReportSection = ControlReportSection.Header;
             // DockLeft and DockRight are set, so 500 is only a starting width.
             line1Header.ControlWidth = 500;
             line1Header.DockLeft = true;
@@ -321,9 +309,9 @@ namespace CPGraphic.Document.Settings
 
             CPLineReport line2Header = new CPLineReport();
             line2Header.IsMoveable = true;
-            line2Header.MoveDirection = ControlReportMoveDirection.ALL;
+            line2Header.MoveDirection = ControlReportMoveDirection.Any;
             line2Header.ControlPosition = new CPPoint2D(0, line4);
-            line2Header.ReportSection = ControlReportSection.HEADER;
+            line2Header.ReportSection = ControlReportSection.Header;
             line2Header.ControlWidth = 500;
             line2Header.DockLeft = true;
             line2Header.DockRight = true;
@@ -332,10 +320,10 @@ namespace CPGraphic.Document.Settings
 
             CPLineReport line1Footer = new CPLineReport();
             line1Footer.IsMoveable = true;
-            line1Footer.MoveDirection = ControlReportMoveDirection.ALL;
+            line1Footer.MoveDirection = ControlReportMoveDirection.Any;
             line1Footer.ControlPosition = new CPPoint2D(0, line1);
             // Kept in FooterControls even though its ReportSection says HEADER.
-            line1Footer.ReportSection = ControlReportSection.HEADER;
+            line1Footer.ReportSection = ControlReportSection.Header;
             line1Footer.ControlWidth = 500;
             line1Footer.DockLeft = true;
             line1Footer.DockRight = true;
@@ -344,14 +332,14 @@ namespace CPGraphic.Document.Settings
             CPLabelReport label7 = new CPLabelReport();
             label7.IsEditable = true;
             label7.IsMoveable = true;
-            label7.MoveDirection = ControlReportMoveDirection.ALL;
-            label7.Content = ControlReportContent.COPYRIGHT;
+            label7.MoveDirection = ControlReportMoveDirection.Any;
+            label7.Content = ControlReportContent.UserText;
             label7.Text = SettingsStrings.CompanyName + " - ©1998-2013";
             label7.OriginalText = label7.Text;
             label7.Prompt = "";
             label7.ControlPosition = new CPPoint2D(0, 11);
-            label7.ReportSection = ControlReportSection.FOOTER;
-            label7.Alignment = ControlReportAlignment.CENTER;
+            label7.ReportSection = ControlReportSection.Footer;
+            label7.Alignment = ControlReportAlignment.Right;
             label7.ControlHeight = fontSize;
             label7.ControlWidth = (float)label7.Text.Length * fontSize;
             label7.ShowPrompt = false;
@@ -410,19 +398,19 @@ namespace CPGraphic.Document.Settings
             for (int ci = 0; ci < controlCount; ci++)
             {
                 ControlReportType controlType = (ControlReportType)binStream.ReadInt32();
-                if (controlType == ControlReportType.LABEL)
+                if (controlType == ControlReportType.Text)
                 {
                     var label = new CPLabelReport();
                     label.SerializeIn(binStream);
                     controls.Add(label);
                 }
-                else if (controlType == ControlReportType.PICTURE)
+                else if (controlType == ControlReportType.Picture)
                 {
                     var pic = new CPPictureReport();
                     pic.SerializeIn(binStream);
                     controls.Add(pic);
                 }
-                else if (controlType == ControlReportType.LINE)
+                else if (controlType == ControlReportType.Line)
                 {
                     var line = new CPLineReport();
                     line.SerializeIn(binStream);

@@ -6,20 +6,8 @@ using System.Drawing;
 
 using SysaNix;
 using TortaTix.Point;
-using TortaTix.Segment;
-using TortaTix.Vector;
-using TortaTix.Surface;
 using TortaTix;
-using TortaTix.Civil_Point;
-using TortaTix.Trigonometry;
-using CPGraphic.TransverseMercator;
 
-using CPEngineControl.CPEngine;
-using CPEngineControl.CPCell;
-using CPEngineControl.CPGeometry;
-using CPGraphic.CPLevel.CPExport;
-using CPGraphic.DigitalTerrainModel;
-using TortaTix.Civil_DesignCriteria;
 using CPGraphic.Font;
 
 namespace CPGraphic.Document.Settings
@@ -60,7 +48,7 @@ namespace CPGraphic.Document.Settings
         /// font and sub-settings are new objects owned by this instance.
         /// </summary>
         public CPRoadSettings(CPSettings parentObject, CPRoadSettings settings=null) 
-            : base(ObjectType.REGULAR, 1)
+            : base(ObjectType.Undefined, 1)
         {
             ParentSettings = parentObject;
 
@@ -86,8 +74,8 @@ namespace CPGraphic.Document.Settings
             }
             else
             {
-                StakingNotation = StakingNotation.CENTERLINE;
-                ProgressiveUnit = MeasurementSystem.METRICS;
+                StakingNotation = StakingNotation.Stake;
+                ProgressiveUnit = MeasurementSystem.Metric;
                 CurveColor = Color.Yellow;
                 ShowNotable = true;
                 NotableColor = Color.Fuchsia;

@@ -8,7 +8,6 @@ namespace CPGraphic.Document.Settings {
 	using CPGraphic;
 	using CPGraphic.Font;
 	using CPGraphic.Pattern;
-	using CPGraphic.Point;
 	using CPGraphic.Symbol;
 	using System;
 	using System.Collections.Generic;
@@ -257,7 +256,7 @@ namespace CPGraphic.Document.Settings {
 		/// its drawing settings must not be null in either case.
 		/// </summary>
 		public CPSectionSettings( CPRoadSettings parentSettings, CPSectionSettings settings = null )
-			: base( ObjectType.CPObject, 1 ) {
+			: base( ObjectType.Undefined, 1 ) {
 			ParentSettings = parentSettings;
 
 			if ( settings != null ) {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using SysaNix;
-using SysaNix.PreferenceSetter;
 
 namespace CPGraphic.Document.Settings
 {
@@ -39,7 +38,7 @@ namespace CPGraphic.Document.Settings
         /// Passing settings makes a copy. The sub-settings are rebuilt with this object as their
         /// parent rather than shared, so editing the copy never changes the source.
         /// </summary>
-        public CPSettings(CPObject parentObject, CPSettings settings = null) : base(ObjectType.Settings)
+        public CPSettings(CPObject parentObject, CPSettings settings = null) : base(ObjectType.Undefined)
         {
             Parent = parentObject;
 
@@ -47,8 +46,8 @@ namespace CPGraphic.Document.Settings
             {
                 this.MeasurementSystem = MeasurementSystem.Metric;
                 this.Language = Language.English;
-                this.AxisNotation = AxisNotation.NE;
-                this.AngularUnits = AngularUnit.DegreeDecimal;
+                this.AxisNotation = AxisNotation.NEC;
+                this.AngularUnits = AngularUnit.Degree;
                 this.AngularPrecision = 1;
                 this.LinearPrecision = 5;
                 this.AreaPrecision = 4;

@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using SysaNix;
-using SysaNix.PreferenceSetter;
-using CPEngine;
 using TortaTix.General;
 using CPGraphic.Font;
 using CPGraphic.Symbol;
@@ -53,7 +51,7 @@ namespace CPGraphic.Document.Settings
         public double LabelDisplacementX { get; set; }
         public double LabelDisplacementY { get; set; }
 
-        public CPStakeoutSettings(CPRoadSettings parentSettings, CPStakeoutSettings settings = null) : base(ObjectType.Settings)
+        public CPStakeoutSettings(CPRoadSettings parentSettings, CPStakeoutSettings settings = null) : base(ObjectType.Undefined)
         {
             this.ParentSettings = parentSettings;
 

@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using SysaNix;
-using SysaNix.PreferenceSetter;
-using CPEngine;
 using TortaTix.Surveying.Coordinates;
 
 namespace CPGraphic.Document.Settings
@@ -25,7 +23,7 @@ namespace CPGraphic.Document.Settings
         public CPCoordinatesSettings CoordinatesSettings { get; set; }
         public CPDescriptionCodeCollection DescriptionCodes { get; set; }
 
-        public CPSurveyingSettings(CPSettings parentSettings, CPSurveyingSettings surveyingSettings = null) : base(ObjectType.Settings)
+        public CPSurveyingSettings(CPSettings parentSettings, CPSurveyingSettings surveyingSettings = null) : base(ObjectType.Undefined)
         {
             this.ParentSettings = parentSettings;
 

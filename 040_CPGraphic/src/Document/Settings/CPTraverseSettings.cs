@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using SysaNix;
-using SysaNix.PreferenceSetter;
-using CPEngine;
 using TortaTix.General;
 using TortaTix.Surveying;
 using CPGraphic.Symbol;
@@ -28,7 +26,7 @@ namespace CPGraphic.Document.Settings
         public CPPointProperties StationPoint { get; set; }
 
 
-        public CPTraverseSettings(CPSurveyingSettings parentObject, CPTraverseSettings settings = null) : base(ObjectType.Settings)
+        public CPTraverseSettings(CPSurveyingSettings parentObject, CPTraverseSettings settings = null) : base(ObjectType.Undefined)
         {
             this.ParentSettings = parentObject;
 

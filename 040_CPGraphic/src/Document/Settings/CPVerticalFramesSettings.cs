@@ -36,7 +36,7 @@ namespace CPGraphic.Document.Settings
         public double TopDistance { get; set; }
         private List<CPFrameProperties> framesProperties;
 
-        public CPVerticalFramesSettings(CPVerticalSettings vSettings) : base (ObjectType.Settings)
+        public CPVerticalFramesSettings(CPVerticalSettings vSettings) : base (ObjectType.Undefined)
         {
             this.Parent = vSettings;
 
@@ -75,7 +75,7 @@ namespace CPGraphic.Document.Settings
         }
 
         public CPVerticalFramesSettings(CPVerticalFramesSettings frameSettings, CPVerticalSettings vSettings)
-            : base(ObjectType.Settings)
+            : base(ObjectType.Undefined)
         {
             this.Parent = vSettings;
 

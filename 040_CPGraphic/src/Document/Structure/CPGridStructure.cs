@@ -30,13 +30,13 @@ namespace CPGraphic.Document.Structure
         /// BinaryWriter.Write(string), which needs a non-null value.
         /// </summary>
         public CPGridStructure()
-            : base(SysaNix.ObjectType.GENERIC, 1)
+            : base(SysaNix.ObjectType.Undefined, 1)
         {
             TableName = "";
             Columns = new List<CPColumnGridCfg>();
         }
         public CPGridStructure(string tableName)
-            : base(SysaNix.ObjectType.GENERIC, 1)
+            : base(SysaNix.ObjectType.Undefined, 1)
         {
             TableName = tableName;
             Columns = new List<CPColumnGridCfg>();
@@ -47,7 +47,7 @@ namespace CPGraphic.Document.Structure
         /// </summary>
         /// <param name="gridStructure"></param>
         public CPGridStructure(CPGridStructure gridStructure)
-            : base(SysaNix.ObjectType.GENERIC, 1)
+            : base(SysaNix.ObjectType.Undefined, 1)
         {
             TableName = gridStructure.TableName;
             Columns = new List<CPColumnGridCfg>();

@@ -1,9 +1,9 @@
 using System;
+using Janus.Windows.UI.Dock;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using SysaNix;
-using Janus.Windows.UI.Dock;
 using CPEngineControl;
 using CPEngineControl.OpenGL;
 
@@ -132,7 +132,7 @@ namespace CPGraphic.Document.Structure
         /// the floating location starts at 200,200 rather than the origin.
         /// </summary>
         public CPPanelStructure()
-            : base(SysaNix.ObjectType.GENERIC, 1)
+            : base(SysaNix.ObjectType.Undefined, 1)
         {
             Location = new Point(0, 0);
             FloatingLocation = new Point(200, 200);
@@ -204,7 +204,7 @@ namespace CPGraphic.Document.Structure
         /// </summary>
         /// <param name="structure"></param>
         public CPPanelStructure(CPPanelStructure structure)
-            : base(SysaNix.ObjectType.GENERIC, 1)
+            : base(SysaNix.ObjectType.Undefined, 1)
         {
             Location = new Point(structure.Location.X, structure.Location.Y);
             FloatingLocation = new Point(structure.FloatingLocation.X, structure.FloatingLocation.Y);
@@ -344,7 +344,7 @@ namespace CPGraphic.Document.Structure
         /// <summary>
         /// Constructor for the optimally show doc views
         /// </summary>
-        public CPDocViewStructure(UIPanel controlPanel = null, CPGraphviewStructure planView = null, CPGraphviewStructure profileView = null, ObjectTypeFilter objectType = ObjectTypeFilter.NONE)
+        public CPDocViewStructure(UIPanel controlPanel = null, CPGraphviewStructure planView = null, CPGraphviewStructure profileView = null, ObjectTypeFilter objectType = ObjectTypeFilter.All)
             : base((UIPanel)null)
         {
             TypeFilter = objectType;

@@ -8,13 +8,8 @@ using TortaTix.Roads.HorizontalAlignment;
 using CPGraphic.Style;
 using CPGraphic.Attribute;
 using CPEngineControl.Drawable;
-using CPEngineControl.Snap;
 using TortaTix;
 using TortaTix.Roads;
-using CPGraphic.Interface;
-using CPControls.Common.PropertyGrid;
-using TortaTix.Solids.Base;
-using TortaTix.Line;
 
 
 namespace CPGraphic.GraphObject.CurveH
@@ -92,11 +87,11 @@ namespace CPGraphic.GraphObject.CurveH
             CPAttributeLine attrLine = GetLineAttribute( 0 );
             Color color = attrLine.Color;
 
-            if ( DrawableCollection.AddDrawableFormat( DrawableType.Code, this ) == CPStatus.OK )
+            if ( DrawableCollection.AddDrawableFormat( DrawableType.Begin, this ) == CPStatus.OK )
             {
-                if ( DrawableCollection.AddDrawableFormat( DrawableType.Color, color ) == CPStatus.OK )
+                if ( DrawableCollection.AddDrawableFormat( DrawableType.SetColor, color ) == CPStatus.OK )
                 {
-                    if ( DrawableCollection.AddDrawable( DrawableType.Complex ) == CPStatus.OK )
+                    if ( DrawableCollection.AddDrawable( DrawableType.Continuous ) == CPStatus.OK )
                     {
                         point = Curve.StartPoint;
                         DrawableCollection.AddDrawablePoint( point.X, point.Y, Curve.StartPoint.Z );
@@ -123,7 +118,7 @@ namespace CPGraphic.GraphObject.CurveH
                         point = Curve.EndPoint;
                         DrawableCollection.AddDrawablePoint( point.X, point.Y, Curve.StartPoint.Z );
 
-                        DrawableCollection.AddDrawable( DrawableType.EndComplex );
+                        DrawableCollection.AddDrawable( DrawableType.ContinuousEnd );
 
                         // Cambia il colore nel caso i punti siano dei link.
                         if ( isLink )
@@ -132,7 +127,7 @@ namespace CPGraphic.GraphObject.CurveH
                             // applies to the whole traced curve.
                             DrawableCollection.AddDrawableFormat( DrawableType.AlphaColor, this.GraphDoc.Settings.DrawingSettings.AlphaColorForLinks );
                         }
-                        DrawableCollection.AddDrawable( DrawableType.Display );
+                        DrawableCollection.AddDrawable( DrawableType.End );
                     }
                 }
             }

@@ -33,7 +33,7 @@ namespace CPGraphic.GraphObject.CurveH
             // Three snap points: the arc centre, drawn in red, then the start and end points.
             List<CPBlip> list = new List<CPBlip>
             {
-                new CPBlip(this, circular.Arc.Center.X, circular.Arc.Center.Y, circular.Arc.Center.Z, CPBlipType.CenterPoint, -1, Color.Red),
+                new CPBlip(this, circular.Arc.Center.X, circular.Arc.Center.Y, circular.Arc.Center.Z, CPBlipType.Center, -1, Color.Red),
                 new CPBlip(this, circular.Arc.StartPoint.X, circular.Arc.StartPoint.Y, circular.Arc.StartPoint.Z, CPBlipType.StartPoint),
                 new CPBlip(this, circular.Arc.EndPoint.X, circular.Arc.EndPoint.Y, circular.Arc.EndPoint.Z, CPBlipType.EndPoint)
             };

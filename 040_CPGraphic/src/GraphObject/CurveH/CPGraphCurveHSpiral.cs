@@ -7,7 +7,6 @@ using TortaTix.BasicObjects;
 using TortaTix.Point;
 using TortaTix.Roads.HorizontalAlignment;
 using CPGraphic.GraphObject;
-using CPGraphic.Label;
 using CPGraphic.Layer;
 using CPGraphic.Style;
 

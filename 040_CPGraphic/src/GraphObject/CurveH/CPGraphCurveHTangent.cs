@@ -33,9 +33,9 @@ namespace CPGraphic.GraphObject.CurveH
 
             // If any header entry fails, the partly built collection is returned and no line is
             // drawn.
-            if (DrawableCollection.AddDrawableFormat(DrawableType.ObjectReference, this) != CPStatus.OK) return DrawableCollection;
-            if (DrawableCollection.AddDrawableFormat(DrawableType.Color, color) != CPStatus.OK) return DrawableCollection;
-            if (DrawableCollection.AddDrawable(DrawableType.StartCustomPrimitive) != CPStatus.OK) return DrawableCollection;
+            if (DrawableCollection.AddDrawableFormat(DrawableType.Begin, this) != CPStatus.OK) return DrawableCollection;
+            if (DrawableCollection.AddDrawableFormat(DrawableType.SetColor, color) != CPStatus.OK) return DrawableCollection;
+            if (DrawableCollection.AddDrawable(DrawableType.Continuous) != CPStatus.OK) return DrawableCollection;
 
 
             // A tangent is drawn as a straight segment between just its two end points, in 3D.
@@ -45,10 +45,10 @@ namespace CPGraphic.GraphObject.CurveH
             CPPoint3D end = Curve.EndPoint;
             DrawableCollection.AddDrawablePoint(end.X, end.Y, end.Z);
 
-            DrawableCollection.AddDrawable(DrawableType.EndCustomPrimitive);
+            DrawableCollection.AddDrawable(DrawableType.ContinuousEnd);
             // Objects drawn as links get the alpha blend colour from the settings before the line
             // primitive is added.
-            if (isLink) DrawableCollection.AddDrawableFormat(DrawableType.SetAlphaBlendColor, GraphDoc.Settings.DrawingSettings.AlphaColorForLinks);
+            if (isLink) DrawableCollection.AddDrawableFormat(DrawableType.AlphaColor, GraphDoc.Settings.DrawingSettings.AlphaColorForLinks);
             DrawableCollection.AddDrawable(DrawableType.Line);
 
             return DrawableCollection;

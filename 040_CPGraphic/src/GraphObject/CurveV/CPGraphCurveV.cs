@@ -9,7 +9,6 @@ using TortaTix;
 using TortaTix.Roads.VerticalAlignment;
 using TortaTix.Point;
 
-using CPGraphic.GraphObject.Element;
 using CPGraphic.Style;
 using CPEngineControl.Drawable;
 using CPEngineControl.Interfaces;
@@ -57,9 +56,9 @@ namespace CPGraphic.GraphObject.CurveV
 
             // The polyline, link colour and labels are emitted only if all three format entries
             // succeed.
-            if (DrawableCollection.AddDrawableFormat(DrawableType.DRAWABLE_LIST, this) == CPStatus.SUCCESS
-                && DrawableCollection.AddDrawableFormat(DrawableType.DRAW_COLOR, color) == CPStatus.SUCCESS
-                && DrawableCollection.AddDrawable(DrawableType.LINE_STRING) == CPStatus.SUCCESS)
+            if (DrawableCollection.AddDrawableFormat(DrawableType.Begin, this) == CPStatus.OK
+                && DrawableCollection.AddDrawableFormat(DrawableType.SetColor, color) == CPStatus.OK
+                && DrawableCollection.AddDrawable(DrawableType.Continuous) == CPStatus.OK)
             {
                 // Sample every 1 unit from StartStation, e.g. start 0 and length 2.5 give stations
                 // 0, 1, 2, then 2.5 is added below.
@@ -77,13 +76,13 @@ namespace CPGraphic.GraphObject.CurveV
                 if (distance - dSampleDistance < maxDistance)
                     DrawableCollection.AddDrawablePoint(maxDistance, (Curve.EndElevation - referenceZ) * distort + referenceZ, 0);
 
-                DrawableCollection.AddDrawable(DrawableType.END_DRAWABLE);
+                DrawableCollection.AddDrawable(DrawableType.ContinuousEnd);
 
                 // The link colour must go inside the list, before END_DRAWABLE_LIST.
                 if (isLink)
-                    DrawableCollection.AddDrawableFormat(DrawableType.LINK_COLOR, GraphDoc.Settings.DrawingSettings.AlphaColorForLinks);
+                    DrawableCollection.AddDrawableFormat(DrawableType.AlphaColor, GraphDoc.Settings.DrawingSettings.AlphaColorForLinks);
 
-                DrawableCollection.AddDrawable(DrawableType.END_DRAWABLE_LIST);
+                DrawableCollection.AddDrawable(DrawableType.End);
 
                 // Labels are appended after the curve's list is closed.
                 GetLabelDrawable(filter, isLink);
@@ -152,7 +151,7 @@ namespace CPGraphic.GraphObject.CurveV
                     Curve.StartPoint.X, 
                     (Curve.StartPoint.Y - referenceZ) * distort + referenceZ, 
                     0, 
-                    CPBlipType.START_POINT, 
+                    CPBlipType.StartPoint, 
                     -1, 
                     null),
                 new CPBlip(
@@ -160,7 +159,7 @@ namespace CPGraphic.GraphObject.CurveV
                     Curve.EndPoint.X, 
                     (Curve.EndPoint.Y - referenceZ) * distort + referenceZ, 
                     0, 
-                    CPBlipType.END_POINT, 
+                    CPBlipType.EndPoint, 
                     -1, 
                     null)
             };
@@ -175,7 +174,7 @@ namespace CPGraphic.GraphObject.CurveV
                 DrawableCollection.AddRange(label.DrawableCollection);
             }
 
-            return CPStatus.SUCCESS;
+            return CPStatus.OK;
         }
 
         /// <summary>

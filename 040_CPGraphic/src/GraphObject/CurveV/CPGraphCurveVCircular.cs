@@ -5,7 +5,6 @@ using TortaTix.BasicObjects;
 using TortaTix.Point;
 using TortaTix.Roads.VerticalAlignment;
 using CPGraphic.GraphObject;
-using CPGraphic.Label;
 using CPGraphic.Layer;
 using CPGraphic.Style;
 

@@ -45,9 +45,9 @@ namespace CPGraphic.GraphObject.CurveV
                 referenceZ = ((TortaTix.Roads.HorizontalAlignment.CPStakeout)filter.MainObject).ReferenceZ;
             }
 
-            if (DrawableCollection.AddDrawableFormat(DrawableType.ObjectReference, this) != CPStatus.OK) return DrawableCollection;
-            if (DrawableCollection.AddDrawableFormat(DrawableType.Color, color) != CPStatus.OK) return DrawableCollection;
-            if (DrawableCollection.AddDrawable(DrawableType.StartCustomPrimitive) != CPStatus.OK) return DrawableCollection;
+            if (DrawableCollection.AddDrawableFormat(DrawableType.Begin, this) != CPStatus.OK) return DrawableCollection;
+            if (DrawableCollection.AddDrawableFormat(DrawableType.SetColor, color) != CPStatus.OK) return DrawableCollection;
+            if (DrawableCollection.AddDrawable(DrawableType.Continuous) != CPStatus.OK) return DrawableCollection;
 
 
             // Profile points hold station in X and elevation in Y. The line is drawn with Z set to
@@ -60,8 +60,8 @@ namespace CPGraphic.GraphObject.CurveV
             CPPoint2D end = (Curve as CPCurveVGradient).Line.EndPoint;
             DrawableCollection.AddDrawablePoint(end.X, (end.Y - referenceZ) * distortFactor + referenceZ, 0);
 
-            DrawableCollection.AddDrawable(DrawableType.EndCustomPrimitive);
-            if (isLink) DrawableCollection.AddDrawableFormat(DrawableType.SetAlphaBlendColor, GraphDoc.Settings.DrawingSettings.AlphaColorForLinks);
+            DrawableCollection.AddDrawable(DrawableType.ContinuousEnd);
+            if (isLink) DrawableCollection.AddDrawableFormat(DrawableType.AlphaColor, GraphDoc.Settings.DrawingSettings.AlphaColorForLinks);
             DrawableCollection.AddDrawable(DrawableType.Line);
 
             // Labels are added after the line, into the same collection.

@@ -3,7 +3,6 @@ using CPEngineControl.Drawable;
 using TortaTix.Point;
 using TortaTix.Roads.VerticalAlignment;
 using CPGraphic.GraphObject;
-using CPGraphic.Label;
 using CPGraphic.Layer;
 using CPGraphic.Style;
 

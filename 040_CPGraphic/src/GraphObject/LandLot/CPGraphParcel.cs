@@ -14,15 +14,11 @@ using TortaTix.BasicObjects;
 using TortaTix.GeoReferencing;
 using CPGraphic;
 using CPGraphic.Layer;
-using CPGraphic.Text;
 using CPGraphic.Document;
 using CPGraphic.Document.Settings;
-using CPGraphic.Text.Diagrammer.TextBlock;
 using CPGraphic.Style;
 using System.Windows.Forms;
 using TortaTix.Surveying.GeoDatum;
-using TortaTix.Surveying.Functoids.Projectors;
-using TortaTix.Surveying.Projectors;
 using TortaTix.Surveying.Configurations;
 
 namespace CPGraphic.GraphObject.LandLot
@@ -349,7 +345,7 @@ namespace CPGraphic.GraphObject.LandLot
         /// Initializes a new empty instance of the CPGraphParcel class.
         /// </summary>
         public CPGraphParcel()
-            : base (SysaNix.ObjectType.otEmpty, 1)
+            : base (SysaNix.ObjectType.Undefined, 1)
         {
             GraphDoc = null;
             Parcel = new CPParcel();
@@ -371,7 +367,7 @@ namespace CPGraphic.GraphObject.LandLot
         /// </summary>
         /// <param name="gDoc">The graph document this parcel belongs to.</param>
         public CPGraphParcel(CPGraphDoc gDoc)
-            : base(SysaNix.ObjectType.otEmpty, 1)
+            : base(SysaNix.ObjectType.Undefined, 1)
         {
             // GraphDoc is always null at this point in a new instance, so gDoc is always taken.
             if (GraphDoc == null)
@@ -396,7 +392,7 @@ namespace CPGraphic.GraphObject.LandLot
         /// </summary>
         /// <param name="gParcel">The CPGraphParcel used in the copy.</param>
         public CPGraphParcel(CPGraphParcel gParcel)
-            : base(SysaNix.ObjectType.otEmpty, 1)
+            : base(SysaNix.ObjectType.Undefined, 1)
         {
             this.GraphDoc = gParcel.GraphDoc;
             this.Parcel = new CPParcel(gParcel.Parcel);
@@ -808,7 +804,7 @@ namespace CPGraphic.GraphObject.LandLot
         /// <returns>The formatted string.</returns>
         public string GetFormattedAzimuth(CPAzimuth azim)
         {
-            return azim.ToString(Settings.GeoRefAngleAziPrecision, AngularUnit.ut360GMS);
+            return azim.ToString(Settings.GeoRefAngleAziPrecision, AngularUnit.Degree);
         }
 
         /// <summary>
@@ -853,13 +849,13 @@ namespace CPGraphic.GraphObject.LandLot
                 // the caller's CPAngle is left positive.
                 format = (coordVal.Radian < 0 ? " S" : " N");
                 coordVal.Radian = Math.Abs(coordVal.Radian);
-                strCoord = coordVal.ToString(Settings.GeoRefGeodeticCoordPrecision, AngularUnit.ut360GMS);
+                strCoord = coordVal.ToString(Settings.GeoRefGeodeticCoordPrecision, AngularUnit.Degree);
             }
             else
             {
                 format = (coordVal.Radian < 0 ? " W" : " E");
                 coordVal.Radian = Math.Abs(coordVal.Radian);
-                strCoord = coordVal.ToString(Settings.GeoRefGeodeticCoordPrecision, AngularUnit.ut360GMS);
+                strCoord = coordVal.ToString(Settings.GeoRefGeodeticCoordPrecision, AngularUnit.Degree);
             }
             return (strCoord + format);
         }
@@ -877,13 +873,13 @@ namespace CPGraphic.GraphObject.LandLot
             {
                 format = (coordVal.Radian < 0 ? "-" : "");
                 coordVal.Radian = Math.Abs(coordVal.Radian);
-                fra = coordVal.ToString(Settings.GeoRefGeodeticCoordPrecision, AngularUnit.ut360GMS);
+                fra = coordVal.ToString(Settings.GeoRefGeodeticCoordPrecision, AngularUnit.Degree);
             }
             else
             {
                 format = (coordVal.Radian < 0 ? "-" : "");
                 coordVal.Radian = Math.Abs(coordVal.Radian);
-                fra = coordVal.ToString(Settings.GeoRefGeodeticCoordPrecision, AngularUnit.ut360GMS);
+                fra = coordVal.ToString(Settings.GeoRefGeodeticCoordPrecision, AngularUnit.Degree);
             }
             // The degree, minute and second symbols are replaced by comma separators, and a
             // leading '-' marks a negative value; this form is used by the "&M&" and "&O&"
@@ -1730,7 +1726,7 @@ namespace CPGraphic.GraphObject.LandLot
             // by "\n\r".
             if (sbErrorMsg.Length > 0)
             {
-                CPUserMessage.Show(sbErrorMsg.ToString(), MessageType.mtError);
+                CPUserMessage.Show(sbErrorMsg.ToString(), MessageType.Error);
                 return false;
             }
 

@@ -26,7 +26,7 @@ namespace CPGraphic.GraphObject.Sections
         /// </summary>
         /// <param name="obj">Template Cross-section object</param>
         public CPGraphTemplateObject(CPTemplateObject obj)
-            : base(SysaNix.ObjectType.GraphObject, 1)
+            : base(SysaNix.ObjectType.Graphic, 1)
         {
             TemplateObject = obj;
         }
@@ -69,7 +69,7 @@ namespace CPGraphic.GraphObject.Sections
         {
             // The polyline is three-dimensional but every vertex gets Z = 0, so cross sections lie
             // flat in the drawing plane.
-            var graphPolyline = new CPGraphPolyline(layer, style, null, TortaTix.PolylineType.ThreeDimensionalLine, false);
+            var graphPolyline = new CPGraphPolyline(layer, style, null, TortaTix.PolylineType.Polyline, false);
             // The reference ties each drawn polyline back to the object it came from; callers may
             // pass a pavement layer or null instead of this.
             graphPolyline.Reference = obj;

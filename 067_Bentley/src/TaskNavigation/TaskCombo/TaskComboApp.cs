@@ -3,7 +3,7 @@ using System;
 using System.Resources;
 using Bentley.UI.Controls.WinForms;
 using Bentley.MicroStation;
-using Bentley.MicroStation.AddIn;
+using static Bentley.MicroStation.AddIn;
 using Bentley.MicroStation.WinForms;
 using System.Drawing;
 

@@ -602,7 +602,7 @@ namespace Bentley.TaskNavigation.TaskCombo
                             string expressMenu = null;
                             string expressTool = null;
                             // May replace nodeName, since it is passed by ref.
-                            TemplateExtensionManager.GetIconData(instance, ref nodeName, ref expressMenu, ref expressTool,
+                            TemplateExtensionManager.GetIconMenuData(instance, ref nodeName, ref expressMenu, ref expressTool,
                                                                  ref showExpressMenu);
                             break;
                             }
@@ -902,14 +902,4 @@ namespace Bentley.TaskNavigation.TaskCombo
             }
         #endregion
         }
-    }
-
-namespace Bentley.UI.Controls.WinForms
-    {
-    /// <summary>
-    /// EventHandler delegate for events fired when a tree node is selected in a TaskComboControl.
-    /// </summary>
-    /// <param name="senderIn">The control.</param>
-    /// <param name="eventArgsIn">Unused event argument.</param>
-    public delegate void TaskComboControlTreeNodeSelectEventHandler(object senderIn, System.EventArgs eventArgsIn);
     }

@@ -4,7 +4,6 @@ using System.ServiceModel;
 using System.ServiceModel.Channels;
 using Bentley.Print;
 using Bentley.MicroStation.General;
-using Bentley.PrintTools.ProgressForm;
 using Bentley.Geometry;
 
 namespace Bentley.MicroStation.Print

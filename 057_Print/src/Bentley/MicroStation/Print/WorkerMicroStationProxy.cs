@@ -899,7 +899,7 @@ namespace Bentley.MicroStation.Print
             }
 
         //---API-to-WorkerMicroStation-----------------------------------------------------------
-        bool IPrintWorkerContract.SetPrinter(byte[] printerArray)
+        public bool SetPrinter(byte[] printerArray)
             {
             try
                 {
@@ -913,7 +913,7 @@ namespace Bentley.MicroStation.Print
             }
         bool IInternalPrintWorkerContract.SetPrinter(byte[] printerArray)
             {
-            return ((IPrintWorkerContract)this).SetPrinter(printerArray);
+            return SetPrinter(printerArray);
             }
 
         //---API-to-WorkerMicroStation-----------------------------------------------------------
@@ -964,7 +964,7 @@ namespace Bentley.MicroStation.Print
                     array = buffer.ToArray();
                     }
 
-                bool result = ((IPrintWorkerContract)this).SetPrinter(array);
+                bool result = SetPrinter(array);
 
                 // The cached printer is cleared on failure so that the next call sends it again.
                 m_workerPrinter = (!result) ? null : printer;

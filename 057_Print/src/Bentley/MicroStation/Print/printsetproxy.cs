@@ -10,7 +10,6 @@ using Bentley.MicroStation;
 using Bentley.MicroStation.Print;
 using Bentley.EC.Persistence.Query;
 using Bentley.MicroStation.DesignServicesModel;
-using Bentley.PrintTools.ProgressForm;
 using Bentley.WindowsManager;
 using Bentley.MicroStation.Interop;
 

@@ -120,3 +120,89 @@ namespace Bentley.MicroStation.Print
         IInternalPrinterDriver InternalPrinterDriver { get; }
     }
 }
+
+/// <summary>
+/// The duplex client of the worker contract: each call goes over the channel to the worker process.
+/// </summary>
+internal partial class PrintWorkerContractClient : System.ServiceModel.DuplexClientBase<IPrintWorkerContract>, IPrintWorkerContract
+{
+    public PrintWorkerContractClient(System.ServiceModel.InstanceContext callbackInstance, System.ServiceModel.Channels.Binding binding, System.ServiceModel.EndpointAddress remoteAddress)
+        : base(callbackInstance, binding, remoteAddress)
+    {
+    }
+
+    public bool LoadDesignFile(Bentley.Print.FileSpec dgnFspec)
+    {
+        return base.Channel.LoadDesignFile(dgnFspec);
+    }
+
+    public Bentley.Print.FileSpec GetCurrentDesignFile()
+    {
+        return base.Channel.GetCurrentDesignFile();
+    }
+
+    public bool LoadViewGroup(string viewGroupName)
+    {
+        return base.Channel.LoadViewGroup(viewGroupName);
+    }
+
+    public bool LoadNamedView(string viewName, int viewIndex)
+    {
+        return base.Channel.LoadNamedView(viewName, viewIndex);
+    }
+
+    public bool LoadMasterModel(string modelName)
+    {
+        return base.Channel.LoadMasterModel(modelName);
+    }
+
+    public string ExpandCfgVarNoFmt(string unexpanded)
+    {
+        return base.Channel.ExpandCfgVarNoFmt(unexpanded);
+    }
+
+    public byte[] GetDesignState(Bentley.MicroStation.Print.DesignStateOptions designStateOptions)
+    {
+        return base.Channel.GetDesignState(designStateOptions);
+    }
+
+    public Bentley.Geometry.DPoint3d[] GetFenceFromFitRange(int viewIndex, bool fitAll)
+    {
+        return base.Channel.GetFenceFromFitRange(viewIndex, fitAll);
+    }
+
+    public bool SetPrintSetSchema(byte[] printSchemaArray)
+    {
+        return base.Channel.SetPrintSetSchema(printSchemaArray);
+    }
+
+    public bool SetPrinter(byte[] printerArray)
+    {
+        return base.Channel.SetPrinter(printerArray);
+    }
+
+    public bool Print(byte[] printDefinitionArray, byte[] printSetSurrogateArray, byte[] printDefinitionSurrogateArray, string outputHfs, bool isPartOfPrintSet, int timeoutSec, int numCopies)
+    {
+        return base.Channel.Print(printDefinitionArray, printSetSurrogateArray, printDefinitionSurrogateArray, outputHfs, isPartOfPrintSet, timeoutSec, numCopies);
+    }
+
+    public bool Preview(byte[] printDefinitionArray, byte[] printSetSurrogateArray, byte[] printDefinitionSurrogateArray, Bentley.Geometry.DPoint2d scaleRatio, Bentley.Geometry.DPoint2d offset, int timeoutSec)
+    {
+        return base.Channel.Preview(printDefinitionArray, printSetSurrogateArray, printDefinitionSurrogateArray, scaleRatio, offset, timeoutSec);
+    }
+
+    public void Cancel()
+    {
+        base.Channel.Cancel();
+    }
+
+    public Bentley.MicroStation.Print.AutoAreaResult[] AutoAreaScan(byte[] printDefinitionArray, Bentley.MicroStation.Print.AutoAreaParams autoAreaParams)
+    {
+        return base.Channel.AutoAreaScan(printDefinitionArray, autoAreaParams);
+    }
+
+    public void CloseWorker()
+    {
+        base.Channel.CloseWorker();
+    }
+}

@@ -1,0 +1,23 @@
+using System;
+using Bentley.ECObjects.Instance;
+
+namespace Bentley.MicroStation.Templates.Support
+    {
+    /// <summary>
+    /// Reads plain values of a task or tool instance by access string, with a default for a missing or null value.
+    /// </summary>
+    public static class ECInstanceHelper
+        {
+        public static String GetInstanceStringValue(this IECInstance instance, String accessString, String defaultValue)
+            {
+            IECPropertyValue value = null == instance ? null : instance.GetPropertyValue(accessString);
+            return null == value || value.IsNull ? defaultValue : value.StringValue;
+            }
+
+        public static int GetInstanceIntValue(this IECInstance instance, String accessString, int defaultValue)
+            {
+            IECPropertyValue value = null == instance ? null : instance.GetPropertyValue(accessString);
+            return null == value || value.IsNull ? defaultValue : value.IntValue;
+            }
+        }
+    }

@@ -1,0 +1,119 @@
+// Stand-in for the design-explorer framework: the base of a provider: its add-in, name, localizer and image, the
+// tree it fills, and the hooks the explorer calls when it shows (Enable), hides (Disable) or reloads the provider.
+using System;
+using Bentley.UI.Controls.WinForms;
+
+namespace Bentley.DesignExplorer
+{
+    public abstract class AbstractTreeProvider : INavigatorTreeProvider, IDisposable
+    {
+        private readonly object m_addIn;
+        private readonly string m_name;
+        private readonly IStringLocalizer m_stringLocalizer;
+        private readonly string m_imageName;
+        private NavigatorTree m_navigatorTree;
+        private bool m_enabled;
+
+        protected AbstractTreeProvider (object addIn, string nameIn, IStringLocalizer stringLocalizerIn, string imageNameIn)
+        {
+            m_addIn = addIn;
+            m_name = nameIn;
+            m_stringLocalizer = stringLocalizerIn;
+            m_imageName = imageNameIn;
+        }
+
+        public string Name { get { return m_name; } }
+        public string LocalizedName { get { return null == m_stringLocalizer ? m_name : m_stringLocalizer.GetLocalizedString (m_name); } }
+        public string ImageName { get { return m_imageName; } }
+        public IStringLocalizer StringLocalizer { get { return m_stringLocalizer; } }
+        public bool IsEnabled { get { return m_enabled; } }
+
+        /// <summary>The tree the provider fills: made by CreateNavigatorTree on first use.</summary>
+        public NavigatorTree NavigatorTree
+        {
+            get
+            {
+                if (null == m_navigatorTree)
+                    m_navigatorTree = CreateNavigatorTree ();
+                return m_navigatorTree;
+            }
+            set { m_navigatorTree = value; }
+        }
+
+        public virtual NavigatorTree CreateNavigatorTree ()
+        {
+            return new NavigatorTree (this);
+        }
+
+        public abstract NavigatorNode CreateRoot ();
+
+        public virtual bool DoesAllowChildren (NavigatorNode nodeIn)
+        {
+            return true;
+        }
+
+        public virtual void RegisterNode (NavigatorNode nodeIn)
+        {
+        }
+
+        public virtual void DeregisterNode (NavigatorNode nodeIn)
+        {
+        }
+
+        public virtual int GetHashCode (NavigatorNode nodeIn)
+        {
+            return null == nodeIn.DomainObject ? nodeIn.GetHashCode () : nodeIn.DomainObject.GetHashCode ();
+        }
+
+        public virtual bool IsEqual (NavigatorNode nodeIn, NavigatorNode toCompare)
+        {
+            return object.ReferenceEquals (nodeIn, toCompare) || (null != nodeIn.DomainObject && nodeIn.DomainObject.Equals (toCompare.DomainObject));
+        }
+
+        public virtual void Enable ()
+        {
+            m_enabled = true;
+            EnableEventTracking ();
+        }
+
+        public virtual void Disable ()
+        {
+            DisableEventTracking ();
+            m_enabled = false;
+        }
+
+        public virtual void EnableEventTracking ()
+        {
+        }
+
+        public virtual void DisableEventTracking ()
+        {
+        }
+
+        public virtual void Reload ()
+        {
+            if (null != m_navigatorTree)
+                m_navigatorTree.Reload ();
+        }
+
+        public virtual void SynchToSelectionSet ()
+        {
+        }
+
+        /// <summary>The provider showing this one's selection; none by default.</summary>
+        public virtual Bentley.MicroStation.General.IProvider GetSelectionProvider (object addIn, IStringLocalizer stringLocalizerIn)
+        {
+            return null;
+        }
+
+        protected virtual void Dispose (bool disposing)
+        {
+        }
+
+        public void Dispose ()
+        {
+            Dispose (true);
+            GC.SuppressFinalize (this);
+        }
+    }
+}

@@ -1,0 +1,112 @@
+// Stand-in for the design-explorer framework: a node of a navigator tree. Its domain adapter (the part's Nav*
+// object) answers the handler interfaces it implements; children are asked for on first use and kept.
+using System.Collections.Generic;
+using Bentley.UI.Controls.WinForms;
+
+namespace Bentley.DesignExplorer
+{
+    public class NavigatorNode
+    {
+        private readonly INavigatorTreeProvider m_provider;
+        private readonly object m_domainAdapter;
+        private List<NavigatorNode> m_children;
+        private int m_sortPriority;
+        public NavigatorNode Parent;
+        public NavigatorNode PrimaryNode;
+        public bool SortChildrenOfNode;
+        public bool SortChildrenOnExpand;
+        public bool UnfillChildrenOnCollapse;
+        public NavigatorOrganizeStyle OrganizeStyle;
+        public string OrganizePropertyName;
+
+        public NavigatorNode (INavigatorTreeProvider provider, object domainAdapter)
+        {
+            m_provider = provider;
+            m_domainAdapter = domainAdapter;
+            if (null != provider)
+                provider.RegisterNode (this);
+        }
+
+        public INavigatorTreeProvider Provider { get { return m_provider; } }
+        public object DomainAdapter { get { return m_domainAdapter; } }
+        public NavigatorTree NavigatorTree { get { return null == m_provider ? null : m_provider.NavigatorTree; } }
+
+        public object DomainObject
+        {
+            get
+            {
+                IDomainObjectHandler handler = m_domainAdapter as IDomainObjectHandler;
+                return null == handler ? null : handler.GetDomainObject (this);
+            }
+        }
+
+        public string Name
+        {
+            get
+            {
+                IGetNameHandler handler = m_domainAdapter as IGetNameHandler;
+                return null == handler ? null : handler.GetName (this);
+            }
+        }
+
+        public int SortPriority { get { return m_sortPriority; } }
+
+        public void SetSortPriority (int priority)
+        {
+            m_sortPriority = priority;
+        }
+
+        public bool AreChildrenFilled { get { return null != m_children; } }
+
+        /// <summary>The children, asked of the domain adapter on first use.</summary>
+        public List<NavigatorNode> Children
+        {
+            get
+            {
+                if (null == m_children)
+                    FillChildren ();
+                return m_children;
+            }
+        }
+
+        public int ChildCount { get { return null == Children ? 0 : m_children.Count; } }
+
+        public int IndexUnderParent { get { return null == Parent ? -1 : Parent.Children.IndexOf (this); } }
+
+        public bool IsBeingEdited ()
+        {
+            return null != NavigatorTree && NavigatorTree.EditedNode == this;
+        }
+
+        private void FillChildren ()
+        {
+            IChildHandler handler = m_domainAdapter as IChildHandler;
+            m_children = null == handler || !handler.CanHaveChildren (this) ? new List<NavigatorNode> () : handler.GetChildren (this, ChildrenType.All) ?? new List<NavigatorNode> ();
+            foreach (NavigatorNode child in m_children)
+                child.Parent = this;
+            if (SortChildrenOfNode)
+                m_children.Sort ((a, b) => a.m_sortPriority != b.m_sortPriority ? a.m_sortPriority.CompareTo (b.m_sortPriority) : string.Compare (a.Name, b.Name, System.StringComparison.CurrentCultureIgnoreCase));
+        }
+
+        /// <summary>Forgets the children; they are asked for again on next use.</summary>
+        public void RefillChildren ()
+        {
+            if (null != m_children)
+                foreach (NavigatorNode child in m_children)
+                    if (null != m_provider)
+                        m_provider.DeregisterNode (child);
+            m_children = null;
+        }
+
+        public void Refresh ()
+        {
+            Refresh (false);
+        }
+
+        public virtual void Refresh (bool refreshPropertiesIn)
+        {
+            if (null != NavigatorTree)
+                NavigatorTree.OnNodeRefreshed (this);
+        }
+    }
+}

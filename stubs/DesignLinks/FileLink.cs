@@ -1,0 +1,28 @@
+// Stand-in for the design-links framework: a link to a local file; valid when the file exists.
+namespace Bentley.DesignLinks
+{
+    public class FileLink : Link, IFileLink
+    {
+        private string m_moniker;
+
+        public string GetMonikerString ()
+        {
+            return m_moniker;
+        }
+
+        public void SetMonikerString (string moniker)
+        {
+            m_moniker = moniker;
+        }
+
+        public override string GetTypeKey ()
+        {
+            return DesignLinks.LINK_TYPEKEY_File;
+        }
+
+        public override bool IsTargetValid ()
+        {
+            return !string.IsNullOrEmpty (m_moniker) && System.IO.File.Exists (m_moniker);
+        }
+    }
+}

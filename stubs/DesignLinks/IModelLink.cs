@@ -1,0 +1,9 @@
+// Stand-in for the design-links framework: a link to a model of a file.
+namespace Bentley.DesignLinks
+{
+    public interface IModelLink : ILink
+    {
+        string GetPath ();
+        string GetModelName ();
+    }
+}

@@ -1,0 +1,79 @@
+// Stand-in for the design-links framework: a link tree kept in memory, with its name and owning file.
+namespace Bentley.DesignLinks
+{
+    public class LinkTree : ILinkTree
+    {
+        private readonly LinkTreeKey m_key;
+        private readonly string m_name;
+        private readonly string m_owningFile;
+        private ILinkTreeBranch m_root;
+        private ILinkTreeNode m_bookmarkProviderNode;
+
+        public LinkTree (LinkTreeKey key, string name, string owningFile)
+        {
+            m_key = key;
+            m_name = name;
+            m_owningFile = owningFile;
+        }
+
+        public LinkTreeKey GetKey ()
+        {
+            return m_key;
+        }
+
+        public string GetName ()
+        {
+            return m_name;
+        }
+
+        public string GetOwningFile ()
+        {
+            return m_owningFile;
+        }
+
+        public ILinkTreeBranch GetRoot ()
+        {
+            return m_root;
+        }
+
+        public void SetRoot (ILinkTreeBranch root)
+        {
+            m_root = root;
+        }
+
+        public ILinkTreeNode GetBookmarkProviderNode ()
+        {
+            return m_bookmarkProviderNode;
+        }
+
+        /// <summary>Marks the tree as loaded from a bookmark provider's data.</summary>
+        public void SetBookmarkProviderNode (ILinkTreeNode node)
+        {
+            m_bookmarkProviderNode = node;
+        }
+
+        /// <summary>A branch for the link set, appended to the parent's children (none for the root).</summary>
+        public ILinkTreeBranch CreateBranch (ILinkSet linkSet, ILinkHandler handler, ILinkTreeBranch parent)
+        {
+            LinkTreeBranch branch = new LinkTreeBranch (this, linkSet, handler, parent);
+            Attach (linkSet, branch, parent);
+            return branch;
+        }
+
+        /// <summary>A leaf for the link, appended to the parent's children.</summary>
+        public ILinkTreeNode CreateLeaf (ILink link, ILinkHandler handler, ILinkTreeBranch parent)
+        {
+            LinkTreeLeaf leaf = new LinkTreeLeaf (this, link, handler, parent);
+            Attach (link, leaf, parent);
+            return leaf;
+        }
+
+        private static void Attach (ILink link, ILinkTreeNode node, ILinkTreeBranch parent)
+        {
+            if (null != link)
+                link.SetTreeNode (node);
+            if (null != parent)
+                parent.AddChild (node, parent.GetChildCount ());
+        }
+    }
+}

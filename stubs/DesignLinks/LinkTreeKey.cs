@@ -1,0 +1,7 @@
+// Stand-in for the design-links framework: the key a link tree is told apart by.
+namespace Bentley.DesignLinks
+{
+    public enum LinkTreeKey
+    {
+    }
+}

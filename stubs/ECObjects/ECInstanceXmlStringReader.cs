@@ -1,0 +1,38 @@
+// Stand-in for the EC object framework: reads one instance from EC instance XML text; the schema is the one the
+// element's namespace names ("Name.MM.mm"), from the schema context (schemas) when given, else from the locaters.
+using System.Collections.Generic;
+using System.Xml;
+using Bentley.ECObjects.Schema;
+
+namespace Bentley.ECObjects.XML
+{
+    public class ECInstanceXmlStringReader
+    {
+        private readonly string m_xml;
+
+        public ECInstanceXmlStringReader (string xml)
+        {
+            m_xml = xml;
+        }
+
+        public object SchemaContext { get; set; }
+
+        public object Deserialize ()
+        {
+            XmlDocument document = new XmlDocument ();
+            document.LoadXml (m_xml);
+            XmlElement element = document.DocumentElement;
+            IECSchema schema = null;
+            IEnumerable<IECSchema> schemas = SchemaContext as IEnumerable<IECSchema>;
+            if (null != schemas)
+                foreach (IECSchema candidate in schemas)
+                    if (candidate.FullName == element.NamespaceURI || candidate.Name == element.NamespaceURI)
+                        schema = candidate;
+            if (null == schema)
+                schema = ECObjects.LocateSchema (element.NamespaceURI, SchemaMatchType.LatestCompatible, null, null);
+            if (null == schema)
+                throw new Instance.ECObjectsException.SchemaNotFound (element.NamespaceURI);
+            return new ECInstanceXmlReader (schema).Deserialize (element);
+        }
+    }
+}

@@ -1,0 +1,46 @@
+// Stand-in for the EC object framework: reads a schema from the XML ECSchemaXmlWriter writes; references are
+// found through the framework's schema locaters.
+using System.Xml;
+using Bentley.ECObjects.Schema;
+
+namespace Bentley.ECObjects.XML
+{
+    public class ECSchemaXmlStringReader
+    {
+        private readonly string m_xml;
+
+        public ECSchemaXmlStringReader (string xml)
+        {
+            m_xml = xml;
+        }
+
+        public IECSchema Deserialize ()
+        {
+            XmlDocument document = new XmlDocument ();
+            document.LoadXml (m_xml);
+            XmlElement root = document.DocumentElement;
+            string[] version = root.GetAttribute ("version").Split ('.');
+            ECSchema schema = new ECSchema (root.GetAttribute ("schemaName"), int.Parse (version[0]), int.Parse (version[1]), null);
+            foreach (XmlElement reference in root.SelectNodes ("ECSchemaReference"))
+            {
+                IECSchema referenced = Bentley.ECObjects.ECObjects.LocateSchema (reference.GetAttribute ("name") + "." + reference.GetAttribute ("version"), SchemaMatchType.Exact, null, null);
+                if (null != referenced)
+                    schema.AddReferencedSchema (referenced);
+            }
+            foreach (XmlElement classElement in root.SelectNodes ("ECClass"))
+            {
+                XmlNode baseName = classElement.SelectSingleNode ("BaseClass");
+                IECClass baseClass = null == baseName ? null : schema[baseName.InnerText];
+                ECClass ecClass = new ECClass (classElement.GetAttribute ("typeName"), baseClass, classElement.GetAttribute ("isStruct") == "True");
+                foreach (XmlElement propertyElement in classElement.SelectNodes ("ECProperty"))
+                {
+                    string typeName = propertyElement.GetAttribute ("typeName");
+                    IECType type = Bentley.ECObjects.ECObjects.GetInstalledType (typeName) ?? schema[typeName] ?? (IECType) Bentley.ECObjects.ECObjects.StringType;
+                    ecClass.Add (new ECProperty (propertyElement.GetAttribute ("propertyName"), type));
+                }
+                schema.AddClass (ecClass);
+            }
+            return schema;
+        }
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for the EC framework: the key that finds an instance in a model.
+namespace Bentley.ECObjects.Instance
+{
+    public interface IECKey
+    {
+        string InstanceId { get; }
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for the EC object framework: the parts import the namespace Bentley.EC.Persistence.Operation and call none of its members
+// here; this type only makes the namespace exist.
+namespace Bentley.EC.Persistence.Operation
+{
+    public static class PersistenceOperationNamespace
+    {
+    }
+}

@@ -1,0 +1,23 @@
+// Stand-in for the host program: a moniker naming a file the host can find again.
+namespace Bentley.Internal.MicroStation
+{
+    public class MSBaseMoniker
+    {
+        private readonly string m_monikerString;
+
+        public MSBaseMoniker(string monikerString)
+        {
+            m_monikerString = monikerString;
+        }
+
+        public string GetMonikerString()
+        {
+            return m_monikerString;
+        }
+
+        public string GetDisplayName()
+        {
+            return System.IO.Path.GetFileName(m_monikerString);
+        }
+    }
+}

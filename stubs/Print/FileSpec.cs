@@ -1,0 +1,62 @@
+// Stand-in for the print API: a file specification (portable name Ufs, host name Hfs, an optional moniker).
+using System;
+
+namespace Bentley.Print
+{
+    [Serializable]
+    public class FileSpec
+    {
+        private string m_ufs;
+        private string m_hfs;
+
+        public FileSpec()
+        {
+        }
+
+        public FileSpec(string path) : this(path, false)
+        {
+        }
+
+        public FileSpec(string path, bool isHostName)
+        {
+            m_ufs = path;
+            m_hfs = path;
+        }
+
+        public FileSpec(FileSpec other)
+        {
+            if (other == null)
+                return;
+            m_ufs = other.m_ufs;
+            m_hfs = other.m_hfs;
+            MonikerString = other.MonikerString;
+            AccessMode = other.AccessMode;
+        }
+
+        public string Ufs
+        {
+            get { return m_ufs; }
+            set { m_ufs = value; if (string.IsNullOrEmpty(m_hfs)) m_hfs = value; }
+        }
+
+        public string Hfs
+        {
+            get { return m_hfs; }
+            set { m_hfs = value; if (string.IsNullOrEmpty(m_ufs)) m_ufs = value; }
+        }
+
+        public string MonikerString { get; set; }
+
+        public bool IsDefinedMonikerString
+        {
+            get { return !string.IsNullOrEmpty(MonikerString); }
+        }
+
+        public FileGetMode AccessMode { get; set; }
+
+        public override string ToString()
+        {
+            return m_ufs ?? string.Empty;
+        }
+    }
+}

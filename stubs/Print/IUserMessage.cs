@@ -1,0 +1,12 @@
+// Stand-in for the print API: a message for the user.
+namespace Bentley.Print
+{
+    public interface IUserMessage
+    {
+        UserMessageSeverity Severity { get; }
+        string Text { get; }
+        string Details { get; }
+        string Key { get; }
+        bool IsAlert { get; }
+    }
+}

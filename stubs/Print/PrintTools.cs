@@ -1,0 +1,21 @@
+// Stand-in for the print API: shared print tools (configuration variables, error messages).
+using System;
+
+namespace Bentley.Print
+{
+    public static class PrintTools
+    {
+        /// <summary>The value of a configuration variable, from the process environment; null when undefined.</summary>
+        public static string CFGetenv(string name)
+        {
+            return Environment.GetEnvironmentVariable(name);
+        }
+
+        /// <summary>An error message whose text is the key followed by its arguments.</summary>
+        public static IUserMessage BuildErrorMessage(string key, params object[] args)
+        {
+            string text = args == null || args.Length == 0 ? key : key + ": " + string.Join(", ", Array.ConvertAll(args, a => Convert.ToString(a)));
+            return new UserMessage(UserMessageSeverity.Error, text, key);
+        }
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for the UI control library: how a group panel opens when its header is clicked.
+namespace Bentley.UI.Controls.WinForms.GroupPanel
+{
+    public enum GroupAutoOpenOptions
+    {
+        EXPANDCOLLAPSE = 0,
+    }
+}
