@@ -10,6 +10,7 @@ using Bentley.Internal.MicroStation;
 
 namespace Bentley.DesignExplorer.ElementExplorer
 { 
+    using DesignExplorer = Bentley.DesignExplorer.DesignExplorerPackage.DesignExplorer;
     /// <summary>
     /// Level mask tree folder assoicated with an attached DGN
     /// </summary>

@@ -10,6 +10,7 @@ using Bentley.Internal.MicroStation.References;
 
 namespace Bentley.DesignExplorer.ElementExplorer
 	{	
+    using DesignExplorer = Bentley.DesignExplorer.DesignExplorerPackage.DesignExplorer;
 	public partial class NavSharedCellHeader : IChildHandler, IGetNameHandler, IDisplayImageHandler,
 										IActionGenerator
 		{

@@ -19,7 +19,7 @@ namespace Bentley.ECXAttributes
     /// ECXAttributesPropertyEnabler
     /// </summary>
     [InstanceOnLoadAttribute]
-    public class ECXAttributesPropertyEnabler : Bentley.Properties.BaseElementPropertyEnabler
+    public partial class ECXAttributesPropertyEnabler : Bentley.Properties.BaseElementPropertyEnabler
         {
         /// <summary>
         /// GetPropertiesDelegateArg
@@ -45,7 +45,7 @@ namespace Bentley.ECXAttributes
             /// namedGroupElemRef
             /// </summary>
             /// <exclude/>
-            public unsafe Bentley.IElementRef* m_namedGroupElemRef;
+            public unsafe IElementRef* m_namedGroupElemRef;
             }
 
         ///<summary>
@@ -151,7 +151,7 @@ namespace Bentley.ECXAttributes
     /// ECXAttributes Addin
     /// </summary>
     [AddInAttribute (MdlTaskID = "ECXAttributesAddin", KeyinTree = "ECXAttributes.commands.xml.Deflate")]
-    public sealed class ECXAttributesApp : Bentley.MicroStation.AddIn
+    public sealed partial class ECXAttributesApp : Bentley.MicroStation.AddIn
         {
         static ECXAttributesApp s_ecXAttributesApp;
 
@@ -170,7 +170,7 @@ namespace Bentley.ECXAttributes
         /// <summary>
         /// Run
         /// </summary>
-        public sealed override int Run (string[] commandLine)
+        protected sealed override int Run (string[] commandLine)
             {
             // The running instance is kept in a static field once Run is reached.
             s_ecXAttributesApp = this;

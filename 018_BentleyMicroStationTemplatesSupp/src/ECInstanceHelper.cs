@@ -14,6 +14,15 @@ namespace Bentley.MicroStation.Templates.Support
             return null == value || value.IsNull ? defaultValue : value.StringValue;
             }
 
+        public static bool GetInstanceBoolValue(this IECInstance instance, String accessString, bool defaultValue)
+            {
+            IECPropertyValue value = null == instance ? null : instance.GetPropertyValue(accessString);
+            if (null == value || value.IsNull)
+                return defaultValue;
+            bool parsed;
+            return Boolean.TryParse(value.StringValue, out parsed) ? parsed : 0 != value.IntValue;
+            }
+
         public static int GetInstanceIntValue(this IECInstance instance, String accessString, int defaultValue)
             {
             IECPropertyValue value = null == instance ? null : instance.GetPropertyValue(accessString);

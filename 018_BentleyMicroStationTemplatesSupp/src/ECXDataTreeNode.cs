@@ -92,6 +92,21 @@ namespace Bentley.MicroStation.Templates.Support
                 }
             }
 
+        /// <summary>
+        /// A number for the node's path, the same for the same path (case ignored) in every session: the node's
+        /// resource id where a host resource stands for it.
+        /// </summary>
+        public long PathHash
+            {
+            get
+                {
+                long hash = 17;
+                foreach (char c in FullPath.ToUpperInvariant())
+                    hash = unchecked(hash * 31 + c) & 0x7FFFFFFF;
+                return hash;
+                }
+            }
+
         public bool IsInActiveFile
             {
             get { return null != FileEntry && FileEntry.IsInActiveFile; }

@@ -4,6 +4,7 @@ using System.Windows.Forms.Layout;
 using System.Collections.Generic;
 using Bentley.UI.Controls.WinForms;
 using Bentley.UI.Drawing;
+using Bentley.TaskNavigation.TaskCombo;
 using Bentley.MicroStation.Templates.Support;
 
 namespace Bentley.TaskNavigation

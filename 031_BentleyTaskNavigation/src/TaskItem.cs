@@ -3,6 +3,7 @@ using System.Drawing;
 using Bentley.MicroStation.Templates.Support;
 using Bentley.UI;
 using Bentley.UI.Drawing;
+using Bentley.TaskNavigation.TaskCombo;
 
 namespace Bentley.TaskNavigation
 {
@@ -407,7 +408,7 @@ namespace Bentley.TaskNavigation
 					// icon margin.
 					Rectangle iconArea = new Rectangle (0, 0, this.PositionMappingEmblemOrigin.X, ClientRectangle.Height);
 					//  We've got to fill the icon margin background ourselves.
-					using (Brush brush = Bentley.UI.Drawing.BentleyProfessionalColorTableBrushFactory.CreateMenuImageMarginFillBrush (iconArea))
+					using (Brush brush = Bentley.TaskNavigation.TaskCombo.BentleyProfessionalColorTableBrushFactory.CreateMenuImageMarginFillBrush (iconArea))
 					{
 						args.Graphics.FillRectangle (brush, iconArea);
 					}
@@ -421,8 +422,8 @@ namespace Bentley.TaskNavigation
 				    new Rectangle (PositionMappingEmblemOrigin,
 				                   new Size (TaskNavigationConstants.PositionMappingEmblemWidth, ClientRectangle.Height));
 				using (Brush fillBrush = IsPositionMappingHot
-				                                    ? Bentley.UI.Drawing.BentleyProfessionalColorTableBrushFactory.CreateActivePositionMappingEmblemFillBrush (Bentley.UI.Drawing.BentleyProfessionalColorTable.SharedInstance, positionMappingEmblemRectangle, false)
-				                                    : Bentley.UI.Drawing.BentleyProfessionalColorTableBrushFactory.CreateInactivePositionMappingEmblemFillBrush (Bentley.UI.Drawing.BentleyProfessionalColorTable.SharedInstance, positionMappingEmblemRectangle, false))
+				                                    ? Bentley.TaskNavigation.TaskCombo.BentleyProfessionalColorTableBrushFactory.CreateActivePositionMappingEmblemFillBrush (Bentley.TaskNavigation.TaskCombo.BentleyProfessionalColorTable.SharedInstance, positionMappingEmblemRectangle, false)
+				                                    : Bentley.TaskNavigation.TaskCombo.BentleyProfessionalColorTableBrushFactory.CreateInactivePositionMappingEmblemFillBrush (Bentley.TaskNavigation.TaskCombo.BentleyProfessionalColorTable.SharedInstance, positionMappingEmblemRectangle, false))
 				{
 					args.Graphics.FillRectangle (fillBrush, positionMappingEmblemRectangle);
 					using (Pen strokePen = new Pen (IsPositionMappingHot ? BentleyProfessionalColorTable.SharedInstance.ActivePositionMappingEmblemGradientBegin

@@ -2958,7 +2958,7 @@ namespace Bentley.TaskNavigation
         /// </summary>
         void TemplateSupport_ToolActivated(string toolPath, ToolActivationType activationType)
         {
-            if(ToolActivationType.Start == activationType)
+            if(ToolActivationType.ToolActivationType_StartCommandProcessing == activationType)
             {
                 TaskToolProcessingComplete = false;
             }

@@ -45,7 +45,7 @@ namespace Bentley.TaskNavigation
 																   System.Drawing.Size iconSize)
 		{
 			System.Drawing.Bitmap bitmap = null;
-			using (Icon icon = new Icon (name, Bentley.MicroStation.WinForms.IconType.Symbol, Bentley.MicroStation.WinForms.IconStyle.Color, Bentley.MicroStation.WinForms.ColorIndex.TransparentOrNone, ref iconSize))
+			using (Icon icon = new Icon (name, Bentley.MicroStation.IconType.Symbol, Bentley.MicroStation.IconStyle.Color, Bentley.MicroStation.ColorIndex.TransparentOrNone, ref iconSize))
 			{
 				// Keeps the icon found first: the icon converted to a bitmap, otherwise the
 				// bitmap. Null if neither exists.
@@ -161,7 +161,7 @@ namespace Bentley.TaskNavigation
 		Bentley.MicroStation.AddIn.NewDesignFileEventArgs eventArgs)
 		{
 			// Saving is turned back on only once the new file is fully open, not before.
-			if (eventArgs.WhenCode == Bentley.MicroStation.AddIn.NewDesignFileEventArgs.When.After)
+			if (eventArgs.WhenCode == Bentley.MicroStation.AddIn.NewDesignFileEventArgs.When.AfterDesignFileOpen)
 			{
 				s_IgnoreSavingTaskDialogPreferences = false;
 				s_LoadHelpForToolBoxes = Bentley.Internal.MicroStation.Environment.IsVariableDefined ("MS_HELP_TOOLBOXES");

@@ -1,4 +1,4 @@
-namespace SysaNix
+﻿namespace SysaNix
 {
     /// <summary>
     /// Which values are shown on line dimensions: azimuth, distance or both.
@@ -7,14 +7,16 @@ namespace SysaNix
     {
         AzimuthDistance,
         Azimuth,
-        Distance
+        Distance,
+        None
     }
 
     public enum CurveDimensionDisplay
     {
         DevelopmentRadius,
         Development,
-        Radius
+        Radius,
+        None
     }
 
     /// <summary>

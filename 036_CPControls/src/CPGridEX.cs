@@ -1045,6 +1045,7 @@ namespace CPControls
             foreach(GridEXRow row in this.GetRows())
             {
                 StringBuilder builder2 = new StringBuilder();
+                int cells = 0;
                 for(int i = 0; i < row.Cells.Count; i++)
                 {
                     GridEXColumn currCol = this.RootTable.Columns.GetColumnInPosition(i);
@@ -1056,7 +1057,7 @@ namespace CPControls
 
                     GridEXCell cell = row.Cells[currCol.Key];
 
-                    if(builder2.Length > 0 || (i > 0 && builder2.Length == 0 && cell.Text.Length == 0))
+                    if(cells++ > 0)
                     {
                         builder2.Append("\t");
                     }

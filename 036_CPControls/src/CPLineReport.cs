@@ -1,4 +1,4 @@
-using System.Drawing;
+﻿using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using SysaNix;
@@ -34,8 +34,8 @@ namespace CPControls
             ControlHeight = 0;
             ControlType = ControlReportType.Line;
             this.Height = 3;
-            this.BackColor = Color.Transparent;
             this.SetStyle(ControlStyles.SupportsTransparentBackColor, true);
+            this.BackColor = Color.Transparent;
         }
 
         public CPLineReport(CPLineReport line) : this()

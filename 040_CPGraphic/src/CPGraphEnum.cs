@@ -20,9 +20,9 @@ namespace CPGraphic
             // Each call builds and returns a new dictionary, so callers may change their copy
             // without affecting other callers.
             Dictionary<SheetMeshType, string> myDictionary = new Dictionary<SheetMeshType, string>();
-            myDictionary.Add(SheetMeshType.lines, AttributeStrings.lines);
-            myDictionary.Add(SheetMeshType.cross, AttributeStrings.cross);
-            myDictionary.Add(SheetMeshType.border, AttributeStrings.border);
+            myDictionary.Add(SheetMeshType.Lines, AttributeStrings.lines);
+            myDictionary.Add(SheetMeshType.Cross, AttributeStrings.cross);
+            myDictionary.Add(SheetMeshType.Border, AttributeStrings.border);
 
             // Only the counts are compared, so this catches an enum member added without a
             // matching Add line above. A repeated key never gets this far because Dictionary.Add
@@ -51,7 +51,7 @@ namespace CPGraphic
             myDictionary.Add(PaperSheetFormat.A2, "A2");
             myDictionary.Add(PaperSheetFormat.A3, "A3");
             myDictionary.Add(PaperSheetFormat.A4, "A4");
-            myDictionary.Add(PaperSheetFormat.user, AttributeStrings.user);
+            myDictionary.Add(PaperSheetFormat.User, AttributeStrings.user);
 
             // Adding a format to PaperSheetFormat without a line here makes this method throw.
             if (Enum.GetValues(typeof(PaperSheetFormat)).Length != myDictionary.Count)
@@ -132,7 +132,7 @@ namespace CPGraphic
             // All seven SplineType members, including None, need a text. Leaving out None would
             // fail the count check.
             myDictionary.Add(SplineType.Cubic, AttributeStrings.cubic);
-            myDictionary.Add(SplineType.BSpline, AttributeStrings.bspline);
+            myDictionary.Add(SplineType.BspLine, AttributeStrings.bspline);
             myDictionary.Add(SplineType.Circular, AttributeStrings.circular);
             myDictionary.Add(SplineType.CubicNatural, AttributeStrings.cubicNatural);
             myDictionary.Add(SplineType.Cardinal, AttributeStrings.cardinal);

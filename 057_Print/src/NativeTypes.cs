@@ -319,5 +319,7 @@ namespace Bentley.Ustn.Plot
 public enum BentleyStatus
 {
     SUCCESS = 0,
+    BSISUCCESS = 0,
+    Success = 0,
     ERROR = 32768,
 }

@@ -4,6 +4,7 @@ using Bentley.ECObjects.Schema;
 using Bentley.ECObjects;
 using Bentley.ECObjects.Instance;
 using Bentley.Exceptions;
+using static Bentley.ECObjects.Instance.ECObjectsException;
 
 namespace Bentley.Rules
     {

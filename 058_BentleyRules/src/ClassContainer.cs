@@ -2,6 +2,7 @@ using Bentley.ECObjects.Schema;
 using Bentley.EC.Persistence.Query;
 using Bentley.ECObjects.Instance;
 using Bentley.Exceptions;
+using static Bentley.ECObjects.Instance.ECObjectsException;
 
 namespace Bentley.Rules
     {

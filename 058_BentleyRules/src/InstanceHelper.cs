@@ -686,7 +686,7 @@ namespace Bentley.Rules
                 return false;
                 }
 
-            IECRelationshipInstanceCollection relationshipInstances = instanceA.GetRelationshipInstances();
+            IECRelationshipInstanceList relationshipInstances = instanceA.GetRelationshipInstances();
 
             // An empty or null filter means every relationship on A is considered.
             if ((relationshipClasses != null) && (relationshipClasses.Length > 0))
@@ -734,7 +734,7 @@ namespace Bentley.Rules
                 {
                 return false;
                 }
-            IECRelationshipInstanceCollection relationships = instance.GetRelationshipInstances();
+            IECRelationshipInstanceList relationships = instance.GetRelationshipInstances();
             foreach (IECRelationshipInstance relationship in relationships)
                 {
                 // This is an exact class match, unlike the Is test used by
@@ -779,7 +779,7 @@ namespace Bentley.Rules
                 }
 
             int count = 0;
-            IECRelationshipInstanceCollection relationships = instance.GetRelationshipInstances();
+            IECRelationshipInstanceList relationships = instance.GetRelationshipInstances();
             foreach (IECRelationshipInstance relationship in relationships)
                 {
                 // The count is per relationship, not per distinct instance. Two relationships to
@@ -823,7 +823,7 @@ namespace Bentley.Rules
             // A null or empty id means any instance of the related class matches.
             bool doNotCheckInstanceId = string.IsNullOrEmpty(relatedInstanceId);
 
-            IECRelationshipInstanceCollection relationships = instance.GetRelationshipInstances();
+            IECRelationshipInstanceList relationships = instance.GetRelationshipInstances();
 
             if (relationshipClass == null)
                 {
@@ -876,7 +876,7 @@ namespace Bentley.Rules
                     string.Format(CultureInfo.CurrentCulture, LocalizedStrings.CanNotFindCommonInstance_MissingRelationship, instanceA.InstanceId, instanceB.InstanceId)));
                 }
 
-            IECRelationshipInstanceCollection relationshipsOnA = instanceA.GetRelationshipInstances();
+            IECRelationshipInstanceList relationshipsOnA = instanceA.GetRelationshipInstances();
 
             // An instance without relationships cannot share a third instance, so the second
             // lookup is skipped.
@@ -885,7 +885,7 @@ namespace Bentley.Rules
                 return false;
                 }
 
-            IECRelationshipInstanceCollection relationshipsOnB = instanceB.GetRelationshipInstances();
+            IECRelationshipInstanceList relationshipsOnB = instanceB.GetRelationshipInstances();
             if (relationshipsOnB.Count == 0)
                 {
                 return false;

@@ -4,6 +4,7 @@ using Bentley.ECObjects.Schema;
 using Bentley.EC.Persistence.Query;
 using Bentley.ECObjects;
 using Bentley.Exceptions;
+using static Bentley.ECObjects.Instance.ECObjectsException;
 using System.Globalization;
 
 namespace Bentley.Rules

@@ -9,6 +9,7 @@ namespace Bentley.Rules
     using Bentley.ECObjects.Schema;
     using Bentley.ECObjects.XML;
     using Bentley.Exceptions;
+using static Bentley.ECObjects.Instance.ECObjectsException;
 
     /// <summary>
     /// Provides the rules schema and its classes.

@@ -7,6 +7,7 @@ using System.Runtime.ConstrainedExecution;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using Bentley.MicroStation.WinForms.ViewAttributesDialogInterface;
 using Bentley;
 using Bentley.Ustn;
 using Bentley.Interop;
@@ -57,1081 +58,1154 @@ internal static unsafe partial class Module1
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
 	public static unsafe extern void* _encoded_null();
 
+	[DllImport("ustation.dll", EntryPoint = "DisplayStyleEventHandlerConstruct", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern IDisplayStyleEventHandler* DisplayStyleEventHandlerConstruct(IDisplayStyleEventHandler* handler);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "FindDisplayStyleByName", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern DisplayStyle* FindDisplayStyleByName(char* name, MSDgnFile* dgnFile);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlInput_sendSynchronizedKeyinExtended", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern void mdlInput_sendSynchronizedKeyinExtended(sbyte* keyin, int position, int source, sbyte* taskId, int queue, int arg5, int arg6);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "MSWCharToChar", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern sbyte* MSWCharToChar(sbyte* buffer, char* text, uint bufferSize);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "EditingContextGetViewNumber", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern int EditingContextGetViewNumber(VADEditingContext* context);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "EditingContextIsViewContext", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static unsafe extern bool EditingContextIsViewContext(VADEditingContext* context);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "DisplayStyleGetName", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern WString* DisplayStyleGetName(DisplayStyle* displayStyle);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "FindDisplayStyleByIndex", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern DisplayStyle* FindDisplayStyleByIndex(uint index, MSDgnFile* dgnFile);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "EditingContextGetModelRef", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern DgnModelRef* EditingContextGetModelRef(VADEditingContext* context);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "SettingsDataGetModelRef", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern DgnModelRef* SettingsDataGetModelRef(VADSettingsData* settings);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "ModelRefGetDgnFile", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern MSDgnFile* ModelRefGetDgnFile(DgnModelRef* modelRef);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "SettingsDataIsValid", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static unsafe extern bool SettingsDataIsValid(VADSettingsData* settings);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "EditingContextGetSettingsData", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern VADSettingsData* EditingContextGetSettingsData(VADEditingContext* context);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "SettingsDataGetDynamicViewSettings", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern DynamicViewSettings* SettingsDataGetDynamicViewSettings(VADSettingsData* settings);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "AddDisplayStyleEventHandler", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern void AddDisplayStyleEventHandler(IDisplayStyleEventHandler* handler);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "DropDisplayStyleEventHandler", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern void DropDisplayStyleEventHandler(IDisplayStyleEventHandler* handler);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "delete", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern void delete(void* memory);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "new", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern void* @new(uint size);
 
+	[DllImport("ustation.dll", EntryPoint = "WideStringGetChars", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern char* WideStringGetChars(std.WideString* text);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "WStringRelease", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern void WStringRelease(WString* text);
 
+	[DllImport("ustation.dll", EntryPoint = "WStringDestroy", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern void WStringDestroy(WString* text);
 
+	[DllImport("ustation.dll", EntryPoint = "WStringConstruct", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern WString* WStringConstruct(WString* text);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "EditingContextIsReadOnly", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static unsafe extern bool EditingContextIsReadOnly(VADEditingContext* context);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "ElementPassesClipVolume", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static unsafe extern bool ElementPassesClipVolume(Element.ElemHandle* element, ClipVolumePass pass, [MarshalAs(UnmanagedType.U1)] bool flag);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlModelRef_is3D", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern int mdlModelRef_is3D(DgnModelRef* modelRef);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "EditingContextGetRootModelRef", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern DgnModelRef* EditingContextGetRootModelRef(VADEditingContext* context);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "DynamicViewSettingsSaveToElement", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern int DynamicViewSettingsSaveToElement(DynamicViewSettings* settings, Element.EditElemHandle* element, DgnModelRef* modelRef);
 
+	[DllImport("ustation.dll", EntryPoint = "EditElemHandleDestroy", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern void EditElemHandleDestroy(Element.EditElemHandle* element);
 
+	[DllImport("ustation.dll", EntryPoint = "EditElemHandleConstruct", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern Element.EditElemHandle* EditElemHandleConstruct(Element.EditElemHandle* element);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "DynamicViewSettingsDestroy", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern void DynamicViewSettingsDestroy(DynamicViewSettings* settings);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "DynamicViewSettingsConstruct", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern DynamicViewSettings* DynamicViewSettingsConstruct(DynamicViewSettings* settings);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlView_isActive", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static extern int mdlView_isActive(int viewIndex);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "ViewManagerUpdateView", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static unsafe extern bool ViewManagerUpdateView(IViewManager* viewManager, int viewIndex, [MarshalAs(UnmanagedType.U1)] bool flag1, MstnDrawMode drawMode, DgnModelRefList* modelRefs, [MarshalAs(UnmanagedType.U1)] bool flag2, [MarshalAs(UnmanagedType.U1)] bool flag3, [MarshalAs(UnmanagedType.U1)] bool flag4, [MarshalAs(UnmanagedType.U1)] bool flag5);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "ViewportSynchWithViewInfo", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern int ViewportSynchWithViewInfo(Viewport* viewport, [MarshalAs(UnmanagedType.U1)] bool flag1, [MarshalAs(UnmanagedType.U1)] bool flag2);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "ViewInfoGetViewNumber", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern int ViewInfoGetViewNumber(ViewInfo* viewInfo);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "GetViewManager", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern IViewManager* GetViewManager();
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "ViewManagerGetViewport", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern Viewport* ViewManagerGetViewport(IViewManager* viewManager, int viewIndex);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "ViewInfoSetDynamicViewSettings", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern void ViewInfoSetDynamicViewSettings(ViewInfo* viewInfo, DynamicViewSettings* settings);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "ViewInfoGetDynamicViewSettings", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern DynamicViewSettings* ViewInfoGetDynamicViewSettings(ViewInfo* viewInfo);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlState_restartCurrentCommand", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static extern void mdlState_restartCurrentCommand();
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "WStringCreate", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern WString* WStringCreate(WString* text);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlState_setCurrentCommandName", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern void mdlState_setCurrentCommandName(char* name);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "CopyDisplayStyleToFile", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern DisplayStyle* CopyDisplayStyleToFile(DisplayStyle* displayStyle, MSDgnFile* dgnFile);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "DisplayStyleGetIndex", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern int DisplayStyleGetIndex(DisplayStyle* displayStyle);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlUndo_mark", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static extern void mdlUndo_mark();
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "GetMasterDgnFile", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern MSDgnFile* GetMasterDgnFile();
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlView_isValidIndex", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static extern int mdlView_isValidIndex(int viewIndex);
 
+	[DllImport("ustation.dll", EntryPoint = "EditingContextPtrDestroy", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern void EditingContextPtrDestroy(EditingContextPtr* pointer);
 
+	[DllImport("ustation.dll", EntryPoint = "EditingContextPtrArrow", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern VADEditingContext* EditingContextPtrArrow(EditingContextPtr* pointer);
 
+	[DllImport("ustation.dll", EntryPoint = "ButtonEventGetViewNumber", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern int ButtonEventGetViewNumber(MstnButtonEvent* buttonEvent);
 
+	[DllImport("ustation.dll", EntryPoint = "MstnToolOnCleanup", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern void MstnToolOnCleanup(MstnTool* tool);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "OutputCommandAndPrompt", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern void OutputCommandAndPrompt(char* command, char* prompt);
 
+	[DllImport("ustation.dll", EntryPoint = "MstnToolOnPostInstall", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern void MstnToolOnPostInstall(MstnTool* tool);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "ReleaseNativeObject", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern void ReleaseNativeObject(void* instance);
 
+	[DllImport("ustation.dll", EntryPoint = "MstnViewToolDestroy", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern void MstnViewToolDestroy(MstnViewTool* tool);
 
+	[DllImport("ustation.dll", EntryPoint = "MstnViewToolConstruct", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern MstnViewTool* MstnViewToolConstruct(MstnViewTool* tool, int commandId, int promptId);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlOutput_flyoverMsgW", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern void mdlOutput_flyoverMsgW(char* message);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "ViewManagerGetActiveViews", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern void ViewManagerGetActiveViews(IViewManager* viewManager, int* views);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "ViewportInvalidate", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern void ViewportInvalidate(Viewport* viewport);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlTentPoint_clear", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static extern void mdlTentPoint_clear();
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "HUDMarkerCategorySetVisible", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern void HUDMarkerCategorySetVisible(HUDMarkerCategory* category, [MarshalAs(UnmanagedType.U1)] bool visible, DynamicViewSettings* settings);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "ViewportGetViewInfo", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern ViewInfo* ViewportGetViewInfo(Viewport* viewport);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "ViewInfoGetDynamicViewSettingsForEdit", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern DynamicViewSettings* ViewInfoGetDynamicViewSettingsForEdit(ViewInfo* viewInfo);
 
+	[DllImport("ustation.dll", EntryPoint = "WStringToAnsi", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern sbyte* WStringToAnsi(WString* text, sbyte* buffer, int bufferSize);
 
+	[DllImport("ustation.dll", EntryPoint = "WStringLength", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern uint WStringLength(WString* text);
 
+	[DllImport("ustation.dll", EntryPoint = "WStringConstruct", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern WString* WStringConstruct(WString* text, char* value);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "GetHUDManager", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern MstnHUDManager* GetHUDManager();
 
+	[DllImport("ustation.dll", EntryPoint = "HUDManagerGetMarkerTreeRoot", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern HUDMarkerTreeRoot* HUDManagerGetMarkerTreeRoot(MstnHUDManager* manager);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "HUDMarkerTreeNodeIsVisible", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static unsafe extern bool HUDMarkerTreeNodeIsVisible(HUDMarkerTreeNode* node, DynamicViewSettings* settings);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "HUDMarkerCategoryIsVisible", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static unsafe extern bool HUDMarkerCategoryIsVisible(HUDMarkerCategory* category, DynamicViewSettings* settings);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "HUDMarkerCategoryGetName", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern WString* HUDMarkerCategoryGetName(HUDMarkerCategory* category, WString* name);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "HUDMarkerTreeNodeGetLabel", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern char* HUDMarkerTreeNodeGetLabel(HUDMarkerTreeNode* node);
 
+	[DllImport("ustation.dll", EntryPoint = "HUDMarkerCategoryGetChild", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern HUDMarkerTreeNode* HUDMarkerCategoryGetChild(HUDMarkerCategory* category, uint index);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "__RTDynamicCast", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern void* __RTDynamicCast(void* instance, int offset, void* sourceType, void* targetType, int isReference);
 
+	[DllImport("ustation.dll", EntryPoint = "HUDMarkerCategoryGetChildCount", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern uint HUDMarkerCategoryGetChildCount(HUDMarkerCategory* category);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("ustation.dll", EntryPoint = "SendMessageW", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern int SendMessageW(HWND__* window, uint message, uint wParam, int lParam);
 
+	[DllImport("ustation.dll", EntryPoint = "DisplayStyleListDestroy", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern void DisplayStyleListDestroy(DisplayStyleList* list);
 
+	[DllImport("ustation.dll", EntryPoint = "DisplayStyleVectorBegin", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern std.DisplayStyleIterator* DisplayStyleVectorBegin(std.DisplayStyleVector* vector, std.DisplayStyleIterator* result);
 
+	[DllImport("ustation.dll", EntryPoint = "DisplayStyleVectorEnd", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern std.DisplayStyleIterator* DisplayStyleVectorEnd(std.DisplayStyleVector* vector, std.DisplayStyleIterator* result);
 
+	[DllImport("ustation.dll", EntryPoint = "DisplayStyleVectorSize", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern uint DisplayStyleVectorSize(std.DisplayStyleVector* vector);
 
+	[DllImport("ustation.dll", EntryPoint = "DisplayStyleVectorAt", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern DisplayStyle** DisplayStyleVectorAt(std.DisplayStyleVector* vector, uint index);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "DisplayStyleGetDisplayName", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern WString* DisplayStyleGetDisplayName(DisplayStyle* displayStyle, WString* name);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "DisplayStyleIsValidForViewport", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static unsafe extern bool DisplayStyleIsValidForViewport(DisplayStyle* displayStyle, Viewport* viewport, DisplayStyleApplyValiditiy* validity);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "DisplayStyleIsUsableForViews", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static unsafe extern bool DisplayStyleIsUsableForViews(DisplayStyle* displayStyle);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "DisplayStyleIsFromLibrary", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static unsafe extern bool DisplayStyleIsFromLibrary(DisplayStyle* displayStyle);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "DisplayStyleListConstruct", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern DisplayStyleList* DisplayStyleListConstruct(DisplayStyleList* list, MSDgnFile* dgnFile);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlDialog_rItemPopupClosedSend", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern int mdlDialog_rItemPopupClosedSend(rawitemhdr* item);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlDialog_rItemChildGetByTypeAndId", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern rawitemhdr* mdlDialog_rItemChildGetByTypeAndId(rawitemhdr* parent, int type, int id, void* ownerTask, int arg4, int arg5);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlDialog_rItemRootGet", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern rawitemhdr* mdlDialog_rItemRootGet(guidialog* dialog);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlWindow_viewWindowGet", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern mswindow* mdlWindow_viewWindowGet(int viewIndex);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlWindow_isView", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern int mdlWindow_isView(int* viewIndex, mswindow* window);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlDialog_find", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern guidialog* mdlDialog_find(int dialogId, void* ownerTask);
 
+	[DllImport("ustation.dll", EntryPoint = "MstnToolRestart", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern void MstnToolRestart(MstnTool* tool);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "GetActiveViewTool", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern MstnViewTool* GetActiveViewTool();
 
+	[DllImport("ustation.dll", EntryPoint = "MstnToolInstallTool", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern int MstnToolInstallTool(MstnTool* tool);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlWindow_extentSet", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern void mdlWindow_extentSet(mswindow* window, int width, int height);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlView_getFlags", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern int mdlView_getFlags(viewflags* flags, int viewIndex);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "dlmSystem_mdlFree", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern void dlmSystem_mdlFree(void* memory);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "dlmSystem_mdlMalloc", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern void* dlmSystem_mdlMalloc(int size);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "SettingsDataSetModified", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern void SettingsDataSetModified(VADSettingsData* settings, [MarshalAs(UnmanagedType.U1)] bool modified);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "DisplayStyleApplyTo", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern void DisplayStyleApplyTo(DisplayStyle* displayStyle, viewflags* flags);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "ViewInfoGetGeomInfo", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern ViewGeomInfo* ViewInfoGetGeomInfo(ViewInfo* viewInfo);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "EditingContextGetPresentationChangeMask", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern VADPresentationPanelChangeMask* EditingContextGetPresentationChangeMask(VADEditingContext* context);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "EditingContextGetSettingsData", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern VADSettingsData* EditingContextGetSettingsData(VADEditingContext* context, uint index);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "EditingContextGetSettingsCount", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern uint EditingContextGetSettingsCount(VADEditingContext* context);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlCapability_isEnabled", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static extern int mdlCapability_isEnabled(uint capability);
 
+	[DllImport("ustation.dll", EntryPoint = "ModelRefSupportsDisplayStyles", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static unsafe extern bool ModelRefSupportsDisplayStyles(DgnModelRef* modelRef);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "__CxxUnregisterExceptionObject", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern void __CxxUnregisterExceptionObject(void* exceptionObject, int state);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "__CxxQueryExceptionSize", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static extern int __CxxQueryExceptionSize();
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "__CxxDetectRethrow", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern int __CxxDetectRethrow(void* exceptionPointers);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "__CxxRegisterExceptionObject", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern int __CxxRegisterExceptionObject(void* exceptionPointers, void* storage);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "__CxxExceptionFilter", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern int __CxxExceptionFilter(void* exceptionPointers, void* type, int adjectives, void* storage);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlView_setFlags", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern int mdlView_setFlags(viewflags* flags, int viewIndex);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "DynamicViewSettingsSetDisplayStyleIndex", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern void DynamicViewSettingsSetDisplayStyleIndex(DynamicViewSettings* settings, int index);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "GetActiveDgnFile", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern MSDgnFile* GetActiveDgnFile();
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "DisplayStyleApplyTo", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern void DisplayStyleApplyTo(DisplayStyle* displayStyle, ViewInfo* viewInfo, MSDgnFile* dgnFile);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "ViewInfoGetDisplayStyle", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern DisplayStyle* ViewInfoGetDisplayStyle(ViewInfo* viewInfo);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "SettingsDataIsModified", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static unsafe extern bool SettingsDataIsModified(VADSettingsData* settings);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "EditingContextHasOption1", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static unsafe extern bool EditingContextHasOption1(VADEditingContext* context);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "EditingContextHasOption2", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static unsafe extern bool EditingContextHasOption2(VADEditingContext* context);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "EditingContextHasOption3", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static unsafe extern bool EditingContextHasOption3(VADEditingContext* context);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "EditingContextHasOption4", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static unsafe extern bool EditingContextHasOption4(VADEditingContext* context);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "EditingContextHasOption5", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static unsafe extern bool EditingContextHasOption5(VADEditingContext* context);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "EditingContextHasOption6", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static unsafe extern bool EditingContextHasOption6(VADEditingContext* context);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "EditingContextHasOption7", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static unsafe extern bool EditingContextHasOption7(VADEditingContext* context);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "EditingContextHasOption8", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static unsafe extern bool EditingContextHasOption8(VADEditingContext* context);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "EditingContextHasOption9", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static unsafe extern bool EditingContextHasOption9(VADEditingContext* context);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "EditingContextHasOption10", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static unsafe extern bool EditingContextHasOption10(VADEditingContext* context);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "EditingContextHasOption11", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static unsafe extern bool EditingContextHasOption11(VADEditingContext* context);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "EditingContextHasOption12", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static unsafe extern bool EditingContextHasOption12(VADEditingContext* context);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "EditingContextHasOption13", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static unsafe extern bool EditingContextHasOption13(VADEditingContext* context);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "EditingContextHasOption14", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static unsafe extern bool EditingContextHasOption14(VADEditingContext* context);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "EditingContextHasOption15", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static unsafe extern bool EditingContextHasOption15(VADEditingContext* context);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "EditingContextHasOption16", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static unsafe extern bool EditingContextHasOption16(VADEditingContext* context);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "EditingContextHasOption17", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static unsafe extern bool EditingContextHasOption17(VADEditingContext* context);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "EditingContextHasOption18", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static unsafe extern bool EditingContextHasOption18(VADEditingContext* context);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "EditingContextHasOption19", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static unsafe extern bool EditingContextHasOption19(VADEditingContext* context);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "EditingContextHasOption20", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static unsafe extern bool EditingContextHasOption20(VADEditingContext* context);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "EditingContextHasOption21", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static unsafe extern bool EditingContextHasOption21(VADEditingContext* context);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "EditingContextHasOption22", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static unsafe extern bool EditingContextHasOption22(VADEditingContext* context);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "DynamicViewSettingsGetDisplayStyleIndex", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern int DynamicViewSettingsGetDisplayStyleIndex(DynamicViewSettings* settings);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlModelRef_isSheet", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern int mdlModelRef_isSheet(DgnModelRef* modelRef);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "EditingContextHasOption23", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static unsafe extern bool EditingContextHasOption23(VADEditingContext* context);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "SettingsDataGetViewFlags", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern viewflags* SettingsDataGetViewFlags(VADSettingsData* settings);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "render_getMptoolsTaskId", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern mdlDesc* render_getMptoolsTaskId();
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "EditingContextHasOption24", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static unsafe extern bool EditingContextHasOption24(VADEditingContext* context);
 
+	[DllImport("ustation.dll", EntryPoint = "ModelRefListIteratorDeref", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern DgnModelRef** ModelRefListIteratorDeref(std.ModelRefListIteratorBase* iterator);
 
+	[DllImport("ustation.dll", EntryPoint = "ModelRefListIteratorIncrement", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern std.ModelRefListIteratorBase* ModelRefListIteratorIncrement(std.ModelRefListIteratorBase* iterator);
 
+	[DllImport("ustation.dll", EntryPoint = "EditingContextPtrGet", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern VADEditingContext* EditingContextPtrGet(EditingContextPtr* pointer);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "EditingContextSetOption1", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern void EditingContextSetOption1(VADEditingContext* context, [MarshalAs(UnmanagedType.U1)] bool value);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlRefFile_updateFromSavedView", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern void mdlRefFile_updateFromSavedView(referenceFile* reference);
 
+	[DllImport("ustation.dll", EntryPoint = "ModelRefListIteratorNotEqual", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static unsafe extern bool ModelRefListIteratorNotEqual(std.ModelRefListIteratorBase* left, std.ModelRefListIteratorBase* right);
 
+	[DllImport("ustation.dll", EntryPoint = "ModelRefListBegin", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern std.ModelRefListIterator* ModelRefListBegin(std.ModelRefList* list, std.ModelRefListIterator* result);
 
+	[DllImport("ustation.dll", EntryPoint = "ModelRefListEnd", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern std.ModelRefListIterator* ModelRefListEnd(std.ModelRefList* list, std.ModelRefListIterator* result);
 
+	[DllImport("ustation.dll", EntryPoint = "DgnModelRefListIndexOf", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern int DgnModelRefListIndexOf(DgnModelRefList* list, DgnModelRef* modelRef);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "EditingContextSetOption2", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern void EditingContextSetOption2(VADEditingContext* context, [MarshalAs(UnmanagedType.U1)] bool value);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "EditingContextSetOption3", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern void EditingContextSetOption3(VADEditingContext* context, [MarshalAs(UnmanagedType.U1)] bool value);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "CreateReferenceEditingContext", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern EditingContextPtr* CreateReferenceEditingContext(EditingContextPtr* result, DgnModelRef* modelRef, [MarshalAs(UnmanagedType.U1)] bool flag, DgnModelRefList* modelRefs);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlModelRefList_free", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern int mdlModelRefList_free(DgnModelRefList** list);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlModelRefList_add", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern int mdlModelRefList_add(DgnModelRefList* list, DgnModelRef* modelRef);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlModelRefList_create", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern int mdlModelRefList_create(DgnModelRefList** list);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlRefFile_getParameters", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern int mdlRefFile_getParameters(void* parameter, int parameterName, DgnModelRef* modelRef);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlRefFile_setParameters", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern int mdlRefFile_setParameters(void* parameter, int parameterName, DgnModelRef* modelRef);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlRefFile_getInfo", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern referenceFile* mdlRefFile_getInfo(DgnModelRef* modelRef);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "SettingsDataGetViewHandler", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern Element.ViewHandler* SettingsDataGetViewHandler(VADSettingsData* settings);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "ViewHandlerApplySettings", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern void ViewHandlerApplySettings(Element.ViewHandler* viewHandler, DgnModelRef* modelRef, viewflags* flags, DynamicViewSettings* settings);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlView_getMaxCount", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static extern int mdlView_getMaxCount();
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "ModelRefGetReferenceFile", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern referenceFile* ModelRefGetReferenceFile(DgnModelRef* modelRef);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlRefFile_getRefParameters", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern int mdlRefFile_getRefParameters(void* parameter, int parameterName, referenceFile* reference);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "EditingContextHasOption25", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static unsafe extern bool EditingContextHasOption25(VADEditingContext* context);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlSystem_setFunction", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern void* mdlSystem_setFunction(int functionType, void* function);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "EditingContextHasOption26", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static unsafe extern bool EditingContextHasOption26(VADEditingContext* context);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "IsFeatureAvailable", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static extern bool IsFeatureAvailable();
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "EditingContextHasOption27", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static unsafe extern bool EditingContextHasOption27(VADEditingContext* context);
 
+	[DllImport("ustation.dll", EntryPoint = "ReferenceSynchOptionVectorConstruct", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern std.ReferenceSynchOptionVector* ReferenceSynchOptionVectorConstruct(std.ReferenceSynchOptionVector* vector);
 
+	[DllImport("ustation.dll", EntryPoint = "ReferenceSynchOptionVectorDestroy", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern void ReferenceSynchOptionVectorDestroy(std.ReferenceSynchOptionVector* vector);
 
+	[DllImport("ustation.dll", EntryPoint = "ReferenceSynchOptionVectorAt", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern ReferenceSynchOption* ReferenceSynchOptionVectorAt(std.ReferenceSynchOptionVector* vector, uint index);
 
+	[DllImport("ustation.dll", EntryPoint = "ReferenceSynchOptionVectorPushBack", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern void ReferenceSynchOptionVectorPushBack(std.ReferenceSynchOptionVector* vector, ReferenceSynchOption* option);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "EditingContextCopyFrom", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern void EditingContextCopyFrom(VADEditingContext* context, VADEditingContext* source);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlSystem_setCurrMdlDesc", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern mdlDesc* mdlSystem_setCurrMdlDesc(mdlDesc* descriptor);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlSystem_getCurrMdlDesc", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern mdlDesc* mdlSystem_getCurrMdlDesc();
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlView_updateSingle", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static extern int mdlView_updateSingle(int viewIndex);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlDialog_synonymsSynch", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern int mdlDialog_synonymsSynch(uint synonymId, int arg1, void* ownerTask);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlView_synchWithTCB", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static extern void mdlView_synchWithTCB(int viewIndex);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "light_markModified", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static extern uint light_markModified();
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlOutput_messageCenterExW", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern int mdlOutput_messageCenterExW(int priority, char* brief, char* detailed, int openAlert, int arg4);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlView_isVisible", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static extern int mdlView_isVisible(int viewIndex);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlWindow_getSelectedViewIndex", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static extern int mdlWindow_getSelectedViewIndex();
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlSystem_findMdlDesc", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern mdlDesc* mdlSystem_findMdlDesc(sbyte* taskId);
 
+	[DllImport("ustation.dll", EntryPoint = "WStringListConstruct", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern std.WStringList* WStringListConstruct(std.WStringList* list);
 
+	[DllImport("ustation.dll", EntryPoint = "WStringListDestroy", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern void WStringListDestroy(std.WStringList* list);
 
+	[DllImport("ustation.dll", EntryPoint = "WStringListIteratorDeref", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern WString* WStringListIteratorDeref(std.WStringListIteratorBase* iterator);
 
+	[DllImport("ustation.dll", EntryPoint = "WStringListIteratorIncrement", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern std.WStringListIteratorBase* WStringListIteratorIncrement(std.WStringListIteratorBase* iterator);
 
+	[DllImport("ustation.dll", EntryPoint = "WStringListIteratorNotEqual", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static unsafe extern bool WStringListIteratorNotEqual(std.WStringListIteratorBase* left, std.WStringListIteratorBase* right);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlInput_sendKeyinExtended", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern void mdlInput_sendKeyinExtended(sbyte* keyin, int position, int source, sbyte* taskId, int queue, int arg5, int arg6);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlListModel_destroy", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern int mdlListModel_destroy(listModel* model, int destroyValues);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlListCell_getStringValueW2", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern char* mdlListCell_getStringValueW2(listCell* cell);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlListRow_getCellAtIndex", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern listCell* mdlListRow_getCellAtIndex(listRow* row, int index);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlListModel_getRowAtIndex", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern listRow* mdlListModel_getRowAtIndex(listModel* model, int index);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlListModel_getRowCount", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern int mdlListModel_getRowCount(listModel* model);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "ListModelSortByColumn", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern int ListModelSortByColumn(listModel* model, int column, [MarshalAs(UnmanagedType.U1)] bool ascending);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlListModel_create", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern listModel* mdlListModel_create(int columnCount);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "WStringListClear", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern void WStringListClear(std.WStringList* list);
 
+	[DllImport("ustation.dll", EntryPoint = "WStringListBegin", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern std.WStringListIterator* WStringListBegin(std.WStringList* list, std.WStringListIterator* result);
 
+	[DllImport("ustation.dll", EntryPoint = "WStringListEnd", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern std.WStringListIterator* WStringListEnd(std.WStringList* list, std.WStringListIterator* result);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "WStringListSort", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern void WStringListSort(std.WStringList* list);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "DynamicViewSettingsGetName", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern void DynamicViewSettingsGetName(DynamicViewSettings* settings, char* name);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "DynamicViewSettingsSetName", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern BentleyStatus DynamicViewSettingsSetName(DynamicViewSettings* settings, WString* name);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "DynamicViewSettingsGetDescription", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern void DynamicViewSettingsGetDescription(DynamicViewSettings* settings, char* description);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "DynamicViewSettingsSetDescription", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern BentleyStatus DynamicViewSettingsSetDescription(DynamicViewSettings* settings, WString* description);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "ViewInfoGetName", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern void ViewInfoGetName(ViewInfo* viewInfo, char* name);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "ViewInfoSetName", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern BentleyStatus ViewInfoSetName(ViewInfo* viewInfo, WString* name);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlString_lexicographicCompareW", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern int mdlString_lexicographicCompareW(char* left, char* right);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlView_getNamedViewUserPrefs", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern namedVwUserPrefs* mdlView_getNamedViewUserPrefs();
 
+	[DllImport("ustation.dll", EntryPoint = "NamedViewTraverseHandlerConstruct", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern INamedViewTraverseHandler* NamedViewTraverseHandlerConstruct(INamedViewTraverseHandler* handler);
 
+	[DllImport("ustation.dll", EntryPoint = "NamedViewListConstruct", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern std.NamedViewList* NamedViewListConstruct(std.NamedViewList* list);
 
+	[DllImport("ustation.dll", EntryPoint = "NamedViewListDestroy", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern void NamedViewListDestroy(std.NamedViewList* list);
 
+	[DllImport("ustation.dll", EntryPoint = "NamedViewListBegin", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern std.NamedViewListIterator* NamedViewListBegin(std.NamedViewList* list, std.NamedViewListIterator* result);
 
+	[DllImport("ustation.dll", EntryPoint = "NamedViewListEnd", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern std.NamedViewListIterator* NamedViewListEnd(std.NamedViewList* list, std.NamedViewListIterator* result);
 
+	[DllImport("ustation.dll", EntryPoint = "NamedViewListPushBack", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern void NamedViewListPushBack(std.NamedViewList* list, NamedViewPtr* namedView);
 
+	[DllImport("ustation.dll", EntryPoint = "NamedViewCollectionDestroy", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern void NamedViewCollectionDestroy(NamedViewCollection* collection);
 
+	[DllImport("ustation.dll", EntryPoint = "NamedViewPtrConstruct", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern NamedViewPtr* NamedViewPtrConstruct(NamedViewPtr* pointer, INamedView* namedView, [MarshalAs(UnmanagedType.U1)] bool addRef);
 
+	[DllImport("ustation.dll", EntryPoint = "NamedViewPtrConstruct", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern NamedViewPtr* NamedViewPtrConstruct(NamedViewPtr* pointer, NamedViewPtr* source);
 
+	[DllImport("ustation.dll", EntryPoint = "NamedViewPtrDestroy", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern void NamedViewPtrDestroy(NamedViewPtr* pointer);
 
+	[DllImport("ustation.dll", EntryPoint = "NamedViewPtrGet", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern INamedView* NamedViewPtrGet(NamedViewPtr* pointer);
 
+	[DllImport("ustation.dll", EntryPoint = "NamedViewPtrArrow", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern INamedView* NamedViewPtrArrow(NamedViewPtr* pointer);
 
+	[DllImport("ustation.dll", EntryPoint = "NamedViewPtrDeref", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern INamedView* NamedViewPtrDeref(NamedViewPtr* pointer);
 
+	[DllImport("ustation.dll", EntryPoint = "NamedViewPtrIsValid", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static unsafe extern bool NamedViewPtrIsValid(NamedViewPtr* pointer);
 
+	[DllImport("ustation.dll", EntryPoint = "NamedViewListIteratorDeref", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern NamedViewPtr* NamedViewListIteratorDeref(std.NamedViewListIterator* iterator);
 
+	[DllImport("ustation.dll", EntryPoint = "NamedViewListIteratorPostIncrement", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern std.NamedViewListIterator* NamedViewListIteratorPostIncrement(std.NamedViewListIterator* iterator, std.NamedViewListIterator* result, int dummy);
 
+	[DllImport("ustation.dll", EntryPoint = "NamedViewListIteratorNotEqual", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static unsafe extern bool NamedViewListIteratorNotEqual(std.NamedViewListIteratorBase* left, std.NamedViewListIteratorBase* right);
 
+	[DllImport("ustation.dll", EntryPoint = "NamedViewPropMaskPtrDestroy", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern void NamedViewPropMaskPtrDestroy(NamedViewPropMaskPtr* pointer);
 
+	[DllImport("ustation.dll", EntryPoint = "NamedViewPropMaskPtrArrow", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern NamedViewPropMask* NamedViewPropMaskPtrArrow(NamedViewPropMaskPtr* pointer);
 
+	[DllImport("ustation.dll", EntryPoint = "WideStringEquals", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static unsafe extern bool WideStringEquals(std.WideString* left, std.WideString* right);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlModelRef_getModelName", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern int mdlModelRef_getModelName(DgnModelRef* modelRef, char* name);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlView_getRootModel", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern DgnModelRef* mdlView_getRootModel(int viewIndex);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlModelIterator_free", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern void mdlModelIterator_free(DgnIndexIterator* iterator);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlModelItem_getExtendedModelType", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern dgnModelTypeExtended mdlModelItem_getExtendedModelType(DgnIndexItem* item);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "modelItem_getNameP", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern char* modelItem_getNameP(DgnIndexItem* item);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlModelItem_getData", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern void mdlModelItem_getData(DgnIndexItem* item, int* modelId, int* modelType, int* arg3, int* arg4, double* scale);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlModelIterator_getNext", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern DgnIndexItem* mdlModelIterator_getNext(DgnIndexIterator* iterator);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlSystem_getCfgVar", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern int mdlSystem_getCfgVar(sbyte* value, sbyte* name, int size);
 
+	[DllImport("ustation.dll", EntryPoint = "ModelRefListDestroy", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern void ModelRefListDestroy(std.ModelRefList* list);
 
+	[DllImport("ustation.dll", EntryPoint = "ModelRefListConstruct", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern std.ModelRefList* ModelRefListConstruct(std.ModelRefList* list);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlModelRef_getActive", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern DgnModelRef* mdlModelRef_getActive();
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlModelRef_getRootParent", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern DgnModelRef* mdlModelRef_getRootParent(DgnModelRef* modelRef);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlModelRef_getDgnFile", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern DgnFile* mdlModelRef_getDgnFile(DgnModelRef* modelRef);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlModelIterator_create", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern DgnIndexIterator* mdlModelIterator_create(DgnFile* dgnFile);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlDgnFileObj_getModelItemByID", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern DgnIndexItem* mdlDgnFileObj_getModelItemByID(DgnFile* dgnFile, int modelId);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "ViewInfoGetRootModelId", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern int ViewInfoGetRootModelId(ViewInfo* viewInfo);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "mdlModelItem_getName", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern void mdlModelItem_getName(DgnIndexItem* item, char* name, int size);
 
+	[DllImport("ustation.dll", EntryPoint = "DgnFileGetFileName", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern char* DgnFileGetFileName(DgnFile* dgnFile);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "ViewInfoGetDgnFile", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern MSDgnFile* ViewInfoGetDgnFile(ViewInfo* viewInfo);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "NamedViewGetViewInfo", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern ViewInfo* NamedViewGetViewInfo(INamedView* namedView);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "NamedViewPropMaskHasChanges", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static unsafe extern bool NamedViewPropMaskHasChanges(NamedViewPropMask* mask);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "NamedViewCompare", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern NamedViewPropMaskPtr* NamedViewCompare(INamedView* namedView, NamedViewPropMaskPtr* result, INamedView* other);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "TraverseNamedViews", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static unsafe extern bool TraverseNamedViews(INamedViewTraverseHandler* handler);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "NamedViewGetName", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern WString* NamedViewGetName(INamedView* namedView);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "NamedViewCollectionConstruct", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern NamedViewCollection* NamedViewCollectionConstruct(NamedViewCollection* collection, DgnFile* dgnFile, [MarshalAs(UnmanagedType.U1)] bool flag1, [MarshalAs(UnmanagedType.U1)] bool flag2);
 
+	[DllImport("ustation.dll", EntryPoint = "EditingContextPtrConstruct", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern EditingContextPtr* EditingContextPtrConstruct(EditingContextPtr* pointer, VADEditingContext* context, [MarshalAs(UnmanagedType.U1)] bool addRef);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("ustation.dll", EntryPoint = "ViewportGetRootModel", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern DgnModelRef* ViewportGetRootModel(Viewport* viewport);
 
+	[DllImport("ustation.dll", EntryPoint = "ViewportGetViewFlags", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern viewflags* ViewportGetViewFlags(Viewport* viewport);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "CreateViewEditingContext", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static unsafe extern EditingContextPtr* CreateViewEditingContext(EditingContextPtr* result, int viewIndex, DgnModelRef* modelRef, Element.ViewHandler* viewHandler, viewflags* flags, DynamicViewSettings* settings);
 
+	[DllImport("ustation.dll", EntryPoint = "ViewportGetViewHandler", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern Element.ViewHandler* ViewportGetViewHandler(Viewport* viewport);
 
+	[DllImport("ustation.dll", EntryPoint = "_getFiberPtrId", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static unsafe extern void* _getFiberPtrId();
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "_amsg_exit", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static extern void _amsg_exit(int errorCode);
 
+	[DllImport("ustation.dll", EntryPoint = "__security_init_cookie", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	public static extern void __security_init_cookie();
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("ustation.dll", EntryPoint = "Sleep", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static extern void Sleep(uint milliseconds);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "ThrowModuleLoadException", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static extern void ThrowModuleLoadException(string message, Exception innerException);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "ThrowModuleLoadException", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static extern void ThrowModuleLoadException(string message);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "RaiseLoadFailure", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static extern void RaiseLoadFailure();
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "ThrowNestedModuleLoadException", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static extern void ThrowNestedModuleLoadException(Exception innerException, Exception nestedException);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "RegisterModuleUninitializer", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static extern void RegisterModuleUninitializer(EventHandler handler);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "_cexit", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static extern void _cexit();
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "__FrameUnwindFilter", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static extern unsafe int __FrameUnwindFilter(_EXCEPTION_POINTERS* exceptionPointers);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("ustation.dll", EntryPoint = "terminate", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static extern void terminate();
 

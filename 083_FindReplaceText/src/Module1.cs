@@ -1,47 +1,50 @@
 internal partial class Module1
 {
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", EntryPoint = "ustn_delete", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void delete(void* p0);
 
+    [System.Runtime.InteropServices.DllImport("ustation.dll", EntryPoint = "textModifyState_getFoundCount", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe int GetFoundCount(FindReplaceText.TextModifyState* state);
 
+    [System.Runtime.InteropServices.DllImport("ustation.dll", EntryPoint = "textModifyState_getReplaceCount", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe int GetReplaceCount(FindReplaceText.TextModifyState* state);
 
+    [System.Runtime.InteropServices.DllImport("ustation.dll", EntryPoint = "textModifyState_delete", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* DeleteTextModifyState(FindReplaceText.TextModifyState* state, uint flags);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", EntryPoint = "viewManager_get", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe Bentley.Ustn.IViewManager* GetViewManager();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", EntryPoint = "viewManager_dropTransients", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void DropViewTransients(Bentley.Ustn.IViewManager* viewManager, Bentley.Ustn.IViewTransients* transients);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", EntryPoint = "fenceManager_isActive", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     public static extern unsafe bool IsFenceActive(Bentley.Ustn.IFenceManager* fenceManager);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", EntryPoint = "fenceManager_get", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe Bentley.Ustn.IFenceManager* GetFenceManager();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", EntryPoint = "elementSetTool_install", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void InvokeElementSetToolBase(Bentley.Ustn.MstnElementSetTool* tool);
+    public static extern unsafe void InvokeElementSetToolBase(MstnElementSetTool* tool);
 
     // -------------------------------------------------------
     // TextModifier model reference
@@ -130,7 +133,7 @@ internal partial class Module1
             // The prompt gets the buffer value at offset 12 and the byte at offset 92 as its
             // starting restore-view choice; the user's answer is written back to offset 92 after
             // the dialog closes.
-            using (FindReplaceText.fruserprompt prompt = new FindReplaceText.fruserprompt(*(int*)((nint)mgr + 12), aborted, foundCount, replaceCount, *(byte*)((nint)mgr + 92) != 0))
+            using (FindReplaceText.fruserprompt prompt = new FindReplaceText.fruserprompt((FindReplaceText.ViewGeomInfo*)*(int*)((nint)mgr + 12), aborted, foundCount, replaceCount, *(byte*)((nint)mgr + 92) != 0))
             {
                 // Attached with false and shown modally over the active dialog; the using block
                 // disposes the form once it returns.
@@ -234,16 +237,16 @@ internal partial class Module1
         return false;
     }
 
-    internal static unsafe Bentley.Ustn.MstnElementSetTool.UsesSelection GetSelectionUsage(FindReplaceTextTool* tool)
+    internal static unsafe MstnElementSetTool.UsesSelection GetSelectionUsage(FindReplaceTextTool* tool)
     {
         // The tool works on a selection set and requires one; elements come from picking, with no
         // accept point, no point for selection and no dynamics.
-        return Bentley.Ustn.MstnElementSetTool.UsesSelection.USES_SS_Required;
+        return MstnElementSetTool.UsesSelection.USES_SS_Required;
     }
 
-    internal static unsafe Bentley.Ustn.MstnElementSetTool.ElemSource GetElementSource(FindReplaceTextTool* tool)
+    internal static unsafe MstnElementSetTool.ElemSource GetElementSource(FindReplaceTextTool* tool)
     {
-        return Bentley.Ustn.MstnElementSetTool.ElemSource.SOURCE_Pick;
+        return MstnElementSetTool.ElemSource.SOURCE_Pick;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -255,7 +258,7 @@ internal partial class Module1
     internal static unsafe void CallBaseToolHandler(FindReplaceTextTool* tool)
     {
         // Hands control to the element set tool's base handler.
-        InvokeElementSetToolBase((Bentley.Ustn.MstnElementSetTool*)tool);
+        InvokeElementSetToolBase((MstnElementSetTool*)tool);
     }
 
     internal static unsafe void OnToolReset(FindReplaceTextTool* tool)

@@ -815,6 +815,42 @@ namespace Bentley.MicroStation.PublishDgn
             return 0;
         }
 
+        /// <summary>
+        /// Shows the publish dialog, unless a ShowingPublishDialog subscriber cancels it.
+        /// </summary>
+        public static void CmdShowPublishDialog(string unparsed)
+        {
+            PublishDgnAddIn addIn = Instance;
+            if (null == addIn || null == addIn.m_mainPublishDialog)
+                return;
+
+            bool cancel = false;
+            addIn.OnShowingPublishDialog(ref cancel);
+            if (cancel)
+                return;
+
+            DialogResult result = addIn.m_mainPublishDialog.ShowDialog();
+            addIn.MessageCenter.ShowInfoMessage("Publish dialog: " + result, null, false);
+        }
+
+        /// <summary>
+        /// A new design file is open: its schemas come from a new connection, and the package is named after it.
+        /// </summary>
+        private void PublishDgnAddIn_NewDesignFileEvent(AddIn sender, AddIn.NewDesignFileEventArgs eventArgs)
+        {
+            if (!m_isInitialized || AddIn.NewDesignFileEventArgs.When.AfterDesignFileOpen != eventArgs.WhenCode)
+                return;
+
+            TransformUtility.CloseRepositoryConnectionAndSession();
+            if (m_resetPackageFileName && !string.IsNullOrEmpty(eventArgs.Name))
+            {
+                PackageSettings packageSettings = SettingsManagerInstance.CurrentPackageSettings;
+                packageSettings.PackageFileFullPath = Path.ChangeExtension(Path.GetFullPath(eventArgs.Name), ".idgn");
+                packageSettings.PackageFileDisplayName = Path.GetFileNameWithoutExtension(eventArgs.Name);
+                m_mainPublishDialog.UpdateSettings();
+            }
+        }
+
         public static void CmdFeatureTrack(string unparsed)
         {
         }

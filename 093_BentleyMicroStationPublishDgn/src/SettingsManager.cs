@@ -347,7 +347,7 @@ namespace Bentley.MicroStation.PublishDgn
             string fileName = m_settingFileName;
             if (saveAs || string.IsNullOrEmpty (fileName))
                 {
-                using (SaveFileDialog dialog = new SaveFileDialog ())
+                using (System.Windows.Forms.SaveFileDialog dialog = new System.Windows.Forms.SaveFileDialog ())
                     {
                     dialog.Filter = "XML (*.xml)|*.xml";
                     dialog.InitialDirectory = m_WorkingDirectory;

@@ -1,9 +1,14 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
+using Bentley.Internal.MicroStation.Interop;
+using global::PublishDgn.Interfaces.Transformation;
 using MicroStationDGN = Bentley.Interop.MicroStationDGN;
 
 using Bentley.MicroStation;
 using Bentley.EC.Persistence;
+using Session = Bentley.Internal.MicroStation.Session;
 using Bentley.MicroStation.InteropServices;
 using Bentley.Ustn;
 
@@ -244,6 +249,54 @@ namespace Bentley.MicroStation.PublishDgn
                 }
 
             return strategies;
+            }
+
+        /// <summary>
+        /// Name of the configuration variable that names the workflow helper: an assembly-qualified type name.
+        /// </summary>
+        public const string WorkflowHelperConfigVar = "PUBLISHDGN_WORKFLOWHELPER";
+
+        /// <summary>
+        /// Creates the workflow helper the configuration names; null (transformations are not available) when none
+        /// is named or it cannot be loaded.
+        /// </summary>
+        public static IWorkFlowHelperInterface CreateWorkflowHelperInstance()
+            {
+            string typeName = MdlConfigVar.GetExpandedConfigVar(WorkflowHelperConfigVar);
+            if (string.IsNullOrEmpty(typeName))
+                return null;
+            Type helperType = Type.GetType(typeName, false);
+            if (null == helperType || !typeof(IWorkFlowHelperInterface).IsAssignableFrom(helperType))
+                return null;
+            return (IWorkFlowHelperInterface)Activator.CreateInstance(helperType);
+            }
+
+        /// <summary>
+        /// The folder publish settings and schemas are kept in (created when missing).
+        /// </summary>
+        public static string GetPublishSettingsPath()
+            {
+            string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "PublishDgn");
+            Directory.CreateDirectory(path);
+            return path;
+            }
+
+        /// <summary>
+        /// Lets the user filter or rename the classes and properties of the active file's schemas; the mapping
+        /// is kept in the transform settings.
+        /// </summary>
+        public static void ShowFilterOrRenameSchemaDialog(SettingsManager settingsManager)
+            {
+            TransformSettings transformSettings = settingsManager.CurrentTransformSettings;
+            List<IECSchema> handledSchemas = GetSchemasHandledByRegisteredStrategies(settingsManager);
+            List<IECSchema> sourceSchemas = GetAllHandledAndReferencedSchemas(handledSchemas);
+            using (FilterOrRenameSchemaDialog dialog = new FilterOrRenameSchemaDialog(s_currentECConnection, sourceSchemas, transformSettings.MapSchemaSettingsList, settingsManager.WorkingDirectory, transformSettings.HideItemTypesWithNoItems))
+                {
+                if (DialogResult.OK != dialog.ShowDialog() || !dialog.IsDirty)
+                    return;
+                dialog.PopulateMapSchemaSettingsListFromUI(transformSettings.MapSchemaSettingsList);
+                settingsManager.IsDirty = true;
+                }
             }
 
         public static void CloseRepositoryConnectionAndSession()

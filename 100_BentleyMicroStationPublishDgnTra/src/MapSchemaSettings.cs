@@ -191,6 +191,39 @@ namespace Bentley.MicroStation.PublishDgn.TransformationControls
             }
 
         /// <summary>
+        /// Reads the MapSchemaTransformations element of the settings document into <paramref name="mapSchemaSettingsList"/>
+        /// (a source schema among <paramref name="handledSchemas"/> is set by its full name); false when the document holds none.
+        /// </summary>
+        public static bool LoadMapSchemaSettings (XmlDocument doc, List<MapSchemaSettings> mapSchemaSettingsList, List<IECSchema> handledSchemas, ref bool hideItemTypesWithNoItems)
+            {
+            XmlNode mapSettings = doc.DocumentElement.SelectSingleNode ("//MapSchemaTransformations");
+            if (null == mapSettings)
+                return false;
+
+            XmlNode hideNode = mapSettings.SelectSingleNode ("HideItemTypesWithNoItems");
+            if (null != hideNode)
+                hideItemTypesWithNoItems = bool.Parse (hideNode.InnerText);
+
+            mapSchemaSettingsList.Clear ();
+            foreach (XmlNode eElem in mapSettings.SelectNodes ("MapSchemaTransformation"))
+                {
+                MapSchemaSettings settings = new MapSchemaSettings ();
+                settings.SourceSchemaFullName = eElem.SelectSingleNode ("SourceSchemaFullName").InnerText;
+                if (null != handledSchemas)
+                    settings.SourceSchema = handledSchemas.Find (s => null != s && s.FullName == settings.SourceSchemaFullName);
+                settings.EvolvedSchema = DeSerializeSchemaFromString (eElem.SelectSingleNode ("EvolvedSchema").InnerText);
+                foreach (XmlNode sElem in eElem.SelectNodes ("SupplementalSchema"))
+                    {
+                    if (null == settings.EvolvedSupplementalSchemas)
+                        settings.EvolvedSupplementalSchemas = new List<IECSchema> ();
+                    settings.EvolvedSupplementalSchemas.Add (DeSerializeSchemaFromString (sElem.InnerText));
+                    }
+                mapSchemaSettingsList.Add (settings);
+                }
+            return true;
+            }
+
+        /// <summary>
         /// Serializes hide/filter node existence flag
         /// </summary>
         public static void SerializeMapSchemaSettings (XmlDocument doc, bool hideItemsTypeWithNoItems)

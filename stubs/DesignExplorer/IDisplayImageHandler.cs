@@ -5,6 +5,6 @@ namespace Bentley.DesignExplorer
 {
     public interface IDisplayImageHandler
     {
-        int GetImageIndex (NavigatorNode nodeIn, Bentley.UI.ImageType imageTypeIn);
+        int GetImageIndex (NavigatorNode nodeIn, Bentley.UI.Controls.WinForms.ImageType imageTypeIn);
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the UI control library (design-explorer framework's tree): which image of a node is asked for.
-namespace Bentley.UI
+namespace Bentley.UI.Controls.WinForms
 {
     public enum ImageType
     {

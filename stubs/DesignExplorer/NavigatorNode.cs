@@ -98,6 +98,21 @@ namespace Bentley.DesignExplorer
             m_children = null;
         }
 
+        /// <summary>Hilites the node's object when its domain adapter can.</summary>
+        public void HiliteDomainObject ()
+        {
+            IDomainObjectHiliteHandler handler = m_domainAdapter as IDomainObjectHiliteHandler;
+            if (null != handler)
+                handler.Hilite ();
+        }
+
+        public void DehiliteDomainObject ()
+        {
+            IDomainObjectHiliteHandler handler = m_domainAdapter as IDomainObjectHiliteHandler;
+            if (null != handler)
+                handler.Dehilite ();
+        }
+
         public void Refresh ()
         {
             Refresh (false);

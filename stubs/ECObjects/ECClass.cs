@@ -22,6 +22,10 @@ namespace Bentley.ECObjects.Schema
         {
         }
 
+        public ECClass (string name, IECClass baseClass) : this (name, baseClass, false)
+        {
+        }
+
         public ECClass (string name, IECClass baseClass, bool isStruct)
         {
             m_name = name;
@@ -69,6 +73,9 @@ namespace Bentley.ECObjects.Schema
         {
             m_properties.RemoveAll (p => p.Name == property.Name);
             m_properties.Add (property);
+            ECProperty own = property as ECProperty;
+            if (null != own && null == own.ClassDefinition)
+                own.ClassDefinition = this;
         }
 
         public IECProperty this[string propertyName]

@@ -4,6 +4,13 @@ namespace Bentley.ECObjects
 {
     public static class ECNameValidation
     {
+        /// <summary>Throws when the name is not a valid EC name.</summary>
+        public static void Validate (string name)
+        {
+            if (!IsValid (name))
+                throw new Bentley.ECObjects.Instance.ECObjectsException.ArgumentError ("InvalidECName", name);
+        }
+
         public static bool IsValid (string name)
         {
             if (string.IsNullOrEmpty (name) || !(char.IsLetter (name[0]) || '_' == name[0]))

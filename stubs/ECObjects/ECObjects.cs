@@ -32,6 +32,20 @@ namespace Bentley.ECObjects
                 s_installedTypes[name] = type;
         }
 
+        /// <summary>Splits "Name.MM.mm" into name and version; a name without version gets 0.0.</summary>
+        public static void ParseFullSchemaName (out string schemaName, out int versionMajor, out int versionMinor, string fullName)
+        {
+            string[] parts = (fullName ?? "").Split ('.');
+            versionMajor = versionMinor = 0;
+            if (parts.Length >= 3 && int.TryParse (parts[parts.Length - 2], out versionMajor) && int.TryParse (parts[parts.Length - 1], out versionMinor))
+                schemaName = string.Join (".", parts, 0, parts.Length - 2);
+            else
+            {
+                versionMajor = versionMinor = 0;
+                schemaName = fullName;
+            }
+        }
+
         private static readonly List<IECSchemaLocater> s_schemaLocaters = new List<IECSchemaLocater> ();
 
         /// <summary>Adds a locater the framework asks for schemas; adding one twice keeps one.</summary>
@@ -64,6 +78,25 @@ namespace Bentley.ECObjects
                     return schema;
             }
             return null;
+        }
+
+        /// <summary>The class "Schema:Class" or "Class" names: looked up in the schema context's schemas, the default schema, then
+        /// the locaters; null when none has it.</summary>
+        public static IECClass ResolveClass (string classAccessor, object schemaContext, IECSchema defaultSchema)
+        {
+            int colon = classAccessor.LastIndexOf (':');
+            string schemaName = colon < 0 ? null : classAccessor.Substring (0, colon);
+            string className = classAccessor.Substring (colon + 1);
+            List<IECSchema> schemas = new List<IECSchema> ();
+            if (schemaContext is IEnumerable<IECSchema>)
+                schemas.AddRange ((IEnumerable<IECSchema>)schemaContext);
+            if (null != defaultSchema)
+                schemas.Add (defaultSchema);
+            foreach (IECSchema schema in schemas)
+                if ((null == schemaName || schema.Name == schemaName || schema.FullName == schemaName) && null != schema.GetClass (className))
+                    return schema.GetClass (className);
+            IECSchema located = null == schemaName ? null : LocateSchema (schemaName, SchemaMatchType.Latest, defaultSchema, schemaContext);
+            return null == located ? null : located.GetClass (className);
         }
 
         /// <summary>The invariant-culture number of the text; 0 when it is none.</summary>

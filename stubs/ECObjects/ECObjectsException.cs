@@ -38,6 +38,13 @@ namespace Bentley.ECObjects.Instance
             }
         }
 
+        public class ArgumentError : ECObjectsException
+        {
+            public ArgumentError (string messageKey, string argumentName) : base (messageKey + ": " + argumentName)
+            {
+            }
+        }
+
         public class NullValue : ECObjectsException
         {
             public NullValue (string valueName) : base ("The value " + valueName + " is null")
@@ -47,6 +54,10 @@ namespace Bentley.ECObjects.Instance
 
         public class ClassNotFound : ECObjectsException
         {
+            public ClassNotFound (string className) : base ("Class " + className + " not found")
+            {
+            }
+
             public ClassNotFound (string className, string schemaName) : base ("Class " + className + " not found in schema " + schemaName)
             {
             }

@@ -10,6 +10,8 @@ namespace Bentley.ECObjects.Schema
         private string m_displayLabel;
         private readonly Dictionary<string, object> m_attributes = new Dictionary<string, object> ();
 
+        public IECClass ClassDefinition { get; internal set; }
+
         public ECProperty (string name, IECType type)
         {
             m_name = name;

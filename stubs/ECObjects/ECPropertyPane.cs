@@ -125,6 +125,21 @@ namespace Bentley.ECObjects.UI
             property.Attributes["MustBeFromList"] = mustBeFromList;
         }
 
+        /// <summary>A custom attribute listing the values an int property takes and the strings the pane shows for them.</summary>
+        public static IECInstance CreateStandardIntValuesAttribute (bool mustBeFromList, string[] displayStrings, int[] values)
+        {
+            ECClass standardValuesClass = new ECClass ("StandardValues");
+            standardValuesClass.Add (new ECProperty ("MustBeFromList", ECObjects.BooleanType));
+            standardValuesClass.Add (new ECProperty ("ValueMap", new ECPrimitiveType ("valueMap", typeof (ECStandardValueMember[]))));
+            ECStandardValueMember[] members = new ECStandardValueMember[Math.Min (displayStrings.Length, values.Length)];
+            for (int index = 0; index < members.Length; index++)
+                members[index] = new ECStandardValueMember (displayStrings[index], values[index]);
+            IECInstance standardValues = standardValuesClass.CreateInstance ();
+            standardValues["MustBeFromList"].NativeValue = mustBeFromList;
+            standardValues["ValueMap"].NativeValue = members;
+            return standardValues;
+        }
+
         /// <summary>A custom attribute naming how a boolean property shows true and false.</summary>
         public static IECInstance CreateBooleanDisplayStringsAttribute (string trueString, string falseString)
         {

@@ -129,6 +129,11 @@ namespace Bentley.ECObjects.Instance
             return (null == m_arrayMembers ? new List<ECPropertyValue> () : m_arrayMembers).GetEnumerator ();
         }
 
+        IEnumerator<IECPropertyValue> IEnumerable<IECPropertyValue>.GetEnumerator ()
+        {
+            return (null == m_arrayMembers ? new List<IECPropertyValue> () : m_arrayMembers.ConvertAll (m => (IECPropertyValue)m)).GetEnumerator ();
+        }
+
         public IECValueContainer Container
         {
             get { return m_instance; }

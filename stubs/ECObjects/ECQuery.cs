@@ -49,6 +49,18 @@ namespace Bentley.EC.Persistence.Query
         }
 
         /// <summary>Reads an ECQuery element; its classes are looked up by schema and class name in the schemas given.</summary>
+        /// <summary>Reads the query's limit and classes from XML, its classes resolved in the QueryDeserializationSchemaContext entry's schemas.</summary>
+        public void ReadXml (XmlReader reader, IExtendedParameters extendedParameters)
+        {
+            object context = null;
+            if (null != extendedParameters)
+                QueryDeserializationSchemaContext.TryGetFrom (extendedParameters, out context);
+            ECQuery read = ReadXml (reader, context as IEnumerable<IECSchema>);
+            MaxResults = read.MaxResults;
+            SearchClasses.Clear ();
+            SearchClasses.AddRange (read.SearchClasses);
+        }
+
         public static ECQuery ReadXml (XmlReader reader, IEnumerable<IECSchema> schemas)
         {
             ECQuery query = new ECQuery ();

@@ -21,6 +21,21 @@ namespace Bentley.ECObjects.Schema
 
         private readonly string m_version;
         private readonly List<IECSchema> m_references = new List<IECSchema> ();
+        private readonly List<Bentley.ECObjects.Instance.IECInstance> m_customAttributes = new List<Bentley.ECObjects.Instance.IECInstance> ();
+
+        public Bentley.ECObjects.Instance.IECInstance GetCustomAttributes (string className)
+        {
+            return m_customAttributes.Find (a => a.ClassDefinition.Name == className);
+        }
+
+        /// <summary>Applies the custom attribute; one of the same class is replaced.</summary>
+        public void SetCustomAttribute (Bentley.ECObjects.Instance.IECInstance customAttribute)
+        {
+            m_customAttributes.RemoveAll (a => a.ClassDefinition.Name == customAttribute.ClassDefinition.Name);
+            m_customAttributes.Add (customAttribute);
+        }
+
+        public SupplementalSchemaInfo SupplementalInformation { get; set; }
 
         public int VersionMajor
         {

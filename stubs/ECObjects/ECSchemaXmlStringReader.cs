@@ -32,15 +32,29 @@ namespace Bentley.ECObjects.XML
                 XmlNode baseName = classElement.SelectSingleNode ("BaseClass");
                 IECClass baseClass = null == baseName ? null : schema[baseName.InnerText];
                 ECClass ecClass = new ECClass (classElement.GetAttribute ("typeName"), baseClass, classElement.GetAttribute ("isStruct") == "True");
-                foreach (XmlElement propertyElement in classElement.SelectNodes ("ECProperty"))
+                foreach (XmlElement propertyElement in classElement.SelectNodes ("ECProperty|ECStructProperty|ECArrayProperty|ECStructArrayProperty"))
                 {
+                    // Struct properties name a struct class of the schema (declared before); array kinds hold members
+                    // of the named type.
                     string typeName = propertyElement.GetAttribute ("typeName");
-                    IECType type = Bentley.ECObjects.ECObjects.GetInstalledType (typeName) ?? schema[typeName] ?? (IECType) Bentley.ECObjects.ECObjects.StringType;
+                    IECType type = Bentley.ECObjects.ECObjects.GetInstalledType (typeName) ?? schema[typeName] ?? Primitive (typeName);
+                    if (propertyElement.LocalName.EndsWith ("ArrayProperty"))
+                        type = new ECArrayType (type);
                     ecClass.Add (new ECProperty (propertyElement.GetAttribute ("propertyName"), type));
                 }
                 schema.AddClass (ecClass);
             }
             return schema;
+        }
+
+        /// <summary>The primitive type of that name; string for any other name.</summary>
+        private static IECType Primitive (string typeName)
+        {
+            foreach (ECPrimitiveType type in new[] { Bentley.ECObjects.ECObjects.IntegerType, Bentley.ECObjects.ECObjects.BooleanType, Bentley.ECObjects.ECObjects.DoubleType,
+                Bentley.ECObjects.ECObjects.PointType, Bentley.ECObjects.ECObjects.LongType, Bentley.ECObjects.ECObjects.DateTimeType, Bentley.ECObjects.ECObjects.BinaryType })
+                if (type.Name == typeName)
+                    return type;
+            return Bentley.ECObjects.ECObjects.StringType;
         }
     }
 }

@@ -37,7 +37,7 @@ namespace Bentley.ECObjects.Instance
         /// <summary>The top-level values of an instance or struct value.</summary>
         public static IEnumerator<IECPropertyValue> GetEnumerator (this IECNamedValueContainer container)
         {
-            IEnumerable<IECPropertyValue> instance = container as IEnumerable<IECPropertyValue>;
+            IEnumerable<IECPropertyValue> instance = container as IECInstance;
             if (null != instance)
                 return instance.GetEnumerator ();
             ECPropertyValue structValue = container as ECPropertyValue;

@@ -5,6 +5,8 @@ namespace Bentley.ECObjects.Schema
     {
         string Name { get; }
         IECType Type { get; }
+        /// <summary>The class the property was added to.</summary>
+        IECClass ClassDefinition { get; }
         string DisplayLabel { get; set; }
         object MinimumValue { get; set; }
         bool IsReadOnly { get; set; }

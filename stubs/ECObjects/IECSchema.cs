@@ -18,5 +18,9 @@ namespace Bentley.ECObjects.Schema
         int VersionMinor { get; }
         /// <summary>The schemas this one references.</summary>
         IECSchema[] GetReferencedSchemas ();
+        /// <summary>The schema's custom attribute of that class; null when it has none.</summary>
+        Bentley.ECObjects.Instance.IECInstance GetCustomAttributes (string className);
+        /// <summary>The supplemental schemas applied to this schema; null when none are.</summary>
+        SupplementalSchemaInfo SupplementalInformation { get; }
     }
 }

@@ -7,5 +7,10 @@ namespace Bentley.ECSystem.Session
         {
             return new ECSession ();
         }
+
+        /// <summary>Ends the session (the stand-in's sessions hold nothing to release).</summary>
+        public static void CloseSession (ECSession session)
+        {
+        }
     }
 }

@@ -13,6 +13,13 @@ namespace Bentley.Exceptions
             }
         }
 
+        /// <summary>Appends the messages of the exception's inner exceptions, one per line.</summary>
+        public static void AppendInnerExceptionMessage (ref string message, Exception exception)
+        {
+            for (Exception inner = exception.InnerException; null != inner; inner = inner.InnerException)
+                message += Environment.NewLine + inner.Message;
+        }
+
         public static IDisposable StartIgnoringExceptions ()
         {
             return new Scope ();

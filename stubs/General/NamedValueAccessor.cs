@@ -20,6 +20,14 @@ namespace Bentley.Collections
         }
 
         /// <summary>False (and the default value) when the entry is missing or holds another type.</summary>
+        /// <summary>New extended parameters holding only this entry.</summary>
+        public static Bentley.EC.Persistence.IExtendedParameters CreateExtendedParametersContaining (TValue value)
+        {
+            Bentley.EC.Persistence.IExtendedParameters parameters = Bentley.EC.Persistence.ExtendedParameters.Create ();
+            SetIn (parameters, value);
+            return parameters;
+        }
+
         public static bool TryGetFrom (IReadAndRemoveNamedValues<object> values, out TValue value)
         {
             value = default (TValue);

@@ -10,5 +10,11 @@ namespace Bentley.Geometry
 
         public double X { get { return x; } set { x = value; } }
         public double Y { get { return y; } set { y = value; } }
+        /// <summary>Each coordinate within the tolerance of the other point's.</summary>
+        public bool IsEqual (ref DPoint2d other, double tolerance)
+        {
+            return System.Math.Abs (other.x - x) <= tolerance && System.Math.Abs (other.y - y) <= tolerance;
+        }
+
     }
 }

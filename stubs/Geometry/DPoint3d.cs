@@ -37,6 +37,26 @@ namespace Bentley.Geometry
         public static DPoint3d operator - (DPoint3d a, DPoint3d b) { return new DPoint3d (a.x - b.x, a.y - b.y, a.z - b.z); }
         public static DPoint3d operator * (DPoint3d a, double s) { return new DPoint3d (a.x * s, a.y * s, a.z * s); }
 
+        /// <summary>Each coordinate within the tolerance of the other point's.</summary>
+        public bool IsEqual (ref DPoint3d other, double tolerance)
+        {
+            return Math.Abs (other.x - x) <= tolerance && Math.Abs (other.y - y) <= tolerance && Math.Abs (other.z - z) <= tolerance;
+        }
+
+        public static DPoint3d FromXYZ (double x, double y, double z) { return new DPoint3d (x, y, z); }
+
+        /// <summary>The point at fraction f of the way from a to b.</summary>
+        public static DPoint3d FromInterpolate (ref DPoint3d a, double f, ref DPoint3d b)
+        {
+            return new DPoint3d (a.x + f * (b.x - a.x), a.y + f * (b.y - a.y), a.z + f * (b.z - a.z));
+        }
+
+        /// <summary>The z of the cross product of the vectors from this point to a and to b.</summary>
+        public double CrossProductToPointsXY (ref DPoint3d a, ref DPoint3d b)
+        {
+            return (a.x - x) * (b.y - y) - (a.y - y) * (b.x - x);
+        }
+
         public override string ToString () { return string.Format (System.Globalization.CultureInfo.InvariantCulture, "{0},{1},{2}", x, y, z); }
     }
 }

@@ -9,5 +9,10 @@ namespace Bentley.Internal.MicroStation
         {
             return Interop.MdlConfigVar.GetExpandedConfigVar (name);
         }
+
+        public static bool IsVariableDefined (string name)
+        {
+            return null != ExpandVariable (name);
+        }
     }
 }

@@ -48,6 +48,12 @@ namespace Bentley.MicroStation.WinForms
         /// <summary>The owner whose lifetime the form follows (the add-in that shows it).</summary>
         public IMatchLifetime LifetimeOwner { get; private set; }
 
+        /// <summary>Registers the form as a top-level window of the host, under its own name.</summary>
+        public void AttachAsTopLevelForm (IMatchLifetime owner, bool restoreSizeAndPosition)
+        {
+            AttachAsTopLevelForm (owner, restoreSizeAndPosition, null);
+        }
+
         /// <summary>Registers the form as a top-level window of the host, tied to the owner's lifetime.</summary>
         public void AttachAsTopLevelForm (IMatchLifetime owner, bool restoreSizeAndPosition, string windowName)
         {

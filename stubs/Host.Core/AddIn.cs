@@ -57,7 +57,11 @@ namespace Bentley.MicroStation
                 Active = 1,
                 Clear = 2,
                 XDataChanged = 3,
+                ModelReferenceReadOnlyChanged = 4,
             }
+
+            /// <summary>The model whose state changed; null when the event names none.</summary>
+            public Bentley.Internal.MicroStation.ModelReference ModelReference { get; set; }
 
             public ModelChangedEventArgs (ChangeType change)
             {
@@ -129,6 +133,50 @@ namespace Bentley.MicroStation
         public delegate void ReloadEventHandler (AddIn sender, ReloadEventArgs eventArgs);
 
         public event ReloadEventHandler ReloadEvent;
+
+        public class ElementChangedEventArgs : EventArgs
+        {
+        }
+
+        public class ElementUndoRedoEventArgs : EventArgs
+        {
+        }
+
+        public class ReferenceAttachedEventArgs : EventArgs
+        {
+        }
+
+        public class ReferenceDetachedEventArgs : EventArgs
+        {
+        }
+
+        public class ReferenceModifiedEventArgs : EventArgs
+        {
+        }
+
+        public class LevelChangeEventArgs : EventArgs
+        {
+        }
+
+        public class DgnCacheUnloadingEventArgs : EventArgs
+        {
+        }
+
+        public delegate void ElementChangedEventHandler (AddIn sender, ElementChangedEventArgs eventArgs);
+        public delegate void ElementUndoRedoEventHandler (AddIn sender, ElementUndoRedoEventArgs eventArgs);
+        public delegate void ReferenceAttachedEventHandler (AddIn sender, ReferenceAttachedEventArgs eventArgs);
+        public delegate void ReferenceDetachedEventHandler (AddIn sender, ReferenceDetachedEventArgs eventArgs);
+        public delegate void ReferenceModifiedEventHandler (AddIn sender, ReferenceModifiedEventArgs eventArgs);
+        public delegate void LevelChangeEventHandler (AddIn sender, LevelChangeEventArgs eventArgs);
+        public delegate void DgnCacheUnloadingEventHandler (AddIn sender, DgnCacheUnloadingEventArgs eventArgs);
+
+        public event ElementChangedEventHandler ElementChangedEvent;
+        public event ElementUndoRedoEventHandler ElementUndoRedoEvent;
+        public event ReferenceAttachedEventHandler ReferenceAttachedEvent;
+        public event ReferenceDetachedEventHandler ReferenceDetachedEvent;
+        public event ReferenceModifiedEventHandler ReferenceModifiedEvent;
+        public event LevelChangeEventHandler LevelChangeEvent;
+        public event DgnCacheUnloadingEventHandler DgnCacheUnloadingEvent;
 
         private readonly IntPtr m_mdlDesc;
         private static readonly MessageCenter s_messageCenter = new MessageCenter ();

@@ -4,5 +4,14 @@ namespace Bentley.Ustn
 {
     public struct DgnModelRef
     {
+        /// <summary>The model's element info; its file pointer is the model's handle too.</summary>
+        public unsafe DgnModelRefInfo ei
+        {
+            get
+            {
+                fixed (DgnModelRef* self = &this)
+                    return new DgnModelRefInfo { dgnFile = (Bentley.DgnFile*) self };
+            }
+        }
     }
 }

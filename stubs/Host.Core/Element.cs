@@ -53,6 +53,9 @@ namespace Bentley.Internal.MicroStation.Elements
 
         public LevelID LevelID { get; set; }
 
+        /// <summary>The string of a text element.</summary>
+        public string Text { get; set; }
+
         public ElementColor Color { get; set; }
 
         public int Weight { get; set; }

@@ -219,18 +219,18 @@ namespace Bentley.Internal.MicroStation
             if (dot <= 0)
                 return false;
             string typeName = function.Substring (0, dot);
-            Type type = addIn.Instance.GetType ().Assembly.GetType (typeName)
-                ?? AppDomain.CurrentDomain.GetAssemblies ().Select (a => a.GetType (typeName)).FirstOrDefault (t => null != t);
-            MethodInfo method = null == type ? null : type.GetMethod (function.Substring (dot + 1), BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic, null, new[] { typeof (string) }, null);
-            if (null == method)
-                return false;
             try
             {
+                Type type = addIn.Instance.GetType ().Assembly.GetType (typeName)
+                    ?? AppDomain.CurrentDomain.GetAssemblies ().Select (a => a.GetType (typeName)).FirstOrDefault (t => null != t);
+                MethodInfo method = null == type ? null : type.GetMethod (function.Substring (dot + 1), BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic, null, new[] { typeof (string) }, null);
+                if (null == method)
+                    return false;
                 method.Invoke (null, new object[] { unparsed });
             }
-            catch (TargetInvocationException ex)
+            catch (Exception ex)
             {
-                Exception cause = ex.InnerException ?? ex;
+                Exception cause = ex is TargetInvocationException && null != ex.InnerException ? ex.InnerException : ex;
                 AddIn.HostMessageCenter.ShowErrorMessage (cause.GetType ().Name + ": " + cause.Message, null, false);
                 Console.Error.WriteLine (cause);
             }

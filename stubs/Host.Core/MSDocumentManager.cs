@@ -8,6 +8,24 @@ namespace Bentley.Internal.MicroStation
     {
         private static readonly MSDocumentManager s_instance = new MSDocumentManager ();
 
+        /// <summary>Whether a managed workspace is assigned to the document; the stand-in manages none.</summary>
+        public void GetWorkspaceAssignment (ref bool assigned, MSDocumentMoniker moniker, string generatorArgs)
+        {
+            assigned = false;
+        }
+
+        /// <summary>The managed workspace of the document; the stand-in manages none, so nothing is assigned.</summary>
+        public void GetDocumentWorkspace (ref bool assigned, ref System.ValueType workspaceInfo, MSDocumentMoniker moniker, string generatorArgs)
+        {
+            assigned = false;
+        }
+
+        /// <summary>Two documents without managed workspaces share the same (plain) workspace.</summary>
+        public void CompareDocumentWorkspaces (ref bool areEqual, MSDocumentMoniker first, MSDocumentMoniker second, string generatorArgs)
+        {
+            areEqual = true;
+        }
+
         public static MSDocumentManager GetInstance ()
         {
             return s_instance;
@@ -64,8 +82,17 @@ namespace Bentley.Internal.MicroStation
             return System.Uri.UnescapeDataString (newBase.MakeRelativeUri (new System.Uri (full)).ToString ()).Replace ('/', Path.DirectorySeparatorChar);
         }
 
+        /// <summary>When set (a script or test answering for the user), the next dialog takes this file name without a window.</summary>
+        public static string AnswerFileName { get; set; }
+
         private static MSDocument Run (FileDialog dialog, MSDocumentOpenDialogParams dialogParams)
         {
+            if (null != AnswerFileName)
+            {
+                string answer = AnswerFileName;
+                AnswerFileName = null;
+                return new MSDocument (answer);
+            }
             dialog.Title = dialogParams.Title;
             dialog.Filter = dialogParams.Filter;
             dialog.DefaultExt = dialogParams.DefaultFilter;

@@ -5,6 +5,12 @@ namespace Bentley.MicroStation.WinForms.Controls
 {
     public static class MSWinFormUtilities
     {
+        /// <summary>The host icon of that name as a bitmap of that size (the stand-in has no icon images: blank).</summary>
+        public static System.Drawing.Bitmap GetMSIconFromNameAsBitmap (string iconName, System.Drawing.Size size)
+        {
+            return new System.Drawing.Bitmap (size.Width, size.Height);
+        }
+
         public static IconId GetIconIdByWeight (int weight)
         {
             return IconId.EL_Weight_0 + weight;

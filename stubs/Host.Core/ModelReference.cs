@@ -67,6 +67,12 @@ namespace Bentley.Internal.MicroStation
             get { return m_handle; }
         }
 
+        /// <summary>The native design file (DgnFile*) of the model: its handle.</summary>
+        public IntPtr MSDgnFileIntPtr
+        {
+            get { return m_handle; }
+        }
+
         /// <summary>The native coordinate system stored with the model (IntPtr.Zero: none); the geo-coordinate code owns it.</summary>
         public IntPtr GeoCoordinateSystem { get; set; }
 
@@ -159,6 +165,9 @@ namespace Bentley.Internal.MicroStation
 
         public string ActiveLevelFilterString { get; set; }
 
+        /// <summary>True when the model may not be changed.</summary>
+        public bool IsReadOnly { get; set; }
+
         public LevelID ActiveLevel { get; set; }
 
         public ElementColor ActiveColor { get; set; }
@@ -166,6 +175,9 @@ namespace Bentley.Internal.MicroStation
         public int ActiveWeight { get; set; }
 
         public LineStyleID ActiveLineStyle { get; set; }
+
+        /// <summary>The XAttributes the file holds outside any element.</summary>
+        public IList<XAttribute> XAttributes { get; } = new List<XAttribute> ();
 
         public IList<Level> Levels
         {

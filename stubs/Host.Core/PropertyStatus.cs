@@ -7,5 +7,6 @@ namespace Bentley.Properties
         Error = 1,
         SourceObjectNotSupported = 2,
         PropertyNotRetrieved = 3,
+        NoProperty = 4,
     }
 }

@@ -37,6 +37,23 @@ namespace Bentley.Internal.MicroStation
             get { return System.Environment.OSVersion.Platform == System.PlatformID.Win32NT || !string.IsNullOrEmpty (System.Environment.GetEnvironmentVariable ("DISPLAY")); }
         }
 
+        /// <summary>The active model's native reference (its handle).</summary>
+        public unsafe Bentley.Ustn.DgnModelRef* GetActiveDgnModelRef ()
+        {
+            return (Bentley.Ustn.DgnModelRef*) ModelReference.Active.Handle;
+        }
+
+        /// <summary>Size of the icons on tool bars, in pixels.</summary>
+        public int PreferredIconWidth
+        {
+            get { return 16; }
+        }
+
+        public int PreferredIconHeight
+        {
+            get { return 16; }
+        }
+
         /// <summary>The host's product code; the stand-in host is product 0.</summary>
         public int Product
         {
@@ -92,6 +109,12 @@ namespace Bentley.Internal.MicroStation
         public void AddCommandHandler (int commandNumber, Action<string> handler)
         {
             m_commandHandlers[commandNumber] = handler;
+        }
+
+        /// <summary>The unsigned form of a command number, as the host's command tables hold it.</summary>
+        public bool EnqueueCmd (uint commandNumber, string taskId, string unparsed, bool fromUser)
+        {
+            return EnqueueCmd (unchecked ((int)commandNumber), taskId, unparsed, fromUser);
         }
 
         /// <summary>Runs the command of that number with its unparsed text; false when no handler takes the number.</summary>

@@ -9,5 +9,6 @@ namespace Bentley.Logging
         void warning (string message);
         void trace (string message);
         bool isSeverityEnabled (SEVERITY severity);
+        void message (SEVERITY severity, string message);
     }
 }

@@ -52,6 +52,12 @@ namespace Bentley.Logging
                     Console.Error.WriteLine ("{0} TRACE: {1}", m_name, message);
             }
 
+            public void message (SEVERITY severity, string message)
+            {
+                if (isSeverityEnabled (severity))
+                    Console.Error.WriteLine ("{0} {1}: {2}", m_name, (SEVERITY) (int) severity, message);
+            }
+
             /// <summary>Errors show at level error; every severity at level debug.</summary>
             public bool isSeverityEnabled (SEVERITY severity)
             {

@@ -1,4 +1,4 @@
-// Stand-in for the framework's logging library: the severity of a log line (both spellings the callers use).
+// Stand-in for the framework's logging library: the severity of a log line (every spelling the callers use).
 namespace Bentley.Logging
 {
     public enum SEVERITY
@@ -15,5 +15,11 @@ namespace Bentley.Logging
         info = LOG_INFO,
         debug = LOG_DEBUG,
         trace = LOG_TRACE,
+        SEVERITY_Fatal = LOG_FATAL,
+        SEVERITY_Error = LOG_ERROR,
+        SEVERITY_Warning = LOG_WARNING,
+        SEVERITY_Info = LOG_INFO,
+        SEVERITY_Debug = LOG_DEBUG,
+        SEVERITY_Trace = LOG_TRACE,
     }
 }

@@ -1,10 +1,15 @@
-// Stand-in for the print API: interface IPrintSet.
+// Stand-in for the print API: interface IPrintSet (the members the parts call).
 using System;
 using System.Collections.Generic;
+using Bentley.Print;
 
 namespace Bentley.MicroStation.Print
 {
-    public interface IPrintSet
+    public interface IPrintSet : IFolder
     {
+        IPrinter Printer { get; set; }
+        IFileManager FileManager { get; }
+        OutputFileNameExpression OutputFileNameExpression { get; }
+        PrintDefNameExpression PrintDefNameExpression { get; }
     }
 }

@@ -1,10 +1,13 @@
-// Stand-in for the print API: interface IPrintStyleManager.
+// Stand-in for the print API: interface IPrintStyleManager (the members the parts call).
 using System;
 using System.Collections.Generic;
+using Bentley.Print;
 
 namespace Bentley.MicroStation.Print
 {
     public interface IPrintStyleManager
     {
+        IList<PrintStyleName> GetPrintStyleNames(bool includeDesignFile, bool includeDgnLibs);
+        IPrintStyle GetPrintStyleByName(PrintStyleName printStyleName);
     }
 }

@@ -1,10 +1,17 @@
-// Stand-in for the print API: interface IPrinter.
+// Stand-in for the print API: interface IPrinter (the members the parts call).
 using System;
 using System.Collections.Generic;
+using Bentley.Print;
 
 namespace Bentley.MicroStation.Print
 {
     public interface IPrinter
     {
+        string Name { get; }
+        PrinterDriver Driver { get; }
+        string DefaultExtension { get; }
+        byte[] GetDevmode();
+        byte[] GetDevnames();
+        event PropertyValueChangedDelegate OnPropertyValueChanged;
     }
 }

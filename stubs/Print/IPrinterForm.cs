@@ -1,10 +1,12 @@
-// Stand-in for the print API: interface IPrinterForm.
+// Stand-in for the print API: interface IPrinterForm (the members the parts call).
 using System;
 using System.Collections.Generic;
+using Bentley.Print;
 
 namespace Bentley.MicroStation.Print
 {
     public interface IPrinterForm
     {
+        string Name { get; }
     }
 }

@@ -5,7 +5,7 @@ namespace Bentley.Print
     {
         UserMessageSeverity Severity { get; }
         string Text { get; }
-        string Details { get; }
+        string Details { get; set; }
         string Key { get; }
         bool IsAlert { get; }
     }

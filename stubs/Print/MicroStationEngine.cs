@@ -1,28 +1,66 @@
 // Stand-in for the print API: the worker-engine base, a host process that a print worker drives.
+using System.Diagnostics;
+
 namespace Bentley.Print
 {
     public abstract class MicroStationEngine
     {
+        private readonly Process m_process = new Process();
         private bool m_active;
+
+        public MicroStationEngineOptions RequiredOptions { get; set; } = new MicroStationEngineOptions();
+
+        /// <summary>The host process the engine starts; subclasses set its file name and arguments.</summary>
+        protected Process MicroStationProcess
+        {
+            get { return m_process; }
+        }
+
+        public bool IsActive
+        {
+            get { return m_active; }
+        }
 
         public virtual bool IsUsable
         {
             get { return m_active; }
         }
 
+        public event UserMessageDelegate OnUserMessage;
+
+        protected void AddEnvironmentVariable(string name, string value)
+        {
+            m_process.StartInfo.EnvironmentVariables[name] = value;
+        }
+
+        protected void InvokeUserMessageEvent(IUserMessage userMessage)
+        {
+            UserMessageDelegate handler = OnUserMessage;
+            if (handler != null)
+                handler(userMessage);
+        }
+
         protected virtual bool ConfigureMicroStationProcess()
         {
+            m_process.StartInfo.UseShellExecute = false;
             return true;
         }
 
+        /// <summary>Configures and starts the host process.</summary>
         protected virtual bool Activate()
         {
-            m_active = ConfigureMicroStationProcess();
+            if (m_active)
+                return true;
+            if (!ConfigureMicroStationProcess())
+                return false;
+            m_active = m_process.Start();
             return m_active;
         }
 
         protected virtual void TerminateMicroStation()
         {
+            if (m_active && !m_process.HasExited)
+                m_process.Kill();
             m_active = false;
         }
     }

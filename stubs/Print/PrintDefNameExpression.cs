@@ -1,10 +1,11 @@
-// Stand-in for the print API: class PrintDefNameExpression.
+// Stand-in for the print API: the expression that names a print definition.
 using System;
-using System.Collections.Generic;
 
 namespace Bentley.MicroStation.Print
 {
+    [Serializable]
     public class PrintDefNameExpression
     {
+        public string Expression { get; set; }
     }
 }

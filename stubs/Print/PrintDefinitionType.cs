@@ -1,25 +1,25 @@
-// Stand-in for the print API: the enum PrintDefinitionType; it holds the spellings every version of the parts uses.
+// Stand-in for the print API: the kind of a print definition; it holds the spellings every version of the parts uses.
 namespace Bentley.MicroStation.Print
 {
     public enum PrintDefinitionType
     {
-        CAD = 0,
+        Undefined = 0,
+        Unknown = 0,
         Cad = 1,
-        CadD = 2,
-        CadPlaceHolder = 3,
-        CadPrintDefinition = 4,
-        CadToClip = 5,
-        DummyCad = 6,
-        FP = 7,
-        FPQ = 8,
-        Folder = 9,
-        KeyedViews = 10,
-        Normal = 11,
-        Query = 12,
-        QueryDefinition = 13,
-        QueryPrintDefinition = 14,
-        Undefined = 15,
-        Unknown = 16,
-        pdtCadDefinition = 17,
+        CAD = 1,
+        CadD = 1,
+        CadPrintDefinition = 1,
+        pdtCadDefinition = 1,
+        Normal = 1,
+        Query = 2,
+        QueryDefinition = 2,
+        QueryPrintDefinition = 2,
+        FPQ = 2,
+        Folder = 3,
+        KeyedViews = 4,
+        CadPlaceHolder = 5,
+        CadToClip = 6,
+        DummyCad = 7,
+        FP = 8,
     }
 }

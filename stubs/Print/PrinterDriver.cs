@@ -14,7 +14,7 @@ namespace Bentley.MicroStation.Print
         PDF = 8,
         PDFPrinterDriver = 9,
         PcxFile = 10,
-        Pdf = 11,
+        Pdf = 8,
         PostScript = 12,
         PostScriptFile = 13,
         SystemPrinter = 14,

@@ -9,5 +9,6 @@ namespace Bentley.UI.Controls.WinForms.GroupPanel
         Collapsed = 2,
         OPENED = Expanded,
         CLOSED = Collapsed,
+        InTitleBar = Collapsed,
     }
 }

@@ -9,7 +9,7 @@ namespace Bentley.UI.Controls.WinForms.GroupPanel
     public class GroupPanel : UserControl
     {
         private readonly Label m_header = new Label ();
-        private readonly Panel m_contentPanel = new Panel ();
+        private readonly GroupContentPanel m_contentPanel = new GroupContentPanel ();
         private GroupDisplayState m_displayState = GroupDisplayState.Expanded;
 
         public GroupPanel ()
@@ -65,7 +65,7 @@ namespace Bentley.UI.Controls.WinForms.GroupPanel
         public StandardGroupPanelRenderer Renderer { get; set; }
 
         /// <summary>The panel the group's controls go in.</summary>
-        public Panel ContentPanel
+        public GroupContentPanel ContentPanel
         {
             get { return m_contentPanel; }
         }

@@ -395,3 +395,40 @@ EXPORT int mdlDialog_isShowPositionMappingAids (void) { return 0; }
 EXPORT int mdlDialog_isFocusOnHome (void) { return 0; }
 /* The task path the host's task navigation shows, as the managed side sets it. */
 EXPORT int mdlDialog_setTaskNavigationPathFromManaged (const char *path) { snprintf (s_taskNavigationPath, sizeof s_taskNavigationPath, "%s", path ? path : ""); return SUCCESS; }
+
+/* ---------------------------------------------------------------- package protection (part 093) */
+/* A package password is accepted when it is not empty (the stand-in has no protection engine). */
+EXPORT int protectApp_checkValidPassword (const char *password) { return password != NULL && password[0] != '\0' ? 1 : 0; }
+
+/* Find/replace text (part 083): its native blocks are kept as 32-bit values by the managed half, so they are
+   allocated below 2 GB, each with its size in the 16 bytes before it. A text modify state holds the found count
+   at offset 0 and the replace count at offset 4. The fence manager and view manager are single blocks: the
+   fence manager holds "active" at 0 and the locks 511 (overlap), 512 (clip), 513 (void) at 4, 8, 12. */
+#include <sys/mman.h>
+static int s_fence[4];
+static int s_viewManager[4];
+static uintptr_t s_lowHint = 0x20000000;
+EXPORT void *ustn_new (uint32_t size)
+{
+    /* Asks for an address below 2 GB (each try a page further on): MAP_32BIT is x86-64 only. */
+    size_t total = (size + 16 + 4095) & ~(size_t) 4095;
+    for (int tries = 0; tries < 4096; tries++, s_lowHint += total)
+    {
+        char *p = mmap ((void *) s_lowHint, total, PROT_READ | PROT_WRITE, MAP_PRIVATE | MAP_ANONYMOUS, -1, 0);
+        if (p == MAP_FAILED) return NULL;
+        if ((uintptr_t) p + total <= 0x7FFFFFFFu) { s_lowHint = (uintptr_t) p + total; AT (p, 0, size_t) = total; return p + 16; }
+        munmap (p, total);
+    }
+    return NULL;
+}
+EXPORT void ustn_delete (void *p) { if (p != NULL) munmap ((char *) p - 16, AT ((char *) p - 16, 0, size_t)); }
+EXPORT int textModifyState_getFoundCount (void *state) { return AT (state, 0, int); }
+EXPORT int textModifyState_getReplaceCount (void *state) { return AT (state, 4, int); }
+EXPORT void *textModifyState_delete (void *state, uint32_t flags) { if (flags & 1) ustn_delete (state); return state; }
+EXPORT void *viewManager_get (void) { return s_viewManager; }
+EXPORT void viewManager_dropTransients (void *viewManager, void *transients) { }
+EXPORT void *fenceManager_get (void) { return s_fence; }
+EXPORT int fenceManager_isActive (void *fenceManager) { return AT (fenceManager, 0, int) != 0; }
+EXPORT int fenceManager_getLock (void *fenceManager, int lock) { return lock >= 511 && lock <= 513 ? AT (fenceManager, 4 * (lock - 510), int) : 0; }
+EXPORT void mdlParams_setLock (int value, int lock) { if (lock >= 511 && lock <= 513) s_fence[lock - 510] = value; }
+EXPORT void elementSetTool_install (void *tool) { }

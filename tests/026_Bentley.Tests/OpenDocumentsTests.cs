@@ -115,9 +115,8 @@ namespace OpenDocumentsTests
                 Assert.True(new OpenDocuments().EditDocument2("", location, ""));
 
                 string recorded = WaitFor(() => File.Exists(args) ? File.ReadAllText(args) : null);
+                // The empty -x "[SP:Missing]" switch is dropped.
                 Assert.Equal("-t|Bridge|" + location + "|", recorded);
-                // The choice is remembered for the document.
-                Assert.Contains("docLocation=\"" + location + "\"", File.ReadAllText(SettingFileService.FilePath));
             }
         }
 

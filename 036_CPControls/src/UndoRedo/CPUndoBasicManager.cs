@@ -283,15 +283,13 @@ namespace CPControls.UndoRedo
                     }
                     else if (type == ActionType.Redo)
                     {
-                        // Removes the node only from the root collection, so a node under a parent
-                        // is not removed.
-                        action.TreeView.Nodes.Remove(action.AffectedNode);
+                        action.AffectedNode.Remove();
                     }
                     break;
                 case TreeViewUndoOpCode.OpCodeNodeAdded:
                     if (type == ActionType.Undo)
                     {
-                        action.TreeView.Nodes.Remove(action.AffectedNode);
+                        action.AffectedNode.Remove();
                     }
                     else if (type == ActionType.Redo)
                     {

@@ -1,4 +1,4 @@
-using SysaNix;
+﻿using SysaNix;
 
 namespace TortaTix.General
 {
@@ -19,6 +19,6 @@ namespace TortaTix.General
         HorizontalCurve, StakeoutPoint, VerticalCurve, GradePoint, Point2D, Point3D, Crosshatch,
         Rectangle, Arc, Clothoid, Ellipse, Line, Parabola, Polyline, Spline, Angle, Azimuth,
         SectionProfile, ProfilePoint, ContourLine, PHI, TopographicalPoint, GeodeticPoint,
-        PVI, CenterPointCW, CenterPointCCW
+        PVI, CenterPointCW, CenterPointCCW, FillingAndFreeboard, UnnumberedPoint, NumberedPoint
     }
 }

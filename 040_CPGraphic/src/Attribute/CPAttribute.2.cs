@@ -449,7 +449,7 @@ namespace CPGraphic.Attribute
       Width = 0.70;
       // Rotation is in radians; PI/2 is a quarter turn.
       Rotation = Math.PI / 2;
-      MeshType = SheetMeshType.CrossAndMargin;
+      MeshType = SheetMeshType.Cross;
       MeshCrossSize = 20;
       ShowTopLabel = false;
       ShowBottomLabel = true;
@@ -468,7 +468,7 @@ namespace CPGraphic.Attribute
       Height = height;
       Width = width;
       Rotation = Math.PI / 2;
-      MeshType = SheetMeshType.CrossAndMargin;
+      MeshType = SheetMeshType.Cross;
       MeshCrossSize = 20;
       ShowTopLabel = false;
       ShowBottomLabel = true;
@@ -819,7 +819,7 @@ namespace CPGraphic.Attribute
     public CPAttributeSpline(CPDrawingSettings drawingSettings)
       : base(AttributeType.Spline, Enum.GetValues(typeof(AttributeSplineFlagType)).Length, drawingSettings)
     {
-      SplineType = SplineType.Not;
+      SplineType = SplineType.None;
       Tension = 85;
       Smoothing = 5;
     }

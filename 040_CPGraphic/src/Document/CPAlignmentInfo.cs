@@ -53,7 +53,7 @@ namespace CPGraphic.Document
             // New points are created here, so PtStart and PtEnd are never null after construction.
             this.PtStart = new CPPoint3D();
             this.PtEnd = new CPPoint3D();
-            this.CurveHType = CurveHType.Straight;
+            this.CurveHType = CurveHType.Tangent;
             // Infinity is used instead of zero, so a value that was never filled in can't be
             // mistaken for a real zero length, angle or radius.
             this.L = double.PositiveInfinity;

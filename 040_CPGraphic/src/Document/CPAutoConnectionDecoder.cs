@@ -733,7 +733,7 @@ namespace CPGraphic.Document
         private void CreateSpline()
         {
             CPGraphSpline graphSpline = new CPGraphSpline(drawingDoc.LayerCollection.CurrentLayer,
-                drawingDoc.StyleCollection.GetCurrentStyle(StyleType.Spline), null, SplineType.Bezier, true);
+                drawingDoc.StyleCollection.GetCurrentStyle(StyleType.Spline), null, SplineType.BspLine, true);
             foreach (var item in points)
             {
                 graphSpline.Spline.Points.Add(new CPPoint3D(item));
@@ -910,7 +910,7 @@ namespace CPGraphic.Document
                     if (element.ElementType == "S")
                     {
                         CPGraphSpline spline = new CPGraphSpline(drawingDoc.LayerCollection.CurrentLayer,
-                            element.Style, null, SplineType.Bezier, true);
+                            element.Style, null, SplineType.BspLine, true);
                         spline.Spline.Points.AddRange(element.Points);
                     }
                     else if (element.ElementType == "P")

@@ -215,12 +215,12 @@ namespace CPGraphic.Document
             CPStakeTypeCollection stakeTypeProfile = new CPStakeTypeCollection();
             // Stakes of these types are used for the terrain profile. The right side also uses its
             // reference stakes for the same alignment.
-            stakeTypeProfile.Add(new CPStakeType(StakeType.CurvePI));
-            stakeTypeProfile.Add(new CPStakeType(StakeType.HAlignCurve));
-            stakeTypeProfile.Add(new CPStakeType(StakeType.Tangent, vAlignment.Guid));
+            stakeTypeProfile.Add(new CPStakeType(StakeType.NotableHorizontal));
+            stakeTypeProfile.Add(new CPStakeType(StakeType.NotableHorizontal));
+            stakeTypeProfile.Add(new CPStakeType(StakeType.Axis, vAlignment.Guid));
             if (side == CarriagewaySide.Right)
             {
-                stakeTypeProfile.Add(new CPStakeType(StakeType.RefRightInfinity, vAlignment.Guid));
+                stakeTypeProfile.Add(new CPStakeType(StakeType.Insertion, vAlignment.Guid));
             }
             foreach (CPSheetInfo shInfo in listSheetInfo)
             {
@@ -358,7 +358,7 @@ namespace CPGraphic.Document
                                              CPStyleLine pivNotableLineStyle, CPStyleLabel pivNotableLabelStyle, CPVAlignment vAlignment)
         {
             string text = name;
-            CPLabelInfo labelInfo = pivNotableLabelStyle.GetLabelAttribute(0);
+            CPGraphic.Attribute.CPAttributeLabel labelInfo = pivNotableLabelStyle.GetLabelAttribute(0);
 
             CPPoint3D labelLocation = new CPPoint3D(labelPosition);
             // The label and the tick are placed separately, each moved into its own sheet

@@ -112,7 +112,7 @@ namespace CPGraphic.Document
             // 196.5 on a left arc and 203.5 on a right arc.
             if (CPMath.Fix(distance, 3) != 0)
             {
-                if (arc.Sense == ArcSense.Left)
+                if (arc.Sense == ArcSense.CounterClockwise)
                 {
                     r -= distance;
                 }
@@ -139,9 +139,9 @@ namespace CPGraphic.Document
 
             // The sign of Delta depends on both the clothoid type and its sense, so that a
             // positive distance lands on the same side as it does for tangents and arcs.
-            if (clothoid.ClothoidType == ClothoidType.Left)
+            if (clothoid.ClothoidSense == ClothoidSense.Left)
             {
-                if (clothoid.ClothoidSense == ClothoidSense.UpCarriageway)
+                if (clothoid.ClothoidType == ClothoidType.Incoming)
                 {
                     clothoid.Delta = distance;
                 }
@@ -152,7 +152,7 @@ namespace CPGraphic.Document
             }
             else
             {
-                if (clothoid.ClothoidSense == ClothoidSense.UpCarriageway)
+                if (clothoid.ClothoidType == ClothoidType.Incoming)
                 {
                     clothoid.Delta = -distance;
                 }
@@ -185,7 +185,7 @@ namespace CPGraphic.Document
 
             // Right clothoids are sampled against the drawing direction, so the points are
             // reversed to run the same way as the rest of the line.
-            if (clothoid.ClothoidType == ClothoidType.Right)
+            if (clothoid.ClothoidSense == ClothoidSense.Right)
             {
                 polyLine.Points.Reverse();
             }
@@ -202,13 +202,13 @@ namespace CPGraphic.Document
                 CPLayer layer = GetLayer(filter, GraphDocStrings.Border, Settings.RoadSettings.SectionSettings.BorderColor);
                 CPStyleLine style = (CPStyleLine)CreateStyle(StyleType.Line, GraphDocStrings.Border, Settings.RoadSettings.SectionSettings.BorderColor);
 
-                CreateProjectLine(TemplateCode.BasicPlatformLeftPoint, layer, style, baselineObjects, profiles);
-                CreateProjectLine(TemplateCode.BasicPlatformRightPoint, layer, style, baselineObjects, profiles);
+                CreateProjectLine(TemplateCode.LeftBorderSingleLeftPlatform, layer, style, baselineObjects, profiles);
+                CreateProjectLine(TemplateCode.RightBorderRightPlatform, layer, style, baselineObjects, profiles);
 
                 if (HAlignment.DualCarriageway)
                 {
-                    CreateProjectLine(TemplateCode.LeftAuxiliarRoadWayLeftPoint, layer, style, baselineObjects, profiles);
-                    CreateProjectLine(TemplateCode.RightAuxiliarRoadWayRightPoint, layer, style, baselineObjects, profiles);
+                    CreateProjectLine(TemplateCode.LeftBorderSingleLeftPlatform, layer, style, baselineObjects, profiles);
+                    CreateProjectLine(TemplateCode.RightBorderRightPlatform, layer, style, baselineObjects, profiles);
                 }
             }
 
@@ -218,13 +218,13 @@ namespace CPGraphic.Document
                 CPLayer layer = GetLayer(filter, GraphDocStrings.Shoulder, Settings.RoadSettings.SectionSettings.BorderShoulderColor);
                 CPStyleLine style = (CPStyleLine)CreateStyle(StyleType.Line, GraphDocStrings.Shoulder, Settings.RoadSettings.SectionSettings.BorderShoulderColor);
 
-                CreateProjectLine(TemplateCode.LeftBorderShoulderPoint, layer, style, baselineObjects, profiles);
-                CreateProjectLine(TemplateCode.RightBorderShoulderPoint, layer, style, baselineObjects, profiles);
+                CreateProjectLine(TemplateCode.LeftBorderSingleLeftShoulder, layer, style, baselineObjects, profiles);
+                CreateProjectLine(TemplateCode.RightBorderRightShoulder, layer, style, baselineObjects, profiles);
 
                 if (HAlignment.DualCarriageway)
                 {
-                    CreateProjectLine(TemplateCode.InternalLeftBorderShoulderPoint, layer, style, baselineObjects, profiles);
-                    CreateProjectLine(TemplateCode.InternalRightBorderShoulderPoint, layer, style, baselineObjects, profiles);
+                    CreateProjectLine(TemplateCode.RightBorderSingleLeftShoulder, layer, style, baselineObjects, profiles);
+                    CreateProjectLine(TemplateCode.LeftBorderRightShoulder, layer, style, baselineObjects, profiles);
                 }
             }
 
@@ -234,8 +234,8 @@ namespace CPGraphic.Document
                 var layer = GetLayer(filter, GraphDocStrings.Side, Settings.RoadSettings.SectionSettings.SideColor);
                 var style = (CPStyleLine)CreateStyle(StyleType.Line,GraphDocStrings.Side, Settings.RoadSettings.SectionSettings.SideColor);
 
-                CreateProjectLine(TemplateCode.PlaneBankPoint, layer, style, baselineObjects, profiles, Side.Left);
-                CreateProjectLine(TemplateCode.PlaneBankPoint, layer, style, baselineObjects, profiles, Side.Right);
+                CreateProjectLine(TemplateCode.Bank, layer, style, baselineObjects, profiles, Side.Left);
+                CreateProjectLine(TemplateCode.Bank, layer, style, baselineObjects, profiles, Side.Right);
             }
 
             var profileLeftOffset = new List<CPSectionProfilePoint>();
@@ -343,7 +343,7 @@ namespace CPGraphic.Document
                 if (CPMath.Fix((double)stake.Progressive, 3) > CPMath.Fix(endProgressive, 3))
                     break;
 
-                if(code!=TemplateCode.PlaneBankPoint)
+                if(code!=TemplateCode.Bank)
                     point = profile.GetPoint(code);
                 else
                     point = profile.GetPoint(code, embankmentSide);
@@ -402,7 +402,7 @@ namespace CPGraphic.Document
 
                 stake = (CPStake)profile.Parent;
 
-                point = profile.GetPoint(TemplateCode.OffsetPoint, Side.Left);
+                point = profile.GetPoint(TemplateCode.EmbankmentOffset, Side.Left);
 
                 // When there is no offset point, the outermost profile point on that side is used
                 // as a placeholder. Its code is not OffsetPoint, so GenerateFullOffset breaks the
@@ -416,7 +416,7 @@ namespace CPGraphic.Document
                 }
                 else if (sameSignal && Settings.RoadSettings.SectionSettings.DiferentiateCutAndFill)
                 {
-                    CPSectionProfilePoint pointCrown = profile.GetPoint(TemplateCode.PlaneBankPoint, Side.Left);
+                    CPSectionProfilePoint pointCrown = profile.GetPoint(TemplateCode.Bank, Side.Left);
                     if (pointCrown != null)
                     {
                         // An offset point above the bank crown is marked -1 and drawn in the cut
@@ -437,7 +437,7 @@ namespace CPGraphic.Document
 
                 leftOffset.Add(point);
 
-                point = profile.GetPoint(TemplateCode.OffsetPoint, Side.Right);
+                point = profile.GetPoint(TemplateCode.EmbankmentOffset, Side.Right);
 
                 if (point == null)
                 {
@@ -448,7 +448,7 @@ namespace CPGraphic.Document
                 }
                 else if (sameSignal && Settings.RoadSettings.SectionSettings.DiferentiateCutAndFill)
                 {
-                    CPSectionProfilePoint pointCrown = profile.GetPoint(TemplateCode.PlaneBankPoint, Side.Right);
+                    CPSectionProfilePoint pointCrown = profile.GetPoint(TemplateCode.Bank, Side.Right);
                     if (pointCrown != null)
                     {
                         point.Signal = ((double)point.Elevation > (double)pointCrown.Elevation) ? -1 : 1;
@@ -480,7 +480,7 @@ namespace CPGraphic.Document
             {
                 // Nulls, points without an elevation and placeholder points all end the current
                 // segment, so a gap is left instead of a line bridging it.
-                if (point == null || point.Elevation == Double.PositiveInfinity || point.Code != TemplateCode.OffsetPoint)
+                if (point == null || point.Elevation == Double.PositiveInfinity || point.Code != TemplateCode.EmbankmentOffset)
                 {
                     if (polyline.Points.Count >= 2)
                     {
@@ -504,7 +504,7 @@ namespace CPGraphic.Document
 
             foreach (CPSectionProfilePoint point in rightOffset)
             {
-                if (point == null || point.Elevation == Double.PositiveInfinity || point.Code != TemplateCode.OffsetPoint)
+                if (point == null || point.Elevation == Double.PositiveInfinity || point.Code != TemplateCode.EmbankmentOffset)
                 {
                     if (polyline.Points.Count >= 2)
                     {
@@ -602,7 +602,7 @@ namespace CPGraphic.Document
             {
                 for (int i = 0; i < profile.Points.Count; i++)
                 {
-                    if (profile.Points[i].Code == TemplateCode.PlaneBankPoint)
+                    if (profile.Points[i].Code == TemplateCode.Bank)
                     {
                         break;
                     }
@@ -618,7 +618,7 @@ namespace CPGraphic.Document
             {
                 for (int i = profile.Points.Count - 1; i >= 0; i--)
                 {
-                    if (profile.Points[i].Code == TemplateCode.PlaneBankPoint)
+                    if (profile.Points[i].Code == TemplateCode.Bank)
                     {
                         break;
                     }

@@ -56,10 +56,10 @@ namespace CPGraphic.Document
                 // the incoming azimuth for counter-clockwise curves and three quarters for the
                 // rest, so the mark sits on one side of the curve according to its sense.
                 double angle = 0;
-                CurveHSense sense = CurveHSense.None;
-                if (curve.CurveType != CurveHType.Line)
+                CurveHSense sense = CurveHSense.Aligned;
+                if (curve.CurveType != CurveHType.Tangent)
                 {
-                    if (curve.CurveSense == CurveHSense.Counter_ckeckwise)
+                    if (curve.CurveSense == CurveHSense.Left)
                         angle = Math.PI / 2;
                     else
                         angle = (3 * Math.PI) / 2;
@@ -71,7 +71,7 @@ namespace CPGraphic.Document
                     // curve. The first element looks ahead to the next element (or to itself if it
                     // is the only one). Any later straight walks back to the nearest preceding
                     // non-line element; if all before it are lines, it stops at element 0.
-                    if (curve.CurveType == CurveHType.Line)
+                    if (curve.CurveType == CurveHType.Tangent)
                     {
                         CPCurveH lastCurve = null;
                         if (i == 0)//first line
@@ -86,15 +86,15 @@ namespace CPGraphic.Document
                             for (int j = i - 1; j >= 0; j--)
                             {
                                 lastCurve = this.HAlignment.Curves[j];
-                                if (lastCurve.CurveType != CurveHType.Line) break;
+                                if (lastCurve.CurveType != CurveHType.Tangent) break;
                             }
                         }
 
-                        if (lastCurve.CurveSense == CurveHSense.Counter_ckeckwise)
+                        if (lastCurve.CurveSense == CurveHSense.Left)
                             angle = Math.PI / 2;
                         else
                             angle = (3 * Math.PI) / 2;
-                        sense = lastCurve != null ? lastCurve.CurveSense : CurveHSense.None;
+                        sense = lastCurve != null ? lastCurve.CurveSense : CurveHSense.Aligned;
                     }
                 }
 
@@ -102,7 +102,7 @@ namespace CPGraphic.Document
                 // above.
                 CPAzimuth az = new CPAzimuth(curve.IncomingAzimuth.Radian + angle);
                 //caso sea una línea entre 2 enlaces circulares?¿?
-                if (az.Radian == Double.PositiveInfinity && curve.CurveType == CurveHType.LineReversed)
+                if (az.Radian == Double.PositiveInfinity && curve.CurveType == CurveHType.Tangent)
                 {
                     if(i > 0)
                     {
@@ -144,7 +144,7 @@ namespace CPGraphic.Document
                 // toward the side given by the sense worked out above.
                 if (i == this.HAlignment.Curves.Count - 2)
                 {
-                    if (sense == CurveHSense.Counter_ckeckwise)
+                    if (sense == CurveHSense.Left)
                         az = new CPAzimuth(curve.OutgoingAzimuth.Radian + (Math.PI / 2));
                     else
                         az = new CPAzimuth(curve.OutgoingAzimuth.Radian - (Math.PI / 2));
@@ -173,7 +173,7 @@ namespace CPGraphic.Document
                 double offset = 0.5 / 1000 * CurrentScale;
                 //Add notable Stake Label
                 CPPoint3D stakeLabelPoint = new CPPoint3D(pt1, (double)azimuth, 2 * offset);
-                if (sense == CurveHSense.Counter_ckeckwise)
+                if (sense == CurveHSense.Left)
                     stakeLabelPoint = new CPPoint3D(stakeLabelPoint, (double)(azimuth - Math.PI / 2), offset);
                 else
                     stakeLabelPoint = new CPPoint3D(stakeLabelPoint, (double)(azimuth - Math.PI / 2), offset + textHeight);
@@ -242,7 +242,7 @@ namespace CPGraphic.Document
                     double alphaDist = 2 * circularCurve.Radius * Math.Sin(alpha);
                     // For counter-clockwise curves the turn is negated so the point falls on the
                     // arc rather than on its mirror image.
-                    if(curve.CurveSense == CurveHSense.Counter_ckeckwise)  alpha = -alpha;
+                    if(curve.CurveSense == CurveHSense.Left)  alpha = -alpha;
                     linePoint = new CPPoint3D(circularCurve.StartPoint, line.Azimuth.Radian + alpha, alphaDist);
                     // The direction from the arc midpoint to the centre is the stacking direction
                     // for all label lines.
@@ -269,7 +269,7 @@ namespace CPGraphic.Document
                     text1 = this.CreateLabel(layer, labelStyle, linePoint, lText, lineAngle.Radian, curve, true, TextAlignment.BottomCenter);
                     text1.IsSelectable = false;
                 }
-                else if (curve.CurveType == CurveHType.SpiralStart || curve.CurveType == CurveHType.SpiralEnd || curve.CurveType == CurveHType.SpiralReversed)
+                else if (curve.CurveType == CurveHType.IncomingSpiral || curve.CurveType == CurveHType.OutgoingSpiral || curve.CurveType == CurveHType.MiddleSpiral)
                 {
                     CPCurveHSpiral spiralCurve = (CPCurveHSpiral)curve;
                     CPLine line = new CPLine(spiralCurve.StartPoint, spiralCurve.EndPoint);
@@ -298,15 +298,15 @@ namespace CPGraphic.Document
                     linePoint.Z = 0;
                     // Reversed spirals get no radius line, so the length line moves up into its
                     // place.
-                    if (curve.CurveType != CurveHType.SpiralReversed)
+                    if (curve.CurveType != CurveHType.MiddleSpiral)
                     {
                         string rText = "";
                         // SpiralEnd shows the end radius and SpiralStart the start radius.
-                        if (curve.CurveType == CurveHType.SpiralEnd)
+                        if (curve.CurveType == CurveHType.OutgoingSpiral)
                         {
                             rText = GraphDocStrings.Radius + CPFormatter.FormatValue(spiralCurve.EndRadius, this.Settings.LinearPrecision);
                         }
-                        else if (curve.CurveType == CurveHType.SpiralStart)
+                        else if (curve.CurveType == CurveHType.IncomingSpiral)
                         {
                             rText = GraphDocStrings.Radius + CPFormatter.FormatValue(spiralCurve.StartRadius, this.Settings.LinearPrecision);
                         }
@@ -320,7 +320,7 @@ namespace CPGraphic.Document
                     text1 = this.CreateLabel(layer, labelStyle, linePoint, lText, lineAngle.Radian, curve, true, TextAlignment.BottomCenter);
                     text1.IsSelectable = false;
                 }
-                else if (curve.CurveType == CurveHType.Line)
+                else if (curve.CurveType == CurveHType.Tangent)
                 {
                     // Zero-length straights get no text, since a direction and midpoint would be
                     // meaningless.
@@ -393,11 +393,11 @@ namespace CPGraphic.Document
                 
                 // The helper points start as null for every PI. AddGraphPhi fills only the sides
                 // where a neighbour exists, and the label code depends on which stay null.
-                CPAzimuth azimuth1 = new CPAzimuth(0);
+                CPAzimuth azimuth1 = new CPAzimuth(0.0);
                 CPPoint3D pt1_1 = null;
                 CPPhi previousPhi = null;
 
-                CPAzimuth azimuth2 = new CPAzimuth(0);
+                CPAzimuth azimuth2 = new CPAzimuth(0.0);
                 CPPoint3D pt2_2 = null;
                 CPPhi nextPhi = null;
 
@@ -478,7 +478,7 @@ namespace CPGraphic.Document
             point1Aux.Z = 0;
 
             CPGraphArc shapeArc = new CPGraphArc(HAlignPihLayer, lineStyle, phiPoint, pointAux, point1Aux, size,
-                                         ArcSense.Automatic, true, false);
+                                         ArcSense.Clockwise, true, false);
             CPAttributeLine atrPoly = shapeArc.GetLineAttribute(0); // Linear del primer tramo
             // The colour flag must be set as well, or the white colour on the first segment would
             // not override the style colour.

@@ -37,9 +37,9 @@ namespace CPGraphic.Document
             CPStyleLabel labelStyle = GetLabelStyle(GraphDocStrings.Stakeout, Settings.RoadSettings.StakeoutSettings.LabelFont);
 
             CPStakeTypeCollection stakeTypes = new CPStakeTypeCollection();
-            stakeTypes.Add(new CPStakeType(StakeType.PK));
-            stakeTypes.Add(new CPStakeType(StakeType.Step));
-            stakeTypes.Add(new CPStakeType(StakeType.ExternalInformation, stakeout.Guid));
+            stakeTypes.Add(new CPStakeType(StakeType.Axis));
+            stakeTypes.Add(new CPStakeType(StakeType.Subdivision));
+            stakeTypes.Add(new CPStakeType(StakeType.Insertion, stakeout.Guid));
 
             CPStakeCollection stakes = stakeout.GetStakes(stakeTypes);
             CPSettings settings = Settings;
@@ -141,8 +141,8 @@ namespace CPGraphic.Document
 
             CPStakeTypeCollection stakeTypes = new CPStakeTypeCollection();
 
-            stakeTypes.Add(new CPStakeType(StakeType.PK));
-            stakeTypes.Add(new CPStakeType(StakeType.Step));
+            stakeTypes.Add(new CPStakeType(StakeType.Axis));
+            stakeTypes.Add(new CPStakeType(StakeType.Subdivision));
 
             // The count here uses every stake type. DrawTerrainProfile itself only draws the PK
             // and Step stakes.

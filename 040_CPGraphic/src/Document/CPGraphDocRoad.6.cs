@@ -67,7 +67,7 @@ namespace CPGraphic.Document
             // together with the closed flag draws a full circle.
             CPPoint3D arcStart = new CPPoint3D(label1Center, 0.0, circleRadius);
             CPPoint3D arcEnd = new CPPoint3D(arcStart);
-            CPGraphArc pihCircle = new CPGraphArc(pivLayer, lineStyle, label1Center, arcStart, arcEnd, circleRadius, ArcSense.ClockWise, true, false);
+            CPGraphArc pihCircle = new CPGraphArc(pivLayer, lineStyle, label1Center, arcStart, arcEnd, circleRadius, ArcSense.Clockwise, true, false);
             CPAttributeLine lineAttr = pihCircle.GetLineAttribute(0);
             lineAttr.Color = Color.White;
             lineAttr[AttributeLineFlagType.Color] = true;
@@ -84,7 +84,7 @@ namespace CPGraphic.Document
         private void DrawProfileLines(CPObjectFilter filter, CPLayer profileLayer, CarriagewaySide side, double startProgressive, double endProgressive)
         {
             CPVAlignment vertAlignment = (CPVAlignment)filter.MainObject;
-            CPFramesSettings framesSettings = VerticalSettings.FramesSettings;
+            CPVerticalFramesSettings framesSettings = VerticalSettings.FramesSettings;
             List<int> frameOrder = framesSettings.FrameOrder;
             foreach (CPSheetInfo sheetInfo in listSheetInfo)
             {
@@ -133,7 +133,7 @@ namespace CPGraphic.Document
             double zLongIntervalForTxts = VerticalSettings.GridInterval * VerticalSettings.GraduationTextsInterval * mmToHeightFactor;
             double zLongIntervalForMarks = VerticalSettings.GridInterval * VerticalSettings.GraduationMarkInterval * mmToHeightFactor;
             double labelOffset = 5;
-            CPStyleLabel graduationTextsStyle = CPGraphDoc.GetLabelStyle(GraphDocStrings.Graduation_label_style, VerticalSettings.GraduationFont);
+            CPStyleLabel graduationTextsStyle = GetLabelStyle(GraphDocStrings.Graduation_label_style, VerticalSettings.GraduationFont);
            
             bool firstLine = true;
             double firstntvIntervalTxtPos = double.PositiveInfinity;
@@ -170,7 +170,7 @@ namespace CPGraphic.Document
                 if ((VerticalSettings.DrawGraduationTexts && CPMath.Fix(z % zLongIntervalForTxts, 3) == 0) || (firstLine && z == firstntvIntervalTxtPos))
                 {
                     CreateProfileGraphLine(profileLayer, graduationPrimaryLine, new CPPoint3D(sheetInfo.GraduationOrigin.X, 0, z),
-                        new CPPoint3D(sheetInfo.GraduationOrigin.X - 2 * labelOffset, 0, z), true, distortFactor);
+                        new CPPoint3D(sheetInfo.GraduationOrigin.X - 2 * labelOffset, 0, z), true, distortFactor, false);
                     string txt;
                     // Whole values are written without decimals and any other value with two, so
                     // 120.000 prints as "120" and 120.5 as "120.50".
@@ -185,7 +185,7 @@ namespace CPGraphic.Document
                 else if (VerticalSettings.DrawGraduationMarks && CPMath.Fix(z % zLongIntervalForMarks, 3) == 0)
                 {
                     CreateProfileGraphLine(profileLayer, graduationPrimaryLine, new CPPoint3D(sheetInfo.GraduationOrigin.X, 0, z),
-                        new CPPoint3D(sheetInfo.GraduationOrigin.X - labelOffset, 0, z), true, distortFactor);
+                        new CPPoint3D(sheetInfo.GraduationOrigin.X - labelOffset, 0, z), true, distortFactor, false);
                 }
             }
         }
@@ -219,7 +219,7 @@ namespace CPGraphic.Document
                         currentGridStyle = gridLine;
                     }
                     CreateProfileGraphLine(profileLayer, currentGridStyle, new CPPoint3D(x, 0, sheetInfo.GraduationOrigin.Z),
-                        new CPPoint3D(x, 0, gridTopZ), true, distortFactor);
+                        new CPPoint3D(x, 0, gridTopZ), true, distortFactor, false);
                 }
             }
             // The same setting is reused for the horizontal lines, but the master interval is
@@ -242,7 +242,7 @@ namespace CPGraphic.Document
                         currentGridStyle = gridLine;
                     }
                     CreateProfileGraphLine(profileLayer, currentGridStyle, new CPPoint3D(sheetInfo.GraduationOrigin.X, 0, z),
-                        new CPPoint3D(sheetInfo.GraduationOrigin.X + sheetInfo.FinalProgressive - sheetInfo.InitialProgressive, 0, z), true, distortFactor);
+                        new CPPoint3D(sheetInfo.GraduationOrigin.X + sheetInfo.FinalProgressive - sheetInfo.InitialProgressive, 0, z), true, distortFactor, false);
                 }
             }
         }
@@ -373,19 +373,19 @@ namespace CPGraphic.Document
             {
                 startLine = new CPPoint3D(left, 0, frameTopPosition);
                 endLine = new CPPoint3D(right, 0, frameTopPosition);
-                CreateProfileGraphLine(layer, rowLineStyle, startLine, endLine, false, distortFactor);
+                CreateProfileGraphLine(layer, rowLineStyle, startLine, endLine, false, distortFactor, false);
             }
             startLine = new CPPoint3D(left, 0, topY);
             endLine = new CPPoint3D(right, 0, topY);
-            CreateProfileGraphLine(layer, rowLineStyle, startLine, endLine, false, distortFactor);
+            CreateProfileGraphLine(layer, rowLineStyle, startLine, endLine, false, distortFactor, false);
 
             startLine = new CPPoint3D(left, 0, frameTopPosition);
             endLine = new CPPoint3D(left, 0, topY);
-            CreateProfileGraphLine(layer, rowLineStyle, startLine, endLine, false, distortFactor);
+            CreateProfileGraphLine(layer, rowLineStyle, startLine, endLine, false, distortFactor, false);
 
             startLine = new CPPoint3D(sheetInfo.FrameOrigin.X, 0, frameTopPosition);
             endLine = new CPPoint3D(sheetInfo.FrameOrigin.X, 0, topY);
-            CreateProfileGraphLine(layer, rowLineStyle, startLine, endLine, false, distortFactor);
+            CreateProfileGraphLine(layer, rowLineStyle, startLine, endLine, false, distortFactor, false);
 
             // The split line runs vertically through the title column when titles are vertical,
             // and horizontally across it when they are horizontal. This matches how DrawTitle
@@ -405,7 +405,7 @@ namespace CPGraphic.Document
                     startLine = new CPPoint3D(left, 0, middle);
                     endLine = new CPPoint3D(sheetInfo.FrameOrigin.X, 0, middle);
                 }
-                CreateProfileGraphLine(layer, rowLineStyle, startLine, endLine, false, distortFactor);
+                CreateProfileGraphLine(layer, rowLineStyle, startLine, endLine, false, distortFactor, false);
             }
         }
 

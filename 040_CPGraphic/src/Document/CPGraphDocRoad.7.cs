@@ -239,7 +239,7 @@ namespace CPGraphic.Document
                         string txtR = GraphDocStrings.R+CPFormatter.FormatValue(info.R,3);
                         CreateProfileGraphLabel(profileLayer, styleLabel, new CPPoint3D(textPos,0,frameTopPosition-1), txtR, 0, null, vAlignment.DistortFactor, false, false, TextAlignment.TopCenter);
                     }
-                    if (info.CurveHType == CurveHType.ClothoidIn || info.CurveHType == CurveHType.ClothoidOut || info.CurveHType == CurveHType.Clothoid)
+                    if (info.CurveHType == CurveHType.IncomingSpiral || info.CurveHType == CurveHType.OutgoingSpiral || info.CurveHType == CurveHType.MiddleSpiral)
                     {
                         string txtA = GraphDocStrings.A+CPFormatter.FormatValue(info.A, 3);
                         CreateProfileGraphLabel(profileLayer, styleLabel, new CPPoint3D(textPos, 0, frameTopPosition - 1), txtA, 0, null, vAlignment.DistortFactor, false, false, TextAlignment.TopCenter);
@@ -261,7 +261,7 @@ namespace CPGraphic.Document
                         else
                             CreateProfileGraphLabel(profileLayer, styleLabel, new CPPoint3D(textPos, 0, startHeight-1), txtR, 0, null, vAlignment.DistortFactor, false, false, TextAlignment.TopCenter);
                     }
-                    else if (info.CurveHType != CurveHType.Unknown)
+                    else if (info.CurveHType != CurveHType.EndPoint)
                     {
                         string txtL = GraphDocStrings.L+CPFormatter.FormatValue(info.L, 3);
                         // Estimates the text width as the character count times the label width,
@@ -355,15 +355,15 @@ namespace CPGraphic.Document
                         info.PtStart = new CPPoint3D(circ.StartProgressive, 0, pos);
                         info.PtEnd = new CPPoint3D(circ.StartProgressive + circ.Length, 0, pos);
                         break;
-                    case CurveHType.ClothoidIn:
-                    case CurveHType.ClothoidOut:
+                    case CurveHType.IncomingSpiral:
+                    case CurveHType.OutgoingSpiral:
                         CPCurveHSpiral clot = curve as CPCurveHSpiral;
                         // Both spiral directions are stored as ClothoidIn. Their direction
                         // survives only in which end sits at the offset level.
-                        info.CurveHType = CurveHType.ClothoidIn;
+                        info.CurveHType = CurveHType.IncomingSpiral;
                         info.L = clot.Length;
                         info.A = clot.A;
-                        if (curve.CurveType == CurveHType.ClothoidIn)
+                        if (curve.CurveType == CurveHType.IncomingSpiral)
                         {
                             info.PtStart = new CPPoint3D(clot.StartProgressive, 0, 0);
                             pos = clot.CurveSense == CurveHSense.Right ? -h : h;
@@ -378,9 +378,9 @@ namespace CPGraphic.Document
                             info.PtEnd = new CPPoint3D(clot.StartProgressive + clot.Length, 0, 0);
                         }
                         break;
-                    case CurveHType.Clothoid:
+                    case CurveHType.MiddleSpiral:
                         CPCurveHSpiral clot2 = curve as CPCurveHSpiral;
-                        info.CurveHType = CurveHType.Clothoid;
+                        info.CurveHType = CurveHType.MiddleSpiral;
                         info.L = clot2.Length;
                         info.A = clot2.A;
                         if (clot2.CurveSense == CurveHSense.Right)
@@ -424,9 +424,9 @@ namespace CPGraphic.Document
                 case CurveHType.Circular:
                     str += GraphDocStrings.C;
                     break;
-                case CurveHType.Clothoid:
-                case CurveHType.ClothoidIn:
-                case CurveHType.ClothoidOut:
+                case CurveHType.MiddleSpiral:
+                case CurveHType.IncomingSpiral:
+                case CurveHType.OutgoingSpiral:
                     str += GraphDocStrings.S;
                     break;
             }
@@ -438,9 +438,9 @@ namespace CPGraphic.Document
                 case CurveHType.Circular:
                     str += GraphDocStrings.C;
                     break;
-                case CurveHType.Clothoid:
-                case CurveHType.ClothoidIn:
-                case CurveHType.ClothoidOut:
+                case CurveHType.MiddleSpiral:
+                case CurveHType.IncomingSpiral:
+                case CurveHType.OutgoingSpiral:
                     str += GraphDocStrings.S;
                     break;
             }
@@ -469,7 +469,7 @@ namespace CPGraphic.Document
             CPStakeCollection stakes = vAlignment.Stakeout.GetStakes();
             foreach (CPStake stake in stakes)
             {
-                if (stake.HasStakeType(StakeType.CurveNotable))
+                if (stake.HasStakeType(StakeType.NotableHorizontal, Guid.Empty))
                 {
                     // comprobamos que la progresiva este dentro de las que me interesan
                     if (stake.Progressive.Value < sheetInfo.InitialProgressive)
@@ -572,7 +572,7 @@ namespace CPGraphic.Document
                 // Zero-length vertices get only the station marker, with no curve description.
                 if (curve.HorizontalLength > 0)
                 {
-                    if (curve.CurveType == CurveVType.Parabolic)
+                    if (curve.CurveType == CurveVType.Parabola)
                     {
                         // The gradient is stored as a fraction and shown as a percentage. For
                         // example, 0.025 becomes 2.50.

@@ -38,7 +38,7 @@ namespace CPGraphic.Document {
 			List<CPGraphPolyline> graphPolylines = new List<CPGraphPolyline>();
 			CPStylePoint profilePointStyle = (CPStylePoint)StyleCollection.GetStyle(StyleType.Point, "TG");
 			List<ProfileType> graphPolylinesType = new List<ProfileType>();
-			ProfileType ptype = ProfileType.None;
+			ProfileType ptype = ProfileType.Undefined;
 
 
 			// First pass: builds unscaled polylines and points for each profile and gathers the
@@ -110,7 +110,7 @@ namespace CPGraphic.Document {
                         }
 
                         CPStyleLine lineStyle = null;
-                        if (profileInfo.Type == ProfileType.Terrain) {
+                        if (profileInfo.Type == ProfileType.NaturalTerrain) {
                             lineStyle = GetLineStyle(GraphDocStrings.NaturalTerrainStyle,
                                                      Settings.RoadSettings.SectionSettings.TerrainProfileLine);
                         }
@@ -122,7 +122,7 @@ namespace CPGraphic.Document {
                             lineStyle = GetLineStyle(GraphDocStrings.MeasurementProfileStyle,
                                                      Settings.RoadSettings.SectionSettings.MeasurementProfileLine);
                         }
-                        else if (profileInfo.Type == ProfileType.Geological) {
+                        else if (profileInfo.Type == ProfileType.GeologicalLevel) {
                             lineStyle = GetLineStyle(GraphDocStrings.GeologicalProfileStyle,
                                                      Settings.RoadSettings.SectionSettings.GeologicalProfileLine);
                         }
@@ -159,10 +159,10 @@ namespace CPGraphic.Document {
                                     point.Reference = gPoint;
                                 }
 
-                                if ((profile.ProfileType == ProfileType.Terrain && Settings.RoadSettings.SectionSettings.DrawTerrainProfile)
+                                if ((profile.ProfileType == ProfileType.NaturalTerrain && Settings.RoadSettings.SectionSettings.DrawTerrainProfile)
                                     || (profile.ProfileType == ProfileType.Generic && Settings.RoadSettings.SectionSettings.DrawGenericProfile)
                                     || (profile.ProfileType == ProfileType.Measurement && Settings.RoadSettings.SectionSettings.DrawMeasurementProfile)
-                                    || (profile.ProfileType == ProfileType.Geological && Settings.RoadSettings.SectionSettings.DrawGeologicalProfile))
+                                    || (profile.ProfileType == ProfileType.GeologicalLevel && Settings.RoadSettings.SectionSettings.DrawGeologicalProfile))
                                     drawProfilePoints.Add(point);
 
                             }
@@ -206,11 +206,11 @@ namespace CPGraphic.Document {
 			// Polylines of types that are turned off are not scaled and not added to the block.
 			// They are still used for the extents and for layer labels.
 			foreach (CPGraphPolyline pol in graphPolylines) {
-				if (((graphPolylinesType[counter] == ProfileType.Terrain) && Settings.RoadSettings.SectionSettings.DrawTerrainProfile)
+				if (((graphPolylinesType[counter] == ProfileType.NaturalTerrain) && Settings.RoadSettings.SectionSettings.DrawTerrainProfile)
 					|| ((graphPolylinesType[counter] == ProfileType.Project) && Settings.RoadSettings.SectionSettings.DrawProjectProfile)
 					|| ((graphPolylinesType[counter] == ProfileType.Generic) && Settings.RoadSettings.SectionSettings.DrawGenericProfile)
 					|| ((graphPolylinesType[counter] == ProfileType.Measurement) && Settings.RoadSettings.SectionSettings.DrawMeasurementProfile)
-					|| ((graphPolylinesType[counter] == ProfileType.Geological) && Settings.RoadSettings.SectionSettings.DrawGeologicalProfile)
+					|| ((graphPolylinesType[counter] == ProfileType.GeologicalLevel) && Settings.RoadSettings.SectionSettings.DrawGeologicalProfile)
 					) {
 					foreach (CPPoint3D point in pol.Polyline.Points) {
                         // Scales about the graduation origin, so the origin maps to itself and a
@@ -243,7 +243,7 @@ namespace CPGraphic.Document {
 					// must have at least one point.
 					DrawMeasurementLayerNumber(profileInfo.MeasurementNumber.ToString(), pol.Polyline.Points[0], block, sectionLayer, sections);
 				}
-				if (type == ProfileType.Geological && Settings.RoadSettings.SectionSettings.DrawGeologicalProfile
+				if (type == ProfileType.GeologicalLevel && Settings.RoadSettings.SectionSettings.DrawGeologicalProfile
 					&& Settings.RoadSettings.SectionSettings.DrawGeologicalName) {
 					DrawGeologicalLayerName(profileInfo.Name, pol.Polyline.Points[0], block, sectionLayer, sections);
 				}

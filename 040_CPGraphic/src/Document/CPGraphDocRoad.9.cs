@@ -45,7 +45,7 @@ namespace CPGraphic.Document
             {
                 // GetGrade may return null, for example when the stake has no grade on this
                 // alignment. In that case no design label is drawn and no line is used.
-                profileElevation = stake.GetGrade(vAlignmentGuid);
+                profileElevation = stake.GetGrade(vAlignmentGuid, CarriagewaySide.None);
                 if (profileElevation.HasValue && this.Settings.RoadSettings.SectionSettings.DrawProjectElevation)
                 {
                     string text = string.Format("{0}: {1}", GraphDocStrings.ProjectElevation, CPFormatter.FormatValue(profileElevation.Value, this.Settings.ElevationPrecision));
@@ -61,7 +61,7 @@ namespace CPGraphic.Document
 
             // The terrain label appears only when the stake has a terrain Z. Otherwise the stake
             // label moves down into its place.
-            double? terrainElevation = stake.GetTerrainZ();
+            double? terrainElevation = stake.GetTerrainZ(CarriagewaySide.None);
             if (terrainElevation.HasValue)
             {
                 string text = string.Format("{0}: {1}", GraphDocStrings.TerrainElevation, CPFormatter.FormatValue(terrainElevation.Value, this.Settings.ElevationPrecision));
@@ -142,12 +142,12 @@ namespace CPGraphic.Document
 						CPGraphEmbankment graphEmbankment = new CPGraphEmbankment(embankment);
 						graphPolylines.AddRange(graphEmbankment.GetGraphObjects(layer, this.Settings.RoadSettings.SectionSettings));
                         break;
-					case TemplateObject.TemplateElement:
+					case TemplateObject.Element:
 						CPTemplateElement templateElememnt = plObject as CPTemplateElement;
 						CPGraphTemplateElement graphTemplateElement = new CPGraphTemplateElement(templateElememnt);
 						graphPolylines.AddRange(graphTemplateElement.GetGraphObjects(layer, this.Settings.RoadSettings.SectionSettings));
                         break;
-					case TemplateObject.TemplatePoint:
+					case TemplateObject.Point:
 						CPTemplatePoint templatePoint = plObject as CPTemplatePoint;
 						CPGraphTemplatePoint graphTemplatePoint = new CPGraphTemplatePoint(templatePoint);
 						graphPolylines.AddRange(graphTemplatePoint.GetGraphObjects(layer, this.Settings.RoadSettings.SectionSettings));
@@ -400,7 +400,7 @@ namespace CPGraphic.Document
 
 		private void DrawSectionFrameTerrainElevation(CPGraphBlock sectionBlock, CPStake stake, CPSections sections, ref double minX, ref double maxX)
 		{
-			CPSectionProfile profile = stake.ProfileCollection.GetProfile(ProfileType.Ground);
+			CPSectionProfile profile = stake.ProfileCollection.GetProfile(ProfileType.NaturalTerrain);
 			// Without ground points there is nothing to label. The band border is still drawn, and
 			// frameTopPosition is left for the called method to move.
 			if (profile == null || profile.Points.Count == 0) return;

@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Collections.Generic;
 using SysaNix;
 using CPEngineControl.Drawable;
@@ -83,7 +83,6 @@ namespace CPGraphic.Document
             switch (filter.ObjectTypeFilter)
             {
                 case ObjectTypeFilter.HorizontalAlignment:
-                case ObjectTypeFilter.HorizontalAlignment:
                     GenerateHAlignmentObjects(filter);
                     break;
                 case ObjectTypeFilter.Stakeout:
@@ -93,14 +92,14 @@ namespace CPGraphic.Document
                     ptTranslation = PtTranslation;
                     PtTranslation = new CPPoint3D(0d, 0d, 0d);
                     CarriagewaySide
-                        side = CarriagewaySide.NoSide;
+                        side = CarriagewaySide.None;
                     // Only a dual carriageway can show the right side. A single carriageway always
                     // uses NoSide.
                     if (HAlignment.DualCarriageway)
                     {
                         CPStakeout
                             stakeout = (CPStakeout) filter.MainObject;
-                        if (stakeout.ViewCarriagewaySide == CarriagewaySide.RightSide) side = CarriagewaySide.RightSide;
+                        if (stakeout.ViewCarriagewaySide == CarriagewaySide.Right) side = CarriagewaySide.Right;
                     }
                     
                     GenerateProfileObjects(filter, side);
@@ -114,10 +113,10 @@ namespace CPGraphic.Document
                     ptTranslation = PtTranslation;
                     PtTranslation = new CPPoint3D(0d, 0d, 0d);
                     CarriagewaySide
-                        side2 = CarriagewaySide.NoSide;
+                        side2 = CarriagewaySide.None;
                     if (HAlignment.DualCarriageway)
-                        if (((CPVAlignment) filter.MainObject).ViewCarriagewaySide == CarriagewaySide.RightSide)
-                            side2 = CarriagewaySide.RightSide;
+                        if (((CPVAlignment) filter.MainObject).ViewCarriagewaySide == CarriagewaySide.Right)
+                            side2 = CarriagewaySide.Right;
                     GenerateVerticalAlignmentObjects(filter, side2);
                     break;
             }
@@ -178,14 +177,14 @@ namespace CPGraphic.Document
             if (sections != null)
             {
                 CPStakeCollection
-                    stakes = sections.VAlignment.Stakeout.GetStakesVerticalAlignment(sections.VAlignment.Guid, CarriagewaySide.Centre);
+                    stakes = sections.VAlignment.Stakeout.GetStakesVerticalAlignment(sections.VAlignment.Guid, CarriagewaySide.None);
                 List<CPGraphCurveH>
                     baseline = CreateBaseLine(filter, startProgressive, endProgressive, sections);
                 List<CPSectionProfileProject>
                     projects = GetSectionProjectProfiles(stakes, startProgressive, endProgressive, sections);
                 // The project platform needs project profiles for its borders, but its axes are
                 // drawn even when there are none.
-                if (Settings.RoadSettings.SectionSettings.Platform == ShowPlatform.Project)
+                if (Settings.RoadSettings.SectionSettings.Platform == ShowPlatform.Design)
                 {
                     CreateAxes(filter, baseline);
                     if (projects != null) CreateProjectPlatform(filter, baseline, projects);
@@ -199,7 +198,7 @@ namespace CPGraphic.Document
                 if (Settings.RoadSettings.SectionSettings.ShowCrossSections && projects != null) CreateSections(filter, projects);
                 // Project points are drawn only with the project platform, and only when loading
                 // them is enabled and profiles exist.
-                if (Settings.RoadSettings.SectionSettings.Platform == ShowPlatform.Project && Settings.RoadSettings.SectionSettings.LoadProjectPoints && projects != null)
+                if (Settings.RoadSettings.SectionSettings.Platform == ShowPlatform.Design && Settings.RoadSettings.SectionSettings.LoadProjectPoints && projects != null)
                     CreatePoints(filter, projects);
                 if (Settings.RoadSettings.SectionSettings.ShowBand) CreateDomainStrip(filter, stakes, startProgressive, endProgressive);
             }
@@ -218,7 +217,7 @@ namespace CPGraphic.Document
         private List<CPSectionProfileProject> GetSectionProjectProfiles(CPStakeCollection stakes, double? startProgressive, double? endProgressive, CPSections sections)
         {
             CPSectionProfileInfo
-                profileInfo = sections.GetProfileInfo(ProfileType.ProjectNta);
+                profileInfo = sections.GetProfileInfo(ProfileType.Project);
             // Without a ProjectNta profile there are no project points. A null return tells the
             // caller to skip the project platform, sections and points.
             if (profileInfo == null) return null;
@@ -360,9 +359,9 @@ namespace CPGraphic.Document
                             }
                         }
                         break;
-                    case CurveHType.CircularSpirals:
-                    case CurveHType.SpiralSpiral:
-                    case CurveHType.SpiralCircular:
+                    case CurveHType.OutgoingSpiral:
+                    case CurveHType.MiddleSpiral:
+                    case CurveHType.IncomingSpiral:
                         CPCurveHSpiral
                             curveSpiral = (curve as CPCurveHSpiral);
                         curveSpiral.StartPoint.Z = 0;
@@ -451,8 +450,8 @@ namespace CPGraphic.Document
             // single-axis displacement. In the remaining cases the baseline is drawn untrimmed.
             bool
                 trim =
-                    Settings.RoadSettings.SectionSettings.Platform == ShowPlatform.NoPlatform ||
-                    (Settings.RoadSettings.SectionSettings.Platform == ShowPlatform.Project && (HAlignment.DualCarriageway || (!HAlignment.DualCarriageway && HAlignment.SingleAxisDisplacement != 0)));
+                    Settings.RoadSettings.SectionSettings.Platform == ShowPlatform.Line ||
+                    (Settings.RoadSettings.SectionSettings.Platform == ShowPlatform.Design && (HAlignment.DualCarriageway || (!HAlignment.DualCarriageway && HAlignment.SingleAxisDisplacement != 0)));
             CPLayer
                 layer = GetLayer(filter, GraphDocStrings.Baseline, Settings.RoadSettings.StakeoutSettings.StakeoutColor);
             CPStyleLine
@@ -461,7 +460,7 @@ namespace CPGraphic.Document
                 graphCurveHs = new List<CPGraphCurveH>();
             foreach (CPCurveH curve in HAlignment.Curves)
             {
-                if (curve.CurveType == CurveHType.Vertex) continue;
+                if (curve.CurveType == CurveHType.EndPoint) continue;
                 // Chainages are compared after rounding to three decimals. A curve that ends
                 // exactly at startProgressive up to rounding noise is still kept rather than
                 // skipped. This method casts both limits to double, so it expects non-null start
@@ -523,9 +522,9 @@ namespace CPGraphic.Document
                             graphCircular = new CPGraphCurveHCircular(layer, style, circular, trim);
                         graphCurveHs.Add(graphCircular);
                         break;
-                    case CurveHType.CircularSpirals:
-                    case CurveHType.SpiralSpiral:
-                    case CurveHType.SpiralCircular:
+                    case CurveHType.OutgoingSpiral:
+                    case CurveHType.MiddleSpiral:
+                    case CurveHType.IncomingSpiral:
                         CPCurveHSpiral
                             spiral = new CPCurveHSpiral(curve as CPCurveHSpiral);
                         if (initialTrim > 0)
@@ -534,7 +533,7 @@ namespace CPGraphic.Document
                             // clothoid type. For R0R the start trim goes into L1 and the point is
                             // taken at L1. Otherwise it goes into L2 and the point is taken at L -
                             // L2.
-                            if (spiral.Clothoid.ClothoidType == ClothoidType.R0R)
+                            if (spiral.Clothoid.ClothoidType == ClothoidType.Outgoing)
                             {
                                 spiral.Clothoid.L1 += initialTrim;
                                 spiral.StartPoint = new CPPoint3D(spiral.Clothoid.GetPointAt(spiral.Clothoid.L1));
@@ -551,7 +550,7 @@ namespace CPGraphic.Document
                         {
                             // The end trim mirrors the start rule. It goes into the length that
                             // lies at the end for this clothoid type.
-                            if (spiral.Clothoid.ClothoidType == ClothoidType.R0R)
+                            if (spiral.Clothoid.ClothoidType == ClothoidType.Outgoing)
                                 spiral.Clothoid.L2 += finalTrim;
                             else
                                 spiral.Clothoid.L1 += finalTrim;

@@ -540,7 +540,7 @@ namespace CPGraphic.Document
                         maxX = Math.Max(point.Distance.Value, maxX);
                     }
                 }
-                else if (profileSettings.Type == ProfileType.Terrain)
+                else if (profileSettings.Type == ProfileType.NaturalTerrain)
                 {
                     if(!CheckFrame(sections, CrossSectionFrameType.TerrainElevation)) { continue; };
                 }

@@ -133,7 +133,7 @@ namespace CPGraphic.Document
         {
             // The layer is cleared before drawing, so repeated calls rebuild it instead of
             // stacking duplicate objects.
-            CPLayer layer = GetLayerNew(filter.OwnerGuid, name, "", color);
+            CPLayer layer = GetLayerNew(filter.OwnerGuid, name, "", color, 0);
             layer.ObjectCollection.Clear();
             layer.Visible = true;
             LayerCollection.SetCurrentLayer(layer);
@@ -395,11 +395,11 @@ namespace CPGraphic.Document
                         {
                             switch (destinationGraphDoc.CurrentProjectDoc.Settings.CreateLevel)
                             {
-                                case CreateLevelOptions.Combined: layerName = layer.Name; break;
-                                case CreateLevelOptions.PerDescription: layerName = description; break;
+                                case CreateLevelOptions.None: layerName = layer.Name; break;
+                                case CreateLevelOptions.RadialShotsDescription: layerName = description; break;
                                 // PerFile names the layer after this source document, so all its
                                 // shots share one layer.
-                                case CreateLevelOptions.PerFile: layerName = Name; break;
+                                case CreateLevelOptions.FieldbookName: layerName = Name; break;
                             }
                             List<CPLayer> layers = destinationGraphDoc.LayerCollection.Layers;
                             // Layers are matched by exact, case-sensitive name; a missing one is

@@ -63,7 +63,7 @@ namespace CPGraphic.Document
             CPCoordinatesSettings settingsCoordinates = this.Settings.SurveyingSettings.CoordinatesSettings;
 
             CPStylePoint stylePoint = GetPointStyle(GraphDocStrings.CoordinatePoint, settingsCoordinates.CoordinatePoint);
-            CPLayer layer = GetLayerNew(this.Guid, GraphDocStrings.Coordinates, "", Color.White);
+            CPGraphic.Layer.CPLayer layer = GetLayerNew(this.Guid, GraphDocStrings.Coordinates, "", Color.White, 0);
             layer.ObjectCollection.Clear();
             layer.Visible = true;
             LayerCollection.SetCurrentLayer(layer);

@@ -79,7 +79,7 @@ namespace CPGraphic.Document
             stylePoint = (CPStylePoint)StyleCollection.Add(stylePoint);
             StyleCollection.SetCurrentStyle(StyleType.Point, stylePoint);
             
-            CPLayer layer = GetLayerNew(this.Guid, "Coordinates", "", Color.White);
+            CPGraphic.Layer.CPLayer layer = GetLayerNew(this.Guid, "Coordinates", "", Color.White, 0);
             // The layer is cleared first so redrawing does not duplicate points.
             layer.ObjectCollection.Clear();
             layer.Visible = true;

@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.IO;
 using System.Collections.ObjectModel;
 using System.Collections.Generic;
@@ -114,14 +114,14 @@ namespace CPGraphic.Font
 		public bool Load(string filename)
 		{
 			
-			string cp = System.AppDomain.CurrentDomain.BaseDirectory + "Fonts";
+			string cp = Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Fonts");
 		    string fullfile = "";
 			// Only a bare file name is looked for in the Fonts folder under the application base
 			// directory; a name with a path keeps that path after a leading backslash.
 			if (filename.LastIndexOf('\\') < 0 && filename.LastIndexOf('/') < 0) {
 				fullfile = cp;
 			}
-			fullfile = fullfile + @"\" + filename;
+			fullfile = Path.Combine(fullfile, filename);
 			
 			if (!File.Exists(fullfile)) {
 				return false;

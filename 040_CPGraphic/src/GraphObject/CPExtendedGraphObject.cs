@@ -38,7 +38,7 @@ namespace CPGraphic.GraphObject
         /// A new element on layer drawn with style: it starts with no attribute overrides and no
         /// drawables, so every display value comes from the style until one is set.
         /// </summary>
-        protected CPExtendedGraphObject(CPLayer layer, CPStyle style, GraphType graphType, bool addToLayer = true)
+        public CPExtendedGraphObject(CPLayer layer, CPStyle style, GraphType graphType, bool addToLayer = true)
             : base(layer, graphType, addToLayer)
         {
             Style = style;

@@ -231,7 +231,7 @@ namespace CPGraphic.GraphObject
             {
                 // The base type was already chosen above. It is Circle only when a non-null arc
                 // reports IsCircle, so this default is always typed as an Arc.
-                Arc = new CPArc(new CPPoint3D(0, 0), 0, Math.PI, 1, ArcSense.ArcSenseRight, false);
+                Arc = new CPArc(new CPPoint3D(0, 0), 0, Math.PI, 1, ArcSense.Clockwise, false);
             }
         }
 
@@ -327,14 +327,14 @@ namespace CPGraphic.GraphObject
             {
                 startAngle = 0;
                 endAngle = 2 * CPConstants.PI;
-                Arc.Sense = ArcSense.ArcSenseRight;
+                Arc.Sense = ArcSense.Clockwise;
             }
             else
             {
                 // The angles are unwrapped so that the loop below runs one way only. Turning left
                 // needs start >= end, turning right needs end >= start. For example, right from
                 // 350 to 10 degrees becomes 350 to 370 degrees.
-                if (Arc.Sense == ArcSense.ArcSenseLeft)
+                if (Arc.Sense == ArcSense.CounterClockwise)
                 {
                     while (startAngle < endAngle)
                         startAngle += 2 * CPConstants.PI;
@@ -349,7 +349,7 @@ namespace CPGraphic.GraphObject
             CPPoint3D point3D = new CPPoint3D(centerX + Arc.Radius * Math.Cos(startAngle), centerY + Arc.Radius * Math.Sin(startAngle), Arc.Center.Z);
             pointCollection.Add(point3D);
 
-            if (Arc.Sense == ArcSense.ArcSenseRight)
+            if (Arc.Sense == ArcSense.Clockwise)
             {
                 double accumRadian = startAngle + radianInc;
 
@@ -545,11 +545,11 @@ namespace CPGraphic.GraphObject
             {
                 startAngle = 0;
                 endAngle = 2 * CPConstants.PI;
-                Arc.Sense = ArcSense.ArcSenseRight;
+                Arc.Sense = ArcSense.Clockwise;
             }
             else
             {
-                if (Arc.Sense == ArcSense.ArcSenseLeft)
+                if (Arc.Sense == ArcSense.CounterClockwise)
                 {
                     while (startAngle < endAngle)
                         startAngle += 2 * CPConstants.PI;
@@ -564,7 +564,7 @@ namespace CPGraphic.GraphObject
             CPPoint3D point3D = new CPPoint3D(centerX + Arc.Radius * Math.Cos(startAngle), centerY + Arc.Radius * Math.Sin(startAngle), Arc.Center.Z);
             points.Add(point3D);
 
-            if (Arc.Sense == ArcSense.ArcSenseRight)
+            if (Arc.Sense == ArcSense.Clockwise)
             {
                 double accumRadian = startAngle + radianInc;
 
@@ -631,7 +631,7 @@ namespace CPGraphic.GraphObject
             // Left-turning arcs turn the angles the opposite way.
             if (rotOrigin.GetDistance(Arc.Center) < 0.00015)
             {
-                if (this.ArcSense == ArcSense.ArcSenseRight)
+                if (this.ArcSense == ArcSense.Clockwise)
                 {
                     StartAngle += rotRadian;
                     EndAngle += rotRadian;
@@ -670,7 +670,7 @@ namespace CPGraphic.GraphObject
 
             bool extFromStart;
 
-            if (this.Arc.Sense == ArcSense.ArcSenseRight)
+            if (this.Arc.Sense == ArcSense.Clockwise)
             {   
                 // Both gaps are normalized to [0, 2*pi) so that crossing zero does not flip the
                 // choice.

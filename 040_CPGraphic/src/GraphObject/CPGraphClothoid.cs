@@ -220,7 +220,7 @@ namespace CPGraphic.GraphObject
             // more points.
             double stepDelta = 1;
 
-            if (Clothoid.ClothoidType == ClothoidType.Start)
+            if (Clothoid.ClothoidType == ClothoidType.Incoming)
             {
                 // Sampling starts just past L1 and walks forward in steps of 1 up to L; the last
                 // step is clamped so the final point lands exactly on L. With L1 = 0 and L = 3.4

@@ -153,7 +153,7 @@ namespace CPGraphic.GraphObject
                     {
                         CPPoint3D ptOrigin = new CPPoint3D(0, 0, 0);
 
-                        if (ContourLine.Method == ContoursInterpolationMethod.Linear)
+                        if (ContourLine.Method == ContoursInterpolationMethod.Normal)
                         {
                             DrawableCollection.AddDrawable(DrawableType.Continuous);
                             foreach (var point in contourLine.Points)
@@ -206,7 +206,7 @@ namespace CPGraphic.GraphObject
             if (Version == 1)
             {
                 // A placeholder line is created first and then filled in from the stream.
-                contourLine = new CPContourLine(0, false, ContoursInterpolationMethod.Linear);
+                contourLine = new CPContourLine(0, false, ContoursInterpolationMethod.Normal);
                 contourLine.SerializeIn(binStream);
             }
         }

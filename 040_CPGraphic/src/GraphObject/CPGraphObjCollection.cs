@@ -293,16 +293,16 @@ namespace CPGraphic.GraphObject
                 if (bIsReverted)
                 {
                     if (arc.Sense == ArcSense.Clockwise)
-                        ptC.GeometricType = TortaTix.General.GeometricType.ArcCounterClockwiseCenter;
+                        ptC.GeometricType = TortaTix.General.GeometricType.CenterPointCCW;
                     else
-                        ptC.GeometricType = TortaTix.General.GeometricType.ArcClockwiseCenter;
+                        ptC.GeometricType = TortaTix.General.GeometricType.CenterPointCW;
                 }
                 else
                 {
                     if (arc.Sense == ArcSense.Clockwise)
-                        ptC.GeometricType = TortaTix.General.GeometricType.ArcClockwiseCenter;
+                        ptC.GeometricType = TortaTix.General.GeometricType.CenterPointCW;
                     else
-                        ptC.GeometricType = TortaTix.General.GeometricType.ArcCounterClockwiseCenter;
+                        ptC.GeometricType = TortaTix.General.GeometricType.CenterPointCCW;
                 }
                  retPt3D.Add(ptC);
             }
@@ -453,7 +453,7 @@ namespace CPGraphic.GraphObject
                             break;
                         case GraphType.Line:
                         case GraphType.Polyline:
-                            obj = new CPGraphPolyline(null, null, null);
+                            obj = new CPGraphPolyline((Layer.CPLayer) null, (Style.CPStyle) null, (CPPolyline) null);
                             break;
                         case GraphType.Rectangle:
                             obj = new CPGraphRectangle((Layer.CPLayer) null, (Style.CPStyle) null,
@@ -463,7 +463,7 @@ namespace CPGraphic.GraphObject
                             obj = new CPGraphSheet(null, null, null, true);
                             break;
                         case GraphType.Spline:
-                            obj = new CPGraphSpline(null, null, null, TortaTix.SplineType.CPSpline, true);
+                            obj = new CPGraphSpline(null, null, null, TortaTix.SplineType.Cubic, true);
                             break;
                         case GraphType.Stakeout:
                             obj = new CPGraphStakeout(null, null, null, true);

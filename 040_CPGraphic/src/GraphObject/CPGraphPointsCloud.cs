@@ -233,13 +233,13 @@ namespace CPGraphic.GraphObject
         {
             switch (valueType)
             {
-                case GraphicValueType.ShowPoints:
+                case GraphicValueType.PointCloudVisible:
                     return (GraphDoc as CPGraphDocPointsCloud).Settings.ContourSettings.ShowPoints;
-                case GraphicValueType.ShowMesh:
+                case GraphicValueType.MeshVisible:
                     return (GraphDoc.Settings.ContourSettings.ShowTriangularMesh && PointsCloud.TriangularMesh.Calculated);
                 // With a single colour, one Color is returned instead of an array, so callers must
                 // check the result type.
-                case GraphicValueType.PointsColorsArray:
+                case GraphicValueType.PointCloudColorArray:
                     if (GraphDoc.Settings.ContourSettings.ColorOption == PointCloudColorOption.SingleColor)
                         return GraphDoc.Settings.ContourSettings.SingleColor;
 
@@ -249,7 +249,7 @@ namespace CPGraphic.GraphObject
                         CalculateColors();
 
                     return PointsCloud.ColorsOfTheCloud;
-                case GraphicValueType.TriangleSidesArray:
+                case GraphicValueType.TriangleEdges:
                     return PointsCloud.TriangularMesh.TriangleSides.SideArray();
                 default:
                     return base.GetValue(valueType);

@@ -748,7 +748,7 @@ namespace CPGraphic.GraphObject
                         // A perpendicular snap needs a valid reference origin to project. Without
                         // one, no snap point is returned.
                         if (origin == null || !origin.IsValid()) return null;
-                        return nearLine.PointProjection(origin);
+                        return nearLine.PointProjection(origin, false);
                     }
                 default:
                     return base.GetSnapPoint(snapType, cursorPosition, origin);
@@ -1173,7 +1173,7 @@ namespace CPGraphic.GraphObject
             }
             var side = CPMath.Side(line.StartPoint.X, line.StartPoint.Y, line.EndPoint.X, line.EndPoint.Y, pt.X, pt.Y);
 
-            CPPoint3D projection = line.PointProjection(pt);
+            CPPoint3D projection = line.PointProjection(pt, false);
             double dist = pt.GetDistance(projection);
             // The sign is flipped when the point lies on side 1 of the segment, so the result is a
             // signed offset and not a plain distance.

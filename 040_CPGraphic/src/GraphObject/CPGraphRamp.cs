@@ -494,7 +494,7 @@ namespace CPGraphic.GraphObject
                 }
                 
                 //create graph from lines calculated
-                graphLine = new CPGraphPolyline(this.GraphDoc.LayerCollection.CurrentLayer, this.GraphDoc.CurrentStyleCollection[Style.StyleType.Line], newLine, false);
+                graphLine = new CPGraphPolyline(this.GraphDoc.LayerCollection.CurrentLayer, this.GraphDoc.CurrentStyleCollection[CPGraphic.Style.StyleType.Line], newLine, false);
                 
                  //specify attributes
                 if (bDraw == true)
@@ -1102,7 +1102,7 @@ namespace CPGraphic.GraphObject
                     
                     for (int i = 0; i < point.Count - 1; i++)
                     {
-                        CPGraphPolyline line = new CPGraphPolyline(this.GraphDoc.LayerCollection.CurrentLayer, this.GraphDoc.CurrentStyleCollection[Style.StyleType.Line], point[i], point[i + 1], false);
+                        CPGraphPolyline line = new CPGraphPolyline(this.GraphDoc.LayerCollection.CurrentLayer, this.GraphDoc.CurrentStyleCollection[CPGraphic.Style.StyleType.Line], point[i], point[i + 1], false);
 
                         bResult = this.InsertElementInCollection(graphObjectCollection, line, ref lastSelectedObject, ref errorCode);
 

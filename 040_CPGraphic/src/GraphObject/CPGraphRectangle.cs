@@ -108,8 +108,8 @@ namespace CPGraphic.GraphObject
         [TypeConverter(typeof (CPDimensionConverter))]
         public double Height
         {
-            get { return Rectangle.Height; }
-            set { Rectangle.Height = value; }
+            get { return Rectangle.Length; }
+            set { Rectangle.Length = value; }
         }
 
 
@@ -169,8 +169,8 @@ namespace CPGraphic.GraphObject
             double deltax = Rectangle.Width*Math.Cos(Rectangle.Angle.Radian);
             double deltay = Rectangle.Width*Math.Sin(Rectangle.Angle.Radian);
 
-            double delta2x = Rectangle.Height*Math.Cos((Math.PI/2) - Rectangle.Angle.Radian);
-            double delta2y = Rectangle.Height*Math.Sin((Math.PI/2) - Rectangle.Angle.Radian);
+            double delta2x = Rectangle.Length*Math.Cos((Math.PI/2) - Rectangle.Angle.Radian);
+            double delta2y = Rectangle.Length*Math.Sin((Math.PI/2) - Rectangle.Angle.Radian);
            
             // The four corners are added in order around the outline; the first is the origin.
             // Consumers rely on this order.
@@ -204,8 +204,8 @@ namespace CPGraphic.GraphObject
                 double deltax = Rectangle.Width * Math.Cos(Rectangle.Angle.Radian);
                 double deltay = Rectangle.Width * Math.Sin(Rectangle.Angle.Radian);
 
-                double delta2x = Rectangle.Height * Math.Cos((Math.PI / 2) - Rectangle.Angle.Radian);
-                double delta2y = Rectangle.Height * Math.Sin((Math.PI / 2) - Rectangle.Angle.Radian);
+                double delta2x = Rectangle.Length * Math.Cos((Math.PI / 2) - Rectangle.Angle.Radian);
+                double delta2y = Rectangle.Length * Math.Sin((Math.PI / 2) - Rectangle.Angle.Radian);
 
                 CPPoint3D A = null;
                 A = new CPPoint3D(PtOrigin.X, PtOrigin.Y, 0);
@@ -271,8 +271,8 @@ namespace CPGraphic.GraphObject
             double deltax = Rectangle.Width * Math.Cos(Rectangle.Angle.Radian);
             double deltay = Rectangle.Width * Math.Sin(Rectangle.Angle.Radian);
 
-            double delta2x = Rectangle.Height * Math.Cos((Math.PI / 2) - Rectangle.Angle.Radian);
-            double delta2y = Rectangle.Height * Math.Sin((Math.PI / 2) - Rectangle.Angle.Radian);
+            double delta2x = Rectangle.Length * Math.Cos((Math.PI / 2) - Rectangle.Angle.Radian);
+            double delta2y = Rectangle.Length * Math.Sin((Math.PI / 2) - Rectangle.Angle.Radian);
 
             tmpCollection.Add(new CPPoint3D(origin.X + PtOrigin.X, origin.Y + PtOrigin.Y, origin.Z + PtOrigin.Z));
             tmpCollection.Add(new CPPoint3D(origin.X + PtOrigin.X + deltax, origin.Y + PtOrigin.Y + deltay, origin.Z + PtOrigin.Z));
@@ -394,7 +394,7 @@ namespace CPGraphic.GraphObject
                         {
                             return null;
                         }
-                        return new CPPoint3D(minLine.PointProjection(origin));
+                        return new CPPoint3D(minLine.PointProjection(origin, false));
                     }
                 case SnapType.Center: // centerpoint of the rectangle
                     {

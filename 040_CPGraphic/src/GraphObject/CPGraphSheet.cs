@@ -510,7 +510,7 @@ namespace CPGraphic.GraphObject
 			double X = 0;
 			double Y = 0;
 			//Create the border polyline
-			CPGraphPolyline borderPolyline = new CPGraphPolyline(GraphDoc.LayerCollection.CurrentLayer, GraphDoc.CurrentStyleCollection[Style.StyleType.Line], null, TortaTix.PolylineType.Polygon, false);
+			CPGraphPolyline borderPolyline = new CPGraphPolyline(GraphDoc.LayerCollection.CurrentLayer, GraphDoc.CurrentStyleCollection[CPGraphic.Style.StyleType.Line], null, TortaTix.PolylineType.Polygon, false);
 			//Calculate each border point
 			//Top-Left
 			X = TopLeft.X;
@@ -599,7 +599,7 @@ namespace CPGraphic.GraphObject
 			for (double gridX = (Math.Floor(xLeftBorder / gridSize) + 1) * gridSize; gridX < yTopBorder; gridX += gridSize)
 			{
 				//New polyline
-				CPGraphPolyline rowmeshPolyline = new CPGraphPolyline(GraphDoc.LayerCollection.CurrentLayer, GraphDoc.CurrentStyleCollection[Style.StyleType.Line], null, TortaTix.PolylineType.Polygon, false);
+				CPGraphPolyline rowmeshPolyline = new CPGraphPolyline(GraphDoc.LayerCollection.CurrentLayer, GraphDoc.CurrentStyleCollection[CPGraphic.Style.StyleType.Line], null, TortaTix.PolylineType.Polygon, false);
 
 				InterceptAxisWithBorder(borderPolyline, new TortaTix.Point.CPPoint3D(gridX, xRigthBorder), new TortaTix.Point.CPPoint3D(gridX, yBottomBorder), ref PtP1Row1, ref PtP2Row1, ref P1SideIndex, ref P2SideIndex);
 
@@ -627,7 +627,7 @@ namespace CPGraphic.GraphObject
 					case TortaTix.BasicObjects.SheetMeshType.Border:
 						DrawGridTypeBorder(rowmeshPolyline, false, isLink);
 						break;
-					case TortaTix.BasicObjects.SheetMeshType.Full:
+					case TortaTix.BasicObjects.SheetMeshType.Lines:
 						DrawableCollection.AddRange(rowmeshPolyline.PopulateDrawableCollection(null, isLink));
 						break;
 					case TortaTix.BasicObjects.SheetMeshType.Cross:
@@ -642,7 +642,7 @@ namespace CPGraphic.GraphObject
 			for (double gridY = (Math.Floor(xRigthBorder / gridSize) + 1) * gridSize; gridY < yBottomBorder; gridY += gridSize)
 			{
 				//New polyline
-				CPGraphPolyline rowmeshPolyline = new CPGraphPolyline(GraphDoc.LayerCollection.CurrentLayer, GraphDoc.CurrentStyleCollection[Style.StyleType.Line], null, TortaTix.PolylineType.Polygon, false);
+				CPGraphPolyline rowmeshPolyline = new CPGraphPolyline(GraphDoc.LayerCollection.CurrentLayer, GraphDoc.CurrentStyleCollection[CPGraphic.Style.StyleType.Line], null, TortaTix.PolylineType.Polygon, false);
 
 				InterceptAxisWithBorder(borderPolyline, new TortaTix.Point.CPPoint3D(xLeftBorder, gridY), new TortaTix.Point.CPPoint3D(yTopBorder, gridY), ref PtP1Row1, ref PtP2Row1, ref P1SideIndex, ref P2SideIndex);
 
@@ -669,7 +669,7 @@ namespace CPGraphic.GraphObject
 					case TortaTix.BasicObjects.SheetMeshType.Border:
 						DrawGridTypeBorder(rowmeshPolyline, true, isLink);
 						break;
-					case TortaTix.BasicObjects.SheetMeshType.Full:
+					case TortaTix.BasicObjects.SheetMeshType.Lines:
 						DrawableCollection.AddRange(rowmeshPolyline.PopulateDrawableCollection(null, isLink));
 						break;
 					case TortaTix.BasicObjects.SheetMeshType.Cross:
@@ -716,7 +716,7 @@ namespace CPGraphic.GraphObject
 			TortaTix.Point.CPPoint3D ptP2Cross = new TortaTix.Point.CPPoint3D();
 			int P1SideIndex = -1;
 			int P2SideIndex = -1;
-			CPGraphPolyline tempPolCrossLine = new CPGraphPolyline(GraphDoc.LayerCollection.CurrentLayer, GraphDoc.CurrentStyleCollection[Style.StyleType.Line], null, TortaTix.PolylineType.Polygon, false);
+			CPGraphPolyline tempPolCrossLine = new CPGraphPolyline(GraphDoc.LayerCollection.CurrentLayer, GraphDoc.CurrentStyleCollection[CPGraphic.Style.StyleType.Line], null, TortaTix.PolylineType.Polygon, false);
 			InterceptAxisWithBorder(polyline, new TortaTix.Point.CPPoint3D(x1Cross, ptOrigin.Y), new TortaTix.Point.CPPoint3D(x2Cross, ptOrigin.Y), ref ptP1Cross, ref ptP2Cross, ref P1SideIndex, ref P2SideIndex);
 			// When the arm crosses no border, the full arm is drawn. Otherwise it is cut at the
 			// border, keeping the part on the centre side of the sheet.
@@ -807,7 +807,7 @@ namespace CPGraphic.GraphObject
 					pt2.Y -= PaperToWorld(MeshCrossSize / 1000d / 2d);
 				}
 			}
-			CPGraphPolyline tempPolCrossLine = new CPGraphPolyline(GraphDoc.LayerCollection.CurrentLayer, GraphDoc.CurrentStyleCollection[Style.StyleType.Line], null, TortaTix.PolylineType.Polygon, false);
+			CPGraphPolyline tempPolCrossLine = new CPGraphPolyline(GraphDoc.LayerCollection.CurrentLayer, GraphDoc.CurrentStyleCollection[CPGraphic.Style.StyleType.Line], null, TortaTix.PolylineType.Polygon, false);
 			// Starts from the border attribute but then takes the mesh colour and thickness.
 			CPGraphic.Attribute.CPAttributeLine lineattribute = GetLineAttribute((int)SheetLineAttributeType.Border);
 			tempPolCrossLine.Add3DPoint(line.Polyline.Points[0]);
@@ -823,7 +823,7 @@ namespace CPGraphic.GraphObject
 
 			// The second tick is built as a Spline polyline while the first is Polygonal; with two
 			// points both describe one segment.
-			CPGraphPolyline tempPolCrossLine2 = new CPGraphPolyline(GraphDoc.LayerCollection.CurrentLayer, GraphDoc.CurrentStyleCollection[Style.StyleType.Line], null, TortaTix.PolylineType.Polyline, false);
+			CPGraphPolyline tempPolCrossLine2 = new CPGraphPolyline(GraphDoc.LayerCollection.CurrentLayer, GraphDoc.CurrentStyleCollection[CPGraphic.Style.StyleType.Line], null, TortaTix.PolylineType.Polyline, false);
 			tempPolCrossLine2.Add3DPoint(line.Polyline.Points[1]);
 			tempPolCrossLine2.Add3DPoint(pt2);
 			lineattribute.Color = MeshColor;
@@ -932,7 +932,7 @@ namespace CPGraphic.GraphObject
 				labelText = VerticalLabel + Math.Round(firstPoint.X, 1);
 			else
 				labelText = HorizontalLabel + Math.Round(firstPoint.Y, 1);
-			CPGraphLabel Label = new CPGraphLabel(GraphDoc.LayerCollection.CurrentLayer, GraphDoc.CurrentStyleCollection[Style.StyleType.Label], firstPoint, labelText, false);
+			CPGraphLabel Label = new CPGraphLabel(GraphDoc.LayerCollection.CurrentLayer, GraphDoc.CurrentStyleCollection[CPGraphic.Style.StyleType.Label], firstPoint, labelText, false);
 			CPGraphic.Attribute.CPAttributeLabel tempLabelAtt = new CPGraphic.Attribute.CPAttributeLabel(GetLabelAttribute((int)SheetLabelType.Static));
 			Label.SetAttribute(tempLabelAtt, 0);
 
@@ -955,11 +955,11 @@ namespace CPGraphic.GraphObject
 			tempLabelAtt = Label.GetLabelAttribute(0);
 			tempLabelAtt.Rotation = textAngle;
 			tempLabelAtt[CPGraphic.Attribute.AttributeLabelFlagType.Rotation] = true;
-			CPGraphLabel LabelP1 = new CPGraphLabel(GraphDoc.LayerCollection.CurrentLayer, GraphDoc.CurrentStyleCollection[Style.StyleType.Label], tempFirstPt, labelText, false);
+			CPGraphLabel LabelP1 = new CPGraphLabel(GraphDoc.LayerCollection.CurrentLayer, GraphDoc.CurrentStyleCollection[CPGraphic.Style.StyleType.Label], tempFirstPt, labelText, false);
 			LabelP1.SetAttribute(tempLabelAtt, 0);
 			LabelP1.LabelColor = tempLabelAtt.Color;
 			LabelP1.FontName = tempLabelAtt.FontName;
-			CPGraphLabel LabelP2 = new CPGraphLabel(GraphDoc.LayerCollection.CurrentLayer, GraphDoc.CurrentStyleCollection[Style.StyleType.Label], tempSecondPt, labelText, false);
+			CPGraphLabel LabelP2 = new CPGraphLabel(GraphDoc.LayerCollection.CurrentLayer, GraphDoc.CurrentStyleCollection[CPGraphic.Style.StyleType.Label], tempSecondPt, labelText, false);
 			LabelP2.SetAttribute(tempLabelAtt, 0);
 			LabelP2.LabelColor = tempLabelAtt.Color;
 			LabelP2.FontName = tempLabelAtt.FontName;

@@ -278,7 +278,7 @@ namespace CPGraphic.GraphObject {
 			// Blips sit on the control points, not on the calculated curve, so the user grabs what
 			// is edited.
 			foreach (CPPoint3D point in Spline.Points) {
-				blips.Add(new CPBlip(this, point.X, point.Y));
+				blips.Add(new CPBlip(this, point.X, point.Y, point.Z, CPBlipType.None));
 			}
 			return blips;
 		}
@@ -507,7 +507,7 @@ namespace CPGraphic.GraphObject {
 
 			CPLine line = new CPLine(Spline.Points[idxSeg], Spline.Points[idxSeg + 1]);
 			PointPosition side = CPMath.Side(line.StartPoint.X, line.StartPoint.Y, line.EndPoint.X, line.EndPoint.Y, pt.X, pt.Y);
-			CPPoint3D pointProjection = line.PointProjection(pt);
+			CPPoint3D pointProjection = line.PointProjection(pt, false);
 			double dReturn = pt.GetDistance(pointProjection);
 			// Points left of the segment give a negative result, and points on the right or on the
 			// line give a positive one.

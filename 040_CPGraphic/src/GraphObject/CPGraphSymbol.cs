@@ -83,7 +83,7 @@ namespace CPGraphic.GraphObject
                 // Only Line entries carry point data, so they alone move the extents. The other
                 // drawable types are markers and are ignored.
                 foreach (CPDrawable curEntity in DrawableCollection) {
-                    if (curEntity.DrawableType == DrawableType.Line) {
+                    if (curEntity.DrawableType == DrawableType.Point) {
                         CPDrawablePoint curPoint = (CPDrawablePoint)curEntity;
                         iStatus = UpdateMaxMin(curPoint.X, curPoint.Y, curPoint.Z);
                     }
@@ -156,7 +156,7 @@ namespace CPGraphic.GraphObject
                         }
                         break;
 
-                    case DrawableType.Line:
+                    case DrawableType.Point:
                         if (bBuilding) {
                             CPDrawablePoint curPoint = (CPDrawablePoint)curEntity;
                             // Extents are tracked on the scaled coordinates, so after this call

@@ -381,7 +381,7 @@ namespace CPGraphic.GraphObject
             tableHeight /= DataSet.Tables["MainTable"].Columns.Count;
             // calculate grid
             CPRectangle rect = new CPRectangle(originPoint, tableHeight, tableWidth, Rotation.Radian);
-            points = rect.GetPoints();
+            points = new Collection<CPPoint3D>(rect.GetPoints());
         }
 
         /// <summary>
@@ -555,7 +555,7 @@ namespace CPGraphic.GraphObject
 
             if (block != null)
             {
-                CPGraphObject followBlock = FollowBlock;
+                bool followBlock = FollowBlock;
             }
 
             DrawableCollection.AddDrawableFormat(DrawableType.GroupStart, this);

@@ -28,7 +28,7 @@ namespace CPGraphic.Style
                 CPAttributeLine attribute = this.GetLineAttribute(0);
                 CPAttributeLine newAttribute1 = new CPAttributeLine(attribute, this.DrawingSettings);
                 newAttribute1.Color = value;
-                this.SetAttribute((SysaNix.CPObject)newAttribute1, 0);
+                this.SetAttribute(newAttribute1, 0);
             }
         }
 
@@ -44,7 +44,7 @@ namespace CPGraphic.Style
                 // and 1 hold the same instance, the new pattern also affects the other line.
                 CPAttributeLine attribute = this.GetLineAttribute(0);
                 attribute.PatternLine = value;
-                this.SetAttribute((SysaNix.CPObject)attribute, 0);
+                this.SetAttribute(attribute, 0);
             }
         }
 
@@ -59,7 +59,7 @@ namespace CPGraphic.Style
                 CPAttributeLine attribute = this.GetLineAttribute(0);
                 CPAttributeLine newAttribute1 = new CPAttributeLine(attribute, this.DrawingSettings);
                 newAttribute1.Thickness = value;
-                this.SetAttribute((SysaNix.CPObject)newAttribute1, 0);
+                this.SetAttribute(newAttribute1, 0);
             }
         }
 
@@ -75,7 +75,7 @@ namespace CPGraphic.Style
                 CPAttributeLine attribute = this.GetLineAttribute(1);
                 CPAttributeLine newAttribute1 = new CPAttributeLine(attribute, this.DrawingSettings);
                 newAttribute1.Color = value;
-                this.SetAttribute((SysaNix.CPObject)newAttribute1, 1);
+                this.SetAttribute(newAttribute1, 1);
             }
         }
 
@@ -89,7 +89,7 @@ namespace CPGraphic.Style
             {
                 CPAttributeLine attribute = this.GetLineAttribute(1);
                 attribute.PatternLine = value;
-                this.SetAttribute((SysaNix.CPObject)attribute, 1);
+                this.SetAttribute(attribute, 1);
             }
         }
 
@@ -104,7 +104,7 @@ namespace CPGraphic.Style
                 CPAttributeLine attribute = this.GetLineAttribute(1);
                 CPAttributeLine newAttribute1 = new CPAttributeLine(attribute, this.DrawingSettings);
                 newAttribute1.Thickness = value;
-                this.SetAttribute((SysaNix.CPObject)newAttribute1, 1);
+                this.SetAttribute(newAttribute1, 1);
             }
         }
 
@@ -119,7 +119,7 @@ namespace CPGraphic.Style
                 CPAttributeBackground attribute = (CPAttributeBackground)this.GetBackgroundAttribute(3);
                 CPAttributeBackground newAttribute1 = new CPAttributeBackground((CPAttributeBackground)attribute, this.DrawingSettings);
                 newAttribute1.TurnedOn = value;
-                this.SetAttribute((SysaNix.CPObject)newAttribute1, 3);
+                this.SetAttribute(newAttribute1, 3);
             }
         }
 
@@ -134,7 +134,7 @@ namespace CPGraphic.Style
                 CPAttributeBackground attribute = (CPAttributeBackground)this.GetBackgroundAttribute(3);
                 CPAttributeBackground newAttribute1 = new CPAttributeBackground((CPAttributeBackground)attribute, this.DrawingSettings);
                 newAttribute1.Color = value;
-                this.SetAttribute((SysaNix.CPObject)newAttribute1, 3);
+                this.SetAttribute(newAttribute1, 3);
             }
         }
 
@@ -149,7 +149,7 @@ namespace CPGraphic.Style
                 CPAttributeCrosshatch attribute = (CPAttributeCrosshatch)this.GetCrosshatchAttribute(2);
                 CPAttributeCrosshatch newAttribute1 = new CPAttributeCrosshatch((CPAttributeCrosshatch)attribute, this.DrawingSettings);
                 newAttribute1.TurnedOnHatch = value;
-                this.SetAttribute((SysaNix.CPObject)newAttribute1, 2);
+                this.SetAttribute(newAttribute1, 2);
             }
         }
 
@@ -164,7 +164,7 @@ namespace CPGraphic.Style
                 CPAttributeCrosshatch attribute = (CPAttributeCrosshatch)this.GetCrosshatchAttribute(2);
                 CPAttributeCrosshatch newAttribute1 = new CPAttributeCrosshatch((CPAttributeCrosshatch)attribute, this.DrawingSettings);
                 newAttribute1.TurnedOnBorder = value;
-                this.SetAttribute((SysaNix.CPObject)newAttribute1, 2);
+                this.SetAttribute(newAttribute1, 2);
             }
         }
 
@@ -179,7 +179,7 @@ namespace CPGraphic.Style
                 CPAttributeCrosshatch attribute = (CPAttributeCrosshatch)this.GetCrosshatchAttribute(2);
                 CPAttributeCrosshatch newAttribute1 = new CPAttributeCrosshatch((CPAttributeCrosshatch)attribute, this.DrawingSettings);
                 newAttribute1.Distance = value;
-                this.SetAttribute((SysaNix.CPObject)newAttribute1, 2);
+                this.SetAttribute(newAttribute1, 2);
             }
         }
 
@@ -195,7 +195,7 @@ namespace CPGraphic.Style
                 CPAttributeCrosshatch attribute = (CPAttributeCrosshatch)this.GetCrosshatchAttribute(2);
                 CPAttributeCrosshatch newAttribute1 = new CPAttributeCrosshatch((CPAttributeCrosshatch)attribute, this.DrawingSettings);
                 newAttribute1.Angle = value.Radian;
-                this.SetAttribute((SysaNix.CPObject)newAttribute1, 2);
+                this.SetAttribute(newAttribute1, 2);
             }
         }
 
@@ -216,17 +216,17 @@ namespace CPGraphic.Style
             // AttributeContainer.Add may return an existing equal attribute. The result is used so
             // that the style holds the instance the container keeps.
             newAttribute1 = (CPAttributeLine)drawingSettings.AttributeContainer.Add((CPAttribute)newAttribute1);
-            this.SetAttribute((SysaNix.CPObject)newAttribute1, 0);
-            this.SetAttribute((SysaNix.CPObject)newAttribute1, 1);
+            this.SetAttribute(newAttribute1, 0);
+            this.SetAttribute(newAttribute1, 1);
             // The default hatch turns on both hatch and border, at 0.7853981633974483 rad (45
             // degrees) with distance 5.0.
             CPAttributeCrosshatch newAttribute2 = new CPAttributeCrosshatch(true, true, patternLine, 0.7853981633974483, 5.0, drawingSettings);
             newAttribute2 = (CPAttributeCrosshatch)drawingSettings.AttributeContainer.Add((CPAttribute)newAttribute2);
-            this.SetAttribute((SysaNix.CPObject)newAttribute2, 2);
+            this.SetAttribute(newAttribute2, 2);
             // The background is white and off by default.
             CPAttributeBackground newAttribute3 = new CPAttributeBackground(Color.White, false, drawingSettings);
             newAttribute3 = (CPAttributeBackground)drawingSettings.AttributeContainer.Add((CPAttribute)newAttribute3);
-            this.SetAttribute((SysaNix.CPObject)newAttribute3, 3);
+            this.SetAttribute(newAttribute3, 3);
         }
 
         /// <summary>

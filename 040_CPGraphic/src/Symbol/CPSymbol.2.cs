@@ -1,4 +1,5 @@
 using System;
+using TortaTix;
 using System.Collections.Generic;
 using System.IO;
 using CPGraphic.Document.Settings;
@@ -129,19 +130,19 @@ namespace CPGraphic.Symbol
             symbol.Guid = new Guid( CPGraphConstants.GuidSymbolTree );
             // Five arcs of equal radius 0.00115 placed around the origin make up the tree outline.
             CPArc arc1 = new CPArc( new CPPoint3D( -0.00109, 0.0015, 0 ), new CPAngle( 0.00109, 0.00037 ),
-                new CPAngle( -0.00069, -0.00092 ), 0.00115, ArcSense.InvertionWay );
+                new CPAngle( -0.00069, -0.00092 ), 0.00115, ArcSense.CounterClockwise );
             symbol.AddItem( arc1 );
             arc1 = new CPArc( new CPPoint3D( -0.00176, -0.00057, 0 ), new CPAngle( -0.00002, 0.00115 ),
-                new CPAngle( 0.00066, -0.00094 ), 0.00115, ArcSense.InvertionWay );
+                new CPAngle( 0.00066, -0.00094 ), 0.00115, ArcSense.CounterClockwise );
             symbol.AddItem( arc1 );
             arc1 = new CPArc( new CPPoint3D( 0, -0.00185, 0 ), new CPAngle( -0.0011, 0.00034 ),
-                new CPAngle( 0.0011, 0.00034 ), 0.00115, ArcSense.InvertionWay );
+                new CPAngle( 0.0011, 0.00034 ), 0.00115, ArcSense.CounterClockwise );
             symbol.AddItem( arc1 );
             arc1 = new CPArc( new CPPoint3D( 0.00176, -0.00057, 0 ), new CPAngle( -0.00066, -0.00094 ),
-                new CPAngle( 0.00002, 0.00115 ), 0.00115, ArcSense.InvertionWay );
+                new CPAngle( 0.00002, 0.00115 ), 0.00115, ArcSense.CounterClockwise );
             symbol.AddItem( arc1 );
             arc1 = new CPArc( new CPPoint3D( 0.00109, 0.0015, 0 ), new CPAngle( 0.00069, -0.00092 ),
-                new CPAngle( -0.00109, 0.00037 ), 0.00115, ArcSense.InvertionWay );
+                new CPAngle( -0.00109, 0.00037 ), 0.00115, ArcSense.CounterClockwise );
             symbol.AddItem( arc1 );
             Add( symbol );
 

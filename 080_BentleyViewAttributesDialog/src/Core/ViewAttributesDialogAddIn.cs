@@ -6,6 +6,7 @@ namespace Bentley.ViewAttributesDialog.Core
     using Bentley.MicroStation;
     using Bentley.MicroStation.InteropServices;
     using Bentley.Ustn;
+    using Bentley.MicroStation.WinForms.ViewAttributesDialogInterface;
 
     /// <summary>
     /// The AddIn class for the VAD DLL. It holds the dialog instance and provides the

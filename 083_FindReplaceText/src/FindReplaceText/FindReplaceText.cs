@@ -191,7 +191,7 @@ namespace FindReplaceText
             }
         }
 
-        public override sealed int Run (String[] commandLine)
+        protected override sealed int Run (String[] commandLine)
         {
             return 0;
         }
@@ -387,7 +387,7 @@ namespace FindReplaceText
 
     }
 
-    public class Keyins
+    public partial class Keyins
     {
         unsafe static public void ChangeText(string unparsed)
         {

@@ -56,6 +56,18 @@ namespace Bentley.Logging.Provider
             public void warning (string message) { m_log.Warn (message); }
             public void trace (string message) { m_log.Debug (message); }
 
+            public void message (SEVERITY severity, string message)
+            {
+                if (severity <= SEVERITY.LOG_ERROR)
+                    m_log.Error (message);
+                else if (severity == SEVERITY.LOG_WARNING)
+                    m_log.Warn (message);
+                else if (severity == SEVERITY.LOG_INFO)
+                    m_log.Info (message);
+                else
+                    m_log.Debug (message);
+            }
+
             public bool isSeverityEnabled (SEVERITY severity)
             {
                 return true;

@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.IO;
 using TortaTix.BasicObjects;
 using TortaTix.General;
@@ -44,6 +44,24 @@ namespace TortaTix.PointCloud.Contours
         #endregion
 
         #region Methods
+
+        /// <summary>The elevation label sits at the line's first point, so a line with points has one.</summary>
+        public bool HasQuotaLabels()
+        {
+            return Points.Count > 0;
+        }
+
+        public int GetQuotaLabelCount()
+        {
+            return HasQuotaLabels() ? 1 : 0;
+        }
+
+        public TortaTix.Point.CPPoint3D GetQuotaLabelPointAt(int index)
+        {
+            if (index < 0 || index >= GetQuotaLabelCount())
+                throw new ArgumentOutOfRangeException("index");
+            return Points[0];
+        }
 
         public override CPGeomObject Copy()
         {

@@ -1,3 +1,4 @@
+﻿using System;
 using System;
 using System.IO;
 using SysaNix;
@@ -67,6 +68,18 @@ namespace TortaTix.PointCloud.Contours
         public CPContourLine GetContourLineAt(int index)
         {
             return Contours[index] as CPContourLine;
+        }
+
+        /// <summary>The contour line with this Guid, or null.</summary>
+        public CPContourLine GetContourLine(Guid guid)
+        {
+            for (int i = 0; i < Contours.Count; i++)
+            {
+                CPContourLine line = Contours[i] as CPContourLine;
+                if (line != null && line.Guid == guid)
+                    return line;
+            }
+            return null;
         }
 
         /// <summary>

@@ -81,7 +81,7 @@ namespace CPGraphic.Document.Settings
                 MaxPointColor = Color.Red;
                 MinPointColor = Color.Green;
                 PointColorBands = new CPColorBandCollection();
-                TriangularMeshType = CPCGALTriMethod.Fast;
+                TriangularMeshType = CPCGALTriMethod.CPCGALTRI_2D;
                 TriangularMeshAlpha = 20.0;
                 TriangularMeshNeighbors = 4;
                 ShowTriangularMesh = true;
@@ -105,9 +105,9 @@ namespace CPGraphic.Document.Settings
                 // Shifts the elevation label slightly off its anchor so that, with bottom-center
                 // alignment, it does not sit on the grid line.
                 RectangularMeshElevationFont.YDisplacement = 0.7;
-                ContoursBaseMesh = ContoursBaseMesh.Points;
+                ContoursBaseMesh = ContoursBaseMesh.Source;
                 ContoursInterval = 1;
-                ContoursSplineType = TortaTix.SplineType.BSplineWithEndTangencies;
+                ContoursSplineType = TortaTix.SplineType.BspLine;
                 ContoursSmoothing = 5;
                 ContoursTension = 5;
                 // Both contour lines start from the same pattern, looked up by a fixed id in the

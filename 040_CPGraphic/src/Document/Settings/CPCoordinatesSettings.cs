@@ -28,7 +28,7 @@ namespace CPGraphic.Document.Settings
                 // The default coordinate point uses a fixed symbol, found by id in the drawing
                 // symbol collection, drawn in green with a size of 1.
                 CPSymbol centralPointSymbol = ParentSettings.ParentSettings.DrawingSettings.SymbolCollection.Get(new Guid("1cdaa6b0-8046-4e9a-b042-0bf38deb648d"));
-                CoordinatePoint = new CPPointProperties(centralPointSymbol, System.Drawing.Color.Green, 1);
+                CoordinatePoint = new CPPointProperties(centralPointSymbol, System.Drawing.Color.Green, 1, true, false, false);
             }
         }
 

@@ -35,7 +35,7 @@ namespace CPGraphic.Document.Settings
             VectorFonts = new CPFontVectorCollection();
             LineDimensionDisplay = LineDimensionDisplay.None;
             CurveDimensionDisplay = CurveDimensionDisplay.None;
-            AngularId = AngularId.Nw;
+            AngularId = AngularId.Variable;
             RadiusDimension = 20;
             AzimuthDimensionPrompt = SettingsStrings.promptAz;
             DistanceDimensionPrompt = SettingsStrings.promptDist;
@@ -45,7 +45,7 @@ namespace CPGraphic.Document.Settings
             ShowDimensionUnity = true;
             DynamicDimension = false;
             DimensionFont = new CPTextProperties();
-            AreaNotation = AreaNotation.Square;
+            AreaNotation = AreaNotation.SquareMeters;
             ShowAreaValue = true;
             ShowAreaUnity = true;
             AreaPrompt = SettingsStrings.promptArea;
@@ -53,7 +53,7 @@ namespace CPGraphic.Document.Settings
             ShowPerimeterUnity = true;
             PerimeterPrompt = SettingsStrings.promptPerimeter;
             AreaFont = new CPTextProperties();
-            AngularSystem = AngularSystem.Corrido;
+            AngularSystem = AngularSystem.Azimuth;
             FollowLayer = false;
             UseFilter = false;
             AutomaticConnection = true;

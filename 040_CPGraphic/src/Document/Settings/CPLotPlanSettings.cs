@@ -175,7 +175,7 @@ namespace CPGraphic.Document.Settings
             {
                 this.DatumName = "";
                 this.CentralMeridian = 0;
-                this.NSHemisphere = TortaTix.Surveying.TortaTix.Surveying.GeoDatum.Hemisphere.Southern;
+                this.NSHemisphere = TortaTix.Surveying.GeoDatum.Hemisphere.Southern;
                 this.EWHemisphere = EWHemisphere.West;
 
                 this.AreaUnit = AreaUnits.SquareMeter;

@@ -1,4 +1,4 @@
-namespace CPGraphic.Document.Settings {
+﻿namespace CPGraphic.Document.Settings {
 	#region using directives
 
 	using SysaNix;
@@ -509,7 +509,7 @@ namespace CPGraphic.Document.Settings {
 				TemplateShoulderLine = new CPLineProperties( Color.Yellow, patternLine );
 				TemplateTemplateLine = new CPLineProperties( Color.Magenta, patternLine );
 
-				Platform = ShowPlatform.Right;
+				Platform = ShowPlatform.Basic;
 
 				AxisColor = Color.Red;
 				BorderColor = Color.Cyan;
@@ -889,13 +889,13 @@ namespace CPGraphic.Document.Settings {
 		/// </summary>
 		public Color GetTemplateColor( TemplateObject type ) {
 			switch ( type ) {
-				case TemplateObject.Accotement:
+				case TemplateObject.Generic:
 					return TemplateGenericLine.Color;
-				case TemplateObject.Wedge:
+				case TemplateObject.Embankment:
 					return TemplateGenericLine.Color;
 				case TemplateObject.Platform:
 					return TemplatePlatformLine.Color;
-				case TemplateObject.Island:
+				case TemplateObject.Element:
 					return TemplateElementLine.Color;
 				case TemplateObject.Pavement:
 					return TemplatePavementLine.Color;
@@ -903,7 +903,7 @@ namespace CPGraphic.Document.Settings {
 					return TemplatePointLine.SymbolProperties.Color;
 				case TemplateObject.Median:
 					return TemplateMedianLine.Color;
-				case TemplateObject.SurfacePavement:
+				case TemplateObject.Shoulder:
 					return TemplateShoulderLine.Color;
 				case TemplateObject.Template:
 					return TemplateTemplateLine.Color;
@@ -919,7 +919,7 @@ namespace CPGraphic.Document.Settings {
 		/// </summary>
 		public CPLineProperties GetPavementLine( PavementLayerType type ) {
 			switch ( type ) {
-				case PavementLayerType.NoDefined:
+				case PavementLayerType.Generic:
 					return PavementGenericLine;
 				case PavementLayerType.Surface:
 					return PavementSurfaceLine;
@@ -927,7 +927,7 @@ namespace CPGraphic.Document.Settings {
 					return PavementBaseLine;
 				case PavementLayerType.SubBase:
 					return PavementSubBaseLine;
-				case PavementLayerType.SubRasant:
+				case PavementLayerType.SubGrade:
 					return PavementSubGradeLine;
 				case PavementLayerType.Shoulder:
 					return PavementShoulderLine;
@@ -941,7 +941,7 @@ namespace CPGraphic.Document.Settings {
 		/// </summary>
 		public bool ShowPavementLine( PavementLayerType type ) {
 			switch ( type ) {
-				case PavementLayerType.NoDefined:
+				case PavementLayerType.Generic:
 					return DrawPavementGeneric;
 				case PavementLayerType.Surface:
 					return DrawPavementSurface;
@@ -949,7 +949,7 @@ namespace CPGraphic.Document.Settings {
 					return DrawPavementBase;
 				case PavementLayerType.SubBase:
 					return DrawPavementSubBase;
-				case PavementLayerType.SubRasant:
+				case PavementLayerType.SubGrade:
 					return DrawPavementSubGrade;
 				case PavementLayerType.Shoulder:
 					return DrawPavementShoulder;
@@ -963,7 +963,7 @@ namespace CPGraphic.Document.Settings {
 		/// </summary>
 		public Color GetPavementColor( PavementLayerType type ) {
 			switch ( type ) {
-				case PavementLayerType.NoDefined:
+				case PavementLayerType.Generic:
 					return PavementGenericLine.Color;
 				case PavementLayerType.Surface:
 					return PavementSurfaceLine.Color;
@@ -971,7 +971,7 @@ namespace CPGraphic.Document.Settings {
 					return PavementBaseLine.Color;
 				case PavementLayerType.SubBase:
 					return PavementSubBaseLine.Color;
-				case PavementLayerType.SubRasant:
+				case PavementLayerType.SubGrade:
 					return PavementSubGradeLine.Color;
 				case PavementLayerType.Shoulder:
 					return PavementShoulderLine.Color;

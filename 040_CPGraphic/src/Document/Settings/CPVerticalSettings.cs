@@ -133,7 +133,7 @@ namespace CPGraphic.Document.Settings {
 				PivFont = new CPTextProperties( settings.PivFont );
 				FramesSettings = new CPVerticalFramesSettings( settings.FramesSettings, this );
 			} else {
-				CPPatternLine patternLine = drg.PatternCollection.Get( "2933fdf4-2a38-102f-8ea9-9b54d11b1517" );
+				CPPatternLine patternLine = drg.PatternCollection.Get( new System.Guid( "2933fdf4-2a38-102f-8ea9-9b54d11b1517" ) );
 
 				DrawSheet = true;
 				DrawGraduation = true;

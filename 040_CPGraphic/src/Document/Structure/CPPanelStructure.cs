@@ -362,7 +362,7 @@ namespace CPGraphic.Document.Structure
             {
                 profileView = new CPGraphviewStructure();
                 profileView.Views[0].EngineConfig.PointOfView = CPPointOfView.Front;
-                profileView.Views[0].EngineConfig.ProjectionType = CPProjectionType.ParalelOrtografica;
+                profileView.Views[0].EngineConfig.ProjectionType = CPProjectionType.Orthogonal;
                 // Default profile scales X by 1000 with factor 1 and Y by 500 with factor 2, so
                 // the vertical axis is drawn with a different scale from the horizontal.
                 profileView.Views[0].EngineConfig.ScaleX = 1000;

@@ -49,7 +49,7 @@ namespace CPGraphic.GraphObject.CurveH
             // Objects drawn as links get the alpha blend colour from the settings before the line
             // primitive is added.
             if (isLink) DrawableCollection.AddDrawableFormat(DrawableType.AlphaColor, GraphDoc.Settings.DrawingSettings.AlphaColorForLinks);
-            DrawableCollection.AddDrawable(DrawableType.Line);
+            DrawableCollection.AddDrawable(DrawableType.End);
 
             return DrawableCollection;
         }

@@ -1,4 +1,4 @@
-using SysaNix;
+﻿using SysaNix;
 using CPEngineControl.Drawable;
 using CPEngineControl.Interfaces;
 using TortaTix.Point;
@@ -59,6 +59,15 @@ namespace CPGraphic.GraphObject.CurveH
         }
 
         #endregion
+
+        /// <summary>
+        /// Block drawn at the PI of pih; its origin follows the PI's position.
+        /// </summary>
+        public CPGraphPhi(CPLayer layer, CPStyle style, TortaTix.Roads.HorizontalAlignment.CPPhi pih, double angle, double scale, bool addToLayer)
+            : base(layer, style, null, angle, scale, GraphType.PIH, addToLayer)
+        {
+            Pih = pih;
+        }
 
         public override CPPoint3D PtOrigin
         {

@@ -62,7 +62,7 @@ namespace CPGraphic.GraphObject.CurveV
 
             DrawableCollection.AddDrawable(DrawableType.ContinuousEnd);
             if (isLink) DrawableCollection.AddDrawableFormat(DrawableType.AlphaColor, GraphDoc.Settings.DrawingSettings.AlphaColorForLinks);
-            DrawableCollection.AddDrawable(DrawableType.Line);
+            DrawableCollection.AddDrawable(DrawableType.End);
 
             // Labels are added after the line, into the same collection.
             GetLabelDrawable(filter, isLink);

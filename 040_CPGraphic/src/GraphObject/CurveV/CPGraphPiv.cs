@@ -1,4 +1,4 @@
-using SysaNix;
+﻿using SysaNix;
 using CPEngineControl.Drawable;
 using TortaTix.Point;
 using TortaTix.Roads.VerticalAlignment;
@@ -70,6 +70,15 @@ namespace CPGraphic.GraphObject.CurveV
         }
 
         #endregion
+
+        /// <summary>
+        /// Block drawn at the vertical PI piv; its origin follows the PI's station and elevation.
+        /// </summary>
+        public CPGraphPiv(CPLayer layer, CPStyle style, TortaTix.Roads.VerticalAlignment.CPPiv piv, double angle, double scale, bool addToLayer)
+            : base(layer, style, null, angle, scale, GraphType.PIV, addToLayer)
+        {
+            Piv = piv;
+        }
 
         public override CPPoint3D PtOrigin
         {

@@ -353,7 +353,7 @@ namespace CPGraphic.GraphObject.LandLot
             TraverseObjects = new CPGraphObjCollection();
             TraversePoints = new CPGraphObjCollection();
             Boundaries = new CPBoundaryCollection();
-            Sense = ParcelSense.Acadian;
+            Sense = ParcelSense.Clockwise;
             GraphStartPoint = null;
             // The placeholder point has no coordinates; ValidateParcelData checks IsValid on it to
             // detect that no reference point was chosen.
@@ -379,7 +379,7 @@ namespace CPGraphic.GraphObject.LandLot
             TraverseObjects = new CPGraphObjCollection();
             TraversePoints = new CPGraphObjCollection();
             Boundaries = new CPBoundaryCollection();
-            Sense = ParcelSense.Acadian;
+            Sense = ParcelSense.Clockwise;
             GraphStartPoint = new CPGraphPoint((CPLayer)null, (CPStyle)null, (CPPoint3D)null, (string)null, (string)null, true);
             GraphGeoReferencedPoint = new CPGraphPoint((CPLayer)null, (CPStyle)null, (CPPoint3D)null, (string)null, (string)null, true);
             StartPointPosition = StartPointLocationType.NorthernMost;
@@ -531,8 +531,8 @@ namespace CPGraphic.GraphObject.LandLot
             {
                 CPGraphPoint GraphPoint0 = (CPGraphPoint)TraversePoints[i];
                 CPGraphPoint GraphPoint1 = (CPGraphPoint)TraversePoints[i - 1];
-                if (GraphPoint0.PtOrigin.GeometricType == GeometricType.gtArcCC
-                    || GraphPoint0.PtOrigin.GeometricType == GeometricType.gtArcC)
+                if (GraphPoint0.PtOrigin.GeometricType == GeometricType.CenterPointCCW
+                    || GraphPoint0.PtOrigin.GeometricType == GeometricType.CenterPointCW)
                 {
                     //Arcs are point objects without breaking, with the constructor you can do the arc from the direction of the point representing start and of the point representing the arc end
                     i++;
@@ -541,7 +541,7 @@ namespace CPGraphic.GraphObject.LandLot
                     // gtArcCC builds a Clockwise arc and gtArcC a CounterClockwise one. Area uses
                     // the same mapping, and ChangeParcelSense swaps the two types when the list is
                     // reversed.
-                    if (GraphPoint0.PtOrigin.GeometricType == GeometricType.gtArcCC)
+                    if (GraphPoint0.PtOrigin.GeometricType == GeometricType.CenterPointCCW)
                         cpPerimeterArc = new CPArc(GraphPoint0.PtOrigin, GraphPoint1.PtOrigin, Graphinext.PtOrigin, ArcSense.Clockwise);
                     else
                         cpPerimeterArc = new CPArc(GraphPoint0.PtOrigin, GraphPoint1.PtOrigin, Graphinext.PtOrigin, ArcSense.CounterClockwise);
@@ -580,14 +580,14 @@ namespace CPGraphic.GraphObject.LandLot
                 CPGraphPoint GraphPoint0 = (CPGraphPoint)TraversePoints[i];
                 double dSumPoints = 0.0;
                 CPGraphPoint GraphPoint1 = (CPGraphPoint)TraversePoints[i - 1];
-                if (GraphPoint0.PtOrigin.GeometricType == GeometricType.gtArcCC
-                    || GraphPoint0.PtOrigin.GeometricType == GeometricType.gtArcC)
+                if (GraphPoint0.PtOrigin.GeometricType == GeometricType.CenterPointCCW
+                    || GraphPoint0.PtOrigin.GeometricType == GeometricType.CenterPointCW)
                 {
                     //Arcs are point objects without breaking, with the constructor you can do the arc from the direction of the point representing start and of the point representing the arc end
                     i++;
                     CPGraphPoint Graphinext = (CPGraphPoint)TraversePoints[i];
                     CPArc cpPerimeterArc = null;
-                    if (GraphPoint0.PtOrigin.GeometricType == GeometricType.gtArcCC)
+                    if (GraphPoint0.PtOrigin.GeometricType == GeometricType.CenterPointCCW)
                         cpPerimeterArc = new CPArc(GraphPoint0.PtOrigin, GraphPoint1.PtOrigin, Graphinext.PtOrigin, ArcSense.Clockwise);
                     else
                         cpPerimeterArc = new CPArc(GraphPoint0.PtOrigin, GraphPoint1.PtOrigin, Graphinext.PtOrigin, ArcSense.CounterClockwise);
@@ -629,8 +629,8 @@ namespace CPGraphic.GraphObject.LandLot
             {
                 // Arc marker points are not real vertices, so they can never be chosen as the
                 // start point.
-                if (GraphPoint.PtOrigin.GeometricType != GeometricType.gtArcCC
-                    && GraphPoint.PtOrigin.GeometricType != GeometricType.gtArcC)
+                if (GraphPoint.PtOrigin.GeometricType != GeometricType.CenterPointCCW
+                    && GraphPoint.PtOrigin.GeometricType != GeometricType.CenterPointCW)
                 {
                     // Any type other than North, East or South falls through to western.
                     if (type == StartPointLocationType.NorthernMost)
@@ -688,17 +688,17 @@ namespace CPGraphic.GraphObject.LandLot
                 CPGraphObject GraphObj = ReverseTraversePoints[i];
                 // The turn direction of each arc is swapped, so the arc drawn between the same
                 // neighbours stays the same after reversal.
-                if (((CPGraphPoint)GraphObj).PtOrigin.GeometricType == GeometricType.gtArcCC)
+                if (((CPGraphPoint)GraphObj).PtOrigin.GeometricType == GeometricType.CenterPointCCW)
                 {
-                    ((CPGraphPoint)GraphObj).PtOrigin.GeometricType = GeometricType.gtArcC;
+                    ((CPGraphPoint)GraphObj).PtOrigin.GeometricType = GeometricType.CenterPointCW;
                 }
-                else if (((CPGraphPoint)GraphObj).PtOrigin.GeometricType == GeometricType.gtArcC)
+                else if (((CPGraphPoint)GraphObj).PtOrigin.GeometricType == GeometricType.CenterPointCW)
                 {
-                    ((CPGraphPoint)GraphObj).PtOrigin.GeometricType = GeometricType.gtArcCC;
+                    ((CPGraphPoint)GraphObj).PtOrigin.GeometricType = GeometricType.CenterPointCCW;
                 }
                 this.TraversePoints.Add(GraphObj);
             }
-            this.Sense = this.Sense == ParcelSense.Acadian ? ParcelSense.Cartesian : ParcelSense.Acadian;
+            this.Sense = this.Sense == ParcelSense.Clockwise ? ParcelSense.CounterClockwise : ParcelSense.Clockwise;
         }
 
         /// <summary>

@@ -47,9 +47,9 @@ namespace CPGraphic.GraphObject.Sections
                     return CPGraphic.Document.GraphDocStrings.SurfacePavement;
                 case PavementLayerType.Base:
                     return CPGraphic.Document.GraphDocStrings.BasePavement;
-                case PavementLayerType.Subbase:
+                case PavementLayerType.SubBase:
                     return CPGraphic.Document.GraphDocStrings.SubBasePavement;
-                case PavementLayerType.Subgrade:
+                case PavementLayerType.SubGrade:
                     return CPGraphic.Document.GraphDocStrings.SubGradePavement;
                 case PavementLayerType.Shoulder:
                     return CPGraphic.Document.GraphDocStrings.ShoulderPavement;

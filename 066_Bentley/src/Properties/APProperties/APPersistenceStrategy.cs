@@ -13,6 +13,8 @@ using Bentley.ECObjects.Schema;
 using Bentley.ECObjects.XML;
 using Bentley.Geometry;
 using static Bentley.MicroStation.AddIn;
+using ReferenceAttachedEventArgs = Bentley.DGNECPlugin.ReferenceAttachedEventArgs;
+using ReferenceDetachedEventArgs = Bentley.DGNECPlugin.ReferenceDetachedEventArgs;
 using Bentley.Ustn;
 using Bentley.Ustn.Element;
 using Bentley.Interop.MicroStationDGN;

@@ -3,6 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using Bentley.DGNECPlugin;
 using static Bentley.MicroStation.AddIn;
+using ReferenceAttachedEventArgs = Bentley.DGNECPlugin.ReferenceAttachedEventArgs;
+using ReferenceDetachedEventArgs = Bentley.DGNECPlugin.ReferenceDetachedEventArgs;
 using Bentley.ECObjects.Schema;
 using Bentley.ECObjects.Instance;
 using Bentley.ECSystem.Extensibility;

@@ -1,4 +1,4 @@
-namespace TortaTix.Roads.Sections.Template
+﻿namespace TortaTix.Roads.Sections.Template
 {
     /// <summary>
     /// Platform is the default element to follow.
@@ -96,7 +96,8 @@ namespace TortaTix.Roads.Sections.Template
         EmbankmentStart,
         Bank,
         Point,
-        Element
+        Element,
+        TerrainPoint
     }
 
     /// <summary>

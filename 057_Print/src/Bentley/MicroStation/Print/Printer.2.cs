@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization.Formatters.Binary;
+using Bentley.Exceptions;
 using Bentley.Print;
 
 namespace Bentley.MicroStation.Print
@@ -75,6 +76,137 @@ namespace Bentley.MicroStation.Print
         unsafe bool IInternalPrinterDriver.EndPrintSet(bool isSuccess)
         {
             return mdlPlot_endPrintSet((IntPtr)this.m_plotter, isSuccess ? 1 : 0) == 0;
+        }
+
+        [DllImport("Bentley.MicroStation.PrintFoundation.dll", EntryPoint = "mdlPlot_plotterGetString", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
+        private static extern int mdlPlot_plotterGetString(IntPtr plotter, int item, System.Text.StringBuilder value, int size);
+
+        [DllImport("Bentley.MicroStation.PrintFoundation.dll", EntryPoint = "mdlPlot_plotterSetString", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
+        private static extern int mdlPlot_plotterSetString(IntPtr plotter, int item, string value);
+
+        [DllImport("Bentley.MicroStation.PrintFoundation.dll", EntryPoint = "mdlPlot_plotterGetInt", CallingConvention = CallingConvention.Cdecl)]
+        private static extern int mdlPlot_plotterGetInt(IntPtr plotter, int item);
+
+        [DllImport("Bentley.MicroStation.PrintFoundation.dll", EntryPoint = "mdlPlot_plotterSetInt", CallingConvention = CallingConvention.Cdecl)]
+        private static extern int mdlPlot_plotterSetInt(IntPtr plotter, int item, int value);
+
+        [DllImport("Bentley.MicroStation.PrintFoundation.dll", EntryPoint = "mdlPlot_plotterGetDeviceInfo", CallingConvention = CallingConvention.Cdecl)]
+        private static extern int mdlPlot_plotterGetDeviceInfo(IntPtr plotter, int which, byte[] buffer, int size);
+
+        [DllImport("Bentley.MicroStation.PrintFoundation.dll", EntryPoint = "mdlPlot_plotterSetDeviceInfo", CallingConvention = CallingConvention.Cdecl)]
+        private static extern int mdlPlot_plotterSetDeviceInfo(IntPtr plotter, IntPtr devmode, IntPtr devnames);
+
+        // Items of the plotter record the plot engine reads and writes.
+        private const int PlotterName = 0, PlotterDefaultExtension = 1, PlotterFormNames = 2, PlotterPaperSources = 3;
+        private const int PlotterDriver = 0, PlotterDestination = 1, PlotterAutoOpen = 2;
+
+        private unsafe IntPtr CheckedPlotter
+        {
+            get
+            {
+                if (!this.IsInitialized)
+                    throw ThrowingPolicy.Apply(new ObjectNotInitializedException(this.GetType()));
+                return (IntPtr)this.m_plotter;
+            }
+        }
+
+        private string GetPlotterString(int item)
+        {
+            System.Text.StringBuilder value = new System.Text.StringBuilder(1024);
+            mdlPlot_plotterGetString(this.CheckedPlotter, item, value, value.Capacity);
+            return value.ToString();
+        }
+
+        public string Name
+        {
+            get { return GetPlotterString(PlotterName); }
+            set
+            {
+                mdlPlot_plotterSetString(this.CheckedPlotter, PlotterName, value);
+                InvokePropertyValueChanged("Name");
+            }
+        }
+
+        public PrinterDriver Driver
+        {
+            get { return (PrinterDriver)mdlPlot_plotterGetInt(this.CheckedPlotter, PlotterDriver); }
+        }
+
+        public string DefaultExtension
+        {
+            get { return GetPlotterString(PlotterDefaultExtension); }
+        }
+
+        public Destination Destination
+        {
+            get { return (Destination)mdlPlot_plotterGetInt(this.CheckedPlotter, PlotterDestination); }
+            set
+            {
+                mdlPlot_plotterSetInt(this.CheckedPlotter, PlotterDestination, (int)value);
+                InvokePropertyValueChanged("Destination");
+            }
+        }
+
+        public bool IsAutoOpenPrintFile
+        {
+            get { return mdlPlot_plotterGetInt(this.CheckedPlotter, PlotterAutoOpen) != 0; }
+            set { mdlPlot_plotterSetInt(this.CheckedPlotter, PlotterAutoOpen, value ? 1 : 0); }
+        }
+
+        public bool IsSystemPrinter
+        {
+            get
+            {
+                PrinterDriverConfigurationType type = this.PrncfgType;
+                return type == PrinterDriverConfigurationType.kSystemPrinter || type == PrinterDriverConfigurationType.SystemPrinter;
+            }
+        }
+
+        public byte[] GetDevmode()
+        {
+            return GetDeviceInfo(0);
+        }
+
+        public byte[] GetDevnames()
+        {
+            return GetDeviceInfo(1);
+        }
+
+        private byte[] GetDeviceInfo(int which)
+        {
+            int size = mdlPlot_plotterGetDeviceInfo(this.CheckedPlotter, which, null, 0);
+            if (size <= 0)
+                return null;
+            byte[] buffer = new byte[size];
+            mdlPlot_plotterGetDeviceInfo(this.CheckedPlotter, which, buffer, size);
+            return buffer;
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        private unsafe bool SetDeviceInfoFromHandles(void* pDevmode, void* pDevnames)
+        {
+            return mdlPlot_plotterSetDeviceInfo(this.CheckedPlotter, (IntPtr)pDevmode, (IntPtr)pDevnames) == 0;
+        }
+
+        /// <summary>
+        /// Reads the driver's forms and paper sources once the native plotter is set.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        private bool PostInitialize()
+        {
+            this.m_prncfgType = (PrinterDriverConfigurationType)this.m_prncfgType;
+            this.m_forms = new System.Collections.Generic.List<IPrinterForm>();
+            foreach (string formName in GetPlotterString(PlotterFormNames).Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries))
+                this.m_forms.Add(new PrinterForm(formName));
+            this.m_paperSources = new System.Collections.Generic.List<string>(GetPlotterString(PlotterPaperSources).Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries));
+            return true;
+        }
+
+        private void InvokePropertyValueChanged(string propertyName)
+        {
+            PropertyValueChangedDelegate handler = this.m_onPropertyValueChanged;
+            if (handler != null)
+                handler(this, propertyName);
         }
     }
 }

@@ -16,6 +16,11 @@ namespace Bentley.MicroStation.Print
             m_ownsPlotterForm = true;
             }
 
+        public PrinterForm (string name) : this()
+            {
+            m_name = name;
+            }
+
         #endregion PrinterForm Constructor
 
         #region PrinterForm Members and Properties
@@ -23,6 +28,11 @@ namespace Bentley.MicroStation.Print
         public IntPtr NativePlotterForm
             {
             get { return new IntPtr(m_plotterForm); }
+            }
+
+        public string Name
+            {
+            get { return m_name; }
             }
 
         public bool OwnsPlotterForm
@@ -46,6 +56,7 @@ namespace Bentley.MicroStation.Print
         #region PrinterForm Private Members
         private Bentley.Ustn.Plot.IPrivatePlotterForm* m_plotterForm;
         private bool    m_ownsPlotterForm;
+        private string  m_name;
         #endregion PrinterForm Private Members
         }
     } // end Bentley.MicroStation.Print namespace

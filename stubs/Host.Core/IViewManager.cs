@@ -1,0 +1,7 @@
+// Stand-in for the host program's C API: a native object (ustation.c) that managed code only points at.
+namespace Bentley.Ustn
+{
+    public struct IViewManager
+    {
+    }
+}
