@@ -143,12 +143,27 @@ namespace Bentley.ECXAttributes
             RemoveXAttribute (GetModel (dgnCache), FindStoredSchemaElementRef (dgnCache, schema).ToInt32());
             }
 
-        /// <summary>Stores the instance as an XAttribute of the element; returns the XAttribute.</summary>
-        public static XAttribute WriteInstance (Element element, IECInstance instance)
+        /// <summary>The instance's XML, as an instance XAttribute holds it.</summary>
+        public static byte[] SerializeInstance (IECInstance instance)
             {
             StringBuilder text = new StringBuilder();
             using (XmlWriter writer = XmlWriter.Create (text, new XmlWriterSettings { OmitXmlDeclaration = true }))
                 new ECInstanceXmlStringWriter().Serialize (writer, instance);
+            return Encoding.UTF8.GetBytes (text.ToString());
+            }
+
+        /// <summary>The instance an instance XAttribute holds, its class found among the schemas.</summary>
+        public static IECInstance DeserializeInstance (XAttribute xAttribute, IList<IECSchema> schemas)
+            {
+            ECInstanceXmlStringReader reader = new ECInstanceXmlStringReader (Encoding.UTF8.GetString (xAttribute.ReadRawData()));
+            reader.SchemaContext = schemas;
+            return (IECInstance) reader.Deserialize();
+            }
+
+        /// <summary>Stores the instance as an XAttribute of the element; returns the XAttribute.</summary>
+        public static XAttribute WriteInstance (Element element, IECInstance instance)
+            {
+            byte[] data = SerializeInstance (instance);
             uint id = 1;
             int index = -1;
             for (int i = 0; i < element.XAttributes.Count; i++)
@@ -161,9 +176,9 @@ namespace Bentley.ECXAttributes
                 }
             XAttribute xAttribute;
             if (index >= 0)
-                element.XAttributes[index] = xAttribute = new XAttribute (InstanceHandlerId, element.XAttributes[index].ID, Encoding.UTF8.GetBytes (text.ToString()));
+                element.XAttributes[index] = xAttribute = new XAttribute (InstanceHandlerId, element.XAttributes[index].ID, data);
             else
-                element.XAttributes.Add (xAttribute = new XAttribute (InstanceHandlerId, id, Encoding.UTF8.GetBytes (text.ToString())));
+                element.XAttributes.Add (xAttribute = new XAttribute (InstanceHandlerId, id, data));
             s_instanceOwners.Remove (instance);
             s_instanceOwners.Add (instance, element);
             return xAttribute;
@@ -186,9 +201,7 @@ namespace Bentley.ECXAttributes
                 {
                 if (xAttribute.HandlerId != InstanceHandlerId)
                     continue;
-                ECInstanceXmlStringReader reader = new ECInstanceXmlStringReader (Encoding.UTF8.GetString (xAttribute.ReadRawData()));
-                reader.SchemaContext = schemas;
-                IECInstance instance = (IECInstance) reader.Deserialize();
+                IECInstance instance = DeserializeInstance (xAttribute, schemas);
                 s_instanceOwners.Add (instance, element);
                 instances.Add (new KeyValuePair<IECInstance, XAttribute> (instance, xAttribute));
                 }

@@ -651,7 +651,7 @@ namespace Bentley.MicroStation.XmlInstanceApi
                     }
 
                 // Read ECRelationship instances which has specified instance ID from DGN
-                IECRelationshipInstanceCollection instances = XmlInstanceRead.ReadRelationshipInstances(instanceId, _modelRefP);
+                IECRelationshipInstanceList instances = XmlInstanceRead.ReadRelationshipInstances(instanceId, _modelRefP);
 
                 // Serialize this instance in to XML document (fragment)
                 String xmlInstance;

@@ -33,6 +33,8 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct MstnDrawMode { }
 [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct DisplayStyleApplyValiditiy { }
 [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct VADPresentationPanelChangeMask { }
+// Global, not in Bentley.Ustn: there the name would hide the part's own DynamicViewSettings namespace.
+[StructLayout(LayoutKind.Sequential, Size = 64)] internal struct DynamicViewSettings { }
 internal enum BentleyStatus { Success = 0, Error = 32768 }
 [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct VADSettingsData { }
 [StructLayout(LayoutKind.Sequential, Size = 8)] internal unsafe struct _EXCEPTION_POINTERS { public void* ExceptionRecord; public void* ContextRecord; }
@@ -40,7 +42,6 @@ internal enum BentleyStatus { Success = 0, Error = 32768 }
 namespace Bentley.Ustn
 {
     [StructLayout(LayoutKind.Sequential, Size = 64)] internal struct DisplayStyle { }
-    [StructLayout(LayoutKind.Sequential, Size = 64)] internal struct DynamicViewSettings { }
 }
 
 namespace Bentley.Ustn.Element

@@ -100,7 +100,7 @@ public sealed partial class GestureAssignmentApp : Bentley.MicroStation.AddIn
     /// <summary>
     /// Run this MicroStation AddIn.
     /// </summary>
-    public sealed override int Run(String[] commandLine)
+    protected sealed override int Run(String[] commandLine)
         {
         return 0;
         }

@@ -259,7 +259,7 @@ namespace TextEditor
 		}
 		protected override void OnUnloading(UnloadingEventArgs eventArgs)
 		{
-			eventArgs.ResponseCode = UnloadingEventArgs.Response.Proceed;
+			eventArgs.ResponseCode = UnloadingEventArgs.Response.Allow;
 			base.OnUnloading(eventArgs);
 		}
 

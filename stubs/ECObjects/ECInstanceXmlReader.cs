@@ -26,8 +26,23 @@ namespace Bentley.ECObjects.XML
             string instanceId = instanceElement.GetAttribute ("instanceID");
             if (instanceId.Length > 0)
                 instance.InstanceId = instanceId;
+            IECRelationshipInstance relationship = instance as IECRelationshipInstance;
+            if (null != relationship && instanceElement.HasAttribute ("sourceInstanceID"))
+            {
+                relationship.Source = ReadEnd (instanceElement.GetAttribute ("sourceClass"), instanceElement.GetAttribute ("sourceInstanceID"));
+                relationship.Target = ReadEnd (instanceElement.GetAttribute ("targetClass"), instanceElement.GetAttribute ("targetInstanceID"));
+            }
             ReadMembers (instance, instanceElement);
             return instance;
+        }
+
+        /// <summary>A relationship end as the XML names it: an instance of its class carrying only its id.</summary>
+        private IECInstance ReadEnd (string className, string instanceId)
+        {
+            IECClass ecClass = m_schema[className] ?? new ECClass (className);
+            IECInstance end = ecClass.CreateInstance ();
+            end.InstanceId = instanceId;
+            return end;
         }
 
         private static void ReadMembers (IECValueContainer container, XmlElement parent)

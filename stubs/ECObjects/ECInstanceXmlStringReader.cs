@@ -15,9 +15,15 @@ namespace Bentley.ECObjects.XML
             m_xml = xml;
         }
 
+        /// <summary>A reader whose instances are of classes of that schema.</summary>
+        public ECInstanceXmlStringReader (IECSchema schema, string xml) : this (xml)
+        {
+            SchemaContext = new IECSchema[] { schema };
+        }
+
         public object SchemaContext { get; set; }
 
-        public object Deserialize ()
+        public Bentley.ECObjects.Instance.IECInstance Deserialize ()
         {
             XmlDocument document = new XmlDocument ();
             document.LoadXml (m_xml);

@@ -15,9 +15,26 @@ namespace Bentley.ECObjects.XML
             writer.WriteStartElement (instance.ClassDefinition.Name, ns);
             if (!string.IsNullOrEmpty (instance.InstanceId))
                 writer.WriteAttributeString ("instanceID", instance.InstanceId);
+            IECRelationshipInstance relationship = instance as IECRelationshipInstance;
+            if (null != relationship && null != relationship.Source && null != relationship.Target)
+            {
+                writer.WriteAttributeString ("sourceInstanceID", relationship.Source.InstanceId);
+                writer.WriteAttributeString ("sourceClass", relationship.Source.ClassDefinition.Name);
+                writer.WriteAttributeString ("targetInstanceID", relationship.Target.InstanceId);
+                writer.WriteAttributeString ("targetClass", relationship.Target.ClassDefinition.Name);
+            }
             foreach (IECPropertyValue value in instance)
                 WriteValue (writer, value.Property.Name, value, ns);
             writer.WriteEndElement ();
+        }
+
+        /// <summary>The instance's XML as a string.</summary>
+        public string Serialize (IECInstance instance)
+        {
+            System.Text.StringBuilder text = new System.Text.StringBuilder ();
+            using (XmlWriter writer = XmlWriter.Create (text, new XmlWriterSettings { OmitXmlDeclaration = true }))
+                Serialize (writer, instance);
+            return text.ToString ();
         }
 
         private static void WriteValue (XmlWriter writer, string name, IECPropertyValue value, string ns)

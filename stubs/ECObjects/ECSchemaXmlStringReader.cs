@@ -27,11 +27,12 @@ namespace Bentley.ECObjects.XML
                 if (null != referenced)
                     schema.AddReferencedSchema (referenced);
             }
-            foreach (XmlElement classElement in root.SelectNodes ("ECClass"))
+            foreach (XmlElement classElement in root.SelectNodes ("ECClass|ECRelationshipClass"))
             {
                 XmlNode baseName = classElement.SelectSingleNode ("BaseClass");
                 IECClass baseClass = null == baseName ? null : schema[baseName.InnerText];
-                ECClass ecClass = new ECClass (classElement.GetAttribute ("typeName"), baseClass, classElement.GetAttribute ("isStruct") == "True");
+                ECClass ecClass = classElement.LocalName == "ECRelationshipClass" ? new ECRelationshipClass (classElement.GetAttribute ("typeName"))
+                    : new ECClass (classElement.GetAttribute ("typeName"), baseClass, classElement.GetAttribute ("isStruct") == "True");
                 foreach (XmlElement propertyElement in classElement.SelectNodes ("ECProperty|ECStructProperty|ECArrayProperty|ECStructArrayProperty"))
                 {
                     // Struct properties name a struct class of the schema (declared before); array kinds hold members

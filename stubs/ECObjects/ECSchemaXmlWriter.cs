@@ -20,7 +20,7 @@ namespace Bentley.ECObjects.XML
             }
             foreach (IECClass ecClass in schema.GetClasses ())
             {
-                writer.WriteStartElement ("ECClass");
+                writer.WriteStartElement (ecClass is IECRelationshipClass ? "ECRelationshipClass" : "ECClass");
                 writer.WriteAttributeString ("typeName", ecClass.Name);
                 writer.WriteAttributeString ("isStruct", ecClass.IsStruct ? "True" : "False");
                 if (null != ecClass.BaseClass)

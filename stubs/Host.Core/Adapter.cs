@@ -41,6 +41,9 @@ namespace Bentley.MicroStation.WinForms
         /// <summary>True when the form may dock in the host's docking system.</summary>
         public bool NETDockable { get; set; }
 
+        /// <summary>Whether the host keeps the form where it is put rather than placing it.</summary>
+        public bool AbsolutePosition { get; set; }
+
         public string HelpNamespace { get; private set; }
 
         public string HelpTag { get; private set; }

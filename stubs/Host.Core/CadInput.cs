@@ -1,5 +1,5 @@
-// Stand-in for the host program: its input queue, fed as if the user entered the input. No tool takes data points
-// in the stand-in: a queued data point is printed (in master units) and kept as the last one.
+// Stand-in for the host program: its input queue, fed as if the user entered the input. A queued data point is
+// printed (in master units), kept as the last one, and given to the active placement command.
 using System;
 using Bentley.Geometry;
 
@@ -15,6 +15,7 @@ namespace Bentley.Internal.MicroStation.CadInputQueue
             LastDataPoint = point;
             ModelReference model = ModelReference.Active;
             Console.Out.WriteLine ("Data point: " + model.FormatCoordinate (point.x, false) + ", " + model.FormatCoordinate (point.y, false) + ", " + model.FormatCoordinate (point.z, false) + " (view " + viewNumber + ")");
+            PlacementCommand.DataPoint (point);
         }
     }
 }

@@ -4,6 +4,13 @@ namespace Bentley.Ustn
 {
     public struct DgnModelRef
     {
+        /// <summary>The model's element cache; its pointer is the model's handle too.</summary>
+        public unsafe Bentley.DgnCache* GetCache1_8 ()
+        {
+            fixed (DgnModelRef* self = &this)
+                return (Bentley.DgnCache*) self;
+        }
+
         /// <summary>The model's element info; its file pointer is the model's handle too.</summary>
         public unsafe DgnModelRefInfo ei
         {

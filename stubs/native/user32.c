@@ -117,3 +117,168 @@ int UnhookWindowsHookEx (int hook)
 {
     return 1;
 }
+
+/* Capture, window tree and dialog keys for a popup editor: no native windows here, so nothing holds the capture, no
+   window is under a point (so it has no root and the owner cannot be set), and no dialog takes keys. */
+void *GetCapture (void) { return NULL; }
+int ReleaseCapture (void) { return 1; }
+void *WindowFromPoint (int x, int y) { return NULL; }
+void *GetAncestor (void *window, unsigned int flags) { return window; }
+intptr_t GetWindowLong (void *window, int index) { return 0; }
+intptr_t SetWindowLong (void *window, int index, intptr_t value) { return 0; }
+int IsDialogMessage (void *dialog, void *msg) { return 0; }
+int IsWindowUnicode (void *window) { return 1; }
+
+/* A message loop of its own (PeekMessage, GetMessage, TranslateMessage, DispatchMessage, WaitMessage): the queue is
+   the WinForms one of the running Mono, reached through its embedding API (XplatUI, which WinForms' own loop uses).
+   Mono cannot peek without removing, so a peeked message is held here until GetMessage takes it; the last message got
+   is the one translated and dispatched. */
+#define _GNU_SOURCE
+#include <dlfcn.h>
+#include <string.h>
+
+typedef struct { void *hwnd; int32_t message; intptr_t wParam, lParam; int32_t time, x, y; } Win32Msg;
+
+static void *(*mono_image_loaded_p) (const char *);
+static void *(*mono_class_from_name_p) (void *, const char *, const char *);
+static void *(*mono_class_get_method_from_name_p) (void *, const char *, int);
+static void *(*mono_class_get_field_from_name_p) (void *, const char *);
+static void *(*mono_runtime_invoke_p) (void *, void *, void **, void **);
+static void *(*mono_object_new_p) (void *, void *);
+static void *(*mono_domain_get_p) (void);
+static void *(*mono_thread_current_p) (void);
+static void *(*mono_object_unbox_p) (void *);
+static uint32_t (*mono_gchandle_new_p) (void *, int);
+static void (*mono_field_get_value_p) (void *, void *, void *);
+static void (*mono_field_set_value_p) (void *, void *, void *);
+
+static void *xplatui, *msgClass, *held;
+static int heldPending;
+
+static int LoopInit (void)
+{
+    if (held != NULL)
+        return 1;
+#define BIND(name) if ((*(void **) &name##_p = dlsym (RTLD_DEFAULT, #name)) == NULL) return 0
+    BIND (mono_image_loaded); BIND (mono_class_from_name); BIND (mono_class_get_method_from_name);
+    BIND (mono_class_get_field_from_name); BIND (mono_runtime_invoke); BIND (mono_object_new); BIND (mono_domain_get);
+    BIND (mono_thread_current); BIND (mono_object_unbox); BIND (mono_gchandle_new); BIND (mono_field_get_value);
+    BIND (mono_field_set_value);
+    void *image = mono_image_loaded_p ("System.Windows.Forms");
+    if (image == NULL)
+        return 0;
+    xplatui = mono_class_from_name_p (image, "System.Windows.Forms", "XplatUI");
+    msgClass = mono_class_from_name_p (image, "System.Windows.Forms", "MSG");
+    if (xplatui == NULL || msgClass == NULL)
+        return 0;
+    held = mono_object_new_p (mono_domain_get_p (), msgClass);
+    mono_gchandle_new_p (held, 1);
+    return 1;
+}
+
+static void *Invoke (const char *name, int count, void **args)
+{
+    void *exception = NULL;
+    void *result = mono_runtime_invoke_p (mono_class_get_method_from_name_p (xplatui, name, count), NULL, args, &exception);
+    return exception != NULL ? NULL : result;
+}
+
+static void *Queue (void)
+{
+    void *args[1] = { mono_thread_current_p () };
+    return Invoke ("StartLoop", 1, args);
+}
+
+static void Field (const char *name, void *value, int set)
+{
+    void *field = mono_class_get_field_from_name_p (msgClass, name);
+    if (set)
+        mono_field_set_value_p (held, field, value);
+    else
+        mono_field_get_value_p (held, field, value);
+}
+
+static void CopyHeld (Win32Msg *msg)
+{
+    int32_t pt[2] = { 0, 0 };
+    Field ("hwnd", &msg->hwnd, 0); Field ("message", &msg->message, 0); Field ("wParam", &msg->wParam, 0);
+    Field ("lParam", &msg->lParam, 0); Field ("time", &msg->time, 0); Field ("pt", pt, 0);
+    msg->x = pt[0];
+    msg->y = pt[1];
+}
+
+/* Fills the held message from the queue: waiting for one, or only if one is there. */
+static int Take (int wait)
+{
+    intptr_t none = 0;
+    int32_t all = 0;
+    uint32_t remove = 1;
+    void *args[6] = { Queue (), mono_object_unbox_p (held), &none, &all, &all, &remove };
+    void *result = Invoke (wait ? "GetMessage" : "PeekMessage", wait ? 5 : 6, args);
+    return result != NULL && *(uint8_t *) mono_object_unbox_p (result);
+}
+
+int PeekMessage (Win32Msg *msg, void *window, int filterMin, int filterMax, int remove)
+{
+    if (!LoopInit () || (!heldPending && !(heldPending = Take (0))))
+        return 0;
+    CopyHeld (msg);
+    if (remove & 1)
+        heldPending = 0;
+    return 1;
+}
+
+int GetMessageW (Win32Msg *msg, void *window, int filterMin, int filterMax)
+{
+    if (!LoopInit ())
+        return 0;
+    if (!heldPending)
+        Take (1);
+    heldPending = 0;
+    CopyHeld (msg);
+    return msg->message != 0x0012; /* WM_QUIT */
+}
+
+int GetMessageA (Win32Msg *msg, void *window, int filterMin, int filterMax)
+{
+    return GetMessageW (msg, window, filterMin, filterMax);
+}
+
+/* The message got last, with the parameters the caller may have changed. */
+static void *Held (Win32Msg *msg)
+{
+    Field ("wParam", &msg->wParam, 1);
+    Field ("lParam", &msg->lParam, 1);
+    return mono_object_unbox_p (held);
+}
+
+int TranslateMessage (Win32Msg *msg)
+{
+    void *args[1];
+    if (!LoopInit ())
+        return 0;
+    args[0] = Held (msg);
+    return Invoke ("TranslateMessage", 1, args) != NULL;
+}
+
+intptr_t DispatchMessageW (Win32Msg *msg)
+{
+    void *args[1];
+    if (!LoopInit ())
+        return 0;
+    args[0] = Held (msg);
+    void *result = Invoke ("DispatchMessage", 1, args);
+    return result != NULL ? *(intptr_t *) mono_object_unbox_p (result) : 0;
+}
+
+intptr_t DispatchMessageA (Win32Msg *msg)
+{
+    return DispatchMessageW (msg);
+}
+
+int WaitMessage (void)
+{
+    if (LoopInit () && !heldPending)
+        heldPending = Take (1);
+    return 1;
+}

@@ -432,3 +432,33 @@ EXPORT int fenceManager_isActive (void *fenceManager) { return AT (fenceManager,
 EXPORT int fenceManager_getLock (void *fenceManager, int lock) { return lock >= 511 && lock <= 513 ? AT (fenceManager, 4 * (lock - 510), int) : 0; }
 EXPORT void mdlParams_setLock (int value, int lock) { if (lock >= 511 && lock <= 513) s_fence[lock - 510] = value; }
 EXPORT void elementSetTool_install (void *tool) { }
+
+/* Views: 8 view slots, views 1-4 (indices 0-3) open, view 1 selected; each view keeps a 64-byte flag block
+   (viewflags), one bit per display attribute. The current MDL descriptor is one pointer. */
+#define VIEW_COUNT 8
+static unsigned char s_viewFlags[VIEW_COUNT][64];
+static int s_viewOpen[VIEW_COUNT] = { 1, 1, 1, 1, 0, 0, 0, 0 };
+static void *s_currMdlDesc;
+EXPORT int mdlView_getMaxCount (void) { return VIEW_COUNT; }
+EXPORT int mdlView_isValidIndex (int view) { return view >= 0 && view < VIEW_COUNT; }
+EXPORT int mdlView_isVisible (int view) { return mdlView_isValidIndex (view) && s_viewOpen[view]; }
+EXPORT int mdlWindow_getSelectedViewIndex (void) { return 0; }
+EXPORT int mdlView_getFlags (void *flags, int view) { if (!mdlView_isValidIndex (view)) return ERROR; memcpy (flags, s_viewFlags[view], 64); return SUCCESS; }
+EXPORT int mdlView_setFlags (const void *flags, int view) { if (!mdlView_isValidIndex (view)) return ERROR; memcpy (s_viewFlags[view], flags, 64); return SUCCESS; }
+EXPORT int mdlView_updateSingle (int view) { return mdlView_isValidIndex (view) ? SUCCESS : ERROR; }
+EXPORT void mdlUndo_mark (void) { }
+EXPORT void *mdlSystem_getCurrMdlDesc (void) { return s_currMdlDesc; }
+EXPORT void mdlSystem_setCurrMdlDesc (void *desc) { s_currMdlDesc = desc; }
+/* Dynamic view settings of each view: per clip-volume section (forward, back, cut, outside) the attributes
+   display, snap, locate (on/off) and display style (an index). */
+static int s_clipVolume[VIEW_COUNT][4][4];
+EXPORT int mdlView_setClipVolumeAttribute (int view, int direction, int attribute, int value)
+{
+    if (!mdlView_isValidIndex (view) || direction < 0 || direction > 3 || attribute < 0 || attribute > 3) return ERROR;
+    s_clipVolume[view][direction][attribute] = value;
+    return SUCCESS;
+}
+EXPORT int mdlView_getClipVolumeAttribute (int view, int direction, int attribute)
+{
+    return mdlView_isValidIndex (view) && direction >= 0 && direction <= 3 && attribute >= 0 && attribute <= 3 ? s_clipVolume[view][direction][attribute] : -1;
+}

@@ -48,6 +48,10 @@ namespace CPControls.Tests
                 On(box, "OnLeave", EventArgs.Empty);
                 Assert.Equal(45.5 * Math.PI / 180, box.Value.Radian, 9);
                 Assert.Equal(new CPAngle(45.5 * Math.PI / 180).ToString("D4"), box.Text);
+                // focus in and out again, nothing typed
+                On(box, "OnEnter", EventArgs.Empty);
+                On(box, "OnLeave", EventArgs.Empty);
+                Assert.Equal(45.5 * Math.PI / 180, box.Value.Radian, 9);
 
                 box.AngularUnit = AngularUnit.Grade;
                 box.Text = "100";

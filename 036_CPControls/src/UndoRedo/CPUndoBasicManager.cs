@@ -208,9 +208,8 @@ namespace CPControls.UndoRedo
                     }
                     else if (type == ActionType.Redo)
                     {
-                        // An index of 0 is treated as unknown and the station is appended; any
-                        // index above Count makes Insert throw.
-                        if (action.AffectedStationIndex > 0)
+                        // Any index above Count makes Insert throw.
+                        if (action.AffectedStationIndex >= 0)
                         { 
                             action.Session.Stations.Insert(action.AffectedStationIndex, action.AffectedStation);
                         }
@@ -223,7 +222,7 @@ namespace CPControls.UndoRedo
                 case SurveySessionUndoOpCode.OpCodeStationDeleted:
                     if (type == ActionType.Undo)
                     {
-                        if (action.AffectedStationIndex > 0)
+                        if (action.AffectedStationIndex >= 0)
                         {
                             action.Session.Stations.Insert(action.AffectedStationIndex, action.AffectedStation);
                         }

@@ -19,15 +19,12 @@ namespace CPControls.UndoRedo
             OpeCode = SurveySessionUndoOpCode.None;
             AffectedStation = null;
         }
-        /// <summary>
-        /// Copy constructor; AffectedStationIndex is not copied, so the copy keeps 0 and a replayed
-        /// insert appends to the end instead of restoring the position.
-        /// </summary>
         public CPUndoSurveySession(CPUndoSurveySession undo)
         {
             Session = undo.Session;
             OpeCode = undo.OpeCode;
             AffectedStation = undo.AffectedStation;
+            AffectedStationIndex = undo.AffectedStationIndex;
             this.UndoManager = undo.UndoManager;
         }
         public CPUndoSurveySession(CPSurveySession trackedObj, SurveySessionUndoOpCode opeCode, CPSurveyStation affectedStation, int stationIndex)

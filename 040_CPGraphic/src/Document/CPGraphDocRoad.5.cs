@@ -38,7 +38,7 @@ namespace CPGraphic.Document
 
             CPStakeTypeCollection stakeTypes = new CPStakeTypeCollection();
             stakeTypes.Add(new CPStakeType(StakeType.Axis));
-            stakeTypes.Add(new CPStakeType(StakeType.Subdivision));
+            stakeTypes.Add(new CPStakeType(StakeType.NotableHorizontal));
             stakeTypes.Add(new CPStakeType(StakeType.Insertion, stakeout.Guid));
 
             CPStakeCollection stakes = stakeout.GetStakes(stakeTypes);
@@ -142,7 +142,7 @@ namespace CPGraphic.Document
             CPStakeTypeCollection stakeTypes = new CPStakeTypeCollection();
 
             stakeTypes.Add(new CPStakeType(StakeType.Axis));
-            stakeTypes.Add(new CPStakeType(StakeType.Subdivision));
+            stakeTypes.Add(new CPStakeType(StakeType.NotableHorizontal));
 
             // The count here uses every stake type. DrawTerrainProfile itself only draws the PK
             // and Step stakes.

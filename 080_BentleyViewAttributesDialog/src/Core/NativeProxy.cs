@@ -9,9 +9,9 @@ namespace Bentley.ViewAttributesDialog.Core
     [StructLayout( LayoutKind.Sequential )]
     internal unsafe struct NativeProxy
     {
-        public static Bentley.Ustn.ViewInfo* GetViewInfo( int viewIndex )
+        public static ViewInfo* GetViewInfo( int viewIndex )
         {
-            Bentley.Ustn.Viewport* viewportP = NativeMethods.GetViewInfoByWindowNum( NativeMethods.ViewportTable(), viewIndex );
+            Viewport* viewportP = NativeMethods.GetViewInfoByWindowNum( NativeMethods.ViewportTable(), viewIndex );
             if ( viewportP == null )
                 return null;
             return NativeMethods.GetViewInfo( viewportP );
@@ -32,6 +32,14 @@ namespace Bentley.ViewAttributesDialog.Core
                 NativeMethods.dlmSystem_mdlFree( *ourdataP );
                 *ourdataP = 0;
             }
+        }
+
+        /// <summary>
+        /// Refreshes the view the dialog state was gathered for.
+        /// </summary>
+        public static void UpdateDialogState( int viewIndex )
+        {
+            NativeMethods.mdlView_updateSingle( viewIndex );
         }
 
         public static int GetPopupWindowPadding()
@@ -64,7 +72,7 @@ namespace Bentley.ViewAttributesDialog.Core
                     NativeMethods.delete( (void*)allocatedToolPtr );
             }
 
-            NativeMethods.mdlTool_setPending( ( Bentley.Ustn.MstnTool* )createdToolPtr );
+            NativeMethods.mdlTool_setPending( ( MstnTool* )createdToolPtr );
         }
 
         public static void CleanUpIconPopup( int viewIndex, int dialogID, int itemType, int itemID )

@@ -20,11 +20,32 @@ namespace Bentley.ViewAttributesDialog.Core
         [DllImport("ustation.dll", EntryPoint = "mdlWindow_getSelectedViewIndex", CallingConvention = CallingConvention.Cdecl)]
         private static extern int mdlWindow_getSelectedViewIndex();
 
+        [DllImport("ustation.dll", EntryPoint = "mdlView_getMaxCount", CallingConvention = CallingConvention.Cdecl)]
+        private static extern int mdlView_getMaxCount();
+
+        [DllImport("ustation.dll", EntryPoint = "mdlView_updateSingle", CallingConvention = CallingConvention.Cdecl)]
+        private static extern int mdlView_updateSingle(int viewIndex);
+
+        [DllImport("ustation.dll", EntryPoint = "mdlView_getFlags", CallingConvention = CallingConvention.Cdecl)]
+        private static extern unsafe int mdlView_getFlags(viewflags* flags, int viewIndex);
+
+        [DllImport("ustation.dll", EntryPoint = "mdlView_setFlags", CallingConvention = CallingConvention.Cdecl)]
+        private static extern unsafe int mdlView_setFlags(viewflags* flags, int viewIndex);
+
+        [DllImport("ustation.dll", EntryPoint = "mdlUndo_mark", CallingConvention = CallingConvention.Cdecl)]
+        private static extern void mdlUndo_mark();
+
         [DllImport("ustation.dll", EntryPoint = "mdlSystem_getCurrMdlDesc", CallingConvention = CallingConvention.Cdecl)]
         private static extern unsafe mdlDesc* mdlSystem_getCurrMdlDesc();
 
         [DllImport("ustation.dll", EntryPoint = "mdlSystem_setCurrMdlDesc", CallingConvention = CallingConvention.Cdecl)]
         private static extern unsafe void mdlSystem_setCurrMdlDesc(mdlDesc* descriptor);
+
+        private unsafe ViewAttributesDialogAddIn(IntPtr descriptor)
+            : base(descriptor)
+        {
+            m_myMDLDescriptor = (mdlDesc*)descriptor.ToPointer();
+        }
 
         /// <summary>
         /// Opens the dialog on the view the arguments name (the selected view when they name none).
@@ -75,11 +96,11 @@ namespace Bentley.ViewAttributesDialog.Core
         /// </summary>
         public static void SynchronizeViewSettings(string args)
         {
-            int viewCount = Module1.mdlView_getMaxCount();
+            int viewCount = mdlView_getMaxCount();
             for (int viewIndex = 0; viewIndex < viewCount; viewIndex++)
             {
                 if (0 != mdlView_isVisible(viewIndex))
-                    Module1.mdlView_updateSingle(viewIndex);
+                    mdlView_updateSingle(viewIndex);
             }
 
             if ((null != Instance) && Instance.IsDialogOpen())
@@ -96,15 +117,15 @@ namespace Bentley.ViewAttributesDialog.Core
                 viewIndex = mdlWindow_getSelectedViewIndex();
 
             viewflags flags;
-            if (0 != Module1.mdlView_getFlags(&flags, viewIndex))
+            if (0 != mdlView_getFlags(&flags, viewIndex))
                 return;
 
             uint* bits = (uint*)&flags;
             uint mask = 1u << (int)attributeFlag;
             *bits = value ? (*bits | mask) : (*bits & ~mask);
 
-            Module1.mdlUndo_mark();
-            Module1.mdlView_setFlags(&flags, viewIndex);
+            mdlUndo_mark();
+            mdlView_setFlags(&flags, viewIndex);
         }
     }
 }

@@ -19,7 +19,7 @@ namespace Bentley.ViewAttributesDialog.DynamicViewSettings
         // Public Operations
         // =====================================================================================
         // ET NOTES: DynamicViewSettingsNativeProxy.GetDynamicViewSettings(int, DynamicViewSettings&);
-        public static unsafe BentleyStatus GetDynamicViewSettings(int viewIndex, Bentley.Ustn.DynamicViewSettings* settings)
+        public static unsafe BentleyStatus GetDynamicViewSettings(int viewIndex, global::DynamicViewSettings* settings)
         {
             // Returns Error for a null output pointer or an unknown view index, and leaves
             // *settings unchanged in both cases.
@@ -39,7 +39,7 @@ namespace Bentley.ViewAttributesDialog.DynamicViewSettings
         }
 
         // ET NOTES: DynamicViewSettingsNativeProxy.SetDynamicViewSettings(int, DynamicViewSettings&, bool);
-        public static unsafe BentleyStatus SetDynamicViewSettings(int viewIndex, Bentley.Ustn.DynamicViewSettings* settings,
+        public static unsafe BentleyStatus SetDynamicViewSettings(int viewIndex, global::DynamicViewSettings* settings,
                                                                   [MarshalAs(UnmanagedType.U1)]bool commitAndUpdateChanges)
         {
             if (IntPtr.Zero == (IntPtr)settings)
@@ -77,7 +77,7 @@ namespace Bentley.ViewAttributesDialog.DynamicViewSettings
         }
 
         // ET NOTES: DynamicViewSettingsNativeProxy.SetDynamicViewSettings(int, DynamicViewSettings&);
-        public static unsafe BentleyStatus SetDynamicViewSettings(int viewIndex, Bentley.Ustn.DynamicViewSettings *settings)
+        public static unsafe BentleyStatus SetDynamicViewSettings(int viewIndex, global::DynamicViewSettings *settings)
         {
             // This overload always commits and updates the view.
             return SetDynamicViewSettings(viewIndex, settings, true);

@@ -20,7 +20,7 @@ namespace Bentley.Properties.APProperties
         {
             if (null == elementRef || null == schema)
                 return null;
-            Mstn.Elements.Element element = Mstn.Elements.Element.FromElementId ((long) elementRef);
+            Mstn.Elements.Element element = Mstn.Elements.Element.FromElementId (elementRef->ElementId);
             if (null == element)
                 return null;
             Mstn.ModelReference modelRef = null != model ? Mstn.ModelReference.FromHandle ((IntPtr) model) : element.GetModelReference ();

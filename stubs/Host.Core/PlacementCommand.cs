@@ -1,0 +1,34 @@
+// Stand-in for the host program: a placement (primitive) command. While it is active each queued data point is shown
+// to it (dynamics) and then accepted; an accepted point ends it.
+using System;
+using Bentley.Geometry;
+
+namespace Bentley.Internal.MicroStation
+{
+    public static class PlacementCommand
+    {
+        private static Func<DPoint3d, bool> s_onDynamics, s_onDataPoint;
+
+        /// <summary>Starts the command, replacing any active one, and shows its name and prompt.</summary>
+        public static void Start (string name, string prompt, Func<DPoint3d, bool> onDynamics, Func<DPoint3d, bool> onDataPoint)
+        {
+            s_onDynamics = onDynamics;
+            s_onDataPoint = onDataPoint;
+            Console.Out.WriteLine (name + " > " + prompt);
+        }
+
+        public static bool IsActive { get { return null != s_onDataPoint; } }
+
+        /// <summary>Gives the data point (units of resolution) to the active command; false when none is active.</summary>
+        internal static bool DataPoint (DPoint3d point)
+        {
+            Func<DPoint3d, bool> onDataPoint = s_onDataPoint;
+            if (null == onDataPoint)
+                return false;
+            s_onDynamics (point);
+            if (onDataPoint (point))
+                s_onDynamics = s_onDataPoint = null;
+            return true;
+        }
+    }
+}

@@ -1,0 +1,195 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using CPEngineControl.Drawable;
+using CPGraphic.Document;
+using CPGraphic.Document.Settings;
+using CPGraphic.GraphObject;
+using CPGraphic.Layer;
+using CPGraphic.Style;
+using SysaNix;
+using TortaTix;
+using TortaTix.Point;
+using TortaTix.PointCloud.Contours;
+using TortaTix.Roads.HorizontalAlignment;
+using TortaTix.Surveying;
+using TortaTix.Surveying.Coordinates;
+using Xunit;
+
+namespace CPGraphic.Tests
+{
+    public class ModelStorageTests
+    {
+        [Fact]
+        public void DrawingSavedThroughTheModelEventsReadsBackWithItsObjects()
+        {
+            var model = new Dictionary<int, byte[]>();
+            CPProjectDoc project = new CPProjectDoc("Road", "survey");
+            project.WriteToModel += (o, e) => model[e.ID] = e.Data;
+            project.ReadFromModel += (o, e) => e.Data = model[e.ID];
+
+            CPGraphDoc drawing = new CPGraphDoc(project, "Plan", "", project.Settings, GraphDocType.Base, "", 0L, true, true);
+            project.DefaultDrawingDoc = drawing;
+            drawing.GraphDocFileID = 7;
+            new CPGraphPolyline(drawing.LayerCollection.CurrentLayer, drawing.CurrentStyleCollection[StyleType.Line],
+                new CPPoint3D(0, 0, 0), new CPPoint3D(10, 5, 0), true);
+            drawing.Save();
+
+            CPGraphDoc read = new CPGraphDoc(project, "", "", project.Settings, GraphDocType.Base, "", 0L, true, true);
+            read.LoadFromMemory(project.ReadDataFromProjectModel(7));
+            Assert.Equal("Plan", read.Name);
+            Assert.Single(read.LayerCollection.CurrentLayer.ObjectCollection.Cast<CPGraphObject>());
+        }
+
+        [Fact]
+        public void ModelInputAndOutputNeedASubscriber()
+        {
+            CPProjectDoc project = new CPProjectDoc("Road", "survey");
+            Assert.Throws<Exception>(() => project.WriteDataToProjectModel(1, new byte[1]));
+            Assert.Throws<Exception>(() => project.ReadDataFromProjectModel(1));
+        }
+    }
+
+    public class PointCloudTests
+    {
+        [Fact]
+        public void ImportedCoordinatesTriangulateIntoContoursAndExportAsText()
+        {
+            CPProjectDoc project = new CPProjectDoc("Road", "survey");
+            CPGraphDocTopographic coordinates = new CPGraphDocTopographic(project, "Topo", "", project.Settings);
+            for (int i = 0; i < 5; i++)
+                for (int j = 0; j < 5; j++)
+                    coordinates.CoordinatePoints.Add(new CPCoordinate("P" + (i * 5 + j), "", new CPPoint3D(i, j, i + j)));
+            CPGraphDocPointsCloud cloud = new CPGraphDocPointsCloud(project, "Cloud", "", project.Settings);
+
+            Assert.True(cloud.ImportCoordinates(coordinates));
+            Assert.Equal(CPStatus.OK, cloud.Triangulate(new CPTriangularMeshVertexFilter()));
+            Assert.Equal(CPStatus.OK, cloud.PointsCloud.CreateContourLines(ContoursBaseMesh.Triangular, ContoursInterpolationMethod.Normal, 1));
+            cloud.CreateContourLinesObjects();
+            CPLayer contours = cloud.LayerCollection.Layers.Cast<CPLayer>().Single(l => l.Tag == cloud.PointsCloud);
+            Assert.Equal(cloud.PointsCloud.ContourLines.Count, contours.ObjectCollection.Count);
+
+            string path = Path.Combine(Path.GetTempPath(), "k09-" + Guid.NewGuid() + ".xyz");
+            Assert.Equal(CPStatus.OK, cloud.SavePointsToTextFileXYZ(path, "", false, ";", "."));
+            string[] lines = File.ReadAllLines(path);
+            File.Delete(path);
+            Assert.Equal(25, lines.Length);
+            Assert.Contains("4.000000;4.000000;8.000000", lines);
+
+            CPGraphDocTopographic back = new CPGraphDocTopographic(project, "Back", "", project.Settings);
+            Assert.True(cloud.ExportCoordinates(back));
+            Assert.Equal("25", back.CoordinatePoints.Last().Name);
+        }
+    }
+
+    public class FieldBookTests
+    {
+        [Fact]
+        public void RadialShotsBecomeRenumberedPointsOfADrawing()
+        {
+            CPProjectDoc project = new CPProjectDoc("Road", "survey");
+            CPSurveyRadialShots shots = new CPSurveyRadialShots("R1");
+            CPRadialShotStation station = new CPRadialShotStation("E1", "", new CPPoint3D(0, 0, 0));
+            shots.Stations.Add(station);
+            station.RadialShots.Add(new CPSurveyRadialShotPoint { Name = "A", Description = "", Point = new CPPoint3D(10, 0, 1) });
+            station.RadialShots.Add(new CPSurveyRadialShotPoint { Name = "B", Description = "", Point = new CPPoint3D(10, 10, 2) });
+            station.RadialShots.Add(new CPSurveyRadialShotPoint { Name = "C", Description = "", Point = new CPPoint3D() });
+
+            CPGraphDocTopographic topo = new CPGraphDocTopographic(project, "Topo", "", project.Settings);
+            Assert.True(topo.ImportRadialShots(shots));
+            Assert.Equal(2, topo.CoordinatePoints.Count);
+
+            topo.Renumber(100, 10);
+            Assert.Equal(new[] { "100", "110" }, topo.CoordinatePoints.Select(c => c.Name).ToArray());
+
+            CPGraphDoc drawing = new CPGraphDoc(project, "Plan", "", project.Settings, GraphDocType.Base, "", 0L, true, true);
+            project.DefaultDrawingDoc = drawing;
+            List<CPGraphPoint> points = topo.ExportPoints(drawing);
+            Assert.Equal(new[] { "100", "110" }, points.Select(p => p.Name).ToArray());
+        }
+    }
+
+    public class RoadTests
+    {
+        private static void AssertEveryFormatInsideAnObject(CPDrawableCollection drawables)
+        {
+            // 038 refuses colour, thickness and alpha drawables outside Begin .. End.
+            bool open = false;
+            foreach (CPDrawable d in drawables)
+            {
+                if (d.DrawableType == DrawableType.Begin) open = true;
+                else if (d.DrawableType == DrawableType.End) open = false;
+                else if (d.DrawableType == DrawableType.SetColor || d.DrawableType == DrawableType.SetThickness || d.DrawableType == DrawableType.AlphaColor)
+                    Assert.True(open, d.DrawableType + " outside an object");
+            }
+        }
+
+        [Fact]
+        public void AlignmentAndStakesAreDrawnAsLinks()
+        {
+            CPProjectDoc project = new CPProjectDoc("Road", "survey");
+            CPGraphDocRoad road = new CPGraphDocRoad(project, project.Settings, "R1", "");
+            CPHAlignment h = road.HAlignment;
+            h.Phis.Add(new CPPhiPoint(new CPPoint3D(0, 0, 0), h));
+            h.Phis.Add(new CPPhiCircular(CircularPhiParameterType.Radius, 100, new CPPoint3D(200, 0, 0), h));
+            h.Phis.Add(new CPPhiPoint(new CPPoint3D(200, 200, 0), h));
+            string err = "";
+            Assert.True(h.Phis.CalculateCurves(0, ref err), err);
+
+            CPObjectFilter alignment = new CPObjectFilter(ObjectTypeFilter.HorizontalAlignment, road, false);
+            road.GenerateHAlignmentObjects(alignment);
+            Assert.NotEmpty(road.LayerCollection.CurrentLayer.ObjectCollection.Cast<CPGraphObject>());
+            AssertEveryFormatInsideAnObject(road.GetDrawableCollection(alignment, true));
+
+            CPStakeout stakeout = new CPStakeout(h);
+            h.Stakeouts.Add(stakeout);
+            Assert.True(stakeout.CalculateStakes(double.PositiveInfinity, double.PositiveInfinity, 20, ref err), err);
+            CPObjectFilter stakes = new CPObjectFilter(ObjectTypeFilter.Stakeout, stakeout, false);
+            road.GenerateStakoutObjects(stakes);
+            CPDrawableCollection drawables = road.GetDrawableCollection(stakes, true);
+            Assert.Contains(drawables.Cast<CPDrawable>(), d => d.DrawableType == DrawableType.Begin);
+            AssertEveryFormatInsideAnObject(drawables);
+        }
+    }
+
+    public class SettingsTests
+    {
+        [Fact]
+        public void SettingsWithTheirStylesRoundTrip()
+        {
+            CPSettings settings = new CPSettings(null);
+            settings.VolumePrecision = 2;
+            settings.CreateLevel = (CreateLevelOptions)1;
+            settings.DrawingSettings.ViewBackColor = Color.FromArgb(255, 10, 20, 30);
+            CPStyleLine kerb = new CPStyleLine("Kerb", "", settings.DrawingSettings);
+            settings.DrawingSettings.StyleCollection.Add(kerb);
+            settings.DrawingSettings.StyleCollection.SetCurrentStyle(StyleType.Line, kerb);
+
+            MemoryStream stream = new MemoryStream();
+            settings.SerializeOut(new BinaryWriter(stream));
+            stream.Position = 0;
+            CPSettings read = new CPSettings(null);
+            read.SerializeIn(new BinaryReader(stream));
+
+            Assert.Equal(2, read.VolumePrecision);
+            Assert.Equal((CreateLevelOptions)1, read.CreateLevel);
+            Assert.Equal(Color.FromArgb(255, 10, 20, 30).ToArgb(), read.DrawingSettings.ViewBackColor.ToArgb());
+            Assert.NotNull(read.DrawingSettings.StyleCollection.GetStyle(StyleType.Line, "Kerb"));
+            Assert.Equal("Kerb", read.DrawingSettings.StyleCollection.GetCurrentStyle(StyleType.Line).Name);
+            Assert.Equal(stream.Length, stream.Position);
+        }
+    }
+
+    public class ColourTests
+    {
+        [Fact]
+        public void ArgbTranslatesToTheNearestKnownColour()
+        {
+            CPColorTranslator translator = new CPColorTranslator();
+            Assert.Equal(KnownColor.Blue, translator.FromArgb(unchecked((int)0xFF0000FF)).ToKnownColor());
+            Assert.Equal(KnownColor.Red, translator.FromArgb(unchecked((int)0xFFFA0505)).ToKnownColor());
+        }
+    }
+}
