@@ -12,7 +12,7 @@ namespace Bentley.Internal.MicroStation.ECIntegration
             if (category != CATEGORY || compatibility != CATEGORY_VERSION)
                 return null;
 
-            string extensionAssemblies = Bentley.MicroStation.Environment.ExpandVariable(VAR_EXTENSIONASSEMBLIES);
+            string extensionAssemblies = Bentley.Internal.MicroStation.Environment.ExpandVariable(VAR_EXTENSIONASSEMBLIES);
             // If the variable is unset or empty, there are no extensions and null is returned.
             if (String.IsNullOrEmpty(extensionAssemblies))
                 return null;
@@ -23,7 +23,7 @@ namespace Bentley.Internal.MicroStation.ECIntegration
             string[] extensions = extensionAssemblies.Split(';');
 
             // The env DLL directory needs to be appended to any relative path. Add assemblies list entries as env-relative paths.
-            string microStationPath  = Bentley.MicroStation.Environment.ExpandVariable(VAR_MSDIR);
+            string microStationPath  = Bentley.Internal.MicroStation.Environment.ExpandVariable(VAR_MSDIR);
             string extensionsLocation = Path.Combine(microStationPath, "Assemblies\\ECFramework\\extensions");
 
             for (int i = 0; i < extensions.Length; i++)

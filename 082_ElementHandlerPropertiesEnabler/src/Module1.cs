@@ -26,7 +26,7 @@ internal partial class Module1
 
     internal static unsafe double MetersSquaredToUorsSquared(double mtrs, Bentley.Ustn.Element.ElemHandle* eh)
     {
-        return 0.0;
+        return Bentley.Properties.PropertyManager.MetersSquaredToUORsSquared(mtrs, ea(eh));
     }
 
     internal static unsafe double UorsCubedToMetersCubed(double uors, Bentley.Ustn.Element.ElemHandle* eh)
@@ -36,7 +36,7 @@ internal partial class Module1
 
     internal static unsafe double MetersCubedToUorsCubed(double mtrs, Bentley.Ustn.Element.ElemHandle* eh)
     {
-        return 0.0;
+        return Bentley.Properties.PropertyManager.MetersCubedToUORsCubed(mtrs, ea(eh));
     }
 
     /// <summary>

@@ -5,7 +5,7 @@ using Bentley.ECObjects;
 using Bentley.ECObjects.Schema;
 using Bentley.ECObjects.Instance;
 using Bentley.ECObjects.UI;
-using Bentley.ECObjects.ECObjectsException;
+using static Bentley.ECObjects.Instance.ECObjectsException;
 using Bentley.ECObjects.Lightweight;
 using Bentley.Ustn.Element;
 using Bentley.Internal.MicroStation;
@@ -179,7 +179,7 @@ public partial class NativeEcPropertyIntType : NativeEcPropertyType
     }
 }
 
-public class NativeEcPropertyIntTypeStringConverter : Bentley.ECObjects.UI.ECCustomFormatTypeConverter
+public partial class NativeEcPropertyIntTypeStringConverter : Bentley.ECObjects.UI.ECCustomFormatTypeConverter
 {
 
 }
@@ -210,7 +210,7 @@ public partial class NativeEcPropertyStringListType : NativeEcPropertyType
     }
 }
 
-public class NativeEcSimpleListTypeConverter : Bentley.ECObjects.UI.ECSimpleListTypeConverter
+public partial class NativeEcSimpleListTypeConverter : Bentley.ECObjects.UI.ECSimpleListTypeConverter
 {
 }
 
@@ -263,7 +263,7 @@ public partial class NativeEcPropertyDoubleType : NativeEcPropertyType
     }
 }
 
-public class NativeEcPropertyDoubleTypeStringConverter : Bentley.ECObjects.UI.ECCustomFormatTypeConverter
+public partial class NativeEcPropertyDoubleTypeStringConverter : Bentley.ECObjects.UI.ECCustomFormatTypeConverter
 {
 
 }
@@ -380,7 +380,7 @@ public partial class NativeEcPropertyNamedScaleType : NativeEcPropertyType
     }
 }
 
-public class NativeEcArrayAdapter : LightweightArrayType, IBindToProperty
+public partial class NativeEcArrayAdapter : LightweightArrayType, IBindToProperty
 {
     public bool m_readOnly;
 

@@ -31,7 +31,7 @@ namespace Bentley.MicroStation.PublishDgn
     /// <summary>
     /// A collection of helper methods to facilitate xml transformations
     /// </summary>
-    public class TransformUtility
+    public partial class TransformUtility
     {
         /// <summary>
         /// Cached connection shared by every caller; it is reused until
@@ -279,24 +279,6 @@ namespace Bentley.MicroStation.PublishDgn
             string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "PublishDgn");
             Directory.CreateDirectory(path);
             return path;
-            }
-
-        /// <summary>
-        /// Lets the user filter or rename the classes and properties of the active file's schemas; the mapping
-        /// is kept in the transform settings.
-        /// </summary>
-        public static void ShowFilterOrRenameSchemaDialog(SettingsManager settingsManager)
-            {
-            TransformSettings transformSettings = settingsManager.CurrentTransformSettings;
-            List<IECSchema> handledSchemas = GetSchemasHandledByRegisteredStrategies(settingsManager);
-            List<IECSchema> sourceSchemas = GetAllHandledAndReferencedSchemas(handledSchemas);
-            using (FilterOrRenameSchemaDialog dialog = new FilterOrRenameSchemaDialog(s_currentECConnection, sourceSchemas, transformSettings.MapSchemaSettingsList, settingsManager.WorkingDirectory, transformSettings.HideItemTypesWithNoItems))
-                {
-                if (DialogResult.OK != dialog.ShowDialog() || !dialog.IsDirty)
-                    return;
-                dialog.PopulateMapSchemaSettingsListFromUI(transformSettings.MapSchemaSettingsList);
-                settingsManager.IsDirty = true;
-                }
             }
 
         public static void CloseRepositoryConnectionAndSession()

@@ -3,6 +3,16 @@ namespace Bentley.ECSystem.Repository
 {
     public class ConnectionFieldInfo
     {
+        public ConnectionFieldInfo ()
+        {
+        }
+
+        public ConnectionFieldInfo (string id, string value)
+        {
+            ID = id;
+            Value = value;
+        }
+
         public string ID { get; set; }
 
         public string Value { get; set; }

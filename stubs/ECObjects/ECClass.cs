@@ -9,8 +9,8 @@ namespace Bentley.ECObjects.Schema
     public class ECClass : IECClass, IExtensibleMetadata, IECNamed
     {
         private readonly string m_name;
-        private readonly IECClass m_baseClass;
-        private readonly bool m_isStruct;
+        private IECClass m_baseClass;
+        private bool m_isStruct;
         private readonly List<IECProperty> m_properties = new List<IECProperty> ();
         private readonly List<IECInstance> m_customAttributes = new List<IECInstance> ();
 
@@ -64,6 +64,7 @@ namespace Bentley.ECObjects.Schema
         public bool IsStruct
         {
             get { return m_isStruct; }
+            set { m_isStruct = value; }
         }
 
         public IECSchema Schema { get; set; }
@@ -104,6 +105,35 @@ namespace Bentley.ECObjects.Schema
         }
 
         public bool IsDomainClass { get; set; } = true;
+
+        /// <summary>Makes the class derive from that one (the stand-in keeps one base class).</summary>
+        public void AddBaseClass (IECClass baseClass)
+        {
+            m_baseClass = baseClass;
+        }
+
+        public IECInstance GetCustomAttributes (string className)
+        {
+            return m_customAttributes.Find (a => a.ClassDefinition.Name == className);
+        }
+
+        /// <summary>Applies the custom attribute; one of the same class is replaced.</summary>
+        public void SetCustomAttribute (IECInstance customAttribute)
+        {
+            RemoveCustomAttribute (customAttribute.ClassDefinition.Name);
+            m_customAttributes.Add (customAttribute);
+        }
+
+        /// <summary>The custom attributes set on the class; null when none is.</summary>
+        public IList<IECInstance> GetCustomAttributeList ()
+        {
+            return 0 == m_customAttributes.Count ? null : new List<IECInstance> (m_customAttributes);
+        }
+
+        public void RemoveCustomAttribute (string className)
+        {
+            m_customAttributes.RemoveAll (a => a.ClassDefinition.Name == className);
+        }
 
         public IECInstance CreateInstance ()
         {

@@ -67,6 +67,11 @@ namespace Bentley.ECObjects.Schema
             return m_attributes.TryGetValue ("CustomAttribute:" + className, out attribute) ? attribute as Bentley.ECObjects.Instance.IECInstance : null;
         }
 
+        public void RemoveCustomAttribute (string className)
+        {
+            m_attributes.Remove ("CustomAttribute:" + className);
+        }
+
         public IDictionary<string, object> Attributes
         {
             get { return m_attributes; }

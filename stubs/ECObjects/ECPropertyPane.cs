@@ -14,6 +14,9 @@ namespace Bentley.ECObjects.UI
             Default = 0,
             Angle = 1,
             DistanceDouble = 2,
+            Color = 3,
+            NamedScale = 4,
+            HasStandardValues = 5,
         }
 
         /// <summary>The categories a property enabler is asked for; -1 asks for all.</summary>
@@ -230,6 +233,34 @@ namespace Bentley.ECObjects.UI
         public static void SetMemberExtendedType (IECProperty property, IECInstance extendedType)
         {
             property.Attributes["MemberExtendedType"] = extendedType;
+        }
+
+        public static void SetMemberExtendedType (IECProperty property, PropertyExtendedType extendedType)
+        {
+            property.Attributes["MemberExtendedType"] = extendedType;
+        }
+
+        /// <summary>The category instance of a standard pane category: named after it, in its order.</summary>
+        public static IECInstance CreateStandardCategoryAttribute (PropertyCategory category)
+        {
+            return CreateCategory (category.ToString (), category.ToString (), null, (int)category);
+        }
+
+        private static readonly System.Collections.Generic.Dictionary<string, object> s_valueFormatters = new System.Collections.Generic.Dictionary<string, object> ();
+
+        /// <summary>The value formatter registered for the type of that name; null when there is none.</summary>
+        public static object GetPropertyValueFormatter (string typeName)
+        {
+            object formatter;
+            lock (s_valueFormatters)
+                return s_valueFormatters.TryGetValue (typeName, out formatter) ? formatter : null;
+        }
+
+        /// <summary>Makes values of the type show through the formatter.</summary>
+        public static void SetExtendedTypePropertyValueFormatter (IECType type, object formatter)
+        {
+            lock (s_valueFormatters)
+                s_valueFormatters[type.Name] = formatter;
         }
 
         public static void CallMultiInstanceBeforeChangeEvent (ECEnumerablePropertyDescriptor propertyDescriptor)

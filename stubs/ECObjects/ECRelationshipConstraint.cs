@@ -34,6 +34,40 @@ namespace Bentley.ECObjects.Schema
 
         public string RoleLabel { get; set; }
 
+        public void AddClass (IECClass ecClass)
+        {
+            m_classes.Add (ecClass);
+        }
+
+        public bool ContainsClass (IECClass ecClass)
+        {
+            return m_classes.Contains (ecClass);
+        }
+
+        private readonly List<Instance.IECInstance> m_customAttributes = new List<Instance.IECInstance> ();
+
+        public Instance.IECInstance GetCustomAttributes (string className)
+        {
+            return m_customAttributes.Find (a => a.ClassDefinition.Name == className);
+        }
+
+        public void SetCustomAttribute (Instance.IECInstance customAttribute)
+        {
+            RemoveCustomAttribute (customAttribute.ClassDefinition.Name);
+            m_customAttributes.Add (customAttribute);
+        }
+
+        /// <summary>The custom attributes set on this end; null when none is.</summary>
+        public IList<Instance.IECInstance> GetCustomAttributeList ()
+        {
+            return 0 == m_customAttributes.Count ? null : new List<Instance.IECInstance> (m_customAttributes);
+        }
+
+        public void RemoveCustomAttribute (string className)
+        {
+            m_customAttributes.RemoveAll (a => a.ClassDefinition.Name == className);
+        }
+
         private class ConstraintClass : IECRelationshipConstraintClass
         {
             private readonly IECClass m_class;

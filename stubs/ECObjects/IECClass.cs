@@ -5,17 +5,18 @@ using Bentley.ECObjects.Instance;
 
 namespace Bentley.ECObjects.Schema
 {
-    public interface IECClass : IECType, IEnumerable<IECProperty>
+    public interface IECClass : IECType, IEnumerable<IECProperty>, IECCustomAttributeContainer
     {
         IECClass BaseClass { get; }
         /// <summary>The base classes (none, or the one base class).</summary>
         IECClass[] BaseClasses { get; }
-        bool IsStruct { get; }
+        bool IsStruct { get; set; }
         string DisplayLabel { get; }
         string Description { get; }
         bool HasBaseClasses { get; }
-        bool IsCustomAttribute { get; }
-        bool IsDomainClass { get; }
+        bool IsCustomAttribute { get; set; }
+        bool IsDomainClass { get; set; }
+        void AddBaseClass (IECClass baseClass);
         IECSchema Schema { get; set; }
         void Add (IECProperty property);
         IECProperty this[string propertyName] { get; }

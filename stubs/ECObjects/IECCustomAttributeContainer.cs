@@ -6,5 +6,8 @@ namespace Bentley.ECObjects.Schema
         /// <summary>The custom attribute of that class; null when none is set.</summary>
         Instance.IECInstance GetCustomAttributes (string className);
         void SetCustomAttribute (Instance.IECInstance customAttribute);
+        /// <summary>All custom attributes set on the container; null when none is.</summary>
+        System.Collections.Generic.IList<Instance.IECInstance> GetCustomAttributeList ();
+        void RemoveCustomAttribute (string className);
     }
 }

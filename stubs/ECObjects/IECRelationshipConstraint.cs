@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Bentley.ECObjects.Schema
 {
-    public interface IECRelationshipConstraint
+    public interface IECRelationshipConstraint : IECCustomAttributeContainer
     {
         IList<IECClass> Classes { get; }
         bool IsPolymorphic { get; set; }
@@ -13,5 +13,7 @@ namespace Bentley.ECObjects.Schema
         int GetClassCount ();
         bool IsMultiple { get; }
         string RoleLabel { get; }
+        void AddClass (IECClass ecClass);
+        bool ContainsClass (IECClass ecClass);
     }
 }

@@ -13,6 +13,15 @@ namespace Bentley.ECObjects.Lightweight
         {
         }
 
+        protected LightweightPrimitiveType (string name, Type valueType) : base (name, valueType)
+        {
+        }
+
+        public virtual Bentley.Geometry.Common.IGeometry GetGeometryValue (object instanceData, object propData, int arrayIndex, IECPropertyValue propValue)
+        {
+            throw new NotSupportedException (Name + " has no geometry value");
+        }
+
         /// <summary>The .NET type of the native value.</summary>
         public abstract Type NativeCLRType { get; }
 

@@ -13,5 +13,18 @@ namespace Bentley.Ustn.Element
             ElementId = (long)elemRef;
             ModelRef = (System.IntPtr)modelRef;
         }
+
+        /// <summary>The handle of the element a managed element object is made from.</summary>
+        public ElemHandle (Bentley.Internal.MicroStation.Elements.Element element)
+        {
+            ElementId = element.ElementId;
+            ModelRef = element.ModelRef;
+        }
+
+        /// <summary>The element the handle names.</summary>
+        public Bentley.Internal.MicroStation.Elements.Element MslElementHandle
+        {
+            get { return Bentley.Internal.MicroStation.Elements.Element.FromElementId (ElementId); }
+        }
     }
 }

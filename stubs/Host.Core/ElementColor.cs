@@ -95,6 +95,16 @@ namespace Bentley.Internal.MicroStation.Elements
             m_type = active.m_type;
         }
 
+        /// <summary>The colour as the element stores it: the index, or the by-level or by-cell code.</summary>
+        public int GetRawColorIndex (Element element)
+        {
+            if (ColorSource.Level == m_source)
+                return unchecked ((int)0xFFFFFFFF);
+            if (ColorSource.Cell == m_source)
+                return 0;
+            return m_index;
+        }
+
         public object Clone ()
         {
             return MemberwiseClone ();

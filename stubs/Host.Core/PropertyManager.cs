@@ -39,6 +39,41 @@ namespace Bentley.Properties
             m_elementPropertyEnablers.Remove (enabler);
         }
 
+        /// <summary>Lengths in the units of resolution of the model (DgnModelRef*) to meters.</summary>
+        public static double UORsToMeters (double uors, System.IntPtr modelRef)
+        {
+            return uors / Bentley.Internal.MicroStation.ModelReference.FromHandle (modelRef).UORsPerMeter;
+        }
+
+        public static double MetersToUORs (double meters, System.IntPtr modelRef)
+        {
+            return meters * Bentley.Internal.MicroStation.ModelReference.FromHandle (modelRef).UORsPerMeter;
+        }
+
+        public static double UORsSquaredToMetersSquared (double uors, System.IntPtr modelRef)
+        {
+            double perMeter = Bentley.Internal.MicroStation.ModelReference.FromHandle (modelRef).UORsPerMeter;
+            return uors / (perMeter * perMeter);
+        }
+
+        public static double MetersSquaredToUORsSquared (double meters, System.IntPtr modelRef)
+        {
+            double perMeter = Bentley.Internal.MicroStation.ModelReference.FromHandle (modelRef).UORsPerMeter;
+            return meters * perMeter * perMeter;
+        }
+
+        public static double UORsCubedToMetersCubed (double uors, System.IntPtr modelRef)
+        {
+            double perMeter = Bentley.Internal.MicroStation.ModelReference.FromHandle (modelRef).UORsPerMeter;
+            return uors / (perMeter * perMeter * perMeter);
+        }
+
+        public static double MetersCubedToUORsCubed (double meters, System.IntPtr modelRef)
+        {
+            double perMeter = Bentley.Internal.MicroStation.ModelReference.FromHandle (modelRef).UORsPerMeter;
+            return meters * perMeter * perMeter * perMeter;
+        }
+
         /// <summary>The instances every registered element enabler gives for the element, in registration order.</summary>
         public ECInstanceList GetElementProperties (Element element, ECPropertyPane.PropertyCategory categoryMask, bool includeExtended)
         {

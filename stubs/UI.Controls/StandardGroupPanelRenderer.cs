@@ -3,5 +3,10 @@ namespace Bentley.UI.Controls.WinForms.GroupPanel
 {
     public class StandardGroupPanelRenderer
     {
+        /// <summary>Size of the icon drawn in a group's header.</summary>
+        public System.Drawing.Size HeaderIconSize
+        {
+            get { return new System.Drawing.Size (16, 16); }
+        }
     }
 }

@@ -462,3 +462,6 @@ EXPORT int mdlView_getClipVolumeAttribute (int view, int direction, int attribut
 {
     return mdlView_isValidIndex (view) && direction >= 0 && direction <= 3 && attribute >= 0 && attribute <= 3 ? s_clipVolume[view][direction][attribute] : -1;
 }
+/* The pending tool: the next data point goes to it (there are no data points in the stand-in). */
+static void *s_pendingTool;
+EXPORT void mdlTool_setPending (void *tool) { s_pendingTool = tool; }

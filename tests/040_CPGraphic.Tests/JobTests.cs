@@ -14,6 +14,8 @@ using TortaTix;
 using TortaTix.Point;
 using TortaTix.PointCloud.Contours;
 using TortaTix.Roads.HorizontalAlignment;
+using TortaTix.Roads.VerticalAlignment;
+using TortaTix.Roads;
 using TortaTix.Surveying;
 using TortaTix.Surveying.Coordinates;
 using Xunit;
@@ -62,6 +64,7 @@ namespace CPGraphic.Tests
             for (int i = 0; i < 5; i++)
                 for (int j = 0; j < 5; j++)
                     coordinates.CoordinatePoints.Add(new CPCoordinate("P" + (i * 5 + j), "", new CPPoint3D(i, j, i + j)));
+            coordinates.CoordinatePoints.Add(new CPCoordinate("NoHeight", "", new CPPoint3D()));
             CPGraphDocPointsCloud cloud = new CPGraphDocPointsCloud(project, "Cloud", "", project.Settings);
 
             Assert.True(cloud.ImportCoordinates(coordinates));
@@ -151,6 +154,18 @@ namespace CPGraphic.Tests
             CPDrawableCollection drawables = road.GetDrawableCollection(stakes, true);
             Assert.Contains(drawables.Cast<CPDrawable>(), d => d.DrawableType == DrawableType.Begin);
             AssertEveryFormatInsideAnObject(drawables);
+
+            CPVAlignment v = new CPVAlignment(stakeout, "V", "");
+            stakeout.VerticalAlignCollection.Add(v);
+            v.LeftOrSinglePivs.Add(new CPPivPoint(0, 100, v));
+            v.LeftOrSinglePivs.Add(new CPPivPoint(stakeout.GetLastStakeProgressive(), 110, v));
+            Assert.True(v.LeftOrSinglePivs.Calculate(v.LeftOrSingleCurves, ref err), err);
+            CPGraphDoc drawing = new CPGraphDoc(project, "Plan", "", project.Settings, GraphDocType.Base, "", 0L, true, true);
+            project.DefaultDrawingDoc = drawing;
+            CPStyleSheetStyle sheet = (CPStyleSheetStyle)drawing.StyleCollection.GetCurrentStyle(StyleType.SheetStyle);
+            CPObjectFilter profile = new CPObjectFilter(ObjectTypeFilter.VerticalAlignment, v, false);
+            Assert.NotNull(road.GenerateVerticalAlignmentObjects(profile, CarriagewaySide.Left, sheet.GetSheetAttribute(0), null, null));
+            AssertEveryFormatInsideAnObject(road.GetDrawableCollection(profile, true));
         }
     }
 

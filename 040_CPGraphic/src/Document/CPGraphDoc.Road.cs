@@ -216,11 +216,11 @@ namespace CPGraphic.Document
             // Stakes of these types are used for the terrain profile. The right side also uses its
             // reference stakes for the same alignment.
             stakeTypeProfile.Add(new CPStakeType(StakeType.NotableHorizontal));
-            stakeTypeProfile.Add(new CPStakeType(StakeType.NotableHorizontal));
-            stakeTypeProfile.Add(new CPStakeType(StakeType.Axis, vAlignment.Guid));
+            stakeTypeProfile.Add(new CPStakeType(StakeType.Axis));
+            stakeTypeProfile.Add(new CPStakeType(StakeType.SingleOrLeftNotableVertical, vAlignment.Guid));
             if (side == CarriagewaySide.Right)
             {
-                stakeTypeProfile.Add(new CPStakeType(StakeType.Insertion, vAlignment.Guid));
+                stakeTypeProfile.Add(new CPStakeType(StakeType.RightNotableVertical, vAlignment.Guid));
             }
             foreach (CPSheetInfo shInfo in listSheetInfo)
             {
