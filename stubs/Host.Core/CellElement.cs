@@ -1,0 +1,98 @@
+// Stand-in for the host program's COM-style object model: an instance of a library cell: the cell's elements
+// (points in units of resolution) moved so the cell's origin lies at the instance's, not yet in any model.
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.Linq;
+using Bentley.Geometry;
+using Bentley.Internal.MicroStation.Elements;
+
+namespace Bentley.Interop.MicroStationDGN
+{
+    public class CellElement
+    {
+        private class Part
+        {
+            public Element.ElementType Type;
+            public List<DPoint3d> Points;
+            public string Text;
+        }
+
+        private readonly List<Part> m_parts;
+
+        public CellElement (string name, Bentley.Internal.MicroStation.ModelReference cell, Point3d origin)
+        {
+            Name = name;
+            m_parts = cell.Elements.Select (e => new Part { Type = e.Type, Points = e.Points.Select (p => new DPoint3d (p.X + origin.X, p.Y + origin.Y, p.Z + origin.Z)).ToList (), Text = e.Text }).ToList ();
+        }
+
+        public string Name { get; private set; }
+
+        /// <summary>The smallest x and y and the largest of the cell's points.</summary>
+        public Point3d RangeLow
+        {
+            get { return new Point3d { X = AllPoints ().Min (p => p.X), Y = AllPoints ().Min (p => p.Y), Z = AllPoints ().Min (p => p.Z) }; }
+        }
+
+        public Point3d RangeHigh
+        {
+            get { return new Point3d { X = AllPoints ().Max (p => p.X), Y = AllPoints ().Max (p => p.Y), Z = AllPoints ().Max (p => p.Z) }; }
+        }
+
+        private IEnumerable<DPoint3d> AllPoints ()
+        {
+            IEnumerable<DPoint3d> points = m_parts.SelectMany (p => p.Points);
+            return points.Any () ? points : new[] { new DPoint3d (0, 0, 0) };
+        }
+
+        public void Move (ref Point3d offset)
+        {
+            foreach (Part part in m_parts)
+                for (int i = 0; i < part.Points.Count; i++)
+                    part.Points[i] = new DPoint3d (part.Points[i].X + offset.X, part.Points[i].Y + offset.Y, part.Points[i].Z + offset.Z);
+        }
+
+        /// <summary>Sets the text of the cell's text elements that read oldText; the count of those changed.</summary>
+        public int ReplaceText (string oldText, string newText)
+        {
+            int count = 0;
+            foreach (Part part in m_parts.Where (p => null != p.Text && p.Text == oldText))
+            {
+                part.Text = newText;
+                ++count;
+            }
+            return count;
+        }
+
+        /// <summary>Adds the cell's elements to the model; the first of them, null when the cell is empty.</summary>
+        public Element AddTo (Bentley.Internal.MicroStation.ModelReference model)
+        {
+            Element first = null;
+            foreach (Part part in m_parts)
+            {
+                Element element = new Element (model, part.Type);
+                element.Text = part.Text;
+                foreach (DPoint3d point in part.Points)
+                    element.Points.Add (point);
+                first = first ?? element;
+            }
+            return first;
+        }
+
+        /// <summary>Draws the cell's lines, fitted to the picture, into a .png file.</summary>
+        public void DrawToFile (string fileName, int width, int height, bool drawBackground)
+        {
+            using (Bitmap bitmap = new Bitmap (width, height))
+            using (Graphics graphics = Graphics.FromImage (bitmap))
+            {
+                graphics.Clear (drawBackground ? Color.Black : Color.Transparent);
+                Point3d low = RangeLow, high = RangeHigh;
+                double scale = Math.Min ((width - 1) / Math.Max (high.X - low.X, 1e-9), (height - 1) / Math.Max (high.Y - low.Y, 1e-9));
+                foreach (Part part in m_parts.Where (p => p.Points.Count > 1))
+                    graphics.DrawLines (Pens.White, part.Points.Select (p => new PointF ((float)((p.X - low.X) * scale), (float)(height - 1 - (p.Y - low.Y) * scale))).ToArray ());
+                bitmap.Save (fileName, ImageFormat.Png);
+            }
+        }
+    }
+}

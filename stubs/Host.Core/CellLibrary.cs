@@ -1,0 +1,57 @@
+// Stand-in for the host program's COM-style object model: a cell library: a file of named cells, each an
+// in-memory model holding the cell's elements. A library exists once created under its file's full name.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+
+namespace Bentley.Interop.MicroStationDGN
+{
+    public class CellLibrary
+    {
+        private static readonly Dictionary<string, CellLibrary> s_libraries = new Dictionary<string, CellLibrary> (StringComparer.OrdinalIgnoreCase);
+        private readonly List<Bentley.Internal.MicroStation.ModelReference> m_cells = new List<Bentley.Internal.MicroStation.ModelReference> ();
+
+        public CellLibrary (string fullName)
+        {
+            FullName = Path.GetFullPath (fullName);
+            lock (s_libraries)
+                s_libraries[FullName] = this;
+        }
+
+        public string FullName { get; private set; }
+
+        public string Name
+        {
+            get { return Path.GetFileName (FullName); }
+        }
+
+        /// <summary>The library of that file; null when none was created there.</summary>
+        public static CellLibrary Open (string fileName)
+        {
+            CellLibrary library;
+            if (string.IsNullOrEmpty (fileName))
+                return null;
+            lock (s_libraries)
+                return s_libraries.TryGetValue (Path.GetFullPath (fileName), out library) ? library : null;
+        }
+
+        /// <summary>Adds an empty cell (a model of that name) to put the cell's elements in.</summary>
+        public Bentley.Internal.MicroStation.ModelReference AddCell (string cellName)
+        {
+            Bentley.Internal.MicroStation.ModelReference cell = new Bentley.Internal.MicroStation.ModelReference (cellName);
+            m_cells.Add (cell);
+            return cell;
+        }
+
+        public string[] CellNames
+        {
+            get { return m_cells.Select (c => c.Name).ToArray (); }
+        }
+
+        public Bentley.Internal.MicroStation.ModelReference GetCell (string cellName)
+        {
+            return m_cells.FirstOrDefault (c => string.Equals (c.Name, cellName, StringComparison.OrdinalIgnoreCase));
+        }
+    }
+}
