@@ -334,7 +334,7 @@ namespace Bentley.Rules
                 {
                     schemaContext = PersistenceServiceFactory.GetService().GetSchemaContext(connection);
                 }
-                IECSchema schema = ECObjects.LocateSchema(schemaName, SchemaMatchType.Exact, null, schemaContext);
+                IECSchema schema = ECObjects.ECObjects.LocateSchema(schemaName, SchemaMatchType.Exact, null, schemaContext);
                 if (null != schema)
                 {
                     returnSchemas.Add(schema);

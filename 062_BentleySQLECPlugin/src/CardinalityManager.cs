@@ -40,8 +40,8 @@ namespace Bentley.SQLECPlugin
                 // different relationship classes is tracked separately.
                 KeyValuePair<string, string> sourceDescriptor = new KeyValuePair<string, string>(root.InstanceId, relationship.ClassDefinition.Name);
                 KeyValuePair<string, string> targetDescriptor = new KeyValuePair<string, string>(child.InstanceId, relationship.ClassDefinition.Name);
-                if (sourceCardinality.UpperLimit == 1 && m_loadedDescriptors.ContainsKey(sourceDescriptor) ||
-                      targetCardinality.UpperLimit == 1 && m_loadedDescriptors.ContainsKey(targetDescriptor))
+                if (sourceCardinality.UpperLimit == 1 && m_loadedDescriptors.ContainsKey(targetDescriptor) ||
+                      targetCardinality.UpperLimit == 1 && m_loadedDescriptors.ContainsKey(sourceDescriptor))
                 {
                     throw new Exception(string.Format(CultureInfo.InvariantCulture,
                         LocalizedStrings.CardinalityCheckFailureRelationship0HasCardinalityConstraint1OnSourceClassWhileThereAreMoreThanOneRelationshipInstanceInDatabase, relationshipClass.Name));

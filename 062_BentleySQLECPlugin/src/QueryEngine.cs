@@ -33,6 +33,7 @@ namespace Bentley.SQLECPlugin
         int m_retrievedInstancesCount;
         readonly InstanceReaderManager m_instanceReaderManager;
         readonly ISQLInstanceConverter m_sqlInstanceConverter;
+        readonly CardinalityManager m_cardinalityManager = new CardinalityManager();
         /// <summary>
         /// Descriptors of the level just loaded, in the same order as the selection lists passed to
         /// SelectNextHierarchyLevel. The two lists are matched by index.
@@ -357,6 +358,7 @@ namespace Bentley.SQLECPlugin
                         // from the opposite side.
                         object sourceInstanceID = isForward ? relationshipInstanceData.Source.ComparableID : relationshipInstanceData.Target.ComparableID;
                         IECInstance sourceInstance = previousLevelDescriptor.GetInstance(sourceClass, sourceInstanceID);
+                        m_cardinalityManager.CheckCardinality(sourceInstance, relationshipInstance, targetInstance, isForward);
                         SetUpReferencesInRootAndRelationship(sourceInstance, relationshipInstance, targetInstance, isForward);
                     }
 

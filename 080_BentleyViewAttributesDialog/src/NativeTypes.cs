@@ -26,7 +26,17 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct listRow { }
 [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct listCell { }
 [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct ReferenceSynchOption { }
-[StructLayout(LayoutKind.Sequential, Size = 64)] internal struct namedVwUserPrefs { }
+[StructLayout(LayoutKind.Sequential, Size = 64)] internal struct namedVwUserPrefs
+{
+    public int m_applyWindowSettingsOption;
+    public int m_windowSettingsOption;
+    public bool m_applyCameraPositionSettings;
+    public bool m_applyReferenceModelToggle;
+    public bool m_applyBackgroundAttributes;
+    public bool m_applyLevelDisplaySetting;
+    public bool m_applyClipVolumeSettings;
+    public bool m_applyReferenceSettings;
+}
 [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct ViewGeomInfo { }
 [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct HWND__ { }
 [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct ClipVolumePass { }

@@ -15,6 +15,12 @@ namespace Bentley.ECObjects.Schema
             get { return m_memberType; }
         }
 
+        /// <summary>Types have no label of their own: the name.</summary>
+        public string DisplayLabel
+        {
+            get { return Name; }
+        }
+
         public string Name
         {
             get { return m_memberType.Name + "[]"; }

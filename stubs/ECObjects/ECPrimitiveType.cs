@@ -14,6 +14,12 @@ namespace Bentley.ECObjects.Schema
             m_valueType = valueType;
         }
 
+        /// <summary>Types have no label of their own: the name.</summary>
+        public string DisplayLabel
+        {
+            get { return Name; }
+        }
+
         public string Name
         {
             get { return m_name; }

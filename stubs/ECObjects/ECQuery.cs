@@ -29,6 +29,9 @@ namespace Bentley.EC.Persistence.Query
 
         public SelectCriteria SelectClause { get; set; }
 
+        /// <summary>The properties the results are sorted by, first one first.</summary>
+        public List<OrderByItem> OrderBy { get; } = new List<OrderByItem> ();
+
         /// <summary>Most instances returned; -1 for no limit.</summary>
         public int MaxResults { get; set; }
 

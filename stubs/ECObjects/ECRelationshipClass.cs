@@ -28,6 +28,13 @@ namespace Bentley.ECObjects.Schema
 
         public bool IsExplicit { get; set; }
 
+        /// <summary>The role label of the end the direction starts from (source when forward), else the class label.</summary>
+        public static string GetRoleLabel (IECRelationshipClass relationshipClass, Bentley.EC.Persistence.Query.RelatedInstanceDirection direction)
+        {
+            IECRelationshipConstraint end = Bentley.EC.Persistence.Query.RelatedInstanceDirection.Forward == direction ? relationshipClass.Source : relationshipClass.Target;
+            return string.IsNullOrEmpty (end.RoleLabel) ? relationshipClass.DisplayLabel : end.RoleLabel;
+        }
+
         public new IECInstance CreateInstance ()
         {
             return new ECRelationshipInstance (this);

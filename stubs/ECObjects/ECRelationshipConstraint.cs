@@ -44,6 +44,14 @@ namespace Bentley.ECObjects.Schema
             return m_classes.Contains (ecClass);
         }
 
+        public bool SupportsClass (IECClass ecClass)
+        {
+            foreach (IECClass allowed in m_classes)
+                if (IsPolymorphic ? ecClass.Is (allowed) : ECClassHelper.AreEqual (ecClass, allowed))
+                    return true;
+            return false;
+        }
+
         private readonly List<Instance.IECInstance> m_customAttributes = new List<Instance.IECInstance> ();
 
         public Instance.IECInstance GetCustomAttributes (string className)

@@ -99,5 +99,44 @@ namespace Bentley.ECObjects.Schema
         {
             get { return m_classes; }
         }
+
+        private string m_displayLabel;
+
+        public string DisplayLabel
+        {
+            get { return string.IsNullOrEmpty (m_displayLabel) ? m_name : m_displayLabel; }
+            set { m_displayLabel = value; }
+        }
+
+        public string Description { get; set; }
+
+        public IECRelationshipClass[] GetRelationshipClasses (IECClass ecClass, RelationshipEndpoint endpoint, IECClass otherClass, IECSchema[] otherSchemas)
+        {
+            List<IECClass> classes = new List<IECClass> (m_classes);
+            foreach (IECSchema schema in otherSchemas ?? new IECSchema[0])
+                classes.AddRange (schema.GetClasses ());
+            List<IECRelationshipClass> found = new List<IECRelationshipClass> ();
+            foreach (IECClass candidate in classes)
+            {
+                IECRelationshipClass relationship = candidate as IECRelationshipClass;
+                if (null == relationship || found.Contains (relationship))
+                    continue;
+                bool asSource = RelationshipEndpoint.Target != endpoint && relationship.Source.SupportsClass (ecClass) && (null == otherClass || relationship.Target.SupportsClass (otherClass));
+                bool asTarget = RelationshipEndpoint.Source != endpoint && relationship.Target.SupportsClass (ecClass) && (null == otherClass || relationship.Source.SupportsClass (otherClass));
+                if (asSource || asTarget)
+                    found.Add (relationship);
+            }
+            return found.ToArray ();
+        }
+
+        public IEnumerator<IECClass> GetEnumerator ()
+        {
+            return m_classes.GetEnumerator ();
+        }
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator ()
+        {
+            return GetEnumerator ();
+        }
     }
 }

@@ -10,6 +10,12 @@ namespace Bentley.EC.Persistence.Query
             RightSide = rightSide;
         }
 
+        /// <summary>The same comparison with the operator written first.</summary>
+        public Expression (RelationalOperator relationalOperator, object leftSide, object rightSide)
+            : this (leftSide, relationalOperator, rightSide)
+        {
+        }
+
         public object LeftSide { get; private set; }
 
         public RelationalOperator Operator { get; private set; }

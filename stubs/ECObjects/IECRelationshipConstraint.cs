@@ -15,5 +15,7 @@ namespace Bentley.ECObjects.Schema
         string RoleLabel { get; }
         void AddClass (IECClass ecClass);
         bool ContainsClass (IECClass ecClass);
+        /// <summary>The class may stand at this end: it is one of the classes, or (polymorphic) derives from one.</summary>
+        bool SupportsClass (IECClass ecClass);
     }
 }

@@ -5,5 +5,8 @@ namespace Bentley.ECObjects.Instance
 {
     public interface IECRelationshipInstanceList : ICollection<IECRelationshipInstance>
     {
+        /// <summary>The instances at the far end (target when forward, source when backward) of the relationships of
+        /// that class whose far-end class is (or derives from) relatedClass; a null relatedClass takes any.</summary>
+        IEnumerable<IECInstance> GetRelatedInstances (Schema.IECRelationshipClass relationshipClass, Bentley.EC.Persistence.Query.RelatedInstanceDirection direction, Schema.IECClass relatedClass);
     }
 }

@@ -3,11 +3,17 @@ using System.Collections.Generic;
 
 namespace Bentley.ECObjects.Schema
 {
-    public interface IECSchema
+    public interface IECSchema : IEnumerable<IECClass>
     {
         string Name { get; }
         /// <summary>The schema name with its version, "Name.01.00"; the name alone when it has no version.</summary>
         string FullName { get; }
+        /// <summary>The label shown for the schema; its name when none is set.</summary>
+        string DisplayLabel { get; }
+        string Description { get; }
+        /// <summary>The relationship classes of this schema (and the given ones) that take the class at that end
+        /// (either end for Both) and, when given, the other class at the opposite end.</summary>
+        IECRelationshipClass[] GetRelationshipClasses (IECClass ecClass, RelationshipEndpoint endpoint, IECClass otherClass, IECSchema[] otherSchemas);
         void AddClass (IECClass ecClass);
         IECClass this[string className] { get; }
         /// <summary>The class of that name; null when the schema has none.</summary>

@@ -4,5 +4,6 @@ namespace Bentley.ECObjects.Schema
     public interface IECType
     {
         string Name { get; }
+        string DisplayLabel { get; }
     }
 }

@@ -17,6 +17,11 @@ namespace Bentley.EC.Persistence
         }
 
         /// <summary>Results handed out in pages of pageSize (int.MaxValue: no paging).</summary>
+        public QueryResults ExecuteQuery (RepositoryConnection connection, ECQuery query, int pageSize)
+        {
+            return ExecuteQuery (connection, query, pageSize, LoadModifiers.None);
+        }
+
         public QueryResults ExecuteQuery (RepositoryConnection connection, ECQuery query, int pageSize, LoadModifiers loadModifiers)
         {
             return GetProvider (connection.RepositoryIdentifier.ECPluginId).ExecuteQuery (connection, query, pageSize, loadModifiers, null);
@@ -26,6 +31,17 @@ namespace Bentley.EC.Persistence
         public object GetSchemaContext (RepositoryConnection connection)
         {
             return GetProvider (connection.RepositoryIdentifier.ECPluginId).GetSchemas (connection);
+        }
+
+        /// <summary>The schemas the connection's repository holds, and when asked the schemas they reference (each once).</summary>
+        public System.Collections.Generic.List<Bentley.ECObjects.Schema.IECSchema> GetConnectionSchemas (RepositoryConnection connection, bool includeReferencedSchemas)
+        {
+            System.Collections.Generic.List<Bentley.ECObjects.Schema.IECSchema> schemas = new System.Collections.Generic.List<Bentley.ECObjects.Schema.IECSchema> (GetProvider (connection.RepositoryIdentifier.ECPluginId).GetSchemas (connection));
+            for (int i = 0; includeReferencedSchemas && i < schemas.Count; i++)
+                foreach (Bentley.ECObjects.Schema.IECSchema referenced in schemas[i].GetReferencedSchemas () ?? new Bentley.ECObjects.Schema.IECSchema[0])
+                    if (!schemas.Exists (s => s.FullName == referenced.FullName))
+                        schemas.Add (referenced);
+            return schemas;
         }
 
         /// <summary>The full names of the schemas the connection's repository holds.</summary>

@@ -8,7 +8,7 @@ using Bentley.ECSystem.Repository;
 
 namespace Bentley.EC.Persistence
 {
-    public class QueryResults : IEnumerable<IECInstance>
+    public class QueryResults : IEnumerable<IECInstance>, System.IDisposable
     {
         /// <summary>Takes one line of a dump.</summary>
         public delegate void DumpDelegate (string line);
@@ -44,6 +44,17 @@ namespace Bentley.EC.Persistence
         public IECInstance this[int index]
         {
             get { return m_instances[index]; }
+        }
+
+        /// <summary>Every result, all pages read (the stand-in reads them all at once).</summary>
+        public IEnumerable<IECInstance> ElementsInAllPages
+        {
+            get { return m_instances; }
+        }
+
+        /// <summary>The results hold nothing to release.</summary>
+        public void Dispose ()
+        {
         }
 
         public IEnumerator<IECInstance> GetEnumerator ()

@@ -30,6 +30,20 @@ namespace Bentley.ECSystem.Repository
             return Open (session, new RepositoryIdentifier (ecPluginId, location), connectionInfo, extendedParameters);
         }
 
+        /// <summary>Open while the connection is among those opened here and not closed.</summary>
+        public RepositoryConnectionState GetState (RepositoryConnection connection, IExtendedParameters extendedParameters)
+        {
+            lock (m_open)
+                return m_open.Contains (connection) ? RepositoryConnectionState.Open : RepositoryConnectionState.Closed;
+        }
+
+        /// <summary>The connections open in the session, in the order they were opened.</summary>
+        internal List<RepositoryConnection> GetOpenConnections (ECSession session)
+        {
+            lock (m_open)
+                return m_open.FindAll (c => c.Session == session);
+        }
+
         /// <summary>Closes an open connection; one not open (or already closed) is left alone.</summary>
         public void Close (RepositoryConnection connection, IExtendedParameters extendedParameters)
         {

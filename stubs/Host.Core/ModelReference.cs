@@ -76,6 +76,9 @@ namespace Bentley.Internal.MicroStation
         /// <summary>The native coordinate system stored with the model (IntPtr.Zero: none); the geo-coordinate code owns it.</summary>
         public IntPtr GeoCoordinateSystem { get; set; }
 
+        /// <summary>The spatial reference (WKT) the model took from an attached GIS source; null: none.</summary>
+        public string SpatialReference { get; set; }
+
         /// <summary>The model this one is attached to as a reference; null for a model that is not a reference.</summary>
         public ModelReference Parent { get; private set; }
 

@@ -4,5 +4,7 @@ namespace Bentley.UI.Controls.WinForms.GroupPanel
     public enum GroupAutoOpenOptions
     {
         EXPANDCOLLAPSE = 0,
+        /// <summary>The group opens only when its display state is set.</summary>
+        None = 1,
     }
 }

@@ -10,5 +10,6 @@ namespace Bentley.UI.Controls.WinForms.GroupPanel
         OPENED = Expanded,
         CLOSED = Collapsed,
         InTitleBar = Collapsed,
+        Open = Expanded,
     }
 }

@@ -62,7 +62,7 @@ namespace Bentley.UI.Controls.WinForms.GroupPanel
 
         public string PersistentSettingsKey { get; set; }
 
-        public StandardGroupPanelRenderer Renderer { get; set; }
+        public StandardGroupPanelRenderer Renderer { get; set; } = new StandardGroupPanelRenderer ();
 
         /// <summary>The panel the group's controls go in.</summary>
         public GroupContentPanel ContentPanel

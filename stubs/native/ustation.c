@@ -465,3 +465,7 @@ EXPORT int mdlView_getClipVolumeAttribute (int view, int direction, int attribut
 /* The pending tool: the next data point goes to it (there are no data points in the stand-in). */
 static void *s_pendingTool;
 EXPORT void mdlTool_setPending (void *tool) { s_pendingTool = tool; }
+/* Named-view apply preferences (namedVwUserPrefs): ints apply-window and window option, then six one-byte
+   apply flags (camera, reference model, view attributes, levels, clip volume, references). */
+static unsigned char s_namedViewUserPrefs[64];
+EXPORT void *mdlView_getNamedViewUserPrefs (void) { return s_namedViewUserPrefs; }

@@ -156,5 +156,20 @@ namespace SQLECPlugin.Tests
                 Assert.Equal (node.InstanceId == "1" ? new[] { "Pipe10" } : new[] { "Pipe12" }, Ids (pipes));
             }
         }
+
+        [Fact]
+        public void CardinalityIsCheckedOnRelatedInstances ()
+        {
+            ECQuery query = new ECQuery (m_node);
+            QueryRelatedClassSpecifier specifier = new QueryRelatedClassSpecifier (m_feeds, RelatedInstanceDirection.Forward, m_pipe, false, false);
+            query.SelectClause.SelectedRelatedInstances.Add (new RelatedInstanceSelectCriteria (specifier, true));
+            m_feeds.Source.Cardinality = new RelationshipCardinality (0, 1);
+            Assert.Equal (3, Run (query).Count);
+
+            // Node 1 feeds pipes 10 and 11, which a limit of one pipe per node forbids.
+            m_feeds.Source.Cardinality = new RelationshipCardinality (0, int.MaxValue);
+            m_feeds.Target.Cardinality = new RelationshipCardinality (0, 1);
+            Assert.Throws<Exception> (() => Run (query));
+        }
     }
 }

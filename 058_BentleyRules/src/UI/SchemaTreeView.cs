@@ -13,6 +13,7 @@ using System.Text.RegularExpressions;
 using System.Diagnostics;
 using System.Runtime.CompilerServices;
 using System.Globalization;
+using Bentley.Exceptions;
 
 namespace Bentley.Rules.UI
     {

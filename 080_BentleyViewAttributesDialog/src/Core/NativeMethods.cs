@@ -68,5 +68,8 @@ namespace Bentley.ViewAttributesDialog.Core
 
         [DllImport("ustation.dll", EntryPoint = "mdlDialog_rItemPopupClosedSend", CallingConvention = CallingConvention.Cdecl)]
         public static extern int mdlDialog_rItemPopupClosedSend(rawitemhdr* item);
+
+        [DllImport("ustation.dll", EntryPoint = "mdlView_getNamedViewUserPrefs", CallingConvention = CallingConvention.Cdecl)]
+        public static extern namedVwUserPrefs* mdlView_getNamedViewUserPrefs();
     }
 }

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Bentley.UI.Controls.WinForms;
 using Bentley.UI.Controls.WinForms.GroupPanel;
+using Bentley.ViewAttributesDialog.Core;
 
 namespace Bentley.ViewAttributesDialog.SavedViewsPanels
     {
@@ -82,7 +83,7 @@ namespace Bentley.ViewAttributesDialog.SavedViewsPanels
         /// Refreshes the toggles from the native preferences each time the panel becomes visible,
         /// so values changed elsewhere show up on the next display.
         /// </summary>
-        public sealed override void OnVisibleChanged(EventArgs args)
+        protected sealed override void OnVisibleChanged(EventArgs args)
             {
             if (this.Visible)
                 UpdateControlValues();

@@ -131,6 +131,77 @@ namespace Bentley.ManagedDgnFileIO
             Bentley.DgnFileIO.UnmanagedRWDgnFileIO.releaseReferenceWriteLock(unmanagedRWDgnFile, msDgnFile);
         }
 
+        /*---------------------------------------------------------------------------------**//**
+        * @description find the schema of that name and version already stored in the master file
+        * @param schema the schema about to be imported
+        * @return the stored schema, null when the master file has none
+        +---------------+---------------+---------------+---------------+---------------+------*/
+        public static Bentley.ECObjects.Schema.IECSchema GetExistingSchemaFromMasterFile(Bentley.ECObjects.Schema.IECSchema schema)
+        {
+            Bentley.Internal.MicroStation.ModelReference master = Bentley.Internal.MicroStation.ModelReference.Active;
+            while (null != master && null != master.Parent)
+                master = master.Parent;
+            if (null == master)
+                return null;
+            return Bentley.ECXAttributes.ECXAttributes.FindStoredSchema(master.Handle, schema.Name, schema.VersionMajor, schema.VersionMinor);
+        }
+
+        /*---------------------------------------------------------------------------------**//**
+        * @description give the model being populated the spatial reference of the source
+        * @param populateCacheContext the model reference (DgnModelRef*) being populated
+        * @param spatialReference the source's spatial reference text (WKT)
+        * @param errorMessage set when it cannot be created
+        * @return true when the model took it
+        +---------------+---------------+---------------+---------------+---------------+------*/
+        public static bool CreateSpatialReference(IntPtr populateCacheContext, string spatialReference, ref string errorMessage)
+        {
+            Bentley.Internal.MicroStation.ModelReference model = Bentley.Internal.MicroStation.ModelReference.FromHandle(populateCacheContext);
+            if (null == model)
+            {
+                errorMessage = "No model to take the spatial reference";
+                return false;
+            }
+            if (string.IsNullOrEmpty(spatialReference))
+            {
+                errorMessage = "Empty spatial reference";
+                return false;
+            }
+            model.SpatialReference = spatialReference;
+            return true;
+        }
+
+        /*---------------------------------------------------------------------------------**//**
+        * @description create (or find) the level of that name in the model being populated
+        * @param levelId receives the level's number
+        * @param populateCacheContext the model reference (DgnModelRef*) being populated
+        * @param symbologyTemplate the level whose symbology the new one takes, may be null
+        * @param levelName the level name (the class name)
+        * @return true when the level exists afterwards
+        +---------------+---------------+---------------+---------------+---------------+------*/
+        public static unsafe bool CreateLevel(uint* levelId, IntPtr populateCacheContext, string symbologyTemplate, string levelName)
+        {
+            Bentley.Internal.MicroStation.ModelReference model = Bentley.Internal.MicroStation.ModelReference.FromHandle(populateCacheContext);
+            if (null == model || string.IsNullOrEmpty(levelName))
+                return false;
+            Bentley.Internal.MicroStation.Level level = model.FindLevel(levelName);
+            if (null == level)
+            {
+                uint number = 1;
+                foreach (Bentley.Internal.MicroStation.Level existing in model.Levels)
+                    number = Math.Max(number, (uint)existing.Number + 1);
+                level = model.AddLevel(levelName, (Bentley.Internal.MicroStation.LevelID)number);
+                Bentley.Internal.MicroStation.Level template = null == symbologyTemplate ? null : model.FindLevel(symbologyTemplate);
+                if (null != template)
+                {
+                    level.ElementColor = template.ElementColor;
+                    level.ElementWeight = template.ElementWeight;
+                    level.ElementLineStyle = template.ElementLineStyle;
+                }
+            }
+            *levelId = (uint)level.Number;
+            return true;
+        }
+
         /// <summary>
         /// Static and shared by every caller; Hashtable allows one writer at a time alongside
         /// concurrent readers, so registration is best done before readers look formats up.

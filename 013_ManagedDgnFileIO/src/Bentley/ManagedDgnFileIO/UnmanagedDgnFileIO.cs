@@ -86,4 +86,11 @@ namespace Bentley.ManagedDgnFileIO
         +---------------+---------------+---------------+---------------+---------------+------*/
         void PopulateCache(IntPtr dgnCache, IntPtr modelRef, IFileInfo fileInfo, IntPtr populateCacheContext, CacheSections sections, UpdateLoadProgressDelegate updateDelegate, string symbologyTemplate, double fileTime);
     }
+
+    /*---------------------------------------------------------------------------------**//**
+    * @description An interface providing access to a FileIO that reads and writes its format
+    +===============+===============+===============+===============+===============+======*/
+    public interface IReadWriteFileIO : IReadOnlyFileIO
+    {
+    }
 }

@@ -1,0 +1,10 @@
+// Stand-in for the UI control library: when an icon toggle draws its border.
+namespace Bentley.UI.Controls.WinForms
+{
+    public enum BorderDrawOption
+    {
+        AllBorders = 0,
+        EmbellishmentOnly = 1,
+        WhenMouseOver = 2,
+    }
+}

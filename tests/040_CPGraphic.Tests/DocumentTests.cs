@@ -1,0 +1,229 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using CPEngineControl.Drawable;
+using CPEngineControl.OpenGL;
+using CPGraphic.Document;
+using CPGraphic.Document.Settings;
+using CPGraphic.Document.Structure;
+using CPGraphic.Font;
+using CPGraphic.GraphObject;
+using CPGraphic.Layer;
+using CPGraphic.Style;
+using OpenTK.Graphics.OpenGL;
+using SysaNix;
+using TortaTix;
+using TortaTix.Point;
+using TortaTix.Surveying.Coordinates;
+using CPEngineControl;
+using Xunit;
+
+namespace CPGraphic.Tests
+{
+    public class ProjectTreeTests
+    {
+        // As 097's CPProjectControl creates each kind of document when the project asks for one.
+        private static void Create(object o, CreateGraphDocEventArgs e)
+        {
+            CPProjectDoc p = (CPProjectDoc)o;
+            switch (e.GraphDocType)
+            {
+                case GraphDocType.Base: e.GraphDoc = new CPGraphDoc(p, e.Name, e.Description, p.Settings, GraphDocType.Base, "", 0L, true, true); break;
+                case GraphDocType.PointsCloud: e.GraphDoc = new CPGraphDocPointsCloud(p, e.Name, e.Description, p.Settings); break;
+                case GraphDocType.Roads: e.GraphDoc = new CPGraphDocRoad(p, p.Settings, e.Name, e.Description); break;
+                case GraphDocType.Earthworks: e.GraphDoc = new CPGraphDocEarthworks(p, p.Settings, e.Name, e.Description); break;
+                case GraphDocType.SurveyingFieldBook: e.GraphDoc = new CPGraphDocSurveyFieldBook(p, p.Settings, e.Name, e.Description); break;
+                case GraphDocType.Topographic: e.GraphDoc = new CPGraphDocTopographic(p, e.Name, e.Description, p.Settings); break;
+                case GraphDocType.UTM: e.GraphDoc = new CPGraphDocUTM(p, e.Name, e.Description, p.Settings); break;
+                case GraphDocType.Cartesian: e.GraphDoc = new CPGraphDocCartesian(p, e.Name, e.Description, p.Settings); break;
+                case GraphDocType.Geodetic: e.GraphDoc = new CPGraphDocGeodetic(p, e.Name, e.Description, p.Settings); break;
+                case GraphDocType.Leveling: e.GraphDoc = new CPGraphDocLeveling(p, e.Name, e.Description, p.Settings); break;
+            }
+        }
+
+        [Fact]
+        public void EveryKindOfDocumentJoinsTheTreeAndItsListSurvivesTheFile()
+        {
+            CPProjectDoc project = new CPProjectDoc("Road", "survey");
+            project.CreateNewGraphDoc += Create;
+            var added = new List<string>();
+            project.ItemAdded += (o, e) => added.Add(e.DocInfo.Name);
+            int id = 1;
+            foreach (GraphDocType type in Enum.GetValues(typeof(GraphDocType)))
+            {
+                CPGraphDoc doc = project.CreateGraphDoc(type, type.ToString(), "");
+                Assert.Equal(type, doc.GraphDocType);
+                doc.GraphDocFileID = id++;
+                project.AddItem(project.Content.Guid, doc);
+            }
+            Assert.Equal(10, added.Count);
+            Assert.Equal(10, project.Content.Items.Count);
+
+            CPDocumentInfo road = project.Content.Items[DocInfoType.Roads].Values.Single();
+            project.RenameItem(road.Guid, "Main road");
+            Assert.Equal("Main road", project.Content.Find(road.Guid).Name);
+            Assert.Throws<Exception>(() => project.AddItem(project.Content.Guid, new CPStyleLine("x", "", project.Settings.DrawingSettings)));
+
+            Dictionary<int, DocInfoType> list = CPProjectDoc.ReadGraphDocInfo(project.SaveGraphDocInfo());
+            Assert.Equal(DocInfoType.Drawing, list[(int)GraphDocType.Base]);
+            Assert.Equal(DocInfoType.Leveling, list[(int)GraphDocType.Leveling]);
+
+            project.Remove(road.Guid);
+            Assert.Null(project.Content.Find(road.Guid));
+            Assert.Equal(9, CPProjectDoc.ReadGraphDocInfo(project.SaveGraphDocInfo()).Count);
+        }
+    }
+
+    public class DrawingTests
+    {
+        [Fact]
+        public void ObjectsStylesLinksAndMergeOfADrawing()
+        {
+            CPProjectDoc project = new CPProjectDoc("Road", "survey");
+            CPGraphDoc drawing = new CPGraphDoc(project, "Plan", "", project.Settings, GraphDocType.Base, "", 0L, true, true);
+            project.DefaultDrawingDoc = drawing;
+            CPLayer kerbs = drawing.CreateNewLayer("Kerbs", "", drawing.Guid, Color.Red, 1);
+            Assert.Same(kerbs, drawing.CreateNewLayer("Kerbs", "other", drawing.Guid, Color.Blue, 2));
+            drawing.LayerCollection.CurrentLayer = kerbs;
+            CPGraphPolyline line = new CPGraphPolyline(null, drawing.CurrentStyleCollection[StyleType.Line],
+                new CPPoint3D(-5, 2, 1), new CPPoint3D(10, 5, 3), false);
+            drawing.AddGraphObject(line);
+            Assert.Same(line, drawing.FindGraphObject(line.Guid));
+            Assert.Null(drawing.FindGraphObject(Guid.NewGuid()));
+            drawing.GetDrawableCollection(new CPObjectFilter(ObjectTypeFilter.All, drawing), false);
+            drawing.MaxMin();
+            Assert.Equal(new[] { -5.0, 2, 1, 10, 5, 3 }, new[] { drawing.PtMin.X, drawing.PtMin.Y, drawing.PtMin.Z, drawing.PtMax.X, drawing.PtMax.Y, drawing.PtMax.Z });
+
+            CPStyleLabel label = drawing.GetLabelStyle("Names", new CPTextProperties());
+            Assert.Same(label, drawing.GetLabelStyle("Names", new CPTextProperties()));
+            Assert.Same(label, drawing.StyleCollection.GetCurrentStyle(StyleType.Label));
+
+            CPGraphDocTopographic topo = new CPGraphDocTopographic(project, "Topo", "", project.Settings);
+            Assert.False(drawing.CreateGraphDocLink(topo, null));
+            Assert.True(drawing.CreateGraphDocLink(topo, new CPObjectFilter(ObjectTypeFilter.All, topo)));
+            Assert.Single(drawing.GraphDocLinkCollection);
+
+            CPGraphDocPointsCloud cloud = new CPGraphDocPointsCloud(project, "Cloud", "", project.Settings);
+            topo.CoordinatePoints.Add(new CPCoordinate("A", "", new CPPoint3D(1, 1, 1)));
+            topo.CoordinatePoints.Add(new CPCoordinate("B", "", new CPPoint3D(2, 1, 1)));
+            Assert.True(cloud.ImportCoordinates(topo));
+            Assert.True(drawing.CreateGraphDocLink(cloud, new CPObjectFilter(ObjectTypeFilter.All, cloud)));
+            Assert.True(drawing.MergeGraphDoc(cloud, null));
+            Assert.Equal(2, drawing.LayerCollection.GetLayer("PointsCloudPixels", drawing.Guid).ObjectCollection.Count);
+            Assert.Single(drawing.GraphDocLinkCollection);
+        }
+    }
+
+    public class GraphObjectTests
+    {
+        [Fact]
+        public void ObjectsOfSeveralKindsSerializeBackAndListTheirDrawablesAndBlips()
+        {
+            CPGraphDoc drawing = new CPGraphDoc(null, "Plan");
+            CPLayer layer = drawing.LayerCollection.CurrentLayer;
+            CPGraphPolyline line = new CPGraphPolyline(layer, drawing.CurrentStyleCollection[StyleType.Line], new CPPoint3D(0, 0, 0), new CPPoint3D(10, 0, 0), true);
+            new CPGraphPoint(layer, drawing.CurrentStyleCollection[StyleType.Point], new CPPoint3D(3, 4, 5), "P1", "tree", true);
+            new CPGraphLabel(layer, drawing.CurrentStyleCollection[StyleType.Label], new CPPoint3D(1, 1, 0), "Hello", true);
+
+            CPObjectFilter all = new CPObjectFilter(ObjectTypeFilter.All, drawing);
+            CPDrawableCollection drawables = line.PopulateDrawableCollection(all, false);
+            Assert.Equal(DrawableType.Begin, drawables.Cast<CPDrawable>().First().DrawableType);
+            List<CPBlip> blips = line.GetBlips(all);
+            Assert.Contains(blips, b => b.X == 10 && b.Y == 0);
+
+            MemoryStream stream = new MemoryStream();
+            layer.ObjectCollection.SerializeOut(new BinaryWriter(stream));
+            stream.Position = 0;
+            CPGraphObjCollection read = new CPGraphObjCollection(null);
+            read.SerializeIn(new BinaryReader(stream), layer);
+            Assert.Equal(stream.Length, stream.Position);
+            Assert.Equal(new[] { GraphType.Line, GraphType.Point, GraphType.Label }, read.Cast<CPGraphObject>().Select(g => g.GraphType).ToArray());
+            Assert.Equal("P1", ((CPGraphPoint)read.Find(new CPPoint3D(3, 4, 5))).Name);
+        }
+    }
+
+    public class LayoutTests
+    {
+        [Fact]
+        public void GridAndViewLayoutsRoundTrip()
+        {
+            CPGridStructure grid = new CPGridStructure("Stations");
+            grid.Columns.Add(new CPColumnGridCfg { Key = "Name", Position = 2, Visible = false, Width = 80 });
+            CPViewStructure view = new CPViewStructure();
+            view.Size = new Size(300, 200);
+            view.GridStructures.Add(grid);
+            view.EngineConfig.PixelSize = 4;
+
+            MemoryStream stream = new MemoryStream();
+            view.SerializeOut(new BinaryWriter(stream));
+            stream.Position = 0;
+            CPViewStructure read = new CPViewStructure();
+            read.SerializeIn(new BinaryReader(stream));
+
+            Assert.Equal(new Size(300, 200), read.Size);
+            Assert.Equal(4, read.EngineConfig.PixelSize);
+            CPColumnGridCfg column = read.GridStructures.Single().Columns.Single();
+            Assert.Equal("Stations", read.GridStructures[0].TableName);
+            Assert.Equal(new object[] { "Name", 2, false, 80 }, new object[] { column.Key, column.Position, column.Visible, column.Width });
+        }
+    }
+
+    public class DisplayListInTheEngineTests
+    {
+        [Fact]
+        public void TheEngineDrawsTheDrawingsLine()
+        {
+            Exception error = null;
+            Color line = Color.Empty, empty = Color.Empty;
+            var thread = new Thread(() =>
+            {
+                try
+                {
+                    CPOpenGLControl.InitializeOpenGlControl();
+                    CPGraphDoc drawing = new CPGraphDoc(null, "Plan");
+                    new CPGraphPolyline(drawing.LayerCollection.CurrentLayer, drawing.CurrentStyleCollection[StyleType.Line],
+                        new CPPoint3D(0, 50, 0), new CPPoint3D(100, 50, 0), true);
+                    // As 097's CPGraphView wires a view to its drawing.
+                    var engine = new CPOpenGLControl(new CPOpenGLConfig { ShowAxes = false, ShowArcBall = false }, Color.Cyan, Color.Black, Color.Magenta, true, null, true);
+                    engine.Dock = DockStyle.Fill;
+                    engine.Filter = new CPObjectFilter(ObjectTypeFilter.All, drawing);
+                    engine.LoadDrawables += (o, e) => e.Drawables = drawing.GetDrawableCollection(e.ObjectFilter, false);
+                    var form = new Form { ClientSize = new Size(200, 200), StartPosition = FormStartPosition.Manual };
+                    form.Controls.Add(engine);
+                    form.Show();
+                    Application.DoEvents();
+                    engine.CalculateVectors();
+                    engine.MaxMin(new CPPoint3D(0, 0, 0));
+                    engine.FitToScreen();
+                    engine.Render();
+                    engine.Render();
+                    OpenTK.Vector3 mid = engine.Project(50, 50, 0), far = engine.Project(50, 0, 0);
+                    line = Pixel((int)mid.X, (int)mid.Y);
+                    empty = Pixel((int)far.X, (int)far.Y);
+                    { var raw = new byte[engine.Width * engine.Height * 4]; GL.ReadPixels(0, 0, engine.Width, engine.Height, OpenTK.Graphics.OpenGL.PixelFormat.Rgba, PixelType.UnsignedByte, raw);
+                      var sb = new System.Text.StringBuilder(); sb.Append("P3 " + engine.Width + " " + engine.Height + " 255\n"); for (int i = 0; i < raw.Length; i += 4) sb.Append(raw[i] + " " + raw[i+1] + " " + raw[i+2] + "\n"); File.WriteAllText("/tmp/k09/f.ppm", sb.ToString()); File.WriteAllText("/tmp/k09/p.txt", mid + " " + far); }
+                    form.Close();
+                    form.Dispose();
+                }
+                catch (Exception e) { error = e; }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            thread.Join();
+            Assert.Null(error);
+            Assert.Equal(Color.Black.ToArgb(), empty.ToArgb());
+            Assert.NotEqual(Color.Black.ToArgb(), line.ToArgb());
+        }
+
+        private static Color Pixel(int x, int y)
+        {
+            var raw = new byte[4];
+            GL.ReadPixels(x, y, 1, 1, OpenTK.Graphics.OpenGL.PixelFormat.Rgba, PixelType.UnsignedByte, raw);
+            return Color.FromArgb(raw[0], raw[1], raw[2]);
+        }
+    }
+}
