@@ -12,6 +12,7 @@ using Bentley.ManagedDgnFileIO;
 using Bentley.ECSystem.Repository;
 using Bentley.ECAttach.Common;
 using Bentley.ECSystem.Session;
+using Bentley.ECSystem.Extensibility;
 
 
 namespace Bentley.ECAttach.ECFileIO

@@ -27,6 +27,7 @@ using Bentley.EC.Persistence.Query;
 using Bentley.ECSystem;
 using Bentley.ECSystem.Repository;
 using Bentley.ECSystem.Session;
+using Bentley.ECSystem.Extensibility;
 
 using Bentley.ECExchange;
 using Bentley.ECSystem.Logging;

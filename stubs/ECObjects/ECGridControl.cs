@@ -20,5 +20,29 @@ namespace Bentley.EC.Controls
         {
             get { return m_grid; }
         }
+
+        /// <summary>The images marking filtered and modified columns/rows, and whether they (and the filter row and
+        /// paging bar, which the stand-in does not draw) are shown.</summary>
+        public System.Drawing.Image FilterImage { get; set; }
+
+        public System.Drawing.Image ModifiedImage { get; set; }
+
+        public bool FilterVisible { get; set; }
+
+        public bool PagingControlVisible { get; set; }
+
+        public bool ShowFilterImage { get; set; }
+
+        public bool ShowModifiedImage { get; set; }
+
+        /// <summary>Row headers (numbers) shown.</summary>
+        public bool ShowRowNumbers
+        {
+            get { return m_grid.RowHeadersVisible; }
+            set { m_grid.RowHeadersVisible = value; }
+        }
+
+        /// <summary>The content the grid shows; null for none.</summary>
+        public object TableModel { get; set; }
     }
 }

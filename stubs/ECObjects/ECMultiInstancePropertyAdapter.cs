@@ -69,6 +69,25 @@ namespace Bentley.ECObjects.UI.MultiPropertyGrid
             return sorted;
         }
 
+        /// <summary>The converter the grid shows the value with; the context is the value's descriptor.</summary>
+        public static TypeConverter GetTypeConverter (IECPropertyValue propertyValue, out ITypeDescriptorContext context)
+        {
+            ECMultiInstancePropertyDescriptor descriptor = new ECMultiInstancePropertyDescriptor (false, propertyValue);
+            context = new PropertyValueContext (descriptor);
+            return descriptor.Converter;
+        }
+
+        private class PropertyValueContext : ITypeDescriptorContext
+        {
+            public PropertyValueContext (PropertyDescriptor descriptor) { PropertyDescriptor = descriptor; }
+            public IContainer Container { get { return null; } }
+            public object Instance { get { return null; } }
+            public PropertyDescriptor PropertyDescriptor { get; private set; }
+            public void OnComponentChanged () { }
+            public bool OnComponentChanging () { return true; }
+            public object GetService (System.Type serviceType) { return null; }
+        }
+
         /// <summary>The (first) property value a descriptor of this adapter shows; null for another descriptor.</summary>
         public static IECPropertyValue GetPropertyValueFromPropertyDescriptor (PropertyDescriptor propertyDescriptor)
         {

@@ -51,6 +51,11 @@ namespace Bentley.ECObjects.Schema
             return new List<Bentley.ECObjects.Instance.IECInstance> (GetCustomAttributeList ()).ToArray ();
         }
 
+        public IList<Bentley.ECObjects.Instance.IECInstance> CustomAttributes
+        {
+            get { return GetCustomAttributeList (); }
+        }
+
         public IList<Bentley.ECObjects.Instance.IECInstance> GetCustomAttributeList ()
         {
             List<Bentley.ECObjects.Instance.IECInstance> list = new List<Bentley.ECObjects.Instance.IECInstance> ();

@@ -33,6 +33,15 @@ namespace Bentley.EC.Controls
             InitializeControl (propertyValue, propertyDescriptor);
         }
 
+        /// <summary>Show the value through its type converter's string even when the editor has its own display.</summary>
+        public bool AlwaysGetStringFromTypeConverter { get; set; }
+
+        /// <summary>Binds the editor to the property's value on a new instance of its class (the value a new instance holds).</summary>
+        public void InitializeControl (Bentley.ECObjects.Schema.IECProperty property)
+        {
+            InitializeControl (property.ClassDefinition.CreateInstance ()[property.Name]);
+        }
+
         public virtual void InitializeControl (IECPropertyValue propertyValue)
         {
             InitializeControl (propertyValue, null);

@@ -1,7 +1,7 @@
 // Stand-in for the EC object framework: a property of a class.
 namespace Bentley.ECObjects.Schema
 {
-    public interface IECProperty : IECCustomAttributeContainer
+    public interface IECProperty : IECCustomAttributeContainer, IExtensibleMetadata
     {
         string Name { get; }
         IECType Type { get; }

@@ -13,6 +13,12 @@ namespace Bentley.UI.Controls.WinForms
                 RecursivelySetAutoSize (child, autoSize);
         }
 
+        /// <summary>A copy of the padding with the given sides replaced (null keeps a side).</summary>
+        public static Padding MutatePadding (Padding padding, int? left, int? top, int? right, int? bottom)
+        {
+            return new Padding (left ?? padding.Left, top ?? padding.Top, right ?? padding.Right, bottom ?? padding.Bottom);
+        }
+
         /// <summary>Fixes the control's height: minimum, maximum and current height all become the given value.</summary>
         public static void SetFixedHeight (Control control, int height)
         {

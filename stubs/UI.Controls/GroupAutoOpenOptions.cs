@@ -6,5 +6,7 @@ namespace Bentley.UI.Controls.WinForms.GroupPanel
         EXPANDCOLLAPSE = 0,
         /// <summary>The group opens only when its display state is set.</summary>
         None = 1,
+        /// <summary>Open groups stay open; clicking a header opens or closes only that group.</summary>
+        ButtonGroup = 2,
     }
 }

@@ -4,5 +4,6 @@ namespace Bentley.UI.Controls.WinForms.GroupPanel
     public enum GroupLayoutPreset
     {
         PREFERREDWIDTHANDFULLGROUPCLIENTWIDTH = 0,
+        ManualGroupSizerButtons = 1,
     }
 }

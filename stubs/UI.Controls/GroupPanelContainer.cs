@@ -7,6 +7,26 @@ namespace Bentley.UI.Controls.WinForms.GroupPanel
 {
     public class GroupPanelContainer : FlowLayoutPanel
     {
+        private static readonly Dictionary<string, string> s_customPersistentData = new Dictionary<string, string> ();
+
+        public GroupPanelContainer (string persistentSettingsKey) : this ()
+        {
+            PersistentSettingsKey = persistentSettingsKey;
+        }
+
+        /// <summary>The caller's own state string kept under the container's settings key for this session.</summary>
+        public string GetCustomPersistentData ()
+        {
+            string data;
+            return null != PersistentSettingsKey && s_customPersistentData.TryGetValue (PersistentSettingsKey, out data) ? data : null;
+        }
+
+        public void SetCustomPersistentData (string data)
+        {
+            if (null != PersistentSettingsKey)
+                s_customPersistentData[PersistentSettingsKey] = data;
+        }
+
         public GroupPanelContainer ()
         {
             FlowDirection = FlowDirection.TopDown;

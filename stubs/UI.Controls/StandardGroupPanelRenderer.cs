@@ -8,5 +8,11 @@ namespace Bentley.UI.Controls.WinForms.GroupPanel
         {
             get { return new System.Drawing.Size (16, 16); }
         }
+
+        /// <summary>Colour the content panel of the group is filled with.</summary>
+        public System.Drawing.Color GetContentPanelFillColor (GroupPanel groupPanel)
+        {
+            return groupPanel.ContentPanel.BackColor;
+        }
     }
 }

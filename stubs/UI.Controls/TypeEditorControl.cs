@@ -81,9 +81,13 @@ namespace Bentley.UI.Controls.WinForms
             get { return m_propertyDescriptor?.Converter; }
         }
 
-        private UITypeEditor Editor
+        private UITypeEditor m_editor;
+
+        /// <summary>The editor the drop-down opens: the one set, else the property's.</summary>
+        public UITypeEditor Editor
         {
-            get { return m_propertyDescriptor?.GetEditor (typeof (UITypeEditor)) as UITypeEditor; }
+            get { return m_editor ?? m_propertyDescriptor?.GetEditor (typeof (UITypeEditor)) as UITypeEditor; }
+            set { m_editor = value; }
         }
 
         public virtual object Value

@@ -469,3 +469,11 @@ EXPORT void mdlTool_setPending (void *tool) { s_pendingTool = tool; }
    apply flags (camera, reference model, view attributes, levels, clip volume, references). */
 static unsigned char s_namedViewUserPrefs[64];
 EXPORT void *mdlView_getNamedViewUserPrefs (void) { return s_namedViewUserPrefs; }
+/* The flyover (status bar) message: UTF-16 text kept as given. */
+static uint16_t s_flyoverMsg[512];
+EXPORT void mdlOutput_flyoverMsgW (const uint16_t *message)
+{
+    int i = 0;
+    for (; message != NULL && message[i] != 0 && i < 511; i++) s_flyoverMsg[i] = message[i];
+    s_flyoverMsg[i] = 0;
+}

@@ -50,7 +50,7 @@ namespace ManagedDgnFileIO.Tests
             template.ElementWeight = 3;
             uint id = 0, again = 0;
             Assert.True (Bentley.ManagedDgnFileIO.ManagedDgnFileIO.CreateLevel (&id, model.Handle, "Template", "Roads"));
-            Assert.Equal (8u, id);
+            Assert.Equal (65u, id);   // after the model's Default level, 64
             Assert.Equal (3, model.FindLevel ("Roads").ElementWeight);
             Assert.True (Bentley.ManagedDgnFileIO.ManagedDgnFileIO.CreateLevel (&again, model.Handle, null, "Roads"));
             Assert.Equal (id, again);

@@ -18,6 +18,9 @@ using OpenTK.Graphics.OpenGL;
 using SysaNix;
 using TortaTix;
 using TortaTix.Point;
+using TortaTix.General;
+using TortaTix.Roads.Sections;
+using TortaTix.Roads.Sections.Template;
 using TortaTix.Surveying.Coordinates;
 using CPEngineControl;
 using Xunit;
@@ -146,6 +149,34 @@ namespace CPGraphic.Tests
         }
     }
 
+    public class RoadProfileTests
+    {
+        [Fact]
+        public void TemplatePointsBecomeProfilePolylinesThatWidenTheExtents()
+        {
+            CPProjectDoc project = new CPProjectDoc("Road", "survey");
+            CPGraphDocRoad road = new CPGraphDocRoad(project, project.Settings, "R1", "");
+            CPLayer layer = road.CreateNewLayer("Template", "", road.Guid, Color.White, 1);
+            CPPoint2D last = new CPPoint2D(0, 10, GeometricType.Undefined);
+            var template = new List<CPTemplateObject>();
+            foreach (double[] d in new[] { new[] { 3, -0.1 }, new[] { 2, -1.0 } })
+            {
+                CPTemplatePoint point = new CPTemplatePoint { Dx = d[0], Dy = d[1], Number = template.Count };
+                point.CalculatePoints(-1, ref last);
+                template.Add(point);
+            }
+
+            double minX = 0, minZ = 100, maxX = 0, maxZ = 0;
+            var points = new List<CPSectionProfilePoint>();
+            List<CPGraphPolyline> profile = road.CreateProjectProfile(layer, template, ref minX, ref minZ, ref maxX, ref maxZ, points);
+            Assert.Equal(2, profile.Count);
+            Assert.Equal(new[] { -5.0, 8.9, 0, 10 }, new[] { minX, Math.Round(minZ, 6), maxX, maxZ });
+            Assert.Equal(4, points.Count);
+            Assert.Same(profile[0].Style, profile[1].Style);
+            Assert.Same(profile[0].Style, road.StyleCollection.GetCurrentStyle(StyleType.Line));
+        }
+    }
+
     public class LayoutTests
     {
         [Fact]
@@ -201,11 +232,11 @@ namespace CPGraphic.Tests
                     engine.FitToScreen();
                     engine.Render();
                     engine.Render();
-                    OpenTK.Vector3 mid = engine.Project(50, 50, 0), far = engine.Project(50, 0, 0);
+                    // The drawing's first point became its translation: the engine works in translated coordinates.
+                    CPPoint3D t = drawing.PtTranslation;
+                    OpenTK.Vector3 mid = engine.Project(50 - t.X, 50 - t.Y, 0), far = engine.Project(50 - t.X, 70 - t.Y, 0);
                     line = Pixel((int)mid.X, (int)mid.Y);
                     empty = Pixel((int)far.X, (int)far.Y);
-                    { var raw = new byte[engine.Width * engine.Height * 4]; GL.ReadPixels(0, 0, engine.Width, engine.Height, OpenTK.Graphics.OpenGL.PixelFormat.Rgba, PixelType.UnsignedByte, raw);
-                      var sb = new System.Text.StringBuilder(); sb.Append("P3 " + engine.Width + " " + engine.Height + " 255\n"); for (int i = 0; i < raw.Length; i += 4) sb.Append(raw[i] + " " + raw[i+1] + " " + raw[i+2] + "\n"); File.WriteAllText("/tmp/k09/f.ppm", sb.ToString()); File.WriteAllText("/tmp/k09/p.txt", mid + " " + far); }
                     form.Close();
                     form.Dispose();
                 }

@@ -15,6 +15,7 @@ using Bentley.ECObjects;
 using Bentley.ECObjects.Schema;
 using Bentley.ECObjects.Instance;
 using Bentley.ECObjects.UI;
+using Bentley.ECObjects.UI.MultiPropertyGrid;
 using Bentley.ECObjects.UI.Shell;
 using Bentley.ECObjects.Rules;
 
@@ -149,7 +150,7 @@ namespace Bentley.Rules.UI
             object theNativeValue = ecPropertyValue.NativeValue;
 
             ITypeDescriptorContext ctx;
-            TypeConverter theTypeConverter = Bentley.ECObjects.UI.ECMultiInstancePropertyAdapter.GetTypeConverter(ecPropertyValue, out ctx);
+            TypeConverter theTypeConverter = ECMultiInstancePropertyAdapter.GetTypeConverter(ecPropertyValue, out ctx);
 
             if (theTypeConverter != null)
                 {

@@ -935,4 +935,246 @@ namespace Bentley.Rules.UI
         #endregion
         }
         #endregion
-    }
+    
+    /// <summary>
+    /// A list of choices with OK and Cancel; OK writes the chosen item's value into the parameter
+    /// statement. The selectors below fill the list.
+    /// </summary>
+    public abstract class ListParameterSelector : Form, IRuleParameterValueSelector
+        {
+        protected readonly ListBox m_list = new ListBox ();
+        IECNamedValueContainer m_parameterStatement;
+
+        protected ListParameterSelector ()
+            {
+            Button ok = new Button { Text = "OK", Dock = DockStyle.Bottom };
+            Button cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Dock = DockStyle.Bottom };
+            ok.Click += (sender, e) => { DialogResult = null == m_list.SelectedItem ? DialogResult.None : OnOk (); };
+            m_list.Dock = DockStyle.Fill;
+            m_list.FormattingEnabled = true;
+            m_list.Format += (sender, e) => e.Value = GetItemLabel (e.ListItem);
+            Controls.Add (m_list);
+            Controls.Add (ok);
+            Controls.Add (cancel);
+            AcceptButton = ok;
+            CancelButton = cancel;
+            ShowIcon = false;
+            }
+
+        public RepositoryConnection Connection { get; set; }
+
+        public virtual bool RequiresConnection { get { return true; } }
+
+        public IECNamedValueContainer ParameterInstance { get { return m_parameterStatement; } }
+
+        public bool ShowAdvancedConfigurationOptions { get; set; }
+
+        public virtual bool SupportsContextType (string parameterContextType) { return true; }
+
+        public bool SupportsType (string parameterType)
+            {
+            return RuleEditorHelper.TypeNameMatchesSupportedType (parameterType, new Type[] { typeof (string) });
+            }
+
+        public void SetParameterInfo (RepositoryConnection connection, ECRule rule, IECNamedValueContainer parameterStatement, string parameterContextType, string parameterContext, string parameterTypeName, bool parameterRequiresAssignment)
+            {
+            Connection = connection;
+            m_parameterStatement = parameterStatement;
+            FillList (parameterContext);
+            string startingValue;
+            if (ParameterSelectorHelper.TryGetStartingValue (parameterStatement, out startingValue))
+                foreach (object item in m_list.Items)
+                    if (GetItemValue (item) == startingValue)
+                        m_list.SelectedItem = item;
+            }
+
+        /// <summary>The starting value of the parameter is its label.</summary>
+        public static string GetLocalizedDisplayLabel (IECNamedValueContainer parameter, int parameterId, string contextType, string typeName)
+            {
+            string startingValue;
+            return ParameterSelectorHelper.TryGetStartingValue (parameter, out startingValue) ? startingValue : null;
+            }
+
+        protected abstract void FillList (string parameterContext);
+
+        protected abstract string GetItemValue (object item);
+
+        protected abstract string GetItemLabel (object item);
+
+        /// <summary>Without a parameter statement the choice is only kept (dialog use); else it is written there.</summary>
+        protected virtual DialogResult OnOk ()
+            {
+            if (null == m_parameterStatement)
+                return DialogResult.OK;
+            return ParameterSelectorHelper.TrySetParameterValue (ref m_parameterStatement, GetItemValue (m_list.SelectedItem), GetItemLabel (m_list.SelectedItem)) ? DialogResult.OK : DialogResult.Cancel;
+            }
+        }
+
+    /// <summary>Picks a schema of the connection (or of the context's schema name); the value is its full name.</summary>
+    public class SchemaParameterSelector : ListParameterSelector
+        {
+        public IECSchema CheckedSchema
+            {
+            get { return m_list.SelectedItem as IECSchema; }
+            set { SetSchemas (null == value ? new List<IECSchema> () : new List<IECSchema> { value }); m_list.SelectedItem = value; }
+            }
+
+        public bool ShowChangeConnectionButton { get; set; }
+
+        protected override void OnLoad (EventArgs e)
+            {
+            if (null != Connection && 0 == m_list.Items.Count)
+                FillList (null);
+            base.OnLoad (e);
+            }
+
+        protected override void FillList (string parameterContext)
+            {
+            List<IECSchema> schemas;
+            if (null != parameterContext && ParameterSelectorContextHelper.TryGetSchemasFromContext (Connection, parameterContext, out schemas))
+                SetSchemas (schemas);
+            else if (null != Connection)
+                SetSchemas (PersistenceServiceFactory.GetService ().GetConnectionSchemas (Connection, true));
+            }
+
+        void SetSchemas (List<IECSchema> schemas)
+            {
+            IECSchema selected = m_list.SelectedItem as IECSchema;
+            foreach (IECSchema schema in schemas)
+                if (!m_list.Items.Contains (schema))
+                    m_list.Items.Add (schema);
+            m_list.SelectedItem = selected;
+            }
+
+        protected override string GetItemValue (object item) { return ((IECSchema)item).FullName; }
+
+        protected override string GetItemLabel (object item) { return ((IECSchema)item).DisplayLabel; }
+        }
+
+    /// <summary>Picks a class of a schema; the value is the class name.</summary>
+    public class ClassParameterSelector : ListParameterSelector
+        {
+        IECSchema m_schema;
+
+        public override bool RequiresConnection { get { return false; } }
+
+        public IECSchema Schema
+            {
+            get { return m_schema; }
+            set { m_schema = value; FillClasses (); }
+            }
+
+        public IECClass CheckedClass
+            {
+            get { return m_list.SelectedItem as IECClass; }
+            set { m_list.SelectedItem = value; }
+            }
+
+        public bool ShowChangeSchemaButton { get; set; }
+
+        public ClassTypeFilter RestrictDisplayClasses { get; set; }
+
+        protected override void OnLoad (EventArgs e)
+            {
+            FillClasses ();
+            base.OnLoad (e);
+            }
+
+        protected override void FillList (string parameterContext)
+            {
+            List<IECSchema> schemas;
+            if (ParameterSelectorContextHelper.TryGetSchemasFromContext (Connection, parameterContext, out schemas))
+                Schema = schemas[0];
+            }
+
+        void FillClasses ()
+            {
+            IECClass selected = CheckedClass;
+            m_list.Items.Clear ();
+            if (null == m_schema)
+                return;
+            foreach (IECClass ecClass in m_schema)
+                {
+                bool isRelationship = ecClass is IECRelationshipClass;
+                if ((ClassTypeFilter.DoNotShowRelationships == RestrictDisplayClasses && isRelationship) ||
+                    (ClassTypeFilter.OnlyShowRelationships == RestrictDisplayClasses && !isRelationship))
+                    continue;
+                m_list.Items.Add (ecClass);
+                }
+            m_list.SelectedItem = selected;
+            }
+
+        protected override string GetItemValue (object item) { return ((IECClass)item).Name; }
+
+        protected override string GetItemLabel (object item) { return ((IECClass)item).DisplayLabel; }
+        }
+
+    /// <summary>Picks the repository of the connection; the value is its location.</summary>
+    public class RepositoryParameterSelector : ListParameterSelector
+        {
+        protected override void FillList (string parameterContext)
+            {
+            m_list.Items.Clear ();
+            if (null != Connection)
+                m_list.Items.Add (Connection.RepositoryIdentifier);
+            }
+
+        protected override string GetItemValue (object item) { return ((RepositoryIdentifier)item).Location; }
+
+        protected override string GetItemLabel (object item) { return ((RepositoryIdentifier)item).Location; }
+        }
+
+    /// <summary>Picks a folder below the starting folder (or the current one); the value is its path.</summary>
+    public class FolderParameterSelector : ListParameterSelector
+        {
+        public override bool RequiresConnection { get { return false; } }
+
+        protected override void FillList (string parameterContext)
+            {
+            string startingValue;
+            string root = ParameterSelectorHelper.TryGetStartingValue (ParameterInstance, out startingValue) && System.IO.Directory.Exists (startingValue)
+                ? System.IO.Path.GetDirectoryName (System.IO.Path.GetFullPath (startingValue).TrimEnd (System.IO.Path.DirectorySeparatorChar)) ?? startingValue
+                : Environment.CurrentDirectory;
+            m_list.Items.Clear ();
+            m_list.Items.Add (root);
+            m_list.Items.AddRange (System.IO.Directory.GetDirectories (root));
+            }
+
+        protected override string GetItemValue (object item) { return (string)item; }
+
+        protected override string GetItemLabel (object item) { return (string)item; }
+        }
+
+    /// <summary>Takes a number with its unit ("2.5 m"); the value is the number, the unit is shown.</summary>
+    public class UnitizedParameterSelector : ListParameterSelector
+        {
+        readonly TextBox m_valueBox = new TextBox { Dock = DockStyle.Top };
+
+        public UnitizedParameterSelector ()
+            {
+            Controls.Add (m_valueBox);
+            m_valueBox.TextChanged += (sender, e) => { m_list.Items.Clear (); m_list.Items.Add (m_valueBox.Text); m_list.SelectedIndex = 0; };
+            }
+
+        public override bool RequiresConnection { get { return false; } }
+
+        protected override void FillList (string parameterContext)
+            {
+            string startingValue;
+            m_valueBox.Text = ParameterSelectorHelper.TryGetStartingValue (ParameterInstance, out startingValue) ? startingValue : "0";
+            }
+
+        protected override DialogResult OnOk ()
+            {
+            double value;
+            string number = GetItemValue (m_list.SelectedItem);
+            if (!double.TryParse (number, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.CurrentCulture, out value))
+                return DialogResult.None;
+            return base.OnOk ();
+            }
+
+        protected override string GetItemValue (object item) { return ((string)item).Trim ().Split (' ')[0]; }
+
+        protected override string GetItemLabel (object item) { return ((string)item).Trim (); }
+        }
+}

@@ -54,9 +54,9 @@ namespace Bentley.Rules.UI
         /// </summary>
         private void InitChainingComboBox()
         {
-            m_ruleSetChainingBehaviorComboBox.Items.Add(Bentley.Rules.UI.LocalizedStrings.ChainingBehavior_None);
-            m_ruleSetChainingBehaviorComboBox.Items.Add(Bentley.Rules.UI.LocalizedStrings.ChainingBehavior_UpdateOnly);
-            m_ruleSetChainingBehaviorComboBox.Items.Add(Bentley.Rules.UI.LocalizedStrings.ChainingBehavior_Full);
+            m_ruleSetChainingBehaviorComboBox.Items.Add(Bentley.Rules.LocalizedStrings.ChainingBehavior_None);
+            m_ruleSetChainingBehaviorComboBox.Items.Add(Bentley.Rules.LocalizedStrings.ChainingBehavior_UpdateOnly);
+            m_ruleSetChainingBehaviorComboBox.Items.Add(Bentley.Rules.LocalizedStrings.ChainingBehavior_Full);
         }
 
         public IList<ECRuleSet> RuleSets

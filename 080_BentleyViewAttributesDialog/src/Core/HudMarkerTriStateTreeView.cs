@@ -202,6 +202,12 @@ namespace Bentley.ViewAttributesDialog.Core
                 }
             }
 
+        private TreeNode GetNodeAtStateImagePoint(Point location)
+            {
+            TreeViewHitTestInfo hitTestInfo = this.HitTest(location);
+            return (TreeViewHitTestLocations.StateImage == hitTestInfo.Location) ? hitTestInfo.Node : null;
+            }
+
         protected override sealed void OnMouseUp(MouseEventArgs args)
             {
             base.OnMouseUp(args);

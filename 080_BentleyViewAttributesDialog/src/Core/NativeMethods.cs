@@ -71,5 +71,8 @@ namespace Bentley.ViewAttributesDialog.Core
 
         [DllImport("ustation.dll", EntryPoint = "mdlView_getNamedViewUserPrefs", CallingConvention = CallingConvention.Cdecl)]
         public static extern namedVwUserPrefs* mdlView_getNamedViewUserPrefs();
+
+        [DllImport("ustation.dll", EntryPoint = "mdlOutput_flyoverMsgW", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
+        public static extern void mdlOutput_flyoverMsgW(string message);
     }
 }

@@ -48,6 +48,15 @@ namespace Bentley.ViewAttributesDialog.Core
             {
             return this.m_checkState;
             }
+
+        /// <summary>
+        /// State images: 0 none, 1 unchecked, 2 checked, 3 mixed; a disabled node shows 4 to 6.
+        /// </summary>
+        public void SetCheckState(TriStateTreeNodeState value)
+            {
+            this.m_checkState = value;
+            this.StateImageIndex = (this.m_isEnabled || TriStateTreeNodeState.None == value) ? (int)value : (int)value + 3;
+            }
         #endregion
         
         #region Construction

@@ -1,0 +1,79 @@
+using System.CodeDom;
+using System.Workflow.Activities.Rules;
+using Bentley.ECObjects.Instance;
+using Bentley.Rules;
+using Xunit;
+
+namespace Bentley.Rules.Tests
+{
+    public class RuleTarget
+    {
+        public int Count;
+        public bool Done;
+    }
+
+    public class RuleJobTests
+    {
+        // A rule instance of the shipped schema: if {_1_} > 2 then Done = true, with parameter 1 = this.Count.
+        static IECInstance CreateRuleInstance(string conditionSnippet, string parameterSnippet)
+        {
+            IECInstance rule = RuleClasses.Rule.CreateInstance();
+            rule["Name"].StringValue = "CountRule";
+            rule["Priority"].IntValue = 5;
+            rule["Active"].NativeValue = true;
+            IECStructValue condition = (IECStructValue)((IECArrayValue)rule["Conditions.Conditions"])[0];
+            condition["Name"].StringValue = "CountAbove";
+            condition["CodeSnippet"].StringValue = conditionSnippet;
+            IECStructValue action = (IECStructValue)((IECArrayValue)rule["ThenActions.Actions"])[0];
+            action["Name"].StringValue = "SetDone";
+            action["LeftCodeSnippet"].StringValue = "this.Done";
+            action["RightCodeSnippet"].StringValue = "true";
+            action["IsAssignment"].NativeValue = true;
+            IECStructValue parameter = (IECStructValue)((IECArrayValue)rule["CodeReplacements"])[0];
+            parameter["ReplacementId"].IntValue = 1;
+            parameter["ReplacementType"].StringValue = "System.Int32";
+            parameter["CodeSnippet"].StringValue = parameterSnippet;
+            return rule;
+        }
+
+        [Fact]
+        public void RuleModelReadsInstanceAndWritesItBack()
+        {
+            ECRule rule = new ECRule(CreateRuleInstance("{_1_} > 2", "this.Count"));
+            Assert.Equal("CountRule", rule.Name);
+            Assert.Equal(5, rule.Priority);
+            Assert.True(rule.Active);
+            SnippetStatement condition;
+            Assert.True(rule.TryGetCondition(0, out condition));
+            Assert.Equal(0, rule.GetIndexOfThenAction("SetDone"));
+            Assert.True(rule.HasAllParametersSet());
+
+            ECRule copy = new ECRule(rule.ConstructRuleInstance());
+            Assert.True(copy.IsEqualTo(rule));
+            copy.Priority = 1;
+            Assert.False(copy.IsEqualTo(rule));
+        }
+
+        [Fact]
+        public void CompileFillsPlaceholdersAndBuildsCodeDom()
+        {
+            Rule rule = RuleFactory.CreateRule(new ECRule(CreateRuleInstance("{_1_} > 2", "this.Count")));
+            Assert.Equal("CountRule", rule.Name);
+            Assert.Equal(5, rule.Priority);
+            CodeBinaryOperatorExpression test = (CodeBinaryOperatorExpression)((RuleExpressionCondition)rule.Condition).Expression;
+            Assert.Equal(CodeBinaryOperatorType.GreaterThan, test.Operator);
+            Assert.Equal("Count", ((CodeFieldReferenceExpression)test.Left).FieldName);
+            CodeAssignStatement assign = (CodeAssignStatement)((RuleStatementAction)rule.ThenActions[0]).CodeDomStatement;
+            Assert.Equal(true, ((CodePrimitiveExpression)assign.Right).Value);
+        }
+
+        [Fact]
+        public void ValidateAcceptsSoundRuleAndReportsUnknownName()
+        {
+            ECRuleValidationInformation info;
+            Assert.True(ECRuleValidationHelper.ValidateRule(new ECRule(CreateRuleInstance("{_1_} > 2", "this.Count")), new RuleValidation(typeof(RuleTarget), null), false, out info));
+
+            Assert.False(ECRuleValidationHelper.ValidateRule(new ECRule(CreateRuleInstance("{_1_} > 2", "this.Missing")), new RuleValidation(typeof(RuleTarget), null), false, out info));
+        }
+    }
+}
