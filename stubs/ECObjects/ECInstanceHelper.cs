@@ -1,5 +1,7 @@
 // Stand-in for the EC object framework: instance helpers; copies one property value onto another.
-namespace Bentley.ECObjects.Instance
+using Bentley.ECObjects.Instance;
+
+namespace Bentley.ECObjects
 {
     public static class ECInstanceHelper
     {

@@ -3,7 +3,11 @@ namespace Bentley.UI.Controls.WinForms
 {
     public class ImageListBoxItem
     {
-        private readonly string m_text;
+        private string m_text;
+
+        public ImageListBoxItem () : this (string.Empty)
+        {
+        }
 
         public ImageListBoxItem (string text)
         {
@@ -15,6 +19,17 @@ namespace Bentley.UI.Controls.WinForms
         public string Text
         {
             get { return m_text; }
+            set { m_text = value; }
+        }
+
+        /// <summary>Drawn in bold.</summary>
+        public bool Emphasize { get; set; }
+
+        public object Tag { get; set; }
+
+        /// <summary>Releases what the item holds; the plain item holds nothing.</summary>
+        public virtual void Dispose ()
+        {
         }
 
         public object UserData { get; set; }

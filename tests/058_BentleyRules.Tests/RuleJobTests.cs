@@ -31,6 +31,7 @@ namespace Bentley.Rules.Tests
             action["IsAssignment"].NativeValue = true;
             IECStructValue parameter = (IECStructValue)((IECArrayValue)rule["CodeReplacements"])[0];
             parameter["ReplacementId"].IntValue = 1;
+            parameter["ReplacementName"].StringValue = "Count";
             parameter["ReplacementType"].StringValue = "System.Int32";
             parameter["CodeSnippet"].StringValue = parameterSnippet;
             return rule;
@@ -62,7 +63,7 @@ namespace Bentley.Rules.Tests
             Assert.Equal(5, rule.Priority);
             CodeBinaryOperatorExpression test = (CodeBinaryOperatorExpression)((RuleExpressionCondition)rule.Condition).Expression;
             Assert.Equal(CodeBinaryOperatorType.GreaterThan, test.Operator);
-            Assert.Equal("Count", ((CodeFieldReferenceExpression)test.Left).FieldName);
+            Assert.Equal("Count", ((CodePropertyReferenceExpression)test.Left).PropertyName);
             CodeAssignStatement assign = (CodeAssignStatement)((RuleStatementAction)rule.ThenActions[0]).CodeDomStatement;
             Assert.Equal(true, ((CodePrimitiveExpression)assign.Right).Value);
         }
@@ -71,9 +72,11 @@ namespace Bentley.Rules.Tests
         public void ValidateAcceptsSoundRuleAndReportsUnknownName()
         {
             ECRuleValidationInformation info;
-            Assert.True(ECRuleValidationHelper.ValidateRule(new ECRule(CreateRuleInstance("{_1_} > 2", "this.Count")), new RuleValidation(typeof(RuleTarget), null), false, out info));
+            bool valid = ECRuleValidationHelper.ValidateRule(new ECRule(CreateRuleInstance("{_1_} > 2", "this.Count")), new RuleValidation(typeof(RuleTarget), null), false, out info);
+            Assert.True(valid, null == info ? null : info.ToString());
 
             Assert.False(ECRuleValidationHelper.ValidateRule(new ECRule(CreateRuleInstance("{_1_} > 2", "this.Missing")), new RuleValidation(typeof(RuleTarget), null), false, out info));
+            Assert.Contains("Missing", info.ToString());
         }
     }
 }

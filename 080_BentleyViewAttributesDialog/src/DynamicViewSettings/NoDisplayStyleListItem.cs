@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Bentley.UI.Controls.WinForms;
+using Bentley.ViewAttributesDialog.Core;
 
 namespace Bentley.ViewAttributesDialog.DynamicViewSettings
     {
