@@ -16,12 +16,12 @@ namespace Bentley.EC.Persistence
             return GetProvider (connection.RepositoryIdentifier.ECPluginId).ExecuteQuery (connection, query, 0, LoadModifiers.None, null);
         }
 
-        /// <summary>Results handed out in pages of pageSize (int.MaxValue: no paging).</summary>
         public QueryResults ExecuteQuery (RepositoryConnection connection, ECQuery query, int pageSize)
         {
             return ExecuteQuery (connection, query, pageSize, LoadModifiers.None);
         }
 
+        /// <summary>Results handed out in pages of pageSize (int.MaxValue: no paging).</summary>
         public QueryResults ExecuteQuery (RepositoryConnection connection, ECQuery query, int pageSize, LoadModifiers loadModifiers)
         {
             return GetProvider (connection.RepositoryIdentifier.ECPluginId).ExecuteQuery (connection, query, pageSize, loadModifiers, null);
