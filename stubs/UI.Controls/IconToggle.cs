@@ -17,11 +17,11 @@ namespace Bentley.UI.Controls.WinForms
             ShowButtonText = true;
         }
 
-        public Size IconSize { get; private set; }
-        public Image ButtonIcon { get; set; }
-        public string ButtonText { get { return Text; } set { Text = value; } }
+        public virtual Size IconSize { get; set; }
+        public virtual Image ButtonIcon { get; set; }
+        public virtual string ButtonText { get { return Text; } set { Text = value; } }
         public bool ShowButtonText { get; set; }
-        public string CustomToolTipText { get; set; }
+        public virtual string CustomToolTipText { get; set; }
         public bool AutoCheck { get; set; }
         public BorderDrawOption BorderDrawOption { get; set; }
         public CheckedPresentationMode CheckedPresentationMode { get; set; }

@@ -15,7 +15,7 @@ namespace Bentley.Rules.Tests
     public class RuleJobTests
     {
         // A rule instance of the shipped schema: if {_1_} > 2 then Done = true, with parameter 1 = this.Count.
-        static IECInstance CreateRuleInstance(string conditionSnippet, string parameterSnippet)
+        internal static IECInstance CreateRuleInstance(string conditionSnippet, string parameterSnippet)
         {
             IECInstance rule = RuleClasses.Rule.CreateInstance();
             rule["Name"].StringValue = "CountRule";
