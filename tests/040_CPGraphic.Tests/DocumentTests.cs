@@ -23,6 +23,7 @@ using TortaTix.Roads.Sections;
 using TortaTix.Roads.Sections.Template;
 using TortaTix.Surveying.Coordinates;
 using CPEngineControl;
+using TortaTix.Surveying.Leveling;
 using Xunit;
 
 namespace CPGraphic.Tests
@@ -78,6 +79,33 @@ namespace CPGraphic.Tests
             project.Remove(road.Guid);
             Assert.Null(project.Content.Find(road.Guid));
             Assert.Equal(9, CPProjectDoc.ReadGraphDocInfo(project.SaveGraphDocInfo()).Count);
+        }
+    }
+
+    public class EarthworksLevelingLotPlanTests
+    {
+        [Fact]
+        public void EarthworksLevelingAndLotPlanComeBackFromMemory()
+        {
+            CPProjectDoc project = new CPProjectDoc("Road", "survey");
+            var earth = new CPGraphDocEarthworks(project, project.Settings, "E1", "cut");
+            var readEarth = new CPGraphDocEarthworks(project, project.Settings, "", "");
+            readEarth.LoadFromMemory(earth.SaveToMemory());
+            Assert.Equal("E1", readEarth.Name);
+            Assert.Single(readEarth.HAlignment.Stakeouts);
+
+            var leveling = new CPGraphDocLeveling(project, "L1", "", project.Settings);
+            leveling.Points.Add(new CPLevelingPoint { Station = "A", SightedPoint = "B", Z = 100.5 });
+            var readLeveling = new CPGraphDocLeveling(project, "", "", project.Settings);
+            readLeveling.LoadFromMemory(leveling.SaveToMemory());
+            Assert.Equal(100.5, readLeveling.Points[0].Z);
+
+            CPGraphDoc drawing = new CPGraphDoc(project, "Plan", "", project.Settings, GraphDocType.Base, "", 0L, true, true);
+            project.DefaultDrawingDoc = drawing;
+            drawing.LotPlans.Add(new CPLotPlan(drawing, "Lots", "") { Tract = "T7" });
+            CPGraphDoc read = new CPGraphDoc(project, "", "", project.Settings, GraphDocType.Base, "", 0L, true, true);
+            read.LoadFromMemory(drawing.SaveToMemory());
+            Assert.Equal("T7", read.LotPlans.Single().Tract);
         }
     }
 

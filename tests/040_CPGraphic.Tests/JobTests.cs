@@ -16,6 +16,8 @@ using TortaTix.PointCloud.Contours;
 using TortaTix.Roads.HorizontalAlignment;
 using TortaTix.Roads.VerticalAlignment;
 using TortaTix.Roads;
+using TortaTix.Roads.Sections;
+using TortaTix.Roads.Sections.Template;
 using TortaTix.Surveying;
 using TortaTix.Surveying.Coordinates;
 using Xunit;
@@ -166,6 +168,47 @@ namespace CPGraphic.Tests
             CPObjectFilter profile = new CPObjectFilter(ObjectTypeFilter.VerticalAlignment, v, false);
             Assert.NotNull(road.GenerateVerticalAlignmentObjects(profile, CarriagewaySide.Left, sheet.GetSheetAttribute(0), null, null));
             AssertEveryFormatInsideAnObject(road.GetDrawableCollection(profile, true));
+        }
+
+        [Fact]
+        public void CrossSectionOfTheCurrentStakeIsDrawn()
+        {
+            CPProjectDoc project = new CPProjectDoc("Road", "survey");
+            CPGraphDocRoad road = new CPGraphDocRoad(project, project.Settings, "R1", "");
+            CPHAlignment h = road.HAlignment;
+            h.Phis.Add(new CPPhiPoint(new CPPoint3D(0, 0, 0), h));
+            h.Phis.Add(new CPPhiPoint(new CPPoint3D(200, 0, 0), h));
+            string err = "";
+            Assert.True(h.Phis.CalculateCurves(0, ref err), err);
+            CPStakeout stakeout = new CPStakeout(h);
+            h.Stakeouts.Add(stakeout);
+            Assert.True(stakeout.CalculateStakes(double.PositiveInfinity, double.PositiveInfinity, 20, ref err), err);
+            CPVAlignment v = new CPVAlignment(stakeout, "V", "");
+            stakeout.VerticalAlignCollection.Add(v);
+            v.LeftOrSinglePivs.Add(new CPPivPoint(0, 100, v));
+            v.LeftOrSinglePivs.Add(new CPPivPoint(stakeout.GetLastStakeProgressive(), 110, v));
+            Assert.True(v.LeftOrSinglePivs.Calculate(v.LeftOrSingleCurves, ref err), err);
+            foreach (CPStake s in stakeout.GetStakes())
+            {
+                var terrain = new CPSectionProfile(ProfileType.NaturalTerrain);
+                terrain.Points.Add(new CPSectionProfilePoint(-30, 101, TemplateCode.None));
+                terrain.Points.Add(new CPSectionProfilePoint(30, 101, TemplateCode.None));
+                s.ProfileCollection.AddProfile(terrain);
+            }
+            var sections = new CPSections(v, "S", "", DateTime.Now, "");
+            sections.AddInfo(new CPSectionProfileInfo(ProfileType.NaturalTerrain));
+            sections.AddInfo(new CPSectionProfileInfo(ProfileType.Project));
+            foreach (CPStake s in new[] { stakeout.GetStakes()[0], stakeout.GetStake(stakeout.GetLastStakeProgressive()) })
+                v.TemplateSequence.Steps.Add(new CPTemplateStep { Stake = s, Template = new CPTemplate { Name = "st 1" } });
+            string dir = Path.GetDirectoryName(typeof(RoadTests).Assembly.Location);
+            string missing = "";
+            Assert.Equal(CPTemplateObject.CodeError.Success, sections.CalculateProject(Path.GetFullPath(Path.Combine(dir, "..", "..", "..", "039_TortaTix", "src", "Data", "TG3D.tpl")), ref missing));
+
+            sections.CurrentStake = stakeout.GetStake(0);
+            CPObjectFilter filter = new CPObjectFilter(ObjectTypeFilter.SectionStakeout, sections, false);
+            CPDrawableCollection drawables = road.GetDrawableCollection(filter, true);
+            Assert.Contains(drawables.Cast<CPDrawable>(), d => d.DrawableType == DrawableType.Begin);
+            AssertEveryFormatInsideAnObject(drawables);
         }
     }
 

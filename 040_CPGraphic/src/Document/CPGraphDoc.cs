@@ -1138,7 +1138,7 @@ namespace CPGraphic.Document {
         /// </summary>
         /// <param name="docViewStructures">The doc view structures.</param>
         /// <returns>The serialized document.</returns>
-        public byte[] SaveToMemory(List<CPDocViewStructure> docViewStructures) {
+        public byte[] SaveToMemory(List<CPDocViewStructure> docViewStructures = null) {
             MemoryStream memStream = new MemoryStream();
             BinaryWriter binStream = new BinaryWriter(memStream);
             string treeStructure = GetTreeStructure();
