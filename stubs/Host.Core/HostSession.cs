@@ -65,8 +65,7 @@ namespace Bentley.Internal.MicroStation
                 }
                 catch (Exception ex)
                 {
-                    Exception cause = ex is TargetInvocationException && null != ex.InnerException ? ex.InnerException : ex;
-                    Console.Out.WriteLine ("Error: cannot load add-in " + line + ": " + cause.Message);
+                    Console.Out.WriteLine ("Error: cannot load add-in " + line + ": " + Cause (ex).Message);
                 }
             }
             return true;
@@ -213,6 +212,12 @@ namespace Bentley.Internal.MicroStation
             return false;
         }
 
+        /// <summary>The exception a reflective call wraps, else the exception itself.</summary>
+        private static Exception Cause (Exception ex)
+        {
+            return ex is TargetInvocationException && null != ex.InnerException ? ex.InnerException : ex;
+        }
+
         private static bool Invoke (LoadedAddIn addIn, string function, string unparsed)
         {
             int dot = (function ?? "").LastIndexOf ('.');
@@ -230,7 +235,7 @@ namespace Bentley.Internal.MicroStation
             }
             catch (Exception ex)
             {
-                Exception cause = ex is TargetInvocationException && null != ex.InnerException ? ex.InnerException : ex;
+                Exception cause = Cause (ex);
                 AddIn.HostMessageCenter.ShowErrorMessage (cause.GetType ().Name + ": " + cause.Message, null, false);
                 Console.Error.WriteLine (cause);
             }
