@@ -71,6 +71,9 @@ namespace Bentley.Rules.UI
             this.m_ruleSetAndRulesTable.Controls.Add(this.panel1, 0, 0);
             this.m_ruleSetAndRulesTable.Controls.Add(this.m_rulesToolStripContainer, 0, 1);
             this.m_ruleSetAndRulesTable.Name = "m_ruleSetAndRulesTable";
+            this.m_ruleSetAndRulesTable.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.m_ruleSetAndRulesTable.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 47F));
+            this.m_ruleSetAndRulesTable.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
             // 
             // panel1
             // 
