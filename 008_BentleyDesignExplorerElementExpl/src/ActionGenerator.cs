@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Bentley.DesignExplorer;
 using Bentley.ECObjects.UI;
+using IProvider = Bentley.MicroStation.General.IProvider;
 
 namespace Bentley.DesignExplorer.ElementExplorer
 {

@@ -1,3 +1,4 @@
+using Bentley.UI.Controls.WinForms;
 using Bentley.MicroStation;
 
 namespace Bentley.DesignExplorer.ElementExplorer

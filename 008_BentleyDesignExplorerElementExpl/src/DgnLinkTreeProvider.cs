@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 using Bentley.DesignLinks;
+using Bentley.UI.Controls.WinForms;
 
 namespace Bentley.DesignExplorer.ElementExplorer
 {

@@ -1,3 +1,4 @@
+using Bentley.UI.Controls.WinForms;
 using System.Runtime.InteropServices;
 
 using Bentley.MicroStation;

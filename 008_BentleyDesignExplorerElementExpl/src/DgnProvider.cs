@@ -33,13 +33,13 @@ namespace Bentley.DesignExplorer.ElementExplorer
         private ElementRefRegistry              m_elementRefRegistry;
 
         // modelref to navigator node registry
-        private ModelRefRegistry                m_modelRefRegistry;
+        private ModelRefNodeRegistry                m_modelRefRegistry;
         
         // modelid to navigator node registry
         private GenericRegistry<Int32>          m_modelIDRegistry;
         
         // dgncache ptr to navigator node registry
-        private DgnCacheRegistry                m_dgnCacheRegistry;
+        private DgnCacheNodeRegistry                m_dgnCacheRegistry;
 
         // dgnfile to navigator node registry
         private DgnFileRegistry                 m_dgnFileRegistry;
@@ -201,7 +201,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
         +---------------+---------------+---------------+---------------+---------------+------*/
         protected void CreateModelRefRegistry ()
             {
-            this.m_modelRefRegistry = new ModelRefRegistry ();
+            this.m_modelRefRegistry = new ModelRefNodeRegistry ();
             }
 
         /*---------------------------------------------------------------------------------**//**
@@ -219,7 +219,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
         +---------------+---------------+---------------+---------------+---------------+------*/
         protected void CreateDgnCacheRegistry ()
             {
-            this.m_dgnCacheRegistry = new DgnCacheRegistry ();
+            this.m_dgnCacheRegistry = new DgnCacheNodeRegistry ();
             }
 
         /*---------------------------------------------------------------------------------**//**
@@ -268,7 +268,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
         +---------------+---------------+---------------+---------------+---------------+------*/
         protected void DeleteModelRefRegistry ()
             {
-            ModelRefRegistry oldRegistry = this.m_modelRefRegistry;
+            ModelRefNodeRegistry oldRegistry = this.m_modelRefRegistry;
             
             if (null == oldRegistry)
                 {
@@ -310,7 +310,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
         +---------------+---------------+---------------+---------------+---------------+------*/
         protected void DeleteDgnCacheRegistry ()
             {
-            DgnCacheRegistry oldRegistry = this.m_dgnCacheRegistry;
+            DgnCacheNodeRegistry oldRegistry = this.m_dgnCacheRegistry;
             
             if (null == oldRegistry)
                 {
@@ -447,7 +447,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
         * @see ChangeTrackUpdateForElements
         * @see ChangeTrackUpdateForDropAction
         +---------------+---------------+---------------+---------------+---------------+------*/
-        unsafe protected void ChangeTrackUpdate (Bentley.Internal.MicroStation.Elements.Element newElementIn, Bentley.Ustn.DgnModelRef* oldModelRefIn, Bentley.IElementRef* oldElementRefIn, Bentley.MicroStation.AddIn.ChangeTrackKind changeTypeIn)
+        unsafe protected void ChangeTrackUpdate (Bentley.Internal.MicroStation.Elements.Element newElementIn, Bentley.Ustn.DgnModelRef* oldModelRefIn, global::IElementRef* oldElementRefIn, Bentley.MicroStation.AddIn.ChangeTrackKind changeTypeIn)
             {            
             this.ChangeTrackUpdateForElement (newElementIn, oldModelRefIn, oldElementRefIn);
             }
@@ -463,16 +463,16 @@ namespace Bentley.DesignExplorer.ElementExplorer
         * @see ChangeTrackUpdate
         * @see ChangeTrackUpdateForDropAction
         +---------------+---------------+---------------+---------------+---------------+------*/
-        unsafe protected void ChangeTrackUpdateForElement (Bentley.Internal.MicroStation.Elements.Element newElementIn, Bentley.Ustn.DgnModelRef* oldModelRefIn, Bentley.IElementRef* oldElementRefIn)
+        unsafe protected void ChangeTrackUpdateForElement (Bentley.Internal.MicroStation.Elements.Element newElementIn, Bentley.Ustn.DgnModelRef* oldModelRefIn, global::IElementRef* oldElementRefIn)
             {
-            Bentley.IElementRef* newElementRef;
+            global::IElementRef* newElementRef;
             Bentley.Ustn.DgnModelRef* newModelRef;
 
             if (null != newElementIn)
                 {
                 // Both native pointers come from the same element, so newElementRef and
                 // newModelRef are either both set or both null.
-                newElementRef = (Bentley.IElementRef*) (newElementIn.ElementRef.ToPointer ());
+                newElementRef = (global::IElementRef*) (newElementIn.ElementRef.ToPointer ());
                 }
             else
                 {
@@ -650,7 +650,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
         * Adds the Element associated with the given modelref id and element id from the graphical
         * selection set.
         +---------------+---------------+---------------+---------------+---------------+------*/
-        unsafe protected void _AddToSelectionSet (Bentley.Ustn.DgnModelRef* modelRefIn, Bentley.IElementRef* elementRefIn)
+        unsafe protected void _AddToSelectionSet (Bentley.Ustn.DgnModelRef* modelRefIn, global::IElementRef* elementRefIn)
             {
             NavigatorTree localTree = this.NavigatorTree;
             if (!localTree.IgnoreSelectStateChange)
@@ -701,7 +701,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
          * @param elementRefIn The dgnelementref for the given element.
          * @return none
         +---------------+---------------+---------------+---------------+---------------+------*/
-        unsafe protected virtual List<NavigatorNode> GetElementParentNodes (Bentley.Ustn.DgnModelRef* modelRefIn, Bentley.IElementRef* elementRefIn)
+        unsafe protected virtual List<NavigatorNode> GetElementParentNodes (Bentley.Ustn.DgnModelRef* modelRefIn, global::IElementRef* elementRefIn)
             {
             // do nothing by default. Derived class override should call the next level up or bad navigators will occur
             return null;
@@ -733,7 +733,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
         * @param elementRefIn The dgnelemref for the given element.
         * @return none
         +---------------+---------------+---------------+---------------+---------------+------*/
-        unsafe protected virtual void RemoveElement (Bentley.Ustn.DgnModelRef* modelRefIn, Bentley.IElementRef* elementRefIn)
+        unsafe protected virtual void RemoveElement (Bentley.Ustn.DgnModelRef* modelRefIn, global::IElementRef* elementRefIn)
             {
             // Removal is done only for model refs in the visible chain or clip model refs.
             // Elements of any other model ref are left in the tree.
@@ -768,7 +768,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
                 }
             }
 
-        unsafe protected virtual void RefreshElement (Bentley.IElementRef* elementRefIn)
+        unsafe protected virtual void RefreshElement (global::IElementRef* elementRefIn)
         {
 
         NavigatorTree localTree;
@@ -916,7 +916,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
         * Gets all NavigatorNodes which have an identical elementref
         * @param elementRefIn The ElementRef from which to get all NavigatorNodesFrom.
         +---------------+---------------+---------------+---------------+---------------+------*/
-        unsafe public List<NavigatorNode> GetNavigatorNodesForElementRef (Bentley.IElementRef* elementRefIn)
+        unsafe public List<NavigatorNode> GetNavigatorNodesForElementRef (global::IElementRef* elementRefIn)
             {
             ElementRefRegistry elementRefRegistry = this.m_elementRefRegistry;
             return elementRefRegistry != null ? elementRefRegistry.GetNodes(elementRefIn) : null;
@@ -928,7 +928,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
         +---------------+---------------+---------------+---------------+---------------+------*/
         unsafe public List<NavigatorNode> GetNavigatorNodesForDgnCache (Bentley.DgnCache* cache)
             {
-            DgnCacheRegistry tempDgnCacheRegistry = this.m_dgnCacheRegistry;
+            DgnCacheNodeRegistry tempDgnCacheRegistry = this.m_dgnCacheRegistry;
 
             if (tempDgnCacheRegistry != null)
                 return tempDgnCacheRegistry.GetNodes (cache);
@@ -939,7 +939,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
         /*---------------------------------------------------------------------------------**//**
         * Gets the NavigatorNode if any.
         +---------------+---------------+---------------+---------------+---------------+------*/
-        unsafe public NavigatorNode GetNavigatorNodeForElementRef (NavigatorNode parentNodeIn, Bentley.IElementRef* elementRefIn)
+        unsafe public NavigatorNode GetNavigatorNodeForElementRef (NavigatorNode parentNodeIn, global::IElementRef* elementRefIn)
             {
             ElementRefRegistry elementRefRegistry = this.m_elementRefRegistry;
             if (null != elementRefRegistry && null != parentNodeIn)
@@ -968,7 +968,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
         /*---------------------------------------------------------------------------------**//**
         * Gets the NavigatorNode if any.
         +---------------+---------------+---------------+---------------+---------------+------*/
-        unsafe public NavigatorNode GetNavigatorNodeForElementRef (Bentley.IElementRef* elementRefIn)
+        unsafe public NavigatorNode GetNavigatorNodeForElementRef (global::IElementRef* elementRefIn)
             {
             ElementRefRegistry elementRefRegistry = this.m_elementRefRegistry;
             return elementRefRegistry != null ? elementRefRegistry.GetNode (elementRefIn) : null;
@@ -1061,7 +1061,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
         * 
         * Description: returns the modelref registry.
         +---------------+---------------+---------------+---------------+---------------+------*/
-        public virtual ModelRefRegistry RegistryModelRef
+        public virtual ModelRefNodeRegistry RegistryModelRef
             { 
             get { return this.m_modelRefRegistry; }
             }
@@ -1081,7 +1081,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
         * 
         * Description: returns the dgncache ptr registry.
         +---------------+---------------+---------------+---------------+---------------+------*/
-        public virtual DgnCacheRegistry RegistryDgnCache
+        public virtual DgnCacheNodeRegistry RegistryDgnCache
             { 
             get { return this.m_dgnCacheRegistry; }
             }
@@ -1214,7 +1214,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
 
             if (null != this.m_elementRefRegistry)
                 {
-                Bentley.IElementRef* elementRef;
+                global::IElementRef* elementRef;
                 NavElement navElement;
                 NavNamedGroup namedGroup;
                 

@@ -1,3 +1,4 @@
+using Bentley.UI.Controls.WinForms;
 using System;
 using System.Drawing;
 using System.Collections.Generic;

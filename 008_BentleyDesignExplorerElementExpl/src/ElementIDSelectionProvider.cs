@@ -1,3 +1,4 @@
+using Bentley.UI.Controls.WinForms;
 using System.Collections;
 using Bentley.MicroStation;
 using Bentley.DesignExplorer;

@@ -119,15 +119,15 @@ namespace Bentley.DesignExplorer.ElementExplorer
         /// These raw pointers are only stored; the context does not own or free what they point to,
         /// so it must not outlive the change notification.
         /// </summary>
-        private unsafe Bentley.IElementRef* m_newElementRef;
-        private unsafe Bentley.IElementRef* m_oldElementRef;
+        private unsafe global::IElementRef* m_newElementRef;
+        private unsafe global::IElementRef* m_oldElementRef;
         private unsafe global::msElementDescr* m_oldElementDescr;
         private Bentley.Internal.MicroStation.Elements.Element m_newElement;
         private bool m_isUndoRedo;
 
-        public unsafe ElementChangeContext(Bentley.IElementRef* newElementRefIn, 
+        public unsafe ElementChangeContext(global::IElementRef* newElementRefIn, 
                                            Bentley.Internal.MicroStation.Elements.Element newElementIn, 
-                                           Bentley.IElementRef* oldElementRefIn, 
+                                           global::IElementRef* oldElementRefIn, 
                                            global::msElementDescr* oldElementDescrIn,
                                            bool isUndoRedoIn)
         {
@@ -138,7 +138,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
             m_isUndoRedo = isUndoRedoIn;
         }
 
-        public unsafe Bentley.IElementRef* NewElementRef
+        public unsafe global::IElementRef* NewElementRef
         {
             get 
             {
@@ -154,7 +154,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
             }
         }
 
-        public unsafe Bentley.IElementRef* OldElementRef
+        public unsafe global::IElementRef* OldElementRef
         {
             get 
             {

@@ -8,6 +8,6 @@ namespace Bentley.DesignExplorer.ElementExplorer
         /// <summary>
         /// Read-only; holders supply the instance.
         /// </summary>
-        Registry<uint> RegistryModelRef { get; }
+        ModelRefNodeRegistry RegistryModelRef { get; }
     }
 }

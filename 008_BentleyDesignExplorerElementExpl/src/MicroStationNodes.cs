@@ -24,7 +24,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
     /// in the configuration variable MS_ELEMENTEXPLORER_ENABLERS.
     /// </summary>
     //========================================================================================
-    public class ElementExplorer : IStringLocalizer, IImageHandler
+    public partial class ElementExplorer : IStringLocalizer, IImageHandler
     {
         /// <summary>
         /// The singleton is never reset in this class, so once created every later Get returns the
@@ -307,7 +307,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
     /// \internal DgnNavigatorNodeCreatorManager creates and manages navigator node creator for dgn objects.
     /// </summary>
     //===========================================================================
-    public class DgnNavigatorNodeCreatorManager : AbstractCreatorManager
+    public partial class DgnNavigatorNodeCreatorManager : AbstractCreatorManager
     {
         /// <summary>
         /// The single instance is created by Create; Get returns null until Create has been called.
@@ -351,7 +351,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
     /// corresponding navigator node.
     /// </summary>
     //===========================================================================
-    public class DgnNavigatorNodeCreator :
+    public partial class DgnNavigatorNodeCreator :
         IFileNavigatorNodeCreator,
         IModelNavigatorNodeCreator,
         IElementNavigatorNodeCreator

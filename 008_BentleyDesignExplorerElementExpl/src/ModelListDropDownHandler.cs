@@ -1,7 +1,9 @@
+using Bentley.UI.Controls.WinForms;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Bentley.MicroStation;
+using IProvider = Bentley.MicroStation.General.IProvider;
 
 namespace Bentley.DesignExplorer.ElementExplorer
     {

@@ -36,11 +36,11 @@ internal unsafe partial class Module1
 
     private const DrawPurpose DrawPurposeNotSpecified = (DrawPurpose)0;
 
-    internal static Bentley.DesignExplorer.Action actionGroup1 = Bentley.DesignExplorer.Action.ACTION_GROUP_1;
-    internal static Bentley.DesignExplorer.Action actionGroup2 = Bentley.DesignExplorer.Action.ACTION_GROUP_2;
-    internal static Bentley.DesignExplorer.Action actionGroup6 = Bentley.DesignExplorer.Action.ACTION_GROUP_6;
-    internal static Bentley.DesignExplorer.Action actionGroup7 = Bentley.DesignExplorer.Action.ACTION_GROUP_7;
-    internal static Bentley.DesignExplorer.Action actionGroup8 = Bentley.DesignExplorer.Action.ACTION_GROUP_8;
+    internal static uint actionGroup1 = Bentley.DesignExplorer.Action.ACTION_GROUP_1;
+    internal static uint actionGroup2 = Bentley.DesignExplorer.Action.ACTION_GROUP_2;
+    internal static uint actionGroup6 = Bentley.DesignExplorer.Action.ACTION_GROUP_6;
+    internal static uint actionGroup7 = Bentley.DesignExplorer.Action.ACTION_GROUP_7;
+    internal static uint actionGroup8 = Bentley.DesignExplorer.Action.ACTION_GROUP_8;
 
     internal static DesignLinksPickerRef* AssignDesignLinksPicker(DesignLinksPickerRef* target, DesignLinksPickerRef* source)
     {
@@ -54,8 +54,8 @@ internal unsafe partial class Module1
 
     internal static void SetPathHilite(DisplayPath* path, int drawMode)
     {
-        Bentley.IElementRef* cursorElem = mdlDisplayPath_getCursorElem(path);
-        Bentley.IElementRef* headerElem = mdlDisplayPath_getElem(path, 0);
+        global::IElementRef* cursorElem = mdlDisplayPath_getCursorElem(path);
+        global::IElementRef* headerElem = mdlDisplayPath_getElem(path, 0);
         Bentley.Ustn.DgnModelRef* root = mdlDisplayPath_getPathRoot(path);
         // Selection is read from the header element (index 0), not the picked one, so a component
         // inside a selected complex element keeps the selected look after unhighlighting.
@@ -147,14 +147,14 @@ internal unsafe partial class Module1
 
     internal static void VisitViewport(FindElemsContext* context, int viewIndex)
     {
-        Bentley.Ustn.Viewport* viewport = GetViewport(GetViewManager(), viewIndex);
+        global::Viewport* viewport = GetViewport(GetViewManager(), viewIndex);
         if (viewport != null && IsViewportActive(viewport))
         {
             // Attach, visit and detach must stay in this order and paired; missing or inactive
             // views are skipped so nothing is attached to them.
-            AttachContext((Bentley.Ustn.ViewContext*)context, viewport, DrawPurposeNotSpecified);
-            VisitAllModelRefs((Bentley.Ustn.ViewContext*)context, null, false, true, false, null);
-            DetachContext((Bentley.Ustn.ViewContext*)context);
+            AttachContext((global::ViewContext*)context, viewport, DrawPurposeNotSpecified);
+            VisitAllModelRefs((global::ViewContext*)context, null, false, true, false, null);
+            DetachContext((global::ViewContext*)context);
         }
     }
 
@@ -230,6 +230,16 @@ internal unsafe partial class Module1
         }
     }
 
+    /// <summary>
+    /// Constructs a picker record in place: its handle slot at offset 4 gets a handle of its own, with no picker yet;
+    /// AssignDesignLinksPicker retargets it.
+    /// </summary>
+    internal static DesignLinksPickerRef* ln(DesignLinksPickerRef* memory)
+    {
+        AllocHandle((byte*)memory + PickerHandleOffset, null);
+        return memory;
+    }
+
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool GetAllowMultiSelect(TargetPickerStateRef* stateRef)
     {
@@ -271,7 +281,8 @@ internal unsafe partial class Module1
 
     internal static int OpenTargetPickerDialog(DesignLinksTargetPickerRef* pickerRef)
     {
-        DesignLinksTargetPicker picker = (DesignLinksTargetPicker)GetHandleTarget(pickerRef);
+        // The target picker is the design-links application's class, which builds on this part: it is reached late-bound.
+        dynamic picker = GetHandleTarget(pickerRef);
         // The dialog result is passed back as an int.
         return (int)picker.OpenDialog();
     }
@@ -328,59 +339,59 @@ internal unsafe partial class Module1
         return slot;
     }
 
-    [DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    private static extern Bentley.IElementRef* mdlDisplayPath_getCursorElem(DisplayPath* path);
+    [DllImport("ustation.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    private static extern global::IElementRef* mdlDisplayPath_getCursorElem(DisplayPath* path);
 
-    [DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    private static extern Bentley.IElementRef* mdlDisplayPath_getElem(DisplayPath* path, int index);
+    [DllImport("ustation.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    private static extern global::IElementRef* mdlDisplayPath_getElem(DisplayPath* path, int index);
 
-    [DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("ustation.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     private static extern Bentley.Ustn.DgnModelRef* mdlDisplayPath_getPathRoot(DisplayPath* path);
 
-    [DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    private static extern int elementRef_isInSelectionSet(Bentley.IElementRef* elemRef, Bentley.Ustn.DgnModelRef* modelRef);
+    [DllImport("ustation.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    private static extern int elementRef_isInSelectionSet(global::IElementRef* elemRef, Bentley.Ustn.DgnModelRef* modelRef);
 
-    [DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    private static extern int elementRef_isComplexComponent(Bentley.IElementRef* elemRef);
+    [DllImport("ustation.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    private static extern int elementRef_isComplexComponent(global::IElementRef* elemRef);
 
-    [DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    private static extern void elementRef_setHiliteState(Bentley.IElementRef* elemRef, Bentley.Ustn.DgnModelRef* modelRef, ElementHiliteState state);
+    [DllImport("ustation.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    private static extern void elementRef_setHiliteState(global::IElementRef* elemRef, Bentley.Ustn.DgnModelRef* modelRef, ElementHiliteState state);
 
-    [DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("ustation.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     private static extern referenceFile* mdlRefFile_getInfo(Bentley.Ustn.DgnModelRef* modelRef);
 
-    [DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("ustation.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     private static extern referenceFile* mdlRefFile_getRootParent(referenceFile* refFile);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("msvcrt.dll", EntryPoint = "malloc", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     private static extern void* NativeNew(uint size);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("msvcrt.dll", EntryPoint = "free", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     private static extern void NativeDelete(void* memory);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("ustation.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     private static extern void* AssignWideString(void* target, char* value);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("ustation.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     private static extern void* AssignNarrowString(void* target, sbyte* value);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("ustation.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     private static extern Bentley.Ustn.IViewManager* GetViewManager();
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-    private static extern Bentley.Ustn.Viewport* GetViewport(Bentley.Ustn.IViewManager* viewManager, int viewIndex);
+    [DllImport("ustation.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    private static extern global::Viewport* GetViewport(Bentley.Ustn.IViewManager* viewManager, int viewIndex);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("ustation.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [return: MarshalAs(UnmanagedType.U1)]
-    private static extern bool IsViewportActive(Bentley.Ustn.Viewport* viewport);
+    private static extern bool IsViewportActive(global::Viewport* viewport);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-    private static extern int AttachContext(Bentley.Ustn.ViewContext* context, Bentley.Ustn.Viewport* viewport, DrawPurpose purpose);
+    [DllImport("ustation.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    private static extern int AttachContext(global::ViewContext* context, global::Viewport* viewport, DrawPurpose purpose);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("ustation.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [return: MarshalAs(UnmanagedType.U1)]
-    private static extern bool VisitAllModelRefs(Bentley.Ustn.ViewContext* context, Bentley.Ustn.DgnModelRefList* modelRefs, [MarshalAs(UnmanagedType.U1)] bool flag1, [MarshalAs(UnmanagedType.U1)] bool flag2, [MarshalAs(UnmanagedType.U1)] bool flag3, _bsiRect* rect);
+    private static extern bool VisitAllModelRefs(global::ViewContext* context, Bentley.Ustn.DgnModelRefList* modelRefs, [MarshalAs(UnmanagedType.U1)] bool flag1, [MarshalAs(UnmanagedType.U1)] bool flag2, [MarshalAs(UnmanagedType.U1)] bool flag3, _bsiRect* rect);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-    private static extern void DetachContext(Bentley.Ustn.ViewContext* context);
+    [DllImport("ustation.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    private static extern void DetachContext(global::ViewContext* context);
 }

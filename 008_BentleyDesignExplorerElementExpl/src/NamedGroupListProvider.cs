@@ -1,3 +1,4 @@
+using Bentley.UI.Controls.WinForms;
 using System;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
@@ -6,7 +7,6 @@ using Bentley.MicroStation;
 using Bentley.MicroStation.General;
 using Bentley.Internal.MicroStation.Elements;
 
-using IElementRef = Bentley.IElementRef;
 using AddIn = Bentley.MicroStation.AddIn;
 using IProvider = Bentley.MicroStation.General.IProvider;
 using ILocalizer = Bentley.MicroStation.General.ILocalizer;

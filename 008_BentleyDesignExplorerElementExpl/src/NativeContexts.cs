@@ -51,4 +51,4 @@ internal unsafe struct FillTagSetContext {
 /// <summary>
 /// Callback shape for a native tag header scan; argIn carries the caller's context struct.
 /// </summary>
-internal unsafe delegate int TagHeaderScanCallbackDelegateUnsafe(Bentley.IElementRef* elementRefIn, void* argIn, scanCriteria* scanCriteriaIn);
+internal unsafe delegate int TagHeaderScanCallbackDelegateUnsafe(global::IElementRef* elementRefIn, void* argIn, scanCriteria* scanCriteriaIn);

@@ -7,8 +7,6 @@ namespace Bentley.DesignExplorer.ElementExplorer
     using Bentley.Internal.MicroStation.Elements;
     using Bentley.Internal.MicroStation.Collections;
     using Bentley.Properties;
-    using Bentley.DesignExplorer.ElementExplorer.Delegates;
-    using Bentley.ECObjects.UI.ECPropertyPane;
     using Bentley.ECObjects.Instance;
     using Bentley.DesignLinks;
     using System.Drawing;
@@ -286,9 +284,9 @@ namespace Bentley.DesignExplorer.ElementExplorer
         /// These raw pointers are null when there is no element. The native calls below receive
         /// them directly.
         /// </summary>
-        internal virtual unsafe Bentley.IElementRef* DgnElementRef
+        internal virtual unsafe global::IElementRef* DgnElementRef
             { 
-            get { return (null == m_element) ? null : (Bentley.IElementRef*) m_element.ElementRef.ToPointer(); }
+            get { return (null == m_element) ? null : (global::IElementRef*) m_element.ElementRef.ToPointer(); }
             }
 
         internal virtual unsafe Bentley.Ustn.DgnModelRef* DgnModelRef
@@ -311,7 +309,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
                 return null;
 
             unsafe {
-                Bentley.IElementRef* elementRef = DgnElementRef;
+                global::IElementRef* elementRef = DgnElementRef;
                 if (null == elementRef)
                     return null;
 

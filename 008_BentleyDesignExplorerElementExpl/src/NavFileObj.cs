@@ -1,5 +1,6 @@
 namespace Bentley.DesignExplorer.ElementExplorer {
     using DesignExplorer = Bentley.DesignExplorer.DesignExplorerPackage.DesignExplorer;
+    using Bentley.UI.Controls.WinForms;
     using System;
     using System.Collections.Generic;
     using MicroStation;

@@ -1,3 +1,4 @@
+using Bentley.UI.Controls.WinForms;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -1,3 +1,4 @@
+using Bentley.UI.Controls.WinForms;
 using Bentley.Internal.MicroStation;
 using Bentley.Ustn;
 using System;

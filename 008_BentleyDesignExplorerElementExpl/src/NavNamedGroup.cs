@@ -144,7 +144,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
 
                             // One display path is created per member and released below before the
                             // next member is fetched.
-                            DisplayPath* displayPath = Module1.mdlDisplayPath_new((Bentley.IElementRef*)element.ElementRef.ToPointer(), (Bentley.Ustn.DgnModelRef*)element.ModelRef.ToPointer());
+                            DisplayPath* displayPath = Module1.mdlDisplayPath_new((global::IElementRef*)element.ElementRef.ToPointer(), (Bentley.Ustn.DgnModelRef*)element.ModelRef.ToPointer());
                             // Draw mode and draw purpose come from the same flag: Highlight goes
                             // with Hilite, and Normal with Unhilite. Keep the pair in step when
                             // editing either.
@@ -195,13 +195,13 @@ namespace Bentley.DesignExplorer.ElementExplorer
 		/// <summary>
 		/// Element reference of the named group, or null if there is no named group.
 		/// </summary>
-		internal virtual unsafe Bentley.IElementRef* DgnElementRef
+		internal virtual unsafe global::IElementRef* DgnElementRef
 		{
 			get
 			{
                 NamedGroup namedGroup = this.m_namedGroup;
                 // Returns a raw native pointer, or null when there is no group.
-                return (null != (object)namedGroup) ? (Bentley.IElementRef*)namedGroup.ElementRef.ToPointer() : null;
+                return (null != (object)namedGroup) ? (global::IElementRef*)namedGroup.ElementRef.ToPointer() : null;
 			}
 		}
 

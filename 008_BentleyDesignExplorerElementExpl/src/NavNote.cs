@@ -1,3 +1,4 @@
+using Bentley.UI.Controls.WinForms;
 using Bentley.DesignExplorer;
 using Bentley.Internal.MicroStation.Elements;
 

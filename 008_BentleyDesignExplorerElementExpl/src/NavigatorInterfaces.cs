@@ -11,7 +11,7 @@ namespace Bentley.DesignExplorer.ElementExplorer {
   }
 
   public interface IDgnCacheRegistryHolder {
-    DgnCacheRegistry RegistryDgnCache { get; }
+    DgnCacheNodeRegistry RegistryDgnCache { get; }
   }
 
   public interface IDgnFileRegistryHolder {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Bentley.Ustn;
 using Bentley.DesignExplorer;
+using IProvider = Bentley.MicroStation.General.IProvider;
 
 namespace Bentley.DesignExplorer.ElementExplorer
     {

@@ -1,3 +1,4 @@
+using Bentley.UI.Controls.WinForms;
 using System;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
@@ -14,7 +15,6 @@ using ILocalizer = Bentley.MicroStation.General.ILocalizer;
 using ModelHandle = Bentley.Internal.MicroStation.ModelHandle;
 
 using DgnModelRef = Bentley.Ustn.DgnModelRef;
-using IElementRef = Bentley.IElementRef;
 
 namespace Bentley.DesignExplorer.ElementExplorer
 {

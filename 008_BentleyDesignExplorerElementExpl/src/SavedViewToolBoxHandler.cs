@@ -1,8 +1,10 @@
+using Bentley.UI.Controls.WinForms;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Bentley.Ustn;
 using Bentley.PowerPlatform;
+using IProvider = Bentley.MicroStation.General.IProvider;
 
 namespace Bentley.DesignExplorer.ElementExplorer
     {

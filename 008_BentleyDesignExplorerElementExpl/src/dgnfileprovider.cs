@@ -1,3 +1,4 @@
+using Bentley.UI.Controls.WinForms;
 using System.Collections.Generic;
 
 using System;
@@ -6,12 +7,12 @@ using Bentley.MicroStation;
 using Bentley.DesignExplorer;
 
 using ustationNET;
+using IProvider = Bentley.MicroStation.General.IProvider;
 using ModelReference = Bentley.Internal.MicroStation.ModelReference;
 using Level = Bentley.Internal.MicroStation.Level;
 using Element = Bentley.Internal.MicroStation.Elements.Element;
 using DgnFileObject = Bentley.Internal.MicroStation.DgnFileObject;
 using DgnModelRef = Bentley.Ustn.DgnModelRef;
-using IElementRef = Bentley.IElementRef;
 
 namespace Bentley.DesignExplorer.ElementExplorer
 {
@@ -1161,6 +1162,10 @@ namespace Bentley.DesignExplorer.ElementExplorer
             get
             {
                 return m_elementOrganizeStyle;
+            }
+            set
+            {
+                m_elementOrganizeStyle = value;
             }
         }
 

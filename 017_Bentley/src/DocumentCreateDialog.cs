@@ -3,13 +3,14 @@ using System.Diagnostics;
 using System.Windows.Forms;
 
 using Bentley.Ustn;
+using Bentley.Internal.MicroStation;
 using Bentley.MicroStation.InteropServices;
 using Bentley.MicroStation.WinForms.Controls;
 using Bentley.MicroStation.Controls;
 using Bentley.EC.Controls;
 using Bentley.EC.Controls.Browser;
 using Bentley.EC.Controls.Filters;
-using Bentley.EC.ECSession;
+// using Bentley.EC.ECSession;  (no such namespace: ECSession is the session type of Bentley.ECSystem.Session)
 using Bentley.EC.Plugin;
 using Bentley.EC.Presentation.States;
 using Bentley.EC.PropertyManager;

@@ -7,6 +7,7 @@ using Bentley.ECObjects.Schema;
 using Bentley.Interop;
 using Bentley.MicroStation.StartPoint;
 using Bentley.Ustn;
+using Bentley.Internal.MicroStation;
 
 internal unsafe partial class Module1
 {

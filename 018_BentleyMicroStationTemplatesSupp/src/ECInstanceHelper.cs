@@ -23,6 +23,21 @@ namespace Bentley.MicroStation.Templates.Support
             return Boolean.TryParse(value.StringValue, out parsed) ? parsed : 0 != value.IntValue;
             }
 
+        /// <summary>
+        /// The string member of a struct value (as held in a struct array), with the default for a missing or null one.
+        /// </summary>
+        public static String GetInstanceStringValue(this IECStructValue structValue, String accessString, String defaultValue)
+            {
+            IECPropertyValue value = null == structValue ? null : structValue[accessString];
+            return null == value || value.IsNull ? defaultValue : value.StringValue;
+            }
+
+        public static int GetInstanceIntValue(this IECStructValue structValue, String accessString, int defaultValue)
+            {
+            IECPropertyValue value = null == structValue ? null : structValue[accessString];
+            return null == value || value.IsNull ? defaultValue : value.IntValue;
+            }
+
         public static int GetInstanceIntValue(this IECInstance instance, String accessString, int defaultValue)
             {
             IECPropertyValue value = null == instance ? null : instance.GetPropertyValue(accessString);

@@ -51,6 +51,24 @@ namespace Bentley.MicroStation.Templates.Support
             }
 
         /// <summary>
+        /// The node at the backslash-separated path below this collection (names compared without case), or null.
+        /// </summary>
+        public ECXDataTreeNode FindNodeByPath(String path)
+            {
+            if (String.IsNullOrEmpty(path))
+                return null;
+            ECXDataTreeNodeCollection nodes = this;
+            ECXDataTreeNode node = null;
+            foreach (String name in path.Split(new char[] { '\\' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                if (null == (node = nodes[name]))
+                    return null;
+                nodes = node.Nodes;
+                }
+            return node;
+            }
+
+        /// <summary>
         /// Counts the nodes; with includeSubTrees every node below, else only the leaves.
         /// </summary>
         public int GetNodeCount(bool includeSubTrees)

@@ -9,7 +9,7 @@ namespace Bentley.TaskNavigation
     /// <summary>
     /// Represents an history entry in a navigation tab
     /// </summary>
-    internal sealed class TabHistoryEntry: HistoryTab.HistoryEntry
+    internal sealed class TabHistoryEntry: Bentley.UI.Controls.WinForms.HistoryTab.HistoryEntry
     {
 #region Data
         private TaskDataWrapperNode m_taskDataNode;

@@ -23,6 +23,7 @@ namespace Bentley.TaskNavigation
         private readonly List<TaskDataWrapperNode> m_children = new List<TaskDataWrapperNode>();
         private TaskDataWrapperNode m_parent;
         private int m_populatedDepth;
+        private bool? m_isFromMainTasks;
 
         #endregion
 
@@ -53,8 +54,12 @@ namespace Bentley.TaskNavigation
         /// <summary>True when the node comes from the main task tree (its path then starts with two backslashes).</summary>
         public bool IsFromMainTasks
             {
-            get { return null != m_dataNode && null != m_dataNode.ParentTree && m_dataNode.ParentTree == TemplateExtensionManager.MainTaskDataTree; }
+            get { return m_isFromMainTasks ?? (null != m_dataNode && null != m_dataNode.ParentTree && m_dataNode.ParentTree == TemplateExtensionManager.MainTaskDataTree); }
+            set { m_isFromMainTasks = value; }
             }
+
+        /// <summary>The node's path in its tree without the tree's leading backslashes: the key its saved layout mode is kept under.</summary>
+        public string VerbosePath { get { return RawPath; } }
 
         /// <summary>The node's path; the subclasses add the tree's leading backslashes.</summary>
         public virtual string Path { get { return RawPath; } }

@@ -472,9 +472,9 @@ namespace Bentley.TaskNavigation
 						? "PositionMappingAid" : "PositionMappingAidDisabled";
 					using (Bentley.MicroStation.WinForms.Icon positionMapIcon =
 					    new Bentley.MicroStation.WinForms.Icon (posIconName,
-					                   Bentley.MicroStation.WinForms.IconType.Symbol,
-					                   Bentley.MicroStation.WinForms.IconStyle.Color,
-					                   Bentley.MicroStation.WinForms.ColorIndex.MenuText, ref dummySize))
+					                   Bentley.MicroStation.IconType.Symbol,
+					                   Bentley.MicroStation.IconStyle.Color,
+					                   Bentley.MicroStation.ColorIndex.MenuText, ref dummySize))
 					using (Font font = new Font (SystemFonts.DefaultFont.FontFamily, TaskNavigationConstants.PositionMappingTextSize))
 					{
 						Size textSize = TextRenderer.MeasureText (keyCodeString, font);

@@ -871,7 +871,7 @@ namespace Bentley.TaskNavigation
             {
                 if (childTaskItem.TaskData.MatchesCommand (commandNumber, taskId, unparsed))
                 {
-                    if (TaskWrapperType.Command == childTaskItem.TaskData.ToolType)
+                    if (TaskItemToolType.StandardToggle == childTaskItem.TaskData.ToolType)
                     {
                         childTaskItem.Toggled = true;
                     }
@@ -899,7 +899,7 @@ namespace Bentley.TaskNavigation
                 if (foundItem2 != null)
                 {
                     childTaskItem.TaskData = foundItem2;
-                    if (TaskWrapperType.Command == foundItem2.ToolType)
+                    if (TaskItemToolType.StandardToggle == foundItem2.ToolType)
                     {
                         childTaskItem.Toggled = true;
                     }

@@ -9,6 +9,9 @@ using Bentley.Internal.MicroStation;
 
 namespace Bentley.TaskNavigation
     {
+    using ECObjects = Bentley.ECObjects.ECObjects;
+    using Environment = Bentley.Internal.MicroStation.Environment;
+
     /// <summary>
     /// Structure to hold the TaskDialog XD instance as well as methods to access the instance.
     /// </summary>

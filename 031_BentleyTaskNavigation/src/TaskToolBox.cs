@@ -227,12 +227,12 @@ namespace Bentley.TaskNavigation
                     // The panel is then built from the siblings of the node, that is, its parent's
                     // children.
                     taskPath = ToolBoxManager.GetToolPathString(rawNode);
-                    rootCollection = rawNode.Parent.Nodes;
+                    rootCollection = null == rawNode.Parent ? rootCollection : rawNode.Parent.Nodes;
                     if (rootCollection == null)
                     {
                         string message = TaskToolBoxApp.GetLocalizedString("ShortMsg_NoAvailableTask");
                         string detailMessage = TaskToolBoxApp.GetLocalizedString("DetailMsg_NoAvailableTask");
-                        MessageCenter.ShowErrorMessage(message, detailMessage, false);
+                        Bentley.MicroStation.Application.MessageCenter.ShowErrorMessage(message, detailMessage, false);
                         return;
                     }
                 }
@@ -625,8 +625,8 @@ namespace Bentley.TaskNavigation
                             ZoneCadBase cadZone = GetCadZoneBase(windowContent);
                             if (cadZone != null)
                             {
-                                if (cadZone.DockLocation == Bentley.Windowing.Docking.CadZoneLocation.Left ||
-                                    cadZone.DockLocation == Bentley.Windowing.Docking.CadZoneLocation.Right)
+                                if (cadZone.CadZoneLocation == Bentley.Windowing.Docking.CadZoneLocation.LeftCadZone ||
+                                    cadZone.CadZoneLocation == Bentley.Windowing.Docking.CadZoneLocation.RightCadZone)
                                 {
                                     TaskToolBox existingToolBox = windowContent.Content as TaskToolBox;
                                     if (existingToolBox != null)
@@ -735,7 +735,7 @@ namespace Bentley.TaskNavigation
                     ECXDataTreeNode node = TemplateExtensionManager.TaskDataTree.FindNodeByPath(dialogKey.TrimStart(new char[] { '\\' }), null);
                     if (null != node)
                     {
-                        taskTreeNodeCollection = node.Parent.Nodes;
+                        taskTreeNodeCollection = null == node.Parent ? rawRootCollection : node.Parent.Nodes;
                     }
                 }
 

@@ -45,7 +45,7 @@ namespace Bentley.TaskNavigation
 																   System.Drawing.Size iconSize)
 		{
 			System.Drawing.Bitmap bitmap = null;
-			using (Icon icon = new Icon (name, Bentley.MicroStation.IconType.Symbol, Bentley.MicroStation.IconStyle.Color, Bentley.MicroStation.ColorIndex.TransparentOrNone, ref iconSize))
+			using (Bentley.MicroStation.WinForms.Icon icon = new Bentley.MicroStation.WinForms.Icon (name, Bentley.MicroStation.IconType.Symbol, Bentley.MicroStation.IconStyle.Color, Bentley.MicroStation.ColorIndex.TransparentOrNone, ref iconSize))
 			{
 				// Keeps the icon found first: the icon converted to a bitmap, otherwise the
 				// bitmap. Null if neither exists.

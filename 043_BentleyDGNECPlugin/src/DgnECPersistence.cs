@@ -25,6 +25,14 @@ namespace Bentley.DGNECPlugin
         /// </summary>
         public const string ConnectionLocation_DgnModelRefP_as_IntPtr = "DgnModelRefP_as_IntPtr";
 
+        /// <summary>
+        /// The extended parameter and location of a connection that opens the model a cache
+        /// (DgnCache*) being filled belongs to.
+        /// </summary>
+        public const string ConnectionExtendedParameterKey_DgnCacheP_as_IntPtr = "DgnCacheP_as_IntPtr";
+
+        public const string ConnectionLocation_DgnCacheP_as_IntPtr = "DgnCacheP_as_IntPtr";
+
         public static string CreatePartialInstanceId (RepositoryConnection connection, IntPtr modelRefP, ulong elementId)
             {
             return string.Format (CultureInfo.InvariantCulture, "{0:X}:{1:X}", modelRefP.ToInt64 (), elementId);

@@ -35,14 +35,16 @@ namespace Bentley.DGNECPlugin
             {
             string location = connection.RepositoryIdentifier.Location ?? string.Empty;
             ModelReference model;
-            if (location == DgnECPersistence.ConnectionLocation_DgnModelRefP_as_IntPtr)
+            if (location == DgnECPersistence.ConnectionLocation_DgnModelRefP_as_IntPtr || location == DgnECPersistence.ConnectionLocation_DgnCacheP_as_IntPtr)
                 {
+                // A cache pointer names its model by the model's handle, as a model reference does.
+                string key = location == DgnECPersistence.ConnectionLocation_DgnCacheP_as_IntPtr ? DgnECPersistence.ConnectionExtendedParameterKey_DgnCacheP_as_IntPtr : DgnECPersistence.ConnectionExtendedParameterKey_DgnModelRefP_as_IntPtr;
                 object modelRefP = null;
-                if (null != connection.ExtendedParameters && connection.ExtendedParameters.ContainsKey (DgnECPersistence.ConnectionExtendedParameterKey_DgnModelRefP_as_IntPtr))
-                    modelRefP = connection.ExtendedParameters[DgnECPersistence.ConnectionExtendedParameterKey_DgnModelRefP_as_IntPtr];
+                if (null != connection.ExtendedParameters && connection.ExtendedParameters.ContainsKey (key))
+                    modelRefP = connection.ExtendedParameters[key];
                 model = modelRefP is IntPtr ? ModelReference.FromHandle ((IntPtr) modelRefP) : null;
                 if (null == model)
-                    throw new ArgumentException ("No model reference in the extended parameter " + DgnECPersistence.ConnectionExtendedParameterKey_DgnModelRefP_as_IntPtr);
+                    throw new ArgumentException ("No model reference in the extended parameter " + key);
                 }
             else
                 {
@@ -101,6 +103,45 @@ namespace Bentley.DGNECPlugin
                 }
             QueryResultsDataSupplier supplier = new QueryResultsDataSupplier (connection, found, LoadSelectedRelatedInstances, LoadInstances, dgnConnection, loadModifiers, query.SelectClause, pageSize, extendedParameters);
             return new QueryResults (connection, supplier, query);
+            }
+
+        /// <summary>
+        /// The repository takes schemas (kept in the design file) and their unit supplements.
+        /// </summary>
+        public override void GetProviderPolicy (PersistenceServicePolicy policy, ICollection<string> policyAssertions, IExtendedParameters extendedParameters)
+            {
+            if (null == policyAssertions || policyAssertions.Contains (PersistenceServicePolicy.PolicyAssertionNames.SchemaImport))
+                policy.SchemaImport = new SchemaImportPolicyAssertion (true);
+            if (null == policyAssertions || policyAssertions.Contains (PersistenceServicePolicy.PolicyAssertionNames.SupportsSupplementedSchemas))
+                policy.SupportsSupplementedSchemas = new SupportsSupplementedSchemasPolicyAssertion (true, true, false);
+            }
+
+        /// <summary>
+        /// Keeps the schema in the design file of the connection's model.
+        /// </summary>
+        public override void ImportSchema (RepositoryConnection connection, IECSchema schema, IExtendedParameters extendedParameters)
+            {
+            Bentley.ECXAttributes.ECXAttributes.ImportSchema (OpenConnectionOf (connection).Model.Handle, schema, false);
+            }
+
+        /// <summary>
+        /// Stores each new instance as an element of the connection's model: its geometry from the
+        /// instance's well-known-text value, on the level named after its class, the instance kept
+        /// on the element. Changed or deleted instances are refused.
+        /// </summary>
+        public override void CommitChangeSet (RepositoryConnection connection, ChangeSet changeSet, string comments, WriteModifiers writeModifiers, IList<Bentley.ECSystem.Operations.ECOperation> preCommitSequence, IList<Bentley.ECSystem.Operations.ECOperation> postCommitSequence, Bentley.ECSystem.BatchExecutionController<IECInstance> batchExecutionController, IExtendedParameters extendedParameters)
+            {
+            ModelReference model = OpenConnectionOf (connection).Model;
+            foreach (IECInstance instance in changeSet)
+                {
+                if (ChangeSetElementState.New != changeSet.GetState (instance))
+                    throw new NotSupportedException ("Only new instances are stored as elements");
+                Element element = ElementGeometry.CreateElement (model, instance);
+                Level level = model.FindLevel (instance.ClassDefinition.Name);
+                if (null != level)
+                    element.LevelID = level.Number;
+                Bentley.ECXAttributes.ECXAttributes.WriteInstance (element, instance);
+                }
             }
 
         private static DgnRepositoryConnection OpenConnectionOf (RepositoryConnection connection)

@@ -7,6 +7,7 @@ using Bentley.ECObjects.Expressions;
 using Bentley.ECObjects.Instance;
 using Bentley.ECObjects.Schema;
 using Bentley.ECObjects.UI;
+using Bentley.ECObjects.UI.MultiPropertyGrid;
 using Bentley.ECPlugin.Common;
 using Bentley.ECSystem.Repository;
 using Bentley.ECSystem.Session;
@@ -906,7 +907,7 @@ internal partial class Module1
 		IECPropertyValueFormatter iECPropertyValueFormatter = null;
 		if (typeName != null)
 		{
-			iECPropertyValueFormatter = ECPropertyPane.GetPropertyValueFormatter(typeName);
+			iECPropertyValueFormatter = ECPropertyPane.GetPropertyValueFormatter(typeName) as IECPropertyValueFormatter;
 		}
 		string text2;
 		// The formatter found by type name wins. Only when there is none is a formatter looked up

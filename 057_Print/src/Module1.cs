@@ -33,7 +33,7 @@ internal partial class Module1
   {
     ClearElementDescr(d);
     if (*(int*) ((byte*) d + 4) != 0)
-      ReleaseElementHandle(d);
+      ReleaseElementHandle(d, 0U);
     bij(d);
   }
 

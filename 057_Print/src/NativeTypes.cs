@@ -224,6 +224,7 @@ namespace Bentley.Ustn.Plot
     [StructLayout(LayoutKind.Sequential, Size = 64)]
     internal struct PlotFeatureUsage
     {
+        internal int m_featureType;
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 64)]

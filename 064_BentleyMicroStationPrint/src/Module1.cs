@@ -38,6 +38,42 @@ namespace Bentley.MicroStation.Print
 
         private Bentley.MicroStation.Print.CadPrintDefinition m_cadPrintDefinition;
 
+        /// <summary>
+        /// Takes the definition's native print description and builds the native handler over the
+        /// engine's native print engine; fails for anything but a CAD print definition.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool InitializePrintHandler(Bentley.MicroStation.Print.IInternalPrintEngine printEngine, Bentley.MicroStation.Print.IPrintDefinition printDefinition, [MarshalAs(UnmanagedType.U1)] bool isDefinitionReadOnly, Bentley.Geometry.DPoint2d scaleRatio)
+        {
+            System.Object[] s = new System.Object[0];
+            Bentley.Print.PrintLogger.Trace("CadPrintHandler.InitializePrintHandler",s);
+            ClosePrintHandler();
+            m_cadPrintDefinition = printDefinition as Bentley.MicroStation.Print.CadPrintDefinition;
+            if (null == printEngine || null == m_cadPrintDefinition)
+                return false;
+            m_cadPrintHandler = Bentley.Ustn.Plot.CadPrintHandler.Create((Bentley.Ustn.Plot.PrintEngine*)printEngine.NativePrintEngine.ToPointer(),
+                (Bentley.Ustn.Plot.PrintDescription*)m_cadPrintDefinition.NativePrintDescription.ToPointer(), scaleRatio.X, scaleRatio.Y);
+            return m_cadPrintHandler != null;
+        }
+
+        public unsafe void Cancel()
+        {
+            System.Object[] s = new System.Object[0];
+            Bentley.Print.PrintLogger.Trace("CadPrintHandler.Cancel",s);
+            if (m_cadPrintHandler != null)
+                Bentley.Ustn.Plot.CadPrintHandler.Cancel(m_cadPrintHandler);
+        }
+
+        public unsafe void ClosePrintHandler()
+        {
+            if (m_cadPrintHandler != null)
+            {
+                Bentley.Ustn.Plot.CadPrintHandler.Delete(m_cadPrintHandler);
+                m_cadPrintHandler = null;
+            }
+            m_cadPrintDefinition = null;
+        }
+
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool PreDriverBeginPrint()
         {

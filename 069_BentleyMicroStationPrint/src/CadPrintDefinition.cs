@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 
 using Bentley.ECObjects.Lightweight;
-using Bentley.MicroStation.Internal.PrintCadDefinition;
-using Bentley.MicroStation.PrintAPI;
-using Bentley.MicroStation.PrintFoundation;
 using Bentley.Print;
 using Bentley.Ustn.Plot;
 
@@ -244,8 +241,8 @@ namespace Bentley.MicroStation.Print {
 
 
 		public bool AreSheetModelsPresentInDgnState() {
-			foreach (ModelType modelType in GetDgnStateMasterModelTypes()) {
-				if (modelType == ModelType.Sheet) {
+			foreach (DgnModelType modelType in GetDgnStateMasterModelTypes()) {
+				if (modelType == DgnModelType.Sheet) {
 					return true;
 				}
 			}
@@ -279,7 +276,7 @@ namespace Bentley.MicroStation.Print {
 				AutoAreaResult[] autoAreaResults = new AutoAreaResult[viewNames.Count];
 				int index = 0;
 				foreach (string viewName in viewNames) {
-					autoAreaResults[index].Type = AutoAreaResultType.ViewVolume;
+					autoAreaResults[index].Type = AutoAreaResultType.NamedView;
 					autoAreaResults[index].NamedView = viewName;
 					++index;
 				}

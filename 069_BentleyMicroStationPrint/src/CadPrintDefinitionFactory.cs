@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Bentley.ECObjects.Lightweight;
 
 using Bentley.ECObjects.Schema;
-using Bentley.MicroStation.PrintAPI;
 using Bentley.Print;
 using Bentley.Ustn.Plot;
 

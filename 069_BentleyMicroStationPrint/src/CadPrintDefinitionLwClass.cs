@@ -45,13 +45,13 @@ namespace Bentley.MicroStation.Print
             // The element class is added to the schema before its array type is built, so that
             // LevelOverrides refers to a class the schema already holds. This happens for both
             // forms, even though only the stored form declares the array property.
-            LightweightClass levelOverrideSettingsClass = PrintCadDefinitionLwClass.CreateLwLevelOverrideSettingsClass(schema);
+            LightweightClass levelOverrideSettingsClass = Module1.CreateLevelOverrideClass(schema);
             schema.AddClass(levelOverrideSettingsClass);
             LightweightArrayType levelOverridesType = PrintSetItemLwClass.CreateLwArrayType(levelOverrideSettingsClass);
 
             // Same ordering as the level overrides: the schema holds the class before
             // ReferenceOverrides uses it as an array element type.
-            LightweightClass referenceOverrideSettingsClass = PrintCadDefinitionLwClass.CreateLwReferenceOverrideSettingsClass(schema);
+            LightweightClass referenceOverrideSettingsClass = Module1.CreateReferenceOverrideClass(schema);
             schema.AddClass(referenceOverrideSettingsClass);
             LightweightArrayType referenceOverridesType = PrintSetItemLwClass.CreateLwArrayType(referenceOverrideSettingsClass);
 

@@ -3,10 +3,11 @@ using System.Globalization;
 using System.Xml;
 
 using Bentley.Geometry;
-using Bentley.Exceptions.InternalUse;
+
 
 namespace Bentley.MicroStation.Print
     {
+    using Units = Bentley.Print.Units;
     /*======================================================================================+
     |   class CadPrintStyleSection
     +======================================================================================*/

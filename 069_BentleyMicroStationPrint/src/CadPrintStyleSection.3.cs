@@ -728,6 +728,7 @@ namespace Bentley.MicroStation.Print
         /// And when DesignAreaModeProperty = AutoFence or Fence, AutoCenter = False and AutoAlignModeProperty = None is illegal.</remarks>
         public virtual bool AutoCenter
         {
+            get { return m_autoCenter; }
             set
             {
                 m_autoCenter = value;

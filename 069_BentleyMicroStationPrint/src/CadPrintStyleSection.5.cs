@@ -7,10 +7,11 @@ using Bentley.Exceptions;
 
 using Bentley.Geometry;
 
-using Bentley.MicroStation.PrintFoundation;
+
 
 namespace Bentley.MicroStation.Print
 {
+    using Units = Bentley.Print.Units;
 
     public partial class CadPrintStyleSection :
         ICadPrintStyleSection,

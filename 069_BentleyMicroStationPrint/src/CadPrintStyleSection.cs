@@ -1,9 +1,10 @@
 using System;
 using System.Collections.Generic;                               // needed for List<>
-using Bentley.PrintFoundation;
+
 
 namespace Bentley.MicroStation.Print
     {
+    using Units = Bentley.Print.Units;
     /*__PUBLISH_SECTION_START__*/
 
     /// <summary>

@@ -14,6 +14,7 @@ namespace Bentley.DgnReport
     using Bentley.ECObjects.Schema;
     using Bentley.ECObjects.Instance;
     using Bentley.Collections;
+    using Bentley.EC.Persistence;
     using Bentley.Exceptions;
 
     /// <summary>

@@ -15,6 +15,8 @@ namespace Bentley.DgnReport
     using Bentley.EC.Presentation.View;
     using Bentley.EC.Controls;
     using Bentley.UI.Controls.WinForms;
+    using Bentley.EC.Presentation.PresentationElements;
+    using Bentley.ECObjects.UI;
 
     /// <summary>
     /// Misc. methods to help make a report.

@@ -1,12 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
-using Bentley.SolriDor;
 using Bentley.Geometry;
 using Bentley.Print;
 using Microsoft.VisualC;
 
-namespace Bentley.SolriDor.Print
+namespace Bentley.MicroStation.Print
 	{
 	public unsafe sealed partial class PrintEngine : MarshalByRefObject, IInternalPrintEngine
 		{

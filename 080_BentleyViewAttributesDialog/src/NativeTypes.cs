@@ -40,11 +40,12 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct ViewGeomInfo { }
 [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct HWND__ { }
 [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct ClipVolumePass { }
-[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct MstnDrawMode { }
 [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct DisplayStyleApplyValiditiy { }
 [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct VADPresentationPanelChangeMask { }
 // Global, not in Bentley.Ustn: there the name would hide the part's own DynamicViewSettings namespace.
 [StructLayout(LayoutKind.Sequential, Size = 64)] internal struct DynamicViewSettings { }
+// A view's settings as the glue reads them: its dynamic view settings, then the number of its viewport.
+[StructLayout(LayoutKind.Sequential)] internal struct ViewInfo { public DynamicViewSettings DynamicViewSettings; public int ViewPort; }
 internal enum BentleyStatus { Success = 0, Error = 32768 }
 [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct VADSettingsData { }
 [StructLayout(LayoutKind.Sequential, Size = 8)] internal unsafe struct _EXCEPTION_POINTERS { public void* ExceptionRecord; public void* ContextRecord; }

@@ -134,7 +134,7 @@ public sealed class FontUtilitiesApplication : AddIn
 	/// </summary>
 	/// <param name="commandLine"></param>
 	/// <returns></returns>
-	public override int Run (string[] commandLine)
+	protected override int Run (string[] commandLine)
 		{
 		// This returns 0 without opening the window.
 		return 0;

@@ -11,6 +11,7 @@ using Bentley.ECObjects.Persistence;
 using Bentley.ECSystem.Repository;
 using System.Collections;
 using Bentley.Exceptions;
+using Bentley.MicroStation.PublishDgn.Common;
 
 
 namespace Bentley.MicroStation.PublishDgn.TransformationControls

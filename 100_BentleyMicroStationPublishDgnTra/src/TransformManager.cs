@@ -19,6 +19,7 @@ namespace Bentley.MicroStation.PublishDgn.TransformationControls
     using Bentley.EC.Presentation.Image;
     using Bentley.EC.SchemaEvolution;
     using Bentley.ECSystem.Repository;
+    using Bentley.MicroStation.PublishDgn.Common;
 
     /// <summary>
     /// Edits the schema trees shown in a TreeView and turns them into evolved schemas and map
@@ -46,6 +47,19 @@ namespace Bentley.MicroStation.PublishDgn.TransformationControls
         private SchemaGraphNodeDictionary m_sourceGraphNodeDictionary;
 
         public bool IsDirty { get { return m_isDirty; } }
+
+        /// <summary>
+        /// Upper-case names of geometric array properties that stay visible by default.
+        /// </summary>
+        private static HybridDictionary RequiredArrayProperties
+        {
+            get
+            {
+                if (null == s_propertiesNotToBeFiltered)
+                    s_propertiesNotToBeFiltered = new HybridDictionary();
+                return s_propertiesNotToBeFiltered;
+            }
+        }
 
         /// <summary>
         /// Initialize runs first and can clear m_initialized when two source schemas share a name.

@@ -22,6 +22,14 @@ namespace Bentley.DesignExplorer
             m_imageName = imageNameIn;
         }
 
+        protected AbstractTreeProvider (object addIn, string nameIn, IStringLocalizer stringLocalizerIn)
+            : this (addIn, nameIn, stringLocalizerIn, null)
+        {
+        }
+
+        /// <summary>How the tree shows its nodes: as a tree (the default) or as a table of rows.</summary>
+        public NavigatorTreeLayout Layout { get; set; }
+
         public string Name { get { return m_name; } }
         public string LocalizedName { get { return null == m_stringLocalizer ? m_name : m_stringLocalizer.GetLocalizedString (m_name); } }
         public string ImageName { get { return m_imageName; } }

@@ -19,6 +19,9 @@ namespace Bentley.DesignExplorer
         public NavigatorOrganizeStyle OrganizeStyle;
         public string OrganizePropertyName;
 
+        /// <summary>A grouping node the organizer made, standing for no object of its own.</summary>
+        public bool IsOrganizer;
+
         public NavigatorNode (INavigatorTreeProvider provider, object domainAdapter)
         {
             m_provider = provider;
@@ -70,6 +73,17 @@ namespace Bentley.DesignExplorer
         }
 
         public int ChildCount { get { return null == Children ? 0 : m_children.Count; } }
+
+        /// <summary>The index-th child; null past the last.</summary>
+        public NavigatorNode GetChild (int index)
+        {
+            return index >= 0 && index < ChildCount ? m_children[index] : null;
+        }
+
+        public bool IsSelected
+        {
+            get { return null != NavigatorTree && NavigatorTree.GetSelectedNavigatorNodes ().Contains (this); }
+        }
 
         public int IndexUnderParent { get { return null == Parent ? -1 : Parent.Children.IndexOf (this); } }
 

@@ -45,6 +45,25 @@ namespace Bentley.UI.Controls.WinForms
             ClearSelection ();
         }
 
+        public NavigatorNode RootNavigatorNode
+        {
+            get { return Root; }
+        }
+
+        public void AddNavigatorNodesToSelection (List<NavigatorNode> nodes)
+        {
+            foreach (NavigatorNode node in nodes)
+                AddNavigatorNodeToSelection (node);
+        }
+
+        /// <summary>Takes the node out of its parent's children and out of the selection.</summary>
+        public void RemoveNavigatorNode (NavigatorNode node)
+        {
+            if (null != node.Parent && node.Parent.AreChildrenFilled)
+                node.Parent.Children.Remove (node);
+            RemoveNavigatorNodeFromSelection (node);
+        }
+
         public List<NavigatorNode> GetSelectedNavigatorNodes ()
         {
             return new List<NavigatorNode> (m_selection);

@@ -1,7 +1,7 @@
 // Stand-in for the EC object framework: an array of struct (or primitive) members.
 namespace Bentley.ECObjects.Schema
 {
-    public class ECArrayType : IECArrayType
+    public class ECArrayType : ECType, IECArrayType
     {
         private readonly IECType m_memberType;
 

@@ -89,6 +89,12 @@ namespace Bentley.ECObjects.Schema
             return m_properties.FirstOrDefault (p => p.Name == propertyName);
         }
 
+        /// <summary>Removes the class's own property of that name; false when it has none.</summary>
+        public bool RemoveProperty (string propertyName)
+        {
+            return 0 != m_properties.RemoveAll (p => p.Name == propertyName);
+        }
+
         /// <summary>Removes the class's own properties.</summary>
         public void Clear ()
         {
@@ -149,6 +155,12 @@ namespace Bentley.ECObjects.Schema
         IEnumerator IEnumerable.GetEnumerator ()
         {
             return GetEnumerator ();
+        }
+
+        /// <summary>The class's properties; those of its base classes come first when includeInherited is set.</summary>
+        public IEnumerator<IECProperty> GetEnumerator (bool includeInherited)
+        {
+            return includeInherited ? GetEnumerator () : m_properties.GetEnumerator ();
         }
 
         public override string ToString ()

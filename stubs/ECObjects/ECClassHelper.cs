@@ -13,6 +13,15 @@ namespace Bentley.ECObjects.Schema
             return (null == a.Schema ? null : a.Schema.Name) == (null == b.Schema ? null : b.Schema.Name);
         }
 
+        /// <summary>The class that declares the property: the class itself or the base class it is inherited from.</summary>
+        public static IECClass GetOriginClass (IECClass ecClass, IECProperty property)
+        {
+            for (IECClass candidate = ecClass; null != candidate; candidate = candidate.BaseClass)
+                if (ReferenceEquals (candidate.FindLocalProperty (property.Name), property))
+                    return candidate;
+            return property.ClassDefinition;
+        }
+
         /// <summary>The class's property of that name, base classes included; null when there is none.</summary>
         public static IECProperty FindECProperty (IECClass ecClass, string propertyName)
         {

@@ -8,5 +8,8 @@ namespace Bentley.EC.Presentation.Image
         public ImageKey Key { get; set; }
 
         public string SuggestedFileName { get; set; }
+
+        /// <summary>True for the fallback image given when no provider has one for the key.</summary>
+        public bool IsDefault { get; set; }
     }
 }

@@ -5,6 +5,11 @@ namespace Bentley.EC.Persistence.Query
     {
         public const string LHS_ECInstanceID = "ECInstanceId";
 
+        /// <summary>The instances whose id is one of the given ids.</summary>
+        public ECInstanceIdExpression (string[] instanceIds) : this (RelationalOperator.IN, instanceIds)
+        {
+        }
+
         public ECInstanceIdExpression (RelationalOperator relationalOperator, params string[] instanceIds)
         {
             LeftSideString = LHS_ECInstanceID;

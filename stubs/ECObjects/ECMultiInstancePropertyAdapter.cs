@@ -11,6 +11,12 @@ namespace Bentley.ECObjects.UI.MultiPropertyGrid
 {
     public class ECMultiInstancePropertyAdapter
     {
+        /// <summary>The text the property pane shows for the value when no formatter applies.</summary>
+        public static string GetDefaultDisplayString (IECPropertyValue propertyValue)
+        {
+            return PropertyValueUtility.GetDefaultDisplayString (propertyValue);
+        }
+
         private readonly ECInstanceListSet m_listSet;
         private readonly ECFilterList m_filters;
         private readonly string m_requestor;

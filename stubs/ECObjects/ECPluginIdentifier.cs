@@ -11,6 +11,11 @@ namespace Bentley.ECSystem.Extensibility
 
         public string Id { get; private set; }
 
+        public string ECPluginID
+        {
+            get { return Id; }
+        }
+
         public string DisplayName { get; private set; }
     }
 }

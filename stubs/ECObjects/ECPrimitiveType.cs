@@ -3,7 +3,7 @@ using System;
 
 namespace Bentley.ECObjects.Schema
 {
-    public class ECPrimitiveType : IECPrimitiveType
+    public class ECPrimitiveType : ECType, IECPrimitiveType
     {
         private readonly string m_name;
         private readonly Type m_valueType;

@@ -12,6 +12,11 @@ namespace Bentley.ECObjects.Schema
 
         public IECClass ClassDefinition { get; internal set; }
 
+        public IECProperty BaseProperty
+        {
+            get { return null == ClassDefinition || null == ClassDefinition.BaseClass ? null : ClassDefinition.BaseClass[m_name]; }
+        }
+
         public ECProperty (string name, IECType type)
         {
             m_name = name;

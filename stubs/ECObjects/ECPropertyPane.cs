@@ -229,6 +229,28 @@ namespace Bentley.ECObjects.UI
             property.Attributes["ExtendedType"] = extendedType;
         }
 
+        /// <summary>The name of the property's extended type; null when it has none.</summary>
+        public static string GetExtendedTypeName (IECProperty property)
+        {
+            object extendedType;
+            if (!property.Attributes.TryGetValue ("ExtendedType", out extendedType) || null == extendedType)
+                return null;
+            IECInstance instance = extendedType as IECInstance;
+            return null != instance ? instance.ClassDefinition.Name : extendedType.ToString ();
+        }
+
+        /// <summary>The value formatter set on the property's own type; null when there is none.</summary>
+        public static IECPropertyValueFormatter GetPropertyValueFormatter (IECProperty property)
+        {
+            return null == property.Type ? null : GetPropertyValueFormatter (property.Type.Name) as IECPropertyValueFormatter;
+        }
+
+        /// <summary>The extended type given by its name.</summary>
+        public static void SetExtendedType (IECProperty property, string extendedTypeName)
+        {
+            property.Attributes["ExtendedType"] = extendedTypeName;
+        }
+
         /// <summary>The extended type of each member of an array property.</summary>
         public static void SetMemberExtendedType (IECProperty property, IECInstance extendedType)
         {

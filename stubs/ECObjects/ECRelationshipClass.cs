@@ -12,6 +12,10 @@ namespace Bentley.ECObjects.Schema
         {
         }
 
+        public ECRelationshipClass (string name, IECClass baseClass) : base (name, baseClass)
+        {
+        }
+
         public IECRelationshipConstraint Source
         {
             get { return m_source; }

@@ -19,7 +19,7 @@ namespace Bentley.ECObjects.Schema
             NamespacePrefix = namespacePrefix;
         }
 
-        private readonly string m_version;
+        private string m_version;
         private readonly List<IECSchema> m_references = new List<IECSchema> ();
         private readonly List<Bentley.ECObjects.Instance.IECInstance> m_customAttributes = new List<Bentley.ECObjects.Instance.IECInstance> ();
 
@@ -45,6 +45,29 @@ namespace Bentley.ECObjects.Schema
         public int VersionMinor
         {
             get { return null == m_version ? 0 : int.Parse (m_version.Substring (3)); }
+        }
+
+        /// <summary>Sets the major version; the minor stays.</summary>
+        public void SetVersionMajor (int versionMajor)
+        {
+            m_version = string.Format ("{0:D2}.{1:D2}", versionMajor, VersionMinor);
+        }
+
+        /// <summary>Sets the minor version; the major stays.</summary>
+        public void SetVersionMinor (int versionMinor)
+        {
+            m_version = string.Format ("{0:D2}.{1:D2}", VersionMajor, versionMinor);
+        }
+
+        /// <summary>Removes the class of that name; false when the schema has none.</summary>
+        public bool RemoveClass (string className)
+        {
+            return 0 != m_classes.RemoveAll (c => c.Name == className);
+        }
+
+        public IECClass[] GetDomainClasses ()
+        {
+            return m_classes.FindAll (c => c.IsDomainClass && !c.IsStruct && !c.IsCustomAttribute).ToArray ();
         }
 
         public IECSchema[] GetReferencedSchemas ()
@@ -78,6 +101,14 @@ namespace Bentley.ECObjects.Schema
         }
 
         /// <summary>Adds the class; one of the same name is replaced.</summary>
+        /// <summary>Frees the spare room of the schema's lists once it is complete.</summary>
+        public void TrimToSize ()
+        {
+            m_classes.TrimExcess ();
+            m_references.TrimExcess ();
+            m_customAttributes.TrimExcess ();
+        }
+
         public void AddClass (IECClass ecClass)
         {
             m_classes.RemoveAll (c => c.Name == ecClass.Name);

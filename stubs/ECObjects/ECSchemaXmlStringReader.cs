@@ -41,8 +41,13 @@ namespace Bentley.ECObjects.XML
                     IECType type = Bentley.ECObjects.ECObjects.GetInstalledType (typeName) ?? schema[typeName] ?? Primitive (typeName);
                     if (propertyElement.LocalName.EndsWith ("ArrayProperty"))
                         type = new ECArrayType (type);
-                    ecClass.Add (new ECProperty (propertyElement.GetAttribute ("propertyName"), type));
+                    ECProperty property = new ECProperty (propertyElement.GetAttribute ("propertyName"), type);
+                    if (propertyElement.HasAttribute ("displayLabel"))
+                        property.DisplayLabel = propertyElement.GetAttribute ("displayLabel");
+                    ecClass.Add (property);
                 }
+                if (classElement.HasAttribute ("displayLabel"))
+                    ecClass.DisplayLabel = classElement.GetAttribute ("displayLabel");
                 schema.AddClass (ecClass);
             }
             return schema;

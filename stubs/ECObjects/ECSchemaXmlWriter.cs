@@ -23,6 +23,8 @@ namespace Bentley.ECObjects.XML
                 writer.WriteStartElement (ecClass is IECRelationshipClass ? "ECRelationshipClass" : "ECClass");
                 writer.WriteAttributeString ("typeName", ecClass.Name);
                 writer.WriteAttributeString ("isStruct", ecClass.IsStruct ? "True" : "False");
+                if (ecClass.DisplayLabel != ecClass.Name)
+                    writer.WriteAttributeString ("displayLabel", ecClass.DisplayLabel);
                 if (null != ecClass.BaseClass)
                     writer.WriteElementString ("BaseClass", ecClass.BaseClass.Name);
                 foreach (IECProperty property in ecClass)
@@ -32,6 +34,8 @@ namespace Bentley.ECObjects.XML
                     writer.WriteStartElement ("ECProperty");
                     writer.WriteAttributeString ("propertyName", property.Name);
                     writer.WriteAttributeString ("typeName", property.Type.Name);
+                    if (property.DisplayLabel != property.Name)
+                        writer.WriteAttributeString ("displayLabel", property.DisplayLabel);
                     writer.WriteEndElement ();
                 }
                 writer.WriteEndElement ();

@@ -17,7 +17,12 @@ namespace Bentley.ECObjects.Standards
         public static TAttribute Get (TMetadata metadata)
         {
             IECInstance attribute = Find (metadata);
-            return null == attribute ? null : (TAttribute)Activator.CreateInstance (typeof (TAttribute), attribute);
+            if (null == attribute)
+                return null;
+            // A type that reads other metadata of the holder (e.g. the properties an expression names) takes it as well.
+            if (null != typeof (TAttribute).GetConstructor (new[] { typeof (IECInstance), typeof (TMetadata) }))
+                return (TAttribute)Activator.CreateInstance (typeof (TAttribute), attribute, metadata);
+            return (TAttribute)Activator.CreateInstance (typeof (TAttribute), attribute);
         }
 
         private static IECInstance Find (TMetadata metadata)

@@ -30,6 +30,11 @@ namespace Bentley.EC.Presentation.PresentationElements
         public int Width { get; set; } = 100;
         public bool ReadOnly { get; set; }
         public string Accessor { get; private set; }
+
+        public string PropertyAccessor
+        {
+            get { return Accessor; }
+        }
         public string AccessorSyntax { get; private set; }
         public Type Type { get; private set; }
 

@@ -5,13 +5,13 @@ using Bentley.ECObjects.Instance;
 
 namespace Bentley.ECObjects.Schema
 {
-    public interface IECClass : IECType, IEnumerable<IECProperty>, IECCustomAttributeContainer
+    public interface IECClass : IECType, IEnumerable<IECProperty>, IECCustomAttributeContainer, IExtensibleMetadata
     {
         IECClass BaseClass { get; }
         /// <summary>The base classes (none, or the one base class).</summary>
         IECClass[] BaseClasses { get; }
         bool IsStruct { get; set; }
-        string DisplayLabel { get; }
+        string DisplayLabel { get; set; }
         string Description { get; }
         bool HasBaseClasses { get; }
         bool IsCustomAttribute { get; set; }

@@ -4,5 +4,8 @@ namespace Bentley.ECObjects.Instance
     public interface IECKey
     {
         string InstanceId { get; }
+
+        /// <summary>True when the other key names the same instance.</summary>
+        bool Compare (IECKey other);
     }
 }

@@ -7,6 +7,8 @@ namespace Bentley.ECObjects.Schema
         IECType Type { get; }
         /// <summary>The class the property was added to.</summary>
         IECClass ClassDefinition { get; }
+        /// <summary>The base class's property of the same name that this one overrides; null when there is none.</summary>
+        IECProperty BaseProperty { get; }
         string DisplayLabel { get; set; }
         object MinimumValue { get; set; }
         bool IsReadOnly { get; set; }

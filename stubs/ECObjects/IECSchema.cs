@@ -20,6 +20,8 @@ namespace Bentley.ECObjects.Schema
         IECClass GetClass (string className);
         IEnumerable<IECClass> Classes { get; }
         IECClass[] GetClasses ();
+        /// <summary>The classes that are domain classes (not structs or custom attributes).</summary>
+        IECClass[] GetDomainClasses ();
         int VersionMajor { get; }
         int VersionMinor { get; }
         /// <summary>The schemas this one references.</summary>

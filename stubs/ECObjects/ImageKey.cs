@@ -17,6 +17,11 @@ namespace Bentley.EC.Presentation.Image
             Size = size;
         }
 
+        /// <summary>A key for the moniker at the default size (16 x 16).</summary>
+        public ImageKey (string moniker) : this (moniker, new Size (16, 16))
+        {
+        }
+
         public ImageKey (string monikerType, string name, Size size)
         {
             Type = monikerType;
@@ -39,6 +44,15 @@ namespace Bentley.EC.Presentation.Image
         public static string CreateECClassImageMoniker (IECClass ecClass)
         {
             return ECClassImageMonikerType + ":" + (null == ecClass.Schema ? "" : ecClass.Schema.Name) + ":" + ecClass.Name;
+        }
+
+        /// <summary>The class image moniker with options appended: "ECClassImage:Schema:Class:Option...".</summary>
+        public static string CreateECClassImageMoniker (IECClass ecClass, string[] options)
+        {
+            string moniker = CreateECClassImageMoniker (ecClass);
+            foreach (string option in options ?? new string[0])
+                moniker += ":" + option;
+            return moniker;
         }
 
         public override bool Equals (object obj)

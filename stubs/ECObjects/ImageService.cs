@@ -8,6 +8,12 @@ namespace Bentley.EC.Presentation.Image
 {
     public class ImageService
     {
+        /// <summary>As below with no extended parameters; null without a connection.</summary>
+        public ECImage GetImage (RepositoryConnection connection, ImageKey imageKey)
+        {
+            return null == connection ? null : GetImage (connection, imageKey, null);
+        }
+
         /// <summary>The provider's image for the key; null when no provider serves the repository or it has no image.</summary>
         public ECImage GetImage (RepositoryConnection connection, ImageKey imageKey, IExtendedParameters extendedParameters)
         {

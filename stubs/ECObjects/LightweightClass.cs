@@ -4,7 +4,7 @@ using Bentley.ECObjects.Schema;
 
 namespace Bentley.ECObjects.Lightweight
 {
-    public class LightweightClass : ECClass
+    public class LightweightClass : ECClass, IECLightweightType
     {
         public LightweightClass (string name) : base (name)
         {
@@ -12,6 +12,14 @@ namespace Bentley.ECObjects.Lightweight
 
         /// <summary>A class that starts with the properties of baseClass (its base class); its own properties replace them.</summary>
         public LightweightClass (string name, IECClass baseClass) : base (name, baseClass, false)
+        {
+        }
+
+        public LightweightClass (string name, bool isStruct) : base (name, null, isStruct)
+        {
+        }
+
+        public LightweightClass (string name, IECClass baseClass, bool isStruct) : base (name, baseClass, isStruct)
         {
         }
 

@@ -53,6 +53,12 @@ namespace Bentley.EC.Persistence
         {
         }
 
+        /// <summary>Stores the schema in the repository; a provider that takes no schemas refuses (SchemaNotSupportedException).</summary>
+        public virtual void ImportSchema (RepositoryConnection connection, Bentley.ECObjects.Schema.IECSchema schema, IExtendedParameters extendedParameters)
+        {
+            throw new Bentley.EC.Persistence.Operations.SchemaNotSupportedException (GetType ().Name + " takes no schemas");
+        }
+
         /// <summary>Writes the changes; a provider that writes nothing refuses (NotSupportedException).</summary>
         public virtual void CommitChangeSet (RepositoryConnection connection, ChangeSet changeSet, string comments, WriteModifiers writeModifiers, System.Collections.Generic.IList<Bentley.ECSystem.Operations.ECOperation> preCommitSequence, System.Collections.Generic.IList<Bentley.ECSystem.Operations.ECOperation> postCommitSequence, Bentley.ECSystem.BatchExecutionController<Bentley.ECObjects.Instance.IECInstance> batchExecutionController, IExtendedParameters extendedParameters)
         {

@@ -28,6 +28,12 @@ namespace Bentley.EC.Persistence
         }
 
         /// <summary>The schemas the connection's repository holds (its provider's), to resolve classes read from XML.</summary>
+        /// <summary>The full names of the schemas the connection holds.</summary>
+        public string[] GetSchemaFullNames (RepositoryConnection connection)
+        {
+            return GetConnectionSchemas (connection).ConvertAll (s => s.FullName).ToArray ();
+        }
+
         public object GetSchemaContext (RepositoryConnection connection)
         {
             return GetProvider (connection.RepositoryIdentifier.ECPluginId).GetSchemas (connection);
@@ -36,12 +42,49 @@ namespace Bentley.EC.Persistence
         /// <summary>The schemas the connection's repository holds, and when asked the schemas they reference (each once).</summary>
         public System.Collections.Generic.List<Bentley.ECObjects.Schema.IECSchema> GetConnectionSchemas (RepositoryConnection connection, bool includeReferencedSchemas)
         {
-            System.Collections.Generic.List<Bentley.ECObjects.Schema.IECSchema> schemas = new System.Collections.Generic.List<Bentley.ECObjects.Schema.IECSchema> (GetProvider (connection.RepositoryIdentifier.ECPluginId).GetSchemas (connection));
+            // By the provider's local schema names, as a provider that reads its schemas on demand answers only those.
+            PersistenceProvider provider = GetProvider (connection.RepositoryIdentifier.ECPluginId);
+            System.Collections.Generic.List<Bentley.ECObjects.Schema.IECSchema> schemas = new System.Collections.Generic.List<Bentley.ECObjects.Schema.IECSchema> ();
+            foreach (string name in provider.GetLocalSchemaNames (connection) ?? new string[0])
+                if (null != provider.GetSchema (connection, name))
+                    schemas.Add (provider.GetSchema (connection, name));
             for (int i = 0; includeReferencedSchemas && i < schemas.Count; i++)
                 foreach (Bentley.ECObjects.Schema.IECSchema referenced in schemas[i].GetReferencedSchemas () ?? new Bentley.ECObjects.Schema.IECSchema[0])
                     if (!schemas.Exists (s => s.FullName == referenced.FullName))
                         schemas.Add (referenced);
             return schemas;
+        }
+
+        public System.Collections.Generic.List<Bentley.ECObjects.Schema.IECSchema> GetConnectionSchemas (RepositoryConnection connection)
+        {
+            return GetConnectionSchemas (connection, false);
+        }
+
+        /// <summary>The policy of the connection's repository (its provider's).</summary>
+        public PersistenceServicePolicy GetRepositoryConnectionPolicy (RepositoryConnection connection, System.Collections.Generic.ICollection<string> policyAssertions)
+        {
+            return GetProviderPolicy (connection, policyAssertions);
+        }
+
+        /// <summary>The plug-in id when the repository holds a schema of that name whose version matches (Latest,
+        /// LatestCompatible: same major version, minor at least the one asked; others: the same version); else null.</summary>
+        public string SupportsSchema (RepositoryConnection connection, string ecPluginId, string schemaName, int versionMajor, int versionMinor, Bentley.ECObjects.Schema.SchemaMatchType matchType)
+        {
+            foreach (Bentley.ECObjects.Schema.IECSchema schema in GetProvider (ecPluginId).GetSchemas (connection))
+            {
+                if (schema.Name != schemaName || schema.VersionMajor != versionMajor)
+                    continue;
+                bool latest = Bentley.ECObjects.Schema.SchemaMatchType.Latest == matchType || Bentley.ECObjects.Schema.SchemaMatchType.LatestCompatible == matchType;
+                if (latest ? schema.VersionMinor >= versionMinor : schema.VersionMinor == versionMinor)
+                    return ecPluginId;
+            }
+            return null;
+        }
+
+        /// <summary>Stores the schema in the repository; a provider that takes no schemas refuses.</summary>
+        public void ImportSchema (RepositoryConnection connection, string ecPluginId, Bentley.ECObjects.Schema.IECSchema schema, IExtendedParameters extendedParameters)
+        {
+            GetProvider (ecPluginId).ImportSchema (connection, schema, extendedParameters);
         }
 
         /// <summary>The full names of the schemas the connection's repository holds.</summary>
@@ -96,7 +139,7 @@ namespace Bentley.EC.Persistence
             return null;
         }
 
-        private static T FindExtension<T> (Assembly[] assemblies, Predicate<T> match) where T : class
+        internal static T FindExtension<T> (Assembly[] assemblies, Predicate<T> match) where T : class
         {
             foreach (Assembly assembly in assemblies)
             {

@@ -11,6 +11,8 @@ namespace Bentley.EC.Persistence
             public const string Selectable = "Selectable";
             public const string SupportsMultipleSearchClasses = "SupportsMultipleSearchClasses";
             public const string DoNotAllowInsertOrUpdateOperation = "DoNotAllowInsertOrUpdateOperation";
+            public const string SchemaImport = "SchemaImport";
+            public const string SupportsSupplementedSchemas = "SupportsSupplementedSchemas";
         }
 
         private readonly Dictionary<string, PolicyAssertion> m_assertions = new Dictionary<string, PolicyAssertion> ();
@@ -39,6 +41,20 @@ namespace Bentley.EC.Persistence
         {
             get { return Get (PolicyAssertionNames.DoNotAllowInsertOrUpdateOperation); }
             set { m_assertions[PolicyAssertionNames.DoNotAllowInsertOrUpdateOperation] = value; }
+        }
+
+        /// <summary>Unsupported while the provider has not stated it.</summary>
+        public SchemaImportPolicyAssertion SchemaImport
+        {
+            get { return Get (PolicyAssertionNames.SchemaImport) as SchemaImportPolicyAssertion ?? new SchemaImportPolicyAssertion (false); }
+            set { m_assertions[PolicyAssertionNames.SchemaImport] = value; }
+        }
+
+        /// <summary>Unsupported while the provider has not stated it.</summary>
+        public SupportsSupplementedSchemasPolicyAssertion SupportsSupplementedSchemas
+        {
+            get { return Get (PolicyAssertionNames.SupportsSupplementedSchemas) as SupportsSupplementedSchemasPolicyAssertion ?? new SupportsSupplementedSchemasPolicyAssertion (false, false, false); }
+            set { m_assertions[PolicyAssertionNames.SupportsSupplementedSchemas] = value; }
         }
 
         /// <summary>Takes over every assertion the other policy states; those it does not state are left as they are.</summary>

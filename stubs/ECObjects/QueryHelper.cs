@@ -5,6 +5,40 @@ namespace Bentley.EC.Persistence.Query
 {
     public static class QueryHelper
     {
+        /// <summary>
+        /// Makes the query also return the instances related to each found instance through every relationship
+        /// class of its schema that names the searched class at one end (depth levels are not followed further).
+        /// </summary>
+        public static void SelectAllRelatedInstances (ECQuery query, bool selectAllProperties, int depth)
+        {
+            if (depth < 1)
+                return;
+            foreach (SearchClass searchClass in query.SearchClasses)
+            {
+                IECSchema schema = searchClass.Class.Schema;
+                if (null == schema)
+                    continue;
+                foreach (IECClass candidate in schema.GetClasses ())
+                {
+                    IECRelationshipClass relationship = candidate as IECRelationshipClass;
+                    if (null == relationship)
+                        continue;
+                    if (relationship.Source.Classes.Contains (searchClass.Class))
+                        foreach (IECClass target in relationship.Target.Classes)
+                            query.SelectClause.SelectedRelatedInstances.Add (new RelatedInstanceSelectCriteria (new QueryRelatedClassSpecifier (relationship, RelatedInstanceDirection.Forward, target, true, true), selectAllProperties));
+                    if (relationship.Target.Classes.Contains (searchClass.Class))
+                        foreach (IECClass source in relationship.Source.Classes)
+                            query.SelectClause.SelectedRelatedInstances.Add (new RelatedInstanceSelectCriteria (new QueryRelatedClassSpecifier (relationship, RelatedInstanceDirection.Backward, source, true, true), selectAllProperties));
+                }
+            }
+        }
+
+        /// <summary>A polymorphic query of all properties over the named classes of the schema.</summary>
+        public static ECQuery CreateQuery (IECSchema schema, string[] classNames)
+        {
+            return CreateQuery (schema, true, true, classNames);
+        }
+
         /// <summary>A query over the named classes of the schema (unknown names are skipped).</summary>
         public static ECQuery CreateQuery (IECSchema schema, bool polymorphic, bool selectAllProperties, params string[] classNames)
         {

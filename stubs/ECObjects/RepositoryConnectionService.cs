@@ -44,6 +44,19 @@ namespace Bentley.ECSystem.Repository
                 return m_open.FindAll (c => c.Session == session);
         }
 
+        public void Close (RepositoryConnection connection)
+        {
+            Close (connection, null);
+        }
+
+        /// <summary>The identifiers of the plug-ins whose providers ([ECExtension]) are loaded.</summary>
+        public ICollection<Bentley.ECSystem.Extensibility.ECPluginIdentifier> GetECPluginIdentifierCollection (ECSession session)
+        {
+            List<Bentley.ECSystem.Extensibility.ECPluginIdentifier> identifiers = new List<Bentley.ECSystem.Extensibility.ECPluginIdentifier> ();
+            PersistenceService.FindExtension<PersistenceProvider> (System.AppDomain.CurrentDomain.GetAssemblies (), p => { if (!identifiers.Exists (i => i.Id == p.GetECPluginIdentifier (session).Id)) identifiers.Add (p.GetECPluginIdentifier (session)); return false; });
+            return identifiers;
+        }
+
         /// <summary>Closes an open connection; one not open (or already closed) is left alone.</summary>
         public void Close (RepositoryConnection connection, IExtendedParameters extendedParameters)
         {

@@ -14,6 +14,12 @@ namespace Bentley.EC.Persistence.Query
         public List<IECProperty> SelectedProperties
         {
             get { return m_selectedProperties; }
+            set
+            {
+                m_selectedProperties.Clear ();
+                if (null != value)
+                    m_selectedProperties.AddRange (value);
+            }
         }
 
         public List<RelatedInstanceSelectCriteria> SelectedRelatedInstances

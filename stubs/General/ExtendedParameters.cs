@@ -9,6 +9,14 @@ namespace Bentley.EC.Persistence
     {
         private readonly OptimizedDictionary<object> m_values = new OptimizedDictionary<object> ();
 
+        /// <summary>Parameters holding the one value under the name.</summary>
+        public static IExtendedParameters Create (string name, object value)
+        {
+            IExtendedParameters parameters = Create ();
+            parameters.Add (name, value);
+            return parameters;
+        }
+
         public static IExtendedParameters Create ()
         {
             return new ExtendedParameters ();

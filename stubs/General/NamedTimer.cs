@@ -7,6 +7,9 @@ namespace Bentley.Diagnostics
     {
         private readonly Stopwatch m_watch = new Stopwatch ();
 
+        /// <summary>The header of a timer report's columns: name and number of timings.</summary>
+        public const string ColumnHeaderNumberOfTimings = "Name\tTimings";
+
         public NamedTimer (string name)
         {
             Name = name;

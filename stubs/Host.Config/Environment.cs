@@ -10,6 +10,14 @@ namespace Bentley.Internal.MicroStation
             return Interop.MdlConfigVar.GetExpandedConfigVar (name);
         }
 
+        /// <summary>The text with each $(NAME) replaced by the variable's expanded value (empty when not defined).</summary>
+        public static string ExpandEmbeddedVariables (string text)
+        {
+            if (null == text)
+                return null;
+            return System.Text.RegularExpressions.Regex.Replace (text, @"\$\(([^)]+)\)", m => ExpandVariable (m.Groups[1].Value) ?? string.Empty);
+        }
+
         public static bool IsVariableDefined (string name)
         {
             return null != ExpandVariable (name);

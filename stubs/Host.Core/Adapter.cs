@@ -109,6 +109,9 @@ namespace Bentley.MicroStation.WinForms
         /// <summary>True when the host reopens the form at its next start with AutoOpenKeyin.</summary>
         public bool AutoOpen { get; set; }
 
+        /// <summary>Name of the host icon the window shows when docked.</summary>
+        public string IconName { get; set; }
+
         public string AutoOpenKeyin { get; set; }
 
         /// <summary>Raised when the host's window of the form goes away.</summary>

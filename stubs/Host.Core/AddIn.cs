@@ -134,8 +134,78 @@ namespace Bentley.MicroStation
 
         public event ReloadEventHandler ReloadEvent;
 
+        /// <summary>The argument of the element-changed event: the element before (its model and reference) and after.</summary>
         public class ElementChangedEventArgs : EventArgs
         {
+            public ChangeTrackKind Change { get; set; }
+
+            /// <summary>The element after the change; null when it was deleted.</summary>
+            public Bentley.Internal.MicroStation.Elements.Element NewElement { get; set; }
+
+            /// <summary>The native model reference (DgnModelRef*) and element reference (IElementRef*) before the change.</summary>
+            public IntPtr OldModelRef { get; set; }
+
+            public IntPtr OldElementRef { get; set; }
+
+            /// <summary>The native element descriptors (msElementDescr*) after and before the change.</summary>
+            public IntPtr NewElemDescr { get; set; }
+
+            public IntPtr OldElemDescr { get; set; }
+        }
+
+        /// <summary>The argument of the XAttribute-changed event: the XAttribute and what happened to it.</summary>
+        public class XAttributeChangedEventArgs : EventArgs
+        {
+            public ChangeTrackKind Change { get; set; }
+
+            public Bentley.Internal.MicroStation.Elements.XAttribute XAttribute { get; set; }
+        }
+
+        /// <summary>The argument of the selected-view-changed event: the user picked another view.</summary>
+        public class SelectedViewChangeEventArgs : EventArgs
+        {
+        }
+
+        /// <summary>The argument of the model-reference-destroyed event: the native model reference (DgnModelRef*).</summary>
+        public class ModelRefDestroyedEventArgs : EventArgs
+        {
+            public IntPtr ModelRef { get; set; }
+        }
+
+        /// <summary>The argument of the dimension-style-changed event: which style and what happened to it.</summary>
+        public class DimensionStyleChangeEventArgs : EventArgs
+        {
+            public enum StyleChangedTypes
+            {
+                Activate = 1,
+                Modify = 2,
+                Create = 3,
+                Delete = 4,
+            }
+
+            public StyleChangedTypes ChangeType { get; set; }
+
+            /// <summary>The style's id.</summary>
+            public uint Style { get; set; }
+        }
+
+        public delegate void XAttributeChangedEventHandler (AddIn sender, XAttributeChangedEventArgs eventArgs);
+        public delegate void SelectedViewChangeEventHandler (AddIn sender, SelectedViewChangeEventArgs eventArgs);
+        public delegate void ModelRefDestroyedEventHandler (AddIn sender, ModelRefDestroyedEventArgs eventArgs);
+        public delegate void DimensionStyleChangeEventHandler (AddIn sender, DimensionStyleChangeEventArgs eventArgs);
+
+        public event XAttributeChangedEventHandler XAttributeChangedEvent;
+        public event SelectedViewChangeEventHandler SelectedViewChangeEvent;
+        public event ModelRefDestroyedEventHandler ModelRefDestroyedEvent;
+        public event DimensionStyleChangeEventHandler DimensionStyleChangeEvent;
+
+        /// <summary>What a change-tracked element change was.</summary>
+        public enum ChangeTrackKind
+        {
+            Delete = 1,
+            Add = 2,
+            Modify = 3,
+            Drop = 7,
         }
 
         public class ElementUndoRedoEventArgs : EventArgs
@@ -152,6 +222,8 @@ namespace Bentley.MicroStation
 
         public class ReferenceModifiedEventArgs : EventArgs
         {
+            /// <summary>The attachment that was modified.</summary>
+            public Bentley.Internal.MicroStation.ModelReference ReferenceAttachment { get; set; }
         }
 
         public class LevelChangeEventArgs : EventArgs

@@ -10,9 +10,13 @@ namespace Bentley.Internal.MicroStation.CadInputQueue
         /// <summary>The last data point queued (units of resolution); null before the first.</summary>
         public static DPoint3d? LastDataPoint { get; private set; }
 
+        /// <summary>The view number (1 is the first view) of the last data point queued.</summary>
+        public static int LastDataPointView { get; private set; }
+
         public static void SendDataPoint (DPoint3d point, int viewNumber)
         {
             LastDataPoint = point;
+            LastDataPointView = viewNumber;
             ModelReference model = ModelReference.Active;
             Console.Out.WriteLine ("Data point: " + model.FormatCoordinate (point.x, false) + ", " + model.FormatCoordinate (point.y, false) + ", " + model.FormatCoordinate (point.z, false) + " (view " + viewNumber + ")");
             PlacementCommand.DataPoint (point);

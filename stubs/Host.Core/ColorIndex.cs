@@ -12,5 +12,7 @@ namespace Bentley.MicroStation
         TransparentOrNone = -2,
         Blk = 2,
         LastStandardColor = 255,
+        /// <summary>The colour of menu text.</summary>
+        MenuText = -3,
     }
 }

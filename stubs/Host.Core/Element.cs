@@ -78,6 +78,43 @@ namespace Bentley.Internal.MicroStation.Elements
             get { return new IntPtr (ElementId); }
         }
 
+        /// <summary>The native element reference (IElementRef*): the same as ElemRef.</summary>
+        public IntPtr ElementRef
+        {
+            get { return ElemRef; }
+        }
+
+        public long ElementID
+        {
+            get { return ElementId; }
+        }
+
+        /// <summary>The native design file (DgnFile*) of the element's model.</summary>
+        public IntPtr DgnFile
+        {
+            get { return m_model.MSDgnFileIntPtr; }
+        }
+
+        /// <summary>What the element is, in words: the name of its type.</summary>
+        public string Description
+        {
+            get { return Type.ToString (); }
+        }
+
+        /// <summary>Locked itself or by its level.</summary>
+        public bool IsEffectivelyLocked { get; set; }
+
+        /// <summary>A component of a complex element (cell, complex chain) rather than an element of its own.</summary>
+        public bool IsComplexComponent { get; set; }
+
+        /// <summary>Drawn in the views (not a data-only element).</summary>
+        public bool IsGraphics
+        {
+            get { return true; }
+        }
+
+        public bool IsVisible { get; set; } = true;
+
         /// <summary>The native model reference (DgnModelRef*) of the element's model.</summary>
         public IntPtr DgnModelRefP
         {

@@ -174,8 +174,26 @@ namespace Bentley.Internal.MicroStation
                         return true;
                 }
             }
+            if (words.Length > 1 && "TASK".Equals (words[0], StringComparison.OrdinalIgnoreCase) && ProcessTaskKeyin (words))
+                return true;
             AddIn.HostMessageCenter.ShowErrorMessage ("Unknown keyin: " + string.Join (" ", words), null, false);
             return false;
+        }
+
+        /// <summary>The task the host's task navigation shows as active (set by TASK ACTIVE and TASK SENDTASKCHANGEDASYNC); null for none.</summary>
+        public static string ActiveTaskPath { get; private set; }
+
+        /// <summary>The host's own task keyins: TASK ACTIVE path, TASK SENDTASKCHANGEDASYNC ["path"] (no path: no active task).</summary>
+        private static bool ProcessTaskKeyin (string[] words)
+        {
+            string path = words.Length > 2 ? string.Join (" ", words, 2, words.Length - 2).Trim ('"') : null;
+            if ("ACTIVE".Equals (words[1], StringComparison.OrdinalIgnoreCase) && null != path)
+                ActiveTaskPath = path;
+            else if ("SENDTASKCHANGEDASYNC".Equals (words[1], StringComparison.OrdinalIgnoreCase))
+                ActiveTaskPath = string.IsNullOrEmpty (path) ? null : path;
+            else
+                return false;
+            return true;
         }
 
         /// <summary>

@@ -17,6 +17,12 @@ namespace Bentley.Internal.MicroStation
             return m_fileName;
         }
 
+        /// <summary>The moniker of a file document: its path is its moniker string.</summary>
+        public MSDocumentMoniker GetMoniker ()
+        {
+            return new MSDocumentMoniker (m_fileName, m_fileName, false);
+        }
+
         /// <summary>Tells the document manager the file has been written.</summary>
         public void OnNewFileCreated ()
         {

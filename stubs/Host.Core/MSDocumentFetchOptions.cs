@@ -8,5 +8,14 @@ namespace Bentley.Internal.MicroStation
     {
         Default = 0,
         OriginalFile = 0x1,
+        CheckOut = 0x2,
+        ReferenceFile = 0x4,
+        ActiveFile = 0x8,
+        CopyFetchEvenIfIUse = 0x10,
+        CopyFetchEvenIfOthersUse = 0x20,
+        CopyFetchOnlyIfDocIsNotModified = 0x40,
+        IgnoreFileTransferCancel = 0x80,
+        NoTransitionForDependentFiles = 0x100,
+        StartCard = 0x200,
     }
 }

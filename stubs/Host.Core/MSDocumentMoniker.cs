@@ -27,6 +27,12 @@ namespace Bentley.Internal.MicroStation
             return m_moniker;
         }
 
+        /// <summary>The name shown to the user: the file name of the path it resolves to.</summary>
+        public string GetDisplayName ()
+        {
+            return string.IsNullOrEmpty (m_fullPath) ? m_moniker : System.IO.Path.GetFileName (m_fullPath);
+        }
+
         public bool IsEmbedded ()
         {
             return m_isEmbedded;

@@ -136,6 +136,21 @@ namespace Bentley.Internal.MicroStation
 
         public string Name { get; set; }
 
+        /// <summary>A model of the design file itself, not attached to another.</summary>
+        public bool IsRoot
+        {
+            get { return null == Parent; }
+        }
+
+        /// <summary>A model attached as a reference to another.</summary>
+        public bool IsAttachment
+        {
+            get { return null != Parent; }
+        }
+
+        /// <summary>The extended model type: 0 is a normal model.</summary>
+        public int ExtendedType { get; set; }
+
         public DPoint3d GlobalOrigin { get; set; }
 
         /// <summary>Units of resolution per master unit.</summary>
@@ -159,6 +174,15 @@ namespace Bentley.Internal.MicroStation
 
         /// <summary>A 3D model (the default) or a 2D one.</summary>
         public bool Is3D { get; set; } = true;
+
+        /// <summary>A design model (the default) or a sheet model.</summary>
+        public DgnModelType ModelType { get; set; }
+
+        /// <summary>Every model of the open design file and its references, in the order they were created.</summary>
+        public static IList<ModelReference> Models
+        {
+            get { lock (s_models) return s_models.ToArray (); }
+        }
 
         /// <summary>The graphic elements added to the model, in order.</summary>
         public IList<Element> Elements

@@ -15,6 +15,15 @@ namespace Bentley.Internal.MicroStation
             get { return s_instance; }
         }
 
+        /// <summary>The product the host runs as (mdlVersion_getProductID's value).</summary>
+        public enum ProductID
+        {
+            MicroStation = 0,
+            PowerDraft = 1,
+            BentleyView = 2,
+            PowerMap = 3,
+        }
+
         private string m_activeFileName;
 
         /// <summary>The active design file, kept in memory: Untitled.dgn in the current folder until another is named.</summary>
@@ -54,6 +63,35 @@ namespace Bentley.Internal.MicroStation
             get { return 16; }
         }
 
+        /// <summary>Size of the tool icons in task navigation dialogs, in pixels (MS_TASKICONSIZE, else 24).</summary>
+        public int PreferredTaskIconWidth
+        {
+            get { return TaskIconSize (); }
+        }
+
+        public int PreferredTaskIconHeight
+        {
+            get { return TaskIconSize (); }
+        }
+
+        private static int TaskIconSize ()
+        {
+            int size;
+            return int.TryParse (Bentley.Internal.MicroStation.Interop.MdlConfigVar.GetExpandedConfigVar ("MS_TASKICONSIZE"), out size) && size > 0 ? size : 24;
+        }
+
+        /// <summary>Whether task navigation dialogs show their navigation tool bar (MS_TASKNAVSHOWTOOLS other than 0; on by default).</summary>
+        public bool ShowNavToolsInTaskNavDialog
+        {
+            get { return "0" != Bentley.Internal.MicroStation.Interop.MdlConfigVar.GetExpandedConfigVar ("MS_TASKNAVSHOWTOOLS"); }
+        }
+
+        /// <summary>Whether task navigation dialogs show the main task group (MS_TASKNAVSHOWMAIN other than 0; on by default).</summary>
+        public bool ShowMainInTaskNavigation
+        {
+            get { return "0" != Bentley.Internal.MicroStation.Interop.MdlConfigVar.GetExpandedConfigVar ("MS_TASKNAVSHOWMAIN"); }
+        }
+
         /// <summary>The host's product code; the stand-in host is product 0.</summary>
         public int Product
         {
@@ -83,6 +121,7 @@ namespace Bentley.Internal.MicroStation
         {
             Unknown = 0,
             AddIn = 1,
+            Other = 2,
         }
 
         /// <summary>The sources a keyin is sent from, cast to InputSource by callers.</summary>

@@ -39,6 +39,14 @@ namespace Bentley.Print
             set { m_ufs = value; if (string.IsNullOrEmpty(m_hfs)) m_hfs = value; }
         }
 
+        /// <summary>Sets the universal name alone; the host name is kept, or cleared when resetHfs is true.</summary>
+        public void SetUfs(string ufs, bool resetHfs)
+        {
+            m_ufs = ufs;
+            if (resetHfs)
+                m_hfs = null;
+        }
+
         public string Hfs
         {
             get { return m_hfs; }

@@ -4,7 +4,12 @@ using System.Collections.Generic;
 
 namespace Bentley.MicroStation.Print
 {
-    public interface ICadPrintDefinition
+    public interface ICadPrintDefinition : IPrintDefinition
     {
+        string MasterModelName { get; set; }
+        IPrinterForm PrinterForm { get; }
+        double ScaleMU { get; }
+        double ScalePU { get; }
+        Bentley.Print.Units Units { get; set; }
     }
 }

@@ -16,5 +16,8 @@ namespace Bentley.MicroStation.Print
         bool WriteToFile(FileSpec destinationFspec);
         IPrintStyleSection GetSection(PrintStyleSectionType sectionType);
         IPrintStyleSection AddSection(PrintStyleSectionType sectionType);
+        bool SectionExists(PrintStyleSectionType sectionType);
+        bool Merge(IPrintStyle inputSettings);
+        object Clone();
     }
 }

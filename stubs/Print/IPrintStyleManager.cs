@@ -9,5 +9,6 @@ namespace Bentley.MicroStation.Print
     {
         IList<PrintStyleName> GetPrintStyleNames(bool includeDesignFile, bool includeDgnLibs);
         IPrintStyle GetPrintStyleByName(PrintStyleName printStyleName);
+        void Close();
     }
 }

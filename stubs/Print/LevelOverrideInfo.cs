@@ -6,5 +6,8 @@ namespace Bentley.MicroStation.Print
 {
     public class LevelOverrideInfo
     {
+        public string LevelNameRegex { get; set; }
+        public string FileNameRegex { get; set; }
+        public bool IsOn { get; set; }
     }
 }

@@ -17,6 +17,8 @@ namespace Bentley.Print
         public string SharePointServerName { get; set; }
         public bool HonorWorkspaces { get; set; }
         public bool IsRequiredPwWorkspaceAssigned { get; set; }
+        public string ProjectWorkspace { get; set; }
+        public string UserWorkspace { get; set; }
 
         public object Clone()
         {

@@ -4,8 +4,7 @@ using System;
 namespace Bentley.MicroStation.Print
 {
     [Serializable]
-    public class OutputFileNameExpression
+    public class OutputFileNameExpression : BaseExpression
     {
-        public string Expression { get; set; }
     }
 }

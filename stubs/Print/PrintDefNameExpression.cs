@@ -4,8 +4,7 @@ using System;
 namespace Bentley.MicroStation.Print
 {
     [Serializable]
-    public class PrintDefNameExpression
+    public class PrintDefNameExpression : BaseExpression
     {
-        public string Expression { get; set; }
     }
 }

@@ -6,5 +6,7 @@ namespace Bentley.MicroStation.Print
 {
     public class ReferenceOverrideInfo
     {
+        public string FileNameRegex { get; set; }
+        public bool IsOn { get; set; }
     }
 }

@@ -6,5 +6,8 @@ namespace Bentley.UI.Controls.WinForms
         AllBorders = 0,
         EmbellishmentOnly = 1,
         WhenMouseOver = 2,
+        OnMouseEnter = WhenMouseOver,
+        /// <summary>The background is filled (hover, pressed, checked) only when needed, with no border.</summary>
+        FilleDrawnIfNecessary = 3,
     }
 }

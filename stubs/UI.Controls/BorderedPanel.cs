@@ -19,11 +19,25 @@ namespace Bentley.UI.Controls.WinForms
             set { m_borderColor = value; Invalidate (); }
         }
 
+        /// <summary>Width of the border on every side; the per-side widths below draw over it.</summary>
+        public int BorderWidth { get; set; } = 1;
+        public Color BorderLeftColor { get; set; } = SystemColors.ControlDark;
+        public int BorderLeftWidth { get; set; }
+        public Color BorderRightColor { get; set; } = SystemColors.ControlDark;
+        public int BorderRightWidth { get; set; }
+
         protected override void OnPaint (PaintEventArgs e)
         {
             base.OnPaint (e);
-            using (Pen pen = new Pen (m_borderColor))
-                e.Graphics.DrawRectangle (pen, 0, 0, Width - 1, Height - 1);
+            if (BorderWidth > 0)
+                using (Pen pen = new Pen (m_borderColor, BorderWidth))
+                    e.Graphics.DrawRectangle (pen, 0, 0, Width - 1, Height - 1);
+            if (BorderLeftWidth > 0)
+                using (Brush brush = new SolidBrush (BorderLeftColor))
+                    e.Graphics.FillRectangle (brush, 0, 0, BorderLeftWidth, Height);
+            if (BorderRightWidth > 0)
+                using (Brush brush = new SolidBrush (BorderRightColor))
+                    e.Graphics.FillRectangle (brush, Width - BorderRightWidth, 0, BorderRightWidth, Height);
         }
     }
 }

@@ -6,5 +6,7 @@ namespace Bentley.UI.Controls.WinForms
         BorderColor = 0,
         Color = 1,
         UseGlobalCheckMark = 2,
+        /// <summary>Icon and text are shown checked as two segments.</summary>
+        Segmented = 3,
     }
 }

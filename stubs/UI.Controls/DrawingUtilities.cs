@@ -5,6 +5,13 @@ namespace Bentley.UI.Drawing
 {
     public static class DrawingUtilities
     {
+        /// <summary>A copy of the size with the given dimensions replaced (null keeps one).</summary>
+        [System.Obsolete ("Build the Size directly.")]
+        public static Size MutateSize (this Size size, int? width, int? height)
+        {
+            return new Size (width ?? size.Width, height ?? size.Height);
+        }
+
         /// <summary>A copy of the bitmap in dark gray tones (each pixel's brightness, darkened), alpha kept.</summary>
         public static Bitmap GenerateDarkGrayBitmap (Bitmap source)
         {

@@ -8,5 +8,7 @@ namespace Bentley.UI.Controls.WinForms.GroupPanel
         None = 1,
         /// <summary>Open groups stay open; clicking a header opens or closes only that group.</summary>
         ButtonGroup = 2,
+        /// <summary>The first group opens when groups are added and none is open.</summary>
+        AutoOpenFirstPanel = 3,
     }
 }

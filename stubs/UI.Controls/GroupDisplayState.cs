@@ -11,5 +11,9 @@ namespace Bentley.UI.Controls.WinForms.GroupPanel
         CLOSED = Collapsed,
         InTitleBar = Collapsed,
         Open = Expanded,
+        /// <summary>Collapsed and not pinned open: the state a group rests in.</summary>
+        Normal = Collapsed,
+        CollapsedResting = Collapsed,
+        Default = Collapsed,
     }
 }

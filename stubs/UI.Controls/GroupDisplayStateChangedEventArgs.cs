@@ -8,6 +8,14 @@ namespace Bentley.UI.Controls.WinForms.GroupPanel
             NewDisplayState = newDisplayState;
         }
 
+        public GroupDisplayStateChangedEventArgs (GroupDisplayState newDisplayState, GroupDisplayStateChangeReason reason)
+        {
+            NewDisplayState = newDisplayState;
+            Reason = reason;
+        }
+
+        public GroupDisplayStateChangeReason Reason { get; private set; }
+
         public GroupDisplayState NewDisplayState { get; private set; }
     }
 }

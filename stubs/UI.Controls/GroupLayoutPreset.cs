@@ -5,5 +5,6 @@ namespace Bentley.UI.Controls.WinForms.GroupPanel
     {
         PREFERREDWIDTHANDFULLGROUPCLIENTWIDTH = 0,
         ManualGroupSizerButtons = 1,
+        DefaultLayout = PREFERREDWIDTHANDFULLGROUPCLIENTWIDTH,
     }
 }

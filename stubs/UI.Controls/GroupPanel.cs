@@ -1,5 +1,5 @@
 // Stand-in for the UI control library: a titled group of controls; clicking the title collapses or expands the
-// content panel (a fixed group has no title bar).
+// content panel (a fixed group has no title bar). Subclasses choose their header, content panel and renderer.
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -8,16 +8,16 @@ namespace Bentley.UI.Controls.WinForms.GroupPanel
 {
     public class GroupPanel : UserControl
     {
-        private readonly Label m_header = new Label ();
-        private readonly GroupContentPanel m_contentPanel = new GroupContentPanel ();
+        private IGroupPanelRenderer m_renderer;
+        private readonly GroupHeader m_header;
+        private readonly GroupContentPanel m_contentPanel;
         private GroupDisplayState m_displayState = GroupDisplayState.Expanded;
 
         public GroupPanel ()
         {
-            m_header.Dock = DockStyle.Top;
-            m_header.Height = 20;
-            m_header.Font = new Font (Font, FontStyle.Bold);
-            m_header.Click += (s, e) => DisplayState = GroupDisplayState.Expanded == m_displayState ? GroupDisplayState.Collapsed : GroupDisplayState.Expanded;
+            m_renderer = CreateRenderer ();
+            m_header = CreateGroupHeader ();
+            m_contentPanel = CreateGroupContentPanel ();
             m_contentPanel.Dock = DockStyle.Top;
             m_contentPanel.AutoSize = true;
             m_contentPanel.AutoSizeMode = AutoSizeMode.GrowAndShrink;
@@ -28,41 +28,120 @@ namespace Bentley.UI.Controls.WinForms.GroupPanel
             UpdateLook ();
         }
 
+        /// <summary>The header the group shows; override to give a header of its own.</summary>
+        protected virtual GroupHeader CreateGroupHeader ()
+        {
+            return new GroupHeader (this, null, null);
+        }
+
+        /// <summary>The panel the group's controls go in; override to give a panel of its own.</summary>
+        protected virtual GroupContentPanel CreateGroupContentPanel ()
+        {
+            return new GroupContentPanel (this);
+        }
+
+        /// <summary>The renderer the group is drawn with unless one is set.</summary>
+        protected virtual IGroupPanelRenderer CreateRenderer ()
+        {
+            return new StandardGroupPanelRenderer ();
+        }
+
         public string Title
         {
-            get { return m_header.Text; }
-            set { m_header.Text = value; }
+            get { return m_header.Title; }
+            set { m_header.Title = value; }
         }
 
         public GroupDisplayState DisplayState
         {
             get { return m_displayState; }
-            set
-            {
-                if (m_displayState == value)
-                    return;
-                m_displayState = value;
-                UpdateLook ();
-                if (null != GroupDisplayStateChanged)
-                    GroupDisplayStateChanged (this, new GroupDisplayStateChangedEventArgs (value));
-            }
+            set { SetDisplayState (value, GroupDisplayStateChangeReason.Programmatic); }
         }
+
+        /// <summary>Changes the display state unless a GroupDisplayStateChanging handler cancels; true if it changed.</summary>
+        public bool SetDisplayState (GroupDisplayState value, GroupDisplayStateChangeReason reason)
+        {
+            if (m_displayState == value)
+                return false;
+            GroupDisplayStateChangingEventArgs changing = new GroupDisplayStateChangingEventArgs (value, reason);
+            OnGroupDisplayStateChanging (changing);
+            if (changing.Cancel)
+                return false;
+            m_displayState = value;
+            UpdateLook ();
+            OnGroupDisplayStateChanged (new GroupDisplayStateChangedEventArgs (value, reason));
+            return true;
+        }
+
+        /// <summary>Called by the header when it is clicked: opens a collapsed group, closes an open one.</summary>
+        internal void ToggleFromHeader ()
+        {
+            if (GroupDisplayState.Fixed == m_displayState)
+                return;
+            SetDisplayState (GroupDisplayState.Expanded == m_displayState ? GroupDisplayState.Collapsed : GroupDisplayState.Expanded,
+                             GroupDisplayStateChangeReason.HeaderClick);
+        }
+
+        protected virtual void OnGroupDisplayStateChanging (GroupDisplayStateChangingEventArgs args)
+        {
+            if (null != GroupDisplayStateChanging)
+                GroupDisplayStateChanging (this, args);
+        }
+
+        protected virtual void OnGroupDisplayStateChanged (GroupDisplayStateChangedEventArgs args)
+        {
+            if (null != GroupDisplayStateChanged)
+                GroupDisplayStateChanged (this, args);
+        }
+
+        /// <summary>Called once before the group goes away, while its controls still hold what the user set: the group
+        /// stores its persistent settings here.</summary>
+        protected virtual void OnLastSaveSettingsChance (EventArgs args)
+        {
+        }
+
+        /// <summary>Raised when the group's minimum size changed, so containers read it again.</summary>
+        public event EventHandler MinimumSizeChanged;
+
+        protected virtual void OnMinimumSizeChanged (EventArgs args)
+        {
+            if (null != MinimumSizeChanged)
+                MinimumSizeChanged (this, args);
+        }
+
+        public event GroupDisplayStateChangingDelegate GroupDisplayStateChanging;
 
         public event GroupDisplayStateChangedDelegate GroupDisplayStateChanged;
 
         /// <summary>The title bar.</summary>
-        public Control Header
+        public GroupHeader Header
         {
             get { return m_header; }
         }
 
         public GroupAutoOpenOptions AutoOpenOptions { get; set; }
 
-        public Image Icon { get; set; }
+        public Image Icon
+        {
+            get { return m_header.Icon; }
+            set { m_header.Icon = value as Bitmap ?? (null == value ? null : new Bitmap (value)); }
+        }
 
         public string PersistentSettingsKey { get; set; }
 
-        public StandardGroupPanelRenderer Renderer { get; set; } = new StandardGroupPanelRenderer ();
+        public IGroupPanelRenderer Renderer
+        {
+            get { return m_renderer; }
+            set
+            {
+                m_renderer = value ?? CreateRenderer ();
+                if (null != m_header)
+                {
+                    m_header.Height = m_renderer.ComputeHeaderHeight (m_header);
+                    m_header.Invalidate ();
+                }
+            }
+        }
 
         /// <summary>The panel the group's controls go in.</summary>
         public GroupContentPanel ContentPanel
@@ -74,6 +153,7 @@ namespace Bentley.UI.Controls.WinForms.GroupPanel
         {
             m_header.Visible = GroupDisplayState.Fixed != m_displayState;
             m_contentPanel.Visible = GroupDisplayState.Collapsed != m_displayState;
+            m_header.Invalidate ();
         }
     }
 }

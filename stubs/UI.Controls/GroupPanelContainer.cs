@@ -45,15 +45,88 @@ namespace Bentley.UI.Controls.WinForms.GroupPanel
         public string PersistentSettingsKey { get; set; }
 
         /// <summary>The group panels, top to bottom.</summary>
-        public IEnumerable<GroupPanel> GroupPanels
+        public IList<GroupPanel> GroupPanels
         {
             get { return Controls.OfType<GroupPanel> ().ToList (); }
+        }
+
+        /// <summary>Raised before a group in the container opens or closes; a handler may cancel.</summary>
+        public event GroupDisplayStateChangingDelegate GroupPanelDisplayStateChanging;
+
+        /// <summary>Raised after a group in the container opened or closed.</summary>
+        public event GroupDisplayStateChangedDelegate GroupPanelDisplayStateChanged;
+
+        /// <summary>Opens the group (closing the others unless several may be open).</summary>
+        public void ActivateGroup (GroupPanel group)
+        {
+            group.SetDisplayState (GroupDisplayState.Expanded, GroupDisplayStateChangeReason.TaskGroupContainerRequest);
+        }
+
+        /// <summary>The size the groups need stacked in one column of the given width.</summary>
+        public System.Drawing.Size GetIdealSingleColumnSize (int width)
+        {
+            int height = Padding.Vertical;
+            foreach (GroupPanel group in GroupPanels)
+                if (group.Visible)
+                    height += group.GetPreferredSize (new System.Drawing.Size (width - Padding.Horizontal, 0)).Height + group.Margin.Vertical + InterGroupPadding;
+            return new System.Drawing.Size (width, height);
+        }
+
+        /// <summary>Removes and disposes every group.</summary>
+        public void RemoveAllGroups ()
+        {
+            foreach (GroupPanel group in GroupPanels)
+            {
+                Controls.Remove (group);
+                group.Dispose ();
+            }
+        }
+
+        /// <summary>Scrolls the container as a mouse wheel turn over it would.</summary>
+        public void InvokeMouseWheelEventHandler (MouseEventArgs args)
+        {
+            OnMouseWheel (args);
+        }
+
+        private void Group_DisplayStateChanging (GroupPanel sender, GroupDisplayStateChangingEventArgs e)
+        {
+            if (null != GroupPanelDisplayStateChanging)
+                GroupPanelDisplayStateChanging (sender, e);
+        }
+
+        private void Group_DisplayStateChanged (GroupPanel sender, GroupDisplayStateChangedEventArgs e)
+        {
+            if (GroupDisplayState.Expanded == e.NewDisplayState && !AllowMultipleOpenGroups)
+            {
+                foreach (GroupPanel other in GroupPanels)
+                    if (other != sender && GroupDisplayState.Expanded == other.DisplayState)
+                        other.SetDisplayState (GroupDisplayState.Collapsed, GroupDisplayStateChangeReason.TaskGroupContainerRequest);
+            }
+            if (null != GroupPanelDisplayStateChanged)
+                GroupPanelDisplayStateChanged (sender, e);
         }
 
         protected override void OnControlAdded (ControlEventArgs e)
         {
             base.OnControlAdded (e);
             e.Control.Width = ClientSize.Width - Padding.Horizontal;
+            GroupPanel group = e.Control as GroupPanel;
+            if (null == group)
+                return;
+            group.GroupDisplayStateChanging += Group_DisplayStateChanging;
+            group.GroupDisplayStateChanged += Group_DisplayStateChanged;
+            if (GroupAutoOpenOptions.AutoOpenFirstPanel == AutoOpenOptions && !GroupPanels.Any (g => GroupDisplayState.Expanded == g.DisplayState))
+                ActivateGroup (GroupPanels[0]);
+        }
+
+        protected override void OnControlRemoved (ControlEventArgs e)
+        {
+            base.OnControlRemoved (e);
+            GroupPanel group = e.Control as GroupPanel;
+            if (null == group)
+                return;
+            group.GroupDisplayStateChanging -= Group_DisplayStateChanging;
+            group.GroupDisplayStateChanged -= Group_DisplayStateChanged;
         }
 
         protected override void OnSizeChanged (System.EventArgs e)

@@ -39,7 +39,7 @@ namespace Bentley.Windowing
 
         public string Name { get; private set; }
 
-        internal ZoneContent Zone
+        public ZoneContent Zone
         {
             get { return m_zone; }
         }
@@ -88,6 +88,63 @@ namespace Bentley.Windowing
         public bool Closeable { get; set; }
 
         public bool CanDockVertically { get; set; }
+
+        public bool CanDockHorizontally { get; set; } = true;
+
+        public Icon Icon { get; set; }
+
+        public string IconName { get; set; }
+
+        /// <summary>What the panel holds: always a window here.</summary>
+        public WindowContentType ContentType
+        {
+            get { return WindowContentType.Window; }
+        }
+
+        /// <summary>True when the floating form that holds the panel is minimized.</summary>
+        public bool Minimized
+        {
+            get
+            {
+                Form host = m_zone.Parent as Form;
+                return null != host && FormWindowState.Minimized == host.WindowState;
+            }
+        }
+
+        public bool AutoHideCollapsed
+        {
+            get { return AutoHideState.Collapsed == m_zone.AutoHideState; }
+        }
+
+        public bool AutoHideExpanded
+        {
+            get { return AutoHideState.Expanded == m_zone.AutoHideState; }
+        }
+
+        public void AutoHideExpand ()
+        {
+            m_zone.Expand ();
+        }
+
+        public void AutoHideCollapse ()
+        {
+            m_zone.Collapse ();
+        }
+
+        /// <summary>Closes the panel: its zone leaves its place, a floating form holding it closes, the content closes.</summary>
+        public void Close ()
+        {
+            Form floating = m_zone.Parent as Form;
+            if (null != m_zone.Parent)
+                m_zone.Parent.Controls.Remove (m_zone);
+            if (null != floating && floating != Content)
+                floating.Close ();
+            Form form = Content as Form;
+            if (null != form)
+                form.Close ();
+            else
+                Content.Dispose ();
+        }
 
         /// <summary>Brings the panel forward and makes it the active one.</summary>
         public void Focus ()

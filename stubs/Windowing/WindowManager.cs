@@ -56,13 +56,7 @@ namespace Bentley.Windowing
         /// </summary>
         public WindowContent DockPanel (Control content, string name, string caption, DockLocation location)
         {
-            WindowContent wc = m_contents.FirstOrDefault (c => c.Content == content);
-            if (null == wc)
-            {
-                wc = new WindowContent (this, content, name, caption);
-                m_contents.Add (wc);
-                content.Disposed += (s, e) => m_contents.Remove (wc);
-            }
+            WindowContent wc = AddContent (content, name, caption);
             bool wasDocked = null != wc.Zone.Parent && !(wc.Zone.Parent is Form);
             IDockChangeListener listener = content as IDockChangeListener;
             if (DockLocation.Floating == location || DockLocation.Undocked == location)
@@ -99,6 +93,45 @@ namespace Bentley.Windowing
             if (null != listener)
                 listener.OnDocked (cadZone, style);
             return wc;
+        }
+
+        /// <summary>Docks a control as a panel with the minimum size it keeps docked (and floating).</summary>
+        public WindowContent DockPanel (Control content, string name, string caption, DockLocation location, Size minimumSize, Size floatingMinimumSize)
+        {
+            WindowContent wc = AddContent (content, name, caption);
+            wc.MinimumSize = minimumSize;
+            return DockPanel (content, name, caption, location);
+        }
+
+        /// <summary>The panel of the control, made and listed when it has none yet.</summary>
+        internal WindowContent AddContent (Control content, string name, string caption)
+        {
+            WindowContent wc = m_contents.FirstOrDefault (c => c.Content == content);
+            if (null == wc)
+            {
+                wc = new WindowContent (this, content, name, caption);
+                m_contents.Add (wc);
+                content.Disposed += (s, e) => m_contents.Remove (wc);
+            }
+            return wc;
+        }
+
+        /// <summary>The panels by name: a copy, so it may be walked while panels close.</summary>
+        public System.Collections.Hashtable Windows
+        {
+            get
+            {
+                System.Collections.Hashtable windows = new System.Collections.Hashtable ();
+                foreach (WindowContent wc in m_contents)
+                    windows[wc.Name] = wc;
+                return windows;
+            }
+        }
+
+        /// <summary>Takes the panel out of the manager's list; it stays where it is until closed.</summary>
+        public void RemoveContent (WindowContent content)
+        {
+            m_contents.Remove (content);
         }
 
         /// <summary>The panel that holds the control, or whose zone holds it; null when none does.</summary>

@@ -5,9 +5,9 @@ using System.Windows.Forms;
 
 namespace Bentley.Windowing.Docking
 {
-    public class ZoneCadBase : Zone
+    public class ZoneCadBase : ZoneHost
     {
-        public ZoneCadBase (WindowManager manager, string cadZoneExtraName, CadZoneLocation cadZoneLocation) : base (manager)
+        public ZoneCadBase (WindowManager manager, string cadZoneExtraName, CadZoneLocation cadZoneLocation) : base (manager, ZoneHostType.CadHost)
         {
             CadZoneExtraName = cadZoneExtraName;
             CadZoneLocation = cadZoneLocation;

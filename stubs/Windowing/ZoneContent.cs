@@ -18,6 +18,25 @@ namespace Bentley.Windowing.Docking
         /// <summary>The size the zone takes when it floats.</summary>
         public Size FloatingSize { get; set; }
 
+        /// <summary>The host zone the panel is docked in; null when it floats.</summary>
+        public ZoneHost OwnerZone
+        {
+            get { return Parent as ZoneHost; }
+        }
+
+        /// <summary>Docks a control as a new panel in a tab beside this one.</summary>
+        public WindowContent TabDockPanel (Control content, string name, string caption, Size minimumSize, Size floatingMinimumSize)
+        {
+            WindowContent wc = Manager.AddContent (content, name, caption);
+            wc.MinimumSize = minimumSize;
+            wc.DockLocation = WindowContent.DockLocation;
+            Control parent = null != Parent ? Parent : this;
+            wc.Zone.Dock = Dock;
+            parent.Controls.Add (wc.Zone);
+            wc.Zone.BringToFront ();
+            return wc;
+        }
+
         public bool Resizable { get; set; }
 
         public ZoneState State

@@ -13,6 +13,12 @@ namespace Bentley.Windowing.Docking
 
         public ZoneHostType HostType { get; private set; }
 
+        /// <summary>The host zone this one is docked in; null at the top.</summary>
+        public ZoneHost OwnerZone
+        {
+            get { return Parent as ZoneHost; }
+        }
+
         /// <summary>Docks a panel into this host: filling it, or along an edge of it.</summary>
         public void DockContent (ZonePanel contentZone, Rectangle approxDestination, ZoneLocationType location)
         {

@@ -11,5 +11,7 @@ namespace Bentley.Windowing.Docking
         SingleRight = 5,
         SingleBottom = 6,
         MultiTab = 7,
+        /// <summary>An edge (or the centre) of the host window.</summary>
+        CadHost = 8,
     }
 }

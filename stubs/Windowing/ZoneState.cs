@@ -7,5 +7,7 @@ namespace Bentley.Windowing.Docking
         Docked = 1,
         Nested = 2,
         Filler = 3,
+        /// <summary>Docked in a CAD zone of the host window.</summary>
+        CadDocked = Docked,
     }
 }

@@ -18,3 +18,31 @@ void *GetModuleHandle (const char *moduleName)
 {
     return 0;
 }
+
+/* Global memory: every block is fixed (GMEM_FIXED), so its handle is its address and locking gives the address back.
+   GMEM_ZEROINIT (0x40) clears it. GlobalFree returns 0 on success. */
+#include <stdlib.h>
+#include <string.h>
+
+void *GlobalAlloc (unsigned int flags, size_t bytes)
+{
+    void *block = malloc (bytes > 0 ? bytes : 1);
+    if (block != 0 && (flags & 0x40) != 0) memset (block, 0, bytes);
+    return block;
+}
+
+void *GlobalLock (void *hMem)
+{
+    return hMem;
+}
+
+int GlobalUnlock (void *hMem)
+{
+    return 0;
+}
+
+void *GlobalFree (void *hMem)
+{
+    free (hMem);
+    return 0;
+}

@@ -395,6 +395,13 @@ EXPORT int mdlDialog_isShowPositionMappingAids (void) { return 0; }
 EXPORT int mdlDialog_isFocusOnHome (void) { return 0; }
 /* The task path the host's task navigation shows, as the managed side sets it. */
 EXPORT int mdlDialog_setTaskNavigationPathFromManaged (const char *path) { snprintf (s_taskNavigationPath, sizeof s_taskNavigationPath, "%s", path ? path : ""); return SUCCESS; }
+/* The host is told a task dialog changes task: the stand-in has no other task user to refuse it, so it records the new
+   path and allows the change (TRUE). */
+EXPORT int ustnmdl_taskNavigationTaskChanging (const char *current, const char *next) { snprintf (s_taskNavigationPath, sizeof s_taskNavigationPath, "%s", next ? next : ""); return 1; }
+/* Mouse entering or leaving a task dialog's tool: the host would show its tool tip flyout; none here. */
+EXPORT int ustnmdl_taskNavigationMouse (int eventType, int leftX, int rightX, int y, int openOnRight, int window) { return SUCCESS; }
+/* Selects the icons of native tool boxes that run the command: the stand-in has no native tool boxes. */
+EXPORT void mdlDialog_selectIconsByCmd (void *initiatingGd, int commandNumber, const char *taskId, int selectType) { }
 
 /* ---------------------------------------------------------------- package protection (part 093) */
 /* A package password is accepted when it is not empty (the stand-in has no protection engine). */
@@ -476,4 +483,255 @@ EXPORT void mdlOutput_flyoverMsgW (const uint16_t *message)
     int i = 0;
     for (; message != NULL && message[i] != 0 && i < 511; i++) s_flyoverMsg[i] = message[i];
     s_flyoverMsg[i] = 0;
+}
+/* List models (listModel): rows of one UTF-16 string cell each; a row and its cell are the row's slot. */
+#define LIST_MAX_ROWS 256
+typedef struct { int count; uint16_t *cells[LIST_MAX_ROWS]; } ListModel;
+EXPORT void *mdlListModel_create (int columns) { return calloc (1, sizeof (ListModel)); }
+EXPORT int mdlListModel_destroy (ListModel *model, int destroyValues)
+{
+    if (model == NULL) return ERROR;
+    for (int i = 0; i < model->count; i++) free (model->cells[i]);
+    free (model);
+    return SUCCESS;
+}
+EXPORT int mdlListModel_getRowCount (ListModel *model) { return model == NULL ? 0 : model->count; }
+EXPORT void *mdlListModel_getRowAtIndex (ListModel *model, int index) { return model != NULL && index >= 0 && index < model->count ? &model->cells[index] : NULL; }
+EXPORT void *mdlListRow_getCellAtIndex (void *row, int index) { return index == 0 ? row : NULL; }
+EXPORT uint16_t *mdlListCell_getStringValueW2 (void *cell) { return cell == NULL ? NULL : *(uint16_t **) cell; }
+/* Detailing symbol styles of the design file: the stand-in's design file holds none, so the list stays empty. */
+EXPORT int detailingSymbolStyles_populateListModel (ListModel *model, int column, int includeNone) { return model == NULL ? ERROR : SUCCESS; }
+/* View seed options of each view: 0 detailing symbol style, 1 discipline, 2 purpose (UTF-16, empty when unset). */
+static uint16_t s_seedOption[VIEW_COUNT][3][128];
+EXPORT int mdlView_getSeedOption (int view, int option, uint16_t *buffer, int size)
+{
+    if (!mdlView_isValidIndex (view) || option < 0 || option > 2 || size <= 0) return ERROR;
+    int i = 0;
+    for (; i < size - 1 && s_seedOption[view][option][i] != 0; i++) buffer[i] = s_seedOption[view][option][i];
+    buffer[i] = 0;
+    return SUCCESS;
+}
+EXPORT int mdlView_setSeedOption (int view, int option, const uint16_t *value)
+{
+    if (!mdlView_isValidIndex (view) || option < 0 || option > 2) return ERROR;
+    int i = 0;
+    for (; value != NULL && value[i] != 0 && i < 127; i++) s_seedOption[view][option][i] = value[i];
+    s_seedOption[view][option][i] = 0;
+    return SUCCESS;
+}
+
+/* Resource files (.rsc) and the fonts they hold. A file is "RSCF" followed by records (type, id, size: 32-bit
+   little-endian words, then size bytes); it is read whole when opened and written whole after each change. A font is
+   a header record 'ftHD' (the 96-byte font header, the name at byte 96, the description Fd_OffsetToDesc bytes further)
+   and a glyph record 'ftGL' of the same id: a 16-bit count, then per glyph its 16-bit code, width, height (one byte
+   each) and its rows of (width + 7) / 8 bytes, high bit leftmost. Handles are 1-based; status 0 success, 32768 error. */
+#include <strings.h>
+typedef struct { uint32_t type, id, size; unsigned char *data; } RscRecord;
+typedef struct { int open; char path[1024]; int count; RscRecord *records; } RscFile;
+static RscFile s_rscFiles[64];
+static RscFile *rscFile (uint32_t hdl) { return hdl >= 1 && hdl <= 64 && s_rscFiles[hdl - 1].open ? &s_rscFiles[hdl - 1] : NULL; }
+static int rscWrite (RscFile *f)
+{
+    FILE *fp = fopen (f->path, "wb");
+    if (fp == NULL) return ERROR;
+    fwrite ("RSCF", 1, 4, fp);
+    for (int i = 0; i < f->count; i++)
+    {
+        fwrite (&f->records[i], 4, 3, fp);
+        fwrite (f->records[i].data, 1, f->records[i].size, fp);
+    }
+    return fclose (fp) == 0 ? SUCCESS : ERROR;
+}
+EXPORT int mdlResource_createFile (const char *path, int type, int overwrite)
+{
+    FILE *fp = fopen (path, "rb");
+    if (fp != NULL) { fclose (fp); if (!overwrite) return ERROR; }
+    RscFile f = { 1, "", 0, NULL };
+    snprintf (f.path, sizeof f.path, "%s", path);
+    return rscWrite (&f);
+}
+EXPORT int mdlResource_openFile (uint32_t *hdl, const char *path, int readWrite)
+{
+    FILE *fp = fopen (path, "rb");
+    char magic[4];
+    if (fp == NULL) return ERROR;
+    int slot = 0;
+    while (slot < 64 && s_rscFiles[slot].open) slot++;
+    if (slot == 64 || fread (magic, 1, 4, fp) != 4 || memcmp (magic, "RSCF", 4) != 0) { fclose (fp); return ERROR; }
+    RscFile *f = &s_rscFiles[slot];
+    memset (f, 0, sizeof *f);
+    snprintf (f->path, sizeof f->path, "%s", path);
+    RscRecord r;
+    while (fread (&r, 4, 3, fp) == 3)
+    {
+        r.data = malloc (r.size ? r.size : 1);
+        if (fread (r.data, 1, r.size, fp) != r.size) { free (r.data); break; }
+        f->records = realloc (f->records, (f->count + 1) * sizeof r);
+        f->records[f->count++] = r;
+    }
+    fclose (fp);
+    f->open = 1;
+    *hdl = slot + 1;
+    return SUCCESS;
+}
+EXPORT int mdlResource_closeFile (uint32_t hdl)
+{
+    RscFile *f = rscFile (hdl);
+    if (f == NULL) return ERROR;
+    for (int i = 0; i < f->count; i++) free (f->records[i].data);
+    free (f->records);
+    memset (f, 0, sizeof *f);
+    return SUCCESS;
+}
+static RscRecord *rscFind (RscFile *f, uint32_t type, uint32_t id)
+{
+    for (int i = 0; f != NULL && i < f->count; i++)
+        if (f->records[i].type == type && f->records[i].id == id) return &f->records[i];
+    return NULL;
+}
+/* A copy of the resource, freed with mdlResource_free; NULL when the file holds none. */
+EXPORT void *mdlResource_load (uint32_t hdl, uint32_t type, uint32_t id)
+{
+    RscRecord *r = rscFind (rscFile (hdl), type, id);
+    if (r == NULL) return NULL;
+    void *copy = malloc (r->size ? r->size : 1);
+    memcpy (copy, r->data, r->size);
+    return copy;
+}
+EXPORT void mdlResource_free (void *data) { free (data); }
+/* Adds the resource, or replaces the one of that type and id, and writes the file. */
+EXPORT int mdlResource_add (uint32_t hdl, uint32_t type, uint32_t id, const void *data, uint32_t size)
+{
+    RscFile *f = rscFile (hdl);
+    if (f == NULL || data == NULL) return ERROR;
+    RscRecord *r = rscFind (f, type, id);
+    if (r == NULL)
+    {
+        f->records = realloc (f->records, (f->count + 1) * sizeof *r);
+        r = &f->records[f->count++];
+        r->type = type, r->id = id, r->data = NULL;
+    }
+    free (r->data);
+    r->data = malloc (size ? size : 1);
+    memcpy (r->data, data, size);
+    r->size = size;
+    return rscWrite (f);
+}
+EXPORT int mdlResource_delete (uint32_t hdl, uint32_t type, uint32_t id)
+{
+    RscFile *f = rscFile (hdl);
+    RscRecord *r = rscFind (f, type, id);
+    if (r == NULL) return ERROR;
+    free (r->data);
+    *r = f->records[--f->count];
+    return rscWrite (f);
+}
+/* The id of the index'th resource of a type in file order: SUCCESS, or ERROR past the last one. */
+EXPORT int mdlResource_idByIndex (uint32_t hdl, uint32_t type, int index, uint32_t *id)
+{
+    RscFile *f = rscFile (hdl);
+    for (int i = 0; f != NULL && i < f->count; i++)
+        if (f->records[i].type == type && index-- == 0) { *id = f->records[i].id; return SUCCESS; }
+    return ERROR;
+}
+
+#define RSC_FONT_HEADER 0x66744844u /* 'ftHD' */
+#define RSC_FONT_GLYPHS 0x6674474Cu /* 'ftGL' */
+#define RSC_FONT_HEADER_SIZE 96
+typedef struct { uint16_t code; int width, height; const unsigned char *rows; } Glyph;
+typedef struct { int count; Glyph *glyphs; unsigned char *data; } GlyphMap;
+typedef struct RscFont { int refs; uint32_t hdl, id; GlyphMap map; struct RscFont *next; } RscFont;
+typedef struct { RscFont *fonts; } RscManager;
+typedef struct { GlyphMap *map; int position; uint16_t index; } GlyphMapIter;
+typedef struct { int width, height; } FontGlyphViewPort;
+static RscManager s_rscManager;
+
+EXPORT RscManager *rscManager_get (void) { return &s_rscManager; }
+static void rscFontLoadGlyphs (RscFont *font)
+{
+    RscRecord *r = rscFind (rscFile (font->hdl), RSC_FONT_GLYPHS, font->id);
+    free (font->map.glyphs), free (font->map.data);
+    memset (&font->map, 0, sizeof font->map);
+    if (r == NULL || r->size < 2) return;
+    font->map.data = malloc (r->size);
+    memcpy (font->map.data, r->data, r->size);
+    const unsigned char *p = font->map.data, *end = p + r->size;
+    int count = p[0] | p[1] << 8;
+    p += 2;
+    font->map.glyphs = calloc (count ? count : 1, sizeof (Glyph));
+    while (font->map.count < count && p + 4 <= end)
+    {
+        Glyph *g = &font->map.glyphs[font->map.count];
+        g->code = p[0] | p[1] << 8, g->width = p[2], g->height = p[3], g->rows = p + 4;
+        p += 4 + (g->width + 7) / 8 * g->height;
+        if (p > end) break;
+        font->map.count++;
+    }
+}
+/* The font of that name (case ignored) in an open resource file, its glyphs read afresh; NULL when there is none. */
+EXPORT RscFont *rscManager_findFont (RscManager *mgr, uint32_t hdl, const char *name)
+{
+    RscFile *f = rscFile (hdl);
+    for (int i = 0; f != NULL && name != NULL && i < f->count; i++)
+    {
+        RscRecord *r = &f->records[i];
+        if (r->type != RSC_FONT_HEADER || r->size <= RSC_FONT_HEADER_SIZE
+            || strncasecmp ((const char *) r->data + RSC_FONT_HEADER_SIZE, name, r->size - RSC_FONT_HEADER_SIZE) != 0)
+            continue;
+        RscFont *font = mgr->fonts;
+        while (font != NULL && !(font->hdl == hdl && font->id == r->id)) font = font->next;
+        if (font == NULL)
+        {
+            font = calloc (1, sizeof *font);
+            font->hdl = hdl, font->id = r->id, font->next = mgr->fonts;
+            mgr->fonts = font;
+        }
+        rscFontLoadGlyphs (font);
+        return font;
+    }
+    return NULL;
+}
+EXPORT void font_Inc (RscFont *font) { if (font != NULL) font->refs++; }
+EXPORT GlyphMap *GetGlyphMapFromFont (RscFont *font) { return font == NULL ? NULL : &font->map; }
+EXPORT uint32_t GlyphMapSize (GlyphMap *map) { return map == NULL ? 0 : map->count; }
+EXPORT GlyphMapIter *GlyphMapBegin (GlyphMap *map)
+{
+    GlyphMapIter *iter = calloc (1, sizeof *iter);
+    iter->map = map, iter->position = -1;
+    return iter;
+}
+/* Steps to the next glyph: 1, or 0 past the last one. */
+EXPORT int GlyphMapIterNext (GlyphMapIter *iter)
+{
+    if (iter == NULL || iter->map == NULL || ++iter->position >= iter->map->count) return 0;
+    iter->index = iter->map->glyphs[iter->position].code;
+    return 1;
+}
+EXPORT uint16_t *glyphIndexFromGlyphMapIter (GlyphMapIter *iter) { return &iter->index; }
+EXPORT void GlyphMapIterDelete (GlyphMapIter *iter) { free (iter); }
+EXPORT FontGlyphViewPort *fontGlyphViewPort_create (int width, int height)
+{
+    FontGlyphViewPort *vp = malloc (sizeof *vp);
+    vp->width = width, vp->height = height;
+    return vp;
+}
+EXPORT void fontGlyphViewPort_free (FontGlyphViewPort *vp) { free (vp); }
+/* Draws the glyph scaled to the view port into width * height grey bytes, 255 paper, 0 ink; ERROR without it. */
+EXPORT int fontGlyphViewPort_render (FontGlyphViewPort *vp, RscFont *font, uint32_t code, unsigned char *pixels)
+{
+    if (vp == NULL || font == NULL) return ERROR;
+    for (int i = 0; i < font->map.count; i++)
+    {
+        Glyph *g = &font->map.glyphs[i];
+        if (g->code != code) continue;
+        for (int y = 0; y < vp->height; y++)
+            for (int x = 0; x < vp->width; x++)
+            {
+                int gx = x * g->width / vp->width, gy = y * g->height / vp->height;
+                int ink = g->width > 0 && (g->rows[gy * ((g->width + 7) / 8) + gx / 8] & (0x80 >> (gx % 8)));
+                pixels[y * vp->width + x] = ink ? 0 : 255;
+            }
+        return SUCCESS;
+    }
+    return ERROR;
 }

@@ -22,7 +22,11 @@ namespace PublishDgn.Tests
         {
             lock (s_lock)
                 if (null == PublishDgnAddIn.Instance)
+                {
+                    // Transformations are on: the configuration names the workflow helper the tests supply.
+                    HostSession.DefineConfigurationVariable (TransformUtility.WorkflowHelperConfigVar, typeof (TestWorkflowHelper).AssemblyQualifiedName);
                     HostSession.LoadAddIn (typeof (PublishDgnAddIn).Assembly.Location);
+                }
         }
 
         private static T Find<T> (Control parent, string name) where T : Control
@@ -31,7 +35,7 @@ namespace PublishDgn.Tests
         }
 
         /// <summary>Runs the keyin; answer runs on the publish dialog once it shows, then it closes with Cancel.</summary>
-        private static bool AnswerDialog (Action<Form> answer)
+        internal static bool AnswerDialog (Action<Form> answer)
         {
             bool shown = false;
             using (Timer timer = new Timer ())

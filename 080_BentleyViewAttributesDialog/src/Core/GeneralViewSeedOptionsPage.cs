@@ -13,9 +13,10 @@ using Bentley.MicroStation.WinForms.Controls.SharedUI;
 using Bentley.MicroStation.WinForms.ViewAttributesDialogInterface;
 using Bentley.MicroStation.WinForms.VisibilitySettingsUI.Core;
 using Bentley.MstnPlatformNET;
-using Bentley.PowerPlatform.FeatureAspects;
+using static Bentley.PowerPlatform.FeatureAspects;
 using Bentley.UI;
 using Bentley.UI.Controls;
+using ListModel = listModel;
 
 namespace Bentley.ViewAttributesDialog.Core
     {

@@ -1,5 +1,6 @@
 namespace Bentley.ViewAttributesDialog.Core
 {
+    using System;
     using System.Runtime.InteropServices;
 
     /// <summary>
@@ -42,8 +43,55 @@ namespace Bentley.ViewAttributesDialog.Core
         public static ApplyToViewTool* ApplyToViewTool_Construct(ApplyToViewTool* memory, int sourceViewIndex)
         {
             *(int*)memory = sourceViewIndex;
+            IntPtr tool = (IntPtr)memory;
+            Bentley.Internal.MicroStation.PlacementCommand.Start("VAD INSTALLAPPLYTOVIEWTOOL", "View", point => true, point => ApplyToViewTool_DataPoint(tool));
             return memory;
         }
+
+        /// <summary>
+        /// The data point picks the destination view: it takes the source view's display attributes and clip-volume
+        /// settings, is redrawn, and the tool ends.
+        /// </summary>
+        private static bool ApplyToViewTool_DataPoint(IntPtr tool)
+        {
+            int sourceViewIndex = *(int*)tool;
+            int destinationViewIndex = Bentley.Internal.MicroStation.CadInputQueue.CadInput.LastDataPointView - 1;
+            if (0 != mdlView_isVisible(destinationViewIndex) && destinationViewIndex != sourceViewIndex)
+            {
+                byte* flags = stackalloc byte[64];
+                if (0 == mdlView_getFlags(flags, sourceViewIndex))
+                {
+                    mdlUndo_mark();
+                    mdlView_setFlags(flags, destinationViewIndex);
+                    for (int direction = 0; direction < 4; direction++)
+                        for (int attribute = 0; attribute < 4; attribute++)
+                            mdlView_setClipVolumeAttribute(destinationViewIndex, direction, attribute, mdlView_getClipVolumeAttribute(sourceViewIndex, direction, attribute));
+                    mdlView_updateSingle(destinationViewIndex);
+                    ViewAttributesDialogAddIn.SynchronizeViewSettings(null);
+                }
+            }
+            mdlTool_setPending(null);
+            delete((void*)tool);
+            return true;
+        }
+
+        [DllImport("ustation.dll", EntryPoint = "mdlView_isVisible", CallingConvention = CallingConvention.Cdecl)]
+        public static extern int mdlView_isVisible(int viewIndex);
+
+        [DllImport("ustation.dll", EntryPoint = "mdlView_getFlags", CallingConvention = CallingConvention.Cdecl)]
+        public static extern int mdlView_getFlags(byte* flags, int viewIndex);
+
+        [DllImport("ustation.dll", EntryPoint = "mdlView_setFlags", CallingConvention = CallingConvention.Cdecl)]
+        public static extern int mdlView_setFlags(byte* flags, int viewIndex);
+
+        [DllImport("ustation.dll", EntryPoint = "mdlUndo_mark", CallingConvention = CallingConvention.Cdecl)]
+        public static extern void mdlUndo_mark();
+
+        [DllImport("ustation.dll", EntryPoint = "mdlView_getClipVolumeAttribute", CallingConvention = CallingConvention.Cdecl)]
+        public static extern int mdlView_getClipVolumeAttribute(int viewIndex, int direction, int attribute);
+
+        [DllImport("ustation.dll", EntryPoint = "mdlView_setClipVolumeAttribute", CallingConvention = CallingConvention.Cdecl)]
+        public static extern int mdlView_setClipVolumeAttribute(int viewIndex, int direction, int attribute, int value);
 
         [DllImport("ustation.dll", EntryPoint = "mdlTool_setPending", CallingConvention = CallingConvention.Cdecl)]
         public static extern void mdlTool_setPending(MstnTool* tool);
@@ -68,6 +116,42 @@ namespace Bentley.ViewAttributesDialog.Core
 
         [DllImport("ustation.dll", EntryPoint = "mdlDialog_rItemPopupClosedSend", CallingConvention = CallingConvention.Cdecl)]
         public static extern int mdlDialog_rItemPopupClosedSend(rawitemhdr* item);
+
+        [DllImport("ustation.dll", EntryPoint = "DisplayStyleGetUserDisplayName", CallingConvention = CallingConvention.Cdecl)]
+        public static extern Bentley.WString* GetUserDisplayName(Bentley.Ustn.DisplayStyle* displayStyle);
+
+        [DllImport("ustation.dll", EntryPoint = "WideStringGetChars", CallingConvention = CallingConvention.Cdecl)]
+        public static extern char* GetCharPointer(Bentley.WString* text);
+
+        [DllImport("ustation.dll", EntryPoint = "NamedViewGetName", CallingConvention = CallingConvention.Cdecl)]
+        public static extern Bentley.WString* NamedViewGetName(Bentley.Ustn.INamedView* namedView);
+
+        [DllImport("ustation.dll", EntryPoint = "mdlListModel_create", CallingConvention = CallingConvention.Cdecl)]
+        public static extern listModel* mdlListModel_create(int columnCount);
+
+        [DllImport("ustation.dll", EntryPoint = "mdlListModel_destroy", CallingConvention = CallingConvention.Cdecl)]
+        public static extern int mdlListModel_destroy(listModel* model, int destroyValues);
+
+        [DllImport("ustation.dll", EntryPoint = "mdlListModel_getRowCount", CallingConvention = CallingConvention.Cdecl)]
+        public static extern int mdlListModel_getRowCount(listModel* model);
+
+        [DllImport("ustation.dll", EntryPoint = "mdlListModel_getRowAtIndex", CallingConvention = CallingConvention.Cdecl)]
+        public static extern listRow* mdlListModel_getRowAtIndex(listModel* model, int index);
+
+        [DllImport("ustation.dll", EntryPoint = "mdlListRow_getCellAtIndex", CallingConvention = CallingConvention.Cdecl)]
+        public static extern listCell* mdlListRow_getCellAtIndex(listRow* row, int index);
+
+        [DllImport("ustation.dll", EntryPoint = "mdlListCell_getStringValueW2", CallingConvention = CallingConvention.Cdecl)]
+        public static extern char* mdlListCell_getStringValueW2(listCell* cell);
+
+        [DllImport("ustation.dll", EntryPoint = "detailingSymbolStyles_populateListModel", CallingConvention = CallingConvention.Cdecl)]
+        public static extern int PopulateDetailingSymbolStyleListModel(listModel* model, int column, [MarshalAs(UnmanagedType.I4)] bool includeNone);
+
+        [DllImport("ustation.dll", EntryPoint = "mdlView_getSeedOption", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
+        public static extern int mdlView_getSeedOption(int viewIndex, int option, System.Text.StringBuilder buffer, int bufferSize);
+
+        [DllImport("ustation.dll", EntryPoint = "mdlView_setSeedOption", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
+        public static extern int mdlView_setSeedOption(int viewIndex, int option, string value);
 
         [DllImport("ustation.dll", EntryPoint = "mdlView_getNamedViewUserPrefs", CallingConvention = CallingConvention.Cdecl)]
         public static extern namedVwUserPrefs* mdlView_getNamedViewUserPrefs();

@@ -26,6 +26,7 @@ namespace Bentley.ViewAttributesDialog.Core
         private readonly VADEditingContext* m_editingContext = (VADEditingContext*)Marshal.AllocHGlobal(sizeof(VADEditingContext));
         private readonly FlowLayoutPanel m_groupContainer = new FlowLayoutPanel();
         private readonly List<ViewAttributesGroupPanel> m_groups = new List<ViewAttributesGroupPanel>();
+        private bool m_coreGroupsAdded;
 
         public ViewAttributesDialog(VADEditingContext* editingContext)
         {
@@ -74,10 +75,31 @@ namespace Bentley.ViewAttributesDialog.Core
             return true;
         }
 
+        /// <summary>
+        /// Adds the dialog's own groups the first time, after any plug-in groups, and has every group follow the context.
+        /// </summary>
         public void RepopulateAndForceSyncGroups(VADEditingContext editingContext)
         {
             *m_editingContext = editingContext;
+            if (!m_coreGroupsAdded)
+            {
+                AddGroup(new ViewSeedOptionsGroupPanel());
+                m_coreGroupsAdded = true;
+            }
             SynchronizeGroups();
+        }
+
+        /// <summary>The apply-to-view tool was removed: the groups show the settings as they now stand.</summary>
+        public void OnApplyToViewToolRemoved()
+        {
+            SynchronizeGroups();
+        }
+
+        /// <summary>The selected view changed: a dialog editing the old view follows to the new one.</summary>
+        public void OnSelectedViewChanged(int oldViewIndex, int newViewIndex)
+        {
+            if (m_editingContext->ViewIndex == oldViewIndex)
+                RepopulateAndForceSyncGroups(newViewIndex);
         }
 
         public void RepopulateAndForceSyncGroups(int viewIndex)

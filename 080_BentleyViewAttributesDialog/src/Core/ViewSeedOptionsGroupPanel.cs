@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Bentley.UI.Controls.WinForms;
+using Bentley.UI.Controls.WinForms.GroupPanel;
 using Bentley.MicroStation.WinForms.ViewAttributesDialogInterface;
 using Bentley.Internal.MicroStation.WinForms;
 
@@ -84,7 +85,7 @@ namespace Bentley.ViewAttributesDialog.Core
                 FullCreateControls();
             }
 
-        private void AddTabPages()
+        private unsafe void AddTabPages()
             {
             List<ViewSeedOptionsTabPage>    tabPages;
             String                          rawVariable;

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using Bentley.Ustn;
 using Bentley.UI.Controls.WinForms;
+using Bentley.ViewAttributesDialog.Core;
 
 namespace Bentley.ViewAttributesDialog.DynamicViewSettings
     {

@@ -10,10 +10,10 @@ using Bentley.Interop.MicroStationDGN;
 using Bentley.Internal.MicroStation;
 using Bentley.Internal.MicroStation.Elements;
 using Bentley.Internal.MicroStation.WinForms;
-using Bentley.Internal.MicroStation.Settings;
+using static Bentley.Internal.MicroStation.Settings;
 using Bentley.Internal.MicroStation.Collections;
 
-using MicroStationApplication   = Bentley.MicroStation.Interop.Application;
+using MicroStationApplication   = Bentley.Interop.MicroStationDGN.Application;
 
 namespace Bentley.ViewAttributesDialog.SavedViewsPanels
     {

@@ -88,9 +88,23 @@ namespace FontUtilities
 
             object IEnumerator.Current { get { return this.Current; } }
 
+            public virtual unsafe bool MoveNext()
+            {
+                if (m_iter == null)
+                {
+                    Bentley.Ustn.Text.RscFont* pNativeFont = m_list.m_font.GetNativeFont();
+                    if (pNativeFont == null)
+                        return false;
+
+                    m_iter = InteropAutoGen.fontUtilitiesAutoGen.GlyphMapBegin(InteropAutoGen.fontUtilitiesAutoGen.GetGlyphMapFromFont(pNativeFont));
+                }
+                return 0 != InteropAutoGen.fontUtilitiesAutoGen.GlyphMapIterNext(m_iter);
+            }
+
             public virtual unsafe void Reset()
             {
                 InteropAutoGen.fontUtilitiesAutoGen.delete((IntPtr)m_iter);
+                m_iter = null;
             }
 
             #endregion

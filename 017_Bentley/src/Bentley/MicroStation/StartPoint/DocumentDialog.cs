@@ -40,7 +40,7 @@ namespace Bentley.MicroStation.StartPoint
         /// <summary>
         /// Overloaded Constructors.
         /// </summary>
-        public DocumentDialog(Bentley.Ustn.MSDocumentOpenDialogParams* @params, int options)
+        public DocumentDialog(Bentley.Internal.MicroStation.MSDocumentOpenDialogParams* @params, int options)
         {
             this.Initialize(@params, options);
         }
@@ -66,7 +66,7 @@ namespace Bentley.MicroStation.StartPoint
         }
 
         #region Virtual Functions
-        public virtual void Initialize(Bentley.Ustn.MSDocumentOpenDialogParams* @params, int options)
+        public virtual void Initialize(Bentley.Internal.MicroStation.MSDocumentOpenDialogParams* @params, int options)
         {
             this.microStationFilterFormat = true;
             // MSDocumentOpenDialogParams is reinterpreted as fileopenparams, so the two native

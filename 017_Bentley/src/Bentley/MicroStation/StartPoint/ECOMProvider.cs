@@ -21,13 +21,15 @@ using Bentley.Exceptions;
 using Bentley.ECObjects;
 using Bentley.ECObjects.Instance;
 using Bentley.ECObjects.Schema;
-using Bentley.ECObjects.UI.ECPropertyPane;
+using static Bentley.ECObjects.UI.ECPropertyPane;
 using Bentley.ECSystem;
 using Bentley.ECSystem.Operations;
 using Bentley.ECSystem.Repository;
 using Bentley.ECSystem.Session;
+using Bentley.ECSystem.Extensibility;
 using Bentley.UI;
 using Bentley.Ustn;
+using Bentley.Internal.MicroStation;
 
 namespace Bentley.MicroStation.StartPoint
 {

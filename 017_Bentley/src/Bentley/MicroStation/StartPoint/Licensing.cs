@@ -8,7 +8,7 @@ namespace Bentley.MicroStation.StartPoint
     /// Holds the licence timeout state. TimeOut has the System.Timers Elapsed handler signature, so
     /// a timer can call it directly.
     /// </summary>
-    class Licensing
+    partial class Licensing
     {
         /// <summary>
         /// Start point license check out.

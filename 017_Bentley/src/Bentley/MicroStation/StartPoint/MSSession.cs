@@ -8,6 +8,7 @@ using Bentley.MicroStation.StartPoint;
 using Collections = System.Collections;
 using Generic = System.Collections.Generic;
 using Bentley.Ustn;
+using Bentley.Internal.MicroStation;
 using Bentley.Internal.MicroStation.Preferences;
 using BentleyECFields;
 using Bentley.EC.AbstractUI;

@@ -34,6 +34,7 @@ using Bentley.Ustn.Exceptions;
 using Bentley.Ustn.SPProvider;
 using Bentley.MicroStation.WinForms.Controls;
 using Microsoft.ApplicationBlocks.ExceptionManagement;
+using Bentley.Internal.MicroStation;
 
 
 namespace Bentley.MicroStation.StartPoint
@@ -610,7 +611,7 @@ namespace Bentley.MicroStation.StartPoint
 			return true;
 		}
 
-		public Bentley.Ustn.MSDocumentState DocumentCreateState
+		public Bentley.Internal.MicroStation.MSDocumentState DocumentCreateState
 		{
 			get { return m_documentCreateState; }
 			set { m_documentCreateState = value; }

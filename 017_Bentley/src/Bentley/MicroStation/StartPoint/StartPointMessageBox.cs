@@ -2,7 +2,7 @@ using System.Windows.Forms;
 
 namespace Bentley.MicroStation.StartPoint
 {
-  public class StartPointMessageBox
+  public partial class StartPointMessageBox
   {
     public static OutputMessagePriority DeterminePriority(MessageBoxButtons buttons, MessageBoxIcon icon)
     {

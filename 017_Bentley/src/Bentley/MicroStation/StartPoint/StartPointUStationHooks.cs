@@ -29,6 +29,7 @@ using Bentley.MicroStation.ECIntegration;
 using RepositoryConnection = Bentley.ECSystem.Repository.RepositoryConnection;
 using Bentley.MicroStation.Interfaces;
 using Bentley.PowerPlatform;
+using Bentley.Internal.MicroStation;
 
 namespace Bentley.MicroStation.StartPoint
 {

@@ -5,6 +5,7 @@ using Bentley.ECObjects;
 using Bentley.ECObjects.Lightweight;
 using Bentley.ECObjects.Schema;
 using Bentley.ECObjects.Instance;
+using Bentley.EC.Persistence.Query;
 
 namespace Bentley.MicroStation.Print
     {

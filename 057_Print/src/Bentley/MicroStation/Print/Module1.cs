@@ -72,7 +72,7 @@ internal partial class Module1
                     // The results file is written only when at least one class returned instances,
                     // so an empty repository leaves the file untouched while the method still
                     // reports success.
-                    WriteQueryResultsToFile(pwszQueryResultsFile, service, connection, holders, true);
+                    WritePropPubFile(pwszQueryResultsFile, service, connection, holders, true);
                     for (int index = 0; index < holders.Count; index++)
                     {
                         PublishingQueryResultsHolder holder = holders[index];
@@ -96,7 +96,7 @@ internal partial class Module1
             }
             catch (Exception exception)
             {
-                ReportServiceException(pThis, exception);
+                RecordException(pThis, exception);
             }
         }
         finally
@@ -610,7 +610,7 @@ namespace Bentley.MicroStation.Print
     /// <summary>
 /// Provides static methods for generating printed output.
 /// </summary>
-    public class PrintFoundation
+    public partial class PrintFoundation
     {
         static PrintFoundation()
         {

@@ -94,6 +94,36 @@ namespace Bentley.MicroStation.Print
             if (null != OnPrintCancelled)
                 OnPrintCancelled();
         }
+
+        /// <summary>
+        /// Waits out the startup delay; a print still in progress then gets the form, run on this
+        /// thread until EndPrint closes it. The exit event is signalled either way.
+        /// </summary>
+        private static void FormThread()
+        {
+            ManualResetEvent exitEvent = s_formThreadExitEvent;
+            try
+            {
+                for (int waited = 0; s_isPrintInProgress && waited < s_startupDelayMs; waited += 50)
+                    Thread.Sleep(50);
+                if (!s_isPrintInProgress)
+                    return;
+
+                PrintProgressAndCancelForm form = new PrintProgressAndCancelForm();
+                form.Text = s_title;
+                form.OnPrintCancelled += new OperationCancelledDelegate(PrintCancelledHandler);
+                form.SetPercentComplete(s_percentComplete);
+                form.SetPrintStatusText(s_printStatusText);
+                s_formContract = form;
+                if (s_isPrintInProgress)
+                    System.Windows.Forms.Application.Run(form);
+                s_formContract = null;
+            }
+            finally
+            {
+                exitEvent.Set();
+            }
+        }
         #endregion
 
         #region ctor

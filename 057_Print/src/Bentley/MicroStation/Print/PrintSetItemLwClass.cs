@@ -326,5 +326,46 @@ namespace Bentley.MicroStation.Print
             PrintSetItem printSetItem = (PrintSetItem) instanceData;
             printSetItem.ArrayPropertyClear (propValue.AccessString);            
             }
+                /// <summary>Lightweight string type over the print set item's string accessors</summary>
+        public static LightweightStringType CreateLwStringType ()
+            {
+            return new LightweightStringType (GetStringValueHandler, SetStringValueHandler);
+            }
+
+        /// <summary>Lightweight integer type over the print set item's integer accessors</summary>
+        public static LightweightInt32Type CreateLwIntegerType ()
+            {
+            return new LightweightInt32Type (GetIntegerValueHandler, SetIntegerValueHandler);
+            }
+
+        /// <summary>Lightweight long type over the print set item's long accessors</summary>
+        public static LightweightInt64Type CreateLwInt64Type ()
+            {
+            return new LightweightInt64Type (GetInt64ValueHandler, SetInt64ValueHandler);
+            }
+
+        /// <summary>Lightweight double type over the print set item's double accessors</summary>
+        public static LightweightDoubleType CreateLwDoubleType ()
+            {
+            return new LightweightDoubleType (GetDoubleValueHandler, SetDoubleValueHandler);
+            }
+
+        /// <summary>Lightweight boolean type over the print set item's boolean accessors</summary>
+        public static LightweightBooleanType CreateLwBooleanType ()
+            {
+            return new LightweightBooleanType (GetBooleanValueHandler, SetBooleanValueHandler);
+            }
+
+        /// <summary>Lightweight binary type over the print set item's binary accessors</summary>
+        public static LightweightBinaryType CreateLwBinaryType ()
+            {
+            return new LightweightBinaryType (GetBinaryValueHandler, SetBinaryValueHandler);
+            }
+
+        /// <summary>Lightweight array type whose members are of the given struct class</summary>
+        public static LightweightArrayType CreateLwArrayType (IECLightweightType structType)
+            {
+            return new LightweightArrayType ((IECType) structType);
+            }
         }
     }

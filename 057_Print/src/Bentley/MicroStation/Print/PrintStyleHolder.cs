@@ -44,7 +44,7 @@ namespace Bentley.MicroStation.Print
                 {
                 if (0 != ElementID)
                     {
-                    Bentley.IElementRef* elemRefP = (Bentley.IElementRef*) Module1.dgnFileObj_findElemByID (m_dgnFileEntry.DgnFilePtr, ElementID, 1);
+                    global::IElementRef* elemRefP = (global::IElementRef*) Module1.dgnFileObj_findElemByID (m_dgnFileEntry.DgnFilePtr, ElementID, 1);
                     if (null != elemRefP)
                         return (IntPtr)elemRefP;
                     }
@@ -137,7 +137,7 @@ namespace Bentley.MicroStation.Print
             // The ID is set to 0 whenever the file is writable, even if the element was not found.
             if ((0 != ElementID) && !IsReadOnly)
                 {
-                Bentley.IElementRef* elemRefP = (Bentley.IElementRef*) Module1.dgnFileObj_findElemByID (m_dgnFileEntry.DgnFilePtr, ElementID, 1);
+                global::IElementRef* elemRefP = (global::IElementRef*) Module1.dgnFileObj_findElemByID (m_dgnFileEntry.DgnFilePtr, ElementID, 1);
                 if (null != elemRefP)
                     {
                     DgnFileEntry DgnFileEntry = m_dgnFileEntry;
@@ -162,7 +162,7 @@ namespace Bentley.MicroStation.Print
                 {
                 // The current style is cleared only after non-empty XML has been read, so a failed
                 // read keeps the old data.
-                Bentley.IElementRef* elementRefP = (Bentley.IElementRef*) Module1.dgnFileObj_findElemByID (m_dgnFileEntry.DgnFilePtr, elementID, 1);
+                global::IElementRef* elementRefP = (global::IElementRef*) Module1.dgnFileObj_findElemByID (m_dgnFileEntry.DgnFilePtr, elementID, 1);
                 if (null != elementRefP)
                     {
                     DgnFileEntry DgnFileEntry = m_dgnFileEntry;

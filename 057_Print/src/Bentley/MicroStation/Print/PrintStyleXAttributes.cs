@@ -4,7 +4,7 @@ namespace Bentley.MicroStation.Print
     /// <summary>
     /// Has no members here; PrintStyleHolder calls its static Remove and Extract.
     /// </summary>
-    public class PrintStyleXAttributes
+    public partial class PrintStyleXAttributes
         {
         #region Class Constructor and Destructor
         #endregion Class Constructor and Destructor

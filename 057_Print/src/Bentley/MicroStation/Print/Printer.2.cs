@@ -97,7 +97,7 @@ namespace Bentley.MicroStation.Print
         private static extern int mdlPlot_plotterSetDeviceInfo(IntPtr plotter, IntPtr devmode, IntPtr devnames);
 
         // Items of the plotter record the plot engine reads and writes.
-        private const int PlotterName = 0, PlotterDefaultExtension = 1, PlotterFormNames = 2, PlotterPaperSources = 3;
+        private const int PlotterName = 0, PlotterDefaultExtension = 1, PlotterFormNames = 2, PlotterPaperSources = 3, PlotterPrncfgHfs = 4;
         private const int PlotterDriver = 0, PlotterDestination = 1, PlotterAutoOpen = 2;
 
         private unsafe IntPtr CheckedPlotter
@@ -159,6 +159,39 @@ namespace Bentley.MicroStation.Print
             {
                 PrinterDriverConfigurationType type = this.PrncfgType;
                 return type == PrinterDriverConfigurationType.kSystemPrinter || type == PrinterDriverConfigurationType.SystemPrinter;
+            }
+        }
+
+        /// <summary>
+        /// The .pltcfg file the printer was read from; null for a printer made from a driver type.
+        /// </summary>
+        public FileSpec PrncfgFspec
+        {
+            get
+            {
+                string hfs = GetPlotterString(PlotterPrncfgHfs);
+                return string.IsNullOrEmpty(hfs) ? null : new FileSpec(hfs);
+            }
+        }
+
+        /// <summary>
+        /// Replaces the device settings with copies of the two buffers, passed to the plot engine as global memory.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool SetDeviceInfo(byte[] devmode, byte[] devnames)
+        {
+            IntPtr hDevmode = GetHglobalPtrFromArray(devmode);
+            IntPtr hDevnames = GetHglobalPtrFromArray(devnames);
+            try
+            {
+                return this.SetDeviceInfo(hDevmode, hDevnames);
+            }
+            finally
+            {
+                if (hDevmode != IntPtr.Zero)
+                    Module1.GlobalFree(hDevmode.ToPointer());
+                if (hDevnames != IntPtr.Zero)
+                    Module1.GlobalFree(hDevnames.ToPointer());
             }
         }
 

@@ -61,6 +61,18 @@ namespace Bentley.MicroStation.Print
             }
 
 
+        /// <summary>
+        /// The driver whose enum name matches the string, ignoring case; an empty or unknown name gives Unknown.
+        /// </summary>
+        public static PrinterDriver GetDriverEnumFromString (string driverString)
+            {
+            if (String.IsNullOrEmpty (driverString) || !Enum.IsDefined (typeof (PrinterDriver), driverString.Trim ()) &&
+                Array.FindIndex (Enum.GetNames (typeof (PrinterDriver)), n => 0 == String.Compare (n, driverString.Trim (), true)) < 0)
+                return PrinterDriver.Unknown;
+
+            return (PrinterDriver) Enum.Parse (typeof (PrinterDriver), driverString.Trim (), true);
+            }
+
         public static string GetDriverCommentsFromEnum (PrinterDriver driver)
             {
             // The key is built from the numeric enum value, for example DriverComments3 for value

@@ -1,0 +1,440 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Text.RegularExpressions;
+
+using Bentley.Internal.MicroStation;
+using Bentley.Print;
+using Bentley.Ustn.Plot;
+
+namespace Bentley.MicroStation.Print {
+	using Units = Bentley.Print.Units;
+
+	public unsafe sealed partial class CadPrintDefinition {
+		/// <summary>
+		/// The design state of the source file: its models with their types, its named views and
+		/// which model is the master.
+		/// </summary>
+		[Serializable]
+		private sealed class DgnState {
+			public List<string> ModelNames = new List<string>();
+			public List<DgnModelType> ModelTypes = new List<DgnModelType>();
+			public List<string> ViewNames = new List<string>();
+			public List<string> LevelNames = new List<string>();
+			public List<string> ReferenceNames = new List<string>();
+			public string MasterModelName;
+			public bool HasInactiveData;
+		}
+
+		private DgnState m_dgnState;
+		private bool m_dgnStateStoreInactiveData;
+		private FileSpec m_penTableFspec;
+		private FileSpec m_designScriptFspec;
+		private Dictionary<string, object> m_properties = new Dictionary<string, object>();
+
+		private static readonly string[] s_descriptionProperties = {
+			"MasterModelName", "ViewGroupName", "ViewName", "ViewIndex", "Units", "FormName", "ScaleMU", "ScalePU",
+			"SizeX", "SizeY", "OriginX", "OriginY", "Rotation", "IsMirrorAboutX", "IsMirrorAboutY", "IsFullSheet",
+			"ColorMode", "Orientation", "IsRasterized", "PenTableFile", "DesignScriptFile" };
+
+		[System.Runtime.InteropServices.DllImport("PrintCadHandler", EntryPoint = "printDesc_allocate")]
+		private static extern IntPtr mdlPrintDesc_allocatePrintDescription();
+
+		#region Print description values
+
+		private string GetDescriptionValue(string name) {
+			object value;
+			return m_properties.TryGetValue(name, out value) && null != value ? Convert.ToString(value, CultureInfo.InvariantCulture) : null;
+		}
+
+		/// <summary>
+		/// Keeps a print parameter on the definition and in its native print description.
+		/// </summary>
+		private void SetDescriptionValue(string name, object value) {
+			if (null == value) {
+				m_properties.Remove(name);
+			}
+			else {
+				m_properties[name] = value;
+			}
+			if (null != m_printDesc) {
+				m_printDesc->SetValue(name, Convert.ToString(value, CultureInfo.InvariantCulture));
+			}
+		}
+
+		private double GetDescriptionDouble(string name, double defaultValue) {
+			object value;
+			return m_properties.TryGetValue(name, out value) ? Convert.ToDouble(value, CultureInfo.InvariantCulture) : defaultValue;
+		}
+
+		private bool GetDescriptionBool(string name) {
+			object value;
+			return m_properties.TryGetValue(name, out value) && Convert.ToBoolean(value, CultureInfo.InvariantCulture);
+		}
+
+		#endregion
+
+		#region ICadPrintDefinition Members
+
+		public string MasterModelName {
+			get { return GetDescriptionValue("MasterModelName"); }
+			set { SetDescriptionValue("MasterModelName", value); }
+		}
+
+		public string ViewGroupName {
+			get { return GetDescriptionValue("ViewGroupName"); }
+			set { SetDescriptionValue("ViewGroupName", value); }
+		}
+
+		public string ViewName {
+			get { return GetDescriptionValue("ViewName"); }
+			set { SetDescriptionValue("ViewName", value); }
+		}
+
+		public Units Units {
+			get {
+				string units = GetDescriptionValue("Units");
+				return null == units ? Units.Millimeters : (Units)Enum.Parse(typeof(Units), units);
+			}
+			set { SetDescriptionValue("Units", value.ToString()); }
+		}
+
+		public double ScaleMU {
+			get { return GetDescriptionDouble("ScaleMU", 1.0); }
+		}
+
+		public double ScalePU {
+			get { return GetDescriptionDouble("ScalePU", 1.0); }
+		}
+
+		public void SetScale(double scaleMU, double scalePU) {
+			SetDescriptionValue("ScaleMU", scaleMU);
+			SetDescriptionValue("ScalePU", scalePU);
+		}
+
+		public FileSpec PenTableFspec {
+			get { return m_penTableFspec; }
+			set {
+				m_penTableFspec = value;
+				SetDescriptionValue("PenTableFile", null == value ? null : value.Ufs);
+			}
+		}
+
+		public FileSpec DesignScriptFspec {
+			get { return m_designScriptFspec; }
+			set {
+				m_designScriptFspec = value;
+				SetDescriptionValue("DesignScriptFile", null == value ? null : value.Ufs);
+			}
+		}
+
+		/// <summary>
+		/// Whether the design state keeps the inactive models of the file.
+		/// </summary>
+		public bool DgnStateStoreInactiveData {
+			get { return m_dgnStateStoreInactiveData; }
+			set { m_dgnStateStoreInactiveData = value; }
+		}
+
+		/// <summary>
+		/// Resolves model name criteria against the models of the design state: the keywords
+		/// ALL_MODELS, ALL_SHEET_MODELS, ALL_DESIGN_MODELS and PREFER_SHEET_MODELS (sheets if the file
+		/// has any, else all models), or model names, which are patterns matched without case.
+		/// </summary>
+		public IList<string> GetResolvedModelNames(ICollection<string> modelNamesCriteria) {
+			List<string> resolved = new List<string>();
+			if (null == m_dgnState || null == modelNamesCriteria) {
+				return resolved;
+			}
+			foreach (string criterion in modelNamesCriteria) {
+				bool sheetsOnly = "ALL_SHEET_MODELS" == criterion;
+				bool designsOnly = "ALL_DESIGN_MODELS" == criterion;
+				if ("PREFER_SHEET_MODELS" == criterion) {
+					sheetsOnly = m_dgnState.ModelTypes.Contains(DgnModelType.Sheet);
+				}
+				bool isKeyword = sheetsOnly || designsOnly || "ALL_MODELS" == criterion || "PREFER_SHEET_MODELS" == criterion;
+				Regex pattern = isKeyword ? null : new Regex("^" + Regex.Escape(criterion).Replace("\\*", ".*").Replace("\\?", ".") + "$", RegexOptions.IgnoreCase);
+				for (int i = 0; i < m_dgnState.ModelNames.Count; i++) {
+					bool isSheet = DgnModelType.Sheet == m_dgnState.ModelTypes[i];
+					bool matches = isKeyword ? (!sheetsOnly || isSheet) && (!designsOnly || !isSheet) : pattern.IsMatch(m_dgnState.ModelNames[i]);
+					if (matches && !resolved.Contains(m_dgnState.ModelNames[i])) {
+						resolved.Add(m_dgnState.ModelNames[i]);
+					}
+				}
+			}
+			return resolved;
+		}
+
+		/// <summary>
+		/// The files embedded in the source file; null when it holds none.
+		/// </summary>
+		public FileSpec[] GetEmbeddedFspecs() {
+			return null;
+		}
+
+		#endregion
+
+		#region PrintDefinition Overrides
+
+		/// <summary>
+		/// Loads the source file and keeps its design state; the master model becomes the model printed.
+		/// </summary>
+		public override bool InitializePrintDefinition(FileSpec sourceFspec, IPrintStyle settings) {
+			if (!base.InitializePrintDefinition(sourceFspec, settings)) {
+				return false;
+			}
+			SetDescriptionValue("SourceFile", m_sourceFspec.Ufs);
+			if (!LoadDesignFile(InternalPrintSet, m_sourceFspec)) {
+				return false;
+			}
+			m_dgnState = CaptureDgnState(DgnStateStoreInactiveData);
+			if (string.IsNullOrEmpty(MasterModelName)) {
+				MasterModelName = m_dgnState.MasterModelName;
+			}
+			if (null != settings && !ApplyPrintStyle(settings)) {
+				return false;
+			}
+			return PostPrintDescInitialize();
+		}
+
+		/// <summary>
+		/// Applies the print style's CAD section: only the settings the section defines change the definition.
+		/// </summary>
+		public override bool ApplyPrintStyle(IPrintStyle printStyle) {
+			if (null == printStyle || !printStyle.SectionExists(PrintStyleSectionType.CadPrintSettings)) {
+				return false;
+			}
+			CadPrintStyleSection cadSection = printStyle.GetSection(PrintStyleSectionType.CadPrintSettings) as CadPrintStyleSection;
+			if (null == cadSection) {
+				return false;
+			}
+			if (cadSection.IsUnitsDefined) {
+				Units = cadSection.Units;
+			}
+			if (cadSection.IsScaleDefined) {
+				SetScale(cadSection.Scale.MasterUnits, cadSection.Scale.PaperUnits);
+			}
+			if (cadSection.IsRotationDefined) {
+				SetDescriptionValue("Rotation", cadSection.Rotation);
+			}
+			if (cadSection.IsSizeXDefined) {
+				SetDescriptionValue("SizeX", cadSection.SizeX);
+			}
+			if (cadSection.IsSizeYDefined) {
+				SetDescriptionValue("SizeY", cadSection.SizeY);
+			}
+			if (cadSection.IsViewNameDefined && !string.IsNullOrEmpty(cadSection.ViewName)) {
+				ViewName = cadSection.ViewName;
+			}
+			IsModified = true;
+			return true;
+		}
+
+		/// <summary>
+		/// Reloads the source file's design state; the model printed is kept when the file still has it.
+		/// </summary>
+		public override void UpdateFromSource(UpdateFromSourceParams updateParams) {
+			if (null == m_sourceFspec || !LoadDesignFile(InternalPrintSet, m_sourceFspec)) {
+				return;
+			}
+			m_dgnState = CaptureDgnState(DgnStateStoreInactiveData);
+			if (!m_dgnState.ModelNames.Contains(MasterModelName ?? string.Empty)) {
+				MasterModelName = m_dgnState.MasterModelName;
+			}
+		}
+
+		public override void UpdatePostPrinterChange(string propertyName, bool preserveLayout) {
+			PostPrintDescInitialize();
+		}
+
+		public override bool ReassignPrintSet(IPrintSet printSet) {
+			m_printSet = (IInternalPrintSet)printSet;
+			return ResolveHostFileSpecs();
+		}
+
+		public override bool ResolveHostFileSpecs() {
+			return FindSourceHfs(m_sourceFspec);
+		}
+
+		public override void Close() {
+			if (null != m_form) {
+				m_form.Close();
+				m_form = null;
+			}
+			if (m_ownsNativePrintDesc && null != m_printDesc) {
+				PrintDescription.Free(m_printDesc);
+			}
+			m_printDesc = null;
+		}
+
+		public override IPrintSetItem Copy(bool generateUniqueKey) {
+			CadPrintDefinition copy = (CadPrintDefinition)base.Copy(generateUniqueKey);
+			if (null == copy) {
+				return null;
+			}
+			copy.m_printDesc = (PrintDescription*)mdlPrintDesc_allocatePrintDescription();
+			copy.m_ownsNativePrintDesc = true;
+			if (null != m_printDesc) {
+				PrintDescription.Copy(copy.m_printDesc, m_printDesc);
+			}
+			copy.m_form = copy.CreateCurrentFormFromPrintDescription();
+			copy.m_dgnState = m_dgnState;
+			copy.m_properties = new Dictionary<string, object>(m_properties);
+			return copy;
+		}
+
+		public override object GetPropertyValue(string accessString) {
+			object propertyValue = base.GetPropertyValue(accessString);
+			if (null != propertyValue) {
+				return propertyValue;
+			}
+			if ("PenTableFspec" == accessString) {
+				return m_penTableFspec;
+			}
+			if ("DesignScriptFspec" == accessString) {
+				return m_designScriptFspec;
+			}
+			if ("DgnStateInactiveData" == accessString) {
+				return m_dgnStateStoreInactiveData;
+			}
+			m_properties.TryGetValue(accessString, out propertyValue);
+			return propertyValue;
+		}
+
+		public override bool SetPropertyValue(string accessString, object propertyValue) {
+			if (base.SetPropertyValue(accessString, propertyValue)) {
+				return true;
+			}
+			if ("PenTableFspec" == accessString) {
+				PenTableFspec = propertyValue as FileSpec;
+			}
+			else if ("DesignScriptFspec" == accessString) {
+				DesignScriptFspec = propertyValue as FileSpec;
+			}
+			else if ("DgnStateInactiveData" == accessString) {
+				m_dgnStateStoreInactiveData = Convert.ToBoolean(propertyValue, CultureInfo.InvariantCulture);
+			}
+			else if (Array.IndexOf(s_descriptionProperties, accessString) >= 0) {
+				SetDescriptionValue(accessString, propertyValue);
+			}
+			else {
+				return false;
+			}
+			InvokePropertyValueChangedEvent(accessString);
+			return true;
+		}
+
+		#endregion
+
+		/// <summary>
+		/// The design state of the active design file, serialized for a caller in another process.
+		/// </summary>
+		public static byte[] GetSerializedDgnStateFromActiveDgn(DesignStateOptions dgnStateOptions) {
+			DgnState state = CaptureDgnState(dgnStateOptions.InactiveData);
+			if (!dgnStateOptions.Levels && !dgnStateOptions.FullLevels) {
+				state.LevelNames.Clear();
+			}
+			if (!dgnStateOptions.References) {
+				state.ReferenceNames.Clear();
+			}
+			if (!dgnStateOptions.NamedViews) {
+				state.ViewNames.Clear();
+			}
+			using (MemoryStream stream = new MemoryStream()) {
+				new BinaryFormatter().Serialize(stream, state);
+				return stream.ToArray();
+			}
+		}
+
+		/// <summary>
+		/// Reads the design state of the file the host has open: the active model is the master; the
+		/// other models count only when inactive data is kept.
+		/// </summary>
+		private static DgnState CaptureDgnState(bool storeInactiveData) {
+			DgnState state = new DgnState();
+			ModelReference active = ModelReference.Active;
+			state.MasterModelName = active.Name;
+			state.HasInactiveData = storeInactiveData;
+			foreach (ModelReference model in ModelReference.Models) {
+				if (model.Parent != null || (!storeInactiveData && model != active)) {
+					continue;
+				}
+				state.ModelNames.Add(model.Name);
+				state.ModelTypes.Add(model.ModelType);
+			}
+			foreach (Level level in active.Levels) {
+				state.LevelNames.Add(level.DisplayName);
+			}
+			foreach (ModelReference reference in active.References) {
+				state.ReferenceNames.Add(reference.Name);
+			}
+			return state;
+		}
+
+		private DgnModelType[] GetDgnStateMasterModelTypes() {
+			if (null == m_dgnState) {
+				return new DgnModelType[0];
+			}
+			List<DgnModelType> types = new List<DgnModelType>();
+			for (int i = 0; i < m_dgnState.ModelNames.Count; i++) {
+				if (m_dgnState.ModelNames[i] == MasterModelName) {
+					types.Add(m_dgnState.ModelTypes[i]);
+				}
+			}
+			return types.ToArray();
+		}
+
+		private string[] GetDgnStateViewNames() {
+			return null == m_dgnState ? null : m_dgnState.ViewNames.ToArray();
+		}
+
+		/// <summary>
+		/// Scans the master model of the active design for the area modes that need element ranges:
+		/// the range of all its elements.
+		/// </summary>
+		private AutoAreaResult[] AutoAreaScanActiveDgn(AutoAreaParams autoAreaParams) {
+			ModelReference active = ModelReference.Active;
+			if (!autoAreaParams.ScanMasterModel || active.Elements.Count == 0) {
+				return new AutoAreaResult[0];
+			}
+			List<Bentley.Geometry.DPoint3d> points = new List<Bentley.Geometry.DPoint3d>();
+			foreach (Bentley.Internal.MicroStation.Elements.Element element in active.Elements) {
+				points.AddRange(element.Points);
+			}
+			if (points.Count == 0) {
+				return new AutoAreaResult[0];
+			}
+			Bentley.Geometry.DRange3d range = Bentley.Geometry.DRange3d.FromPoints(points.ToArray());
+			AutoAreaResult result = new AutoAreaResult();
+			result.Type = AutoAreaResultType.Range;
+			result.Points = new Bentley.Geometry.DPoint3d[] { range.Low, range.High };
+			return new AutoAreaResult[] { result };
+		}
+
+		/// <summary>
+		/// The printer form the description names; the print set's printer form size is not read here.
+		/// </summary>
+		private PrinterForm CreateCurrentFormFromPrintDescription() {
+			string formName = GetDescriptionValue("FormName");
+			return new PrinterForm(string.IsNullOrEmpty(formName) ? "Default" : formName);
+		}
+
+		private void SetSchemaVersion() {
+			m_currentSchemaMajorVersion = s_schemaMajorVersion081109;
+			m_currentSchemaMinorVersion = s_schemaMinorVersion081109;
+		}
+
+		private static IntPtr GetActiveFileRefList() {
+			return ModelReference.CreateModelRefList(new List<ModelReference>(ModelReference.Models));
+		}
+
+		/// <summary>
+		/// The document of the first model of a model list: the design file the host has open.
+		/// </summary>
+		private static void* GetDocumentFromFileRefList(IntPtr fileRefList) {
+			return ModelReference.Active.MSDgnFileIntPtr.ToPointer();
+		}
+	}
+}

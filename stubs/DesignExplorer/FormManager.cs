@@ -1,0 +1,39 @@
+// Stand-in for the design-explorer framework: keeps one form per name, made by its creator on first request.
+using System.Collections.Generic;
+
+namespace Bentley.UI.Controls.WinForms
+{
+    public class FormManager
+    {
+        private static readonly FormManager s_instance = new FormManager ();
+        private readonly Dictionary<string, GuiForm> m_forms = new Dictionary<string, GuiForm> ();
+
+        public static FormManager Instance
+        {
+            get { return s_instance; }
+        }
+
+        /// <summary>The form of the name; made, with its window from the creator, when there is none.</summary>
+        public GuiForm GetOrCreateForm (string name, ITopLevelFormCreator creator, string title)
+        {
+            GuiForm form;
+            if (m_forms.TryGetValue (name, out form))
+                return form;
+
+            form = new GuiForm (name);
+            form.WinformsControl = creator.CreateTopLevelForm (form) as Bentley.MicroStation.WinForms.Adapter;
+            if (null == form.WinformsControl)
+                return null;
+            if (!string.IsNullOrEmpty (title))
+                form.WinformsControl.Text = title;
+            m_forms[name] = form;
+            return form;
+        }
+
+        public void RemoveForm (GuiForm form)
+        {
+            if (null != form)
+                m_forms.Remove (form.Name);
+        }
+    }
+}

@@ -1,0 +1,32 @@
+// Stand-in for the design-explorer framework: a named form the form manager keeps, on its top-level window.
+using System.Windows.Forms;
+
+namespace Bentley.UI.Controls.WinForms
+{
+    public class GuiForm
+    {
+        public GuiForm (string name)
+        {
+            Name = name;
+        }
+
+        public string Name { get; private set; }
+
+        public Bentley.MicroStation.WinForms.Adapter WinformsControl { get; set; }
+
+        /// <summary>Docks the control's window into the form.</summary>
+        public void AddControl (GuiControl control)
+        {
+            if (null == control || null == control.WinformsControl || null == WinformsControl)
+                return;
+            control.WinformsControl.Dock = DockStyle.Fill;
+            WinformsControl.Controls.Add (control.WinformsControl);
+        }
+
+        public void Show ()
+        {
+            if (null != WinformsControl && !WinformsControl.Visible)
+                WinformsControl.Show ();
+        }
+    }
+}

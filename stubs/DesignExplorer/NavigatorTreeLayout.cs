@@ -1,0 +1,9 @@
+// Stand-in for the design-explorer framework: how a navigator tree shows its nodes.
+namespace Bentley.DesignExplorer
+{
+    public enum NavigatorTreeLayout
+    {
+        Tree = 0,
+        Tabular = 1,
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for the design-links framework: part 008 imports the namespace Bentley.Designlinks.Raster and calls none of its members here; this type only
+// makes the namespace exist.
+namespace Bentley.Designlinks.Raster
+{
+    public static class DesignlinksRasterNamespace
+    {
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for the design-links framework: part 008 imports the namespace Bentley.Designlinks.References and calls none of its members here; this type only
+// makes the namespace exist.
+namespace Bentley.Designlinks.References
+{
+    public static class DesignlinksReferencesNamespace
+    {
+    }
+}

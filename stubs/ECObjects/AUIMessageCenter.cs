@@ -1,0 +1,7 @@
+// Stand-in for the EC framework's abstract UI: its message center.
+namespace Bentley.EC.AbstractUI.Messages
+{
+    public class AUIMessageCenter
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the EC framework: the lightweight type of 3-D point properties, its value got and set through delegates.
+namespace Bentley.ECObjects.Lightweight
+{
+    public class LightweightDPoint3dType
+    {
+    }
+}

@@ -1,0 +1,35 @@
+// Stand-in for the EC framework: a node of a repository's navigation tree (a folder or a file), keyed by its
+// typed key, carrying the provider's extended data.
+using System.Collections;
+using Bentley.ECObjects.Instance;
+
+namespace Bentley.EC.Presentation.Navigation
+{
+    public class NavNode
+    {
+        private readonly Hashtable m_extendedData = new Hashtable ();
+
+        public NavNode (Bentley.ECSystem.ECTypedKey key, string label, bool isFileBacked, bool hasChildren)
+        {
+            Key = key;
+            Label = label;
+            IsFileBacked = isFileBacked;
+            HasChildren = hasChildren;
+        }
+
+        public Bentley.ECSystem.ECTypedKey Key { get; private set; }
+
+        public string Label { get; private set; }
+
+        public bool IsFileBacked { get; private set; }
+
+        public bool HasChildren { get; private set; }
+
+        public string CollapsedImageID { get; set; }
+
+        public Hashtable ExtendedData
+        {
+            get { return m_extendedData; }
+        }
+    }
+}

@@ -1,0 +1,30 @@
+// Stand-in for the host program: the base of property enablers for objects that are not elements (documents and
+// the like), holding the name and label given at construction.
+namespace Bentley.Properties
+{
+    public abstract class BaseObjectPropertyEnabler : IPropertyEnabler
+    {
+        private string m_name;
+        private string m_displayLabel;
+
+        protected BaseObjectPropertyEnabler (string name, string displayLabel)
+        {
+            m_name = name;
+            m_displayLabel = displayLabel;
+        }
+
+        public virtual string Name
+        {
+            get { return m_name; }
+            set { m_name = value; }
+        }
+
+        public virtual string DisplayLabel
+        {
+            get { return m_displayLabel; }
+            set { m_displayLabel = value; }
+        }
+
+        public abstract Bentley.ECObjects.Schema.IECSchema Schema { get; }
+    }
+}

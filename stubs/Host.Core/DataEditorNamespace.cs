@@ -1,0 +1,8 @@
+// Stand-in for the host program: part 008 imports the namespace Bentley.MicroStation.DataEditor and calls none of its members here; this type only
+// makes the namespace exist.
+namespace Bentley.MicroStation.DataEditor
+{
+    public static class DataEditorNamespace
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host program's C API: the kind of a model reference.
+public enum DgnModelRefType
+{
+    Standard = 0,
+    ReferenceAttachment = 1,
+    NonModel = 2,
+}

@@ -1,0 +1,8 @@
+// Stand-in for the host program: part 017 imports the namespace Bentley.Ustn.UstnInteropServices and calls none of its members here; this type only
+// makes the namespace exist.
+namespace Bentley.Ustn.UstnInteropServices
+{
+    public static class UstnInteropServicesNamespace
+    {
+    }
+}

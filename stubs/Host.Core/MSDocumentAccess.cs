@@ -1,0 +1,11 @@
+// Stand-in for the host program's C API: the access a user has to a document.
+namespace Bentley.Internal.MicroStation
+{
+    public enum MSDocumentAccess
+    {
+        Denied = 0,
+        ReadOnly = 1,
+        DenyChanges = 2,
+        CheckIn = 3,
+    }
+}

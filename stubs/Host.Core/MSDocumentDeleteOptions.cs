@@ -1,0 +1,9 @@
+// Stand-in for the host program's C API: options of a delete.
+namespace Bentley.Internal.MicroStation
+{
+    [System.Flags]
+    public enum MSDocumentDeleteOptions
+    {
+        Default = 0,
+    }
+}

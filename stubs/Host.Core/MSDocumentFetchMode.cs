@@ -1,0 +1,16 @@
+// Stand-in for the host program's C API: how a document is fetched.
+namespace Bentley.Internal.MicroStation
+{
+    public enum MSDocumentFetchMode
+    {
+        Auto = 0,
+        Open = 1,
+        Edit = 2,
+        CopyOnly = 3,
+        ReferenceFile = 4,
+        RefreshForAttach = 5,
+        RefreshOnSave = 6,
+        UpdateRefFiles = 7,
+        OpenEx = 8,
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for the host program: the parts import the namespace Bentley.MicroStation.Views and call none of its
+// members; this type only makes the namespace exist.
+namespace Bentley.MicroStation.Views
+{
+    public static class MicroStationViewsNamespace
+    {
+    }
+}

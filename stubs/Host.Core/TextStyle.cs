@@ -1,0 +1,41 @@
+// Stand-in for the host program: a named text style of the open design file.
+using System.Collections.Generic;
+
+namespace Bentley.Internal.MicroStation
+{
+    public class TextStyle
+    {
+        private static readonly List<TextStyle> s_styles = new List<TextStyle> ();
+        private static TextStyle s_active;
+
+        public TextStyle (string name)
+        {
+            Name = name;
+        }
+
+        public string Name { get; set; }
+
+        /// <summary>Adds the style to the design file.</summary>
+        public void Add ()
+        {
+            s_styles.Add (this);
+        }
+
+        /// <summary>The styles of the design file.</summary>
+        public static List<TextStyle> GetAll (bool includeLibraries)
+        {
+            return new List<TextStyle> (s_styles);
+        }
+
+        /// <summary>The active text settings as a style: the active style, else an unnamed one.</summary>
+        public static TextStyle ActiveSetting ()
+        {
+            return s_active ?? new TextStyle ("");
+        }
+
+        public static void SetActive (TextStyle style)
+        {
+            s_active = style;
+        }
+    }
+}

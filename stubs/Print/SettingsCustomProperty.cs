@@ -1,0 +1,18 @@
+// Stand-in for the print API: a custom property of a print style section (name, value and kind).
+using System;
+
+namespace Bentley.MicroStation.Print
+{
+    [Serializable]
+    public class SettingsCustomProperty : ICloneable
+    {
+        public SettingsCustomPropertyType Type { get; set; }
+        public string Name { get; set; }
+        public string Value { get; set; }
+
+        public object Clone()
+        {
+            return MemberwiseClone();
+        }
+    }
+}

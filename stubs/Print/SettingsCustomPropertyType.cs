@@ -1,0 +1,9 @@
+// Stand-in for the print API: the enum SettingsCustomPropertyType.
+namespace Bentley.MicroStation.Print
+{
+    public enum SettingsCustomPropertyType
+    {
+        NameValue = 0,
+        ColorIndex = 1,
+    }
+}

@@ -1,0 +1,260 @@
+/* Stand-in for the plot engine behind the print foundation's glue (Bentley.MicroStation.PrintFoundation.dll): a plotter
+   is read from a .pltcfg file (the printer configuration instance as XML: its Driver, DefaultExtension and the Name of
+   each form and paper source) or made for a driver type; print sets open and close the output file. Strings the
+   managed side marks Unicode arrive as UTF-16. */
+#include <stdint.h>
+#include <stdio.h>
+#include <stdlib.h>
+#include <string.h>
+#include <strings.h>
+
+#define EXPORT __attribute__ ((visibility ("default")))
+#define SUCCESS 0
+#define ERROR 32768
+
+
+typedef uint16_t wchar16;
+
+typedef struct
+{
+    char name[1024];
+    char extension[256];
+    char forms[4096];        /* form names, one a line */
+    char sources[1024];      /* paper sources, one a line */
+    char prncfgHfs[1024];
+    int driver, destination, autoOpen;
+    unsigned char *devmode, *devnames;
+    int devmodeSize, devnamesSize;
+    FILE *output;
+} Plotter;
+
+/* PrinterDriver values of the print API */
+static const struct { const char *name; int value; const char *extension; } s_drivers[] =
+{
+    { "CALS", 0, "cal" }, { "DPR", 1, "dpr" }, { "HPGL", 2, "000" }, { "HPGL2", 3, "000" }, { "LORIP", 6, "rle" },
+    { "PDF", 8, "pdf" }, { "PostScript", 12, "ps" }, { "SystemPrinter", 14, "" }, { "TIFF", 15, "tif" },
+};
+
+static void narrow (const wchar16 *in, char *out, size_t size)
+{
+    size_t i = 0;
+    for (; in != NULL && in[i] != 0 && i + 1 < size; i++) out[i] = in[i] < 128 ? (char) in[i] : '?';
+    out[i] = 0;
+}
+
+static void widen (const char *in, wchar16 *out, int size)
+{
+    int i = 0;
+    for (; in[i] != 0 && i + 1 < size; i++) out[i] = (unsigned char) in[i];
+    if (size > 0) out[i] = 0;
+}
+
+static void setDriver (Plotter *p, const char *driverName)
+{
+    p->driver = 16; /* Unknown */
+    for (size_t i = 0; i < sizeof s_drivers / sizeof s_drivers[0]; i++)
+        if (strcasecmp (driverName, s_drivers[i].name) == 0)
+        {
+            p->driver = s_drivers[i].value;
+            snprintf (p->extension, sizeof p->extension, "%s", s_drivers[i].extension);
+        }
+}
+
+/* Each text of element <tag> after *from, appended one a line; returns how many were found. */
+static int collect (const char *xml, const char *tag, char *out, size_t size)
+{
+    char open[64], close[64];
+    int count = 0;
+    snprintf (open, sizeof open, "<%s>", tag);
+    snprintf (close, sizeof close, "</%s>", tag);
+    out[0] = 0;
+    for (const char *s = strstr (xml, open); s != NULL; s = strstr (s, open))
+    {
+        s += strlen (open);
+        const char *e = strstr (s, close);
+        if (e == NULL) break;
+        size_t used = strlen (out), len = (size_t) (e - s);
+        if (used + len + 2 < size)
+        {
+            memcpy (out + used, s, len);
+            out[used + len] = '\n';
+            out[used + len + 1] = 0;
+        }
+        count++;
+        s = e;
+    }
+    return count;
+}
+
+static Plotter *newPlotter (void)
+{
+    return calloc (1, sizeof (Plotter));
+}
+
+EXPORT Plotter *mdlPlot_createPlotterFromFile (const wchar16 *prncfgHfs, void *devmode, void *devnames)
+{
+    char hfs[1024], value[4096];
+    narrow (prncfgHfs, hfs, sizeof hfs);
+    FILE *f = fopen (hfs, "rb");
+    if (f == NULL) return NULL;
+    char *xml = calloc (1, 1 << 20);
+    fread (xml, 1, (1 << 20) - 1, f);
+    fclose (f);
+
+    Plotter *p = NULL;
+    if (collect (xml, "Driver", value, sizeof value) > 0 && (p = newPlotter ()) != NULL)
+    {
+        value[strcspn (value, "\n")] = 0;
+        setDriver (p, value);
+        snprintf (p->prncfgHfs, sizeof p->prncfgHfs, "%s", hfs);
+        const char *base = strrchr (hfs, '/');
+        snprintf (p->name, sizeof p->name, "%s", base != NULL ? base + 1 : hfs);
+        char *dot = strrchr (p->name, '.');
+        if (dot != NULL) *dot = 0;
+        if (collect (xml, "DefaultExtension", value, sizeof value) > 0)
+        {
+            value[strcspn (value, "\n")] = 0;
+            snprintf (p->extension, sizeof p->extension, "%s", value);
+        }
+        collect (xml, "FormName", p->forms, sizeof p->forms);
+        collect (xml, "PaperSource", p->sources, sizeof p->sources);
+    }
+    free (xml);
+    return p;
+}
+
+/* PrinterDriverConfigurationType: 0 and 5 the system printer; the file types a PDF file printer. */
+EXPORT Plotter *mdlPlot_createPlotterFromType (int type, void *devmode, void *devnames)
+{
+    if (type == 1) return NULL; /* Unspecified */
+    Plotter *p = newPlotter ();
+    if (p == NULL) return NULL;
+    int system = type == 0 || type == 5 || type == 10 || type == 11;
+    setDriver (p, system ? "SystemPrinter" : "PDF");
+    snprintf (p->name, sizeof p->name, "%s", system ? "Default system printer" : "Default print file");
+    snprintf (p->forms, sizeof p->forms, "%s", system ? "Letter\nA4\n" : "ANSI A\nANSI B\nISO A4\nISO A3\n");
+    snprintf (p->sources, sizeof p->sources, "%s", system ? "Automatically Select\n" : "");
+    p->destination = system ? 0 : 1;
+    return p;
+}
+
+EXPORT int mdlPlot_plotterGetString (Plotter *p, int item, wchar16 *value, int size)
+{
+    const char *s = item == 0 ? p->name : item == 1 ? p->extension : item == 2 ? p->forms : item == 3 ? p->sources : item == 4 ? p->prncfgHfs : NULL;
+    if (s == NULL) return ERROR;
+    widen (s, value, size);
+    return SUCCESS;
+}
+
+EXPORT int mdlPlot_plotterSetString (Plotter *p, int item, const wchar16 *value)
+{
+    if (item != 0) return ERROR;
+    narrow (value, p->name, sizeof p->name);
+    return SUCCESS;
+}
+
+EXPORT int mdlPlot_plotterGetInt (Plotter *p, int item)
+{
+    return item == 0 ? p->driver : item == 1 ? p->destination : item == 2 ? p->autoOpen : 0;
+}
+
+EXPORT int mdlPlot_plotterSetInt (Plotter *p, int item, int value)
+{
+    if (item == 1) p->destination = value;
+    else if (item == 2) p->autoOpen = value;
+    else return ERROR;
+    return SUCCESS;
+}
+
+/* which 0: devmode, 1: devnames. With no buffer, the size. */
+EXPORT int mdlPlot_plotterGetDeviceInfo (Plotter *p, int which, unsigned char *buffer, int size)
+{
+    unsigned char *data = which == 0 ? p->devmode : p->devnames;
+    int dataSize = which == 0 ? p->devmodeSize : p->devnamesSize;
+    if (buffer != NULL) memcpy (buffer, data, size < dataSize ? size : dataSize);
+    return dataSize;
+}
+
+/* The devmode and devnames blocks start with their size (a 32-bit int), as the global blocks the glue passes. */
+EXPORT int mdlPlot_plotterSetDeviceInfo (Plotter *p, unsigned char *devmode, unsigned char *devnames)
+{
+    if (p->driver != 14) return ERROR; /* only a system printer has device settings */
+    if (devmode != NULL) { int n = *(int *) devmode; free (p->devmode); p->devmode = malloc (n); memcpy (p->devmode, devmode, n); p->devmodeSize = n; }
+    if (devnames != NULL) { int n = *(int *) devnames; free (p->devnames); p->devnames = malloc (n); memcpy (p->devnames, devnames, n); p->devnamesSize = n; }
+    return SUCCESS;
+}
+
+/* A print set writes one output file; a system printer prints to no file. */
+EXPORT int mdlPlot_beginPrintSet (Plotter *p, const wchar16 *outputHfs)
+{
+    char hfs[1024];
+    if (p->driver == 14) return SUCCESS;
+    narrow (outputHfs, hfs, sizeof hfs);
+    if (p->output != NULL) return ERROR;
+    if ((p->output = fopen (hfs, "wb")) == NULL) return ERROR;
+    fprintf (p->output, p->driver == 8 ? "%%PDF-1.4\n%% print set of %s\n" : "print set of %s\n", p->name);
+    return SUCCESS;
+}
+
+EXPORT int mdlPlot_endPrintSet (Plotter *p, int isSuccess)
+{
+    if (p->output == NULL) return p->driver == 14 ? SUCCESS : ERROR;
+    if (p->driver == 8) fprintf (p->output, "%%%%EOF\n");
+    fclose (p->output);
+    p->output = NULL;
+    return isSuccess ? SUCCESS : ERROR;
+}
+
+/* Forms: the plotter form record holds its name. */
+EXPORT void *mdlPlot_allocatePlotterForm (int flags)
+{
+    return calloc (1, 256);
+}
+
+/* Forms are identical when their records (size, tiling, printable area) match. */
+EXPORT int CopyPlotterFormSettings (const void *form1, const void *form2, int orientation, int comparePrintableArea)
+{
+    return form1 != NULL && form2 != NULL && memcmp (form1, form2, comparePrintableArea ? 256 : 128) == 0;
+}
+
+/* Features: each start is counted; the feature type is its index. */
+static int s_featureCount;
+EXPORT int mdlPlot_startFeature (const wchar16 *name) { return name == NULL ? -1 : s_featureCount++; }
+EXPORT void mdlPlot_endFeature (int featureType) { }
+
+/* No document management system is connected to this session. */
+EXPORT int mdlPlot_isPWIntegratedSession (void) { return getenv ("PW_INTEGRATED_SESSION") != NULL; }
+
+/* Publishing to the connected service needs its sign-in, which this process does not have. */
+EXPORT int IsPlotEnabled (int outputErrorMsg)
+{
+    if (outputErrorMsg) fprintf (stderr, "Print: publishing is not available: not signed in\n");
+    return 0;
+}
+
+static unsigned char s_preferences[256];
+EXPORT void *mdlPlot_getPreferences (void) { return s_preferences; }
+
+EXPORT void mdlPlot_DBERRVW (const wchar16 *text, int flags) { char s[2048]; narrow (text, s, sizeof s); fprintf (stderr, "Print error: %s\n", s); }
+EXPORT void mdlPlot_DBMSGVW (const wchar16 *text, int flags) { char s[2048]; narrow (text, s, sizeof s); printf ("Print: %s\n", s); }
+
+/* The plot engine keeps the configuration instance it was given, as XML. */
+EXPORT int mdlPlot_applyPrinterConfigXml (void *prnCfg, const wchar16 *xml)
+{
+    if (prnCfg == NULL || xml == NULL) return ERROR;
+    size_t n = 0;
+    while (xml[n] != 0) n++;
+    char *copy = malloc (n + 1);
+    narrow (xml, copy, n + 1);
+    free (*(char **) prnCfg);
+    *(char **) prnCfg = copy;
+    return SUCCESS;
+}
+
+/* Monikers: names are the moniker's file name unless PLT_FORCE_NAMES asks for the moniker string itself. */
+EXPORT int PlotBaseMoniker_ForceNames (void) { return getenv ("PLT_FORCE_NAMES") != NULL; }
+EXPORT void PlotBaseMoniker_GetDisplayNameFromMonikerString (const char *moniker, char *displayName, int numChars)
+{
+    if (numChars <= 0) return;
+    snprintf (displayName, numChars, "%s", moniker != NULL ? moniker : "");
+}

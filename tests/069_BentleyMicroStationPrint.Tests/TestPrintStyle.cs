@@ -1,0 +1,32 @@
+// A print style for the tests, standing in for the print organizer's print style: it holds one CAD section.
+using System;
+using Bentley.MicroStation.Print;
+using Bentley.Print;
+
+namespace Bentley.MicroStation.Print.Tests
+{
+    public sealed class TestPrintStyle : IPrintStyle
+    {
+        private CadPrintStyleSection m_cadSection;
+
+        public string Name { get; set; }
+        public FileSpec SourceFspec { get; set; }
+        public PrintStyleSectionType Type { get { return PrintStyleSectionType.CadPrintSettings; } }
+        public bool SectionExists(PrintStyleSectionType sectionType) { return PrintStyleSectionType.CadPrintSettings == sectionType && null != m_cadSection; }
+        public IPrintStyleSection GetSection(PrintStyleSectionType sectionType) { return SectionExists(sectionType) ? m_cadSection : null; }
+
+        public IPrintStyleSection AddSection(PrintStyleSectionType sectionType)
+        {
+            if (PrintStyleSectionType.CadPrintSettings != sectionType)
+                throw new NotSupportedException();
+            return m_cadSection = new CadPrintStyleSection(this);
+        }
+
+        public void Clear() { m_cadSection = null; }
+        public bool InitializeFromFile(FileSpec sourceFspec) { throw new NotSupportedException(); }
+        public bool InitializeFromXml(string xml) { throw new NotSupportedException(); }
+        public bool WriteToFile(FileSpec destinationFspec) { throw new NotSupportedException(); }
+        public bool Merge(IPrintStyle inputSettings) { throw new NotSupportedException(); }
+        public object Clone() { throw new NotSupportedException(); }
+    }
+}

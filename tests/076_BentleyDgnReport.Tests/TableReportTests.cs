@@ -1,0 +1,84 @@
+using System.Collections.Generic;
+using System.Linq;
+using Bentley.DgnReport;
+using Bentley.EC.Persistence.Query;
+using Bentley.EC.ReportingServices;
+using Bentley.ECObjects.Instance;
+using Bentley.ECObjects.Schema;
+using Bentley.ECSystem.Repository;
+using Bentley.ECSystem.Session;
+using Bentley.Geometry;
+using Bentley.Internal.MicroStation;
+using Bentley.Internal.MicroStation.CadInputQueue;
+using Bentley.Internal.MicroStation.Elements;
+using Xunit;
+
+[assembly: CollectionBehavior (DisableTestParallelization = true)]
+
+namespace DgnReport.Tests
+{
+    public class TableReportTests
+    {
+        /// <summary>A report as the reporting framework hands it over: its instance, name and query.</summary>
+        private class Report : IECReport
+        {
+            public IECInstance Instance { get; set; }
+            public string Name { get; set; }
+            public string DisplayLabel { get { return Name; } }
+            public ECQuery Query { get; set; }
+        }
+
+        /// <summary>The report's query rows become a grid table (with the item column) placed at the data point.</summary>
+        [Fact]
+        public void GeneratedReportPlacesAGridTableOfTheQueryRows ()
+        {
+            ECSchema schema = new ECSchema ("Doors", 1, 0, "d");
+            ECClass door = new ECClass ("Door");
+            door.Add (new ECProperty ("Mark", Bentley.ECObjects.ECObjects.StringType));
+            door.Add (new ECProperty ("Width", Bentley.ECObjects.ECObjects.DoubleType));
+            door.Schema = schema;
+            schema.AddClass (door);
+            ModelReference model = ModelReference.Active = new ModelReference ("Plan");
+            foreach (string mark in new[] { "D1", "D2" })
+            {
+                IECInstance instance = door.CreateInstance ();
+                instance["Mark"].StringValue = mark;
+                model.ECInstances.Add (instance);
+            }
+            ECReportServer.Instance.Connection = RepositoryConnectionServiceFactory.GetService ().Open (SessionManager.CreateSession (), "Bentley.DGNECPlugin", "", null, null);
+
+            DgnReportTemplateFactory factory = new DgnReportTemplateFactory ();
+            IECInstance settings = factory.ReportTemplateClass.CreateInstance ();
+            foreach (string flag in new[] { "USE_CELL_TAG", "IS_HORIZONTAL", "WRAP_TEXT" })
+                settings[flag].NativeValue = false;
+            settings["SHOW_ITEM_NUMBER"].NativeValue = true;
+            settings["ADJUST_COLUMN_WIDTH"].NativeValue = true;
+            settings["NULL_CHARACTER"].StringValue = "-";
+            settings["CELL_HEIGHT"].DoubleValue = 2.0;
+            IECReportTemplate template = factory.GetReportTemplateFromInstance (settings);
+            Report report = new Report { Instance = door.CreateInstance (), Name = "Door schedule", Query = new ECQuery (door) };
+
+            factory.GenerateReport (ECReportServer.Instance.Connection, null, report, template, null);
+            CadInput.SendDataPoint (new DPoint3d (0, 0, 0), 1);
+
+            string[] texts = model.Elements.Where (e => e.Type == Element.ElementType.TEXT).Select (e => e.Text).ToArray ();
+            Assert.Equal (new[] { "Door schedule", "Item #", "Mark", "Width", "1", "D1", "-", "2", "D2", "-" }, texts);
+            Assert.False (PlacementCommand.IsActive);
+        }
+
+        private class OtherTemplate : IECReportTemplate
+        {
+            public IECInstance Instance { get { return null; } }
+        }
+
+        /// <summary>A template of another factory, or an instance of another class, is refused before anything is built.</summary>
+        [Fact]
+        public void TemplatesOfOtherKindsAreRefused ()
+        {
+            DgnReportTemplateFactory factory = new DgnReportTemplateFactory ();
+            Assert.Throws<Bentley.Exceptions.ProgrammerException> (() => factory.GenerateReport (null, null, new Report (), new OtherTemplate (), null));
+            Assert.Throws<System.ArgumentNullException> (() => factory.GenerateReport (null, null, new Report (), null, null));
+            Assert.Throws<Bentley.Exceptions.ProgrammerException> (() => factory.GetReportTemplateFromInstance (new ECClass ("Other").CreateInstance ()));
+        }
+    }
+}
