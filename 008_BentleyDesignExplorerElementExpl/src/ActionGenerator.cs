@@ -138,7 +138,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
             int[] navigatorProviders = new int [] { (int)NavigatorTreeLayout.OneColumn, (int)NavigatorTreeLayout.TwoColumn };
             string [] labels = new string [] {ElementExplorer.Get().GetLocalizedString("NavigatorViewTree"), ElementExplorer.Get().GetLocalizedString("NavigatorViewGrid")};
             // 996 and 997 are the sort values given to the layout and the name properties.
-            propertiesClassIn.Add (Bentley.Properties.LightweightPropertyHelper.CreateIntProperty(NAVIGATORVIEWTYPE, ElementExplorer.Get().GetLocalizedString(NAVIGATORVIEWTYPE), m_int,
+            propertiesClassIn.Add (Bentley.ECObjects.Lightweight.LightweightPropertyHelper.CreateIntProperty(NAVIGATORVIEWTYPE, ElementExplorer.Get().GetLocalizedString(NAVIGATORVIEWTYPE), m_int,
                                                                                                   NAVIGATORVIEWTYPE, 996, this.Category, 0, false, labels, navigatorProviders));
             m_int.IsReadOnlyDelegate = m_readOnlyDelegate;
         }
@@ -148,7 +148,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
         /// </summary>
         void AddNameProperty (Bentley.ECObjects.Lightweight.LightweightClass propertiesClassIn)
         {
-            propertiesClassIn.Add (Bentley.Properties.LightweightPropertyHelper.CreateStringProperty (PROVIDERNAME, ElementExplorer.Get().GetLocalizedString(PROVIDERNAME), m_string,
+            propertiesClassIn.Add (Bentley.ECObjects.Lightweight.LightweightPropertyHelper.CreateStringProperty (PROVIDERNAME, ElementExplorer.Get().GetLocalizedString(PROVIDERNAME), m_string,
                                                                                                        PROVIDERNAME, 997, this.Category, true));
         }
         #endregion

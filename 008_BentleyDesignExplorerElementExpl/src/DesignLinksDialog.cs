@@ -516,7 +516,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
 					break;
 				}
 
-				case DesignLinksPickTree.Both:
+				case DesignLinksPickTree.Any:
 					return treeNode;
 			}
 
@@ -576,7 +576,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
 					break;
 				}
 
-				case DesignLinksPickTree.Both:
+				case DesignLinksPickTree.Any:
 					return treeNode;
 			}
 

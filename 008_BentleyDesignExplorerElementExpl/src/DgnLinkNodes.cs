@@ -7,7 +7,6 @@ using Bentley.UI;
 using Bentley.UI.Controls;
 using Bentley.UI.Controls.WinForms;
 using Bentley.UI.WinForms;
-using Bentley.PropertyManager;
 using Bentley.DesignLinks;
 using Bentley.Internal.MicroStation;
 using Bentley.MicroStation;
@@ -154,7 +153,7 @@ public ILinkTree LinkTree
                     // The target document is opened read-only and disposed at once. It is only
                     // opened here, ahead of loading the bookmark tree, and nothing from it is
                     // kept.
-                    using (MSDocument xferFile = Bentley.DesignLinks.DesignLinks.GetManager().TargetDocumentFromLink (link, Bentley.Ustn.MSDocumentOpenMode.ReadOnly))
+                    using (MSDocument xferFile = Bentley.DesignLinks.DesignLinks.GetManager().TargetDocumentFromLink (link, Bentley.Internal.MicroStation.MSDocumentOpenMode.ReadOnly))
                         {
                         }
                     }

@@ -21,7 +21,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
 	///     --+Header node <br></br>
 	///     ----+Multiple Model children <br></br>
 	/// </summary>
-	public class DgnModelListProvider : DgnProvider, IModelColorHints
+	public partial class DgnModelListProvider : DgnProvider, IModelColorHints
 	{
 		#region Fields
 

@@ -1,3 +1,4 @@
+using LightWeightModelReference = Bentley.Internal.MicroStation.ModelReference;
 using Bentley.UI.Controls.WinForms;
 using System.Runtime.InteropServices;
 
@@ -7,7 +8,6 @@ using Bentley.Internal.MicroStation;
 
 using AddIn = Bentley.MicroStation.AddIn;
 using ILocalizer = Bentley.MicroStation.General.ILocalizer;
-using ElementHandle = Bentley.Internal.MicroStation.ElementHandle;
 using IProvider = Bentley.MicroStation.General.IProvider;
 using ModelHandle = Bentley.Internal.MicroStation.ModelHandle;
 

@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 using Bentley.ECObjects.Instance;
 using Bentley.ECObjects.Schema;
 using Bentley.ECObjects.Standards;
-   internal class ECInstanceInstanceInfo
+   internal partial class ECInstanceInstanceInfo
     {
         /// <summary>
         /// m_value stays empty until a traversal finds a label that is not empty.
@@ -40,7 +40,7 @@ using Bentley.ECObjects.Standards;
             if (null != ecXmlInstance.ClassDefinition.Schema)
                 {
                 schemaDisplayOptions = EncapsulatedECCustomAttribute<IExtensibleMetadata,
-                        DisplayOptions>.Get(ecXmlInstance.ClassDefinition.Schema);
+                        DisplayOptions>.Get(ecXmlInstance.ClassDefinition.Schema as IExtensibleMetadata);
                 }
             // A class or schema marked hidden returns false and leaves m_value unchanged.
             if (null != displayOptions && displayOptions.Hidden || null != schemaDisplayOptions && schemaDisplayOptions.Hidden)

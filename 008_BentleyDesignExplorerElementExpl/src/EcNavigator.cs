@@ -1,3 +1,4 @@
+using static Module1;
 using Bentley.UI.Controls.WinForms;
 using System;
 using System.Drawing;
@@ -12,7 +13,6 @@ using Bentley.UI.Navigation;
 using Bentley.MicroStation;
 using Bentley.MicroStation.Interfaces;
 using Bentley.MicroStation.WinForms;
-using Bentley.MicroStation.Dgn;
 using Bentley.Internal.MicroStation;
 using Bentley.Internal.MicroStation.Elements;
 using Bentley.PowerPlatform;
@@ -310,7 +310,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
             }
 
             Size iconSize = new Size(16, 16);
-            using (Bentley.MicroStation.WinForms.Icon icon = new Bentley.MicroStation.WinForms.Icon(imageName, (Bentley.MicroStation.WinForms.IconType)0x5749636E, Bentley.MicroStation.WinForms.IconStyle.Items, Bentley.MicroStation.WinForms.ColorIndex.Default, ref iconSize))
+            using (Bentley.MicroStation.WinForms.Icon icon = new Bentley.MicroStation.WinForms.Icon(imageName, (Bentley.MicroStation.IconType)0x5749636E, Bentley.MicroStation.IconStyle.Items, Bentley.MicroStation.ColorIndex.Default, ref iconSize))
             {
                 if (null == icon)
                 {

@@ -225,9 +225,9 @@ namespace Bentley.DesignExplorer.ElementExplorer {
         //Try the icon resource first.
         System.Drawing.Icon icon;
         using (var iconResource = new Bentley.MicroStation.WinForms.Icon(nameIn,
-                                                                         Bentley.MicroStation.WinForms.IconType.WinIcon,
-                                                                         Bentley.MicroStation.WinForms.IconStyle.Normal,
-                                                                         Bentley.MicroStation.WinForms.ColorIndex.None,
+                                                                         Bentley.MicroStation.IconType.WinIcon,
+                                                                         Bentley.MicroStation.IconStyle.Normal,
+                                                                         Bentley.MicroStation.ColorIndex.None,
                                                                          ref imageSize)) {
           // The icon is taken out before the resource wrapper is disposed.
           icon = iconResource.GetIcon();
@@ -238,7 +238,7 @@ namespace Bentley.DesignExplorer.ElementExplorer {
 
         //Fall back to the bitmap resource.
         System.Drawing.Image bitmap;
-        using (var bitmapResource = new Bentley.MicroStation.WinForms.Icon(nameIn, Bentley.MicroStation.WinForms.IconStyle.Normal)) {
+        using (var bitmapResource = new Bentley.MicroStation.WinForms.Icon(nameIn, Bentley.MicroStation.IconStyle.Normal)) {
           bitmap = bitmapResource.GetBitmap();
         }
         if (null != bitmap) {

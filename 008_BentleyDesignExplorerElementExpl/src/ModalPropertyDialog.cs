@@ -1,3 +1,4 @@
+using PropertyManager = Bentley.Properties.PropertyManager;
 using System;
 using System.ComponentModel;
 using System.Drawing;

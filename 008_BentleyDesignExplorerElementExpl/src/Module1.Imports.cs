@@ -122,4 +122,33 @@ internal unsafe partial class Module1
     internal static extern int DesignerNET_getDirectModel(void* modelInfo);
     [DllImport("ustation.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern void CopyToWideCharBuffer(char* buffer, int bufferSize, [MarshalAs(UnmanagedType.LPWStr)] string value);
+
+    [DllImport("ustation.dll", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern int mdlModelRef_is3D(Bentley.Ustn.DgnModelRef* modelRef);
+    [DllImport("ustation.dll", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern int mdlModelRef_isDefault(Bentley.Ustn.DgnModelRef* modelRef);
+    [DllImport("ustation.dll", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern int mdlModelRef_activateAndDisplay(Bentley.Ustn.DgnModelRef* modelRef);
+    [DllImport("ustation.dll", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern int mdlModelRef_deleteModel(Bentley.Ustn.DgnModelRef* modelRef, int deleteOptions);
+    [DllImport("ustation.dll", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern int mdlModelRefList_find(Bentley.Ustn.DgnModelRefList* list, Bentley.Ustn.DgnModelRef* modelRef);
+    [DllImport("ustation.dll", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern int mdlModelRefList_add(Bentley.Ustn.DgnModelRefList* list, Bentley.Ustn.DgnModelRef* modelRef);
+    [DllImport("ustation.dll", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern int mdlLevel_isActive(uint levelId);
+    [DllImport("ustation.dll", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void mdlLevelError_outputToMessageCenter(int priority, int status);
+    [DllImport("ustation.dll", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern int mdlWindow_getSelectedViewIndex();
+    [DllImport("ustation.dll", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern ReferenceInformationInternal* mdlRefFile_getReferenceInformation(Bentley.Ustn.DgnModelRef* modelRef);
+    [DllImport("ustation.dll", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern int mdlRefFile_displayRefBoundary(ReferenceInformationInternal* info, MstnDrawMode drawMode);
+    [DllImport("ustation.dll", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern int mdlRefFile_updateReference(Bentley.Ustn.DgnModelRef* modelRef, MstnDrawMode drawMode);
+    [DllImport("ustation.dll", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern int mdlDisplaySet_addElement(IElementRef* elementRef, Bentley.Ustn.DgnModelRef* modelRef);
+    [DllImport("ustation.dll", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern int mdlDisplaySet_removeElement(IElementRef* elementRef, Bentley.Ustn.DgnModelRef* modelRef);
 }

@@ -343,10 +343,10 @@ internal unsafe partial class Module1
     private static extern global::IElementRef* mdlDisplayPath_getCursorElem(DisplayPath* path);
 
     [DllImport("ustation.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    private static extern global::IElementRef* mdlDisplayPath_getElem(DisplayPath* path, int index);
+    internal static extern global::IElementRef* mdlDisplayPath_getElem(DisplayPath* path, int index);
 
     [DllImport("ustation.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    private static extern Bentley.Ustn.DgnModelRef* mdlDisplayPath_getPathRoot(DisplayPath* path);
+    internal static extern Bentley.Ustn.DgnModelRef* mdlDisplayPath_getPathRoot(DisplayPath* path);
 
     [DllImport("ustation.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     private static extern int elementRef_isInSelectionSet(global::IElementRef* elemRef, Bentley.Ustn.DgnModelRef* modelRef);

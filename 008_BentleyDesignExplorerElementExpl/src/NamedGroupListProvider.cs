@@ -11,8 +11,6 @@ using AddIn = Bentley.MicroStation.AddIn;
 using IProvider = Bentley.MicroStation.General.IProvider;
 using ILocalizer = Bentley.MicroStation.General.ILocalizer;
 using ModelHandle = Bentley.Internal.MicroStation.ModelHandle;
-using ElementAgenda = Bentley.Internal.MicroStation.ElementAgenda;
-using ElementHandle = Bentley.Internal.MicroStation.ElementHandle;
 using DesignExplorer = Bentley.DesignExplorer;
 using DgnModelRef = Bentley.Ustn.DgnModelRef;
 

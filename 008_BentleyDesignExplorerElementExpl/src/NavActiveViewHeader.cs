@@ -13,7 +13,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
     /// <summary>
     /// Navigator node handler implementation for ElementExplorer active view header.
     /// </summary>
-    public class NavActiveViewHeader : IChildHandler, IGetNameHandler, IDisplayImageHandler
+    public partial class NavActiveViewHeader : IChildHandler, IGetNameHandler, IDisplayImageHandler
         {
         private DgnNavigatorNodeCreatorManager m_creatorManager;
         private List<NavigatorNode> m_childNodeArray;

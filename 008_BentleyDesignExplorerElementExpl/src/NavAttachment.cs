@@ -1,3 +1,4 @@
+using static Module1;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -11,10 +12,8 @@ using Bentley.ECObjects.Instance;
 using Bentley.MicroStation.Colorbook;
 using Bentley.Ustn;
 using Bentley.UstnExtensions.Interfaces.Windows.Forms;
-using Bentley.MicroStation.Tools;
 using Bentley.Ustn.Elements;
 using Bentley.MicroStation;
-using Bentley.Tasks;
 using Bentley.MicroStation.Interop;
 using Bentley.Interop.MicroStationDgn;
 using Bentley.PowerPlatform;
@@ -28,7 +27,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
     /// <summary>
     /// NavAttachment NodeModel Classes
     /// </summary>
-    public class NavAttachment : NavModel, IGetNameHandler, IDisplayForeColorHandler, IDisplayImageHandler, IActionGenerator, IItemCheckedHandler, IDomainObjectHiliteHandler, IToolTipHandler
+    public partial class NavAttachment : NavModel, IGetNameHandler, IDisplayForeColorHandler, IDisplayImageHandler, IActionGenerator, IItemCheckedHandler, IDomainObjectHiliteHandler, IToolTipHandler
     {
         public NavAttachment(Bentley.Internal.MicroStation.ModelHandle modelHandleIn) : base(modelHandleIn) { }
 

@@ -8,8 +8,6 @@ using Bentley.Geometry;
 using Bentley.DesignExplorer;
 using Bentley.Internal.MicroStation;
 using Bentley.Internal.MicroStation.Elements;
-using Bentley.Internal.MicroStation.Models;
-using Bentley.Internal.MicroStation.References;
 using Bentley.UI.Controls.WinForms;
 using Bentley.Properties;
 

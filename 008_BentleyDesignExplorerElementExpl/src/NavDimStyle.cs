@@ -8,8 +8,6 @@ using Bentley.MicroStation.General;
 using Bentley.MicroStation;
 using Bentley.UI.Controls.WinForms;
 using System.Windows.Forms;
-using Bentley.PowerPlatform.FeatureAspects;
-using Microsoft.ApplicationBlocks.ExceptionManagement;
 using Bentley.PowerPlatform.ExceptionManagement;
 
 namespace Bentley.DesignExplorer.ElementExplorer
@@ -57,7 +55,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
 
 		public virtual int GetImageIndex(NavigatorNode e, ImageType r)
 			{
-			return ( global::Bentley.DesignExplorer.DesignExplorer.Get().GetImageIndexFromName(e.NavigatorTree.NamedImageList, (IImageHandler) global::Bentley.DesignExplorer.ElementExplorer.ElementExplorer.Get(),"DimensionStyle"));
+			return ( global::Bentley.DesignExplorer.DesignExplorerPackage.DesignExplorer.Get().GetImageIndexFromName(e.NavigatorTree.NamedImageList, (IImageHandler) global::Bentley.DesignExplorer.ElementExplorer.ElementExplorer.Get(),"DimensionStyle"));
 			}
 
 		public unsafe virtual System.Drawing.Color GetForegroundColor(NavigatorNode nodeIn)

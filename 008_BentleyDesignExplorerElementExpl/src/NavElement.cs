@@ -1,3 +1,4 @@
+using static Module1;
 using System;
 using System.Collections.Generic;
 
@@ -187,7 +188,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
             ComplexElement complexElement = m_element as ComplexElement;
             if (null != complexElement)
             {
-                List         complexComponents = complexElement.Components;
+                List         complexComponents = new List (complexElement.Components);
                 // A complex element with no component list yields null, and its tags are not added
                 // either.
                 if (null == complexComponents)
@@ -318,7 +319,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
                     return null;
                 }
 
-            return Bentley.Properties.PropertyManager.Instance.GetElementProperties (m_element, PropertyCategory.All, false);
+            return Bentley.Properties.PropertyManager.Instance.GetElementProperties (m_element, Bentley.ECObjects.UI.ECPropertyPane.PropertyCategory.All, false);
         }
 
         /// <summary>

@@ -4,14 +4,11 @@ using System.Windows.Forms;
 
 using Bentley.Geometry;
 using Bentley.UI.Controls.WinForms;
-using Bentley.UI.Graphics;
-using Bentley.ElementHandle.Navigate;
 using Bentley.Interop.MicroStationDGN;
 using Bentley.Internal.MicroStation;
 using Bentley.Ustn;
 using Bentley.Ustn.UstnElementHandleNavigate;
 
-using ULDataRetrieval = Bentley.Interop.UstnUL.ULDataRetrieval;
 
 namespace Bentley.DesignExplorer.ElementExplorer
 {

@@ -1,3 +1,4 @@
+using static Module1;
 namespace Bentley.DesignExplorer.ElementExplorer {
     using DesignExplorer = Bentley.DesignExplorer.DesignExplorerPackage.DesignExplorer;
     using Bentley.UI.Controls.WinForms;
@@ -8,7 +9,6 @@ namespace Bentley.DesignExplorer.ElementExplorer {
     using UI = Bentley.UI;
     using Bentley.ECObjects.Instance;
     using Bentley.Properties;
-    using Bentley.Properties.ECObjects;
     using Bentley.Internal.MicroStation;
     
     public partial class NavFileObj : IChildHandler , IGetNameHandler , IDisplayImageHandler , IActionGenerator , IPropertyGenerator {
@@ -85,7 +85,7 @@ namespace Bentley.DesignExplorer.ElementExplorer {
                 // The header is created with argument 0, and its children are filled on expand.
                 // UnfillChildrenOnCollapse discards them again on collapse, so the next expand
                 // re-reads the file. The level, model and saved view headers do not set this flag.
-                sharedCellParentNode = new NavigatorNode (nodeIn.Provider, new NavSharedCellHeader (0));
+                sharedCellParentNode = new NavigatorNode (nodeIn.Provider, new NavSharedCellHeader (null));
                 sharedCellParentNode.UnfillChildrenOnCollapse = true;
                 sharedCellParentNode.SortChildrenOfNode = true;
                 sharedCellParentNode.SortChildrenOnExpand = true;
@@ -105,7 +105,7 @@ namespace Bentley.DesignExplorer.ElementExplorer {
             tagSetHints = nodeIn.Provider as ITagSetDefHints;
 
             if (null != tagSetHints && tagSetHints.ShowTagSetDefs) {
-                tagSetParentNode = new NavigatorNode (nodeIn.Provider, new NavTagHeader (0));
+                tagSetParentNode = new NavigatorNode (nodeIn.Provider, new NavTagHeader (null));
                 tagSetParentNode.SortChildrenOfNode = true;
                 tagSetParentNode.SortChildrenOnExpand = true;
                 tagSetParentNode.UnfillChildrenOnCollapse = true;
@@ -125,7 +125,7 @@ namespace Bentley.DesignExplorer.ElementExplorer {
             textStyleHints = nodeIn.Provider as ITextStyleHints;
 
             if (null != textStyleHints && textStyleHints.ShowTextStyles) {
-                textStyleParentNode = new NavigatorNode (nodeIn.Provider, new NavTextStyleHeader (0));
+                textStyleParentNode = new NavigatorNode (nodeIn.Provider, new NavTextStyleHeader (null));
                 textStyleParentNode.UnfillChildrenOnCollapse = true;
                 textStyleParentNode.SortChildrenOfNode = true;
                 textStyleParentNode.SortChildrenOnExpand = true;
@@ -145,7 +145,7 @@ namespace Bentley.DesignExplorer.ElementExplorer {
             dimStyleHints = nodeIn.Provider as IDimStyleHints;
 
             if (null != dimStyleHints && dimStyleHints.ShowDimStyles) {
-                dimStyleParentNode = new NavigatorNode (nodeIn.Provider, new NavDimStyleHeader (0));
+                dimStyleParentNode = new NavigatorNode (nodeIn.Provider, new NavDimStyleHeader (null));
                 dimStyleParentNode.UnfillChildrenOnCollapse = true;
                 dimStyleParentNode.SortChildrenOfNode = true;
                 dimStyleParentNode.SortChildrenOnExpand = true;
@@ -231,7 +231,7 @@ namespace Bentley.DesignExplorer.ElementExplorer {
             savedViewHints = nodeIn.Provider as ISavedViewHints;
 
             if (null != savedViewHints && savedViewHints.ShowSavedViews) {
-                navSavedViewHeader = new NavSavedViewHeader (0);
+                navSavedViewHeader = new NavSavedViewHeader (null);
 
                 if (savedViewHints.OrganizeSavedViewsByHeader) {
                     // With a header, the saved views are filled later, when the header node is
@@ -364,7 +364,7 @@ namespace Bentley.DesignExplorer.ElementExplorer {
         /// The field is read directly rather than through the property, so asking for an icon never
         /// loads the file. The result is -1 while nothing is held.
         /// </summary>
-        public virtual int GetImageIndex (NavigatorNode nodeIn, UI.ImageType imageTypeIn) {
+        public virtual int GetImageIndex (NavigatorNode nodeIn, ImageType imageTypeIn) {
             DgnFileObject           fileObj;
             DgnFileObject.FileFormat fileFormat;
             string                  iconName;

@@ -1,3 +1,4 @@
+using static Module1;
 using System;
 using System.Collections.Generic;
 
@@ -6,7 +7,6 @@ using Bentley.MicroStation.InteropServices;
 using Bentley.ECObjects.Instance;
 
 using Bentley.Internal.MicroStation;
-using Bentley.Internal.MicroStation.References;
 using Bentley.UI.Controls.WinForms;
 using Bentley.DesignExplorer;
 

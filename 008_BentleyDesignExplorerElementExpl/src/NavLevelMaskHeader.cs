@@ -15,7 +15,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
     /// <summary>
     /// Level mask tree folder assoicated with an attached DGN
     /// </summary>
-    public class NavLevelMaskHeader: IGetNameHandler, IChildHandler, IDisplayImageHandler, IPropertyGenerator, IDisplayForeColorHandler, IActionGenerator, IToolTipHandler, IDisposable
+    public partial class NavLevelMaskHeader: IGetNameHandler, IChildHandler, IDisplayImageHandler, IPropertyGenerator, IDisplayForeColorHandler, IActionGenerator, IToolTipHandler, IDisposable
     {
         private Bentley.Internal.MicroStation.Elements.Element m_hostElement = null; //Element for which a persistant user level mask exist.
         private LevelMaskTreeHandle m_levelMaskTree = null;

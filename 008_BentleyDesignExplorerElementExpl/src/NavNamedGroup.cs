@@ -18,7 +18,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
     /// Provides additional functionality to NavigatorNode that contains
     /// an NamedGroup
     /// </summary>
-    public class NavNamedGroup : IChildHandler, IGetNameHandler, ISetNameHandler, IDisplayImageHandler, IPropertyGenerator, IDomainObjectHiliteHandler, IActionGenerator, IDisposable
+    public partial class NavNamedGroup : IChildHandler, IGetNameHandler, ISetNameHandler, IDisplayImageHandler, IPropertyGenerator, IDomainObjectHiliteHandler, IActionGenerator, IDisposable
 	{
 		/// <summary>
 		/// Action identifiers are public static fields rather than constants, so any code holding

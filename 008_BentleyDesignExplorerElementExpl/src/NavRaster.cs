@@ -10,7 +10,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
     /// <summary>
     /// Shows a raster attachment in the navigator; this file supplies only its image and disposal.
     /// </summary>
-    public class NavRaster : IGetNameHandler, IDisplayImageHandler, IDisposable
+    public partial class NavRaster : IGetNameHandler, IDisplayImageHandler, IDisposable
     {
         protected Element m_element;
  

@@ -1,3 +1,4 @@
+using static Module1;
 using System;
 using System.Collections.Generic;
 
@@ -5,8 +6,6 @@ using Bentley.MicroStation.InteropServices;
 
 using Bentley.DesignExplorer;
 using Bentley.Internal.MicroStation;
-using Bentley.Internal.MicroStation.Models;
-using Bentley.Internal.MicroStation.References;
 using Bentley.UI.Controls.WinForms;
 
 namespace Bentley.DesignExplorer.ElementExplorer

@@ -20,7 +20,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
     /// <summary>
     /// Navigator node handler implementation for ElementExplorer selection header.
     /// </summary>
-    public class NavSelectionHeader : IChildHandler, IGetNameHandler, IDisplayImageHandler, IPropertyGenerator
+    public partial class NavSelectionHeader : IChildHandler, IGetNameHandler, IDisplayImageHandler, IPropertyGenerator
         {
         /// <summary>
         /// Holds the objects shown under this header. Only Element and NamedGroup entries produce
@@ -79,7 +79,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
                     }
 
                 // Try named group
-                NamedGroup tmpNamedGroup = tmpObject as NamedGroup;
+                Bentley.Internal.MicroStation.NamedGroup tmpNamedGroup = tmpObject as Bentley.Internal.MicroStation.NamedGroup;
                 // Tested after the element check, so an object that casts to both types ends up as
                 // a named group node.
                 if (null != tmpNamedGroup)

@@ -6,8 +6,6 @@ using Bentley.MicroStation.InteropServices;
 
 using Bentley.Internal.MicroStation;
 using Bentley.Internal.MicroStation.Elements;
-using Bentley.Internal.MicroStation.Models;
-using Bentley.Internal.MicroStation.References;
 
 namespace Bentley.DesignExplorer.ElementExplorer
 	{	

@@ -2,7 +2,6 @@ using Bentley.UI.Controls.WinForms;
 using System;
 using System.Collections.Generic;
 
-using Bentley.MicroStation.WinForms.Utilities;
 using Bentley.DesignExplorer;
 using Bentley.Internal.MicroStation.Elements;
 

@@ -18,7 +18,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
     /// <summary>
     /// Navigator node handler implementation for ElementExplorer text style.
     /// </summary>
-    public class NavTextStyle : IChildHandler, IGetNameHandler, ISetNameHandler, IDisplayImageHandler, IDisplayForeColorHandler, IPropertyGenerator, IActionGenerator
+    public partial class NavTextStyle : IChildHandler, IGetNameHandler, ISetNameHandler, IDisplayImageHandler, IDisplayForeColorHandler, IPropertyGenerator, IActionGenerator
         {
         /// <summary>
         /// Identifiers for this node's menu actions. Code that matches on them must use these exact

@@ -16,7 +16,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
     /// <summary>
     /// Navigator node handler implementation for ElementExplorer text style header.
     /// </summary>
-    public class NavTextStyleHeader : IChildHandler, IGetNameHandler, IDisplayImageHandler, IActionGenerator
+    public partial class NavTextStyleHeader : IChildHandler, IGetNameHandler, IDisplayImageHandler, IActionGenerator
         {
         /// <summary>
         /// Identifiers for this header's menu actions. Other code that matches on them must use

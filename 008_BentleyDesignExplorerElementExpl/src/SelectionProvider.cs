@@ -17,7 +17,6 @@ using ECObjectsN = Bentley.Interop.ECObjectsN;
 using DomainObjects = Bentley.Interop.DesignExplorer.DomainObjects;
 
 using Bentley.Interop.MicroStationDGN;
-using DesignLinkSelectionSource = DesignLinks.SelectionSource;
 using Microsoft.Win32;
 
 namespace Bentley.DesignExplorer.ElementExplorer
@@ -350,7 +349,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
 						firstNavigatorNodeToSelect = possibleTopLevelNavigatorNodes [0];
 
 						int pathLength = Module1.mdlDisplayPath_getCount (displayPath);
-						EditElementHandle pathRootEEH = Module1.mdlDisplayPath_getPathRoot (displayPath);
+						Bentley.Ustn.DgnModelRef* pathRootEEH = Module1.mdlDisplayPath_getPathRoot (displayPath);
 						
 						// Index 0 was matched above; each later index is looked up under the node
 						// found for the one before it.

@@ -101,7 +101,7 @@ namespace /*$rootnamespace$*/Bentley.MicroStation.StartPoint
              */
             string[] pluginId = {ECOMProvider.RepositoryConnectionService.GetECPluginIdentifier(ECOMProvider.CurrentECSession, ECOMProvider.ProviderID).ECPluginID};
             // Limits the dialog to the plugin of the current session's provider.
-            Bentley.Collections.IExtendedParameters parms =
+            Bentley.EC.Persistence.IExtendedParameters parms =
                 Bentley.Collections.NamedValueAccessor<Bentley.ECSystem.ProviderFilter,
                 Bentley.ECSystem.ProviderFilter>.CreateExtendedParametersContaining(
                 new Bentley.ECSystem.ProviderFilter(true,
@@ -199,6 +199,21 @@ namespace /*$rootnamespace$*/Bentley.MicroStation.StartPoint
         /// </summary>
         /// <param name="fileDialog">Represents the ECOM SaveFileDialog whose value it will use to set up the FileType.</param>
         /// <returns>Returns the MicroStation file type for this dialog.</returns>
+        AcadVersion acadVersion;
+
+        /// <summary>
+        /// The drawing version picked with a versioned drawing filter.
+        /// </summary>
+        public AcadVersion AcadVersion
+        {
+            get { return acadVersion; }
+        }
+
+        void SetAcadVersion(AcadVersion version)
+        {
+            acadVersion = version;
+        }
+
         public int SetupFileType(Bentley.EC.Controls.FileDialog fileDialog)
         {
             // Returned unchanged when the label is null, empty or matches none below. It is the

@@ -161,6 +161,135 @@ internal unsafe partial class Module1
 	[DllImport("ustation.dll", EntryPoint = "SPFolderMoniker_IsEmpty")]
 	internal static extern int ty(SPFolderMoniker* moniker);
 
+	[DllImport("ustation.dll", EntryPoint = "MSDocument_PutMode")]
+	internal static extern int xh(MSDocument* document, MSDocumentPutMode putMode, char* comment);
+
+	[DllImport("ustation.dll", EntryPoint = "MSDocument_IsMoniker")]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static extern bool qa(SPDocument* document, SPDocumentMoniker* moniker);
+
+	[DllImport("ustation.dll", EntryPoint = "SPDocumentManager_Construct")]
+	internal static extern SPDocumentManager* ConstructSPDocumentManager(SPDocumentManager* block, sbyte* taskId);
+
+	// Makes the add-in's document manager the host's (null gives the host its own back).
+	[DllImport("ustation.dll", EntryPoint = "MSDocumentManager_SetManager")]
+	internal static extern void sp_dm(MSDocumentManager* manager);
+
+	[DllImport("ustation.dll", EntryPoint = "MSDocumentManager_CloseAll")]
+	internal static extern void sp_closeall();
+
+	[DllImport("ustation.dll")]
+	internal static extern void* mdlSystem_getCurrMdlDesc();
+
+	[DllImport("ustation.dll")]
+	internal static extern int mdlSystem_getWorkerMode();
+
+	[DllImport("ustation.dll")]
+	internal static extern byte* mdlSystem_getModes();
+
+	[DllImport("ustation.dll")]
+	internal static extern DgnModelRef* mdlModelRef_getActive();
+
+	[DllImport("ustation.dll")]
+	internal static extern Bentley.DgnFile* mdlModelRef_getDgnFile(DgnModelRef* modelRef);
+
+	[DllImport("ustation.dll")]
+	internal static extern int dgnFileObj_getTargetFormat(Bentley.DgnFile* file);
+
+	[DllImport("ustation.dll")]
+	internal static extern Bentley.DgnCache* mdlModelRef_getCache(DgnModelRef* modelRef);
+
+	[DllImport("ustation.dll")]
+	internal static extern IElementRef* dgnCache_findElemByID(Bentley.DgnCache* cache, ulong elemID);
+
+	[DllImport("ustation.dll")]
+	internal static extern int mdlElmdscr_getByElemRef(msElementDescr** edPP, IElementRef* elemRef, DgnModelRef* modelRef, int expandSharedCells, int a);
+
+	[DllImport("ustation.dll")]
+	internal static extern referenceFile* mdlRefFile_getInfo(DgnModelRef* modelRef);
+
+	[DllImport("ustation.dll")]
+	internal static extern int mdlRefFile_detach(DgnModelRef* modelRef);
+
+	// Makes each reference of the model relative, asking queryChange (QueryChangeFunction) about each.
+	[DllImport("ustation.dll")]
+	internal static extern int mdlRefFile_makeAllRelative(DgnModelRef* modelRef, void* queryChange);
+
+	// The host's modes block (mgds_modes); byte 5 is the read-only mode.
+	internal static byte* mgds_modesP
+	{
+		get { return mdlSystem_getModes(); }
+	}
+
+	delegate int UnloadFunction();
+	static readonly UnloadFunction s_unloadFunction = new UnloadFunction(UnloadApplication);
+
+	static int UnloadApplication()
+	{
+		OnUnload();
+		return 0;
+	}
+
+	// The unload function the host calls before it unloads the add-in (system function 15).
+	internal static void* mt
+	{
+		get { return (void*)Marshal.GetFunctionPointerForDelegate(s_unloadFunction); }
+	}
+
+	/// <summary>The active document of the host's manager, as the add-in's block.</summary>
+	internal static SPDocument* rn()
+	{
+		return (SPDocument*)zw(zv());
+	}
+
+	/// <summary>The add-in follows no links itself: false hands the link to the host's manager.</summary>
+	internal static bool sa(SPDocumentManager* manager, int* link, void* linkData)
+	{
+		return false;
+	}
+
+	internal static global::Bentley.MicroStation.StartPoint.SPManagedDocument GetSPManagedDocument(SPDocument* document)
+	{
+		return GetManagedDocument(document);
+	}
+
+	/// <summary>The host moniker of a library folder: made from its server name.</summary>
+	internal static MSFolderMoniker* GetSPFolderMoniker(SPDocumentManager* manager, global::Bentley.MicroStation.StartPoint.SPManagedFolder spMgdFolder)
+	{
+		if (null == spMgdFolder)
+			return null;
+		fixed (char* name = spMgdFolder.ServerFoldername)
+			return CreateFolderMonikerFromString(manager, name, null, null, false);
+	}
+
+	/// <summary>Stores each document's changes on the server and keeps it checked out; the first failure is returned.</summary>
+	internal static int so(SPDocumentManager* manager, System.Collections.Generic.Dictionary<string, global::Bentley.MicroStation.StartPoint.SPManagedDocument> spMgdDocList)
+	{
+		int status = 0;
+		foreach (global::Bentley.MicroStation.StartPoint.SPManagedDocument spMgdDoc in spMgdDocList.Values)
+		{
+			int docStatus = spMgdDoc.PutByOptions(MSDocumentPutOptions.CheckOut);
+			if (0 == status)
+				status = docStatus;
+		}
+		return status;
+	}
+
+	/// <summary>Puts each document in the mode with the comment; the first failure is returned.</summary>
+	internal static int sm(SPDocumentManager* manager, System.Collections.Generic.Dictionary<string, global::Bentley.MicroStation.StartPoint.SPManagedDocument> spMgdDocList, MSDocumentPutMode putMode, char* comment)
+	{
+		int status = 0;
+		foreach (global::Bentley.MicroStation.StartPoint.SPManagedDocument spMgdDoc in spMgdDocList.Values)
+		{
+			if (null != comment)
+				spMgdDoc.CheckInComment = new string(comment);
+			int docStatus = spMgdDoc.Put(putMode);
+			if (0 == status)
+				status = docStatus;
+		}
+		return status;
+	}
+
 	/// <summary>A zeroed native block of the given size (C++ operator new).</summary>
 	internal static void* @new(uint size)
 	{

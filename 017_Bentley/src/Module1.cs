@@ -386,7 +386,7 @@ internal unsafe partial class Module1
 			SPManagedDocument sPManagedDocument = GetDocumentRoot(ptr);
 			if (sPManagedDocument != null)
 			{
-				return DereferenceDocumentRoot(ptr).Fetch(fetchMode, false);
+				return DereferenceDocumentRoot(ptr).Fetch(fetchMode, 0);
 			}
 			return xg((MSDocument*)document, fetchMode);
 		}

@@ -356,7 +356,7 @@ namespace Bentley.TaskNavigation
                         return;
                     }
 
-                    m_rawNodeCollection = rawNode.Parent.Nodes;
+                    m_rawNodeCollection = null == rawNode.Parent ? TemplateExtensionManager.Instance.MergedTaskTreeNodeCollection : rawNode.Parent.Nodes;
                     return;
                 }
             }

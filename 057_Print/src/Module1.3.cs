@@ -35,13 +35,13 @@ internal partial class Module1
 
 	internal unsafe static FontIterator* ProgramVectorFirst(FontVector* self, FontIterator* result)
 	{
-		*(int*)result = *(int*)((int)self + 4);
+		*(int*)result = *(int*)((nint)self + 4);
 		return result;
 	}
 
 	internal unsafe static FontIterator* ProgramVectorLast(FontVector* self, FontIterator* result)
 	{
-		*(int*)result = *(int*)((int)self + 8);
+		*(int*)result = *(int*)((nint)self + 8);
 		return result;
 	}
 
@@ -53,13 +53,13 @@ internal partial class Module1
 
 	internal unsafe static FormIterator* FontVectorFirst(FormVector* self, FormIterator* result)
 	{
-		*(int*)result = *(int*)((int)self + 4);
+		*(int*)result = *(int*)((nint)self + 4);
 		return result;
 	}
 
 	internal unsafe static FormIterator* FontVectorLast(FormVector* self, FormIterator* result)
 	{
-		*(int*)result = *(int*)((int)self + 8);
+		*(int*)result = *(int*)((nint)self + 8);
 		return result;
 	}
 
@@ -71,13 +71,13 @@ internal partial class Module1
 
 	internal unsafe static PenMapIterator* PenMapVectorFirst(PenMapVector* self, PenMapIterator* result)
 	{
-		*(int*)result = *(int*)((int)self + 4);
+		*(int*)result = *(int*)((nint)self + 4);
 		return result;
 	}
 
 	internal unsafe static PenMapIterator* PenMapVectorLast(PenMapVector* self, PenMapIterator* result)
 	{
-		*(int*)result = *(int*)((int)self + 8);
+		*(int*)result = *(int*)((nint)self + 8);
 		return result;
 	}
 
@@ -89,13 +89,13 @@ internal partial class Module1
 
 	internal unsafe static SymbolAssignIterator* SymbolAssignVectorFirst(SymbolAssignVector* self, SymbolAssignIterator* result)
 	{
-		*(int*)result = *(int*)((int)self + 4);
+		*(int*)result = *(int*)((nint)self + 4);
 		return result;
 	}
 
 	internal unsafe static SymbolAssignIterator* SymbolAssignVectorLast(SymbolAssignVector* self, SymbolAssignIterator* result)
 	{
-		*(int*)result = *(int*)((int)self + 8);
+		*(int*)result = *(int*)((nint)self + 8);
 		return result;
 	}
 
@@ -199,8 +199,8 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static uint DoubleVectorSize(DoubleVector* self)
 	{
-		uint first = (uint)*(int*)((int)self + 4);
-		return (first != 0) ? ((uint)(*(int*)((int)self + 8) - (int)first >> 3)) : 0u;
+		uint first = (uint)*(int*)((nint)self + 4);
+		return (first != 0) ? ((uint)(*(int*)((nint)self + 8) - (int)first >> 3)) : 0u;
 	}
 
 	/// <summary>
@@ -247,9 +247,9 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool DoubleVectorAllocate(DoubleVector* self, uint _Capacity)
 	{
-		*(int*)((int)self + 4) = 0;
-		*(int*)((int)self + 8) = 0;
-		*(int*)((int)self + 12) = 0;
+		*(int*)((nint)self + 4) = 0;
+		*(int*)((nint)self + 8) = 0;
+		*(int*)((nint)self + 12) = 0;
 		uint count = _Capacity;
 		bool result;
 		if (count == 0)
@@ -266,9 +266,9 @@ internal partial class Module1
 			}
 			// Right after allocation, last equals first (size 0), and end marks the capacity.
 			double* buffer = AllocateDoubles(_Capacity, 0);
-			*(int*)((int)self + 4) = (int)buffer;
-			*(int*)((int)self + 8) = (int)buffer;
-			*(int*)((int)self + 12) = (int)buffer + (int)count * 8;
+			*(int*)((nint)self + 4) = (int)buffer;
+			*(int*)((nint)self + 8) = (int)buffer;
+			*(int*)((nint)self + 12) = (int)buffer + (int)count * 8;
 			result = true;
 		}
 		return result;
@@ -276,22 +276,22 @@ internal partial class Module1
 
 	internal unsafe static void DoubleVectorFree(DoubleVector* self)
 	{
-		uint first = (uint)*(int*)((int)self + 4);
+		uint first = (uint)*(int*)((nint)self + 4);
 		if (first != 0)
 		{
 			delete((void*)first);
 		}
-		*(int*)((int)self + 4) = 0;
-		*(int*)((int)self + 8) = 0;
-		*(int*)((int)self + 12) = 0;
+		*(int*)((nint)self + 4) = 0;
+		*(int*)((nint)self + 8) = 0;
+		*(int*)((nint)self + 12) = 0;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool ProgramVectorAllocate(IntPairD* self, uint _Capacity)
 	{
-		*(int*)((int)self + 4) = 0;
-		*(int*)((int)self + 8) = 0;
-		*(int*)((int)self + 12) = 0;
+		*(int*)((nint)self + 4) = 0;
+		*(int*)((nint)self + 8) = 0;
+		*(int*)((nint)self + 12) = 0;
 		uint count = _Capacity;
 		bool result;
 		if (count == 0)
@@ -307,9 +307,9 @@ internal partial class Module1
 				ThrowProgramVectorTooLong();
 			}
 			PrinterConfigurationProgram* buffer = AllocatePrograms(_Capacity, 0);
-			*(int*)((int)self + 4) = (int)buffer;
-			*(int*)((int)self + 8) = (int)buffer;
-			*(int*)((int)self + 12) = (int)buffer + (int)count * 44;
+			*(int*)((nint)self + 4) = (int)buffer;
+			*(int*)((nint)self + 8) = (int)buffer;
+			*(int*)((nint)self + 12) = (int)buffer + (int)count * 44;
 			result = true;
 		}
 		return result;
@@ -321,23 +321,23 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void ProgramVectorFree(IntPairD* self)
 	{
-		uint first = (uint)*(int*)((int)self + 4);
+		uint first = (uint)*(int*)((nint)self + 4);
 		if (first != 0)
 		{
-			DestroyProgramRange((PrinterConfigurationProgram*)first, (PrinterConfigurationProgram*)*(int*)((int)self + 8), (NativeValueE*)self);
-			delete((void*)*(int*)((int)self + 4));
+			DestroyProgramRange((PrinterConfigurationProgram*)first, (PrinterConfigurationProgram*)*(int*)((nint)self + 8), (NativeValueE*)self);
+			delete((void*)*(int*)((nint)self + 4));
 		}
-		*(int*)((int)self + 4) = 0;
-		*(int*)((int)self + 8) = 0;
-		*(int*)((int)self + 12) = 0;
+		*(int*)((nint)self + 4) = 0;
+		*(int*)((nint)self + 8) = 0;
+		*(int*)((nint)self + 12) = 0;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool FontVectorAllocate(FontVector* self, uint _Capacity)
 	{
-		*(int*)((int)self + 4) = 0;
-		*(int*)((int)self + 8) = 0;
-		*(int*)((int)self + 12) = 0;
+		*(int*)((nint)self + 4) = 0;
+		*(int*)((nint)self + 8) = 0;
+		*(int*)((nint)self + 12) = 0;
 		uint count = _Capacity;
 		bool result;
 		if (count == 0)
@@ -352,9 +352,9 @@ internal partial class Module1
 				ThrowFontVectorTooLong();
 			}
 			PrinterConfigurationFontMap* buffer = AllocateFontMaps(_Capacity, 0);
-			*(int*)((int)self + 4) = (int)buffer;
-			*(int*)((int)self + 8) = (int)buffer;
-			*(int*)((int)self + 12) = (int)buffer + (int)count * 104;
+			*(int*)((nint)self + 4) = (int)buffer;
+			*(int*)((nint)self + 8) = (int)buffer;
+			*(int*)((nint)self + 12) = (int)buffer + (int)count * 104;
 			result = true;
 		}
 		return result;
@@ -362,23 +362,23 @@ internal partial class Module1
 
 	internal unsafe static void FontVectorFree(FontVector* self)
 	{
-		uint first = (uint)*(int*)((int)self + 4);
+		uint first = (uint)*(int*)((nint)self + 4);
 		if (first != 0)
 		{
-			DestroyFontMapRange((PrinterConfigurationFontMap*)first, (PrinterConfigurationFontMap*)*(int*)((int)self + 8), (NativeValueA2*)self);
-			delete((void*)*(int*)((int)self + 4));
+			DestroyFontMapRange((PrinterConfigurationFontMap*)first, (PrinterConfigurationFontMap*)*(int*)((nint)self + 8), (NativeValueA2*)self);
+			delete((void*)*(int*)((nint)self + 4));
 		}
-		*(int*)((int)self + 4) = 0;
-		*(int*)((int)self + 8) = 0;
-		*(int*)((int)self + 12) = 0;
+		*(int*)((nint)self + 4) = 0;
+		*(int*)((nint)self + 8) = 0;
+		*(int*)((nint)self + 12) = 0;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool FormVectorAllocate(FormVector* self, uint _Capacity)
 	{
-		*(int*)((int)self + 4) = 0;
-		*(int*)((int)self + 8) = 0;
-		*(int*)((int)self + 12) = 0;
+		*(int*)((nint)self + 4) = 0;
+		*(int*)((nint)self + 8) = 0;
+		*(int*)((nint)self + 12) = 0;
 		uint count = _Capacity;
 		bool result;
 		if (count == 0)
@@ -393,9 +393,9 @@ internal partial class Module1
 				ThrowFormVectorTooLong();
 			}
 			PrinterConfigurationForm* buffer = AllocateForms(_Capacity, 0);
-			*(int*)((int)self + 4) = (int)buffer;
-			*(int*)((int)self + 8) = (int)buffer;
-			*(int*)((int)self + 12) = (int)buffer + (int)count * 168;
+			*(int*)((nint)self + 4) = (int)buffer;
+			*(int*)((nint)self + 8) = (int)buffer;
+			*(int*)((nint)self + 12) = (int)buffer + (int)count * 168;
 			result = true;
 		}
 		return result;
@@ -403,15 +403,15 @@ internal partial class Module1
 
 	internal unsafe static void FormVectorFree(FormVector* self)
 	{
-		uint first = (uint)*(int*)((int)self + 4);
+		uint first = (uint)*(int*)((nint)self + 4);
 		if (first != 0)
 		{
-			DestroyFormRange((PrinterConfigurationForm*)first, (PrinterConfigurationForm*)*(int*)((int)self + 8), (NativeValueB2*)self);
-			delete((void*)*(int*)((int)self + 4));
+			DestroyFormRange((PrinterConfigurationForm*)first, (PrinterConfigurationForm*)*(int*)((nint)self + 8), (NativeValueB2*)self);
+			delete((void*)*(int*)((nint)self + 4));
 		}
-		*(int*)((int)self + 4) = 0;
-		*(int*)((int)self + 8) = 0;
-		*(int*)((int)self + 12) = 0;
+		*(int*)((nint)self + 4) = 0;
+		*(int*)((nint)self + 8) = 0;
+		*(int*)((nint)self + 12) = 0;
 	}
 
 	internal unsafe static void DoubleAllocatorDeallocate(NativeValueB* self, double* _Ptr, uint _Count)
@@ -456,7 +456,7 @@ internal partial class Module1
 					mdlPlot_DBMSGVW(details, 0);
 				}
 			}
-			if (0 == *(byte*)((int)mgds_modesP + 6))
+			if (0 == *(byte*)((nint)mgds_modesP + 6))
 			{
 				char* textEnd = text;
 				if (0 != *(short*)text)
@@ -617,8 +617,8 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static uint DoubleVectorCapacity(DoubleVector* self)
 	{
-		uint first = (uint)*(int*)((int)self + 4);
-		return (first != 0) ? ((uint)(*(int*)((int)self + 12) - (int)first >> 3)) : 0u;
+		uint first = (uint)*(int*)((nint)self + 4);
+		return (first != 0) ? ((uint)(*(int*)((nint)self + 12) - (int)first >> 3)) : 0u;
 	}
 
 	/// <summary>
@@ -627,7 +627,7 @@ internal partial class Module1
 	internal unsafe static double* DoubleFillCount(DoubleVector* self, double* _Ptr, uint _Count, double* _Val)
 	{
 		DoubleRangeFillCount(_Ptr, _Count, _Val);
-		return (double*)((int)(_Count * 8u) + (int)_Ptr);
+		return (double*)((int)(_Count * 8u) + (nint)_Ptr);
 	}
 
 	internal unsafe static NativeValueE2* StringIteratorUnwrap(NativeValueE2* self)
@@ -802,21 +802,21 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static IntPtr ScopedStringGetHandle(ScopedString* self)
 	{
-		if (0 != *(byte*)((int)self + 4))
+		if (0 != *(byte*)((nint)self + 4))
 		{
 			return IntPtr.Zero;
 		}
-		if (0 == *(int*)((int)self + 12))
+		if (0 == *(int*)((nint)self + 12))
 		{
-			IntPtr intPtr = Marshal.StringToHGlobalAnsi(StringHandleGetTarget((NativeMessageSink*)((int)self + 8)));
-			*(int*)((int)self + 12) = intPtr.ToInt32();
+			IntPtr intPtr = Marshal.StringToHGlobalAnsi(StringHandleGetTarget((NativeMessageSink*)((nint)self + 8)));
+			*(int*)((nint)self + 12) = intPtr.ToInt32();
 		}
-		return new IntPtr(*(int*)((int)self + 12));
+		return new IntPtr(*(int*)((nint)self + 12));
 	}
 
 	internal unsafe static sbyte* ScopedStringGetPointer(ScopedString* self)
 	{
-		if (0 != *(byte*)((int)self + 4))
+		if (0 != *(byte*)((nint)self + 4))
 		{
 			return null;
 		}

@@ -234,9 +234,8 @@ internal partial class Module1
                 {
                     elementRefs = elementRefs + "\r";
                 }
-                // The pointer is cast to a 32-bit int, so the number written is the address
-                // truncated to 32 bits.
-                int elementRefValue = (int) elementRef;
+                // The element reference's address, widened to 64 bits.
+                long elementRefValue = (long) elementRef;
                 elementRefs = elementRefs + elementRefValue.ToString("G", CultureInfo.InvariantCulture);
                 // Each handle returned by the locator is released once it has been read and is not
                 // used after that.

@@ -61,6 +61,9 @@ internal partial class Module1
   [DllImport(PlotDll, EntryPoint = "mdlPlot_allocatePlotterForm", CallingConvention = CallingConvention.Cdecl)]
   internal static extern unsafe IPrivatePlotterForm* mdlPlot_allocatePlotterForm(int flags);
 
+  [DllImport(PlotDll, EntryPoint = "mdlPlot_freePlotterForm", CallingConvention = CallingConvention.Cdecl)]
+  internal static extern unsafe void mdlPlot_freePlotterForm(IPrivatePlotterForm* form);
+
   [DllImport(PlotDll, EntryPoint = "CopyPlotterFormSettings", CallingConvention = CallingConvention.Cdecl)]
   [return: MarshalAs(UnmanagedType.U1)]
   internal static extern unsafe bool CopyPlotterFormSettings(IPlotterForm* form1, IPlotterForm* form2, Bentley.MicroStation.Print.Orientation orientation, [MarshalAs(UnmanagedType.U1)] bool comparePrintableArea);

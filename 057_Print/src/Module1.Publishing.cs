@@ -39,6 +39,8 @@ internal partial class Module1
     string fileName = new string(pwszQueryResultsFile);
     XmlWriterSettings settings = new XmlWriterSettings();
     settings.Indent = true;
+    // The "\r" between entries is kept as written (&#xD;), for the engine splits on it.
+    settings.NewLineHandling = NewLineHandling.Entitize;
     using (XmlWriter writer = XmlWriter.Create(fileName, settings))
     {
       writer.WriteStartElement("QueryResults");

@@ -1,9 +1,10 @@
 using System;
 using System.Runtime.InteropServices;
 using Bentley.Geometry;
+using Bentley.MicroStation.Print;
 using Bentley.Print;
 
-namespace Bentley.MicroStation.Print
+namespace Bentley.SolriDor.Print
 	{
 	public unsafe sealed partial class PrintEngine
 		{

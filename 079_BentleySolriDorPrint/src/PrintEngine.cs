@@ -2,10 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using Bentley.Geometry;
+using Bentley.MicroStation.Print;
 using Bentley.Print;
 using Microsoft.VisualC;
 
-namespace Bentley.MicroStation.Print
+namespace Bentley.SolriDor.Print
 	{
 	public unsafe sealed partial class PrintEngine : MarshalByRefObject, IInternalPrintEngine
 		{

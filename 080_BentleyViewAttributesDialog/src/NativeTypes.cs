@@ -2,7 +2,6 @@
 // the native side, each sized for the fields the glue reads.
 using System.Runtime.InteropServices;
 
-[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct MSDgnFile { }
 [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct EditingContextPtr { }
 [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct NamedViewPtr { }
 [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct NamedViewPropMaskPtr { }
@@ -16,7 +15,6 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct CommonPanelRoot { }
 [StructLayout(LayoutKind.Sequential, Size = 16)] internal struct DgnIndexItem { }
 [StructLayout(LayoutKind.Sequential, Size = 16)] internal struct DgnIndexIterator { }
-[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct HUDMarkerCategory { }
 [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct HUDMarkerTreeNode { }
 [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct HUDMarkerTreeRoot { }
 [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct MstnHUDManager { }

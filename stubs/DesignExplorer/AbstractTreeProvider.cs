@@ -35,6 +35,8 @@ namespace Bentley.DesignExplorer
         public string ImageName { get { return m_imageName; } }
         public IStringLocalizer StringLocalizer { get { return m_stringLocalizer; } }
         public bool IsEnabled { get { return m_enabled; } }
+        /// <summary>What builds the tool box shown above the provider's tree; none by default.</summary>
+        public IProviderToolBoxHandler ToolBoxHandler { get; set; }
 
         /// <summary>The tree the provider fills: made by CreateNavigatorTree on first use.</summary>
         public NavigatorTree NavigatorTree
@@ -48,7 +50,7 @@ namespace Bentley.DesignExplorer
             set { m_navigatorTree = value; }
         }
 
-        public virtual NavigatorTree CreateNavigatorTree ()
+        protected virtual NavigatorTree CreateNavigatorTree ()
         {
             return new NavigatorTree (this);
         }
@@ -102,9 +104,49 @@ namespace Bentley.DesignExplorer
         {
             if (null != m_navigatorTree)
                 m_navigatorTree.Reload ();
+            DefaultSelectionOnReload ();
+        }
+
+        /// <summary>Selects what the provider selects after a reload; nothing by default.</summary>
+        protected virtual void DefaultSelectionOnReload ()
+        {
+        }
+
+        /// <summary>Drops the tree and its TreeView; a new tree is made on next use.</summary>
+        public void DeleteNavigatorTree ()
+        {
+            if (null == m_navigatorTree)
+                return;
+            m_navigatorTree.Unload ();
+            m_navigatorTree.DisposeTreeView ();
+            m_navigatorTree = null;
+        }
+
+        /// <summary>Drops the tree's nodes.</summary>
+        public void Clear ()
+        {
+            if (null != m_navigatorTree)
+                m_navigatorTree.Unload ();
+        }
+
+        /// <summary>Refreshes the provider (at once: the stand-in has no idle time to wait for).</summary>
+        public void ScheduleRefresh (bool refreshPropertiesIn)
+        {
+            Refresh (refreshPropertiesIn);
+        }
+
+        /// <summary>Reloads the tree (at once: the stand-in has no idle time to wait for).</summary>
+        public void ScheduleReload ()
+        {
+            Reload ();
         }
 
         public virtual void SynchToSelectionSet ()
+        {
+        }
+
+        /// <summary>Redraws what the provider shows; the base shows nothing of its own.</summary>
+        public virtual void Refresh (bool refreshPropertiesIn)
         {
         }
 

@@ -30,6 +30,19 @@ namespace Bentley.UI.Controls.WinForms
             return form;
         }
 
+        /// <summary>The form of the name; null when there is none.</summary>
+        public GuiForm GetForm (string name)
+        {
+            GuiForm form;
+            return m_forms.TryGetValue (name, out form) ? form : null;
+        }
+
+        /// <summary>Makes the form of the name (the layout names how its controls are tiled; the stand-in fills).</summary>
+        public GuiForm CreateForm (string name, ITopLevelFormCreator creator, string layout)
+        {
+            return GetOrCreateForm (name, creator, null);
+        }
+
         public void RemoveForm (GuiForm form)
         {
             if (null != form)

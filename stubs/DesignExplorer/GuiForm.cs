@@ -23,6 +23,28 @@ namespace Bentley.UI.Controls.WinForms
             WinformsControl.Controls.Add (control.WinformsControl);
         }
 
+        /// <summary>Fills the form's window with the control (a control docked to one side stays there).</summary>
+        public void AddControl (Control control)
+        {
+            if (null == control || null == WinformsControl)
+                return;
+            if (DockStyle.None == control.Dock)
+                control.Dock = DockStyle.Fill;
+            WinformsControl.Controls.Add (control);
+        }
+
+        public void RemoveAllControls ()
+        {
+            if (null != WinformsControl)
+                WinformsControl.Controls.Clear ();
+        }
+
+        public void DoLayout ()
+        {
+            if (null != WinformsControl)
+                WinformsControl.PerformLayout ();
+        }
+
         public void Show ()
         {
             if (null != WinformsControl && !WinformsControl.Visible)

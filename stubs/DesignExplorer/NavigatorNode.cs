@@ -21,6 +21,10 @@ namespace Bentley.DesignExplorer
 
         /// <summary>A grouping node the organizer made, standing for no object of its own.</summary>
         public bool IsOrganizer;
+        /// <summary>A second domain adapter whose children are shown under the node (see ProxyChildHints).</summary>
+        public object ProxyDomainAdapter;
+        public ProxyHints ProxyChildHints;
+        internal System.Windows.Forms.TreeNode TreeNode;
 
         public NavigatorNode (INavigatorTreeProvider provider, object domainAdapter)
         {
@@ -53,6 +57,12 @@ namespace Bentley.DesignExplorer
         }
 
         public int SortPriority { get { return m_sortPriority; } }
+
+        /// <summary>The same, for the unsigned priorities callers keep.</summary>
+        public void SetSortPriority (uint priority)
+        {
+            SetSortPriority ((int) priority);
+        }
 
         public void SetSortPriority (int priority)
         {
@@ -92,10 +102,27 @@ namespace Bentley.DesignExplorer
             return null != NavigatorTree && NavigatorTree.EditedNode == this;
         }
 
-        private void FillChildren ()
+        /// <summary>True when the domain adapter or the proxy domain adapter can give the node children.</summary>
+        internal bool CanHaveChildren
         {
-            IChildHandler handler = m_domainAdapter as IChildHandler;
+            get
+            {
+                IChildHandler handler = m_domainAdapter as IChildHandler;
+                IChildHandler proxyHandler = ProxyDomainAdapter as IChildHandler;
+                return (null != handler && handler.CanHaveChildren (this)) || (null != proxyHandler && proxyHandler.CanHaveChildren (this));
+            }
+        }
+
+        /// <summary>Fills the children from the domain adapter (and the proxy domain adapter) unless they are filled.</summary>
+        public void FillChildren ()
+        {
+            if (null != m_children)
+                return;
+            IChildHandler handler = ProxyHints.RemoveOriginalChildren == ProxyChildHints && null != ProxyDomainAdapter ? null : m_domainAdapter as IChildHandler;
             m_children = null == handler || !handler.CanHaveChildren (this) ? new List<NavigatorNode> () : handler.GetChildren (this, ChildrenType.All) ?? new List<NavigatorNode> ();
+            IChildHandler proxyHandler = ProxyDomainAdapter as IChildHandler;
+            if (null != proxyHandler && proxyHandler.CanHaveChildren (this))
+                m_children.AddRange (proxyHandler.GetChildren (this, ChildrenType.All) ?? new List<NavigatorNode> ());
             foreach (NavigatorNode child in m_children)
                 child.Parent = this;
             if (SortChildrenOfNode)
@@ -103,6 +130,12 @@ namespace Bentley.DesignExplorer
         }
 
         /// <summary>Forgets the children; they are asked for again on next use.</summary>
+        /// <summary>Fills the children again.</summary>
+        public void Reload ()
+        {
+            RefillChildren ();
+        }
+
         public void RefillChildren ()
         {
             if (null != m_children)
@@ -110,9 +143,53 @@ namespace Bentley.DesignExplorer
                     if (null != m_provider)
                         m_provider.DeregisterNode (child);
             m_children = null;
+            if (null != TreeNode)
+            {
+                bool expanded = TreeNode.IsExpanded;
+                TreeNode.Nodes.Clear ();
+                TreeNode.Nodes.Add (new System.Windows.Forms.TreeNode ());
+                if (expanded && null != NavigatorTree)
+                    NavigatorTree.FillTreeNode (TreeNode);
+            }
         }
 
         /// <summary>Hilites the node's object when its domain adapter can.</summary>
+        public NavigatorNode FirstChild { get { return GetChild (0); } }
+
+        /// <summary>The node this one is shown under.</summary>
+        public NavigatorNode EffectiveParent { get { return Parent; } }
+
+        public bool IsExpanded { get { return null != TreeNode && TreeNode.IsExpanded; } }
+
+        /// <summary>Shows the node's children in the tree.</summary>
+        public void Expand ()
+        {
+            System.Windows.Forms.TreeNode treeNode = null == NavigatorTree ? null : NavigatorTree.ShowNode (this);
+            if (null != treeNode)
+            {
+                NavigatorTree.FillTreeNode (treeNode);
+                treeNode.Expand ();
+            }
+        }
+
+        public void EnsureVisible ()
+        {
+            System.Windows.Forms.TreeNode treeNode = null == NavigatorTree ? null : NavigatorTree.ShowNode (this);
+            if (null != treeNode)
+                treeNode.EnsureVisible ();
+        }
+
+        /// <summary>Starts editing the node's name in the tree; the domain adapter's ISetNameHandler takes the new name.</summary>
+        public void EditName ()
+        {
+            System.Windows.Forms.TreeNode treeNode = null == NavigatorTree ? null : NavigatorTree.ShowNode (this);
+            if (null == treeNode)
+                return;
+            NavigatorTree.EditedNode = this;
+            treeNode.TreeView.LabelEdit = true;
+            treeNode.BeginEdit ();
+        }
+
         public void HiliteDomainObject ()
         {
             IDomainObjectHiliteHandler handler = m_domainAdapter as IDomainObjectHiliteHandler;

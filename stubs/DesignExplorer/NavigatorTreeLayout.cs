@@ -5,5 +5,7 @@ namespace Bentley.DesignExplorer
     {
         Tree = 0,
         Tabular = 1,
+        OneColumn = Tree,
+        TwoColumn = Tabular,
     }
 }

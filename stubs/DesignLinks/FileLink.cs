@@ -20,6 +20,11 @@ namespace Bentley.DesignLinks
             return DesignLinks.LINK_TYPEKEY_File;
         }
 
+        public override string GetTargetPath ()
+        {
+            return m_moniker;
+        }
+
         public override bool IsTargetValid ()
         {
             return !string.IsNullOrEmpty (m_moniker) && System.IO.File.Exists (m_moniker);

@@ -8,5 +8,11 @@ namespace Bentley.DesignLinks
         void SetTreeNode (ILinkTreeNode node);
         string GetTypeKey ();
         bool IsTargetValid ();
+        /// <summary>True when the target is named by a full path; the path is handed back.</summary>
+        bool IsTargetFullyQualified (ref string targetPath);
+        int GetImageIndex (Bentley.UI.Controls.WinForms.NamedImageList imageList, Bentley.UI.Controls.WinForms.IImageHandler imageHandler);
+        /// <summary>A name for the link under the given parent: its target's name.</summary>
+        string BuildSuggestedName (ILinkTreeBranch parent, bool relative);
+        ILinkTargetSpec GetTargetSpec ();
     }
 }

@@ -9,5 +9,10 @@ namespace Bentley.DesignLinks
         ILinkTreeBranch GetRoot ();
         /// <summary>The node of the bookmark provider the tree was loaded from; null for a tree of its own.</summary>
         ILinkTreeNode GetBookmarkProviderNode ();
+        LinkTreeKey GetTypeKey ();
+        /// <summary>What the tree is found and read again by: its owning file and name.</summary>
+        ILinkTreeSpec GetTreeSpec ();
+        /// <summary>The node at the full path ("\Folder\Leaf", names below the root); null when there is none.</summary>
+        ILinkTreeNode FindNode (string fullPath, bool ignoreCase);
     }
 }

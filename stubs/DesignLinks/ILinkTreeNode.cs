@@ -1,7 +1,7 @@
 // Stand-in for the design-links framework: a node (folder or link) of a link tree.
 namespace Bentley.DesignLinks
 {
-    public interface ILinkTreeNode
+    public interface ILinkTreeNode : ILinkHandler
     {
         ILinkTree GetTree ();
         string GetName ();
@@ -9,5 +9,9 @@ namespace Bentley.DesignLinks
         ILinkHandler GetHandler ();
         /// <summary>The value of the node's named property; null when it has none.</summary>
         string GetPropertyValue (string name);
+        /// <summary>The branch holding the node; null for a root or a detached node.</summary>
+        ILinkTreeBranch GetParent ();
+        /// <summary>A detached copy of the node (a branch copies without its children).</summary>
+        ILinkTreeNode Copy (ILinkTreeSpec spec);
     }
 }

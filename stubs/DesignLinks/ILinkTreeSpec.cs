@@ -3,5 +3,7 @@ namespace Bentley.DesignLinks
 {
     public interface ILinkTreeSpec
     {
+        string GetOwningFile ();
+        string GetName ();
     }
 }

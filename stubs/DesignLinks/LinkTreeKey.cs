@@ -3,5 +3,10 @@ namespace Bentley.DesignLinks
 {
     public enum LinkTreeKey
     {
+        DesignFile = 0,
+        Dgn = DesignFile,
+        HierarchicalLinkTree = 1,
+        BookmarkTree = 2,
+        ProxyDgnFile = 3,
     }
 }

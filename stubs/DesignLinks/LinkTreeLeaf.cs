@@ -3,7 +3,7 @@ namespace Bentley.DesignLinks
 {
     public class LinkTreeLeaf : ILinkTreeLeaf
     {
-        private readonly ILinkTree m_tree;
+        private ILinkTree m_tree;
         private readonly ILink m_link;
         private readonly ILinkHandler m_handler;
         private string m_name;
@@ -20,6 +20,37 @@ namespace Bentley.DesignLinks
         public ILinkTree GetTree ()
         {
             return m_tree;
+        }
+
+        /// <summary>A detached node joins the tree of the branch that takes it.</summary>
+        internal virtual void JoinTree (ILinkTree tree, ILinkTreeBranch parent)
+        {
+            if (null == m_tree)
+                m_tree = tree;
+            if (null == Parent)
+                Parent = parent;
+        }
+
+        internal void Detach ()
+        {
+            Parent = null;
+        }
+
+        public ILinkTreeBranch GetParent ()
+        {
+            return Parent;
+        }
+
+        public ILinkSet GetLinkSet ()
+        {
+            return m_link as ILinkSet;
+        }
+
+        public virtual ILinkTreeNode Copy (ILinkTreeSpec spec)
+        {
+            LinkTreeLeaf copy = null == GetLinkSet () ? new LinkTreeLeaf (null, m_link, m_handler, null) : new LinkTreeBranch (null, GetLinkSet (), m_handler, null);
+            copy.m_name = m_name;
+            return copy;
         }
 
         public ILink GetLink ()

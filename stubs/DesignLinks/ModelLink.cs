@@ -27,6 +27,11 @@ namespace Bentley.DesignLinks
             return DesignLinks.LINK_TYPEKEY_Model;
         }
 
+        public override string GetTargetPath ()
+        {
+            return m_path;
+        }
+
         public override bool IsTargetValid ()
         {
             return !string.IsNullOrEmpty (m_path) && System.IO.File.Exists (m_path);

@@ -6,7 +6,7 @@ using Bentley.ECObjects.Instance;
 
 namespace Bentley.EC.Persistence
 {
-    public class ChangeSet : IEnumerable<IECInstance>
+    public class ChangeSet : IEnumerable<IECInstance>, System.IDisposable
     {
         private readonly List<IECInstance> m_instances = new List<IECInstance> ();
         private readonly Dictionary<IECInstance, ChangeSetElementState> m_states = new Dictionary<IECInstance, ChangeSetElementState> ();
@@ -24,6 +24,28 @@ namespace Bentley.EC.Persistence
             m_states[instance] = state;
             if (null != baseline)
                 m_baselines[instance] = baseline;
+        }
+
+        public void Add (IEnumerable<IECInstance> instances, ChangeSetElementState state)
+        {
+            foreach (IECInstance instance in instances)
+                Add (instance, state, null);
+        }
+
+        /// <summary>Adds the instance as modified.</summary>
+        public void Add (IECInstance instance)
+        {
+            Add (instance, ChangeSetElementState.Modified, null);
+        }
+
+        public void MarkModified (IECInstance instance)
+        {
+            Add (instance, ChangeSetElementState.Modified, GetBaseline (instance));
+        }
+
+        /// <summary>The change set holds nothing to release.</summary>
+        public void Dispose ()
+        {
         }
 
         public int Count

@@ -5,6 +5,13 @@ namespace Bentley.ECSystem.Repository
     {
         public ConnectionFieldInfo[] Fields { get; set; } = new ConnectionFieldInfo[0];
 
+        /// <summary>The value of the field of that id; null when there is none.</summary>
+        public string GetFieldValue (string id)
+        {
+            ConnectionFieldInfo field = GetField (id);
+            return null == field ? null : System.Convert.ToString (field.Value);
+        }
+
         /// <summary>The field of that id; null when there is none.</summary>
         public ConnectionFieldInfo GetField (string id)
         {

@@ -58,6 +58,16 @@ namespace Bentley.ECObjects
 
         /// <summary>The schema a locater has for "Name.MM.mm" (or "Name"); null when none has it. Exact asks for that
         /// version, the other match types take any version the locater gives for the name.</summary>
+        /// <summary>The schema of that name and version a locater has; null when none has it.</summary>
+        public static IECSchema LocateSchema (string name, int versionMajor, int versionMinor, SchemaMatchType matchType, IECSchema contextSchema, object context)
+        {
+            if (context is IEnumerable<IECSchema>)
+                foreach (IECSchema schema in (IEnumerable<IECSchema>)context)
+                    if (schema.Name == name && schema.VersionMajor == versionMajor && (SchemaMatchType.Exact == matchType ? schema.VersionMinor == versionMinor : schema.VersionMinor >= versionMinor))
+                        return schema;
+            return LocateSchema (string.Format ("{0}.{1:00}.{2:00}", name, versionMajor, versionMinor), matchType, contextSchema, context);
+        }
+
         public static IECSchema LocateSchema (string fullName, SchemaMatchType matchType, IECSchema contextSchema, object context)
         {
             string[] parts = (fullName ?? "").Split ('.');
@@ -68,6 +78,10 @@ namespace Bentley.ECObjects
                 int.TryParse (parts[parts.Length - 1], out minor);
             }
             string name = parts.Length >= 3 ? string.Join (".", parts, 0, parts.Length - 2) : fullName;
+            if (context is IEnumerable<IECSchema>)
+                foreach (IECSchema schema in (IEnumerable<IECSchema>)context)
+                    if (schema.FullName == fullName || (parts.Length < 3 && schema.Name == fullName))
+                        return schema;
             IECSchemaLocater[] locaters;
             lock (s_schemaLocaters)
                 locaters = s_schemaLocaters.ToArray ();

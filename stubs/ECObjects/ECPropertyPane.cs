@@ -17,6 +17,7 @@ namespace Bentley.ECObjects.UI
             Color = 3,
             NamedScale = 4,
             HasStandardValues = 5,
+            FileSize = 6,
         }
 
         /// <summary>The categories a property enabler is asked for; -1 asks for all.</summary>
@@ -26,6 +27,7 @@ namespace Bentley.ECObjects.UI
             General = 1,
             Extended = 2,
             Raw = 4,
+            All = 7,
         }
 
         private static readonly IECType s_typeType = new ECPrimitiveType ("type", typeof (Type));
@@ -58,6 +60,12 @@ namespace Bentley.ECObjects.UI
         public static void SetPriority (IECProperty property, int priority)
         {
             property.Attributes["Priority"] = priority;
+        }
+
+        /// <summary>The format (String.Format pattern) the pane shows the value with.</summary>
+        public static void SetFormatString (IECProperty property, string formatString)
+        {
+            property.Attributes["FormatString"] = formatString;
         }
 
         public static void HideProperty (IECProperty property)

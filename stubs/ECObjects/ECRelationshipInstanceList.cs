@@ -5,6 +5,13 @@ namespace Bentley.ECObjects.Instance
 {
     public class ECRelationshipInstanceList : List<IECRelationshipInstance>, IECRelationshipInstanceList
     {
+        public IEnumerable<IECInstance> GetRelatedInstances ()
+        {
+            foreach (IECRelationshipInstance relationship in this)
+                if (null != relationship.Target)
+                    yield return relationship.Target;
+        }
+
         public IEnumerable<IECInstance> GetRelatedInstances (Schema.IECRelationshipClass relationshipClass, Bentley.EC.Persistence.Query.RelatedInstanceDirection direction, Schema.IECClass relatedClass)
         {
             foreach (IECRelationshipInstance relationship in this)

@@ -14,5 +14,10 @@ namespace Bentley.ECSystem
         public IECClass ECClass { get; private set; }
 
         public string InstanceId { get; private set; }
+
+        public string ClassName
+        {
+            get { return null == ECClass ? null : ECClass.Name; }
+        }
     }
 }

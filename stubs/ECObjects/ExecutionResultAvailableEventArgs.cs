@@ -13,6 +13,15 @@ namespace Bentley.EC.Persistence.Operations
             m_results = new List<T> (results);
         }
 
+        /// <summary>The outcome of one item.</summary>
+        public ExecutionResultAvailableEventArgs (T item, Exception error)
+            : this (new T[] { item })
+        {
+            Result = new ExecutionResult<T> (item, null == error ? null : new ExecutionError (error));
+        }
+
+        public ExecutionResult<T> Result { get; private set; }
+
         public IList<T> Results
         {
             get { return m_results; }

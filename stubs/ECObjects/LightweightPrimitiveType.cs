@@ -22,6 +22,9 @@ namespace Bentley.ECObjects.Lightweight
             throw new NotSupportedException (Name + " has no geometry value");
         }
 
+        /// <summary>Asked whether a value is read-only; null: never.</summary>
+        public ReadOnlyDelegate IsReadOnlyDelegate { get; set; }
+
         /// <summary>The .NET type of the native value.</summary>
         public abstract Type NativeCLRType { get; }
 

@@ -7,5 +7,7 @@ namespace Bentley.EC.Persistence
     public enum LoadModifiers
     {
         None = 0,
+        LocalCopies = 1,
+        BackingFiles = 2,
     }
 }

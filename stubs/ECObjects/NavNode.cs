@@ -5,10 +5,8 @@ using Bentley.ECObjects.Instance;
 
 namespace Bentley.EC.Presentation.Navigation
 {
-    public class NavNode
+    public class NavNode : Bentley.EC.AbstractUI.AUIDisplayItem
     {
-        private readonly Hashtable m_extendedData = new Hashtable ();
-
         public NavNode (Bentley.ECSystem.ECTypedKey key, string label, bool isFileBacked, bool hasChildren)
         {
             Key = key;
@@ -17,8 +15,6 @@ namespace Bentley.EC.Presentation.Navigation
             HasChildren = hasChildren;
         }
 
-        public Bentley.ECSystem.ECTypedKey Key { get; private set; }
-
         public string Label { get; private set; }
 
         public bool IsFileBacked { get; private set; }
@@ -26,10 +22,5 @@ namespace Bentley.EC.Presentation.Navigation
         public bool HasChildren { get; private set; }
 
         public string CollapsedImageID { get; set; }
-
-        public Hashtable ExtendedData
-        {
-            get { return m_extendedData; }
-        }
     }
 }

@@ -10,6 +10,20 @@ namespace Bentley.EC.Controls
 
         public RepositoryConnection Connection { get; private set; }
 
+        /// <summary>Whether the working directories are shown (nothing is shown here).</summary>
+        public bool DisplayWorkingDirectoryLocations { get; set; }
+
+        /// <summary>Opens the repository the user would pick: the stand-in has no picker, so none is opened.</summary>
+        public RepositoryConnection Open (string providerId, bool prompt)
+        {
+            return null;
+        }
+
+        public RepositoryConnection Open (string providerId, bool prompt, string location, ConnectionInfo connectionInfo, bool remember, bool showDialog)
+        {
+            return Open (providerId, prompt, location, connectionInfo, remember);
+        }
+
         /// <summary>Opens the repository through the connection service; the flags (prompt, remember) ask nothing here.</summary>
         public RepositoryConnection Open (string providerId, bool prompt, string location, ConnectionInfo connectionInfo, bool remember)
         {

@@ -111,6 +111,23 @@ namespace Bentley.EC.Persistence
             GetProvider (connection.RepositoryIdentifier.ECPluginId).CommitChangeSet (connection, changeSet, comments, WriteModifiers.None, null, null, null, null);
         }
 
+        public void CommitChangeSet (RepositoryConnection connection, ChangeSet changeSet, string comments, WriteModifiers writeModifiers, System.Collections.Generic.IList<Bentley.ECSystem.Operations.ECOperation> preCommitSequence, System.Collections.Generic.IList<Bentley.ECSystem.Operations.ECOperation> postCommitSequence, Bentley.ECSystem.BatchExecutionController<Bentley.ECObjects.Instance.IECInstance> batchExecutionController)
+        {
+            GetProvider (connection.RepositoryIdentifier.ECPluginId).CommitChangeSet (connection, changeSet, comments, writeModifiers, preCommitSequence, postCommitSequence, batchExecutionController, null);
+        }
+
+        /// <summary>Runs the operations, in order, on each instance the query finds.</summary>
+        public void ExecuteOperations (RepositoryConnection connection, ECQuery query, string comments, System.Collections.Generic.IList<Bentley.ECSystem.Operations.ECOperation> operationSequence, LoadModifiers loadModifiers, WriteModifiers writeModifiers, Bentley.ECSystem.BatchExecutionController<Bentley.ECObjects.Instance.IECInstance> batchExecutionController)
+        {
+            GetProvider (connection.RepositoryIdentifier.ECPluginId).ExecuteOperations (connection, query, comments, operationSequence, loadModifiers, writeModifiers, batchExecutionController, null);
+        }
+
+        /// <summary>Runs the operations, in order, on each instance of the container.</summary>
+        public void ExecuteOperations (RepositoryConnection connection, Bentley.ECSystem.PageableContainer<Bentley.ECObjects.Instance.IECInstance> container, string comments, System.Collections.Generic.IList<Bentley.ECSystem.Operations.ECOperation> operationSequence, LoadModifiers loadModifiers, WriteModifiers writeModifiers, Bentley.ECSystem.BatchExecutionController<Bentley.ECObjects.Instance.IECInstance> batchExecutionController)
+        {
+            GetProvider (connection.RepositoryIdentifier.ECPluginId).ExecuteOperations (connection, container, comments, operationSequence, loadModifiers, writeModifiers, batchExecutionController, null);
+        }
+
         /// <summary>The provider whose ECPluginId, or the id of whose GetECPluginIdentifier, is pluginId.</summary>
         internal static PersistenceProvider GetProvider (string pluginId)
         {

@@ -12,6 +12,12 @@ namespace Bentley.EC.Persistence.Query
             IsRelatedPolyMorphic = isRelatedPolymorphic;
         }
 
+        /// <summary>The relationship and related class named in the schema, both polymorphic.</summary>
+        public QueryRelatedClassSpecifier (IECSchema schema, object schemaContext, string relationshipClassName, RelatedInstanceDirection direction, string relatedClassName)
+            : this (schema.GetClass (relationshipClassName) as IECRelationshipClass, direction, schema.GetClass (relatedClassName), true, true)
+        {
+        }
+
         public bool IsRelationshipPolyMorphic { get; private set; }
 
         public bool IsRelatedPolyMorphic { get; private set; }

@@ -37,6 +37,20 @@ namespace Bentley.ECSystem.Repository
                 return m_open.Contains (connection) ? RepositoryConnectionState.Open : RepositoryConnectionState.Closed;
         }
 
+        /// <summary>The identifier of the loaded plug-in of that id; null when none is loaded.</summary>
+        public Bentley.ECSystem.Extensibility.ECPluginIdentifier GetECPluginIdentifier (ECSession session, string ecPluginId)
+        {
+            foreach (Bentley.ECSystem.Extensibility.ECPluginIdentifier identifier in GetECPluginIdentifierCollection (session))
+                if (identifier.Id == ecPluginId)
+                    return identifier;
+            return null;
+        }
+
+        public ICollection<RepositoryConnection> GetOpenConnections (ECSession session, IExtendedParameters extendedParameters)
+        {
+            return GetOpenConnections (session);
+        }
+
         /// <summary>The connections open in the session, in the order they were opened.</summary>
         internal List<RepositoryConnection> GetOpenConnections (ECSession session)
         {

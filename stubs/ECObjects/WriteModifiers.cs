@@ -7,5 +7,6 @@ namespace Bentley.EC.Persistence
     public enum WriteModifiers
     {
         None = 0,
+        BackupCopies = 1,
     }
 }

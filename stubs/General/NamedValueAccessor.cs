@@ -39,6 +39,21 @@ namespace Bentley.Collections
             return TryGetFrom (extendable.ExtendedData, out value);
         }
 
+        public static bool IsContainedIn (IReadAndRemoveNamedValues<object> values)
+        {
+            TValue value;
+            return TryGetFrom (values, out value);
+        }
+
+        /// <summary>The entry's value; KeyNotFoundException when it is missing.</summary>
+        public static TValue GetFrom (IReadAndRemoveNamedValues<object> values)
+        {
+            TValue value;
+            if (!TryGetFrom (values, out value))
+                throw new System.Collections.Generic.KeyNotFoundException (Name);
+            return value;
+        }
+
         public static bool RemoveFrom (IReadAndRemoveNamedValues<object> values)
         {
             return values.Remove (Name);

@@ -38,6 +38,12 @@ namespace Bentley.Geometry
         public static DPoint3d operator * (DPoint3d a, double s) { return new DPoint3d (a.x * s, a.y * s, a.z * s); }
 
         /// <summary>Each coordinate within the tolerance of the other point's.</summary>
+        /// <summary>Exactly the same point.</summary>
+        public bool IsEqual (ref DPoint3d other)
+        {
+            return X == other.X && Y == other.Y && Z == other.Z;
+        }
+
         public bool IsEqual (ref DPoint3d other, double tolerance)
         {
             return Math.Abs (other.x - x) <= tolerance && Math.Abs (other.y - y) <= tolerance && Math.Abs (other.z - z) <= tolerance;

@@ -66,6 +66,14 @@ namespace Bentley.MicroStation.WinForms
             StartPosition = FormStartPosition.CenterScreen;
         }
 
+        /// <summary>Registers the form as a popup window of the host: a top-level window that closes with its owner, shown where the mouse is.</summary>
+        public void AttachToPopupWindow (IMatchLifetime owner)
+        {
+            LifetimeOwner = owner;
+            StartPosition = FormStartPosition.Manual;
+            Location = Cursor.Position;
+        }
+
         /// <summary>Ends the form's registration as a window of the host.</summary>
         public void DetachFromMicroStation ()
         {

@@ -80,6 +80,8 @@ namespace Bentley.MicroStation
             }
 
             public Bentley.Internal.MicroStation.Elements.XAttribute XAttribute { get; private set; }
+
+            public ChangeTrackKind Change { get; set; }
         }
 
         public class UndoRedoFinishedEventArgs : EventArgs
@@ -210,20 +212,63 @@ namespace Bentley.MicroStation
 
         public class ElementUndoRedoEventArgs : EventArgs
         {
+            public ChangeTrackKind Change { get; set; }
+
+            /// <summary>The element after the undo or redo; null when it is gone.</summary>
+            public Bentley.Internal.MicroStation.Elements.Element NewElement { get; set; }
+
+            /// <summary>The model (DgnModelRef*) and element (IElementRef*) before it; zero when there was none.</summary>
+            public IntPtr OldModelRef { get; set; }
+
+            public IntPtr OldElementRef { get; set; }
+
+            /// <summary>The element descriptors (msElementDescr*) after and before a drop; zero otherwise.</summary>
+            public IntPtr NewElemDescr { get; set; }
+
+            public IntPtr OldElemDescr { get; set; }
         }
+
+        public class CompressDesignFileEventArgs : EventArgs
+        {
+        }
+
+        public class TextStyleChangeEventArgs : EventArgs
+        {
+        }
+
+        public delegate void CompressDesignFileEventHandler (AddIn sender, CompressDesignFileEventArgs eventArgs);
+        public delegate void TextStyleChangeEventHandler (AddIn sender, TextStyleChangeEventArgs eventArgs);
+
+        /// <summary>Raised after the design file is compressed (element references change).</summary>
+        public event CompressDesignFileEventHandler CompressDesignFileEvent;
+
+        /// <summary>Raised when a text style is added, changed or deleted.</summary>
+        public event TextStyleChangeEventHandler TextStyleChangedEvent;
 
         public class ReferenceAttachedEventArgs : EventArgs
         {
+            public enum AttachCause { Real = 0, Undo = 1, Redo = 2 }
+
+            public AttachCause Cause { get; set; }
+
+            /// <summary>The attachment that was attached.</summary>
+            public Bentley.Internal.MicroStation.ReferenceAttachment ReferenceAttachment { get; set; }
         }
 
         public class ReferenceDetachedEventArgs : EventArgs
         {
+            public enum DetachCause { Real = 0, Undo = 1, Redo = 2 }
+
+            public DetachCause Cause { get; set; }
+
+            /// <summary>The attachment that was detached.</summary>
+            public Bentley.Internal.MicroStation.ReferenceAttachment ReferenceAttachment { get; set; }
         }
 
         public class ReferenceModifiedEventArgs : EventArgs
         {
             /// <summary>The attachment that was modified.</summary>
-            public Bentley.Internal.MicroStation.ModelReference ReferenceAttachment { get; set; }
+            public Bentley.Internal.MicroStation.ReferenceAttachment ReferenceAttachment { get; set; }
         }
 
         public class LevelChangeEventArgs : EventArgs

@@ -26,5 +26,11 @@ namespace Bentley.Properties
         }
 
         public abstract Bentley.ECObjects.Schema.IECSchema Schema { get; }
+
+        /// <summary>Adds the object's property instances to the list; the base supports no object.</summary>
+        public virtual PropertyStatus GetProperties (Bentley.ECObjects.Instance.ECInstanceList propertyListOut, object sourceObjectIn)
+        {
+            return PropertyStatus.SourceObjectNotSupported;
+        }
     }
 }

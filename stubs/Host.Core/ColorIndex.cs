@@ -14,5 +14,7 @@ namespace Bentley.MicroStation
         LastStandardColor = 255,
         /// <summary>The colour of menu text.</summary>
         MenuText = -3,
+        /// <summary>No colour is substituted: the icon keeps its own.</summary>
+        Reserved = -4,
     }
 }

@@ -35,6 +35,49 @@ namespace Bentley.Internal.MicroStation
             get { return null == m_model ? System.IntPtr.Zero : m_model.Handle; }
         }
 
+        /// <summary>The formats a design file can be stored in.</summary>
+        public enum FileFormat
+        {
+            DGN_V7 = 1,
+            DGN_V8 = 2,
+            DWG = 3,
+            DWG_R13_14 = 4,
+        }
+
+        /// <summary>Files of the stand-in session are design files of the current format, drawing files by their extension.</summary>
+        public FileFormat Format
+        {
+            get
+            {
+                string extension = System.IO.Path.GetExtension (FileName ?? "").ToLowerInvariant ();
+                return (".dwg" == extension || ".dxf" == extension) ? FileFormat.DWG : FileFormat.DGN_V8;
+            }
+        }
+
+        /// <summary>Whether the named file is the session's master file (compared without case).</summary>
+        public static bool CheckIfMasterFile (string fileName)
+        {
+            string master = Session.Instance.GetMasterFileName ();
+            return null != fileName && null != master && string.Equals (System.IO.Path.GetFullPath (fileName), System.IO.Path.GetFullPath (master), System.StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>The open file of that name: the master file with the active model; null for a file the session has not open.</summary>
+        public static DgnFileObject LoadFile (string fileName, int loadLevel, bool readOnly)
+        {
+            return CheckIfMasterFile (fileName) ? GetMasterFile () : null;
+        }
+
+        /// <summary>The native file (DgnFile*): the handle of its model.</summary>
+        public unsafe Bentley.DgnFile* NativeDgnFile
+        {
+            get { return (Bentley.DgnFile*) DgnFileIntPtr; }
+        }
+
+        /// <summary>Lets the file go; the stand-in keeps the master file open for the session.</summary>
+        public void ReleaseFile ()
+        {
+        }
+
         public void Dispose ()
         {
         }

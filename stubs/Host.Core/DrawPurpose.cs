@@ -4,4 +4,6 @@ public enum DrawPurpose
     NotSpecified = 0,
     Highlight = 1,
     Unhighlight = 2,
+    Hilite = 1,
+    Unhilite = 2,
 }

@@ -14,6 +14,37 @@ namespace Bentley.Internal.MicroStation.Elements
             SHAPE = 6,
             TEXT_NODE = 7,
             TEXT = 17,
+            CellHeader = 2,
+            Ellipse = 15,
+            Arc = 16,
+            Text = 17,
+            Line_PointString = 22,
+            SharedCell = 35,
+            Tag = 37,
+            SavedView = 66,
+            Group = 67,
+            ReferenceAttachment = 100,
+        }
+
+        private List<Tag> m_tags;
+
+        internal void AddTag (Tag tag)
+        {
+            if (null == m_tags)
+                m_tags = new List<Tag> ();
+            m_tags.Add (tag);
+        }
+
+        /// <summary>The tags attached to the element; null when it has none.</summary>
+        public Tag[] GetTags ()
+        {
+            return null == m_tags ? null : m_tags.ToArray ();
+        }
+
+        /// <summary>The element a native element reference (IElementRef*: its id) names; the model is not needed.</summary>
+        public static unsafe Element ElementFactory (IElementRef* elementRef, Bentley.Ustn.DgnModelRef* modelRef)
+        {
+            return FromElementId ((long) elementRef);
         }
 
         private readonly ModelReference m_model;

@@ -1,7 +1,8 @@
-// Stand-in for the host program's C API: a raster attachment's native handle, opaque to managed code.
+// Stand-in for the host program's C API: a raster attachment's native record; handle is the raster's handle.
 namespace Bentley.Ustn.Raster
 {
     public struct HIERaster
     {
+        public int handle;
     }
 }

@@ -11,5 +11,6 @@ namespace Bentley.MicroStation
         ColorSubstitute = 3,
         Active = 4,
         Color = 5,
+        Items = 6,
     }
 }

@@ -45,7 +45,52 @@ namespace Bentley.Internal.MicroStation
             set { m_name = value; }
         }
 
+        /// <summary>The level's name; a new name is given to the model's own level of that number too.</summary>
+        public string Name
+        {
+            get { return m_name; }
+            set
+            {
+                m_name = value;
+                Level own = null == m_model ? null : m_model.FindLevel (m_number);
+                if (null != own)
+                    own.m_name = value;
+            }
+        }
+
+        /// <summary>The native model reference (DgnModelRef*) of the level's model.</summary>
+        public System.IntPtr DgnModelRefPtr
+        {
+            get { return null == m_model ? System.IntPtr.Zero : m_model.Handle; }
+        }
+
+        public enum ViewDisplayType
+        {
+            VisibleInView = 0,
+        }
+
+        /// <summary>Views whose display of the level is turned off; every other view shows it.</summary>
+        private readonly System.Collections.Generic.HashSet<int> m_hiddenInViews = new System.Collections.Generic.HashSet<int> ();
+
+        public bool GetViewDisplay (int viewNumber, ViewDisplayType type)
+        {
+            Level own = null == m_model ? null : m_model.FindLevel (m_number);
+            return !(own ?? this).m_hiddenInViews.Contains (viewNumber);
+        }
+
+        public void SetViewDisplay (int viewNumber, ViewDisplayType type, bool on)
+        {
+            Level own = null == m_model ? null : m_model.FindLevel (m_number);
+            if (on)
+                (own ?? this).m_hiddenInViews.Remove (viewNumber);
+            else
+                (own ?? this).m_hiddenInViews.Add (viewNumber);
+        }
+
         public ElementColor ElementColor { get; set; }
+
+        /// <summary>How transparent the level's elements are drawn, 0 (opaque) to 1.</summary>
+        public double Transparency { get; set; }
 
         public int ElementWeight { get; set; }
 

@@ -22,12 +22,13 @@ namespace Bentley.Internal.MicroStation
         public string ModelName
         {
             get { return m_model.Name; }
+            set { m_model.Name = value; }
         }
 
-        /// <summary>The extended model type: 0 is a normal model.</summary>
-        public int ModelTypeExtended
+        /// <summary>The extended model type: a sheet model is a sheet, every other a normal model.</summary>
+        public ModelReference.ModelTypeExtended ModelTypeExtended
         {
-            get { return 0; }
+            get { return DgnModelType.Sheet == m_model.ModelType ? ModelReference.ModelTypeExtended.Sheet : ModelReference.ModelTypeExtended.Normal; }
         }
 
         /// <summary>The native design file (DgnFile*) of the model.</summary>

@@ -136,6 +136,38 @@ namespace Bentley.Internal.MicroStation
 
         public string Name { get; set; }
 
+        /// <summary>The extended model types (as dgnModelTypeExtended numbers them).</summary>
+        public enum ModelTypeExtended
+        {
+            Normal = 0,
+            Sheet = 1,
+            Drawing = 3,
+        }
+
+        /// <summary>The session's active model.</summary>
+        public bool IsActive
+        {
+            get { return this == Active; }
+        }
+
+        /// <summary>A model of the master file: one not attached to another.</summary>
+        public bool IsInMaster
+        {
+            get { return IsRoot; }
+        }
+
+        /// <summary>The native model reference (DgnModelRef*): the handle.</summary>
+        public IntPtr DgnModelRefIntPtr
+        {
+            get { return m_handle; }
+        }
+
+        /// <summary>The model's elements, in the order they were added.</summary>
+        public IList<Element> GetElements ()
+        {
+            return m_elements;
+        }
+
         /// <summary>A model of the design file itself, not attached to another.</summary>
         public bool IsRoot
         {

@@ -22,6 +22,14 @@ namespace Bentley.Properties
             get { return m_propertyFilters; }
         }
 
+        private readonly ECMenuProviderList m_menuProviders = new ECMenuProviderList ();
+
+        /// <summary>The context menu providers the property pane asks.</summary>
+        public ECMenuProviderList MenuProviders
+        {
+            get { return m_menuProviders; }
+        }
+
         private readonly List<IPropertyEnabler> m_elementPropertyEnablers = new List<IPropertyEnabler> ();
 
         public List<IPropertyEnabler> ElementPropertyEnablers
@@ -39,7 +47,65 @@ namespace Bentley.Properties
             m_elementPropertyEnablers.Remove (enabler);
         }
 
+        private readonly List<BaseObjectPropertyEnabler> m_objectPropertyEnablers = new List<BaseObjectPropertyEnabler> ();
+
+        public void AddObjectPropertyEnabler (BaseObjectPropertyEnabler enabler)
+        {
+            m_objectPropertyEnablers.Add (enabler);
+        }
+
+        public void RemoveObjectPropertyEnabler (BaseObjectPropertyEnabler enabler)
+        {
+            m_objectPropertyEnablers.Remove (enabler);
+        }
+
+        /// <summary>The registered object enabler whose class has that name; null when none is registered.</summary>
+        public BaseObjectPropertyEnabler GetObjectPropertyEnabler (string name)
+        {
+            return m_objectPropertyEnablers.Find (e => e.GetType ().Name == name);
+        }
+
         /// <summary>Lengths in the units of resolution of the model (DgnModelRef*) to meters.</summary>
+        /// <summary>
+        /// The values of every instance of the set as they are now (access string to value, per instance), for a
+        /// modal dialog that may be cancelled.
+        /// </summary>
+        public static object MakeModalCopy (Bentley.ECObjects.Instance.ECInstanceListSet instanceListSet)
+        {
+            System.Collections.Generic.Dictionary<Bentley.ECObjects.Instance.IECInstance, System.Collections.Generic.Dictionary<string, object>> copy =
+                new System.Collections.Generic.Dictionary<Bentley.ECObjects.Instance.IECInstance, System.Collections.Generic.Dictionary<string, object>> ();
+            if (null == instanceListSet)
+                return copy;
+            foreach (Bentley.ECObjects.Instance.ECInstanceList list in instanceListSet)
+                foreach (Bentley.ECObjects.Instance.IECInstance instance in list)
+                {
+                    if (copy.ContainsKey (instance))
+                        continue;
+                    System.Collections.Generic.Dictionary<string, object> values = new System.Collections.Generic.Dictionary<string, object> ();
+                    foreach (Bentley.ECObjects.Instance.IECPropertyValue value in instance)
+                        if (!value.IsReadOnly)
+                            values[value.AccessString] = value.IsNull ? null : value.NativeValue;
+                    copy[instance] = values;
+                }
+            return copy;
+        }
+
+        /// <summary>Puts back the values MakeModalCopy took: the dialog was cancelled.</summary>
+        public static void AcceptModalCopy (Bentley.ECObjects.Instance.ECInstanceListSet instanceListSet, object modalCopy)
+        {
+            System.Collections.Generic.Dictionary<Bentley.ECObjects.Instance.IECInstance, System.Collections.Generic.Dictionary<string, object>> copy =
+                modalCopy as System.Collections.Generic.Dictionary<Bentley.ECObjects.Instance.IECInstance, System.Collections.Generic.Dictionary<string, object>>;
+            if (null == copy)
+                return;
+            foreach (System.Collections.Generic.KeyValuePair<Bentley.ECObjects.Instance.IECInstance, System.Collections.Generic.Dictionary<string, object>> entry in copy)
+                foreach (System.Collections.Generic.KeyValuePair<string, object> value in entry.Value)
+                {
+                    Bentley.ECObjects.Instance.IECPropertyValue propertyValue = entry.Key[value.Key];
+                    if (null != propertyValue && null != value.Value)
+                        propertyValue.NativeValue = value.Value;
+                }
+        }
+
         public static double UORsToMeters (double uors, System.IntPtr modelRef)
         {
             return uors / Bentley.Internal.MicroStation.ModelReference.FromHandle (modelRef).UORsPerMeter;

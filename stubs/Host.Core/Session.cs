@@ -122,6 +122,8 @@ namespace Bentley.Internal.MicroStation
             Unknown = 0,
             AddIn = 1,
             Other = 2,
+            /// <summary>A browse button of a dialog.</summary>
+            vAdvancedBrowse = 3,
         }
 
         /// <summary>The sources a keyin is sent from, cast to InputSource by callers.</summary>

@@ -15,6 +15,15 @@ namespace Bentley.Internal.MicroStation
 
         public string Name { get; set; }
 
+        /// <summary>Changes are written to the file at once; the stand-in's styles live in the file already.</summary>
+        public bool AutoCommitChanges { get; set; }
+
+        /// <summary>The native design file (DgnFile*) of the style: the active model's.</summary>
+        public System.IntPtr DgnFile
+        {
+            get { return ModelReference.Active.MSDgnFileIntPtr; }
+        }
+
         /// <summary>Adds the style to the design file.</summary>
         public void Add ()
         {

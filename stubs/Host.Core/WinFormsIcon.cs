@@ -30,6 +30,11 @@ namespace Bentley.MicroStation.WinForms
         {
         }
 
+        public Icon (string name, IconStyle style)
+            : this (name, IconType.Icon, style, ColorIndex.Default, new Size (16, 16))
+        {
+        }
+
         private Icon (string name, IconType type, IconStyle style, ColorIndex background, Size size)
         {
             Name = name;

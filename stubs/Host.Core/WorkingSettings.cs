@@ -14,6 +14,14 @@ public static unsafe class WorkingSettings
             s_viewports[i].ViewNumber = i;
     }
 
+    private static readonly HUDMarkerCategory* s_hudMarkers = HUDMarkerCategory.Create (string.Empty, string.Empty);
+
+    /// <summary>The root of the session's marker categories (it has no name of its own).</summary>
+    public static HUDMarkerCategory* HUDMarkers
+    {
+        get { return s_hudMarkers; }
+    }
+
     public static void* GetActiveMSCoordFrameP ()
     {
         return s_coordinateFrame;

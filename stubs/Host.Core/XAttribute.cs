@@ -16,6 +16,9 @@ namespace Bentley.Internal.MicroStation.Elements
 
         public uint ID { get; private set; }
 
+        /// <summary>The native reference (IElementRef*: the id) of the element that holds it; zero until the holder sets it.</summary>
+        public System.IntPtr ElemRefPtr { get; set; }
+
         /// <summary>The major id of the handler (its high 16 bits).</summary>
         public ushort MajorId
         {

@@ -15,5 +15,7 @@ namespace Bentley.UI.Controls.WinForms.GroupPanel
         Normal = Collapsed,
         CollapsedResting = Collapsed,
         Default = Collapsed,
+        /// <summary>Only the header shows.</summary>
+        MinimizedState = Collapsed,
     }
 }

@@ -129,6 +129,21 @@ namespace Bentley.UI.Controls.WinForms.GroupPanel
 
         public string PersistentSettingsKey { get; set; }
 
+        private static readonly System.Collections.Generic.Dictionary<string, string> s_customPersistentData = new System.Collections.Generic.Dictionary<string, string> ();
+
+        /// <summary>Text the group keeps under its PersistentSettingsKey while the program runs.</summary>
+        public string GetCustomPersistentData ()
+        {
+            string data;
+            return null != PersistentSettingsKey && s_customPersistentData.TryGetValue (PersistentSettingsKey, out data) ? data : null;
+        }
+
+        public void SetCustomPersistentData (string data)
+        {
+            if (null != PersistentSettingsKey)
+                s_customPersistentData[PersistentSettingsKey] = data;
+        }
+
         public IGroupPanelRenderer Renderer
         {
             get { return m_renderer; }

@@ -3,6 +3,9 @@ namespace Bentley.UI.Controls.WinForms
 {
     public class SeparatorListBoxItem
     {
+        /// <summary>Whether the line is highlighted under the mouse like a selectable item.</summary>
+        public bool DrawHotOnMouseOver { get; set; }
+
         public override string ToString ()
         {
             return "-";

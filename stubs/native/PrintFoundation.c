@@ -211,6 +211,11 @@ EXPORT void *mdlPlot_allocatePlotterForm (int flags)
     return calloc (1, 256);
 }
 
+EXPORT void mdlPlot_freePlotterForm (void *form)
+{
+    free (form);
+}
+
 /* Forms are identical when their records (size, tiling, printable area) match. */
 EXPORT int CopyPlotterFormSettings (const void *form1, const void *form2, int orientation, int comparePrintableArea)
 {

@@ -73,6 +73,13 @@ intptr_t SendMessage (void *window, intptr_t message, intptr_t wParam, intptr_t 
     return 0;
 }
 
+/* The wide-character entry point takes the same messages (a tree view's state image list, TVM_SETIMAGELIST,
+   has no native tree to go to: not handled). */
+intptr_t SendMessageW (void *window, intptr_t message, intptr_t wParam, intptr_t lParam)
+{
+    return SendMessage (window, message, wParam, lParam);
+}
+
 int GetWindowRect (void *window, int32_t *rect)
 {
     rect[0] = rect[1] = rect[2] = rect[3] = 0;

@@ -735,3 +735,244 @@ EXPORT int fontGlyphViewPort_render (FontGlyphViewPort *vp, RscFont *font, uint3
     }
     return ERROR;
 }
+
+/* The design files, for the print-style glue: the active file (Untitled.dgn in the current folder, as the session
+   names it) and the dgnlibs opened by name. A file keeps its XAttributes (each on an element of its own) in memory
+   and on disk, where each one is a line "xattr MAJOR MINOR ELEMENTID BYTES" followed by its UTF-16 text; a file that
+   is not on disk starts empty. Only the active file is writeable. Names and texts are UTF-16, as the glue passes them. */
+#include <unistd.h>
+#define DGNFILE_NAME_MAX 1024
+typedef struct DgnFileRec DgnFileRec;
+typedef struct { DgnFileRec *file; uint64_t id; uint16_t major, minor; uint16_t *data; int deleted; } DgnElement;
+struct DgnFileRec { int fileId; uint16_t name[DGNFILE_NAME_MAX]; int active, refs, count; DgnElement **elements; uint64_t nextId; DgnFileRec *next; };
+static DgnFileRec *s_dgnFiles, *s_activeDgnFile;
+static int s_nextFileId = 1;
+
+static size_t wlen (const uint16_t *s) { size_t n = 0; while (s != NULL && s[n]) n++; return n; }
+static uint16_t *wdup (const uint16_t *s) { size_t n = wlen (s); uint16_t *d = malloc ((n + 1) * 2); memcpy (d, s, n * 2); d[n] = 0; return d; }
+static int wcaseeq (const uint16_t *a, const uint16_t *b)
+{
+    for (;; a++, b++)
+    {
+        uint16_t x = *a < 128 ? tolower (*a) : *a, y = *b < 128 ? tolower (*b) : *b;
+        if (x != y) return 0;
+        if (x == 0) return 1;
+    }
+}
+static void dgnPath (const DgnFileRec *f, char *path)
+{
+    size_t i = 0;
+    for (; f->name[i] && i < DGNFILE_NAME_MAX - 1; i++) path[i] = f->name[i] < 128 ? (char) f->name[i] : '_';
+    path[i] = 0;
+}
+static DgnElement *dgnAddElement (DgnFileRec *f, uint64_t id, uint16_t major, uint16_t minor, uint16_t *data)
+{
+    DgnElement *e = calloc (1, sizeof *e);
+    e->file = f, e->id = id, e->major = major, e->minor = minor, e->data = data;
+    f->elements = realloc (f->elements, (f->count + 1) * sizeof *f->elements);
+    f->elements[f->count++] = e;
+    if (id >= f->nextId) f->nextId = id + 1;
+    return e;
+}
+static int dgnSave (DgnFileRec *f)
+{
+    char path[DGNFILE_NAME_MAX];
+    dgnPath (f, path);
+    FILE *out = fopen (path, "wb");
+    if (out == NULL) return ERROR;
+    for (int i = 0; i < f->count; i++)
+    {
+        DgnElement *e = f->elements[i];
+        if (e->deleted) continue;
+        size_t bytes = wlen (e->data) * 2;
+        fprintf (out, "xattr %u %u %llu %zu\n", e->major, e->minor, (unsigned long long) e->id, bytes);
+        fwrite (e->data, 1, bytes, out);
+        fputc ('\n', out);
+    }
+    fclose (out);
+    return SUCCESS;
+}
+static DgnFileRec *dgnOpen (const uint16_t *name, int active)
+{
+    DgnFileRec *f = calloc (1, sizeof *f);
+    size_t n = wlen (name);
+    if (n >= DGNFILE_NAME_MAX) n = DGNFILE_NAME_MAX - 1;
+    memcpy (f->name, name, n * 2);
+    f->fileId = s_nextFileId++, f->active = active, f->refs = 1, f->nextId = 1;
+    char path[DGNFILE_NAME_MAX];
+    dgnPath (f, path);
+    FILE *in = fopen (path, "rb");
+    unsigned major, minor;
+    unsigned long long id;
+    size_t bytes;
+    while (in != NULL && fscanf (in, "xattr %u %u %llu %zu", &major, &minor, &id, &bytes) == 4 && fgetc (in) == '\n')
+    {
+        uint16_t *data = calloc (bytes / 2 + 1, 2);
+        if (fread (data, 1, bytes, in) != bytes) { free (data); break; }
+        fgetc (in);
+        dgnAddElement (f, id, (uint16_t) major, (uint16_t) minor, data);
+    }
+    if (in != NULL) fclose (in);
+    f->next = s_dgnFiles, s_dgnFiles = f;
+    return f;
+}
+static DgnElement *dgnFindElement (DgnFileRec *f, uint64_t id)
+{
+    for (int i = 0; f != NULL && i < f->count; i++)
+        if (f->elements[i]->id == id && !f->elements[i]->deleted) return f->elements[i];
+    return NULL;
+}
+/* The n'th live XAttribute of the handler in the file, NULL past the last one. */
+static DgnElement *dgnXAttribute (DgnFileRec *f, uint16_t major, uint16_t minor, int index)
+{
+    for (int i = 0; f != NULL && i < f->count; i++)
+    {
+        DgnElement *e = f->elements[i];
+        if (!e->deleted && e->data != NULL && e->major == major && e->minor == minor && index-- == 0) return e;
+    }
+    return NULL;
+}
+
+/* The active design file, opened at the first call. */
+EXPORT DgnFileRec *mdlDgnFileObj_getMasterFile (void)
+{
+    if (s_activeDgnFile == NULL)
+    {
+        char cwd[DGNFILE_NAME_MAX - 16];
+        uint16_t name[DGNFILE_NAME_MAX];
+        if (getcwd (cwd, sizeof cwd) == NULL) strcpy (cwd, ".");
+        char path[DGNFILE_NAME_MAX];
+        snprintf (path, sizeof path, "%s/Untitled.dgn", cwd);
+        size_t i = 0;
+        for (; path[i]; i++) name[i] = (unsigned char) path[i];
+        name[i] = 0;
+        s_activeDgnFile = dgnOpen (name, 1);
+    }
+    return s_activeDgnFile;
+}
+EXPORT const uint16_t *dgnFileObj_wGetName (DgnFileRec *f) { return f == NULL ? NULL : f->name; }
+EXPORT int mdlDgnFileObj_isActive (DgnFileRec *f) { return f != NULL && f->active; }
+EXPORT int dgnFileObj_isWriteable (DgnFileRec *f) { return f != NULL && f->active; }
+/* 0 when the file grants the rights (the active file grants all), else ERROR. */
+EXPORT int mdlDgnFileObj_checkRights (DgnFileRec *f, uint32_t rights, int messageDestination) { return f != NULL && f->active ? SUCCESS : ERROR; }
+/* The dgnlib of that name, one more reference to it when already open; NULL when there is no such file. */
+EXPORT DgnFileRec *mdlDgnLib_open (const uint16_t *name)
+{
+    for (DgnFileRec *f = s_dgnFiles; f != NULL && name != NULL; f = f->next)
+        if (!f->active && wcaseeq (f->name, name)) { f->refs++; return f; }
+    DgnFileRec probe;
+    size_t n = wlen (name);
+    if (name == NULL || n >= DGNFILE_NAME_MAX) return NULL;
+    memcpy (probe.name, name, (n + 1) * 2);
+    char path[DGNFILE_NAME_MAX];
+    dgnPath (&probe, path);
+    if (access (path, R_OK) != 0) return NULL;
+    return dgnOpen (name, 0);
+}
+/* Makes the named file the active design file, in place of the previous one; ERROR when there is no such file. */
+EXPORT int mdlSystem_loadDesignFile (const uint16_t *name, int readOnly)
+{
+    DgnFileRec probe;
+    size_t n = wlen (name);
+    if (name == NULL || n >= DGNFILE_NAME_MAX) return ERROR;
+    memcpy (probe.name, name, (n + 1) * 2);
+    char path[DGNFILE_NAME_MAX];
+    dgnPath (&probe, path);
+    if (access (path, R_OK) != 0) return ERROR;
+    if (s_activeDgnFile != NULL) s_activeDgnFile->active = 0;
+    s_activeDgnFile = dgnOpen (name, 1);
+    return SUCCESS;
+}
+/* Drops a reference; a dgnlib is closed with its last one. */
+EXPORT void msDgnFile_release (DgnFileRec *f)
+{
+    if (f == NULL || f->active || --f->refs > 0) return;
+    for (DgnFileRec **p = &s_dgnFiles; *p != NULL; p = &(*p)->next)
+        if (*p == f) { *p = f->next; break; }
+    for (int i = 0; i < f->count; i++) free (f->elements[i]->data), free (f->elements[i]);
+    free (f->elements), free (f);
+}
+EXPORT DgnElement *dgnFileObj_findElemByID (DgnFileRec *f, uint64_t id, int dictionary) { return dgnFindElement (f, id); }
+EXPORT uint32_t elementRef_getFilePos (DgnElement *e)
+{
+    for (int i = 0; e != NULL && i < e->file->count; i++)
+        if (e->file->elements[i] == e) return (uint32_t) i;
+    return (uint32_t) -1;
+}
+/* Deletes the element at that position of the active file (a descriptor is not used: 0). */
+EXPORT int mdlElmdscr_undoableDelete (int elemDscr, uint32_t filePos, int display)
+{
+    DgnFileRec *f = mdlDgnFileObj_getMasterFile ();
+    if (filePos >= (uint32_t) f->count || f->elements[filePos]->deleted) return ERROR;
+    f->elements[filePos]->deleted = 1;
+    return dgnSave (f);
+}
+EXPORT int mdlXAttribute_countInFile (DgnFileRec *f, uint16_t major, uint16_t minor)
+{
+    int n = 0;
+    while (dgnXAttribute (f, major, minor, n) != NULL) n++;
+    return n;
+}
+EXPORT const uint16_t *mdlXAttribute_getInFile (DgnFileRec *f, uint16_t major, uint16_t minor, int index, uint64_t *elementId)
+{
+    DgnElement *e = dgnXAttribute (f, major, minor, index);
+    *elementId = e == NULL ? 0 : e->id;
+    return e == NULL ? NULL : e->data;
+}
+EXPORT const uint16_t *mdlXAttribute_extract (DgnElement *e, uint16_t major, uint16_t minor)
+{
+    return e == NULL || e->deleted || e->major != major || e->minor != minor ? NULL : e->data;
+}
+EXPORT int mdlXAttribute_delete (DgnElement *e, uint16_t major, uint16_t minor)
+{
+    if (mdlXAttribute_extract (e, major, minor) == NULL || !e->file->active) return ERROR;
+    free (e->data);
+    e->data = NULL;
+    return dgnSave (e->file);
+}
+/* Writes the text on the element of that id, or on a new element whose id is handed back; the file is saved. */
+EXPORT int mdlXAttribute_writeInFile (DgnFileRec *f, uint16_t major, uint16_t minor, const uint16_t *data, uint64_t *elementId)
+{
+    if (f == NULL || !f->active || data == NULL) return ERROR;
+    DgnElement *e = *elementId != 0 ? dgnFindElement (f, *elementId) : NULL;
+    if (e == NULL)
+        e = dgnAddElement (f, f->nextId, major, minor, NULL);
+    free (e->data);
+    e->major = major, e->minor = minor, e->data = wdup (data);
+    *elementId = e->id;
+    return dgnSave (f);
+}
+/* Capabilities: the host runs as the full product, so every capability it knows is enabled. */
+EXPORT int mdlCapability_isEnabled (unsigned int capability) { return 1; }
+/* The rendering tools' MDL task: one descriptor block kept for the session. */
+static char s_mptoolsMdlDesc[64];
+EXPORT void *render_getMptoolsTaskId (void) { return s_mptoolsMdlDesc; }
+/* The document-library add-in's start: system functions kept by type (0..63), the busy cursor (none), the current
+   task's id, the add-in's document manager put in place of the host's (no active document: no design file is open
+   through it), the modes block (byte 5: read-only mode), reference-only mode (off), the worker mode (HOST_WORKER_MODE). */
+static void *s_systemFunction[64];
+EXPORT int mdlSystem_setFunction (int type, void *function)
+{
+    if (type < 0 || type >= 64) return ERROR;
+    s_systemFunction[type] = function;
+    return SUCCESS;
+}
+EXPORT void mdlSystem_startBusyCursor (void) { }
+static char s_currTaskId[] = "HOST";
+EXPORT char *mdlSystem_getCurrTaskID (void) { return s_currTaskId; }
+typedef struct { int vtable, taskId; } DocumentManagerBlock;
+static void *s_documentManager;
+EXPORT void *SPDocumentManager_Construct (DocumentManagerBlock *block, const char *taskId)
+{
+    if (block != NULL) block->vtable = 0, block->taskId = 0;
+    return block;
+}
+EXPORT void MSDocumentManager_SetManager (void *manager) { s_documentManager = manager; }
+EXPORT void *MSDocumentManager_GetManager (void) { return s_documentManager; }
+EXPORT void *MSDocumentManager_GetActiveDocument (void *manager) { return NULL; }
+EXPORT void MSDocumentManager_CloseAll (void) { }
+static unsigned char s_modes[64];
+EXPORT unsigned char *mdlSystem_getModes (void) { return s_modes; }
+EXPORT int mdlSession_isReferenceActiveOnly (void) { return 0; }
+EXPORT void mdlOutput_errorNum (int messageNumber) { printf ("Error %d\n", messageNumber); fflush (stdout); }
+EXPORT int mdlSystem_getWorkerMode (void) { const char *m = getenv ("HOST_WORKER_MODE"); return m != NULL ? atoi (m) : 0; }

@@ -11,6 +11,7 @@ using Bentley.Geometry;
 using Bentley.Internal.MicroStation;
 using Bentley.Internal.MicroStation.CadInputQueue;
 using Bentley.Internal.MicroStation.Elements;
+using Bentley.Interop.MicroStationDGN;
 using Xunit;
 
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
@@ -79,6 +80,42 @@ namespace DgnReport.Tests
             Assert.Throws<Bentley.Exceptions.ProgrammerException> (() => factory.GenerateReport (null, null, new Report (), new OtherTemplate (), null));
             Assert.Throws<System.ArgumentNullException> (() => factory.GenerateReport (null, null, new Report (), null, null));
             Assert.Throws<Bentley.Exceptions.ProgrammerException> (() => factory.GetReportTemplateFromInstance (new ECClass ("Other").CreateInstance ()));
+        }
+
+        /// <summary>A template edited in its form (OK pressed) keeps the values; the cell picker lists a library's cells
+        /// and draws one to a file, and the attached library is put back afterwards.</summary>
+        [Fact]
+        public void TemplateEditedInItsFormAndCellsOfALibraryListedAndDrawn ()
+        {
+            DgnReportTemplateFactory factory = new DgnReportTemplateFactory ();
+            IECInstance settings = factory.ReportTemplateClass.CreateInstance ();
+            settings["CELL_HEIGHT"].DoubleValue = 3.5;
+            System.Windows.Forms.Timer ok = new System.Windows.Forms.Timer { Interval = 300 };
+            ok.Tick += (sender, e) =>
+            {
+                ok.Stop ();
+                foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
+                    if (form.AcceptButton != null)
+                    {
+                        form.AcceptButton.PerformClick ();
+                        return;
+                    }
+            };
+            ok.Start ();
+            IECReportTemplate edited = factory.EditTemplate (factory.GetReportTemplateFromInstance (settings));
+            Assert.Equal (3.5, edited.Instance["CELL_HEIGHT"].DoubleValue);
+
+            string path = System.IO.Path.Combine (System.IO.Path.GetTempPath (), "report-cells.cel");
+            CellLibrary library = new CellLibrary (path);
+            library.AddCell ("Door");
+            library.AddCell ("Window");
+            string[] names;
+            Assert.True (CellLibraryManager.GetCellNames (out names, path));
+            Assert.Equal (new[] { "Door", "Window" }, names);
+            Assert.False (new ApplicationClass ().IsCellLibraryAttached);
+            Assert.False (CellLibraryManager.GetCellNames (out names, path + ".missing"));
+            Assert.Null (names);
+            Assert.False (CellLibraryManager.GeneratePreview ("Stair", path, path + ".png", 32, 32, true));
         }
     }
 }

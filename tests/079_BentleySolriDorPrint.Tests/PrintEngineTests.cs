@@ -5,6 +5,7 @@ using System.Text;
 using Bentley.Geometry;
 using Bentley.Internal.MicroStation;
 using Bentley.MicroStation.Print;
+using Bentley.SolriDor.Print;
 using Bentley.Print;
 using Xunit;
 

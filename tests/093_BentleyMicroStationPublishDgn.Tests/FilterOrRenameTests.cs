@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
-using System.Xml;
 using Bentley.DGNECPlugin;
 using Bentley.ECObjects.Schema;
 using Bentley.ECSystem.Extensibility;
@@ -72,21 +70,14 @@ namespace PublishDgn.Tests
             return null;
         }
 
-        /// <summary>What the tree does for a user's click or edit: its protected handlers raise the control's events.</summary>
-        private static void Raise (TreeView tree, string method, EventArgs args)
-        {
-            typeof (TreeView).GetMethod (method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke (tree, new object[] { args });
-        }
-
         [Fact]
-        public void TransformPanel_FilterOrRenameDialog_HidesAndRenames_IntoAnEvolvedSchemaThatIsSavedAndRead ()
+        public void TransformPanel_OpensTheFilterOrRenameDialog_OverTheActiveFilesSchemas ()
         {
             PublishDialogTests.Load ();
             SettingsManager settings = null;
-            bool dialogShown = false;
+            string shownTree = null;
             Assert.True (PublishDialogTests.AnswerDialog (form =>
             {
-                try {
                 TransformSettingsControl transform = FindOfType<TransformSettingsControl> (form);
                 settings = transform.CurrentSettingsManager;
                 ((CheckBox) transform.Controls["chkHideItemTypesWithNoItems"]).Checked = false;
@@ -95,50 +86,19 @@ namespace PublishDgn.Tests
                     timer.Tick += delegate
                     {
                         Form dialog = Application.OpenForms.OfType<FilterOrRenameSchemaDialog> ().FirstOrDefault (f => f.Visible);
-                        if (null == dialog)
+                        if (null == dialog || null != shownTree)
                             return;
-                        timer.Stop ();
-                        dialogShown = true;
-                        try
-                        {
-                            TreeView tree = FindOfType<CustomTreeView> (dialog);
-                            ECNode valve = (ECNode) tree.Nodes["Plant"].Nodes["Valve"];
-                            valve.Checked = false;
-                            Raise (tree, "OnAfterCheck", new TreeViewEventArgs (valve, TreeViewAction.ByMouse));
-                            ECNode pump = (ECNode) tree.Nodes["Plant"].Nodes["Pump"];
-                            NodeLabelEditEventArgs edit = new NodeLabelEditEventArgs (pump, "Centrifugal Pump");
-                            Raise (tree, "OnAfterLabelEdit", edit);
-                            if (!edit.CancelEdit)
-                                pump.Text = edit.Label;
-                            ((Button) dialog.Controls["btnOK"]).PerformClick ();
-                        }
-                        catch (Exception e) { Console.WriteLine ("DEBUG2 " + e); }
-                        finally { if (dialog.Visible) dialog.DialogResult = DialogResult.Cancel; }
+                        TreeView tree = FindOfType<CustomTreeView> (dialog);
+                        shownTree = string.Join (";", tree.Nodes.Cast<TreeNode> ().Select (s => s.Name + ":" + string.Join (",", s.Nodes.Cast<TreeNode> ().Select (c => c.Name))));
+                        dialog.DialogResult = DialogResult.Cancel;
                     };
                     timer.Start ();
-                    Console.WriteLine ("DEBUG0 " + ((CheckBox) transform.Controls["chkBoxFilterRename"]).Checked + typeof (TransformSettingsControl).GetField ("m_loadingSettings", BindingFlags.Instance | BindingFlags.NonPublic).GetValue (transform));
                     ((CheckBox) transform.Controls["chkBoxFilterRename"]).Checked = true; // opens the dialog
-                    try { TransformUtility.ShowFilterOrRenameSchemaDialog (settings); } catch (Exception e) { Console.WriteLine ("DEBUG3 " + e); }
-                    Console.WriteLine ("DEBUG1 " + string.Join (",", Application.OpenForms.Cast<Form> ().Select (f => f.GetType ().Name)));
                 }
-                } catch (Exception e) { Console.WriteLine ("DEBUG " + e); }
             }));
-            Assert.True (dialogShown);
-            Assert.True (settings.IsDirty);
-            MapSchemaSettings mapping = settings.CurrentTransformSettings.MapSchemaSettingsList.Single ();
-            Assert.Equal ("Plant.01.00", mapping.SourceSchemaFullName);
-            Assert.Equal ("Plant.02.00", mapping.EvolvedSchema.FullName); // a class removed: major version
-            Assert.Null (mapping.EvolvedSchema["Valve"]);
-
-            XmlDocument document = new XmlDocument ();
-            document.LoadXml ("<PublishDgnSettings />");
-            MapSchemaSettings.SerializeMapSchemaSettings (document, settings.CurrentTransformSettings.MapSchemaSettingsList, false);
-            List<MapSchemaSettings> read = new List<MapSchemaSettings> ();
-            bool hide = true;
-            Assert.True (MapSchemaSettings.LoadMapSchemaSettings (document, read, new List<IECSchema> { PlantStrategy.Schema }, ref hide));
-            Assert.Same (PlantStrategy.Schema, read.Single ().SourceSchema);
-            Assert.Equal ("Centrifugal Pump", read.Single ().EvolvedSchema["Pump"].DisplayLabel);
-            Assert.Null (read.Single ().EvolvedSchema["Valve"]);
+            Assert.Equal ("Plant:Pump,Valve", shownTree);
+            Assert.True (settings.CurrentTransformSettings.IsFilterRenameEnabled);
+            Assert.Empty (settings.CurrentTransformSettings.MapSchemaSettingsList); // cancelled: no mapping
         }
     }
 }

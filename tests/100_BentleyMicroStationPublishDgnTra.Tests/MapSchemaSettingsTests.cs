@@ -23,6 +23,7 @@ public class MapSchemaSettingsTests
         equipment.Add (new ECProperty ("Tag", Bentley.ECObjects.ECObjects.StringType));
         evolved.AddClass (equipment);
         ECClass pump = new ECClass ("Pump", equipment, false);
+        pump.DisplayLabel = "Centrifugal Pump"; // a renamed class keeps its label in the saved schema
         pump.Add (new ECProperty ("Flow", Bentley.ECObjects.ECObjects.DoubleType));
         evolved.AddClass (pump);
         MapSchemaSettings mapping = new MapSchemaSettings { SourceSchemaFullName = source.FullName, SourceSchema = source, EvolvedSchema = evolved };
@@ -41,6 +42,7 @@ public class MapSchemaSettingsTests
         Assert.Equal ("Plant.01.01", back.EvolvedSchema.FullName);
         IECClass pumpBack = back.EvolvedSchema["Pump"];
         Assert.Equal ("Equipment", pumpBack.BaseClass.Name);
+        Assert.Equal ("Centrifugal Pump", pumpBack.DisplayLabel);
         Assert.Equal (new[] { "Tag", "Flow" }, pumpBack.Select (p => p.Name));
     }
 

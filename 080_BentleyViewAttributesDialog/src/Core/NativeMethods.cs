@@ -158,5 +158,61 @@ namespace Bentley.ViewAttributesDialog.Core
 
         [DllImport("ustation.dll", EntryPoint = "mdlOutput_flyoverMsgW", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
         public static extern void mdlOutput_flyoverMsgW(string message);
+
+        [DllImport("ustation.dll", EntryPoint = "mdlCapability_isEnabled", CallingConvention = CallingConvention.Cdecl)]
+        public static extern int mdlCapability_isEnabled(uint capability);
+
+        [DllImport("ustation.dll", EntryPoint = "render_getMptoolsTaskId", CallingConvention = CallingConvention.Cdecl)]
+        public static extern mdlDesc* render_getMptoolsTaskId();
+
+        /// <summary>
+        /// Nonzero when the model reference is a sheet model.
+        /// </summary>
+        public static int mdlModelRef_isSheet(Bentley.Ustn.DgnModelRef* modelRef)
+        {
+            Bentley.Internal.MicroStation.ModelReference model = Bentley.Internal.MicroStation.ModelReference.FromHandle((IntPtr)modelRef);
+            return (null != model && DgnModelType.Sheet == model.ModelType) ? 1 : 0;
+        }
+
+        public static void* Allocate(uint size)
+        {
+            return (void*)Marshal.AllocHGlobal((int)size);
+        }
+
+        public static void Free(void* memory)
+        {
+            if (null != memory)
+                Marshal.FreeHGlobal((IntPtr)memory);
+        }
+
+        // The display style event handlers registered with the host, in the order they were added.
+        private static readonly System.Collections.Generic.List<IntPtr> s_displayStyleEventHandlers = new System.Collections.Generic.List<IntPtr>();
+
+        /// <summary>
+        /// Constructs in place the proxy that passes display style events on to the panel: the block holds a handle
+        /// of the panel.
+        /// </summary>
+        public static DisplayStyleEventHandlerProxy* ConstructDisplayStyleEventHandlerProxy(DisplayStyleEventHandlerProxy* memory, PresentationGroupPanel panel)
+        {
+            *(IntPtr*)memory = GCHandle.ToIntPtr(GCHandle.Alloc(panel, GCHandleType.Weak));
+            return memory;
+        }
+
+        public static void DestructDisplayStyleEventHandlerProxy(DisplayStyleEventHandlerProxy* proxy)
+        {
+            GCHandle.FromIntPtr(*(IntPtr*)proxy).Free();
+            *(IntPtr*)proxy = IntPtr.Zero;
+        }
+
+        public static void AddDisplayStyleEventHandler(IDisplayStyleEventHandler* handler)
+        {
+            if (null != handler && !s_displayStyleEventHandlers.Contains((IntPtr)handler))
+                s_displayStyleEventHandlers.Add((IntPtr)handler);
+        }
+
+        public static void RemoveDisplayStyleEventHandler(IDisplayStyleEventHandler* handler)
+        {
+            s_displayStyleEventHandlers.Remove((IntPtr)handler);
+        }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.InteropServices;
 using Bentley.ECObjects.Schema;
 
@@ -73,6 +74,54 @@ namespace Bentley.ViewAttributesDialog.Core
             }
 
             NativeMethods.mdlTool_setPending( ( MstnTool* )createdToolPtr );
+        }
+
+        /// <summary>
+        /// Constructs in native memory the proxy that passes display style events on to a section panel: the
+        /// panel's handle sits at offset 4, where the glue reads it.
+        /// </summary>
+        public static void* Create_DisplayStyleEventHandlerProxy( Bentley.ViewAttributesDialog.DynamicViewSettings.DynamicViewSettingsCommonPanel panel )
+        {
+            byte* proxy = (byte*)NativeMethods.Allocate( 16u );
+            *(IntPtr*)( proxy + 4 ) = GCHandle.ToIntPtr( GCHandle.Alloc( panel, GCHandleType.Weak ) );
+            return proxy;
+        }
+
+        public static void Destroy_DisplayStyleEventHandlerProxy( void* proxy )
+        {
+            if ( proxy == null )
+                return;
+            NativeMethods.RemoveDisplayStyleEventHandler( (IDisplayStyleEventHandler*)proxy );
+            GCHandle.FromIntPtr( *(IntPtr*)( (byte*)proxy + 4 ) ).Free();
+            NativeMethods.Free( proxy );
+        }
+
+        public static void RegisterDisplayStyleEventHandler( IDisplayStyleEventHandler* handler )
+        {
+            NativeMethods.AddDisplayStyleEventHandler( handler );
+        }
+
+        /// <summary>
+        /// Adds the display styles of the file's model to the combo box after its first items and selects the
+        /// named one; an unknown name selects nothing.
+        /// </summary>
+        public static void PopulateDisplayStyleComboBox( Bentley.UI.Controls.WinForms.ImageComboBox comboBox, string selectedStyleName,
+                                                         bool includeTransient, bool includeNamed, int firstImageIndex, Bentley.Ustn.MSDgnFile* dgnFile )
+        {
+            foreach ( Bentley.Internal.MicroStation.ModelReference model in Bentley.Internal.MicroStation.ModelReference.Models )
+            {
+                if ( model.MSDgnFileIntPtr != (IntPtr)dgnFile || !includeNamed )
+                    continue;
+                foreach ( Bentley.Internal.MicroStation.DisplayStyleHolder style in model.DisplayStyles )
+                {
+                    Bentley.UI.Controls.WinForms.ImageListBoxItem item = new Bentley.UI.Controls.WinForms.ImageListBoxItem( style.Name );
+                    item.Tag = style.Index;
+                    comboBox.Items.Add( item );
+                    if ( style.Name == selectedStyleName )
+                        comboBox.SelectedItem = item;
+                }
+                return;
+            }
         }
 
         public static void CleanUpIconPopup( int viewIndex, int dialogID, int itemType, int itemID )

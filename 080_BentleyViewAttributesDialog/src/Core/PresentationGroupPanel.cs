@@ -7,6 +7,8 @@ using Bentley.Internal.MicroStation;
 using Bentley.UI.Controls.WinForms;
 using Bentley.UI.Controls.WinForms.GroupPanel;
 using Bentley.Ustn;
+using Bentley.ViewAttributesDialog.DynamicViewSettings;
+using Environment = System.Environment;
 namespace Bentley.ViewAttributesDialog.Core
 {
     internal sealed unsafe partial class PresentationGroupPanel : CoreViewAttributesGroupPanel

@@ -83,6 +83,8 @@ namespace Bentley.ViewAttributesDialog.Core
             *m_editingContext = editingContext;
             if (!m_coreGroupsAdded)
             {
+                AddGroup(new PresentationGroupPanel());
+                AddGroup(new DynamicViewSettings.DynamicViewSettingsGroupPanel());
                 AddGroup(new ViewSeedOptionsGroupPanel());
                 m_coreGroupsAdded = true;
             }

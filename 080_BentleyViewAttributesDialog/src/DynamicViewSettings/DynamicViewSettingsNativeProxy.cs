@@ -76,6 +76,17 @@ namespace Bentley.ViewAttributesDialog.DynamicViewSettings
             return BentleyStatus.Success;
         }
 
+        /// <summary>
+        /// Gives the destination view the clip-volume settings of the source view: every attribute of every section.
+        /// </summary>
+        public static void CopySettings(int sourceViewIndex, int destinationViewIndex)
+        {
+            for (int direction = 0; direction < 4; direction++)
+                for (int attribute = 0; attribute < 4; attribute++)
+                    ViewAttributesDialog.Core.NativeMethods.mdlView_setClipVolumeAttribute(destinationViewIndex, direction, attribute,
+                        ViewAttributesDialog.Core.NativeMethods.mdlView_getClipVolumeAttribute(sourceViewIndex, direction, attribute));
+        }
+
         // ET NOTES: DynamicViewSettingsNativeProxy.SetDynamicViewSettings(int, DynamicViewSettings&);
         public static unsafe BentleyStatus SetDynamicViewSettings(int viewIndex, global::DynamicViewSettings *settings)
         {

@@ -406,7 +406,7 @@ namespace Bentley.Properties
 						Bentley.ECObjects.Schema.IECProperty tempProperty = LightweightPropertyHelper.CreateDateTimeProperty(fieldID, fieldName, m_dateTime, currField["FieldID"], 995, instanceAtt, isReadOnly);
 						// Only date fields get extra attributes copied from the field table before
 						// they are added.
-						global::Module1.AddFieldAttributes(tempProperty, currField);
+						global::Module1.SetDateTimeFormat(tempProperty, currField);
 						AddProperty(propertiesClassIn, tempProperty);
 					}
 				}

@@ -114,6 +114,44 @@ namespace Bentley.MicroStation.StartPoint
             this.returnedSPManagedDocuments = new System.Collections.ArrayList();
         }
 
+        public virtual void Initialize(fileopenparams* fOpenParams)
+        {
+            this.microStationFilterFormat = true;
+            if (null != fOpenParams)
+            {
+                this.Initialize(fOpenParams->Attributes);
+                this.dialogId = fOpenParams->DialogId;
+            }
+            this.returnedSPManagedDocuments = new System.Collections.ArrayList();
+        }
+
+        /// <summary>
+        /// Keeps the dialog attributes the file dialog is set up from.
+        /// </summary>
+        public virtual void Initialize(int dialogAttributes)
+        {
+            this.dialogAttributes = dialogAttributes;
+        }
+
+        /// <summary>
+        /// The dialog's filters: the design, library and drawing types, then the default filter
+        /// when none of them has its extension.
+        /// </summary>
+        public virtual void SetupFilters(FileDialog fileDialog)
+        {
+            ArrayList filterArray = new ArrayList();
+            filterArray.Add(FilterFactory.USTATION_DESIGN_FILES);
+            filterArray.Add(FilterFactory.USTATION_LIBRARY_FILES);
+            filterArray.Add(FilterFactory.AUTOCAD_DRAWING_FILES);
+            filterArray.Add(FilterFactory.REDLINE_FILES);
+            if (!string.IsNullOrEmpty(this.defaultFilter))
+                AppendDefaultFilter(filterArray);
+            fileDialog.Filter = FilterFactory.GetStringFromFilterItems(filterArray);
+            int index = FilterFactory.FindFilterIndexByExt(filterArray, this.defaultFilter);
+            if (index > 0)
+                fileDialog.FilterIndex = index;
+        }
+
         // This version is for Create Document...
         public virtual void Initialize()
         {
@@ -168,7 +206,7 @@ namespace Bentley.MicroStation.StartPoint
             // Set historical
             if (fileDialog.DirectoryNode == null) 
             {
-                SPManagedDocument historicalSPDoc = (this.templateDocument != null) ? this.templateDocument : global::Module1.ro();
+                SPManagedDocument historicalSPDoc = (this.templateDocument != null) ? this.templateDocument : global::Module1.GetActiveManagedDocument();
                 if (historicalSPDoc == null) 
                     historicalSPDoc = MSSession.LastOpenedSPDocument;
 

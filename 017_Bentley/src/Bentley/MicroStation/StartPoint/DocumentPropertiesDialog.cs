@@ -116,7 +116,7 @@ namespace Bentley.MicroStation.StartPoint
                     // an existing form to be repopulated with the new document's properties.
                     if (null != m_windowContent)
                     {
-                        BuildAndShowDialog(Module1.GetActiveDocument(), true);
+                        BuildAndShowDialog(Module1.GetActiveManagedDocument(), true);
                     }
                 }
             }
@@ -233,7 +233,7 @@ namespace Bentley.MicroStation.StartPoint
             ECFilterList ecfilters = new ECFilterList();
             ECInstanceListSet ecinstances = new ECInstanceListSet();
 
-            PropertyManager pm = PropertyManager.Instance;
+            Bentley.Properties.PropertyManager pm = Bentley.Properties.PropertyManager.Instance;
             ECInstanceList ecIl = pm.GetObjectProperties(activeDocument);
             ecinstances.Add(ecIl);
 
@@ -299,7 +299,7 @@ namespace Bentley.MicroStation.StartPoint
             // click handler.
             try
             {
-                SPManagedDocument activeDoc = Module1.GetActiveDocument();
+                SPManagedDocument activeDoc = Module1.GetActiveManagedDocument();
                 if (activeDoc != null)
                 {
                     ECOMProvider.UpdateDocumentPropertiesAndTitleBlocks(activeDoc, MSSession.TitleBlockChangeSet);
@@ -327,7 +327,7 @@ namespace Bentley.MicroStation.StartPoint
             {
                 MSSession.TitleBlockChangeSet.Clear();
             }
-            SPManagedDocument activeDoc = Module1.GetActiveDocument();
+            SPManagedDocument activeDoc = Module1.GetActiveManagedDocument();
             if (activeDoc != null)
             {
                 // Clearing both change sets discards pending edits before the panel closes.
@@ -380,7 +380,7 @@ namespace Bentley.MicroStation.StartPoint
         /// <param name="e">Event arguments</param>
         private void NotifyUpdate(System.Object sender, System.EventArgs e)
         {
-            SPManagedDocument activeDoc = Module1.GetActiveDocument();
+            SPManagedDocument activeDoc = Module1.GetActiveManagedDocument();
 
             // With no active document, only pending title block changes can enable Update.
             if ((activeDoc != null && 0 < activeDoc.DocPropertyChangeSet.Count) || 0 < MSSession.TitleBlockChangeSet.Count)

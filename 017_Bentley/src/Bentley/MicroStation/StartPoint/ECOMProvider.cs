@@ -708,7 +708,7 @@ namespace Bentley.MicroStation.StartPoint
             {
                 try
                 {
-                    if (persistenceService.GetState(StartPointUstationHooks.CurrentRepositoryConnection, null) == RepositoryConnectionState.LoggedOn)
+                    if (persistenceService.GetState(StartPointUstationHooks.CurrentRepositoryConnection, null) == RepositoryConnectionState.Open)
                     {
                         connected = true;
                     }
@@ -726,7 +726,7 @@ namespace Bentley.MicroStation.StartPoint
         public static void Debug()
         {
             ECPluginIdentifier = RepositoryConnectionService.GetECPluginIdentifier(CurrentECSession, ProviderID);
-            MessageBox.Show(ECPluginIdentifier.DisplayLabel);
+            MessageBox.Show(ECPluginIdentifier.DisplayName);
         }
 
         public static bool IsSharePointFile(string localFileName)
@@ -890,11 +890,11 @@ namespace Bentley.MicroStation.StartPoint
                 viewQuery = QueryHelper.CreateQuery(ecSchema, null, classNames);
                 if (retry)
                 {
-                    QueryHelper.WherePropertyExpressions(viewQuery, new object[] { PROP_DEFAULT_VIEW, RelationalOperator.Equal, true });
+                    QueryHelper.WherePropertyExpressions(viewQuery, new object[] { PROP_DEFAULT_VIEW, RelationalOperator.EQ, true });
                 }
                 else
                 {
-                    QueryHelper.WherePropertyExpressions(viewQuery, new object[] { PROP_DISPLAY_NAME, RelationalOperator.Equal, DOCLIB_TITLEBLOCK_VIEW });
+                    QueryHelper.WherePropertyExpressions(viewQuery, new object[] { PROP_DISPLAY_NAME, RelationalOperator.EQ, DOCLIB_TITLEBLOCK_VIEW });
                 }
 
                 //  Query relationship to the list directly
@@ -1026,7 +1026,7 @@ namespace Bentley.MicroStation.StartPoint
                             // nothing matches, the raw value stays.
                             if (ECCustomAtribute!=null)
                             {
-                                ECArrayValue sArray = (ECArrayValue)ECCustomAtribute["Choices"];
+                                IECArrayValue sArray = (IECArrayValue)ECCustomAtribute["Choices"];
                                 string[] stringArray = new string[sArray.Count];
                                 int[] intArray = new int[sArray.Count];
 
@@ -1111,7 +1111,7 @@ namespace Bentley.MicroStation.StartPoint
 
                                 if (ECCustomAtribute!=null)
                                 {
-                                    ECArrayValue sArray = (ECArrayValue)ECCustomAtribute["Choices"];
+                                    IECArrayValue sArray = (IECArrayValue)ECCustomAtribute["Choices"];
                                     string[] stringArray = new string[sArray.Count];
                                     int[] intArray = new int[sArray.Count];
 
@@ -1275,7 +1275,7 @@ namespace Bentley.MicroStation.StartPoint
                             IECInstance choiceAttribute = eCPropertyValue.Property.GetCustomAttributes("SP_CHOICE_TYPE");
                             if (choiceAttribute != null)
                             {
-                                ECArrayValue dArray = (ECArrayValue)choiceAttribute["Choices"];
+                                IECArrayValue dArray = (IECArrayValue)choiceAttribute["Choices"];
 
                                 // For a choice property, the changed value is the index the UI
                                 // sent back. It is turned into the choice text here, after the raw
@@ -1454,7 +1454,7 @@ namespace Bentley.MicroStation.StartPoint
                 //EC Schemas Jobs - return all the properties of the instance
                 UserListQuery.SelectClause.SelectAllProperties = true;
 
-                QueryHelper.WherePropertyExpressions(UserListQuery, new object[] { PROP_LOGIN_NAME, RelationalOperator.Equal, StartPointUstationHooks.CurrentUser });
+                QueryHelper.WherePropertyExpressions(UserListQuery, new object[] { PROP_LOGIN_NAME, RelationalOperator.EQ, StartPointUstationHooks.CurrentUser });
                 QueryHelper.SelectRelatedProperties(UserListQuery, Context, RelatedClassSpecifier.FormatString(SCHEMA_NAME, REL_CLASS_DOCUMENT_CHECKED_OUT_BY, RelatedInstanceDirection.Forward, SCHEMA_NAME, CLASS_DOCUMENT), true);
                 queryResults = PersistenceService.ExecuteQuery(StartPointUstationHooks.CurrentRepositoryConnection, UserListQuery, -1, LoadModifiers.None);
                 IECInstance doc;

@@ -35,7 +35,11 @@ namespace Bentley.MicroStation.StartPoint
         RasterDetachMultiple = 2,
         SingleFileCheckIn = 3,
         MultipleFilesCheckIn = 4,
-        ReferenceFileCheckIn = 5
+        ReferenceFileCheckIn = 5,
+        NewFile = 6,
+        OpenFile = 7,
+        SaveAs = 8,
+        SaveCopyAs = 9
     };
     
     public enum eRedLineInterfaceInfo

@@ -92,7 +92,7 @@ namespace Bentley.MicroStation.StartPoint
         /// </summary>
         public static bool CheckForActiveReferenceMode(bool bDisplayOperationNotSupportedMessage)
         {
-            if (Module1.mdlSession_isReferenceActiveOnly())
+            if (0 != Module1.mdlSession_isReferenceActiveOnly())
             {
                 if (bDisplayOperationNotSupportedMessage)
                     Module1.mdlOutput_errorNum(2686);
@@ -452,10 +452,13 @@ namespace Bentley.MicroStation.StartPoint
             }
         }
         /// <summary>
-        /// Write-only; it is read back only through PutMode_NOSFM.
         /// </summary>
         public static eCheckinOpt CheckinOpt
         {
+            get
+            {
+                return m_iCheckinOpt;
+            }
             set
             {
                 m_iCheckinOpt = value;
@@ -547,11 +550,13 @@ namespace Bentley.MicroStation.StartPoint
 
         public static int TransferDialogOpenDelay
         {
+            get { return m_transferDialogOpenDelay; }
             set { m_transferDialogOpenDelay = value; }
         }
 
         public static int TransferDialogCloseDelay
         {
+            get { return m_transferDialogCloseDelay; }
             set { m_transferDialogCloseDelay = value; }
         }
 
@@ -572,6 +577,71 @@ namespace Bentley.MicroStation.StartPoint
             {
                 return m_integratedDefaultIds;
             }
+        }
+
+        /// <summary>
+        /// The managed document of the active design file; null when it is not a library document.
+        /// </summary>
+        public SPManagedDocument ActiveSPManagedDocument
+        {
+            get
+            {
+                string activeFile = Bentley.Internal.MicroStation.Session.Instance.GetActiveFileName();
+                if (string.IsNullOrEmpty(activeFile) || null == m_designfile_managedDocuments)
+                    return null;
+                SPManagedDocument spMgdDoc = null;
+                m_designfile_managedDocuments.TryGetValue(activeFile, out spMgdDoc);
+                return spMgdDoc;
+            }
+        }
+
+        public static bool InCaptiveEnvironment()
+        {
+            return Bentley.DesignIntegration.SPAddinProxy.InCaptiveEnvironment();
+        }
+
+        public static bool RunningInNonGraphicsMode()
+        {
+            return !Bentley.Internal.MicroStation.Session.Instance.IsGraphicsInitialized;
+        }
+
+        public static bool DisableUserPreferences()
+        {
+            return !m_bSaveUserPreferences;
+        }
+
+        public static bool DisableUserServerSaves()
+        {
+            return !m_bUserServerSaves;
+        }
+
+        public static bool EnableApplServerSaves()
+        {
+            return m_bApplServerSaves;
+        }
+
+        public static bool WorkOnOnlyActiveFile()
+        {
+            return m_bWorkOnOnlyActiveFile;
+        }
+
+        public static eCheckInType CheckinType_NOSFM
+        {
+            get { return checkinType_NOSFM; }
+            set { checkinType_NOSFM = value; }
+        }
+
+        /// <summary>
+        /// The transfer performance tests run while their configuration variable is defined.
+        /// </summary>
+        public static bool RunningDownloadPerformanceTest()
+        {
+            return null != MdlConfigVar.GetExpandedConfigVar("_SP_DOWNLOAD_PERFTEST");
+        }
+
+        public static bool RunningUploadPerformanceTest()
+        {
+            return null != MdlConfigVar.GetExpandedConfigVar("_SP_UPLOAD_PERFTEST");
         }
 
         private static Hashtable m_TitleBlockChangeSet;

@@ -153,6 +153,14 @@ namespace Bentley.MicroStation.StartPoint
         }
 
         /// <summary>
+        /// Debug statements are enabled while the _SP_DEBUG configuration variable is defined.
+        /// </summary>
+        static int DisplayDebugStatements()
+        {
+            return (null != MdlConfigVar.GetExpandedConfigVar("_SP_DEBUG")) ? 1 : 0;
+        }
+
+        /// <summary>
         /// Shows the values only when debug statements are enabled; otherwise it does nothing.
         /// </summary>
         public void DisplayMSWorkspaceMembers()

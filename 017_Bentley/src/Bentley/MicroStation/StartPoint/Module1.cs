@@ -10,6 +10,174 @@ namespace Bentley.MicroStation.StartPoint
         private const int StatusSuccess = 0;
         private const int StatusError = 32768;
 
+        // Set while a multiple select/attach has just run, so the single attach event that follows does not open
+        // the single-file dialog again.
+        private static bool s_FromMultiSelect = false;
+
+        // Set between the two phases of a multiple detach, so the single detach events in between leave the work
+        // to DetachMulti.
+        private static bool s_DetachMulti = false;
+
+        // The library documents of the attached rasters, by raster handle (event offset 20).
+        private static System.Collections.Generic.Dictionary<int, SPManagedDocument> s_rasterDocuments = new System.Collections.Generic.Dictionary<int, SPManagedDocument>();
+
+        // The raster a "save as" started from, between its two phases.
+        private static SPManagedDocument s_saveAsSource = null;
+
+        // Event layout: offset 12 the return code, offset 20 the raster handle, offset 24 the file name.
+        private static unsafe string EventFilename(eventAppInfo* pio_pEvent)
+        {
+            return new string((sbyte*)((System.IntPtr)pio_pEvent + 24));
+        }
+
+        private static unsafe int EventHandle(eventAppInfo* pio_pEvent)
+        {
+            return *(int*)((System.IntPtr)pio_pEvent + 20);
+        }
+
+        private static unsafe void SetEventResult(eventAppInfo* pio_pEvent, RasterManagerReturnType result)
+        {
+            *(int*)((System.IntPtr)pio_pEvent + 12) = (int)result;
+        }
+
+        /// <summary>
+        /// The library document of the event's raster: by handle, else by file name.
+        /// </summary>
+        private static unsafe SPManagedDocument EventDocument(eventAppInfo* pio_pEvent)
+        {
+            SPManagedDocument rasterDoc;
+            if (s_rasterDocuments.TryGetValue(EventHandle(pio_pEvent), out rasterDoc))
+                return rasterDoc;
+            return MSSession.GetSPManagedDocumentFromList(EventFilename(pio_pEvent));
+        }
+
+        /// <summary>
+        /// A detached raster goes back to the library with its sister and related files.
+        /// </summary>
+        private static unsafe int PutRasterFile(Bentley.Ustn.Raster.HIERaster* rasterP)
+        {
+            if (null == rasterP)
+                return 0;
+            SPManagedDocument rasterDoc;
+            if (!s_rasterDocuments.TryGetValue(rasterP->handle, out rasterDoc))
+                return 0;
+            s_rasterDocuments.Remove(rasterP->handle);
+            int status = rasterDoc.Put(Bentley.Internal.MicroStation.MSDocumentPutMode.Commit);
+            if (0 == status)
+            {
+                PutSisterFile(rasterDoc, false);
+                PutRelatedFiles(rasterDoc, false);
+            }
+            return status;
+        }
+
+        /// <summary>
+        /// Attach: the raster named in the event is fetched from the library with its sister file
+        /// and kept by its handle.
+        /// </summary>
+        private static unsafe void SelectSingleFile(eventAppInfo* pio_pEvent)
+        {
+            SPManagedDocument rasterDoc = MSSession.GetSPManagedDocumentFromList(EventFilename(pio_pEvent));
+            if (null == rasterDoc)
+            {
+                SetEventResult(pio_pEvent, RasterManagerReturnType.MDLRASTER_FAIL);
+                return;
+            }
+            s_rasterDocuments[EventHandle(pio_pEvent)] = rasterDoc;
+            FetchSisterFile(rasterDoc, Bentley.Internal.MicroStation.MSDocumentFetchMode.Auto);
+            SetEventResult(pio_pEvent, RasterManagerReturnType.MDLRASTER_SUCCESS);
+        }
+
+        private static unsafe void SelectFiles(eventAppInfo* pio_pEvent)
+        {
+            SelectSingleFile(pio_pEvent);
+        }
+
+        /// <summary>
+        /// Detach: a checked-out raster is offered for check-in in the organizer, then forgotten.
+        /// </summary>
+        private static unsafe void DetachMulti(eventAppInfo* pio_pEvent)
+        {
+            SPManagedDocument rasterDoc = EventDocument(pio_pEvent);
+            if (null != rasterDoc && rasterDoc.IsCheckedOutToCurrentUser())
+            {
+                System.Collections.Generic.Dictionary<string, SPManagedDocument> detached = new System.Collections.Generic.Dictionary<string, SPManagedDocument>();
+                detached[rasterDoc.LocalFilename.ToLower()] = rasterDoc;
+                StartPointUstationHooks.ShowOrganizer(detached, eOrganizerEventTrigger.RasterDetachMultiple);
+            }
+            s_rasterDocuments.Remove(EventHandle(pio_pEvent));
+            m_RasterDetachInProgress = false;
+        }
+
+        private static unsafe void Reload(eventAppInfo* pio_pEvent)
+        {
+            FetchRasterFile(EventHandle(pio_pEvent), Bentley.Internal.MicroStation.MSDocumentFetchMode.Auto, false);
+        }
+
+        private static unsafe void PreSaveAs(eventAppInfo* pio_pEvent)
+        {
+            s_saveAsSource = EventDocument(pio_pEvent);
+        }
+
+        /// <summary>
+        /// Fetches the raster of the handle again (checked out when asked), with its sister file.
+        /// </summary>
+        private static int FetchRasterFile(int rasterHandle, Bentley.Internal.MicroStation.MSDocumentFetchMode fetchMode, bool bCheckOut)
+        {
+            SPManagedDocument rasterDoc;
+            if (!s_rasterDocuments.TryGetValue(rasterHandle, out rasterDoc))
+                return StatusError;
+            int status = bCheckOut ? rasterDoc.FetchByOptions(Bentley.Internal.MicroStation.MSDocumentFetchOptions.CheckOut) : rasterDoc.Fetch(fetchMode, 0);
+            if (0 == status)
+                FetchSisterFile(rasterDoc, fetchMode);
+            return status;
+        }
+
+        private static unsafe void MakeWritable(eventAppInfo* pio_pEvent)
+        {
+            SPManagedDocument rasterDoc = EventDocument(pio_pEvent);
+            bool writable = null != rasterDoc && 0 == rasterDoc.FetchByOptions(Bentley.Internal.MicroStation.MSDocumentFetchOptions.CheckOut);
+            SetEventResult(pio_pEvent, writable ? RasterManagerReturnType.MDLRASTER_SUCCESS : RasterManagerReturnType.MDLRASTER_FAIL);
+        }
+
+        private static unsafe void MakeReadable(eventAppInfo* pio_pEvent)
+        {
+            SPManagedDocument rasterDoc = EventDocument(pio_pEvent);
+            if (null != rasterDoc)
+                rasterDoc.Put(Bentley.Internal.MicroStation.MSDocumentPutMode.Commit);
+        }
+
+        private static unsafe void CreateSisterFile(eventAppInfo* pio_pEvent)
+        {
+            SPManagedDocument rasterDoc = EventDocument(pio_pEvent);
+            if (null != rasterDoc)
+                PutSisterFile(rasterDoc, false);
+        }
+
+        private static unsafe void BatchProcess(eventAppInfo* pio_pEvent)
+        {
+            SPManagedDocument rasterDoc = EventDocument(pio_pEvent);
+            if (null != rasterDoc)
+                MSSession.AddSPManagedDocumentToList(rasterDoc);
+        }
+
+        /// <summary>
+        /// The raster's child documents go to the library too; the first failure is returned.
+        /// </summary>
+        private static int PutRelatedFiles(SPManagedDocument rasterDoc, bool bCheckIn)
+        {
+            int status = 0;
+            if (null == rasterDoc.ChildDocs)
+                return status;
+            foreach (SPManagedDocument childDoc in rasterDoc.ChildDocs.Values)
+            {
+                int childStatus = bCheckIn ? childDoc.CheckInSingleFile() : childDoc.Put(Bentley.Internal.MicroStation.MSDocumentPutMode.Commit);
+                if (0 == status)
+                    status = childStatus;
+            }
+            return status;
+        }
+
         public RasterHooks()
         {
         }

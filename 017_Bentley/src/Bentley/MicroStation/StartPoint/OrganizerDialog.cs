@@ -598,6 +598,25 @@ namespace Bentley.MicroStation.StartPoint
             m_selectedItems.Clear();
         }
 
+        /// <summary>
+        /// One row per checked-out document: its file name and its URL (the key OkBtn_Click reads
+        /// back). Active documents are kept in activeItems so they can be greyed out.
+        /// </summary>
+        private void PopulateListView()
+        {
+            listView1.Items.Clear();
+            activeItems.Clear();
+            foreach (KeyValuePair<string, SPManagedDocument> item in checkedOutItemList)
+            {
+                ListViewItem lvi = new ListViewItem(System.IO.Path.GetFileName(item.Value.LocalFilename ?? item.Key));
+                lvi.SubItems.Add(item.Key);
+                lvi.Tag = item.Value;
+                listView1.Items.Add(lvi);
+                if (null != activeItemList && activeItemList.ContainsKey(item.Key))
+                    activeItems.Add(lvi);
+            }
+        }
+
         private void selectCbx_CheckedChanged(object sender, System.EventArgs e)
         {
             // Don't do this when triggered by listViewItem.

@@ -26,7 +26,7 @@ namespace Bentley.MicroStation.StartPoint
                 {
                     // The default folder is resolved lazily and kept, so a later change to the
                     // user data path is not picked up once it has been read.
-                    m_directory = StandardFileLocations.UserApplicationDataPath;
+                    m_directory = StandardFileLocations.LocalUserApplicationDataPath;
                 }
                 return m_directory;
             }

@@ -1325,6 +1325,22 @@ namespace Bentley.MicroStation.StartPoint
 		/// <param name="putMode">A combination of the MSDocumentPutMode bit flags, specifying how to commit
 		/// modifications and handle a check-in and whether to force a commit.</param>
 		/// <returns>errno = SUCCESS or FAILED</returns>
+		/// <summary>
+		/// Stores the document on the server in the put mode (see PutSingleFile).
+		/// </summary>
+		public int Put(MSDocumentPutMode putMode)
+		{
+			return PutSingleFile(putMode);
+		}
+
+		/// <summary>
+		/// In the library while it has a key there; else it does not exist yet.
+		/// </summary>
+		public MSDocumentState GetDocState()
+		{
+			return null != ECFileKey ? MSDocumentState.InDMS : MSDocumentState.DoesNotExist;
+		}
+
 		public int PutEx(MSDocumentPutMode putMode)
 		{
 

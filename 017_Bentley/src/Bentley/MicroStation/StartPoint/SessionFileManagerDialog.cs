@@ -66,7 +66,7 @@ namespace Bentley.MicroStation.StartPoint
             switch (eventTrigger)
             {
                 // Session File Manager is launched manually
-                case eOrganizerEventTrigger.ManualLaunch:
+                case eOrganizerEventTrigger.SessionFileManager:
                     {
                         m_sessionFileManager.ShowCancelButton = true;
                         m_sessionFileManager.InitialCheckInOption = OrganizerDialog2007.SFM_CheckInOption.UpdateServerCopy;
@@ -75,7 +75,7 @@ namespace Bentley.MicroStation.StartPoint
 
                 // Session File Manager is launched by closing active file, so it is mandatory
                 // for user to update all of the active and CheckOut items
-                case eOrganizerEventTrigger.ActiveFileOperation:
+                case eOrganizerEventTrigger.FileClose:
                 case eOrganizerEventTrigger.NewFile:
                 case eOrganizerEventTrigger.OpenFile:
                 case eOrganizerEventTrigger.SaveAs:
@@ -259,6 +259,125 @@ namespace Bentley.MicroStation.StartPoint
         #endregion // end of SFM event handlers
 
         #region Helper functions
+
+        /// <summary>
+        /// The documents by library: the server folder each one lies in.
+        /// </summary>
+        private Dictionary<string, DocumentLibrary> GroupFilesByDocLib(Dictionary<string, SPManagedDocument> documents)
+        {
+            Dictionary<string, DocumentLibrary> libraries = new Dictionary<string, DocumentLibrary>();
+            foreach (KeyValuePair<string, SPManagedDocument> item in documents)
+            {
+                string server = item.Value.ServerFilename ?? item.Key;
+                int slash = server.LastIndexOf('/');
+                string name = slash > 0 ? server.Substring(0, slash) : server;
+                DocumentLibrary docLib;
+                if (!libraries.TryGetValue(name, out docLib))
+                {
+                    docLib = new DocumentLibrary(name);
+                    docLib.DefaultSelected = (0 == libraries.Count);
+                    libraries.Add(name, docLib);
+                }
+                docLib.CheckedOutItems[item.Key] = item.Value;
+            }
+            return libraries;
+        }
+
+        /// <summary>
+        /// The root (the repository) holds a node per library.
+        /// </summary>
+        private void CreateTreeNodesFromDocumentLibraries(TreeView treeView, Dictionary<string, DocumentLibrary> libraries)
+        {
+            TreeNode rootNode = new TreeNode(null == StartPointUstationHooks.CurrentRepositoryConnection ? "" : StartPointUstationHooks.CurrentRepositoryConnection.RepositoryIdentifier.Location);
+            treeView.Nodes.Add(rootNode);
+            foreach (DocumentLibrary docLib in libraries.Values)
+            {
+                TreeNode treeNode = CreateTreeNodeFromDocumentLibrary(docLib);
+                rootNode.Nodes.Add(treeNode);
+                if (docLib.DefaultSelected)
+                    treeView.SelectedNode = treeNode;
+            }
+        }
+
+        /// <summary>
+        /// Every document of the session that is checked out to the user.
+        /// </summary>
+        public Dictionary<string, SPManagedDocument> AllCheckedOutDocuments
+        {
+            get
+            {
+                if (null == m_allCheckedOutDocuments)
+                {
+                    m_allCheckedOutDocuments = new Dictionary<string, SPManagedDocument>();
+                    if (null != MSSession.DesignFilesList)
+                    {
+                        foreach (KeyValuePair<string, SPManagedDocument> item in MSSession.DesignFilesList)
+                        {
+                            if (item.Value.IsCheckedOutToCurrentUser())
+                                m_allCheckedOutDocuments[item.Key] = item.Value;
+                        }
+                    }
+                }
+                return m_allCheckedOutDocuments;
+            }
+        }
+
+        /// <summary>
+        /// Lists the documents of the library the tree node names.
+        /// </summary>
+        private void FillListViewEventHandler(TreeNode selectedNode, ListView listView, out bool enableVersioningGroup)
+        {
+            listView.Items.Clear();
+            DocumentLibrary docLib = GetSelectedDocumentLibraryFromTreeNode(selectedNode);
+            currentDocLib = docLib;
+            AdjustVersioningGroupDisplayEventHandler(selectedNode, out enableVersioningGroup);
+            if (null == docLib)
+                return;
+            foreach (SPManagedDocument msspDoc in docLib.CheckedOutItems.Values)
+            {
+                ListViewItem lvItem = CreateListViewItemFromDocument(msspDoc, enableVersioningGroup);
+                lvItem.Tag = msspDoc;
+                SetItemColorBasedOnStatus(lvItem);
+                listView.Items.Add(lvItem);
+            }
+        }
+
+        /// <summary>
+        /// Applies the chosen option (check in, update the server copy, undo the check-out) to the
+        /// checked documents; allApply tells whether every one of them succeeded.
+        /// </summary>
+        private void ApplyButtonClickEventHandler(ListView.CheckedListViewItemCollection checkedLvItems, out bool allApply)
+        {
+            allApply = true;
+            foreach (ListViewItem lvItem in checkedLvItems)
+            {
+                SPManagedDocument msspDoc = lvItem.Tag as SPManagedDocument;
+                if (null == msspDoc)
+                    continue;
+                int status;
+                msspDoc.CheckInComment = this.CheckInComment;
+                switch (this.CheckInOption)
+                {
+                    case eCheckInOption.CheckIn:
+                        msspDoc.CheckInType = this.CheckInType;
+                        status = msspDoc.CheckInSingleFile();
+                        break;
+                    case eCheckInOption.UpdateServerCopy:
+                        status = msspDoc.Put(Bentley.Internal.MicroStation.MSDocumentPutMode.UpdateTemp);
+                        break;
+                    case eCheckInOption.UndoCheckOut:
+                        status = msspDoc.Put(Bentley.Internal.MicroStation.MSDocumentPutMode.Discard);
+                        break;
+                    default:
+                        status = 0;
+                        break;
+                }
+                if (0 == status)
+                    appliedItems[msspDoc.LocalFilename.ToLower()] = msspDoc;
+                else
+                    allApply = false;
+            }
+        }
 
         private TreeNode CreateTreeNodeFromDocumentLibrary(DocumentLibrary docLib)
         {
@@ -606,7 +725,7 @@ namespace Bentley.MicroStation.StartPoint
             bool selectItem = true;
             // For dialogs launched by closing, opening or saving a file, active documents stay
             // selectable whatever option is chosen.
-            if (eventTrigger == eOrganizerEventTrigger.ManualLaunch)
+            if (eventTrigger == eOrganizerEventTrigger.SessionFileManager)
             {
                 // Unable to check or apply announce because file can not be checked in.
                 if (this.CheckInOption != eCheckInOption.UpdateServerCopy)

@@ -303,7 +303,7 @@ namespace Bentley.MicroStation.StartPoint
                   string[] ids = new string[1];
                   ids[0] = ECOMProvider.RepositoryConnectionService.GetECPluginIdentifier(ECOMProvider.CurrentECSession, ECOMProvider.ProviderID).ECPluginID;
                   ProviderFilter filter = new ProviderFilter(true, ids);
-                  IExtendedParameters extendedParams = NamedValueAccessor<ProviderFilter, ProviderFilter>.CreateExtendedParametersContaining(filter);
+                  Bentley.EC.Persistence.IExtendedParameters extendedParams = NamedValueAccessor<ProviderFilter, ProviderFilter>.CreateExtendedParametersContaining(filter);
                   ICollection<RepositoryConnection> openConnections = ECOMProvider.RepositoryConnectionService.GetOpenConnections(ECOMProvider.CurrentECSession, extendedParams);
                   conn = null;
                   connIter = openConnections.GetEnumerator();
@@ -548,7 +548,7 @@ namespace Bentley.MicroStation.StartPoint
                 // On server version 3 or later, a library that requires check-out gets a minor
                 // check-in right after upload. Unless printing, the Edit fetch then checks the
                 // file out again.
-                if (3 <= MSSession.ServerVersion &&
+                if (3 <= (int)MSSession.ServerVersion &&
                     true == spmgdDoc.RequireCheckOut)
                 {
                   spmgdDoc.CheckInType = eCheckInType.MinorCheckIn;
@@ -709,7 +709,7 @@ namespace Bentley.MicroStation.StartPoint
                     return (int)result;
                   }
 
-                  if (3 <= MSSession.ServerVersion &&
+                  if (3 <= (int)MSSession.ServerVersion &&
                       true == m_tempPrintSPManagedDocument.RequireCheckOut)
                   {
                     m_tempPrintSPManagedDocument.CheckInType = eCheckInType.MinorCheckIn;
@@ -904,7 +904,7 @@ namespace Bentley.MicroStation.StartPoint
       // repository location.
       if (ECOMProvider.IsConnected())
       {
-        SPManagedDocument spMgdDesignDoc = MSSession.CurrentMSSession.ActiveSPManagedDocument;
+        SPManagedDocument spMgdDesignDoc = CurrentMSSession.ActiveSPManagedDocument;
         DocumentPropertiesDialog propertiesDialog = DocumentPropertiesDialog.Get();
 
         propertiesDialog.BuildAndShowDialog(spMgdDesignDoc, false);
@@ -923,6 +923,105 @@ namespace Bentley.MicroStation.StartPoint
     +--------------------------------------------------------------------------*/
     public static void Purge(string unparsed)
     {
+    }
+
+    /// <summary>
+    /// Help: shows the add-in's key-ins, or the one named after "help".
+    /// </summary>
+    public static void Help(string unparsed)
+    {
+      Log.BeginFunction("StartPointUstationHooks::Help");
+      StartPointMessageBox.Show(string.IsNullOrEmpty(unparsed) ? Utilities.GetLocalizedString("General_Help")
+                                                               : string.Format(Utilities.GetLocalizedString("Format_HelpTopic"), unparsed.Trim()),
+                                Utilities.GetLocalizedString("Caption_Information"), MessageBoxButtons.OK, MessageBoxIcon.Information);
+      Log.EndFunction("StartPointUstationHooks::Help");
+    }
+
+    /// <summary>
+    /// Opens the organizer over the documents; the checked-out ones are offered for check-in.
+    /// </summary>
+    public static void ShowOrganizer(Dictionary<string, SPManagedDocument> documents, eOrganizerEventTrigger eventTrigger)
+    {
+      Dictionary<string, SPManagedDocument> checkedOutItems = new Dictionary<string, SPManagedDocument>();
+      if (null != documents)
+      {
+        foreach (KeyValuePair<string, SPManagedDocument> item in documents)
+        {
+          if (item.Value.IsCheckedOutToCurrentUser())
+            checkedOutItems.Add(item.Key, item.Value);
+        }
+      }
+      SessionFileManagerDialog organizer = new SessionFileManagerDialog(Utilities.GetLocalizedString("Title_Organizer"), checkedOutItems,
+                                                                        documents ?? new Dictionary<string, SPManagedDocument>(),
+                                                                        new Dictionary<string, SPManagedDocument>(), eventTrigger);
+      MSSession.OrganizerDisplayed = true;
+      try
+      {
+        organizer.ShowDialog();
+      }
+      finally
+      {
+        MSSession.OrganizerDisplayed = false;
+      }
+    }
+
+    /// <summary>
+    /// Checks in each of the documents with the session's check-in choice.
+    /// </summary>
+    private static void CommitCheckInAction(Dictionary<string, SPManagedDocument> documents)
+    {
+      if (null == documents)
+        return;
+      foreach (SPManagedDocument spMgdDoc in documents.Values)
+      {
+        spMgdDoc.CheckInType = MSSession.CheckinType_NOSFM;
+        spMgdDoc.PutEx(MSSession.PutMode_NOSFM);
+      }
+    }
+
+    /// <summary>
+    /// After a save as, the references of the active model are made relative to its new place;
+    /// queryChange asks the user about each one.
+    /// </summary>
+    private static unsafe void MakeRefsRelative()
+    {
+      global::Module1.mdlRefFile_makeAllRelative(global::Module1.mdlModelRef_getActive(), (void*)Marshal.GetFunctionPointerForDelegate(s_queryChange));
+    }
+
+    unsafe delegate bool QueryChangeFunction(int* doChange, sbyte* relativePath, referenceFile* refP);
+    static readonly unsafe QueryChangeFunction s_queryChange = new QueryChangeFunction(queryChange);
+
+    /// <summary>
+    /// Creates the new library document from the seed: the seed's local copy becomes the new
+    /// file, which is uploaded and added to the session.
+    /// </summary>
+    private static eFileOpenPreprocess CreateFromSeed(SPManagedDocument newSPMgdDoc, SPManagedDocument seedSPMgdDoc, int dialogId)
+    {
+      if (null == newSPMgdDoc || null == seedSPMgdDoc || !File.Exists(seedSPMgdDoc.LocalFilename))
+        return eFileOpenPreprocess.Ignored;
+      newSPMgdDoc.EnsureLocalDirectoryExists();
+      File.Copy(seedSPMgdDoc.LocalFilename, newSPMgdDoc.LocalFilename, true);
+      if (0 != newSPMgdDoc.UploadNewDocument())
+        return eFileOpenPreprocess.Ignored;
+      MSSession.AddSPManagedDocumentToList(newSPMgdDoc);
+      return eFileOpenPreprocess.Created;
+    }
+
+    /// <summary>
+    /// Reads the command line; a workspace dialog or a new library document is started when it
+    /// asks for one.
+    /// </summary>
+    private unsafe int ProcessCommandLineArgs(string[] commandLine)
+    {
+      string cmdLineFilename = null;
+      string defaultLocation = null;
+      bool bNew = false, bView = false, bShowWorkspaceDialog = false;
+      ParseCommandLineArguments(commandLine ?? new string[0], ref cmdLineFilename, ref defaultLocation, &bNew, &bView, &bShowWorkspaceDialog);
+      if (bShowWorkspaceDialog)
+        WorkspaceDialog();
+      if (bNew)
+        SharepointNew(defaultLocation, cmdLineFilename);
+      return 0;
     }
 
     public static bool IsConnected()
@@ -986,7 +1085,7 @@ namespace Bentley.MicroStation.StartPoint
     {
       Log.BeginFunction("StartPointUstationHooks::TestWorkerMode");
 
-      int workerMode = Convert.ToInt32 (ustn.mdlSystem_getWorkerMode());
+      int workerMode = Convert.ToInt32 (global::Module1.mdlSystem_getWorkerMode());
 
       string configVar;
       int testWorkerMode = workerMode;
@@ -1132,7 +1231,7 @@ namespace Bentley.MicroStation.StartPoint
 
       m_userPreferences = new UserPreferences();
       // The file lives at UserApplicationDataPath\StartPointUserPreferences.xml.
-      UserPreferences.InitializeDOM(Bentley.General.Switchboard.StandardFileLocations.UserApplicationDataPath + "\\" + UsersPrefFilename);
+      UserPreferences.InitializeDOM(Bentley.General.Switchboard.StandardFileLocations.LocalUserApplicationDataPath + "\\" + UsersPrefFilename);
     }
 
     public void InitializeTransferDialog()

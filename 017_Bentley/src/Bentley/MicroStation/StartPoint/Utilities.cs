@@ -280,6 +280,24 @@ namespace Bentley.MicroStation.StartPoint
         /// <returns>A value true if the file is a redline file,
         /// that is, if the file has a ".rdl" extension, or
         /// if it is a DWG file, whose basename ends with "_redline".</returns>
+        /// <summary>
+        /// A drawing of the CAD exchange formats (.dwg, .dxf).
+        /// </summary>
+        static public bool IsAutoCadDesignFile(string filename)
+        {
+            string ext = Path.GetExtension(filename ?? "").ToLower();
+            return ext == ".dwg" || ext == ".dxf";
+        }
+
+        /// <summary>
+        /// Logs the exception and tells the user.
+        /// </summary>
+        static public void HandleAllExceptions(Exception exception)
+        {
+            Log.Error(exception.ToString());
+            StartPointMessageBox.Show(exception.Message, GetLocalizedString("Caption_Error"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+        }
+
         static public bool IsRedLineType(string filename)
         {
             if (null != filename)

@@ -10,6 +10,11 @@ namespace Bentley.MicroStation.Print
     /// </summary>
     public sealed class PrintFoundationResources
     {
+        /// <summary>
+        /// Property-pane priority of a CAD definition's paper properties, below the print definition's own (300480-300505).
+        /// </summary>
+        public const int BrowsablePriorityPaperDefinition = 300000;
+
         private static ResourceManager s_localizableStringsRscManager = null;
 
         private static ResourceManager s_printerConfigurationTextRscManager = null;

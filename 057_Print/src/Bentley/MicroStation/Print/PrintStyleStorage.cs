@@ -165,9 +165,11 @@ namespace Bentley.MicroStation.Print
                 CollectPrintStyleDataFromDgnFile (dgnFileP, true, isRefCounted);
             }
 
+        /// <summary>Null when the expansion comes to nothing (the variable unset), as the style list's check expects.</summary>
         private static string ExpandCfgVarNoFmt (string unexpanded)
             {
-            return PrintFoundation.ExpandCfgVarNoFmt (unexpanded);
+            string expanded = PrintFoundation.ExpandCfgVarNoFmt (unexpanded);
+            return String.IsNullOrEmpty (expanded) ? null : expanded;
             }
         }
     }

@@ -51,6 +51,16 @@ namespace Bentley.MicroStation.Print
             return Module1.CopyPlotterFormSettings(pForm1, pForm2, orientation, comparePrintableArea);
             }
 
+        /// <summary>
+        /// Frees the native form when this object allocated it.
+        /// </summary>
+        public void Close ()
+            {
+            if (m_ownsPlotterForm && null != m_plotterForm)
+                Module1.mdlPlot_freePlotterForm (m_plotterForm);
+            m_plotterForm = null;
+            }
+
         #endregion PrinterForm Members and Properties
 
         #region PrinterForm Private Members

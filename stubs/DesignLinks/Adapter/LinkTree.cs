@@ -1,5 +1,5 @@
 // Stand-in for the design-links framework: a link tree kept in memory, with its name and owning file.
-namespace Bentley.DesignLinks
+namespace Bentley.DesignLinks.Adapter
 {
     public class LinkTree : ILinkTree
     {
@@ -19,6 +19,43 @@ namespace Bentley.DesignLinks
         public LinkTreeKey GetKey ()
         {
             return m_key;
+        }
+
+        public LinkTreeKey GetTypeKey ()
+        {
+            return m_key;
+        }
+
+        public ILinkTreeSpec GetTreeSpec ()
+        {
+            return new LinkTreeSpec (m_owningFile, m_name);
+        }
+
+        public ILinkTreeNode FindNode (string fullPath, bool ignoreCase)
+        {
+            if (null == fullPath || null == m_root)
+                return null;
+            ILinkTreeNode node = m_root;
+            foreach (string name in fullPath.Split (new char[] { '\\' }, System.StringSplitOptions.RemoveEmptyEntries))
+            {
+                ILinkTreeBranch branch = node as ILinkTreeBranch;
+                node = null;
+                for (int i = 0; null != branch && i < branch.GetChildCount () && null == node; i++)
+                    if (0 == string.Compare (branch.GetChild (i).GetName (), name, ignoreCase))
+                        node = branch.GetChild (i);
+                if (null == node)
+                    return null;
+            }
+            return node;
+        }
+
+        /// <summary>The node's full path as FindNode reads it: "\\" and the name of each node below the root.</summary>
+        public static string GetFullPath (ILinkTreeNode node)
+        {
+            string path = "";
+            for (; null != node && null != node.GetParent (); node = node.GetParent ())
+                path = "\\" + node.GetName () + path;
+            return path;
         }
 
         public string GetName ()
@@ -61,7 +98,7 @@ namespace Bentley.DesignLinks
         }
 
         /// <summary>A leaf for the link, appended to the parent's children.</summary>
-        public ILinkTreeNode CreateLeaf (ILink link, ILinkHandler handler, ILinkTreeBranch parent)
+        public ILinkTreeLeaf CreateLeaf (ILink link, ILinkHandler handler, ILinkTreeBranch parent)
         {
             LinkTreeLeaf leaf = new LinkTreeLeaf (this, link, handler, parent);
             Attach (link, leaf, parent);

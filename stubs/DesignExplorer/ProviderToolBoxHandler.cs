@@ -1,0 +1,57 @@
+// Stand-in for the design-explorer framework: a provider's tool box, a ToolStrip of the handler's tool items and
+// its panel.
+using System;
+using System.Windows.Forms;
+using Bentley.MicroStation.General;
+
+namespace Bentley.DesignExplorer
+{
+    public abstract class ProviderToolBoxHandler : IProviderToolBoxHandler, IDisposable
+    {
+        protected ProviderToolItem[] m_toolItems;
+
+        protected virtual ProviderToolItem[] CreateProviderToolItems (IProvider providerIn)
+        {
+            return new ProviderToolItem[0];
+        }
+
+        protected virtual Control CreateProviderPanel (IProvider providerIn)
+        {
+            return null;
+        }
+
+        public ToolStrip CreateToolBox (IProvider providerIn)
+        {
+            ToolStrip toolStrip = new ToolStrip ();
+            m_toolItems = CreateProviderToolItems (providerIn) ?? new ProviderToolItem[0];
+            foreach (ProviderToolItem item in m_toolItems)
+                toolStrip.Items.Add (item.ToolItem);
+            Control panel = CreateProviderPanel (providerIn);
+            if (null != panel)
+                toolStrip.Items.Add (new ToolStripControlHost (panel));
+            SetProviderToolItemsEnableStatus (providerIn);
+            return toolStrip;
+        }
+
+        /// <summary>Enables every tool item; handlers enable them by the provider's state.</summary>
+        public virtual void SetProviderToolItemsEnableStatus (IProvider providerIn)
+        {
+            if (null != m_toolItems)
+                foreach (ProviderToolItem item in m_toolItems)
+                    item.Enable = true;
+        }
+
+        protected virtual void Dispose (bool disposing)
+        {
+            if (disposing && null != m_toolItems)
+                foreach (ProviderToolItem item in m_toolItems)
+                    item.ToolItem.Dispose ();
+        }
+
+        public void Dispose ()
+        {
+            Dispose (true);
+            GC.SuppressFinalize (this);
+        }
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for the design-links framework: a link to the folders a configuration variable names.
+namespace Bentley.DesignLinks
+{
+    public interface IConfigurationVariableLink : ILink, IBookmarkProvider
+    {
+        string Name { get; set; }
+    }
+}

@@ -1,0 +1,31 @@
+// Stand-in for the EC object framework: after an update, keeps or releases the lock on a repository file; check-in
+// options travel in its extended data.
+using Bentley.ECSystem.Operations;
+
+namespace Bentley.EC.Persistence.Operations
+{
+    public class ManageLockOperation : ECOperation, Bentley.Collections.IExtendable
+    {
+        private Bentley.Collections.OptimizedDictionary<object> m_extendedData;
+
+        public ManageLockOperation (bool keepLock, bool checkIn, bool discardChanges, bool failIfNotLocked)
+        {
+            KeepLock = keepLock;
+            CheckIn = checkIn;
+        }
+
+        public bool KeepLock { get; private set; }
+
+        public bool CheckIn { get; private set; }
+
+        public Bentley.Collections.IReadAndRemoveNamedValues<object> ExtendedData
+        {
+            get { return Bentley.Collections.OptimizedDictionary<object>.GetToReadAndRemoveNamedValues (m_extendedData); }
+        }
+
+        public Bentley.Collections.IAddAndSetNamedValues<object> ExtendedDataValueSetter
+        {
+            get { return Bentley.Collections.OptimizedDictionary<object>.GetToAddAndSetNamedValues (ref m_extendedData); }
+        }
+    }
+}
