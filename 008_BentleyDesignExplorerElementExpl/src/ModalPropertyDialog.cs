@@ -1,4 +1,3 @@
-using PropertyManager = Bentley.Properties.PropertyManager;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -57,8 +56,8 @@ namespace Bentley.DesignExplorer.ElementExplorer
             {
             this.m_okButton = new System.Windows.Forms.Button();
             this.m_cancelButton = new System.Windows.Forms.Button();
-            this.m_propertyGrid = new NavigatorPropertyGrid(new  PropertyPane(PropertyManager.Instance.PropertyFilters,
-                                                           PropertyManager.Instance.MenuProviders,
+            this.m_propertyGrid = new NavigatorPropertyGrid(new  PropertyPane(Bentley.Properties.PropertyManager.Instance.PropertyFilters,
+                                                           Bentley.Properties.PropertyManager.Instance.MenuProviders,
                                                            "navigatorPropertyPane",
                                                            true,
                                                            true,
@@ -154,7 +153,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
             {
             m_propertyGrid.InstanceListSet = instanceListSetIn;
             m_propertyGrid.Reload();
-            var modalInstance = PropertyManager.MakeModalCopy(instanceListSetIn);
+            var modalInstance = Bentley.Properties.PropertyManager.MakeModalCopy(instanceListSetIn);
 
             var panels = ((GroupPanelContainer)m_propertyGrid.WinformsControl).GroupPanels;
             foreach (var p in panels)
@@ -164,7 +163,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
             DialogResult result = ShowDialog();
             if (DialogResult.Cancel == result)
                 {
-                PropertyManager.AcceptModalCopy(instanceListSetIn, modalInstance);
+                Bentley.Properties.PropertyManager.AcceptModalCopy(instanceListSetIn, modalInstance);
                 }
             return result;
             }

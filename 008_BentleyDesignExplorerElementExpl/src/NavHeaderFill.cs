@@ -119,7 +119,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
             ModelReference model = null == m_modelHandle ? null : m_modelHandle.LightWeightModelReference;
             HeaderFill.AddElements (childNodeArrayOut, parentNodeIn, model, element =>
                 !(element is Tag || element is View || element is NamedGroup)
-                && (0 == m_singleElementType || m_singleElementType == (int) element.Type), sortPriorityIn);
+                && (m_singleElementType < 0 || m_singleElementType == (int) element.Type), sortPriorityIn);
             return 0;
         }
     }

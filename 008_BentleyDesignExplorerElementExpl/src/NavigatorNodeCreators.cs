@@ -85,7 +85,8 @@ namespace Bentley.DesignExplorer.ElementExplorer
     public partial class DgnNavigatorNodeCreator
     {
         /// <summary>
-        /// Creates a NavElement node for any element; on null input null is returned and the status is left unchanged.
+        /// Creates the node of the element's kind (saved view, tag, cell, shared cell, text), a NavElement node for
+        /// any other element; on null input null is returned and the status is left unchanged.
         /// </summary>
         public unsafe virtual NavigatorNode CreateNavigatorNodeForElement(
             NodeCreateStatus * createStatusOut,
@@ -95,9 +96,30 @@ namespace Bentley.DesignExplorer.ElementExplorer
             if (null == elementIn)
                 return null;
 
-            NavigatorNode node = new NavigatorNode(providerIn, new NavElement(elementIn));
+            NavigatorNode node = new NavigatorNode(providerIn, CreateNavElement(elementIn));
             *createStatusOut = NodeCreateStatus.STATUS_SUCCEED;
             return node;
+        }
+    
+        static NavElement CreateNavElement(Bentley.Internal.MicroStation.Elements.Element elementIn)
+        {
+            if (elementIn is Bentley.Internal.MicroStation.Elements.View)
+                return new NavView(elementIn);
+            if (elementIn is Bentley.Internal.MicroStation.Elements.Tag)
+                return new NavTag(elementIn);
+            if (elementIn is Bentley.Internal.MicroStation.Elements.Cell)
+                return new NavCell(elementIn);
+            switch ((int)elementIn.Type)
+            {
+                case 34:
+                    return new NavSharedCellDef(elementIn);
+                case 35:
+                    return new NavSharedCellInstance(elementIn);
+                case 7:
+                case 17:
+                    return new NavText(elementIn);
+            }
+            return new NavElement(elementIn);
         }
     }
 }

@@ -6,20 +6,16 @@ using Bentley.UI;
 using Bentley.General;
 using Bentley.Windowing;
 
-using Bentley.Functions;
 using MS = Bentley.Internal.MicroStation;
 using MSE = Bentley.MicroStation.Elements;
 using MDL = Bentley.Internal.MicroStation.Runtime;
 using MSI = Bentley.MicroStation.Interfaces;
 
 using ECO = Bentley.ECObjects;
-using ECC = Bentley.ECObjects.Conversion;
 using ECI = Bentley.ECObjects.Instance;
 using ECX = Bentley.ECObjects.XML;
 using ECS = Bentley.ECObjects.Schema;
-using MU = Bentley.MicroStation.Utilities;
 using MSW = Bentley.MicroStation.WinForms;
-using PM = Bentley.PropertyManager;
 using BSIWin = Bentley.ECObjects.UI;
 
 //	=====================================================================================

@@ -7,20 +7,17 @@ using Bentley.MicroStation.WinForms.Controls;
 using Bentley.Windowing;
 
 using Bentley.Designlinks;
-using Bentley.Designlinks.MicroStation;
 using Bentley.MicroStation.Interop;
 using Bentley.Interop.MicroStationDGN;
 
 using System.Resources;
 
-using PmsInstalledLocationVariables = Bentley.DesignLinksApp.SchemaConstants.CommonLocationsVariables.Installation;
-using PmsProjectNumberVariables = Bentley.DesignLinksApp.SchemaConstants.CommonLocationsVariables.Project;
-using PmsDisciplineNumberVariables = Bentley.DesignLinksApp.SchemaConstants.CommonLocationsVariables.Discipline;
 using System.Text;
 using Bentley.ECObjects.Instance;
 using Bentley.Internal.MicroStation;
 using Bentley.Internal.MicroStation.Interop;
-using Bentley.Mstn;
+
+using Module1 = c.Module1;
 
 namespace Bentley.DesignLinksApp
 {

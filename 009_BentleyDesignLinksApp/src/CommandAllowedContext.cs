@@ -1,14 +1,13 @@
 namespace Bentley.DesignLinksApp
 {
     using Bentley.DesignLinks;
-    using Bentley.DesignLinks.DesignLinksAddin;
+    using Module1 = c.Module1;
     using Bentley.DesignExplorer;
     using Bentley.Internal.MicroStation;
     using System.Collections;
     using System.Collections.Generic;
     using Bentley.Ustn;
     using Bentley.Internal.MicroStation.Elements;
-    using Bentley.Internal.MicroStation.Customization;
 
     /// <summary>
     ///  The CommandAllowedContext class is used to initialize a list of conditions

@@ -3,7 +3,6 @@ using Bentley.ECObjects.Instance;
 using Bentley.ECObjects.UI;
 using BSIWin = Bentley.ECObjects.UI;
 using System.Windows.Forms;
-using Bentley.ECObjects.UI.FrameworkXML;
 using Bentley.ECObjects;
 
 namespace Bentley.DesignLinksApp

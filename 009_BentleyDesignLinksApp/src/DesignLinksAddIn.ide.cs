@@ -1,13 +1,11 @@
 using System;
-using Bentley.MicroStation.AddIn;
+using static Bentley.MicroStation.AddIn;
 using System.Windows.Forms;
 using Bentley.DesignExplorer;
 using Bentley.DesignExplorer.ElementExplorer;
 using Bentley.Collections;
 using Bentley.ECObjects.Instance;
-using Bentley.PowerPlatform.FeatureAspects.ProjectNavigation;
-using Bentley.ECObjects.XmlSerialization;
-using Bentley.ECObjects.ECXml;
+using static Bentley.PowerPlatform.FeatureAspects.ProjectNavigation;
 using System.Xml.Serialization;
 using Bentley.ECObjects.Schema;
 using Bentley.ECObjects;
@@ -18,6 +16,7 @@ using Bentley.UI.Controls.WinForms;
 using System.Drawing;
 using Bentley.UI.Controls;
 using Bentley.MicroStation.WinForms;
+using Bentley.MicroStation;
 using Bentley.DesignLinks;
 
 namespace Bentley.DesignLinksApp

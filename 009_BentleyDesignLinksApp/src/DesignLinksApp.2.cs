@@ -18,6 +18,8 @@ using Bentley.ECObjects.Instance;
 using Bentley.DesignExplorer;
 using Bentley.DesignExplorer.ElementExplorer;
 
+using Module1 = c.Module1;
+
 namespace Bentley.DesignLinksApp
 {
     [AddIn(KeyinTree = "designlinksapp.xml.Deflate", MdlTaskID = "DesignLinks", Password = "YOUR_ADDIN_PASSWORD")]
@@ -54,7 +56,7 @@ namespace Bentley.DesignLinksApp
             }
         }
 
-        public override void OnUnloaded(UnloadedEventArgs eventArgs)
+        protected override void OnUnloaded(UnloadedEventArgs eventArgs)
             {
             // Removes the same handler object the constructor registered for node, project and
             // tree changes.

@@ -14,9 +14,6 @@ using System.Runtime.InteropServices;
 using Bentley.UI.Controls.WinForms;
 
 using Bentley.Interop.MicroStationDGN;
-using Bentley.Designlinks.ElementExplorer;
-using Bentley.Designlinks.Native;
-using Bentley.Designlinks.MicroStation;
 using Bentley.Internal.MicroStation.Interop;
 using Bentley.MicroStation;
 using Bentley.MicroStation.Elements;
@@ -27,8 +24,9 @@ using Bentley.Windowing;
 using Bentley.ResourceManagement;
 
 using System.Runtime;
-using Bentley.SkyBridge.Internal;
 using Bentley.Designlinks;
+
+using Module1 = c.Module1;
 
 namespace Bentley.DesignLinksApp
 {

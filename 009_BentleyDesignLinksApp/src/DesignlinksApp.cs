@@ -15,6 +15,7 @@ using Bentley.MicroStation.WinForms;
 using Bentley.Windowing;
 
 using Bentley.DesignLinks;
+using ActionType = Bentley.DesignExplorer.ActionType;
 
 namespace Bentley.DesignLinksApp
 {

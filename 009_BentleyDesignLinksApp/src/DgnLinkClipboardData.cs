@@ -4,7 +4,6 @@ using System.Windows.Forms;
 
 using Bentley.Windowing;
 using Bentley.UI;
-using Bentley.UI.Components;
 
 using Bentley.MicroStation;
 

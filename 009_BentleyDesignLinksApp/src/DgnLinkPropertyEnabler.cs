@@ -13,11 +13,7 @@ using System.IO;
 using System.Security;
 using Bentley.Internal.MicroStation;
 using System.Collections;
-using Bentley.WinForms.Controls;
-using Bentley.DesignLinksApp.ViewModel;
 using Bentley.Properties;
-using ScheduleLink.Business.Services;
-using Bentley.DesignLinksApp.DesignLinksMenu;
 using System.Security.Policy;
 using LinkElementWrapper = Bentley.Properties.MstnElementPropertyEnabler.LinkElementWrapper;
 

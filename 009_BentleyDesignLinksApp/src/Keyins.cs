@@ -16,7 +16,7 @@ namespace Bentley.DesignLinksApp
     using Bentley.DesignExplorer.ElementExplorer;
     using Bentley.ECObjects.Instance;
     using Bentley.Properties;
-    using Bentley.Properties.PropertyForms;
+    using Bentley.UI.Controls.WinForms;
 
     public unsafe partial class Keyins
     {

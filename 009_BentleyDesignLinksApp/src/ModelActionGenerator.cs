@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Bentley.DesignExplorer;
 using Bentley.DesignExplorer.ElementExplorer;
-using Bentley.MicroStation.Interfaces.ElementExplorer;
 using ECO = Bentley.ECObjects;
 
 

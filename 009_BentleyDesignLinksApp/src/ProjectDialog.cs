@@ -11,7 +11,6 @@ using Bentley.UI.Controls.WinForms;
 using Bentley.DesignExplorer;
 using Bentley.DesignExplorer.ElementExplorer;
 using Bentley.Internal.MicroStation;
-using Bentley.DesignLinks.MicroStation;
 
 namespace Bentley.DesignLinksApp
 {
@@ -619,6 +618,17 @@ namespace Bentley.DesignLinksApp
 				return locationRet;
 			}
 			return this.m_linkTreeProvider.CanAcceptDataObject(treeIn, nodeIn, dataObjectIn, acceptPositionIn, effectIn);
+		}
+
+		/// <summary>
+		/// Data dragged in from another session is copied, as CanAcceptDataObject offered it; the link tree
+		/// provider inserts it.
+		/// </summary>
+		public virtual int AcceptData(NavigatorTree treeIn, NavigatorNode nodeIn, IDataObject dataObjectIn, DataObjectAcceptLocation acceptLocationIn, DataObjectAcceptEffect effectIn)
+		{
+			if (!this.IsSourceFromSameSession(dataObjectIn) && (DataObjectAcceptEffect.DragDrop == effectIn))
+				effectIn = DataObjectAcceptEffect.Copy;
+			return this.m_linkTreeProvider.AcceptData(treeIn, nodeIn, dataObjectIn, acceptLocationIn, effectIn);
 		}
 
 		public virtual List<string> GetDataObjectNames(NavigatorNode nodeIn)

@@ -16,6 +16,7 @@ using Bentley.ECObjects.Instance;
 using Bentley.ECObjects.Schema;
 using Bentley.ECObjects.UI;
 using Bentley.Ustn;
+using Bentley.MicroStation.General;
 
 namespace Bentley.DesignLinksApp
 {
@@ -796,6 +797,21 @@ namespace Bentley.DesignLinksApp
             }
         }
 
+        public override string ToString()
+        {
+            return DesignLinksApp.GetResourceString("PROJECTLIST_SOURCE_MasterFile");
+        }
+
+        public ArrayList GetTreeSpecList()
+        {
+            return DesignLinks.DesignLinks.GetManager().ListProjectTrees(GetFileNameForNewProject());
+        }
+
+        public ILinkTreeSpec FindLinkTree(string treeName)
+        {
+            return DesignLinks.DesignLinks.GetManager().FindProjectTree(treeName, GetFileNameForNewProject());
+        }
+
         #endregion
     }
     class SelectedFileTreeListSource : ITreeListSource
@@ -831,6 +847,37 @@ namespace Bentley.DesignLinksApp
         public void SetUserContextFromString(string contextString)
         {
             m_fileName = contextString;
+        }
+
+        /// <summary>
+        /// Asks the user for the design file whose trees are listed; 0 once one is chosen, 1 when cancelled.
+        /// </summary>
+        public int QueryUserSuppliedContext()
+        {
+            using (OpenFileDialog dialog = new OpenFileDialog())
+            {
+                dialog.Title = DesignLinksApp.GetResourceString("PROJECTLIST_SOURCE_File");
+                dialog.Filter = "*.dgn|*.dgn|*.*|*.*";
+                dialog.CheckFileExists = true;
+                if (DialogResult.OK != dialog.ShowDialog())
+                    return 1;
+                m_fileName = dialog.FileName;
+            }
+            return 0;
+        }
+
+        /// <summary>
+        /// Takes the file named in a keyin's argument; 0 when it exists, 1 (file name left as it was) when not.
+        /// </summary>
+        public int ParseUserSuppliedContext(string context)
+        {
+            if (null == context)
+                return 1;
+            string fileName = context.Trim().Trim('"');
+            if (0 == fileName.Length || !System.IO.File.Exists(fileName))
+                return 1;
+            m_fileName = fileName;
+            return 0;
         }
 
         public override string ToString()

@@ -5,10 +5,10 @@ using Bentley.DesignExplorer;
 using Bentley.DesignExplorer.ElementExplorer;
 using System.Collections;
 using Bentley.DesignLinks;
-using Bentley.PropertyManager.PropertyEditing;
 using Bentley.ECObjects.Instance;
 using Bentley.MicroStation.WinForms;
-using Bentley.PowerPlatform.FeatureAspects.ProjectNavigation;
+using Bentley.UI.Controls.WinForms;
+using static Bentley.PowerPlatform.FeatureAspects.ProjectNavigation;
 
 
 

@@ -14,7 +14,6 @@ namespace Bentley.DesignLinksApp
     using Bentley.MicroStation.Interfaces;
     using Bentley.MicroStation;
     using Bentley.Ustn;
-    using Bentley.Internal.MicroStation.UI;
     using Bentley.Internal.MicroStation.Elements;
 
 /// <summary>
@@ -386,6 +385,19 @@ public partial class URLValidator : IValidator
 {
     public URLValidator()
     {
+    }
+
+    /// <summary>
+    /// An absolute address (with its scheme), or a host name that an http address can be made of.
+    /// </summary>
+    public virtual bool IsValid(string path)
+    {
+        if (null == path || 0 == path.Trim().Length || path.Trim().Contains(" "))
+            return false;
+        System.Uri uri;
+        if (System.Uri.TryCreate(path.Trim(), System.UriKind.Absolute, out uri))
+            return true;
+        return System.Uri.TryCreate("http://" + path.Trim(), System.UriKind.Absolute, out uri) && uri.Host.Contains(".");
     }
 }
 

@@ -1,6 +1,5 @@
 using Bentley.DesignExplorer;
 using Bentley.DesignExplorer.ElementExplorer;
-using Bentley.MicroStation.Interfaces.ElementExplorer;
 using Bentley.MicroStation.WinForms.Controls;
 using Bentley.ECObjects;
 using Bentley.ECObjects.Schema;

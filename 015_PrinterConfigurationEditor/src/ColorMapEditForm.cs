@@ -3,6 +3,8 @@ using System.Drawing;
 using System.Collections;
 using System.Windows.Forms;
 using Bentley.MicroStation.Print;
+using Bentley.ECObjects.Instance;
+using Units = Bentley.Print.Units;
 
 namespace PrinterConfigurationEditor
 {

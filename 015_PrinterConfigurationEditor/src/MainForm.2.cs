@@ -7,7 +7,6 @@ using Bentley.MicroStation.WinForms;
 using Bentley.ECObjects.Instance;
 using Bentley.ECObjects.XML;
 using Bentley.ECObjects.Schema;
-using Bentley.ECObjects.Converters;
 using System.Collections.Generic;
 
 namespace PrinterConfigurationEditor

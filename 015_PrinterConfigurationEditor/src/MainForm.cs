@@ -177,8 +177,8 @@ namespace PrinterConfigurationEditor
             }
             else
             {
-                // Cancelling returns driver 0, which callers treat as "no driver selected".
-                driver = 0;
+                // Cancelling returns Invalid, which callers treat as "no driver selected".
+                driver = Bentley.MicroStation.Print.PrinterDriver.Invalid;
             }
 
             // The dialog is disposed here because ShowDialog does not dispose modal forms.
@@ -197,8 +197,8 @@ namespace PrinterConfigurationEditor
         private void menuItemFileNew_Click(object sender, System.EventArgs e)
         {
             Bentley.MicroStation.Print.PrinterDriver driver = OpenSelectNewPrinterConfigurationForm();
-            // A driver value of 0 means the selection dialog returned no driver.
-            if (driver == 0)                                                        // User cancelled the selection dialog
+            // Invalid means the selection dialog returned no driver.
+            if (driver == Bentley.MicroStation.Print.PrinterDriver.Invalid)                                                        // User cancelled the selection dialog
                 return;
 
             // Unsaved changes are offered for saving only after a driver is chosen. Cancelling the
@@ -375,17 +375,17 @@ namespace PrinterConfigurationEditor
         /// <summary>
         /// Short unit suffix used in list columns. Any unit not listed here shows as "?".
         /// </summary>
-        static internal string GetUnitsLabel(Bentley.MicroStation.Print.Units units)
+        static internal string GetUnitsLabel(Bentley.Print.Units units)
         {
             switch (units)
             {
-                case Bentley.MicroStation.Print.Units.Meters:           return "m";
-                case Bentley.MicroStation.Print.Units.Decimeters:       return "dm";
-                case Bentley.MicroStation.Print.Units.Centimeters:      return "cm";
-                case Bentley.MicroStation.Print.Units.Millimeters:      return "mm";
-                case Bentley.MicroStation.Print.Units.Feet:             return "ft.";
-                case Bentley.MicroStation.Print.Units.Inches:           return "in.";
-                case Bentley.MicroStation.Print.Units.Pixels:           return "dots";
+                case Bentley.Print.Units.Meters:           return "m";
+                case Bentley.Print.Units.Decimeters:       return "dm";
+                case Bentley.Print.Units.Centimeters:      return "cm";
+                case Bentley.Print.Units.Millimeters:      return "mm";
+                case Bentley.Print.Units.Feet:             return "ft.";
+                case Bentley.Print.Units.Inches:           return "in.";
+                case Bentley.Print.Units.Pixels:           return "dots";
             }
 
             return "?";
@@ -425,7 +425,7 @@ namespace PrinterConfigurationEditor
             r[1] += propValue.DoubleValue.ToString("G6");
 
             propValue = instance.GetPropertyValue(enclosingPath + "Units");
-            Bentley.MicroStation.Print.Units formUnits = (Bentley.MicroStation.Print.Units) propValue.IntValue;
+            Bentley.Print.Units formUnits = (Bentley.Print.Units) propValue.IntValue;
 
             r[1] += " " + GetUnitsLabel(formUnits);
 
@@ -758,7 +758,7 @@ namespace PrinterConfigurationEditor
                     propValue = instance.GetPropertyValue(String.Format("{0}.PrintWidthUnits", enclosingPath));
                     // PrintWidthUnits is read without a null check, so this code expects every
                     // color map that has PrintWidth to also carry units.
-                    Bentley.MicroStation.Print.Units printWidthUnits = (Bentley.MicroStation.Print.Units) propValue.IntValue;
+                    Bentley.Print.Units printWidthUnits = (Bentley.Print.Units) propValue.IntValue;
 
                     values[5] = String.Format("{0:G6} {1}", printWidth, GetUnitsLabel(printWidthUnits));
                     foundOne = true;
@@ -823,7 +823,7 @@ namespace PrinterConfigurationEditor
 
                     if (propValue != null && !propValue.IsNull)
                     {
-                        Bentley.MicroStation.Print.Units widthUnits = (Bentley.MicroStation.Print.Units) propValue.IntValue;
+                        Bentley.Print.Units widthUnits = (Bentley.Print.Units) propValue.IntValue;
 
                         foundOne = true;
 
@@ -892,7 +892,7 @@ namespace PrinterConfigurationEditor
                 propValue = instance.GetPropertyValue(enclosingPath + "Units");
                 if (propValue != null && !propValue.IsNull)
                 {
-                    Bentley.MicroStation.Print.Units runLengthUnits = (Bentley.MicroStation.Print.Units) propValue.IntValue;
+                    Bentley.Print.Units runLengthUnits = (Bentley.Print.Units) propValue.IntValue;
 
                     r[2] += " " + GetUnitsLabel(runLengthUnits);
                 }

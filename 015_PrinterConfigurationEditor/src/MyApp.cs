@@ -10,7 +10,6 @@ namespace PrinterConfigurationEditor
     using Bentley.MicroStation.WinForms;
     using Bentley.ECObjects.Instance;
     using Bentley.ECObjects.Schema;
-    using Bentley.ECObjects.Schema.PrimitiveType;
     using Bentley.MicroStation.Print;
 
     using Bentley.Internal.MicroStation.Interop;
@@ -87,7 +86,7 @@ namespace PrinterConfigurationEditor
         protected override void OnUnloading(UnloadingEventArgs eventArgs)
         {
             // let MicroStation know it can kill this application without worry.
-            eventArgs.ResponseCode = UnloadingEventArgs.Response.CanUnload;
+            eventArgs.ResponseCode = UnloadingEventArgs.Response.Allow;
             // The response code is set before the base call so the base handler sees that
             // unloading is allowed.
             base.OnUnloading(eventArgs);

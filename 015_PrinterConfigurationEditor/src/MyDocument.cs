@@ -1,6 +1,7 @@
 using Bentley.ECObjects.Instance;
 using Bentley.Geometry;
 using Bentley.MicroStation.Print;
+using Units = Bentley.Print.Units;
 
 namespace PrinterConfigurationEditor
 {
@@ -328,7 +329,7 @@ namespace PrinterConfigurationEditor
             // connect our event handlers
             m_instance.ClearInstanceChangedEvents();
             m_instance.ECPropertyValueChanged += new ECPropertyValueChangedHandler(PropertyValueChangedHandler);
-            m_instance.ECArrayCountChanged += new ECArrayCountChangedHandler(ArrayCountChangedHandler);
+            ((ECInstance)m_instance).ECArrayCountChanged += new ECArrayCountChangedHandler(ArrayCountChangedHandler);
         }
 
 

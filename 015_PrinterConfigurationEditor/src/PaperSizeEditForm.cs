@@ -9,6 +9,8 @@ using System.Windows.Forms;
 using Bentley.ECObjects.Instance;
 using Bentley.MicroStation.WinForms;
 using Bentley.MicroStation.Print;
+using Units = Bentley.Print.Units;
+using OrthoRotation = Bentley.Print.OrthoRotation;
 using Bentley.Geometry;
 
 namespace PrinterConfigurationEditor

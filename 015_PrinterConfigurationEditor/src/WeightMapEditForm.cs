@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Bentley.MicroStation;
 using Bentley.MicroStation.WinForms;
 using Bentley.MicroStation.Print;
+using Units = Bentley.Print.Units;
 using Bentley.Internal.MicroStation.Interop;
 using Bentley.ECObjects.Instance;
 

@@ -66,7 +66,7 @@ public sealed partial class PrintManagerAddIn : Bentley.MicroStation.AddIn
     protected override sealed void OnUnloading (Bentley.MicroStation.AddIn.UnloadingEventArgs eventArgs)
         {
         // Continue lets the unload go ahead.
-        eventArgs.ResponseCode = Bentley.MicroStation.AddIn.UnloadingEventArgs.Response.Continue;
+        eventArgs.ResponseCode = Bentley.MicroStation.AddIn.UnloadingEventArgs.Response.Allow;
         base.OnUnloading (eventArgs);
         }
     /*-----------------------------------------------------------------------------**//**
@@ -516,6 +516,28 @@ namespace Bentley.MicroStation.Print
                 return false;
                 }
             }
+        /*-----------------------------------------------------------------------------**//**
+        * @bsimethod
+        +---------------+---------------+---------------+---------------+-------------*/
+        public override void Close ()
+            {
+            PrintLogger.Trace ("PrintServerServiceManager.Close");
+
+            if (null == m_printServerService)
+                return;
+
+            try
+                {
+                m_printServerService.Close ();
+                }
+            catch (Exception exception)
+                {
+                PrintLogger.Error ("Exception caught inside PrintServerServiceManager.Close");
+                PrintLogger.Error ("- {0}", exception.Message);
+                m_printServerService.Abort ();
+                }
+            m_printServerService = null;
+            }
         }
     #endregion PrintServerServiceManager
 
@@ -567,6 +589,28 @@ namespace Bentley.MicroStation.Print
 
                 return false;
                 }
+            }
+        /*-----------------------------------------------------------------------------**//**
+        * @bsimethod
+        +---------------+---------------+---------------+---------------+-------------*/
+        public override void Close ()
+            {
+            PrintLogger.Trace ("PrintWorkerServiceManager.Close");
+
+            if (null == m_printWorkerService)
+                return;
+
+            try
+                {
+                m_printWorkerService.Close ();
+                }
+            catch (Exception exception)
+                {
+                PrintLogger.Error ("Exception caught inside PrintWorkerServiceManager.Close");
+                PrintLogger.Error ("- {0}", exception.Message);
+                m_printWorkerService.Abort ();
+                }
+            m_printWorkerService = null;
             }
         }
     #endregion PrintWorkerServiceManager

@@ -4,8 +4,6 @@ using System.Text.RegularExpressions;
 using System.IO;
 
 using Bentley.Print;
-using Bentley.PrintTools;
-using Bentley.PropertyManager;
 using Bentley.ECObjects.Instance;
 using Bentley.ECObjects.XML;
 using Bentley.ECObjects.Schema;
@@ -668,7 +666,7 @@ namespace Bentley.MicroStation.Print
 
                 // release the print worker printer
                 if (null != m_printWorker)
-                    m_printWorker.SetPrinter(null);
+                    m_printWorker.SetPrinter((IPrinter) null);
 
                 IPrinter oldPrinter = m_printer;
                 m_printer = (Printer)value;
@@ -698,7 +696,7 @@ namespace Bentley.MicroStation.Print
             {
             // release the print worker printer
             if (null != m_printWorker)
-                m_printWorker.SetPrinter(null);
+                m_printWorker.SetPrinter((IPrinter) null);
 
             UpdatePostPrinterChangeFolder(this, printerPropertyName);
             }
@@ -1608,7 +1606,7 @@ namespace Bentley.MicroStation.Print
             // still forwarded.
             if (null != m_printWorker)
                 {
-                m_printWorker.Close();
+                m_printWorker.TerminateWorkerMicroStation();
                 m_printWorker.OnUserMessage -= new UserMessageDelegate(UserMessageHandler);
                 m_printWorker.OnStatus -= new OperationStatusDelegate(OperationStatusHandler);
                 m_printWorker = null;

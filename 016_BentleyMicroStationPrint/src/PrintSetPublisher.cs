@@ -8,6 +8,7 @@ using Bentley.Exceptions;
 using Bentley.Geometry;
 using Bentley.Internal.MicroStation;
 using Bentley.Print;
+using Bentley.SolriDor.Print;
 using Bentley.Print.Resources;
 using Bentley.Print.WorkServices;
 namespace Bentley.MicroStation.Print
@@ -405,7 +406,7 @@ namespace Bentley.MicroStation.Print
 
       // Tell our worker MicroStation that we no longer want to use its local printer
       if (printerHasChanged && (null != m_printWorker))
-        m_printWorker.SetPrinter(null);
+        m_printWorker.SetPrinter((IPrinter) null);
 
       // reverse order for batch processing output list
       if (m_publishingParams.UseReverseOrder)
@@ -765,7 +766,7 @@ namespace Bentley.MicroStation.Print
         }
         // Make sure we start with no printer selected
         else if (printerHasChanged)
-          m_printWorker.SetPrinter(null);
+          m_printWorker.SetPrinter((IPrinter) null);
       }
 
       if (publishSucceeded)
@@ -1231,7 +1232,7 @@ namespace Bentley.MicroStation.Print
       if (m_printSet.UseWorkerMicroStation)
       {
         // Make sure we end up with no printer selected state
-        m_printWorker.SetPrinter(null);
+        m_printWorker.SetPrinter((IPrinter) null);
       }
 
       // The loop waits for the prepare thread to exit before returning, because it still uses the

@@ -6,7 +6,6 @@ using System.Xml;
 using System.IO;
 using Bentley.DesignLinks.PropertyManager;
 using Bentley.MicroStation.PrintFoundation;
-using Bentley.PropertyManager.ViewModelHost;
 using Bentley.ECObjects.Expressions;
 using Bentley.ECObjects.Instance;
 using Bentley.ECObjects.Schema;

@@ -10,6 +10,7 @@ using Bentley.ECObjects.Schema;
 using Bentley.ECObjects.Lightweight;
 using Bentley.ECObjects.XML;
 using Bentley.Print;
+using Bentley.SolriDor.Print;
 
 namespace Bentley.MicroStation.Print
     {

@@ -23,7 +23,7 @@ using Icon = Bentley.MicroStation.WinForms.Icon;
 namespace Bentley.Properties.Raster
 {
 	[Bentley.MicroStation.AddInAttribute(Password="YOUR_ADDIN_PASSWORD", MdlTaskID="RastProperties")]
-	public class RasterPropertiesEnablerApp
+	public partial class RasterPropertiesEnablerApp
 	{
 		private ResourceManager m_resourceManager;
 
@@ -85,7 +85,7 @@ namespace Bentley.Properties.Raster
 		public string GetLocalizedString (string resourceStringIn)
 		{
 			ResourceManager resourceManager      = this.m_resourceManager;
-			Bentley.DesignExplorer.DesignExplorer  designexplorer = Bentley.DesignExplorer.DesignExplorer.Get();
+			Bentley.DesignExplorer.DesignExplorerPackage.DesignExplorer  designexplorer = Bentley.DesignExplorer.DesignExplorerPackage.DesignExplorer.Get();
 			
 			return designexplorer.GetLocalizedString (resourceManager, resourceStringIn);
 		}
@@ -623,7 +623,7 @@ namespace Bentley.Properties.Raster
 		}
 	}
 
-	public class LayerEditor : Bentley.ECObjects.UI.ECPropertyUITypeEditor
+	public partial class LayerEditor : Bentley.ECObjects.UI.ECPropertyUITypeEditor
 	{
 		
 		public override UITypeEditorEditStyle GetEditStyle (ITypeDescriptorContext context)
@@ -654,7 +654,7 @@ namespace Bentley.Properties.Raster
 		}
 	}
 
-	public class VirtualEarthEditor : Bentley.ECObjects.UI.ECPropertyUITypeEditor
+	public partial class VirtualEarthEditor : Bentley.ECObjects.UI.ECPropertyUITypeEditor
 	{
 		
 		public override UITypeEditorEditStyle GetEditStyle (ITypeDescriptorContext context)
@@ -683,14 +683,14 @@ namespace Bentley.Properties.Raster
 		}
 	}
 
-	public class PageNumberTypeConverter : ECSimpleListTypeConverter
+	public partial class PageNumberTypeConverter : ECSimpleListTypeConverter
 	{
 		public PageNumberTypeConverter ()
 		{
 		}
 	}
 
-	public class GeoPriorityTypeConverter : ECSimpleListTypeConverter
+	public partial class GeoPriorityTypeConverter : ECSimpleListTypeConverter
 	{
 		public GeoPriorityTypeConverter ()
 		   :
@@ -788,7 +788,7 @@ namespace Bentley.Properties.Raster
 		}
 	}
 
-	public class RasterChangeHandler : IChangeHandler
+	public partial class RasterChangeHandler : IChangeHandler
 	{
 		public RasterChangeHandler()
 		{

@@ -1,6 +1,6 @@
 using Bentley.Geometry;
 using Bentley.MicroStation;
-using Bentley.MicroStation.ECPropertyPane;
+using Bentley.MicroStation.WinForms.ECPropertyPane;
 using Bentley.MicroStation.Interfaces;
 using Bentley.Raster.References.Managed;
 

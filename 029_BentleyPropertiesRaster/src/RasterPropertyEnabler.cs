@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using Bentley.ECObjects.Schema;
+using Bentley.ECObjects.Lightweight;
 using Bentley.Properties.Raster;
 
 namespace Bentley.Properties.Raster
@@ -10,7 +11,7 @@ namespace Bentley.Properties.Raster
     ///<summary>
     /// Concrete Instantiation of an Element Property Enabler for Raster Elements
     ///</summary>
-    [Bentley.MicroStation.InstanceOnLoad]
+    [Bentley.Properties.InstanceOnLoad]
     public partial class RasterPropertyEnabler : BaseElementPropertyEnabler
         {
         private RasterChangeHandler                 m_changeHandler;

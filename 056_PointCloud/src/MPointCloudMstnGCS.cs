@@ -65,6 +65,14 @@ public partial class MPointCloudMstnGCS : IDisposable
 
     #endregion
 
+    /// <summary>
+    /// The native coordinate system belongs to its point cloud, which frees it: the wrapper only lets go of it.
+    /// </summary>
+    private unsafe void ReleaseUnmanaged()
+    {
+        m_pPointCloudMstnGCS = null;
+    }
+
     #region DataMembers
     private unsafe PointCloudMstnGCS* m_pPointCloudMstnGCS;
     private bool m_disposed;

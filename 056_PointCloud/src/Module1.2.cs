@@ -181,6 +181,6 @@ internal partial class Module1
 
     internal static unsafe TakeGeoCSFrom GetTakeGeoCSFrom(PointCloudExportOptionsExt* options)
         {
-        return options->GeoCsSource;
+        return options->selectionMode;
         }
     }

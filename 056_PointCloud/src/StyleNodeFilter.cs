@@ -5,12 +5,9 @@ using Bentley.ECObjects;
 using Bentley.ECObjects.Schema;
 using Bentley.ECObjects.UI;
 using Bentley.ECObjects.Instance;
-using Bentley.ECObjects.VB5;
 
 using Bentley.Geometry.Common;
 using Bentley.DesignExplorer;
-using Bentley.ElementExplorer.Utilities;
-using Bentley.PowerPlatform.FeatureAspects;
 
 /// <summary>
 /// Node filter that keeps every node.

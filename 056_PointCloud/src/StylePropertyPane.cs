@@ -3,7 +3,6 @@ using Bentley.ECObjects.Instance;
 using Bentley.ECObjects.Property;
 using Bentley.ECObjects.Schema;
 using Bentley.ECObjects.UI;
-using Bentley.ECObjects.VB5;
 using Bentley.ECObjects.XML;
 using Bentley.PointCloud;
 

@@ -800,7 +800,7 @@ internal partial class Module1
 	/// an ANSI copy of the held string is made on first use and cached at offset 12, so later calls
 	/// return the same pointer.
 	/// </summary>
-	internal unsafe static IntPtr ScopedStringGetHandle(ScopedString* self)
+	internal unsafe static IntPtr ScopedStringGetHandle(std.ScopedString* self)
 	{
 		if (0 != *(byte*)((nint)self + 4))
 		{
@@ -814,7 +814,7 @@ internal partial class Module1
 		return new IntPtr(*(int*)((nint)self + 12));
 	}
 
-	internal unsafe static sbyte* ScopedStringGetPointer(ScopedString* self)
+	internal unsafe static sbyte* ScopedStringGetPointer(std.ScopedString* self)
 	{
 		if (0 != *(byte*)((nint)self + 4))
 		{

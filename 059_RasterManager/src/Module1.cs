@@ -116,11 +116,11 @@ internal partial class Module1 {
     }
 
     /// <summary>
-    /// Sorts by Name with culture-sensitive CompareTo; a null Name on x would throw.
+    /// Sorts by DisplayString with culture-sensitive CompareTo; a null DisplayString on x would throw.
     /// </summary>
     internal static int CompareFileType(ECStandardValueMember x, ECStandardValueMember y) {
-        string nameX = x.Name;
-        string nameY = y.Name;
+        string nameX = x.DisplayString;
+        string nameY = y.DisplayString;
         return nameX.CompareTo(nameY);
     }
 }

@@ -8,7 +8,7 @@ using Bentley.Ustn.Raster;
 /// Exposes an index and an attach item through read-only properties. Dispose frees nothing itself,
 /// and the held pointer is not released here.
 /// </summary>
-public unsafe class RasterTag : IDisposable
+public unsafe partial class RasterTag : IDisposable
     {
     uint m_index;
     RasterAttachAgenda* m_pRasterAttachAgenda;

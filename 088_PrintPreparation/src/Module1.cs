@@ -10,150 +10,165 @@ internal unsafe partial class Module1
     /// These are native entry points using the cdecl convention; the pointer layouts must match the
     /// native structures exactly.
     /// </summary>
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("ustation.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int mdlXMLDomAttrList_free(CXmlNamedNodeMap* attributes);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("ustation.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int mdlXMLDomNode_free(CXmlNode* node);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("ustation.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int mdlXMLDom_free(CXmlDom* dom);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("ustation.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int mdlXMLDom_create(CXmlDom** dom);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("ustation.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int mdlXMLDom_load(CXmlDom* dom, int source, char* fileName, char* schemaName, char* schemaUri);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("ustation.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int mdlXMLDomNode_selectSingleNode(CXmlNode** result, CXmlNode* node, char* xPath);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("ustation.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int mdlXMLDomElement_getAllAttributes(CXmlNamedNodeMap** attributes, CXmlNode* node);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("ustation.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int mdlXMLDomElement_setValue(CXmlNode* node, char* value);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("ustation.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int mdlElmdscr_operation(msElementDescr* descr, void* function, void* parameters, int operation);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("ustation.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int mdlElmdscr_undoableDelete(msElementDescr* descr, uint filePos, int displayErase);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("ustation.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern double mdlRMatrix_toAngle(rotMatrix* matrix);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("ustation.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern Bentley.Ustn.DgnModelRef* mdlScanCriteria_getModel(scanCriteria* criteria);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("ustation.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int mdlScanCriteria_setModel(scanCriteria* criteria, Bentley.Ustn.DgnModelRef* modelRef);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("ustation.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern uint mdlScanCriteria_getCurrentFilePos(scanCriteria* criteria);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("ustation.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern uint elementRef_getFilePos(Bentley.IElementRef* elemRef);
+    public static extern uint elementRef_getFilePos(IElementRef* elemRef);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("ustation.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern uint mdlModify_elementSingle(Bentley.Ustn.DgnModelRef* modelRef, uint filePos, int type, int modifyFlags, void* function, void* parameters, int offsetForNext);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("ustation.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern Bentley.Ustn.DgnModelRef* mdlModelRef_getActive();
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("ustation.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int _wcsicmp(char* first, char* second);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("ustation.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void mdlTMatrix_transformPointArray(_dPoint3d* points, transform* transformP, int count);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("ustation.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int mdlPolygon_pointInsideXY(_dPoint3d* point, _dPoint3d* points, int count, double tolerance);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("ustation.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int mdlShape_create(msElementUnion* element, msElementUnion* template, _dPoint3d* points, int count, int fillMode);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("ustation.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void mdlFile_buildNameW(char* fullName, char* device, char* directory, char* name, char* extension);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("ustation.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern sbyte* mdlSystem_getExpandedCfgVar(sbyte* cfgVarName);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("ustation.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern sbyte* mdlSystem_expandCfgVar(sbyte* expression);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("ustation.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void mdlSystem_freeCfgVarBuffer(sbyte* buffer);
 
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern char* GetWideStringChars(std.dy* text);
+    public static char* GetWideStringChars(std.dy* text)
+    {
+        return WStringBuffer((std.NativeWString*)text);
+    }
 
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern char* GetWStringChars(Bentley.WString* text);
+    public static char* GetWStringChars(Bentley.WString* text)
+    {
+        return WStringBuffer((std.NativeWString*)text);
+    }
 
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern uint GetPointCount(std.dz* points);
+    public static uint GetPointCount(std.dz* points)
+    {
+        return (uint)((points->Items.Last - points->Items.First) / sizeof(_dPoint3d));
+    }
 
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern void AssignWString(Bentley.WString* text, sbyte* value);
+    public static void AssignWString(Bentley.WString* text, sbyte* value)
+    {
+        SetWString(text, FromMbcs(value));
+    }
 
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern void ClearWideString(std.dy* text);
+    public static void ClearWideString(std.dy* text)
+    {
+        WStringClear((std.NativeWString*)text);
+    }
 
     internal static CXmlNode* GetXmlNodeHandle(XmlNode* node)
     {
@@ -161,10 +176,6 @@ internal unsafe partial class Module1
         return *(CXmlNode**)node;
     }
 
-    internal static uint GetFrameItemFlags(FrameItem* item)
-    {
-        return *(uint*)((byte*)item + 36);
-    }
 
     internal static Bentley.WString* GetFrameItemName(FrameItem* item)
     {
@@ -309,7 +320,7 @@ internal unsafe partial class Module1
         return *(FrameRuntimeInfo**)((byte*)modifier + 32);
     }
 
-    internal static int ScanElementRef(Bentley.IElementRef* elemRef, FrameScanner* scanner, scanCriteria* scanCrit)
+    internal static int ScanElementRef(IElementRef* elemRef, FrameScanner* scanner, scanCriteria* scanCrit)
     {
         uint filePos = elementRef_getFilePos(elemRef);
         Bentley.Ustn.DgnModelRef* modelRef = GetScannerModel(scanner);
@@ -418,19 +429,7 @@ internal unsafe partial class Module1
         return 32768;
     }
 
-    internal static string GetUserText(FrameRuntimeInfo* info, string key)
-    {
-        // The GCHandle is stored as a 32-bit int at offset 4056, so this layout assumes 32-bit
-        // pointers. Its target must be a UserTextInfo.
-        GCHandle handle = (GCHandle)new IntPtr(*(int*)((byte*)info + 4056));
-        return ((UserTextInfo)handle.Target)[key];
-    }
 
-    internal static void SetUserText(FrameRuntimeInfo* info, string key, string newValue)
-    {
-        GCHandle handle = (GCHandle)new IntPtr(*(int*)((byte*)info + 4056));
-        ((UserTextInfo)handle.Target)[key] = newValue;
-    }
 
     /// <summary>
     /// Only the minimum slot is requested; the same point pointer is returned so calls can be

@@ -7,35 +7,35 @@ internal partial class Module1
     internal static unsafe XmlNode* SelectXmlNode(XmlNode* e, CXmlNode* xmlNodeRef, char* pXPath)
         {
         // The selected node belongs to this wrapper and is freed by ReleaseXmlNode.
-        mdlXMLDomNode_selectSingleNode(&e->mXmlDomNode, xmlNodeRef, pXPath);
-        e->mOwner = 1;
+        mdlXMLDomNode_selectSingleNode(&e->xmlNodeRef, xmlNodeRef, pXPath);
+        e->freeNode = true;
         // Attributes are set to null before loading so that a failed load leaves nothing for the
         // release call to free.
-        e->mAttributes = null;
-        mdlXMLDomElement_getAllAttributes(&e->mAttributes, e->mXmlDomNode);
+        e->attrs.nodeMap = null;
+        mdlXMLDomElement_getAllAttributes(&e->attrs.nodeMap, e->xmlNodeRef);
         return e;
         }   
 
     // Free the attributes of the node and the node itself when owned.
     internal static unsafe void ReleaseXmlNode(XmlNode* e)
         {
-        if (e->mAttributes != null)
+        if (e->attrs.nodeMap != null)
             {
-            mdlXMLDomAttrList_free(e->mAttributes);
-            e->mAttributes = null;
+            mdlXMLDomAttrList_free(e->attrs.nodeMap);
+            e->attrs.nodeMap = null;
             }
         // A node is freed only when the wrapper owns it; attributes are always freed.
-        if (e->mXmlDomNode != null && e->mOwner != 0)
+        if (e->xmlNodeRef != null && e->freeNode)
             {
-            mdlXMLDomNode_free(e->mXmlDomNode);
-            e->mXmlDomNode = null;
+            mdlXMLDomNode_free(e->xmlNodeRef);
+            e->xmlNodeRef = null;
             }
         }
 
     // Get an attribute value of the node.
     internal static unsafe int ReadXmlAttribute(XmlNode* e, uint* pValue, char* pAttributeName)
         {
-        mdlXMLDomElement_getAttribute(pValue, 0, e->mXmlDomNode, pAttributeName, 4);
+        mdlXMLDomElement_getAttribute(pValue, 0, e->xmlNodeRef, pAttributeName, 4);
         return CheckXmlAttribute(e, pAttributeName);
         }
 

@@ -86,14 +86,13 @@ internal partial class Module1
         // The handle starts with a null target and stays that way until SetUserTextTarget fills it
         // in.
         GCHandle hPtr = GCHandle.Alloc(null);
-        // The GCHandle is kept narrowed to an int, so the handle value has to fit in 32 bits.
-        _Ptr->gcHandle = (int)(IntPtr) hPtr;
+        _Ptr->gcHandle = (nint)(IntPtr) hPtr;
         return _Ptr;
         }
 
     internal static unsafe void FreeUserTextHandle(msclr.UserTextHandle* _Ptr)
         {
-        int handle = _Ptr->gcHandle;
+        nint handle = _Ptr->gcHandle;
         GCHandle hPtr = (GCHandle)(IntPtr) handle;
         // Every handle must be freed exactly once; zeroing the field afterwards marks the slot as
         // empty.
@@ -103,7 +102,7 @@ internal partial class Module1
 
     internal static unsafe msclr.UserTextHandle* SetUserTextTarget(msclr.UserTextHandle* _Ptr, UserTextInfo userText)
         {
-        int handle = _Ptr->gcHandle;
+        nint handle = _Ptr->gcHandle;
         GCHandle hPtr = (GCHandle)(IntPtr) handle;
         
         // Retargeting keeps the same handle, so native code holding this slot sees the new object
@@ -116,7 +115,7 @@ internal partial class Module1
     // Convert a handle into the managed object it holds.
     internal static unsafe UserTextInfo GetUserTextInfo(msclr.UserTextHandle* _Ptr)
         {
-        int handle = _Ptr->gcHandle;
+        nint handle = _Ptr->gcHandle;
         GCHandle hPtr = (GCHandle)(IntPtr)handle;
         return (UserTextInfo) hPtr.Target; 
         }   
@@ -124,7 +123,7 @@ internal partial class Module1
     // Convert a handle into the managed object it holds.
     internal static unsafe UserTextInfo GetUserTextInfoCopy(msclr.UserTextHandle* _Ptr)
         {
-        int handle = _Ptr->gcHandle;
+        nint handle = _Ptr->gcHandle;
 
         GCHandle hPtr = (GCHandle)(IntPtr)handle;
         UserTextInfo userText = (UserTextInfo) hPtr.Target;
@@ -134,13 +133,13 @@ internal partial class Module1
     internal static unsafe msclr.GcBoxHandle* AllocGcBoxHandle(msclr.GcBoxHandle* _Ptr)
         {
         GCHandle hPtr = GCHandle.Alloc(null);
-        _Ptr->gcHandle = (int)(IntPtr) hPtr;
+        _Ptr->gcHandle = (nint)(IntPtr) hPtr;
         return _Ptr;
         }
 
     internal static unsafe void FreeGcBoxHandle(msclr.GcBoxHandle* _Ptr)
         {
-        int handle = _Ptr->gcHandle;
+        nint handle = _Ptr->gcHandle;
         GCHandle hPtr = (GCHandle)(IntPtr) handle;
         hPtr.Free();
         _Ptr->gcHandle = 0;
@@ -186,7 +185,7 @@ internal partial class Module1
     }     
 
     // This is the callback function invoked by the mdlModify_elementSingle callback.
-    internal static unsafe int ModifyScannedElement(Bentley.IElementRef* elemRef, FrameScanner* scanner, scanCriteria* scanCrit)
+    internal static unsafe int ModifyScannedElement(IElementRef* elemRef, FrameScanner* scanner, scanCriteria* scanCrit)
     {
         uint filePos = elementRef_getFilePos(elemRef);
         // The element is modified at its file position in the scanner's model, using the work list

@@ -438,7 +438,7 @@ internal unsafe partial class Module1
     /// Layout: units at offset 0, then three 16-byte DPoint2d values for printable offset (8),
     /// printable size (24) and total size (40).
     /// </summary>
-    internal static FormSizeInfo* FillFormSizeInfo(FormSizeInfo* e, Bentley.MicroStation.Print.IPrinterForm printerForm, Bentley.MicroStation.Print.Units units)
+    internal static FormSizeInfo* FillFormSizeInfo(FormSizeInfo* e, Bentley.MicroStation.Print.IPrinterForm printerForm, Bentley.Print.Units units)
     {
         *(int*)e = (int)units;
         *(Bentley.Geometry.DPoint2d*)((byte*)e + 8) = printerForm.GetPrintableOffset(units);
@@ -772,15 +772,14 @@ internal unsafe partial class Module1
     [DebuggerStepThrough]
     internal static msclr.GcBoxHandle* SetHandleTarget(msclr.GcBoxHandle* e, object target)
     {
-        // The box stores a GCHandle as a 32-bit int, so this assumes a 32-bit process.
-        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)e));
+        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(nint*)e));
         handle.Target = target;
         return e;
     }
 
     internal static object GetHandleTarget(msclr.GcBoxHandle* e)
     {
-        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)e));
+        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(nint*)e));
         return handle.Target;
     }
 

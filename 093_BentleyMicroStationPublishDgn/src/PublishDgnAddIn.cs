@@ -311,6 +311,16 @@ namespace Bentley.MicroStation.PublishDgn
         private bool m_isInitialized;
         private bool m_resetPackageFileName;
 
+        /// <summary>Whether the program runs as a remote publishing server's session (no dialog panels then); this
+        /// program is never one.</summary>
+        public static bool IsRDServerSessionStarted
+        {
+            get
+            {
+                return false;
+            }
+        }
+
         public static PublishDgnAddIn Instance
         {
             get

@@ -8,5 +8,8 @@ namespace Bentley.DesignLinks
         HierarchicalLinkTree = 1,
         BookmarkTree = 2,
         ProxyDgnFile = 3,
+        Project = 4,
+        MANAGE_TREE = 5,
+        PROJECT = Project,
     }
 }

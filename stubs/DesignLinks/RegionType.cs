@@ -5,5 +5,6 @@ namespace Bentley.DesignLinks
     {
         View = 0,
         NamedView = 1,
+        RDSET_RT_SavedView = NamedView,
     }
 }

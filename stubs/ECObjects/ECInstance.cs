@@ -45,9 +45,24 @@ namespace Bentley.ECObjects.Instance
             ECPropertyValueChanged?.Invoke (this, new ECPropertyValueChangedEventArgs (propertyValue));
         }
 
+        public event ECArrayCountChangedHandler ECArrayCountChanged;
+
+        /// <summary>Drops every handler of the value-changed and array-count-changed events.</summary>
+        internal void ClearInstanceChangedEvents ()
+        {
+            ECPropertyValueChanged = null;
+            ECArrayCountChanged = null;
+        }
+
+        internal void OnArrayCountChanged (IECPropertyValue arrayValue)
+        {
+            ECArrayCountChanged?.Invoke (this, new ECArrayCountChangedEventArgs (arrayValue));
+        }
+
+        /// <summary>The value at the access string; an array index past the end appends members up to it.</summary>
         public IECPropertyValue this[string accessString]
         {
-            get { return GetPropertyValue (accessString); }
+            get { return m_values.GetPropertyValue (accessString, true); }
         }
 
         public IECPropertyValue GetPropertyValue (string accessString)

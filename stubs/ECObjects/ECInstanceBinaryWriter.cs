@@ -9,6 +9,15 @@ namespace Bentley.ECObjects.XML
 {
     public class ECInstanceBinaryWriter
     {
+        public byte[] SerializeInstance (IECInstance instance)
+        {
+            using (MemoryStream stream = new MemoryStream ())
+            {
+                SerializeInstance (stream, instance);
+                return stream.ToArray ();
+            }
+        }
+
         public void SerializeInstance (Stream stream, IECInstance instance)
         {
             XmlDocument document = new XmlDocument ();

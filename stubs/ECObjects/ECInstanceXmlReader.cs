@@ -19,10 +19,25 @@ namespace Bentley.ECObjects.XML
         /// <summary>The instance the element holds; null when the schema has no class of the element's name.</summary>
         public IECInstance Deserialize (XmlElement instanceElement)
         {
+            return Deserialize (instanceElement, null);
+        }
+
+        /// <summary>The instance a stream holds as its document element; the delegate, when given, makes the instance of the class.</summary>
+        public IECInstance Deserialize (System.IO.Stream stream, CreateInstanceDelegate createInstance)
+        {
+            XmlDocument document = new XmlDocument ();
+            document.Load (stream);
+            return Deserialize (document.DocumentElement, createInstance);
+        }
+
+        private IECInstance Deserialize (XmlElement instanceElement, CreateInstanceDelegate createInstance)
+        {
             IECClass ecClass = m_schema[instanceElement.LocalName];
             if (null == ecClass)
                 return null;
-            IECInstance instance = ecClass.CreateInstance ();
+            IECInstance instance = null != createInstance ? createInstance (ecClass) : ecClass.CreateInstance ();
+            if (null == instance)
+                return null;
             string instanceId = instanceElement.GetAttribute ("instanceID");
             if (instanceId.Length > 0)
                 instance.InstanceId = instanceId;

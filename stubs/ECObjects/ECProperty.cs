@@ -3,8 +3,20 @@ using System.Collections.Generic;
 
 namespace Bentley.ECObjects.Schema
 {
-    public class ECProperty : IECProperty, IECCustomAttributeContainer, System.IComparable
+    public class ECProperty : IECProperty, IECCustomAttributeContainer, System.IComparable, Bentley.Collections.IExtendable
     {
+        private Bentley.Collections.OptimizedDictionary<object> m_extendedData;
+
+        public Bentley.Collections.IReadAndRemoveNamedValues<object> ExtendedData
+        {
+            get { return Bentley.Collections.OptimizedDictionary<object>.GetToReadAndRemoveNamedValues (m_extendedData); }
+        }
+
+        public Bentley.Collections.IAddAndSetNamedValues<object> ExtendedDataValueSetter
+        {
+            get { return Bentley.Collections.OptimizedDictionary<object>.GetToAddAndSetNamedValues (ref m_extendedData); }
+        }
+
         private readonly string m_name;
         private readonly IECType m_type;
         private string m_displayLabel;
@@ -46,6 +58,8 @@ namespace Bentley.ECObjects.Schema
         }
 
         public object MinimumValue { get; set; }
+
+        public object MaximumValue { get; set; }
 
         public bool IsReadOnly { get; set; }
 

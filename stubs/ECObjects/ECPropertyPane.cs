@@ -18,6 +18,11 @@ namespace Bentley.ECObjects.UI
             NamedScale = 4,
             HasStandardValues = 5,
             FileSize = 6,
+            None = 0,
+            Scale = 7,
+            Gamma = 8,
+            ElementColor = 3,
+            Transparency = 9,
         }
 
         /// <summary>The categories a property enabler is asked for; -1 asks for all.</summary>
@@ -33,6 +38,13 @@ namespace Bentley.ECObjects.UI
         private static readonly IECType s_typeType = new ECPrimitiveType ("type", typeof (Type));
         private static readonly ECClass s_extendedTypeClass = CreateExtendedTypeClass ();
         private static readonly ECClass s_categoryClass = CreateCategoryClass ();
+
+        /// <summary>Marks the class's properties so the pane leaves out those that hold no value.</summary>
+        public static void SetDontShowNullProperties (IECClass ecClass)
+        {
+            foreach (IECProperty property in ecClass)
+                property.Attributes["DontShowNullProperties"] = true;
+        }
 
         public static event EventHandler MultiInstanceBeforeChange;
         public static event EventHandler MultiInstanceAfterChange;
@@ -71,6 +83,13 @@ namespace Bentley.ECObjects.UI
         public static void HideProperty (IECProperty property)
         {
             property.Attributes["Hidden"] = true;
+        }
+
+        /// <summary>Hides or shows the property; hideInSearch is kept for the pane's search.</summary>
+        public static void HideProperty (IECProperty property, bool hidden, bool hideInSearch)
+        {
+            property.Attributes["Hidden"] = hidden;
+            property.Attributes["HideInSearch"] = hideInSearch;
         }
 
         public static bool IsHidden (IECProperty property)

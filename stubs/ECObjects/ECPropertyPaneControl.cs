@@ -31,12 +31,26 @@ namespace Bentley.ECObjects.UI
         {
         }
 
+        public ECPropertyPane (ECInstanceListSet instanceListSet, ECFilterList filters)
+            : this (instanceListSet, filters, (object)null, null, true, true, true, null, 0)
+        {
+        }
+
+        /// <summary>An empty pane; its instances are set later.</summary>
+        public ECPropertyPane ()
+            : this (new ECInstanceListSet (), null)
+        {
+        }
+
         private ECInstanceListSet m_instanceListSet;
 
         public event PropertySelectedChangedHandler PropertySelectedChanged;
 
         /// <summary>Whether the pane keeps the expanded state of categories from one instance to the next.</summary>
         public bool MergeState { get; set; }
+
+        /// <summary>How the splitter between the label and value columns is sized.</summary>
+        public Bentley.ECObjects.UI.MultiPropertyGrid.SplitterSizingType SplitterSizingOption { get; set; }
 
         /// <summary>The height that shows every row without scrolling.</summary>
         public int NaturalHeight

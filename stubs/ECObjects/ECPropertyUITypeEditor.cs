@@ -12,6 +12,10 @@ namespace Bentley.ECObjects.UI
 
         public abstract void PaintValue (PaintValueEventArgs args, IECPropertyValue propertyValue, ECEnumerablePropertyDescriptor propertyDescriptor);
 
-        public abstract object EditValue (ITypeDescriptorContext context, IServiceProvider provider, object value, IECPropertyValue propertyValue, ECEnumerablePropertyDescriptor propertyDescriptor);
+        /// <summary>An editor that does not edit in place returns the value unchanged.</summary>
+        public virtual object EditValue (ITypeDescriptorContext context, IServiceProvider provider, object value, IECPropertyValue propertyValue, ECEnumerablePropertyDescriptor propertyDescriptor)
+        {
+            return value;
+        }
     }
 }

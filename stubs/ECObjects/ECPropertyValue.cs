@@ -102,6 +102,48 @@ namespace Bentley.ECObjects.Instance
             get { return null == m_members && null == m_arrayMembers && null == m_value; }
         }
 
+        /// <summary>The index of an array member (the number in its access string's last brackets), else -1.</summary>
+        public int ArrayIndex
+        {
+            get
+            {
+                if (null == m_accessString || !m_accessString.EndsWith ("]"))
+                    return -1;
+                int open = m_accessString.LastIndexOf ('[');
+                return int.Parse (m_accessString.Substring (open + 1, m_accessString.Length - open - 2), CultureInfo.InvariantCulture);
+            }
+        }
+
+        /// <summary>A struct or array value holds its members; a primitive holds none.</summary>
+        public IECValueContainer ContainedValues
+        {
+            get { return IsPrimitive ? null : this; }
+        }
+
+        /// <summary>Removes an array member: the later members' values move down one place.</summary>
+        internal void RemoveArrayElement (int index)
+        {
+            for (int i = index; i < m_arrayMembers.Count - 1; i++)
+                m_arrayMembers[i].CopyValues (m_arrayMembers[i + 1]);
+            m_arrayMembers.RemoveAt (m_arrayMembers.Count - 1);
+            (m_instance as ECInstance)?.OnArrayCountChanged (this);
+        }
+
+        private void CopyValues (ECPropertyValue source)
+        {
+            if (null != m_arrayMembers)
+            {
+                m_arrayMembers.Clear ();
+                foreach (ECPropertyValue member in source.m_arrayMembers)
+                    AddArrayElement ().CopyValues (member);
+            }
+            else if (null != m_members)
+                foreach (KeyValuePair<string, ECPropertyValue> member in m_members)
+                    member.Value.CopyValues (source.m_members[member.Key]);
+            else
+                m_value = source.m_value;
+        }
+
         /// <summary>Members of an array value.</summary>
         public int Count
         {
@@ -160,7 +202,10 @@ namespace Bentley.ECObjects.Instance
         internal void Clear ()
         {
             if (null != m_arrayMembers)
+            {
                 m_arrayMembers.Clear ();
+                (m_instance as ECInstance)?.OnArrayCountChanged (this);
+            }
             else if (null != m_members)
                 foreach (ECPropertyValue member in m_members.Values)
                     member.Clear ();
@@ -181,6 +226,7 @@ namespace Bentley.ECObjects.Instance
                 throw new InvalidOperationException (m_accessString + " is not an array");
             ECPropertyValue member = new ECPropertyValue (m_instance, m_property, ((ECArrayType)m_type).MemberType, m_accessString + "[" + m_arrayMembers.Count + "]");
             m_arrayMembers.Add (member);
+            (m_instance as ECInstance)?.OnArrayCountChanged (this);
             return member;
         }
 
@@ -242,6 +288,12 @@ namespace Bentley.ECObjects.Instance
         /// <summary>Finds a member by access string: "Member", "Member.Sub", "Array[2].Member"; null when there is none.</summary>
         public IECPropertyValue GetPropertyValue (string accessString)
         {
+            return GetPropertyValue (accessString, false);
+        }
+
+        /// <summary>The value at the access string; with grow set, an array index past the end appends members up to it.</summary>
+        internal IECPropertyValue GetPropertyValue (string accessString, bool grow)
+        {
             if (string.IsNullOrEmpty (accessString))
                 return this;
             int dot = accessString.IndexOf ('.');
@@ -260,11 +312,13 @@ namespace Bentley.ECObjects.Instance
                 return null;
             if (index >= 0)
             {
-                if (index >= member.Count)
+                if (index >= member.Count && !grow)
                     return null;
+                while (index >= member.Count)
+                    member.AddArrayElement ();
                 member = member[index];
             }
-            return member.GetPropertyValue (rest);
+            return member.GetPropertyValue (rest, grow);
         }
 
         public override string ToString ()

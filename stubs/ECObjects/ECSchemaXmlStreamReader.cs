@@ -14,6 +14,15 @@ namespace Bentley.ECObjects.XML
             m_stream = stream;
         }
 
+        /// <summary>The stand-in makes its own schema objects; the factory is not called.</summary>
+        public ECSchemaXmlStreamReader (Stream stream, IECSchemaFactory factory) : this (stream)
+        {
+        }
+
+        public void Close ()
+        {
+        }
+
         public IECSchema Deserialize ()
         {
             using (StreamReader reader = new StreamReader (m_stream, System.Text.Encoding.UTF8, true, 4096, true))

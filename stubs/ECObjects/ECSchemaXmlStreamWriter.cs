@@ -21,6 +21,10 @@ namespace Bentley.ECObjects.XML
                 new ECSchemaXmlWriter ().Serialize (writer, schema);
         }
 
+        public void Close ()
+        {
+        }
+
         public void Dispose ()
         {
         }

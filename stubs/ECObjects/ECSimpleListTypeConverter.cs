@@ -8,13 +8,30 @@ namespace Bentley.ECObjects.UI
 {
     public abstract class ECSimpleListTypeConverter : TypeConverter
     {
+        private readonly bool m_sorted;
+
+        protected ECSimpleListTypeConverter ()
+        {
+        }
+
+        /// <summary>sorted: the members are offered in the order of their display strings.</summary>
+        protected ECSimpleListTypeConverter (bool sorted)
+        {
+            m_sorted = sorted;
+        }
+
         protected abstract ECStandardValueMemberArray GetStandardValueMemberArray (IECPropertyValue propVal, ECEnumerablePropertyDescriptor propertyDescriptor);
 
         /// <summary>The members offered for the property the context describes (its first value).</summary>
         public ECStandardValueMemberArray GetMembers (ECEnumerablePropertyDescriptor propertyDescriptor)
         {
             foreach (IECPropertyValue propVal in propertyDescriptor)
-                return GetStandardValueMemberArray (propVal, propertyDescriptor);
+            {
+                ECStandardValueMemberArray members = GetStandardValueMemberArray (propVal, propertyDescriptor);
+                if (m_sorted)
+                    members.Sort ((a, b) => string.Compare (a.DisplayString, b.DisplayString, System.StringComparison.CurrentCulture));
+                return members;
+            }
             return new ECStandardValueMemberArray ();
         }
 

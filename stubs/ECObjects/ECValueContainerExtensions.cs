@@ -44,6 +44,28 @@ namespace Bentley.ECObjects.Instance
             return null == structValue ? new List<IECPropertyValue> ().GetEnumerator () : new List<IECPropertyValue> (structValue.Members).GetEnumerator ();
         }
 
+        /// <summary>The members of an array or struct value; the flag (recurse into structs) changes nothing here.</summary>
+        public static System.Collections.IEnumerator GetEnumerator (this IECValueContainer container, bool recursive)
+        {
+            IEnumerable<IECPropertyValue> values = container as IEnumerable<IECPropertyValue>;
+            ECPropertyValue value = container as ECPropertyValue;
+            if (null != value && !value.IsArray)
+                values = value.Members;
+            return (null == values ? new List<IECPropertyValue> () : values).GetEnumerator ();
+        }
+
+        /// <summary>Removes an array member; the later members move down one place.</summary>
+        public static void RemoveAt (this IECArrayValue array, int index)
+        {
+            ((ECPropertyValue)array).RemoveArrayElement (index);
+        }
+
+        /// <summary>Drops every handler of the instance's value-changed and array-count-changed events.</summary>
+        public static void ClearInstanceChangedEvents (this IECInstance instance)
+        {
+            (instance as ECInstance)?.ClearInstanceChangedEvents ();
+        }
+
         public static void SetToNull (this IECPropertyValue value)
         {
             ECPropertyValue propertyValue = value as ECPropertyValue;

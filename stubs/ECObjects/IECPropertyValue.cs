@@ -25,5 +25,7 @@ namespace Bentley.ECObjects.Instance
         string XmlStringValue { get; }
         /// <summary>The same value held by another container.</summary>
         IECPropertyValue Clone (IECValueContainer container);
+        int ArrayIndex { get; }
+        IECValueContainer ContainedValues { get; }
     }
 }

@@ -12,7 +12,7 @@ namespace Bentley.ECObjects.Schema
         IECRelationshipConstraintClass[] GetClasses ();
         int GetClassCount ();
         bool IsMultiple { get; }
-        string RoleLabel { get; }
+        string RoleLabel { get; set; }
         void AddClass (IECClass ecClass);
         bool ContainsClass (IECClass ecClass);
         /// <summary>The class may stand at this end: it is one of the classes, or (polymorphic) derives from one.</summary>

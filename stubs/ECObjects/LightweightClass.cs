@@ -24,6 +24,9 @@ namespace Bentley.ECObjects.Lightweight
         }
 
         /// <summary>An instance whose values are read from and written to instanceData through each property's type.</summary>
+        /// <summary>Asked whether a value of the class's instances is read-only; null: never.</summary>
+        public ReadOnlyDelegate IsReadOnlyDelegate { get; set; }
+
         public IECInstance CreateInstance (object instanceData)
         {
             return new LightweightInstance (this, instanceData);

@@ -6,5 +6,19 @@ namespace Bentley.ECObjects.Lightweight
         public LightweightDoubleType (ValueDelegate getter, SetDelegate setter) : base ("double", getter, setter)
         {
         }
+
+        /// <summary>
+        /// A double type for the given range; without delegates each instance (its instance data) keeps its own value,
+        /// defaultValue until set, held within minimum and maximum.
+        /// </summary>
+        public static LightweightDoubleType Create (System.Type clrType, string displayLabel, string description, double defaultValue, double minimum, double increment, double maximum, ValueDelegate getter, SetDelegate setter)
+        {
+            if (null != getter)
+                return new LightweightDoubleType (getter, setter);
+            System.Collections.Generic.Dictionary<object, double> values = new System.Collections.Generic.Dictionary<object, double> ();
+            return new LightweightDoubleType (
+                (instanceData, propertyData, arrayIndex, propVal) => values.TryGetValue (instanceData ?? propertyData, out double value) ? value : defaultValue,
+                (instanceData, propertyData, arrayIndex, propVal, value) => values[instanceData ?? propertyData] = System.Math.Max (minimum, System.Math.Min (maximum, value)));
+        }
     }
 }

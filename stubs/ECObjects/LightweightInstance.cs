@@ -61,6 +61,13 @@ namespace Bentley.ECObjects.Lightweight
         /// <summary>The value of the property of that name; null when the class has none.</summary>
         public Instance.IECPropertyValue GetPropertyValue (string accessString)
         {
+            // "Struct.Member": a member of a struct property, read from the same instance data.
+            int dot = accessString.IndexOf ('.');
+            if (dot > 0)
+            {
+                LightweightClass structClass = (m_class[accessString.Substring (0, dot)] as LightweightProperty)?.Type as LightweightClass;
+                return null == structClass ? null : ((LightweightInstance)structClass.CreateInstance (m_instanceData)).GetPropertyValue (accessString.Substring (dot + 1));
+            }
             LightweightProperty property = m_class[accessString] as LightweightProperty;
             if (null == property)
                 return null;

@@ -25,6 +25,9 @@ namespace Bentley.ECObjects.Lightweight
         /// <summary>Asked whether a value is read-only; null: never.</summary>
         public ReadOnlyDelegate IsReadOnlyDelegate { get; set; }
 
+        /// <summary>Asked whether a value is null (not applicable); null: when the native value is null.</summary>
+        public IsNullDelegate IsNullDelegate { get; set; }
+
         /// <summary>The .NET type of the native value.</summary>
         public abstract Type NativeCLRType { get; }
 

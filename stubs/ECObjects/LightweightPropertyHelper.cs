@@ -19,32 +19,72 @@ namespace Bentley.ECObjects.Lightweight
             return property;
         }
 
-        public static IECProperty CreateStringProperty (string name, string displayLabel, LightweightStringType type, object propertyData, int priority, IECInstance category, bool isReadOnly)
+        public static LightweightProperty CreateStringProperty (string name, string displayLabel, LightweightStringType type, object propertyData, int priority, IECInstance category, bool isReadOnly)
         {
-            return Create (name, displayLabel, type, propertyData, priority, category, isReadOnly);
+            return (LightweightProperty)Create (name, displayLabel, type, propertyData, priority, category, isReadOnly);
         }
 
-        public static IECProperty CreateDateTimeProperty (string name, string displayLabel, LightweightDateTimeType type, object propertyData, int priority, IECInstance category, bool isReadOnly)
+        public static LightweightProperty CreateDateTimeProperty (string name, string displayLabel, LightweightDateTimeType type, object propertyData, int priority, IECInstance category, bool isReadOnly)
         {
-            return Create (name, displayLabel, type, propertyData, priority, category, isReadOnly);
+            return (LightweightProperty)Create (name, displayLabel, type, propertyData, priority, category, isReadOnly);
         }
 
-        public static IECProperty CreateTrueFalseProperty (string name, string displayLabel, LightweightBooleanType type, object propertyData, int priority, IECInstance category, bool isReadOnly)
+        public static LightweightProperty CreateTrueFalseProperty (string name, string displayLabel, LightweightBooleanType type, object propertyData, int priority, IECInstance category, bool isReadOnly)
         {
-            IECProperty property = Create (name, displayLabel, type, propertyData, priority, category, isReadOnly);
+            LightweightProperty property = (LightweightProperty)Create (name, displayLabel, type, propertyData, priority, category, isReadOnly);
             property.Attributes["BooleanDisplay"] = "TrueFalse";
             return property;
         }
 
         /// <summary>An int property; with display strings it offers them as its standard values.</summary>
-        public static IECProperty CreateIntProperty (string name, string displayLabel, LightweightInt32Type type, object propertyData, int priority, IECInstance category, ECPropertyPane.PropertyExtendedType extendedType, bool isReadOnly, string[] displayStrings, int[] values)
+        public static LightweightProperty CreateIntProperty (string name, string displayLabel, LightweightInt32Type type, object propertyData, int priority, IECInstance category, ECPropertyPane.PropertyExtendedType extendedType, bool isReadOnly, string[] displayStrings, int[] values)
         {
-            IECProperty property = Create (name, displayLabel, type, propertyData, priority, category, isReadOnly);
+            LightweightProperty property = (LightweightProperty)Create (name, displayLabel, type, propertyData, priority, category, isReadOnly);
             if (ECPropertyPane.PropertyExtendedType.Default != extendedType)
                 ECPropertyPane.SetExtendedType (property, extendedType);
             if (null != displayStrings && null != values)
                 ECPropertyPane.SetStandardIntValues (property, true, displayStrings, values);
             return property;
+        }
+
+        /// <summary>A property of any lightweight type (a struct class included), its data handed to the type's delegates.</summary>
+        public static LightweightProperty CreateProperty (string name, string displayLabel, IECLightweightType type, object propertyData, int priority, IECInstance category, bool isReadOnly)
+        {
+            return (LightweightProperty)Create (name, displayLabel, type, propertyData, priority, category, isReadOnly);
+        }
+
+        /// <summary>A boolean property shown with the given texts for true and false.</summary>
+        public static LightweightProperty CreateBooleanProperty (string name, string displayLabel, LightweightBooleanType type, object propertyData, int priority, IECInstance category, bool isReadOnly, string trueString, string falseString)
+        {
+            LightweightProperty property = CreateProperty (name, displayLabel, type, propertyData, priority, category, isReadOnly);
+            ECPropertyPane.SetBooleanDisplayStrings (property, trueString, falseString);
+            return property;
+        }
+
+        public static LightweightProperty CreateDoubleProperty (string name, string displayLabel, LightweightDoubleType type, object propertyData, int priority, IECInstance category, bool isReadOnly)
+        {
+            return CreateProperty (name, displayLabel, type, propertyData, priority, category, isReadOnly);
+        }
+
+        /// <summary>A double property shown as a distance.</summary>
+        public static LightweightProperty CreateDistanceProperty (string name, string displayLabel, LightweightDoubleType type, object propertyData, int priority, IECInstance category, bool isReadOnly)
+        {
+            LightweightProperty property = CreateProperty (name, displayLabel, type, propertyData, priority, category, isReadOnly);
+            ECPropertyPane.SetExtendedType (property, ECPropertyPane.PropertyExtendedType.DistanceDouble);
+            return property;
+        }
+
+        /// <summary>A double property shown as an angle.</summary>
+        public static LightweightProperty CreateAngleProperty (string name, string displayLabel, LightweightDoubleType type, object propertyData, int priority, IECInstance category, bool isReadOnly)
+        {
+            LightweightProperty property = CreateProperty (name, displayLabel, type, propertyData, priority, category, isReadOnly);
+            ECPropertyPane.SetExtendedType (property, ECPropertyPane.PropertyExtendedType.Angle);
+            return property;
+        }
+
+        public static LightweightProperty CreateDPoint3dProperty (string name, string displayLabel, LightweightDPoint3dType type, object propertyData, int priority, IECInstance category, bool isReadOnly)
+        {
+            return CreateProperty (name, displayLabel, type, propertyData, priority, category, isReadOnly);
         }
     }
 }

@@ -49,7 +49,28 @@ namespace Bentley.ECObjects.Lightweight
 
         public bool IsReadOnly
         {
-            get { return m_property.IsReadOnly; }
+            get
+            {
+                if (m_property.IsReadOnly)
+                    return true;
+                ReadOnlyDelegate typeReadOnly = Type.IsReadOnlyDelegate;
+                if (null != typeReadOnly && typeReadOnly (m_instance.InstanceData, m_property.PropertyData, -1, this))
+                    return true;
+                ReadOnlyDelegate classReadOnly = (m_instance.ClassDefinition as LightweightClass)?.IsReadOnlyDelegate;
+                return null != classReadOnly && classReadOnly (m_instance.InstanceData, m_property.PropertyData, -1, this);
+            }
+        }
+
+        /// <summary>Not an array member.</summary>
+        public virtual int ArrayIndex
+        {
+            get { return -1; }
+        }
+
+        /// <summary>A lightweight value holds no struct or array members.</summary>
+        public virtual IECValueContainer ContainedValues
+        {
+            get { return null; }
         }
 
         public bool IsArray
@@ -80,7 +101,13 @@ namespace Bentley.ECObjects.Lightweight
 
         public bool IsNull
         {
-            get { return null == NativeValue; }
+            get
+            {
+                IsNullDelegate isNull = Type.IsNullDelegate;
+                if (null != isNull && LWIsNullReturnValue.Yes == isNull (m_instance.InstanceData, m_property.PropertyData, -1, this))
+                    return true;
+                return null == NativeValue;
+            }
         }
 
         public void Validate (object value)

@@ -60,6 +60,18 @@ namespace Bentley.ECObjects.Lightweight
             get { return m_property.IsReadOnly; }
         }
 
+        /// <summary>Not an array member.</summary>
+        public virtual int ArrayIndex
+        {
+            get { return -1; }
+        }
+
+        /// <summary>A lightweight value holds no struct or array members.</summary>
+        public virtual IECValueContainer ContainedValues
+        {
+            get { return null; }
+        }
+
         public bool IsArray
         {
             get { return false; }

@@ -6,6 +6,9 @@ namespace Bentley.ECObjects.Schema
         private readonly int m_lower;
         private readonly int m_upper;
 
+        public static readonly RelationshipCardinality OneOne = new RelationshipCardinality (1, 1);
+        public static readonly RelationshipCardinality ZeroMany = new RelationshipCardinality (0, int.MaxValue);
+
         public RelationshipCardinality (int lowerLimit, int upperLimit)
         {
             m_lower = lowerLimit;

@@ -30,7 +30,20 @@ namespace Bentley.EC.Persistence
 
         public override IList<IECSchema> GetSchemas (RepositoryConnection connection)
         {
-            return new IECSchema[] { Schema };
+            return new IECSchema[] { Schema, DynamicSchema };
+        }
+
+        private static ECSchema s_dynamicSchema;
+
+        /// <summary>Bentley_SP_Dynamic 1.0: the lists' custom-column classes; a folder library has no custom columns.</summary>
+        internal static ECSchema DynamicSchema
+        {
+            get
+            {
+                if (null == s_dynamicSchema)
+                    s_dynamicSchema = new ECSchema ("Bentley_SP_Dynamic", 1, 0, "spd");
+                return s_dynamicSchema;
+            }
         }
 
         /// <summary>Bentley_SP 1.0: Document, Folder and TemplateFile (Name, FileRef, Title, FileSizeDisplay) and the
@@ -153,7 +166,7 @@ namespace Bentley.EC.Persistence
             return document;
         }
 
-        /// <summary>The documents the query's moniker expressions name (those that exist); with none, every document.</summary>
+        /// <summary>The documents the query's moniker and instance-id (IN) expressions name (those that exist); with none, every document.</summary>
         public override QueryResults ExecuteQuery (RepositoryConnection connection, ECQuery query, int pageSize, LoadModifiers loadModifiers, IExtendedParameters extendedParameters)
         {
             List<IECInstance> documents = new List<IECInstance> ();
@@ -161,6 +174,9 @@ namespace Bentley.EC.Persistence
             for (int i = 0; i < query.WhereClause.Count; i++)
                 if (query.WhereClause[i] is MonikerExpression)
                     monikers.AddRange (((MonikerExpression)query.WhereClause[i]).Monikers);
+                else if (query.WhereClause[i] is ECInstanceIdExpression && RelationalOperator.IN == ((ECInstanceIdExpression)query.WhereClause[i]).Operator)
+                    foreach (string instanceId in ((ECInstanceIdExpression)query.WhereClause[i]).InstanceIdSet)
+                        monikers.Add (GetMoniker (connection, instanceId));
             if (0 == monikers.Count)
                 foreach (string file in Directory.GetFiles (GetRoot (connection), "*", SearchOption.AllDirectories))
                     if (!file.Substring (GetRoot (connection).Length).Contains (Path.DirectorySeparatorChar + "."))

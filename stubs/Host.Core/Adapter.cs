@@ -74,6 +74,20 @@ namespace Bentley.MicroStation.WinForms
             Location = Cursor.Position;
         }
 
+        /// <summary>Shows the form as the host's tool settings window (here a top-level form), tied to the owner's lifetime.</summary>
+        public void AttachToToolSettings (IMatchLifetime owner)
+        {
+            AttachAsTopLevelForm (owner, false, null);
+            Show ();
+        }
+
+        /// <summary>Takes the form out of the tool settings window: it closes.</summary>
+        public void DetachFromToolSettings ()
+        {
+            DetachFromMicroStation ();
+            Close ();
+        }
+
         /// <summary>Ends the form's registration as a window of the host.</summary>
         public void DetachFromMicroStation ()
         {

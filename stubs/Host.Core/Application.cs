@@ -10,5 +10,8 @@ namespace Bentley.Interop.MicroStationDGN
         void DetachCellLibrary ();
         CellInformationEnumerator GetCellInformationEnumerator (bool includePointCells, bool includeGraphicCells);
         CellElement CreateCellElement3 (string cellName, ref Point3d origin, bool trueScale);
+        CommandState CommandState { get; }
+        void ShowCommand (string command);
+        void ShowPrompt (string prompt);
     }
 }

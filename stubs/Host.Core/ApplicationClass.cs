@@ -43,5 +43,25 @@ namespace Bentley.Interop.MicroStationDGN
             Bentley.Internal.MicroStation.ModelReference cell = null == s_attachedLibrary ? null : s_attachedLibrary.GetCell (cellName);
             return null == cell ? null : new CellElement (cellName, cell, origin);
         }
+
+        private static readonly CommandState s_commandState = new CommandState ();
+
+        public CommandState CommandState
+        {
+            get { return s_commandState; }
+        }
+
+        /// <summary>The command name shows in the status bar: printed.</summary>
+        public void ShowCommand (string command)
+        {
+            if (!string.IsNullOrEmpty (command))
+                System.Console.Out.WriteLine ("Command: " + command);
+        }
+
+        public void ShowPrompt (string prompt)
+        {
+            if (!string.IsNullOrEmpty (prompt))
+                System.Console.Out.WriteLine ("Prompt: " + prompt);
+        }
     }
 }

@@ -32,5 +32,11 @@ namespace Bentley.Properties
         {
             return PropertyStatus.SourceObjectNotSupported;
         }
+
+        /// <summary>The value of a property named by class and access string; the base evaluates none.</summary>
+        public virtual object EvaluateProperty (string classNameIn, string accessStringIn, object sourceObjIn)
+        {
+            return null;
+        }
     }
 }

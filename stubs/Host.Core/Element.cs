@@ -24,6 +24,8 @@ namespace Bentley.Internal.MicroStation.Elements
             SavedView = 66,
             Group = 67,
             ReferenceAttachment = 100,
+            Raster = 94,
+            PointCloud = 106,
         }
 
         private List<Tag> m_tags;
@@ -145,6 +147,9 @@ namespace Bentley.Internal.MicroStation.Elements
         }
 
         public bool IsVisible { get; set; } = true;
+
+        /// <summary>Drawn highlighted in the views.</summary>
+        public bool IsHilited { get; set; }
 
         /// <summary>The native model reference (DgnModelRef*) of the element's model.</summary>
         public IntPtr DgnModelRefP

@@ -176,8 +176,24 @@ namespace Bentley.Internal.MicroStation
             }
             if (words.Length > 1 && "TASK".Equals (words[0], StringComparison.OrdinalIgnoreCase) && ProcessTaskKeyin (words))
                 return true;
+            if (words.Length > 0 && words[0].StartsWith ("RD=", StringComparison.OrdinalIgnoreCase) && keyin.Trim ().Length > 3)
+            {
+                OpenDesignFile (keyin.Trim ().Substring (3).Trim ('"'));
+                return true;
+            }
+            if (words.Length > 2 && "MDL".Equals (words[0], StringComparison.OrdinalIgnoreCase) && ProcessMdlKeyin (words))
+                return true;
             AddIn.HostMessageCenter.ShowErrorMessage ("Unknown keyin: " + string.Join (" ", words), null, false);
             return false;
+        }
+
+        /// <summary>The host's RD=file keyin: the active design file closes and the named file becomes the active one.</summary>
+        private static void OpenDesignFile (string fileName)
+        {
+            string path = Path.GetFullPath (fileName);
+            AddIn.RaiseNewDesignFile (Session.Instance.GetActiveFileName (), AddIn.NewDesignFileEventArgs.When.BeforeDesignFileClose);
+            Session.Instance.SetActiveFileName (path);
+            AddIn.RaiseNewDesignFile (path, AddIn.NewDesignFileEventArgs.When.AfterDesignFileOpen);
         }
 
         /// <summary>The task the host's task navigation shows as active (set by TASK ACTIVE and TASK SENDTASKCHANGEDASYNC); null for none.</summary>
@@ -193,6 +209,20 @@ namespace Bentley.Internal.MicroStation
                 ActiveTaskPath = string.IsNullOrEmpty (path) ? null : path;
             else
                 return false;
+            return true;
+        }
+
+        /// <summary>The host's own MDL keyins: MDL UNLOAD|SILENTUNLOAD task unloads the add-in of that task ID.</summary>
+        private static bool ProcessMdlKeyin (string[] words)
+        {
+            if (!"UNLOAD".Equals (words[1], StringComparison.OrdinalIgnoreCase) && !"SILENTUNLOAD".Equals (words[1], StringComparison.OrdinalIgnoreCase))
+                return false;
+            LoadedAddIn addIn = s_addIns.FirstOrDefault (a => string.Equals (a.Attribute.MdlTaskID, words[2], StringComparison.OrdinalIgnoreCase));
+            if (null == addIn)
+                return false;
+            s_addIns.Remove (addIn);
+            addIn.Instance.Unload ();
+            Console.Out.WriteLine ("Unloaded " + addIn.Attribute.MdlTaskID);
             return true;
         }
 

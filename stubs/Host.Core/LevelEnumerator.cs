@@ -13,6 +13,11 @@ namespace Bentley.Internal.MicroStation
             m_model = model;
         }
 
+        public LevelEnumerator (ModelReference model, bool includeLibraryLevels)
+            : this (model, includeLibraryLevels, false)
+        {
+        }
+
         public bool MoveNext ()
         {
             return null != m_model && ++m_index < m_model.Levels.Count;

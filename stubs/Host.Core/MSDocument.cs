@@ -23,14 +23,33 @@ namespace Bentley.Internal.MicroStation
             return new MSDocumentMoniker (m_fileName, m_fileName, false);
         }
 
-        /// <summary>Tells the document manager the file has been written.</summary>
-        public void OnNewFileCreated ()
+        /// <summary>Tells the document manager the file has been written; 0: taken.</summary>
+        public int OnNewFileCreated ()
         {
+            return 0;
         }
 
         /// <summary>Makes the file available locally; documents of the stand-in are plain local files already.</summary>
         public void FetchByOptions (MSDocumentFetchOptions options)
         {
+        }
+
+        /// <summary>Whether the document is kept by a document management system; plain files are not.</summary>
+        public bool IsDMSDocument ()
+        {
+            return false;
+        }
+
+        /// <summary>Makes the file available locally; plain files are local already.</summary>
+        public void Fetch (MSDocumentFetchMode mode)
+        {
+        }
+
+        /// <summary>Deletes the local file.</summary>
+        public void Delete (MSDocumentDeleteOptions options)
+        {
+            if (System.IO.File.Exists (m_fileName))
+                System.IO.File.Delete (m_fileName);
         }
 
         public void Dispose ()

@@ -7,5 +7,6 @@ namespace Bentley.Internal.MicroStation
         ReferenceFile = 1,
         ALLOW_SWITCH_TO_NEW_DOCUMENT = 2,
         Modal = 3,
+        UseParentFolderIfPossible = 4,
     }
 }

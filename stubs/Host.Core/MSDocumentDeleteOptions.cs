@@ -5,5 +5,6 @@ namespace Bentley.Internal.MicroStation
     public enum MSDocumentDeleteOptions
     {
         Default = 0,
+        PutBeforeDelete = 1,
     }
 }

@@ -12,5 +12,6 @@ namespace Bentley.Internal.MicroStation
         RefreshOnSave = 6,
         UpdateRefFiles = 7,
         OpenEx = 8,
+        ReferenceAccessIfPossibleOther = 9,
     }
 }

@@ -17,5 +17,10 @@ namespace Bentley.Internal.MicroStation
         IgnoreFileTransferCancel = 0x80,
         NoTransitionForDependentFiles = 0x100,
         StartCard = 0x200,
+        Properties = 0x400,
+        DoNotSignalDocumentChanged = 0x800,
+        DoNotPromptForDependency = 0x1000,
+        FetchStatusAlways = 0x2000,
+        FetchState = 0x4000,
     }
 }

@@ -26,6 +26,108 @@ namespace Bentley.Internal.MicroStation
             areEqual = true;
         }
 
+        /// <summary>The id of a document management connection shared with another process; -1: the stand-in keeps none.</summary>
+        public int AddDmsConnection ()
+        {
+            return -1;
+        }
+
+        /// <summary>The session id of the document management system; the stand-in has no session.</summary>
+        public string GetDmsSessionIdString ()
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// Looks for a file: the first of the names given that is an existing file is found (its full path comes
+        /// back); else a name whose folder exists is not found yet, and with none the search failed.
+        /// </summary>
+        public string FindFile (ref SearchStatus status, string first, string second, string third, string fourth, bool honorDefaultPath)
+        {
+            string[] names = { first, second, third, fourth };
+            foreach (string name in names)
+                if (!string.IsNullOrEmpty (name) && File.Exists (name))
+                {
+                    status = SearchStatus.Found;
+                    return Path.GetFullPath (name);
+                }
+            foreach (string name in names)
+                if (!string.IsNullOrEmpty (name) && name.IndexOfAny (Path.GetInvalidPathChars ()) < 0 && Path.IsPathRooted (name) && Directory.Exists (Path.GetDirectoryName (name)))
+                {
+                    status = SearchStatus.NotFound;
+                    return null;
+                }
+            status = SearchStatus.Failed;
+            return null;
+        }
+
+        /// <summary>Looks for a folder as FindFile looks for a file.</summary>
+        public string FindFolder (ref SearchStatus status, string first, string second, string third, string fourth, bool honorDefaultPath)
+        {
+            string[] names = { first, second, third, fourth };
+            foreach (string name in names)
+                if (!string.IsNullOrEmpty (name) && Directory.Exists (name))
+                {
+                    status = SearchStatus.Found;
+                    return Path.GetFullPath (name);
+                }
+            status = SearchStatus.Failed;
+            foreach (string name in names)
+                if (!string.IsNullOrEmpty (name) && name.IndexOfAny (Path.GetInvalidPathChars ()) < 0 && Path.IsPathRooted (name) && Directory.Exists (Path.GetDirectoryName (name.TrimEnd ('/', '\\'))))
+                    status = SearchStatus.NotFound;
+            return null;
+        }
+
+        public MSFolderMoniker CreateFolderMoniker (string monikerString, string baseFileName, string searchConfigVar, bool isEmbedded)
+        {
+            return new MSFolderMoniker (monikerString);
+        }
+
+        public MSFolderMoniker MonikerFromFolderName (string folderName, string basePath, string searchConfigVar)
+        {
+            string path = folderName;
+            if (!string.IsNullOrEmpty (path) && !Path.IsPathRooted (path) && !string.IsNullOrEmpty (basePath))
+                path = Path.Combine (basePath, path);
+            return new MSFolderMoniker (path);
+        }
+
+        /// <summary>The folder a moniker names; null when it names no existing folder.</summary>
+        public MSFolder FolderFromMoniker (MSFolderMoniker moniker)
+        {
+            string path = moniker.GetMonikerString ();
+            return !string.IsNullOrEmpty (path) && Directory.Exists (path) ? new MSFolder (Path.GetFullPath (path)) : null;
+        }
+
+        /// <summary>The document a moniker names; a file is opened only when it exists, except in write mode.</summary>
+        public MSDocument DocumentFromMoniker (MSDocumentMoniker moniker, int defaultFileId, MSDocumentOpenMode openMode)
+        {
+            string path = moniker.GetFileName ();
+            if (string.IsNullOrEmpty (path) || (MSDocumentOpenMode.Write != openMode && !File.Exists (path)))
+                return null;
+            return new MSDocument (path);
+        }
+
+        /// <summary>A new document of that name in the folder (when the name has no folder of its own).</summary>
+        public MSDocument CreateNewDocument (string fileName, MSFolder folder, string searchConfigVar, int defaultFileId, string defaultFileName, MSDocumentCreateOptions options)
+        {
+            string path = fileName;
+            if (string.IsNullOrEmpty (path))
+                path = defaultFileName;
+            if (!Path.IsPathRooted (path) && null != folder)
+                path = Path.Combine (folder.GetFolderName (), path);
+            return new MSDocument (Path.GetFullPath (path));
+        }
+
+        /// <summary>The session keeps no list of documents here.</summary>
+        public void AddToSessionDocumentList (MSDocument document)
+        {
+        }
+
+        /// <summary>Checks the documents in; plain files have nothing to check in.</summary>
+        public void PutDocumentListByOptions (MSDocumentList documents, MSDocumentPutOptions options, string comment)
+        {
+        }
+
         public static MSDocumentManager GetInstance ()
         {
             return s_instance;

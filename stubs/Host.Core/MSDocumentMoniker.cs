@@ -3,13 +3,13 @@ using System;
 
 namespace Bentley.Internal.MicroStation
 {
-    public class MSDocumentMoniker : IDisposable
+    public class MSDocumentMoniker : MSBaseMoniker, IDisposable
     {
         private readonly string m_moniker;
         private readonly string m_fullPath;
         private readonly bool m_isEmbedded;
 
-        public MSDocumentMoniker (string moniker, string fullPath, bool isEmbedded)
+        public MSDocumentMoniker (string moniker, string fullPath, bool isEmbedded) : base (moniker)
         {
             m_moniker = moniker;
             m_fullPath = fullPath;
@@ -31,6 +31,12 @@ namespace Bentley.Internal.MicroStation
         public string GetDisplayName ()
         {
             return string.IsNullOrEmpty (m_fullPath) ? m_moniker : System.IO.Path.GetFileName (m_fullPath);
+        }
+
+        /// <summary>The file the moniker names.</summary>
+        public string GetFileName ()
+        {
+            return m_fullPath ?? m_moniker;
         }
 
         public bool IsEmbedded ()

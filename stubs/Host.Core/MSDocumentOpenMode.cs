@@ -7,5 +7,8 @@ namespace Bentley.Internal.MicroStation
         ReadOnly = 1,
         WRITE_NORMAL = 2,
         Open = 3,
+        LocalReadOnly = 4,
+        Reference = 5,
+        Write = 6,
     }
 }

@@ -8,5 +8,8 @@ namespace Bentley.Internal.MicroStation
         CheckIn = 1,
         CheckOut = 2,
         Commit = 4,
+        MSDocumentPutOptionsNone = 0,
+        MSDocumentPutOptionsSuppressSave = 8,
+        ModifyAndDelete = 16,
     }
 }

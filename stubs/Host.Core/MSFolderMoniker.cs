@@ -1,7 +1,20 @@
-// Stand-in for the host program: a folder moniker block, opaque to managed code (only pointers to it are passed).
+// Stand-in for the host program: a folder moniker; the stand-in's folders are plain local folders named by their path.
+using System;
+
 namespace Bentley.Internal.MicroStation
 {
-    public class MSFolderMoniker
+    public class MSFolderMoniker : MSBaseMoniker, IDisposable
     {
+        public MSFolderMoniker () : base (null)
+        {
+        }
+
+        public MSFolderMoniker (string folderName) : base (folderName)
+        {
+        }
+
+        public void Dispose ()
+        {
+        }
     }
 }

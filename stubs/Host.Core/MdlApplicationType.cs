@@ -7,5 +7,6 @@ namespace Bentley.MicroStation
         Required = 1,
         KeyinEntry = 2,
         Auxiliary = 3,
+        DialogAddin = 4,
     }
 }

@@ -23,6 +23,7 @@ namespace Bentley.Internal.MicroStation
 
         public ModelReference (string name)
         {
+            NativeModelQuery.Register ();
             lock (s_models)
             {
                 s_models.Add (this);
@@ -103,7 +104,7 @@ namespace Bentley.Internal.MicroStation
         /// <summary>Attaches the model as a reference of this one.</summary>
         public ModelReference AttachReference (string name)
         {
-            ModelReference reference = new ModelReference (name);
+            ModelReference reference = new ReferenceAttachment (name) { DisplayAttachName = name };
             reference.Parent = this;
             m_references.Add (reference);
             if (null != ReferenceAttached)

@@ -6,6 +6,33 @@ public struct MstnElementSetTool
         USES_SS_None = 0,
         USES_SS_Check = 1,
         USES_SS_Required = 2,
+        NoSelection = USES_SS_None,
+    }
+
+    public enum UsesDragSelect
+    {
+        No = 0,
+        Yes = 1,
+    }
+
+    public enum UsesFence
+    {
+        No = 0,
+        Check = 1,
+        Required = 2,
+    }
+
+    public enum RefLocateOption
+    {
+        None = 0,
+        ModelRefHighlight = 1,
+    }
+
+    public enum ClipResult
+    {
+        NotClipped = 0,
+        Original = 1,
+        Clipped = 2,
     }
 
     public enum ElemSource

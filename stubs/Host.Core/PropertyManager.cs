@@ -153,11 +153,20 @@ namespace Bentley.Properties
             return list;
         }
 
-        /// <summary>The instances of a non-element object: an element's, when the object is an element; else none.</summary>
+        /// <summary>
+        /// The instances of an object: an element's, when the object is an element; else those every registered
+        /// object enabler gives for it, in registration order.
+        /// </summary>
         public ECInstanceList GetObjectProperties (object obj)
         {
             Element element = obj as Element;
-            return null == element ? new ECInstanceList () : GetElementProperties (element, (ECPropertyPane.PropertyCategory)(-1), false);
+            if (null != element)
+                return GetElementProperties (element, (ECPropertyPane.PropertyCategory)(-1), false);
+            ECInstanceList list = new ECInstanceList ();
+            if (null != obj)
+                foreach (BaseObjectPropertyEnabler enabler in m_objectPropertyEnablers.ToArray ())
+                    enabler.GetProperties (list, obj);
+            return list;
         }
     }
 }

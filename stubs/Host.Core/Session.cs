@@ -34,6 +34,12 @@ namespace Bentley.Internal.MicroStation
             return m_activeFileName;
         }
 
+        /// <summary>Makes the named file the active design file (the host's RD= keyin).</summary>
+        internal void SetActiveFileName (string fileName)
+        {
+            m_activeFileName = fileName;
+        }
+
         /// <summary>The master file: the active design file (the stand-in opens no other).</summary>
         public string GetMasterFileName ()
         {
@@ -44,6 +50,13 @@ namespace Bentley.Internal.MicroStation
         public bool IsGraphicsInitialized
         {
             get { return System.Environment.OSVersion.Platform == System.PlatformID.Win32NT || !string.IsNullOrEmpty (System.Environment.GetEnvironmentVariable ("DISPLAY")); }
+        }
+
+        /// <summary>Whether the active model may not be changed.</summary>
+        public bool IsActiveModelReadOnly ()
+        {
+            ModelReference model = ModelReference.Active;
+            return null != model && model.IsReadOnly;
         }
 
         /// <summary>The active model's native reference (its handle).</summary>

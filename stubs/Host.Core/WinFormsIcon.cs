@@ -20,6 +20,11 @@ namespace Bentley.MicroStation.WinForms
         {
         }
 
+        /// <summary>The type, style and background of an icon named as the host's resources name it.</summary>
+        public const IconType IconTypeFromMdlNameIcon = IconType.Icon;
+        public const IconStyle IconTypeFromMdlNameStyle = IconStyle.Default;
+        public const ColorIndex ColorIndexFromMdlNameIcon = ColorIndex.Default;
+
         public Icon (string name, IconType type, IconStyle style, ColorIndex background, ref Size size)
             : this (name, type, style, background, size)
         {

@@ -10,5 +10,6 @@ namespace Bentley.Logging
         void trace (string message);
         bool isSeverityEnabled (SEVERITY severity);
         void message (SEVERITY severity, string message);
+        void message (SEVERITY severity, string format, params object[] args);
     }
 }

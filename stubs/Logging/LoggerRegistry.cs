@@ -52,6 +52,11 @@ namespace Bentley.Logging
                     Console.Error.WriteLine ("{0} TRACE: {1}", m_name, message);
             }
 
+            public void message (SEVERITY severity, string format, params object[] args)
+            {
+                message (severity, string.Format (format, args));
+            }
+
             public void message (SEVERITY severity, string message)
             {
                 if (isSeverityEnabled (severity))

@@ -7,5 +7,8 @@ namespace Bentley.MicroStation.Print
     public class BaseExpression
     {
         public string Expression { get; set; }
+        public ExpressionType ExpressionType { get; set; }
+        /// <summary>The name of the named expression the text was taken from (ExpressionType.Named).</summary>
+        public string ExpressionName { get; set; }
     }
 }

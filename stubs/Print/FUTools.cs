@@ -52,6 +52,45 @@ namespace Bentley.Print
             return hfs;
         }
 
+        /// <summary>Whether the name is a document management system's moniker (pw:// style); plain paths are not.</summary>
+        public static bool IsDmsDocument(string ufs)
+        {
+            return !string.IsNullOrEmpty(ufs) && ufs.StartsWith("pw:", StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>The first folder of the search path (';'-separated) holding the file; null when none does.</summary>
+        public static string SearchUfs(string ufs, string searchPath, string defaultName, string defaultExt)
+        {
+            if (string.IsNullOrEmpty(ufs))
+                return null;
+            if (System.IO.Path.IsPathRooted(ufs))
+                return System.IO.File.Exists(ufs) ? ufs : null;
+            foreach (string folder in (searchPath ?? string.Empty).Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string candidate = System.IO.Path.Combine(folder.Trim(), ufs);
+                if (System.IO.File.Exists(candidate))
+                    return System.IO.Path.GetFullPath(candidate);
+            }
+            return System.IO.File.Exists(ufs) ? System.IO.Path.GetFullPath(ufs) : null;
+        }
+
+        /// <summary>Splits a name into device (root), directory, name, extension (with its dot) and version (none here).</summary>
+        public static void ParseUfs(string ufs, out string device, out string directory, out string name, out string extension, out string version)
+        {
+            device = System.IO.Path.GetPathRoot(ufs) ?? string.Empty;
+            string folder = System.IO.Path.GetDirectoryName(ufs) ?? string.Empty;
+            directory = folder.Length >= device.Length ? folder.Substring(device.Length) : string.Empty;
+            name = System.IO.Path.GetFileNameWithoutExtension(ufs);
+            extension = System.IO.Path.GetExtension(ufs);
+            version = string.Empty;
+        }
+
+        /// <summary>Whether the host name is a full (rooted) path.</summary>
+        public static bool IsFullHfs(string hfs)
+        {
+            return !string.IsNullOrEmpty(hfs) && System.IO.Path.IsPathRooted(hfs);
+        }
+
         public static bool IsEmbedded(string ufs)
         {
             return !string.IsNullOrEmpty(ufs) && ufs.EndsWith(">") && ufs.LastIndexOf(EmbeddedOpen) > 0;

@@ -4,6 +4,9 @@ namespace Bentley.Print
     public enum FileGetMode
     {
         None = 0,
+        DmsVersionlessQueryBranch = 16,
+        OptimalFromDMS = 17,
+        BaseInputFile = 18,
         ReadOnly = 1,
         gmReadOnly = 1,
         Read = 1,

@@ -62,6 +62,22 @@ namespace Bentley.Print
 
         public FileGetMode AccessMode { get; set; }
 
+        public bool IsDefinedUfs
+        {
+            get { return !string.IsNullOrEmpty(m_ufs); }
+        }
+
+        /// <summary>The host name when it is known, else the portable name.</summary>
+        public string GetHfsOrUfs()
+        {
+            return string.IsNullOrEmpty(m_hfs) ? m_ufs : m_hfs;
+        }
+
+        public FileSpec Clone()
+        {
+            return new FileSpec(this);
+        }
+
         public override string ToString()
         {
             return m_ufs ?? string.Empty;

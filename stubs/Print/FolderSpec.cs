@@ -1,10 +1,18 @@
-// Stand-in for the print API: class FolderSpec.
+// Stand-in for the print API: a folder specification, named as a file specification is (Ufs, Hfs, moniker).
 using System;
 using System.Collections.Generic;
 
 namespace Bentley.Print
 {
-    public class FolderSpec
+    [Serializable]
+    public class FolderSpec : FileSpec
     {
+        public FolderSpec()
+        {
+        }
+
+        public FolderSpec(string path) : base(path)
+        {
+        }
     }
 }

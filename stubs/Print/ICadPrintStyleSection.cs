@@ -164,7 +164,7 @@ namespace Bentley.MicroStation.Print
         double SizeX { get; set; }
         double SizeY { get; set; }
         string SourceFilePath { get; set; }
-        Units Units { get; set; }
+        Bentley.Print.Units Units { get; set; }
         IList<string> UnprocessedItems { get; }
         bool UpdateFromSource { set; }
         bool UpdateName { set; }

@@ -6,5 +6,7 @@ namespace Bentley.MicroStation.Print
 {
     public interface IFoundationPreferences
     {
+        bool EnableVariableDefinitionMode { get; set; }
+        int PrintDefsCreationFromModelMode { get; set; }
     }
 }

@@ -8,5 +8,7 @@ namespace Bentley.MicroStation.Print
     public interface IPrintDefinition : IPrintSetItem
     {
         FileSpec SourceFspec { get; set; }
+        PrintDefinitionType PrintDefinitionType { get; }
+        void Close();
     }
 }

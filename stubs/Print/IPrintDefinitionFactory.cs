@@ -6,5 +6,7 @@ namespace Bentley.MicroStation.Print
 {
     public interface IPrintDefinitionFactory
     {
+        PrintDefinitionType PrintDefinitionType { get; }
+        bool CanCreateFromSourceFspec(IPrintSet printSet, Bentley.Print.FileSpec sourceFspec);
     }
 }

@@ -9,5 +9,8 @@ namespace Bentley.MicroStation.Print
     {
         IPrintStyle CreatePrintStyle();
         IPrintStyleManager CreatePrintStyleManager();
+        IPrinter CreatePrinter();
+        IPrintSet CreatePrintSet();
+        IFoundationPreferences GetFoundationPreferences();
     }
 }

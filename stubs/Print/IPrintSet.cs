@@ -11,5 +11,9 @@ namespace Bentley.MicroStation.Print
         IFileManager FileManager { get; }
         OutputFileNameExpression OutputFileNameExpression { get; }
         PrintDefNameExpression PrintDefNameExpression { get; }
+        IFolder CreateFolder(string folderName);
+        bool InitializeFromPrinter(IPrinter printer);
+        bool WritePrintSetFile(FileSpec psetFspec, bool incremental);
+        bool ReadPrintSetFile(FileSpec psetFspec);
     }
 }

@@ -8,9 +8,9 @@ namespace Bentley.MicroStation.Print
     public interface IPrintStyle
     {
         string Name { get; set; }
-        PrintStyleSectionType Type { get; }
+        PrintStyleType Type { get; set; }
         FileSpec SourceFspec { get; set; }
-        void Clear();
+        bool Clear();
         bool InitializeFromFile(FileSpec sourceFspec);
         bool InitializeFromXml(string xml);
         bool WriteToFile(FileSpec destinationFspec);
@@ -19,5 +19,11 @@ namespace Bentley.MicroStation.Print
         bool SectionExists(PrintStyleSectionType sectionType);
         bool Merge(IPrintStyle inputSettings);
         object Clone();
+        bool IsEmpty { get; }
+        bool IsDefaultStyle { get; set; }
+        int NumSections { get; }
+        ICollection<PrintStyleSectionType> SectionTypes { get; }
+        ICollection<PrintStyleName> MergeList { get; }
+        IList<string> UnprocessedItems { get; }
     }
 }

@@ -10,5 +10,6 @@ namespace Bentley.MicroStation.Print
         IList<PrintStyleName> GetPrintStyleNames(bool includeDesignFile, bool includeDgnLibs);
         IPrintStyle GetPrintStyleByName(PrintStyleName printStyleName);
         void Close();
+        IList<IPrintStyle> GetPrintStyles(bool fromDesignFile, bool fromDgnLibs);
     }
 }

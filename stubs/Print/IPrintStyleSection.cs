@@ -11,5 +11,8 @@ namespace Bentley.MicroStation.Print
         PrintStyleSectionType Type { get; }
         string Name { get; }
         IList<string> UnprocessedItems { get; }
+        bool IsEmpty { get; }
+        bool Clear();
+        bool Merge(IPrintStyleSection inputSettingsSection);
     }
 }

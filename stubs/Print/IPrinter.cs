@@ -10,6 +10,10 @@ namespace Bentley.MicroStation.Print
         string Name { get; }
         PrinterDriver Driver { get; }
         string DefaultExtension { get; }
+        bool IsInitialized { get; }
+        bool InitializeFromPrncfgFile(FileSpec prncfgFspec);
+        void AddRef();
+        void Release();
         byte[] GetDevmode();
         byte[] GetDevnames();
         event PropertyValueChangedDelegate OnPropertyValueChanged;

@@ -8,5 +8,8 @@ namespace Bentley.MicroStation.Print
     public interface IPrinterForm
     {
         string Name { get; }
+        Bentley.Geometry.DPoint2d GetPrintableOffset (Bentley.Print.Units units);
+        Bentley.Geometry.DPoint2d GetPrintableSize (Bentley.Print.Units units);
+        Bentley.Geometry.DPoint2d GetTotalSize (Bentley.Print.Units units);
     }
 }

@@ -3,5 +3,7 @@ namespace Bentley.MicroStation.Print
 {
     public interface IQueryPrintDefinition : IPrintDefinition
     {
+        string PrintStyleName { get; set; }
+        string ModelName { get; set; }
     }
 }

@@ -8,5 +8,6 @@ namespace Bentley.Print
         string Details { get; set; }
         string Key { get; }
         bool IsAlert { get; }
+        string Tag { get; set; }
     }
 }

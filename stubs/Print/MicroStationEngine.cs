@@ -40,6 +40,14 @@ namespace Bentley.Print
                 handler(userMessage);
         }
 
+        /// <summary>How many tasks the host process has done since it started.</summary>
+        public int NumTasksCompleted { get; private set; }
+
+        public void IncrementNumTasksCompleted()
+        {
+            NumTasksCompleted++;
+        }
+
         protected virtual bool ConfigureMicroStationProcess()
         {
             m_process.StartInfo.UseShellExecute = false;

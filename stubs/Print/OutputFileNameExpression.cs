@@ -6,5 +6,18 @@ namespace Bentley.MicroStation.Print
     [Serializable]
     public class OutputFileNameExpression : BaseExpression
     {
+        public StandardOutputFileNameExpression StandardExpression { get; set; }
+
+        /// <summary>The expression text of a standard output file name: the source document's name and the model's.</summary>
+        public static string GetStandardExpression(StandardOutputFileNameExpression standardExpression)
+        {
+            switch (standardExpression)
+            {
+                case StandardOutputFileNameExpression.DocumentAndModelEnvironment:
+                    return "PrintDefinition.SourceFileName & \"-\" & PrintDefinition.ModelName";
+                default:
+                    return string.Empty;
+            }
+        }
     }
 }

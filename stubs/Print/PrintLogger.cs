@@ -7,5 +7,16 @@ namespace Bentley.Print
         {
             System.Diagnostics.Trace.WriteLine(args == null || args.Length == 0 ? format : string.Format(format, args));
         }
+
+        /// <summary>A call into the public print API, traced like any other line.</summary>
+        public static void PublicAPITrace(string format, params object[] args)
+        {
+            Trace(format, args);
+        }
+
+        public static void Error(string format, params object[] args)
+        {
+            System.Diagnostics.Trace.TraceError(args == null || args.Length == 0 ? format : string.Format(format, args));
+        }
     }
 }

@@ -5,5 +5,7 @@ namespace Bentley.MicroStation.Print
     {
         NameValue = 0,
         ColorIndex = 1,
+        Literal = 2,
+        SystemVariable = 3,
     }
 }

@@ -21,6 +21,13 @@ namespace Bentley.Print
         {
         }
 
+        /// <summary>A message tagged with the name of what it tells of (a print definition's "{i}.{n}.{name}").</summary>
+        public UserMessage(UserMessageSeverity severity, string text, string details, string key, string tag, bool isAlert)
+            : this(severity, text, details, key, -1, isAlert)
+        {
+            Tag = tag;
+        }
+
         public UserMessage(UserMessageSeverity severity, string text, string details, string key, int index, bool isAlert)
         {
             Severity = severity;
@@ -36,6 +43,7 @@ namespace Bentley.Print
         public string Details { get; set; }
         public string Key { get; set; }
         public int Index { get; set; }
+        public string Tag { get; set; }
         public bool IsAlert { get; set; }
 
         public override string ToString()

@@ -7,6 +7,7 @@ namespace Bentley.UI.Controls.WinForms
         EmbellishmentOnly = 1,
         WhenMouseOver = 2,
         OnMouseEnter = WhenMouseOver,
+        MouseTracking = WhenMouseOver,
         /// <summary>The background is filled (hover, pressed, checked) only when needed, with no border.</summary>
         FilleDrawnIfNecessary = 3,
     }

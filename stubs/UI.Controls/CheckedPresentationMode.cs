@@ -8,5 +8,7 @@ namespace Bentley.UI.Controls.WinForms
         UseGlobalCheckMark = 2,
         /// <summary>Icon and text are shown checked as two segments.</summary>
         Segmented = 3,
+        /// <summary>A checked item is drawn pressed.</summary>
+        ShowPressed = 4,
     }
 }

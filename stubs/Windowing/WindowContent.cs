@@ -44,6 +44,18 @@ namespace Bentley.Windowing
             get { return m_zone; }
         }
 
+        /// <summary>How its zone is placed.</summary>
+        public Docking.ZoneState State
+        {
+            get { return m_zone.State; }
+        }
+
+        /// <summary>The form that holds it while it floats; null while docked.</summary>
+        public Form FloatingHostForm
+        {
+            get { return Docking.ZoneState.Floating == m_zone.State ? m_zone.FindForm () : null; }
+        }
+
         internal DockLocation DockLocation { get; set; }
 
         /// <summary>The title its zone and floating form show.</summary>

@@ -263,3 +263,115 @@ EXPORT void PlotBaseMoniker_GetDisplayNameFromMonikerString (const char *moniker
     if (numChars <= 0) return;
     snprintf (displayName, numChars, "%s", moniker != NULL ? moniker : "");
 }
+
+/* The paper units a new form starts in: millimeters (the value of Units.Millimeters in the print API stand-in). */
+EXPORT int mdlPlot_getDefaultOSUnits (void) { return 14; }
+
+/* The first folder of the printer configuration search path MS_PLTCFG_PATH (";"-separated); empty when unset. The
+   caller's StringBuilder is marshalled CharSet.Auto, which Mono passes as UTF-8. */
+EXPORT void mdlPlot_getMsPltcfgPathFirstDir (char *firstDir, int numChars)
+{
+    const char *path = getenv ("MS_PLTCFG_PATH");
+    const char *end;
+    if (numChars <= 0) return;
+    if (path == NULL) path = "";
+    end = strchr (path, ';');
+    snprintf (firstDir, numChars, "%.*s", (int) (end != NULL ? end - path : (long) strlen (path)), path);
+}
+
+/* The first folder of a ";"-separated search path variable; empty when unset. */
+static void firstDirOf (const char *variable, char *firstDir, int numChars)
+{
+    const char *path = getenv (variable);
+    const char *end;
+    if (numChars <= 0) return;
+    if (path == NULL) path = "";
+    end = strchr (path, ';');
+    snprintf (firstDir, numChars, "%.*s", (int) (end != NULL ? end - path : (long) strlen (path)), path);
+}
+
+EXPORT void mdlPlot_getMsPrintDefPathFirstDir (char *firstDir, int numChars) { firstDirOf ("MS_PRINTDEF_PATH", firstDir, numChars); }
+EXPORT void mdlPlot_getMsPentableFirstDir (char *firstDir, int numChars) { firstDirOf ("MS_PENTABLE", firstDir, numChars); }
+EXPORT void mdlPlot_getMsDesignScriptPathFirstDir (char *firstDir, int numChars) { firstDirOf ("MS_DESIGNSCRIPT", firstDir, numChars); }
+EXPORT void mdlPlot_getMsDefFirstDir (char *firstDir, int numChars) { firstDirOf ("MS_DEF", firstDir, numChars); }
+
+static int hasExtension (const char *hfs, const char *extension)
+{
+    const char *dot = hfs != NULL ? strrchr (hfs, '.') : NULL;
+    return dot != NULL && strcasecmp (dot + 1, extension) == 0;
+}
+
+/* The first bytes of the file (at most size-1), text-terminated; 0 when it cannot be read. */
+static size_t readHead (const char *hfs, char *head, size_t size)
+{
+    FILE *f = fopen (hfs, "rb");
+    size_t n;
+    if (f == NULL) return 0;
+    n = fread (head, 1, size - 1, f);
+    fclose (f);
+    head[n] = 0;
+    return n;
+}
+
+/* A printer configuration file: a .pltcfg file that names its driver. */
+EXPORT int mdlPlot_isPltcfgFile (const char *fileHfs)
+{
+    static char head[1 << 16];
+    return hasExtension (fileHfs, "pltcfg") && readHead (fileHfs, head, sizeof head) > 0 && strstr (head, "<Driver>") != NULL;
+}
+
+/* A printer configuration file whose driver is the system printer. */
+EXPORT int mdlPlot_isSystemPrinterConfigurationFile (const char *fileHfs)
+{
+    static char head[1 << 16];
+    return mdlPlot_isPltcfgFile (fileHfs) && readHead (fileHfs, head, sizeof head) > 0 && strstr (head, "<Driver>SystemPrinter</Driver>") != NULL;
+}
+
+/* A print set file: a .pset file holding a package (a zip archive, "PK" first). */
+EXPORT int mdlPlot_isPsetFile (const char *fileHfs)
+{
+    char head[4];
+    return hasExtension (fileHfs, "pset") && readHead (fileHfs, head, sizeof head) >= 2 && head[0] == 'P' && head[1] == 'K';
+}
+
+/* A batch print job file: an existing .job file. */
+EXPORT int mdlPlot_isJobFile (const char *fileHfs)
+{
+    char head[2];
+    FILE *f;
+    if (!hasExtension (fileHfs, "job") || (f = fopen (fileHfs, "rb")) == NULL) return 0;
+    fclose (f);
+    (void) head;
+    return 1;
+}
+
+/* The printer configuration file of that name: the name itself when it is a file, else the first folder of
+   MS_PLTCFG_PATH holding it (".pltcfg" added to a name without extension). 0: found, 1: not found. */
+EXPORT int mdlPlot_findPrinterConfigurationFile (const char *fileLfs, char *fileHfs, int numChars, int silent)
+{
+    char name[1024], candidate[2048];
+    const char *path = getenv ("MS_PLTCFG_PATH");
+    FILE *f;
+    if (fileLfs == NULL || numChars <= 0) return 1;
+    snprintf (name, sizeof name, "%s%s", fileLfs, strrchr (fileLfs, '.') != NULL && strrchr (fileLfs, '.') > strrchr (fileLfs, '/') ? "" : ".pltcfg");
+    if ((f = fopen (name, "rb")) != NULL)
+    {
+        fclose (f);
+        snprintf (fileHfs, numChars, "%s", name);
+        return 0;
+    }
+    while (path != NULL && *path != 0 && name[0] != '/')
+    {
+        const char *end = strchr (path, ';');
+        int len = (int) (end != NULL ? end - path : (long) strlen (path));
+        snprintf (candidate, sizeof candidate, "%.*s%s%s", len, path, len > 0 && path[len - 1] == '/' ? "" : "/", name);
+        if ((f = fopen (candidate, "rb")) != NULL)
+        {
+            fclose (f);
+            snprintf (fileHfs, numChars, "%s", candidate);
+            return 0;
+        }
+        path = end != NULL ? end + 1 : NULL;
+    }
+    return 1;
+}

@@ -46,3 +46,27 @@ void *GlobalFree (void *hMem)
     free (hMem);
     return 0;
 }
+
+/* Critical sections: the caller's record (24 bytes or more) holds a pointer to a recursive mutex made here. */
+#include <pthread.h>
+
+void InitializeCriticalSection (void *section)
+{
+    pthread_mutexattr_t attributes;
+    pthread_mutex_t *mutex = malloc (sizeof (pthread_mutex_t));
+    pthread_mutexattr_init (&attributes);
+    pthread_mutexattr_settype (&attributes, PTHREAD_MUTEX_RECURSIVE);
+    pthread_mutex_init (mutex, &attributes);
+    pthread_mutexattr_destroy (&attributes);
+    *(pthread_mutex_t **) section = mutex;
+}
+
+void EnterCriticalSection (void *section) { pthread_mutex_lock (*(pthread_mutex_t **) section); }
+void LeaveCriticalSection (void *section) { pthread_mutex_unlock (*(pthread_mutex_t **) section); }
+
+void DeleteCriticalSection (void *section)
+{
+    pthread_mutex_t *mutex = *(pthread_mutex_t **) section;
+    pthread_mutex_destroy (mutex);
+    free (mutex);
+}

@@ -197,7 +197,8 @@ EXPORT void mdlDialog_unparentManaged (void *db)
     AT (db, 464, int) = 0;
 }
 
-EXPORT void mdlDialog_closeCommandQueue (void *db) { AT (db, 48, int) = 1; }
+EXPORT void standin_dialogClosed (void *db);
+EXPORT void mdlDialog_closeCommandQueue (void *db) { AT (db, 48, int) = 1; standin_dialogClosed (db); }
 EXPORT void mdlDialog_sendDockingStateMessage (void *db, int state) { if (db != NULL) AT (db, 496, int) = state; }
 EXPORT void mdlDialog_setNETDocked (void *db, int docked) { if (db != NULL) AT (db, 488, int) = docked; }
 EXPORT void mdlDialog_sendAutoHideStateMessage (void *db, int state, int changed) { AT (db, 500, int) = state; AT (db, 504, int) = changed; }
@@ -976,3 +977,334 @@ EXPORT unsigned char *mdlSystem_getModes (void) { return s_modes; }
 EXPORT int mdlSession_isReferenceActiveOnly (void) { return 0; }
 EXPORT void mdlOutput_errorNum (int messageNumber) { printf ("Error %d\n", messageNumber); fflush (stdout); }
 EXPORT int mdlSystem_getWorkerMode (void) { const char *m = getenv ("HOST_WORKER_MODE"); return m != NULL ? atoi (m) : 0; }
+
+/* ---------------------------------------------------------------- model references (part 008) */
+/* A DgnModelRef* is the handle of a model of the managed host's model table, and the file pointer of a model is the
+   same handle; the managed half registers the query that answers about them (0 for every question until then). */
+typedef intptr_t (*ModelQuery) (int question, intptr_t modelRef);
+enum { MQ_ACTIVE = 0, MQ_READONLY = 1, MQ_IS3D = 2, MQ_ISREFERENCE = 3, MQ_MODELID = 4, MQ_ROOTPARENT = 5 };
+static ModelQuery s_modelQuery;
+EXPORT void standin_setModelQuery (ModelQuery query) { s_modelQuery = query; }
+static intptr_t modelQuery (int question, intptr_t modelRef) { return s_modelQuery == NULL ? 0 : s_modelQuery (question, modelRef); }
+
+EXPORT intptr_t mdlModelRef_getActive (void) { return modelQuery (MQ_ACTIVE, 0); }
+EXPORT intptr_t mdlModelRef_getRootParent (intptr_t m) { return m == 0 ? 0 : modelQuery (MQ_ROOTPARENT, m); }
+EXPORT intptr_t mdlModelRef_getDgnFile (intptr_t m) { return m; }
+EXPORT int mdlModelRef_isActiveModel (intptr_t m) { return m != 0 && m == mdlModelRef_getActive (); }
+EXPORT int mdlModelRef_areSame (intptr_t a, intptr_t b) { return a == b; }
+EXPORT int mdlModelRef_isReadOnly (intptr_t m) { return (int) modelQuery (MQ_READONLY, m); }
+EXPORT int mdlModelRef_is3D (intptr_t m) { return (int) modelQuery (MQ_IS3D, m); }
+EXPORT int mdlModelRef_isReference (intptr_t m) { return (int) modelQuery (MQ_ISREFERENCE, m); }
+EXPORT int mdlModelRef_getModelID (intptr_t m) { return (int) modelQuery (MQ_MODELID, m); }
+/* 0: a model of the file; 1: a reference attachment. */
+EXPORT int mdlModelRef_getType (intptr_t m) { return (int) modelQuery (MQ_ISREFERENCE, m); }
+EXPORT int dgnFileObj_isReadOnly (intptr_t f) { return (int) modelQuery (MQ_READONLY, f); }
+EXPORT int dgnFileObj_isOverlay (intptr_t f) { return 0; }
+/* References can be attached to any model that is not read-only. */
+EXPORT int mdlReference_attachmentsAllowed (intptr_t m) { return m != 0 && !mdlModelRef_isReadOnly (m); }
+/* The stand-in's files hold no dimension styles: there is no active one. */
+EXPORT void *mdlDimStyle_getActive (void) { return NULL; }
+/* A model's element cache and its model are its handle too; every model of the session is shown, none is a clip. */
+EXPORT intptr_t mdlModelRef_getDgnCache (intptr_t m) { return m; }
+EXPORT intptr_t mdlModelRef_getDgnModel (intptr_t m) { return m; }
+EXPORT int mdlModelRef_isInVisibleChain (intptr_t m) { return m != 0; }
+EXPORT int mdlModelRef_isClip (intptr_t m) { return 0; }
+EXPORT int mdlModelRef_getModelFlag (intptr_t m, int flag) { return 0; }
+/* The default model is the file's first: model id 0. */
+EXPORT int mdlModelRef_isDefault (intptr_t m) { return m != 0 && modelQuery (MQ_MODELID, m) == 0; }
+/* The cache of a model of the file by its id (the model id is the handle less one); every model is loaded. */
+EXPORT intptr_t getDgnCacheAttachment (intptr_t dgnFile, int modelId, int load) { return dgnFile == 0 || modelId < 0 ? 0 : (intptr_t) modelId + 1; }
+EXPORT int dgnCache_isFilled (intptr_t cache, int sections) { return cache != 0; }
+
+/* ---------------------------------------------------------------- keyins sent by the parts (part 008) */
+/* The host's keyin dispatch (CoreHook), registered by the managed half; a keyin sent is run at once. */
+typedef int (*KeyinSink) (const uint16_t *keyin);
+static KeyinSink s_keyinSink;
+EXPORT void standin_setKeyinSink (KeyinSink sink) { s_keyinSink = sink; }
+EXPORT int mdlInput_startDispatchLoop (void) { return SUCCESS; }
+EXPORT int mdlInput_endDispatchLoop (void) { return SUCCESS; }
+EXPORT int mdlInput_vbaMainLoop (void) { return SUCCESS; }
+EXPORT int mdlInput_sendKeyinExtended (const char *keyin, int literal, int position, int taskId, int wait, int kind, int extra)
+{
+    uint16_t text[1024];
+    size_t i = 0;
+    if (keyin == NULL || s_keyinSink == NULL) return ERROR;
+    for (; keyin[i] && i < 1023; i++) text[i] = (unsigned char) keyin[i];
+    text[i] = 0;
+    return s_keyinSink (text) ? SUCCESS : ERROR;
+}
+
+/* ---------------------------------------------------------------- display paths and the selection set (part 008) */
+/* A display path of one element (an element reference is the element's id in the managed model table); drawing it
+   highlighted or normal marks the element so; selecting by reference adds it to the managed selection set. */
+enum { MQ_HILITE = 6, MQ_UNHILITE = 7, MQ_SELECT = 8, MQ_CLEARSELECTION = 9 };
+typedef struct { intptr_t elemRef, modelRef; int flags, drawMode; } DisplayPathRec;
+EXPORT DisplayPathRec *mdlDisplayPath_new (intptr_t elemRef, intptr_t modelRef)
+{
+    DisplayPathRec *path = calloc (1, sizeof (DisplayPathRec));
+    path->elemRef = elemRef, path->modelRef = modelRef;
+    return path;
+}
+EXPORT void mdlDisplayPath_release (DisplayPathRec *path) { free (path); }
+EXPORT void mdlDisplayPath_setFlags (DisplayPathRec *path, int flags) { if (path != NULL) path->flags = flags; }
+EXPORT void mdlDisplayPath_setDrawMode (DisplayPathRec *path, int drawMode) { if (path != NULL) path->drawMode = drawMode; }
+EXPORT int mdlDisplayPath_getCount (DisplayPathRec *path) { return path == NULL ? 0 : 1; }
+EXPORT intptr_t mdlDisplayPath_getElem (DisplayPathRec *path, int index) { return path == NULL || index != 0 ? 0 : path->elemRef; }
+EXPORT intptr_t mdlDisplayPath_getCursorElem (DisplayPathRec *path) { return path == NULL ? 0 : path->elemRef; }
+EXPORT intptr_t mdlDisplayPath_getPathRoot (DisplayPathRec *path) { return path == NULL ? 0 : path->modelRef; }
+/* Draw mode 2 highlights, any other draws normally. */
+EXPORT void mdlDisplayPath_drawInViews (DisplayPathRec *path, int viewMask, int drawMode, int purpose)
+{
+    if (path != NULL && viewMask != 0) modelQuery (drawMode == 2 ? MQ_HILITE : MQ_UNHILITE, path->elemRef);
+}
+EXPORT int mdlSelect_addElementByRef (intptr_t elemRef, intptr_t modelRef, int display, int action, int hilite)
+{
+    return modelQuery (MQ_SELECT, elemRef) ? SUCCESS : ERROR;
+}
+EXPORT int mdlSelect_freeAll (void) { modelQuery (MQ_CLEARSELECTION, 0); return SUCCESS; }
+
+/* ---------------------------------------------------------------- dialogs by id, command state (part 088) */
+/* A dialog opened by id is a host window block (id at 0, close queued at 48); the managed half registers a hook that
+   shows it as a window (open 1) and closes it (open 0). Closing queues the close: the dialog is gone at once. */
+#define MAX_DIALOGS 64
+typedef void (*DialogHook) (int dialogId, int open);
+static void *s_dialogs[MAX_DIALOGS];
+static DialogHook s_dialogHook;
+EXPORT void standin_setDialogHook (DialogHook hook) { s_dialogHook = hook; }
+EXPORT void *mdlDialog_find (int dialogId, void *mdlDesc)
+{
+    for (int i = 0; i < MAX_DIALOGS; i++)
+        if (s_dialogs[i] != NULL && AT (s_dialogs[i], 0, int) == dialogId && !AT (s_dialogs[i], 48, int))
+            return s_dialogs[i];
+    return NULL;
+}
+EXPORT void *mdlDialog_open (uint32_t rscFileHandle, int dialogId)
+{
+    void *db = mdlDialog_find (dialogId, NULL);
+    if (db != NULL) return db;
+    for (int i = 0; i < MAX_DIALOGS; i++)
+        if (s_dialogs[i] == NULL || AT (s_dialogs[i], 48, int))
+        {
+            free (s_dialogs[i]);
+            s_dialogs[i] = db = newWindow (dialogId, 300, 200);
+            if (s_dialogHook != NULL) s_dialogHook (dialogId, 1);
+            return db;
+        }
+    return NULL;
+}
+/* Closing a dialog opened by id tells the hook. */
+EXPORT void standin_dialogClosed (void *db) { if (db != NULL && s_dialogHook != NULL) s_dialogHook (AT (db, 0, int), 0); }
+EXPORT void *mdlDialog_getToolSettings (void) { return mdlDialog_find (-4, NULL); }
+EXPORT void *mdlDialog_itemGetByTypeAndId (void *db, int type, int id, int start) { return NULL; }
+EXPORT int mdlDialog_toolBoxChildSetEnabledByTypeAndId (void *db, int type, int id, int instance, int enabled, int redraw) { return db == NULL ? ERROR : SUCCESS; }
+EXPORT void mdlDialog_itemsSynch (void *db) { }
+EXPORT int mdlWindow_getDocked (int window) { return 0; }
+
+/* The command state: the primitive's data point, reset and dynamics functions; the managed half registers the hook
+   that feeds it the queued data points (started 1, ended 0). */
+typedef void (*PointFunction) (void *point, int view);
+typedef void (*StateHook) (int started);
+static void *s_stateFunction[16];
+static StateHook s_stateHook;
+static int s_commandRestarts;
+EXPORT void standin_setStateHook (StateHook hook) { s_stateHook = hook; }
+EXPORT void *standin_stateFunction (int type) { return type >= 0 && type < 16 ? s_stateFunction[type] : NULL; }
+EXPORT int mdlState_setFunction (int type, void *function)
+{
+    if (type < 0 || type >= 16) return ERROR;
+    s_stateFunction[type] = function;
+    return SUCCESS;
+}
+EXPORT void mdlState_startDefaultCommand (void)
+{
+    memset (s_stateFunction, 0, sizeof s_stateFunction);
+    if (s_stateHook != NULL) s_stateHook (0);
+}
+/* Type 0 holds the data point function, 1 the reset, 4 the dynamics. */
+EXPORT int mdlState_startPrimitive (void *dataPoint, void *reset, int messageId, int promptId)
+{
+    memset (s_stateFunction, 0, sizeof s_stateFunction);
+    s_stateFunction[0] = dataPoint, s_stateFunction[1] = reset;
+    if (s_stateHook != NULL) s_stateHook (1);
+    return SUCCESS;
+}
+EXPORT int mdlState_startModifyCommand (void *reset, void *accept, void *dynamics, void *show, void *clean, int messageId, int promptId, int modifyOriginal, int pointsRequired)
+{
+    return mdlState_startPrimitive (accept, reset, messageId, promptId);
+}
+EXPORT void mdlState_restartCurrentCommand (void) { s_commandRestarts++; }
+EXPORT int mdlModelRef_getModelType (intptr_t m) { return m == 0 ? -1 : 1; }
+EXPORT void mdlAccuSnap_enableSnap (int enable) { }
+EXPORT void mdlAutoLocate_enable (int locate, int hilite, int snap) { }
+EXPORT void mdlLocate_clear (void) { }
+EXPORT void mdlLocate_normal (void) { }
+EXPORT void mdlLocate_setCursor (void) { }
+EXPORT int mdlLocate_setFunction (int type, void *function) { return SUCCESS; }
+EXPORT void mdlOutput_rscPrintf (int field, uint32_t rscFile, int listId, int stringIndex)
+{
+    printf ("Info: message %d of list %d\n", stringIndex, listId);
+    fflush (stdout);
+}
+/* Transients: a chain of the descriptors shown, freed as a whole. */
+typedef struct Transient { struct Transient *next; void *descr; } Transient;
+EXPORT void *mdlTransient_addElemDescr (void *transients, void *descr, int displayable, unsigned int viewMask, int drawMode, int drawNow, int mask, int symbology)
+{
+    Transient *t = malloc (sizeof *t);
+    t->next = transients, t->descr = descr;
+    return t;
+}
+EXPORT void *mdlTransient_free (void **transients, int eraseFirst)
+{
+    for (Transient *t = *transients, *n; t != NULL; t = n) n = t->next, free (t);
+    *transients = NULL;
+    return NULL;
+}
+
+/* ---------------------------------------------------------------- geometry, units, configuration (part 088) */
+#include <math.h>
+typedef struct { double x, y, z; } Point3;
+/* The rotation of a matrix about z. */
+EXPORT double mdlRMatrix_toAngle (const double *matrix) { return atan2 (matrix[3], matrix[0]); }
+EXPORT void mdlTMatrix_getIdentity (double *t) { memset (t, 0, 12 * sizeof (double)); t[0] = t[5] = t[10] = 1; }
+EXPORT void mdlTMatrix_transformPoint (Point3 *p, const double *t)
+{
+    Point3 q = *p;
+    p->x = t[0] * q.x + t[1] * q.y + t[2] * q.z + t[3];
+    p->y = t[4] * q.x + t[5] * q.y + t[6] * q.z + t[7];
+    p->z = t[8] * q.x + t[9] * q.y + t[10] * q.z + t[11];
+}
+EXPORT void mdlTMatrix_transformPointArray (Point3 *points, const double *t, int count) { for (int i = 0; i < count; i++) mdlTMatrix_transformPoint (&points[i], t); }
+EXPORT void mdlVec_zero (Point3 *v) { v->x = v->y = v->z = 0; }
+/* 1 inside or on the edge (within tolerance), 0 outside. */
+EXPORT int mdlPolygon_pointInsideXY (const Point3 *p, const Point3 *points, int count, double tolerance)
+{
+    int inside = 0;
+    for (int i = 0, j = count - 1; i < count; j = i++)
+    {
+        const Point3 *a = &points[i], *b = &points[j];
+        double cross = (b->x - a->x) * (p->y - a->y) - (b->y - a->y) * (p->x - a->x);
+        double length = hypot (b->x - a->x, b->y - a->y);
+        if (length > 0 && fabs (cross) / length <= tolerance && p->x >= fmin (a->x, b->x) - tolerance && p->x <= fmax (a->x, b->x) + tolerance
+            && p->y >= fmin (a->y, b->y) - tolerance && p->y <= fmax (a->y, b->y) + tolerance)
+            return 1;
+        if ((a->y > p->y) != (b->y > p->y) && p->x < (b->x - a->x) * (p->y - a->y) / (b->y - a->y) + a->x)
+            inside = !inside;
+    }
+    return inside;
+}
+/* Configuration variables come from the environment; the buffer is the caller's to free. */
+EXPORT char *mdlSystem_getExpandedCfgVar (const char *name)
+{
+    const char *value = name == NULL ? NULL : getenv (name);
+    return value == NULL ? NULL : strdup (value);
+}
+/* $(NAME) references are replaced by their values. */
+EXPORT char *mdlSystem_expandCfgVar (const char *expression)
+{
+    if (expression == NULL) return NULL;
+    size_t size = strlen (expression) + 1;
+    char *out = malloc (size);
+    size_t n = 0;
+    for (const char *p = expression; *p; )
+    {
+        const char *end = p[0] == '$' && p[1] == '(' ? strchr (p, ')') : NULL;
+        char name[256];
+        const char *value = NULL;
+        if (end != NULL && end - p - 2 < (long) sizeof name)
+        {
+            memcpy (name, p + 2, end - p - 2), name[end - p - 2] = 0;
+            value = getenv (name);
+            p = end + 1;
+        }
+        else
+        {
+            char c[2] = { *p++, 0 };
+            value = c;
+            if (n + 2 > size) out = realloc (out, size = size * 2 + 2);
+            out[n++] = c[0];
+            continue;
+        }
+        if (value != NULL)
+        {
+            size_t length = strlen (value);
+            if (n + length + 1 > size) out = realloc (out, size = n + length + size + 1);
+            memcpy (out + n, value, length), n += length;
+        }
+    }
+    out[n] = 0;
+    return out;
+}
+EXPORT void mdlSystem_freeCfgVarBuffer (char *buffer) { free (buffer); }
+/* A unit: numerator/denominator of the unit per meter. */
+#pragma pack(push, 4)
+typedef struct { uint32_t flags; double numerator, denominator; char label[32]; } UnitInfo;
+#pragma pack(pop)
+EXPORT int mdlUnits_getStandard (UnitInfo *unit, int number)
+{
+    static const struct { int number; double perMeter; const char *label; } units[] = {
+        { 1050, 1 / 1609.344, "mi" }, { 1075, 1 / 0.9144, "yd" }, { 1100, 1 / 0.3048, "'" }, { 1125, 1 / 0.0254, "\"" },
+        { 1150, 1 / 0.0000254, "mil" }, { 1175, 1 / 0.0000000254, "uin" }, { 2050, 0.001, "km" }, { 2075, 1, "m" },
+        { 2100, 100, "cm" }, { 2125, 1000, "mm" }, { 2150, 1000000, "um" } };
+    for (size_t i = 0; i < sizeof units / sizeof units[0]; i++)
+        if (units[i].number == number)
+        {
+            memset (unit, 0, sizeof *unit);
+            unit->numerator = units[i].perMeter, unit->denominator = 1;
+            snprintf (unit->label, sizeof unit->label, "%s", units[i].label);
+            return SUCCESS;
+        }
+    return ERROR;
+}
+/* The factor that takes a value in unit a to unit b. */
+EXPORT int mdlUnits_getConversionFactor (double *factor, const UnitInfo *a, const UnitInfo *b)
+{
+    if (a->numerator == 0 || b->denominator == 0) return ERROR;
+    *factor = (b->numerator / b->denominator) / (a->numerator / a->denominator);
+    return SUCCESS;
+}
+/* Calls a primitive's data point or dynamics function (managed code cannot call a function pointer made from another
+   assembly's delegate under Mono). */
+EXPORT void standin_callPointFunction (void (*function) (void *point, int view), void *point, int view) { if (function != NULL) function (point, view); }
+EXPORT void standin_callDynamicsFunction (void (*function) (void *point, int view, int drawMode), void *point, int view, int drawMode)
+{
+    if (function != NULL) function (point, view, drawMode);
+}
+
+/* ---------------------------------------------------------------- undo groups and command restart (part 056) */
+/* An undo group gathers the changes between start and end into one undo step; the stand-in keeps no undo buffer,
+   only the nesting depth. */
+static int s_undoGroupDepth;
+EXPORT void mdlUndo_startGroup (void) { s_undoGroupDepth++; }
+EXPORT void mdlUndo_endGroup (void) { if (s_undoGroupDepth > 0) s_undoGroupDepth--; }
+EXPORT void mdlState_restartCurrentCommandNoHome (void) { mdlState_restartCurrentCommand (); }
+
+/* ---------------------------------------------------------------- raster engine (parts 029, 059) */
+/* The raster user preferences: one block the add-ins read and write by byte offset; save keeps a copy of it. */
+static unsigned char s_rasterUserprefs[4096];
+static unsigned char s_rasterUserprefsSaved[4096];
+static int s_rasterEventGroupDepth;
+EXPORT void *mdlRasterUserprefs_get (void) { return s_rasterUserprefs; }
+EXPORT int mdlRasterUserprefs_save (int dummy) { memcpy (s_rasterUserprefsSaved, s_rasterUserprefs, sizeof (s_rasterUserprefs)); return 0; }
+/* The save-as settings are the raster engine's; the stand-in has no raster engine, so nothing is set. */
+EXPORT void rimg_SetSaveAsFileSettings (int dummy) { }
+/* An event group gathers raster changes into one notification; the stand-in keeps only the nesting depth. */
+EXPORT void mdlRaster_eventGroupStart (int eventType, int option) { s_rasterEventGroupDepth++; }
+EXPORT void mdlRaster_eventGroupEnd (int eventType) { if (s_rasterEventGroupDepth > 0) s_rasterEventGroupDepth--; }
+/* Whether opening a protected raster may ask for its password (configuration variable MS_RASTER_PASSWORDDIALOG). */
+EXPORT int RasterOpenCommon_GetEnablePasswordDialog (void) { const char *v = getenv ("MS_RASTER_PASSWORDDIALOG"); return v == NULL || strcmp (v, "0") != 0; }
+
+/* Raster engine units (059 RasterManager): contrast/brightness are kept as a signed byte -127..127 and shown as
+   a percentage -100..100; DEM filters exist only for elevation rasters, which the stand-in never loads. */
+EXPORT double rlUtilUnits_getPercentFromSignedRange (signed char value) { return value * 100.0 / 127.0; }
+EXPORT signed char rlUtilUnits_getSignedRangeFromPercent (double percent)
+{
+    double v = percent * 127.0 / 100.0;
+    if (v > 127.0) v = 127.0;
+    if (v < -127.0) v = -127.0;
+    return (signed char)(v >= 0.0 ? v + 0.5 : v - 0.5);
+}
+EXPORT int mdlRaster_HasDEMFilters (void *rasterP) { return 0; }
+/* Whether the raster multi-page selection previews the page (059 RasterManager); on until switched off. */
+static int s_rasterPreview = 1;
+EXPORT int pubDlgSettings_getRasterPreview (void) { return s_rasterPreview; }
+EXPORT void pubDlgSettings_setRasterPreview (int preview) { s_rasterPreview = preview; }

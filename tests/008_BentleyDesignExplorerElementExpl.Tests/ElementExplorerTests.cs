@@ -28,6 +28,16 @@ internal class TextNodeCreator : IElementNavigatorNodeCreator
     }
 }
 
+/// <summary>ElementExplorer.Get as the parts call it, with this assembly named as an enabler (the first call loads them).</summary>
+internal static class Explorer
+{
+    public static ElementExplorer Get ()
+    {
+        HostSession.DefineConfigurationVariable ("MS_ELEMENTEXPLORER_ENABLERS", typeof (Explorer).Assembly.Location);
+        return ElementExplorer.Get ();
+    }
+}
+
 public class ElementExplorerTests
 {
     private sealed class Handler : IChangeHandler
@@ -50,17 +60,10 @@ public class ElementExplorerTests
         }
     }
 
-    /// <summary>ElementExplorer.Get as the parts call it, with this assembly named as an enabler.</summary>
-    private static ElementExplorer Explorer ()
-    {
-        HostSession.DefineConfigurationVariable ("MS_ELEMENTEXPLORER_ENABLERS", typeof (ElementExplorerTests).Assembly.Location);
-        return ElementExplorer.Get ();
-    }
-
     [Fact]
     public void EnablerCreatorIsAskedBeforeTheDefaultCreator ()
     {
-        Explorer ();
+        Explorer.Get ();
 
         Element text = new Element (ModelReference.Active, Element.ElementType.TEXT);
         Element line = new Element (ModelReference.Active, Element.ElementType.LINE);

@@ -43,12 +43,12 @@ namespace Bentley.MicroStation.Print.Tests
                 Assert.False(manager.IsPrintStyleReadOnly(active));
                 Assert.True(manager.IsPrintStyleReadOnly(library));
 
-                library.Type = PrintStyleSectionType.Cad;
-                active.Type = PrintStyleSectionType.Query;
+                library.Type = PrintStyleType.Printer;
+                active.Type = PrintStyleType.Saved;
                 Assert.True(active.Merge(library));
                 Assert.Equal("active printer", active.Global.PrinterName);
                 Assert.Equal("pdf.pltcfg", active.Global.PrncfgFilePath);
-                active.Type = PrintStyleSectionType.Cad;
+                active.Type = PrintStyleType.Printer;
                 Assert.True(active.Merge(library));
                 Assert.Equal("library printer", active.Global.PrinterName);
 

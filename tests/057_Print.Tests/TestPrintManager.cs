@@ -10,6 +10,9 @@ namespace Bentley.MicroStation.Print.Tests
     {
         public IPrintStyle CreatePrintStyle() { return new TestPrintStyle(); }
         public IPrintStyleManager CreatePrintStyleManager() { return new PrintStyleManager(); }
+        public IPrinter CreatePrinter() { return new Printer(); }
+        public IPrintSet CreatePrintSet() { throw new System.NotSupportedException(); }
+        public IFoundationPreferences GetFoundationPreferences() { return new PrintFoundationPreferences(); }
     }
 
     public sealed class TestPrintStyle : IPrintStyle
@@ -18,15 +21,21 @@ namespace Bentley.MicroStation.Print.Tests
 
         public TestPrintStyle() { m_global = new GlobalPrintStyleSection(this); }
         public string Name { get; set; }
-        public PrintStyleSectionType Type { get; set; }
+        public PrintStyleType Type { get; set; }
         public FileSpec SourceFspec { get; set; }
         public GlobalPrintStyleSection Global { get { return m_global; } }
-        public void Clear() { m_global.Clear(); }
+        public bool Clear() { m_global.Clear(); return true; }
         public IPrintStyleSection GetSection(PrintStyleSectionType sectionType) { return PrintStyleSectionType.Global == sectionType ? m_global : null; }
         public IPrintStyleSection AddSection(PrintStyleSectionType sectionType) { return GetSection(sectionType); }
         public bool SectionExists(PrintStyleSectionType sectionType) { return PrintStyleSectionType.Global == sectionType; }
         public bool Merge(IPrintStyle inputSettings) { return m_global.Merge(inputSettings.GetSection(PrintStyleSectionType.Global)); }
         public object Clone() { return MemberwiseClone(); }
+        public bool IsEmpty { get { return m_global.IsEmpty; } }
+        public bool IsDefaultStyle { get; set; }
+        public int NumSections { get { return 1; } }
+        public System.Collections.Generic.ICollection<PrintStyleSectionType> SectionTypes { get { return new[] { PrintStyleSectionType.Global }; } }
+        public System.Collections.Generic.ICollection<PrintStyleName> MergeList { get { return new PrintStyleName[0]; } }
+        public System.Collections.Generic.IList<string> UnprocessedItems { get { return m_global.UnprocessedItems; } }
         public bool InitializeFromFile(FileSpec sourceFspec) { return InitializeFromXml(System.IO.File.ReadAllText(sourceFspec.Hfs)); }
 
         public bool InitializeFromXml(string xml)

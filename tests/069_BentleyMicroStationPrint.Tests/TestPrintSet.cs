@@ -13,6 +13,18 @@ namespace Bentley.MicroStation.Print.Tests
     {
         public readonly List<IUserMessage> Messages = new List<IUserMessage>();
 
+        public bool SearchForHfs(FileSpec fspec) { return SearchForHfs(fspec, null); }
+        public IFolder CreateFolder(string folderName) { throw new NotSupportedException(); }
+        public bool InitializeFromPrinter(IPrinter printer) { throw new NotSupportedException(); }
+        public bool WritePrintSetFile(FileSpec psetFspec, bool incremental) { throw new NotSupportedException(); }
+        public bool ReadPrintSetFile(FileSpec psetFspec) { throw new NotSupportedException(); }
+        public bool BuildAndCreateHfs(FileSpec fileSpec) { throw new NotSupportedException(); }
+        public bool FindFile(FileSpec fileSpec, FolderSpec parentFolder) { throw new NotSupportedException(); }
+        public bool FindFileParentFolder(FileSpec fileSpec, FolderSpec parentFolder) { throw new NotSupportedException(); }
+        public Bentley.Internal.MicroStation.MSDocument FindCreateDMSDocument(Bentley.Internal.MicroStation.MSFolder msFolder, FileSpec filespec) { throw new NotSupportedException(); }
+        public void AddFileSpecToDocumentList(Bentley.Internal.MicroStation.MSDocumentList documentList, FileSpec fileSpec) { throw new NotSupportedException(); }
+        public void CheckInDocumentList(Bentley.Internal.MicroStation.MSDocumentList documentList, Bentley.Internal.MicroStation.MSDocumentPutOptions documentPutOptions) { throw new NotSupportedException(); }
+
         public bool SearchForHfs(FileSpec fspec, string searchPath)
         {
             foreach (string directory in (searchPath ?? string.Empty).Split(Path.PathSeparator))

@@ -11,7 +11,7 @@ namespace Bentley.MicroStation.Print.Tests
 
         public string Name { get; set; }
         public FileSpec SourceFspec { get; set; }
-        public PrintStyleSectionType Type { get { return PrintStyleSectionType.CadPrintSettings; } }
+        public PrintStyleType Type { get; set; }
         public bool SectionExists(PrintStyleSectionType sectionType) { return PrintStyleSectionType.CadPrintSettings == sectionType && null != m_cadSection; }
         public IPrintStyleSection GetSection(PrintStyleSectionType sectionType) { return SectionExists(sectionType) ? m_cadSection : null; }
 
@@ -22,11 +22,17 @@ namespace Bentley.MicroStation.Print.Tests
             return m_cadSection = new CadPrintStyleSection(this);
         }
 
-        public void Clear() { m_cadSection = null; }
+        public bool Clear() { m_cadSection = null; return true; }
         public bool InitializeFromFile(FileSpec sourceFspec) { throw new NotSupportedException(); }
         public bool InitializeFromXml(string xml) { throw new NotSupportedException(); }
         public bool WriteToFile(FileSpec destinationFspec) { throw new NotSupportedException(); }
         public bool Merge(IPrintStyle inputSettings) { throw new NotSupportedException(); }
         public object Clone() { throw new NotSupportedException(); }
+        public bool IsEmpty { get { return null == m_cadSection; } }
+        public bool IsDefaultStyle { get; set; }
+        public int NumSections { get { return null == m_cadSection ? 0 : 1; } }
+        public System.Collections.Generic.ICollection<PrintStyleSectionType> SectionTypes { get { return null == m_cadSection ? new PrintStyleSectionType[0] : new[] { PrintStyleSectionType.CadPrintSettings }; } }
+        public System.Collections.Generic.ICollection<PrintStyleName> MergeList { get { return new PrintStyleName[0]; } }
+        public System.Collections.Generic.IList<string> UnprocessedItems { get { return new string[0]; } }
     }
 }

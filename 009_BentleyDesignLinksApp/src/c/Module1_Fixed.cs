@@ -8,6 +8,8 @@ namespace c
     using System.Runtime.InteropServices;
     using System.Security;
     using System.Threading;
+    using Bentley.MicroStation;
+    using Bentley.Ustn;
 
     internal partial class Module1
     {
@@ -94,22 +96,22 @@ namespace c
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int NamedViewDescriptorArrayGetAt(Bentley.Ustn.NamedViewDescriptorArray* p0, Bentley.Ustn.NamedViewDescriptor* p1, int p2);
 
-        [DllImport("", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe std.ad* StdStringConstruct(std.ad* p0, sbyte* p1);
 
-        [DllImport("", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe void StdStringDestruct(std.ad* p0);
 
-        [DllImport("", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe std.ad* StdStringAssign(std.ad* p0, sbyte* p1);
 
-        [DllImport("", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe sbyte* StdStringCStr(std.ad* p0);
@@ -130,242 +132,242 @@ namespace c
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe Bentley.Ustn.NamedViewDescriptorArray* NamedViewListGetDescriptors(Bentley.aj* p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlResource_loadFromStringList(sbyte* p0, uint p1, uint p2, uint p3);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe void mdlFile_deleteWatchList(FileWatchList* p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern int __CxxQueryExceptionSize();
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int __CxxDetectRethrow(void* p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe void mdlFile_parseNameW(char* p0, char* p1, char* p2, char* p3, char* p4);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlDataObject_isUnicodeCustomFormatDataFromThisSession(char* p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int dgnFileObj_isReadOnly(Bentley.DgnFile* p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe void mdlFile_buildNameW(char* p0, char* p1, char* p2, char* p3, char* p4);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlFile_updateWatchList(FileWatchList* p0, char* p1, int p2);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe void mdlFile_buildPackagedFileNameW(char* p0, uint p1, char* p2, int p3, char* p4, int p5);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlSystem_journalKeyin(sbyte* p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlSystem_loadMdlProgram(sbyte* p0, sbyte* p1, sbyte* p2);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe char* dgnFileObj_wGetName(Bentley.DgnFile* p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe Bentley.Ustn.DgnModelRef* mdlModelRef_getActive();
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern int mdlWindow_closeBalloonTooltip();
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe void mdlInput_sendKeyinExtended(sbyte* p0, int p1, int p2, sbyte* p3, int p4, int p5, int p6);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe void __CxxUnregisterExceptionObject(void* p0, int p1);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe void delete(void* p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern void mdlSystem_enterGraphics();
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlDialog_fileOpenExt(sbyte* p0, fileopenextrainfo* p1, fileopenparams* p2, int p3);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe void NativeRelease(void* p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe void mdlInput_sendCommand(int p0, sbyte* p1, int p2, sbyte* p3, int p4);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe void mdlWindow_globalOffsetGet(_point2d* p0, int p1);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlSystem_getCfgVar(sbyte* p0, sbyte* p1, int p2);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe Bentley.DgnFile* mdlDgnLib_getOpenFileByName(char* p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe void mdlInput_sendKeyin(sbyte* p0, int p1, int p2, sbyte* p3);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe FileWatchList* mdlFile_createWatchList();
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int dgnFileObj_validateFile(int* p0, int* p1, int* p2, int* p3, byte** p4, int* p5, char* p6);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe Bentley.DgnFile* mdlDgnFileObj_getMasterFile();
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlWindow_showBalloonTooltip(sbyte* p0, int p1, sbyte* p2, _point2d* p3, int p4, int p5, int p6, int p7, rgbColorDef* p8, rgbColorDef* p9);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlFile_parsePackagedFileNameW(char* p0, int* p1, char* p2, char* p3);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int __CxxRegisterExceptionObject(void* p0, void* p1);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlModelRef_isReadOnly(Bentley.Ustn.DgnModelRef* p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlSystem_setTimerFunction(int* p0, int p1, void* p2, int p3, int p4);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe Bentley.ai* ModelListConstruct(Bentley.ai* p0, char* p1);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe Bentley.Ustn.MSDgnFile* GetActiveMSDgnFile();
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe Bentley.aj* NamedViewListConstruct(Bentley.aj* p0, char* p1);
 
-        [DllImport("", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe uint DgnFileGetFileId(Bentley.DgnFile* p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlCell_isLibraryReadOnly(Bentley.DgnFile* p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern int mdlSystem_CADInputJournalActive();
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe Bentley.DgnFile* msDgnFile_getOpenFileByName(char* p0, char* p1);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlSystem_journalCommandString(sbyte* p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern int mdlCapability_isEnabled(uint p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlOutput_messageCenter(int p0, sbyte* p1, sbyte* p2, int p3);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern void mdlSystem_cancelTimer(int p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlDgnFileObj_getVersion(int* p0, int* p1, int* p2, Bentley.DgnFile* p3);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlSystem_loadApplicationListByCfg(sbyte* p0, sbyte* p1);
@@ -407,13 +409,13 @@ namespace c
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe void WStringDestruct(Bentley.WString* p0);
 
-        [DllImport("", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe Bentley.DgnElmList* DgnCacheGetElementList(Bentley.DgnCache* p0);
 
         [MethodImpl(MethodImplOptions.Unmanaged)]
-        [DllImport("", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe uint StdStringFind(std.ad* p0, std.ad* p1, uint p2);
 
@@ -452,7 +454,7 @@ namespace c
 
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
-        public static extern unsafe Bentley.Ustn.Element.ElemAgendaEntry* AgendaGetFirst(std.af* p0);
+        public static extern unsafe global::ElemAgendaEntry* AgendaGetFirst(std.af* p0);
 
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
@@ -467,294 +469,294 @@ namespace c
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
         public static extern unsafe std.ae* StdWStringConcat(std.ae* p0, std.ae* p1, char* p2);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int dgnFileObj_addFileRef(Bentley.DgnFile* p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe void* @new(uint p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlModelRef_setSheetDef(Bentley.Ustn.DgnModelRef* p0, sheetDef* p1);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlStringList_size(stringList* p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlDataObject_extractMatchingUnicodeCustomFormatData(char** p0, char* p1, char* p2);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int dgnFileObj_releaseFile(Bentley.DgnFile* p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern void mdlUndo_mark();
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int dgnFileObj_hasPendingChanges(Bentley.DgnFile* p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlDgnFileObj_checkRights(Bentley.DgnFile* p0, uint p1, MessageDestination p2);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe Bentley.Ustn.DgnModelRef* mdlModelRefIterator_getNext(modelRefIterator* p0);
 
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         public static extern unsafe int mdlSheetDef_getSheetNumber(sheetDef* p0, uint* p1);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlModelRef_isSheet(Bentley.Ustn.DgnModelRef* p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe void mdlState_setCurrentCommandName(char* p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlModelRef_getSheetDef(Bentley.Ustn.DgnModelRef* p0, sheetDef* p1);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlStringList_setMember(stringList* p0, int p1, sbyte* p2, int* p3);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe void mdlString_parseIntoArgcArgv(sbyte* p0, sbyte** p1, sbyte* p2, int* p3, int* p4);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlNamedGroup_findByName(NamedGroup** p0, msElementDescr** p1, uint* p2, char* p3, Bentley.Ustn.DgnModelRef* p4);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern double osTime_getCurrentMillis();
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe mdlDesc* mdlSystem_findMdlDesc(sbyte* p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlStringList_getMember(sbyte** p0, int** p1, stringList* p2, int p3);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlSheetDef_free(sheetDef** p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe void mdlInput_sendSynchronizedKeyinExtended(sbyte* p0, int p1, int p2, sbyte* p3, int p4, int p5, int p6);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int msDgnFile_saveChanges(Bentley.DgnFile* p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
-        public static extern unsafe Bentley.IElementRef* mdlNamedGroup_getElementRef(NamedGroup* p0);
+        public static extern unsafe global::IElementRef* mdlNamedGroup_getElementRef(NamedGroup* p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlModelRef_isReference(Bentley.Ustn.DgnModelRef* p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlWindow_setInputFocus(mswindow* p0, int p1, int p2);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe void dgnFileObj_getName(Bentley.DgnFile* p0, sbyte* p1, int p2);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlModelRefList_create(Bentley.Ustn.DgnModelRefList** p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlSheetDef_setSheetNumber(sheetDef* p0, uint p1);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlNamedGroup_createElementDescr(NamedGroup* p0, msElementDescr** p1);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe Bentley.DgnCache* mdlModelRef_getCache(Bentley.Ustn.DgnModelRef* p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlDialog_openMessageBox(int p0, sbyte* p1, int p2);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlModelRefList_free(Bentley.Ustn.DgnModelRefList** p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe Bentley.DgnFile* mdlModelRef_getDgnFile(Bentley.Ustn.DgnModelRef* p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern void mdlSelect_freeAll();
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe sbyte* msMacro_getExpandedMacro(sbyte* p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlOutput_messageCenterW(int p0, char* p1, char* p2, int p3);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int atoi(sbyte* p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe stringList* mdlStringList_create(int p0, int p1);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe sheetDef* mdlSheetDef_new();
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe DgnOpenStatus msDgnFile_loadFromFileName(Bentley.DgnFile** p0, char* p1, int p2, int* p3, int p4, IDgnFileLoadContext* p5);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe void dlmSystem_mdlFree(void* p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlFile_find(sbyte* p0, sbyte* p1, sbyte* p2, sbyte* p3);
 
-        [DllImport("", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
-        public static extern unsafe int SelectToolModifyElement(Bentley.Ustn.ISelectTool* p0, Bentley.IElementRef* p1, Bentley.Ustn.DgnModelRef* p2, [MarshalAs(UnmanagedType.U1)] bool p3, [MarshalAs(UnmanagedType.U1)] bool p4, SelectionSetAction p5, [MarshalAs(UnmanagedType.U1)] bool p6);
+        public static extern unsafe int SelectToolModifyElement(Bentley.Ustn.ISelectTool* p0, global::IElementRef* p1, Bentley.Ustn.DgnModelRef* p2, [MarshalAs(UnmanagedType.U1)] bool p3, [MarshalAs(UnmanagedType.U1)] bool p4, SelectionSetAction p5, [MarshalAs(UnmanagedType.U1)] bool p6);
 
-        [DllImport("", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe void SelectToolRedraw(Bentley.Ustn.ISelectTool* p0, DrawPurpose p1);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe Bentley.Ustn.ISelectTool* GetSelectTool();
 
-        [DllImport("", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe Bentley.Ustn.Element.EditElemHandle* EditElemHandleConstruct(Bentley.Ustn.Element.EditElemHandle* p0, Bentley.Ustn.Element.ElemHandle* p1, [MarshalAs(UnmanagedType.U1)] bool p2);
 
-        [DllImport("", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
-        public static extern unsafe void ElementSetToolOnCleanup(Bentley.Ustn.MstnElementSetTool* p0);
+        public static extern unsafe void ElementSetToolOnCleanup(global::MstnElementSetTool* p0);
 
-        [DllImport("", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
-        public static extern unsafe void ElementSetToolOnPostInstall(Bentley.Ustn.MstnElementSetTool* p0);
+        public static extern unsafe void ElementSetToolOnPostInstall(global::MstnElementSetTool* p0);
 
-        [DllImport("", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
-        [MethodImpl(MethodImplOptions.Unmanaged)]
-        [SuppressUnmanagedCodeSecurity]
-        [return: MarshalAs(UnmanagedType.U1)]
-        public static extern unsafe bool ElementSetToolOnPostLocate(Bentley.Ustn.MstnElementSetTool* p0, Bentley.Ustn.HitPath* p1, sbyte* p2);
-
-        [DllImport("", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         [return: MarshalAs(UnmanagedType.U1)]
-        public static extern unsafe bool ElementSetToolOnDataButton(Bentley.Ustn.MstnElementSetTool* p0, Bentley.Ustn.MstnButtonEvent* p1);
+        public static extern unsafe bool ElementSetToolOnPostLocate(global::MstnElementSetTool* p0, Bentley.Ustn.HitPath* p1, sbyte* p2);
 
-        [DllImport("", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
-        public static extern unsafe Bentley.Ustn.MstnElementSetTool* ElementSetToolConstruct(Bentley.Ustn.MstnElementSetTool* p0);
+        [return: MarshalAs(UnmanagedType.U1)]
+        public static extern unsafe bool ElementSetToolOnDataButton(global::MstnElementSetTool* p0, global::MstnButtonEvent* p1);
 
-        [DllImport("", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
-        public static extern unsafe void ElementSetToolDestruct(Bentley.Ustn.MstnElementSetTool* p0);
+        public static extern unsafe global::MstnElementSetTool* ElementSetToolConstruct(global::MstnElementSetTool* p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+        [MethodImpl(MethodImplOptions.Unmanaged)]
+        [SuppressUnmanagedCodeSecurity]
+        public static extern unsafe void ElementSetToolDestruct(global::MstnElementSetTool* p0);
+
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe void WideStringCopy(char* p0, char* p1);
 
-        [DllImport("", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe Bentley.CacheElem* ElmListIteratorFirst(Bentley.DgnElmListIterator* p0, Bentley.DgnElmList* p1, [MarshalAs(UnmanagedType.U1)] bool p2);
 
-        [DllImport("", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe Bentley.CacheElem* ElmListIteratorNext(Bentley.DgnElmListIterator* p0, [MarshalAs(UnmanagedType.U1)] bool p1, [MarshalAs(UnmanagedType.U1)] bool p2);
 
-        [DllImport("", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe Bentley.CacheElem* DgnFileFindElementById(Bentley.DgnFile* p0, ulong p1, [MarshalAs(UnmanagedType.U1)] bool p2);
 
-        [DllImport("", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int DgnFileProcessChanges(Bentley.DgnFile* p0, DgnSaveReasons p1, double p2);
@@ -763,263 +765,263 @@ namespace c
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
         public static extern unsafe int WStringSubstitute(Bentley.WString* p0, Bentley.WString* p1, char* p2);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlModelRefIterator_free(modelRefIterator** p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlModelRefIterator_create(modelRefIterator** p0, Bentley.Ustn.DgnModelRef* p1, int p2, int p3);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlRefFile_getMatchingAttachments(Bentley.Ustn.DgnModelRefList** p0, Bentley.Ustn.DgnModelRef* p1, sbyte* p2, int p3);
 
         [SuppressUnmanagedCodeSecurity]
         [MethodImpl(MethodImplOptions.Unmanaged)]
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         public static extern unsafe void* NativeAllocate(uint p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe guidialog* mdlDialog_getToolSettings();
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlStringList_destroy(stringList* p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlModelRef_getFileName(Bentley.Ustn.DgnModelRef* p0, sbyte* p1, int p2);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlModelRef_getModelName(Bentley.Ustn.DgnModelRef* p0, char* p1);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe Bentley.Ustn.DgnModelRef* mdlDisplayPath_getPathRoot(DisplayPath* p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern void mdlLocate_enableReferenceAttachments();
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int msDgnFile_modelRefFromModelName(Bentley.Ustn.DgnModelRef** p0, int* p1, Bentley.DgnFile* p2, char* p3, int p4, int p5, int p6);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
-        public static extern unsafe Bentley.IElementRef* mdlDisplayPath_getElem(DisplayPath* p0, int p1);
+        public static extern unsafe global::IElementRef* mdlDisplayPath_getElem(DisplayPath* p0, int p1);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlResource_free(void* p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe void* mdlResource_load(uint p0, uint p1, uint p2);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlResource_write(void* p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlDialog_userPrefFileOpen(uint* p0, int p1);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlResource_query(void* p0, void* p1, int p2);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern int mdlResource_delete(uint p0, uint p1, uint p2);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlResource_add(uint p0, uint p1, uint p2, void* p3, uint p4, sbyte* p5);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe void WideStringConcat(char* p0, char* p1);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe char* WideMemoryCopy(char* p0, uint p1, char* p2, uint p3);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe char* WideMemoryMove(char* p0, uint p1, char* p2, uint p3);
 
-        [DllImport("", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
-        public static extern unsafe int ViewAuxDropHandlerOnDrop(ViewAuxDropHandler* p0, uint* p1, IDataObject* p2, Bentley.Ustn.MstnButtonEvent* p3);
+        public static extern unsafe int ViewAuxDropHandlerOnDrop(ViewAuxDropHandler* p0, uint* p1, IDataObject* p2, global::MstnButtonEvent* p3);
 
-        [DllImport("", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe void ViewAuxDropHandlerOnPostInstall(ViewAuxDropHandler* p0);
 
         [SuppressUnmanagedCodeSecurity]
-        [DllImport("", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         public static extern unsafe std.ad* StdStringConstruct(std.ad* p0, std.ad* p1);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe char* mdlDataObject_getUnicodeCustomFormatData(IDataObject* p0, char* p1);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe void* memutil_malloc(uint p0, int p1);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe void memutil_free(void* p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [SuppressUnmanagedCodeSecurity]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         public static extern int mdlDialog_isModalList();
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [SuppressUnmanagedCodeSecurity]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         public static extern unsafe int mdlDataObject_isFromThisSession(IDataObject* p0);
 
-        [DllImport("", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlModelRef_free(Bentley.Ustn.DgnModelRef** p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlRefFile_attachFromClipboard(IDataObject* p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe void mdlElmdscr_freeAll(msElementDescr** p0);
 
-        [DllImport("", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe ViewAuxDropHandler* ViewAuxDropHandlerConstruct(ViewAuxDropHandler* p0);
 
-        [DllImport("", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe void ViewAuxDropHandlerDestruct(ViewAuxDropHandler* p0);
 
-        [DllImport("", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe Bentley.Ustn.Element.ElemHandle* ElemHandleCopy(Bentley.Ustn.Element.ElemHandle* p0, Bentley.Ustn.Element.ElemHandle* p1);
 
-        [DllImport("", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe void ElemHandleReleaseOwned(Bentley.Ustn.Element.ElemHandle* p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         [return: MarshalAs(UnmanagedType.U1)]
         public static extern bool IsInputLocked();
 
-        [DllImport("", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe Bentley.Ustn.MSDgnFileOpenParams* MSDgnFileOpenParamsConstruct(Bentley.Ustn.MSDgnFileOpenParams* p0, char* p1, [MarshalAs(UnmanagedType.U1)] bool p2);
 
-        [DllImport("", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe void MSDgnFileOpenParamsDestruct(Bentley.Ustn.MSDgnFileOpenParams* p0);
 
-        [DllImport("", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe Bentley.Ustn.MSDgnFile* MSDgnFileOpenParamsOpen(Bentley.Ustn.MSDgnFileOpenParams* p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
-        public static extern unsafe int mdlSelect_getElement(int p0, Bentley.IElementRef** p1, Bentley.Ustn.DgnModelRef** p2);
+        public static extern unsafe int mdlSelect_getElement(int p0, global::IElementRef** p1, Bentley.Ustn.DgnModelRef** p2);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern void mdlOutput_errorNum(int p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern void BeginNativeCall();
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern void EndNativeCall();
 
-        [DllImport("", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe std.exception* StdExceptionConstruct(std.exception* p0, std.exception* p1);
 
-        [DllImport("", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe std.exception* StdExceptionConstruct(std.exception* p0, sbyte** p1);
 
-        [DllImport("", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe std.exception* StdExceptionConstruct(std.exception* p0);
 
         [SuppressUnmanagedCodeSecurity]
-        [DllImport("", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         public static extern unsafe void StdExceptionDestruct(std.exception* p0);
 
         [SuppressUnmanagedCodeSecurity]
         [MethodImpl(MethodImplOptions.Unmanaged)]
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         public static extern unsafe int mdlModelRef_getModelFlag(Bentley.Ustn.DgnModelRef* p0, int p1);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlDataObject_isUnicodeCustomFormatAvailable(IDataObject* p0, char* p1);
@@ -1036,57 +1038,57 @@ namespace c
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
         public static extern unsafe Bentley.Ustn.IDetailingSymbol* DetailingSymbolHolderGet(Bentley.cp* p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe Bentley.Ustn.DgnModelRef* mdlScanCriteria_getModel(scanCriteria* p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlScanCriteria_setModel(scanCriteria* p0, Bentley.Ustn.DgnModelRef* p1);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlScanCriteria_addSingleElementTypeTest(scanCriteria* p0, int p1);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlScanCriteria_setReturnType(scanCriteria* p0, int p1, int p2, int p3);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlScanCriteria_scan(scanCriteria* p0, void* p1, int* p2, uint* p3);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe void* __RTDynamicCast(void* p0, int p1, void* p2, void* p3, int p4);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int mdlScanCriteria_free(scanCriteria* p0);
 
-        [DllImport("", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int EditElemHandleReplaceInModel(Bentley.Ustn.Element.EditElemHandle* p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe Bentley.cp* DetailingSymbolHolderConstruct(Bentley.cp* p0, Bentley.Ustn.Element.ElemHandle* p1);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe scanCriteria* mdlScanCriteria_create();
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe void mdlScanCriteria_setElementCategory(scanCriteria* p0, int p1);
@@ -1095,7 +1097,7 @@ namespace c
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe void* _getFiberPtrId();
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [SuppressUnmanagedCodeSecurity]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         public static extern void _amsg_exit(int p0);
@@ -1104,47 +1106,47 @@ namespace c
         [SuppressUnmanagedCodeSecurity]
         public static extern void __security_init_cookie();
 
-        [DllImport("", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
         [SuppressUnmanagedCodeSecurity]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         public static extern void Sleep(uint p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [SuppressUnmanagedCodeSecurity]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         public static extern void ThrowModuleLoadException(string p0, Exception p1);
 
         [MethodImpl(MethodImplOptions.Unmanaged)]
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [SuppressUnmanagedCodeSecurity]
         public static extern void ThrowModuleLoadException(string p0);
 
         [SuppressUnmanagedCodeSecurity]
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         public static extern void ValidateLanguageSupport();
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [SuppressUnmanagedCodeSecurity]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         public static extern void ThrowNestedModuleLoadException(Exception p0, Exception p1);
 
         [SuppressUnmanagedCodeSecurity]
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         public static extern void RegisterUnloadHandler(EventHandler p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern void _cexit();
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [SuppressUnmanagedCodeSecurity]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         public static extern unsafe int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
 
-        [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         public static extern void terminate();
@@ -1317,7 +1319,7 @@ namespace c
         /// <summary>
         /// Base tool cleanup has nothing to release here.
         /// </summary>
-        internal unsafe static void ToolOnCleanup(Bentley.Ustn.MstnTool* b)
+        internal unsafe static void ToolOnCleanup(global::MstnTool* b)
         {
         }
 
@@ -1326,31 +1328,31 @@ namespace c
         /// unhandled, so it is left to default handling.
         /// </summary>
         [return: MarshalAs(UnmanagedType.U1)]
-        internal unsafe static bool ToolOnButtonUp(Bentley.Ustn.MstnTool* b, Bentley.Ustn.MstnButtonEvent* ev)
+        internal unsafe static bool ToolOnButtonUp(global::MstnTool* b, global::MstnButtonEvent* ev)
         {
             return false;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        internal unsafe static bool ToolOnButtonDown(Bentley.Ustn.MstnTool* b, Bentley.Ustn.MstnButtonEvent* ev)
+        internal unsafe static bool ToolOnButtonDown(global::MstnTool* b, global::MstnButtonEvent* ev)
         {
             return false;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        internal unsafe static bool ToolOnMouseWheel(Bentley.Ustn.MstnTool* b, Bentley.Ustn.MstnMouseWheelEvent* ev)
+        internal unsafe static bool ToolOnMouseWheel(global::MstnTool* b, Bentley.Ustn.MstnMouseWheelEvent* ev)
         {
             return false;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        internal unsafe static bool ToolOn3DInput(Bentley.Ustn.MstnTool* b, Bentley.Ustn.Mstn3DInputEvent* e)
+        internal unsafe static bool ToolOn3DInput(global::MstnTool* b, Bentley.Ustn.Mstn3DInputEvent* e)
         {
             return false;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        internal unsafe static bool ToolIsViewingTool(Bentley.Ustn.MstnTool* b)
+        internal unsafe static bool ToolIsViewingTool(global::MstnTool* b)
         {
             return false;
         }
@@ -1358,38 +1360,38 @@ namespace c
         /// <summary>
         /// BSIERROR reports that no help topic exists for any index.
         /// </summary>
-        internal unsafe static int ToolGetHelpTopic(Bentley.Ustn.MstnTool* b, int index)
+        internal unsafe static int ToolGetHelpTopic(global::MstnTool* b, int index)
         {
             // The status enum is cast to int because the callback signature returns an int.
             return (int) BentleyStatus.BSIERROR;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        internal unsafe static bool ToolWantDynamics(Bentley.Ustn.MstnTool* b)
+        internal unsafe static bool ToolWantDynamics(global::MstnTool* b)
         {
             return false;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        internal unsafe static bool ToolWantAccuSnap(Bentley.Ustn.MstnTool* b)
+        internal unsafe static bool ToolWantAccuSnap(global::MstnTool* b)
         {
             return false;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        internal unsafe static bool ToolWantAutoLocate(Bentley.Ustn.MstnTool* b)
+        internal unsafe static bool ToolWantAutoLocate(global::MstnTool* b)
         {
             return false;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        internal unsafe static bool ToolIsSuspended(Bentley.Ustn.MstnTool* b)
+        internal unsafe static bool ToolIsSuspended(global::MstnTool* b)
         {
             return false;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        internal unsafe static bool ToolExitOnReset(Bentley.Ustn.MstnTool* b)
+        internal unsafe static bool ToolExitOnReset(global::MstnTool* b)
         {
             return false;
         }
@@ -1399,31 +1401,31 @@ namespace c
         /// and dynamics, take no extra locates, and draw nothing extra.
         /// </summary>
         [return: MarshalAs(UnmanagedType.U1)]
-        internal unsafe static bool ElementSetToolNeedPointForSelection(Bentley.Ustn.MstnElementSetTool* b)
+        internal unsafe static bool ElementSetToolNeedPointForSelection(global::MstnElementSetTool* b)
         {
             return true;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        internal unsafe static bool ElementSetToolNeedPointForDynamics(Bentley.Ustn.MstnElementSetTool* b)
+        internal unsafe static bool ElementSetToolNeedPointForDynamics(global::MstnElementSetTool* b)
         {
             return true;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        internal unsafe static bool ElementSetToolWantAdditionalLocate(Bentley.Ustn.MstnElementSetTool* b)
+        internal unsafe static bool ElementSetToolWantAdditionalLocate(global::MstnElementSetTool* b)
         {
             return false;
         }
 
-        internal unsafe static void ElementSetToolDrawDecorations(Bentley.Ustn.MstnElementSetTool* b, Bentley.Ustn.ViewContext* context)
+        internal unsafe static void ElementSetToolDrawDecorations(global::MstnElementSetTool* b, global::ViewContext* context)
         {
         }
 
         /// <summary>
         /// Zero is returned as the status for a dynamic draw that does nothing.
         /// </summary>
-        internal unsafe static int ElementSetToolOnDynamicDraw(Bentley.Ustn.MstnElementSetTool* b, Bentley.Ustn.ViewContext* context)
+        internal unsafe static int ElementSetToolOnDynamicDraw(global::MstnElementSetTool* b, global::ViewContext* context)
         {
             return 0;
         }
@@ -1432,7 +1434,7 @@ namespace c
         /// The hit source is stored as the 31st int of the tool object (int index 30, byte offset
         /// 120). This accessor and the setter below must use the same slot.
         /// </summary>
-        internal unsafe static HitSource ElementSetToolGetHitSource(Bentley.Ustn.MstnElementSetTool* b)
+        internal unsafe static HitSource ElementSetToolGetHitSource(global::MstnElementSetTool* b)
         {
             // This treats the int slot as a HitSource, so the enum must stay 4 bytes wide.
             return *((HitSource*) (((int*) b) + 30));
@@ -1441,7 +1443,7 @@ namespace c
         /// <summary>
         /// Writes the same byte-120 slot that ElementSetToolGetHitSource reads.
         /// </summary>
-        internal unsafe static void ElementSetToolSetHitSource(Bentley.Ustn.MstnElementSetTool* b, HitSource source)
+        internal unsafe static void ElementSetToolSetHitSource(global::MstnElementSetTool* b, HitSource source)
         {
             *(((int*) b) + 30) = (int) source;
         }
@@ -1449,43 +1451,43 @@ namespace c
         /// <summary>
         /// By default references are located with the model-ref highlight option.
         /// </summary>
-        internal unsafe static Bentley.Ustn.MstnElementSetTool.RefLocateOption ElementSetToolGetReferenceLocateOption(Bentley.Ustn.MstnElementSetTool* b)
+        internal unsafe static global::MstnElementSetTool.RefLocateOption ElementSetToolGetReferenceLocateOption(global::MstnElementSetTool* b)
         {
-            return Bentley.Ustn.MstnElementSetTool.RefLocateOption.ModelRefHighlight;
+            return global::MstnElementSetTool.RefLocateOption.ModelRefHighlight;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        internal unsafe static bool ElementSetToolWantAccuSnap(Bentley.Ustn.MstnElementSetTool* b)
+        internal unsafe static bool ElementSetToolWantAccuSnap(global::MstnElementSetTool* b)
         {
             return true;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        internal unsafe static bool ElementSetToolOnResetButton(Bentley.Ustn.MstnElementSetTool* b, Bentley.Ustn.MstnButtonEvent* ev)
+        internal unsafe static bool ElementSetToolOnResetButton(global::MstnElementSetTool* b, global::MstnButtonEvent* ev)
         {
             return false;
         }
 
-        internal unsafe static Bentley.Ustn.MstnElementSetTool.UsesDragSelect ElementSetToolAllowDragSelect(Bentley.Ustn.MstnElementSetTool* b)
+        internal unsafe static global::MstnElementSetTool.UsesDragSelect ElementSetToolAllowDragSelect(global::MstnElementSetTool* b)
         {
-            return Bentley.Ustn.MstnElementSetTool.UsesDragSelect.Yes;
+            return global::MstnElementSetTool.UsesDragSelect.Yes;
         }
 
         /// <summary>
         /// The pointer is typed as a 4-byte enum, so index 0x37 (55) is byte offset 220 in the tool
         /// object.
         /// </summary>
-        internal unsafe static Bentley.Ustn.MstnElementSetTool.UsesDragSelect ElementSetToolGetDragSelectMode(Bentley.Ustn.MstnElementSetTool* b)
+        internal unsafe static global::MstnElementSetTool.UsesDragSelect ElementSetToolGetDragSelectMode(global::MstnElementSetTool* b)
         {
             // Only a field read; the allowed drag-select policy comes from the AllowDragSelect
             // overrides.
-            return *(((Bentley.Ustn.MstnElementSetTool.UsesDragSelect*) b) + 0x37);
+            return *(((global::MstnElementSetTool.UsesDragSelect*) b) + 0x37);
         }
 
         /// <summary>
         /// Zero is the default agenda operation.
         /// </summary>
-        internal unsafe static AgendaOperation ElementSetToolGetAgendaOperation(Bentley.Ustn.MstnElementSetTool* b)
+        internal unsafe static AgendaOperation ElementSetToolGetAgendaOperation(global::MstnElementSetTool* b)
         {
             return (AgendaOperation) 0;
         }
@@ -1494,30 +1496,30 @@ namespace c
         /// By default fences are not used and the selection set is not used, so these tools work
         /// only on located elements.
         /// </summary>
-        internal unsafe static Bentley.Ustn.MstnElementSetTool.UsesFence ElementSetToolAllowFence(Bentley.Ustn.MstnElementSetTool* b)
+        internal unsafe static global::MstnElementSetTool.UsesFence ElementSetToolAllowFence(global::MstnElementSetTool* b)
         {
-            return Bentley.Ustn.MstnElementSetTool.UsesFence.No;
+            return global::MstnElementSetTool.UsesFence.No;
         }
 
-        internal unsafe static Bentley.Ustn.MstnElementSetTool.UsesSelection ElementSetToolAllowSelection(Bentley.Ustn.MstnElementSetTool* b)
+        internal unsafe static global::MstnElementSetTool.UsesSelection ElementSetToolAllowSelection(global::MstnElementSetTool* b)
         {
-            return Bentley.Ustn.MstnElementSetTool.UsesSelection.NoSelection;
+            return global::MstnElementSetTool.UsesSelection.NoSelection;
         }
 
         /// <summary>
         /// The element source sits at int index 0x1f (byte 124), right after the hit source at byte
         /// 120.
         /// </summary>
-        internal unsafe static Bentley.Ustn.MstnElementSetTool.ElemSource ElementSetToolGetElemSource(Bentley.Ustn.MstnElementSetTool* b)
+        internal unsafe static global::MstnElementSetTool.ElemSource ElementSetToolGetElemSource(global::MstnElementSetTool* b)
         {
             // This reads the same slot that ElementSetToolSetElemSource writes.
-            return *((Bentley.Ustn.MstnElementSetTool.ElemSource*) (((int*) b) + 0x1f));
+            return *((global::MstnElementSetTool.ElemSource*) (((int*) b) + 0x1f));
         }
 
         /// <summary>
         /// The setter must match the getter offset at byte 124.
         /// </summary>
-        internal unsafe static void ElementSetToolSetElemSource(Bentley.Ustn.MstnElementSetTool* b, Bentley.Ustn.MstnElementSetTool.ElemSource source)
+        internal unsafe static void ElementSetToolSetElemSource(global::MstnElementSetTool* b, global::MstnElementSetTool.ElemSource source)
         {
             *(((int*) b) + 0x1f) = (int) source;
         }
@@ -1527,13 +1529,13 @@ namespace c
         /// makes a copy.
         /// </summary>
         [return: MarshalAs(UnmanagedType.U1)]
-        internal unsafe static bool ElementSetToolIsModifyOriginal(Bentley.Ustn.MstnElementSetTool* b)
+        internal unsafe static bool ElementSetToolIsModifyOriginal(global::MstnElementSetTool* b)
         {
             return false;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        internal unsafe static bool ElementSetToolWantMakeCopy(Bentley.Ustn.MstnElementSetTool* b)
+        internal unsafe static bool ElementSetToolWantMakeCopy(global::MstnElementSetTool* b)
         {
             return false;
         }
@@ -1542,7 +1544,7 @@ namespace c
         /// The agenda is embedded in the tool object at int index 0x20 (byte 128) and is not
         /// separately allocated. The returned pointer lives only as long as the tool.
         /// </summary>
-        internal unsafe static Bentley.Ustn.Element.ElementAgenda* ElementSetToolGetAgenda(Bentley.Ustn.MstnElementSetTool* b)
+        internal unsafe static Bentley.Ustn.Element.ElementAgenda* ElementSetToolGetAgenda(global::MstnElementSetTool* b)
         {
             // This is pointer arithmetic, not a read: it returns the address of the agenda at byte
             // 128.
@@ -1550,7 +1552,7 @@ namespace c
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        internal unsafe static bool ElementSetToolWantAutoLocate(Bentley.Ustn.MstnElementSetTool* b)
+        internal unsafe static bool ElementSetToolWantAutoLocate(global::MstnElementSetTool* b)
         {
             return true;
         }
@@ -1559,20 +1561,20 @@ namespace c
         /// Returning true lets the modify step proceed for both dynamics and the final data point.
         /// </summary>
         [return: MarshalAs(UnmanagedType.U1)]
-        internal unsafe static bool ElementSetToolSetupForModify(Bentley.Ustn.MstnElementSetTool* b, Bentley.Ustn.MstnButtonEvent* ev, [MarshalAs(UnmanagedType.U1)] bool isDynamics)
+        internal unsafe static bool ElementSetToolSetupForModify(global::MstnElementSetTool* b, global::MstnButtonEvent* ev, [MarshalAs(UnmanagedType.U1)] bool isDynamics)
         {
             return true;
         }
 
-        internal unsafe static Bentley.Ustn.MstnElementSetTool.ClipResult ElementSetToolClipAgenda(Bentley.Ustn.MstnElementSetTool* b)
+        internal unsafe static global::MstnElementSetTool.ClipResult ElementSetToolClipAgenda(global::MstnElementSetTool* b)
         {
-            return Bentley.Ustn.MstnElementSetTool.ClipResult.NotClipped;
+            return global::MstnElementSetTool.ClipResult.NotClipped;
         }
 
         /// <summary>
         /// A copy count of 1 means each accepted element is processed once.
         /// </summary>
-        internal unsafe static uint ElementSetToolGetCopyCount(Bentley.Ustn.MstnElementSetTool* b)
+        internal unsafe static uint ElementSetToolGetCopyCount(global::MstnElementSetTool* b)
         {
             return 1;
         }
@@ -1647,7 +1649,7 @@ namespace c
         /// </summary>
         internal unsafe static void AddLinkToolOnPostInstall(Bentley.DesignLinksApp.AddLinkToElemTool* b)
         {
-            ElementSetToolOnPostInstall((Bentley.Ustn.MstnElementSetTool*) b);
+            ElementSetToolOnPostInstall((global::MstnElementSetTool*) b);
             mdlLocate_enableReferenceAttachments();
         }
 
@@ -1673,14 +1675,14 @@ namespace c
             return false;
         }
 
-        internal unsafe static Bentley.Ustn.MstnElementSetTool.UsesSelection ModifyToolAllowSelection(Bentley.DesignLinksApp.ModifyElementsTool* b)
+        internal unsafe static global::MstnElementSetTool.UsesSelection ModifyToolAllowSelection(Bentley.DesignLinksApp.ModifyElementsTool* b)
         {
-            return Bentley.Ustn.MstnElementSetTool.UsesSelection.NoSelection;
+            return global::MstnElementSetTool.UsesSelection.NoSelection;
         }
 
-        internal unsafe static Bentley.Ustn.MstnElementSetTool.UsesDragSelect ModifyToolAllowDragSelect(Bentley.DesignLinksApp.ModifyElementsTool* b)
+        internal unsafe static global::MstnElementSetTool.UsesDragSelect ModifyToolAllowDragSelect(Bentley.DesignLinksApp.ModifyElementsTool* b)
         {
-            return Bentley.Ustn.MstnElementSetTool.UsesDragSelect.No;
+            return global::MstnElementSetTool.UsesDragSelect.No;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
@@ -1698,9 +1700,9 @@ namespace c
             return true;
         }
 
-        internal unsafe static Bentley.Ustn.MstnElementSetTool.UsesDragSelect OpenLinkToolAllowDragSelect(Bentley.DesignLinksApp.OpenLinkTool* b)
+        internal unsafe static global::MstnElementSetTool.UsesDragSelect OpenLinkToolAllowDragSelect(Bentley.DesignLinksApp.OpenLinkTool* b)
         {
-            return Bentley.Ustn.MstnElementSetTool.UsesDragSelect.Yes;
+            return global::MstnElementSetTool.UsesDragSelect.Yes;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
@@ -1735,12 +1737,12 @@ namespace c
         /// </summary>
         internal unsafe static void ModifyToolDestruct(Bentley.DesignLinksApp.ModifyElementsTool* b)
         {
-            ElementSetToolDestruct((Bentley.Ustn.MstnElementSetTool*) b);
+            ElementSetToolDestruct((global::MstnElementSetTool*) b);
         }
 
         internal unsafe static void OpenLinkToolDestruct(Bentley.DesignLinksApp.OpenLinkTool* b)
         {
-            ElementSetToolDestruct((Bentley.Ustn.MstnElementSetTool*) b);
+            ElementSetToolDestruct((global::MstnElementSetTool*) b);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
@@ -1769,7 +1771,7 @@ namespace c
 
         internal unsafe static void CopyLinkToolDestruct(Bentley.DesignLinksApp.CopyLinkTool* b)
         {
-            ElementSetToolDestruct((Bentley.Ustn.MstnElementSetTool*) b);
+            ElementSetToolDestruct((global::MstnElementSetTool*) b);
         }
 
         /// <summary>
@@ -1792,9 +1794,9 @@ namespace c
             return Bentley.DesignLinksApp.LinkToElement.IsLinkAllowedOnElement(ElemHandleGetElementRef(eh), cantAcceptReason);
         }
 
-        internal unsafe static Bentley.Ustn.MstnElementSetTool.UsesDragSelect EditLinkToolAllowDragSelect(Bentley.DesignLinksApp.EditLinkTool* b)
+        internal unsafe static global::MstnElementSetTool.UsesDragSelect EditLinkToolAllowDragSelect(Bentley.DesignLinksApp.EditLinkTool* b)
         {
-            return Bentley.Ustn.MstnElementSetTool.UsesDragSelect.Yes;
+            return global::MstnElementSetTool.UsesDragSelect.Yes;
         }
 
         /// <summary>
@@ -1817,7 +1819,7 @@ namespace c
 
         internal unsafe static void EditLinkToolDestruct(Bentley.DesignLinksApp.EditLinkTool* b)
         {
-            ElementSetToolDestruct((Bentley.Ustn.MstnElementSetTool*) b);
+            ElementSetToolDestruct((global::MstnElementSetTool*) b);
         }
 
         /// <summary>
@@ -1840,7 +1842,7 @@ namespace c
 
         internal unsafe static void DeleteLinkToolDestruct(Bentley.DesignLinksApp.DeleteLinkTool* b)
         {
-            ElementSetToolDestruct((Bentley.Ustn.MstnElementSetTool*) b);
+            ElementSetToolDestruct((global::MstnElementSetTool*) b);
         }
 
         /// <summary>
@@ -2010,7 +2012,7 @@ namespace c
         /// model ref, 3 = descriptor, byte 20 = has-ref flag, byte 21 = descriptor-owned flag, and
         /// slot 4 cleared. Nothing is allocated, so constructing with null refs always succeeds.
         /// </summary>
-        internal unsafe static void ElemHandleInit(Bentley.Ustn.Element.ElemHandle* b, Bentley.IElementRef* elRef, Bentley.Ustn.DgnModelRef* modelRef)
+        internal unsafe static void ElemHandleInit(Bentley.Ustn.Element.ElemHandle* b, global::IElementRef* elRef, Bentley.Ustn.DgnModelRef* modelRef)
         {
             *((int*) b) = (int) elRef;
             *(((int*) b) + 1) = 0;
@@ -2037,7 +2039,7 @@ namespace c
             ElemHandleClear(b);
         }
 
-        internal unsafe static Bentley.Ustn.Element.ElemHandle* ElemHandleConstruct(Bentley.Ustn.Element.ElemHandle* b, Bentley.IElementRef* elRef, Bentley.Ustn.DgnModelRef* modelRef)
+        internal unsafe static Bentley.Ustn.Element.ElemHandle* ElemHandleConstruct(Bentley.Ustn.Element.ElemHandle* b, global::IElementRef* elRef, Bentley.Ustn.DgnModelRef* modelRef)
         {
             ElemHandleInit(b, elRef, modelRef);
             return b;
@@ -2071,16 +2073,16 @@ namespace c
         /// <summary>
         /// This returns slot 0 as stored. It may be null for a handle built without a ref.
         /// </summary>
-        internal unsafe static Bentley.IElementRef* ElemHandleGetElementRef(Bentley.Ustn.Element.ElemHandle* b)
+        internal unsafe static global::IElementRef* ElemHandleGetElementRef(Bentley.Ustn.Element.ElemHandle* b)
         {
-            return *((Bentley.IElementRef**) b);
+            return *((global::IElementRef**) b);
         }
 
         /// <summary>
         /// The edit handle shares the element handle layout, so the same init is reused through a
         /// cast.
         /// </summary>
-        internal unsafe static Bentley.Ustn.Element.EditElemHandle* EditElemHandleConstruct(Bentley.Ustn.Element.EditElemHandle* b, Bentley.IElementRef* elRef, Bentley.Ustn.DgnModelRef* modelRef)
+        internal unsafe static Bentley.Ustn.Element.EditElemHandle* EditElemHandleConstruct(Bentley.Ustn.Element.EditElemHandle* b, global::IElementRef* elRef, Bentley.Ustn.DgnModelRef* modelRef)
         {
             ElemHandleInit((Bentley.Ustn.Element.ElemHandle*) b, elRef, modelRef);
             return b;
@@ -2094,11 +2096,11 @@ namespace c
         /// <summary>
         /// View monitor callbacks that ignore open, rename and change notifications.
         /// </summary>
-        internal unsafe static void ViewMonitorOnViewOpen(Bentley.Ustn.IViewMonitor* b, Bentley.Ustn.Viewport* e)
+        internal unsafe static void ViewMonitorOnViewOpen(Bentley.Ustn.IViewMonitor* b, global::Viewport* e)
         {
         }
 
-        internal unsafe static void ViewMonitorOnViewRenamed(Bentley.Ustn.IViewMonitor* b, Bentley.Ustn.Viewport* e, Bentley.WString* j)
+        internal unsafe static void ViewMonitorOnViewRenamed(Bentley.Ustn.IViewMonitor* b, global::Viewport* e, Bentley.WString* j)
         {
         }
 
@@ -2219,7 +2221,7 @@ namespace c
         /// plus link) passes, and 1 (copy only) fails.
         /// </summary>
         [return: MarshalAs(UnmanagedType.U1)]
-        internal unsafe static bool DropHandlerCanAcceptDrop(Bentley.DesignLinksApp.DgnLinksViewDropHandler* b, uint* guiDropEffect, IDataObject* dataObject, Bentley.Ustn.MstnButtonEvent* ev)
+        internal unsafe static bool DropHandlerCanAcceptDrop(Bentley.DesignLinksApp.DgnLinksViewDropHandler* b, uint* guiDropEffect, IDataObject* dataObject, global::MstnButtonEvent* ev)
         {
             return ((*guiDropEffect >> 2) & 1) != 0;
         }

@@ -56,6 +56,11 @@ namespace Bentley.Logging.Provider
             public void warning (string message) { m_log.Warn (message); }
             public void trace (string message) { m_log.Debug (message); }
 
+            public void message (SEVERITY severity, string format, params object[] args)
+            {
+                message (severity, string.Format (format, args));
+            }
+
             public void message (SEVERITY severity, string message)
             {
                 if (severity <= SEVERITY.LOG_ERROR)

@@ -100,6 +100,59 @@ namespace Bentley.Properties
 			}
 		}
 
+		/// <summary>
+		/// The pane's instance of a library document: a property for each of its general properties, typed by the
+		/// field's type (text for any other), locked when the field or the session is read-only.
+		/// </summary>
+		public override PropertyStatus GetProperties(Bentley.ECObjects.Instance.ECInstanceList propertyListOut, object sourceObjectIn)
+		{
+			SPManagedDocument spMdl = sourceObjectIn as SPManagedDocument;
+			if (null == spMdl)
+			{
+				return PropertyStatus.SourceObjectNotSupported;
+			}
+			m_GeneralSPProperties = spMdl.GeneralProperties;
+			if (null == m_GeneralSPProperties)
+			{
+				return PropertyStatus.PropertyNotRetrieved;
+			}
+			m_SPDocPropertiesClass = new Bentley.ECObjects.Lightweight.LightweightClass("SPDocProperties");
+			Bentley.ECObjects.Instance.IECInstance category = ECPropertyPane.CreateStandardCategoryAttribute((ECPropertyPane.PropertyCategory)1);
+			bool sessionReadOnly = Convert.ToBoolean(MSSession.GetMSReadOnlyMode());
+			foreach (global::System.Collections.DictionaryEntry entry in m_GeneralSPProperties)
+			{
+				global::System.Collections.Hashtable field = (global::System.Collections.Hashtable)entry.Value;
+				string name = entry.Key.ToString();
+				string label = Convert.ToString(field["FieldName"]);
+				bool isReadOnly = sessionReadOnly || Convert.ToBoolean(field["FieldAccess"]);
+				string fieldType = Convert.ToString(field["FieldType"]);
+				if (fieldType == Bentley.ECObjects.ECObjects.IntegerType.Name)
+				{
+					AddProperty(m_SPDocPropertiesClass, LightweightPropertyHelper.CreateIntProperty(name, label, m_int, name, 997, category, (ECPropertyPane.PropertyExtendedType)0, isReadOnly, (string[])field["FieldChoicesString"], (int[])field["FieldChoicesInt"]));
+				}
+				else if (fieldType == Bentley.ECObjects.ECObjects.BooleanType.Name)
+				{
+					AddProperty(m_SPDocPropertiesClass, LightweightPropertyHelper.CreateTrueFalseProperty(name, label, m_boolean, name, 993, category, isReadOnly));
+				}
+				else if (fieldType == Bentley.ECObjects.ECObjects.DateTimeType.Name)
+				{
+					Bentley.ECObjects.Schema.IECProperty dateProperty = LightweightPropertyHelper.CreateDateTimeProperty(name, label, m_dateTime, name, 995, category, isReadOnly);
+					global::Module1.SetDateTimeFormat(dateProperty, field);
+					AddProperty(m_SPDocPropertiesClass, dateProperty);
+				}
+				else if (fieldType == Bentley.ECObjects.ECObjects.DoubleType.Name)
+				{
+					AddProperty(m_SPDocPropertiesClass, LightweightPropertyHelper.CreateDoubleProperty(name, label, m_double, name, 994, category, isReadOnly));
+				}
+				else
+				{
+					AddProperty(m_SPDocPropertiesClass, LightweightPropertyHelper.CreateStringProperty(name, label, m_string, name, 999, category, isReadOnly));
+				}
+			}
+			propertyListOut.Add(m_SPDocPropertiesClass.CreateInstance(spMdl));
+			return PropertyStatus.Success;
+		}
+
 		private string GetStringDelegate(object instanceDataIn, object propertyDataIn, int arrayIndexIn, Bentley.ECObjects.Instance.IECPropertyValue propValIn)
 		{
 			// Property data carries the lookup key for the field: the field ID for title blocks,

@@ -13,7 +13,7 @@ internal partial class Module1 {
     }
 }
 namespace Bentley.PointCloud {
-    [Bentley.MicroStation.AddInAttribute(MdlTaskID = "POINTCLOUDADDIN", Password = "ADDIN_PASSWORD_PLACEHOLDER")]
+    [Bentley.MicroStation.AddInAttribute(MdlTaskID = "POINTCLOUDADDIN", KeyinTree = "Bentley.PointCloud.commands.xml", Password = "ADDIN_PASSWORD_PLACEHOLDER")]
     public partial class PointCloudApp : Bentley.MicroStation.AddIn {
         private static PointCloudApp s_PointCloudApp;
         private PointCloudPublishingControl m_publishingCtrl;

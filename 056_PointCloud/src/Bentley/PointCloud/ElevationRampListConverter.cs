@@ -2,7 +2,6 @@ using Bentley.ECObjects.Schema;
 using Bentley.ECObjects.Instance;
 using Bentley.ECObjects.XML;
 using Bentley.ECObjects.UI;
-using BentleyPointCloud;
 
 namespace Bentley.PointCloud
 {

@@ -95,7 +95,8 @@ namespace Bentley.PointCloud
       {
       System.Windows.Forms.FormClosingEventArgs args = e as System.Windows.Forms.FormClosingEventArgs;
 
-      if (this.okButton.DialogResult != System.Windows.Forms.DialogResult.None && args.CloseReason != System.Windows.Forms.CloseReason.UserClosing)
+      // Mono raises Closing with plain CancelEventArgs, which carry no reason: taken as a close by the dialog's buttons.
+      if (this.okButton.DialogResult != System.Windows.Forms.DialogResult.None && (null == args || args.CloseReason != System.Windows.Forms.CloseReason.UserClosing))
         {
         if (options->selectionMode == TakeGeoCSFrom.TAKE_FROM_FILE)
           {

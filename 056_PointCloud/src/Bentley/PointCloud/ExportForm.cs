@@ -42,5 +42,11 @@ namespace Bentley.PointCloud
       this.propertyPanePanel.Controls.Add(propertyPane);
       this.Text = Bentley.PointCloud.Utilities.GetLocalizedString("Export Point Cloud");
       }
+
+    /// <summary>Whether the dialog may close with OK: only when its settings are complete.</summary>
+    private bool GetDialogCloseResult()
+      {
+      return propertyPane.IsComplete;
+      }
     }
   }

@@ -14,7 +14,6 @@ using Bentley.ECObjects.Instance;
 using Bentley.ECObjects.XML;
 using Bentley.MicroStation.WinForms;
 
-using BentleyPointCloud;
 
 using Button = System.Windows.Forms.Button;
 using ToolTip = System.Windows.Forms.ToolTip;

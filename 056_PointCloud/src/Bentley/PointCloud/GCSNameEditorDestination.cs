@@ -6,7 +6,6 @@ using Bentley.ECObjects.UI;
 using Bentley.ECObjects;
 using Bentley.ECObjects.Instance;
 
-using BentleyPointCloud;
 
 using Button = System.Windows.Forms.Button;
 using ToolTip = System.Windows.Forms.ToolTip;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Bentley.Ustn.Element;
 using Bentley.Interop.MicroStationDGN;
 using Bentley.Ustn.PointCloud;
-using Bentley.GeometryNET;
 using System.Diagnostics.CodeAnalysis;
 
 namespace Bentley.PointCloud

@@ -13,8 +13,6 @@ using Bentley.ECObjects.Schema;
 using Bentley.ECObjects.Lightweight;
 using Bentley.ECObjects.UI;
 using Bentley.Geometry;
-using Bentley.MstnPlatformNET;
-using Bentley.MstnPlatformNET.InteropServices;
 using Bentley.Properties;
 using Bentley.Properties.Raster;
 

@@ -12,19 +12,14 @@ using Bentley.UI.Controls.WinForms.GroupPanel;
 using Bentley.PointCloud;
 using Bentley.ECObjects;
 using Bentley.ECObjects.Schema;
-using Bentley.ECObjects.VB5;
 using Bentley.ECObjects.Instance;
 using Bentley.ECObjects.XML;
 using Bentley.ECObjects.Property;
 using Bentley.ECObjects.UI;
 using Bentley.ECObjects.Units;
-using Bentley.PowerPlatform.FeatureAspects;
 using Bentley.Geometry;
 using Bentley.DesignExplorer;
-using Bentley.DesignExplorer.StageModelData;
-using Bentley.Navigation;
 using Bentley.MicroStation.Templates.Support;
-using Bentley.MicroStation.Templates.Support.WinForms;
 using Bentley.MicroStation.InteropServices;
 
 namespace Bentley.PointCloud

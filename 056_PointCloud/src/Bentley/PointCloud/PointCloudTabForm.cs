@@ -11,7 +11,6 @@ using Bentley.MicroStation.WinForms.Controls;
 
 using DesignExplorer = Bentley.DesignExplorer;
 using DEEx = Bentley.DesignExplorer.ElementExplorer;
-using PropertyManager = Bentley.PropertyManager;
 
 namespace Bentley.PointCloud
 {

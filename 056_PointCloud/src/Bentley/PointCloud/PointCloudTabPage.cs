@@ -33,6 +33,28 @@ namespace Bentley.PointCloud
         /// </summary>
         public abstract int  GetSortPriority();
 
+        /// <summary>
+        /// A page of each class of the assembly that carries PointCloudTabPageAttribute; null when the assembly
+        /// cannot be loaded.
+        /// </summary>
+        public static System.Collections.Generic.List<PointCloudTabPage> CreateFromAssembly(string assemblyPath)
+            {
+            System.Reflection.Assembly assembly;
+            try
+                {
+                assembly = System.Reflection.Assembly.LoadFrom(assemblyPath);
+                }
+            catch (System.IO.IOException)
+                {
+                return null;
+                }
+            System.Collections.Generic.List<PointCloudTabPage> pages = new System.Collections.Generic.List<PointCloudTabPage>();
+            foreach (Type type in assembly.GetTypes())
+                if (typeof(PointCloudTabPage).IsAssignableFrom(type) && !type.IsAbstract && type.IsDefined(typeof(PointCloudTabPageAttribute), false))
+                    pages.Add((PointCloudTabPage)Activator.CreateInstance(type));
+            return pages;
+            }
+
         public virtual void SetSelectedItem(string name)
             {            
             }

@@ -8,7 +8,6 @@ using Bentley.ECObjects.Schema;
 using Bentley.ECObjects.Instance;
 using Bentley.ECObjects.UI;
 
-using BentleyPointCloud;
 using Bentley.Geometry;
 
 namespace Bentley.PointCloud
@@ -52,6 +51,15 @@ namespace Bentley.PointCloud
         protected override string GetLabelName()
         {
             return Utilities.GetLocalizedString("Range");
+        }
+
+        /// <summary>
+        /// The slider starts from the integer the current instance holds.
+        /// </summary>
+        protected override int GetValue(IEnumerator enumerator)
+        {
+            IECPropertyValue pv = enumerator.Current as IECPropertyValue;
+            return (null == pv || pv.IsNull) ? 0 : pv.IntValue;
         }
 
         protected override void SetValue(IEnumerator enumerator, int value)

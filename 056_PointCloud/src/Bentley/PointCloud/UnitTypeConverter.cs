@@ -4,7 +4,6 @@ using Bentley.ECObjects.XML;
 using Bentley.ECObjects.UI;
 using Bentley.Internal.MicroStation;
 using Bentley.Internal.MicroStation.Elements;
-using BentleyPointCloud;
 
 namespace Bentley.PointCloud
 {

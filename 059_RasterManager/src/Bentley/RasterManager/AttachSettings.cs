@@ -469,7 +469,7 @@ namespace Bentley.RasterManager
                 int keyedIndex = treeNodeRoot.Nodes.IndexOfKey (treeNodeKey);
 
                 //  Label the node with its page number
-                uint pageNumber = rasterTag.Item.GetPageNumber (0) + 1;
+                uint pageNumber = rasterTag.Item.GetPageNumber (null) + 1;
                 String labelTemplate = RasterManager.GetLocalizedString ("Page {0}");
                 treeNode.Text = String.Format (labelTemplate, pageNumber);
 

@@ -36,6 +36,24 @@ namespace Bentley.RasterManager
             return m_pItem->GetPageNumber( numberOfPages );
         }
        
+        public string Filespec
+        {
+            get { return new string (m_pItem->filespec); }
+        }
+
+        /// <summary>
+        /// The native file status bits (a password error among them) of the attached file.
+        /// </summary>
+        public int FileStatus
+        {
+            get { return m_pItem->fileStatus; }
+        }
+
+        public bool MultipageRaster
+        {
+            get { return m_pItem->numberOfPages > 1; }
+        }
+
         public string StatusString
         {
             get { return new string (m_pItem->GetDefaultAttachmentStatusString()); }
@@ -84,7 +102,16 @@ namespace Bentley.RasterManager
             {
             }
         }
-        public virtual bool ReadOnly { set { } }
+        public virtual bool ReadOnly { get { return false; } set { } }
+        /// <summary>
+        /// An existing attachment keeps its logical name and description; reads give null and
+        /// SetLogicalName stores nothing.
+        /// </summary>
+        public virtual string LogicalName { get { return null; } }
+        public virtual int SetLogicalName (string val) { return 32768; }
+        public virtual string Description { get { return null; } set { } }
+        public virtual bool IsBingMapsRaster { get { return m_pItem->BingMapsRaster; } }
+        public virtual bool get_Capability (GEOCAPABILITY cap) { return GetDgnRasterP () != null; }
         [IndexerName("ViewState")]
         public virtual bool this[Int32 viewNumber]
         {

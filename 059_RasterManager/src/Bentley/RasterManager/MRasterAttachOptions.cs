@@ -405,6 +405,28 @@ namespace Bentley.RasterManager
       }
     }
 
+    public virtual int Color
+    {
+      get
+      {
+        return 0;
+      }
+      set
+      {
+      }
+    }
+
+    public virtual int Tint
+    {
+      get
+      {
+        return 0;
+      }
+      set
+      {
+      }
+    }
+
     public virtual int Index1
     {
       get

@@ -1,11 +1,8 @@
 using MicroStationExt = Bentley.MicroStation.Templates.Support.TemplateExtensionManager;
-using MicroStationExt2 = Bentley.MicroStation.Templates.Support.ExtensionManager;
 using Bentley.ECObjects.UI;
 using Bentley.Properties.Raster;
 using Bentley.ECObjects;
 using Bentley.Ustn.Raster;
-using Bentley.Ustn.Middle;
-using Bentley.Ustn.Middle.GeoAccess;
 using Bentley.ECObjects.Instance;
 using System.Collections.Generic;
 using Bentley.Properties;

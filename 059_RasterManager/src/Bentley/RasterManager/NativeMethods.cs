@@ -14,7 +14,7 @@ namespace Bentley.RasterManager
         /// This keyin opens Select SaveAsFileSettings Dialog
         /// </summary>
 #pragma warning disable 1591
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        [DllImport ("ustation.dll")]
         [SecurityPermissionAttribute(SecurityAction.LinkDemand, UnmanagedCode = true)]
         public static extern void rimg_SetSaveAsFileSettings(int dummy);
 
@@ -22,7 +22,7 @@ namespace Bentley.RasterManager
         /// The argument is unused and passed as 0; the int result is not checked by the publishing
         /// control.
         /// </summary>
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        [DllImport ("ustation.dll")]
         [SecurityPermissionAttribute(SecurityAction.LinkDemand, UnmanagedCode = true)]
         public static extern int mdlRasterUserprefs_save(int dummy);
 
@@ -32,7 +32,7 @@ namespace Bentley.RasterManager
         /// </summary>
         [return: MarshalAs(UnmanagedType.SysUInt)]
 
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        [DllImport ("ustation.dll")]
         [SecurityPermissionAttribute(SecurityAction.LinkDemand, UnmanagedCode = true)]
         public static extern IntPtr mdlRasterUserprefs_get();
 #pragma warning restore 1591

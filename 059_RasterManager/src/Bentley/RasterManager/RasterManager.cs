@@ -20,6 +20,15 @@ namespace Bentley.RasterManager
         private static RasterManager        s_RasterManager = null;
         private static System.Resources.ResourceManager s_resourceManager = null;
 
+        [DllImport ("ustation.dll")]
+        internal static extern double rlUtilUnits_getPercentFromSignedRange (sbyte value);
+
+        [DllImport ("ustation.dll")]
+        internal static extern sbyte rlUtilUnits_getSignedRangeFromPercent (double percent);
+
+        [DllImport ("ustation.dll")]
+        internal static extern unsafe bool mdlRaster_HasDEMFilters (Bentley.Ustn.Raster.HIERaster* rasterP);
+
         [DllImport ("shlwapi.dll", CharSet=System.Runtime.InteropServices.CharSet.Auto)]
         private static extern bool PathCompactPathEx (System.Text.StringBuilder pszOut, string pszPath, int cchMax, int reserved);
         /*---------------------------------------------------------------------------------**//**
@@ -45,7 +54,7 @@ namespace Bentley.RasterManager
         * Called by the MdllibMain RegisterAddInInstance code when a .NET AddIn instance is given to MicroStation, then MdllibMain.Run() is called which converts this
         * to an unmanaged MDL application so that it can be unloadable. @bsimethod
         +---------------+---------------+---------------+---------------+---------------+------*/
-        public override int Run (string[] commandLine)
+        protected override int Run (string[] commandLine)
             {
             // The singleton must be set before the publishing panel is built, because the control
             // and its strings may call Get.

@@ -8,7 +8,7 @@ namespace Bentley.PrintPreparation
     /// MicroStation addin class. All MicroStation addins using the .NET ProjectSystem must
     ///     declare and implement a class derived from the MicroStation AddIn class.
     /// </summary>
-    [AddIn(MdlTaskID = "PrintPrep", KeyinTree = "", Password = "ADDIN_PASSWORD_PLACEHOLDER")] 
+    [AddIn(MdlTaskID = "PrintPrep", KeyinTree = "printpreparation.commands.xml", Password = "ADDIN_PASSWORD_PLACEHOLDER")] 
     public sealed class PrintPreparationApp : AddIn
         {
         public PrintPreparationApp(IntPtr mdlDesc) :
@@ -17,7 +17,7 @@ namespace Bentley.PrintPreparation
             // empty ctor required by MicroStation
             }
 
-        public sealed override int Run(string[] commandLine)
+        protected sealed override int Run(string[] commandLine)
             {
             // The application type and the addin instance are set on Run, before any keyin calls
             // GetAddin.
@@ -48,6 +48,26 @@ namespace Bentley.PrintPreparation
             // The addin is loaded against this module's own MDL descriptor.
             return Bentley.MicroStation.AddIn.Load(commandLine, (IntPtr) Module1.mdlSystem_getCurrMdlDesc());
         }
+
+        public static unsafe int XMLDom_create(CXmlDom** dom)
+            {
+            return Module1.mdlXMLDom_create(dom);
+            }
+
+        public static unsafe int XMLDom_load(CXmlDom* dom, void* dgnModel, char* fileName, char* schemaName, char* schemaUri)
+            {
+            return Module1.mdlXMLDom_load(dom, 0, fileName, schemaName, schemaUri);
+            }
+
+        public static unsafe int XMLDom_free(CXmlDom* dom)
+            {
+            return Module1.mdlXMLDom_free(dom);
+            }
+
+        public static unsafe int XMLDomElement_getAllAttributes(CXmlNamedNodeMap** attributes, CXmlNode* node)
+            {
+            return Module1.mdlXMLDomElement_getAllAttributes(attributes, node);
+            }
 
         private static AddIn s_App = null;
 

@@ -589,9 +589,7 @@ namespace Bentley.MicroStation.StartPoint
                 string activeFile = Bentley.Internal.MicroStation.Session.Instance.GetActiveFileName();
                 if (string.IsNullOrEmpty(activeFile) || null == m_designfile_managedDocuments)
                     return null;
-                SPManagedDocument spMgdDoc = null;
-                m_designfile_managedDocuments.TryGetValue(activeFile, out spMgdDoc);
-                return spMgdDoc;
+                return GetSPManagedDocumentFromList(activeFile);
             }
         }
 

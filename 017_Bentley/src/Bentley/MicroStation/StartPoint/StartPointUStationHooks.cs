@@ -860,7 +860,7 @@ namespace Bentley.MicroStation.StartPoint
           {
               msg = string.Format(
                   Utilities.GetLocalizedString("General_TargetDestinationUnreachable")
-                  , CurrentRepositoryConnection.RepositoryIdentifier.Location);
+                  , CurrentRepositoryConnection?.RepositoryIdentifier.Location);
               StartPointMessageBox.Show(msg);
           }
 
@@ -912,7 +912,7 @@ namespace Bentley.MicroStation.StartPoint
       else
       {
         StartPointMessageBox.Show(string.Format(Utilities.GetLocalizedString("General_TargetDestinationUnreachable")
-                                                , CurrentRepositoryConnection.RepositoryIdentifier.Location));
+                                                , CurrentRepositoryConnection?.RepositoryIdentifier.Location));
       }
 
       Log.EndFunction("StartPointUstationHooks::Properties");
@@ -1762,7 +1762,7 @@ namespace Bentley.MicroStation.StartPoint
 
         if (null == MSSession.propertyMgr)
         {
-          MSSession.propertyMgr = PropertyManager.Instance;
+          MSSession.propertyMgr = Bentley.Properties.PropertyManager.Instance;
         }
 
         if (null == MSSession.spDocPropEnabler)

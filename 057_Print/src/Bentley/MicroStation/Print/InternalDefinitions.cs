@@ -75,6 +75,9 @@ namespace Bentley.MicroStation.Print
         /// </summary>
         IPrinter OverridePrinter { get; set; }
 
+        /// <summary>The output file of this definition printed to the printer.</summary>
+        Bentley.Print.FileSpec GetOutputFspec(IPrinter printer, bool outputInSourceDirectory, string outputDirectory);
+
         /// <summary>
         /// This initializes a Cad Print Definition from a source file spec.
         /// </summary>

@@ -116,6 +116,18 @@ namespace Bentley.MicroStation.Print
 {
     public class BPJobSet
     {
+        /// <summary>
+        /// Translates a batch print job file into a print style and its design file list. The batch print job
+        /// format is read by the host's batch print tool, which is not here: no job is translated.
+        /// </summary>
+        public static bool TranslateToPrintStyle(string jobHfs, IPrintStyle printStyle, out string[] designFiles, out string[] models, out string[] miscParams, out string nameTemplate)
+        {
+            designFiles = new string[0];
+            models = new string[0];
+            miscParams = new string[0];
+            nameTemplate = null;
+            return false;
+        }
     }
 }
 

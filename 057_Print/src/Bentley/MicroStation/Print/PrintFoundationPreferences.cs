@@ -20,6 +20,11 @@ namespace Bentley.MicroStation.Print
 
 
         #region PrintFoundationPreferences Properties
+        /// <summary>Whether query (variable) print definitions are offered for source files.</summary>
+        public bool EnableVariableDefinitionMode { get; set; }
+
+        /// <summary>How print definitions are made from a design file's models (a PrintDefsCreationFromModelMode).</summary>
+        public int PrintDefsCreationFromModelMode { get; set; }
         #endregion PrintFoundationPreferences Properties
 
 

@@ -41,7 +41,7 @@ namespace Bentley.MicroStation.Print
         /// <returns>
         /// A clone of this <see cref="IPrintSetItem"/>.
         /// </returns>
-        public IPrintSetItem Copy (bool generateUniqueKey)
+        public virtual IPrintSetItem Copy (bool generateUniqueKey)
             {
             // MemberwiseClone copies fields shallowly, so the clone shares the print set, parent
             // folder and any event subscribers with the source until they are replaced.
@@ -206,7 +206,7 @@ namespace Bentley.MicroStation.Print
         /// <summary>
         /// Gets and sets the parent <see cref="IInternalPrintSet"/>.
         /// </summary>
-        public IInternalPrintSet InternalPrintSet 
+        public virtual IInternalPrintSet InternalPrintSet 
             { 
             get { return m_printSet; } 
             set { m_printSet = value; } 

@@ -332,6 +332,12 @@ namespace Bentley.MicroStation.Print
             return new LightweightStringType (GetStringValueHandler, SetStringValueHandler);
             }
 
+        /// <summary>Lightweight string type over the print set item's unknown (extension) values</summary>
+        public static LightweightStringType CreateUnknownLwStringType ()
+            {
+            return new LightweightStringType (GetUnknownStringValueHandler, SetUnknownStringValueHandler);
+            }
+
         /// <summary>Lightweight integer type over the print set item's integer accessors</summary>
         public static LightweightInt32Type CreateLwIntegerType ()
             {

@@ -110,6 +110,57 @@ namespace Bentley.MicroStation.Print
             }
         }
 
+        /// <summary>The most copies one print job may ask of the printer.</summary>
+        public int MaxCopies
+        {
+            get { return 999; }
+        }
+
+        /// <summary>A length in other units: through millimeters; units that are not lengths come back unchanged.</summary>
+        public double ConvertUnits(double value, Bentley.Print.Units fromUnits, Bentley.Print.Units toUnits)
+        {
+            double fromMm = MillimetersPerUnit(fromUnits), toMm = MillimetersPerUnit(toUnits);
+            return (0.0 == fromMm || 0.0 == toMm) ? value : value * fromMm / toMm;
+        }
+
+        private static double MillimetersPerUnit(Bentley.Print.Units units)
+        {
+            switch (units)
+            {
+                case Bentley.Print.Units.MILLIMETERS: case Bentley.Print.Units.Millimeter: case Bentley.Print.Units.Millimeters: return 1.0;
+                case Bentley.Print.Units.TenthsOfMillimeters: return 0.1;
+                case Bentley.Print.Units.Centimeters: return 10.0;
+                case Bentley.Print.Units.Decimeters: return 100.0;
+                case Bentley.Print.Units.Meters: return 1000.0;
+                case Bentley.Print.Units.Inch: case Bentley.Print.Units.Inches: return 25.4;
+                case Bentley.Print.Units.Feet: return 304.8;
+                case Bentley.Print.Units.Mils: return 0.0254;
+                case Bentley.Print.Units.Points: case Bentley.Print.Units.DPOINTS: return 25.4 / 72.0;
+                default: return 0.0;
+            }
+        }
+
+        /// <summary>Another holder keeps this printer; each AddRef is matched by a Release.</summary>
+        public void AddRef()
+        {
+            System.Threading.Interlocked.Increment(ref m_refCount);
+        }
+
+        public void Release()
+        {
+            System.Threading.Interlocked.Decrement(ref m_refCount);
+        }
+
+        /// <summary>The system printer a system-printer configuration prints to (its name); null for other drivers.</summary>
+        public string SystemPrinterName
+        {
+            get { return m_systemPrinterName ?? (IsSystemPrinter ? Name : null); }
+            set { m_systemPrinterName = value; }
+        }
+
+        [NonSerialized]
+        private string m_systemPrinterName;
+
         private string GetPlotterString(int item)
         {
             System.Text.StringBuilder value = new System.Text.StringBuilder(1024);

@@ -61,6 +61,48 @@ namespace Bentley.MicroStation.Print
             m_plotterForm = null;
             }
 
+        /// <summary>
+        /// The native form record holds its sizes in millimeters: total size at 0, printable offset
+        /// at 16, printable size at 32.
+        /// </summary>
+        public Bentley.Geometry.DPoint2d GetTotalSize (Bentley.Print.Units units)
+            {
+            return GetRecordSize (0, units);
+            }
+
+        public Bentley.Geometry.DPoint2d GetPrintableOffset (Bentley.Print.Units units)
+            {
+            return GetRecordSize (16, units);
+            }
+
+        public Bentley.Geometry.DPoint2d GetPrintableSize (Bentley.Print.Units units)
+            {
+            return GetRecordSize (32, units);
+            }
+
+        private Bentley.Geometry.DPoint2d GetRecordSize (int offset, Bentley.Print.Units units)
+            {
+            if (null == m_plotterForm)
+                return new Bentley.Geometry.DPoint2d (0, 0);
+            double* size = (double*) ((byte*) m_plotterForm + offset);
+            double perMillimeter;
+            switch (units)
+                {
+                case Bentley.Print.Units.Centimeters: perMillimeter = 0.1; break;
+                case Bentley.Print.Units.Decimeters: perMillimeter = 0.01; break;
+                case Bentley.Print.Units.Meters: perMillimeter = 0.001; break;
+                case Bentley.Print.Units.Inch:
+                case Bentley.Print.Units.Inches: perMillimeter = 1 / 25.4; break;
+                case Bentley.Print.Units.Feet: perMillimeter = 1 / 304.8; break;
+                case Bentley.Print.Units.Mils: perMillimeter = 1000 / 25.4; break;
+                case Bentley.Print.Units.Points:
+                case Bentley.Print.Units.DPOINTS: perMillimeter = 72 / 25.4; break;
+                case Bentley.Print.Units.TenthsOfMillimeters: perMillimeter = 10; break;
+                default: perMillimeter = 1; break;
+                }
+            return new Bentley.Geometry.DPoint2d (size[0] * perMillimeter, size[1] * perMillimeter);
+            }
+
         #endregion PrinterForm Members and Properties
 
         #region PrinterForm Private Members

@@ -117,6 +117,12 @@ namespace Bentley.MicroStation.Print
         bool InitializeFromPrncfgFile(Bentley.Print.FileSpec prncfgFspec, IntPtr devmode, IntPtr devnames);
         bool InitializeFromPrncfgType(PrinterDriverConfigurationType prncfgType, IntPtr devmode, IntPtr devnames);
         IntPtr NativePlotter { get; }
+        Destination Destination { get; }
+        string SystemPrinterName { get; set; }
+        Bentley.Print.FileSpec PrncfgFspec { get; }
+        bool IsSystemPrinter { get; }
+        int MaxCopies { get; }
+        double ConvertUnits(double value, Bentley.Print.Units fromUnits, Bentley.Print.Units toUnits);
         IInternalPrinterDriver InternalPrinterDriver { get; }
     }
 }

@@ -1,0 +1,40 @@
+// The host C API functions and data the module's C++ glue called.
+using System.Runtime.InteropServices;
+
+internal unsafe partial class Module1
+{
+    [DllImport("ustation.dll", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern int mdlModelRef_is3D(Bentley.Ustn.DgnModelRef* modelRef);
+
+    [DllImport("ustation.dll", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern Bentley.Ustn.DgnModelRef* mdlModelRef_getActive();
+
+    [DllImport("ustation.dll", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void mdlUndo_startGroup();
+
+    [DllImport("ustation.dll", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void mdlUndo_endGroup();
+
+    [DllImport("ustation.dll", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void mdlUndo_mark();
+
+    [DllImport("ustation.dll", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void mdlState_restartCurrentCommandNoHome();
+
+    [DllImport("ustation.dll", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern byte* mdlSystem_getModes();
+
+    // The host's modes block (mgds_modes); byte 6 is set in a host that publishes no designs.
+    internal static byte* mgds_modesP
+    {
+        get { return mdlSystem_getModes(); }
+    }
+
+    // The add-in's native half: the display style event handler it registers at start (asv) and removes at unload
+    // (asu of the handler ast returns). The stand-in host raises no display style events, so none is kept.
+    internal static void* ast() { return null; }
+
+    internal static void asu(void* handler) { }
+
+    internal static void asv() { }
+}

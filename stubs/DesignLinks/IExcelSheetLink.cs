@@ -1,0 +1,7 @@
+// Stand-in for the design-links framework: a link to a sheet of a spreadsheet.
+namespace Bentley.DesignLinks
+{
+    public interface IExcelSheetLink : ILink
+    {
+    }
+}

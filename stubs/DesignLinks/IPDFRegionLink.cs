@@ -1,0 +1,7 @@
+// Stand-in for the design-links framework: a link to a bookmark of a PDF document.
+namespace Bentley.DesignLinks
+{
+    public interface IPDFRegionLink : ILink
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the design-links framework: a link to a web address.
+namespace Bentley.DesignLinks
+{
+    public interface IURLLink : ILink
+    {
+    }
+}

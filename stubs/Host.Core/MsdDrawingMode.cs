@@ -1,0 +1,12 @@
+// Stand-in for the host program's COM-style object model: how dynamics draw an element.
+namespace Bentley.Interop.MicroStationDGN
+{
+    public enum MsdDrawingMode
+    {
+        Normal = 0,
+        Erase = 1,
+        Hilite = 2,
+        Temporary = 3,
+        TemporaryErase = 4,
+    }
+}

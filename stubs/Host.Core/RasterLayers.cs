@@ -1,0 +1,7 @@
+// Stand-in for the host program C API: the raster engine's native record RasterLayers, a native block managed code only points at.
+namespace Bentley.Ustn.Raster
+{
+    public struct RasterLayers
+    {
+    }
+}

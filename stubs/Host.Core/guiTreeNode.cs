@@ -1,0 +1,4 @@
+// Stand-in for the host program's C API: a native block managed code only points at.
+public struct guiTreeNode
+{
+}

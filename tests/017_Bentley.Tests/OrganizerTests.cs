@@ -1,0 +1,79 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Bentley.Internal.MicroStation;
+using Bentley.MicroStation.StartPoint;
+using Xunit;
+
+namespace StartPoint.Tests
+{
+    public class OrganizerTests : IDisposable
+    {
+        private readonly StringWriter m_output = new StringWriter();
+        private readonly TextWriter m_console = Console.Out;
+        private readonly string m_library = Path.Combine(Path.GetTempPath(), "sp-organizer-" + Guid.NewGuid().ToString("N"));
+
+        public OrganizerTests()
+        {
+            if (!HostSession.IsAddInLoaded("StartPoint"))
+                HostSession.LoadAddIn(typeof(Controller).Assembly.Location);
+            Directory.CreateDirectory(Path.Combine(m_library, "Drawings"));
+            File.WriteAllText(Path.Combine(m_library, "Drawings", "plan.dgn"), "first");
+            StartPointUstationHooks.CurrentRepositoryConnection = null;
+            Console.SetOut(m_output);
+        }
+
+        public void Dispose()
+        {
+            Console.SetOut(m_console);
+            MSSession.DesignFilesList.Clear();
+            Directory.Delete(m_library, true);
+        }
+
+        [Fact]
+        public void WithoutAConnectionTheOrganizerSaysTheLibraryIsUnreachable()
+        {
+            Assert.True(HostSession.ProcessKeyin("startpoint sessionfilemanager"));
+            Assert.Contains("General_TargetDestinationUnreachable", m_output.ToString());
+            Assert.DoesNotContain("Exception", m_output.ToString());
+        }
+
+        [Fact]
+        public void OrganizerUpdatesTheServerCopyOfACheckedOutSessionDocument()
+        {
+            StartPointUstationHooks.Login(m_library);
+            SPManagedDocument document = new SPManagedDocument();
+            document.ServerFilename = m_library + "/Drawings/plan.dgn";
+            Assert.Equal(0, document.Fetch(Bentley.Internal.MicroStation.MSDocumentFetchMode.Open, 0));
+            MSSession.AddSPManagedDocumentToList(document);
+            File.WriteAllText(document.LocalFilename, "second");
+
+            string[] listed = null;
+            using (Timer timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += delegate
+                {
+                    Form form = Application.OpenForms.OfType<OrganizerDialog2007>().FirstOrDefault(f => f.Visible);
+                    if (null == form)
+                        return;
+                    timer.Stop();
+                    // The library's node lists its checked-out files; the first is checked and applied.
+                    TreeView tree = (TreeView)form.Controls.Find("treeView1", true)[0];
+                    tree.SelectedNode = tree.Nodes[0].Nodes[0];
+                    ListView list = (ListView)form.Controls.Find("listView1", true)[0];
+                    listed = list.Items.Cast<ListViewItem>().Select(i => ((SPManagedDocument)i.Tag).ServerFilename).ToArray();
+                    list.Items[0].Checked = false;
+                    list.Items[0].Checked = true;
+                    ((Button)form.Controls.Find("ApplyBtn", true)[0]).PerformClick();
+                    ((Button)form.Controls.Find("CancelBtn", true)[0]).PerformClick();
+                };
+                timer.Start();
+                Assert.True(HostSession.ProcessKeyin("startpoint sessionfilemanager"));
+            }
+
+            Assert.Equal(new[] { document.ServerFilename }, listed);
+            Assert.Equal("second", File.ReadAllText(Path.Combine(m_library, "Drawings", "plan.dgn")));
+        }
+    }
+}
