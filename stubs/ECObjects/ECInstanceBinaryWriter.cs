@@ -45,6 +45,14 @@ namespace Bentley.ECObjects.XML
                         members.Add (structValue.GetPropertyValue (member.Name));
                     WriteMembers (element, members);
                 }
+                else if (value is Lightweight.LightweightPropertyValue && value.IsStruct)
+                {
+                    Lightweight.LightweightPropertyValue lwStruct = (Lightweight.LightweightPropertyValue)value;
+                    System.Collections.Generic.List<IECPropertyValue> members = new System.Collections.Generic.List<IECPropertyValue> ();
+                    foreach (IECProperty member in (IECClass)value.Property.Type)
+                        members.Add (lwStruct.GetMember (member.Name));
+                    WriteMembers (element, members);
+                }
                 else
                     element.InnerText = value.StringValue;
                 parent.AppendChild (element);

@@ -67,7 +67,13 @@ namespace Bentley.ECObjects.XML
                 XmlElement element = node as XmlElement;
                 if (null == element)
                     continue;
-                ECPropertyValue value = container.GetPropertyValue (element.LocalName) as ECPropertyValue;
+                IECPropertyValue found = container.GetPropertyValue (element.LocalName);
+                if (found is Lightweight.LightweightPropertyValue)
+                {
+                    ReadLightweightValue ((Lightweight.LightweightPropertyValue)found, element);
+                    continue;
+                }
+                ECPropertyValue value = found as ECPropertyValue;
                 if (null == value)
                     continue;
                 if (value.IsArray)
@@ -88,6 +94,22 @@ namespace Bentley.ECObjects.XML
                     ReadMembers (value, element);
                 else
                     value.StringValue = element.InnerText;
+            }
+        }
+
+        /// <summary>A lightweight instance's value: a struct's members by their elements, else the element's text.</summary>
+        private static void ReadLightweightValue (Lightweight.LightweightPropertyValue value, XmlElement element)
+        {
+            if (!value.IsStruct)
+            {
+                value.StringValue = element.InnerText;
+                return;
+            }
+            foreach (XmlNode node in element.ChildNodes)
+            {
+                Lightweight.LightweightPropertyValue member = node is XmlElement ? value.GetMember (node.LocalName) : null;
+                if (null != member)
+                    ReadLightweightValue (member, (XmlElement)node);
             }
         }
     }

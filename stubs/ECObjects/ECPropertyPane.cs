@@ -23,6 +23,7 @@ namespace Bentley.ECObjects.UI
             Gamma = 8,
             ElementColor = 3,
             Transparency = 9,
+            DOUBLE_NO_LABEL = 10,
         }
 
         /// <summary>The categories a property enabler is asked for; -1 asks for all.</summary>

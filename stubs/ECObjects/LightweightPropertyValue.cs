@@ -10,11 +10,25 @@ namespace Bentley.ECObjects.Lightweight
     {
         private readonly LightweightInstance m_instance;
         private readonly LightweightProperty m_property;
+        private readonly string m_accessString;
 
         internal LightweightPropertyValue (LightweightInstance instance, LightweightProperty property)
         {
             m_instance = instance;
             m_property = property;
+        }
+
+        /// <summary>A member of a struct value: read from the same instance data under "Struct.Member".</summary>
+        internal LightweightPropertyValue (LightweightInstance instance, LightweightProperty property, string accessString) : this (instance, property)
+        {
+            m_accessString = accessString;
+        }
+
+        /// <summary>The value of a member of this struct value; null when the struct has no member of that name.</summary>
+        internal LightweightPropertyValue GetMember (string memberName)
+        {
+            LightweightProperty member = (m_property.Type as LightweightClass)?[memberName] as LightweightProperty;
+            return null == member ? null : new LightweightPropertyValue (m_instance, member, AccessString + "." + memberName);
         }
 
         private LightweightPrimitiveType Type
@@ -34,7 +48,7 @@ namespace Bentley.ECObjects.Lightweight
 
         public string AccessString
         {
-            get { return m_property.Name; }
+            get { return m_accessString ?? m_property.Name; }
         }
 
         IECType IECPropertyValue.Type
@@ -90,7 +104,7 @@ namespace Bentley.ECObjects.Lightweight
 
         public bool IsStruct
         {
-            get { return false; }
+            get { return m_property.Type is LightweightClass; }
         }
 
         public IECPropertyValue Clone (IECValueContainer container)
@@ -103,6 +117,11 @@ namespace Bentley.ECObjects.Lightweight
         {
             get
             {
+                if (IsStruct)
+                    return false;
+                // The stand-in's array type keeps no members (see ContainedValues): nothing to read or write.
+                if (m_property.Type is LightweightArrayType)
+                    return true;
                 IsNullDelegate isNull = Type.IsNullDelegate;
                 if (null != isNull && LWIsNullReturnValue.Yes == isNull (m_instance.InstanceData, m_property.PropertyData, -1, this))
                     return true;

@@ -7,5 +7,6 @@ namespace Bentley.Internal.MicroStation
         Background = -1,
         Default = -2,
         None = -3,
+        White = 1,
     }
 }

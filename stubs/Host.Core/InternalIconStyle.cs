@@ -7,5 +7,6 @@ namespace Bentley.Internal.MicroStation
         Color = 0,
         None = 1,
         Normal = 2,
+        Up = 3,
     }
 }

@@ -7,5 +7,6 @@ namespace Bentley.Internal.MicroStation
         Display = 0,
         CursorStyle = 1,
         Smooth = 2,
+        Cell = 3,
     }
 }

@@ -15,6 +15,11 @@ namespace Bentley.Internal.MicroStation
 
         public string Plural { get; private set; }
 
+        public static Unit[] GetAll (UnitSystem unitSystem)
+        {
+            return GetAll ((int)unitSystem);
+        }
+
         public static Unit[] GetAll (int unitSystem)
         {
             return (Unit[])s_units.Clone ();

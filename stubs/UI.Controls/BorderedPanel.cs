@@ -25,6 +25,8 @@ namespace Bentley.UI.Controls.WinForms
         public int BorderLeftWidth { get; set; }
         public Color BorderRightColor { get; set; } = SystemColors.ControlDark;
         public int BorderRightWidth { get; set; }
+        public Color BorderTopColor { get; set; } = SystemColors.ControlDark;
+        public Color BorderBottomColor { get; set; } = SystemColors.ControlDark;
 
         protected override void OnPaint (PaintEventArgs e)
         {

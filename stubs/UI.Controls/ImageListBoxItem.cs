@@ -16,6 +16,11 @@ namespace Bentley.UI.Controls.WinForms
             Indent = true;
         }
 
+        public ImageListBoxItem (string text, int imageIndex) : this (text)
+        {
+            ImageIndex = imageIndex;
+        }
+
         public string Text
         {
             get { return m_text; }

@@ -1308,3 +1308,62 @@ EXPORT int mdlRaster_HasDEMFilters (void *rasterP) { return 0; }
 static int s_rasterPreview = 1;
 EXPORT int pubDlgSettings_getRasterPreview (void) { return s_rasterPreview; }
 EXPORT void pubDlgSettings_setRasterPreview (int preview) { s_rasterPreview = preview; }
+
+/* Raster save-as settings (059 RasterManager): the record MRasterSaveAsSettings wraps, read and written field by
+   field; fileTypes lists the types a raster can be saved as. */
+typedef struct { unsigned int count; unsigned int items[32]; } RasterMFileTypeList;
+typedef struct
+{
+    unsigned int fileType;
+    unsigned int colorMode;
+    unsigned int colorModeMask;
+    unsigned int compression;
+    unsigned char tiled;
+    unsigned char resampled;
+    unsigned char resampledEnableState;
+    unsigned char reprojected;
+    unsigned char reprojectedEnableState;
+    unsigned int maxColor;
+    unsigned int backFillColor;
+    unsigned int sisterFileType;
+    int takeGCSFrom;
+    unsigned char takeGCSFromEnableState;
+    char rasterFileGCSName[512];
+    RasterMFileTypeList fileTypes;
+} RasterSaveAsSettings;
+EXPORT unsigned int getRasterSaveAsSettingsFileType (RasterSaveAsSettings *s) { return s->fileType; }
+EXPORT void setRasterSaveAsSettingsFileType (RasterSaveAsSettings *s, unsigned int value) { s->fileType = value; }
+EXPORT unsigned int getRasterSaveAsSettingsColorMode (RasterSaveAsSettings *s) { return s->colorMode; }
+EXPORT void setRasterSaveAsSettingsColorMode (RasterSaveAsSettings *s, unsigned int value) { s->colorMode = value; }
+EXPORT unsigned int getRasterSaveAsSettingsColorModeMask (RasterSaveAsSettings *s) { return s->colorModeMask; }
+EXPORT void setRasterSaveAsSettingsColorModeMask (RasterSaveAsSettings *s, unsigned int value) { s->colorModeMask = value; }
+EXPORT unsigned int getRasterSaveAsSettingsCompression (RasterSaveAsSettings *s) { return s->compression; }
+EXPORT void setRasterSaveAsSettingsCompression (RasterSaveAsSettings *s, unsigned int value) { s->compression = value; }
+EXPORT unsigned char getRasterSaveAsSettingsTiled (RasterSaveAsSettings *s) { return s->tiled; }
+EXPORT void setRasterSaveAsSettingsTiled (RasterSaveAsSettings *s, unsigned char value) { s->tiled = value; }
+EXPORT unsigned char getRasterSaveAsSettingsResampled (RasterSaveAsSettings *s) { return s->resampled; }
+EXPORT void setRasterSaveAsSettingsResampled (RasterSaveAsSettings *s, unsigned char value) { s->resampled = value; }
+EXPORT unsigned char getRasterSaveAsSettingsResampledEnableState (RasterSaveAsSettings *s) { return s->resampledEnableState; }
+EXPORT void setRasterSaveAsSettingsResampledEnableState (RasterSaveAsSettings *s, unsigned char value) { s->resampledEnableState = value; }
+EXPORT unsigned char getRasterSaveAsSettingsReprojected (RasterSaveAsSettings *s) { return s->reprojected; }
+EXPORT void setRasterSaveAsSettingsReprojected (RasterSaveAsSettings *s, unsigned char value) { s->reprojected = value; }
+EXPORT unsigned char getRasterSaveAsSettingsReprojectedEnableState (RasterSaveAsSettings *s) { return s->reprojectedEnableState; }
+EXPORT void setRasterSaveAsSettingsReprojectedEnableState (RasterSaveAsSettings *s, unsigned char value) { s->reprojectedEnableState = value; }
+EXPORT unsigned int getRasterSaveAsSettingsMaxColor (RasterSaveAsSettings *s) { return s->maxColor; }
+EXPORT void setRasterSaveAsSettingsMaxColor (RasterSaveAsSettings *s, unsigned int value) { s->maxColor = value; }
+EXPORT unsigned int getRasterSaveAsSettingsBackFillColor (RasterSaveAsSettings *s) { return s->backFillColor; }
+EXPORT void setRasterSaveAsSettingsBackFillColor (RasterSaveAsSettings *s, unsigned int value) { s->backFillColor = value; }
+EXPORT unsigned int getRasterSaveAsSettingsSisterFileType (RasterSaveAsSettings *s) { return s->sisterFileType; }
+EXPORT void setRasterSaveAsSettingsSisterFileType (RasterSaveAsSettings *s, unsigned int value) { s->sisterFileType = value; }
+EXPORT int getRasterSaveAsSettingsTakeGCSFrom (RasterSaveAsSettings *s) { return s->takeGCSFrom; }
+EXPORT void setRasterSaveAsSettingsTakeGCSFrom (RasterSaveAsSettings *s, int value) { s->takeGCSFrom = value; }
+EXPORT unsigned char getRasterSaveAsSettingsTakeGCSFromEnableState (RasterSaveAsSettings *s) { return s->takeGCSFromEnableState; }
+EXPORT void setRasterSaveAsSettingsTakeGCSFromEnableState (RasterSaveAsSettings *s, unsigned char value) { s->takeGCSFromEnableState = value; }
+EXPORT void setRasterSaveAsSettingsRasterFileGCSName (RasterSaveAsSettings *s, const char *name)
+{
+    strncpy (s->rasterFileGCSName, name ? name : "", sizeof (s->rasterFileGCSName) - 1);
+    s->rasterFileGCSName[sizeof (s->rasterFileGCSName) - 1] = 0;
+}
+EXPORT RasterMFileTypeList *getRasterSaveAsSettingsFileTypeListPtr (RasterSaveAsSettings *s) { return &s->fileTypes; }
+EXPORT unsigned int getRasterMFileTypeListSize (RasterMFileTypeList *l) { return l->count; }
+EXPORT unsigned int getRasterMFileTypeListItemAt (RasterMFileTypeList *l, unsigned int index) { return l->items[index]; }

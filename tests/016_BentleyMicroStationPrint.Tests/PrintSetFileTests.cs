@@ -12,7 +12,7 @@ namespace Bentley.MicroStation.Print.Tests
     {
         internal static readonly string Directory = Path.Combine(Path.GetTempPath(), "printset-" + Guid.NewGuid().ToString("N"));
 
-        internal static IPrintSet NewPrintSet()
+        internal static IPrintSet NewPrintSet(bool useWorker = true)
         {
             System.IO.Directory.CreateDirectory(Directory);
             string hfs = Path.Combine(Directory, "pdf.pltcfg");
@@ -21,25 +21,26 @@ namespace Bentley.MicroStation.Print.Tests
             IPrinter printer = PrintManager.Singleton.CreatePrinter();
             Assert.True(((Printer)printer).InitializeFromPrncfgFile(new FileSpec(hfs)));
             IPrintSet printSet = PrintManager.Singleton.CreatePrintSet();
+            // Set before the printer, as the organizer's option does (the interface stand-in does not list it).
+            printSet.GetType().GetProperty("UseWorkerMicroStation").SetValue(printSet, useWorker);
             Assert.True(printSet.InitializeFromPrinter(printer));
             return printSet;
         }
 
+        // A set saved as a package opens again under the file's name, with the printer its configuration makes.
         [Fact]
         public void PrintSetSavedAndOpened()
         {
             IPrintSet printSet = NewPrintSet();
             string pset = Path.Combine(Directory, "saved.pset");
-            printSet.GetType().GetEvent("OnUserMessage").AddEventHandler(printSet, new UserMessageDelegate(m => Console.WriteLine("MSG " + m.Details + " | " + m)));
-            FileSpec probe = new FileSpec(pset);
-            Console.WriteLine("build " + printSet.FileManager.BuildAndCreateHfs(probe) + " " + probe.Hfs);
             Assert.True(printSet.WritePrintSetFile(new FileSpec(pset), false));
             Assert.True(PrintManager.Singleton is PrintManager pm && pm.IsPsetFile(new FileSpec(pset)));
 
             IPrintSet opened = PrintManager.Singleton.CreatePrintSet();
             Assert.True(opened.ReadPrintSetFile(new FileSpec(pset)));
             Assert.Equal("saved", opened.Name);
-            Assert.NotNull(opened.Printer);
+            // The printer comes back from the configuration file the package names (a struct member).
+            Assert.Equal(Path.Combine(Directory, "pdf.pltcfg"), ((Printer)opened.Printer).PrncfgFspec.Ufs);
         }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using Bentley.ECObjects.Schema;
 using Bentley.ECObjects.Instance;
 using Bentley.ECObjects.XML;
@@ -10,5 +11,15 @@ namespace Bentley.PointCloud
     /// </summary>
     public class GeoCSFromConverter : ECSimpleListTypeConverter
     {
+        /// <summary>
+        /// Where an export takes its coordinate system from (TakeGeoCSFrom): the design or the file.
+        /// </summary>
+        protected override ECStandardValueMemberArray GetStandardValueMemberArray(IECPropertyValue propVal, ECEnumerablePropertyDescriptor propertyDescriptor)
+        {
+            ECStandardValueMemberArray  geoCSFromList = new ECStandardValueMemberArray();
+            geoCSFromList.Add( new ECStandardValueMember(Utilities.GetLocalizedString("Design"), (int)TakeGeoCSFrom.TAKE_FROM_DESIGN) ); 
+            geoCSFromList.Add( new ECStandardValueMember(Utilities.GetLocalizedString("File"), (int)TakeGeoCSFrom.TAKE_FROM_FILE) ); 
+            return geoCSFromList;
+        }
     }
 }

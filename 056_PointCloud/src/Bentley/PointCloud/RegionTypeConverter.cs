@@ -16,7 +16,7 @@ namespace Bentley.PointCloud
         /// "All" (0) is always first. Clip (1) and Fence (2) are added only when mask bits 32 and
         /// 64 are set. For example, mask 64 gives All and Fence, with values 0 and 2.
         /// </summary>
-        protected override ECStandardValueMemberArray GetStandardValueMemberArray(IECPropertyValue propVal, ECEnumerablePropertyDescriptor propertyDescriptor)
+        protected override unsafe ECStandardValueMemberArray GetStandardValueMemberArray(IECPropertyValue propVal, ECEnumerablePropertyDescriptor propertyDescriptor)
         {
             ECStandardValueMemberArray   array = new ECStandardValueMemberArray();
 
@@ -31,10 +31,10 @@ namespace Bentley.PointCloud
                 if ( !(pv.Instance.ReferenceObject is MExportOptions ops) )
                     return array;
 
-                if( (ops.Get().iteradaptMask & 32 ) != 0 )
+                if( (ops.Get()->iteradaptMask & 32 ) != 0 )
                     array.Add(new ECStandardValueMember(Utilities.GetLocalizedString("Clip"), 1)); 
                 
-                if( (ops.Get().iteradaptMask & 64 ) != 0 )
+                if( (ops.Get()->iteradaptMask & 64 ) != 0 )
                     array.Add(new ECStandardValueMember(Utilities.GetLocalizedString("Fence"), 2));
 
                 return array;

@@ -1,0 +1,53 @@
+using System;
+using System.IO;
+using System.Linq;
+using Bentley.Internal.MicroStation;
+using Bentley.MicroStation.Print;
+using Bentley.Print;
+using Xunit;
+
+// The manager singleton and the host session are shared by all test classes: one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Bentley.MicroStation.Print.Tests
+{
+    /// <summary>A set built as the organizer's tree does it: a folder, the CAD definitions of a design file's sheets.</summary>
+    public class PrintSetBuildTests
+    {
+        // The definitions a design file gives go into a folder; saved and opened, the set keeps folder and order.
+        [Fact]
+        public void DefinitionsFromDesignFileKeepFolderAndOrder()
+        {
+            string designs = Path.Combine(Path.GetTempPath(), "psbuild-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(designs);
+            File.WriteAllText(Path.Combine(designs, "plan.dgn"), string.Empty);
+            Environment.SetEnvironmentVariable("MS_DEF", designs + Path.DirectorySeparatorChar);
+            HostSession.DefineConfigurationVariable("MS_DEF", designs + Path.DirectorySeparatorChar);
+            ModelReference.Active = new ModelReference("Design");
+            new ModelReference("Sheet A").ModelType = DgnModelType.Sheet;
+            new ModelReference("Sheet B").ModelType = DgnModelType.Sheet;
+
+            IPrintSet printSet = PrintSetFileTests.NewPrintSet(false);
+            IPrintStyle style = PrintManager.Singleton.CreatePrintStyle();
+            ((CadPrintStyleSection)style.AddSection(PrintStyleSectionType.CadPrintSettings)).PrintDefsCreationFromModelMode = PrintDefsCreationFromModelMode.AllSheetModels;
+            // The organizer calls this member of the set; the interface stand-in does not list it.
+            IPrintDefinition[] definitions = (IPrintDefinition[])printSet.GetType().GetMethod("CreatePrintDefinitions", new[] { typeof(FileSpec), typeof(IPrintStyle) }).Invoke(printSet, new object[] { new FileSpec("plan.dgn"), style });
+            Assert.Equal(2, definitions.Length);
+
+            IFolder folder = printSet.CreateFolder("sheets");
+            printSet.Items.Add(folder);
+            foreach (IPrintDefinition definition in Enumerable.Reverse(definitions))
+                folder.Items.Add(definition);
+            Assert.Equal(2, printSet.GetPrintDefinitionCount(true));
+            Assert.Equal(0, printSet.GetPrintDefinitionCount(false));
+
+            string pset = Path.Combine(PrintSetFileTests.Directory, "built.pset");
+            Assert.True(printSet.WritePrintSetFile(new FileSpec(pset), false));
+            IPrintSet opened = PrintManager.Singleton.CreatePrintSet();
+            Assert.True(opened.ReadPrintSetFile(new FileSpec(pset)));
+            IFolder openedFolder = Assert.IsAssignableFrom<IFolder>(Assert.Single(opened.Items));
+            Assert.Equal("sheets", openedFolder.Name);
+            Assert.Equal(folder.Items.Select(i => i.Name), openedFolder.Items.Select(i => i.Name));
+        }
+    }
+}
