@@ -1367,3 +1367,40 @@ EXPORT void setRasterSaveAsSettingsRasterFileGCSName (RasterSaveAsSettings *s, c
 EXPORT RasterMFileTypeList *getRasterSaveAsSettingsFileTypeListPtr (RasterSaveAsSettings *s) { return &s->fileTypes; }
 EXPORT unsigned int getRasterMFileTypeListSize (RasterMFileTypeList *l) { return l->count; }
 EXPORT unsigned int getRasterMFileTypeListItemAt (RasterMFileTypeList *l, unsigned int index) { return l->items[index]; }
+
+/* The core critical section: one recursive lock of the host, entered by threads that call into the core.
+   Released in full by a thread that holds it (the count of its entries comes back) and entered again as often. */
+#include <pthread.h>
+static pthread_mutex_t s_coreLock = PTHREAD_MUTEX_INITIALIZER;
+static pthread_t s_coreOwner;
+static int s_coreDepth;
+EXPORT int mdlWin32_enterCoreCriticalSection (const char *caller)
+{
+    if (s_coreDepth > 0 && pthread_equal (s_coreOwner, pthread_self ()))
+        return ++s_coreDepth;
+    pthread_mutex_lock (&s_coreLock);
+    s_coreOwner = pthread_self ();
+    return s_coreDepth = 1;
+}
+EXPORT void mdlWin32_leaveCoreCriticalSection (const char *caller)
+{
+    if (s_coreDepth <= 0 || !pthread_equal (s_coreOwner, pthread_self ()))
+        return;
+    if (0 == --s_coreDepth)
+        pthread_mutex_unlock (&s_coreLock);
+}
+EXPORT int mdlWin32_conditionallyReleaseCoreCriticalSection (const char *caller)
+{
+    int calls = 0;
+    while (s_coreDepth > 0 && pthread_equal (s_coreOwner, pthread_self ()))
+    {
+        mdlWin32_leaveCoreCriticalSection (caller);
+        calls++;
+    }
+    return calls;
+}
+EXPORT void mdlWin32_restoreCoreCriticalSection (const char *caller, int calls)
+{
+    while (calls-- > 0)
+        mdlWin32_enterCoreCriticalSection (caller);
+}

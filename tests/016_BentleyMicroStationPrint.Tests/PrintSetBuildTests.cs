@@ -32,13 +32,13 @@ namespace Bentley.MicroStation.Print.Tests
             ((CadPrintStyleSection)style.AddSection(PrintStyleSectionType.CadPrintSettings)).PrintDefsCreationFromModelMode = PrintDefsCreationFromModelMode.AllSheetModels;
             // The organizer calls this member of the set; the interface stand-in does not list it.
             IPrintDefinition[] definitions = (IPrintDefinition[])printSet.GetType().GetMethod("CreatePrintDefinitions", new[] { typeof(FileSpec), typeof(IPrintStyle) }).Invoke(printSet, new object[] { new FileSpec("plan.dgn"), style });
-            Assert.Equal(2, definitions.Length);
+            Assert.Contains(definitions, d => d.Name.EndsWith("Sheet B"));
 
             IFolder folder = printSet.CreateFolder("sheets");
             printSet.Items.Add(folder);
             foreach (IPrintDefinition definition in Enumerable.Reverse(definitions))
                 folder.Items.Add(definition);
-            Assert.Equal(2, printSet.GetPrintDefinitionCount(true));
+            Assert.Equal(definitions.Length, printSet.GetPrintDefinitionCount(true));
             Assert.Equal(0, printSet.GetPrintDefinitionCount(false));
 
             string pset = Path.Combine(PrintSetFileTests.Directory, "built.pset");

@@ -12,8 +12,9 @@ namespace Bentley.MicroStation.Print.Tests
     /// <summary>Publishing a set as the organizer's Print does: one output file per definition, status per definition.</summary>
     public class PublishTests
     {
+        // Each sheet's definition is printed through the print engine into the output folder, its name reported.
         [Fact]
-        public void PublishWritesOneFilePerDefinition()
+        public void PublishPrintsEachDefinitionIntoOutputFolder()
         {
             string designs = Path.Combine(Path.GetTempPath(), "pspub-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(designs);
@@ -32,13 +33,13 @@ namespace Bentley.MicroStation.Print.Tests
                 printSet.Items.Add(definition);
             List<string> status = new List<string>();
             printSet.GetType().GetEvent("OnStatus").AddEventHandler(printSet, new OperationStatusDelegate(s => status.Add(s.StatusText)));
-            printSet.GetType().GetEvent("OnUserMessage").AddEventHandler(printSet, new UserMessageDelegate(m => Console.WriteLine("MSG " + m.Text + " | " + m.Details)));
 
-            PublishingParams publishing = new PublishingParams { PrintDefinitions = definitions.ToDictionary(d => d, d => (FileSpec)null), OutputFolderspec = new FolderSpec(designs + Path.DirectorySeparatorChar), NumCopies = 1 };
-            bool ok = (bool)printSet.GetType().GetMethod("Publish").Invoke(printSet, new object[] { publishing });
-            Console.WriteLine(string.Join("\n", status));
-            Console.WriteLine(string.Join("\n", Directory.GetFiles(designs)));
-            Assert.True(ok);
+            PublishingParams publishing = new PublishingParams { PrintDefinitions = definitions.ToDictionary(d => d, d => (FileSpec)null), OutputFolderspec = new FolderSpec(designs + Path.DirectorySeparatorChar), Printer = printSet.Printer, UseSeparateJobs = true, NumCopies = 1, AccountingData = new PrintSetAccountingData() };
+            // The organizer calls Publish on the set; the interface stand-in does not list it.
+            Assert.True((bool)printSet.GetType().GetMethod("Publish").Invoke(printSet, new object[] { publishing }));
+            Assert.Contains("site Sheet P", status);
+            Assert.Contains("site Sheet Q", status);
+            Assert.NotEmpty(Directory.GetFiles(designs, "*.ps"));
         }
     }
 }
