@@ -375,11 +375,11 @@ namespace Bentley.MicroStation.Print
             ServiceHost <PrintServerService> printServerServiceHost = null;
 
             // The PrintServerServiceAddress configuration variable overrides the address. When it
-            // is unset, the local named pipe below is used.
+            // is unset, the local net.tcp address below is used.
             String serviceAddress = Bentley.Print.PrintTools.CFGetenv ("PrintServerServiceAddress");
 
             if (null == serviceAddress)
-                serviceAddress = "net.pipe://localhost/MSPrintServer";
+                serviceAddress = "net.tcp://localhost:8005/MSPrintServer";
 
             try
                 {
@@ -402,8 +402,8 @@ namespace Bentley.MicroStation.Print
                     printServerServiceHost                      = new ServiceHost <PrintServerService> (arguments);
                     }
 
-                // The named-pipe binding accepts only callers on the same machine.
-                NetNamedPipeBinding namedPipeBinding                = new NetNamedPipeBinding ();
+                // net.tcp carries the duplex session (named pipes do not under Mono).
+                NetTcpBinding namedPipeBinding                      = new NetTcpBinding ();
 
                 /*-----------------------------------------------------------------------------**//**
                 * NOTE: Never timeout the call with an exception!
@@ -411,7 +411,7 @@ namespace Bentley.MicroStation.Print
                 * If the network is slow, we just have to wait longer. Users can always cancel the print job.
                 * @bsiwip
                 +---------------+---------------+---------------+---------------+-------------*/
-                namedPipeBinding.SendTimeout                        = TimeSpan.MaxValue;
+                namedPipeBinding.SendTimeout                        = TimeSpan.FromMilliseconds (Int32.MaxValue);
 
                 // The endpoint uses the same address as the first base address, so clients connect
                 // to serviceAddress exactly.

@@ -47,9 +47,9 @@ namespace Bentley.MicroStation.Print
                     {
                     host = new ServiceHost<PrintWorkerService> (new string[1] {pipeName});
                     }
-                NetNamedPipeBinding serverBinding = new NetNamedPipeBinding ();
-                serverBinding.SendTimeout = TimeSpan.MaxValue;
-                serverBinding.ReceiveTimeout = TimeSpan.MaxValue;
+                NetTcpBinding serverBinding = new NetTcpBinding ();
+                serverBinding.SendTimeout = TimeSpan.FromMilliseconds (Int32.MaxValue);
+                serverBinding.ReceiveTimeout = TimeSpan.FromMilliseconds (Int32.MaxValue);
                 serverBinding.ReaderQuotas.MaxArrayLength = 100000000;
                 serverBinding.MaxReceivedMessageSize = 100000000;
                 host.AddServiceEndpoint (typeof (IInternalPrintWorkerContract), serverBinding, pipeName);

@@ -1,4 +1,5 @@
 // Stand-in for the print API: the worker-engine base, a host process that a print worker drives.
+using System;
 using System.Diagnostics;
 
 namespace Bentley.Print
@@ -62,6 +63,13 @@ namespace Bentley.Print
             if (!ConfigureMicroStationProcess())
                 return false;
             m_active = m_process.Start();
+            // Readiness: the worker's service address (net.tcp) accepts connections, or the process ends.
+            string address = m_process.StartInfo.EnvironmentVariables["PrintServerServiceAddress"];
+            Uri uri;
+            if (m_active && Uri.TryCreate(address, UriKind.Absolute, out uri) && uri.Scheme == "net.tcp")
+                for (DateTime end = DateTime.Now.AddSeconds(60); DateTime.Now < end && !m_process.HasExited; System.Threading.Thread.Sleep(200))
+                    try { new System.Net.Sockets.TcpClient(uri.Host, uri.Port).Close(); break; }
+                    catch (System.Net.Sockets.SocketException) { }
             return m_active;
         }
 

@@ -431,6 +431,9 @@ namespace Bentley.MicroStation.Print
             Process current = Process.GetCurrentProcess();
             // The worker is started from the same executable as the current process.
             MicroStationProcess.StartInfo.FileName = current.MainModule.FileName;
+            // Under Mono the main module is the runtime: it is given the launcher beside this assembly and the worker keyin.
+            if (Type.GetType("Mono.Runtime") != null)
+                MicroStationProcess.StartInfo.Arguments = String.Format("\"{0}\" -k \"printmanager workerservice\" {1}", Path.Combine(Path.GetDirectoryName(typeof(WorkerMicroStationProxy).Assembly.Location), "Host.exe"), MicroStationProcess.StartInfo.Arguments);
 
             return true;
             }
@@ -451,7 +454,11 @@ namespace Bentley.MicroStation.Print
             status.StatusText = PrintFoundationResources.GetLocalizedString("PrintStatusStartingWorker");
             InvokeStatusEvent(status);
 
-            string serviceUrl = "net.pipe://localhost/{0}";
+            // Duplex channels need net.tcp (Mono has no named-pipe duplex session): a free local port is taken.
+            System.Net.Sockets.TcpListener portFinder = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            portFinder.Start();
+            string serviceUrl = "net.tcp://localhost:" + ((System.Net.IPEndPoint)portFinder.LocalEndpoint).Port + "/{0}";
+            portFinder.Stop();
             // A unique pipe name for each activation stops a new worker from binding to an older
             // worker's endpoint. The address reaches the worker through its environment, so it
             // must be set before base.Activate starts the process.
@@ -459,12 +466,12 @@ namespace Bentley.MicroStation.Print
             AddEnvironmentVariable("PrintServerServiceAddress", full_serviceUrl);
 
             // set up transfer settings to allow for the large chunks of data passing to be accommodated
-            NetNamedPipeBinding binding = new NetNamedPipeBinding();
-            // Infinite timeouts let long print or preview calls block without the channel
+            NetTcpBinding binding = new NetTcpBinding();
+            // Longest timeouts Mono accepts (about 24 days) let long print or preview calls block without the channel
             // faulting. Message and array limits of 100,000,000 bytes allow large schema and
             // graphics payloads.
-            binding.SendTimeout = TimeSpan.MaxValue;
-            binding.ReceiveTimeout = TimeSpan.MaxValue;
+            binding.SendTimeout = TimeSpan.FromMilliseconds(Int32.MaxValue);
+            binding.ReceiveTimeout = TimeSpan.FromMilliseconds(Int32.MaxValue);
             binding.ReaderQuotas.MaxArrayLength = 100000000;
             binding.MaxReceivedMessageSize = 100000000;   // 100 mb in increments of bytes
 
