@@ -15,7 +15,7 @@ internal unsafe partial class Module1
 
     private static bool s_plotAborted;
 
-    /// <summary>Prints the sheet's areas: one page per area, through the print engine, to the plot file named.</summary>
+    /// <summary>Prints the sheet's areas through the print stack, one print per area, to the plot file named.</summary>
     private static void PlotSheet(sbyte* unparsed)
     {
         string output = FromMbcs(unparsed).Trim();
@@ -28,12 +28,13 @@ internal unsafe partial class Module1
         }
         s_plotAborted = false;
         bool printed = SheetPrinter.Print(output);
-        Report(printed ? string.Format("Plot: {0} areas printed to {1}", AreaCount, output) : "Plot: printing failed");
+        Report(printed ? string.Format("Plot: {0} areas printed", AreaCount) : "Plot: printing failed");
     }
 
     private static void AbortPlot(sbyte* unparsed)
     {
         s_plotAborted = true;
+        Bentley.SolriDor.Print.PrintEngine.CancelGlobal();
         Report("Plot aborted");
     }
 

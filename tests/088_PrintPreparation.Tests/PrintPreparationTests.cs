@@ -204,17 +204,29 @@ namespace PrintPreparation.Tests
         }
 
         [Fact]
-        public void PrintCommands_PlotPrintsEachAreaAndTheRestReport ()
+        public void PrintCommands_PlotPrintsEachAreaThroughThePrintStackAndTheRestReport ()
         {
+            string design = Path.Combine (Directory, "sheet.dgn");
+            File.WriteAllText (design, string.Empty);
             string plot = Path.Combine (Directory, "sheet.plt");
-            string output = Run ("printpreparation panel reset", "printpreparation print plot " + plot, "printpreparation print query", "printpreparation print bmpscan", "printpreparation print nothing");
+            string output = Run ("RD=" + design, "printpreparation panel reset", "printpreparation print plot " + plot, "printpreparation print query", "printpreparation print bmpscan", "printpreparation print nothing");
 
-            Assert.Contains ("Plot: 2 areas printed to " + plot, output);
-            Assert.StartsWith ("PLOT 2\nPAGE 1\nArea Primary Viewport: mode 8", File.ReadAllText (plot));
-            Assert.Contains ("PAGE 2\nArea Overview: mode 1, scale 1:5000", File.ReadAllText (plot));
+            // Each area is a CAD print definition of the sheet, printed by the print engine to its own file.
+            Assert.Contains ("Plot: area Overview printed to " + Path.Combine (Directory, "sheet-2.plt"), output);
+            Assert.Contains ("Plot: 2 areas printed", output);
+            string first = File.ReadAllText (Path.Combine (Directory, "sheet-1.plt"));
+            Assert.StartsWith ("PLOT 1\nPAGE 1\nSourceFile=" + design + "\nMasterModelName=" + ModelReference.Active.Name + "\nViewIndex=2\nOriginX=2500.5\nOriginY=1200.25\nSizeX=290\nSizeY=190\nRotation=30\nScaleMU=500\nScalePU=1\n", first);
+            Assert.EndsWith ("ENDPAGE\nENDPLOT\n", first);
+            Assert.Contains ("\nScaleMU=5000\n", File.ReadAllText (Path.Combine (Directory, "sheet-2.plt")));
             Assert.Contains ("Plot: ready, 2 areas", output);
             Assert.Contains ("Print preparation: command not available in this session", output);
             Assert.Contains ("Print: unknown command nothing", output);
+
+            // A design file that is not there cannot be printed: nothing is written.
+            string missing = Path.Combine (Directory, "missing.plt");
+            output = Run ("RD=" + Path.Combine (Directory, "none.dgn"), "printpreparation print plot " + missing, "RD=" + design);
+            Assert.Contains ("Plot: printing failed", output);
+            Assert.False (File.Exists (Path.Combine (Directory, "missing-1.plt")));
         }
     }
 }

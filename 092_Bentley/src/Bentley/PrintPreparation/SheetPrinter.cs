@@ -3,31 +3,63 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Text;
+using Bentley.Internal.MicroStation;
+using Bentley.MicroStation.Print;
+using Bentley.Print;
+using Bentley.SolriDor.Print;
 
 namespace Bentley.PrintPreparation
     {
     /*---------------------------------------------------------------------------------**//**
-    * Output of the sheet's frame areas: a plot file, one page per area, and a PDF page with
-    * the areas' outlines and names.
+    * Output of the sheet's frame areas: printed through the print stack, one print per area,
+    * and a PDF page with the areas' outlines and names.
     +---------------+---------------+---------------+---------------+---------------+------*/
     internal static unsafe class SheetPrinter
         {
+        // The print set the sheet's print definitions belong to; made on the first plot.
+        private static IPrintSet s_printSet;
+
+        /// <summary>
+        /// Prints each frame area of the sheet through the print stack: a CAD print definition of the active design
+        /// file's sheet model holds the area's view, origin, size, rotation and scale, and a print engine prints it.
+        /// One area goes to the file named; several go to one file each, numbered in the areas' order ("sheet-2.plt").
+        /// </summary>
         internal static bool Print (string output)
             {
-            StringBuilder plot = new StringBuilder ();
-            plot.AppendFormat (CultureInfo.InvariantCulture, "PLOT {0}\n", Module1.AreaCount);
+            if (null == s_printSet)
+                s_printSet = PrintManager.Singleton.CreatePrintSet ();
+            FileSpec source = new FileSpec (Session.Instance.GetActiveFileName ());
             for (int i = 0; i < Module1.AreaCount; i++)
                 {
-                plot.AppendFormat (CultureInfo.InvariantCulture, "PAGE {0}\n", i + 1);
-                plot.Append (Module1.FormatArea (Module1.GetFrameAreaAt (i))).Append ('\n');
-                }
-            try
-                {
-                File.WriteAllText (output, plot.ToString ());
-                }
-            catch (IOException)
-                {
-                return false;
+                FrameArea* area = Module1.GetFrameAreaAt (i);
+                CadPrintDefinition definition = new CadPrintDefinition (s_printSet);
+                PrintEngine engine = new PrintEngine ();
+                try
+                    {
+                    if (!definition.InitializePrintDefinition (source, null))
+                        return false;
+                    _dPoint3d low, high;
+                    Module1.GetShapePoints (&area->Shape, null, &low, &high);
+                    definition.Name = Module1.GetAreaName (area);
+                    definition.MasterModelName = ModelReference.Active.Name;
+                    definition.SetPropertyValue ("ViewIndex", area->View);
+                    definition.SetPropertyValue ("OriginX", area->Origin.x);
+                    definition.SetPropertyValue ("OriginY", area->Origin.y);
+                    definition.SetPropertyValue ("SizeX", high.x - low.x);
+                    definition.SetPropertyValue ("SizeY", high.y - low.y);
+                    definition.SetPropertyValue ("Rotation", Math.Round (Module1.GetFrameAreaAngle (area) * 180 / Math.PI, 9));
+                    definition.SetScale (area->Scale, 1.0);
+                    string areaOutput = 1 == Module1.AreaCount ? output : Path.Combine (Path.GetDirectoryName (Path.GetFullPath (output)),
+                        string.Format (CultureInfo.InvariantCulture, "{0}-{1}{2}", Path.GetFileNameWithoutExtension (output), i + 1, Path.GetExtension (output)));
+                    if (!engine.Print (null, definition, null, null, areaOutput, Module1.AreaCount > 1, 0, 1))
+                        return false;
+                    Module1.Report (string.Format ("Plot: area {0} printed to {1}", definition.Name, areaOutput));
+                    }
+                finally
+                    {
+                    engine.Close ();
+                    definition.Close ();
+                    }
                 }
             return true;
             }
