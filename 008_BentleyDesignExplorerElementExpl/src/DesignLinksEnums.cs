@@ -25,5 +25,6 @@ namespace Bentley.DesignExplorer.ElementExplorer {
     ProjectIndex = 0,
     Bookmarks = 1,
     AnnotationLinks = 2,
+    SINGLE_EXP = 3,
   }
 }

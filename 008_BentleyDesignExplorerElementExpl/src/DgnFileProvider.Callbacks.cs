@@ -65,9 +65,15 @@ namespace Bentley.DesignExplorer.ElementExplorer
         /// <summary>
         /// An XAttribute (text style, level usage data) changed: the nodes shown for it are redrawn.
         /// </summary>
-        private void OnXattributeChange (Bentley.Internal.MicroStation.Elements.XAttribute xAttributeIn, AddIn.ChangeTrackKind changeIn)
+        protected void OnXattributeChange (Bentley.Internal.MicroStation.Elements.XAttribute xAttributeIn, AddIn.ChangeTrackKind changeIn)
         {
             ScheduleRefresh (false);
+        }
+
+        /// <summary>An XAttribute change was undone or redone: as OnXattributeChange.</summary>
+        protected void OnXattributeChangeUndoRedo (Bentley.Internal.MicroStation.Elements.XAttribute xAttributeIn, AddIn.ChangeTrackKind changeIn)
+        {
+            OnXattributeChange (xAttributeIn, changeIn);
         }
 
         /// <summary>

@@ -37,6 +37,26 @@ namespace Bentley.DesignExplorer.ElementExplorer
         }
     }
 
+    public partial class NavLevel
+    {
+        /// <summary>
+        /// Only ever disables: turn-on while the level is displayed, turn-off while it is not, and delete for the
+        /// default level.
+        /// </summary>
+        public void SetActionFlag (NavigatorNode nodeIn, List<Action> actionArrayOut)
+        {
+            foreach (Action action in actionArrayOut)
+            {
+                if (action.Name == LEVEL_TURN_ON_DISPLAY_ACTION && IsDisplayed)
+                    action.IsEnabled = false;
+                else if (action.Name == LEVEL_TURN_OFF_DISPLAY_ACTION && !IsDisplayed)
+                    action.IsEnabled = false;
+                else if (action.Name == LEVEL_DELETE_ACTION && IsDefaultLevel)
+                    action.IsEnabled = false;
+            }
+        }
+    }
+
     public partial class NavModelItem
     {
         public virtual int SetName (NavigatorNode nodeIn, string nameIn)

@@ -32,5 +32,14 @@ namespace Bentley.DesignLinksApp
 		public AnnotationLinkMenuProvider ()
 			{
 			}
+
+		/// <summary>
+		/// Adds no entries of its own: the link entries are the node actions of the explorer panel.
+		/// </summary>
+		public BSIWin.IECContextMenuEntry[] GetMenuItems (string requestor, string controlType, bool isEditingValue, string category, System.ComponentModel.ICustomTypeDescriptor typeDescriptor,
+									ECI.IECPropertyValue propertyValue, BSIWin.ECEnumerablePropertyDescriptor propertyDescriptor, object control, BSIWin.ContextMenuEntryArray existingEntries)
+			{
+			return null;
+			}
 		}
 	}	// namespace DesignLinksApp

@@ -246,6 +246,23 @@ namespace Bentley.DesignLinksApp
             }
             return m_numTreesSelected;
         }
+        /// <summary>
+        /// The active link set may be changed: it is not a library set, its document is out to this user, and,
+        /// where the product checks model write access, a set of the active file needs that file writable.
+        /// </summary>
+        public bool IsTreeModifyAllowed()
+        {
+            if (0 > m_modifyAllowedFlag)
+            {
+                bool allowed = !IsLibraryMode() && IsTreeDocumentOutToMe();
+                if (allowed && Bentley.PowerPlatform.FeatureAspects.IsAllowed(Bentley.PowerPlatform.AspectID.ProjectNavigation_DesignLinks_CheckModelRefReadOnly)
+                    && IsTreeInActiveFile() && !IsMasterFileWritable())
+                    allowed = false;
+                m_modifyAllowedFlag = allowed ? 1 : 0;
+            }
+            return 1 == m_modifyAllowedFlag;
+        }
+
         public bool IsMasterFileWritable()
         {
             unsafe

@@ -63,6 +63,28 @@ namespace Bentley.DesignLinksApp
         Bentley.DesignLinks.ProjectLocation GetProjectLocation();
     }
 
+    static class TreeListSources
+    {
+        /// <summary>True when the source lists the tree the spec names.</summary>
+        public static bool SearchTreeSpec(ITreeListSource source, Bentley.DesignLinks.ILinkTreeSpec spec)
+        {
+            System.Collections.ArrayList specs = null == source ? null : source.GetTreeSpecList();
+            if (null != specs && null != spec)
+                foreach (Bentley.DesignLinks.ILinkTreeSpec listed in specs)
+                    if (0 == spec.CompareTo(listed))
+                        return true;
+            return false;
+        }
+    }
+
+    /// <summary>Message priorities ShowMessage takes, as the message box icons name them.</summary>
+    internal static class mdlMessageBoxIcon
+    {
+        public const int Error = 10;
+        public const int Warning = 11;
+        public const int Information = 12;
+    }
+
     interface TreeDialogTask
     {
         void DoWork();

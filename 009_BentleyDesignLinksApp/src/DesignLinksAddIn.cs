@@ -46,7 +46,39 @@ namespace Bentley.DesignLinksApp
             if (null == spec)
                 return;
             string keyin = "PROJECT TREE ACTIVATE \"" + spec.GetFilePath() + "\" \"" + spec.GetTreeName() + "\"";
-            Session.Instance.Keyin(keyin);
+            Bentley.Internal.MicroStation.Session.Instance.Keyin(keyin);
+        }
+
+        /// <summary>
+        /// Shows the resource text of messageID, with {0} and {1} replaced by the names, in the message center:
+        /// priority 10 (mdlMessageBoxIcon.Error) as an error, any other as information. Returns the text.
+        /// </summary>
+        public static string ShowMessage(int priority, string messageID, string name, string name2)
+        {
+            string message = string.Format(GetResourceString(messageID), name, name2);
+            MessageCenter messageCenter = null == s_designLinksApp ? null : s_designLinksApp.MessageCenter;
+            if (null != messageCenter)
+            {
+                if (mdlMessageBoxIcon.Error == priority)
+                    messageCenter.ShowErrorMessage(message, null, false);
+                else
+                    messageCenter.ShowInfoMessage(message, null, false);
+            }
+            return message;
+        }
+
+        private readonly System.Collections.Generic.List<string> m_journal = new System.Collections.Generic.List<string>();
+
+        /// <summary>Records a keyin the panel's own work stands for, as the user could type it again; it is not run.</summary>
+        public void JournalKeyin(string keyin)
+        {
+            m_journal.Add(keyin);
+        }
+
+        /// <summary>The keyins JournalKeyin recorded, oldest first.</summary>
+        public System.Collections.Generic.IList<string> JournaledKeyins
+        {
+            get { return m_journal.AsReadOnly(); }
         }
 
         /// <summary>

@@ -84,7 +84,7 @@ namespace Bentley.DesignLinksApp
 			Bentley.MicroStation.WinForms.Icon icon ;
 
 			IconStyle style = IconStyle.Normal;
-			icon = new Bentley.MicroStation.WinForms.Icon(IconType.NORMAL, iconIdIn, null, style, 0, ColorIndex.Indx7);
+			icon = new Bentley.MicroStation.WinForms.Icon(IconType.Icon, (int)iconIdIn, null, style, 0, ColorIndex.Indx7);
 			return icon;
 			}
 

@@ -213,7 +213,7 @@ namespace Bentley.DesignLinksApp
             {
             // Acts only after a file has opened, and only while the master file is the project
             // source.
-            if (AddIn.NewDesignFileEventArgs.When.AfterOpen == eventArgs.WhenCode
+            if (AddIn.NewDesignFileEventArgs.When.AfterDesignFileOpen == eventArgs.WhenCode
                 && ProjectLocation.MasterFile == ActiveTreeListSource.GetProjectLocation())
                 {
                 ILinkTreeSpec treeSpec = Bentley.DesignLinks.DesignLinks.GetManager().GetActiveProject();
@@ -382,7 +382,7 @@ namespace Bentley.DesignLinksApp
                             // A search runs only when there is no active source or the active
                             // source does not hold the active project.
                             if (null == this.ActiveTreeListSource
-                                || SearchForProjectPath != ITreeListSource.SearchTreeSpec(this.ActiveTreeListSource, activeProject))
+                                || SearchForProjectPath != TreeListSources.SearchTreeSpec(this.ActiveTreeListSource, activeProject))
                                 {
                                 // parse through the tree spec
                                 ITreeListSource source = null;
@@ -392,7 +392,7 @@ namespace Bentley.DesignLinksApp
                                     {
                                     source = sourceArray[ndx];
                                     if (source != this.ActiveTreeListSource
-                                        && SearchForProjectPath == ITreeListSource.SearchTreeSpec(source, activeProject))
+                                        && SearchForProjectPath == TreeListSources.SearchTreeSpec(source, activeProject))
                                         {
                                         this.SetActiveTreeListSource(source, true);
                                         return;
@@ -526,7 +526,7 @@ namespace Bentley.DesignLinksApp
             if ( null == treeDlg )
                 return null;
 
-            NavigatorTree navTree = treeDlg.NavTree;
+            Bentley.UI.Controls.WinForms.NavigatorTree navTree = treeDlg.NavTree;
             if ( null == navTree )
                 return null;
 
@@ -671,12 +671,12 @@ namespace Bentley.DesignLinksApp
 
                 // Images are added in a fixed order, so Browse is index 0 and LinkSet is index 1.
                 // The list is built once and reused.
-                using (Bentley.MicroStation.WinForms.Icon browseIcon = new Bentley.MicroStation.WinForms.Icon("Browse", IconType.Stream, IconStyle.None, Bentley.MicroStation.WinForms.ColorIndex.Transparent, ref iconSize))
+                using (Bentley.MicroStation.WinForms.Icon browseIcon = new Bentley.MicroStation.WinForms.Icon("Browse", Bentley.MicroStation.IconType.Stream, Bentley.MicroStation.IconStyle.Default, Bentley.MicroStation.ColorIndex.TransparentOrNone, ref iconSize))
                     {
                     System.Drawing.Icon currentIcon = browseIcon.GetIcon();
                     m_imageList.Images.Add(currentIcon);
                     }
-                using (Bentley.MicroStation.WinForms.Icon projectsIcon = new Bentley.MicroStation.WinForms.Icon("LinkSet", IconType.Stream, IconStyle.None, Bentley.MicroStation.WinForms.ColorIndex.Transparent, ref iconSize))
+                using (Bentley.MicroStation.WinForms.Icon projectsIcon = new Bentley.MicroStation.WinForms.Icon("LinkSet", Bentley.MicroStation.IconType.Stream, Bentley.MicroStation.IconStyle.Default, Bentley.MicroStation.ColorIndex.TransparentOrNone, ref iconSize))
                     {
                     System.Drawing.Icon currentIcon = projectsIcon.GetIcon();
                     m_imageList.Images.Add(currentIcon);

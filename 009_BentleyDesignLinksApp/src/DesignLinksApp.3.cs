@@ -172,6 +172,24 @@ namespace Bentley.DesignLinksApp
     internal class LinkToElement
     {
         /// <summary>
+        /// Any element that is there can carry links; for an element that is gone the reason is written (as a C
+        /// string, when a buffer is given) and false returned.
+        /// </summary>
+        public static unsafe bool IsLinkAllowedOnElement(IElementRef* elementRef, sbyte* cantAcceptReason)
+        {
+            if (null != elementRef && 0 != elementRef->GetElementType())
+                return true;
+            if (null != cantAcceptReason)
+            {
+                byte[] reason = System.Text.Encoding.ASCII.GetBytes(DesignLinksApp.GetResourceString("ERROR_NoElement"));
+                for (int i = 0; i < reason.Length; i++)
+                    cantAcceptReason[i] = (sbyte) reason[i];
+                cantAcceptReason[reason.Length] = 0;
+            }
+            return false;
+        }
+
+        /// <summary>
         /// Collects the leaves that match each moniker instance into the caller's ArrayList passed
         /// as userArgIn; it fails if userArgIn is not an ArrayList and at least one leaf is found.
         /// Instances with no matching leaf are skipped.

@@ -199,6 +199,12 @@ namespace Bentley.DesignLinksApp
         /// Each edit reparses the whole text, so a partial entry such as "-" is stored as 0 until a
         /// digit follows.
         /// </summary>
+        // The start number is selected when the box is made, so typing replaces it.
+        private void StartNumberText_HandleCreated(System.Object sender, System.EventArgs e)
+        {
+            StartNumberText.SelectAll();
+        }
+
         unsafe private void StartNumberText_TextChanged(System.Object sender, System.EventArgs e)
         {
             IntPtr pIndex = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(StartNumberText.Text);

@@ -66,6 +66,21 @@ namespace Bentley.DesignLinksApp
                 ProjectDLG.ReloadLinkTree();
         }
 
+        /// <summary>
+        /// A link set was stored or deleted: the panel's set picker and the manager's list are filled again.
+        /// </summary>
+        public virtual void
+        OnTreeChange(ILinkTreeSpec treeSpec)
+        {
+            ProjectDialog projectDLG = ProjectDialog.Get();
+            if (null != projectDLG)
+                projectDLG.ReloadProjectPicker(false);
+
+            ManageLinkSetsDialog manageSetsDLG = ManageLinkSetsDialog.Get();
+            if (null != manageSetsDLG)
+                manageSetsDLG.ReloadLinkTreeList();
+        }
+
         public void
         DeferredTimerCallback(int userArg, int timerHandle)
         {
@@ -75,6 +90,7 @@ namespace Bentley.DesignLinksApp
         public virtual void
         OnNodeChange(ILinkTreeSpec treeSpec, ILinkTree tree, ActionType action, INodeChangeEventArray events)
         {
+            System.Console.Error.WriteLine("DBG OnNodeChange " + treeSpec.GetTreeName() + " " + treeSpec.GetTypeKey() + " " + (null != DesignLinksApp.GetTreeDialog(LinkTreeKey.Project)) + " " + (null == DesignLinksApp.Get().ProjectTree ? "-" : DesignLinksApp.Get().ProjectTree.GetTreeSpec().GetTreeName()));
             if ((LinkTreeKey.Project == treeSpec.GetTypeKey()))
             {
                 DesignLinksApp DLApp = DesignLinksApp.Get();

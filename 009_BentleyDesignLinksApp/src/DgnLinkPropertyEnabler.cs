@@ -153,7 +153,7 @@ namespace Bentley.DesignLinksApp
             // skipped and the field stays editable.
             if (IntPtr.Zero != modelRef)
                 {
-                ModelReference mdlRef = new ModelReference(modelRef);
+                ModelReference mdlRef = ModelReference.FromHandle(modelRef);
                 if (mdlRef.IsReadOnly)
                     return true;
 
@@ -210,7 +210,7 @@ namespace Bentley.DesignLinksApp
                 {
                 if (null == m_linkTreePropertiesClass)
                     {
-                    IECInstance catAtt = ECPropertyPane.CreateStandardCategoryAttribute(ECPropertyPane.PropertyCategory.Standard);
+                    IECInstance catAtt = ECPropertyPane.CreateStandardCategoryAttribute(ECPropertyPane.PropertyCategory.General);
                     m_linkTreePropertiesClass = new LightweightClass("LinkTreeProperties");
                     m_linkTreePropertiesClass.IsReadOnlyDelegate = DgnLinkReadOnlyDelegate;
                     }
@@ -242,7 +242,7 @@ namespace Bentley.DesignLinksApp
                 if (null != m_linkLinkSetPropertiesClass)
                     return m_linkLinkSetPropertiesClass;
 
-                IECInstance catAtt = ECPropertyPane.CreateStandardCategoryAttribute(ECPropertyPane.PropertyCategory.Standard);
+                IECInstance catAtt = ECPropertyPane.CreateStandardCategoryAttribute(ECPropertyPane.PropertyCategory.General);
                 LightweightClass lwClass = new LightweightClass("LinkLinksetProperties");
                 AddLinkLinksetProperties(lwClass, catAtt);
                 m_linkLinkSetPropertiesClass = lwClass;
@@ -270,7 +270,7 @@ namespace Bentley.DesignLinksApp
                 if (null != m_configVarLinkPropertiesClass)
                     return m_configVarLinkPropertiesClass;
 
-                IECInstance catAtt = ECPropertyPane.CreateStandardCategoryAttribute(ECPropertyPane.PropertyCategory.Standard);
+                IECInstance catAtt = ECPropertyPane.CreateStandardCategoryAttribute(ECPropertyPane.PropertyCategory.General);
                 LightweightClass lwClass = new LightweightClass("ConfigurationVariableLinkProperties");
                 AddConfigVarLinkProperties(lwClass, catAtt);
                 m_configVarLinkPropertiesClass = lwClass;
@@ -331,7 +331,7 @@ namespace Bentley.DesignLinksApp
                 {
                 if (null == m_linkFolderPropertiesClass)
                     {
-                    IECInstance catAtt = ECPropertyPane.CreateStandardCategoryAttribute(ECPropertyPane.PropertyCategory.Standard);
+                    IECInstance catAtt = ECPropertyPane.CreateStandardCategoryAttribute(ECPropertyPane.PropertyCategory.General);
                     LightweightClass lwClass = new LightweightClass("LinkFolderProperties");
                     AddNodeProperties(lwClass, catAtt);
                     AddFolderProperties(lwClass, catAtt);
@@ -347,7 +347,7 @@ namespace Bentley.DesignLinksApp
                 {
                 if (null == m_fileLinkPropertiesClass)
                     {
-                    IECInstance catAtt = ECPropertyPane.CreateStandardCategoryAttribute(ECPropertyPane.PropertyCategory.Standard);
+                    IECInstance catAtt = ECPropertyPane.CreateStandardCategoryAttribute(ECPropertyPane.PropertyCategory.General);
                     LightweightClass lwClass = new LightweightClass("FileLinkProperties");
                     AddNodeProperties(lwClass, catAtt);
                     AddLeafProperties(lwClass, catAtt);
@@ -374,7 +374,7 @@ namespace Bentley.DesignLinksApp
                 {
                 if (null == m_folderLinkPropertiesClass)
                     {
-                    IECInstance catAtt = ECPropertyPane.CreateStandardCategoryAttribute(ECPropertyPane.PropertyCategory.Standard);
+                    IECInstance catAtt = ECPropertyPane.CreateStandardCategoryAttribute(ECPropertyPane.PropertyCategory.General);
                     LightweightClass lwClass = new LightweightClass("FolderLinkProperties");
                     AddNodeProperties(lwClass, catAtt);
                     AddLeafProperties(lwClass, catAtt);
@@ -393,7 +393,7 @@ namespace Bentley.DesignLinksApp
                 {
                 if (null == m_modelLinkPropertiesClass)
                     {
-                    IECInstance catAtt = ECPropertyPane.CreateStandardCategoryAttribute(ECPropertyPane.PropertyCategory.Standard);
+                    IECInstance catAtt = ECPropertyPane.CreateStandardCategoryAttribute(ECPropertyPane.PropertyCategory.General);
                     LightweightClass lwClass = new LightweightClass("ModelLinkProperties");
                     AddNodeProperties(lwClass, catAtt);
                     AddLeafProperties(lwClass, catAtt);
@@ -410,7 +410,7 @@ namespace Bentley.DesignLinksApp
             {
             LightweightProperty lp;
             lp = LightweightPropertyHelper.CreateStringProperty("ModelName", DesignLinksApp.GetResourceString("ModelName"), m_string, DgnLinkPropertySelector.ModelName, 700, category, false);
-            ((LightweightType)lp.Type).IsReadOnlyDelegate = DgnLinkReadOnlyDelegate;
+            ((LightweightPrimitiveType)lp.Type).IsReadOnlyDelegate = DgnLinkReadOnlyDelegate;
             ECPropertyPane.SetExtendedType(lp, m_modelNameType);
             lwClass.Add(lp);
             }
@@ -421,7 +421,7 @@ namespace Bentley.DesignLinksApp
                 {
                 if (null == m_referenceLinkPropertiesClass)
                     {
-                    IECInstance catAtt = ECPropertyPane.CreateStandardCategoryAttribute(ECPropertyPane.PropertyCategory.Standard);
+                    IECInstance catAtt = ECPropertyPane.CreateStandardCategoryAttribute(ECPropertyPane.PropertyCategory.General);
                     LightweightClass lwClass = new LightweightClass("ReferenceLinkProperties");
                     AddNodeProperties(lwClass, catAtt);
                     AddLeafProperties(lwClass, catAtt);
@@ -465,7 +465,7 @@ namespace Bentley.DesignLinksApp
                 {
                 if (null == m_viewLinkPropertiesClass)
                     {
-                    IECInstance catAtt = ECPropertyPane.CreateStandardCategoryAttribute(ECPropertyPane.PropertyCategory.Standard);
+                    IECInstance catAtt = ECPropertyPane.CreateStandardCategoryAttribute(ECPropertyPane.PropertyCategory.General);
                     LightweightClass lwClass = new LightweightClass("ViewLinkProperties");
                     AddNodeProperties(lwClass, catAtt);
                     AddLeafProperties(lwClass, catAtt);
@@ -485,7 +485,7 @@ namespace Bentley.DesignLinksApp
                 {
                 if (null == m_drawingLinkPropertiesClass)
                     {
-                    IECInstance catAtt = ECPropertyPane.CreateStandardCategoryAttribute(ECPropertyPane.PropertyCategory.Standard);
+                    IECInstance catAtt = ECPropertyPane.CreateStandardCategoryAttribute(ECPropertyPane.PropertyCategory.General);
                     LightweightClass lwClass = new LightweightClass("DrawingLinkProperties");
                     AddNodeProperties(lwClass, catAtt);
                     AddLeafProperties(lwClass, catAtt);
@@ -504,7 +504,7 @@ namespace Bentley.DesignLinksApp
                 {
                 if (null == m_urlLinkPropertiesClass)
                     {
-                    IECInstance catAtt = ECPropertyPane.CreateStandardCategoryAttribute(ECPropertyPane.PropertyCategory.Standard);
+                    IECInstance catAtt = ECPropertyPane.CreateStandardCategoryAttribute(ECPropertyPane.PropertyCategory.General);
                     LightweightClass lwClass = new LightweightClass("URLLinkProperties");
                     AddNodeProperties(lwClass, catAtt);
                     AddLeafProperties(lwClass, catAtt);
@@ -542,7 +542,7 @@ namespace Bentley.DesignLinksApp
                 {
                 if (null == m_wordHeadingLinkPropertiesClass)
                     {
-                    IECInstance catAtt = ECPropertyPane.CreateStandardCategoryAttribute(ECPropertyPane.PropertyCategory.Standard);
+                    IECInstance catAtt = ECPropertyPane.CreateStandardCategoryAttribute(ECPropertyPane.PropertyCategory.General);
                     LightweightClass lwClass = new LightweightClass("WordHeadingLinkProperties");
                     AddNodeProperties(lwClass, catAtt);
                     AddLeafProperties(lwClass, catAtt);
@@ -569,7 +569,7 @@ namespace Bentley.DesignLinksApp
                 {
                 if (null == m_wordBookmarkLinkPropertiesClass)
                     {
-                    IECInstance catAtt = ECPropertyPane.CreateStandardCategoryAttribute(ECPropertyPane.PropertyCategory.Standard);
+                    IECInstance catAtt = ECPropertyPane.CreateStandardCategoryAttribute(ECPropertyPane.PropertyCategory.General);
                     LightweightClass lwClass = new LightweightClass("WordBookmarkLinkProperties");
                     AddNodeProperties(lwClass, catAtt);
                     AddLeafProperties(lwClass, catAtt);
@@ -596,7 +596,7 @@ namespace Bentley.DesignLinksApp
                 {
                 if (null == m_excelSheetLinkPropertiesClass)
                     {
-                    IECInstance catAtt = ECPropertyPane.CreateStandardCategoryAttribute(ECPropertyPane.PropertyCategory.Standard);
+                    IECInstance catAtt = ECPropertyPane.CreateStandardCategoryAttribute(ECPropertyPane.PropertyCategory.General);
                     LightweightClass lwClass = new LightweightClass("ExcelSheetLinkProperties");
                     AddNodeProperties(lwClass, catAtt);
                     AddLeafProperties(lwClass, catAtt);
@@ -623,7 +623,7 @@ namespace Bentley.DesignLinksApp
                 {
                 if (null == m_pdfBookmarkLinkPropertiesClass)
                     {
-                    IECInstance catAtt = ECPropertyPane.CreateStandardCategoryAttribute(ECPropertyPane.PropertyCategory.Standard);
+                    IECInstance catAtt = ECPropertyPane.CreateStandardCategoryAttribute(ECPropertyPane.PropertyCategory.General);
                     LightweightClass lwClass = new LightweightClass("PDFBookmarkLinkProperties");
                     AddNodeProperties(lwClass, catAtt);
                     AddLeafProperties(lwClass, catAtt);
@@ -640,7 +640,7 @@ namespace Bentley.DesignLinksApp
             {
             // Claims no properties: returning NotMine lets other enablers evaluate the value.
             valueOut = null;
-            return PropertyStatus.NotMine;
+            return PropertyStatus.SourceObjectNotSupported;
             }
         #endregion BaseObjectPropertyEnabler override
 
@@ -850,7 +850,199 @@ namespace Bentley.DesignLinksApp
 
             }
 
+        private void SetIntDelegate(object instanceDataIn, object propertyDataIn, int arrayIndexIn, IECPropertyValue propValIn, int valueIn)
+            {
+            // The region target type is the only integer property; the target keeps its name.
+            if (DgnLinkPropertySelector.RegionLinkTargetType != (DgnLinkPropertySelector)propertyDataIn)
+                return;
+            IRegionLink regionLink = GetRegionLinkFromObject(instanceDataIn);
+            if (null != regionLink)
+                regionLink.SetTarget((RegionType)valueIn, regionLink.GetTargetName());
+            }
             #endregion
+
+        #region String Property Accessors
+        private string GetStringDelegate(object instanceDataIn, object propertyDataIn, int arrayIndexIn, IECPropertyValue propValIn)
+            {
+            ILinkTreeNode node = GetLinkTreeNodeFromObject(instanceDataIn);
+            ILink link = GetLinkFromObject(instanceDataIn);
+            IFileDescriptor file = GetFileDescriptorFromObject(instanceDataIn);
+            IRegionLink regionLink = GetRegionLinkFromObject(instanceDataIn);
+            switch ((DgnLinkPropertySelector)propertyDataIn)
+                {
+                case DgnLinkPropertySelector.LinkType:
+                    return null != link ? link.GetTypeKey() : (null != GetLinkSetFromObject(instanceDataIn) ? GetLinkSetFromObject(instanceDataIn).GetTypeKey() : null);
+                case DgnLinkPropertySelector.NodeName:
+                    return null == node ? null : node.GetName();
+                case DgnLinkPropertySelector.FileName:
+                    return null == file ? null : Path.GetFileName(file.GetPath());
+                case DgnLinkPropertySelector.FullPath:
+                    return null == file ? null : file.GetPath();
+                case DgnLinkPropertySelector.FolderName:
+                    {
+                    IFolderLink folderLink = GetFolderLinkFromObject(instanceDataIn);
+                    if (null != folderLink)
+                        return folderLink.GetMonikerString();
+                    return null == file || null == file.GetPath() ? null : Path.GetDirectoryName(file.GetPath());
+                    }
+                case DgnLinkPropertySelector.OwnerFileName:
+                    {
+                    ILinkTree tree = null == node ? null : node.GetTree();
+                    return null == tree ? null : tree.GetOwningFile();
+                    }
+                case DgnLinkPropertySelector.ModelName:
+                    {
+                    IModelLink modelLink = GetModelLinkFromObject(instanceDataIn);
+                    if (null != modelLink)
+                        return modelLink.GetModelName();
+                    return null == regionLink ? null : regionLink.GetModelName();
+                    }
+                case DgnLinkPropertySelector.ReferenceName:
+                case DgnLinkPropertySelector.ViewName:
+                case DgnLinkPropertySelector.DrawingName:
+                    return null == regionLink ? null : regionLink.GetTargetName();
+                case DgnLinkPropertySelector.URLLinkAddress:
+                    {
+                    IURLLink urlLink = GetURLLinkFromObject(instanceDataIn);
+                    return null == urlLink ? null : urlLink.GetAddress();
+                    }
+                case DgnLinkPropertySelector.WordHeadingText:
+                case DgnLinkPropertySelector.WordBookmarkName:
+                    {
+                    IWordRegionLink wordLink = GetWordRegionLinkObject(instanceDataIn);
+                    return null == wordLink ? null : wordLink.GetTargetName();
+                    }
+                case DgnLinkPropertySelector.ExcelSheetLinkName:
+                    {
+                    IExcelSheetLink sheetLink = GetExcelSheetLinkObject(instanceDataIn);
+                    return null == sheetLink ? null : sheetLink.GetSheetName();
+                    }
+                case DgnLinkPropertySelector.PDFBookmarkLinkName:
+                    {
+                    IPDFRegionLink pdfLink = GetPDFBookmarkLinkObject(instanceDataIn);
+                    return null == pdfLink ? null : pdfLink.GetTargetName();
+                    }
+                case DgnLinkPropertySelector.LinksetName:
+                    {
+                    ILinkLinkSet linkLinkSet = GetLinkLinkSetObject(instanceDataIn);
+                    return null == linkLinkSet ? null : linkLinkSet.LinkSetName;
+                    }
+                case DgnLinkPropertySelector.LinksetPath:
+                    {
+                    ILinkLinkSet linkLinkSet = GetLinkLinkSetObject(instanceDataIn);
+                    return null == linkLinkSet ? null : linkLinkSet.LinkSetPath;
+                    }
+                case DgnLinkPropertySelector.CfgVarName:
+                    {
+                    IConfigurationVariableLink cfgVarLink = GetCfgVarLinkFromObject(instanceDataIn);
+                    return null == cfgVarLink ? null : cfgVarLink.Name;
+                    }
+                default:
+                    return null;
+                }
+            }
+
+        private void SetStringDelegate(object instanceDataIn, object propertyDataIn, int arrayIndexIn, IECPropertyValue propValIn, string valueIn)
+            {
+            switch ((DgnLinkPropertySelector)propertyDataIn)
+                {
+                case DgnLinkPropertySelector.NodeName:
+                    {
+                    ILinkTreeNode node = GetLinkTreeNodeFromObject(instanceDataIn);
+                    if (null != node && null != valueIn)
+                        DesignLinksApp.Get().SetLinkName(node, valueIn);
+                    break;
+                    }
+                case DgnLinkPropertySelector.FullPath:
+                case DgnLinkPropertySelector.FileName:
+                    {
+                    IFileLink fileLink = GetFileLinkFromObject(instanceDataIn);
+                    IModelLink modelLink = GetModelLinkFromObject(instanceDataIn);
+                    if (null != fileLink)
+                        fileLink.SetMonikerString(valueIn);
+                    else if (null != modelLink)
+                        modelLink.SetMonikerString(valueIn);
+                    break;
+                    }
+                case DgnLinkPropertySelector.FolderName:
+                    {
+                    IFolderLink folderLink = GetFolderLinkFromObject(instanceDataIn);
+                    if (null != folderLink)
+                        folderLink.SetMonikerString(valueIn);
+                    break;
+                    }
+                case DgnLinkPropertySelector.ModelName:
+                    {
+                    IModelLink modelLink = GetModelLinkFromObject(instanceDataIn);
+                    IRegionLink regionLink = GetRegionLinkFromObject(instanceDataIn);
+                    if (null != modelLink)
+                        modelLink.SetModelName(valueIn);
+                    else if (null != regionLink)
+                        regionLink.SetModelName(valueIn);
+                    break;
+                    }
+                case DgnLinkPropertySelector.ReferenceName:
+                case DgnLinkPropertySelector.ViewName:
+                case DgnLinkPropertySelector.DrawingName:
+                    {
+                    IRegionLink regionLink = GetRegionLinkFromObject(instanceDataIn);
+                    if (null != regionLink)
+                        regionLink.SetTarget(regionLink.GetTargetType(), valueIn);
+                    break;
+                    }
+                case DgnLinkPropertySelector.URLLinkAddress:
+                    {
+                    IURLLink urlLink = GetURLLinkFromObject(instanceDataIn);
+                    if (null != urlLink)
+                        urlLink.SetAddress(valueIn);
+                    break;
+                    }
+                case DgnLinkPropertySelector.WordHeadingText:
+                case DgnLinkPropertySelector.WordBookmarkName:
+                    {
+                    IWordRegionLink wordLink = GetWordRegionLinkObject(instanceDataIn);
+                    if (null != wordLink)
+                        wordLink.SetTarget(wordLink.GetTargetType(), valueIn, 0);
+                    break;
+                    }
+                case DgnLinkPropertySelector.ExcelSheetLinkName:
+                    {
+                    IExcelSheetLink sheetLink = GetExcelSheetLinkObject(instanceDataIn);
+                    if (null != sheetLink)
+                        sheetLink.SetSheetName(valueIn);
+                    break;
+                    }
+                case DgnLinkPropertySelector.PDFBookmarkLinkName:
+                    {
+                    IPDFRegionLink pdfLink = GetPDFBookmarkLinkObject(instanceDataIn);
+                    if (null != pdfLink)
+                        pdfLink.SetTarget(PDFRegionType.BOOKMARK, valueIn, 0);
+                    break;
+                    }
+                case DgnLinkPropertySelector.LinksetName:
+                    {
+                    ILinkLinkSet linkLinkSet = GetLinkLinkSetObject(instanceDataIn);
+                    if (null != linkLinkSet)
+                        linkLinkSet.LinkSetName = valueIn;
+                    break;
+                    }
+                case DgnLinkPropertySelector.LinksetPath:
+                    {
+                    ILinkLinkSet linkLinkSet = GetLinkLinkSetObject(instanceDataIn);
+                    if (null != linkLinkSet)
+                        linkLinkSet.LinkSetPath = valueIn;
+                    break;
+                    }
+                case DgnLinkPropertySelector.CfgVarName:
+                    {
+                    IConfigurationVariableLink cfgVarLink = GetCfgVarLinkFromObject(instanceDataIn);
+                    if (null != cfgVarLink)
+                        cfgVarLink.Name = valueIn;
+                    break;
+                    }
+                }
+            }
+        #endregion
 
 
 
@@ -888,14 +1080,14 @@ namespace Bentley.DesignLinksApp
                     openDlgParam.SetDialogId(-133);
                     openDlgParam.SetDialogTitle(DesignLinksApp.GetResourceString("OpenDgnFile"));
                     openDlgParam.SetDefaultDir(currentDirectory);
-                    openDlgParam.SetOpenCreate(FileListAttr.Open);
+                    openDlgParam.SetOpenCreate(FileListAttr.OpenDialog);
                     openDlgParam.SetPreIncludeCADFileOpenFilters(true);
                     openDlgParam.SetFilterInfoString("*.doc;*.docx,MicroSoft Word Files [*.doc;*.docx],*.xls;*.xlsx,MicroSoft Excel Files [*.xls;*.xlsx],*.pdf,Portable Document Format Files[*.pdf]");
 
                     MSDocumentManager msDocumentManager = MSDocumentManager.GetInstance();
                     // Several files may be picked, but only the first entry is used as the new
                     // value.
-                    MSDocumentList msDocumentList = msDocumentManager.OpenDocumentListEditDialog(openDlgParam, null, FileListAttr.HasPreview | FileListAttr.ValidateFile | FileListAttr.MultipleSelect, null, currentDirectory, MSDocumentOpenMode.ReadWrite);
+                    MSDocumentList msDocumentList = msDocumentManager.OpenDocumentListEditDialog(openDlgParam, null, FileListAttr.UseThumbnails | FileListAttr.Existing | FileListAttr.MultipleSelect, null, currentDirectory, MSDocumentOpenMode.Write);
                     openDlgParam.Dispose();
                     // A null list means the user cancelled; the old value is kept.
                     if (msDocumentList == null) return value;
@@ -957,7 +1149,7 @@ namespace Bentley.DesignLinksApp
                 // Opens a folder picker, not a file picker; the returned moniker string is the
                 // chosen folder path.
                 openDlgParam.SetOpenCreate(FileListAttr.DirectoryOpen);
-                var MSFolderMoniker = MSDocumentManager.GetInstance().OpenFolderDialog(openDlgParam, FileListAttr.DirectoryOpen, null, MSDocumentOpenMode.ReadWrite);
+                var MSFolderMoniker = MSDocumentManager.GetInstance().OpenFolderDialog(openDlgParam, FileListAttr.DirectoryOpen, null, MSDocumentOpenMode.Write);
                 openDlgParam.Dispose();
                 if (MSFolderMoniker == null) return value;
                 var FolderAbsolutePath = MSFolderMoniker.GetMonikerString();

@@ -326,7 +326,7 @@ namespace Bentley.DesignLinksApp
 
             // The snapshot has to be taken before the form edits the instances in place, or Cancel
             // would have nothing to restore.
-            ECInstanceListSet modalCopy = PropertyManager.MakeModalCopy(instances);
+            object modalCopy = PropertyManager.MakeModalCopy(instances);
             GenericPropertyForm form = new GenericPropertyForm(instances, 300, 190);
             form.SetHelpInfo(MdlConfigVar.GetExpandedConfigVar("_USTN_HELPNAMESPACE"),
                              MdlConfigVar.GetExpandedConfigVar("_USTN_HELPTAG_DESIGNLINKPROPS"));
@@ -813,7 +813,7 @@ namespace Bentley.DesignLinksApp
 
                 MSFolderMoniker newFolder
                     = manager.OpenFolderDialog(openDialogParams, FileListAttr.ALLOW_CREATE_FOLDER, 
-                                               null, MSDocumentOpenMode.READ_WRITE);
+                                               null, MSDocumentOpenMode.Write);
                 openDialogParams.Dispose();
 			
                 if (null != newFolder)
@@ -1421,7 +1421,7 @@ namespace Bentley.DesignLinksApp
 
             MSDocument document = (DesignLinksApp.Get().ProjectDocument);
 
-            if (0 == document.Put (MSDocumentPutMode.UPDATE_ONLY))
+            if (0 == document.Put (MSDocumentPutMode.UpdateServerCopy))
             {
                 ManageLinkSetsDialog dialog = ManageLinkSetsDialog.Get();
                 if (null != dialog)
@@ -1537,7 +1537,7 @@ namespace Bentley.DesignLinksApp
                     DoDeferredChildAdd(linkTree, regionLink);
             }
             // Views
-            if (regionType == RegionType.VIEW)
+            if (regionType == RegionType.View)
             {
                 // This assumes regionLink is not null. The target object has to be released once
                 // the icon has been read.
@@ -1595,7 +1595,7 @@ namespace Bentley.DesignLinksApp
 
 		public static void command_ProjectCreateLinkDGNView(string stringIn)
 		{
-			command_ProjectCreateLinkDGNRegion(stringIn, RegionType.VIEW);
+			command_ProjectCreateLinkDGNRegion(stringIn, RegionType.View);
 		}
 
 		public static void command_ProjectCreateLinkDGNReference(string stringIn)
@@ -1913,10 +1913,10 @@ namespace Bentley.DesignLinksApp
 
 			switch(wordRegionTypeIn)
 			{
-				case WordRegionType.BOOKMARK:
+				case WordRegionType.Bookmark:
 					linkType = DesignLinks.LINK_TYPEKEY_WordRegion;
 					break;
-				case WordRegionType.HEADING:
+				case WordRegionType.Heading:
 					linkType = DesignLinks.LINK_TYPEKEY_WordHeading;
 					break;
 				default:
@@ -1978,12 +1978,12 @@ namespace Bentley.DesignLinksApp
 
         public static void command_ProjectCreateLinkWordBookmark(string stringIn)
         {
-            command_ProjectCreateLinkWordRegion(stringIn, WordRegionType.BOOKMARK);
+            command_ProjectCreateLinkWordRegion(stringIn, WordRegionType.Bookmark);
         }
         
         public static void command_ProjectCreateLinkWordHeading(string stringIn)
         {
-            command_ProjectCreateLinkWordRegion(stringIn, WordRegionType.HEADING);
+            command_ProjectCreateLinkWordRegion(stringIn, WordRegionType.Heading);
         }                    
 
 
@@ -2111,7 +2111,7 @@ namespace Bentley.DesignLinksApp
 		{
 			foreach (ILink link in processed)
 			{
-				ILinkTreeLeaf leaf = link.GetTreeNode();
+				ILinkTreeLeaf leaf = link.GetTreeNode() as ILinkTreeLeaf;
 				if (onlyIfNull && (null != manager.GetLeafPropertyString(leaf, LeafPropertyID.ERRORMESSAGE)))
 					continue;
 				manager.SetLeafPropertyString(leaf, LeafPropertyID.ERRORMESSAGE, str);
@@ -2160,7 +2160,7 @@ namespace Bentley.DesignLinksApp
 		/// <param name="stringIn"></param>
         public static void command_ElementCreateLinkDGNView(string stringIn)
         {
-            command_ElementCreateLinkDGNRegion(stringIn, RegionType.VIEW);
+            command_ElementCreateLinkDGNRegion(stringIn, RegionType.View);
         }
 
         public static void command_ElementCreateLinkDGNReference(string stringIn)
@@ -2180,12 +2180,12 @@ namespace Bentley.DesignLinksApp
 
         public static void command_ElementCreateLinkWordBookmark(string stringIn)
         {
-            command_ElementCreateLinkWordRegion(stringIn, WordRegionType.BOOKMARK);
+            command_ElementCreateLinkWordRegion(stringIn, WordRegionType.Bookmark);
         }
         
         public static void command_ElementCreateLinkWordHeading(string stringIn)
         {
-            command_ElementCreateLinkWordRegion(stringIn, WordRegionType.HEADING);
+            command_ElementCreateLinkWordRegion(stringIn, WordRegionType.Heading);
         }				
 
         public static void command_ElementCreateLinkConfigurationVariable(string stringIn)
@@ -2296,11 +2296,11 @@ namespace Bentley.DesignLinksApp
                 {
                     if (!needsCheckin)
                     {
-                        m_doc.Put(MSDocumentPutMode.UPDATE_ONLY);
+                        m_doc.Put(MSDocumentPutMode.UpdateServerCopy);
                     }
                     else
                     {
-                        m_doc.Put(MSDocumentPutMode.PUBLISH_CHECKIN, checkInComment);
+                        m_doc.Put(MSDocumentPutMode.CheckIn, checkInComment);
                     }
                 }
                 

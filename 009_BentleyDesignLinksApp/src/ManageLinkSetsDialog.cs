@@ -231,7 +231,7 @@ namespace Bentley.DesignLinksApp
     {
       if (MouseButtons.Left == e.Button)
       {
-        ITreeListSource source = DesignLinksApp.Get().FindTreeListSource(ProjectLocation.FILE);
+        ITreeListSource source = DesignLinksApp.Get().FindTreeListSource(ProjectLocation.SelectedFile);
         // QueryUserSuppliedContext returning 0 means the user supplied a context. Any other value
         // leaves the current selection unchanged.
         if ((null != source) && (0 == source.QueryUserSuppliedContext()))
@@ -309,12 +309,12 @@ namespace Bentley.DesignLinksApp
           // Check-in is shown only when the document access mode is above Read, meaning it is held
           // for writing. Check-out is shown at exactly Read, or when the local copy needs a
           // refresh. Both can be visible at once.
-          item.Visible = (MSDocumentAccess.Read < allowed.DMSDocumentMode());
+          item.Visible = (Bentley.Internal.MicroStation.MSDocumentAccess.ReadOnly < allowed.DMSDocumentMode());
           sepVisible   = (sepVisible || item.Visible);
         }
         else if (0 == string.Compare(tag, "PROJECT DOCUMENT CHECKOUT"))
         {
-          item.Visible = ((MSDocumentAccess.Read == allowed.DMSDocumentMode()) || allowed.DMSDocumentNeedsRefresh());
+          item.Visible = ((Bentley.Internal.MicroStation.MSDocumentAccess.ReadOnly == allowed.DMSDocumentMode()) || allowed.DMSDocumentNeedsRefresh());
           sepVisible   = (sepVisible || item.Visible);
         }
       }
@@ -423,6 +423,25 @@ namespace Bentley.DesignLinksApp
       serverItems[1] = new KeyinToolMenuItem("MENU_RefreshLocal", "PROJECT DOCUMENT REFRESHLOCAL");
       toolList.Add(new MenuSplitToolDef("ServerChanges", buttonSize, "TOOLTIP_CheckOut", "PROJECT DOCUMENT CHECKOUT", serverItems));
       return toolList;
+    }
+    // ------------------------------------------------------------------------------------------------------------------
+    // A double-clicked link set becomes the active one, through its keyin.
+    private void HandleDoubleClick(System.Object sender, System.EventArgs e)
+    {
+      ArrayList selected = GetSelectedTrees();
+      if (null != selected && 1 == selected.Count)
+        DesignLinksApp.Get().SendKeyinActivateProject(selected[0] as ILinkTreeSpec);
+    }
+    // ------------------------------------------------------------------------------------------------------------------
+    // A name typed over a link set's name renames it through its keyin; the list is reloaded from the renamed sets, so
+    // the edit itself is not kept.
+    private void HandleAfterLabelEdit(System.Object sender, System.Windows.Forms.LabelEditEventArgs e)
+    {
+      e.CancelEdit = true;
+      ILinkTreeSpec spec = m_linkTreeList.Items[e.Item].Tag as ILinkTreeSpec;
+      if (null == spec || null == e.Label || 0 == String.Compare(e.Label, spec.GetTreeName()))
+        return;
+      Bentley.Internal.MicroStation.Session.Instance.Keyin("PROJECT TREE RENAME \"" + spec.GetTreeName() + "\" \"" + e.Label + "\"");
     }
     // ------------------------------------------------------------------------------------------------------------------
     public ArrayList GetSelectedTrees()

@@ -225,7 +225,7 @@ namespace Bentley.DesignLinksApp   {
             if (! FeatureAspects.IsAllowed (AspectID.DesignLinks_Mutate))
                 isProjectView = true;
             // must have write access to locate dialog
-            else if (FeatureAspects.IsAllowed(AspectID.UseWriteAccessTypeInformation) && mdlModelRef_isReadOnly (mdlModelRef_getActive ()) != 0)
+            else if (FeatureAspects.IsAllowed(AspectID.UseWriteAccessTypeInformation) && c.Module1.mdlModelRef_isReadOnly (c.Module1.mdlModelRef_getActive ()) != 0)
                 isProjectView = true;
               
             //read the keys
@@ -372,7 +372,7 @@ namespace Bentley.DesignLinksApp   {
     //=======================================================================================
     //! ToolDef
     //=======================================================================================
-    internal class ToolDef
+    internal partial class ToolDef
         {
         public string m_keyin;
         public string m_iconName;
@@ -410,7 +410,7 @@ namespace Bentley.DesignLinksApp   {
             ImageList imageList = toolStrip.ImageList;
             // m_iconSize is passed by ref, so the icon call may overwrite the stored size, and
             // later calls on this def see that value.
-            icon = new Icon(m_iconName, IconType.Pcx, IconStyle.Normal, ColorIndex.None, ref m_iconSize);
+            icon = new Icon(m_iconName, Bentley.MicroStation.IconType.Pcx, Bentley.MicroStation.IconStyle.Normal, Bentley.MicroStation.ColorIndex.None, ref m_iconSize);
             if (null != icon)
                 { 
                 System.Drawing.Icon	pIcon = icon.GetIcon ();
@@ -530,7 +530,7 @@ namespace Bentley.DesignLinksApp   {
                 Icon icon = null;
                 try
                     {   
-                    icon = new Icon(iconName, IconType.Pcx, IconStyle.Normal, ColorIndex.None, ref imageSize);
+                    icon = new Icon(iconName, Bentley.MicroStation.IconType.Pcx, Bentley.MicroStation.IconStyle.Normal, Bentley.MicroStation.ColorIndex.None, ref imageSize);
                     System.Drawing.Bitmap   pBitmap;
                     System.Drawing.Icon     pIcon = icon.GetIcon();
                     if (null != pIcon)

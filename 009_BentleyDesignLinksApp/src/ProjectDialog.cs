@@ -18,7 +18,7 @@ namespace Bentley.DesignLinksApp
     /// Tree dialog for the active project link set; acts as both clipboard source and target so
     /// links can be copied or moved between sets.
     /// </summary>
-    class ProjectDialog : TreeDialogBase, IClipboardTargetHandler, IClipboardSourceHandler
+    partial class ProjectDialog : TreeDialogBase, IClipboardTargetHandler, IClipboardSourceHandler
     {
     #region Fields
 
@@ -46,7 +46,7 @@ namespace Bentley.DesignLinksApp
     private void CleanUp()
 		{
 			this.m_taskList.Clear();
-			Globals.mdlWindow_closeBalloonTooltip();
+			c.Module1.mdlWindow_closeBalloonTooltip();
 		}
 
 		private void ProjectChanged(object sender, EventArgs e)
@@ -172,7 +172,7 @@ namespace Bentley.DesignLinksApp
 													// On a drag-drop move the node is detached from its
 													// old parent first, and the source tree is marked
 													// for writing only when the drop returns 0.
-													if ((DataObjectAcceptEffect.DragDrop == args.DataObjectEffect) && (0 == parent.DropChild(indexInParent)))
+													if ((DataObjectAcceptEffect.DropMove == args.DataObjectEffect) && (0 == parent.DropChild(indexInParent)))
 													{
 														needToWrite = true;
 													}
@@ -181,7 +181,7 @@ namespace Bentley.DesignLinksApp
 													// copy, when the source is a project tree, or when
 													// it comes from another tree; only a move within the
 													// same tree reinserts the original node.
-													if (((DataObjectAcceptEffect.Copy == args.DataObjectEffect) || (LinkTreeKey.PROJECT == oppositeKey)) || (oppositeTree != projectLinkTree))
+													if (((DataObjectAcceptEffect.DropCopy == args.DataObjectEffect) || (LinkTreeKey.PROJECT == oppositeKey)) || (oppositeTree != projectLinkTree))
 													{
 														ILinkTreeNode localTreeNode = lTreeNode.Copy(projectLinkTree.GetTreeSpec());
 														ILinkTreeBranch localTreeBranch = lTreeNode as ILinkTreeBranch;
@@ -478,7 +478,7 @@ namespace Bentley.DesignLinksApp
 		public unsafe override ArrayList CreateToolArray()
 		{
             ArrayList projectTools = new ArrayList();
-            if (Bentley.PowerPlatform.FeatureAspects.IsAllowed(unchecked((Bentley.PowerPlatform.AspectID)(-1435583807))) && (Globals.mdlModelRef_isReadOnly(Globals.mdlModelRef_getActive()) != 0))
+            if (Bentley.PowerPlatform.FeatureAspects.IsAllowed(unchecked((Bentley.PowerPlatform.AspectID)(-1435583807))) && (c.Module1.mdlModelRef_isReadOnly(c.Module1.mdlModelRef_getActive()) != 0))
 			{
 				return projectTools;
 			}
@@ -534,7 +534,7 @@ namespace Bentley.DesignLinksApp
 		public unsafe ArrayList ProcessDesignLinksTargetPicker()
 		{
 			// Relative targets are based on the master file's directory.
-			string strDefBasePath = Path.GetDirectoryName(new string(Globals.dgnFileObj_wGetName(Globals.mdlDgnFileObj_getMasterFile())));
+			string strDefBasePath = Path.GetDirectoryName(new string(c.Module1.dgnFileObj_wGetName(c.Module1.mdlDgnFileObj_getMasterFile())));
 			TargetPickerState state = new TargetPickerState();
 			state.allowMultiSelect = true;
 			state.fileOpenDialogTitle = DesignLinksApp.GetResourceString("FORM_NAME_CreateLink");
@@ -566,9 +566,9 @@ namespace Bentley.DesignLinksApp
 		public virtual DataObjectAcceptLocation CanAcceptDataObject(NavigatorTree treeIn, NavigatorNode nodeIn, IDataObject dataObjectIn, double acceptPositionIn, DataObjectAcceptEffect effectIn)
 		{
 			// Drags from another session cannot move nodes, so they are treated as copies.
-			if (!this.IsSourceFromSameSession(dataObjectIn) && (DataObjectAcceptEffect.DragDrop == effectIn))
+			if (!this.IsSourceFromSameSession(dataObjectIn) && (DataObjectAcceptEffect.DropMove == effectIn))
 			{
-				effectIn = DataObjectAcceptEffect.Copy;
+				effectIn = DataObjectAcceptEffect.DropCopy;
 			}
 			if (null != nodeIn)
 			{
@@ -577,35 +577,35 @@ namespace Bentley.DesignLinksApp
 				{
 					if (dAdapter.IsProxyNode())
 					{
-						return DataObjectAcceptLocation.Denied;
+						return DataObjectAcceptLocation.CannotAccept;
 					}
 				}
 			}
 			CommandAllowedContext context = new CommandAllowedContext(null);
 			if (!context.IsTreeModifyAllowed() || !context.HaveActiveTree())
 			{
-				return DataObjectAcceptLocation.Denied;
+				return DataObjectAcceptLocation.CannotAccept;
 			}
 			// Auto effect is refused here, after any cross-session drag was already turned into
 			// Copy.
 			if (DataObjectAcceptEffect.Auto == effectIn)
 			{
-				return DataObjectAcceptLocation.Denied;
+				return DataObjectAcceptLocation.CannotAccept;
 			}
-			DataObjectAcceptLocation locationRet = DataObjectAcceptLocation.Denied;
+			DataObjectAcceptLocation locationRet = DataObjectAcceptLocation.CannotAccept;
 			// Dropping on a branch puts items inside it; on a leaf or empty space the upper half
 			// of the item means before, the lower half after.
 			if ((null != nodeIn) && (null != (nodeIn.DomainAdapter as NavDgnLinkBranch)))
 			{
-				locationRet = DataObjectAcceptLocation.OnItem;
+				locationRet = DataObjectAcceptLocation.OnTo;
 			}
 			else if (acceptPositionIn < 0.5)
 			{
-				locationRet = DataObjectAcceptLocation.BeforeItem;
+				locationRet = DataObjectAcceptLocation.Before;
 			}
 			else
 			{
-				locationRet = DataObjectAcceptLocation.AfterItem;
+				locationRet = DataObjectAcceptLocation.After;
 			}
 			// Model or named view lists without a design links list, and file drops, are accepted
 			// here; everything else goes to the provider.
@@ -626,8 +626,8 @@ namespace Bentley.DesignLinksApp
 		/// </summary>
 		public virtual int AcceptData(NavigatorTree treeIn, NavigatorNode nodeIn, IDataObject dataObjectIn, DataObjectAcceptLocation acceptLocationIn, DataObjectAcceptEffect effectIn)
 		{
-			if (!this.IsSourceFromSameSession(dataObjectIn) && (DataObjectAcceptEffect.DragDrop == effectIn))
-				effectIn = DataObjectAcceptEffect.Copy;
+			if (!this.IsSourceFromSameSession(dataObjectIn) && (DataObjectAcceptEffect.DropMove == effectIn))
+				effectIn = DataObjectAcceptEffect.DropCopy;
 			return this.m_linkTreeProvider.AcceptData(treeIn, nodeIn, dataObjectIn, acceptLocationIn, effectIn);
 		}
 

@@ -60,7 +60,10 @@ namespace Bentley.DesignLinksApp
         //
         private void finalize()
         {
-            ReleaseNativeAndStaticResources();
+            // From the finalizer only the static reference is dropped: the window and dialogs it
+            // would close are managed objects that may be finalized already.
+            if (this == s_projectExplorerDialog)
+                s_projectExplorerDialog = null;
         }
 
         // PURPOSE: WARNING! Don't synchronize or call methods which assume
@@ -122,7 +125,9 @@ namespace Bentley.DesignLinksApp
             // compare equal by target and method, so it removes the handler added in the
             // constructor.
             DesignLinksApp app = DesignLinksApp.Get();
-            app.NewDesignFileEvent -= new AddIn.NewDesignFileEventHandler(FileChangeCallback);
+            // The app is gone when this runs from the finalizer at shutdown.
+            if (null != app)
+                app.NewDesignFileEvent -= new AddIn.NewDesignFileEventHandler(FileChangeCallback);
 
             if (null != m_windowContent)
             {
@@ -230,7 +235,7 @@ namespace Bentley.DesignLinksApp
             {
                 if (false == linkTreeProvider.Visible)
                 {
-                    NativeMethods.mdlWindow_closeBalloonTooltip();
+                    c.Module1.mdlWindow_closeBalloonTooltip();
                 }
             }
         }
@@ -382,7 +387,7 @@ namespace Bentley.DesignLinksApp
                 {
                     DgnFileProvider dgnFileProvider = new DgnFileProvider(app, "File", app, null);
                     dgnFileProvider.RespondsToActiveFileChange = true;
-                    dgnFileProvider.ElementOrganizeStyle = NavigatorOrganizeStyle.PropertyValue;
+                    dgnFileProvider.ElementOrganizeStyle = NavigatorOrganizeStyle.BY_PROPERTY;
                     dgnFileProvider.ElementOrganizePropertyName = DgnProvider.PROPERTY_TYPE;
                     dgnFileProvider.Enable();
 
@@ -421,10 +426,10 @@ namespace Bentley.DesignLinksApp
         {
             ECInstanceList paramList = new ECInstanceList();
             ProjectExplorerDialogPropertyEnabler propertyEnabler = new ProjectExplorerDialogPropertyEnabler();
-            ECSchema dialogPropertiesSchema = propertyEnabler.Schema;
+            IECSchema dialogPropertiesSchema = propertyEnabler.Schema;
             ECInstanceListSet schemaInstancesSet = new ECInstanceListSet();
 
-            ECClass propertiesEnablerClass = propertyEnabler.ProjectExplorerDialogPropertiesClass;
+            Bentley.ECObjects.Lightweight.LightweightClass propertiesEnablerClass = propertyEnabler.ProjectExplorerDialogPropertiesClass;
             IECInstance propertyEnablerInstance = propertiesEnablerClass.CreateInstance(this);
             paramList.Add(propertyEnablerInstance);
             schemaInstancesSet.Add(paramList);
@@ -564,11 +569,11 @@ namespace Bentley.DesignLinksApp
             {
                 if (FeatureAspects.IsAllowed(AspectID.DesignLinks_Panel_Provider_Action_Organization))
                 {
-                    DgnModelRef* modelRef = NativeMethods.mdlModelRef_getActive();
+                    DgnModelRef* modelRef = c.Module1.mdlModelRef_getActive();
                     if (modelRef == null)
                         return null;
 
-                    if (NativeMethods.mdlModelRef_isReadOnly(modelRef) != 0)
+                    if (c.Module1.mdlModelRef_isReadOnly(modelRef) != 0)
                         return null;
                 }
             }
@@ -793,7 +798,7 @@ namespace Bentley.DesignLinksApp
             {
                 // The new project goes into the master file, whose native wide-char name is copied
                 // into a managed string.
-                return new string(NativeMethods.dgnFileObj_wGetName(NativeMethods.mdlDgnFileObj_getMasterFile()));
+                return new string(c.Module1.dgnFileObj_wGetName(c.Module1.mdlDgnFileObj_getMasterFile()));
             }
         }
 
@@ -931,7 +936,7 @@ namespace Bentley.DesignLinksApp
             m_menuString = menuString;
             m_keyin = keyin;
             m_actionType = actionType;
-            m_itemType = ActionItemType.ePrimary;
+            m_itemType = ActionItemType.TopMenu;
             m_group = group;
             m_appendPathToKeyin = appendPathToKeyin;
             m_orderPriority = orderPriority;

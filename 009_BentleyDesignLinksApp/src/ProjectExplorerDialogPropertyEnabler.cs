@@ -250,7 +250,7 @@ namespace Bentley.DesignLinksApp
 			{
 			// For browser toggles the property data is the provider itself, so enabling acts
 			// directly on it.
-			IProvider		provider = propertyDataIn as IProvider;
+			Bentley.MicroStation.General.IProvider		provider = propertyDataIn as Bentley.MicroStation.General.IProvider;
 			
 			if (null == provider)
 				return false;
@@ -260,7 +260,7 @@ namespace Bentley.DesignLinksApp
 
 		private void SetBooleanDelegate (object instanceDataIn, object propertyDataIn, int arrayIndexIn, IECPropertyValue propValIn, bool valueIn)
 			{
-			IProvider		provider = propertyDataIn as IProvider;
+			Bentley.MicroStation.General.IProvider		provider = propertyDataIn as Bentley.MicroStation.General.IProvider;
 			
 			if (null == provider)
 				return;
@@ -375,7 +375,7 @@ namespace Bentley.DesignLinksApp
 				
 				for (int ii = 0; ii < providerCount; ++ii)
 					{
-					IProvider		provider = pex.ProviderManager.GetProvider (ii);
+					Bentley.MicroStation.General.IProvider		provider = pex.ProviderManager.GetProvider (ii);
 					
 					// Browser priorities start at 2000 and follow provider order, so they stay
 					// apart from the dialog priorities.
@@ -505,7 +505,7 @@ namespace Bentley.DesignLinksApp
 
 			if (null == dialog)
 				{
-				return PropertyStatus.InvalidObject;
+				return PropertyStatus.SourceObjectNotSupported;
 				}
 
             propertyListOut.Add(ProjectExplorerDialogPropertiesClass.CreateInstance(dialog));

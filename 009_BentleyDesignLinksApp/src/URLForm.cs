@@ -168,7 +168,7 @@ public partial class URLForm : Bentley.MicroStation.WinForms.Adapter
         this.m_browsePopup.ShowButtonText = false;
         this.m_browsePopup.SupportsPopupMenu = false;
         this.m_browsePopup.Toggled = false;
-        this.m_browsePopup.ToggleState = Bentley.UI.Controls.WinForms.PopupToggleState.Neither;
+        this.m_browsePopup.ToggleState = Bentley.UI.Controls.WinForms.IconToggleState.Unchecked;
         this.m_browsePopup.UseDarkGrayIcon = false;
         this.m_browsePopup.ButtonClick += new System.EventHandler(this.m_broseButton_Click);
         this.m_browsePopup.DropDownClick += new System.EventHandler(this.m_broseButton_Click);
@@ -195,6 +195,38 @@ public partial class URLForm : Bentley.MicroStation.WinForms.Adapter
         this.ResumeLayout(false);
         this.PerformLayout();
 
+    }
+
+    /*--------------------------------------------------------------------------------------+
+    | The link types in the order LinkType picks them (key-in, address, link set); the
+    | validator checks the address against the type picked; the key-in type shows first.
+    +--------------------------------------------------------------------------------------*/
+    void CustomInitialization()
+    {
+        m_typeComboBox.Items.Add(DesignLinksApp.GetResourceString("LABEL_KeyIn"));
+        m_typeComboBox.Items.Add(DesignLinksApp.GetResourceString("LABEL_Url"));
+        m_typeComboBox.Items.Add(DesignLinksApp.GetResourceString("LABEL_Linkset"));
+        m_validator = new ValidateAndEnableControls(m_typeComboBox, m_uriAddress, m_OK);
+        m_typeComboBox.SelectedIndex = 0;
+    }
+
+    /*--------------------------------------------------------------------------------------+
+    | A folder picked in the link set browser becomes the address: its link set's name and
+    | the folder's path in it.
+    +--------------------------------------------------------------------------------------*/
+    void OnTreeNodeSelected(ILinkTreeNode linkTreeNodeIn)
+    {
+        if (null != linkTreeNodeIn)
+        {
+            // The picker's tree holds each link set as a child of its root: the first name of the path.
+            string path = linkTreeNodeIn.GetPathName().TrimStart('\\');
+            int separator = path.IndexOf('\\');
+            m_linkSetName = separator < 0 ? path : path.Substring(0, separator);
+            m_folderPath = separator < 0 ? null : path.Substring(separator);
+            m_uriAddress.Text = path;
+            m_validator.Validate(m_uriAddress);
+        }
+        BeginInvoke(new ParameterlessVoidDelegate(DeferredHidePicker));
     }
 
     /*--------------------------------------------------------------------------------------+
@@ -324,7 +356,7 @@ public partial class URLForm : Bentley.MicroStation.WinForms.Adapter
         DesignLinksPickerDialog pickerDlg = new DesignLinksPickerDialog(m_browsePopup, outputTree, DialogType.SINGLE_EXP, null);
         m_picker = pickerDlg;
 
-        pickerDlg.PickableNodeType = DesignLinksPickType.FolderLink;
+        pickerDlg.PickableNodeType = DesignLinksPickType.Branch;
         pickerDlg.TreeNodeSelected = pickerDlg.TreeNodeSelected + new OnSelectTreeNode(OnTreeNodeSelected);
 
         //Display the Explorer at the selectable part.

@@ -155,12 +155,12 @@ namespace Bentley.MicroStation.Print
         private void    CreateOutputFileNameAndPrintDefExpressions ()
             {
             m_outputFileNameExpression = new OutputFileNameExpression ();
-            // A null result means the variable is undefined, and the standard expression is used.
+            // An empty result means the variable is undefined, and the standard expression is used.
             // When the variable is defined, it is first looked up as a named expression; if no
             // such name exists, its text is used as a custom expression.
             string  expressionName = PrintFoundation.ExpandCfgVarNoFmt ("$(MS_PLT_DEFAULT_OUTPUT_FILENAME_EXPRESSION)");
 
-            if (null == expressionName)
+            if (string.IsNullOrEmpty (expressionName))
                 {
                 m_outputFileNameExpression.ExpressionType = ExpressionType.Standard;
                 m_outputFileNameExpression.StandardExpression = StandardOutputFileNameExpression.DocumentAndModelEnvironment;
@@ -187,7 +187,7 @@ namespace Bentley.MicroStation.Print
             // expression above.
             expressionName = PrintFoundation.ExpandCfgVarNoFmt ("$(MS_PLT_DEFAULT_PRINTDEF_NAME_EXPRESSION)");
 
-            if (null == expressionName)
+            if (string.IsNullOrEmpty (expressionName))
                 {
                 m_printDefNameExpression.ExpressionType = ExpressionType.Standard;
                 m_printDefNameExpression.StandardExpression = StandardPrintDefNameExpression.DocumentAndModel;

@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using Bentley.Ustn;
+using Bentley.MicroStation.StartPoint;
 using Bentley.Internal.MicroStation;
 
 /// <summary>
@@ -148,13 +149,7 @@ internal unsafe partial class Module1
 	[DllImport("ustation.dll", EntryPoint = "MSDocumentManager_GetManager")]
 	internal static extern MSDocumentManager* zv();
 
-	// The add-in's monikers: construction over a block from @new, and the check that the moniker names nothing.
-	[DllImport("ustation.dll", EntryPoint = "SPDocumentMoniker_Construct")]
-	internal static extern SPDocumentMoniker* te(SPDocumentMoniker* block, char* monikerString, char* basePath, sbyte* envvar, [MarshalAs(UnmanagedType.U1)] bool fullPathFirst);
-
-	[DllImport("ustation.dll", EntryPoint = "SPDocumentMoniker_IsEmpty")]
-	internal static extern int tn(SPDocumentMoniker* moniker);
-
+	// The add-in's folder monikers: construction over a block from @new, and the check that the moniker names nothing.
 	[DllImport("ustation.dll", EntryPoint = "SPFolderMoniker_Construct")]
 	internal static extern SPFolderMoniker* tp(SPFolderMoniker* block, char* monikerString, char* basePath, sbyte* envvar, [MarshalAs(UnmanagedType.U1)] bool fullPathFirst);
 
@@ -168,8 +163,13 @@ internal unsafe partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static extern bool qa(SPDocument* document, SPDocumentMoniker* moniker);
 
+	// The host's part of the document manager block.
 	[DllImport("ustation.dll", EntryPoint = "SPDocumentManager_Construct")]
-	internal static extern SPDocumentManager* ConstructSPDocumentManager(SPDocumentManager* block, sbyte* taskId);
+	static extern SPDocumentManager* ConstructDocumentManagerBase(SPDocumentManager* block, sbyte* taskId);
+
+	// Sets the local file a document block is open from (the host opens that file).
+	[DllImport("ustation.dll", EntryPoint = "MSDocument_SetFileName")]
+	static extern void SetDocumentFileName(SPDocument* document, char* fileName);
 
 	// Makes the add-in's document manager the host's (null gives the host its own back).
 	[DllImport("ustation.dll", EntryPoint = "MSDocumentManager_SetManager")]
@@ -305,5 +305,134 @@ internal unsafe partial class Module1
 	{
 		if (null != block)
 			Marshal.FreeHGlobal((IntPtr)block);
+	}
+
+	// The add-in's document manager and document classes: the tables of the functions the host calls (manager: create
+	// moniker, document from moniker, create dialog; document: fetch, put, file saved, new file created), kept alive
+	// with their delegates.
+	delegate MSDocumentMoniker* CreateMonikerFunction(SPDocumentManager* manager, char* monikerString, char* basePath, sbyte* envvar, [MarshalAs(UnmanagedType.U1)] bool fullPathFirst);
+	delegate SPDocument* DocumentFromMonikerFunction(SPDocumentManager* manager, SPDocumentMoniker* moniker, int defFileId, MSDocumentOpenMode openMode);
+	delegate int DocumentFetchFunction(SPDocument* document, MSDocumentFetchMode fetchMode);
+	delegate int DocumentPutFunction(SPDocument* document, MSDocumentPutMode putMode);
+	delegate void DocumentSavedFunction(SPDocument* document, DgnSaveReasons saveReason);
+	delegate SPDocument* CreateNewDocumentDialogFunction(SPDocumentManager* manager, MSDocumentOpenDialogParams* @params, int options);
+	delegate int DocumentFunction(SPDocument* document);
+
+	static readonly Delegate[] s_managerFunctions = { new CreateMonikerFunction(CreateMonikerFromString), new DocumentFromMonikerFunction(DocumentFromMoniker),
+	                                                  new CreateNewDocumentDialogFunction(CreateNewDocumentDialog) };
+	static readonly Delegate[] s_documentFunctions = { new DocumentFetchFunction(FetchDocument), new DocumentPutFunction(Put), new DocumentSavedFunction(OnFileSaved),
+	                                                   new DocumentFunction(NewFileCreated) };
+	static IntPtr s_managerTable, s_documentTable;
+
+	static IntPtr FunctionTable(Delegate[] functions)
+	{
+		IntPtr table = Marshal.AllocHGlobal(IntPtr.Size * functions.Length);
+		for (int i = 0; i < functions.Length; i++)
+			Marshal.WriteIntPtr(table, i * IntPtr.Size, Marshal.GetFunctionPointerForDelegate(functions[i]));
+		return table;
+	}
+
+	/// <summary>The add-in's document manager over the block: the host's part, then the add-in's table of functions.</summary>
+	internal static SPDocumentManager* ConstructSPDocumentManager(SPDocumentManager* block, sbyte* taskId)
+	{
+		ConstructDocumentManagerBase(block, taskId);
+		if (IntPtr.Zero == s_managerTable)
+		{
+			s_managerTable = FunctionTable(s_managerFunctions);
+			s_documentTable = FunctionTable(s_documentFunctions);
+		}
+		block->vtable = s_managerTable;
+		return block;
+	}
+
+	/// <summary>
+	/// The moniker holds the name only when it names a document of the connected library in integrated mode; else it
+	/// is empty and the host's own moniker is made.
+	/// </summary>
+	internal static SPDocumentMoniker* te(SPDocumentMoniker* block, char* monikerString, char* basePath, sbyte* envvar, [MarshalAs(UnmanagedType.U1)] bool fullPathFirst)
+	{
+		InitStringRoot((n*)&block->monikerRoot);
+		string name = null == monikerString ? null : new string(monikerString);
+		if (null != name && MSSession.InIntegratedMode() && ECOMProvider.IsConnected()
+			&& null != ECOMProvider.GetNodeByMoniker(name))
+		{
+			SetStringRoot((n*)&block->monikerRoot, name);
+		}
+		return block;
+	}
+
+	internal static int tn(SPDocumentMoniker* moniker)
+	{
+		return null == moniker || null == GetStringRoot((n*)&moniker->monikerRoot) ? 1 : 0;
+	}
+
+	/// <summary>A new document block of the library holding the managed document.</summary>
+	static SPDocument* NewDocument(SPManagedDocument spMgdDoc)
+	{
+		SPDocument* document = (SPDocument*)@new((uint)sizeof(SPDocument));
+		*(IntPtr*)document = s_documentTable;
+		InitDocumentRoot((br*)&document->managedDocumentRoot);
+		SetManagedDocument(document, spMgdDoc);
+		*((byte*)document + 60) = 1;
+		return document;
+	}
+
+	/// <summary>The library document the moniker names.</summary>
+	internal static SPDocument* DocumentFromMoniker(SPDocumentManager* manager, SPDocumentMoniker* moniker, int defFileId, MSDocumentOpenMode openMode)
+	{
+		SPManagedDocument spMgdDoc = new SPManagedDocument();
+		spMgdDoc.ServerFilename = GetStringRoot((n*)&moniker->monikerRoot);
+		return NewDocument(spMgdDoc);
+	}
+
+	/// <summary>
+	/// Save as: the new library document the create dialog names, with a pending save as (its local file is uploaded
+	/// once written, see OnNewFileCreated). Null outside integrated mode, on cancel, or for a name already in the
+	/// library.
+	/// </summary>
+	internal static SPDocument* CreateNewDocumentDialog(SPDocumentManager* manager, MSDocumentOpenDialogParams* @params, int options)
+	{
+		SPManagedDocument spMgdDoc = null;
+		try
+		{
+			DocumentCreateDialog dialog = new DocumentCreateDialog(@params, options);
+			if (eDialogResult.Handled == dialog.ShowDialog())
+				spMgdDoc = dialog.ReturnedSPManagedDocument;
+		}
+		catch (Exception ex)
+		{
+			StartPointUstationHooks.HandleExceptions(null, "Error_MSFileSaveAs", ex);
+		}
+		if (null == spMgdDoc || MSDocumentState.DoesNotExist != spMgdDoc.DocumentCreateState || null == spMgdDoc.LocalFilename)
+			return null;
+		spMgdDoc.DocumentCreateState = MSDocumentState.NonEC;
+		SPDocument* document = NewDocument(spMgdDoc);
+		document->saveAsPending = 1;
+		fixed (char* fileName = spMgdDoc.LocalFilename)
+			SetDocumentFileName(document, fileName);
+		return document;
+	}
+
+	/// <summary>The document's file was written; once stored, it joins the session.</summary>
+	internal static int NewFileCreated(SPDocument* document)
+	{
+		int status = OnNewFileCreated(document);
+		if (0 == status)
+			MSSession.AddSPManagedDocumentToList(GetManagedDocument(document));
+		return status;
+	}
+
+	/// <summary>Fetches the document; once fetched, its local file is the one the host opens, and it joins the session.</summary>
+	internal static int FetchDocument(SPDocument* document, MSDocumentFetchMode fetchMode)
+	{
+		int status = Fetch(document, fetchMode);
+		SPManagedDocument spMgdDoc = GetManagedDocument(document);
+		if (0 == status && null != spMgdDoc && null != spMgdDoc.LocalFilename)
+		{
+			fixed (char* fileName = spMgdDoc.LocalFilename)
+				SetDocumentFileName(document, fileName);
+			MSSession.AddSPManagedDocumentToList(spMgdDoc);
+		}
+		return status;
 	}
 }

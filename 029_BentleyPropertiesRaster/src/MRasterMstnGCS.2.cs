@@ -25,6 +25,23 @@ namespace Bentley.Properties.Raster
                 m_pRasterMstnGCS->gcs = (Bentley.GeoCoordinates.MstnGCS*) raster.GCS;
         }
 
+        private string m_name;
+
+        /// <summary>The coordinate system of that key name, as a saved raster is to take it.</summary>
+        public MRasterMstnGCS (string name) : this ()
+        {
+            m_name = name;
+        }
+
+        /// <summary>The coordinate system's key name; empty when there is none.</summary>
+        public unsafe string GetName ()
+        {
+            if (null != m_name)
+                return m_name;
+            RasterElement raster = null == m_pRasterMstnGCS ? null : RasterElement.FromRasterP (m_pRasterMstnGCS->raster);
+            return (null == raster || null == m_pRasterMstnGCS->gcs) ? "" : raster.GCSName;
+        }
+
         ~MRasterMstnGCS ()
         {
             Dispose (false);

@@ -10,6 +10,18 @@ internal unsafe partial class Module1
     internal static extern Bentley.Ustn.DgnModelRef* mdlModelRef_getActive();
 
     [DllImport("ustation.dll", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern double mdlModelRef_getUorPerMeter(Bentley.Ustn.DgnModelRef* modelRef);
+
+    [DllImport("ustation.dll", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern double mdlModelRef_getUorPerMaster(Bentley.Ustn.DgnModelRef* modelRef);
+
+    // The C runtime's clock(): milliseconds since the process started.
+    internal static int clock()
+    {
+        return (int)(System.DateTime.Now - System.Diagnostics.Process.GetCurrentProcess().StartTime).TotalMilliseconds;
+    }
+
+    [DllImport("ustation.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern void mdlUndo_startGroup();
 
     [DllImport("ustation.dll", CallingConvention = CallingConvention.Cdecl)]

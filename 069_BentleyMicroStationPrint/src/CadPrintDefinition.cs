@@ -220,6 +220,16 @@ namespace Bentley.MicroStation.Print {
 		}
 
 		/// <summary>
+		/// A definition read from a file or sent to a worker prints from the source file it names, on the form it names.
+		/// </summary>
+		public override bool EndDeserialize() {
+			if (null != m_sourceFspec) {
+				SetDescriptionValue("SourceFile", m_sourceFspec.Ufs);
+			}
+			return PostPrintDescInitialize() && base.EndDeserialize();
+		}
+
+		/// <summary>
 		/// A non-negative answer from the base wins; the two override arrays report 0 and every
 		/// other name reports ~0, which is -1.
 		/// </summary>

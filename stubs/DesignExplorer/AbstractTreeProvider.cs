@@ -10,7 +10,7 @@ namespace Bentley.DesignExplorer
         private readonly object m_addIn;
         private readonly string m_name;
         private readonly IStringLocalizer m_stringLocalizer;
-        private readonly string m_imageName;
+        private string m_imageName;
         private NavigatorTree m_navigatorTree;
         private bool m_enabled;
 
@@ -32,11 +32,17 @@ namespace Bentley.DesignExplorer
 
         public string Name { get { return m_name; } }
         public string LocalizedName { get { return null == m_stringLocalizer ? m_name : m_stringLocalizer.GetLocalizedString (m_name); } }
-        public string ImageName { get { return m_imageName; } }
+        public string ImageName { get { return m_imageName; } set { m_imageName = value; } }
+        public object Application { get { return m_addIn; } }
+        /// <summary>Whether the provider's tree is showing in its dialog.</summary>
+        public bool Visible { get; set; }
         public IStringLocalizer StringLocalizer { get { return m_stringLocalizer; } }
         public bool IsEnabled { get { return m_enabled; } }
         /// <summary>What builds the tool box shown above the provider's tree; none by default.</summary>
         public IProviderToolBoxHandler ToolBoxHandler { get; set; }
+
+        /// <summary>The generators asked for the actions of this provider's nodes.</summary>
+        public ActionGeneratorManager ActionGeneratorManager { get; } = new ActionGeneratorManager ();
 
         /// <summary>The tree the provider fills: made by CreateNavigatorTree on first use.</summary>
         public NavigatorTree NavigatorTree

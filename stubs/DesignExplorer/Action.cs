@@ -9,6 +9,8 @@ namespace Bentley.DesignExplorer
     {
         public const uint ACTION_GROUP_1 = 1;
         public const uint ACTION_GROUP_2 = 2;
+        public const uint ACTION_GROUP_3 = 3;
+        public const uint ACTION_GROUP_5 = 5;
         public const uint ACTION_GROUP_6 = 6;
         public const uint ACTION_GROUP_7 = 7;
         public const uint ACTION_GROUP_8 = 8;
@@ -42,6 +44,12 @@ namespace Bentley.DesignExplorer
             ImageHandler = imageHandler;
             StringLocalizer = stringLocalizer;
             ActionGenerator = actionGeneratorIn;
+        }
+
+        /// <summary>An action with no image of its own; the localizer also gives its images when it can.</summary>
+        public Action (string name, string displayName, ActionType type, ActionItemType itemType, ActionFunction function, uint groupIn, uint groupPriorityIn, Action parentAction, IStringLocalizer stringLocalizer, IActionGenerator actionGeneratorIn)
+            : this (name, displayName, null, type, itemType, function, groupIn, groupPriorityIn, parentAction, stringLocalizer as IImageHandler, stringLocalizer, actionGeneratorIn)
+        {
         }
 
         /// <summary>Runs the action's function on the nodes; -1 when it has none or is disabled.</summary>

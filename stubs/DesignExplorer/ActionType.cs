@@ -5,5 +5,7 @@ namespace Bentley.DesignExplorer
     {
         Function = 0,
         SubMenu = 1,
+        Command = 2,
+        Keyin = 3,
     }
 }

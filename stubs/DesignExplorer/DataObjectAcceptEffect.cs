@@ -6,5 +6,6 @@ namespace Bentley.DesignExplorer
         DropMove = 0,
         DropCopy = 1,
         DropLink = 2,
+        Auto = 3,
     }
 }

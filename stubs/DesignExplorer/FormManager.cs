@@ -27,6 +27,9 @@ namespace Bentley.UI.Controls.WinForms
             if (!string.IsNullOrEmpty (title))
                 form.WinformsControl.Text = title;
             m_forms[name] = form;
+            // A form whose window is gone (closed by the user or its owner) is forgotten.
+            GuiForm created = form;
+            form.WinformsControl.Disposed += delegate { if (m_forms.ContainsKey (created.Name) && m_forms[created.Name] == created) m_forms.Remove (created.Name); };
             return form;
         }
 

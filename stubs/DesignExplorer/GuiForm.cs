@@ -45,6 +45,15 @@ namespace Bentley.UI.Controls.WinForms
                 WinformsControl.PerformLayout ();
         }
 
+        /// <summary>Closes the form's window and forgets the form.</summary>
+        public void Dispose ()
+        {
+            FormManager.Instance.RemoveForm (this);
+            if (null != WinformsControl)
+                WinformsControl.Dispose ();
+            WinformsControl = null;
+        }
+
         public void Show ()
         {
             if (null != WinformsControl && !WinformsControl.Visible)

@@ -9,5 +9,7 @@ namespace Bentley.DesignExplorer
         /// <summary>The tool box shown above the provider's tree: its tool items, then its panel.</summary>
         ToolStrip CreateToolBox (IProvider providerIn);
         void SetProviderToolItemsEnableStatus (IProvider providerIn);
+        /// <summary>The tool items the handler makes for the provider.</summary>
+        ProviderToolItem[] GetProviderToolItems (IProvider providerIn);
     }
 }

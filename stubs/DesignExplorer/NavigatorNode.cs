@@ -24,7 +24,7 @@ namespace Bentley.DesignExplorer
         /// <summary>A second domain adapter whose children are shown under the node (see ProxyChildHints).</summary>
         public object ProxyDomainAdapter;
         public ProxyHints ProxyChildHints;
-        internal System.Windows.Forms.TreeNode TreeNode;
+        public System.Windows.Forms.TreeNode TreeNode;
 
         public NavigatorNode (INavigatorTreeProvider provider, object domainAdapter)
         {
@@ -70,6 +70,17 @@ namespace Bentley.DesignExplorer
         }
 
         public bool AreChildrenFilled { get { return null != m_children; } }
+
+        /// <summary>The property instances the domain adapter's property generator gives; empty when it has none.</summary>
+        public Bentley.ECObjects.Instance.ECInstanceList PropertyList
+        {
+            get
+            {
+                IPropertyGenerator generator = m_domainAdapter as IPropertyGenerator;
+                Bentley.ECObjects.Instance.ECInstanceList list = null == generator ? null : generator.GetPropertyList (this);
+                return list ?? new Bentley.ECObjects.Instance.ECInstanceList ();
+            }
+        }
 
         /// <summary>The children, asked of the domain adapter on first use.</summary>
         public List<NavigatorNode> Children
@@ -207,6 +218,23 @@ namespace Bentley.DesignExplorer
         public void Refresh ()
         {
             Refresh (false);
+        }
+
+        /// <summary>The names from the root down to this node, joined by the tree's path delimiter.</summary>
+        public string PathName
+        {
+            get
+            {
+                char delimiter = null == NavigatorTree ? '\\' : NavigatorTree.PathDelimiter;
+                return null == Parent ? Name : Parent.PathName + delimiter + Name;
+            }
+        }
+
+        /// <summary>Sets a property of the node's domain object through its property handler, as text.</summary>
+        public bool SetNativeECProperty (string propertyName, object value)
+        {
+            IPropertyHandler handler = m_domainAdapter as IPropertyHandler;
+            return null != handler && handler.SetPropertyString (this, propertyName, System.Convert.ToString (value, System.Globalization.CultureInfo.InvariantCulture));
         }
 
         public virtual void Refresh (bool refreshPropertiesIn)

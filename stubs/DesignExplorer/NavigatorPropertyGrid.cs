@@ -40,6 +40,13 @@ namespace Bentley.DesignExplorer
             m_container.Controls.Add (group);
         }
 
+        /// <summary>Shows no instances.</summary>
+        public void Clear ()
+        {
+            InstanceListSet = null;
+            Reload ();
+        }
+
         public void Dispose ()
         {
             m_container.Dispose ();

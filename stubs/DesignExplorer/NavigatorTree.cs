@@ -19,7 +19,7 @@ namespace Bentley.UI.Controls.WinForms
         public bool RebuildExpansionOnReload = true;
         public bool IsRootNodeInvisible;
         public NavigatorTreeViewType ViewType;
-        private TreeView m_treeView;
+        private MultiSelectTreeView m_treeView;
 
         public event NavigatorTreeEventHandler RefreshTreeNode;
         public event NavigatorTreeEventHandler SelectChanged;
@@ -30,6 +30,13 @@ namespace Bentley.UI.Controls.WinForms
         /// <summary>Raised with the nodes about to be shown under a node.</summary>
         public event NavigatorTreeEventHandler RegisterNode;
         public event NavigatorTreeEventHandler ExpandNode;
+        public event NavigatorTreeEventHandler CollapseNode;
+        /// <summary>Raised after Reload dropped the nodes.</summary>
+        public event NavigatorTreeEventHandler ReloadTree;
+        /// <summary>Refresh only the nodes' text and images (no refill); kept for the tree's owner to set.</summary>
+        public bool QuickRefresh = true;
+        /// <summary>Children are shown sorted by their sort priority and name.</summary>
+        public bool SortChildren;
 
         public NavigatorTree (INavigatorTreeProvider provider)
         {
@@ -56,6 +63,7 @@ namespace Bentley.UI.Controls.WinForms
             ClearSelection ();
             if (null != m_treeView)
                 Populate ();
+            Raise (ReloadTree, (NavigatorNode)null);
         }
 
         /// <summary>Drops the nodes and the selection without making the root again.</summary>
@@ -68,18 +76,19 @@ namespace Bentley.UI.Controls.WinForms
         }
 
         /// <summary>The TreeView showing the nodes; made and filled from the root on first use.</summary>
-        public TreeView TreeView
+        public MultiSelectTreeView TreeView
         {
             get
             {
                 if (null == m_treeView)
                 {
-                    m_treeView = new TreeView ();
+                    m_treeView = new MultiSelectTreeView ();
                     m_treeView.HideSelection = false;
                     m_treeView.ImageList = m_namedImageList.ImageList;
                     m_treeView.BeforeExpand += delegate (object sender, TreeViewCancelEventArgs e) { FillTreeNode (e.Node); };
                     m_treeView.AfterSelect += OnAfterSelect;
                     m_treeView.AfterLabelEdit += OnAfterLabelEdit;
+                    m_treeView.AfterCollapse += delegate (object sender, TreeViewEventArgs e) { Raise (CollapseNode, e.Node.Tag as NavigatorNode); };
                     Populate ();
                 }
                 return m_treeView;
@@ -277,6 +286,27 @@ namespace Bentley.UI.Controls.WinForms
             RemoveNavigatorNodeFromSelection (node);
         }
 
+        /// <summary>Separates the names of a node's path (see GetNavigatorNodeByPathName).</summary>
+        public char PathDelimiter = '\\';
+
+        /// <summary>The node whose path (names joined by PathDelimiter, from the root or from its children) is
+        /// pathName; null when none. Children are filled on the way down; autoExpandAncestors expands them.</summary>
+        public NavigatorNode GetNavigatorNodeByPathName (string pathName, bool autoExpandAncestors)
+        {
+            if (null == pathName || null == Root)
+                return null;
+            string[] names = pathName.Split (PathDelimiter);
+            int first = names[0] == Root.Name && (1 < names.Length || null == Root.Children.Find (n => n.Name == names[0])) ? 1 : 0;
+            NavigatorNode node = Root;
+            for (int i = first; i < names.Length && null != node; i++)
+            {
+                if (autoExpandAncestors)
+                    node.Expand ();
+                node = null == node.Children ? null : node.Children.Find (n => n.Name == names[i]);
+            }
+            return node;
+        }
+
         public List<NavigatorNode> GetSelectedNavigatorNodes ()
         {
             return new List<NavigatorNode> (m_selection);
@@ -296,6 +326,41 @@ namespace Bentley.UI.Controls.WinForms
         {
             if (m_selection.Remove (node))
                 Raise (SelectRemove, node);
+        }
+
+        /// <summary>Clears the selection (the tree keeps no selection history of its own).</summary>
+        public void ClearSelectionWithHistory ()
+        {
+            ClearSelection ();
+        }
+
+        /// <summary>The nodes whose children are shown expanded, parents before children.</summary>
+        public List<NavigatorNode> GetExpandedNavigatorNodes ()
+        {
+            List<NavigatorNode> expanded = new List<NavigatorNode> ();
+            if (null != m_root)
+                AddExpanded (m_root, expanded);
+            return expanded;
+        }
+
+        private static void AddExpanded (NavigatorNode node, List<NavigatorNode> expanded)
+        {
+            if (!node.IsExpanded || !node.AreChildrenFilled)
+                return;
+            expanded.Add (node);
+            foreach (NavigatorNode child in node.Children)
+                AddExpanded (child, expanded);
+        }
+
+        /// <summary>Shows the nodes' names and images again.</summary>
+        public void RedrawNavigatorNodes (List<NavigatorNode> nodes)
+        {
+            foreach (NavigatorNode node in nodes)
+            {
+                if (null != node.TreeNode)
+                    node.TreeNode.Text = node.Name ?? "";
+                OnNodeRefreshed (node);
+            }
         }
 
         public void ClearSelection ()

@@ -15,6 +15,14 @@ namespace Bentley.DesignExplorer
             return new ProviderToolItem[0];
         }
 
+        /// <summary>The items of the tool box made last (made now when there is none yet).</summary>
+        public ProviderToolItem[] GetProviderToolItems (IProvider providerIn)
+        {
+            if (null == m_toolItems)
+                m_toolItems = CreateProviderToolItems (providerIn) ?? new ProviderToolItem[0];
+            return m_toolItems;
+        }
+
         protected virtual Control CreateProviderPanel (IProvider providerIn)
         {
             return null;

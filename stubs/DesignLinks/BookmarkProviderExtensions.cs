@@ -15,6 +15,11 @@ public static class BookmarkProviderExtensions
         return false;
     }
 
+    /// <summary>Forgets the bookmark tree read last; the stand-in keeps none (each load reads the target again).</summary>
+    public static void DiscardBookmarkTreeCachedValue (this IBookmarkProvider provider)
+    {
+    }
+
     public static bool IsBookmarkTreeHarvested (this IBookmarkProvider provider)
     {
         return true;

@@ -12,6 +12,14 @@ namespace Bentley.DesignLinks
 
         public string Name { get; set; }
 
+        private string m_filter;
+
+        public void Initialize (string configVar, string filter)
+        {
+            Name = configVar;
+            m_filter = filter;
+        }
+
         public override string GetTypeKey ()
         {
             return TypeKey;
@@ -47,7 +55,7 @@ namespace Bentley.DesignLinks
             foreach (string entry in value.Split (';'))
             {
                 string path = entry.Trim ();
-                string[] files = Directory.Exists (path) ? Directory.GetFiles (path) : File.Exists (path) ? new string[] { path } : new string[0];
+                string[] files = Directory.Exists (path) ? Directory.GetFiles (path, string.IsNullOrEmpty (m_filter) ? "*" : m_filter) : File.Exists (path) ? new string[] { path } : new string[0];
                 System.Array.Sort (files, System.StringComparer.OrdinalIgnoreCase);
                 foreach (string file in files)
                 {

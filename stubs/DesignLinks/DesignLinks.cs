@@ -8,6 +8,20 @@ namespace Bentley.DesignLinks
         public const string LINKSET_TYPEKEY_Folder = "Folder";
         public const string LINKSET_TYPEKEY_LinkFolder = "LinkFolder";
         public const string LINK_TYPEKEY_ConfigurationVariable = ConfigurationVariableLink.TypeKey;
+        public const string LINK_TYPEKEY_URLLink = "URL";
+        public const string LINK_TYPEKEY_Folder = "FileFolder";
+        public const string LINK_TYPEKEY_Region = "Region";
+        public const string LINK_TYPEKEY_WordRegion = "WordBookmark";
+        public const string LINK_TYPEKEY_WordHeading = "WordHeading";
+        public const string LINK_TYPEKEY_PDFRegion = "PDFBookmark";
+        public const string LINK_TYPEKEY_ExcelSheet = "ExcelSheet";
+        public const string LINK_TYPEKEY_LinkLinkSet = "LinkLinkSet";
+
+        public enum Status
+        {
+            SUCCESS = 0,
+            ERROR = 32768,
+        }
         /// <summary>The property of a clipboard moniker instance that holds the node's full path in its tree.</summary>
         public const string XMLTAG_LinkTreeFullPath = "LinkTreeFullPath";
 
@@ -39,6 +53,45 @@ namespace Bentley.DesignLinks
                 }
                 callback (treeElement.GetAttribute ("File"), treeElement.GetAttribute ("Name"), monikers, userArg);
             }
+        }
+
+        /// <summary>The stored tree of the name in the file; null when there is none.</summary>
+        public static ILinkTree Open (string fileName, string treeName)
+        {
+            ILinkTreeSpec spec = s_manager.FindProjectTree (treeName, fileName);
+            return null == spec ? null : s_manager.ReadLinkTree (spec, false);
+        }
+
+        /// <summary>A temporary tree whose root holds a file link (folder link for a folder moniker) per moniker.</summary>
+        public static ILinkTree CreateLinkTreeFromMonikers (Bentley.Internal.MicroStation.MSBaseMonikerList monikers)
+        {
+            Adapter.LinkTree tree = new Adapter.LinkTree (LinkTreeKey.LT_Temporary, "", "");
+            ILinkTreeBranch folder = s_manager.CreateLinkSet (LINKSET_TYPEKEY_Folder);
+            ILinkTreeBranch root = tree.CreateBranch (folder.GetLinkSet (), folder.GetHandler (), null);
+            tree.SetRoot (root);
+            for (int i = 0; null != monikers && i < monikers.GetCount (); i++)
+            {
+                Bentley.Internal.MicroStation.MSBaseMoniker moniker = monikers.GetEntry (i);
+                if (moniker is Bentley.Internal.MicroStation.MSFolderMoniker)
+                {
+                    FolderLink link = (FolderLink)s_manager.CreateLink (LINK_TYPEKEY_Folder).GetLink ();
+                    link.SetMonikerString (moniker.GetMonikerString ());
+                    tree.CreateLeaf (link, link.Handler, root).SetName (System.IO.Path.GetFileName (moniker.GetMonikerString ().TrimEnd ('/', '\\')));
+                }
+                else
+                    CreateFileLinkFromMonikerWithName (root, (Bentley.Internal.MicroStation.MSDocumentMoniker)moniker, System.IO.Path.GetFileName (moniker.GetMonikerString ()));
+            }
+            return tree;
+        }
+
+        /// <summary>Adds a file link to the moniker's file, named as given, at the end of the branch.</summary>
+        public static ILinkTreeLeaf CreateFileLinkFromMonikerWithName (ILinkTreeBranch parent, Bentley.Internal.MicroStation.MSDocumentMoniker moniker, string name)
+        {
+            ILinkTreeLeaf leaf = s_manager.CreateLink (LINK_TYPEKEY_File);
+            ((FileLink)leaf.GetLink ()).SetMonikerString (null == moniker.FullPath ? moniker.GetMonikerString () : moniker.FullPath);
+            leaf.SetName (name);
+            parent.AddChild (leaf, -1);
+            return leaf;
         }
     }
 }

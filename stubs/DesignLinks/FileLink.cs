@@ -1,7 +1,7 @@
 // Stand-in for the design-links framework: a link to a local file; valid when the file exists.
 namespace Bentley.DesignLinks
 {
-    public class FileLink : Link, IFileLink
+    public class FileLink : Link, IFileLink, IFileDescriptor
     {
         private string m_moniker;
 
@@ -28,6 +28,16 @@ namespace Bentley.DesignLinks
         public override bool IsTargetValid ()
         {
             return !string.IsNullOrEmpty (m_moniker) && System.IO.File.Exists (m_moniker);
+        }
+
+        public string GetPath ()
+        {
+            return m_moniker;
+        }
+
+        public Bentley.Internal.MicroStation.MSDocumentMoniker CreateMonikerObject ()
+        {
+            return new Bentley.Internal.MicroStation.MSDocumentMoniker (m_moniker, m_moniker, false);
         }
     }
 }

@@ -4,5 +4,7 @@ namespace Bentley.DesignLinks
     public interface IConfigurationVariableLink : ILink, IBookmarkProvider
     {
         string Name { get; set; }
+        /// <summary>Names the configuration variable and the filter its files are listed by.</summary>
+        void Initialize (string configVar, string filter);
     }
 }

@@ -3,5 +3,9 @@ namespace Bentley.DesignLinks
 {
     public interface IFileDescriptor
     {
+        /// <summary>The full path of the file.</summary>
+        string GetPath ();
+        /// <summary>A moniker of the file; the caller disposes it.</summary>
+        Bentley.Internal.MicroStation.MSDocumentMoniker CreateMonikerObject ();
     }
 }

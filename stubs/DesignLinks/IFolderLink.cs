@@ -3,5 +3,7 @@ namespace Bentley.DesignLinks
 {
     public interface IFolderLink : ILink
     {
+        string GetMonikerString ();
+        void SetMonikerString (string moniker);
     }
 }

@@ -26,5 +26,33 @@ namespace Bentley.DesignLinks
         ILinkTreeNodeArray CreateLinkNodeArray ();
         /// <summary>Opens the link's target in the host; false when it cannot.</summary>
         bool FollowLink (ILink link, bool activate);
+        void AddNodeChangeHandler (INodeChangeHandler handler);
+        void RemoveNodeChangeHandler (INodeChangeHandler handler);
+        void AddProjectChangeHandler (IProjectChangeHandler handler);
+        void RemoveProjectChangeHandler (IProjectChangeHandler handler);
+        void AddTreeChangeHandler (ITreeChangeHandler handler);
+        void RemoveTreeChangeHandler (ITreeChangeHandler handler);
+        /// <summary>The spec of the active project; null when none is active.</summary>
+        ILinkTreeSpec GetActiveProject ();
+        /// <summary>Makes the tree the active project and tells the project change handlers; 0 on success.</summary>
+        int SetActiveProject (ILinkTreeSpec spec);
+        /// <summary>Removes the stored tree; 0 on success, nonzero when there is none.</summary>
+        int DeleteProjectTree (ILinkTreeSpec spec);
+        /// <summary>The specs (ILinkTreeSpec) of the trees stored in the file, by name.</summary>
+        System.Collections.ArrayList ListProjectTrees (string fileName);
+        /// <summary>The specs of the trees stored in the library files (MS_DESIGNLINKS_LIBRARY, separated by ';').</summary>
+        System.Collections.ArrayList ListLibraryProjectTrees ();
+        ILinkTreeSpec FindLibraryProjectTree (string treeName);
+        /// <summary>The name, or the name with " (n)" added, so that no name of the list (strings or specs) is it.</summary>
+        string FindUniqueName (string name, System.Collections.ArrayList names);
+        /// <summary>True when both links target the same file (and target name).</summary>
+        bool HasSameTarget (ILink first, ILink second);
+        /// <summary>Sets the leaf's property; null removes it.</summary>
+        void SetLeafPropertyString (ILinkTreeLeaf leaf, LeafPropertyID propertyID, string value);
+        /// <summary>The active project and tree source saved last; 0 when one was saved.</summary>
+        int ReadActiveProjectUserPref (ref string userSuppliedContext, ref ProjectLocation location);
+        void SaveActiveProjectUserPref (ILinkTreeSpec spec, ProjectLocation location);
+        /// <summary>The link tree an element carries; with create, an empty one is made for an element without.</summary>
+        ILinkTree GetElementLinkTree (long elementId, bool create);
     }
 }

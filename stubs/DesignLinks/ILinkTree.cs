@@ -14,5 +14,9 @@ namespace Bentley.DesignLinks
         ILinkTreeSpec GetTreeSpec ();
         /// <summary>The node at the full path ("\Folder\Leaf", names below the root); null when there is none.</summary>
         ILinkTreeNode FindNode (string fullPath, bool ignoreCase);
+        /// <summary>The leaf a clipboard moniker instance names by its full path; null when there is none.</summary>
+        ILinkTreeLeaf FindLeaf (Bentley.ECObjects.Instance.ECInstance moniker);
+        /// <summary>Renames the tree (and moves it to the file, when one is given).</summary>
+        void SetProjectTreeSpec (string name, string fileName);
     }
 }

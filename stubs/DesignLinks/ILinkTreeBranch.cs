@@ -5,8 +5,8 @@ namespace Bentley.DesignLinks
     {
         int GetChildCount ();
         ILinkTreeNode GetChild (int index);
-        /// <summary>Inserts the child at the index (-1: at the end); a child already held moves there.</summary>
-        void AddChild (ILinkTreeNode child, int index);
+        /// <summary>Inserts the child at the index (-1: at the end); a child already held moves there; 0 on success.</summary>
+        int AddChild (ILinkTreeNode child, int index);
         /// <summary>The index of the child; -1 when the branch does not hold it.</summary>
         int FindChildIndex (ILinkTreeNode child);
         /// <summary>Removes the child at the index; 0 on success.</summary>

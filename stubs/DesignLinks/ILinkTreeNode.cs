@@ -5,7 +5,8 @@ namespace Bentley.DesignLinks
     {
         ILinkTree GetTree ();
         string GetName ();
-        void SetName (string name);
+        /// <summary>Renames the node; -2202 (and no change) when a sibling holds the name, else 0.</summary>
+        int SetName (string name);
         ILinkHandler GetHandler ();
         /// <summary>The value of the node's named property; null when it has none.</summary>
         string GetPropertyValue (string name);
@@ -13,5 +14,7 @@ namespace Bentley.DesignLinks
         ILinkTreeBranch GetParent ();
         /// <summary>A detached copy of the node (a branch copies without its children).</summary>
         ILinkTreeNode Copy (ILinkTreeSpec spec);
+        /// <summary>The node's full path in its tree ("\\Folder\\Leaf"), as ILinkTree.FindNode reads it.</summary>
+        string GetPathName ();
     }
 }

@@ -5,5 +5,8 @@ namespace Bentley.DesignLinks
     {
         string GetPath ();
         string GetModelName ();
+        void SetMonikerString (string moniker);
+        void SetModelName (string modelName);
+        ModelType GetModelType ();
     }
 }

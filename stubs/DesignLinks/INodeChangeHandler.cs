@@ -3,5 +3,7 @@ namespace Bentley.DesignLinks
 {
     public interface INodeChangeHandler
     {
+        /// <summary>The nodes of a stored tree changed (the tree was written again); events may be null.</summary>
+        void OnNodeChange (ILinkTreeSpec treeSpec, ILinkTree tree, Bentley.DesignExplorer.ActionType action, INodeChangeEventArray events);
     }
 }

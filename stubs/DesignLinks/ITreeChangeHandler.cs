@@ -3,5 +3,7 @@ namespace Bentley.DesignLinks
 {
     public interface ITreeChangeHandler
     {
+        /// <summary>A stored tree was added or removed (the list of trees of its file changed).</summary>
+        void OnTreeChange (ILinkTreeSpec treeSpec);
     }
 }

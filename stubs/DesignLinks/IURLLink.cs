@@ -3,5 +3,8 @@ namespace Bentley.DesignLinks
 {
     public interface IURLLink : ILink
     {
+        /// <summary>Sets the address; false when it is not one (empty).</summary>
+        bool SetAddress (string address);
+        string GetAddress ();
     }
 }

@@ -4,5 +4,6 @@ namespace Bentley.DesignLinks
     public enum LeafPropertyID
     {
         SynchProblems = 0,
+        ERRORMESSAGE = 1,
     }
 }

@@ -4,13 +4,21 @@ namespace Bentley.DesignLinks
     public abstract class Link : ILink
     {
         private ILinkTreeNode m_treeNode;
-        public readonly ILinkHandler Handler;
+        public ILinkHandler Handler { get; private set; }
 
         protected Link ()
         {
             Handler = new LinkHandler (this);
             ILinkSet linkSet = this as ILinkSet;
             m_treeNode = null == linkSet ? new LinkTreeLeaf (null, this, Handler, null) : new LinkTreeBranch (null, linkSet, Handler, null);
+        }
+
+        /// <summary>A copy of the link with its own handler; the caller gives it its node.</summary>
+        internal Link CloneLink ()
+        {
+            Link copy = (Link)MemberwiseClone ();
+            copy.Handler = new LinkHandler (copy);
+            return copy;
         }
 
         public ILinkTreeNode GetTreeNode ()

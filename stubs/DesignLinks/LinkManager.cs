@@ -13,6 +13,20 @@ namespace Bentley.DesignLinks
             Link link;
             if (DesignLinks.LINK_TYPEKEY_File == typeKey)
                 link = new FileLink ();
+            else if (DesignLinks.LINK_TYPEKEY_URLLink == typeKey)
+                link = new URLLink ();
+            else if (DesignLinks.LINK_TYPEKEY_Folder == typeKey)
+                link = new FolderLink ();
+            else if (DesignLinks.LINK_TYPEKEY_Region == typeKey)
+                link = new RegionLink ();
+            else if (DesignLinks.LINK_TYPEKEY_WordRegion == typeKey || DesignLinks.LINK_TYPEKEY_WordHeading == typeKey)
+                link = new WordRegionLink ();
+            else if (DesignLinks.LINK_TYPEKEY_PDFRegion == typeKey)
+                link = new PDFRegionLink ();
+            else if (DesignLinks.LINK_TYPEKEY_ExcelSheet == typeKey)
+                link = new ExcelSheetLink ();
+            else if (DesignLinks.LINK_TYPEKEY_LinkLinkSet == typeKey)
+                link = new LinkLinkSet ();
             else if (DesignLinks.LINK_TYPEKEY_Model == typeKey)
                 link = new ModelLink ();
             else if (DesignLinks.LINK_TYPEKEY_ConfigurationVariable == typeKey)
@@ -41,7 +55,7 @@ namespace Bentley.DesignLinks
         {
             ILinkTree tree;
             if (null != spec && m_storedTrees.TryGetValue (new LinkTreeSpec (spec.GetOwningFile (), spec.GetName ()), out tree))
-                return tree;
+                return Adapter.LinkTree.CopyOf (tree);
             return null != spec && null != m_projectTree && m_projectTree.GetTreeSpec ().Equals (spec) ? m_projectTree : null;
         }
 
@@ -49,7 +63,15 @@ namespace Bentley.DesignLinks
         {
             if (null == tree)
                 return -1;
-            m_storedTrees[new LinkTreeSpec (tree.GetOwningFile (), tree.GetName ())] = tree;
+            LinkTreeSpec spec = new LinkTreeSpec (tree.GetOwningFile (), tree.GetName ());
+            bool added = !m_storedTrees.ContainsKey (spec);
+            // What is stored is what the tree holds now: later edits need writing again.
+            m_storedTrees[spec] = Adapter.LinkTree.CopyOf (tree);
+            if (added)
+                NotifyTreeChange (spec);
+            else
+                foreach (INodeChangeHandler handler in m_nodeChangeHandlers.ToArray ())
+                    handler.OnNodeChange (spec, tree, Bentley.DesignExplorer.ActionType.Function, null);
             return 0;
         }
 
@@ -102,6 +124,169 @@ namespace Bentley.DesignLinks
         public void SetProjectLinkTree (ILinkTree tree)
         {
             m_projectTree = tree;
+        }
+
+        private readonly System.Collections.Generic.List<INodeChangeHandler> m_nodeChangeHandlers = new System.Collections.Generic.List<INodeChangeHandler> ();
+        private readonly System.Collections.Generic.List<IProjectChangeHandler> m_projectChangeHandlers = new System.Collections.Generic.List<IProjectChangeHandler> ();
+        private readonly System.Collections.Generic.List<ITreeChangeHandler> m_treeChangeHandlers = new System.Collections.Generic.List<ITreeChangeHandler> ();
+        private ILinkTreeSpec m_activeProject;
+        private ILinkTreeSpec m_savedProject;
+        private ProjectLocation m_savedLocation;
+        private bool m_prefSaved;
+
+        public void AddNodeChangeHandler (INodeChangeHandler handler)
+        {
+            m_nodeChangeHandlers.Add (handler);
+        }
+
+        public void RemoveNodeChangeHandler (INodeChangeHandler handler)
+        {
+            m_nodeChangeHandlers.Remove (handler);
+        }
+
+        public void AddProjectChangeHandler (IProjectChangeHandler handler)
+        {
+            m_projectChangeHandlers.Add (handler);
+        }
+
+        public void RemoveProjectChangeHandler (IProjectChangeHandler handler)
+        {
+            m_projectChangeHandlers.Remove (handler);
+        }
+
+        public void AddTreeChangeHandler (ITreeChangeHandler handler)
+        {
+            m_treeChangeHandlers.Add (handler);
+        }
+
+        public void RemoveTreeChangeHandler (ITreeChangeHandler handler)
+        {
+            m_treeChangeHandlers.Remove (handler);
+        }
+
+        private void NotifyTreeChange (ILinkTreeSpec spec)
+        {
+            foreach (ITreeChangeHandler handler in m_treeChangeHandlers.ToArray ())
+                handler.OnTreeChange (spec);
+        }
+
+        public ILinkTreeSpec GetActiveProject ()
+        {
+            return m_activeProject;
+        }
+
+        /// <summary>The handlers are told only when the active project changes.</summary>
+        public int SetActiveProject (ILinkTreeSpec spec)
+        {
+            if (null == spec ? null == m_activeProject : null != m_activeProject && 0 == spec.CompareTo (m_activeProject))
+                return 0;
+            m_activeProject = spec;
+            m_projectTree = null == spec ? null : ReadLinkTree (spec, false);
+            foreach (IProjectChangeHandler handler in m_projectChangeHandlers.ToArray ())
+                handler.OnProjectChange (new ProjectChangeEvent (ProjectChangeType.Changed));
+            return 0;
+        }
+
+        public int DeleteProjectTree (ILinkTreeSpec spec)
+        {
+            if (null == spec || !m_storedTrees.Remove (new LinkTreeSpec (spec.GetOwningFile (), spec.GetName ())))
+                return (int)DesignLinks.Status.ERROR;
+            if (null != m_activeProject && m_activeProject.Equals (spec))
+                SetActiveProject (null);
+            NotifyTreeChange (spec);
+            return 0;
+        }
+
+        public System.Collections.ArrayList ListProjectTrees (string fileName)
+        {
+            System.Collections.Generic.List<string> names = new System.Collections.Generic.List<string> ();
+            foreach (ILinkTreeSpec spec in m_storedTrees.Keys)
+                if (string.Equals (spec.GetOwningFile (), fileName ?? "", System.StringComparison.OrdinalIgnoreCase))
+                    names.Add (spec.GetName ());
+            names.Sort (System.StringComparer.Ordinal);
+            System.Collections.ArrayList specs = new System.Collections.ArrayList ();
+            foreach (string name in names)
+                specs.Add (new LinkTreeSpec (fileName, name));
+            return specs;
+        }
+
+        public System.Collections.ArrayList ListLibraryProjectTrees ()
+        {
+            System.Collections.ArrayList specs = new System.Collections.ArrayList ();
+            string libraries = Bentley.Internal.MicroStation.Interop.MdlConfigVar.GetExpandedConfigVar ("MS_DESIGNLINKS_LIBRARY");
+            if (!string.IsNullOrEmpty (libraries))
+                foreach (string file in libraries.Split (';'))
+                    if (0 < file.Trim ().Length)
+                        specs.AddRange (ListProjectTrees (file.Trim ()));
+            return specs;
+        }
+
+        public ILinkTreeSpec FindLibraryProjectTree (string treeName)
+        {
+            foreach (ILinkTreeSpec spec in ListLibraryProjectTrees ())
+                if (spec.GetName () == treeName)
+                    return spec;
+            return null;
+        }
+
+        public string FindUniqueName (string name, System.Collections.ArrayList names)
+        {
+            System.Collections.Generic.HashSet<string> taken = new System.Collections.Generic.HashSet<string> ();
+            foreach (object entry in names)
+                taken.Add (entry is ILinkTreeSpec ? ((ILinkTreeSpec)entry).GetName () : System.Convert.ToString (entry));
+            string unique = name;
+            for (int i = 1; taken.Contains (unique); i++)
+                unique = name + " (" + i + ")";
+            return unique;
+        }
+
+        public bool HasSameTarget (ILink first, ILink second)
+        {
+            if (null == first || null == second || first.GetTypeKey () != second.GetTypeKey ())
+                return false;
+            string firstPath = null, secondPath = null;
+            first.IsTargetFullyQualified (ref firstPath);
+            second.IsTargetFullyQualified (ref secondPath);
+            if (first is IURLLink)
+                return ((IURLLink)first).GetAddress () == ((IURLLink)second).GetAddress ();
+            return null != firstPath && string.Equals (firstPath, secondPath, System.StringComparison.OrdinalIgnoreCase);
+        }
+
+        public void SetLeafPropertyString (ILinkTreeLeaf leaf, LeafPropertyID propertyID, string value)
+        {
+            LinkTreeLeaf node = leaf as LinkTreeLeaf;
+            if (null != node)
+                node.SetPropertyValue (propertyID.ToString (), value);
+        }
+
+        public int ReadActiveProjectUserPref (ref string userSuppliedContext, ref ProjectLocation location)
+        {
+            if (!m_prefSaved)
+                return (int)DesignLinks.Status.ERROR;
+            userSuppliedContext = null == m_savedProject ? null : m_savedProject.GetOwningFile ();
+            location = m_savedLocation;
+            return 0;
+        }
+
+        public void SaveActiveProjectUserPref (ILinkTreeSpec spec, ProjectLocation location)
+        {
+            m_savedProject = spec;
+            m_savedLocation = location;
+            m_prefSaved = true;
+        }
+
+        private readonly System.Collections.Generic.Dictionary<long, ILinkTree> m_elementTrees = new System.Collections.Generic.Dictionary<long, ILinkTree> ();
+
+        public ILinkTree GetElementLinkTree (long elementId, bool create)
+        {
+            ILinkTree tree;
+            if (m_elementTrees.TryGetValue (elementId, out tree) || !create)
+                return tree;
+            Adapter.LinkTree elementTree = new Adapter.LinkTree (LinkTreeKey.DesignFile, "Element " + elementId, "");
+            ILinkTreeBranch folder = CreateLinkSet (DesignLinks.LINKSET_TYPEKEY_Folder);
+            elementTree.SetRoot (elementTree.CreateBranch (folder.GetLinkSet (), folder.GetHandler (), null));
+            m_elementTrees[elementId] = elementTree;
+            return elementTree;
         }
     }
 }

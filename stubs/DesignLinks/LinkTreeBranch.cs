@@ -22,7 +22,7 @@ namespace Bentley.DesignLinks
             return m_children[index];
         }
 
-        public void AddChild (ILinkTreeNode child, int index)
+        public int AddChild (ILinkTreeNode child, int index)
         {
             int held = m_children.IndexOf (child);
             if (-1 != held)
@@ -37,6 +37,7 @@ namespace Bentley.DesignLinks
             LinkTreeLeaf node = child as LinkTreeLeaf;
             if (null != node)
                 node.JoinTree (GetTree (), this);
+            return 0;
         }
 
         internal override void JoinTree (ILinkTree tree, ILinkTreeBranch parent)

@@ -11,5 +11,9 @@ namespace Bentley.DesignLinks
         Project = 4,
         MANAGE_TREE = 5,
         PROJECT = Project,
+        Collection = 6,
+        LT_Tag = 7,
+        LT_Temporary = 8,
+        PROXIMITY_PRIMARY = 9,
     }
 }

@@ -48,8 +48,16 @@ namespace Bentley.DesignLinks
 
         public virtual ILinkTreeNode Copy (ILinkTreeSpec spec)
         {
-            LinkTreeLeaf copy = null == GetLinkSet () ? new LinkTreeLeaf (null, m_link, m_handler, null) : new LinkTreeBranch (null, GetLinkSet (), m_handler, null);
+            // A link of the stand-in is copied with the node, so that each node's link knows its own node.
+            Link linkCopy = m_link is Link ? ((Link)m_link).CloneLink () : null;
+            ILink link = null == linkCopy ? m_link : linkCopy;
+            ILinkHandler handler = null == linkCopy ? m_handler : linkCopy.Handler;
+            LinkTreeLeaf copy = link is ILinkSet ? new LinkTreeBranch (null, (ILinkSet)link, handler, null) : new LinkTreeLeaf (null, link, handler, null);
+            if (null != linkCopy)
+                linkCopy.SetTreeNode (copy);
             copy.m_name = m_name;
+            if (null != m_properties)
+                copy.m_properties = new System.Collections.Generic.Dictionary<string, string> (m_properties);
             return copy;
         }
 
@@ -68,14 +76,40 @@ namespace Bentley.DesignLinks
             return m_name;
         }
 
-        public void SetName (string name)
+        public int SetName (string name)
         {
+            for (int i = 0; null != Parent && i < Parent.GetChildCount (); i++)
+                if (this != Parent.GetChild (i) && name == Parent.GetChild (i).GetName ())
+                    return -2202;
             m_name = name;
+            return 0;
         }
 
         public string GetPropertyValue (string name)
         {
-            return null;
+            string value;
+            return null != m_properties && m_properties.TryGetValue (name, out value) ? value : null;
+        }
+
+        /// <summary>Sets the named property; null removes it.</summary>
+        public void SetPropertyValue (string name, string value)
+        {
+            if (null == value)
+            {
+                if (null != m_properties)
+                    m_properties.Remove (name);
+                return;
+            }
+            if (null == m_properties)
+                m_properties = new System.Collections.Generic.Dictionary<string, string> ();
+            m_properties[name] = value;
+        }
+
+        private System.Collections.Generic.Dictionary<string, string> m_properties;
+
+        public string GetPathName ()
+        {
+            return Bentley.DesignLinks.Adapter.LinkTree.GetFullPath (this);
         }
     }
 }

@@ -6,5 +6,6 @@ namespace Bentley.DesignLinks
         ProjectChangeType_ProjectOpened = 0,
         ProjectChangeType_ProjectClosed = 1,
         ProjectChangeType_CoreLinkModified = 2,
+        Changed = 3,
     }
 }

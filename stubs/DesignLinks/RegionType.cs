@@ -6,5 +6,7 @@ namespace Bentley.DesignLinks
         View = 0,
         NamedView = 1,
         RDSET_RT_SavedView = NamedView,
+        DRAWING = 2,
+        REFERENCE = 3,
     }
 }

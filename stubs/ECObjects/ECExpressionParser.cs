@@ -318,9 +318,26 @@ namespace Bentley.ECObjects.Expressions
                 value = ((PropertySymbol)symbol).GetValue ();
             else if (symbol is ValueSymbol)
                 value = ((ValueSymbol)symbol).Value;
+            else if (symbol is InstanceListSymbol)
+                value = InstanceListValue ((InstanceListSymbol)symbol, token);
             else
                 throw new InvalidOperationException (token + " has no value");
             return ParseMembers (value);
+        }
+
+        /// <summary>Name.Property of an instance list: the value of the first instance whose class has the property.</summary>
+        private object InstanceListValue (InstanceListSymbol symbol, string token)
+        {
+            Expect (".");
+            string member = NextName ();
+            foreach (Bentley.ECObjects.Instance.IECInstance instance in symbol.Instances)
+            {
+                if (null == instance.ClassDefinition[member])
+                    continue;
+                Bentley.ECObjects.Instance.IECPropertyValue propertyValue = instance.GetPropertyValue (member);
+                return null == propertyValue || propertyValue.IsNull ? null : propertyValue.NativeValue;
+            }
+            throw new InvalidOperationException ("Unknown symbol " + token + "." + member);
         }
 
         /// <summary>The property path on the left of an assignment.</summary>

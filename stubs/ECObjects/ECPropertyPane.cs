@@ -24,6 +24,9 @@ namespace Bentley.ECObjects.UI
             ElementColor = 3,
             Transparency = 9,
             DOUBLE_NO_LABEL = 10,
+            Level = 11,
+            Style = 12,
+            Weight = 13,
         }
 
         /// <summary>The categories a property enabler is asked for; -1 asks for all.</summary>
@@ -223,6 +226,19 @@ namespace Bentley.ECObjects.UI
         {
             foreach (IECProperty property in ecClass)
                 SetCategory (property, category);
+        }
+
+        /// <summary>Puts the property in a standard pane category.</summary>
+        public static void SetCategory (IECProperty property, PropertyCategory category)
+        {
+            SetCategory (property, CreateStandardCategoryAttribute (category));
+        }
+
+        /// <summary>The name the property has in DWG files; none when null.</summary>
+        public static void SetDWGPropertyName (IECProperty property, string dwgName)
+        {
+            if (null != dwgName)
+                property.Attributes["DWGPropertyName"] = dwgName;
         }
 
         public static void SetCategory (IECProperty property, IECInstance category)

@@ -99,16 +99,47 @@ namespace Bentley.ECObjects.UI
                         foreach (IECPropertyValue value in instance)
                             if (!m_filters.Exists (f => PresentationFilterReturnValue.Hide == f.FilterProperty (m_requestor, "ECPropertyPane", null, null, null, value, instanceListSet)))
                                 ShownValues.Add (value);
-            m_grid.SelectedObject = new ValuesDescriptor (ShownValues);
+            m_grid.SelectedObject = new ValuesDescriptor (ShownValues, this);
+        }
+
+        /// <summary>Called before a value the user edits in the pane is set.</summary>
+        public virtual void BeforePropertyChangeEventHandler (object senderIn, ECMultiInstanceChangeEventArgs argsIn)
+        {
+        }
+
+        /// <summary>Called after a value the user edits in the pane is set.</summary>
+        public virtual void AfterPropertyChangeEventHandler (object senderIn, ECMultiInstanceChangeEventArgs argsIn)
+        {
+        }
+
+        /// <summary>A row of the pane: setting its value calls the pane's before- and after-change handlers around it.</summary>
+        private class PaneDescriptor : ECEnumerablePropertyDescriptor
+        {
+            private readonly ECPropertyPane m_pane;
+
+            public PaneDescriptor (ECPropertyPane pane, IECPropertyValue value) : base (value.AccessString, value)
+            {
+                m_pane = pane;
+            }
+
+            public override void SetValue (object component, object value)
+            {
+                ECMultiInstanceChangeEventArgs args = new ECMultiInstanceChangeEventArgs (this);
+                m_pane?.BeforePropertyChangeEventHandler (m_pane, args);
+                base.SetValue (component, value);
+                m_pane?.AfterPropertyChangeEventHandler (m_pane, args);
+            }
         }
 
         private class ValuesDescriptor : CustomTypeDescriptor
         {
             private readonly List<IECPropertyValue> m_values;
+            private readonly ECPropertyPane m_pane;
 
-            public ValuesDescriptor (List<IECPropertyValue> values)
+            public ValuesDescriptor (List<IECPropertyValue> values, ECPropertyPane pane = null)
             {
                 m_values = values;
+                m_pane = pane;
             }
 
             public override PropertyDescriptorCollection GetProperties (Attribute[] attributes)
@@ -118,7 +149,7 @@ namespace Bentley.ECObjects.UI
 
             public override PropertyDescriptorCollection GetProperties ()
             {
-                return new PropertyDescriptorCollection (m_values.ConvertAll (v => (PropertyDescriptor)new ECEnumerablePropertyDescriptor (v.AccessString, v)).ToArray ());
+                return new PropertyDescriptorCollection (m_values.ConvertAll (v => (PropertyDescriptor)new PaneDescriptor (m_pane, v)).ToArray ());
             }
 
             public override object GetPropertyOwner (PropertyDescriptor pd)

@@ -90,6 +90,7 @@ namespace Bentley.ECObjects.Instance
                     return string.Join (";", new List<ECPropertyValue> (m_members.Values).ConvertAll (m => m.XmlStringValue));
                 return StringValue;
             }
+            set { StringValue = value; }
         }
 
         public bool IsArray

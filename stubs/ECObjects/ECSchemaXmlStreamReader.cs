@@ -8,15 +8,17 @@ namespace Bentley.ECObjects.XML
     public class ECSchemaXmlStreamReader : IDisposable
     {
         private readonly Stream m_stream;
+        private readonly IECSchemaFactory m_factory;
 
         public ECSchemaXmlStreamReader (Stream stream)
         {
             m_stream = stream;
         }
 
-        /// <summary>The stand-in makes its own schema objects; the factory is not called.</summary>
+        /// <summary>The factory makes the schema, its classes and properties.</summary>
         public ECSchemaXmlStreamReader (Stream stream, IECSchemaFactory factory) : this (stream)
         {
+            m_factory = factory;
         }
 
         public void Close ()
@@ -26,7 +28,7 @@ namespace Bentley.ECObjects.XML
         public IECSchema Deserialize ()
         {
             using (StreamReader reader = new StreamReader (m_stream, System.Text.Encoding.UTF8, true, 4096, true))
-                return new ECSchemaXmlStringReader (reader.ReadToEnd ()).Deserialize ();
+                return new ECSchemaXmlStringReader (reader.ReadToEnd (), m_factory).Deserialize ();
         }
 
         public void Dispose ()

@@ -1,5 +1,6 @@
 // Stand-in for the EC object framework: reads a schema from the XML ECSchemaXmlWriter writes; references are
-// found through the framework's schema locaters.
+// found through the framework's schema locaters. With a schema factory, the factory makes the schema, its classes
+// and properties (a property it returns no object for is left out).
 using System.Xml;
 using Bentley.ECObjects.Schema;
 
@@ -8,10 +9,16 @@ namespace Bentley.ECObjects.XML
     public class ECSchemaXmlStringReader
     {
         private readonly string m_xml;
+        private readonly IECSchemaFactory m_factory;
 
         public ECSchemaXmlStringReader (string xml)
         {
             m_xml = xml;
+        }
+
+        public ECSchemaXmlStringReader (string xml, IECSchemaFactory factory) : this (xml)
+        {
+            m_factory = factory;
         }
 
         public IECSchema Deserialize ()
@@ -20,19 +27,25 @@ namespace Bentley.ECObjects.XML
             document.LoadXml (m_xml);
             XmlElement root = document.DocumentElement;
             string[] version = root.GetAttribute ("version").Split ('.');
-            ECSchema schema = new ECSchema (root.GetAttribute ("schemaName"), int.Parse (version[0]), int.Parse (version[1]), null);
+            IECSchema schema = null == m_factory ? new ECSchema (root.GetAttribute ("schemaName"), int.Parse (version[0]), int.Parse (version[1]), null)
+                : m_factory.CreateSchema (root.GetAttribute ("schemaName"), int.Parse (version[0]), int.Parse (version[1]), null);
             foreach (XmlElement reference in root.SelectNodes ("ECSchemaReference"))
             {
                 IECSchema referenced = Bentley.ECObjects.ECObjects.LocateSchema (reference.GetAttribute ("name") + "." + reference.GetAttribute ("version"), SchemaMatchType.Exact, null, null);
                 if (null != referenced)
-                    schema.AddReferencedSchema (referenced);
+                    ((ECSchema)schema).AddReferencedSchema (referenced);
             }
             foreach (XmlElement classElement in root.SelectNodes ("ECClass|ECRelationshipClass"))
             {
                 XmlNode baseName = classElement.SelectSingleNode ("BaseClass");
                 IECClass baseClass = null == baseName ? null : schema[baseName.InnerText];
-                ECClass ecClass = classElement.LocalName == "ECRelationshipClass" ? new ECRelationshipClass (classElement.GetAttribute ("typeName"))
-                    : new ECClass (classElement.GetAttribute ("typeName"), baseClass, classElement.GetAttribute ("isStruct") == "True");
+                ECClass ecClass;
+                if (null != m_factory)
+                    ecClass = (ECClass)(classElement.LocalName == "ECRelationshipClass" ? m_factory.CreateRelationshipClass (schema, classElement.GetAttribute ("typeName"), baseClass)
+                        : m_factory.CreateClass (schema, classElement.GetAttribute ("typeName"), baseClass, classElement.GetAttribute ("isStruct") == "True"));
+                else
+                    ecClass = classElement.LocalName == "ECRelationshipClass" ? new ECRelationshipClass (classElement.GetAttribute ("typeName"))
+                        : new ECClass (classElement.GetAttribute ("typeName"), baseClass, classElement.GetAttribute ("isStruct") == "True");
                 foreach (XmlElement propertyElement in classElement.SelectNodes ("ECProperty|ECStructProperty|ECArrayProperty|ECStructArrayProperty"))
                 {
                     // Struct properties name a struct class of the schema (declared before); array kinds hold members
@@ -41,7 +54,10 @@ namespace Bentley.ECObjects.XML
                     IECType type = Bentley.ECObjects.ECObjects.GetInstalledType (typeName) ?? schema[typeName] ?? Primitive (typeName);
                     if (propertyElement.LocalName.EndsWith ("ArrayProperty"))
                         type = new ECArrayType (type);
-                    ECProperty property = new ECProperty (propertyElement.GetAttribute ("propertyName"), type);
+                    ECProperty property = null == m_factory ? new ECProperty (propertyElement.GetAttribute ("propertyName"), type)
+                        : (ECProperty)m_factory.CreateProperty (ecClass, propertyElement.GetAttribute ("propertyName"), type);
+                    if (null == property)
+                        continue;
                     if (propertyElement.HasAttribute ("displayLabel"))
                         property.DisplayLabel = propertyElement.GetAttribute ("displayLabel");
                     ecClass.Add (property);

@@ -22,7 +22,8 @@ namespace Bentley.ECObjects.Instance
         /// <summary>Neither an array nor a struct.</summary>
         bool IsPrimitive { get; }
         /// <summary>The value as invariant text, members included.</summary>
-        string XmlStringValue { get; }
+        /// <summary>The value as the instance XML writes it; setting a primitive value reads that form.</summary>
+        string XmlStringValue { get; set; }
         /// <summary>The same value held by another container.</summary>
         IECPropertyValue Clone (IECValueContainer container);
         int ArrayIndex { get; }

@@ -7,5 +7,8 @@ namespace Bentley.ECObjects.Lightweight
         Yes = 1,
         NotNull = 2,
         IsNullCanSet = 3,
+        False = 0,
+        True = 1,
+        DACP_PropertyIsNotNull = 2,
     }
 }

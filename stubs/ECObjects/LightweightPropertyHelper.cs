@@ -36,6 +36,15 @@ namespace Bentley.ECObjects.Lightweight
             return property;
         }
 
+        /// <summary>A long property; with display strings it offers them as its standard values (as ints).</summary>
+        public static LightweightProperty CreateInt64Property (string name, string displayLabel, LightweightInt64Type type, object propertyData, int priority, IECInstance category, int extendedType, bool isReadOnly, string[] displayStrings, int[] values)
+        {
+            LightweightProperty property = (LightweightProperty)Create (name, displayLabel, type, propertyData, priority, category, isReadOnly);
+            if (null != displayStrings && null != values)
+                ECPropertyPane.SetStandardIntValues (property, true, displayStrings, values);
+            return property;
+        }
+
         /// <summary>An int property; with display strings it offers them as its standard values.</summary>
         public static LightweightProperty CreateIntProperty (string name, string displayLabel, LightweightInt32Type type, object propertyData, int priority, IECInstance category, ECPropertyPane.PropertyExtendedType extendedType, bool isReadOnly, string[] displayStrings, int[] values)
         {

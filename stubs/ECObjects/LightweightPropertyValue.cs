@@ -100,6 +100,7 @@ namespace Bentley.ECObjects.Lightweight
         public string XmlStringValue
         {
             get { return StringValue; }
+            set { StringValue = value; }
         }
 
         public bool IsStruct

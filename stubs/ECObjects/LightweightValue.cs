@@ -85,6 +85,7 @@ namespace Bentley.ECObjects.Lightweight
         public string XmlStringValue
         {
             get { return StringValue; }
+            set { StringValue = value; }
         }
 
         public bool IsStruct

@@ -5,6 +5,8 @@ namespace Bentley.ECObjects.UI
     {
         Unknown = 0,
         UnDefined = 0,
+        /// <summary>Shown as other filters say.</summary>
+        Show = 0,
         Hide = 1,
         Disable = 2,
         ReadOnly = 2,

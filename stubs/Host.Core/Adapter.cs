@@ -52,6 +52,14 @@ namespace Bentley.MicroStation.WinForms
         public IMatchLifetime LifetimeOwner { get; private set; }
 
         /// <summary>Registers the form as a top-level window of the host, under its own name.</summary>
+        private static readonly System.Collections.Generic.HashSet<string> s_loadedWindowNames = new System.Collections.Generic.HashSet<string> ();
+
+        /// <summary>True until a top-level form of the name has been attached in this session.</summary>
+        public static bool IsFirstLoad (string windowName)
+        {
+            return !s_loadedWindowNames.Contains (windowName);
+        }
+
         public void AttachAsTopLevelForm (IMatchLifetime owner, bool restoreSizeAndPosition)
         {
             AttachAsTopLevelForm (owner, restoreSizeAndPosition, null);
@@ -62,7 +70,10 @@ namespace Bentley.MicroStation.WinForms
         {
             LifetimeOwner = owner;
             if (!string.IsNullOrEmpty (windowName))
+            {
                 Name = windowName;
+                s_loadedWindowNames.Add (windowName);
+            }
             StartPosition = FormStartPosition.CenterScreen;
         }
 

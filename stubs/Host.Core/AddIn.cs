@@ -230,6 +230,14 @@ namespace Bentley.MicroStation
 
         public class CompressDesignFileEventArgs : EventArgs
         {
+            public enum When
+            {
+                Before = 0,
+                After = 1,
+            }
+
+            /// <summary>Whether the compress is about to happen or has happened.</summary>
+            public When WhenCode { get; set; }
         }
 
         public class TextStyleChangeEventArgs : EventArgs

@@ -16,5 +16,8 @@ namespace Bentley.MicroStation
         MenuText = -3,
         /// <summary>No colour is substituted: the icon keeps its own.</summary>
         Reserved = -4,
+        Indx7 = 7,
+        /// <summary>No colour given.</summary>
+        Invalid = -5,
     }
 }

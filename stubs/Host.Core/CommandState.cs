@@ -19,6 +19,16 @@ namespace Bentley.Interop.MicroStationDGN
             primitive.Start ();
         }
 
+        /// <summary>Starts the active primitive again from its first input.</summary>
+        public void RestartPrimitive ()
+        {
+            IPrimitiveCommandEvents primitive = s_primitive;
+            if (null == primitive)
+                return;
+            primitive.Cleanup ();
+            primitive.Start ();
+        }
+
         /// <summary>Ends the active primitive: it is cleaned up and gets no more input.</summary>
         public void StartDefaultCommand ()
         {

@@ -11,6 +11,12 @@ namespace Bentley.Internal.MicroStation
             m_model = model;
         }
 
+        /// <summary>The file of the model: the master file for the active model, else the file named as the model.</summary>
+        public DgnFileObject (ModelReference model)
+            : this (null == model || model.IsActive ? Session.Instance.GetMasterFileName () : model.Name, model)
+        {
+        }
+
         public string FileName { get; private set; }
 
         public ModelReference ModelReference
@@ -42,6 +48,7 @@ namespace Bentley.Internal.MicroStation
             DGN_V8 = 2,
             DWG = 3,
             DWG_R13_14 = 4,
+            PDF = 5,
         }
 
         /// <summary>Files of the stand-in session are design files of the current format, drawing files by their extension.</summary>
@@ -49,9 +56,17 @@ namespace Bentley.Internal.MicroStation
         {
             get
             {
-                string extension = System.IO.Path.GetExtension (FileName ?? "").ToLowerInvariant ();
-                return (".dwg" == extension || ".dxf" == extension) ? FileFormat.DWG : FileFormat.DGN_V8;
+                return GetFormat (FileName);
             }
+        }
+
+        /// <summary>The format of the named file, by its extension: drawing and PDF files, else the current design format.</summary>
+        public static FileFormat GetFormat (string fileName)
+        {
+            string extension = System.IO.Path.GetExtension (fileName ?? "").ToLowerInvariant ();
+            if (".pdf" == extension)
+                return FileFormat.PDF;
+            return (".dwg" == extension || ".dxf" == extension) ? FileFormat.DWG : FileFormat.DGN_V8;
         }
 
         /// <summary>Whether the named file is the session's master file (compared without case).</summary>

@@ -7,4 +7,5 @@ public enum DgnSaveReasons
     FileClose = 3,
     ApplInitiated = 4,
     Compress = 5,
+    SAVE_REASON_INTERNAL_AUTOSAVE_BEFORE_CALLBACK_ISSUED = 6,
 }

@@ -26,6 +26,8 @@ namespace Bentley.Internal.MicroStation.Elements
             ReferenceAttachment = 100,
             Raster = 94,
             PointCloud = 106,
+            /// <summary>A point cloud display style's non-graphic element.</summary>
+            PointCloudDisplayStyle = 107,
         }
 
         private List<Tag> m_tags;
@@ -136,6 +138,9 @@ namespace Bentley.Internal.MicroStation.Elements
 
         /// <summary>Locked itself or by its level.</summary>
         public bool IsEffectivelyLocked { get; set; }
+
+        /// <summary>The element's own lock (IsEffectivelyLocked also counts its level's).</summary>
+        public bool IsLocked { get; set; }
 
         /// <summary>A component of a complex element (cell, complex chain) rather than an element of its own.</summary>
         public bool IsComplexComponent { get; set; }

@@ -18,5 +18,8 @@ namespace Bentley.Internal.MicroStation
         SeedFile = 0x100,
         FilterDir = 0x200,
         ConfirmOverwrite = 0x400,
+        ALLOW_CREATE_FOLDER = 0x800,
+        DirectoryOpen = 0x1000,
+        MultipleSelect = 0x2000,
     }
 }

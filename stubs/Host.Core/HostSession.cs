@@ -142,6 +142,7 @@ namespace Bentley.Internal.MicroStation
             s_addIns.Add (loaded);
             foreach (Type type in types.Where (t => null != t.GetCustomAttribute<InstanceOnLoadAttribute> ()))
                 Activator.CreateInstance (type, true);
+            RasterEngine.Bind (assembly);
             int status = addIn.InvokeRun (new[] { attribute.MdlTaskID });
             if (0 != status)
                 Console.Out.WriteLine ("Error: " + attribute.MdlTaskID + " returned " + status + " from Run");
@@ -181,19 +182,85 @@ namespace Bentley.Internal.MicroStation
                 OpenDesignFile (keyin.Trim ().Substring (3).Trim ('"'));
                 return true;
             }
+            if (1 == words.Length && "FILEDESIGN".Equals (words[0], StringComparison.OrdinalIgnoreCase) && null != Session.Instance.GetActiveFileName ())
+            {
+                NativeDocumentManager.Saved (DgnSaveReasons.UserInitiated);
+                return true;
+            }
+            if (1 == words.Length && "SAVEAS".Equals (words[0], StringComparison.OrdinalIgnoreCase) && null != Session.Instance.GetActiveFileName ())
+            {
+                SaveDesignFileAs ();
+                return true;
+            }
+            if (words.Length > 1 && "REFERENCE".Equals (words[0], StringComparison.OrdinalIgnoreCase) && "ATTACH".Equals (words[1], StringComparison.OrdinalIgnoreCase))
+            {
+                AttachReference (string.Join (" ", words.Skip (2)).Trim ('"'));
+                return true;
+            }
             if (words.Length > 2 && "MDL".Equals (words[0], StringComparison.OrdinalIgnoreCase) && ProcessMdlKeyin (words))
                 return true;
             AddIn.HostMessageCenter.ShowErrorMessage ("Unknown keyin: " + string.Join (" ", words), null, false);
             return false;
         }
 
-        /// <summary>The host's RD=file keyin: the active design file closes and the named file becomes the active one.</summary>
+        /// <summary>
+        /// The host's RD=file keyin: the active design file closes and the named file becomes the active one (the
+        /// document manager's local file when the name is one of its documents). FILEDESIGN saves it (the stand-in's
+        /// elements are kept in memory: its document is told).
+        /// </summary>
         private static void OpenDesignFile (string fileName)
         {
-            string path = Path.GetFullPath (fileName);
+            string path = NativeDocumentManager.Open (fileName) ?? Path.GetFullPath (fileName);
             AddIn.RaiseNewDesignFile (Session.Instance.GetActiveFileName (), AddIn.NewDesignFileEventArgs.When.BeforeDesignFileClose);
             Session.Instance.SetActiveFileName (path);
             AddIn.RaiseNewDesignFile (path, AddIn.NewDesignFileEventArgs.When.AfterDesignFileOpen);
+        }
+
+        /// <summary>
+        /// The host's REFERENCE ATTACH [file] keyin (no file: the host's open dialog names it): the file (the document
+        /// manager's local copy when the name is one of its documents) is attached to the active model.
+        /// </summary>
+        private static void AttachReference (string fileName)
+        {
+            if (0 == fileName.Length)
+            {
+                using (MSDocumentOpenDialogParams dialogParams = new MSDocumentOpenDialogParams ())
+                {
+                    MSDocument document = MSDocumentManager.GetInstance ().OpenDocumentDialog (dialogParams, FileListAttr.OpenDialog, MSDocumentOpenMode.Reference);
+                    if (null == document)
+                        return;
+                    fileName = document.GetFileName ();
+                }
+            }
+            string path = NativeDocumentManager.Reference (fileName) ?? Path.GetFullPath (fileName);
+            NativeDocumentManager.ReferenceAttached (ModelReference.Active.AttachReference (path), path);
+        }
+
+        /// <summary>
+        /// The host's SAVEAS keyin: the active design file is written to the new document the document manager names
+        /// (without a manager, to the file the host's own create dialog names), which becomes the active design file.
+        /// </summary>
+        private static void SaveDesignFileAs ()
+        {
+            string target;
+            bool byManager = NativeDocumentManager.CreateNew (out target);
+            if (!byManager)
+            {
+                using (MSDocumentOpenDialogParams dialogParams = new MSDocumentOpenDialogParams ())
+                {
+                    dialogParams.SetSuggestedFileName (Session.Instance.GetActiveFileName ());
+                    MSDocument document = MSDocumentManager.GetInstance ().CreateNewDocumentDialog (dialogParams, MSDocumentCreateOptions.Default);
+                    target = null == document ? null : document.GetFileName ();
+                }
+            }
+            if (null == target)
+                return;
+            File.Copy (Session.Instance.GetActiveFileName (), target, true);
+            if (byManager && 0 != NativeDocumentManager.Written ())
+                AddIn.HostMessageCenter.ShowErrorMessage ("Cannot save " + target, null, false);
+            AddIn.RaiseNewDesignFile (Session.Instance.GetActiveFileName (), AddIn.NewDesignFileEventArgs.When.BeforeDesignFileClose);
+            Session.Instance.SetActiveFileName (target);
+            AddIn.RaiseNewDesignFile (target, AddIn.NewDesignFileEventArgs.When.AfterDesignFileOpen);
         }
 
         /// <summary>The task the host's task navigation shows as active (set by TASK ACTIVE and TASK SENDTASKCHANGEDASYNC); null for none.</summary>

@@ -12,5 +12,7 @@ namespace Bentley.MicroStation
         Active = 4,
         Color = 5,
         Items = 6,
+        /// <summary>Drawn in the colours of the current state (normal, hot, disabled).</summary>
+        Dynamic = 7,
     }
 }

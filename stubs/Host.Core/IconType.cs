@@ -12,5 +12,8 @@ namespace Bentley.MicroStation
         bitmap = 4,
         BMP = 4,
         Symbol = 5,
+        Pcx = 6,
+        Stream = 7,
+        NULL_IMAGE = 8,
     }
 }

@@ -8,6 +8,14 @@ namespace Bentley.Internal.MicroStation
         private readonly ModelReference m_model;
         private readonly LevelID m_number;
         private string m_name;
+        private static readonly System.Collections.Generic.HashSet<System.Tuple<ModelReference, int>> s_locked = new System.Collections.Generic.HashSet<System.Tuple<ModelReference, int>> ();
+
+        /// <summary>Elements on a locked level cannot be changed.</summary>
+        public bool IsLocked
+        {
+            get { lock (s_locked) return s_locked.Contains (System.Tuple.Create (m_model, (int)m_number)); }
+            set { lock (s_locked) { if (value) s_locked.Add (System.Tuple.Create (m_model, (int)m_number)); else s_locked.Remove (System.Tuple.Create (m_model, (int)m_number)); } }
+        }
 
         internal Level (ModelReference model, LevelID number, string name)
         {

@@ -19,5 +19,11 @@ namespace Bentley.Internal.MicroStation
         {
             return System.IO.Path.GetFileName(m_monikerString);
         }
+
+        /// <summary>The name a list shows: the file or folder name.</summary>
+        public string GetShortDisplayName()
+        {
+            return System.IO.Path.GetFileName(null == m_monikerString ? null : m_monikerString.TrimEnd('/', '\\'));
+        }
     }
 }

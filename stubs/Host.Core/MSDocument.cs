@@ -29,9 +29,10 @@ namespace Bentley.Internal.MicroStation
             return 0;
         }
 
-        /// <summary>Makes the file available locally; documents of the stand-in are plain local files already.</summary>
-        public void FetchByOptions (MSDocumentFetchOptions options)
+        /// <summary>Makes the file available locally; documents of the stand-in are plain local files already: 0.</summary>
+        public int FetchByOptions (MSDocumentFetchOptions options)
         {
+            return 0;
         }
 
         /// <summary>Whether the document is kept by a document management system; plain files are not.</summary>
@@ -40,9 +41,10 @@ namespace Bentley.Internal.MicroStation
             return false;
         }
 
-        /// <summary>Makes the file available locally; plain files are local already.</summary>
-        public void Fetch (MSDocumentFetchMode mode)
+        /// <summary>Makes the file available locally; plain files are local already: 0.</summary>
+        public int Fetch (MSDocumentFetchMode mode)
         {
+            return 0;
         }
 
         /// <summary>Deletes the local file.</summary>
@@ -54,6 +56,44 @@ namespace Bentley.Internal.MicroStation
 
         public void Dispose ()
         {
+        }
+
+        /// <summary>A local file: writable unless it is read-only on disk.</summary>
+        public MSDocumentAccess GetCurrentUserAccess ()
+        {
+            return System.IO.File.Exists (m_fileName) && System.IO.FileAttributes.ReadOnly == (System.IO.File.GetAttributes (m_fileName) & System.IO.FileAttributes.ReadOnly) ? MSDocumentAccess.ReadOnly : MSDocumentAccess.Write;
+        }
+
+        public MSDocumentAccess GetAvailableAccess ()
+        {
+            return GetCurrentUserAccess ();
+        }
+
+        /// <summary>A local file has no server copy to fall behind.</summary>
+        public bool NeedsRefresh ()
+        {
+            return false;
+        }
+
+        public bool HasLocalChanges ()
+        {
+            return false;
+        }
+
+        /// <summary>A local file is its own server copy: nothing to send; 0.</summary>
+        public int Put (MSDocumentPutMode mode)
+        {
+            return 0;
+        }
+
+        public int Put (MSDocumentPutMode mode, string comment)
+        {
+            return 0;
+        }
+
+        public int PutByOptions (MSDocumentPutOptions options)
+        {
+            return 0;
         }
     }
 }

@@ -7,5 +7,7 @@ namespace Bentley.Internal.MicroStation
         ReadOnly = 1,
         DenyChanges = 2,
         CheckIn = 3,
+        Unknown = -1,
+        Write = 4,
     }
 }

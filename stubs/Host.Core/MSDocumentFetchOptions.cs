@@ -22,5 +22,6 @@ namespace Bentley.Internal.MicroStation
         DoNotPromptForDependency = 0x1000,
         FetchStatusAlways = 0x2000,
         FetchState = 0x4000,
+        FORCE_FETCH = 0x8000,
     }
 }

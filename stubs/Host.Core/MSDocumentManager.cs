@@ -206,5 +206,46 @@ namespace Bentley.Internal.MicroStation
             }
             return DialogResult.OK == dialog.ShowDialog () ? new MSDocument (dialog.FileName) : null;
         }
+
+        public MSBaseMonikerList CreateMSBaseMonikerList ()
+        {
+            return new MSBaseMonikerList ();
+        }
+
+        public MSDocumentMonikerList MonikerListFromDocumentList (MSDocumentList documents)
+        {
+            MSDocumentMonikerList monikers = new MSDocumentMonikerList ();
+            for (int i = 0; i < documents.GetCount (); i++)
+                monikers.Add (documents.GetEntry (i).GetMoniker ());
+            return monikers;
+        }
+
+        /// <summary>Lets the user pick one or more files; null when cancelled.</summary>
+        public MSDocumentList OpenDocumentListEditDialog (MSDocumentOpenDialogParams dialogParams, MSDocumentList initialList, FileListAttr attributes, string searchConfigVar, string defaultDir, MSDocumentOpenMode openMode)
+        {
+            MSDocument document = OpenDocumentDialog (dialogParams, attributes, openMode);
+            if (null == document)
+                return null;
+            MSDocumentList documents = new MSDocumentList ();
+            documents.Add (document);
+            return documents;
+        }
+
+        /// <summary>Lets the user pick a folder (AnswerFileName answers for the user); null when cancelled.</summary>
+        public MSFolderMoniker OpenFolderDialog (MSDocumentOpenDialogParams dialogParams, FileListAttr attributes, string searchConfigVar, MSDocumentOpenMode openMode)
+        {
+            if (null != AnswerFileName)
+            {
+                string answer = AnswerFileName;
+                AnswerFileName = null;
+                return new MSFolderMoniker (answer);
+            }
+            using (FolderBrowserDialog dialog = new FolderBrowserDialog ())
+            {
+                dialog.Description = dialogParams.Title;
+                dialog.ShowNewFolderButton = FileListAttr.ALLOW_CREATE_FOLDER == (attributes & FileListAttr.ALLOW_CREATE_FOLDER);
+                return DialogResult.OK == dialog.ShowDialog () ? new MSFolderMoniker (dialog.SelectedPath) : null;
+            }
+        }
     }
 }

@@ -64,5 +64,12 @@ namespace Bentley.Internal.MicroStation
         public void Dispose ()
         {
         }
+
+        public int DialogId { get; private set; }
+
+        public void SetDialogId (int dialogId)
+        {
+            DialogId = dialogId;
+        }
     }
 }

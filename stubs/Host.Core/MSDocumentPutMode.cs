@@ -10,7 +10,7 @@ namespace Bentley.Internal.MicroStation
         Discard = 4,
         UpdateServerCopy = 5,
         UpdateTemp = 6,
-        PUT_MODE_SERVER = 7,
+        PUT_MODE_SERVER = Commit,
         PUT_MODE_CHECKIN = 8,
         CHECKIN = 9,
         DONTCHECKIN_CHECKEDIN = 10,

@@ -11,5 +11,6 @@ namespace Bentley.Internal.MicroStation
         MSDocumentPutOptionsNone = 0,
         MSDocumentPutOptionsSuppressSave = 8,
         ModifyAndDelete = 16,
+        FORCE_SAVE = 32,
     }
 }

@@ -228,6 +228,13 @@ namespace Bentley.Internal.MicroStation
         /// <summary>True when the model may not be changed.</summary>
         public bool IsReadOnly { get; set; }
 
+        /// <summary>Whether the model is attached to the active model as a reference to itself; the stand-in makes no
+        /// such attachments.</summary>
+        public bool IsSelfAttachmentToActive
+        {
+            get { return false; }
+        }
+
         public LevelID ActiveLevel { get; set; }
 
         public ElementColor ActiveColor { get; set; }

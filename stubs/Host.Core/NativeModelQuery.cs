@@ -22,6 +22,7 @@ namespace Bentley.Internal.MicroStation
             Unhilite = 7,
             Select = 8,
             ClearSelection = 9,
+            UorPerMaster = 10,
         }
 
         [UnmanagedFunctionPointer (CallingConvention.Cdecl)]
@@ -90,6 +91,8 @@ namespace Bentley.Internal.MicroStation
                     return new IntPtr (model.IsRoot ? 0 : 1);
                 case Question.ModelID:
                     return new IntPtr (model.Handle.ToInt32 () - 1);
+                case Question.UorPerMaster:
+                    return new IntPtr ((long)model.UorPerMaster);
                 case Question.RootParent:
                     while (!model.IsRoot)
                         model = model.Parent;

@@ -17,6 +17,12 @@ namespace Bentley.Properties
             get { return s_instance; }
         }
 
+        /// <summary>The property pane's own text for the key; the host's string table is not here, so the key itself.</summary>
+        public static string GetLocalizedString (string key)
+        {
+            return key;
+        }
+
         public List<IECPresentationFilter> PropertyFilters
         {
             get { return m_propertyFilters; }
@@ -28,6 +34,11 @@ namespace Bentley.Properties
         public ECMenuProviderList MenuProviders
         {
             get { return m_menuProviders; }
+        }
+
+        public void AddContextMenuProvider (Bentley.ECObjects.UI.IECContextMenuProvider provider)
+        {
+            m_menuProviders.Add (provider);
         }
 
         private readonly List<IPropertyEnabler> m_elementPropertyEnablers = new List<IPropertyEnabler> ();
@@ -88,6 +99,11 @@ namespace Bentley.Properties
                     copy[instance] = values;
                 }
             return copy;
+        }
+
+        /// <summary>The dialog was accepted: the instances were edited in place and stand; the copy is dropped.</summary>
+        public static void AcceptModalCopy (object modalCopy, Bentley.ECObjects.Instance.ECInstanceListSet instanceListSet)
+        {
         }
 
         /// <summary>Puts back the values MakeModalCopy took: the dialog was cancelled.</summary>

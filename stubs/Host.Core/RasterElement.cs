@@ -66,6 +66,11 @@ namespace Bentley.Internal.MicroStation.Elements
         /// <summary>The attachment's coordinate system (a native MstnGCS*); zero when it has none.</summary>
         public IntPtr GCS { get; set; }
 
+        /// <summary>The layers of a layered raster; empty for others.</summary>
+        public System.Collections.Generic.List<RasterLayer> Layers { get; } = new System.Collections.Generic.List<RasterLayer> ();
+        /// <summary>What the layers are: "PDF" (a document's layers) or "WMS" (a map server's); empty when none.</summary>
+        public string LayersFormat { get; set; } = "";
+
         /// <summary>The raster engine's native record of this attachment (its handle is the element id).</summary>
         public unsafe Bentley.Ustn.Raster.HIERaster* RasterP
         {

@@ -127,6 +127,7 @@ namespace Bentley.Internal.MicroStation
         {
             Front = 0,
             Back = 1,
+            FRONT = Front,
         }
 
         /// <summary>Who a queued keyin comes from.</summary>
@@ -137,6 +138,7 @@ namespace Bentley.Internal.MicroStation
             Other = 2,
             /// <summary>A browse button of a dialog.</summary>
             vAdvancedBrowse = 3,
+            REALITY_MODELING_MANAGER = 4,
         }
 
         /// <summary>The sources a keyin is sent from, cast to InputSource by callers.</summary>
@@ -169,6 +171,32 @@ namespace Bentley.Internal.MicroStation
         public bool EnqueueCmd (uint commandNumber, string taskId, string unparsed, bool fromUser)
         {
             return EnqueueCmd (unchecked ((int)commandNumber), taskId, unparsed, fromUser);
+        }
+
+        /// <summary>The name the undo steps of the current command take; null: the command's own.</summary>
+        public string CurrentCommandName { get; private set; }
+
+        public void SetCurrentCommandName (string name)
+        {
+            CurrentCommandName = name;
+        }
+
+        public void RestartCurrentCommand ()
+        {
+            new Bentley.Interop.MicroStationDGN.CommandState ().RestartPrimitive ();
+        }
+
+        /// <summary>Ends the undo step so far: the changes made under the current command name become one step.</summary>
+        public void SetUndoMark ()
+        {
+            UndoMark mark = new UndoMark (CurrentCommandName, false);
+            mark.Modified = null != CurrentCommandName;
+            mark.Clear ();
+        }
+
+        /// <summary>Updates the elements that depend on changed ones; the stand-in's elements have no dependents.</summary>
+        public void ProcessDependencies ()
+        {
         }
 
         /// <summary>Runs the command of that number with its unparsed text; false when no handler takes the number.</summary>

@@ -12,6 +12,9 @@ namespace Bentley.Internal.MicroStation.Elements
 
         public string Name { get; set; }
 
+        /// <summary>The name of the icon the view shows with (the saved view icon unless one was set).</summary>
+        public string ViewIcon { get; set; } = "SavedView";
+
         /// <summary>The model the view looks at.</summary>
         public ModelReference RootModelRef
         {

@@ -14,7 +14,7 @@ namespace Bentley.MicroStation.Print
             switch (standardExpression)
             {
                 case StandardOutputFileNameExpression.DocumentAndModelEnvironment:
-                    return "PrintDefinition.SourceFileName & \"-\" & PrintDefinition.ModelName";
+                    return "PrintDefinition.SourceFile & \"-\" & PrintDefinition.MasterModelName";
                 default:
                     return string.Empty;
             }

@@ -10,5 +10,6 @@ namespace Bentley.UI.Controls.WinForms
         MouseTracking = WhenMouseOver,
         /// <summary>The background is filled (hover, pressed, checked) only when needed, with no border.</summary>
         FilleDrawnIfNecessary = 3,
+        OnMouseOverOrToggle = WhenMouseOver,
     }
 }

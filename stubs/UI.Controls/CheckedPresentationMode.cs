@@ -10,5 +10,6 @@ namespace Bentley.UI.Controls.WinForms
         Segmented = 3,
         /// <summary>A checked item is drawn pressed.</summary>
         ShowPressed = 4,
+        None = 5,
     }
 }

@@ -6,5 +6,6 @@ namespace Bentley.UI.Controls.WinForms
         WhenMouseOver = 0,
         AlwaysDraw = 1,
         NeverDraw = 2,
+        OnMouseOverOrToggle = WhenMouseOver,
     }
 }

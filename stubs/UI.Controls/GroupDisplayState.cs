@@ -7,6 +7,8 @@ namespace Bentley.UI.Controls.WinForms.GroupPanel
         Fixed = 0,
         Expanded = 1,
         Collapsed = 2,
+        /// <summary>The group's content is being worked on in the host (a tool runs); not shown as a state of its own.</summary>
+        WorkingInMicroStation = 3,
         OPENED = Expanded,
         CLOSED = Collapsed,
         InTitleBar = Collapsed,

@@ -34,6 +34,12 @@ namespace Bentley.UI.Controls.WinForms.GroupPanel
             AutoScroll = true;
         }
 
+        /// <summary>How the container scales with the font or screen; the stand-in lays its groups out as they are.</summary>
+        public AutoScaleMode AutoScaleMode { get; set; }
+
+        /// <summary>When the container validates its groups' input as focus leaves them.</summary>
+        public AutoValidate AutoValidate { get; set; }
+
         public bool AllowGroupHeaderContextMenuManagement { get; set; }
         public bool AllowGroupPanelReordering { get; set; }
         public bool AllowGroupPanelShowHide { get; set; }

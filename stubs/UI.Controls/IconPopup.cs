@@ -17,6 +17,15 @@ namespace Bentley.UI.Controls.WinForms
 
         public DividerDrawOption DividerDrawOption { get; set; }
 
+        public StringAlignment ButtonTextAlignment { get; set; }
+
+        /// <summary>Draws the arrow pointing left (for pop-ups that open to the left).</summary>
+        public bool MirrorPopupMenuArrow { get; set; }
+
+        public PresentationMode PresentationMode { get; set; }
+
+        public bool UseDarkGrayIcon { get; set; }
+
         /// <summary>Whether the pop-up the arrow opened is showing (set by the pop-up's owner through RegisterPopupMenu).</summary>
         public bool IsPopupOpen
         {

@@ -27,7 +27,6 @@ namespace Bentley.Windowing
             {
                 form.TopLevel = false;
                 form.FormBorderStyle = FormBorderStyle.None;
-                form.Visible = true;
             }
             m_zone.FloatingSize = content.Size;
             content.Dock = DockStyle.Fill;
@@ -36,6 +35,15 @@ namespace Bentley.Windowing
         }
 
         public Control Content { get; private set; }
+
+        /// <summary>Shows a form content once its zone is in place: a child form that gets its window while its
+        /// zone is being parented to a shown window makes Mono's form window manager map it over and over.</summary>
+        internal void ShowContent ()
+        {
+            Form form = Content as Form;
+            if (null != form && !form.TopLevel)
+                form.Visible = true;
+        }
 
         public string Name { get; private set; }
 
@@ -144,8 +152,14 @@ namespace Bentley.Windowing
         }
 
         /// <summary>Closes the panel: its zone leaves its place, a floating form holding it closes, the content closes.</summary>
+        private bool m_closed;
+
+        /// <summary>Closes the panel and its content; a panel closed already (its content closing it again) stays closed.</summary>
         public void Close ()
         {
+            if (m_closed)
+                return;
+            m_closed = true;
             Form floating = m_zone.Parent as Form;
             if (null != m_zone.Parent)
                 m_zone.Parent.Controls.Remove (m_zone);

@@ -72,6 +72,7 @@ namespace Bentley.Windowing
                 if (null != old && old != host && old != m_mainForm)
                     old.Close ();
                 host.Show ();
+                wc.ShowContent ();
                 if (wasDocked && null != listener)
                     listener.OnUndocked (host);
                 return wc;
@@ -90,6 +91,7 @@ namespace Bentley.Windowing
             if (null != m_cadWindow)
                 m_cadWindow.NotifyChildDocked (wc.Zone, true);
             m_mainForm.Show ();
+            wc.ShowContent ();
             if (null != listener)
                 listener.OnDocked (cadZone, style);
             return wc;

@@ -961,17 +961,128 @@ EXPORT int mdlSystem_setFunction (int type, void *function)
 EXPORT void mdlSystem_startBusyCursor (void) { }
 static char s_currTaskId[] = "HOST";
 EXPORT char *mdlSystem_getCurrTaskID (void) { return s_currTaskId; }
-typedef struct { int vtable, taskId; } DocumentManagerBlock;
-static void *s_documentManager;
+/* The document manager the host asks on open and save. A manager block (an add-in's, put in place by SetManager)
+   starts with its table of functions, and so does each document block it hands back, whose next word is the local
+   file the document is open from (the manager sets it). Without a manager, or when it makes no moniker of a name, the
+   host opens the name as a plain file and there is no active document. */
+typedef struct { void **vtable; int taskId; } DocumentManagerBlock;
+typedef struct { void **vtable; uint16_t *fileName; } DocumentBlock;
+enum { DM_CREATE_MONIKER = 0, DM_DOCUMENT_FROM_MONIKER = 1, DM_CREATE_NEW_DOCUMENT_DIALOG = 2 };
+enum { DOC_FETCH = 0, DOC_PUT = 1, DOC_ON_FILE_SAVED = 2, DOC_ON_NEW_FILE_CREATED = 3 };
+enum { FETCH_OPEN = 1, OPEN_MODE_WRITE = 6, SYSTEM_FILE_SAVEAS = 2 };
+typedef void *(*CreateMonikerFunction) (void *manager, const uint16_t *name, const uint16_t *basePath, const char *envvar, int fullPathFirst);
+typedef DocumentBlock *(*DocumentFromMonikerFunction) (void *manager, void *moniker, int defFileId, int openMode);
+typedef int (*DocumentModeFunction) (DocumentBlock *document, int mode);
+typedef void (*DocumentSavedFunction) (DocumentBlock *document, int reason);
+typedef DocumentBlock *(*CreateNewDocumentDialogFunction) (void *manager, void *params, int options);
+typedef int (*DocumentFunction) (DocumentBlock *document);
+typedef void (*FileSaveAsFunction) (int postSave, const char *destination);
+static DocumentManagerBlock *s_documentManager;
+static DocumentBlock *s_activeDocument;
 EXPORT void *SPDocumentManager_Construct (DocumentManagerBlock *block, const char *taskId)
 {
-    if (block != NULL) block->vtable = 0, block->taskId = 0;
+    if (block != NULL) block->vtable = NULL, block->taskId = 0;
     return block;
 }
-EXPORT void MSDocumentManager_SetManager (void *manager) { s_documentManager = manager; }
+EXPORT void MSDocumentManager_SetManager (void *manager) { s_documentManager = manager, s_activeDocument = NULL; }
 EXPORT void *MSDocumentManager_GetManager (void) { return s_documentManager; }
-EXPORT void *MSDocumentManager_GetActiveDocument (void *manager) { return NULL; }
-EXPORT void MSDocumentManager_CloseAll (void) { }
+EXPORT void *MSDocumentManager_GetActiveDocument (void *manager) { return s_activeDocument; }
+EXPORT void MSDocumentManager_CloseAll (void) { s_activeDocument = NULL; }
+/* The host's own monikers: it opens plain names itself and makes none. */
+EXPORT void *MSDocumentManager_CreateMonikerFromString (void *manager, const uint16_t *name, const uint16_t *basePath, const char *envvar, int fullPathFirst) { return NULL; }
+EXPORT void MSDocument_SetFileName (DocumentBlock *document, const uint16_t *fileName) { free (document->fileName); document->fileName = fileName == NULL ? NULL : wdup (fileName); }
+/* The host's Put: the document's own put. */
+EXPORT int MSDocument_Put (DocumentBlock *document, int putMode)
+{
+    return ((DocumentModeFunction) document->vtable[DOC_PUT]) (document, putMode);
+}
+/* The manager's document of that name, fetched in that mode; NULL: no manager, not its document, or not fetched. */
+static DocumentBlock *fetchDocument (const uint16_t *name, int openMode, int fetchMode)
+{
+    DocumentManagerBlock *m = s_documentManager;
+    if (m == NULL || m->vtable == NULL) return NULL;
+    void *moniker = ((CreateMonikerFunction) m->vtable[DM_CREATE_MONIKER]) (m, name, NULL, NULL, 0);
+    DocumentBlock *d = moniker == NULL ? NULL : ((DocumentFromMonikerFunction) m->vtable[DM_DOCUMENT_FROM_MONIKER]) (m, moniker, 0, openMode);
+    return d == NULL || ((DocumentModeFunction) d->vtable[DOC_FETCH]) (d, fetchMode) != SUCCESS || d->fileName == NULL ? NULL : d;
+}
+/* RD=name: the manager's document of that name, fetched to open; the local file it names is what the host opens. */
+EXPORT const uint16_t *standin_openDocument (const uint16_t *name)
+{
+    s_activeDocument = fetchDocument (name, OPEN_MODE_WRITE, FETCH_OPEN);
+    return s_activeDocument == NULL ? NULL : s_activeDocument->fileName;
+}
+/* REFERENCE ATTACH name: the manager's document of that name, fetched as a reference; the host attaches the local file
+   it names. Each attachment the host makes gets its record (id, file, flags: none set), and the reference-attached
+   system function is told of it (cause 0: a new attachment). */
+enum { OPEN_MODE_REFERENCE = 5, FETCH_REFERENCE = 11, SYSTEM_REFERENCE_ATTACHED = 4, REFATTACHED_NEW = 0 };
+typedef struct { uint64_t referenceID; uint16_t fileName[260]; uint32_t MRFlags; } ReferenceFileInfo;
+typedef int (*ReferenceAttachedFunction) (intptr_t modelRef, int cause);
+static struct { intptr_t modelRef; ReferenceFileInfo info; } s_references[64];
+static int s_referenceCount;
+EXPORT const uint16_t *standin_referenceDocument (const uint16_t *name)
+{
+    DocumentBlock *d = fetchDocument (name, OPEN_MODE_REFERENCE, FETCH_REFERENCE);
+    return d == NULL ? NULL : d->fileName;
+}
+EXPORT void *mdlRefFile_getInfo (intptr_t modelRef)
+{
+    for (int i = 0; i < s_referenceCount; i++)
+        if (s_references[i].modelRef == modelRef) return &s_references[i].info;
+    return NULL;
+}
+EXPORT int standin_referenceAttached (intptr_t modelRef, const uint16_t *fileName)
+{
+    if (mdlRefFile_getInfo (modelRef) == NULL && s_referenceCount < 64)
+    {
+        ReferenceFileInfo *info = &s_references[s_referenceCount].info;
+        size_t n = wlen (fileName);
+        s_references[s_referenceCount++].modelRef = modelRef;
+        info->referenceID = (uint64_t) modelRef;
+        memcpy (info->fileName, fileName, (n < 259 ? n : 259) * 2);
+    }
+    if (s_systemFunction[SYSTEM_REFERENCE_ATTACHED] == NULL) return SUCCESS;
+    return ((ReferenceAttachedFunction) s_systemFunction[SYSTEM_REFERENCE_ATTACHED]) (modelRef, REFATTACHED_NEW);
+}
+/* The host saved the active design file: its document is told why (a DgnSaveReasons value). */
+EXPORT void standin_documentSaved (int reason)
+{
+    if (s_activeDocument != NULL) ((DocumentSavedFunction) s_activeDocument->vtable[DOC_ON_FILE_SAVED]) (s_activeDocument, reason);
+}
+/* SAVEAS: the manager's create dialog names the new document, whose local file the host writes (-1: no manager, the
+   host's own dialog names the file; 0: none named). The save-as system function is told before and after the write;
+   then the document is told it was created, and it is the active document. */
+static DocumentBlock *s_newDocument;
+static char s_newDocumentName[1024];
+static void fileSaveAs (int postSave)
+{
+    if (s_systemFunction[SYSTEM_FILE_SAVEAS] != NULL) ((FileSaveAsFunction) s_systemFunction[SYSTEM_FILE_SAVEAS]) (postSave, s_newDocumentName);
+}
+EXPORT int standin_createNewDocument (const uint16_t **fileName)
+{
+    DocumentManagerBlock *m = s_documentManager;
+    *fileName = NULL;
+    if (m == NULL || m->vtable == NULL) return -1;
+    s_newDocument = ((CreateNewDocumentDialogFunction) m->vtable[DM_CREATE_NEW_DOCUMENT_DIALOG]) (m, NULL, 0);
+    if (s_newDocument == NULL || s_newDocument->fileName == NULL) return s_newDocument = NULL, 0;
+    size_t i, n = wlen (s_newDocument->fileName);
+    for (i = 0; i < n && i < sizeof s_newDocumentName - 1; i++) s_newDocumentName[i] = (char) s_newDocument->fileName[i];
+    s_newDocumentName[i] = 0;
+    fileSaveAs (0);
+    *fileName = s_newDocument->fileName;
+    return 1;
+}
+EXPORT int standin_newDocumentWritten (void)
+{
+    DocumentBlock *d = s_newDocument;
+    if (d == NULL) return ERROR;
+    s_newDocument = NULL;
+    fileSaveAs (1);
+    s_activeDocument = d;
+    return ((DocumentFunction) d->vtable[DOC_ON_NEW_FILE_CREATED]) (d);
+}
+/* The stand-in writes design files in the current format only, and its models hold no references to make relative. */
+EXPORT int dgnFileObj_getTargetFormat (intptr_t file) { return 0; }
+EXPORT int mdlRefFile_makeAllRelative (intptr_t modelRef, void *queryChange) { return SUCCESS; }
 static unsigned char s_modes[64];
 EXPORT unsigned char *mdlSystem_getModes (void) { return s_modes; }
 EXPORT int mdlSession_isReferenceActiveOnly (void) { return 0; }
@@ -996,6 +1107,10 @@ EXPORT int mdlModelRef_isReadOnly (intptr_t m) { return (int) modelQuery (MQ_REA
 EXPORT int mdlModelRef_is3D (intptr_t m) { return (int) modelQuery (MQ_IS3D, m); }
 EXPORT int mdlModelRef_isReference (intptr_t m) { return (int) modelQuery (MQ_ISREFERENCE, m); }
 EXPORT int mdlModelRef_getModelID (intptr_t m) { return (int) modelQuery (MQ_MODELID, m); }
+/* Units of resolution per master unit (part 056); the stand-in's master unit is the meter. */
+enum { MQ_UORPERMASTER = 10 };
+EXPORT double mdlModelRef_getUorPerMaster (intptr_t m) { return (double) modelQuery (MQ_UORPERMASTER, m); }
+EXPORT double mdlModelRef_getUorPerMeter (intptr_t m) { return mdlModelRef_getUorPerMaster (m); }
 /* 0: a model of the file; 1: a reference attachment. */
 EXPORT int mdlModelRef_getType (intptr_t m) { return (int) modelQuery (MQ_ISREFERENCE, m); }
 EXPORT int dgnFileObj_isReadOnly (intptr_t f) { return (int) modelQuery (MQ_READONLY, f); }
@@ -1285,8 +1400,6 @@ static unsigned char s_rasterUserprefsSaved[4096];
 static int s_rasterEventGroupDepth;
 EXPORT void *mdlRasterUserprefs_get (void) { return s_rasterUserprefs; }
 EXPORT int mdlRasterUserprefs_save (int dummy) { memcpy (s_rasterUserprefsSaved, s_rasterUserprefs, sizeof (s_rasterUserprefs)); return 0; }
-/* The save-as settings are the raster engine's; the stand-in has no raster engine, so nothing is set. */
-EXPORT void rimg_SetSaveAsFileSettings (int dummy) { }
 /* An event group gathers raster changes into one notification; the stand-in keeps only the nesting depth. */
 EXPORT void mdlRaster_eventGroupStart (int eventType, int option) { s_rasterEventGroupDepth++; }
 EXPORT void mdlRaster_eventGroupEnd (int eventType) { if (s_rasterEventGroupDepth > 0) s_rasterEventGroupDepth--; }
@@ -1367,6 +1480,15 @@ EXPORT void setRasterSaveAsSettingsRasterFileGCSName (RasterSaveAsSettings *s, c
 EXPORT RasterMFileTypeList *getRasterSaveAsSettingsFileTypeListPtr (RasterSaveAsSettings *s) { return &s->fileTypes; }
 EXPORT unsigned int getRasterMFileTypeListSize (RasterMFileTypeList *l) { return l->count; }
 EXPORT unsigned int getRasterMFileTypeListItemAt (RasterMFileTypeList *l, unsigned int index) { return l->items[index]; }
+/* The host's save-as settings, edited by the raster manager's settings dialog (059): the hook is that dialog, bound
+   when the add-in loads. Defaults: TIFF, true colour, LZW, tiled; every colour mode and the seven file types offered. */
+typedef int (*RasterSaveAsHook) (RasterSaveAsSettings *settings);
+static RasterSaveAsHook s_rasterSaveAsHook;
+static RasterSaveAsSettings s_rasterSaveAsSettings = { .fileType = 0, .colorMode = 3, .colorModeMask = 0x1f, .compression = 1,
+    .tiled = 1, .resampledEnableState = 1, .reprojectedEnableState = 1, .maxColor = 256, .takeGCSFrom = 1,
+    .takeGCSFromEnableState = 1, .fileTypes = { 7, { 0, 1, 2, 3, 4, 5, 6 } } };
+EXPORT void standin_setRasterSaveAsHook (RasterSaveAsHook hook) { s_rasterSaveAsHook = hook; }
+EXPORT void rimg_SetSaveAsFileSettings (int dummy) { if (s_rasterSaveAsHook != NULL) s_rasterSaveAsHook (&s_rasterSaveAsSettings); }
 
 /* The core critical section: one recursive lock of the host, entered by threads that call into the core.
    Released in full by a thread that holds it (the count of its entries comes back) and entered again as often. */
@@ -1404,3 +1526,9 @@ EXPORT void mdlWin32_restoreCoreCriticalSection (const char *caller, int calls)
     while (calls-- > 0)
         mdlWin32_enterCoreCriticalSection (caller);
 }
+
+/* Part 009: the module's C++ operator new and delete (its native view drop handler is allocated through them), and
+   the balloon tooltip of a window, which the stand-in never shows. */
+EXPORT void *new (uint32_t size) { return calloc (1, size == 0 ? 1 : size); }
+EXPORT void delete (void *p) { free (p); }
+EXPORT int mdlWindow_closeBalloonTooltip (void) { return 0; }

@@ -15,14 +15,17 @@ namespace Bentley.PointCloud.Tests
         }
 
         [Fact]
-        public void DialogKeyinsShowReloadAndCloseThePointCloudDialog ()
+        public void DialogKeyinsShowReloadCloseAndShowThePointCloudDialogAgain ()
         {
             Assert.True (HostSession.ProcessKeyin ("pointcloud presentation"));
             PointCloudTabForm form = PointCloudApp.AppObject.TabForm;
-            Assert.NotNull (form);
             Assert.True (form.Visible);
             TabControl tabs = form.Controls.OfType<TabControl> ().Single ();
             Assert.Equal ("Styles", tabs.SelectedTab.Name);
+            Assert.Single (ImportExportTests.All (tabs.SelectedTab).OfType<PointCloudStylesCtrl> ());
+            int styles = Bentley.Ustn.PointCloud.PointCloudDisplayStyleListManager.GetStyles (ModelReference.Active).Count;
+            ImportExportTests.All (tabs.SelectedTab).OfType<ToolStrip> ().Select (t => t.Items["createBtn"]).Single (b => null != b).PerformClick ();
+            Assert.Equal (styles + 1, Bentley.Ustn.PointCloud.PointCloudDisplayStyleListManager.GetStyles (ModelReference.Active).Count);
 
             Assert.True (HostSession.ProcessKeyin ("POINTCLOUD DIALOG RELOAD"));
             TabControl reloaded = form.Controls.OfType<TabControl> ().Single ();
@@ -30,7 +33,15 @@ namespace Bentley.PointCloud.Tests
             Assert.Equal (new[] { "Styles" }, reloaded.TabPages.Cast<TabPage> ().Select (p => p.Name));
 
             Assert.True (HostSession.ProcessKeyin ("POINTCLOUD DIALOG CLOSE"));
-            Assert.False (form.Visible);
+            Assert.True (form.IsDisposed);
+
+            // Open, close, open: the closed dialog is made again.
+            Assert.True (HostSession.ProcessKeyin ("POINTCLOUD DIALOG TOGGLE"));
+            PointCloudTabForm again = PointCloudApp.AppObject.TabForm;
+            Assert.NotSame (form, again);
+            Assert.True (again.Visible);
+            HostSession.ProcessKeyin ("POINTCLOUD DIALOG TOGGLE");
+            Assert.True (again.IsDisposed);
         }
 
         [Fact]

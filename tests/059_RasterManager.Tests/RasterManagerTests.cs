@@ -2,9 +2,13 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using Bentley.Internal.MicroStation;
+using Bentley.Internal.MicroStation.Elements;
 using Bentley.MicroStation.PublishDgn;
 using Bentley.RasterManager;
 using Bentley.Ustn.Raster;
+using Bentley.ECObjects.Instance;
+using Bentley.ECObjects.UI;
+using Bentley.UI.Controls.WinForms;
 using Xunit;
 
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
@@ -51,20 +55,197 @@ namespace RasterManagerTests
         }
 
         [Fact]
-        public void RasterKeyinsRunTheirCommands ()
+        public void AnnotationSettingsKeyinOpensItsDialog ()
         {
-            Assert.True (HostSession.ProcessKeyin ("rastermanager saveasfilesettings"));
             Assert.True (HostSession.ProcessKeyin ("rastermanager annotationsettings"));
             Form form = Application.OpenForms.Cast<Form> ().FirstOrDefault (f => f is AnnotationsSettingsForm);
             Assert.NotNull (form);
             Assert.Equal ("Annotations Settings", form.Text);
         }
 
+        static IECPropertyValue Shown (Form form, string accessString)
+        {
+            ECPropertyPane pane = AllControls (form).OfType<ECPropertyPane> ().Single ();
+            return pane.ShownValues.Single (v => v.AccessString == accessString);
+        }
+
         [Fact]
-        public void ProtectedRasterUsesTheCachedLoginElseAsksForIt ()
+        public void SaveAsSettingsKeyinEditsTheHostsSettingsAndKeepsThemOnlyOnOk ()
+        {
+            string[] fileTypes = null;
+            Assert.True (Answer (() => HostSession.ProcessKeyin ("rastermanager saveasfilesettings"), "SaveAsSettingsForm", f =>
+            {
+                // The host's record: TIFF, tiled; its seven file types offered by name, sorted.
+                IECPropertyValue fileType = Shown (f, "FileType");
+                Assert.Equal (0, fileType.IntValue);
+                fileTypes = new FileTypeTypeConverter ().GetMembers (new ECEnumerablePropertyDescriptor ("FileType", fileType)).Select (m => m.DisplayString).ToArray ();
+                Shown (f, "Tiled").NativeValue = false;
+                Shown (f, "FileType").IntValue = 2;
+            }, DialogResult.OK));
+            Assert.Equal (new[] { "BMP", "GIF", "Intergraph RLE", "JPEG", "JPEG 2000", "PNG", "TIFF" }, fileTypes);
+
+            // Kept: the next opening shows PNG, untiled; a cancelled change is not kept.
+            Assert.True (Answer (() => HostSession.ProcessKeyin ("rastermanager saveasfilesettings"), "SaveAsSettingsForm", f =>
+            {
+                Assert.Equal (2, Shown (f, "FileType").IntValue);
+                Assert.Equal (false, Shown (f, "Tiled").NativeValue);
+            }, DialogResult.Cancel));
+        }
+
+        static int Open (string entryPoint, IntPtr record, string formName, Action<Form> answer, DialogResult result)
+        {
+            int status = -1;
+            Assert.True (Answer (() => status = (int)RasterEngine.Call (entryPoint, record), formName, answer, result));
+            return status;
+        }
+
+        [Fact]
+        public unsafe void AttachOptionDialogsWriteTheOptionsBackOnlyOnOk ()
+        {
+            // The agenda of a raster being attached: the dialog lists it and edits its options.
+            HIERaster raster = new HIERaster ();
+            RasterAttachItem* items = stackalloc RasterAttachItem[1];
+            items[0] = new RasterAttachItem { dgnRaster = &raster, Priority = 1 };
+            string file = "/data/site.tif";
+            for (int i = 0; i < file.Length; i++)
+                items[0].filespec[i] = file[i];
+            RasterAttachAgenda agenda = new RasterAttachAgenda { items = items, count = 1 };
+            Assert.Equal (0, Open ("RasterManager_openAttachmentSettingDialog", (IntPtr)(&agenda), "AttachSettingsForm", f =>
+            {
+                MultiSelectTreeView tree = (MultiSelectTreeView)f.Controls.Find ("TreeView", true).Single ();
+                Assert.Equal (file, tree.Nodes[0].Nodes[0].Text);
+                tree.SelectNode (tree.Nodes[0].Nodes[0], false);
+                AllControls (f).OfType<ECPropertyPane> ().Single ().ShownValues.Single (v => v.AccessString == "Priority").IntValue = 5;
+            }, DialogResult.OK));
+            Assert.Equal (5, items[0].Priority);
+            Assert.Equal (32768, Open ("RasterManager_openAttachmentSettingDialog", (IntPtr)(&agenda), "AttachSettingsForm", f => { }, DialogResult.Cancel));
+
+            // The host's default options: Locked is packed into the state word.
+            defaultAttachOptions defaults = new defaultAttachOptions ();
+            Assert.Equal (0, Open ("RasterManager_openDefaultAttachmentOptionDialog", (IntPtr)(&defaults), "DefaultAttachSettingsForm",
+                f => Shown (f, "Locked").NativeValue = true, DialogResult.OK));
+            Assert.Equal (1 << 14, defaults.state & (1 << 14));
+        }
+
+        [Fact]
+        public unsafe void MapDialogsReturnTheChosenLayerAndShowTheProviders ()
+        {
+            VirtualEarthLayer layer = VirtualEarthLayer.Roads;
+            Action<Form, int> click = (f, tag) =>
+            {
+                Control toggle = AllControls (f).First (c => c is Bentley.UI.Controls.WinForms.IconToggle && tag.Equals (c.Tag));
+                typeof (Control).GetMethod ("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke (toggle, new object[] { EventArgs.Empty });
+            };
+            Assert.Equal (0, Open ("RasterManager_openVirtualEarthDialog", (IntPtr)(&layer), "VirtualEarthForm", f => click (f, 2), DialogResult.OK));
+            Assert.Equal (VirtualEarthLayer.Hybrid, layer);
+            Assert.Equal (32768, Open ("RasterManager_openVirtualEarthDialog", (IntPtr)(&layer), "VirtualEarthForm", f => click (f, 1), DialogResult.Cancel));
+            Assert.Equal (VirtualEarthLayer.Hybrid, layer);
+
+            string shown = null;
+            Assert.True (Answer (() => RasterEngine.Call ("ShowBingMapsProvidersDialog", "Imagery: Provider A"), "BingMapsProvidersForm",
+                f => shown = f.Controls.Find ("providerTextBox", true).Single ().Text, DialogResult.OK));
+            Assert.Equal ("Imagery: Provider A", shown);
+        }
+
+        static System.Collections.Generic.IEnumerable<Control> AllControls (Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (Control grandChild in AllControls (child))
+                    yield return grandChild;
+            }
+        }
+
+        [Fact]
+        public unsafe void ServerAndLayerDialogsReturnTheAddressAndTheLayersShown ()
+        {
+            char* address = stackalloc char[260];
+            Assert.Equal (0, Open ("RasterManager_openECWP", (IntPtr)address, "ECWPForm",
+                f => f.Controls.Find ("urlComboBox", true).Single ().Text = "ecwp://images.local/two.ecw", DialogResult.OK));
+            Assert.Equal ("ecwp://images.local/two.ecw", new string (address));
+
+            RasterElement raster = new RasterElement (ModelReference.Active, "http://maps.local/wms", 256, 256) { LayersFormat = "WMS" };
+            raster.Layers.Add (new RasterLayer { Name = "roads", Title = "Roads", StyleName = "default", StyleTitle = "Default", Opaque = true });
+            raster.Layers.Add (new RasterLayer { Name = "rivers", Title = "Rivers" });
+            Assert.Equal (0, Open ("RasterManager_openLayersSettings", (IntPtr)raster.RasterP, "LayersSettingsForm", f =>
+            {
+                ListView list = AllControls (f).OfType<ListView> ().Single ();
+                Assert.Equal (new[] { "Roads", "roads", "Default", "default", "Yes" }, list.Items[0].SubItems.Cast<ListViewItem.ListViewSubItem> ().Select (i => i.Text));
+                list.Items[1].Checked = false;
+                ((Button)AllControls (f).Single (c => c is Button && "Ok" == c.Text)).PerformClick ();
+            }, DialogResult.OK));
+            Assert.True (raster.Layers[0].Displayed);
+            Assert.False (raster.Layers[1].Displayed);
+        }
+
+        static IECPropertyValue SaveAsValue (SaveAsPropertyPane pane, string accessString)
+        {
+            return pane.ShownValues.Single (v => v.AccessString == accessString);
+        }
+
+        [Fact]
+        public unsafe void SaveAsListsOfferWhatTheFileTypeAndEverySelectedRecordAllow ()
+        {
+            IntPtr first = System.Runtime.InteropServices.Marshal.AllocHGlobal (4096), second = System.Runtime.InteropServices.Marshal.AllocHGlobal (4096);
+            try
+            {
+                for (int i = 0; i < 4096; i++)
+                    ((byte*)first)[i] = ((byte*)second)[i] = 0;
+                MRasterSaveAsSettings tiff = new MRasterSaveAsSettings ((RasterSaveAsSettings*)first) { ColorModeMask = 0x0b };
+                MRasterSaveAsSettings jpeg = new MRasterSaveAsSettings ((RasterSaveAsSettings*)second) { ColorModeMask = 0x0e, FileType = 1 };
+                SaveAsPropertyPane tiffPane = new SaveAsPropertyPane (false), jpegPane = new SaveAsPropertyPane (false);
+                tiffPane.SetRasterSaveAsSettings (tiff);
+                jpegPane.SetRasterSaveAsSettings (jpeg);
+
+                // Colour modes: only those both records' masks allow (bits 1 and 3).
+                Assert.Equal (new[] { 1, 3 }, new ColorModeTypeConverter ().GetMembers (new ECEnumerablePropertyDescriptor ("ColorMode",
+                    SaveAsValue (tiffPane, "ColorMode"), SaveAsValue (jpegPane, "ColorMode"))).Select (m => m.Value));
+                // Compressions follow the file type; a type the engine does not name offers none.
+                Assert.Equal (6, new CompressionTypeConverter ().GetMembers (new ECEnumerablePropertyDescriptor ("Compression", SaveAsValue (tiffPane, "Compression"))).Count);
+                Assert.Equal (new[] { "JPEG" }, new CompressionTypeConverter ().GetMembers (new ECEnumerablePropertyDescriptor ("Compression", SaveAsValue (jpegPane, "Compression"))).Select (m => m.DisplayString));
+                jpeg.FileType = 40;
+                Assert.Empty (new CompressionTypeConverter ().GetMembers (new ECEnumerablePropertyDescriptor ("Compression", SaveAsValue (jpegPane, "Compression"))));
+
+                // The file type is read-only unless the caller allows changing it; the colour count counts for 256 colours only.
+                Assert.True (SaveAsValue (tiffPane, "FileType").Property.IsReadOnly);
+                Assert.True (SaveAsValue (tiffPane, "NumberOfColors").IsNull);
+                tiff.ColorMode = 2;
+                Assert.False (SaveAsValue (tiffPane, "NumberOfColors").IsNull);
+            }
+            finally
+            {
+                System.Runtime.InteropServices.Marshal.FreeHGlobal (first);
+                System.Runtime.InteropServices.Marshal.FreeHGlobal (second);
+            }
+        }
+
+        [Fact]
+        public unsafe void AttachPaneShowsBinaryColoursForBinaryImagesOnlyAndViewsAsNumbers ()
+        {
+            HIERaster raster = new HIERaster ();
+            RasterAttachItem* items = stackalloc RasterAttachItem[2];
+            items[0] = new RasterAttachItem { dgnRaster = &raster, Binary = true };
+            items[1] = new RasterAttachItem { dgnRaster = &raster };
+            AttachPropertyPane pane = new AttachPropertyPane (false);
+            pane.SetAttachOptionsList (new System.Collections.ArrayList { new MRasterAttachItem (&items[0]), new MRasterAttachItem (&items[1]) });
+            IECPropertyValue[] index0 = pane.ShownValues.Where (v => v.AccessString == "Index0").ToArray ();
+            Assert.False (index0[0].IsNull);
+            Assert.True (index0[1].IsNull);
+
+            IECPropertyValue views = pane.ShownValues.First (v => v.AccessString == "Views");
+            views.StringValue = "2, 4,9";
+            Assert.Equal ("2,4", views.StringValue);
+            Assert.Equal (new[] { false, true, false, true, false, false, false, false }, Enumerable.Range (0, 8).Select (i => items[0].GetViewState (i)));
+        }
+
+        [Fact]
+        public unsafe void ProtectedRasterUsesTheCachedLoginElseAsksForIt ()
         {
             PasswordManager manager = PasswordManager.Get ();
-            manager.Append ("/data/secure.ecw", "ann", "s3cret");
+            // The host hands over the login the file was opened with.
+            fixed (char* hostUser = "ann", hostPassword = "s3cret", hostFile = "/data/secure.ecw")
+                RasterEngine.Call ("RasterManager_setLogin", (IntPtr)hostUser, (IntPtr)hostPassword, (IntPtr)hostFile);
             string user = null, password = null;
             manager.Retrieve (ref user, ref password, "/data/secure.ecw", false, "Login", "protected");
             Assert.Equal ("ann", user);

@@ -1,6 +1,7 @@
 // Native records the add-in's C++ glue points at: layouts of the native side, opaque to managed code.
 namespace c
 {
+
     using System.Runtime.InteropServices;
 
     internal static class Progress

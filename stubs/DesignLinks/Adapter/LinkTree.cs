@@ -4,8 +4,8 @@ namespace Bentley.DesignLinks.Adapter
     public class LinkTree : ILinkTree
     {
         private readonly LinkTreeKey m_key;
-        private readonly string m_name;
-        private readonly string m_owningFile;
+        private string m_name;
+        private string m_owningFile;
         private ILinkTreeBranch m_root;
         private ILinkTreeNode m_bookmarkProviderNode;
 
@@ -28,7 +28,7 @@ namespace Bentley.DesignLinks.Adapter
 
         public ILinkTreeSpec GetTreeSpec ()
         {
-            return new LinkTreeSpec (m_owningFile, m_name);
+            return new LinkTreeSpec (m_owningFile, m_name, m_key);
         }
 
         public ILinkTreeNode FindNode (string fullPath, bool ignoreCase)
@@ -73,9 +73,22 @@ namespace Bentley.DesignLinks.Adapter
             return m_root;
         }
 
+        /// <summary>Makes the branch the root; a detached branch and its nodes join the tree.</summary>
         public void SetRoot (ILinkTreeBranch root)
         {
             m_root = root;
+            LinkTreeLeaf node = root as LinkTreeLeaf;
+            if (null != node)
+                node.JoinTree (this, null);
+        }
+
+        /// <summary>A copy of the tree (its nodes and links copied), as a tree read again from its file is.</summary>
+        public static ILinkTree CopyOf (ILinkTree tree)
+        {
+            LinkTree copy = new LinkTree (tree.GetTypeKey (), tree.GetName (), tree.GetOwningFile ());
+            if (null != tree.GetRoot ())
+                copy.SetRoot ((ILinkTreeBranch)tree.GetRoot ().DeepCopy (copy.GetTreeSpec ()));
+            return copy;
         }
 
         public ILinkTreeNode GetBookmarkProviderNode ()
@@ -111,6 +124,19 @@ namespace Bentley.DesignLinks.Adapter
                 link.SetTreeNode (node);
             if (null != parent)
                 parent.AddChild (node, parent.GetChildCount ());
+        }
+
+        public ILinkTreeLeaf FindLeaf (Bentley.ECObjects.Instance.ECInstance moniker)
+        {
+            return null == moniker ? null : FindNode (moniker[DesignLinks.XMLTAG_LinkTreeFullPath].StringValue, true) as ILinkTreeLeaf;
+        }
+
+        public void SetProjectTreeSpec (string name, string fileName)
+        {
+            if (!string.IsNullOrEmpty (name))
+                m_name = name;
+            if (!string.IsNullOrEmpty (fileName))
+                m_owningFile = fileName;
         }
     }
 }

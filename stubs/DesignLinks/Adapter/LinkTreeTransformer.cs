@@ -19,6 +19,43 @@ namespace Bentley.DesignLinks.Adapter
                 Apply (tree.GetRoot (), tree);
         }
 
+        /// <summary>
+        /// A copy of the tree without the nodes a template drops: a node some template's match accepts stays only
+        /// when that template hands it back; the rest of the tree is copied as it is.
+        /// </summary>
+        public ILinkTree Apply (ILinkTree tree)
+        {
+            LinkTree result = new LinkTree (tree.GetTypeKey (), tree.GetName (), tree.GetOwningFile ());
+            if (null == tree.GetRoot ())
+                return result;
+            ILinkTreeBranch root = (ILinkTreeBranch)tree.GetRoot ().DeepCopy (result.GetTreeSpec ());
+            result.SetRoot (root);
+            Prune (root, result);
+            return result;
+        }
+
+        private void Prune (ILinkTreeBranch branch, ILinkTree tree)
+        {
+            for (int i = branch.GetChildCount () - 1; i >= 0; i--)
+            {
+                ILinkTreeNode child = branch.GetChild (i);
+                bool keep = true;
+                foreach (KeyValuePair<ILinkTreeNodeMatch, ILinkTreeTemplate> entry in m_templates)
+                {
+                    if (!entry.Key.Match (child))
+                        continue;
+                    IEnumerator<ILinkTreeNode> kept = entry.Value.Apply (child, this, branch, tree);
+                    keep = null != kept && kept.MoveNext ();
+                    if (!keep)
+                        break;
+                }
+                if (!keep)
+                    branch.DropChild (i);
+                else if (child is ILinkTreeBranch)
+                    Prune ((ILinkTreeBranch)child, tree);
+            }
+        }
+
         private void Apply (ILinkTreeNode node, ILinkTree tree)
         {
             foreach (KeyValuePair<ILinkTreeNodeMatch, ILinkTreeTemplate> entry in m_templates)

@@ -40,8 +40,8 @@ namespace Bentley.PointCloud
                 // The tree view's path separator must match the navigator's delimiter so path-name
                 // lookups in SetSelectedNode resolve.
                 NavigatorTree.TreeView.PathSeparator = new string (NavigatorTree.PathDelimiter, 1);
-                NavigatorTree.RegisterNode += new Bentley.DesignExplorer.NavigatorTreeEventHandler (OnRegisterNode);
-                NavigatorTree.SelectChanged += new Bentley.DesignExplorer.NavigatorTreeEventHandler (OnSelectChanged);
+                NavigatorTree.RegisterNode += new NavigatorTreeEventHandler (OnRegisterNode);
+                NavigatorTree.SelectChanged += new NavigatorTreeEventHandler (OnSelectChanged);
                 initialized = true;
                 }
             finally

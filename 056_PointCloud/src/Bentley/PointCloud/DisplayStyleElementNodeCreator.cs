@@ -12,6 +12,7 @@ using Bentley.ECObjects.UI;
 
 using Bentley.Properties;
 using Bentley.UI.Attributes;
+using PropertyManager = Bentley.Properties.PropertyManager;
 
 namespace Bentley.PointCloud
     {
@@ -59,6 +60,17 @@ namespace Bentley.PointCloud
                     }
                 return s_instance;
                 }
+            }
+
+        /// <summary>
+        /// A point cloud display style's element gets a style node; other elements are left to other creators.
+        /// </summary>
+        public virtual unsafe NavigatorNode CreateNavigatorNodeForElement(NodeCreateStatus* createStatusOut, INavigatorTreeProvider providerIn, Bentley.Internal.MicroStation.Elements.Element elementIn)
+            {
+            if (null == elementIn || Bentley.Internal.MicroStation.Elements.Element.ElementType.PointCloudDisplayStyle != elementIn.Type)
+                return null;
+            *createStatusOut = NodeCreateStatus.STATUS_SUCCEED;
+            return new NavigatorNode(providerIn, new DisplayStyleNavObject(elementIn));
             }
 
         /// <summary>

@@ -10,5 +10,16 @@ namespace Bentley.PointCloud
     /// </summary>
     public class ElevationRampListConverter : ECSimpleListTypeConverter
     {
+        /// <summary>
+        /// The colour ramps a display style can colour points by elevation with, valued by their position.
+        /// </summary>
+        protected override ECStandardValueMemberArray GetStandardValueMemberArray(IECPropertyValue propVal, ECEnumerablePropertyDescriptor propertyDescriptor)
+        {
+            ECStandardValueMemberArray rampList = new ECStandardValueMemberArray();
+            string[] ramps = Utilities.GetColorRamps();
+            for (int i = 0; i < ramps.Length; i++)
+                rampList.Add(new ECStandardValueMember(ramps[i], i));
+            return rampList;
+        }
     }
 }

@@ -6,6 +6,7 @@ using Bentley.Ustn.Element;
 using Bentley.Interop.MicroStationDGN;
 using Bentley.Ustn.PointCloud;
 using System.Diagnostics.CodeAnalysis;
+using Application = System.Windows.Forms.Application;
 
 namespace Bentley.PointCloud
     {

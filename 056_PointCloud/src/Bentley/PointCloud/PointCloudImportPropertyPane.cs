@@ -312,6 +312,33 @@ namespace Bentley.PointCloud
         public PointCloudViewFlagsTypeEditor ()
             {
             }
+
+        private static Bentley.Internal.MicroStation.Elements.PointCloudElement CloudOf (object current)
+            {
+            IECPropertyValue value = current as IECPropertyValue;
+            Bentley.ECObjects.Lightweight.LightweightInstance instance = null == value ? null : value.Instance as Bentley.ECObjects.Lightweight.LightweightInstance;
+            return null == instance ? null : instance.InstanceData as Bentley.Internal.MicroStation.Elements.PointCloudElement;
+            }
+
+        /// <summary>The views the first selected point cloud displays in.</summary>
+        protected override void GetViewFlags (bool[] flags, System.Collections.IEnumerator enumerator)
+            {
+            Bentley.Internal.MicroStation.Elements.PointCloudElement cloud = CloudOf (enumerator.Current);
+            if (null != cloud)
+                Array.Copy (cloud.Views, flags, Math.Min (flags.Length, cloud.Views.Length));
+            }
+
+        /// <summary>Gives every selected point cloud, from the enumerator's current one on, these view flags.</summary>
+        protected override void SetViewFlags (bool[] flags, System.Collections.IEnumerator enumerator)
+            {
+            do
+                {
+                Bentley.Internal.MicroStation.Elements.PointCloudElement cloud = CloudOf (enumerator.Current);
+                if (null != cloud)
+                    Array.Copy (flags, cloud.Views, Math.Min (flags.Length, cloud.Views.Length));
+                }
+            while (enumerator.MoveNext ());
+            }
         }
 
     /// <summary>

@@ -8,6 +8,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Resources;
 using Bentley.Internal.MicroStation;
 using Bentley.UI;
+using Bentley.UI.Controls.WinForms;
 using Bentley.UI.Controls.WinForms.GroupPanel;
 using Bentley.PointCloud;
 using Bentley.ECObjects;
@@ -133,6 +134,53 @@ namespace Bentley.PointCloud
       }
 
     #region Private methods
+
+    /// <summary>
+    /// The panel: the tool bar and the styles tree of the active model above, the selected style's or classes'
+    /// properties below; the tree's check boxes switch classes on and off.
+    /// </summary>
+    private void Initialize()
+      {
+      m_modelHandle = new Bentley.Internal.MicroStation.ModelHandle(Bentley.Internal.MicroStation.ModelReference.Active);
+      m_provider = new DisplayStyleElementListProvider(PointCloudApp.AppObject, null, m_modelHandle);
+      m_navTree = m_provider.NavigatorTree;
+      m_navTree.RegisterNode += OnRegisterNode;
+      m_navTree.SelectChanged += OnSelectChanged;
+      m_navTree.TreeView.CheckBoxes = true;
+      m_navTree.TreeView.BeforeCheck += OnBeforeChecked;
+      m_navTree.TreeView.AfterCheck += OnCheckedChanged;
+      m_navTree.TreeView.KeyDown += OnKeyDown;
+      m_navTree.TreeView.Dock = DockStyle.Fill;
+
+      m_stylePropertyPane = new StylePropertyPane(new ECFilterList(), null, "PointCloudDisplayStyles", false, true, true, null, 0);
+      m_stylePropertyPane.Dock = DockStyle.Fill;
+
+      Bentley.UI.Controls.WinForms.ToolBoxToolStrip toolStrip = CreateToolStrip();
+      toolStrip.Dock = DockStyle.Top;
+      m_stylePanel = new SplitGroupPanel("PointCloudStylePanel", 200, 300);
+      m_stylePanel.Title = Utilities.GetLocalizedString("Styles");
+      m_stylePanel.AddControlToPanel1(m_navTree.TreeView);
+      m_stylePanel.AddControlToPanel1(toolStrip);
+      m_stylePanel.AddControlToPanel2(m_stylePropertyPane);
+      Controls.Add(m_stylePanel);
+      }
+
+    private StylePropertyPane m_stylePropertyPane;
+
+    /// <summary>Shows the properties of the selected styles and classes.</summary>
+    private void OnSelectChanged(object sender, NavigatorTreeEventArgs e)
+      {
+      ECInstanceList instances = new ECInstanceList();
+      foreach (NavigatorNode node in m_navTree.GetSelectedNavigatorNodes())
+        {
+        IECInstance instance = DisplayStyleElementPropertyEnabler.Instance.GetInstance(node.DomainAdapter);
+        if (null != instance)
+          instances.Add(instance);
+        }
+      ECInstanceListSet listSet = new ECInstanceListSet();
+      listSet.Add(instances);
+      m_stylePropertyPane.SetInstanceListSet(listSet);
+      }
 
     /// <summary>
     /// Required method for Designer support - do not modify
@@ -392,7 +440,7 @@ namespace Bentley.PointCloud
       {
       foreach (NavigatorNode node in eventArgsIn.Nodes)
         {
-        DomainObjectAdapter domainObject = node.DomainAdapter;
+        object domainObject = node.DomainAdapter;
         if (domainObject is DisplayStyleNavObject)
           {
           new CheckBoxHider(node.TreeNode);

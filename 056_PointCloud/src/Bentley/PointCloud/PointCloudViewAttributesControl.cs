@@ -46,7 +46,7 @@ namespace Bentley.PointCloud
         public void UpdateList()
         {
             m_intensity.ActiveViewIndex = m_index;
-            m_location.ActiveViewIndex = m_index;
+            m_location.SynchItems(m_index);
             m_classification.ActiveViewIndex = m_index;
         }
     }

@@ -11,8 +11,10 @@ using System.Drawing;
 namespace Bentley.PointCloud
 {
     [ViewAttributesPluginAttribute()]
-    internal sealed partial class PointCloudViewAttributesGroupPanel : ViewAttributesGroupPanel
+    internal sealed unsafe partial class PointCloudViewAttributesGroupPanel : ViewAttributesGroupPanel
     {
+        private PointCloudViewAttributesControl m_control;
+
         public PointCloudViewAttributesGroupPanel()
         {
             try
@@ -22,7 +24,7 @@ namespace Bentley.PointCloud
                 Size iconSize = new Size(16, 16);
                 // The icon type is passed as a raw value cast to IconType; the Icon is disposed
                 // after its bitmap is copied into the header.
-                using (Bentley.MicroStation.WinForms.Icon icon = new Bentley.MicroStation.WinForms.Icon("PointCloudPresentation", (Bentley.MicroStation.WinForms.IconType)0x5749636E, Bentley.MicroStation.WinForms.IconStyle.Dynamic, Bentley.MicroStation.WinForms.ColorIndex.Invalid, ref iconSize))
+                using (Bentley.MicroStation.WinForms.Icon icon = new Bentley.MicroStation.WinForms.Icon("PointCloudPresentation", (Bentley.MicroStation.IconType)0x5749636E, Bentley.MicroStation.IconStyle.Dynamic, Bentley.MicroStation.ColorIndex.Invalid, ref iconSize))
                 {
                     Header.Icon = icon.GetIcon().ToBitmap();
                 }
@@ -47,7 +49,7 @@ namespace Bentley.PointCloud
             // a full layout pass.
             SuspendLayout();
 
-            VADEditingContext editingContext = GetEditingContext();
+            VADEditingContext editingContext = *GetEditingContext();
 
             m_control = new PointCloudViewAttributesControl(editingContext.ActiveViewIndex);
             m_control.AutoSize = true;
@@ -77,7 +79,10 @@ namespace Bentley.PointCloud
 
         public sealed override void SynchronizeWithSettings()
         {
-            VADEditingContext editingContext = GetEditingContext();
+            // m_control is made only in OnCreateControl: before that there is nothing to synchronize.
+            if (null == m_control)
+                return;
+            VADEditingContext editingContext = *GetEditingContext();
 
             // The view index is reassigned only when the active view differs, but the list is
             // refreshed on every synchronization.

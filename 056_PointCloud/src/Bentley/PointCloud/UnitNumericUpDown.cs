@@ -273,6 +273,27 @@ namespace Bentley.PointCloud
         #region Private methods
 
         /// <summary>
+        /// Reads the typed text (in the model's master units) back into Value, in meters, kept within Minimum and
+        /// Maximum; text that is not a number leaves Value as it was.
+        /// </summary>
+        private void ParseEditText()
+        {
+            try
+            {
+                double uors = null == modelReference ? double.Parse(Text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.CurrentCulture) * uorPerMaster : modelReference.ParseCoordinate(Text, false);
+                if (0 != uorPerMeter)
+                    Value = Math.Max(minimum, Math.Min(maximum, uors / uorPerMeter));
+            }
+            catch (FormatException)
+            {
+            }
+            finally
+            {
+                UserEdit = false;
+            }
+        }
+
+        /// <summary>
         /// Get the action distance
         /// </summary>
         private double GetCurrentIncrement()

@@ -98,6 +98,12 @@ namespace Bentley.PointCloud
             return Path.Combine(folder, owner.ToString("X8") + "_" + id + ".prefs");
         }
 
+        /// <summary>The colour ramps of the point cloud engine, in its order (a style stores the position).</summary>
+        public static string[] GetColorRamps()
+        {
+            return new string[] { GetLocalizedString("Grayscale"), GetLocalizedString("Rainbow"), GetLocalizedString("Hot"), GetLocalizedString("Cool") };
+        }
+
         /// <summary>The preferences saved under the owner and id; an empty table when none were saved.</summary>
         public static Hashtable LoadUserPrefs(uint owner, uint id)
         {

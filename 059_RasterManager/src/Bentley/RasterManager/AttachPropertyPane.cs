@@ -21,7 +21,7 @@ namespace Bentley.RasterManager
 	/// categories and properties exist depends on m_isDefault: the default-settings pane and the
 	/// pane for a specific image get different sets.
 	/// </summary>
-	public class AttachPropertyPane : ECPropertyPane
+	public partial class AttachPropertyPane : ECPropertyPane
 		{
 		#region Member Variables
 

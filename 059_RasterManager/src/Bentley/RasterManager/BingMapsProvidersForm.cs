@@ -12,6 +12,29 @@ namespace Bentley.RasterManager
     public class BingMapsProvidersForm : pb.Adapter
         {
         /// <summary>
+        /// The map providers' attributions, shown modally on top of the application.
+        /// </summary>
+        public BingMapsProvidersForm()
+            {
+            bool initialized = false;
+            try
+                {
+                InitializeComponent();
+
+                AbsolutePosition = true;
+                AllowTransparency = false;
+                Modal = true;
+                AttachAsTopLevelForm(RasterManager.Get(), true, this.Name);
+                initialized = true;
+                }
+            finally
+                {
+                if (!initialized)
+                    base.Dispose(true);
+                }
+            }
+
+        /// <summary>
         /// Set/Get information about attributions.
         /// </summary>
         public string Providers

@@ -13,16 +13,78 @@ namespace Bentley.RasterManager
     // File\Raster Manager\Save As...: <List> Color.
     public class ColorModeTypeConverter : ECSimpleListTypeConverter
         {
+        /// <summary>The raster engine's colour modes by code; a mode is offered when its bit is set in the settings' mask.</summary>
+        internal static readonly string[] s_colorModes = { "Monochrome", "Gray Scale", "256 Colors", "True Color", "True Color with Alpha" };
+
+        /// <summary>
+        /// Lists the colour modes the file type allows (bit n of ColorModeMask allows mode n) of every selected
+        /// settings record.
+        /// </summary>
+        protected override ECStandardValueMemberArray GetStandardValueMemberArray (IECPropertyValue propVal, ECEnumerablePropertyDescriptor propertyDescriptor)
+            {
+            uint mask = uint.MaxValue;
+            foreach (IECPropertyValue propValue in propertyDescriptor)
+                {
+                MRasterSaveAsSettings settings = null == propValue ? null : propValue.Instance.ReferenceObject as MRasterSaveAsSettings;
+                if (null != settings)
+                    mask &= settings.ColorModeMask;
+                }
+
+            ECStandardValueMemberArray members = new ECStandardValueMemberArray ();
+            for (int mode = 0; mode < s_colorModes.Length; mode++)
+                if (0 != (mask & (1u << mode)))
+                    members.Add (new ECStandardValueMember (RasterManager.GetLocalizedString (s_colorModes[mode]), mode));
+            return members;
+            }
         }
 
     // File\Raster Manager\Save As...: <List> Color Compression.
     public class CompressionTypeConverter : ECSimpleListTypeConverter
         {
+        /// <summary>The raster engine's compressions by code.</summary>
+        internal static readonly string[] s_compressions = { "No Compression", "LZW", "Deflate", "JPEG", "CCITT Group 4", "PackBits", "RLE" };
+
+        /// <summary>The compressions each file type (by code, as FileTypeTypeConverter lists them) can be written with.</summary>
+        private static readonly int[][] s_fileTypeCompressions = { new[] { 0, 1, 2, 3, 4, 5 }, new[] { 3 }, new[] { 2 }, new[] { 0, 6 }, new[] { 1 }, new[] { 3 }, new[] { 0, 6 } };
+
+        /// <summary>Lists the compressions the selected file type can be written with.</summary>
+        protected override ECStandardValueMemberArray GetStandardValueMemberArray (IECPropertyValue propVal, ECEnumerablePropertyDescriptor propertyDescriptor)
+            {
+            ECStandardValueMemberArray members = new ECStandardValueMemberArray ();
+            MRasterSaveAsSettings settings = null == propVal ? null : propVal.Instance.ReferenceObject as MRasterSaveAsSettings;
+            if (null == settings || settings.FileType >= s_fileTypeCompressions.Length)
+                return members;
+
+            foreach (int compression in s_fileTypeCompressions[settings.FileType])
+                members.Add (new ECStandardValueMember (RasterManager.GetLocalizedString (s_compressions[compression]), compression));
+            return members;
+            }
         }
 
     // File\Raster Manager\Save As...: <List> Save File As.
     public class FileTypeTypeConverter : ECSimpleListTypeConverter
         {
+        /// <summary>The raster engine's file types by code.</summary>
+        internal static readonly string[] s_fileTypes = { "TIFF", "JPEG", "PNG", "BMP", "GIF", "JPEG 2000", "Intergraph RLE" };
+
+        /// <summary>Lists the file types the settings' list holds (codes the names above lack show as their number), by name.</summary>
+        protected override ECStandardValueMemberArray GetStandardValueMemberArray (IECPropertyValue propVal, ECEnumerablePropertyDescriptor propertyDescriptor)
+            {
+            ECStandardValueMemberArray members = new ECStandardValueMemberArray ();
+            MRasterSaveAsSettings settings = null == propVal ? null : propVal.Instance.ReferenceObject as MRasterSaveAsSettings;
+            if (null == settings)
+                return members;
+
+            uint count = settings.GetFileTypeListSize ();
+            for (uint index = 0; index < count; index++)
+                {
+                uint fileType = settings.GetFileTypeListItemAt (index);
+                string name = fileType < s_fileTypes.Length ? RasterManager.GetLocalizedString (s_fileTypes[fileType]) : fileType.ToString ();
+                members.Add (new ECStandardValueMember (name, (int)fileType));
+                }
+            members.Sort (Module1.CompareFileType);
+            return members;
+            }
         }
 
     // <List> Element class of the raster.

@@ -145,6 +145,19 @@ namespace Bentley.RasterManager
                 return path;
             }
 
+        [DllImport ("ustation.dll")]
+        private static extern int mdlView_updateSingle (int viewNumber);
+
+        /*---------------------------------------------------------------------------------**//**
+        * Redraws the eight views, so changed raster settings show.
+        * @bsimethod
+        +---------------+---------------+---------------+---------------+---------------+------*/
+        public static void RefreshMSView ()
+            {
+            for (int view = 0; view < 8; view++)
+                mdlView_updateSingle (view);
+            }
+
         /*---------------------------------------------------------------------------------**//**
         * When application is being unloaded, remove references to all event handlers for
         * Publishing Pane events.

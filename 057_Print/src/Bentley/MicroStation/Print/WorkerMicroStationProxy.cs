@@ -28,7 +28,7 @@ namespace Bentley.MicroStation.Print
     // - Shuts down the  'worker' MicroStation process when appropriate
     //--------------------------------------------------------------
     [System.ServiceModel.CallbackBehavior(ConcurrencyMode = ConcurrencyMode.Multiple, UseSynchronizationContext = false)]
-    public sealed class WorkerMicroStationProxy : Bentley.Print.MicroStationEngine, IInternalPrintWorkerContract, IInternalPrintWorkerContractCallback
+    public sealed class WorkerMicroStationProxy : Bentley.Print.MicroStationEngine, IInternalPrintWorkerContract, IInternalPrintWorkerContractCallback, IPrintWorkerContractCallback
     {
         //---fields---
         PrintWorkerContractClient m_printWorkerContractClient = null;

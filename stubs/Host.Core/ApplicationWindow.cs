@@ -1,0 +1,29 @@
+// Stand-in for the host program: its application window, the form named "MsApplication" that dialogs place
+// themselves by (Application.OpenForms["MsApplication"]). The stand-in has no main window of its own, so it is made
+// and shown, small and without a frame, the first time a dialog needs it.
+using System.Windows.Forms;
+
+namespace Bentley.Internal.MicroStation
+{
+    public static class ApplicationWindow
+    {
+        private static Form s_window;
+
+        public static Form Ensure ()
+        {
+            if (null == s_window || s_window.IsDisposed)
+            {
+                s_window = new Form ();
+                s_window.Name = "MsApplication";
+                s_window.Text = "MsApplication";
+                s_window.FormBorderStyle = FormBorderStyle.None;
+                s_window.ShowInTaskbar = false;
+                s_window.StartPosition = FormStartPosition.Manual;
+                s_window.SetBounds (0, 0, 800, 600);
+                s_window.Opacity = 0;
+                s_window.Show ();
+            }
+            return s_window;
+        }
+    }
+}

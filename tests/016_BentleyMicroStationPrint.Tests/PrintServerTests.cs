@@ -1,0 +1,76 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.ServiceModel;
+using Bentley.Internal.MicroStation;
+using Bentley.MicroStation.Print;
+using Bentley.Print;
+using Xunit;
+
+namespace Bentley.MicroStation.Print.Tests
+{
+    /// <summary>The print server: a launcher started with "printmanager printserver" takes jobs from WCF clients.</summary>
+    public class PrintServerTests
+    {
+        // A client's PerformJob prints the job's set into its output file; the status file gets a line per definition
+        // ("index.count.name") and the result, the accounting file the job.
+        [Fact]
+        public void PerformJobPrintsTheJob()
+        {
+            string designs = Path.Combine(Path.GetTempPath(), "psserver-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(designs);
+            File.WriteAllText(Path.Combine(designs, "site.dgn"), string.Empty);
+            Environment.SetEnvironmentVariable("MS_DEF", designs + Path.DirectorySeparatorChar);
+            HostSession.DefineConfigurationVariable("MS_DEF", designs + Path.DirectorySeparatorChar);
+            ModelReference.Active = new ModelReference("Site");
+            new ModelReference("Sheet P").ModelType = DgnModelType.Sheet;
+            new ModelReference("Sheet Q").ModelType = DgnModelType.Sheet;
+            IPrintSet printSet = PrintSetFileTests.NewPrintSet(false);
+            IPrintStyle style = PrintManager.Singleton.CreatePrintStyle();
+            ((CadPrintStyleSection)style.AddSection(PrintStyleSectionType.CadPrintSettings)).PrintDefsCreationFromModelMode = PrintDefsCreationFromModelMode.AllSheetModels;
+            foreach (IPrintDefinition definition in (IPrintDefinition[])printSet.GetType().GetMethod("CreatePrintDefinitions", new[] { typeof(FileSpec), typeof(IPrintStyle) }).Invoke(printSet, new object[] { new FileSpec("site.dgn"), style }))
+                printSet.Items.Add(definition);
+            string pset = Path.Combine(designs, "job.pset");
+            Assert.True(printSet.WritePrintSetFile(new FileSpec(pset), false));
+
+            System.Net.Sockets.TcpListener portFinder = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            portFinder.Start();
+            string address = "net.tcp://localhost:" + ((System.Net.IPEndPoint)portFinder.LocalEndpoint).Port + "/MSPrintServer";
+            portFinder.Stop();
+            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Host.exe") + "\" -n -k \"printmanager printserver\"") { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardInput = true };
+            start.EnvironmentVariables["PrintServerServiceAddress"] = address;
+            using (Process server = Process.Start(start))
+            {
+                server.OutputDataReceived += (s, e) => { };
+                server.BeginOutputReadLine();
+                try
+                {
+                    ChannelFactory<IPrintServerContract> factory = new ChannelFactory<IPrintServerContract>(new NetTcpBinding { SendTimeout = TimeSpan.FromMinutes(5) }, address);
+                    IPrintServerContract client = null;
+                    // The server is ready once its address takes connections.
+                    for (DateTime end = DateTime.Now.AddSeconds(60); null == client && DateTime.Now < end; System.Threading.Thread.Sleep(200))
+                        try { new System.Net.Sockets.TcpClient("localhost", new Uri(address).Port).Close(); client = factory.CreateChannel(); }
+                        catch (System.Net.Sockets.SocketException) { }
+                    Assert.NotNull(client);
+
+                    string status = Path.Combine(designs, "job.status"), accounting = Path.Combine(designs, "job.acct"), output = Path.Combine(designs, "job.ps");
+                    PrintServerJobDefinition job = new PrintServerJobDefinition { Print = true, JobName = "Job 1", PsetFile = pset, Printer = Path.Combine(PrintSetFileTests.Directory, "pdf.pltcfg"), OutputFile = output, PrintAsSet = true, NumCopies = 1 };
+                    Assert.True(client.PerformJob(job, status, accounting, null));
+                    ((IClientChannel)client).Close();
+
+                    Assert.Contains("PAGE 2", File.ReadAllText(output));
+                    string[] lines = File.ReadAllLines(status);
+                    Console.WriteLine("DEBUG " + string.Join("\n", lines) + "\nACCT " + File.ReadAllText(accounting));
+                    Assert.Contains(lines, l => l.Contains("|<STATUS>|1.2.site Sheet P") || l.Contains("|<STATUS>|1.2.site Sheet Q"));
+                    Assert.EndsWith("|<COMPLETE>|Success", lines.Last());
+                    Assert.Contains("Job 1", File.ReadAllText(accounting));
+                }
+                finally
+                {
+                    server.Kill();
+                }
+            }
+        }
+    }
+}
