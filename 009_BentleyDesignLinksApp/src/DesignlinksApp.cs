@@ -90,7 +90,6 @@ namespace Bentley.DesignLinksApp
         public virtual void
         OnNodeChange(ILinkTreeSpec treeSpec, ILinkTree tree, ActionType action, INodeChangeEventArray events)
         {
-            System.Console.Error.WriteLine("DBG OnNodeChange " + treeSpec.GetTreeName() + " " + treeSpec.GetTypeKey() + " " + (null != DesignLinksApp.GetTreeDialog(LinkTreeKey.Project)) + " " + (null == DesignLinksApp.Get().ProjectTree ? "-" : DesignLinksApp.Get().ProjectTree.GetTreeSpec().GetTreeName()));
             if ((LinkTreeKey.Project == treeSpec.GetTypeKey()))
             {
                 DesignLinksApp DLApp = DesignLinksApp.Get();

@@ -501,6 +501,32 @@ namespace Bentley.DesignLinksApp
             return tree;
         }
 
+        /// <summary>The links of the nodes selected in the panel go on the selected elements, when the first may.</summary>
+        public static void command_LinksAddElementBySelectedNodes(string stringIn)
+        {
+            ILinkTree linkTree = DesignLinksApp.Get().ProjectTree;
+            if (null == linkTree)
+            {
+                DesignLinksApp.ShowMessage(mdlMessageBoxIcon.Error, "ERROR_LinkSetNotActive");
+                return;
+            }
+            List<NavigatorNode> selectedNodes = DesignLinksApp.Get().GetSelectedNodes(linkTree.GetTypeKey());
+            if (null == selectedNodes || 0 == selectedNodes.Count)
+                return;
+            CommandAllowedContext context = new CommandAllowedContext(selectedNodes[0]);
+            if (!context.IsCommandAllowed("LINKS ADD ELEMENT BYSELECTEDNODES"))
+                return;
+
+            ILinkTree tree = UtilCreateTemporaryTree();
+            foreach (NavigatorNode selected in selectedNodes)
+            {
+                ILinkTreeLeaf leaf = DesignLinksApp.UtilNodeDataFromNavNode(selected) as ILinkTreeLeaf;
+                if (null != leaf)
+                    tree.GetRoot().AddChild(leaf.Copy(tree.GetTreeSpec()), -1);
+            }
+            UtilAddLinksToSelectedElements(tree);
+        }
+
         /// <summary>"file ...": links to the files on the selected elements.</summary>
         public static void command_ElementCreateLink(string stringIn)
         {

@@ -338,6 +338,12 @@ namespace Bentley.DesignLinksApp
       return "LinkSetManager";
     }
     // ------------------------------------------------------------------------------------------------------------------
+    // The form is named by its localized title, which CreateInstance looks it up by.
+    public ManageLinkSetsDialog()
+    {
+      m_formName = DesignLinksApp.GetResourceString("FORM_NAME_ManageLinkSets");
+    }
+    // ------------------------------------------------------------------------------------------------------------------
     public static new ManageLinkSetsDialog Get()
     {
       return s_LinkTreeDialog;

@@ -78,7 +78,7 @@ namespace Bentley.MicroStation.Print
                     {
                     IPrinter printer = m_printManager.CreatePrinter ();
                     if (printer.InitializeFromPrncfgFile (new FileSpec (jobDefinition.Printer)))
-                        ((PrintSet) printSet).InitializeFromPrinter (printer);
+                        printSet.Printer = printer;
                     printer.Release ();
                     }
                 PublishingParams publishingParams = new PublishingParams ();

@@ -254,7 +254,7 @@ namespace Bentley.DesignLinks
 
         public void SetLeafPropertyString (ILinkTreeLeaf leaf, LeafPropertyID propertyID, string value)
         {
-            LinkTreeLeaf node = leaf as LinkTreeLeaf;
+            LinkTreeNode node = leaf as LinkTreeNode;
             if (null != node)
                 node.SetPropertyValue (propertyID.ToString (), value);
         }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Bentley.DesignLinks
 {
-    public class LinkTreeBranch : LinkTreeLeaf, ILinkTreeBranch
+    public class LinkTreeBranch : LinkTreeNode, ILinkTreeBranch
     {
         private readonly List<ILinkTreeNode> m_children = new List<ILinkTreeNode> ();
 
@@ -34,7 +34,7 @@ namespace Bentley.DesignLinks
             if (index < 0 || index > m_children.Count)
                 index = m_children.Count;
             m_children.Insert (index, child);
-            LinkTreeLeaf node = child as LinkTreeLeaf;
+            LinkTreeNode node = child as LinkTreeNode;
             if (null != node)
                 node.JoinTree (GetTree (), this);
             return 0;
@@ -47,7 +47,7 @@ namespace Bentley.DesignLinks
             if (joins && null != tree)
                 foreach (ILinkTreeNode child in m_children)
                 {
-                    LinkTreeLeaf node = child as LinkTreeLeaf;
+                    LinkTreeNode node = child as LinkTreeNode;
                     if (null != node)
                         node.JoinTree (tree, this);
                 }
@@ -62,7 +62,7 @@ namespace Bentley.DesignLinks
         {
             if (index < 0 || index >= m_children.Count)
                 return -1;
-            LinkTreeLeaf node = m_children[index] as LinkTreeLeaf;
+            LinkTreeNode node = m_children[index] as LinkTreeNode;
             if (null != node && this == node.Parent)
                 node.Detach ();
             m_children.RemoveAt (index);

@@ -9,9 +9,10 @@ namespace Bentley.DesignLinks
         BookmarkTree = 2,
         ProxyDgnFile = 3,
         Project = 4,
-        MANAGE_TREE = 5,
+        /// <summary>The link sets the project panel and the link set manager show (older spellings of Project).</summary>
+        MANAGE_TREE = Project,
         PROJECT = Project,
-        Collection = 6,
+        Collection = Project,
         LT_Tag = 7,
         LT_Temporary = 8,
         PROXIMITY_PRIMARY = 9,

@@ -62,17 +62,6 @@ namespace DesignLinksApp.Tests
             return (ILinkTree)app.GetProperty ("ProjectTree").GetValue (app.GetMethod ("Get").Invoke (null, null));
         }
 
-        private static string NavPaths ()
-        {
-            object pd = typeof (ProjectExplorerDialog).GetProperty ("ProjectLinkDialog", BindingFlags.Instance | BindingFlags.NonPublic).GetValue (ProjectExplorerDialog.Get ());
-            Bentley.UI.Controls.WinForms.NavigatorTree nav = (Bentley.UI.Controls.WinForms.NavigatorTree)pd.GetType ().GetProperty ("NavTree").GetValue (pd);
-            object prov = pd.GetType ().GetProperty ("LinkTreeProvider").GetValue (pd);
-            ILinkTree provTree = (ILinkTree)prov.GetType ().GetProperty ("LinkTree").GetValue (prov);
-            object hdr = nav.Root.DomainAdapter;
-            ILinkTree hdrTree = (ILinkTree)hdr.GetType ().GetProperty ("LinkTree").GetValue (hdr);
-            return (null == provTree ? "null" : provTree.GetRoot ().GetChildCount ().ToString ()) + "|" + (hdrTree == provTree) + "|" + hdr.GetType ().Name + "|" + nav.Root.Children.Count + "|" + ((Bentley.DesignExplorer.IChildHandler)hdr).GetChildren (nav.Root, Bentley.DesignExplorer.ChildrenType.All).Count + "|" + nav.Root.AreChildrenFilled + "|" + nav.Root.ProxyChildHints + "|" + (nav.Root.ProxyDomainAdapter ?? "none") + "|" + string.Join (",", nav.Root.Children.Select (c => c.PathName));
-        }
-
         private static string[] TreeNames ()
         {
             return Manager.ListProjectTrees (Session.Instance.GetMasterFileName ()).Cast<ILinkTreeSpec> ().Select (s => s.GetTreeName ()).ToArray ();
@@ -98,12 +87,10 @@ namespace DesignLinksApp.Tests
         {
             ActiveLinkSet ("Drawings");
             string file = Path.GetTempFileName ();
-            Assert.Empty (Keyin ("PROJECT CREATE LINKFOLDER Sheets", "PROJECT SELECTION ADD \\Drawings\\Sheets",
+            Assert.Empty (Keyin ("PROJECT CREATE LINKFOLDER Sheets", "PROJECT SELECTION ADD \\Sheets",
                                  "PROJECT CREATE LINK URL http://example.com/plans", "PROJECT CREATE LINK FILE \"" + file + "\""));
 
             ILinkTreeBranch sheets = (ILinkTreeBranch)Manager.ReadLinkTree (Manager.GetActiveProject (), false).FindNode ("\\Sheets", false);
-            ILinkTreeBranch r = Manager.ReadLinkTree (Manager.GetActiveProject (), false).GetRoot ();
-            Assert.True (false, string.Join (",", Enumerable.Range (0, r.GetChildCount ()).Select (i => r.GetChild (i).GetPathName ())) + "|" + sheets.GetChildCount () + "|" + NavPaths ());
             ILink[] links = Enumerable.Range (0, sheets.GetChildCount ()).Select (i => ((ILinkTreeLeaf)sheets.GetChild (i)).GetLink ()).ToArray ();
             Assert.Equal ("http://example.com/plans", links.OfType<IURLLink> ().Single ().GetAddress ());
             Assert.Equal (file, links.OfType<IFileDescriptor> ().Single ().GetPath ());
@@ -133,7 +120,7 @@ namespace DesignLinksApp.Tests
             string gone = Path.Combine (Path.GetTempPath (), Guid.NewGuid () + ".dgn");
             Keyin ("PROJECT CREATE LINK FILE \"" + there + "\" \"" + gone + "\"");
 
-            Assert.Equal (new[] { "Info: 2 links validated, 1 invalid" }, Keyin ("PROJECT VALIDATE"));
+            Assert.Equal (new[] { "Info: 2 links validated, 1 invalid" }, Keyin ("PROJECT SELECTION CLEAR", "PROJECT VALIDATE"));
             ILinkTreeBranch root = ProjectTree ().GetRoot ();
             ILinkTreeLeaf[] leaves = Enumerable.Range (0, root.GetChildCount ()).Select (i => (ILinkTreeLeaf)root.GetChild (i)).ToArray ();
             Assert.Equal ("The link target cannot be found",
@@ -172,6 +159,80 @@ namespace DesignLinksApp.Tests
             Keyin ("PROJECT CREATE LINKFOLDER Refused");
             Assert.Null (Manager.ReadLinkTree (library.GetTreeSpec (), false).FindNode ("\\Refused", false));
             Keyin ("PROJECT TREESOURCE ACTIVE");
+        }
+
+        [Fact]
+        public void ManageDialogListsTheSourcesLinkSetsAndToggles ()
+        {
+            Type dialogType = s_part.GetType ("Bentley.DesignLinksApp.ManageLinkSetsDialog");
+            Func<object> dialog = () => dialogType.GetMethod ("Get").Invoke (null, null);
+            Keyin ("DIALOG PROJECT OPEN", "PROJECT TREESOURCE ACTIVE", "DIALOG PROJECT MANAGE OPEN", "PROJECT TREE CREATE Roads");
+            System.Collections.ArrayList listed = (System.Collections.ArrayList)dialogType.GetMethod ("GetTrees").Invoke (dialog (), null);
+            Assert.Contains ("Roads", listed.Cast<ILinkTreeSpec> ().Select (s => s.GetTreeName ()));
+
+            Keyin ("DIALOG PROJECT MANAGE TOGGLE");
+            Assert.Null (dialog ());
+            Keyin ("DIALOG PROJECT MANAGE TOGGLE");
+            Assert.NotNull (dialog ());
+            Keyin ("DIALOG PROJECT MANAGE CLOSE");
+            Assert.Null (dialog ());
+        }
+
+        [Fact]
+        public void SelectedPanelLinksGoOnTheSelectedElements ()
+        {
+            ActiveLinkSet ("ForElements");
+            string file = Path.GetTempFileName ();
+            Keyin ("PROJECT CREATE LINK FILE \"" + file + "\"", "PROJECT SELECTION CLEAR", "PROJECT SELECTION ADD \\" + Path.GetFileName (file));
+            Element element = new Element (ModelReference.Active, Element.ElementType.LINE);
+            SelectionSet.Clear ();
+            SelectionSet.Add (element);
+
+            Keyin ("LINKS ADD ELEMENT BYSELECTEDNODES", "LINKS ADD ELEMENT BYSELECTEDNODES");
+            ILinkTreeBranch root = Manager.GetElementLinkTree (element.ElementId, false).GetRoot ();
+            Assert.Equal (1, root.GetChildCount ());
+            Assert.Equal (file, ((IFileDescriptor)((ILinkTreeLeaf)root.GetChild (0)).GetLink ()).GetPath ());
+        }
+
+        [Fact]
+        public void LibrarySourceOffersTheLinkSetsOfTheLibraryFiles ()
+        {
+            string libraryFile = Path.Combine (Path.GetTempPath (), Guid.NewGuid () + ".dgnlib");
+            HostSession.DefineConfigurationVariable ("MS_DESIGNLINKS_LIBRARY", libraryFile);
+            Bentley.DesignLinks.Adapter.LinkTree standards = new Bentley.DesignLinks.Adapter.LinkTree (LinkTreeKey.Project, "Standards", libraryFile);
+            ILinkTreeBranch folder = Manager.CreateLinkSet (Bentley.DesignLinks.DesignLinks.LINKSET_TYPEKEY_Folder);
+            standards.SetRoot (standards.CreateBranch (folder.GetLinkSet (), folder.GetHandler (), null));
+            Manager.WriteLinkTree (standards);
+            try
+            {
+                Keyin ("DIALOG PROJECT OPEN", "PROJECT TREESOURCE LIBRARY", "PROJECT TREE ACTIVATE Standards");
+                Assert.Equal (libraryFile, Manager.GetActiveProject ().GetFilePath ());
+                Assert.Equal (new[] { "Error: ERROR_LinkSetNotFound" }, Keyin ("PROJECT TREE ACTIVATE Drawings"));
+            }
+            finally
+            {
+                Keyin ("PROJECT TREESOURCE ACTIVE");
+            }
+        }
+
+        [Fact]
+        public void ALinksContextMenuOffersItsActionsAndDeleteRemovesIt ()
+        {
+            ActiveLinkSet ("Menu");
+            string file = Path.GetTempFileName ();
+            Keyin ("PROJECT CREATE LINK FILE \"" + file + "\"");
+            object projectDialog = typeof (ProjectExplorerDialog).GetProperty ("ProjectLinkDialog", BindingFlags.Instance | BindingFlags.NonPublic).GetValue (ProjectExplorerDialog.Get ());
+            Bentley.DesignExplorer.AbstractTreeProvider provider = (Bentley.DesignExplorer.AbstractTreeProvider)projectDialog.GetType ().GetProperty ("LinkTreeProvider").GetValue (projectDialog);
+            Bentley.DesignExplorer.NavigatorNode node = provider.NavigatorTree.GetSelectedNavigatorNodes ().Single ();
+
+            System.Collections.Generic.List<Bentley.DesignExplorer.Action> actions = new System.Collections.Generic.List<Bentley.DesignExplorer.Action> ();
+            provider.ActionGeneratorManager.GetActionList (node, actions);
+            Assert.True (actions.Single (a => a.Name == "FollowLink").IsEnabled);
+            Bentley.DesignExplorer.Action delete = actions.Single (a => a.Name == "Delete");
+            Assert.True (delete.IsEnabled);
+
+            delete.Execute (new System.Collections.Generic.List<Bentley.DesignExplorer.NavigatorNode> { node });
+            Assert.Equal (0, Manager.ReadLinkTree (Manager.GetActiveProject (), false).GetRoot ().GetChildCount ());
         }
     }
 }

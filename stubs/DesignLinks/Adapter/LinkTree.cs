@@ -77,7 +77,7 @@ namespace Bentley.DesignLinks.Adapter
         public void SetRoot (ILinkTreeBranch root)
         {
             m_root = root;
-            LinkTreeLeaf node = root as LinkTreeLeaf;
+            LinkTreeNode node = root as LinkTreeNode;
             if (null != node)
                 node.JoinTree (this, null);
         }
