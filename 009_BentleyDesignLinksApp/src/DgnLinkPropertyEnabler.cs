@@ -19,7 +19,7 @@ using LinkElementWrapper = Bentley.Properties.MstnElementPropertyEnabler.LinkEle
 
 namespace Bentley.DesignLinksApp
     {
-    [InstanceOnLoad]
+    [Bentley.Properties.InstanceOnLoad]
     public partial class DgnLinkPropertyEnabler : BaseObjectPropertyEnabler
         {
         private IECSchema m_schema;
@@ -641,6 +641,54 @@ namespace Bentley.DesignLinksApp
             // Claims no properties: returning NotMine lets other enablers evaluate the value.
             valueOut = null;
             return PropertyStatus.SourceObjectNotSupported;
+            }
+
+        /// <summary>
+        /// Adds one instance of the class that fits the object: a link tree, a folder of a tree, or a leaf by the
+        /// kind of its link (a node, or the wrapper of a link on an element).
+        /// </summary>
+        public override PropertyStatus GetProperties(ECInstanceList propertyListOut, object sourceObjectIn)
+            {
+            LightweightClass lwClass = GetPropertiesClass(sourceObjectIn);
+            if (null == lwClass)
+                return PropertyStatus.SourceObjectNotSupported;
+
+            propertyListOut.Add(lwClass.CreateInstance(sourceObjectIn));
+            return PropertyStatus.Success;
+            }
+
+        private LightweightClass GetPropertiesClass(object objectIn)
+            {
+            if (null != GetLinkTreeFromObject(objectIn))
+                return LinkTreePropertiesClass;
+            if (!(objectIn is ILinkTreeNode) && !(objectIn is LinkElementWrapper))
+                return null;
+            if (null != GetLinkSetFromObject(objectIn))
+                return LinkFolderPropertiesClass;
+
+            ILink link = GetLinkFromObject(objectIn);
+            IRegionLink region = link as IRegionLink;
+            IWordRegionLink word = link as IWordRegionLink;
+            if (null != region)
+                return RegionType.REFERENCE == region.GetTargetType() ? ReferenceLinkPropertiesClass
+                    : RegionType.DRAWING == region.GetTargetType() ? DrawingLinkPropertiesClass : ViewLinkPropertiesClass;
+            if (null != word)
+                return WordRegionType.Heading == word.GetTargetType() ? WordHeadingLinkPropertiesClass : WordBookmarkLinkPropertiesClass;
+            if (link is ILinkLinkSet)
+                return LinkLinkSetPropertiesClass;
+            if (link is IConfigurationVariableLink)
+                return ConfigVarLinkPropertiesClass;
+            if (link is IURLLink)
+                return URLLinkPropertiesClass;
+            if (link is IExcelSheetLink)
+                return ExcelSheetLinkPropertiesClass;
+            if (link is IPDFRegionLink)
+                return PDFBookmarkLinkPropertiesClass;
+            if (link is IModelLink)
+                return ModelLinkPropertiesClass;
+            if (link is IFolderLink)
+                return FolderLinkPropertiesClass;
+            return null != link ? FileLinkPropertiesClass : null;
             }
         #endregion BaseObjectPropertyEnabler override
 

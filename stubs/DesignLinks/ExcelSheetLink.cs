@@ -1,7 +1,7 @@
 // Stand-in for the design-links framework: a link to a sheet of a spreadsheet.
 namespace Bentley.DesignLinks
 {
-    public class ExcelSheetLink : TargetFileLink, IExcelSheetLink
+    public class ExcelSheetLink : TargetFileLink, IExcelSheetLink, IFileDescriptor
     {
         private string m_sheetName;
 

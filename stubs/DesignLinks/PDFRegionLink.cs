@@ -1,7 +1,7 @@
 // Stand-in for the design-links framework: a link to a bookmark of a PDF document.
 namespace Bentley.DesignLinks
 {
-    public class PDFRegionLink : TargetFileLink, IPDFRegionLink
+    public class PDFRegionLink : TargetFileLink, IPDFRegionLink, IFileDescriptor
     {
         private string m_targetName;
 

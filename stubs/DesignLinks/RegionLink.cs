@@ -1,7 +1,7 @@
 // Stand-in for the design-links framework: a link to a region (saved view, reference or drawing) of a model of a local file.
 namespace Bentley.DesignLinks
 {
-    public class RegionLink : TargetFileLink, IRegionLink
+    public class RegionLink : TargetFileLink, IRegionLink, IFileDescriptor
     {
         private string m_modelName;
         private RegionType m_regionType;

@@ -1,7 +1,8 @@
-// Stand-in for the design-links framework: what a link into a local file keeps: the file's moniker; valid when the file exists.
+// Stand-in for the design-links framework: what a link to a local file or folder keeps: its moniker; valid when the file
+// exists (a folder link: when the folder exists). The links into files are file descriptors.
 namespace Bentley.DesignLinks
 {
-    public abstract class TargetFileLink : Link, IFileDescriptor
+    public abstract class TargetFileLink : Link
     {
         private string m_moniker;
 

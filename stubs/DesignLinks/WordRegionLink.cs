@@ -1,7 +1,7 @@
 // Stand-in for the design-links framework: a link to a heading or bookmark of a word-processor document.
 namespace Bentley.DesignLinks
 {
-    public class WordRegionLink : TargetFileLink, IWordRegionLink
+    public class WordRegionLink : TargetFileLink, IWordRegionLink, IFileDescriptor
     {
         private WordRegionType m_regionType;
         private string m_targetName;

@@ -1,7 +1,8 @@
 // Stand-in for the host program: the host's document manager (stubs/native/ustation.c) on open, save and save as. When
 // an add-in has put its document manager in place, a name the host opens or attaches as a reference is the manager's
 // document, fetched to a local file, a save of the active design file is told to its document, and a save as writes
-// the new document the manager names. Without the C library nothing is asked.
+// the new document the manager names; the C library's master file follows the active design file. Without the C library
+// nothing is asked.
 using System;
 using System.Runtime.InteropServices;
 
@@ -20,6 +21,9 @@ namespace Bentley.Internal.MicroStation
 
         [DllImport ("ustation.dll", CallingConvention = CallingConvention.Cdecl)]
         private static extern void standin_documentSaved (int reason);
+
+        [DllImport ("ustation.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Unicode)]
+        private static extern void standin_designFileOpened (string fileName);
 
         [DllImport ("ustation.dll", CallingConvention = CallingConvention.Cdecl)]
         private static extern int standin_createNewDocument (out IntPtr fileName);
@@ -59,6 +63,18 @@ namespace Bentley.Internal.MicroStation
             try
             {
                 standin_referenceAttached (reference.Handle, fileName);
+            }
+            catch (DllNotFoundException)
+            {
+            }
+        }
+
+        /// <summary>The file is the active design file now: the host's native master file follows.</summary>
+        internal static void DesignFileOpened (string fileName)
+        {
+            try
+            {
+                standin_designFileOpened (fileName);
             }
             catch (DllNotFoundException)
             {

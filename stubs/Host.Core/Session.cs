@@ -38,6 +38,7 @@ namespace Bentley.Internal.MicroStation
         internal void SetActiveFileName (string fileName)
         {
             m_activeFileName = fileName;
+            NativeDocumentManager.DesignFileOpened (fileName);
         }
 
         /// <summary>The master file: the active design file (the stand-in opens no other).</summary>

@@ -884,6 +884,13 @@ EXPORT int mdlSystem_loadDesignFile (const uint16_t *name, int readOnly)
     s_activeDgnFile = dgnOpen (name, 1);
     return SUCCESS;
 }
+/* The host opened the named file as the active design file (RD=, SAVEAS): the master file follows it, on disk or not. */
+EXPORT void standin_designFileOpened (const uint16_t *name)
+{
+    if (name == NULL || wlen (name) >= DGNFILE_NAME_MAX || (s_activeDgnFile != NULL && wcaseeq (s_activeDgnFile->name, name))) return;
+    if (s_activeDgnFile != NULL) s_activeDgnFile->active = 0;
+    s_activeDgnFile = dgnOpen (name, 1);
+}
 /* Drops a reference; a dgnlib is closed with its last one. */
 EXPORT void msDgnFile_release (DgnFileRec *f)
 {
@@ -959,6 +966,8 @@ EXPORT int mdlSystem_setFunction (int type, void *function)
     return SUCCESS;
 }
 EXPORT void mdlSystem_startBusyCursor (void) { }
+/* The host records no input journal. */
+EXPORT int mdlSystem_CADInputJournalActive (void) { return 0; }
 static char s_currTaskId[] = "HOST";
 EXPORT char *mdlSystem_getCurrTaskID (void) { return s_currTaskId; }
 /* The document manager the host asks on open and save. A manager block (an add-in's, put in place by SetManager)

@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.ComponentModel;
+using System.Windows.Forms;
 using Bentley.DesignLinks;
 using Bentley.DesignLinksApp;
 using Bentley.Internal.MicroStation;
@@ -65,6 +67,91 @@ namespace DesignLinksApp.Tests
         private static string[] TreeNames ()
         {
             return Manager.ListProjectTrees (Session.Instance.GetMasterFileName ()).Cast<ILinkTreeSpec> ().Select (s => s.GetTreeName ()).ToArray ();
+        }
+
+        private static bool IsCommandAllowed (string keyin)
+        {
+            Type context = s_part.GetType ("Bentley.DesignLinksApp.CommandAllowedContext");
+            return (bool)context.GetMethod ("IsCommandAllowed").Invoke (Activator.CreateInstance (context, new object[] { null }), new object[] { keyin });
+        }
+
+        [Fact]
+        public void DocumentCommandsRunOnTheSourcesFileButNotTheActiveOne ()
+        {
+            string active = Path.GetTempFileName ();
+            string other = Path.GetTempFileName ();
+            Keyin ("rd=" + active, "DIALOG PROJECT OPEN", "PROJECT TREESOURCE ACTIVE");
+            try
+            {
+                Assert.False (IsCommandAllowed ("PROJECT DOCUMENT CHECKOUT"));
+
+                Keyin ("PROJECT TREESOURCE SELECT \"" + other + "\"");
+                Assert.True (IsCommandAllowed ("PROJECT DOCUMENT CHECKOUT") && IsCommandAllowed ("PROJECT DOCUMENT CHECKIN"));
+                Assert.False (IsCommandAllowed ("PROJECT DOCUMENT UPDATESERVER") || IsCommandAllowed ("PROJECT DOCUMENT REFRESHLOCAL"));
+                Assert.Empty (Keyin ("PROJECT DOCUMENT CHECKOUT", "PROJECT DOCUMENT CHECKIN"));
+
+                File.SetAttributes (other, FileAttributes.ReadOnly);
+                Assert.False (IsCommandAllowed ("PROJECT DOCUMENT CHECKOUT") || IsCommandAllowed ("PROJECT DOCUMENT CHECKIN"));
+            }
+            finally
+            {
+                Keyin ("PROJECT TREESOURCE ACTIVE");
+            }
+        }
+
+        /// <summary>Runs the keyin; when the property form shows, sets the values in its pane and closes it with result.</summary>
+        private static void AnswerPropertyForm (string keyin, DialogResult result, params string[] nameValues)
+        {
+            bool shown = false;
+            using (Timer timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += delegate
+                {
+                    Form form = Application.OpenForms.OfType<Bentley.Properties.GenericPropertyForm> ().FirstOrDefault (f => f.Visible);
+                    if (null == form)
+                        return;
+                    timer.Stop ();
+                    shown = true;
+                    PropertyGrid grid = Descendants (form).OfType<PropertyGrid> ().Single ();
+                    PropertyDescriptorCollection rows = TypeDescriptor.GetProperties (grid.SelectedObject);
+                    for (int i = 0; i < nameValues.Length; i += 2)
+                        rows[nameValues[i]].SetValue (grid.SelectedObject, nameValues[i + 1]);
+                    form.DialogResult = result;
+                };
+                timer.Start ();
+                Assert.Empty (Keyin (keyin));
+            }
+            Assert.True (shown, "no property form");
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> Descendants (Control control)
+        {
+            return control.Controls.Cast<Control> ().SelectMany (c => new[] { c }.Concat (Descendants (c)));
+        }
+
+        [Fact]
+        public void PropertiesFormEditsTheSelectedLinkAndCancelPutsItBack ()
+        {
+            ActiveLinkSet ("Properties");
+            Keyin ("PROJECT CREATE LINK URL http://example.com/old");
+            Func<IURLLink> link = () => (IURLLink)((ILinkTreeLeaf)Manager.ReadLinkTree (Manager.GetActiveProject (), false).GetRoot ().GetChild (0)).GetLink ();
+
+            AnswerPropertyForm ("PROJECT PROPERTIES", DialogResult.OK, "Address", "http://example.com/new");
+            Assert.Equal ("http://example.com/new", link ().GetAddress ());
+
+            Keyin ("PROJECT SELECTION ADD \\http://example.com/old");
+            AnswerPropertyForm ("PROJECT PROPERTIES", DialogResult.Cancel, "Address", "http://example.com/dropped");
+            Assert.Equal ("http://example.com/new", link ().GetAddress ());
+            Assert.Equal ("http://example.com/new", ((IURLLink)((ILinkTreeLeaf)ProjectTree ().GetRoot ().GetChild (0)).GetLink ()).GetAddress ());
+        }
+
+        [Fact]
+        public void FollowOpensTheSelectedLinksFile ()
+        {
+            ActiveLinkSet ("Follow");
+            string file = Path.GetTempFileName ();
+            Assert.Empty (Keyin ("PROJECT CREATE LINK FILE \"" + file + "\"", "PROJECT SELECTION CLEAR", "PROJECT SELECTION ADD \\" + Path.GetFileName (file), "PROJECT FOLLOW"));
+            Assert.Equal (file, Session.Instance.GetActiveFileName ());
         }
 
         [Fact]
