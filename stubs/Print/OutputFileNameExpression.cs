@@ -8,13 +8,13 @@ namespace Bentley.MicroStation.Print
     {
         public StandardOutputFileNameExpression StandardExpression { get; set; }
 
-        /// <summary>The expression text of a standard output file name: the source document's name and the model's.</summary>
+        /// <summary>The expression text of a standard output file name: the definition's name (its document's and model's).</summary>
         public static string GetStandardExpression(StandardOutputFileNameExpression standardExpression)
         {
             switch (standardExpression)
             {
                 case StandardOutputFileNameExpression.DocumentAndModelEnvironment:
-                    return "PrintDefinition.SourceFile & \"-\" & PrintDefinition.MasterModelName";
+                    return "PrintDefinition.Name";
                 default:
                     return string.Empty;
             }

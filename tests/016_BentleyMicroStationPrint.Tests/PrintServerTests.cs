@@ -13,8 +13,9 @@ namespace Bentley.MicroStation.Print.Tests
     /// <summary>The print server: a launcher started with "printmanager printserver" takes jobs from WCF clients.</summary>
     public class PrintServerTests
     {
-        // A client's PerformJob prints the job's set into its output file; the status file gets a line per definition
-        // ("index.count.name") and the result, the accounting file the job.
+        // A client's PerformJob prints the job's set (through a worker, the set's default) into the server's folder; the
+        // status file gets the progress of each definition ("index.count.name") and the result, the accounting file a
+        // line per definition.
         [Fact]
         public void PerformJobPrintsTheJob()
         {
@@ -31,6 +32,8 @@ namespace Bentley.MicroStation.Print.Tests
             ((CadPrintStyleSection)style.AddSection(PrintStyleSectionType.CadPrintSettings)).PrintDefsCreationFromModelMode = PrintDefsCreationFromModelMode.AllSheetModels;
             foreach (IPrintDefinition definition in (IPrintDefinition[])printSet.GetType().GetMethod("CreatePrintDefinitions", new[] { typeof(FileSpec), typeof(IPrintStyle) }).Invoke(printSet, new object[] { new FileSpec("site.dgn"), style }))
                 printSet.Items.Add(definition);
+            // The session may hold more sheets than this test's two.
+            int count = printSet.GetPrintDefinitionList(null, true).Count;
             string pset = Path.Combine(designs, "job.pset");
             Assert.True(printSet.WritePrintSetFile(new FileSpec(pset), false));
 
@@ -54,17 +57,20 @@ namespace Bentley.MicroStation.Print.Tests
                         catch (System.Net.Sockets.SocketException) { }
                     Assert.NotNull(client);
 
-                    string status = Path.Combine(designs, "job.status"), accounting = Path.Combine(designs, "job.acct"), output = Path.Combine(designs, "job.ps");
-                    PrintServerJobDefinition job = new PrintServerJobDefinition { Print = true, JobName = "Job 1", PsetFile = pset, Printer = Path.Combine(PrintSetFileTests.Directory, "pdf.pltcfg"), OutputFile = output, PrintAsSet = true, NumCopies = 1 };
+                    string status = Path.Combine(designs, "job.status"), accounting = Path.Combine(designs, "job.acct");
+                    string outputP = Path.Combine(Path.GetTempPath(), "site Sheet P.ps"), outputQ = Path.Combine(Path.GetTempPath(), "site Sheet Q.ps");
+                    File.Delete(outputP);
+                    File.Delete(outputQ);
+                    PrintServerJobDefinition job = new PrintServerJobDefinition { Print = true, JobName = "Job 1", PsetFile = pset, Printer = Path.Combine(PrintSetFileTests.Directory, "pdf.pltcfg"), PrintAsSet = false, NumCopies = 1 };
                     Assert.True(client.PerformJob(job, status, accounting, null));
                     ((IClientChannel)client).Close();
 
-                    Assert.Contains("PAGE 2", File.ReadAllText(output));
+                    Assert.True(File.Exists(outputP) && File.Exists(outputQ));
                     string[] lines = File.ReadAllLines(status);
-                    Console.WriteLine("DEBUG " + string.Join("\n", lines) + "\nACCT " + File.ReadAllText(accounting));
-                    Assert.Contains(lines, l => l.Contains("|<STATUS>|1.2.site Sheet P") || l.Contains("|<STATUS>|1.2.site Sheet Q"));
-                    Assert.EndsWith("|<COMPLETE>|Success", lines.Last());
-                    Assert.Contains("Job 1", File.ReadAllText(accounting));
+                    Assert.Contains(lines, l => l.StartsWith("Progress|<STATUS>|") && l.EndsWith("." + count + ".site Sheet P|site Sheet P"));
+                    Assert.Contains(lines, l => l.StartsWith("Progress|<STATUS>|") && l.EndsWith("." + count + ".site Sheet Q|site Sheet Q"));
+                    Assert.Equal("Information|<COMPLETE>|Job 1|Success", lines.Last());
+                    Assert.Contains("Job 1\tpdf\tpdf.pltcfg\tsite Sheet P\tsite.dgn", File.ReadAllText(accounting));
                 }
                 finally
                 {

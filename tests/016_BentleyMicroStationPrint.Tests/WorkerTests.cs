@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using Bentley.Geometry;
 using Bentley.Internal.MicroStation;
 using Bentley.MicroStation.Print;
 using Bentley.Print;
@@ -12,18 +13,19 @@ namespace Bentley.MicroStation.Print.Tests
     /// <summary>A set with the use-worker flag on is printed by a second launcher started with the worker keyin.</summary>
     public class WorkerTests
     {
-        [Fact]
-        public void WorkerPrintsTheSameFiles()
+        /// <summary>A set of the design's sheets (named through the expression evaluator) published into the folder.</summary>
+        internal static IPrintSet Publish(string folder, bool useWorker, Action<IPrintSet, IPrintDefinition[]> more = null)
         {
-            string designs = Path.Combine(Path.GetTempPath(), "psworker-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(designs);
-            File.WriteAllText(Path.Combine(designs, "site.dgn"), string.Empty);
-            Environment.SetEnvironmentVariable("MS_DEF", designs + Path.DirectorySeparatorChar);
-            HostSession.DefineConfigurationVariable("MS_DEF", designs + Path.DirectorySeparatorChar);
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "site.dgn"), string.Empty);
+            Environment.SetEnvironmentVariable("MS_DEF", folder + Path.DirectorySeparatorChar);
+            HostSession.DefineConfigurationVariable("MS_DEF", folder + Path.DirectorySeparatorChar);
             ModelReference.Active = new ModelReference("Site");
             new ModelReference("Sheet P").ModelType = DgnModelType.Sheet;
+            new ModelReference("Sheet Q").ModelType = DgnModelType.Sheet;
+            Assert.NotNull(Bentley.Expressions.ExpressionEvaluator.Instance);
 
-            IPrintSet printSet = PrintSetFileTests.NewPrintSet(true);
+            IPrintSet printSet = PrintSetFileTests.NewPrintSet(useWorker);
             IPrintStyle style = PrintManager.Singleton.CreatePrintStyle();
             ((CadPrintStyleSection)style.AddSection(PrintStyleSectionType.CadPrintSettings)).PrintDefsCreationFromModelMode = PrintDefsCreationFromModelMode.AllSheetModels;
             IPrintDefinition[] definitions = (IPrintDefinition[])printSet.GetType().GetMethod("CreatePrintDefinitions", new[] { typeof(FileSpec), typeof(IPrintStyle) }).Invoke(printSet, new object[] { new FileSpec("site.dgn"), style });
@@ -31,20 +33,46 @@ namespace Bentley.MicroStation.Print.Tests
                 printSet.Items.Add(definition);
             List<string> messages = new List<string>();
             printSet.GetType().GetEvent("OnUserMessage").AddEventHandler(printSet, new UserMessageDelegate(m => messages.Add(m.Text + " " + m.Details)));
+            if (null != more)
+                more(printSet, definitions);
+            PublishingParams publishing = new PublishingParams { OutputFolderspec = new FolderSpec(folder + Path.DirectorySeparatorChar), UseSeparateJobs = true, NumCopies = 1, AccountingData = new PrintSetAccountingData() };
+            Assert.True((bool)printSet.GetType().GetMethod("Publish").Invoke(printSet, new object[] { publishing }), string.Join("\n", messages));
+            return printSet;
+        }
 
-            PublishingParams publishing = new PublishingParams { PrintDefinitions = definitions.ToDictionary(d => d, d => (FileSpec)null), OutputFolderspec = new FolderSpec(designs + Path.DirectorySeparatorChar), Printer = printSet.Printer, UseSeparateJobs = true, NumCopies = 1, AccountingData = new PrintSetAccountingData() };
-            Console.WriteLine("DEBUG start " + DateTime.Now);
+        // The worker prints the same files as the set printed in this process; it previews a definition too.
+        [Fact]
+        public void WorkerPrintsTheSameFiles()
+        {
+            string here = Path.Combine(Path.GetTempPath(), "pshere-" + Guid.NewGuid().ToString("N"));
+            ClosePrintSet(Publish(here, false));
+            string worker = Path.Combine(Path.GetTempPath(), "psworker-" + Guid.NewGuid().ToString("N"));
+            IPrintSet printSet = Publish(worker, true);
             try
             {
-                Assert.True((bool)printSet.GetType().GetMethod("Publish").Invoke(printSet, new object[] { publishing }), string.Join("\n", messages));
+                int graphics = 0;
+                IPrintDefinition first = printSet.GetPrintDefinitionList(null, true).First();
+                Assert.True((bool)printSet.GetType().GetMethod("Preview", new[] { typeof(PreviewGraphicsDelegate), typeof(IPrintDefinition), typeof(DPoint2d), typeof(DPoint2d), typeof(int), typeof(FileSpec) })
+                    .Invoke(printSet, new object[] { new PreviewGraphicsDelegate(g => graphics += g.Length), first, new DPoint2d(1, 1), new DPoint2d(0, 0), 30, null }));
+                Assert.True(graphics > 0);
             }
             finally
             {
-                Console.WriteLine("DEBUG published " + DateTime.Now);
-                printSet.GetType().GetMethod("Close").Invoke(printSet, null);
+                ClosePrintSet(printSet);
             }
-            Console.WriteLine("DEBUG " + string.Join("|", messages) + " FILES " + string.Join(",", Directory.GetFiles(designs)) + " " + DateTime.Now);
-            Assert.NotEmpty(Directory.GetFiles(designs, "*.ps"));
+
+            string[] expected = Directory.GetFiles(here, "*.ps").Select(Path.GetFileName).OrderBy(n => n).ToArray();
+            Assert.Contains("site Sheet P.ps", expected);
+            Assert.Contains("site Sheet Q.ps", expected);
+            Assert.Equal(expected, Directory.GetFiles(worker, "*.ps").Select(Path.GetFileName).OrderBy(n => n).ToArray());
+            // The worker's page holds the values the set sends it (the public-only ones, such as the model, stay here).
+            foreach (string name in expected)
+                Assert.Contains("PAGE 1\nSourceFile=site.dgn\n", File.ReadAllText(Path.Combine(worker, name)));
+        }
+
+        internal static void ClosePrintSet(IPrintSet printSet)
+        {
+            printSet.GetType().GetMethod("Close").Invoke(printSet, null);
         }
     }
 }
