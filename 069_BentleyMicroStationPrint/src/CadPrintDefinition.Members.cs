@@ -26,6 +26,16 @@ namespace Bentley.MicroStation.Print {
 			public List<string> ReferenceNames = new List<string>();
 			public string MasterModelName;
 			public bool HasInactiveData;
+
+			/// <summary>The stored form (the DgnState property): this state with the given model as the master.</summary>
+			public byte[] Serialize(string masterModelName) {
+				DgnState state = (DgnState)MemberwiseClone();
+				state.MasterModelName = masterModelName;
+				using (MemoryStream stream = new MemoryStream()) {
+					new BinaryFormatter().Serialize(stream, state);
+					return stream.ToArray();
+				}
+			}
 		}
 
 		private DgnState m_dgnState;
@@ -299,6 +309,9 @@ namespace Bentley.MicroStation.Print {
 			if ("DgnStateInactiveData" == accessString) {
 				return m_dgnStateStoreInactiveData;
 			}
+			if ("DgnState" == accessString) {
+				return null == m_dgnState ? null : m_dgnState.Serialize(MasterModelName);
+			}
 			m_properties.TryGetValue(accessString, out propertyValue);
 			return propertyValue;
 		}
@@ -315,6 +328,13 @@ namespace Bentley.MicroStation.Print {
 			}
 			else if ("DgnStateInactiveData" == accessString) {
 				m_dgnStateStoreInactiveData = Convert.ToBoolean(propertyValue, CultureInfo.InvariantCulture);
+			}
+			else if ("DgnState" == accessString) {
+				byte[] stored = propertyValue as byte[];
+				m_dgnState = null == stored ? null : (DgnState)new BinaryFormatter().Deserialize(new MemoryStream(stored));
+				if (null != m_dgnState) {
+					MasterModelName = m_dgnState.MasterModelName;
+				}
 			}
 			else if (Array.IndexOf(s_descriptionProperties, accessString) >= 0) {
 				SetDescriptionValue(accessString, propertyValue);

@@ -100,7 +100,6 @@ namespace Bentley.ECObjects.Schema
             get { return null == m_version ? m_name : m_name + "." + m_version; }
         }
 
-        /// <summary>Adds the class; one of the same name is replaced.</summary>
         /// <summary>Frees the spare room of the schema's lists once it is complete.</summary>
         public void TrimToSize ()
         {
@@ -109,9 +108,11 @@ namespace Bentley.ECObjects.Schema
             m_customAttributes.TrimExcess ();
         }
 
+        /// <summary>Adds the class, unless the schema already holds one of the same name.</summary>
         public void AddClass (IECClass ecClass)
         {
-            m_classes.RemoveAll (c => c.Name == ecClass.Name);
+            if (m_classes.Exists (c => c.Name == ecClass.Name))
+                return;
             m_classes.Add (ecClass);
             ecClass.Schema = this;
         }

@@ -38,5 +38,17 @@ namespace Bentley.ECObjects.Lightweight
             byte[] bytes = (byte[]) value;
             m_setter (instanceData, propData, arrayIndex, propValue, ref bytes);
         }
+
+        /// <summary>As text (EC instance XML) the bytes are base64.</summary>
+        public override string GetStringValue (object instanceData, object propData, int arrayIndex, IECPropertyValue propValue)
+        {
+            byte[] value = (byte[]) GetNativeValue (instanceData, propData, arrayIndex, propValue);
+            return null == value ? null : Convert.ToBase64String (value);
+        }
+
+        public override void SetStringValue (object instanceData, object propData, int arrayIndex, IECPropertyValue propValue, string value)
+        {
+            SetNativeValue (instanceData, propData, arrayIndex, propValue, null == value ? null : Convert.FromBase64String (value));
+        }
     }
 }

@@ -49,7 +49,7 @@ namespace Bentley.MicroStation.Print.Tests
                 server.BeginOutputReadLine();
                 try
                 {
-                    ChannelFactory<IPrintServerContract> factory = new ChannelFactory<IPrintServerContract>(new NetTcpBinding { SendTimeout = TimeSpan.FromMinutes(5) }, address);
+                    ChannelFactory<IPrintServerContract> factory = new ChannelFactory<IPrintServerContract>(new NetTcpBinding(), address);
                     IPrintServerContract client = null;
                     // The server is ready once its address takes connections.
                     for (DateTime end = DateTime.Now.AddSeconds(60); null == client && DateTime.Now < end; System.Threading.Thread.Sleep(200))

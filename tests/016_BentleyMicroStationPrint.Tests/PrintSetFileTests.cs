@@ -14,6 +14,8 @@ namespace Bentley.MicroStation.Print.Tests
 
         internal static IPrintSet NewPrintSet(bool useWorker = true)
         {
+            // The host has loaded the expression evaluator (its symbol providers name the outputs) before any set is made.
+            Assert.NotNull(Bentley.Expressions.ExpressionEvaluator.Instance);
             System.IO.Directory.CreateDirectory(Directory);
             string hfs = Path.Combine(Directory, "pdf.pltcfg");
             if (!File.Exists(hfs))

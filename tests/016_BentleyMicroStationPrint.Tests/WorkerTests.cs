@@ -23,7 +23,6 @@ namespace Bentley.MicroStation.Print.Tests
             ModelReference.Active = new ModelReference("Site");
             new ModelReference("Sheet P").ModelType = DgnModelType.Sheet;
             new ModelReference("Sheet Q").ModelType = DgnModelType.Sheet;
-            Assert.NotNull(Bentley.Expressions.ExpressionEvaluator.Instance);
 
             IPrintSet printSet = PrintSetFileTests.NewPrintSet(useWorker);
             IPrintStyle style = PrintManager.Singleton.CreatePrintStyle();
@@ -65,9 +64,10 @@ namespace Bentley.MicroStation.Print.Tests
             Assert.Contains("site Sheet P.ps", expected);
             Assert.Contains("site Sheet Q.ps", expected);
             Assert.Equal(expected, Directory.GetFiles(worker, "*.ps").Select(Path.GetFileName).OrderBy(n => n).ToArray());
-            // The worker's page holds the values the set sends it (the public-only ones, such as the model, stay here).
+            // The worker's pages hold every value of this process's pages (source file, model, scale), and the stored
+            // values the worker was sent besides.
             foreach (string name in expected)
-                Assert.Contains("PAGE 1\nSourceFile=site.dgn\n", File.ReadAllText(Path.Combine(worker, name)));
+                Assert.Subset(new HashSet<string>(File.ReadAllLines(Path.Combine(worker, name))), new HashSet<string>(File.ReadAllLines(Path.Combine(here, name))));
         }
 
         internal static void ClosePrintSet(IPrintSet printSet)

@@ -15,11 +15,7 @@ namespace Bentley.PointCloud
         /// </summary>
         protected override ECStandardValueMemberArray GetStandardValueMemberArray(IECPropertyValue propVal, ECEnumerablePropertyDescriptor propertyDescriptor)
         {
-            ECStandardValueMemberArray rampList = new ECStandardValueMemberArray();
-            string[] ramps = Utilities.GetColorRamps();
-            for (int i = 0; i < ramps.Length; i++)
-                rampList.Add(new ECStandardValueMember(ramps[i], i));
-            return rampList;
+            return Utilities.GetColorRampMembers();
         }
     }
 }

@@ -104,6 +104,16 @@ namespace Bentley.PointCloud
             return new string[] { GetLocalizedString("Grayscale"), GetLocalizedString("Rainbow"), GetLocalizedString("Hot"), GetLocalizedString("Cool") };
         }
 
+        /// <summary>The colour ramps as a list property's values, valued by their position.</summary>
+        public static Bentley.ECObjects.UI.ECStandardValueMemberArray GetColorRampMembers()
+        {
+            Bentley.ECObjects.UI.ECStandardValueMemberArray rampList = new Bentley.ECObjects.UI.ECStandardValueMemberArray();
+            string[] ramps = GetColorRamps();
+            for (int i = 0; i < ramps.Length; i++)
+                rampList.Add(new Bentley.ECObjects.UI.ECStandardValueMember(ramps[i], i));
+            return rampList;
+        }
+
         /// <summary>The preferences saved under the owner and id; an empty table when none were saved.</summary>
         public static Hashtable LoadUserPrefs(uint owner, uint id)
         {

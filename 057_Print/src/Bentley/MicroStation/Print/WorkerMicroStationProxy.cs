@@ -284,7 +284,12 @@ namespace Bentley.MicroStation.Print
                     m_printWorkerContractClient.CloseWorker();
 
                     //---then close the client side channel
-                    m_printWorkerContractClient.Close();
+                    // (Mono's duplex client Close waits a minute for an end signal it never sets, whatever the close timeout:
+                    // the worker has been told to close, so the channel is dropped.)
+                    if (Type.GetType("Mono.Runtime") != null)
+                        m_printWorkerContractClient.Abort();
+                    else
+                        m_printWorkerContractClient.Close();
                     }
                 catch
                     {
