@@ -45,6 +45,8 @@ namespace Bentley.ECObjects.XML
                         members.Add (structValue.GetPropertyValue (member.Name));
                     WriteMembers (element, members);
                 }
+                else if (value is Lightweight.LightweightPropertyValue && value.IsArray)
+                    WriteMembers (element, (IECArrayValue)value);
                 else if (value is Lightweight.LightweightPropertyValue && value.IsStruct)
                 {
                     Lightweight.LightweightPropertyValue lwStruct = (Lightweight.LightweightPropertyValue)value;

@@ -97,9 +97,19 @@ namespace Bentley.ECObjects.XML
             }
         }
 
-        /// <summary>A lightweight instance's value: a struct's members by their elements, else the element's text.</summary>
+        /// <summary>A lightweight instance's value: an array's or a struct's members by their elements, else the element's text.</summary>
         private static void ReadLightweightValue (Lightweight.LightweightPropertyValue value, XmlElement element)
         {
+            if (value.IsArray)
+            {
+                // One element per member, in order.
+                value.ArrayClear ();
+                int index = 0;
+                foreach (XmlNode node in element.ChildNodes)
+                    if (node is XmlElement)
+                        ReadLightweightValue ((Lightweight.LightweightPropertyValue)value[index++], (XmlElement)node);
+                return;
+            }
             if (!value.IsStruct)
             {
                 value.StringValue = element.InnerText;

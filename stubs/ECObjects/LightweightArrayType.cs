@@ -9,5 +9,11 @@ namespace Bentley.ECObjects.Lightweight
         public LightweightArrayType (IECType elementType) : base (elementType)
         {
         }
+
+        /// <summary>Asked for the number of members; null: the array keeps none.</summary>
+        public ArrayCountDelegate ArrayCountDelegate { get; set; }
+
+        /// <summary>Told to drop all members before they are read anew.</summary>
+        public ArrayClearDelegate ArrayClearDelegate { get; set; }
     }
 }

@@ -6,7 +6,7 @@ using Bentley.ECObjects.Schema;
 
 namespace Bentley.ECObjects.Lightweight
 {
-    public class LightweightPropertyValue : IECPropertyValue
+    public class LightweightPropertyValue : IECPropertyValue, IECArrayValue
     {
         private readonly LightweightInstance m_instance;
         private readonly LightweightProperty m_property;
@@ -29,6 +29,52 @@ namespace Bentley.ECObjects.Lightweight
         {
             LightweightProperty member = (m_property.Type as LightweightClass)?[memberName] as LightweightProperty;
             return null == member ? null : new LightweightPropertyValue (m_instance, member, AccessString + "." + memberName);
+        }
+
+        /// <summary>The array type when the owner counts the members; null for other values.</summary>
+        private LightweightArrayType CountedArrayType
+        {
+            get
+            {
+                LightweightArrayType arrayType = m_property.Type as LightweightArrayType;
+                return null != arrayType && null != arrayType.ArrayCountDelegate ? arrayType : null;
+            }
+        }
+
+        /// <summary>The members of an array value, as the owner counts them.</summary>
+        public int Count
+        {
+            get { return null == CountedArrayType ? 0 : CountedArrayType.ArrayCountDelegate (m_instance.InstanceData, m_property.PropertyData, -1, this); }
+        }
+
+        /// <summary>A member of this array value: read from the same instance data under "Array[i]".</summary>
+        public IECPropertyValue this[int index]
+        {
+            get
+            {
+                IECType elementType = ((ECArrayType)m_property.Type).ElementType;
+                LightweightProperty member = elementType is LightweightClass
+                    ? new LightweightProperty (elementType.Name, (IECLightweightType)elementType, m_property.PropertyData)
+                    : new LightweightProperty (elementType.Name, (LightweightPrimitiveType)elementType, m_property.PropertyData);
+                return new LightweightPropertyValue (m_instance, member, AccessString + "[" + index + "]");
+            }
+        }
+
+        /// <summary>Drops the members of an array value before they are read anew.</summary>
+        internal void ArrayClear ()
+        {
+            CountedArrayType?.ArrayClearDelegate?.Invoke (m_instance.InstanceData, m_property.PropertyData, -1, this);
+        }
+
+        public System.Collections.Generic.IEnumerator<IECPropertyValue> GetEnumerator ()
+        {
+            for (int i = 0, count = Count; i < count; i++)
+                yield return this[i];
+        }
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator ()
+        {
+            return GetEnumerator ();
         }
 
         private LightweightPrimitiveType Type
@@ -89,7 +135,7 @@ namespace Bentley.ECObjects.Lightweight
 
         public bool IsArray
         {
-            get { return false; }
+            get { return null != CountedArrayType; }
         }
 
         public bool IsPrimitive
@@ -120,9 +166,9 @@ namespace Bentley.ECObjects.Lightweight
             {
                 if (IsStruct)
                     return false;
-                // The stand-in's array type keeps no members (see ContainedValues): nothing to read or write.
+                // An array the owner does not count keeps no members: nothing to read or write.
                 if (m_property.Type is LightweightArrayType)
-                    return true;
+                    return 0 == Count;
                 IsNullDelegate isNull = Type.IsNullDelegate;
                 if (null != isNull && LWIsNullReturnValue.Yes == isNull (m_instance.InstanceData, m_property.PropertyData, -1, this))
                     return true;

@@ -40,6 +40,8 @@ namespace Bentley.MicroStation.Print.Tests
                 folder.Items.Add(definition);
             Assert.Equal(definitions.Length, printSet.GetPrintDefinitionCount(true));
             Assert.Equal(0, printSet.GetPrintDefinitionCount(false));
+            // A definition's custom properties (an array of name/value structs) are saved with it.
+            ((PrintSetItem)definitions[0]).CustomProperties["Revision"] = "B";
 
             string pset = Path.Combine(PrintSetFileTests.Directory, "built.pset");
             Assert.True(printSet.WritePrintSetFile(new FileSpec(pset), false));
@@ -48,6 +50,8 @@ namespace Bentley.MicroStation.Print.Tests
             IFolder openedFolder = Assert.IsAssignableFrom<IFolder>(Assert.Single(opened.Items));
             Assert.Equal("sheets", openedFolder.Name);
             Assert.Equal(folder.Items.Select(i => i.Name), openedFolder.Items.Select(i => i.Name));
+            PrintSetItem openedDefinition = (PrintSetItem)openedFolder.Items.Single(i => i.Name == definitions[0].Name);
+            Assert.Equal("B", Assert.Single(openedDefinition.CustomProperties, p => p.Key == "Revision").Value);
         }
     }
 }
