@@ -913,13 +913,16 @@ namespace Bentley.DesignLinksApp
         private string GetStringDelegate(object instanceDataIn, object propertyDataIn, int arrayIndexIn, IECPropertyValue propValIn)
             {
             ILinkTreeNode node = GetLinkTreeNodeFromObject(instanceDataIn);
-            ILink link = GetLinkFromObject(instanceDataIn);
             IFileDescriptor file = GetFileDescriptorFromObject(instanceDataIn);
             IRegionLink regionLink = GetRegionLinkFromObject(instanceDataIn);
             switch ((DgnLinkPropertySelector)propertyDataIn)
                 {
                 case DgnLinkPropertySelector.LinkType:
-                    return null != link ? link.GetTypeKey() : (null != GetLinkSetFromObject(instanceDataIn) ? GetLinkSetFromObject(instanceDataIn).GetTypeKey() : null);
+                    {
+                    ILink link = GetLinkFromObject(instanceDataIn);
+                    ILinkSet set = null != link ? null : GetLinkSetFromObject(instanceDataIn);
+                    return null != link ? link.GetTypeKey() : (null != set ? set.GetTypeKey() : null);
+                    }
                 case DgnLinkPropertySelector.NodeName:
                     return null == node ? null : node.GetName();
                 case DgnLinkPropertySelector.FileName:

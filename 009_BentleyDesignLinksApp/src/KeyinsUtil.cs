@@ -89,12 +89,11 @@ namespace Bentley.DesignLinksApp
 
             ILinkManager manager = DesignLinks.GetManager();
             LogLinkValidation logger = new LogLinkValidation();
-            List<ILink> processed = new List<ILink>();
             List<NavigatorNode> selectedNodes = DesignLinksApp.Get().GetSelectedNodes(linkTree.GetTypeKey());
             if (null != selectedNodes && 0 < selectedNodes.Count)
-                UtilValidateSelectedNodes(processed, linkTree, logger, manager, true);
+                UtilValidateSelectedNodes(null, linkTree, logger, manager, true);
             else
-                UtilValidateBranch(processed, linkTree.GetRoot(), manager, logger);
+                UtilValidateBranch(linkTree.GetRoot(), manager, logger);
 
             foreach (ILink link in logger.InvalidLinks)
                 manager.SetLeafPropertyString(link.GetTreeNode() as ILinkTreeLeaf, LeafPropertyID.ERRORMESSAGE, DesignLinksApp.GetResourceString("ERROR_InvalidLinkTarget"));
@@ -102,7 +101,7 @@ namespace Bentley.DesignLinksApp
         }
 
         /// <summary>The links of the branch and its folders, validated (the tree shown in no panel).</summary>
-        private static void UtilValidateBranch(List<ILink> processed, ILinkTreeBranch branch, ILinkManager manager, LogLinkValidation logger)
+        private static void UtilValidateBranch(ILinkTreeBranch branch, ILinkManager manager, LogLinkValidation logger)
         {
             if (null == branch)
                 return;
@@ -111,7 +110,7 @@ namespace Bentley.DesignLinksApp
                 ILinkTreeNode child = branch.GetChild(i);
                 if (child is ILinkTreeBranch)
                 {
-                    UtilValidateBranch(processed, (ILinkTreeBranch)child, manager, logger);
+                    UtilValidateBranch((ILinkTreeBranch)child, manager, logger);
                     continue;
                 }
                 ILinkTreeLeaf leaf = child as ILinkTreeLeaf;
@@ -120,7 +119,6 @@ namespace Bentley.DesignLinksApp
                     continue;
                 manager.SetLeafPropertyString(leaf, LeafPropertyID.ERRORMESSAGE, null);
                 manager.ValidateLinkTarget(link, true, true, logger);
-                processed.Add(link);
                 logger.Processed(link);
             }
         }
@@ -492,15 +490,6 @@ namespace Bentley.DesignLinksApp
             }
         }
 
-        /// <summary>A temporary tree whose root is a plain folder, to build element links in.</summary>
-        private static ILinkTree UtilCreateTemporaryTree()
-        {
-            Bentley.DesignLinks.Adapter.LinkTree tree = new Bentley.DesignLinks.Adapter.LinkTree(LinkTreeKey.LT_Temporary, "", "");
-            ILinkTreeBranch folder = DesignLinks.GetManager().CreateLinkSet(DesignLinks.LINKSET_TYPEKEY_Folder);
-            tree.SetRoot(tree.CreateBranch(folder.GetLinkSet(), folder.GetHandler(), null));
-            return tree;
-        }
-
         /// <summary>The links of the nodes selected in the panel go on the selected elements, when the first may.</summary>
         public static void command_LinksAddElementBySelectedNodes(string stringIn)
         {
@@ -517,7 +506,7 @@ namespace Bentley.DesignLinksApp
             if (!context.IsCommandAllowed("LINKS ADD ELEMENT BYSELECTEDNODES"))
                 return;
 
-            ILinkTree tree = UtilCreateTemporaryTree();
+            ILinkTree tree = DesignLinks.CreateLinkTreeFromMonikers(null);
             foreach (NavigatorNode selected in selectedNodes)
             {
                 ILinkTreeLeaf leaf = DesignLinksApp.UtilNodeDataFromNavNode(selected) as ILinkTreeLeaf;
@@ -548,7 +537,7 @@ namespace Bentley.DesignLinksApp
         {
             if (string.IsNullOrEmpty(stringIn))
                 return;
-            ILinkTree tree = UtilCreateTemporaryTree();
+            ILinkTree tree = DesignLinks.CreateLinkTreeFromMonikers(null);
             string address = (1 == addressKind ? "ustnkeyin:" : "") + stringIn.Trim();
             if (null != UtilCreateURLLink(tree, address))
                 UtilAddLinksToSelectedElements(tree);
@@ -560,7 +549,7 @@ namespace Bentley.DesignLinksApp
             string fileName = null, modelName = null, regionName = null, monikerString = null, shortName = null;
             if (0 != parseDGNRegionLinkArgument(ref fileName, ref modelName, ref regionName, stringIn))
                 return;
-            ILinkTree tree = UtilCreateTemporaryTree();
+            ILinkTree tree = DesignLinks.CreateLinkTreeFromMonikers(null);
             if (0 != GetMonikerStringFromFullPath(ref monikerString, ref shortName, fileName, tree))
                 return;
             if (null != UtilCreateRegionLink2(tree, monikerString, modelName, regionName, regionType))
@@ -574,7 +563,7 @@ namespace Bentley.DesignLinksApp
             int sequenceNumber = 0;
             if (0 != parseBookmarkLinkArgument(ref linkTarget, ref bookmark, ref sequenceNumber, stringIn))
                 return;
-            ILinkTree tree = UtilCreateTemporaryTree();
+            ILinkTree tree = DesignLinks.CreateLinkTreeFromMonikers(null);
             if (0 != GetMonikerStringFromFullPath(ref monikerString, ref fileName, linkTarget, tree))
                 return;
             if (null != UtilCreateWordRegionLink(tree, fileName, monikerString, bookmark, wordRegionTypeIn, sequenceNumber))

@@ -521,21 +521,7 @@ namespace Bentley.MicroStation.Print
         +---------------+---------------+---------------+---------------+-------------*/
         public override void Close ()
             {
-            PrintLogger.Trace ("PrintServerServiceManager.Close");
-
-            if (null == m_printServerService)
-                return;
-
-            try
-                {
-                m_printServerService.Close ();
-                }
-            catch (Exception exception)
-                {
-                PrintLogger.Error ("Exception caught inside PrintServerServiceManager.Close");
-                PrintLogger.Error ("- {0}", exception.Message);
-                m_printServerService.Abort ();
-                }
+            CloseHost (m_printServerService);
             m_printServerService = null;
             }
         }
@@ -595,21 +581,7 @@ namespace Bentley.MicroStation.Print
         +---------------+---------------+---------------+---------------+-------------*/
         public override void Close ()
             {
-            PrintLogger.Trace ("PrintWorkerServiceManager.Close");
-
-            if (null == m_printWorkerService)
-                return;
-
-            try
-                {
-                m_printWorkerService.Close ();
-                }
-            catch (Exception exception)
-                {
-                PrintLogger.Error ("Exception caught inside PrintWorkerServiceManager.Close");
-                PrintLogger.Error ("- {0}", exception.Message);
-                m_printWorkerService.Abort ();
-                }
+            CloseHost (m_printWorkerService);
             m_printWorkerService = null;
             }
         }

@@ -20,6 +20,27 @@ namespace Bentley.MicroStation.Print
         public abstract bool EstablishServices([MarshalAs(UnmanagedType.U1)] bool publishMetadata);
         public abstract void Close();
 
+        /// <summary>Closes the service host (aborts it when the close fails); nothing without one.</summary>
+        protected void CloseHost(System.ServiceModel.ServiceHost host)
+        {
+            string name = GetType().Name + ".Close";
+            PrintLogger.Trace(name);
+
+            if (null == host)
+                return;
+
+            try
+            {
+                host.Close();
+            }
+            catch (Exception exception)
+            {
+                PrintLogger.Error("Exception caught inside " + name);
+                PrintLogger.Error("- {0}", exception.Message);
+                host.Abort();
+            }
+        }
+
         /// <summary>
         /// This method implements a simple thread-marshalling architecture in which client threads
         /// interrupt the main thread and have it execute arbitrary closures. Because these closures are simply

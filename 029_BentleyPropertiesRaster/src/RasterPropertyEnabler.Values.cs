@@ -27,21 +27,6 @@ namespace Bentley.Properties.Raster
             return Math.Sqrt (v.X * v.X + v.Y * v.Y + v.Z * v.Z);
             }
 
-        private static DPoint3d Scale (DPoint3d v, double factor)
-            {
-            return new DPoint3d (v.X * factor, v.Y * factor, v.Z * factor);
-            }
-
-        private static DPoint3d Add (DPoint3d a, DPoint3d b)
-            {
-            return new DPoint3d (a.X + b.X, a.Y + b.Y, a.Z + b.Z);
-            }
-
-        private static DPoint3d Subtract (DPoint3d a, DPoint3d b)
-            {
-            return new DPoint3d (a.X - b.X, a.Y - b.Y, a.Z - b.Z);
-            }
-
         /// <summary>Rotates v in the XY plane by the angle (radians).</summary>
         private static DPoint3d Rotate (DPoint3d v, double angle)
             {
@@ -238,10 +223,10 @@ namespace Bentley.Properties.Raster
                 case RasterPropertySelector.ScalefactorX:
                     {
                     double factor = (RasterPropertySelector.Width == Selector (propertyData) ? value : value * raster.PixelsX) / width;
-                    raster.UVector = Scale (raster.UVector, factor);
+                    raster.UVector = raster.UVector * factor;
                     // With the aspect ratio locked the height follows.
                     if (locked)
-                        raster.VVector = Scale (raster.VVector, factor);
+                        raster.VVector = raster.VVector * factor;
                     break;
                     }
                 case RasterPropertySelector.Height:
@@ -249,9 +234,9 @@ namespace Bentley.Properties.Raster
                 case RasterPropertySelector.ScalefactorY:
                     {
                     double factor = (RasterPropertySelector.Height == Selector (propertyData) ? value : value * raster.PixelsY) / height;
-                    raster.VVector = Scale (raster.VVector, factor);
+                    raster.VVector = raster.VVector * factor;
                     if (locked)
-                        raster.UVector = Scale (raster.UVector, factor);
+                        raster.UVector = raster.UVector * factor;
                     break;
                     }
                 case RasterPropertySelector.Rotation:
@@ -279,9 +264,9 @@ namespace Bentley.Properties.Raster
                 {
                 case RasterPropertySelector.Origin:
                 case RasterPropertySelector.Lowerleft:  return raster.Origin;
-                case RasterPropertySelector.Lowerright: return Add (raster.Origin, raster.UVector);
-                case RasterPropertySelector.Upperleft:  return Add (raster.Origin, raster.VVector);
-                case RasterPropertySelector.Upperright: return Add (Add (raster.Origin, raster.UVector), raster.VVector);
+                case RasterPropertySelector.Lowerright: return raster.Origin + raster.UVector;
+                case RasterPropertySelector.Upperleft:  return raster.Origin + raster.VVector;
+                case RasterPropertySelector.Upperright: return raster.Origin + raster.UVector + raster.VVector;
                 case RasterPropertySelector.UVector:    return raster.UVector;
                 case RasterPropertySelector.VVector:    return raster.VVector;
                 }
@@ -301,7 +286,7 @@ namespace Bentley.Properties.Raster
                 }
             // The origin or a corner moves the whole image so that point lands on the value.
             DPoint3d current = GetDPoint3dDelegate (instanceData, propertyData, arrayIndex, propVal);
-            raster.Origin = Add (raster.Origin, Subtract (value, current));
+            raster.Origin = raster.Origin + (value - current);
             }
 
         private int GetColorDelegate (object instanceData, object propertyData, int arrayIndex, IECPropertyValue propVal)

@@ -33,9 +33,11 @@ namespace Bentley.Ustn.PointCloud
         /// <summary>The style kept on the element; null when it holds none.</summary>
         public static PointCloudDisplayStyle FromElement (Element element)
         {
-            if (null == element || null == element.GetModelReference ())
+            ModelReference model = null == element ? null : element.GetModelReference ();
+            List<PointCloudDisplayStyle> styles;
+            if (null == model || !model.Elements.Contains (element) || !s_styles.TryGetValue (model, out styles))
                 return null;
-            return GetStyles (element.GetModelReference ()).Find (s => s.Element == element);
+            return styles.Find (s => s.Element == element);
         }
 
         /// <summary>A new style of the model with the standard classes (0 to 31), named after the first free "Style n".</summary>

@@ -30,12 +30,10 @@ namespace Bentley.MicroStation.Print
 			Bentley.Internal.MicroStation.ModelReference active = Bentley.Internal.MicroStation.ModelReference.Active;
 			if (null == active)
 				return null;
-			System.Collections.Generic.List<DPoint3d> points = new System.Collections.Generic.List<DPoint3d>();
-			foreach (Bentley.Internal.MicroStation.Elements.Element element in active.Elements)
-				points.AddRange(element.Points);
-			if (points.Count == 0)
+			DPoint3d[] points = GetElementPoints(active);
+			if (points.Length == 0)
 				return null;
-			DRange3d range = DRange3d.FromPoints(points.ToArray());
+			DRange3d range = DRange3d.FromPoints(points);
 			return new DPoint3d[] {
 				new DPoint3d(range.Low.X, range.Low.Y, 0), new DPoint3d(range.High.X, range.Low.Y, 0),
 				new DPoint3d(range.High.X, range.High.Y, 0), new DPoint3d(range.Low.X, range.High.Y, 0),

@@ -362,10 +362,7 @@ namespace Bentley.MicroStation.Print {
 			if (!dgnStateOptions.NamedViews) {
 				state.ViewNames.Clear();
 			}
-			using (MemoryStream stream = new MemoryStream()) {
-				new BinaryFormatter().Serialize(stream, state);
-				return stream.ToArray();
-			}
+			return state.Serialize(state.MasterModelName);
 		}
 
 		/// <summary>
@@ -414,19 +411,25 @@ namespace Bentley.MicroStation.Print {
 		/// Scans the master model of the active design for the area modes that need element ranges:
 		/// the range of all its elements.
 		/// </summary>
+		/// <summary>The points of all the model's elements.</summary>
+		private static Bentley.Geometry.DPoint3d[] GetElementPoints(ModelReference model) {
+			List<Bentley.Geometry.DPoint3d> points = new List<Bentley.Geometry.DPoint3d>();
+			foreach (Bentley.Internal.MicroStation.Elements.Element element in model.Elements) {
+				points.AddRange(element.Points);
+			}
+			return points.ToArray();
+		}
+
 		private AutoAreaResult[] AutoAreaScanActiveDgn(AutoAreaParams autoAreaParams) {
 			ModelReference active = ModelReference.Active;
 			if (!autoAreaParams.ScanMasterModel || active.Elements.Count == 0) {
 				return new AutoAreaResult[0];
 			}
-			List<Bentley.Geometry.DPoint3d> points = new List<Bentley.Geometry.DPoint3d>();
-			foreach (Bentley.Internal.MicroStation.Elements.Element element in active.Elements) {
-				points.AddRange(element.Points);
-			}
-			if (points.Count == 0) {
+			Bentley.Geometry.DPoint3d[] points = GetElementPoints(active);
+			if (points.Length == 0) {
 				return new AutoAreaResult[0];
 			}
-			Bentley.Geometry.DRange3d range = Bentley.Geometry.DRange3d.FromPoints(points.ToArray());
+			Bentley.Geometry.DRange3d range = Bentley.Geometry.DRange3d.FromPoints(points);
 			AutoAreaResult result = new AutoAreaResult();
 			result.Type = AutoAreaResultType.Range;
 			result.Points = new Bentley.Geometry.DPoint3d[] { range.Low, range.High };

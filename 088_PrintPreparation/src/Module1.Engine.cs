@@ -106,7 +106,7 @@ internal unsafe partial class Module1
     /// <summary>The delegates stay referenced here for as long as native code holds their function pointers.</summary>
     private static readonly List<Delegate> s_keptAlive = new List<Delegate>();
 
-    private static IntPtr Keep(Delegate callback)
+    internal static IntPtr Keep(Delegate callback)
     {
         s_keptAlive.Add(callback);
         return Marshal.GetFunctionPointerForDelegate(callback);

@@ -182,12 +182,12 @@ namespace Bentley.Internal.MicroStation
                 OpenDesignFile (keyin.Trim ().Substring (3).Trim ('"'));
                 return true;
             }
-            if (1 == words.Length && "FILEDESIGN".Equals (words[0], StringComparison.OrdinalIgnoreCase) && null != Session.Instance.GetActiveFileName ())
+            if (1 == words.Length && "FILEDESIGN".Equals (words[0], StringComparison.OrdinalIgnoreCase))
             {
                 NativeDocumentManager.Saved (DgnSaveReasons.UserInitiated);
                 return true;
             }
-            if (1 == words.Length && "SAVEAS".Equals (words[0], StringComparison.OrdinalIgnoreCase) && null != Session.Instance.GetActiveFileName ())
+            if (1 == words.Length && "SAVEAS".Equals (words[0], StringComparison.OrdinalIgnoreCase))
             {
                 SaveDesignFileAs ();
                 return true;
@@ -210,7 +210,12 @@ namespace Bentley.Internal.MicroStation
         /// </summary>
         private static void OpenDesignFile (string fileName)
         {
-            string path = NativeDocumentManager.Open (fileName) ?? Path.GetFullPath (fileName);
+            MakeActiveDesignFile (NativeDocumentManager.Open (fileName) ?? Path.GetFullPath (fileName));
+        }
+
+        /// <summary>The active design file closes and the file at the path becomes the active one.</summary>
+        private static void MakeActiveDesignFile (string path)
+        {
             AddIn.RaiseNewDesignFile (Session.Instance.GetActiveFileName (), AddIn.NewDesignFileEventArgs.When.BeforeDesignFileClose);
             Session.Instance.SetActiveFileName (path);
             AddIn.RaiseNewDesignFile (path, AddIn.NewDesignFileEventArgs.When.AfterDesignFileOpen);
@@ -258,9 +263,7 @@ namespace Bentley.Internal.MicroStation
             File.Copy (Session.Instance.GetActiveFileName (), target, true);
             if (byManager && 0 != NativeDocumentManager.Written ())
                 AddIn.HostMessageCenter.ShowErrorMessage ("Cannot save " + target, null, false);
-            AddIn.RaiseNewDesignFile (Session.Instance.GetActiveFileName (), AddIn.NewDesignFileEventArgs.When.BeforeDesignFileClose);
-            Session.Instance.SetActiveFileName (target);
-            AddIn.RaiseNewDesignFile (target, AddIn.NewDesignFileEventArgs.When.AfterDesignFileOpen);
+            MakeActiveDesignFile (target);
         }
 
         /// <summary>The task the host's task navigation shows as active (set by TASK ACTIVE and TASK SENDTASKCHANGEDASYNC); null for none.</summary>

@@ -1,4 +1,5 @@
 // Stand-in for the host program: the document manager's file dialogs, on the WinForms open and save dialogs.
+using System;
 using System.IO;
 using System.Windows.Forms;
 
@@ -44,36 +45,27 @@ namespace Bentley.Internal.MicroStation
         /// </summary>
         public string FindFile (ref SearchStatus status, string first, string second, string third, string fourth, bool honorDefaultPath)
         {
-            string[] names = { first, second, third, fourth };
-            foreach (string name in names)
-                if (!string.IsNullOrEmpty (name) && File.Exists (name))
-                {
-                    status = SearchStatus.Found;
-                    return Path.GetFullPath (name);
-                }
-            foreach (string name in names)
-                if (!string.IsNullOrEmpty (name) && name.IndexOfAny (Path.GetInvalidPathChars ()) < 0 && Path.IsPathRooted (name) && Directory.Exists (Path.GetDirectoryName (name)))
-                {
-                    status = SearchStatus.NotFound;
-                    return null;
-                }
-            status = SearchStatus.Failed;
-            return null;
+            return Find (ref status, File.Exists, name => name, first, second, third, fourth);
         }
 
         /// <summary>Looks for a folder as FindFile looks for a file.</summary>
         public string FindFolder (ref SearchStatus status, string first, string second, string third, string fourth, bool honorDefaultPath)
         {
-            string[] names = { first, second, third, fourth };
+            return Find (ref status, Directory.Exists, name => name.TrimEnd ('/', '\\'), first, second, third, fourth);
+        }
+
+        /// <summary>The full path of the first name that exists; else a rooted name whose parent folder exists is not found yet.</summary>
+        private static string Find (ref SearchStatus status, Func<string, bool> exists, Func<string, string> trimmed, params string[] names)
+        {
             foreach (string name in names)
-                if (!string.IsNullOrEmpty (name) && Directory.Exists (name))
+                if (!string.IsNullOrEmpty (name) && exists (name))
                 {
                     status = SearchStatus.Found;
                     return Path.GetFullPath (name);
                 }
             status = SearchStatus.Failed;
             foreach (string name in names)
-                if (!string.IsNullOrEmpty (name) && name.IndexOfAny (Path.GetInvalidPathChars ()) < 0 && Path.IsPathRooted (name) && Directory.Exists (Path.GetDirectoryName (name.TrimEnd ('/', '\\'))))
+                if (!string.IsNullOrEmpty (name) && name.IndexOfAny (Path.GetInvalidPathChars ()) < 0 && Path.IsPathRooted (name) && Directory.Exists (Path.GetDirectoryName (trimmed (name))))
                     status = SearchStatus.NotFound;
             return null;
         }

@@ -31,65 +31,52 @@ namespace Bentley.Internal.MicroStation
         [DllImport ("ustation.dll", CallingConvention = CallingConvention.Cdecl)]
         private static extern int standin_newDocumentWritten ();
 
-        /// <summary>The local file the manager's document of that name is open from; null: a plain file.</summary>
-        internal static string Open (string name)
+        /// <summary>The native call's answer; zero without the C library.</summary>
+        private static IntPtr Call (Func<IntPtr> native)
         {
             try
             {
-                return Marshal.PtrToStringUni (standin_openDocument (name));
+                return native ();
             }
             catch (DllNotFoundException)
             {
-                return null;
+                return IntPtr.Zero;
             }
+        }
+
+        /// <summary>The native call made, when the C library is there.</summary>
+        private static void Call (Action native)
+        {
+            Call (() => { native (); return IntPtr.Zero; });
+        }
+
+        /// <summary>The local file the manager's document of that name is open from; null: a plain file.</summary>
+        internal static string Open (string name)
+        {
+            return Marshal.PtrToStringUni (Call (() => standin_openDocument (name)));
         }
 
         /// <summary>The local file the manager's document of that name is fetched to as a reference; null: a plain file.</summary>
         internal static string Reference (string name)
         {
-            try
-            {
-                return Marshal.PtrToStringUni (standin_referenceDocument (name));
-            }
-            catch (DllNotFoundException)
-            {
-                return null;
-            }
+            return Marshal.PtrToStringUni (Call (() => standin_referenceDocument (name)));
         }
 
         /// <summary>The host attached the file as that reference: the reference-attached system function is told.</summary>
         internal static void ReferenceAttached (ModelReference reference, string fileName)
         {
-            try
-            {
-                standin_referenceAttached (reference.Handle, fileName);
-            }
-            catch (DllNotFoundException)
-            {
-            }
+            Call (() => standin_referenceAttached (reference.Handle, fileName));
         }
 
         /// <summary>The file is the active design file now: the host's native master file follows.</summary>
         internal static void DesignFileOpened (string fileName)
         {
-            try
-            {
-                standin_designFileOpened (fileName);
-            }
-            catch (DllNotFoundException)
-            {
-            }
+            Call (() => standin_designFileOpened (fileName));
         }
 
         internal static void Saved (DgnSaveReasons reason)
         {
-            try
-            {
-                standin_documentSaved ((int)reason);
-            }
-            catch (DllNotFoundException)
-            {
-            }
+            Call (() => standin_documentSaved ((int)reason));
         }
 
         /// <summary>False without a document manager; else the local file of the new document it names (null: none).</summary>

@@ -267,18 +267,6 @@ EXPORT void PlotBaseMoniker_GetDisplayNameFromMonikerString (const char *moniker
 /* The paper units a new form starts in: millimeters (the value of Units.Millimeters in the print API stand-in). */
 EXPORT int mdlPlot_getDefaultOSUnits (void) { return 14; }
 
-/* The first folder of the printer configuration search path MS_PLTCFG_PATH (";"-separated); empty when unset. The
-   caller's StringBuilder is marshalled CharSet.Auto, which Mono passes as UTF-8. */
-EXPORT void mdlPlot_getMsPltcfgPathFirstDir (char *firstDir, int numChars)
-{
-    const char *path = getenv ("MS_PLTCFG_PATH");
-    const char *end;
-    if (numChars <= 0) return;
-    if (path == NULL) path = "";
-    end = strchr (path, ';');
-    snprintf (firstDir, numChars, "%.*s", (int) (end != NULL ? end - path : (long) strlen (path)), path);
-}
-
 /* The first folder of a ";"-separated search path variable; empty when unset. */
 static void firstDirOf (const char *variable, char *firstDir, int numChars)
 {
@@ -290,6 +278,9 @@ static void firstDirOf (const char *variable, char *firstDir, int numChars)
     snprintf (firstDir, numChars, "%.*s", (int) (end != NULL ? end - path : (long) strlen (path)), path);
 }
 
+/* The first folder of the printer configuration search path MS_PLTCFG_PATH. The caller's StringBuilder is marshalled
+   CharSet.Auto, which Mono passes as UTF-8. */
+EXPORT void mdlPlot_getMsPltcfgPathFirstDir (char *firstDir, int numChars) { firstDirOf ("MS_PLTCFG_PATH", firstDir, numChars); }
 EXPORT void mdlPlot_getMsPrintDefPathFirstDir (char *firstDir, int numChars) { firstDirOf ("MS_PRINTDEF_PATH", firstDir, numChars); }
 EXPORT void mdlPlot_getMsPentableFirstDir (char *firstDir, int numChars) { firstDirOf ("MS_PENTABLE", firstDir, numChars); }
 EXPORT void mdlPlot_getMsDesignScriptPathFirstDir (char *firstDir, int numChars) { firstDirOf ("MS_DESIGNSCRIPT", firstDir, numChars); }
@@ -313,18 +304,17 @@ static size_t readHead (const char *hfs, char *head, size_t size)
     return n;
 }
 
-/* A printer configuration file: a .pltcfg file that names its driver. */
+/* A printer configuration file: a .pltcfg file that names its driver (its first bytes kept in s_pltcfgHead). */
+static char s_pltcfgHead[1 << 16];
 EXPORT int mdlPlot_isPltcfgFile (const char *fileHfs)
 {
-    static char head[1 << 16];
-    return hasExtension (fileHfs, "pltcfg") && readHead (fileHfs, head, sizeof head) > 0 && strstr (head, "<Driver>") != NULL;
+    return hasExtension (fileHfs, "pltcfg") && readHead (fileHfs, s_pltcfgHead, sizeof s_pltcfgHead) > 0 && strstr (s_pltcfgHead, "<Driver>") != NULL;
 }
 
 /* A printer configuration file whose driver is the system printer. */
 EXPORT int mdlPlot_isSystemPrinterConfigurationFile (const char *fileHfs)
 {
-    static char head[1 << 16];
-    return mdlPlot_isPltcfgFile (fileHfs) && readHead (fileHfs, head, sizeof head) > 0 && strstr (head, "<Driver>SystemPrinter</Driver>") != NULL;
+    return mdlPlot_isPltcfgFile (fileHfs) && strstr (s_pltcfgHead, "<Driver>SystemPrinter</Driver>") != NULL;
 }
 
 /* A print set file: a .pset file holding a package (a zip archive, "PK" first). */
@@ -337,11 +327,9 @@ EXPORT int mdlPlot_isPsetFile (const char *fileHfs)
 /* A batch print job file: an existing .job file. */
 EXPORT int mdlPlot_isJobFile (const char *fileHfs)
 {
-    char head[2];
     FILE *f;
     if (!hasExtension (fileHfs, "job") || (f = fopen (fileHfs, "rb")) == NULL) return 0;
     fclose (f);
-    (void) head;
     return 1;
 }
 

@@ -856,40 +856,42 @@ EXPORT int mdlDgnFileObj_isActive (DgnFileRec *f) { return f != NULL && f->activ
 EXPORT int dgnFileObj_isWriteable (DgnFileRec *f) { return f != NULL && f->active; }
 /* 0 when the file grants the rights (the active file grants all), else ERROR. */
 EXPORT int mdlDgnFileObj_checkRights (DgnFileRec *f, uint32_t rights, int messageDestination) { return f != NULL && f->active ? SUCCESS : ERROR; }
+/* Whether a file of that name can be read. */
+static int dgnReadable (const uint16_t *name)
+{
+    DgnFileRec probe;
+    char path[DGNFILE_NAME_MAX];
+    size_t n;
+    if (name == NULL || (n = wlen (name)) >= DGNFILE_NAME_MAX) return 0;
+    memcpy (probe.name, name, (n + 1) * 2);
+    dgnPath (&probe, path);
+    return access (path, R_OK) == 0;
+}
+/* The named file is the active design file, in place of the previous one. */
+static void dgnActivate (const uint16_t *name)
+{
+    if (s_activeDgnFile != NULL) s_activeDgnFile->active = 0;
+    s_activeDgnFile = dgnOpen (name, 1);
+}
 /* The dgnlib of that name, one more reference to it when already open; NULL when there is no such file. */
 EXPORT DgnFileRec *mdlDgnLib_open (const uint16_t *name)
 {
     for (DgnFileRec *f = s_dgnFiles; f != NULL && name != NULL; f = f->next)
         if (!f->active && wcaseeq (f->name, name)) { f->refs++; return f; }
-    DgnFileRec probe;
-    size_t n = wlen (name);
-    if (name == NULL || n >= DGNFILE_NAME_MAX) return NULL;
-    memcpy (probe.name, name, (n + 1) * 2);
-    char path[DGNFILE_NAME_MAX];
-    dgnPath (&probe, path);
-    if (access (path, R_OK) != 0) return NULL;
-    return dgnOpen (name, 0);
+    return dgnReadable (name) ? dgnOpen (name, 0) : NULL;
 }
 /* Makes the named file the active design file, in place of the previous one; ERROR when there is no such file. */
 EXPORT int mdlSystem_loadDesignFile (const uint16_t *name, int readOnly)
 {
-    DgnFileRec probe;
-    size_t n = wlen (name);
-    if (name == NULL || n >= DGNFILE_NAME_MAX) return ERROR;
-    memcpy (probe.name, name, (n + 1) * 2);
-    char path[DGNFILE_NAME_MAX];
-    dgnPath (&probe, path);
-    if (access (path, R_OK) != 0) return ERROR;
-    if (s_activeDgnFile != NULL) s_activeDgnFile->active = 0;
-    s_activeDgnFile = dgnOpen (name, 1);
+    if (!dgnReadable (name)) return ERROR;
+    dgnActivate (name);
     return SUCCESS;
 }
 /* The host opened the named file as the active design file (RD=, SAVEAS): the master file follows it, on disk or not. */
 EXPORT void standin_designFileOpened (const uint16_t *name)
 {
     if (name == NULL || wlen (name) >= DGNFILE_NAME_MAX || (s_activeDgnFile != NULL && wcaseeq (s_activeDgnFile->name, name))) return;
-    if (s_activeDgnFile != NULL) s_activeDgnFile->active = 0;
-    s_activeDgnFile = dgnOpen (name, 1);
+    dgnActivate (name);
 }
 /* Drops a reference; a dgnlib is closed with its last one. */
 EXPORT void msDgnFile_release (DgnFileRec *f)

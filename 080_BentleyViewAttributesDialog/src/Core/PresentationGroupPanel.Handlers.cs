@@ -45,12 +45,13 @@ namespace Bentley.ViewAttributesDialog.Core
                 ModelReference activeModel = ModelReference.Active;
                 if (null != activeModel)
                 {
+                    string selectedStyleName = Utils.GetViewDisplayStyle(editingContext);
                     foreach (DisplayStyleHolder style in activeModel.DisplayStyles)
                     {
                         ImageListBoxItem item = new ImageListBoxItem(style.Name);
                         item.Tag = style;
                         m_displayStyleComboBox.Items.Add(item);
-                        if (style.Name == Utils.GetViewDisplayStyle(editingContext))
+                        if (style.Name == selectedStyleName)
                             m_displayStyleComboBox.SelectedItem = item;
                     }
                 }

@@ -25,12 +25,9 @@ namespace Bentley.DesignLinks.Adapter
         /// </summary>
         public ILinkTree Apply (ILinkTree tree)
         {
-            LinkTree result = new LinkTree (tree.GetTypeKey (), tree.GetName (), tree.GetOwningFile ());
-            if (null == tree.GetRoot ())
-                return result;
-            ILinkTreeBranch root = (ILinkTreeBranch)tree.GetRoot ().DeepCopy (result.GetTreeSpec ());
-            result.SetRoot (root);
-            Prune (root, result);
+            ILinkTree result = LinkTree.CopyOf (tree);
+            if (null != result.GetRoot ())
+                Prune (result.GetRoot (), result);
             return result;
         }
 

@@ -105,10 +105,9 @@ namespace Bentley.PointCloud
         /// immediate, else on the next idle time.</summary>
         public static void ScheduleViewUpdate(bool immediate)
         {
-            ViewUpdatePending = true;
-            if (immediate)
-                ViewUpdatePending = false;
-            else
+            ViewUpdatePending = !immediate;
+            Application.Idle -= OnIdle;
+            if (!immediate)
                 Application.Idle += OnIdle;
         }
 

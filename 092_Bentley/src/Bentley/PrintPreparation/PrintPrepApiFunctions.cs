@@ -28,34 +28,24 @@ namespace Bentley.PrintPreparation
         [DllImport ("printprep.dll")]
         static extern void printprepApi_register (ref Functions functions);
 
-        /// <summary>The delegates stay referenced for as long as the library holds their pointers.</summary>
-        static readonly Delegate[] s_keptAlive = new Delegate[]
-            {
-            new GetTextFunction (() => Marshal.StringToCoTaskMemUni (Module1.scaleFormat)),
-            new SetTextFunction (text => Module1.scaleFormat = Marshal.PtrToStringUni (text)),
-            new GetTextFunction (() => Marshal.StringToCoTaskMemUni (Module1.coordFormat)),
-            new SetTextFunction (text => Module1.coordFormat = Marshal.PtrToStringUni (text)),
-            new GetTextFunction (() => Marshal.StringToCoTaskMemUni (Module1.rotationFormat)),
-            new SetTextFunction (text => Module1.rotationFormat = Marshal.PtrToStringUni (text)),
-            new KeyFromNameFunction (GetAreaKeyFromName),
-            new KeyAtIndexFunction (GetAreaKeyAtIndex),
-            new AreaInfoFunction (GetAreaInfo),
-            new CountFunction (() => Module1.AreaCount),
-            new CountFunction (() => Module1.TextCount),
-            new CountFunction (() => Module1.ArrowCount),
-            new SavePdfFunction ((fileName, display) => SheetPrinter.SavePdf (Marshal.PtrToStringAnsi (fileName), 0 != display)),
-            };
-
+        /// <summary>The functions the library calls; their delegates stay referenced in Module1 for as long as it holds them.</summary>
         internal static void Register ()
             {
-            IntPtr[] pointers = new IntPtr[s_keptAlive.Length];
-            for (int i = 0; i < pointers.Length; i++)
-                pointers[i] = Marshal.GetFunctionPointerForDelegate (s_keptAlive[i]);
             Functions functions = new Functions
                 {
-                getScaleFormat = pointers[0], setScaleFormat = pointers[1], getCoordFormat = pointers[2], setCoordFormat = pointers[3],
-                getRotationFormat = pointers[4], setRotationFormat = pointers[5], getAreaKeyFromName = pointers[6], getAreaKeyAtIndex = pointers[7],
-                getAreaInfo = pointers[8], getAreaCount = pointers[9], getTextCount = pointers[10], getArrowCount = pointers[11], savePdf = pointers[12],
+                getScaleFormat = Module1.Keep (new GetTextFunction (() => Marshal.StringToCoTaskMemUni (Module1.scaleFormat))),
+                setScaleFormat = Module1.Keep (new SetTextFunction (text => Module1.scaleFormat = Marshal.PtrToStringUni (text))),
+                getCoordFormat = Module1.Keep (new GetTextFunction (() => Marshal.StringToCoTaskMemUni (Module1.coordFormat))),
+                setCoordFormat = Module1.Keep (new SetTextFunction (text => Module1.coordFormat = Marshal.PtrToStringUni (text))),
+                getRotationFormat = Module1.Keep (new GetTextFunction (() => Marshal.StringToCoTaskMemUni (Module1.rotationFormat))),
+                setRotationFormat = Module1.Keep (new SetTextFunction (text => Module1.rotationFormat = Marshal.PtrToStringUni (text))),
+                getAreaKeyFromName = Module1.Keep (new KeyFromNameFunction (GetAreaKeyFromName)),
+                getAreaKeyAtIndex = Module1.Keep (new KeyAtIndexFunction (GetAreaKeyAtIndex)),
+                getAreaInfo = Module1.Keep (new AreaInfoFunction (GetAreaInfo)),
+                getAreaCount = Module1.Keep (new CountFunction (() => Module1.AreaCount)),
+                getTextCount = Module1.Keep (new CountFunction (() => Module1.TextCount)),
+                getArrowCount = Module1.Keep (new CountFunction (() => Module1.ArrowCount)),
+                savePdf = Module1.Keep (new SavePdfFunction ((fileName, display) => SheetPrinter.SavePdf (Marshal.PtrToStringAnsi (fileName), 0 != display))),
                 };
             printprepApi_register (ref functions);
             }
