@@ -403,7 +403,7 @@ namespace Bentley.MicroStation.Print {
 			return types.ToArray();
 		}
 
-		private string[] GetDgnStateViewNames() {
+		public string[] GetDgnStateViewNames() {
 			return null == m_dgnState ? null : m_dgnState.ViewNames.ToArray();
 		}
 

@@ -208,6 +208,11 @@ namespace Bentley.MicroStation.Print {
 
 		public IPrinterForm PrinterForm {
 			get { return m_form; }
+			set {
+				m_form = value as PrinterForm;
+				SetDescriptionValue("FormName", null == value ? null : value.Name);
+				IsModified = true;
+			}
 		}
 
 		// ***********************************************

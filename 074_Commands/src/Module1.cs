@@ -100,389 +100,365 @@ internal partial class Module1
     /// live object of the declared type. The other ThisCall imports below follow the same rule for
     /// their first argument.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe void rt(std.exception* p0);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe void ru(void* p0);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe std.exception* rv(std.exception* p0, std.exception* p1);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe void rw(std.f* p0);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe void mdlElmdscr_freeAll(msElementDescr** p0);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe void rx(Bentley.Ustn.Element.ElemHandle* p0);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe Bentley.Ustn.Element.ElemHandle* ry(Bentley.Ustn.Element.ElemHandle* p0, Bentley.Ustn.Element.ElemHandle* p1);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe void delete(void* p0);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe void sa(char* p0, char* p1);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe int sb(char* p0, char* p1, uint p2);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern void sc();
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern void sd();
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe uint se(char* p0);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("msvcrt.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe int strcpy_s(sbyte* p0, uint p1, sbyte* p2);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe char* sf(char* p0, uint p1, char* p2, uint p3);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe char* sg(char* p0, uint p1, char* p2, uint p3);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("msvcrt.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe int mdlSystem_loadMdlProgram(sbyte* p0, sbyte* p1, sbyte* p2);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern int mdlSystem_getWorkmode();
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern void mdlOutput_errorNum(int p0);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern int mdlActiveModel_is3d();
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe double mdlModelRef_getUorPerMaster(Bentley.Ustn.DgnModelRef* p0);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe Bentley.DTM.IBcDTM* sh(char* p0);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe int mdlDialog_openMessageBox(int p0, sbyte* p1, int p2);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe void mdlInput_sendKeyin(sbyte* p0, int p1, int p2, sbyte* p3);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe mdlDesc* mdlSystem_findMdlDesc(sbyte* p0);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe void mdlOutput_error(sbyte* p0);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern void mdlState_startDefaultCommand();
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe int mdlDialog_fileOpenExt(sbyte* p0, fileopenextrainfo* p1, fileopenparams* p2, int p3);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe int mdlResource_loadFromStringListW(char* p0, uint p1, uint p2, uint p3);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe int mdlElementTemplate_loadFromElement(ElementTemplate** p0, Bentley.IElementRef* p1, Bentley.Ustn.DgnModelRef* p2);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe void mdlTemplateManager_attachToElement(Bentley.IElementRef* p0);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe int mdlElementTemplate_loadByPath(ElementTemplate** p0, char* p1);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe Bentley.DgnFile* mdlDgnFileObj_getMasterFile();
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe int mdlElementTemplate_getExistingTemplateInFile(ElementTemplate** p0, char* p1, Bentley.DgnFile* p2);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe int mdlElementTemplate_free(ElementTemplate** p0);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe int mdlElementTemplate_getPath(ElementTemplate* p0, char* p1, uint p2);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe int mdlElementTemplate_loadActive(ElementTemplate** p0);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe void memutil_free(void* p0);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe void* memutil_malloc(uint p0, int p1);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe void si(Bentley.IElementRef* p0, Bentley.WString* p1);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe int sj(Bentley.Ustn.Element.EditElemHandle* p0, Bentley.Ustn.DgnModelRef* p1);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern int mdlCurrTrans_end();
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe Bentley.DTM.IDTM* sk(Bentley.DTM.IBcDTM* p0);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe int sl(Bentley.Ustn.Element.EditElemHandle* p0, Bentley.DTM.IDTM* p1, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool p2);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe int mdlCurrTrans_translateOriginWorld(_dPoint3d* p0);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern int mdlCurrTrans_scale(double p0, double p1, double p2);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern int mdlCurrTrans_identity();
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern int mdlCurrTrans_begin();
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe int mdlModelRef_getGlobalOrigin(Bentley.Ustn.DgnModelRef* p0, _dPoint3d* p1);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe double mdlModelRef_getUorPerMeter(Bentley.Ustn.DgnModelRef* p0);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe void sm(Bentley.Ustn.Element.EditElemHandle* p0, Bentley.Ustn.DgnModelRef* p1);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe int sn(Bentley.DTM.IBcDTM* p0);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe int so(Bentley.DTM.IBcDTM* p0);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe int mdlOutput_messageCenter(int p0, sbyte* p1, sbyte* p2, int p3);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe int mdlResource_loadFromStringList(sbyte* p0, uint p1, uint p2, uint p3);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern void mdlUndo_endGroup();
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern void mdlUndo_startGroup();
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("msvcrt.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe void __CxxUnregisterExceptionObject(void* p0, int p1);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("msvcrt.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern int __CxxQueryExceptionSize();
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("msvcrt.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe int __CxxDetectRethrow(void* p0);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("msvcrt.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe int __CxxRegisterExceptionObject(void* p0, void* p1);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("msvcrt.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe int mdlElementTemplate_applyElementParams(ElementTemplate* p0, Bentley.IElementRef* p1, Bentley.Ustn.DgnModelRef* p2, int p3);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe Bentley.DgnCache* mdlModelRef_getCache(Bentley.Ustn.DgnModelRef* p0);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe Bentley.IElementRef* dgnCache_findElemByID(Bentley.DgnCache* p0, ulong p1);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe int mdlElementTemplate_attachToElement(ElementTemplate* p0, Bentley.IElementRef* p1, Bentley.Ustn.DgnModelRef* p2);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe ulong elementRef_getElemID(Bentley.IElementRef* p0);
 
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity()]
-    public static extern void startAnnotateSpotsCommand(int p0, int p1);
 
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity()]
-    public static extern unsafe void StartMainAnnotateSpotsCommand(Bentley.Ustn.Element.ElemHandle* p0, uint p1);
 
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity()]
-    public static extern void startAnnotateContoursCommand(int p0, int p1);
 
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity()]
-    public static extern unsafe void StartMainAnnotateContoursCommand(Bentley.Ustn.Element.ElemHandle* p0, uint p1);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe Bentley.Ustn.DgnModelRef* mdlModelRef_getActive();
 
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity()]
-    public static extern void startWaterShedCommand(int p0, int p1);
 
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity()]
-    public static extern void startPointAnalysisCommand(int p0, int p1);
 
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity()]
-    public static extern void startStreamTraceCommand(int p0, int p1);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe int mdlSystem_setMdlAppClass(sbyte* p0, int p1);
 
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity()]
-    public static extern void init();
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe int sq(Bentley.Ustn.Element.ElemHandle* p0, Bentley.WString* p1);
@@ -507,62 +483,62 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe Bentley.Ustn.Element.ElemAgendaEntry* sv(Bentley.Ustn.Element.ElemAgendaEntry* p0, Bentley.Ustn.Element.ElemAgendaEntry* p1);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe void* @new(uint p0);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe void mdlTMatrix_transformPointArray(_dPoint3d* p0, transform* p1, int p2);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe void mdlTMatrix_transformPoint(_dPoint3d* p0, transform* p1);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe int mdlModelRef_isActiveModel(Bentley.Ustn.DgnModelRef* p0);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe referenceFile* mdlRefFile_getInfo(Bentley.Ustn.DgnModelRef* p0);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe void mdlRefFile_getTransformFromParent(transform* p0, referenceFile* p1, referenceFile* p2);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe int mdlRefFile_getParameters(void* p0, int p1, Bentley.Ustn.DgnModelRef* p2);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe void mdlTMatrix_getIdentity(transform* p0);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe void mdlTMatrix_scale(transform* p0, transform* p1, double p2, double p3, double p4);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe void mdlTMatrix_translate(transform* p0, transform* p1, double p2, double p3, double p4);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe void mdlTMatrix_multiply(transform* p0, transform* p1, transform* p2);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe int mdlTMatrix_getInverse(transform* p0, transform* p1);
@@ -575,27 +551,27 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe Bentley.Ustn.Element.IMicrostationDTMWaterShedParameter* sx(Bentley.Ustn.Element.IMicrostationDTMWaterShedParameter* p0);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe int mdlDisplayPath_getCursorIndex(DisplayPath* p0);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("msvcrt.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe void* __RTDynamicCast(void* p0, int p1, void* p2, void* p3, int p4);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe Bentley.Ustn.Element.Handler* sy(Bentley.Ustn.Element.ElemHandle* p0, Bentley.Ustn.Element.MissingHandlerPermissions p1);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe Bentley.Ustn.DgnModelRef* mdlDisplayPath_getPathRoot(DisplayPath* p0);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe Bentley.IElementRef* mdlDisplayPath_getElem(DisplayPath* p0, int p1);
@@ -604,7 +580,7 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe void* _getFiberPtrId();
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("msvcrt.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern void _amsg_exit(int p0);
@@ -613,47 +589,47 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern void __security_init_cookie();
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("kernel32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern void Sleep(uint p0);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern void sz(string p0, System.Exception p1);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern void sz(string p0);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern void ta();
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern void tb(System.Exception p0, System.Exception p1);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern void tc(System.EventHandler p0);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("msvcrt.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern void _cexit();
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("msvcrt.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
 
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("msvcrt.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern void terminate();

@@ -211,7 +211,7 @@ public partial class DTMElement : IDisposable
         }
     }
 
-public class DTMElementManager
+public partial class DTMElementManager
     {
     public static bool IsDTMElement (Bentley.Internal.MicroStation.Elements.Element element)
         {

@@ -13,6 +13,7 @@ using Bentley.Civil.DTM;
 using Bentley.Civil.DTM.Element;
 using System.Collections;
 using Bentley.ECObjects.Instance;
+using static Bentley.DTM.Element.ECInstanceModel;
 
 /*__PUBLISH_SECTION_START__*/
 namespace Bentley.DTM.Element
@@ -20,7 +21,7 @@ namespace Bentley.DTM.Element
 {
     // When the DLL is loaded the Instance is created
 	[InstanceOnLoad]
-    internal class DTMElementNavigatorNodeCreator : IElementNavigatorNodeCreator, IECPresentationFilter, IActionGenerator
+    internal partial class DTMElementNavigatorNodeCreator : IElementNavigatorNodeCreator, IECPresentationFilter, IActionGenerator
     {
         static DTMElementNavigatorNodeCreator s_instance;
         
@@ -99,10 +100,6 @@ namespace Bentley.DTM.Element
         }
     }
 
-//-------------------------------------------------------------------------------------
-/*__PUBLISH_SECTION_START__*/
-    public delegate bool IsFriendModelDelegate(IntPtr modelRef);
-/*__PUBLISH_SECTION_END__*/
 //-------------------------------------------------------------------------------------
     public class DTMPropertyEnablerHelper
     {
@@ -478,7 +475,7 @@ namespace Bentley.DTM.Element
                 // the drop-down was not cancelled.
                 Bentley.MicroStation.WinForms.Controls.ColorControl colorControl = new Bentley.MicroStation.WinForms.Controls.ColorControl(GetModelRefFromInstance(propertyValue.Instance), (Bentley.Internal.MicroStation.Elements.ElementColor)elemColor.Clone(), this);
                 Module1.mdlCapability_set(17u, oldSetting);
-                if (elemColor.Source == Bentley.Internal.MicroStation.Elements.ColorSource.ByLevel)
+                if (elemColor.Source == Bentley.Internal.MicroStation.Elements.ColorSource.Level)
                 {
                     // For a by-level color, only the first value's level supplies the preview
                     // color. The converters, by contrast, check every value.
@@ -523,7 +520,7 @@ namespace Bentley.DTM.Element
                 convertedValue = elementColor.ToString();
                 // The level's color is appended in parentheses under the same rule as
                 // LineStyleTypeConverter: every value with a level must share one level number.
-                if (elementColor.Source == Bentley.Internal.MicroStation.Elements.ColorSource.ByLevel)
+                if (elementColor.Source == Bentley.Internal.MicroStation.Elements.ColorSource.Level)
                 {
                     IEnumerator enumerator = propertyDescriptor.GetEnumerator();
                     Bentley.Internal.MicroStation.Level level2 = null;

@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 using Bentley.DesignExplorer;
 using Bentley.DesignExplorer.ElementExplorer;
 using Bentley.ECObjects.Instance;
-using Bentley.ECObjects.UI.ECPropertyPane;
+using static Bentley.ECObjects.UI.ECPropertyPane;
 using Bentley.Ustn.Element;
 using Bentley.Interop.MicroStationDGN;
 using Bentley.Internal.MicroStation.Elements;

@@ -11,6 +11,7 @@ namespace Bentley.DTM.Element
     using Bentley.Properties;
     using Bentley.Properties.TextProperties;
     using Bentley.Civil.DTM;
+    using Bentley.Civil.DTM.ECCategory;
     using Bentley.MicroStation.Templates;
     using PropertyExtendedType = Bentley.ECObjects.UI.ECPropertyPane.PropertyExtendedType;
     using PropertyCategory = Bentley.ECObjects.UI.ECPropertyPane.PropertyCategory;
@@ -260,12 +261,12 @@ namespace Bentley.DTM.Element
                     // display strings are set on them, unlike the other booleans in this file.
                     LightweightProperty locateProperty = new LightweightProperty("Locate", mrdtmBoolType_General, DTMPropertySelector.Locate);
                     ECPropertyPane.SetCategory(locateProperty, stmCategory);
-                    ECPropertyPane.SetPriority(locateProperty, (int)DTMSortProperty.MrDtmLocate);
+                    ECPropertyPane.SetPriority(locateProperty, (int)DTMSortProperty.Locate);
                     locateProperty.DisplayLabel = StringLocalizer.Instance.GetLocalizedString("Locate");
                     m_MrDTMClass.Add(locateProperty);
                     LightweightProperty clipProperty = new LightweightProperty("Clip", mrdtmBoolType_General, DTMPropertySelector.Clip);
                     ECPropertyPane.SetCategory(clipProperty, stmCategory);
-                    ECPropertyPane.SetPriority(clipProperty, (int)DTMSortProperty.MrDtmClip);
+                    ECPropertyPane.SetPriority(clipProperty, (int)DTMSortProperty.Clip);
                     clipProperty.DisplayLabel = StringLocalizer.Instance.GetLocalizedString("Clip");
                     m_MrDTMClass.Add(clipProperty);
 
@@ -317,7 +318,7 @@ namespace Bentley.DTM.Element
 
                     LightweightProperty overrideSymbology = new LightweightProperty("OverrideSymbology", boolType_General, DTMPropertySelector.OverrideSymbology);
                     ECPropertyPane.SetCategory(overrideSymbology, this.ReferenceFileCatagory);
-                    ECPropertyPane.SetPriority(overrideSymbology, (int)DTMSortProperty.OverrideSettingsFromRefFile);
+                    ECPropertyPane.SetPriority(overrideSymbology, (int)DTMSortProperty.OverrideSymbology);
                     overrideSymbology.DisplayLabel = StringLocalizer.Instance.GetLocalizedString("OverrideSymbology");
                     // Shows the boolean as localized Yes/No instead of the On/Off used by the
                     // display toggles.
@@ -354,7 +355,7 @@ namespace Bentley.DTM.Element
                     // Built by hand so that On/Off display strings can be attached to it directly.
                     LightweightProperty wantFeatureSpotText = new LightweightProperty("WantFeatureSpotText", boolType_General, DTMPropertySelector.WantFeatureSpotText);
                     ECPropertyPane.SetCategory(wantFeatureSpotText, featureSpotCategory);
-                    ECPropertyPane.SetPriority(wantFeatureSpotText, (int)DTMSortProperty.SpotText);
+                    ECPropertyPane.SetPriority(wantFeatureSpotText, (int)DTMSortProperty.WantSpotText);
                     wantFeatureSpotText.DisplayLabel = StringLocalizer.Instance.GetLocalizedString("DisplayText");
                     ECPropertyPane.SetBooleanDisplayStrings(wantFeatureSpotText, StringLocalizer.Instance.GetLocalizedString("On"), StringLocalizer.Instance.GetLocalizedString("Off"));
                     m_DTMFeatureSpotsClass.Add(wantFeatureSpotText);
@@ -564,7 +565,7 @@ namespace Bentley.DTM.Element
             ECPropertyPane.SetDontShowNullProperties(propertiesClassIn);
 
             // Distance extended type, so the length is shown and entered in working units.
-            this.AddProperty(propertiesClassIn, "LengthValue", PropertyExtendedType.Distance, DTMSortProperty.SpotTextPrefix, edgeMethodCategory, DTMPropertySelector.EdgeMethodLength, false, doubleType_General, StringLocalizer.Instance.GetLocalizedString("Length"));
+            this.AddProperty(propertiesClassIn, "LengthValue", PropertyExtendedType.DistanceDouble, DTMSortProperty.SpotTextPrefix, edgeMethodCategory, DTMPropertySelector.EdgeMethodLength, false, doubleType_General, StringLocalizer.Instance.GetLocalizedString("Length"));
             doubleType_General.IsNullDelegate = this.DoublePropertyNullDelegate;
         }
 

@@ -6,6 +6,7 @@ using BD = Bentley.Interop.MicroStationDGN;
 using Bentley.DesignExplorer;
 using Bentley.DesignExplorer.ElementExplorer;
 using Bentley.ECObjects.Instance;
+using Bentley.UI.Controls.WinForms;
 
 using Bentley.Civil.DTM;
 using Bentley.Civil.DTM.ECCategory;
@@ -75,9 +76,9 @@ namespace Bentley.DTM.Element
             
             int hlm;
             if (2 != drawMode)
-                hlm = (int)ElementHiliteState.HILITED_None;
+                hlm = (int)ElementHiliteState.None;
             else
-                hlm = (int)ElementHiliteState.HILITED_Bold;
+                hlm = (int)ElementHiliteState.Bold;
 
             ElementHiliteState hiliteMode = (ElementHiliteState) hlm;
             

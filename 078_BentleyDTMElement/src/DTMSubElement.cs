@@ -5,7 +5,7 @@ namespace Bentley.DTM.Element
 /// <summary>
 /// Owns the native sub-element id and frees it at most once, through Dispose.
 /// </summary>
-public class DTMSubElement : IDisposable
+public partial class DTMSubElement : IDisposable
 	{
 	protected unsafe DTMSubElementId* m_id;
 	protected DTMElement m_dtmElement;

@@ -1,6 +1,6 @@
 using Bentley.ECObjects;
 using Bentley.ECObjects.Instance;
-using Bentley.ECObjects.UI.ECPropertyPane;
+using static Bentley.ECObjects.UI.ECPropertyPane;
 using Bentley.DesignExplorer;
 using Bentley.General;
 using Bentley.Geometry;
@@ -295,6 +295,11 @@ namespace Bentley.DTM.Element
         WantContours                =     2,
         WantTriangles               =     1,
 
+        RasterDrapingHeaderDrapeCells       =  1104,
+        RasterDrapingHeaderBandCombination  =  1103,
+        RasterDrapingHeaderEnhancement      =  1102,
+        RasterDrapingHeaderLocateVertices   =  1101,
+
         /// <summary>
         /// Depression symbology sits at 1007-1009, next to the general symbology block at
         /// 1001-1006.
@@ -310,7 +315,7 @@ namespace Bentley.DTM.Element
         Level                       =  1001,
     };
 
-    public class DTMContourElement : DTMSubElement
+    public partial class DTMContourElement : DTMSubElement
     {
         // Matches enum used in API, don't change order!
         public enum ContourDrawTextOption : short
@@ -346,7 +351,7 @@ namespace Bentley.DTM.Element
         }
     };
 
-    public class DTMFeatureElement : DTMSubElement
+    public partial class DTMFeatureElement : DTMSubElement
     {
         /// <summary>
         /// Distinguishes which feature kind this sub-element displays.

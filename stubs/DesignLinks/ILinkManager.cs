@@ -11,6 +11,7 @@ namespace Bentley.DesignLinks
         bool CopyOutDocument (ILink link);
         /// <summary>The link tree of the active project; null when none is open.</summary>
         ILinkTree GetProjectLinkTree ();
+        int ReadActiveProjectLinkTree (ref ILinkTree tree, bool validateTargets);
         void SetProjectLinkTree (ILinkTree tree);
         /// <summary>The spec of the stored tree with the name in the file; null when there is none.</summary>
         ILinkTreeSpec FindProjectTree (string treeName, string fileName);

@@ -3,5 +3,6 @@ namespace Bentley.DesignLinks
 {
     public interface IModelDescriptor
     {
+        string GetModelName ();
     }
 }

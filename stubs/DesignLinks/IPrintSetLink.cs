@@ -6,5 +6,6 @@ namespace Bentley.DesignLinks
     public interface IPrintSetLink : ILink
     {
         IPrintSet PrintSet { get; }
+        string GetPath ();
     }
 }

@@ -4,5 +4,6 @@ namespace Bentley.DesignLinks
     public interface IRegionDescriptor
     {
         RegionType GetTargetType ();
+        string GetTargetName ();
     }
 }

@@ -116,6 +116,13 @@ namespace Bentley.DesignLinks
             return link.IsTargetValid ();
         }
 
+        /// <summary>The active project's link tree; non-zero when there is none.</summary>
+        public int ReadActiveProjectLinkTree (ref ILinkTree tree, bool validateTargets)
+        {
+            tree = GetProjectLinkTree ();
+            return null == tree ? -1 : 0;
+        }
+
         public ILinkTree GetProjectLinkTree ()
         {
             return m_projectTree;

@@ -12,5 +12,10 @@ namespace Bentley.ECObjects.Instance
         public ECInstanceList (IEnumerable<IECInstance> instances) : base (instances)
         {
         }
+
+        /// <summary>Whether the instances describe 2-D and 3-D objects.</summary>
+        public bool Has2DData { get; set; }
+
+        public bool Has3DData { get; set; }
     }
 }

@@ -27,6 +27,8 @@ namespace Bentley.ECObjects.UI
             Level = 11,
             Style = 12,
             Weight = 13,
+            Coordinates = 14,
+            TextStyle = 15,
         }
 
         /// <summary>The categories a property enabler is asked for; -1 asks for all.</summary>
@@ -37,6 +39,8 @@ namespace Bentley.ECObjects.UI
             Extended = 2,
             Raw = 4,
             All = 7,
+            /// <summary>The pane's description category (name, description).</summary>
+            Description = 8,
         }
 
         private static readonly IECType s_typeType = new ECPrimitiveType ("type", typeof (Type));
@@ -327,6 +331,13 @@ namespace Bentley.ECObjects.UI
         {
             lock (s_valueFormatters)
                 s_valueFormatters[type.Name] = formatter;
+        }
+
+        /// <summary>Makes values of the extended type (CreateExtendedType) show through the formatter.</summary>
+        public static void SetExtendedTypePropertyValueFormatter (IECInstance extendedType, object formatter)
+        {
+            lock (s_valueFormatters)
+                s_valueFormatters[extendedType["Name"].StringValue] = formatter;
         }
 
         public static void CallMultiInstanceBeforeChangeEvent (ECEnumerablePropertyDescriptor propertyDescriptor)

@@ -23,6 +23,11 @@ namespace Bentley.ECObjects.Schema
         private readonly List<IECSchema> m_references = new List<IECSchema> ();
         private readonly List<Bentley.ECObjects.Instance.IECInstance> m_customAttributes = new List<Bentley.ECObjects.Instance.IECInstance> ();
 
+        public IList<Bentley.ECObjects.Instance.IECInstance> CustomAttributes
+        {
+            get { return m_customAttributes; }
+        }
+
         public Bentley.ECObjects.Instance.IECInstance GetCustomAttributes (string className)
         {
             return m_customAttributes.Find (a => a.ClassDefinition.Name == className);

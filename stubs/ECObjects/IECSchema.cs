@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Bentley.ECObjects.Schema
 {
-    public interface IECSchema : IEnumerable<IECClass>
+    public interface IECSchema : IEnumerable<IECClass>, IExtensibleMetadata
     {
         string Name { get; }
         /// <summary>The schema name with its version, "Name.01.00"; the name alone when it has no version.</summary>

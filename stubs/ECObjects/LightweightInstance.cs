@@ -11,7 +11,7 @@ namespace Bentley.ECObjects.Lightweight
     public class LightweightInstance : Instance.IECInstance, IECLightweightContainer
     {
         private readonly IECClass m_class;
-        private readonly object m_instanceData;
+        private object m_instanceData;
         private readonly Instance.ECRelationshipInstanceList m_relationships = new Instance.ECRelationshipInstanceList ();
         private OptimizedDictionary<object> m_extendedData;
 
@@ -30,6 +30,7 @@ namespace Bentley.ECObjects.Lightweight
         public object InstanceData
         {
             get { return m_instanceData; }
+            set { m_instanceData = value; }
         }
 
         public string InstanceId { get; set; }

@@ -30,6 +30,11 @@ namespace Bentley.MicroStation
             {
                 BeforeDesignFileClose = 1,
                 AfterDesignFileOpen = 2,
+                BeforeClose = BeforeDesignFileClose,
+                Before = BeforeDesignFileClose,
+                After = AfterDesignFileOpen,
+                BeforeSwitchDesignFiles = 3,
+                AfterSwitchDesignFiles = 4,
             }
 
             public NewDesignFileEventArgs (string name)
@@ -58,6 +63,9 @@ namespace Bentley.MicroStation
                 Clear = 2,
                 XDataChanged = 3,
                 ModelReferenceReadOnlyChanged = 4,
+                Create = 5,
+                Modify = 6,
+                Info = 7,
             }
 
             /// <summary>The model whose state changed; null when the event names none.</summary>
@@ -242,6 +250,40 @@ namespace Bentley.MicroStation
 
         public class TextStyleChangeEventArgs : EventArgs
         {
+        }
+
+        /// <summary>The argument of the file-save event: before or after the save, whether it carries changes, the master file.</summary>
+        public class FileSaveEventArgs : EventArgs
+        {
+            public enum When
+            {
+                Before = 0,
+                After = 1,
+            }
+
+            public enum Changes
+            {
+                Unchanged = 0,
+                Changed = 1,
+            }
+
+            public When WhenCode { get; set; }
+
+            public Changes ChangesCode { get; set; }
+
+            public string MasterFileName { get; set; }
+        }
+
+        public delegate void FileSaveEventHandler (AddIn sender, FileSaveEventArgs eventArgs);
+
+        /// <summary>Raised around a save of the active design file (FILEDESIGN).</summary>
+        public event FileSaveEventHandler FileSaveEvent;
+
+        /// <summary>Raises the file-save event of every loaded add-in.</summary>
+        internal static void RaiseFileSave (FileSaveEventArgs.When whenCode, string masterFileName)
+        {
+            foreach (AddIn addIn in Bentley.Internal.MicroStation.HostSession.LoadedAddIns)
+                addIn.FileSaveEvent?.Invoke (addIn, new FileSaveEventArgs { WhenCode = whenCode, MasterFileName = masterFileName });
         }
 
         public delegate void CompressDesignFileEventHandler (AddIn sender, CompressDesignFileEventArgs eventArgs);

@@ -19,5 +19,7 @@ namespace Bentley.MicroStation
         Indx7 = 7,
         /// <summary>No colour given.</summary>
         Invalid = -5,
+        /// <summary>Transparent: the icon keeps its own background.</summary>
+        TransparentBlack = -6,
     }
 }

@@ -4,5 +4,7 @@ namespace Bentley.Ustn.Element
     public struct EditElemHandle
     {
         public long ElementId;
+        /// <summary>The handle of the element's model (DgnModelRef*), laid out as in ElemHandle.</summary>
+        public System.IntPtr ModelRef;
     }
 }

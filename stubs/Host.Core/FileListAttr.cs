@@ -21,5 +21,14 @@ namespace Bentley.Internal.MicroStation
         ALLOW_CREATE_FOLDER = 0x800,
         DirectoryOpen = 0x1000,
         MultipleSelect = 0x2000,
+        OPENATTR_NONE = Default,
+        OPENATTR_CREATEABLE = Create,
+        OPENATTR_SINGLEDIR = 0x4000,
+        OPENATTR_ALLOWCONFIG = 0x8000,
+        OPENATTR_USEPREVDIR = 0x10000,
+        OPENATTR_RECURSIVE = 0x20000,
+        OPENATTR_READONLY_OK = 0x40000,
+        OPENATTR_ALLOWCELLCONFIG = 0x80000,
+        OPENATTR_KEEP_ACTIVE = 0x100000,
     }
 }

@@ -185,6 +185,7 @@ namespace Bentley.Internal.MicroStation
             if (1 == words.Length && "FILEDESIGN".Equals (words[0], StringComparison.OrdinalIgnoreCase))
             {
                 NativeDocumentManager.Saved (DgnSaveReasons.UserInitiated);
+                AddIn.RaiseFileSave (AddIn.FileSaveEventArgs.When.After, Session.Instance.GetActiveFileName ());
                 return true;
             }
             if (1 == words.Length && "SAVEAS".Equals (words[0], StringComparison.OrdinalIgnoreCase))
@@ -198,6 +199,8 @@ namespace Bentley.Internal.MicroStation
                 return true;
             }
             if (words.Length > 2 && "MDL".Equals (words[0], StringComparison.OrdinalIgnoreCase) && ProcessMdlKeyin (words))
+                return true;
+            if (words.Length > 0 && words[0].StartsWith ("XY=", StringComparison.OrdinalIgnoreCase) && ProcessDataPointKeyin (keyin.Trim ().Substring (3)))
                 return true;
             AddIn.HostMessageCenter.ShowErrorMessage ("Unknown keyin: " + string.Join (" ", words), null, false);
             return false;
@@ -279,6 +282,21 @@ namespace Bentley.Internal.MicroStation
                 ActiveTaskPath = string.IsNullOrEmpty (path) ? null : path;
             else
                 return false;
+            return true;
+        }
+
+        /// <summary>The host's own XY=x,y[,z] keyin: a data point at those master-unit coordinates of the active model, in view 1.</summary>
+        private static bool ProcessDataPointKeyin (string coordinates)
+        {
+            string[] parts = coordinates.Split (',');
+            double[] values = new double[3];
+            if (parts.Length < 2 || parts.Length > 3)
+                return false;
+            for (int i = 0; i < parts.Length; i++)
+                if (!double.TryParse (parts[i].Trim (), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out values[i]))
+                    return false;
+            double uors = ModelReference.Active.UorPerMaster;
+            CadInputQueue.CadInput.SendDataPoint (new Bentley.Geometry.DPoint3d (values[0] * uors, values[1] * uors, values[2] * uors), 1);
             return true;
         }
 

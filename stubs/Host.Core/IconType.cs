@@ -15,5 +15,6 @@ namespace Bentley.MicroStation
         Pcx = 6,
         Stream = 7,
         NULL_IMAGE = 8,
+        Png = 9,
     }
 }

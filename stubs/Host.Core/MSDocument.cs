@@ -64,6 +64,11 @@ namespace Bentley.Internal.MicroStation
             return System.IO.File.Exists (m_fileName) && System.IO.FileAttributes.ReadOnly == (System.IO.File.GetAttributes (m_fileName) & System.IO.FileAttributes.ReadOnly) ? MSDocumentAccess.ReadOnly : MSDocumentAccess.Write;
         }
 
+        public bool IsReadOnly ()
+        {
+            return MSDocumentAccess.ReadOnly == GetAvailableAccess ();
+        }
+
         public MSDocumentAccess GetAvailableAccess ()
         {
             return GetCurrentUserAccess ();

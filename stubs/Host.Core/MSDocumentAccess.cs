@@ -9,5 +9,8 @@ namespace Bentley.Internal.MicroStation
         CheckIn = 3,
         Unknown = -1,
         Write = 4,
+        None = 5,
+        MSDOCACCESS_READONLY = ReadOnly,
+        MSDOCACCESS_READWRITE = Write,
     }
 }

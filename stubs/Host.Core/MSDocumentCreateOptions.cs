@@ -8,5 +8,6 @@ namespace Bentley.Internal.MicroStation
         ALLOW_SWITCH_TO_NEW_DOCUMENT = 2,
         Modal = 3,
         UseParentFolderIfPossible = 4,
+        CREATE_EMPTY_FILE = 5,
     }
 }

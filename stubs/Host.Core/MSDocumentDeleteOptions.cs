@@ -6,5 +6,6 @@ namespace Bentley.Internal.MicroStation
     {
         Default = 0,
         PutBeforeDelete = 1,
+        None = Default,
     }
 }

@@ -15,5 +15,7 @@ namespace Bentley.Internal.MicroStation
         OpenEx = 8,
         ReferenceAccessIfPossibleOther = 9,
         CHECKOUT = 10,
+        MSDOCFETCH_READONLY = CopyOnly,
+        MSDOCFETCH_WRITE = Edit,
     }
 }

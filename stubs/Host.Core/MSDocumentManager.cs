@@ -90,6 +90,18 @@ namespace Bentley.Internal.MicroStation
             return !string.IsNullOrEmpty (path) && Directory.Exists (path) ? new MSFolder (Path.GetFullPath (path)) : null;
         }
 
+        /// <summary>The document a moniker names, asked for with an access.</summary>
+        public MSDocument DocumentFromMoniker (MSDocumentMoniker moniker, MSDocumentAccess access, MSDocumentOpenMode openMode)
+        {
+            return DocumentFromMoniker (moniker, 0, openMode);
+        }
+
+        /// <summary>The document a moniker names, for a window.</summary>
+        public MSDocument DocumentFromMoniker (MSDocumentMoniker moniker, MSWindow window, MSDocumentOpenMode openMode)
+        {
+            return DocumentFromMoniker (moniker, 0, openMode);
+        }
+
         /// <summary>The document a moniker names; a file is opened only when it exists, except in write mode.</summary>
         public MSDocument DocumentFromMoniker (MSDocumentMoniker moniker, int defaultFileId, MSDocumentOpenMode openMode)
         {

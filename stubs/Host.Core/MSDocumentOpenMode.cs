@@ -10,5 +10,9 @@ namespace Bentley.Internal.MicroStation
         LocalReadOnly = 4,
         Reference = 5,
         Write = 6,
+        Default = Normal,
+        OPENMODE_READONLY = ReadOnly,
+        OPENMODE_READWRITE = Write,
+        OPENMODE_DISK = 7,
     }
 }

@@ -13,6 +13,12 @@ namespace Bentley.Internal.MicroStation
         {
         }
 
+        /// <summary>The folder's path.</summary>
+        public string GetFolderName ()
+        {
+            return GetMonikerString ();
+        }
+
         public void Dispose ()
         {
         }

@@ -8,12 +8,14 @@ namespace Bentley.Internal.MicroStation
     public static class PlacementCommand
     {
         private static Func<DPoint3d, bool> s_onDynamics, s_onDataPoint;
+        private static int s_starts;
 
         /// <summary>Starts the command, replacing any active one, and shows its name and prompt.</summary>
         public static void Start (string name, string prompt, Func<DPoint3d, bool> onDynamics, Func<DPoint3d, bool> onDataPoint)
         {
             s_onDynamics = onDynamics;
             s_onDataPoint = onDataPoint;
+            s_starts++;
             Console.Out.WriteLine (name + " > " + prompt);
         }
 
@@ -26,7 +28,9 @@ namespace Bentley.Internal.MicroStation
             if (null == onDataPoint)
                 return false;
             s_onDynamics (point);
-            if (onDataPoint (point))
+            int starts = s_starts;
+            // A command the point started (the point's command ending) stays active.
+            if (onDataPoint (point) && starts == s_starts)
                 s_onDynamics = s_onDataPoint = null;
             return true;
         }

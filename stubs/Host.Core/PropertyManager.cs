@@ -156,6 +156,16 @@ namespace Bentley.Properties
             return meters * perMeter * perMeter * perMeter;
         }
 
+        /// <summary>Makes the class's values read-only while the element its instance refers to is locked or in a read-only model.</summary>
+        public static void SetElementReadOnlyDelegate (Bentley.ECObjects.Lightweight.LightweightClass ecClass)
+        {
+            ecClass.IsReadOnlyDelegate = delegate (object instanceData, object propertyData, int arrayIndex, IECPropertyValue propVal)
+            {
+                Element element = null == propVal || null == propVal.Instance ? null : propVal.Instance.ReferenceObject as Element;
+                return null != element && (element.IsEffectivelyLocked || element.GetModelReference ().IsReadOnly);
+            };
+        }
+
         /// <summary>The instances every registered element enabler gives for the element, in registration order.</summary>
         public ECInstanceList GetElementProperties (Element element, ECPropertyPane.PropertyCategory categoryMask, bool includeExtended)
         {

@@ -15,6 +15,19 @@ namespace Bentley.Internal.MicroStation
             get { return s_instance; }
         }
 
+        /// <summary>The workspaces the configuration names: the user's (_USTN_USERNAME), the project's (_USTN_PROJECTNAME), the interface's (_USTN_USERINTNAME).</summary>
+        public static string[] GetWorkspaceList (bool users, bool projects, bool interfaces)
+        {
+            List<string> names = new List<string> ();
+            foreach (KeyValuePair<bool, string> wanted in new[] { new KeyValuePair<bool, string> (users, "_USTN_USERNAME"), new KeyValuePair<bool, string> (projects, "_USTN_PROJECTNAME"), new KeyValuePair<bool, string> (interfaces, "_USTN_USERINTNAME") })
+            {
+                string name = wanted.Key ? Interop.MdlConfigVar.GetExpandedConfigVar (wanted.Value) : null;
+                if (!string.IsNullOrEmpty (name))
+                    names.Add (name);
+            }
+            return names.ToArray ();
+        }
+
         /// <summary>The product the host runs as (mdlVersion_getProductID's value).</summary>
         public enum ProductID
         {

@@ -8,6 +8,7 @@ namespace Bentley.Logging
         void info (string message);
         void warning (string message);
         void trace (string message);
+        void trace (string format, params object[] args);
         bool isSeverityEnabled (SEVERITY severity);
         void message (SEVERITY severity, string message);
         void message (SEVERITY severity, string format, params object[] args);

@@ -46,6 +46,11 @@ namespace Bentley.Logging
                     Console.Error.WriteLine ("{0} WARNING: {1}", m_name, message);
             }
 
+            public void trace (string format, params object[] args)
+            {
+                trace (null == args || 0 == args.Length ? format : string.Format (format, args));
+            }
+
             public void trace (string message)
             {
                 if (m_level == "debug")

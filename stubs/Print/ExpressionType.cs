@@ -6,5 +6,8 @@ namespace Bentley.MicroStation.Print
         Standard = 0,
         Custom = 1,
         Named = 2,
+        StandardExpression = Standard,
+        Specify = Custom,
+        etNamed = Named,
     }
 }

@@ -53,6 +53,25 @@ namespace Bentley.Print
         }
 
         /// <summary>Whether the name is a document management system's moniker (pw:// style); plain paths are not.</summary>
+        /// <summary>A printer port name: LPTn, COMn (a trailing colon allowed), PRN or NUL.</summary>
+        public static bool IsPortName(string name)
+        {
+            return !string.IsNullOrEmpty(name) && System.Text.RegularExpressions.Regex.IsMatch(name, @"^((LPT|COM)\d+|PRN|NUL):?$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+        }
+
+        /// <summary>A network share: \\server\share.</summary>
+        public static bool IsUncShare(string name)
+        {
+            return !string.IsNullOrEmpty(name) && (name.StartsWith(@"\\") || name.StartsWith("//"));
+        }
+
+        /// <summary>A dotted IPv4 address.</summary>
+        public static bool IsIPAddress(string name)
+        {
+            System.Net.IPAddress address;
+            return !string.IsNullOrEmpty(name) && 3 == name.Split('.').Length - 1 && System.Net.IPAddress.TryParse(name, out address);
+        }
+
         public static bool IsDmsDocument(string ufs)
         {
             return !string.IsNullOrEmpty(ufs) && ufs.StartsWith("pw:", StringComparison.OrdinalIgnoreCase);

@@ -67,6 +67,11 @@ namespace Bentley.Print
             get { return !string.IsNullOrEmpty(m_ufs); }
         }
 
+        public bool IsDefinedHfs
+        {
+            get { return !string.IsNullOrEmpty(m_hfs); }
+        }
+
         /// <summary>The host name when it is known, else the portable name.</summary>
         public string GetHfsOrUfs()
         {

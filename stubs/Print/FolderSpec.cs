@@ -14,5 +14,13 @@ namespace Bentley.Print
         public FolderSpec(string path) : base(path)
         {
         }
+
+        public FolderSpec(string path, bool isHostName) : base(path, isHostName)
+        {
+        }
+
+        public FolderSpec(FolderSpec other) : base(other)
+        {
+        }
     }
 }

@@ -15,5 +15,9 @@ namespace Bentley.MicroStation.Print
         Bentley.Internal.MicroStation.MSDocument FindCreateDMSDocument(Bentley.Internal.MicroStation.MSFolder msFolder, FileSpec filespec);
         void AddFileSpecToDocumentList(Bentley.Internal.MicroStation.MSDocumentList documentList, FileSpec fileSpec);
         void CheckInDocumentList(Bentley.Internal.MicroStation.MSDocumentList documentList, Bentley.Internal.MicroStation.MSDocumentPutOptions documentPutOptions);
+        bool IsValidFileSpecification(string fileSpecUfs);
+        bool IsValidFileSpecification(FileSpec fileSpec);
+        bool IsValidFolderSpecification(string folderspecUfs);
+        bool IsValidFolderSpecification(FolderSpec folderSpec);
     }
 }

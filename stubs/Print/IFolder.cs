@@ -10,5 +10,7 @@ namespace Bentley.MicroStation.Print
         IPrintSetItems Items { get; }
         int GetPrintDefinitionCount(bool recurseFolders);
         IList<IPrintDefinition> GetPrintDefinitionList(IList<IPrintDefinition> seedList, bool recurseFolders);
+        void MoveFromFolder(IFolder sourceFolder, int destinationInsertIndex, IPrintSetItem item);
+        void MoveWithinFolder(int sourceIndex, int destinationInsertIndex);
     }
 }

@@ -8,5 +8,25 @@ namespace Bentley.MicroStation.Print
     {
         bool EnableVariableDefinitionMode { get; set; }
         int PrintDefsCreationFromModelMode { get; set; }
+        bool EnableAutoOrientation { get; set; }
+        bool EnableAutoRotate { get; set; }
+        bool EnablePreserveScale { get; set; }
+        bool EnableScaleClipping { get; set; }
+        bool FormScalePriority { get; set; }
+        bool MaximizeOnNewPrintArea { get; set; }
+        bool SetLayoutFromSheet { get; set; }
+        bool SetPlotStyleTableFromSheet { get; set; }
+        bool IsEnableAutoOrientationCfgVarDefined { get; }
+        bool IsEnableAutoRotateCfgVarDefined { get; }
+        bool IsEnablePreserveScaleCfgVarDefined { get; }
+        bool IsEnableScaleClippingCfgVarDefined { get; }
+        bool IsEnableVariableDefinitionModeCfgVarDefined { get; }
+        bool IsFormScalePriorityCfgVarDefined { get; }
+        bool IsMaximizeOnNewPrintAreaCfgVarDefined { get; }
+        bool IsPrintDefsCreationFromModelModeCfgVarDefined { get; }
+        bool IsSetLayoutFromSheetCfgVarDefined { get; }
+        bool IsSetPlotStyleTableFromSheetCfgVarDefined { get; }
+        void ResetFromConfigVars();
+        void Save();
     }
 }

@@ -7,8 +7,9 @@ namespace Bentley.MicroStation.Print
 {
     public interface IGlobalPrintStyleSection : IPrintStyleSection
     {
-        bool IsPrinterNameDefined { get; }
-        bool IsPrncfgFilePathDefined { get; }
+        bool ClearData();
+        bool IsPrinterNameDefined { get; set; }
+        bool IsPrncfgFilePathDefined { get; set; }
         string PrinterName { get; set; }
         string PrncfgFilePath { get; set; }
     }

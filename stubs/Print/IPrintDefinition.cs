@@ -10,5 +10,16 @@ namespace Bentley.MicroStation.Print
         FileSpec SourceFspec { get; set; }
         PrintDefinitionType PrintDefinitionType { get; }
         void Close();
+        bool ApplyPrintStyle(IPrintStyle printStyle);
+        IDictionary<string, FileSpec> AssociatedFileSpecs { get; }
+        int ReplaceStringInAllFspecs(string oldValue, string newValue);
+        void UpdateName();
+        bool FindSourceHfs(FileSpec sourceFspec);
+        bool SourceFileExists(string ufs);
+        void UpdateFromSource(UpdateFromSourceParams updateParams);
+        bool EnablePropertyChangedEvent { get; set; }
+        void SetCustomPropertiesModified();
+        string ProjectWorkspace { get; set; }
+        string UserWorkspace { get; set; }
     }
 }

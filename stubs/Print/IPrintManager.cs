@@ -9,8 +9,16 @@ namespace Bentley.MicroStation.Print
     {
         IPrintStyle CreatePrintStyle();
         IPrintStyleManager CreatePrintStyleManager();
+        IPrintStyleManager CreatePrintStyleManager(string dgnlibVar);
         IPrinter CreatePrinter();
         IPrintSet CreatePrintSet();
         IFoundationPreferences GetFoundationPreferences();
+        IPrinter CreateAndInitializeDefaultPrinter(FileSpec preferredPrncfgFspec, SelectFileDelegate selectFileDelegate, object appData);
+        IList<string> GetLevelFilterNamesFromActiveDgn();
+        string GetMsDefFirstDir();
+        string GetMsPltcfgPathFirstDir();
+        string GetMsPrintDefPathFirstDir();
+        bool IsJobFile(FileSpec fileHfs);
+        bool IsPsetFile(FileSpec fileHfs);
     }
 }

@@ -25,5 +25,7 @@ namespace Bentley.MicroStation.Print
         ICollection<PrintStyleSectionType> SectionTypes { get; }
         ICollection<PrintStyleName> MergeList { get; }
         IList<string> UnprocessedItems { get; }
+        bool RemoveSection(PrintStyleSectionType sectionType);
+        string WriteToXml();
     }
 }

@@ -11,5 +11,10 @@ namespace Bentley.MicroStation.Print
         IPrintStyle GetPrintStyleByName(PrintStyleName printStyleName);
         void Close();
         IList<IPrintStyle> GetPrintStyles(bool fromDesignFile, bool fromDgnLibs);
+        IPrintStyle CreatePrintStyle();
+        bool DeletePrintStyleFromActiveDgnFile(IPrintStyle printStyle);
+        bool IsPrintStyleReadOnly(IPrintStyle printStyle);
+        bool ReloadPrintStyles(bool fromActiveDgnFile, bool fromDgnLibraries);
+        bool SavePrintStyleInActiveDgnFile(IPrintStyle printStyle);
     }
 }

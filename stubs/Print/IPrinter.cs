@@ -17,5 +17,29 @@ namespace Bentley.MicroStation.Print
         byte[] GetDevmode();
         byte[] GetDevnames();
         event PropertyValueChangedDelegate OnPropertyValueChanged;
+        object Clone();
+        double ConvertUnits(double value, Bentley.Print.Units fromUnits, Bentley.Print.Units toUnits);
+        Destination Destination { get; set; }
+        string DriverLongName { get; }
+        ICollection<IPrinterForm> Forms { get; }
+        bool InitializeFromPrncfgType(PrinterDriverConfigurationType prncfgType, IntPtr devmode, IntPtr devnames);
+        bool IsAutoOpenPrintFile { get; set; }
+        bool IsSystemPrinter { get; }
+        int MaxCopies { get; }
+        ICollection<string> PaperSources { get; }
+        IPrintStyle PrintStyle { get; set; }
+        string PrintStyleName { get; }
+        FileSpec PrncfgFspec { get; }
+        bool SetDeviceInfo(byte[] devmode, byte[] devnames);
+        bool SetDeviceInfo(IPrinter sourcePrinter);
+        bool InitializeFromPrncfgType(PrinterDriverConfigurationType prncfgType);
+        string SystemPrinterName { get; set; }
+        int SystemPrinterCopies { get; set; }
+        string DefaultOutputFile { get; }
+        Bentley.Geometry.DPoint2d RoundPaperSize(Bentley.Geometry.DPoint2d size, Bentley.Print.Units fromUnits, Bentley.Print.Units toUnits);
+        bool SupportsColor { get; }
+        bool SupportsCopies { get; }
+        bool SupportsOrientation { get; }
+        bool SupportsOrigin { get; }
     }
 }

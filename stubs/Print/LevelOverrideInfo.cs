@@ -4,10 +4,10 @@ using System.Collections.Generic;
 
 namespace Bentley.MicroStation.Print
 {
-    public class LevelOverrideInfo
+    public struct LevelOverrideInfo
     {
-        public string LevelNameRegex { get; set; }
-        public string FileNameRegex { get; set; }
-        public bool IsOn { get; set; }
+        public string LevelNameRegex;
+        public string FileNameRegex;
+        public bool IsOn;
     }
 }

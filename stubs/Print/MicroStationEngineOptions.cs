@@ -16,6 +16,7 @@ namespace Bentley.Print
         public int DmsConnectionID { get; set; }
         public string SharePointServerName { get; set; }
         public bool HonorWorkspaces { get; set; }
+        public bool IsReadOnly { get; set; }
         public bool IsRequiredPwWorkspaceAssigned { get; set; }
         public string ProjectWorkspace { get; set; }
         public string UserWorkspace { get; set; }

@@ -15,6 +15,44 @@ namespace Bentley.MicroStation.Print
             {
                 case StandardOutputFileNameExpression.DocumentAndModelEnvironment:
                     return "PrintDefinition.Name";
+                case StandardOutputFileNameExpression.DesignName:
+                    return "PrintDefinition.SourceFile";
+                case StandardOutputFileNameExpression.DesignName_Colon_ModelName:
+                    return "PrintDefinition.SourceFile & \"-\" & PrintDefinition.MasterModelName";
+                case StandardOutputFileNameExpression.ModelName:
+                    return "PrintDefinition.MasterModelName";
+                case StandardOutputFileNameExpression.SheetName:
+                    return "PrintDefinition.SheetName";
+                case StandardOutputFileNameExpression.PrintCounter_Colon_DesignName:
+                    return "PrintDefinition.SetPrintDefNumber & \"-\" & PrintDefinition.SourceFile";
+                case StandardOutputFileNameExpression.PrintCounter_Colon_DesignName_Colon_ModelName:
+                    return "PrintDefinition.SetPrintDefNumber & \"-\" & PrintDefinition.SourceFile & \"-\" & PrintDefinition.MasterModelName";
+                case StandardOutputFileNameExpression.PrintCounter_Colon_ModelName:
+                    return "PrintDefinition.SetPrintDefNumber & \"-\" & PrintDefinition.MasterModelName";
+                case StandardOutputFileNameExpression.PrintCounter_Colon_SheetName:
+                    return "PrintDefinition.SetPrintDefNumber & \"-\" & PrintDefinition.SheetName";
+                case StandardOutputFileNameExpression.PrintCounter_Colon_PrintSetName:
+                    return "PrintDefinition.SetPrintDefNumber & \"-\" & PrintSet.Name";
+                case StandardOutputFileNameExpression.PrintCounter_Colon_PrintSetName_Colon_DesignName:
+                    return "PrintDefinition.SetPrintDefNumber & \"-\" & PrintSet.Name & \"-\" & PrintDefinition.SourceFile";
+                case StandardOutputFileNameExpression.PrintCounter_Colon_PrintSetName_Colon_DesignName_Colon_ModelName:
+                    return "PrintDefinition.SetPrintDefNumber & \"-\" & PrintSet.Name & \"-\" & PrintDefinition.SourceFile & \"-\" & PrintDefinition.MasterModelName";
+                case StandardOutputFileNameExpression.PrintCounter_Colon_PrintSetName_Colon_ModelName:
+                    return "PrintDefinition.SetPrintDefNumber & \"-\" & PrintSet.Name & \"-\" & PrintDefinition.MasterModelName";
+                case StandardOutputFileNameExpression.PrintCounter_Colon_PrintSetName_Colon_SheetName:
+                    return "PrintDefinition.SetPrintDefNumber & \"-\" & PrintSet.Name & \"-\" & PrintDefinition.SheetName";
+                case StandardOutputFileNameExpression.PrintDefinitionName:
+                    return "PrintDefinition.Name";
+                case StandardOutputFileNameExpression.Sequence_Colon_DesignName:
+                    return "PrintDefinition.Sequence & \"-\" & PrintDefinition.SourceFile";
+                case StandardOutputFileNameExpression.Sequence_Colon_DesignName_Colon_ModelName:
+                    return "PrintDefinition.Sequence & \"-\" & PrintDefinition.SourceFile & \"-\" & PrintDefinition.MasterModelName";
+                case StandardOutputFileNameExpression.Sequence_Colon_PrintSetName:
+                    return "PrintDefinition.Sequence & \"-\" & PrintSet.Name";
+                case StandardOutputFileNameExpression.WorkspaceName:
+                    return "PrintDefinition.UserWorkspace";
+                case StandardOutputFileNameExpression.ProjectName:
+                    return "PrintDefinition.ProjectWorkspace";
                 default:
                     return string.Empty;
             }

@@ -15,6 +15,26 @@ namespace Bentley.MicroStation.Print
             {
                 case StandardPrintDefNameExpression.DocumentAndModel:
                     return "PrintDefinition.SourceFile & \"-\" & PrintDefinition.MasterModelName";
+                case StandardPrintDefNameExpression.DesignName:
+                    return "PrintDefinition.SourceFile";
+                case StandardPrintDefNameExpression.DesignName_Colon_ModelName:
+                    return "PrintDefinition.SourceFile & \"-\" & PrintDefinition.MasterModelName";
+                case StandardPrintDefNameExpression.ModelName:
+                    return "PrintDefinition.MasterModelName";
+                case StandardPrintDefNameExpression.SheetName:
+                    return "PrintDefinition.SheetName";
+                case StandardPrintDefNameExpression.PrintCounter_Colon_DesignName:
+                    return "PrintDefinition.SetPrintDefNumber & \"-\" & PrintDefinition.SourceFile";
+                case StandardPrintDefNameExpression.PrintCounter_Colon_DesignName_Colon_ModelName:
+                    return "PrintDefinition.SetPrintDefNumber & \"-\" & PrintDefinition.SourceFile & \"-\" & PrintDefinition.MasterModelName";
+                case StandardPrintDefNameExpression.PrintCounter_Colon_ModelName:
+                    return "PrintDefinition.SetPrintDefNumber & \"-\" & PrintDefinition.MasterModelName";
+                case StandardPrintDefNameExpression.PrintCounter_Colon_SheetName:
+                    return "PrintDefinition.SetPrintDefNumber & \"-\" & PrintDefinition.SheetName";
+                case StandardPrintDefNameExpression.WorkspaceName:
+                    return "PrintDefinition.UserWorkspace";
+                case StandardPrintDefNameExpression.ProjectName:
+                    return "PrintDefinition.ProjectWorkspace";
                 default:
                     return string.Empty;
             }

@@ -28,7 +28,49 @@ namespace Bentley.MicroStation.Print
                 if (null != managerType)
                     return s_localPrintManager = (IPrintManager) Activator.CreateInstance(managerType);
             }
-            return null;
+            return s_localPrintManager = GetPrintManagerSingleton();
+        }
+
+        /// <summary>
+        /// The print manager application's singleton (PrintManager.Singleton of Bentley.MicroStation.Print, loaded from
+        /// beside this assembly when it is not loaded yet); null when that assembly is not there.
+        /// </summary>
+        private static IPrintManager GetPrintManagerSingleton()
+        {
+            try
+            {
+                System.Reflection.Assembly assembly = System.Reflection.Assembly.Load("Bentley.MicroStation.Print");
+                Type managerType = assembly.GetType("Bentley.MicroStation.Print.PrintManager");
+                System.Reflection.PropertyInfo singleton = null == managerType ? null : managerType.GetProperty("Singleton");
+                return null == singleton ? null : singleton.GetValue(null, null) as IPrintManager;
+            }
+            catch (System.IO.IOException)
+            {
+                return null;
+            }
+        }
+
+        private static IPrintSet s_printDialogPrintSet;
+
+        /// <summary>
+        /// The print set of the host's print dialog: one definition of the active design file's active model, made
+        /// once through the print manager and kept for the session; null without a print manager.
+        /// </summary>
+        public static IPrintSet GetPrintDialogPrintSet()
+        {
+            if (null != s_printDialogPrintSet)
+                return s_printDialogPrintSet;
+            IPrintManager manager = GetLocalPrintManager();
+            if (null == manager)
+                return null;
+            IPrintSet printSet = manager.CreatePrintSet();
+            string activeFile = Bentley.Internal.MicroStation.Session.Instance.GetActiveFileName();
+            if (null == printSet || string.IsNullOrEmpty(activeFile))
+                return null;
+            IPrintDefinition[] definitions = printSet.CreatePrintDefinitions(new Bentley.Print.FileSpec(activeFile, true), null);
+            if (null == definitions || 0 == definitions.Length)
+                return null;
+            return s_printDialogPrintSet = printSet;
         }
     }
 }

@@ -16,6 +16,7 @@ namespace Bentley.MicroStation.Print
         public bool OutputInSourceDirectory { get; set; }
         public bool UseSeparateJobs { get; set; }
         public bool UseReverseOrder { get; set; }
+        public bool PublishToConnect { get; set; }
         public bool StopOnError { get; set; }
         public int NumCopies { get; set; }
         public int TimeoutSec { get; set; }

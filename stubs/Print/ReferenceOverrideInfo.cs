@@ -4,9 +4,9 @@ using System.Collections.Generic;
 
 namespace Bentley.MicroStation.Print
 {
-    public class ReferenceOverrideInfo
+    public struct ReferenceOverrideInfo
     {
-        public string FileNameRegex { get; set; }
-        public bool IsOn { get; set; }
+        public string FileNameRegex;
+        public bool IsOn;
     }
 }

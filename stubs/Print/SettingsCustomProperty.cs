@@ -6,6 +6,17 @@ namespace Bentley.MicroStation.Print
     [Serializable]
     public class SettingsCustomProperty : ICloneable
     {
+        public SettingsCustomProperty()
+        {
+        }
+
+        public SettingsCustomProperty(SettingsCustomPropertyType type, string name, string value)
+        {
+            Type = type;
+            Name = name;
+            Value = value;
+        }
+
         public SettingsCustomPropertyType Type { get; set; }
         public string Name { get; set; }
         public string Value { get; set; }

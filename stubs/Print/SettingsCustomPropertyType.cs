@@ -7,5 +7,7 @@ namespace Bentley.MicroStation.Print
         ColorIndex = 1,
         Literal = 2,
         SystemVariable = 3,
+        Set = NameValue,
+        Remove = 4,
     }
 }

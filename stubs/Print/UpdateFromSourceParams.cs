@@ -6,5 +6,8 @@ namespace Bentley.MicroStation.Print
 {
     public class UpdateFromSourceParams
     {
+        /// <summary>Every definition is updated, not only those whose source changed.</summary>
+        public bool UpdateAll { get; set; }
+
     }
 }

@@ -11,5 +11,6 @@ namespace Bentley.UI.Controls.WinForms
         /// <summary>The background is filled (hover, pressed, checked) only when needed, with no border.</summary>
         FilleDrawnIfNecessary = 3,
         OnMouseOverOrToggle = WhenMouseOver,
+        Checked = 4,
     }
 }

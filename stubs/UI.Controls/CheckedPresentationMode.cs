@@ -11,5 +11,6 @@ namespace Bentley.UI.Controls.WinForms
         /// <summary>A checked item is drawn pressed.</summary>
         ShowPressed = 4,
         None = 5,
+        IconWithBackground = 6,
     }
 }

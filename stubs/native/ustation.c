@@ -457,6 +457,9 @@ EXPORT int mdlView_updateSingle (int view) { return mdlView_isValidIndex (view) 
 EXPORT void mdlUndo_mark (void) { }
 EXPORT void *mdlSystem_getCurrMdlDesc (void) { return s_currMdlDesc; }
 EXPORT void mdlSystem_setCurrMdlDesc (void *desc) { s_currMdlDesc = desc; }
+/* The application class of a task (no task: the current one); the stand-in keeps the last one set. */
+static int s_mdlAppClass;
+EXPORT int mdlSystem_setMdlAppClass (const char *taskId, int appClass) { (void) taskId; s_mdlAppClass = appClass; return SUCCESS; }
 /* Dynamic view settings of each view: per clip-volume section (forward, back, cut, outside) the attributes
    display, snap, locate (on/off) and display style (an index). */
 static int s_clipVolume[VIEW_COUNT][4][4];
@@ -887,6 +890,20 @@ EXPORT int mdlSystem_loadDesignFile (const uint16_t *name, int readOnly)
     dgnActivate (name);
     return SUCCESS;
 }
+/* Graphics are up when there is a display to draw on. */
+EXPORT int mdlSystem_isGraphicsInitialized (void) { const char *d = getenv ("DISPLAY"); return d != NULL && *d != 0; }
+/* The host never runs in its file-only (no views) mode. */
+EXPORT int mdlSystem_fbOnly (void) { return 0; }
+/* The work mode: 0 for design files, 1 for DWG; the stand-in works on design files. */
+EXPORT int mdlSystem_getWorkmode (void) { return 0; }
+/* Closes the active design file: none is active afterwards. */
+EXPORT void mdlSystem_closeDesignFile (void)
+{
+    if (s_activeDgnFile != NULL) s_activeDgnFile->active = 0;
+    s_activeDgnFile = NULL;
+}
+/* Ends the host's process (its output flushed first). */
+EXPORT void mdlSystem_exitMicroStation (int status, int error, int arg) { (void) status; (void) error; fflush (NULL); exit (arg); }
 /* The host opened the named file as the active design file (RD=, SAVEAS): the master file follows it, on disk or not. */
 EXPORT void standin_designFileOpened (const uint16_t *name)
 {
@@ -903,6 +920,9 @@ EXPORT void msDgnFile_release (DgnFileRec *f)
     free (f->elements), free (f);
 }
 EXPORT DgnElement *dgnFileObj_findElemByID (DgnFileRec *f, uint64_t id, int dictionary) { return dgnFindElement (f, id); }
+/* The stand-in's elements keep no associations (dependency links): none is associative or an associative instance. */
+EXPORT int elementRef_isAssociative (void *elemRef) { return 0; }
+EXPORT int elementRef_isAssociativeInstance (void *elemRef) { return 0; }
 EXPORT uint32_t elementRef_getFilePos (DgnElement *e)
 {
     for (int i = 0; e != NULL && i < e->file->count; i++)

@@ -10,9 +10,17 @@ namespace Bentley.MicroStation.Print.Tests
     {
         public IPrintStyle CreatePrintStyle() { return new TestPrintStyle(); }
         public IPrintStyleManager CreatePrintStyleManager() { return new PrintStyleManager(); }
+        public IPrintStyleManager CreatePrintStyleManager(string dgnlibVar) { throw new System.NotSupportedException(); }
         public IPrinter CreatePrinter() { return new Printer(); }
         public IPrintSet CreatePrintSet() { throw new System.NotSupportedException(); }
         public IFoundationPreferences GetFoundationPreferences() { return new PrintFoundationPreferences(); }
+        public IPrinter CreateAndInitializeDefaultPrinter(FileSpec preferredPrncfgFspec, SelectFileDelegate selectFileDelegate, object appData) { throw new System.NotSupportedException(); }
+        public System.Collections.Generic.IList<string> GetLevelFilterNamesFromActiveDgn() { throw new System.NotSupportedException(); }
+        public string GetMsDefFirstDir() { throw new System.NotSupportedException(); }
+        public string GetMsPltcfgPathFirstDir() { throw new System.NotSupportedException(); }
+        public string GetMsPrintDefPathFirstDir() { throw new System.NotSupportedException(); }
+        public bool IsJobFile(FileSpec fileHfs) { throw new System.NotSupportedException(); }
+        public bool IsPsetFile(FileSpec fileHfs) { throw new System.NotSupportedException(); }
     }
 
     public sealed class TestPrintStyle : IPrintStyle
@@ -36,6 +44,8 @@ namespace Bentley.MicroStation.Print.Tests
         public System.Collections.Generic.ICollection<PrintStyleSectionType> SectionTypes { get { return new[] { PrintStyleSectionType.Global }; } }
         public System.Collections.Generic.ICollection<PrintStyleName> MergeList { get { return new PrintStyleName[0]; } }
         public System.Collections.Generic.IList<string> UnprocessedItems { get { return m_global.UnprocessedItems; } }
+        public bool RemoveSection(PrintStyleSectionType sectionType) { throw new System.NotSupportedException(); }
+        public string WriteToXml() { throw new System.NotSupportedException(); }
         public bool InitializeFromFile(FileSpec sourceFspec) { return InitializeFromXml(System.IO.File.ReadAllText(sourceFspec.Hfs)); }
 
         public bool InitializeFromXml(string xml)

@@ -24,6 +24,30 @@ namespace Bentley.MicroStation.Print.Tests
         public Bentley.Internal.MicroStation.MSDocument FindCreateDMSDocument(Bentley.Internal.MicroStation.MSFolder msFolder, FileSpec filespec) { throw new NotSupportedException(); }
         public void AddFileSpecToDocumentList(Bentley.Internal.MicroStation.MSDocumentList documentList, FileSpec fileSpec) { throw new NotSupportedException(); }
         public void CheckInDocumentList(Bentley.Internal.MicroStation.MSDocumentList documentList, Bentley.Internal.MicroStation.MSDocumentPutOptions documentPutOptions) { throw new NotSupportedException(); }
+        public bool IsValidFileSpecification(string fileSpecUfs) { throw new NotSupportedException(); }
+        public bool IsValidFileSpecification(FileSpec fileSpec) { throw new NotSupportedException(); }
+        public bool IsValidFolderSpecification(string folderspecUfs) { throw new NotSupportedException(); }
+        public bool IsValidFolderSpecification(FolderSpec folderSpec) { throw new NotSupportedException(); }
+        public void MoveFromFolder(IFolder sourceFolder, int destinationInsertIndex, IPrintSetItem item) { throw new NotSupportedException(); }
+        public void MoveWithinFolder(int sourceIndex, int destinationInsertIndex) { throw new NotSupportedException(); }
+        public void Cancel() { throw new NotSupportedException(); }
+        public void Close() { throw new NotSupportedException(); }
+        public IList<IPrintDefinition> CreateCadDefinitionsFromQueryDefinition(IQueryPrintDefinition queryDefinition, IList<IPrintStyle> printStyles) { throw new NotSupportedException(); }
+        public IPrintDefinition CreatePrintDefinition(IPrintDefinition sourcePrintDefinition) { throw new NotSupportedException(); }
+        public IPrintDefinition[] CreatePrintDefinitions(FileSpec sourceFspec, IPrintStyle printStyle) { throw new NotSupportedException(); }
+        public IPrintStyle DefaultPrintStyle { get; set; }
+        public bool EnableUserMessageEvent { get; set; }
+        public FileSpec GetCurrentWorkerDesignFile() { throw new NotSupportedException(); }
+        public event PreInitializePrintDefinitionDelegate OnPreInitializePrintDefinition { add { } remove { } }
+        public event SelectFileDelegate OnSelectPltcfgFile { add { } remove { } }
+        public event OperationStatusDelegate OnStatus { add { } remove { } }
+        public event UserMessageDelegate OnUserMessage { add { } remove { } }
+        public bool Preview(PreviewGraphicsDelegate previewGraphicsDelegate, IPrintDefinition printDefinition, DPoint2d scaleRatio, DPoint2d offset, int timeoutSec, FileSpec printSetFspec) { throw new NotSupportedException(); }
+        public IPrintDefinitionFactory[] PrintDefinitionFactories { get { throw new NotSupportedException(); } }
+        public bool Publish(PublishingParams publishingParams) { throw new NotSupportedException(); }
+        public bool ReadBatchPrintJobFile(FileSpec jobFspec) { throw new NotSupportedException(); }
+        public void TerminateWorkerMicroStation() { throw new NotSupportedException(); }
+        public MicroStationEngineOptions WorkerMicroStationRequiredOptions { get { throw new NotSupportedException(); } }
 
         public bool SearchForHfs(FileSpec fspec, string searchPath)
         {
@@ -65,8 +89,8 @@ namespace Bentley.MicroStation.Print.Tests
         public IPrintSetItems Items { get { throw new NotSupportedException(); } }
         public int GetPrintDefinitionCount(bool recurseFolders) { throw new NotSupportedException(); }
         public IList<IPrintDefinition> GetPrintDefinitionList(IList<IPrintDefinition> seedList, bool recurseFolders) { throw new NotSupportedException(); }
-        public OutputFileNameExpression OutputFileNameExpression { get { throw new NotSupportedException(); } }
-        public PrintDefNameExpression PrintDefNameExpression { get { throw new NotSupportedException(); } }
+        public OutputFileNameExpression OutputFileNameExpression { get { throw new NotSupportedException(); } set { throw new NotSupportedException(); } }
+        public PrintDefNameExpression PrintDefNameExpression { get { throw new NotSupportedException(); } set { throw new NotSupportedException(); } }
         public IInternalPrinter InternalPrinter { get { throw new NotSupportedException(); } }
         public bool IsDeserializeActive { get { throw new NotSupportedException(); } }
         public int CurrentSchemaMajorVersion { get { throw new NotSupportedException(); } }

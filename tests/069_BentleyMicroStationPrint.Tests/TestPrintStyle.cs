@@ -34,5 +34,7 @@ namespace Bentley.MicroStation.Print.Tests
         public System.Collections.Generic.ICollection<PrintStyleSectionType> SectionTypes { get { return null == m_cadSection ? new PrintStyleSectionType[0] : new[] { PrintStyleSectionType.CadPrintSettings }; } }
         public System.Collections.Generic.ICollection<PrintStyleName> MergeList { get { return new PrintStyleName[0]; } }
         public System.Collections.Generic.IList<string> UnprocessedItems { get { return new string[0]; } }
+        public bool RemoveSection(PrintStyleSectionType sectionType) { throw new System.NotSupportedException(); }
+        public string WriteToXml() { throw new System.NotSupportedException(); }
     }
 }

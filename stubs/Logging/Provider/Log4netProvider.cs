@@ -56,6 +56,8 @@ namespace Bentley.Logging.Provider
             public void warning (string message) { m_log.Warn (message); }
             public void trace (string message) { m_log.Debug (message); }
 
+            public void trace (string format, params object[] args) { trace (null == args || 0 == args.Length ? format : string.Format (format, args)); }
+
             public void message (SEVERITY severity, string format, params object[] args)
             {
                 message (severity, string.Format (format, args));

@@ -286,6 +286,55 @@ namespace Bentley.MicroStation.Print
             return true;
         }
 
+        /// <summary>The output file the printer configuration names: none is configured here.</summary>
+        public string DefaultOutputFile
+        {
+            get { return string.Empty; }
+        }
+
+        public string PrintStyleName
+        {
+            get { return null == this.PrintStyle ? null : this.PrintStyle.Name; }
+        }
+
+        /// <summary>A paper size in other units, rounded to hundredths.</summary>
+        public Bentley.Geometry.DPoint2d RoundPaperSize(Bentley.Geometry.DPoint2d size, Bentley.Print.Units fromUnits, Bentley.Print.Units toUnits)
+        {
+            return new Bentley.Geometry.DPoint2d(Math.Round(ConvertUnits(size.X, fromUnits, toUnits), 2), Math.Round(ConvertUnits(size.Y, fromUnits, toUnits), 2));
+        }
+
+        /// <summary>CALS raster output is bitonal; the other drivers print color.</summary>
+        public bool SupportsColor
+        {
+            get { return PrinterDriver.CALS != this.Driver; }
+        }
+
+        /// <summary>Only a system printer prints copies itself.</summary>
+        public bool SupportsCopies
+        {
+            get { return this.IsSystemPrinter; }
+        }
+
+        public bool SupportsOrientation
+        {
+            get { return true; }
+        }
+
+        public bool SupportsOrigin
+        {
+            get { return true; }
+        }
+
+        /// <summary>The copies the system printer is asked for.</summary>
+        public int SystemPrinterCopies
+        {
+            get { return m_systemPrinterCopies; }
+            set { m_systemPrinterCopies = value; }
+        }
+
+        [NonSerialized]
+        private int m_systemPrinterCopies = 1;
+
         private void InvokePropertyValueChanged(string propertyName)
         {
             PropertyValueChangedDelegate handler = this.m_onPropertyValueChanged;

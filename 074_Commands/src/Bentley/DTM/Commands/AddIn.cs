@@ -9,7 +9,7 @@ namespace Bentley.DTM.Commands
   /// <summary>
   /// DTM command addin
   /// </summary>
-  [Bentley.MicroStation.AddIn(MdlTaskID = "DTMCOMMANDSA")]
+  [Bentley.MicroStation.AddIn(MdlTaskID = "DTMCOMMANDSA", KeyinTree = "Bentley.DTM.Commands.commands.xml")]
   public class AddIn : Bentley.MicroStation.AddIn
   {
     /// <summary>
@@ -41,7 +41,7 @@ namespace Bentley.DTM.Commands
       {
         // Allow other MDL applications to load.
         
-        Module1.mdlSystem_setMdlAppClass(0,1);
+        Module1.mdlSystem_setMdlAppClass(null,1);
         
       }
       return 0;
@@ -84,6 +84,16 @@ namespace Bentley.DTM.Commands
     public static void WaterShed(string unparsed)
       {
       Module1.startWaterShedCommand(0x01040000, 0);
+      }
+
+    public static void AnnotateContours(string unparsed)
+      {
+      Module1.startAnnotateContoursCommand(0x01050000, 0);
+      }
+
+    public static void AnnotateSpots(string unparsed)
+      {
+      Module1.startAnnotateSpotsCommand(0x01060000, 0);
       }
 
     public static void Test(string unparsed)

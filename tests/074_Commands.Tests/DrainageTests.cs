@@ -1,0 +1,109 @@
+extern alias civildtm;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using civildtm::Bentley.Civil.DTM;
+using Bentley.Geometry;
+using Xunit;
+
+[assembly: CollectionBehavior (DisableTestParallelization = true)]
+
+namespace Bentley.DTM.Commands.Tests
+{
+    /// <summary>The steepest paths and catchments the stream trace and watershed commands place.</summary>
+    public class DrainageTests
+    {
+        /// <summary>A grid of points from 0 to 10 (step 0.5) on the surface z(x, y), all scaled.</summary>
+        internal static civildtm::Bentley.Civil.DTM.DTM Terrain (Func<double, double, double> z, double scale = 1)
+        {
+            civildtm::Bentley.Civil.DTM.DTM dtm = new civildtm::Bentley.Civil.DTM.DTM ();
+            for (int i = 0; i <= 20; i++)
+                for (int j = 0; j <= 20; j++)
+                    dtm.AddPoint (new DPoint3d (i / 2.0 * scale, j / 2.0 * scale, z (i / 2.0, j / 2.0) * scale));
+            dtm.Triangulate ();
+            return dtm;
+        }
+
+        private static List<DPoint3d> Trace (Func<double, double, double> z, bool downStream, double x, double y)
+        {
+            using (civildtm::Bentley.Civil.DTM.DTM dtm = Terrain (z))
+                return new Module1.DrainageTin (dtm, downStream).Trace (new DPoint3d (x, y, 0));
+        }
+
+        [Fact]
+        public void OnAPlaneTheTraceRunsStraightDownTheSlopeToTheHull ()
+        {
+            List<DPoint3d> path = Trace ((x, y) => x, true, 7.3, 4.6);
+            Assert.Equal (7.3, path[0].z, 9);
+            Assert.Equal (0, path.Last ().x, 9);
+            Assert.All (path, p => Assert.Equal (4.6, p.y, 9));
+        }
+
+        [Fact]
+        public void AcrossAValleyTheTraceReachesItsFloorAndFollowsItDown ()
+        {
+            List<DPoint3d> path = Trace ((x, y) => Math.Abs (y - 5) + 0.1 * x, true, 8.2, 7.3);
+            Assert.Equal (new DPoint3d (0, 5, 0), path.Last ());
+            Assert.Contains (path, p => p.y == 5 && p.x > 0);
+            for (int i = 1; i < path.Count; i++)
+                Assert.True (path[i].z < path[i - 1].z, "the path only goes down");
+        }
+
+        internal static double Bowl (double x, double y)
+        {
+            return (x - 5) * (x - 5) + (y - 5) * (y - 5);
+        }
+
+        internal static double TwoBasins (double x, double y)
+        {
+            return Math.Min ((x - 2.5) * (x - 2.5), (x - 7.5) * (x - 7.5)) + (y - 5) * (y - 5);
+        }
+
+        [Fact]
+        public void DownStreamEndsInThePitAndUpStreamClimbsToTheRim ()
+        {
+            List<DPoint3d> down = Trace (Bowl, true, 8.3, 6.7);
+            Assert.Equal (new DPoint3d (5, 5, 0), down.Last ());
+            List<DPoint3d> up = Trace (Bowl, false, 5.6, 5.3);
+            DPoint3d top = up.Last ();
+            Assert.True (top.x == 0 || top.x == 10 || top.y == 0 || top.y == 10, "the trace up ends on the hull");
+            Assert.True (-top.z > 25, "up stream elevations come back negated, higher than the start");
+        }
+
+        [Fact]
+        public void APondNoDeeperThanThePondDepthFillsAndTheWaterRunsOn ()
+        {
+            Func<double, double, double> dimple = (x, y) => x == 5 && y == 5 ? 4.2 : x;
+            using (civildtm::Bentley.Civil.DTM.DTM dtm = Terrain (dimple))
+            {
+                Module1.DrainageTin tin = new Module1.DrainageTin (dtm, true);
+                Assert.Equal (new DPoint3d (5, 5, 4.2), tin.Trace (new DPoint3d (7.3, 5.1, 0)).Last ());
+                tin.PondDepth = 0.2;
+                Assert.Equal (new DPoint3d (5, 5, 4.2), tin.Trace (new DPoint3d (7.3, 5.1, 0)).Last ());
+                tin.PondDepth = 0.5;
+                List<DPoint3d> path = tin.Trace (new DPoint3d (7.3, 5.1, 0));
+                Assert.Contains (new DPoint3d (5, 5, 4.2), path);
+                Assert.Equal (0, path.Last ().x);
+            }
+        }
+
+        [Fact]
+        public void APointOffTheTerrainHasNoTrace ()
+        {
+            Assert.Empty (Trace ((x, y) => x, true, 12, 4));
+        }
+
+        [Fact]
+        public void TheCatchmentIsTheBasinOfTheLowPointTheDataPointDrainsTo ()
+        {
+            using (civildtm::Bentley.Civil.DTM.DTM dtm = Terrain (TwoBasins))
+            {
+                List<DPoint3d> boundary = new Module1.DrainageTin (dtm, true).Catchment (new DPoint3d (1.3, 3.2, 0), out double area);
+                Assert.Equal (50, area, 6);
+                Assert.Equal (boundary[0], boundary.Last ());
+                Assert.All (boundary, p => Assert.InRange (p.x, 0, 5));
+                Assert.Contains (boundary, p => p.x == 5 && p.y == 10);
+            }
+        }
+    }
+}
