@@ -249,18 +249,8 @@ namespace Bentley.DesignLinksApp
             Session.Instance.Keyin("DGNFILE PROPERTIES \"" + file.GetPath() + "\"");
         }
 
-        /// <summary>Hands the file links under the selected nodes to the print organizer.</summary>
+        /// <summary>Hands the file links under the selected nodes to the print organizer's add-files keyin, which reads them from the temporary file.</summary>
         public static void UtilNodePrintOrganizer(ILinkTree linkTree)
-        {
-            UtilNodeToOrganizer(linkTree, "PRINT ORGANIZER ADD");
-        }
-
-        public static void UtilNodeInterplotOrganizer(ILinkTree linkTree)
-        {
-            UtilNodeToOrganizer(linkTree, "IPLOT ORGANIZER ADD");
-        }
-
-        private static void UtilNodeToOrganizer(ILinkTree linkTree, string keyin)
         {
             List<NavigatorNode> selectedNodes = DesignLinksApp.Get().GetSelectedNodes(linkTree.GetTypeKey());
             if (null == selectedNodes)
@@ -269,7 +259,12 @@ namespace Bentley.DesignLinksApp
             foreach (NavigatorNode selected in selectedNodes)
                 AddFilePaths(DesignLinksApp.UtilNodeDataFromNavNode(selected), files);
             if (0 < files.Length)
-                keyInCommandWithTempFile(keyin, files.ToString());
+                keyInCommandWithTempFile("PRINTORGANIZER ADDFILESDIALOG", files.ToString());
+        }
+
+        /// <summary>The interplot organizer is an outside product that is not here: nothing takes the hand-off.</summary>
+        public static void UtilNodeInterplotOrganizer(ILinkTree linkTree)
+        {
         }
 
         private static void AddFilePaths(ILinkTreeNode node, StringBuilder files)
@@ -286,7 +281,7 @@ namespace Bentley.DesignLinksApp
             ILinkTreeLeaf leaf = node as ILinkTreeLeaf;
             IFileDescriptor file = null == leaf ? null : leaf.GetLink() as IFileDescriptor;
             if (null != file && !string.IsNullOrEmpty(file.GetPath()))
-                files.AppendLine(file.GetPath());
+                files.AppendLine("\"" + file.GetPath() + "\"");
         }
 
         /// <summary>Sends the keyin as the user would type it.</summary>

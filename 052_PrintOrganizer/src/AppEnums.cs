@@ -66,7 +66,8 @@ namespace PrintOrganizer
   internal enum PltcfgTypeFilter
   {
     None,
-    Pdf
+    Pdf,
+    Universal
   }
 
   //
@@ -130,7 +131,8 @@ namespace PrintOrganizer
   {
     All,
     Selection,
-    SelectionSet
+    SelectionSet,
+    Document = All
   }
 
   //
@@ -212,7 +214,9 @@ namespace PrintOrganizer
   internal enum SubmittalMethod
   {
     SeparateJobs,
-    SingleJob
+    SingleJob,
+    SeparateJob = SeparateJobs,
+    FromPrintSetNames = SingleJob
   }
 
   //
@@ -295,7 +299,8 @@ namespace PrintOrganizer
   {
     PrintDefinitionName,
     PrintDefinitionRename,
-    OutputFileName
+    OutputFileName,
+    PrintDefinitionCreateCopy
   }
 
   //
@@ -326,7 +331,17 @@ namespace PrintOrganizer
     Main,
     Printer,
     ItemsInfo,
-    ReadOnly
+    ReadOnly,
+    Action
+  }
+
+  //
+  // Enum types to refer to the data providers by their ids.
+  //
+  internal enum ProviderIdType
+  {
+    Cad = 1,
+    Query = 2
   }
 
   //

@@ -10,6 +10,7 @@ using Bentley.MicroStation.Print;
 using Bentley.UI.Drawing;
 using Bentley.Print;
 using Bentley.Windowing;
+using Bentley.UI.Controls.WinForms;
 
 using BentleyStrc = System.Runtime.InteropServices;
 

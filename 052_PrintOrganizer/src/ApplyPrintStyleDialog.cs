@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Bentley.MicroStation.Print;
-using Bentley.Print.LocalizedStrings;
 
 namespace PrintOrganizer
     {

@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using Bentley.MicroStation.Print;
 using Bentley.Print;
-using Bentley.Internal.MicroStation.Print;
 using Bentley.Internal.MicroStation;
+using Environment = Bentley.Internal.MicroStation.Environment;
 using System.IO;
 using System.Collections;
 
@@ -202,10 +202,4 @@ namespace PrintOrganizer
         }
     }
 
-    internal class FileSpecValidityCheckSturct
-    {
-        public FileSpecValidity validity;
-        public string modifiedVal;
-        public IDictionary<IPrintSetItem, string> printSetItemsPropertynames = new Dictionary<IPrintSetItem, string>();
-    }
 }

@@ -11,7 +11,6 @@ using Bentley.Print;
 using Bentley.MicroStation.Print;
 
 // designlinks
-using Bentley.DesignLinks.Managed;
 
 namespace PrintOrganizer
 {

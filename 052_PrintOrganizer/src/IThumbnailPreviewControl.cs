@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Bentley.Geometry;
-using MicroStationAPI = Bentley.MicroStation.Interop.MicroStationDGN;
 using Bentley.MicroStation.Print;
 
 namespace PrintOrganizer

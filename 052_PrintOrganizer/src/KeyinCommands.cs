@@ -7,8 +7,8 @@ namespace PrintOrganizer
     using System.Xml;
 
     using Bentley.Print;
-    using Bentley.SolriDor.Print;
-    using Bentley.Internal.SolriDor;
+    using Bentley.Internal.MicroStation;
+    using Bentley.MicroStation.Print;
 
     using PrintOrganizer.CadProvider;
     using PrintOrganizer.PropertyPublishingEditor;
@@ -302,7 +302,7 @@ namespace PrintOrganizer
                 // Files added to a set are opened read-only.
                 fspec.AccessMode = FileGetMode.gmReadOnly;
 
-                Bentley.SolriDor.Print.IPrintSet doc = DocumentManager.GetInstance().GetDocument();
+                Bentley.MicroStation.Print.IPrintSet doc = DocumentManager.GetInstance().GetDocument();
 
                 // Initially assume prints styles are not returning attributes evaluated from model;
                 // the assumption will change if it is determined the print styles are defined to return attributes evaluated from model.

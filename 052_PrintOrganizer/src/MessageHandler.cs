@@ -46,6 +46,16 @@ namespace PrintOrganizer
             return s_this;
         }
 
+        /// <summary>
+        /// The targets a handler writes to, as Target bits: the message center, which the host
+        /// shows on its console when it runs without graphics.
+        /// </summary>
+        internal struct OutputTarget
+        {
+            public const int MessageCenter = (int)MessageHandlerTarget.MstnMessageCenter;
+            public const int Console = MessageCenter;
+        }
+
         public int Target
         {
             get {return this.m_target; }

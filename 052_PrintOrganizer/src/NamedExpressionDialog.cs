@@ -7,41 +7,9 @@ using Bentley.MicroStation.Print;
 using Bentley.Internal.MicroStation;
 
 using Bentley.MicroStation.Windowing;
-using Bentley.Internal.MicroStation.Windowing;
 
 namespace PrintOrganizer
 {
-    /// <summary>
-    /// Kind of a combo box entry. Each standard type is valid only in its own dialog mode, and
-    /// NameExpression returns null for the other.
-    /// </summary>
-    enum ExpressionInfoType
-    {
-        None,
-        StandardPrintDefNameExpression,
-        StandardOutputFileNameExpression,
-        NamedExpression,
-        Custom
-    }
-
-    /// <summary>
-    /// One combo box entry. Which property is meaningful depends on Type: a standard kind for the
-    /// two standard types, name and label for NamedExpression, and nothing for Custom.
-    /// </summary>
-    class ExpressionInfo
-    {
-        public ExpressionInfoType Type { get; private set; }
-        public StandardOutputFileNameExpression StandardOutputFilenameExpression { get; set; }
-        public StandardPrintDefNameExpression StandardPrintDefExpression { get; set; }
-        public string NamedExpressionName { get; set; }
-        public string NamedExpressionLabel { get; set; }
-
-        public ExpressionInfo(ExpressionInfoType type)
-        {
-            Type = type;
-        }
-    }
-
     internal class NameExpressionDialog : Form
     {
         #region Data members
@@ -143,7 +111,7 @@ namespace PrintOrganizer
 
                 if (m_dialogMode == NameExpressionDialogMode.OutputFileName)
                 {
-                    if (m_currentExpressionInfo.Type == ExpressionInfoType.None ||
+                    if (m_currentExpressionInfo.Type == ExpressionInfoType.Undefined ||
                         m_currentExpressionInfo.Type == ExpressionInfoType.StandardPrintDefNameExpression)
                         return null;
 
@@ -173,7 +141,7 @@ namespace PrintOrganizer
                     return prNameExpression;
                 }
 
-                if (m_currentExpressionInfo.Type == ExpressionInfoType.None ||
+                if (m_currentExpressionInfo.Type == ExpressionInfoType.Undefined ||
                     m_currentExpressionInfo.Type == ExpressionInfoType.StandardOutputFileNameExpression)
                     return null;
 

@@ -4,19 +4,6 @@ using Bentley.MicroStation.Print;
 namespace PrintOrganizer
 {
     //--------------------------------------------------------------------------------------
-    internal enum FileSpecValidity
-    {
-        /// <summary>
-        /// The result of checking one managed file reference. Untested is only used while
-        /// FileExistsCheck runs.
-        /// </summary>
-        Invalid,
-        Untested,
-        ValidnExists,
-        ValidnReplaced,
-        ValidnMoved
-    }
-    //--------------------------------------------------------------------------------------
     internal class  FileSpecValidityCheckSturct
     {
         public FileSpecValidity validity;

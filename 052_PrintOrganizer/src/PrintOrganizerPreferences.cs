@@ -6,8 +6,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Bentley.Print;
 using Bentley.MicroStation.Print;
-using Bentley.MicroStation.Print.PrintSettings;
-using Bentley.MicroStation.Print.Device;
 using System.IO;
 
 namespace PrintOrganizer

@@ -1,6 +1,5 @@
 using System;
 using Bentley.Print;
-using Bentley.UI.Text;
 using System.Text;
 using System.Windows.Forms;
 using Bentley.MicroStation.Print;

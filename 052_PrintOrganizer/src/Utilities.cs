@@ -18,7 +18,6 @@ using Bentley.Print;
 using Bentley.MicroStation;
 using Bentley.MicroStation.Print;
 using Bentley.Internal.MicroStation;
-using Bentley.Internal.MicroStation.Print;
 using Bentley.Internal.MicroStation.Interop;
 
 using Bentley.MicroStation.Windowing;
@@ -287,6 +286,11 @@ namespace PrintOrganizer
           }
           ret = new UserMessage(UserMessageSeverity.Info, msg, (details.Length==0)?null:details.ToString(), null, false);
           return ret;
+      }
+
+      public static void DisplayMessage(string text, string details, UserMessageSeverity severity)
+      {
+          DisplayMessage(text, details, severity, false);
       }
 
       public static void DisplayMessage(string text, string details, UserMessageSeverity severity, bool isAlert)
@@ -653,9 +657,9 @@ namespace PrintOrganizer
           Bentley.MicroStation.WinForms.Icon icon = 
               new Bentley.MicroStation.WinForms.Icon(
                   iconName,
-                  Bentley.MicroStation.WinForms.IconType.Png,
-                  Bentley.MicroStation.WinForms.IconStyle.Normal,
-                  Bentley.MicroStation.WinForms.ColorIndex.TransparentBlack,
+                  Bentley.MicroStation.IconType.Png,
+                  Bentley.MicroStation.IconStyle.Normal,
+                  Bentley.MicroStation.ColorIndex.TransparentBlack,
                   ref size);
 
           Image pbImage = null;

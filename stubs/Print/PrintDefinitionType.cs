@@ -18,7 +18,7 @@ namespace Bentley.MicroStation.Print
         Folder = 3,
         KeyedViews = 4,
         CadPlaceHolder = 5,
-        CadToClip = 6,
+        CadToClip = 1,
         DummyCad = 7,
         FP = 8,
     }

@@ -70,6 +70,7 @@ namespace Bentley.MicroStation.Print
             IPrintDefinition[] definitions = printSet.CreatePrintDefinitions(new Bentley.Print.FileSpec(activeFile, true), null);
             if (null == definitions || 0 == definitions.Length)
                 return null;
+            printSet.Items.Add(definitions[0]);
             return s_printDialogPrintSet = printSet;
         }
     }

@@ -5,10 +5,11 @@ namespace Bentley.Print
 {
     public static class PrintTools
     {
-        /// <summary>The value of a configuration variable, from the process environment; null when undefined.</summary>
+        /// <summary>The value of a configuration variable, from the host's configuration, else the process environment; null when undefined.</summary>
         public static string CFGetenv(string name)
         {
-            return Environment.GetEnvironmentVariable(name);
+            // The host's configuration variables (its config file), else the environment.
+            return Bentley.Internal.MicroStation.HostSession.GetConfigurationVariable(name);
         }
 
         /// <summary>An error message whose text is the key followed by its arguments.</summary>

@@ -321,5 +321,34 @@ namespace DesignLinksApp.Tests
             delete.Execute (new System.Collections.Generic.List<Bentley.DesignExplorer.NavigatorNode> { node });
             Assert.Equal (0, Manager.ReadLinkTree (Manager.GetActiveProject (), false).GetRoot ().GetChildCount ());
         }
+
+        [Fact]
+        public void OrganizerHandsTheSelectedFileLinksToThePrintOrganizersSet ()
+        {
+            // As the host's config lists them: the expression evaluator (the set's definition names), then the organizer.
+            HostSession.LoadAddIn (Path.Combine (Path.GetDirectoryName (s_part.Location), "Bentley.Expressions.dll"));
+            Assembly organizer = HostSession.LoadAddIn (Path.Combine (Path.GetDirectoryName (s_part.Location), "PrintOrganizer.dll")).GetType ().Assembly;
+            ActiveLinkSet ("Plots");
+            string[] files = { Path.Combine (Path.GetTempPath (), Guid.NewGuid () + ".dgn"), Path.Combine (Path.GetTempPath (), Guid.NewGuid () + " sheet.dgn") };
+            Array.ForEach (files, f => File.WriteAllText (f, ""));
+            Keyin ("PROJECT CREATE LINK FILE \"" + files[0] + "\" \"" + files[1] + "\"", "PROJECT SELECTION CLEAR",
+                   "PROJECT SELECTION ADD \\" + Path.GetFileName (files[0]), "PROJECT SELECTION ADD \\" + Path.GetFileName (files[1]));
+            using (Timer timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += delegate
+                {
+                    Form form = Application.OpenForms.Cast<Form> ().FirstOrDefault (f => f.Visible && f.GetType ().Name == "CreatePrintDefsDialog");
+                    if (null != form)
+                        form.DialogResult = DialogResult.OK;
+                };
+                timer.Start ();
+                Assert.Empty (Keyin ("PROJECT ORGANIZER"));
+            }
+
+            Type manager = organizer.GetType ("PrintOrganizer.DocumentManager");
+            Bentley.MicroStation.Print.IPrintSet set = (Bentley.MicroStation.Print.IPrintSet)manager.GetMethod ("GetDocument").Invoke (manager.GetMethod ("GetInstance").Invoke (null, null), null);
+            Assert.Equal (files, set.GetPrintDefinitionList (null, true).Select (d => d.SourceFspec.Ufs).Distinct ().OrderBy (f => Array.IndexOf (files, f)));
+            Keyin ("PRINTORGANIZER EXIT");
+        }
     }
 }

@@ -6,6 +6,7 @@ using Bentley.Geometry;
 
 using Bentley.MicroStation;
 using Bentley.MicroStation.Print;
+using Units = Bentley.Print.Units;
 
 namespace PrintOrganizer.CadProvider
 {

@@ -6,7 +6,6 @@ using Bentley.Print;
 using Bentley.MicroStation.Print;
 using System.Globalization;
 using Bentley.Internal.MicroStation;
-using Bentley.MicroStation.Windowing.WorkingUnits;
 
 namespace PrintOrganizer.CadProvider
 {
@@ -403,27 +402,27 @@ namespace PrintOrganizer.CadProvider
           case (int)CadColumnIds.Units:
             {
               // Units outside the six listed leave the value null.
-              if (cadDef.Units == Bentley.MicroStation.Print.Units.Meters)
+              if (cadDef.Units == Bentley.Print.Units.Meters)
               {
                 value = LocalizableStrings.LABEL_UnitsMeters;
               }
-              else if (cadDef.Units == Bentley.MicroStation.Print.Units.Decimeters)
+              else if (cadDef.Units == Bentley.Print.Units.Decimeters)
               {
                 value = LocalizableStrings.LABEL_UnitsDecimeters;
               }
-              else if (cadDef.Units == Bentley.MicroStation.Print.Units.Centimeters)
+              else if (cadDef.Units == Bentley.Print.Units.Centimeters)
               {
                 value = LocalizableStrings.LABEL_UnitsCentimeters;
               }
-              else if (cadDef.Units == Bentley.MicroStation.Print.Units.Millimeters)
+              else if (cadDef.Units == Bentley.Print.Units.Millimeters)
               {
                 value = LocalizableStrings.LABEL_UnitsMillimeters;
               }
-              else if (cadDef.Units == Bentley.MicroStation.Print.Units.Feet)
+              else if (cadDef.Units == Bentley.Print.Units.Feet)
               {
                 value = LocalizableStrings.LABEL_UnitsFeet;
               }
-              else if (cadDef.Units == Bentley.MicroStation.Print.Units.Inches)
+              else if (cadDef.Units == Bentley.Print.Units.Inches)
               {
                 value = LocalizableStrings.LABEL_UnitsInches;
               }
@@ -643,27 +642,27 @@ namespace PrintOrganizer.CadProvider
               {
                 if (string.Compare(value, LocalizableStrings.LABEL_UnitsMeters, true) == 0)
                 {
-                  cadDef.Units = Bentley.MicroStation.Print.Units.Meters;
+                  cadDef.Units = Bentley.Print.Units.Meters;
                 }
                 else if (string.Compare(value, LocalizableStrings.LABEL_UnitsDecimeters, true) == 0)
                 {
-                  cadDef.Units = Bentley.MicroStation.Print.Units.Decimeters;
+                  cadDef.Units = Bentley.Print.Units.Decimeters;
                 }
                 else if (string.Compare(value, LocalizableStrings.LABEL_UnitsCentimeters, true) == 0)
                 {
-                  cadDef.Units = Bentley.MicroStation.Print.Units.Centimeters;
+                  cadDef.Units = Bentley.Print.Units.Centimeters;
                 }
                 else if (string.Compare(value, LocalizableStrings.LABEL_UnitsMillimeters, true) == 0)
                 {
-                  cadDef.Units = Bentley.MicroStation.Print.Units.Millimeters;
+                  cadDef.Units = Bentley.Print.Units.Millimeters;
                 }
                 else if (string.Compare(value, LocalizableStrings.LABEL_UnitsFeet, true) == 0)
                 {
-                  cadDef.Units = Bentley.MicroStation.Print.Units.Feet;
+                  cadDef.Units = Bentley.Print.Units.Feet;
                 }
                 else if (string.Compare(value, LocalizableStrings.LABEL_UnitsInches, true) == 0)
                 {
-                  cadDef.Units = Bentley.MicroStation.Print.Units.Inches;
+                  cadDef.Units = Bentley.Print.Units.Inches;
                 }
               }
               break;
@@ -1328,7 +1327,7 @@ namespace PrintOrganizer.CadProvider
     {
       // Stored rotation is in radians, while the grid shows degrees. Negative angles get 360
       // added, so -90 shows as 270.000. Angles below -360 can still display as negative.
-      double rotationDegs = rotationRads * Bentley.Internal.Math.FC_180OVERPI;
+      double rotationDegs = rotationRads * (180.0 / Math.PI);
 
       // Make sure it is between 0 and 360 for display purposes.
       if (rotationDegs < 0)
@@ -1431,7 +1430,7 @@ namespace PrintOrganizer.CadProvider
         degrees = 360 + degrees;
       }
 
-      return degrees * Bentley.Internal.Math.FC_PIOVER180;
+      return degrees * (Math.PI / 180.0);
     }
 
     /// <summary>

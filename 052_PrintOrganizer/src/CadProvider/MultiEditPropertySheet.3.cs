@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Bentley.MicroStation.Print;
 using PrintOrganizer.Controls;
-using PrintOrganizer.V8i_Stubs;
 
 namespace PrintOrganizer.CadProvider
 {

@@ -4,6 +4,8 @@ using System.Windows.Forms;
 using System.Drawing.Printing;
 using Bentley.MicroStation.General;
 using Bentley.MicroStation.Print;
+using Units = Bentley.Print.Units;
+using Orientation = Bentley.MicroStation.Print.Orientation;
 using Bentley.MicroStation.WinForms;
 using Prnorg = Bentley.MicroStation.Print;
 

@@ -6,7 +6,6 @@ namespace PrintOrganizer.CadProvider
     using Bentley.MicroStation;
     using Bentley.MicroStation.Print;
     using Bentley.MicroStation.WinForms;
-    using PrintOrganizer.Settings;
     using Bentley.Geometry;
 
     internal partial class MultiEditPropertySheet : Adapter
@@ -663,17 +662,17 @@ namespace PrintOrganizer.CadProvider
             // Units
             temp = m_comboboxUnits.Text;
             if (temp == LocalizableStrings.LABEL_UnitsFeet)
-                cadSection.Units = Bentley.MicroStation.Print.Units.Feet;
+                cadSection.Units = Bentley.Print.Units.Feet;
             else if (temp == LocalizableStrings.LABEL_UnitsInches)
-                cadSection.Units = Bentley.MicroStation.Print.Units.Inches;
+                cadSection.Units = Bentley.Print.Units.Inches;
             else if (temp == LocalizableStrings.LABEL_UnitsMeters)
-                cadSection.Units = Bentley.MicroStation.Print.Units.Meters;
+                cadSection.Units = Bentley.Print.Units.Meters;
             else if (temp == LocalizableStrings.LABEL_UnitsDecimeters)
-                cadSection.Units = Bentley.MicroStation.Print.Units.Decimeters;
+                cadSection.Units = Bentley.Print.Units.Decimeters;
             else if (temp == LocalizableStrings.LABEL_UnitsCentimeters)
-                cadSection.Units = Bentley.MicroStation.Print.Units.Centimeters;
+                cadSection.Units = Bentley.Print.Units.Centimeters;
             else if (temp == LocalizableStrings.LABEL_UnitsMillimeters)
-                cadSection.Units = Bentley.MicroStation.Print.Units.Millimeters;
+                cadSection.Units = Bentley.Print.Units.Millimeters;
 
             // Size / Scale
             switch (m_comboBoxSizeScale.SelectedIndex)

@@ -1,8 +1,6 @@
 using Bentley.MicroStation;
 using Bentley.MicroStation.Print;
 
-using Bentley.MicroStation.ECDataEx;
-using Bentley.MicroStation.ECDataEx.ECPresentationSchema;
 
 namespace PrintOrganizer.CadProvider
 {

@@ -27,4 +27,31 @@ namespace PrintOrganizer.CadProvider
     Fence,
     Volume
   }
+
+  //
+  // Enum types to refer to the columns of the CAD provider; the ids are the application's column ids.
+  //
+  internal enum CadColumnIds
+  {
+    PrintSetName = ColumnId.Name,
+    FileName = ColumnId.File,
+    MasterModelName = ColumnId.Model,
+    ViewgroupName = ColumnId.Viewgroup,
+    ViewName = ColumnId.View,
+    DesignAreaMode = ColumnId.PlotArea,
+    Units = ColumnId.Units,
+    PrinterForm = ColumnId.PaperSize,
+    Scale = ColumnId.Scale,
+    SizeX = ColumnId.SizeX,
+    SizeY = ColumnId.SizeY,
+    OriginX = ColumnId.OriginX,
+    OriginY = ColumnId.OriginY,
+    Rotation = ColumnId.Rotation,
+    Mirror = ColumnId.Mirror,
+    Rasterized = ColumnId.Rasterized,
+    DesignScript = ColumnId.DesignScriptFile,
+    PenTable = ColumnId.PenTableFile,
+    UserWorkspace = ColumnId.UserWorkspace,
+    ProjectWorkspace = ColumnId.ProjectWorkspace
+  }
 }

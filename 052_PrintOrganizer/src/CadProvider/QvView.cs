@@ -1204,6 +1204,28 @@ namespace PrintOrganizer.CadProvider
         /// </summary>
         /// <param name="elem">The Cell</param>
         /// <param name="assignElementToView">Whether or not the element is added to the view immediately</param>
+        /// <summary>
+        /// Adds a raster of width x height texels (RGBA, or RGB with no alpha) spanning the two corners.
+        /// </summary>
+        public unsafe void AddRgbaRaster(bool isRGBA, int width, int height, DPoint2d lowerLeft, DPoint2d upperRight, byte* texels)
+        {
+            UInt32 tileID = m_tileID++;
+            qv_defineTile(tileID, null, width, height, isRGBA ? 1 : 0, QV_RGBA_FORMAT, texels);
+
+            DPoint2d* corners = stackalloc DPoint2d[4];
+            corners[0] = lowerLeft;
+            corners[1].x = upperRight.x;
+            corners[1].y = lowerLeft.y;
+            corners[2] = upperRight;
+            corners[3].x = lowerLeft.x;
+            corners[3].y = upperRight.y;
+
+            IntPtr elem = BeginElement();
+            qv_addMosaic2d(elem, 1, 1, ref tileID, corners);
+            EndElement(elem);
+            qv_assignElementToView(m_view, elem, 0);
+        }
+
         public void EndComplex(IntPtr elem, bool assignElementToView)
         {
             // qv_endComplex closes only the complex group and leaves the element open.

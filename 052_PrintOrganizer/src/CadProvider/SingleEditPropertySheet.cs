@@ -1713,7 +1713,7 @@ namespace PrintOrganizer.CadProvider
         private string GetFormattedPaperSizeLimits()
         {
             Bentley.Geometry.DPoint2d dPoint;
-            MicroStation.Print.Units units = m_psCadPrintDef.Units;
+            Bentley.Print.Units units = m_psCadPrintDef.Units;
 
             // Determine the reported size and limits of the selected paper size as reported by the print driver
             if (true == GetFullSheetFlag())
@@ -1731,23 +1731,23 @@ namespace PrintOrganizer.CadProvider
             // format the outputs for display
             string strUnits;
 
-            if (m_psCadPrintDef.Units == MicroStation.Print.Units.Feet)
+            if (m_psCadPrintDef.Units == Bentley.Print.Units.Feet)
             {
                 strUnits = LocalizableStrings.LABEL_UnitsFeet;
             }
-            else if (m_psCadPrintDef.Units == MicroStation.Print.Units.Inches)
+            else if (m_psCadPrintDef.Units == Bentley.Print.Units.Inches)
             {
                 strUnits = LocalizableStrings.LABEL_UnitsInches;
             }
-            else if (m_psCadPrintDef.Units == MicroStation.Print.Units.Meters)
+            else if (m_psCadPrintDef.Units == Bentley.Print.Units.Meters)
             {
                 strUnits = LocalizableStrings.LABEL_UnitsMeters;
             }
-            else if (m_psCadPrintDef.Units == MicroStation.Print.Units.Decimeters)
+            else if (m_psCadPrintDef.Units == Bentley.Print.Units.Decimeters)
             {
                 strUnits = LocalizableStrings.LABEL_UnitsDecimeters;
             }
-            else if (m_psCadPrintDef.Units == MicroStation.Print.Units.Centimeters)
+            else if (m_psCadPrintDef.Units == Bentley.Print.Units.Centimeters)
             {
                 strUnits = LocalizableStrings.LABEL_UnitsCentimeters;
             }
@@ -1796,27 +1796,27 @@ namespace PrintOrganizer.CadProvider
             // When the units match none of the listed ones, the first entry, feet, is selected.
             int unitsIndex = 0;
 
-            if (m_psCadPrintDef.Units == MicroStation.Print.Units.Feet)
+            if (m_psCadPrintDef.Units == Bentley.Print.Units.Feet)
             {
                 unitsIndex = m_comboboxUnits.FindStringExact(LocalizableStrings.LABEL_UnitsFeet);
             }
-            else if (m_psCadPrintDef.Units == MicroStation.Print.Units.Inches)
+            else if (m_psCadPrintDef.Units == Bentley.Print.Units.Inches)
             {
                 unitsIndex = m_comboboxUnits.FindStringExact(LocalizableStrings.LABEL_UnitsInches);
             }
-            else if (m_psCadPrintDef.Units == MicroStation.Print.Units.Meters)
+            else if (m_psCadPrintDef.Units == Bentley.Print.Units.Meters)
             {
                 unitsIndex = m_comboboxUnits.FindStringExact(LocalizableStrings.LABEL_UnitsMeters);
             }
-            else if (m_psCadPrintDef.Units == MicroStation.Print.Units.Decimeters)
+            else if (m_psCadPrintDef.Units == Bentley.Print.Units.Decimeters)
             {
                 unitsIndex = m_comboboxUnits.FindStringExact(LocalizableStrings.LABEL_UnitsDecimeters);
             }
-            else if (m_psCadPrintDef.Units == MicroStation.Print.Units.Centimeters)
+            else if (m_psCadPrintDef.Units == Bentley.Print.Units.Centimeters)
             {
                 unitsIndex = m_comboboxUnits.FindStringExact(LocalizableStrings.LABEL_UnitsCentimeters);
             }
-            else if (m_psCadPrintDef.Units == MicroStation.Print.Units.Millimeters)
+            else if (m_psCadPrintDef.Units == Bentley.Print.Units.Millimeters)
             {
                 unitsIndex = m_comboboxUnits.FindStringExact(LocalizableStrings.LABEL_UnitsMillimeters);
             }
@@ -2328,27 +2328,27 @@ namespace PrintOrganizer.CadProvider
 
             if (index == feetIndex)
             {
-                m_psCadPrintDef.Units = MicroStation.Print.Units.Feet;
+                m_psCadPrintDef.Units = Bentley.Print.Units.Feet;
             }
             else if (index == inchesIndex)
             {
-                m_psCadPrintDef.Units = MicroStation.Print.Units.Inches;
+                m_psCadPrintDef.Units = Bentley.Print.Units.Inches;
             }
             else if (index == metersIndex)
             {
-                m_psCadPrintDef.Units = MicroStation.Print.Units.Meters;
+                m_psCadPrintDef.Units = Bentley.Print.Units.Meters;
             }
             else if (index == decimetersIndex)
             {
-                m_psCadPrintDef.Units = MicroStation.Print.Units.Decimeters;
+                m_psCadPrintDef.Units = Bentley.Print.Units.Decimeters;
             }
             else if (index == centimetersIndex)
             {
-                m_psCadPrintDef.Units = MicroStation.Print.Units.Centimeters;
+                m_psCadPrintDef.Units = Bentley.Print.Units.Centimeters;
             }
             else if (index == millimetersIndex)
             {
-                m_psCadPrintDef.Units = MicroStation.Print.Units.Millimeters;
+                m_psCadPrintDef.Units = Bentley.Print.Units.Millimeters;
             }
         }
 

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using Bentley.Windowing;
 using Bentley.UI.Drawing;
-using Bentley.DSPlatformUI;
 
 namespace PrintOrganizer.Controls
     {

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using Bentley.Windowing;
 using Bentley.UI.Drawing;
-using Bentley.DSPlatformUI;
+using Bentley.UI.Controls.WinForms;
 
 namespace PrintOrganizer.Controls
     {

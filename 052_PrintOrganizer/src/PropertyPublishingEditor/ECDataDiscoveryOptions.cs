@@ -1,5 +1,3 @@
-using Bentley.MicroStation.ECDataEx;
-using Bentley.MicroStation.ECDataEx.ECOMSchema;
 
 namespace PrintOrganizer.PropertyPublishingEditor
 {

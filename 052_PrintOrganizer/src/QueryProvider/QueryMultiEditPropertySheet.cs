@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Bentley.UI.Controls.WinForms;
 using Bentley.MicroStation.Print;
 using Bentley.Print;
-using Bentley.Internal.MicroStation.Print;
 
 namespace PrintOrganizer.QueryProvider
     {

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.ComponentModel;
 using Bentley.UI.Controls.WinForms;
 using Bentley.MicroStation.Print;
-using Bentley.Internal.MicroStation.Print;
 using Bentley.Print;
 using Routines = Bentley.Print.PrintTools;
 
