@@ -14,7 +14,8 @@ namespace Bentley.Print
             string file = name ?? string.Empty;
             if (!string.IsNullOrEmpty(extension))
                 file = Path.ChangeExtension(file, extension.TrimStart('.'));
-            string path = string.IsNullOrEmpty(directory) ? file : Path.Combine(directory, file);
+            // A name that carries its own folder (a definition named after its source's path) still goes in the folder given.
+            string path = string.IsNullOrEmpty(directory) ? file : Path.Combine(directory, Path.IsPathRooted(file) ? Path.GetFileName(file) : file);
             return string.IsNullOrEmpty(device) ? path : device + path;
         }
 

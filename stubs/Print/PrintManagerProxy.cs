@@ -67,6 +67,14 @@ namespace Bentley.MicroStation.Print
             string activeFile = Bentley.Internal.MicroStation.Session.Instance.GetActiveFileName();
             if (null == printSet || string.IsNullOrEmpty(activeFile))
                 return null;
+            // The host's print dialog prints in the host's own process (no worker), to its default printer.
+            System.Reflection.PropertyInfo useWorker = printSet.GetType().GetProperty("UseWorkerMicroStation");
+            if (null != useWorker)
+                useWorker.SetValue(printSet, false, null);
+            IPrinter printer = manager.CreateAndInitializeDefaultPrinter(null, null, null);
+            if (null == printer || !printSet.InitializeFromPrinter(printer))
+                return null;
+            printer.Release();
             IPrintDefinition[] definitions = printSet.CreatePrintDefinitions(new Bentley.Print.FileSpec(activeFile, true), null);
             if (null == definitions || 0 == definitions.Length)
                 return null;

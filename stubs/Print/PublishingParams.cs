@@ -20,6 +20,7 @@ namespace Bentley.MicroStation.Print
         public bool StopOnError { get; set; }
         public int NumCopies { get; set; }
         public int TimeoutSec { get; set; }
-        public PrintSetAccountingData AccountingData { get; set; }
+        /// <summary>The accounting data the publishing fills in (a fresh record until the caller gives one).</summary>
+        public PrintSetAccountingData AccountingData { get; set; } = new PrintSetAccountingData();
     }
 }

@@ -890,6 +890,8 @@ EXPORT int mdlSystem_loadDesignFile (const uint16_t *name, int readOnly)
     dgnActivate (name);
     return SUCCESS;
 }
+/* The name of the active design file's level filter at that index: the stand-in's design files keep no level filters. */
+EXPORT int mdlLevelFilter_getName (int index, uint16_t *name, int size) { (void) index; (void) name; (void) size; return ERROR; }
 /* Graphics are up when there is a display to draw on. */
 EXPORT int mdlSystem_isGraphicsInitialized (void) { const char *d = getenv ("DISPLAY"); return d != NULL && *d != 0; }
 /* The host never runs in its file-only (no views) mode. */

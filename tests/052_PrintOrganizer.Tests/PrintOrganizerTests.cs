@@ -1,0 +1,193 @@
+using System;
+using System.IO;
+using System.IO.Packaging;
+using System.Linq;
+using System.Windows.Forms;
+using Bentley.Internal.MicroStation;
+using Xunit;
+
+// The organizer's form and its print set are one per process, and WinForms classes must not run side by side.
+[assembly: CollectionBehavior (DisableTestParallelization = true)]
+
+namespace PrintOrganizer.Tests
+{
+    /// <summary>The add-in loaded by the host's core; each job runs from its keyin, its messages read from the output.</summary>
+    public class PrintOrganizerTests : IDisposable
+    {
+        internal static readonly string Directory = Path.Combine (Path.GetTempPath (), "printorganizer-" + Guid.NewGuid ().ToString ("N"));
+        private static bool s_loaded;
+
+        static PrintOrganizerTests ()
+        {
+            System.IO.Directory.CreateDirectory (Directory);
+        }
+
+        /// <summary>Starts the host (its config file lists the add-in after the expression evaluator); loads the add-in again after an exit unloaded it.</summary>
+        internal static void Load ()
+        {
+            string bin = AppDomain.CurrentDomain.BaseDirectory;
+            if (!s_loaded)
+            {
+                s_loaded = true;
+                if (!HostSession.IsStarted)
+                    HostSession.Start ();
+                HostSession.DefineConfigurationVariable ("MS_PLTCFG_DEFAULT", Path.Combine (bin, "printorganizer.pltcfg"));
+                ModelReference.Active = new ModelReference ("Default");
+            }
+            if (!HostSession.IsAddInLoaded ("PrintOrganizer"))
+                HostSession.LoadAddIn (Path.Combine (bin, "PrintOrganizer.dll"));
+        }
+
+        /// <summary>Each test ends the organizer: its set closes (and the set's print worker with it).</summary>
+        public void Dispose ()
+        {
+            Run ("printorganizer exit");
+        }
+
+        /// <summary>Runs the keyins and returns what they printed.</summary>
+        internal static string Run (params string[] keyins)
+        {
+            Load ();
+            TextWriter original = Console.Out;
+            StringWriter output = new StringWriter ();
+            Console.SetOut (output);
+            try
+            {
+                foreach (string keyin in keyins)
+                    Assert.True (HostSession.ProcessKeyin (keyin), keyin);
+            }
+            finally
+            {
+                Console.SetOut (original);
+            }
+            return output.ToString ();
+        }
+
+        /// <summary>Runs the keyin while a timer answers the dialog of that class with the result.</summary>
+        internal static string Answer (string keyin, string dialogClass, DialogResult result)
+        {
+            bool shown = false;
+            using (Timer timer = new Timer ())
+            {
+                timer.Interval = 50;
+                timer.Tick += delegate
+                {
+                    Form form = Application.OpenForms.Cast<Form> ().FirstOrDefault (f => f.GetType ().Name == dialogClass && f.Visible);
+                    if (null == form)
+                        return;
+                    timer.Stop ();
+                    shown = true;
+                    form.DialogResult = result;
+                };
+                timer.Start ();
+                string output = Run (keyin);
+                Assert.True (shown, dialogClass + " was not shown");
+                return output;
+            }
+        }
+
+        internal static string Design (string name)
+        {
+            string path = Path.Combine (Directory, name);
+            File.WriteAllText (path, string.Empty);
+            return path;
+        }
+
+        [Fact]
+        public void AddedFilesAreSavedAsDefinitions ()
+        {
+            string plan = Design ("plan.dgn"), detail = Design ("detail.dgn");
+            string pset = Path.Combine (Directory, "added.pset");
+            Run ("printorganizer new", "printorganizer addfile " + plan);
+            Answer ("printorganizer processxml <AddFilesDialog><AddFile><FileName>" + detail + "</FileName></AddFile></AddFilesDialog>", "CreatePrintDefsDialog", DialogResult.OK);
+            Assert.Contains ("MESSAGE_DocumentSetSaved", Run ("printorganizer saveas " + pset));
+            string[] definitions = Parts (pset, "CadPrintDefinition");
+            Assert.Equal (2, definitions.Length);
+            Assert.Contains (definitions, d => d.Contains (detail));
+        }
+
+
+        /// <summary>The parts of a saved set whose text starts with the element.</summary>
+        internal static string[] Parts (string pset, string element)
+        {
+            using (Package package = Package.Open (pset, FileMode.Open, FileAccess.Read, FileShare.Read))
+                return package.GetParts ().Select (p => new StreamReader (p.GetStream ()).ReadToEnd ()).Where (x => x.StartsWith ("<" + element + ">")).ToArray ();
+        }
+
+        // Selected by name and deleted, a definition leaves the set; a folder added stays.
+        [Fact]
+        public void SelectedDefinitionIsDeletedAndFolderKept ()
+        {
+            string plan = Design ("keep.dgn"), drop = Design ("drop.dgn");
+            string pset = Path.Combine (Directory, "deleted.pset");
+            Run ("printorganizer new", "printorganizer addfile " + plan, "printorganizer addfile " + drop, "printorganizer addfolder sheets",
+                 "printorganizer selectname " + drop + "-Default", "printorganizer deleteselection", "printorganizer saveas " + pset);
+            Assert.Equal (new[] { plan + "-Default" }, Parts (pset, "CadPrintDefinition").Select (Name));
+            Assert.Equal (new[] { "sheets" }, Parts (pset, "Folder").Select (Name));
+            Assert.Contains ("MESSAGE_NameNotFound", Run ("printorganizer selectname nothing-Default"));
+        }
+
+        // A set opened for editing is locked: others read it, none writes it; opened read-only it is not locked.
+        [Fact]
+        public void OpenedSetKeepsWritersOut ()
+        {
+            string pset = Path.Combine (Directory, "locked.pset");
+            Run ("printorganizer new", "printorganizer addfile " + Design ("locked.dgn"), "printorganizer saveas " + pset);
+            Run ("printorganizer open " + pset);
+            Assert.Single (Parts (pset, "CadPrintDefinition"));
+            Assert.Throws<IOException> (() => File.Open (pset, FileMode.Open, FileAccess.Write, FileShare.ReadWrite).Dispose ());
+            Run ("printorganizer openreadonly " + pset);
+            File.Open (pset, FileMode.Open, FileAccess.Write, FileShare.ReadWrite).Dispose ();
+        }
+
+        // Renamed by a standard name expression, each definition takes its model's name; an unknown name is refused.
+        [Fact]
+        public void DefinitionsAreRenamedByExpression ()
+        {
+            string pset = Path.Combine (Directory, "renamed.pset");
+            Run ("printorganizer new", "printorganizer addfile " + Design ("renamed.dgn"));
+            Assert.Contains ("MESSAGE_InvalidExpressionName", Run ("printorganizer renameprintdef all <no such name>"));
+            Run ("printorganizer renameprintdef all <model name>", "printorganizer saveas " + pset);
+            Assert.Equal (new[] { "Default" }, Parts (pset, "CadPrintDefinition").Select (Name));
+        }
+
+        // The main window and the property filter open as windows of their own.
+        [Fact]
+        public void WindowsOpen ()
+        {
+            Run ("printorganizer dialog", "printorganizer propertyfilter");
+            Assert.Contains (Application.OpenForms.Cast<Form> (), f => f.GetType ().Name == "AppForm" && f.Visible);
+            Form filter = Application.OpenForms.Cast<Form> ().FirstOrDefault (f => f.GetType ().Name == "PublishingForm");
+            Assert.NotNull (filter);
+            filter.Close ();
+        }
+
+        // Preview shows the definitions of the set; overrides edit the print dialog's definition of the active file.
+        [Fact]
+        public void PreviewAndOverridesShowTheirDialogs ()
+        {
+            Assert.True (HostSession.ProcessKeyin ("rd=" + Design ("active.dgn")));
+            Run ("printorganizer new", "printorganizer addfile " + Design ("preview.dgn"));
+            Answer ("printorganizer preview all", "PreviewDialog", DialogResult.Cancel);
+            Answer ("printorganizer printoverrides", "SingleEditPropertySheet", DialogResult.Cancel);
+        }
+
+        // Printed to file, each definition's output lands in the destination folder named by the keyin.
+        [Fact]
+        public void PrintAllWritesToTheDestination ()
+        {
+            string output = Path.Combine (Directory, "out");
+            System.IO.Directory.CreateDirectory (output);
+            Assert.True (HostSession.ProcessKeyin ("rd=" + Design ("printed.dgn")));
+            Run ("printorganizer new", "printorganizer addfile " + Path.Combine (Directory, "printed.dgn"), "printorganizer setprintto file",
+                 "printorganizer setprintdestination " + output, "printorganizer print all");
+            Assert.True (File.Exists (Path.Combine (output, "printed.pdf")));
+        }
+
+        private static string Name (string part)
+        {
+            int start = part.IndexOf ("<Name>") + 6;
+            return part.Substring (start, part.IndexOf ("</Name>") - start);
+        }
+    }
+}
