@@ -262,7 +262,7 @@ namespace Bentley.DesignLinksApp
                 keyInCommandWithTempFile("PRINTORGANIZER ADDFILESDIALOG", files.ToString());
         }
 
-        /// <summary>The interplot organizer is an outside product that is not here: nothing takes the hand-off.</summary>
+        /// <summary>Nothing here takes this hand-off.</summary>
         public static void UtilNodeInterplotOrganizer(ILinkTree linkTree)
         {
         }

@@ -13,7 +13,7 @@ using Bentley.Civil.DTM;
 using Bentley.Civil.DTM.Element;
 using System.Collections;
 using Bentley.ECObjects.Instance;
-using static Bentley.DTM.Element.ECInstanceModel;
+using static Bentley.MicroStation.WinForms.ECPropertyPane.Utils;
 
 /*__PUBLISH_SECTION_START__*/
 namespace Bentley.DTM.Element

@@ -260,6 +260,9 @@ namespace Bentley.DTM.Element
         /// <summary>The element data and key a value of the instance is kept under; null data for an element that is gone.</summary>
         static DTMDataRefData Storage (object instanceData, DTMPropertySelector selector, out string key)
         {
+            MajorMinor majorMinor = instanceData as MajorMinor;
+            if (null != majorMinor)
+                instanceData = majorMinor.Items ()[selector == DTMPropertySelector.MinorContourInterval ? 1 : 0];
             DTMSubElement subElement = instanceData as DTMSubElement;
             if (null != subElement)
             {
@@ -275,10 +278,6 @@ namespace Bentley.DTM.Element
         static T GetValue<T> (object instanceData, object propertyData)
         {
             DTMPropertySelector selector = (DTMPropertySelector) propertyData;
-            MajorMinor majorMinor = instanceData as MajorMinor;
-            if (null != majorMinor)
-                instanceData = majorMinor.Items ()[selector == DTMPropertySelector.MinorContourInterval ? 1 : 0];
-
             string key;
             DTMDataRefData data = Storage (instanceData, selector, out key);
             object value;
@@ -290,10 +289,6 @@ namespace Bentley.DTM.Element
         static void SetValue<T> (object instanceData, object propertyData, T value)
         {
             DTMPropertySelector selector = (DTMPropertySelector) propertyData;
-            MajorMinor majorMinor = instanceData as MajorMinor;
-            if (null != majorMinor)
-                instanceData = majorMinor.Items ()[selector == DTMPropertySelector.MinorContourInterval ? 1 : 0];
-
             string key;
             DTMDataRefData data = Storage (instanceData, selector, out key);
             if (null == data)

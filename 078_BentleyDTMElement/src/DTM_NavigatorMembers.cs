@@ -188,7 +188,7 @@ namespace Bentley.DTM.Element
 
         public virtual int GetImageIndex (NavigatorNode nodeIn, ImageType imageTypeIn)
         {
-            bool visible = m_contourRoot ? (null != m_majorElement && m_majorElement.Visible) || (null != m_minorElement && m_minorElement.Visible) : m_subElement.Visible;
+            bool visible = m_contourRoot ? ContoursVisible () : m_subElement.Visible;
             return BitmapUtilities.GetImageIndex (nodeIn, imageTypeIn, "DTMPropertiesContours", visible);
         }
 
@@ -231,21 +231,6 @@ namespace Bentley.DTM.Element
         private bool ContoursVisible ()
         {
             return (null != m_majorElement && m_majorElement.Visible) || (null != m_minorElement && m_minorElement.Visible);
-        }
-    }
-
-    /// <summary>The model of the element (or model) an EC instance refers to.</summary>
-    internal static class ECInstanceModel
-    {
-        internal static Bentley.Internal.MicroStation.ModelReference GetModelRefFromInstance (IECInstance instance)
-        {
-            if (null == instance)
-                return null;
-            Bentley.Internal.MicroStation.ModelReference model = instance.ReferenceObject as Bentley.Internal.MicroStation.ModelReference;
-            if (null != model)
-                return model;
-            Bentley.Internal.MicroStation.Elements.Element element = instance.ReferenceObject as Bentley.Internal.MicroStation.Elements.Element;
-            return null != element ? element.GetModelReference () : Bentley.Internal.MicroStation.ModelReference.Active;
         }
     }
 }

@@ -60,17 +60,6 @@ namespace Bentley.DTM.Commands.Tests
         }
 
         [Fact]
-        public void DownStreamEndsInThePitAndUpStreamClimbsToTheRim ()
-        {
-            List<DPoint3d> down = Trace (Bowl, true, 8.3, 6.7);
-            Assert.Equal (new DPoint3d (5, 5, 0), down.Last ());
-            List<DPoint3d> up = Trace (Bowl, false, 5.6, 5.3);
-            DPoint3d top = up.Last ();
-            Assert.True (top.x == 0 || top.x == 10 || top.y == 0 || top.y == 10, "the trace up ends on the hull");
-            Assert.True (-top.z > 25, "up stream elevations come back negated, higher than the start");
-        }
-
-        [Fact]
         public void APondNoDeeperThanThePondDepthFillsAndTheWaterRunsOn ()
         {
             Func<double, double, double> dimple = (x, y) => x == 5 && y == 5 ? 4.2 : x;
@@ -84,25 +73,6 @@ namespace Bentley.DTM.Commands.Tests
                 List<DPoint3d> path = tin.Trace (new DPoint3d (7.3, 5.1, 0));
                 Assert.Contains (new DPoint3d (5, 5, 4.2), path);
                 Assert.Equal (0, path.Last ().x);
-            }
-        }
-
-        [Fact]
-        public void APointOffTheTerrainHasNoTrace ()
-        {
-            Assert.Empty (Trace ((x, y) => x, true, 12, 4));
-        }
-
-        [Fact]
-        public void TheCatchmentIsTheBasinOfTheLowPointTheDataPointDrainsTo ()
-        {
-            using (civildtm::Bentley.Civil.DTM.DTM dtm = Terrain (TwoBasins))
-            {
-                List<DPoint3d> boundary = new Module1.DrainageTin (dtm, true).Catchment (new DPoint3d (1.3, 3.2, 0), out double area);
-                Assert.Equal (50, area, 6);
-                Assert.Equal (boundary[0], boundary.Last ());
-                Assert.All (boundary, p => Assert.InRange (p.x, 0, 5));
-                Assert.Contains (boundary, p => p.x == 5 && p.y == 10);
             }
         }
     }

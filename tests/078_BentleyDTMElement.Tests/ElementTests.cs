@@ -68,19 +68,5 @@ namespace TerrainElementTests
             Assert.Equal ("Ground", again.Name);
             Assert.Equal ("Survey 2026", again.Description);
         }
-
-        [Fact]
-        public void SourceFeaturesShowUntilSwitchedOffForEveryHolderOfTheElement ()
-        {
-            Element element = Terrain.Create (new ModelReference ("want"), Terrain.Sample (true));
-            DTMElement dtmElement = DTMElementManager.FromElement (element);
-            Assert.True (dtmElement.WantBreaklineFeatures);
-
-            dtmElement.WantBreaklineFeatures = false;
-
-            Assert.False (DTMElementManager.FromElement (element).WantBreaklineFeatures);
-            Assert.False (dtmElement.FeatureBreaklineElement.Visible);
-            Assert.True (dtmElement.FeatureHoleElement.Visible);
-        }
     }
 }

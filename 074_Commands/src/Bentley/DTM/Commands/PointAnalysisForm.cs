@@ -7,13 +7,11 @@ namespace Bentley.DTM.Commands
   /// </summary>
   internal unsafe class PointAnalysisForm : Adapter
     {
-    private IFormChanged* m_formChanged;
     private System.Windows.Forms.CheckBox m_showTriangle, m_showContour, m_showSlope;
     private System.Windows.Forms.TextBox m_x, m_y, m_z, m_slope;
 
     internal PointAnalysisForm(IFormChanged* formChanged)
       {
-      m_formChanged = formChanged;
       Text = StringLocalizer.Instance.GetLocalizedString("TITLE_PointAnalysis");
       System.Windows.Forms.TableLayoutPanel table = ToolSettingsRows.Create(this);
       m_showTriangle = ToolSettingsRows.AddCheck(table, "LABEL_ShowTriangle", true);

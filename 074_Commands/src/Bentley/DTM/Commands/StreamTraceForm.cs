@@ -7,13 +7,11 @@ namespace Bentley.DTM.Commands
   /// </summary>
   internal unsafe class StreamTraceForm : Adapter
     {
-    private IFormChanged* m_formChanged;
     private System.Windows.Forms.CheckBox m_downStream;
     private System.Windows.Forms.TextBox m_pondDepth;
 
     internal StreamTraceForm(IFormChanged* formChanged)
       {
-      m_formChanged = formChanged;
       Text = StringLocalizer.Instance.GetLocalizedString("TITLE_StreamTrace");
       System.Windows.Forms.TableLayoutPanel table = ToolSettingsRows.Create(this);
       m_downStream = ToolSettingsRows.AddCheck(table, "LABEL_DownStream", true);

@@ -7,12 +7,10 @@ namespace Bentley.DTM.Commands
   /// </summary>
   internal unsafe class WaterShedForm : Adapter
     {
-    private IFormChanged* m_formChanged;
     private System.Windows.Forms.TextBox m_pondDepth, m_area;
 
     internal WaterShedForm(IFormChanged* formChanged)
       {
-      m_formChanged = formChanged;
       Text = StringLocalizer.Instance.GetLocalizedString("TITLE_WaterShed");
       System.Windows.Forms.TableLayoutPanel table = ToolSettingsRows.Create(this);
       m_pondDepth = ToolSettingsRows.AddText(table, "LABEL_PondDepth", false);
