@@ -10,7 +10,7 @@ namespace Bentley.ECObjects.Lightweight
         False = 0,
         True = 1,
         DACP_PropertyIsNotNull = 2,
-        /// <summary>No value applies: the same as Yes (null).</summary>
+        /// <summary>No value applies: the same as True (null).</summary>
         Undefined = 1,
     }
 }

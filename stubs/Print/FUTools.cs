@@ -53,7 +53,6 @@ namespace Bentley.Print
             return hfs;
         }
 
-        /// <summary>Whether the name is a document management system's moniker (pw:// style); plain paths are not.</summary>
         /// <summary>A printer port name: LPTn, COMn (a trailing colon allowed), PRN or NUL.</summary>
         public static bool IsPortName(string name)
         {
@@ -73,6 +72,7 @@ namespace Bentley.Print
             return !string.IsNullOrEmpty(name) && 3 == name.Split('.').Length - 1 && System.Net.IPAddress.TryParse(name, out address);
         }
 
+        /// <summary>Whether the name is a document management system's moniker (pw:// style); plain paths are not.</summary>
         public static bool IsDmsDocument(string ufs)
         {
             return !string.IsNullOrEmpty(ufs) && ufs.StartsWith("pw:", StringComparison.OrdinalIgnoreCase);

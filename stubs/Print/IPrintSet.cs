@@ -28,7 +28,6 @@ namespace Bentley.MicroStation.Print
         event OperationStatusDelegate OnStatus;
         event UserMessageDelegate OnUserMessage;
         bool Preview(PreviewGraphicsDelegate previewGraphicsDelegate, IPrintDefinition printDefinition, Bentley.Geometry.DPoint2d scaleRatio, Bentley.Geometry.DPoint2d offset, int timeoutSec, FileSpec printSetFspec);
-        bool Preview(IntPtr previewDriver, IPrintDefinition printDefinition, Bentley.Geometry.DPoint2d scaleRatio, int timeoutSec, out bool wasGeometryOutput);
         IPrintDefinitionFactory[] PrintDefinitionFactories { get; }
         bool Publish(PublishingParams publishingParams);
         bool ReadBatchPrintJobFile(FileSpec jobFspec);

@@ -8,7 +8,6 @@ namespace Bentley.Print
         /// <summary>The value of a configuration variable, from the host's configuration, else the process environment; null when undefined.</summary>
         public static string CFGetenv(string name)
         {
-            // The host's configuration variables (its config file), else the environment.
             return Bentley.Internal.MicroStation.HostSession.GetConfigurationVariable(name);
         }
 

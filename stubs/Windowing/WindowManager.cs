@@ -50,16 +50,16 @@ namespace Bentley.Windowing
             get { return m_cadWindow; }
         }
 
-        /// <summary>
-        /// Docks a control as a panel, or moves the panel it already is to the location. The dock listener of the
-        /// content hears of each change to and from a docked state.
-        /// </summary>
         /// <summary>Docks the panel under the name the object gives.</summary>
         public WindowContent DockPanel (Control content, object name, string caption, DockLocation location)
         {
             return DockPanel (content, null == name ? null : name.ToString (), caption, location);
         }
 
+        /// <summary>
+        /// Docks a control as a panel, or moves the panel it already is to the location. The dock listener of the
+        /// content hears of each change to and from a docked state.
+        /// </summary>
         public WindowContent DockPanel (Control content, string name, string caption, DockLocation location)
         {
             WindowContent wc = AddContent (content, name, caption);

@@ -457,9 +457,8 @@ EXPORT int mdlView_updateSingle (int view) { return mdlView_isValidIndex (view) 
 EXPORT void mdlUndo_mark (void) { }
 EXPORT void *mdlSystem_getCurrMdlDesc (void) { return s_currMdlDesc; }
 EXPORT void mdlSystem_setCurrMdlDesc (void *desc) { s_currMdlDesc = desc; }
-/* The application class of a task (no task: the current one); the stand-in keeps the last one set. */
-static int s_mdlAppClass;
-EXPORT int mdlSystem_setMdlAppClass (const char *taskId, int appClass) { (void) taskId; s_mdlAppClass = appClass; return SUCCESS; }
+/* The application class of a task: the stand-in has no task classes. */
+EXPORT int mdlSystem_setMdlAppClass (const char *taskId, int appClass) { (void) taskId; (void) appClass; return SUCCESS; }
 /* Dynamic view settings of each view: per clip-volume section (forward, back, cut, outside) the attributes
    display, snap, locate (on/off) and display style (an index). */
 static int s_clipVolume[VIEW_COUNT][4][4];

@@ -140,15 +140,17 @@ namespace PrintOrganizer.Tests
             File.Open (pset, FileMode.Open, FileAccess.Write, FileShare.ReadWrite).Dispose ();
         }
 
-        // Renamed by a standard name expression, each definition takes its model's name; an unknown name is refused.
+        // Renamed by a standard name expression, each definition takes its model's name; an unknown name is refused; find/replace changes the source file.
         [Fact]
         public void DefinitionsAreRenamedByExpression ()
         {
             string pset = Path.Combine (Directory, "renamed.pset");
             Run ("printorganizer new", "printorganizer addfile " + Design ("renamed.dgn"));
             Assert.Contains ("MESSAGE_InvalidExpressionName", Run ("printorganizer renameprintdef all <no such name>"));
-            Run ("printorganizer renameprintdef all <model name>", "printorganizer saveas " + pset);
+            string found = Design ("found.dgn");
+            Run ("printorganizer renameprintdef all <model name>", "printorganizer findreplace all renamed.dgn found.dgn", "printorganizer saveas " + pset);
             Assert.Equal (new[] { "Default" }, Parts (pset, "CadPrintDefinition").Select (Name));
+            Assert.Contains (found, Parts (pset, "CadPrintDefinition")[0]);
         }
 
         // The main window and the property filter open as windows of their own.
@@ -182,6 +184,20 @@ namespace PrintOrganizer.Tests
             Run ("printorganizer new", "printorganizer addfile " + Path.Combine (Directory, "printed.dgn"), "printorganizer setprintto file",
                  "printorganizer setprintdestination " + output, "printorganizer print all");
             Assert.True (File.Exists (Path.Combine (output, "printed.pdf")));
+        }
+
+        // A set opened in the main window is the first recent file, kept in the settings file from one session to the next.
+        [Fact]
+        public void RecentSetIsKeptAcrossSessions ()
+        {
+            string pset = Path.Combine (Directory, "recent.pset");
+            string settings = Path.Combine (Bentley.General.Switchboard.StandardFileLocations.LocalUserApplicationDataPath, "PrintOrganizerSettings.xml");
+            string first = "<a:Key>MruFile1</a:Key><a:Value>" + pset + "</a:Value>";
+            Run ("printorganizer new", "printorganizer addfile " + Design ("recent.dgn"), "printorganizer saveas " + pset, "printorganizer exit");
+            Run ("printorganizer dialog", "printorganizer open " + pset, "printorganizer exit");
+            Assert.Contains (first, File.ReadAllText (settings));
+            Run ("printorganizer dialog", "printorganizer exit");
+            Assert.Contains (first, File.ReadAllText (settings));
         }
 
         private static string Name (string part)

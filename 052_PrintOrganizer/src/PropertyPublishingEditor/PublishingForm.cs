@@ -376,7 +376,7 @@ namespace PrintOrganizer.PropertyPublishingEditor
             bool flag = false;
             Bentley.Print.FileSpec fspec;
             Bentley.Internal.MicroStation.MSDocumentAccess access;
-            if (FilePicker.PickSingleFile((Form)null, "LABEL_DialogTitleOpen", "FPFILTER_PropertyPublishingFile", (string)null, -208, this.GetInitialDirectory(), LocalizableStrings.LABEL_DefaultPropPubExt, out fspec, out access) == DialogResult.OK)
+            if (FilePicker.PickSingleFile((Form)null, "LABEL_DialogTitleOpen", "FPFILTER_PropPub", (string)null, -208, this.GetInitialDirectory(), LocalizableStrings.LABEL_DefaultPropPubExt, out fspec, out access) == DialogResult.OK)
             {
                 App.BeginWaitCursor();
                 bool openAsReadOnly = access == Bentley.Internal.MicroStation.MSDocumentAccess.ReadOnly;
@@ -527,7 +527,7 @@ namespace PrintOrganizer.PropertyPublishingEditor
             // cancelling returns false.
             if (inputFspec == null || string.IsNullOrEmpty(inputFspec.Ufs))
             {
-                if (FilePicker.CreateSingleFile((Form)this, "LABEL_DialogTitleSave", "FPFILTER_PropertyPublishingFile", (string)null, -226, this.GetInitialDirectory(), LocalizableStrings.LABEL_DefaultPropPubExt, this.GetDocumentFileName(), out fileSpec, out IDictionary<string, object> _) != DialogResult.OK)
+                if (FilePicker.CreateSingleFile((Form)this, "LABEL_DialogTitleSave", "FPFILTER_PropPub", (string)null, -226, this.GetInitialDirectory(), LocalizableStrings.LABEL_DefaultPropPubExt, this.GetDocumentFileName(), out fileSpec, out IDictionary<string, object> _) != DialogResult.OK)
                     return false;
             }
             else

@@ -21,26 +21,26 @@ namespace Bentley.MicroStation.Print
 
         #region PrintFoundationPreferences Properties
         /// <summary>Whether query (variable) print definitions are offered for source files.</summary>
-        public bool EnableVariableDefinitionMode { get; set; }
+        public bool EnableVariableDefinitionMode { get { return 0 != Slot (0); } set { Slot (0) = value ? 1 : 0; } }
 
         /// <summary>How print definitions are made from a design file's models (a PrintDefsCreationFromModelMode).</summary>
-        public int PrintDefsCreationFromModelMode { get; set; }
+        public int PrintDefsCreationFromModelMode { get { return Slot (1); } set { Slot (1) = value; } }
 
-        public bool EnableAutoOrientation { get; set; }
+        public bool EnableAutoOrientation { get { return 0 != Slot (2); } set { Slot (2) = value ? 1 : 0; } }
 
-        public bool EnableAutoRotate { get; set; }
+        public bool EnableAutoRotate { get { return 0 != Slot (3); } set { Slot (3) = value ? 1 : 0; } }
 
-        public bool EnablePreserveScale { get; set; }
+        public bool EnablePreserveScale { get { return 0 != Slot (4); } set { Slot (4) = value ? 1 : 0; } }
 
-        public bool EnableScaleClipping { get; set; }
+        public bool EnableScaleClipping { get { return 0 != Slot (5); } set { Slot (5) = value ? 1 : 0; } }
 
-        public bool FormScalePriority { get; set; }
+        public bool FormScalePriority { get { return 0 != Slot (6); } set { Slot (6) = value ? 1 : 0; } }
 
-        public bool MaximizeOnNewPrintArea { get; set; }
+        public bool MaximizeOnNewPrintArea { get { return 0 != Slot (7); } set { Slot (7) = value ? 1 : 0; } }
 
-        public bool SetLayoutFromSheet { get; set; }
+        public bool SetLayoutFromSheet { get { return 0 != Slot (8); } set { Slot (8) = value ? 1 : 0; } }
 
-        public bool SetPlotStyleTableFromSheet { get; set; }
+        public bool SetPlotStyleTableFromSheet { get { return 0 != Slot (9); } set { Slot (9) = value ? 1 : 0; } }
 
         public bool IsEnableAutoOrientationCfgVarDefined { get { return IsCfgVarDefined ("EnableAutoOrientation"); } }
 
@@ -92,9 +92,15 @@ namespace Bentley.MicroStation.Print
                 }
             }
 
-        /// <summary>The preferences are kept for the session.</summary>
+        /// <summary>The preferences live in the native preferences block: they are kept for the session.</summary>
         public void Save ()
             {
+            }
+
+        /// <summary>A preference's slot in the native preferences block (an int each, in the order above).</summary>
+        private ref int Slot (int index)
+            {
+            return ref ((int*) m_preferences)[index];
             }
         #endregion PrintFoundationPreferences Properties
 
