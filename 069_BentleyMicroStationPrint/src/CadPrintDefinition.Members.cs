@@ -79,6 +79,12 @@ namespace Bentley.MicroStation.Print {
 			return m_properties.TryGetValue(name, out value) ? Convert.ToDouble(value, CultureInfo.InvariantCulture) : defaultValue;
 		}
 
+		/// <summary>An enum kept by its name; the default when it is not set.</summary>
+		private T GetDescriptionEnum<T>(string name, T defaultValue) {
+			string value = GetDescriptionValue(name);
+			return null == value ? defaultValue : (T)Enum.Parse(typeof(T), value);
+		}
+
 		private bool GetDescriptionBool(string name) {
 			object value;
 			return m_properties.TryGetValue(name, out value) && Convert.ToBoolean(value, CultureInfo.InvariantCulture);
@@ -104,10 +110,7 @@ namespace Bentley.MicroStation.Print {
 		}
 
 		public Units Units {
-			get {
-				string units = GetDescriptionValue("Units");
-				return null == units ? Units.Millimeters : (Units)Enum.Parse(typeof(Units), units);
-			}
+			get { return GetDescriptionEnum("Units", Units.Millimeters); }
 			set { SetDescriptionValue("Units", value.ToString()); }
 		}
 

@@ -272,34 +272,22 @@ namespace Bentley.MicroStation.Print
 		}
 
 		public AutoAlignMode AutoFenceAlignMode {
-			get {
-				string value = GetDescriptionValue("AutoFenceAlignMode");
-				return null == value ? AutoAlignMode.None : (AutoAlignMode)Enum.Parse(typeof(AutoAlignMode), value);
-			}
+			get { return GetDescriptionEnum("AutoFenceAlignMode", AutoAlignMode.None); }
 			set { SetDescriptionValue("AutoFenceAlignMode", value.ToString()); }
 		}
 
 		public ColorMode ColorMode {
-			get {
-				string value = GetDescriptionValue("ColorMode");
-				return null == value ? ColorMode.Color : (ColorMode)Enum.Parse(typeof(ColorMode), value);
-			}
+			get { return GetDescriptionEnum("ColorMode", ColorMode.Color); }
 			set { SetDescriptionValue("ColorMode", value.ToString()); }
 		}
 
 		public DesignAreaMode DesignAreaMode {
-			get {
-				string value = GetDescriptionValue("DesignAreaMode");
-				return null == value ? DesignAreaMode.View : (DesignAreaMode)Enum.Parse(typeof(DesignAreaMode), value);
-			}
+			get { return GetDescriptionEnum("DesignAreaMode", DesignAreaMode.View); }
 			set { SetDescriptionValue("DesignAreaMode", value.ToString()); }
 		}
 
 		public Orientation Orientation {
-			get {
-				string value = GetDescriptionValue("Orientation");
-				return null == value ? Orientation.Portrait : (Orientation)Enum.Parse(typeof(Orientation), value);
-			}
+			get { return GetDescriptionEnum("Orientation", Orientation.Portrait); }
 			set { SetDescriptionValue("Orientation", value.ToString()); }
 		}
 

@@ -20,6 +20,9 @@ internal partial class Module1
         private readonly Dictionary<(int, int), List<int>> m_edges = new Dictionary<(int, int), List<int>>();
         private readonly Dictionary<int, List<int>> m_vertexTriangles = new Dictionary<int, List<int>>();
         private const double Tolerance = 1e-9;
+        /// <summary>Each vertex's neighbours and the hull's vertices, made at the first pond (traces of a catchment share them).</summary>
+        private Dictionary<int, HashSet<int>> m_neighbours;
+        private HashSet<int> m_hull;
 
         /// <summary>
         /// The triangles of the terrain; up stream traces run on it with the elevations negated.
@@ -108,7 +111,7 @@ internal partial class Module1
         {
             int[] v = Triangles[t];
             DPoint3d a = Vertices[v[0]], b = Vertices[v[1]], c = Vertices[v[2]];
-            double det = (b.x - a.x) * (c.y - a.y) - (c.x - a.x) * (b.y - a.y);
+            double det = Cross(a, b, c);
             gx = ((b.z - a.z) * (c.y - a.y) - (c.z - a.z) * (b.y - a.y)) / det;
             gy = ((c.z - a.z) * (b.x - a.x) - (b.z - a.z) * (c.x - a.x)) / det;
         }
@@ -262,19 +265,24 @@ internal partial class Module1
             spill = outlet = -1;
             if (PondDepth <= 0)
                 return false;
-            Dictionary<int, HashSet<int>> neighbours = new Dictionary<int, HashSet<int>>();
-            HashSet<int> hull = new HashSet<int>();
-            foreach (KeyValuePair<(int, int), List<int>> edge in m_edges)
+            if (null == m_neighbours)
             {
-                foreach ((int a, int b) in new[] { (edge.Key.Item1, edge.Key.Item2), (edge.Key.Item2, edge.Key.Item1) })
+                m_neighbours = new Dictionary<int, HashSet<int>>();
+                m_hull = new HashSet<int>();
+                foreach (KeyValuePair<(int, int), List<int>> edge in m_edges)
                 {
-                    if (!neighbours.TryGetValue(a, out HashSet<int> set))
-                        neighbours[a] = set = new HashSet<int>();
-                    set.Add(b);
-                    if (edge.Value.Count == 1)
-                        hull.Add(a);
+                    foreach ((int a, int b) in new[] { (edge.Key.Item1, edge.Key.Item2), (edge.Key.Item2, edge.Key.Item1) })
+                    {
+                        if (!m_neighbours.TryGetValue(a, out HashSet<int> set))
+                            m_neighbours[a] = set = new HashSet<int>();
+                        set.Add(b);
+                        if (edge.Value.Count == 1)
+                            m_hull.Add(a);
+                    }
                 }
             }
+            Dictionary<int, HashSet<int>> neighbours = m_neighbours;
+            HashSet<int> hull = m_hull;
             HashSet<int> pond = new HashSet<int>();
             SortedSet<(double, int)> flood = new SortedSet<(double, int)> { (Vertices[low].z, low) };
             while (flood.Count > 0)
