@@ -127,13 +127,25 @@ namespace Bentley.DGNECPlugin
         /// <summary>
         /// Stores each new instance as an element of the connection's model: its geometry from the
         /// instance's well-known-text value, on the level named after its class, the instance kept
-        /// on the element. Changed or deleted instances are refused.
+        /// on the element; an instance of an element's id is written on that element. Other changed
+        /// or deleted instances are refused.
         /// </summary>
         public override void CommitChangeSet (RepositoryConnection connection, ChangeSet changeSet, string comments, WriteModifiers writeModifiers, IList<Bentley.ECSystem.Operations.ECOperation> preCommitSequence, IList<Bentley.ECSystem.Operations.ECOperation> postCommitSequence, Bentley.ECSystem.BatchExecutionController<IECInstance> batchExecutionController, IExtendedParameters extendedParameters)
             {
             ModelReference model = OpenConnectionOf (connection).Model;
             foreach (IECInstance instance in changeSet)
                 {
+                // An instance whose id names an element of the connection (an element's partial id) is kept on
+                // that element, new or changed.
+                IntPtr modelRefP;
+                ulong elementId;
+                string localKey;
+                if (ChangeSetElementState.Deleted != changeSet.GetState (instance) && ChangeSetElementState.Unchanged != changeSet.GetState (instance)
+                    && DgnECPersistence.TryGetElementInfo (connection, instance.InstanceId, out modelRefP, out elementId, out localKey))
+                    {
+                    Bentley.ECXAttributes.ECXAttributes.WriteInstance (Element.FromElementId ((long) elementId), instance);
+                    continue;
+                    }
                 if (ChangeSetElementState.New != changeSet.GetState (instance))
                     throw new NotSupportedException ("Only new instances are stored as elements");
                 Element element = ElementGeometry.CreateElement (model, instance);

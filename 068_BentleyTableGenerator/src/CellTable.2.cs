@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using Bentley.Internal.MicroStation;
 using Bentley.Internal.MicroStation.Elements;
 using Bentley.Interop.MicroStationDGN;
+using Element = Bentley.Internal.MicroStation.Elements.Element;
+using ModelReference = Bentley.Internal.MicroStation.ModelReference;
 
 namespace Bentley.TableGenerator
 {

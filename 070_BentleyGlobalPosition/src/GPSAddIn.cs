@@ -9,6 +9,7 @@ using Bentley.Internal.MicroStation;
 using Bentley.Internal.MicroStation.Elements;
 using Bentley.Internal.MicroStation.Interop;
 using Bentley.Interop.MicroStationDGN;
+using ModelReference = Bentley.Internal.MicroStation.ModelReference;
 using Bentley.Internal.MicroStation.ECObjects;
 using Bentley.Internal.MicroStation.CadInputQueue;
 using Bentley.Geometry;

@@ -8,6 +8,7 @@ using Bentley.DTM.Element;
 using Bentley.Geometry;
 using Bentley.Internal.MicroStation;
 using Bentley.Interop.MicroStationDGN;
+using ModelReference = Bentley.Internal.MicroStation.ModelReference;
 using Bentley.MicroStation.InteropServices;
 using HostElement = Bentley.Internal.MicroStation.Elements.Element;
 using StringLocalizer = Bentley.DTM.Commands.StringLocalizer;

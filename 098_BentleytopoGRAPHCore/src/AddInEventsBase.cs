@@ -3,7 +3,6 @@ using System.CodeDom.Compiler;
 using System.Runtime.InteropServices;
 using Bentley.ECSystem.Extensibility;
 using Bentley.EC.Persistence;
-using Bentley.ECSystem.Instance;
 using static Bentley.MicroStation.AddIn;
 
 namespace Bentley.topoGRAPH.Core {

@@ -1,10 +1,8 @@
 using Bentley.Internal.MicroStation;
-using Bentley.Internal.MicroStation.ElementHandle;
 using Bentley.Internal.MicroStation.Elements;
 using Bentley.Civil.DTM;
 using Bentley.DTM.Element;
 using Bentley.Civil.DTM.ImportExport;
-using Bentley.topoGRAPH.SessionData;
 
 namespace Bentley.topoGRAPH.Core
 {

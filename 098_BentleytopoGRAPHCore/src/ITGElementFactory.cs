@@ -2,18 +2,10 @@ using System;
 using System.Collections.Generic;
 using Bentley.Internal.MicroStation;
 using Bentley.Interop.MicroStationDGN;
-using Bentley.topoGRAPH.SessionData;
 using Bentley.ECObjects.Instance;
 using Bentley.ECObjects.Schema;
-using Bentley.ECObjects.DataDictionary;
 using Bentley.EC.Persistence;
-using Bentley.topoGRAPH.Interface;
-using ElementFactory = Bentley.MicroStation.InteropServices.ElementFactory;
 
-using Bentley.ECObjects.DataDictionary.ConceptualClasses;
-using SysaNix.Support;
-using TortaTix.Mesh;
-using CPGraphic.Drawing;
 using CPGraphic.GraphObject;
 
 namespace Bentley.topoGRAPH.Core

@@ -1,3 +1,6 @@
+using AgendaOperation = Bentley.topoGRAPH.Core.AgendaEventsBase.AgendaOperation;
+using AgendaModify = Bentley.topoGRAPH.Core.AgendaEventsBase.AgendaModify;
+
 internal partial class Module1
 {
     /// <summary>
@@ -46,7 +49,7 @@ internal partial class Module1
     /// an int reset here, 20 persistent flag, 21 owned flag. A new handle has no descriptor and
     /// owns none.
     /// </summary>
-    internal unsafe static void InitElemHandle(Bentley.Ustn.Element.ElemHandle* handle, Bentley.IElementRef* elRef, Bentley.Ustn.DgnModelRef* modelRef)
+    internal unsafe static void InitElemHandle(Bentley.Ustn.Element.ElemHandle* handle, IElementRef* elRef, Bentley.Ustn.DgnModelRef* modelRef)
     {
         *(int*)handle = (int)elRef;
         *(int*)((nint)handle + 4) = 0;
@@ -77,7 +80,7 @@ internal partial class Module1
         DisposeElemHandle(handle);
     }
 
-    internal unsafe static Bentley.Ustn.Element.EditElemHandle* InitEditElemHandle(Bentley.Ustn.Element.EditElemHandle* handle, Bentley.IElementRef* elRef, Bentley.Ustn.DgnModelRef* modelRef)
+    internal unsafe static Bentley.Ustn.Element.EditElemHandle* InitEditElemHandle(Bentley.Ustn.Element.EditElemHandle* handle, IElementRef* elRef, Bentley.Ustn.DgnModelRef* modelRef)
     {
         InitElemHandle((Bentley.Ustn.Element.ElemHandle*)handle, elRef, modelRef);
         return handle;
@@ -291,7 +294,7 @@ internal partial class Module1
     /// <summary>
     /// The 64-bit id sits 16 bytes into the element header.
     /// </summary>
-    internal unsafe static ulong GetElementRefId(Bentley.IElementRef* elementRef)
+    internal unsafe static ulong GetElementRefId(IElementRef* elementRef)
     {
         return (ulong)(*(long*)((nint)GetElementHeader(elementRef) + 16));
     }
@@ -643,10 +646,10 @@ internal partial class Module1
         *(bool*)((nint)handle + 20) = isPersistent;
 
         Bentley.Ustn.DgnModelRef* modelRef;
-        Bentley.IElementRef* elRef;
+        IElementRef* elRef;
         if (isPersistent && elDscr != null)
         {
-            elRef = (Bentley.IElementRef*)*(int*)((nint)elDscr + 20);
+            elRef = (IElementRef*)*(int*)((nint)elDscr + 20);
         }
         else
         {

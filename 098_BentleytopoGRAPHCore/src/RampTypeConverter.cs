@@ -52,7 +52,7 @@ namespace Bentley.topoGRAPH.Core
             // rejected rather than accepted unchecked.
             if ((null == m_al) || (0 == m_al.Count))
                 {
-                throw new Bentley.ECObjects.ECObjectsException.Validation("No ramp types.");
+                throw new Bentley.ECObjects.Instance.ECObjectsException.Validation("No ramp types.");
                 }
 
             // Matching is exact and case-sensitive; the string must equal one of the listed ramp
@@ -62,7 +62,7 @@ namespace Bentley.topoGRAPH.Core
                 return value;
                 }
 
-            throw new Bentley.ECObjects.ECObjectsException.Validation("Invalid property.");
+            throw new Bentley.ECObjects.Instance.ECObjectsException.Validation("Invalid property.");
             }
 
         /// <summary>

@@ -269,6 +269,7 @@ namespace Bentley.topoGRAPH.Core
             MDLAccessor.Terminate();
 
             AddInEvents.UnregisterDesignFileEvents();
+            AddInEvents.UnregisterECEvents();
             // Detaching here keeps a later Run from attaching the handlers twice.
             StopMicroStationEventChannel();
 

@@ -14,11 +14,9 @@ using Bentley.ECObjects;
 using Bentley.ECObjects.Instance;
 using Bentley.ECObjects.Schema;
 using Bentley.ECObjects.UI;
-using Bentley.ECObjects.UI.Editors;
 
 using Bentley.DGNECPlugin.Common;
 using Bentley.EC.Persistence.Operations;
-using Bentley.MicroStation.Interfaces.EC;
 
 using Bentley.Interop.MicroStationDGN;
 

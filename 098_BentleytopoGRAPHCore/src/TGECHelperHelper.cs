@@ -7,23 +7,12 @@ using Bentley.MstnPlatformNET;
 using Bentley.DGNECPlugin;
 using Bentley.EC.Persistence;
 using Bentley.ECObjects.XML;
-using Bentley.DGNECPlugin.Navigator;
-using Bentley.Ustn.ElementTypes;
 using Bentley.Interop.MicroStationDGN;
-using Bentley.Interop.TextEditNET;
 using Bentley.ECObjects.UI;
-using Bentley.Interop.ECSchemaNET;
-using Bentley.Internal.DGNECPlugin.OM;
-using Bentley.DGNECPlugin.OM;
 using Bentley.ECObjects;
-using Bentley.Interop.ECObjectsNETAddin;
 using Bentley.EC;
-using Bentley.DGNECPlugin.Navigator.OM;
 using Bentley.DGNECPlugin.Common;
 using Bentley.Geometry;
-using Bentley.Ustn.DgnECNET;
-using Bentley.Ustn.ElementTypes.CellHeader;
-using Bentley.Interop.MicroStationDGN.Internal;
 
 namespace Bentley.topoGRAPH.Core
 {	
@@ -226,6 +215,19 @@ namespace Bentley.topoGRAPH.Core
         }
 
         /// <summary>
+        /// Adds the instance to the change set as modified and sets each pair's property (key: its name, value: its
+        /// value as text). Nothing is committed here.
+        /// </summary>
+        public static void SetECProperties( IECInstance ecInstance, RepositoryConnection ecConnection, ChangeSet changeSet, params KeyValuePair<string,string>[] properties)
+        {
+            changeSet.Add( ecInstance, ChangeSetElementState.Modified_BeginOnly );
+            foreach( KeyValuePair<string,string> property in properties )
+            {
+                ecInstance.SetAsString( property.Key, property.Value );
+            }
+        }
+
+        /// <summary>
         /// Any exception during lookup is swallowed and reported as false. element and
         /// modelReferencee are assigned only after the element info resolves, so they are null
         /// whenever the lookup itself failed. localKey comes straight from the persistence lookup.
@@ -244,7 +246,7 @@ namespace Bentley.topoGRAPH.Core
                 if (succeeded)
                 {
                     element = Bentley.Internal.MicroStation.Elements.Element.FromElementID(elementId, modelRefP);
-                    modelReferencee = new Bentley.Internal.MicroStation.ModelReference(modelRefP);
+                    modelReferencee = Bentley.Internal.MicroStation.ModelReference.FromHandle(modelRefP);
                 }
 
             }

@@ -16,7 +16,6 @@ using Bentley.Civil.DTM.ImportExport;
 using Bentley.EC.Persistence;
 using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
-using TG.Support;
 using InteropUtilities = Bentley.MicroStation.InteropServices.Utilities;
 using System.Globalization;
 
@@ -28,7 +27,7 @@ namespace Bentley.topoGRAPH.Core
     /// so they apply to every later element passed through UpdateElementProperties until cleared or
     /// replaced.
     /// </summary>
-    public class TGElementFactory : ITGElementFactory
+    public partial class TGElementFactory : ITGElementFactory
     {
         #region Unit Conversion Denominators
 
@@ -728,17 +727,17 @@ namespace Bentley.topoGRAPH.Core
             ecInst.SetAsString("Style", rampStyle.Name);
 
             // The stored "Type" string must stay parseable by GetRampType, which treats any string
-            // other than "Pé" as Crest.
-            if (rampStyle.RampType == RampType.Crest)
+            // other than "Pé" as Head.
+            if (rampStyle.RampType == RampType.Head)
             {
-                ecInst.SetAsString("Type", GetRampTypeString(GeomRampType.Region));
+                ecInst.SetAsString("Type", GetRampTypeString(GeomRampType.Foot));
             }
             else
             {
-                // Crest style is written as the Region label and any other style as the Crest
-                // label. GetRampTypeString maps Region to "Pé", and GetRampType reads "Pé" back as
-                // Region.
-                ecInst.SetAsString("Type", GetRampTypeString(GeomRampType.Crest));
+                // Head style is written as the Foot label and any other style as the Head
+                // label. GetRampTypeString maps Foot to "Pé", and GetRampType reads "Pé" back as
+                // Foot.
+                ecInst.SetAsString("Type", GetRampTypeString(GeomRampType.Head));
             }
 
             ecInst.SetAsString("Space",
@@ -855,7 +854,7 @@ namespace Bentley.topoGRAPH.Core
         /// </summary>
         public virtual string GetMeshtypeString(SheetMeshType meshType)
         {
-            if (meshType == SheetMeshType.Line)
+            if (meshType == SheetMeshType.Lines)
                 return "Linhas";
             else if (meshType == SheetMeshType.Cross)
                 return "Cruzeta";
@@ -865,40 +864,40 @@ namespace Bentley.topoGRAPH.Core
         #endregion
         #region GetMeshType
         /// <summary>
-        /// Anything other than the two known strings, including null, comes back as Edge.
+        /// Anything other than the two known strings, including null, comes back as Border.
         /// </summary>
         public virtual SheetMeshType GetMeshType(string meshStr)
         {
             if (meshStr == "Linhas")
-                return SheetMeshType.Line;
+                return SheetMeshType.Lines;
             else if (meshStr == "Cruzeta")
                 return SheetMeshType.Cross;
             else
-                return SheetMeshType.Edge;
+                return SheetMeshType.Border;
         }
         #endregion
         #region GetRampTypeString
         /// <summary>
-        /// Only Region maps to "Pé", and every other value maps to "Crista". GetRampType is the
+        /// Only Foot maps to "Pé", and every other value maps to "Crista". GetRampType is the
         /// inverse, so the two strings must change together.
         /// </summary>
         public virtual string GetRampTypeString(GeomRampType rampType)
         {
-            if (rampType == GeomRampType.Region)
+            if (rampType == GeomRampType.Foot)
                 return "Pé";
             return "Crista";
         }
         #endregion
         #region GetRampType
         /// <summary>
-        /// Any unrecognised string, including null or empty, falls back to Crest.
+        /// Any unrecognised string, including null or empty, falls back to Head.
         /// </summary>
         public virtual GeomRampType GetRampType(string rampTypeStr)
         {
             if (rampTypeStr == "Pé")
-                return GeomRampType.Region;
+                return GeomRampType.Foot;
             else
-                return GeomRampType.Crest;
+                return GeomRampType.Head;
         }
         #endregion
         #region ConvertTextAlignment
@@ -910,23 +909,23 @@ namespace Bentley.topoGRAPH.Core
         {
             switch (alignment)
             {
-                case TextAlignment.LeftTop:
+                case TextAlignment.TopLeft:
                     return 2;
-                case TextAlignment.LeftBottom:
+                case TextAlignment.BottomLeft:
                     return 14;
-                case TextAlignment.LeftMiddle:
+                case TextAlignment.MiddleLeft:
                     return 8;
-                case TextAlignment.CenterTop:
+                case TextAlignment.TopCenter:
                     return 0;
-                case TextAlignment.CenterBottom:
+                case TextAlignment.BottomCenter:
                     return 12;
-                case TextAlignment.CenterMiddle:
+                case TextAlignment.MiddleCenter:
                     return 6;
-                case TextAlignment.RightTop:
+                case TextAlignment.TopRight:
                     return 1;
-                case TextAlignment.RightBottom:
+                case TextAlignment.BottomRight:
                     return 13;
-                case TextAlignment.RightMiddle:
+                case TextAlignment.MiddleRight:
                     return 7;
                 default:
                     return -1;

@@ -1,6 +1,5 @@
 using System.Runtime.InteropServices;
 using Bentley.Windowing;
-using Bentley.Windowing.Application;
 
 namespace Bentley.topoGRAPH.Core
 {

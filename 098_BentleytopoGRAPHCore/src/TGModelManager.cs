@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
-using ustn = Bentley.Ustn;
 using Bentley.MicroStation;
-using Bentley.MicroStation.Extractions;
-using Bentley.MicroStation.ElementHandler;
 using Bentley.ECObjects.Instance;
 using Bentley.EC.Persistence.Operations;
 
@@ -87,7 +84,7 @@ namespace Bentley.topoGRAPH.Core
         {
             // A model without a cached reference cannot be activated; the native call counts as
             // success only when it returns 0.
-            ustn.DgnModelRef* res = model.GetModelRef();
+            Bentley.Ustn.DgnModelRef* res = model.GetModelRef();
             if (res == null)
                 return false;
 
@@ -96,10 +93,10 @@ namespace Bentley.topoGRAPH.Core
 
         public virtual unsafe bool SetActiveInView(ITGModel model, int viewNum)
         {
-            Ustn.ViewInfo* viewInfoPtr;
-            Ustn.Viewport* viewportPtr;
+            ViewInfo* viewInfoPtr;
+            Viewport* viewportPtr;
                                   
-            ustn.DgnModelRef* aBuffer = model.GetModelRef();
+            Bentley.Ustn.DgnModelRef* aBuffer = model.GetModelRef();
             viewportPtr = UstnNativeStatic.mdlView_getViewport(viewNum);
             // No viewport for viewNum gives false; the view is refreshed only after the model
             // reference was set on it.
@@ -119,7 +116,7 @@ namespace Bentley.topoGRAPH.Core
         /// Returns the cached model whenever the name is already known, without comparing modeRef,
         /// so the first reference cached under a name wins.
         /// </summary>
-        public unsafe ITGModel GenerateFromModelRef(string name, ustn.DgnModelRef* modeRef)
+        public unsafe ITGModel GenerateFromModelRef(string name, Bentley.Ustn.DgnModelRef* modeRef)
         {
             if(_models.ContainsKey(name) == true)
             {
@@ -163,7 +160,7 @@ namespace Bentley.topoGRAPH.Core
             return tgModel;
         }
 
-        public unsafe ITGModel GenerateFromModelRef(ustn.DgnModelRef* modeRef)
+        public unsafe ITGModel GenerateFromModelRef(Bentley.Ustn.DgnModelRef* modeRef)
         {
             string name = NameFromModelRef(modeRef);
             return GenerateFromModelRef(name, modeRef);
@@ -171,7 +168,7 @@ namespace Bentley.topoGRAPH.Core
 
         public virtual unsafe ITGModel GenerateFromModelReference(Bentley.Internal.MicroStation.ModelReference modelReference)
         {
-            return GenerateFromModelRef((ustn.DgnModelRef*)modelReference.DgnModelRefPtr);
+            return GenerateFromModelRef((Bentley.Ustn.DgnModelRef*)modelReference.DgnModelRefPtr);
         }
 
         public virtual unsafe ITGModel GetDefaultModel()

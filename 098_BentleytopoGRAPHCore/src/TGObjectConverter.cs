@@ -4,18 +4,15 @@ using TortaTix;
 using TortaTix.BasicObjects;
 using TortaTix.Point;
 using TortaTix.General;
-using TortaTix.Line;
 using Bentley.MicroStation.Interfaces;
-using CPEngine.Connections.MicroStation;
 using System.Runtime.InteropServices;
-using Bentley.MicroStation.ElementAPI;
 namespace Bentley.topoGRAPH.Core
 {
     /// <summary>
     /// Converts topoGRAPH geometry into MicroStation elements through the factory's Create methods,
     /// applying colour, level and construction overrides first.
     /// </summary>
-    public class TGObjectConverter : TGElementFactory, ITGObjectConverter
+    public partial class TGObjectConverter : TGElementFactory, ITGObjectConverter
     {
         /// <summary>
         /// When set, text is appended to the open element descriptor held in Module1.fl instead of
@@ -117,14 +114,14 @@ namespace Bentley.topoGRAPH.Core
             //override current style
             SetColorOverride(model, color.R, color.G, color.B, color.A);
 
-            // ArcForth swaps the two ends so the arc is always passed from the point with the
+            // CounterClockwise swaps the two ends so the arc is always passed from the point with the
             // larger sweep reference.
             CPPoint3D middlePoint = new CPPoint3D();
             CPPoint3D endPoint = new CPPoint3D();
             double angle;
 
             //compute the intermediate point of the arc.
-            if (arc.Sense == ArcSense.ArcForth)
+            if (arc.Sense == ArcSense.CounterClockwise)
             {
                 endPoint = arc.StartPoint;
                 middlePoint = arc.EndPoint;

@@ -8,7 +8,7 @@ namespace Bentley.topoGRAPH.Core
     /// <summary>
     /// Represents a DGN file model containing TopoGRAPH projects.
     /// </summary>
-    public class TGProjectDataModel : TGModel, ITGProjectDataModel
+    public partial class TGProjectDataModel : TGModel, ITGProjectDataModel
     {
         #region private operations
 

@@ -6,7 +6,7 @@ namespace Bentley.topoGRAPH.Core
     /// <summary>
     /// Represents a DGN sheet file model
     /// </summary>
-      public class TGSheetModel : TGModel, ITGSheetModel
+      public partial class TGSheetModel : TGModel, ITGSheetModel
     {
         /// <summary>
         /// Initializes a new instance of the TGSheetModel class.

@@ -5,7 +5,6 @@ using System.Reflection;
 using System.IO;
 
 using Bentley.ECObjects.Expressions;
-using Bentley.Internal.MicroStation.NamedExpressionManager;
 using Bentley.MicroStation.InteropServices;
 
 namespace Bentley.topoGRAPH.Core

@@ -60,7 +60,7 @@ namespace Bentley.topoGRAPH.Core
             IIterator iter = cellElement.GetChildrenIterator();
             while (iter.MoveNextElement())
             {
-                if (iter.CurrentElement.Type == Ele.ElementType.Text || iter.CurrentElement.Type == Ele.ElementType.TextNode)
+                if (iter.CurrentElement.Type == Ele.ElementType.Text || iter.CurrentElement.Type == Ele.ElementType.TEXT_NODE)
                 {
                     // The cast relies on the type check above; only Text and TextNode elements
                     // reach it.
@@ -99,7 +99,7 @@ namespace Bentley.topoGRAPH.Core
         /// Unlike GetTGElementTemplates this returns full paths and is not limited to the topoGRAPH
         /// folder.
         /// </summary>
-        public static IList<string> GetAllElementTemplates()
+        public static List<string> GetAllElementTemplates()
         {
             List<ECXDataTreeNode> nodesList = FlattenAllNodes(TemplateExtensionManager.ElementTemplateDataTree.CurrentFile.Nodes);
             List<string> tgTemplatesToReturn = new List<string>();

@@ -1,11 +1,12 @@
 using Bentley.MicroStation;
 using Bentley.MicroStation.Windowing;
 using Bentley.Ustn;
+using Bentley.Internal.MicroStation;
 using System.Windows.Forms;
 
 namespace Bentley.topoGRAPH.Core
 {
-    public class TGViewManager : ITGViewManager
+    public partial class TGViewManager : ITGViewManager
     {
         #region Public Methods
 

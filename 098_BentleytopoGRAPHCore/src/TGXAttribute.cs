@@ -1,7 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using Bentley.Internal.MicroStation.BasicTypes;
-using Bentley.Ustn.Math;
 using SysaNix;
 
 using Bentley.Internal.MicroStation.Elements;

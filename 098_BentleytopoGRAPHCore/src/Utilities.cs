@@ -67,7 +67,7 @@ namespace Bentley.topoGRAPH.Core
             // The element ID is cast to int before being widened to ulong, so IDs above
             // int.MaxValue do not round-trip.
             var elementId = (int)elem.ID;
-            var modelRef = new Bentley.Internal.MicroStation.ModelReference(elem.ModelReference.MdlModelRefP());
+            var modelRef = Bentley.Internal.MicroStation.ModelReference.FromHandle(elem.ModelReference.MdlModelRefP());
             var modelRefIntPtr = modelRef.DgnModelRefIntPtr;
             return DTMElement.FromElement(Bentley.Internal.MicroStation.Elements.Element.FromElementID((ulong)elementId, modelRefIntPtr));
         }

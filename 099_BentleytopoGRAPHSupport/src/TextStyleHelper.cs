@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Bentley.Interop.MicroStationDGN;
-using Bentley.MicroStation.InteropServices.Utilities;
+using static Bentley.MicroStation.InteropServices.Utilities;
 
 namespace Bentley.topoGRAPH.Support
 {

@@ -7,5 +7,7 @@ namespace Bentley.EC.Persistence
         New,
         Modified,
         Deleted,
+        /// <summary>Changed: the instance's values as they were when it was added are its baseline.</summary>
+        Modified_BeginOnly,
     }
 }

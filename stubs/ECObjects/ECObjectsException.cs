@@ -71,6 +71,14 @@ namespace Bentley.ECObjects.Instance
             }
         }
 
+        /// <summary>A value a property refuses.</summary>
+        public class Validation : ECObjectsException
+        {
+            public Validation (string message) : base (message)
+            {
+            }
+        }
+
         public class SchemaNotFound : ECObjectsException
         {
             public SchemaNotFound (string schemaName) : base ("Schema " + schemaName + " not found")

@@ -106,6 +106,11 @@ namespace Bentley.EC.Persistence
             return policy;
         }
 
+        public void CommitChangeSet (RepositoryConnection connection, ChangeSet changeSet)
+        {
+            CommitChangeSet (connection, changeSet, null);
+        }
+
         public void CommitChangeSet (RepositoryConnection connection, ChangeSet changeSet, string comments)
         {
             GetProvider (connection.RepositoryIdentifier.ECPluginId).CommitChangeSet (connection, changeSet, comments, WriteModifiers.None, null, null, null, null);

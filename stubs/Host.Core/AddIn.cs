@@ -116,6 +116,36 @@ namespace Bentley.MicroStation
 
         public delegate void UnloadingEventHandler (AddIn sender, UnloadingEventArgs eventArgs);
         public delegate void NewDesignFileEventHandler (AddIn sender, NewDesignFileEventArgs eventArgs);
+
+        /// <summary>The argument of the event raised before a new design file is created: the file's name.</summary>
+        public class BeforeNewDesignFileEventArgs : EventArgs
+        {
+            public string Name { get; set; }
+        }
+
+        public delegate void BeforeNewDesignFileEventHandler (AddIn sender, BeforeNewDesignFileEventArgs eventArgs);
+
+        /// <summary>Raised before a new design file is created.</summary>
+        public event BeforeNewDesignFileEventHandler BeforeNewDesignFileEvent;
+
+        /// <summary>The argument of the save-as event: before or after the save, the new file's name.</summary>
+        public class FileSaveAsEventArgs : EventArgs
+        {
+            public enum When
+            {
+                Before = 0,
+                After = 1,
+            }
+
+            public When WhenCode { get; set; }
+
+            public string NewFileName { get; set; }
+        }
+
+        public delegate void FileSaveAsEventHandler (AddIn sender, FileSaveAsEventArgs eventArgs);
+
+        /// <summary>Raised around a save of the active design file under another name.</summary>
+        public event FileSaveAsEventHandler FileSaveAsEvent;
         public delegate void ModelChangedEventHandler (AddIn sender, ModelChangedEventArgs eventArgs);
         public delegate void XAttributeUndoRedoEventHandler (AddIn sender, XAttributeUndoRedoEventArgs eventArgs);
         public delegate void UndoRedoFinishedEventHandler (AddIn sender, UndoRedoFinishedEventArgs eventArgs);
@@ -278,6 +308,13 @@ namespace Bentley.MicroStation
 
         /// <summary>Raised around a save of the active design file (FILEDESIGN).</summary>
         public event FileSaveEventHandler FileSaveEvent;
+
+        /// <summary>Raises the model-changed event of every loaded add-in.</summary>
+        internal static void RaiseModelChanged (ModelChangedEventArgs.ChangeType change, Bentley.Internal.MicroStation.ModelReference model)
+        {
+            foreach (AddIn addIn in Bentley.Internal.MicroStation.HostSession.LoadedAddIns)
+                addIn.ModelChangedEvent?.Invoke (addIn, new ModelChangedEventArgs (change) { ModelReference = model });
+        }
 
         /// <summary>Raises the file-save event of every loaded add-in.</summary>
         internal static void RaiseFileSave (FileSaveEventArgs.When whenCode, string masterFileName)

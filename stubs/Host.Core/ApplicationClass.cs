@@ -11,6 +11,17 @@ namespace Bentley.Interop.MicroStationDGN
             get { return Bentley.Internal.MicroStation.ModelReference.Active; }
         }
 
+        /// <summary>The design file of the active model.</summary>
+        public DesignFile ActiveDesignFile
+        {
+            get { return new DesignFile (Bentley.Internal.MicroStation.ModelReference.Active); }
+        }
+
+        public Settings ActiveSettings
+        {
+            get { return new Settings (); }
+        }
+
         public bool IsCellLibraryAttached
         {
             get { return null != s_attachedLibrary; }
@@ -42,6 +53,24 @@ namespace Bentley.Interop.MicroStationDGN
         {
             Bentley.Internal.MicroStation.ModelReference cell = null == s_attachedLibrary ? null : s_attachedLibrary.GetCell (cellName);
             return null == cell ? null : new CellElement (cellName, cell, origin);
+        }
+
+        /// <summary>A cell of the elements, its origin at origin (not yet in any model).</summary>
+        public CellElement CreateCellElement1 (string cellName, ref Element[] elements, ref Point3d origin, bool isPointCell)
+        {
+            return new CellElement (cellName, elements, origin, isPointCell);
+        }
+
+        /// <summary>The model of a native model reference (DgnModelRef*); null for none.</summary>
+        public ModelReference MdlGetModelReferenceFromModelRefP (int modelRefP)
+        {
+            return MdlGetModelReferenceFromModelRefP (new System.IntPtr (modelRefP));
+        }
+
+        public ModelReference MdlGetModelReferenceFromModelRefP (System.IntPtr modelRefP)
+        {
+            Bentley.Internal.MicroStation.ModelReference model = Bentley.Internal.MicroStation.ModelReference.FromHandle (modelRefP);
+            return null == model ? null : new ModelReference (model);
         }
 
         private static readonly CommandState s_commandState = new CommandState ();

@@ -9,5 +9,11 @@ namespace Bentley.Internal.MicroStation.Elements
         }
 
         public string CellName { get; set; }
+
+        /// <summary>Walks the cell's components.</summary>
+        public IIterator GetChildrenIterator ()
+        {
+            return new List (Components).GetIterator ();
+        }
     }
 }

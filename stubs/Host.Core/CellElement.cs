@@ -10,24 +10,69 @@ using Bentley.Internal.MicroStation.Elements;
 
 namespace Bentley.Interop.MicroStationDGN
 {
-    public class CellElement
+    public class CellElement : Element
     {
         private class Part
         {
-            public Element.ElementType Type;
+            public Bentley.Internal.MicroStation.Elements.Element.ElementType Type;
             public List<DPoint3d> Points;
             public string Text;
         }
 
         private readonly List<Part> m_parts;
 
+        private readonly List<Element> m_subElements;
+
         public CellElement (string name, Bentley.Internal.MicroStation.ModelReference cell, Point3d origin)
+            : base (Bentley.Internal.MicroStation.Elements.Element.ElementType.CellHeader)
         {
             Name = name;
             m_parts = cell.Elements.Select (e => new Part { Type = e.Type, Points = e.Points.Select (p => new DPoint3d (p.X + origin.X, p.Y + origin.Y, p.Z + origin.Z)).ToList (), Text = e.Text }).ToList ();
         }
 
+        /// <summary>A cell made of the elements (ApplicationClass.CreateCellElement1).</summary>
+        public CellElement (string name, Element[] elements, Point3d origin, bool isPointCell)
+            : base (Bentley.Internal.MicroStation.Elements.Element.ElementType.CellHeader)
+        {
+            Name = name;
+            m_parts = new List<Part> ();
+            m_subElements = new List<Element> (elements);
+            Points.Add (new DPoint3d (origin.X, origin.Y, origin.Z));
+            IsPointCell = isPointCell;
+        }
+
         public string Name { get; private set; }
+
+        public bool IsPointCell { get; private set; }
+
+        /// <summary>The elements of a cell made of elements.</summary>
+        public ElementEnumerator GetSubElements ()
+        {
+            return new ElementEnumerator (m_subElements ?? new List<Element> ());
+        }
+
+        /// <summary>Appends the element to the cell: to the model too when the cell is in one.</summary>
+        public void AppendToCellOfCurrentElement (Element element)
+        {
+            m_subElements.Add (element);
+            if (0 != ID)
+                element.AddToModel (ModelReference.Internal).IsComplexComponent = true;
+        }
+
+        /// <summary>A cell is added as its header (text: the cell's name) and its components: its elements, or a library cell's parts.</summary>
+        internal override Bentley.Internal.MicroStation.Elements.Element AddToModel (Bentley.Internal.MicroStation.ModelReference model)
+        {
+            Text = Name;
+            Bentley.Internal.MicroStation.Elements.Element header = base.AddToModel (model);
+            foreach (Element element in m_subElements ?? new List<Element> ())
+                element.AddToModel (model).IsComplexComponent = true;
+            int before = model.Elements.Count;
+            if (null == m_subElements)
+                AddTo (model);
+            for (int i = before; i < model.Elements.Count; i++)
+                model.Elements[i].IsComplexComponent = true;
+            return header;
+        }
 
         /// <summary>The smallest x and y and the largest of the cell's points.</summary>
         public Point3d RangeLow
@@ -66,12 +111,12 @@ namespace Bentley.Interop.MicroStationDGN
         }
 
         /// <summary>Adds the cell's elements to the model; the first of them, null when the cell is empty.</summary>
-        public Element AddTo (Bentley.Internal.MicroStation.ModelReference model)
+        public Bentley.Internal.MicroStation.Elements.Element AddTo (Bentley.Internal.MicroStation.ModelReference model)
         {
-            Element first = null;
+            Bentley.Internal.MicroStation.Elements.Element first = null;
             foreach (Part part in m_parts)
             {
-                Element element = new Element (model, part.Type);
+                Bentley.Internal.MicroStation.Elements.Element element = new Bentley.Internal.MicroStation.Elements.Element (model, part.Type);
                 element.Text = part.Text;
                 foreach (DPoint3d point in part.Points)
                     element.Points.Add (point);

@@ -28,6 +28,10 @@ namespace Bentley.Internal.MicroStation.Elements
             PointCloud = 106,
             /// <summary>A point cloud display style's non-graphic element.</summary>
             PointCloudDisplayStyle = 107,
+            /// <summary>A B-spline curve (098's spirals and splines).</summary>
+            BSplineCurve = 27,
+            /// <summary>A complex chain (098's converted curves).</summary>
+            ComplexString = 12,
         }
 
         private List<Tag> m_tags;
@@ -81,6 +85,13 @@ namespace Bentley.Internal.MicroStation.Elements
                 return s_elements.TryGetValue (elementId, out reference) ? reference.Target as Element : null;
         }
 
+        /// <summary>The element of that id in the model of the native model reference; null when that model holds none.</summary>
+        public static Element FromElementID (ulong elementId, IntPtr modelRef)
+        {
+            Element element = FromElementId ((long) elementId);
+            return null != element && element.ModelRef == modelRef ? element : null;
+        }
+
         public ElementType Type { get; private set; }
 
         /// <summary>The element's vertices (of a line or line string), in the model's units of resolution.</summary>
@@ -94,6 +105,12 @@ namespace Bentley.Internal.MicroStation.Elements
         public ElementColor Color { get; set; }
 
         public int Weight { get; set; }
+
+        /// <summary>Of the construction class (not the primary class).</summary>
+        public bool IsConstruction { get; set; }
+
+        /// <summary>The number of a text element's text style; 0 for none.</summary>
+        public int TextStyleId { get; set; }
 
         public LineStyleID LineStyle { get; set; }
 

@@ -27,6 +27,12 @@ namespace Bentley.Internal.MicroStation
         private static readonly Dictionary<string, string> s_configVariables = new Dictionary<string, string> (StringComparer.OrdinalIgnoreCase);
         private static bool s_started;
 
+        /// <summary>The host's licensing client publishes the licence state as the host starts.</summary>
+        static HostSession ()
+        {
+            LicensingClient.Publish ();
+        }
+
         public static bool IsStarted
         {
             get { return s_started; }

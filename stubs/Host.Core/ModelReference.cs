@@ -211,6 +211,12 @@ namespace Bentley.Internal.MicroStation
         /// <summary>A design model (the default) or a sheet model.</summary>
         public DgnModelType ModelType { get; set; }
 
+        /// <summary>The model's kind as the COM-style object model names it.</summary>
+        public Bentley.Interop.MicroStationDGN.MsdModelType Type
+        {
+            get { return DgnModelType.Sheet == ModelType ? Bentley.Interop.MicroStationDGN.MsdModelType.msdModelTypeSheet : Bentley.Interop.MicroStationDGN.MsdModelType.msdModelTypeNormal; }
+        }
+
         /// <summary>Every model of the open design file and its references, in the order they were created.</summary>
         public static IList<ModelReference> Models
         {

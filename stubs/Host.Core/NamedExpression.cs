@@ -11,6 +11,12 @@ namespace Bentley.Internal.MicroStation
         {
         }
 
+        /// <summary>An expression an add-in's provider supplies: its name is its label too, it has no keywords.</summary>
+        public NamedExpression (string name, string description, string expression, StringCollection requiredSymbolSets)
+            : this (name, name, description, expression, requiredSymbolSets, null)
+        {
+        }
+
         public NamedExpression (string name, string label, string description, string expression, StringCollection requiredSymbolSets, StringCollection keywords)
         {
             Name = name;

@@ -19,6 +19,26 @@ namespace Bentley.Internal.MicroStation
         private static readonly Dictionary<string, List<NamedExpression>> s_expressions = new Dictionary<string, List<NamedExpression>> (StringComparer.OrdinalIgnoreCase);
         private static readonly Dictionary<string, List<NamedExpressionKeyword>> s_keywords = new Dictionary<string, List<NamedExpressionKeyword>> (StringComparer.OrdinalIgnoreCase);
 
+        private static readonly List<INamedExpressionProvider> s_providers = new List<INamedExpressionProvider> ();
+
+        /// <summary>The add-ins' expression providers, in the order registered.</summary>
+        public static IList<INamedExpressionProvider> ExpressionProviders
+        {
+            get { return s_providers.AsReadOnly (); }
+        }
+
+        /// <summary>Registers the provider, replacing one of the same name.</summary>
+        public static void AddExpressionProvider (INamedExpressionProvider provider)
+        {
+            RemoveExpressionProvider (provider.Name);
+            s_providers.Add (provider);
+        }
+
+        public static void RemoveExpressionProvider (string providerName)
+        {
+            s_providers.RemoveAll (p => string.Equals (p.Name, providerName, StringComparison.Ordinal));
+        }
+
         /// <summary>The evaluator an add-in plugs in; null until one does.</summary>
         public static IExpressionEvaluator ExpressionEvaluator { get; set; }
 

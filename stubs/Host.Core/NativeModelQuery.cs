@@ -23,6 +23,7 @@ namespace Bentley.Internal.MicroStation
             Select = 8,
             ClearSelection = 9,
             UorPerMaster = 10,
+            Activate = 11,
         }
 
         [UnmanagedFunctionPointer (CallingConvention.Cdecl)]
@@ -93,6 +94,11 @@ namespace Bentley.Internal.MicroStation
                     return new IntPtr (model.Handle.ToInt32 () - 1);
                 case Question.UorPerMaster:
                     return new IntPtr ((long)model.UorPerMaster);
+                case Question.Activate:
+                    // The model becomes the active one and the add-ins are told.
+                    ModelReference.Active = model;
+                    Bentley.MicroStation.AddIn.RaiseModelChanged (Bentley.MicroStation.AddIn.ModelChangedEventArgs.ChangeType.Active, model);
+                    return new IntPtr (1);
                 case Question.RootParent:
                     while (!model.IsRoot)
                         model = model.Parent;

@@ -79,6 +79,12 @@ namespace Bentley.Internal.MicroStation
             return (Bentley.Ustn.DgnModelRef*) ModelReference.Active.Handle;
         }
 
+        /// <summary>The active design file's native pointer (the active model's handle).</summary>
+        public unsafe Bentley.DgnFile* GetActiveDgnFile ()
+        {
+            return (Bentley.DgnFile*) ModelReference.Active.MSDgnFileIntPtr;
+        }
+
         /// <summary>Size of the icons on tool bars, in pixels.</summary>
         public int PreferredIconWidth
         {

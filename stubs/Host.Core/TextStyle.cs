@@ -15,6 +15,9 @@ namespace Bentley.Internal.MicroStation
 
         public string Name { get; set; }
 
+        /// <summary>The name of the style's font; null: none set.</summary>
+        public string FontName { get; set; }
+
         /// <summary>Changes are written to the file at once; the stand-in's styles live in the file already.</summary>
         public bool AutoCommitChanges { get; set; }
 

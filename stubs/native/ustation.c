@@ -1564,3 +1564,255 @@ EXPORT void mdlWin32_restoreCoreCriticalSection (const char *caller, int calls)
 EXPORT void *new (uint32_t size) { return calloc (1, size == 0 ? 1 : size); }
 EXPORT void delete (void *p) { free (p); }
 EXPORT int mdlWindow_closeBalloonTooltip (void) { return 0; }
+
+/* ---------------------------------------------------------------- monitors, status bar, licensing client (098) */
+/* The session, transaction and view monitors, view transients and native expression providers add-ins hand the
+   host: a list per kind (added once, dropped by pointer); hostMonitor_count tells how many of a kind are held. */
+enum { MONITOR_SESSION, MONITOR_TXN, MONITOR_VIEW, MONITOR_TRANSIENTS, MONITOR_EXPRESSION, MONITOR_KINDS };
+#define MAX_MONITORS 64
+static void *s_monitors[MONITOR_KINDS][MAX_MONITORS];
+static int s_monitorCount[MONITOR_KINDS];
+static int monitor_add (int kind, void *m)
+{
+    if (m == NULL || s_monitorCount[kind] == MAX_MONITORS) return ERROR;
+    for (int i = 0; i < s_monitorCount[kind]; i++) if (s_monitors[kind][i] == m) return SUCCESS;
+    s_monitors[kind][s_monitorCount[kind]++] = m;
+    return SUCCESS;
+}
+static int monitor_drop (int kind, void *m)
+{
+    for (int i = 0; i < s_monitorCount[kind]; i++)
+        if (s_monitors[kind][i] == m) { s_monitors[kind][i] = s_monitors[kind][--s_monitorCount[kind]]; return SUCCESS; }
+    return ERROR;
+}
+EXPORT int hostMonitor_count (int kind) { return kind >= 0 && kind < MONITOR_KINDS ? s_monitorCount[kind] : 0; }
+EXPORT int sessionManager_addSessionMonitor (void *m) { return monitor_add (MONITOR_SESSION, m); }
+EXPORT int sessionManager_dropSessionMonitor (void *m) { return monitor_drop (MONITOR_SESSION, m); }
+EXPORT int txnManager_addTxnMonitor (void *m) { return monitor_add (MONITOR_TXN, m); }
+EXPORT int txnManager_dropTxnMonitor (void *m) { return monitor_drop (MONITOR_TXN, m); }
+EXPORT int viewManager_addViewMonitor (void *vm, void *m) { return monitor_add (MONITOR_VIEW, m); }
+EXPORT int viewManager_dropViewMonitor (void *vm, void *m) { return monitor_drop (MONITOR_VIEW, m); }
+EXPORT int viewManager_addViewTransients (void *vm, void *t) { return monitor_add (MONITOR_TRANSIENTS, t); }
+EXPORT int viewManager_dropViewTransients (void *vm, void *t) { return monitor_drop (MONITOR_TRANSIENTS, t); }
+EXPORT int expressionManager_addProvider (void *p) { return monitor_add (MONITOR_EXPRESSION, p); }
+EXPORT int expressionManager_dropProvider (void *p) { return monitor_drop (MONITOR_EXPRESSION, p); }
+
+/* The status bar: the text last shown in each field (UTF-16), printed as it is shown, one line per line. */
+#define STATUS_FIELDS 4
+#define STATUS_SIZE 4096
+static uint16_t s_statusText[STATUS_FIELDS][STATUS_SIZE];
+EXPORT void mdlOutput_statusFieldW (int field, const uint16_t *text)
+{
+    if (field < 0 || field >= STATUS_FIELDS) return;
+    int n = 0;
+    for (; text != NULL && text[n] && n < STATUS_SIZE - 1; n++) s_statusText[field][n] = text[n];
+    s_statusText[field][n] = 0;
+    int start = 1;
+    for (int i = 0; i < n; i++)
+    {
+        uint16_t c = text[i];
+        if (c == '\r') continue;
+        if (start && c != '\n') printf ("Status: "), start = 0;
+        if (c == '\n') { if (!start) putchar ('\n'); start = 1; }
+        else putchar (c < 128 ? (int) c : '?');
+    }
+    if (!start) putchar ('\n');
+    fflush (stdout);
+}
+/* Copies the field's text into the buffer (size in characters); returns its length. */
+EXPORT int mdlOutput_getStatusFieldW (int field, uint16_t *buffer, int size)
+{
+    if (field < 0 || field >= STATUS_FIELDS || buffer == NULL || size <= 0) return 0;
+    int n = 0;
+    for (; s_statusText[field][n] && n < size - 1; n++) buffer[n] = s_statusText[field][n];
+    buffer[n] = 0;
+    return n;
+}
+
+/* The licensing client: no licence can be had here, so every call is refused (status 1, no instance). The host
+   publishes the same at start (stubs/Host.Core LicensingClient). */
+#define LICENSE_REFUSED 1
+EXPORT int LicenseClient_MarkFeature (const void *featureId) { (void) featureId; return LICENSE_REFUSED; }
+EXPORT int LicenseClient_StartFeature (const void *featureId, int *instanceId) { (void) featureId; if (instanceId) *instanceId = 0; return LICENSE_REFUSED; }
+EXPORT int LicenseClient_EndFeature (int instanceId) { (void) instanceId; return LICENSE_REFUSED; }
+
+/* Views (098): turning views on and off, the area and rotation each shows, its model, named views, the fence.
+   A viewport is a block per view holding its view info: the model it shows, its area and rotation. */
+typedef struct { intptr_t modelRef; double origin[3], delta[3], rotation[9]; } ViewInfoBlock;
+typedef struct { ViewInfoBlock info; } ViewportBlock;
+static ViewportBlock s_viewports[VIEW_COUNT];
+EXPORT int mdlView_turnOn (int view) { if (!mdlView_isValidIndex (view)) return ERROR; s_viewOpen[view] = 1; return SUCCESS; }
+EXPORT int mdlView_turnOff (int view) { if (!mdlView_isValidIndex (view)) return ERROR; s_viewOpen[view] = 0; return SUCCESS; }
+EXPORT int mdlView_isActive (int view) { return mdlView_isVisible (view); }
+/* The stand-in draws nothing: fitting an open view keeps its area. */
+EXPORT int mdlView_fit (int view, int options) { return mdlView_isVisible (view) ? SUCCESS : ERROR; }
+EXPORT void *mdlView_getViewport (int view) { return mdlView_isVisible (view) ? &s_viewports[view] : NULL; }
+EXPORT void *viewport_getViewInfo (void *viewport) { return viewport == NULL ? NULL : &((ViewportBlock *) viewport)->info; }
+EXPORT int mdlViewInfo_setModelRef (void *viewInfo, intptr_t modelRef) { if (viewInfo == NULL || modelRef == 0) return ERROR; ((ViewInfoBlock *) viewInfo)->modelRef = modelRef; return SUCCESS; }
+EXPORT int mdlView_setModel (intptr_t modelRef, int view) { return mdlView_isValidIndex (view) ? mdlViewInfo_setModelRef (&s_viewports[view].info, modelRef) : ERROR; }
+EXPORT intptr_t mdlView_getModel (int view) { return mdlView_isValidIndex (view) ? s_viewports[view].info.modelRef : 0; }
+EXPORT int mdlView_setArea (int view, const double *origin, const double *delta)
+{
+    if (!mdlView_isValidIndex (view) || origin == NULL || delta == NULL) return ERROR;
+    memcpy (s_viewports[view].info.origin, origin, sizeof (double) * 3);
+    memcpy (s_viewports[view].info.delta, delta, sizeof (double) * 3);
+    return SUCCESS;
+}
+EXPORT int mdlView_getArea (int view, double *origin, double *delta)
+{
+    if (!mdlView_isValidIndex (view)) return ERROR;
+    memcpy (origin, s_viewports[view].info.origin, sizeof (double) * 3);
+    memcpy (delta, s_viewports[view].info.delta, sizeof (double) * 3);
+    return SUCCESS;
+}
+EXPORT int mdlView_rotateToRMatrix (const double *rotation, int view)
+{
+    if (!mdlView_isValidIndex (view) || rotation == NULL) return ERROR;
+    memcpy (s_viewports[view].info.rotation, rotation, sizeof (double) * 9);
+    return SUCCESS;
+}
+EXPORT int mdlView_getRotation (double *rotation, int view)
+{
+    if (!mdlView_isValidIndex (view)) return ERROR;
+    memcpy (rotation, s_viewports[view].info.rotation, sizeof (double) * 9);
+    return SUCCESS;
+}
+/* Named views: name, description and namespace (UTF-16), saved from a view; one attached to a view shows there. */
+#define MAX_NAMEDVIEWS 64
+typedef struct { uint16_t name[128], description[256], nameSpace[128]; ViewInfoBlock info; } NamedView;
+static NamedView s_namedViews[MAX_NAMEDVIEWS];
+static int s_namedViewCount;
+static void wcopy (uint16_t *to, const uint16_t *from, int size) { int i = 0; for (; from != NULL && from[i] && i < size - 1; i++) to[i] = from[i]; to[i] = 0; }
+static int wequal (const uint16_t *a, const uint16_t *b) { for (; *a && *a == *b; a++, b++); return *a == *b; }
+static NamedView *findNamedView (const uint16_t *name, const uint16_t *nameSpace)
+{
+    for (int i = 0; i < s_namedViewCount; i++)
+        if (wequal (s_namedViews[i].name, name) && (nameSpace == NULL || nameSpace[0] == 0 || wequal (s_namedViews[i].nameSpace, nameSpace))) return &s_namedViews[i];
+    return NULL;
+}
+EXPORT int mdlView_saveNamed (const uint16_t *name, const uint16_t *description, const uint16_t *nameSpace, int view)
+{
+    if (!mdlView_isValidIndex (view) || name == NULL || name[0] == 0) return ERROR;
+    NamedView *v = findNamedView (name, nameSpace);
+    if (v == NULL) { if (s_namedViewCount == MAX_NAMEDVIEWS) return ERROR; v = &s_namedViews[s_namedViewCount++]; }
+    wcopy (v->name, name, 128), wcopy (v->description, description, 256), wcopy (v->nameSpace, nameSpace, 128);
+    v->info = s_viewports[view].info;
+    return SUCCESS;
+}
+EXPORT int mdlView_attachNamed (const uint16_t *name, const uint16_t *nameSpace, int view)
+{
+    NamedView *v = name == NULL ? NULL : findNamedView (name, nameSpace);
+    if (v == NULL || !mdlView_isValidIndex (view)) return ERROR;
+    s_viewports[view].info = v->info;
+    return SUCCESS;
+}
+/* The fence: its vertices (UORs) and view; defining one makes it active (fenceManager_isActive). */
+#define MAX_FENCE_POINTS 1000
+static double s_fencePoints[MAX_FENCE_POINTS][3];
+static int s_fencePointCount, s_fenceView;
+EXPORT int mdlFence_define (const double *points, int numPoints, int view, int display)
+{
+    if (!mdlView_isValidIndex (view) || points == NULL || numPoints < 3 || numPoints > MAX_FENCE_POINTS) return ERROR;
+    memcpy (s_fencePoints, points, sizeof (double) * 3 * numPoints);
+    s_fencePointCount = numPoints, s_fenceView = view, s_fence[0] = 1;
+    return SUCCESS;
+}
+EXPORT int mdlFence_getPointCount (void) { return s_fence[0] ? s_fencePointCount : 0; }
+
+/* Models (098): the models of a design file one by one (an iterator item holds the model handle), and making one
+   active (the managed model table does it and tells the add-ins). */
+enum { MQ_ACTIVATE = 11 };
+typedef struct { intptr_t next; } ModelIterator;
+typedef struct { intptr_t modelRef; } ModelItem;
+static ModelItem s_modelItem;
+EXPORT void *mdlModelIterator_create (intptr_t dgnFile) { ModelIterator *it = calloc (1, sizeof *it); it->next = 1; return it; }
+EXPORT void *mdlModelIterator_getNext (ModelIterator *it)
+{
+    for (intptr_t m; it != NULL && (m = modelQuery (MQ_ROOTPARENT, it->next)) != 0; )
+        if (m == it->next++) { s_modelItem.modelRef = m; return &s_modelItem; }
+    return NULL;
+}
+EXPORT void mdlModelIterator_free (ModelIterator *it) { free (it); }
+EXPORT intptr_t mdlModelItem_getModelRef (ModelItem *item) { return item == NULL ? 0 : item->modelRef; }
+EXPORT int mdlModelRef_activateAndDisplay (intptr_t m) { return m != 0 && modelQuery (MQ_ACTIVATE, m) ? SUCCESS : ERROR; }
+
+/* Sheet definitions (098): a block of a sheet's forms, origin, sizes and scales, kept per model handle. */
+typedef struct { uint16_t formName[128], paperFormName[128]; double origin[2], paperSize[2], size[2], scales[4]; } SheetDef;
+#define MAX_SHEETMODELS 256
+static SheetDef s_sheetDefs[MAX_SHEETMODELS];
+EXPORT SheetDef *mdlSheetDef_new (void) { SheetDef *d = calloc (1, sizeof *d); for (int i = 0; i < 4; i++) d->scales[i] = 1.0; return d; }
+EXPORT int mdlSheetDef_free (SheetDef **d) { if (d == NULL) return ERROR; free (*d); *d = NULL; return SUCCESS; }
+EXPORT int mdlModelRef_getSheetDef (intptr_t m, SheetDef *d)
+{
+    if (m <= 0 || m >= MAX_SHEETMODELS || d == NULL) return ERROR;
+    if (s_sheetDefs[m].scales[0] == 0) for (int i = 0; i < 4; i++) s_sheetDefs[m].scales[i] = 1.0;
+    *d = s_sheetDefs[m];
+    return SUCCESS;
+}
+EXPORT int mdlModelRef_setSheetDef (intptr_t m, const SheetDef *d) { if (m <= 0 || m >= MAX_SHEETMODELS || d == NULL) return ERROR; s_sheetDefs[m] = *d; return SUCCESS; }
+EXPORT int mdlSheetDef_setFormName (SheetDef *d, const uint16_t *name) { wcopy (d->formName, name, 128); return SUCCESS; }
+EXPORT int mdlSheetDef_setPaperFormName (SheetDef *d, const uint16_t *name) { wcopy (d->paperFormName, name, 128); return SUCCESS; }
+EXPORT int mdlSheetDef_getFormName (SheetDef *d, uint16_t *name, int size) { wcopy (name, d->formName, size); return SUCCESS; }
+EXPORT int mdlSheetDef_getPaperFormName (SheetDef *d, uint16_t *name, int size) { wcopy (name, d->paperFormName, size); return SUCCESS; }
+EXPORT int mdlSheetDef_setOrigin (SheetDef *d, double x, double y) { d->origin[0] = x, d->origin[1] = y; return SUCCESS; }
+EXPORT int mdlSheetDef_getOrigin (SheetDef *d, double *x, double *y) { *x = d->origin[0], *y = d->origin[1]; return SUCCESS; }
+EXPORT int mdlSheetDef_setPaperSize (SheetDef *d, double w, double h) { if (w <= 0 || h <= 0) return ERROR; d->paperSize[0] = w, d->paperSize[1] = h; return SUCCESS; }
+EXPORT int mdlSheetDef_getPaperSize (SheetDef *d, double *w, double *h) { *w = d->paperSize[0], *h = d->paperSize[1]; return SUCCESS; }
+EXPORT int mdlSheetDef_setSize (SheetDef *d, double w, double h) { if (w <= 0 || h <= 0) return ERROR; d->size[0] = w, d->size[1] = h; return SUCCESS; }
+EXPORT int mdlSheetDef_getSize (SheetDef *d, double *w, double *h) { *w = d->size[0], *h = d->size[1]; return SUCCESS; }
+/* A model's annotation scale is its sheet definition's, 1 until one is set. */
+EXPORT double mdlModelRef_getEffectiveAnnotationScale (intptr_t m) { return m > 0 && m < MAX_SHEETMODELS && s_sheetDefs[m].scales[2] > 0 ? s_sheetDefs[m].scales[2] : 1.0; }
+/* Scales: 0 drawing, 1 geometry, 2 annotation, 3 plot; a scale must be positive. */
+EXPORT int mdlSheetDef_setScale (SheetDef *d, int which, double scale) { if (which < 0 || which > 3 || scale <= 0) return ERROR; d->scales[which] = scale; return SUCCESS; }
+EXPORT double mdlSheetDef_getScale (SheetDef *d, int which) { return which < 0 || which > 3 ? 0 : d->scales[which]; }
+
+/* The completion bar (098): one at a time, its message and percent printed as they change. */
+typedef struct { int open, percent; char message[256]; } CompletionBar;
+static CompletionBar s_completionBar;
+EXPORT void *mdlDialog_completionBarOpen (const char *message)
+{
+    s_completionBar.open = 1, s_completionBar.percent = 0;
+    snprintf (s_completionBar.message, sizeof s_completionBar.message, "%s", message ? message : "");
+    printf ("Progress: %s\n", s_completionBar.message);
+    fflush (stdout);
+    return &s_completionBar;
+}
+EXPORT void mdlDialog_completionBarUpdate (CompletionBar *bar, const char *message, int percent)
+{
+    if (bar == NULL || !bar->open) return;
+    bar->percent = percent < 0 ? 0 : percent > 100 ? 100 : percent;
+    if (message != NULL) snprintf (bar->message, sizeof bar->message, "%s", message);
+    printf ("Progress: %d%% %s\n", bar->percent, bar->message);
+    fflush (stdout);
+}
+EXPORT void mdlDialog_completionBarClose (CompletionBar *bar) { if (bar != NULL) bar->open = 0; }
+/* The bar's state: open or not, its percent and message. */
+EXPORT int standin_completionBarState (int *percent, char *message, int size)
+{
+    if (percent) *percent = s_completionBar.percent;
+    if (message && size > 0) snprintf (message, size, "%s", s_completionBar.message);
+    return s_completionBar.open;
+}
+
+/* Element descriptors (098's object converter): a chain of descriptors, each with its first and next. Appending to
+   no chain (0) is refused. */
+typedef struct Dscr { struct Dscr *firstElem, *next; void *modelRef, *elementRef; } Dscr;
+EXPORT int mdlElmdscr_appendDscr (intptr_t header, Dscr *descr)
+{
+    Dscr *last = (Dscr *) header;
+    if (last == NULL || descr == NULL) return ERROR;
+    while (last->next != NULL) last = last->next;
+    last->next = descr, descr->firstElem = (Dscr *) header, descr->next = NULL;
+    return SUCCESS;
+}
+/* The C runtime's bounded copy of a wide (16-bit) string (098's utilities): at most count characters and the
+   terminator; a string that does not fit leaves the destination empty (ERANGE). */
+EXPORT int wcsncpy_s (uint16_t *destination, uint32_t size, const uint16_t *source, uint32_t count)
+{
+    size_t n = wlen (source);
+    if (destination == NULL || size == 0) return 22;
+    if (n > count) n = count;
+    if (n >= size) { destination[0] = 0; return 34; }
+    memcpy (destination, source, n * 2), destination[n] = 0;
+    return 0;
+}

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Text;
 using Bentley.Interop.MicroStationDGN;
+using ModelReference = Bentley.Internal.MicroStation.ModelReference;
 using Bentley.Internal.MicroStation;
 using PrintprepInterop;
 using Xunit;

@@ -6,6 +6,8 @@ using Bentley.Internal.MicroStation;
 using Bentley.Internal.MicroStation.CadInputQueue;
 using Bentley.Internal.MicroStation.Elements;
 using Bentley.Interop.MicroStationDGN;
+using Element = Bentley.Internal.MicroStation.Elements.Element;
+using ModelReference = Bentley.Internal.MicroStation.ModelReference;
 using Bentley.TableGenerator;
 using Xunit;
 

@@ -12,6 +12,8 @@ using Bentley.Internal.MicroStation;
 using Bentley.Internal.MicroStation.CadInputQueue;
 using Bentley.Internal.MicroStation.Elements;
 using Bentley.Interop.MicroStationDGN;
+using Element = Bentley.Internal.MicroStation.Elements.Element;
+using ModelReference = Bentley.Internal.MicroStation.ModelReference;
 using Xunit;
 
 [assembly: CollectionBehavior (DisableTestParallelization = true)]

@@ -1,0 +1,9 @@
+namespace Bentley.topoGRAPH.Core
+{
+    /// <summary>
+    /// A topoGRAPH design model: the model its points, lines and terrain are drawn in.
+    /// </summary>
+    public interface ITGDesignModel : ITGModel
+    {
+    }
+}

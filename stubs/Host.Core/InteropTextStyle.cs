@@ -1,0 +1,32 @@
+// Stand-in for the host program's COM-style object model: a text style of the design file; its ID is its place in
+// the file's style table, from 1.
+namespace Bentley.Interop.MicroStationDGN
+{
+    public class TextStyle
+    {
+        public TextStyle (Bentley.Internal.MicroStation.TextStyle style)
+        {
+            Style = style;
+        }
+
+        /// <summary>The file's own style.</summary>
+        public Bentley.Internal.MicroStation.TextStyle Style { get; private set; }
+
+        public string Name
+        {
+            get { return Style.Name; }
+            set { Style.Name = value; }
+        }
+
+        public int ID
+        {
+            get { return Bentley.Internal.MicroStation.TextStyle.GetAll (false).IndexOf (Style) + 1; }
+        }
+
+        public Bentley.Internal.MicroStation.MstnFont Font
+        {
+            get { return null == Style.FontName ? null : new Bentley.Interop.MicroStationDGN.Fonts ()[Style.FontName]; }
+            set { Style.FontName = null == value ? null : value.GetName (); }
+        }
+    }
+}

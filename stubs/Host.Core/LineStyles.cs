@@ -1,0 +1,29 @@
+// Stand-in for the host program's COM-style object model: the line styles of the design file: the standard styles
+// 0 to 7, then the file's named styles.
+using System.Collections;
+
+namespace Bentley.Interop.MicroStationDGN
+{
+    public class LineStyles : IEnumerable
+    {
+        private readonly Bentley.Internal.MicroStation.ModelReference m_model;
+
+        public LineStyles (Bentley.Internal.MicroStation.ModelReference model)
+        {
+            m_model = model;
+        }
+
+        public int Count
+        {
+            get { return 8 + m_model.LineStyleNames.Count; }
+        }
+
+        public IEnumerator GetEnumerator ()
+        {
+            for (int number = 0; number < 8; number++)
+                yield return new LineStyle (new Bentley.Internal.MicroStation.LineStyle (m_model, (Bentley.Internal.MicroStation.LineStyleID)number));
+            for (int index = 0; index < m_model.LineStyleNames.Count; index++)
+                yield return new LineStyle (new Bentley.Internal.MicroStation.LineStyle (m_model, (Bentley.Internal.MicroStation.LineStyleID)(Bentley.Internal.MicroStation.LineStyle.FirstNamedStyle + index)));
+        }
+    }
+}

@@ -1,0 +1,100 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Globalization;
+using System.Linq;
+using Bentley.EC.Persistence;
+using Bentley.ECObjects.Instance;
+using Bentley.ECObjects.UI;
+using Bentley.topoGRAPH.Core;
+using CoreElementTests;
+using TortaTix.Point;
+using Xunit;
+
+namespace CoreECTests
+{
+    public class ECTests
+    {
+        private static int Line (TGModel model)
+        {
+            return new TGElementFactory ().CreateLine (model, new CPPoint3D (0, 0, 0), new CPPoint3D (1, 0, 0), Guid.NewGuid ());
+        }
+
+        [Fact]
+        public void PropertiesSetInPairsAreKeptOnTheElementOnceTheSchemaIsImported ()
+        {
+            TGModel model = SurveyModel.New ("Lots");
+            Assert.True (model.InitECConnection ());
+            model.CloseECConnection ();
+            Assert.True (model.InitECConnection ());
+            IList<string> errors;
+            Assert.Single (Bentley.ECXAttributes.ECXAttributes.DiscoverStoredSchemas (model.GetModelReference ().Handle, 0, 0, out errors), s => s.FullName == "topoGRAPH.01.00");
+
+            int id = Line (model);
+            IECInstance lot = TGECHelper.CreateECInstance (model.ECConnection, model.ECSchema, TGECHelper.ECLOT_CLASS, model, (uint)id);
+            TGECHelper.SetECProperties (lot, model.ECConnection, new KeyValuePair<string, string> ("Name", "L-12"), new KeyValuePair<string, string> ("Area", "250.5"));
+
+            IECInstance stored = TGECHelper.GetFirstInstanceOfClassOnElement (model, (ulong)id, TGECHelper.ECLOT_CLASS);
+            Assert.Equal ("L-12", stored["Name"].StringValue);
+            Assert.Equal ("250.5", stored["Area"].StringValue);
+        }
+
+        [Fact]
+        public void APropertyTableMustHaveTwoColumnsAndAllItsRowsGoInOneChangeSet ()
+        {
+            TGModel model = SurveyModel.New ("Table");
+            Assert.True (model.InitECConnection ());
+            IECInstance sheet = TGECHelper.CreateECInstance (model.ECConnection, model.ECSchema, TGECHelper.ECSHEET_CLASS, model, (uint)Line (model));
+            ChangeSet changeSet = new ChangeSet ();
+
+            Assert.Throws<ArgumentException> (() => TGECHelper.SetECProperties (sheet, model.ECConnection, new string[1, 3] { { "Style", "A", "B" } }, changeSet));
+            Assert.Equal (0, changeSet.Count);
+
+            TGECHelper.SetECProperties (sheet, model.ECConnection, new string[,] { { "Style", "Folha A1" }, { "ShowMesh", "True" } }, changeSet);
+            Assert.Equal (1, changeSet.Count);
+            Assert.Equal ("Folha A1", sheet["Style"].StringValue);
+            Assert.Equal ("True", sheet["ShowMesh"].StringValue);
+        }
+
+        [Fact]
+        public void AnInstanceNeedsAClassOfTheSchemaAndAConnection ()
+        {
+            TGModel model = SurveyModel.New ("Classes");
+            Assert.True (model.InitECConnection ());
+
+            Assert.Throws<ECObjectsException> (() => TGECHelper.CreateECInstance (model.ECConnection, model.ECSchema, "Road", model, 1u));
+            Assert.Null (TGECHelper.CreateECInstance (null, model.ECSchema, TGECHelper.ECPOINT_CLASS, model, 1u));
+        }
+
+        [Fact]
+        public void ColoursReadAndWriteAsRedGreenBlueAndBadTextKeepsTheStoredColour ()
+        {
+            TGModel model = SurveyModel.New ("Colours");
+            Assert.True (model.InitECConnection ());
+            ECCustomFormatTypeConverter converter = (ECCustomFormatTypeConverter)Activator.CreateInstance (
+                ECPropertyPane.GetTypeConverter (model.ECSchema[TGECHelper.ECPOINT_CLASS][TGECHelper.ECPOINT_PROP_SYMBOLCOLOR]), true);
+            IECInstance point = model.ECSchema[TGECHelper.ECPOINT_CLASS].CreateInstance ();
+            IECPropertyValue color = point[TGECHelper.ECPOINT_PROP_SYMBOLCOLOR];
+            color.IntValue = Color.FromArgb (1, 2, 3).ToArgb ();
+
+            Assert.Equal (Color.FromArgb (10, 20, 30), converter.ConvertFromString (color, null, 0, CultureInfo.InvariantCulture, "[10, 20, 30]"));
+            Assert.Equal (color.IntValue, converter.ConvertFromString (color, null, 0, CultureInfo.InvariantCulture, "[10,20,30]"));
+            Assert.Equal ("[1, 2, 3]", converter.ConvertToString (color, null, 0, CultureInfo.InvariantCulture, null));
+        }
+
+        [Fact]
+        public void ARampTypeIsAcceptedOnlyFromTheListedTypes ()
+        {
+            TGModel model = SurveyModel.New ("Ramps");
+            Assert.True (model.InitECConnection ());
+            ECCustomFormatTypeConverter converter = (ECCustomFormatTypeConverter)Activator.CreateInstance (
+                ECPropertyPane.GetTypeConverter (model.ECSchema[TGECHelper.ECRAMP_CLASS][TGECHelper.ECRAMP_PROP_TYPE]), true);
+            IECPropertyValue type = model.ECSchema[TGECHelper.ECRAMP_CLASS].CreateInstance ()[TGECHelper.ECRAMP_PROP_TYPE];
+
+            Assert.Throws<ECObjectsException.Validation> (() => converter.ConvertFromString (type, null, 0, CultureInfo.InvariantCulture, "Pé"));
+            Assert.Equal (new[] { "Pé", "Crista" }, converter.GetStandardValues (null).Cast<string> ());
+            Assert.Equal ("Pé", converter.ConvertFromString (type, null, 0, CultureInfo.InvariantCulture, "Pé"));
+            Assert.Throws<ECObjectsException.Validation> (() => converter.ConvertFromString (type, null, 0, CultureInfo.InvariantCulture, "crista"));
+        }
+    }
+}
