@@ -81,12 +81,15 @@ namespace Bentley.MicroStation.Templates.Support
             }
 
         /// <summary>
-        /// True when the node may hold child nodes: a tool container, or a plain folder with no UI type.
+        /// True when the node may hold child nodes: a tool container, or a plain folder with no UI type; an element
+        /// template (a node holding element parameters) holds none.
         /// </summary>
         public bool AllowChildren
             {
             get
                 {
+                if (null != GetECInstanceByClassName(BaseElementParamsExtender.ElementParamsClassName))
+                    return false;
                 String uiType = ECInstanceHelper.GetInstanceStringValue(GetECInstanceByClassName(BaseUIExtender.BaseClassName), "UIType", null);
                 return String.IsNullOrEmpty(uiType) || "ToolContainer" == uiType;
                 }

@@ -160,6 +160,14 @@ namespace Bentley.topoGRAPH.Core {
 
         [return: MarshalAs(UnmanagedType.U1)]
         bool IEventHookHandler.EventCallback(string application, int hookCode, object args, ref int returncode) {
+            return this.ECEventCallback(application, hookCode, args, ref returncode);
+        }
+
+        /// <summary>
+        /// The EC event hook's callback; overrides call the base first and add their handling of the change.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        protected virtual bool ECEventCallback(string application, int hookCode, object args, ref int returncode) {
             // Only hook code 1 of the instance-changed application is claimed. The return code is
             // never written.
             if(application.Equals(InstanceChangedEvent.ApplicationKey) && hookCode == 1) {

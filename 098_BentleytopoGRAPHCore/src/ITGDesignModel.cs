@@ -1,7 +1,7 @@
 namespace Bentley.topoGRAPH.Core
 {
     /// <summary>
-    /// A topoGRAPH design model: the model its points, lines and terrain are drawn in.
+    /// A design model: the model its points, lines and terrain are drawn in.
     /// </summary>
     public interface ITGDesignModel : ITGModel
     {

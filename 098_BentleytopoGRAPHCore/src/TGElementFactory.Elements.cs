@@ -23,25 +23,7 @@ namespace Bentley.topoGRAPH.Core
     public partial class TGElementFactory
     {
         /// <summary>The spirals made, by element id: what GetClothoidDataFromModel reads back.</summary>
-        private static readonly Dictionary<long, TortaTix.BasicObjects.CPTransitionSpiralData> s_spirals = new Dictionary<long, TortaTix.BasicObjects.CPTransitionSpiralData>();
-
-        /// <summary>
-        /// Fills spiralData with the definition of the spiral of that id; false when the id is no spiral made here.
-        /// </summary>
-        protected static bool ReadSpiral(long id, TortaTix.BasicObjects.CPTransitionSpiralData spiralData)
-        {
-            TortaTix.BasicObjects.CPTransitionSpiralData spiral;
-            lock (s_spirals)
-                if (!s_spirals.TryGetValue(id, out spiral))
-                    return false;
-            spiralData.StartPoint = new CPPoint3D(spiral.StartPoint);
-            spiralData.StartAngle = spiral.StartAngle;
-            spiralData.StartRradius = spiral.StartRradius;
-            spiralData.EndAngle = spiral.EndAngle;
-            spiralData.EndRadius = spiral.EndRadius;
-            spiralData.FractionA = spiral.FractionA;
-            return true;
-        }
+        protected static readonly Dictionary<long, TortaTix.BasicObjects.CPTransitionSpiralData> s_spirals = new Dictionary<long, TortaTix.BasicObjects.CPTransitionSpiralData>();
 
         #region Lines
         public virtual int CreateLine(ITGModel model, CPPoint3D pt1, CPPoint3D pt2, Guid guid)

@@ -16,8 +16,15 @@ namespace Bentley.topoGRAPH.Core
     /// </summary>
     public partial class TGModel
     {
-        /// <summary>XAttribute handler id of the model type stored on a model (see get_ModelHandlerId).</summary>
-        internal const uint ModelHandlerId = 1495859202;
+        /// <summary>XAttribute handler id of the model type stored on a model.</summary>
+        internal static unsafe uint ModelHandlerId
+        {
+            get
+            {
+                Bentley.Ustn.Element.XAttributeHandlerId id;
+                return *(uint*)get_ModelHandlerId(&id);
+            }
+        }
 
         /// <summary>
         /// The cached host model ref; null until CacheModelRef.

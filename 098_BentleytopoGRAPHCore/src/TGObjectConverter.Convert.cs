@@ -72,13 +72,17 @@ namespace Bentley.topoGRAPH.Core
         }
 
         /// <summary>
-        /// 0 when the element is a spiral drawn here and spiralData now holds its definition, else -1.
+        /// 0 when the element is a spiral drawn here and spiralData is now its definition, else -1 (spiralData
+        /// unchanged).
         /// </summary>
         public virtual int GetClothoidDataFromModel(ITGModel model, int id, ref CPTransitionSpiralData spiralData)
         {
-            if (spiralData == null)
-                spiralData = new CPTransitionSpiralData();
-            return ReadSpiral(id, spiralData) ? 0 : -1;
+            CPTransitionSpiralData spiral;
+            lock (s_spirals)
+                if (!s_spirals.TryGetValue(id, out spiral))
+                    return -1;
+            spiralData = spiral;
+            return 0;
         }
 
         public virtual void ConvertBlockBegin(ITGModel model, CPPoint3D origin)

@@ -12,7 +12,14 @@ namespace Bentley.topoGRAPH.Core
     /// </summary>
     public partial class TGProjectDataModel
     {
-        private const uint ProjectDataHandler = 1495859201;
+        private unsafe uint ProjectDataHandler
+        {
+            get
+            {
+                Bentley.Ustn.Element.XAttributeHandlerId id;
+                return *(uint*)this[&id];
+            }
+        }
 
         private HostXAttribute FindData(ModelReference model, int dataType)
         {

@@ -1,9 +1,12 @@
 using System.Linq;
 using System.Text;
+using Bentley.ECObjects.Instance;
+using Bentley.Internal.MicroStation;
 using Bentley.Internal.MicroStation.Elements;
 using Bentley.MicroStation.Templates.Support;
 using Bentley.Ustn.Element;
 using Ele = Bentley.Internal.MicroStation.Elements.Element;
+using RgbColorValue = Bentley.topoGRAPH.Support.RgbColorValue;
 
 namespace Bentley.topoGRAPH.Core
 {
@@ -73,6 +76,86 @@ namespace Bentley.topoGRAPH.Core
                 return false;
             TemplateExtensionManager.ElementParamsExtender.ActivateElementParams(template);
             return true;
+        }
+            /// <summary>
+        /// Applies the template of that name to the element itself, whatever its type (a cell's parts keep theirs).
+        /// </summary>
+        public static bool AttachAndApplyToIndividualElement(string name, Ele element)
+        {
+            return AttachAndApplyAnyToElement(pathFromTGName(name), element);
+        }
+
+        /// <summary>Whether the element template tree holds a template of that name.</summary>
+        public static bool Exists(string name)
+        {
+            return FindTemplate(pathFromTGName(name)) != null;
+        }
+
+        /// <summary>
+        /// Adds a template of that name to the active file's template tree with the settings given (a null one sets
+        /// nothing; a colour becomes the nearest index of the colour table); false when it exists or no file is open.
+        /// </summary>
+        public static bool CreateTGElementTemplate(string name, RgbColorValue? color, LineStyle style, Weight weight, Level level)
+        {
+            DgnFileEntry file = TemplateExtensionManager.ElementTemplateDataTree.CurrentFile;
+            if (file == null || string.IsNullOrEmpty(name) || Exists(name))
+                return false;
+            ECXDataTreeNode folder = file.Nodes[DEFAULTPATH];
+            if (folder == null)
+                file.Nodes.Add(folder = new ECXDataTreeNode(DEFAULTPATH, null));
+            ECXDataTreeNode template = new ECXDataTreeNode(name, null);
+            folder.Nodes.Add(template);
+            TemplateExtensionManager.ElementParamsExtender.CreateNewInstanceData(template);
+            IECInstance settings = template.GetECInstanceByClassName(BaseElementParamsExtender.ElementParamsClassName);
+            if (level != null)
+                settings["Levels[0].Value"].StringValue = level.Name;
+            if (color.HasValue)
+                settings["Colors[0].Value"].IntValue = Enumerable.Range(0, 256).OrderBy(i => ColorDistance(new ElementColor(i).RGB, color.Value)).First();
+            if (style != null)
+                settings["LineStyles[0].Value"].StringValue = style.Name;
+            settings["Weights[0].Value"].IntValue = (int)weight;
+            return true;
+        }
+
+        /// <summary>
+        /// The colour (RGB) and weight the template of that name gives an element of the model; where it sets none,
+        /// or sets them by level, those of the level given. False when there is no such template.
+        /// </summary>
+        public static bool GetTGElementTemplateParams(string name, ModelReference model, out RgbColorValue color, LineStyle lineStyle, out Weight weight, Level level)
+        {
+            color = new RgbColorValue();
+            weight = level == null ? Weight.WeightByLevel : (Weight)level.ElementWeight;
+            ECXDataTreeNode template = FindTemplate(pathFromTGName(name));
+            IECInstance settings = template == null ? null : template.GetECInstanceByClassName(BaseElementParamsExtender.ElementParamsClassName);
+            if (settings == null)
+                return false;
+            IECPropertyValue value = settings.GetPropertyValue("Weights[0].Value");
+            if (value != null && !value.IsNull && value.IntValue >= 0)
+                weight = (Weight)value.IntValue;
+            value = settings.GetPropertyValue("Colors[0].Value");
+            color = ToRgb(value == null || value.IsNull ? null : new ElementColor(value.IntValue), level);
+            return true;
+        }
+
+        /// <summary>
+        /// The RGB of a colour index of the model's colour table; an index past the table (by level, by cell) takes
+        /// the colour of the model's level of that number.
+        /// </summary>
+        public static RgbColorValue _GetColorValueFromInt(uint colorIndex, uint levelNumber, ITGModel model)
+        {
+            Level level = model == null ? null : new Level(model.GetModelReference(), (LevelID)levelNumber);
+            return ToRgb(colorIndex > 255 ? null : new ElementColor((int)colorIndex), level);
+        }
+
+        private static RgbColorValue ToRgb(ElementColor color, Level level)
+        {
+            System.Drawing.Color rgb = (color ?? (level == null ? new ElementColor(0) : level.ElementColor)).RGB;
+            return new RgbColorValue { Red = rgb.R, Green = rgb.G, Blue = rgb.B };
+        }
+
+        private static int ColorDistance(System.Drawing.Color rgb, RgbColorValue color)
+        {
+            return (rgb.R - color.Red) * (rgb.R - color.Red) + (rgb.G - color.Green) * (rgb.G - color.Green) + (rgb.B - color.Blue) * (rgb.B - color.Blue);
         }
     }
 }

@@ -53,6 +53,7 @@ namespace Bentley.Internal.MicroStation
             if (!File.Exists (configFile))
                 return false;
             s_started = true;
+            LicensingClient.Publish ();
             string baseDir = Path.GetDirectoryName (Path.GetFullPath (configFile));
             foreach (string rawLine in File.ReadAllLines (configFile))
             {

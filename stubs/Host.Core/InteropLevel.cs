@@ -13,7 +13,6 @@ namespace Bentley.Interop.MicroStationDGN
         public string Name
         {
             get { return m_level.Name; }
-            set { m_level.Name = value; }
         }
 
         public int ID

@@ -10,12 +10,11 @@ namespace Bentley.Interop.MicroStationDGN
         }
 
         /// <summary>The file's own style.</summary>
-        public Bentley.Internal.MicroStation.TextStyle Style { get; private set; }
+        internal Bentley.Internal.MicroStation.TextStyle Style { get; private set; }
 
         public string Name
         {
             get { return Style.Name; }
-            set { Style.Name = value; }
         }
 
         public int ID

@@ -40,7 +40,7 @@ namespace CoreECTests
         }
 
         [Fact]
-        public void APropertyTableMustHaveTwoColumnsAndAllItsRowsGoInOneChangeSet ()
+        public void ATableOfPropertiesMustHaveTwoColumnsAndAnInstanceAClassOfTheSchemaAndAConnection ()
         {
             TGModel model = SurveyModel.New ("Table");
             Assert.True (model.InitECConnection ());
@@ -49,52 +49,38 @@ namespace CoreECTests
 
             Assert.Throws<ArgumentException> (() => TGECHelper.SetECProperties (sheet, model.ECConnection, new string[1, 3] { { "Style", "A", "B" } }, changeSet));
             Assert.Equal (0, changeSet.Count);
-
             TGECHelper.SetECProperties (sheet, model.ECConnection, new string[,] { { "Style", "Folha A1" }, { "ShowMesh", "True" } }, changeSet);
             Assert.Equal (1, changeSet.Count);
             Assert.Equal ("Folha A1", sheet["Style"].StringValue);
             Assert.Equal ("True", sheet["ShowMesh"].StringValue);
-        }
-
-        [Fact]
-        public void AnInstanceNeedsAClassOfTheSchemaAndAConnection ()
-        {
-            TGModel model = SurveyModel.New ("Classes");
-            Assert.True (model.InitECConnection ());
 
             Assert.Throws<ECObjectsException> (() => TGECHelper.CreateECInstance (model.ECConnection, model.ECSchema, "Road", model, 1u));
             Assert.Null (TGECHelper.CreateECInstance (null, model.ECSchema, TGECHelper.ECPOINT_CLASS, model, 1u));
         }
 
         [Fact]
-        public void ColoursReadAndWriteAsRedGreenBlueAndBadTextKeepsTheStoredColour ()
+        public void ColoursConvertAsRedGreenBlueAndRampTypesOnlyFromTheListedTypes ()
         {
-            TGModel model = SurveyModel.New ("Colours");
+            TGModel model = SurveyModel.New ("Converters");
             Assert.True (model.InitECConnection ());
-            ECCustomFormatTypeConverter converter = (ECCustomFormatTypeConverter)Activator.CreateInstance (
-                ECPropertyPane.GetTypeConverter (model.ECSchema[TGECHelper.ECPOINT_CLASS][TGECHelper.ECPOINT_PROP_SYMBOLCOLOR]), true);
-            IECInstance point = model.ECSchema[TGECHelper.ECPOINT_CLASS].CreateInstance ();
-            IECPropertyValue color = point[TGECHelper.ECPOINT_PROP_SYMBOLCOLOR];
+            IECPropertyValue color = model.ECSchema[TGECHelper.ECPOINT_CLASS].CreateInstance ()[TGECHelper.ECPOINT_PROP_SYMBOLCOLOR];
+            IECPropertyValue type = model.ECSchema[TGECHelper.ECRAMP_CLASS].CreateInstance ()[TGECHelper.ECRAMP_PROP_TYPE];
+            ECCustomFormatTypeConverter colors = Converter (color), ramps = Converter (type);
             color.IntValue = Color.FromArgb (1, 2, 3).ToArgb ();
 
-            Assert.Equal (Color.FromArgb (10, 20, 30), converter.ConvertFromString (color, null, 0, CultureInfo.InvariantCulture, "[10, 20, 30]"));
-            Assert.Equal (color.IntValue, converter.ConvertFromString (color, null, 0, CultureInfo.InvariantCulture, "[10,20,30]"));
-            Assert.Equal ("[1, 2, 3]", converter.ConvertToString (color, null, 0, CultureInfo.InvariantCulture, null));
+            Assert.Equal (Color.FromArgb (10, 20, 30), colors.ConvertFromString (color, null, 0, CultureInfo.InvariantCulture, "[10, 20, 30]"));
+            Assert.Equal (color.IntValue, colors.ConvertFromString (color, null, 0, CultureInfo.InvariantCulture, "[10,20,30]"));
+            Assert.Equal ("[1, 2, 3]", colors.ConvertToString (color, null, 0, CultureInfo.InvariantCulture, null));
+
+            Assert.Throws<ECObjectsException.Validation> (() => ramps.ConvertFromString (type, null, 0, CultureInfo.InvariantCulture, "Pé"));
+            Assert.Equal (new[] { "Pé", "Crista" }, ramps.GetStandardValues (null).Cast<string> ());
+            Assert.Equal ("Pé", ramps.ConvertFromString (type, null, 0, CultureInfo.InvariantCulture, "Pé"));
+            Assert.Throws<ECObjectsException.Validation> (() => ramps.ConvertFromString (type, null, 0, CultureInfo.InvariantCulture, "crista"));
         }
 
-        [Fact]
-        public void ARampTypeIsAcceptedOnlyFromTheListedTypes ()
+        private static ECCustomFormatTypeConverter Converter (IECPropertyValue value)
         {
-            TGModel model = SurveyModel.New ("Ramps");
-            Assert.True (model.InitECConnection ());
-            ECCustomFormatTypeConverter converter = (ECCustomFormatTypeConverter)Activator.CreateInstance (
-                ECPropertyPane.GetTypeConverter (model.ECSchema[TGECHelper.ECRAMP_CLASS][TGECHelper.ECRAMP_PROP_TYPE]), true);
-            IECPropertyValue type = model.ECSchema[TGECHelper.ECRAMP_CLASS].CreateInstance ()[TGECHelper.ECRAMP_PROP_TYPE];
-
-            Assert.Throws<ECObjectsException.Validation> (() => converter.ConvertFromString (type, null, 0, CultureInfo.InvariantCulture, "Pé"));
-            Assert.Equal (new[] { "Pé", "Crista" }, converter.GetStandardValues (null).Cast<string> ());
-            Assert.Equal ("Pé", converter.ConvertFromString (type, null, 0, CultureInfo.InvariantCulture, "Pé"));
-            Assert.Throws<ECObjectsException.Validation> (() => converter.ConvertFromString (type, null, 0, CultureInfo.InvariantCulture, "crista"));
+            return (ECCustomFormatTypeConverter)Activator.CreateInstance (ECPropertyPane.GetTypeConverter (value.Property), true);
         }
     }
 }

@@ -115,7 +115,7 @@ namespace CoreElementTests
             arm.Points.Add (new DPoint3d (500, 0, 0));
             Bentley.MicroStation.InteropServices.Utilities.ComApp.AttachCellLibrary (library.FullName, Bentley.Interop.MicroStationDGN.MsdConversionMode.msdConversionModeAlways);
 
-            uint symbol = Utilities.PlaceCell (model, new CPPoint3D (10, 20, 5), "Cruz", 1, 0, Color.Red);
+            uint symbol = Utilities.PlaceCell (model, new CPPoint3D (10, 20, 5), "Cruz", 2, Math.PI / 2, Color.Red);
             uint name = Utilities.PlaceText (model, new CPPoint3D (11, 21, 5), "P1", null, 0);
             Bentley.MicroStation.InteropServices.Utilities.ComApp.DetachCellLibrary ();
 
@@ -123,7 +123,9 @@ namespace CoreElementTests
             Assert.Equal ((int)Utilities.ColorFromSystem (model, Color.Red), SurveyModel.Element ((int)symbol).Color.Index);
             Element placedArm = model.GetModelReference ().Elements.Single (e => e.Type == Element.ElementType.LINE);
             Assert.True (placedArm.IsComplexComponent);
-            Assert.Equal (new DPoint3d (9500, 20000, 5000), placedArm.Points[0]);
+            Assert.Equal (10000, placedArm.Points[0].X, 6);
+            Assert.Equal (19000, placedArm.Points[0].Y, 6);
+            Assert.Equal (5000, placedArm.Points[0].Z);
             Assert.Equal ("P1", SurveyModel.Element ((int)name).Text);
             Assert.Equal (new DPoint3d (11000, 21000, 5000), SurveyModel.Element ((int)name).Points[0]);
             Assert.Equal (0u, Utilities.PlaceCell (model, new CPPoint3D (0, 0, 0), "Cruz", 1, 0, Color.Red));

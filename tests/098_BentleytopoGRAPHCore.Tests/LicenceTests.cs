@@ -15,7 +15,9 @@ namespace TopographCoreTests
             Environment.SetEnvironmentVariable ("TG_LICENSE_STATUS", "OK");
             Environment.SetEnvironmentVariable ("DAYS_UNTIL_DISABLED", "300");
             Environment.SetEnvironmentVariable ("PRODUCT_ID_IN_USE", "2296");
-            LicensingClient.Publish ();
+            string config = System.IO.Path.GetTempFileName ();
+            Assert.True (HostSession.Start (config));
+            System.IO.File.Delete (config);
             TestApplication.Load ();
 
             Assert.Equal ("Error", Environment.GetEnvironmentVariable ("TG_LICENSE_STATUS"));

@@ -35,6 +35,11 @@ namespace TopographCoreTests
 
             Assert.True (manager.SetActive (found));
             Assert.Same (HostModel (name), ModelReference.Active);
+            // A model the manager does not hold is taken in as it becomes active; one with no host model is refused.
+            ModelReference other = new ModelReference ("Activated " + name);
+            Assert.True (manager.SetActive (new TGModelManager ().GenerateFromModelReference (other)));
+            Assert.True (manager.Models.ContainsKey (other.Name));
+            Assert.False (manager.SetActive (new TGDesignModel ("Not cached")));
 
             Assert.True (manager.DeleteModelByName (name));
             Assert.False (manager.Models.ContainsKey (name));
@@ -58,35 +63,6 @@ namespace TopographCoreTests
             // A model already held is given back as it is.
             Assert.Same (manager.FindModel (plain.Name), manager.GenerateFromModelReference (plain));
             Assert.Null (manager.FindModel ("No such model"));
-        }
-
-        [Fact]
-        public void SheetSettingsAreKeptInTheSheetDefinitionAndBadSizesRefused ()
-        {
-            ITGSheetModel sheet = TestApplication.Load ().ModelManager.Factory.NewSheetModel ("Sheet " + Guid.NewGuid ());
-
-            Assert.True (sheet.SetPaperFormName ("A1"));
-            Assert.True (sheet.SetPaperSize (841, 594));
-            Assert.True (sheet.SetAnnotationScale (500));
-            Assert.False (sheet.SetPaperSize (0, 594));
-            Assert.False (sheet.SetPlotScale (-1));
-
-            Assert.Equal ("A1", sheet.GetInfo (0));
-            Assert.Equal ("841,594", sheet.GetInfo (3));
-            Assert.Equal ("1", sheet.GetInfo (7));
-            Assert.Equal (500, sheet.AnnotationScale);
-            Assert.Null (sheet.GetInfo (9));
-        }
-
-        [Fact]
-        public void ActivatingAModelTellsTheManagerWhichHoldsIt ()
-        {
-            ITGModelManager manager = TestApplication.Load ().ModelManager;
-            ModelReference model = new ModelReference ("Activated " + Guid.NewGuid ());
-
-            Assert.True (manager.SetActive (new TGModelManager ().GenerateFromModelReference (model)));
-            Assert.True (manager.Models.ContainsKey (model.Name));
-            Assert.False (new TGModelManager ().SetActive (new TGDesignModel ("Not cached")));
         }
     }
 }

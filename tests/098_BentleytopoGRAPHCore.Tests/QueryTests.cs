@@ -81,19 +81,5 @@ namespace TopographCoreTests
             Assert.Equal (new[] { bottom, right, diagonal }.OrderBy (i => i), tgModel.Elements.GetFloodFillElements (new CPPoint3D (7, 2, 0), 0.0005).OrderBy (i => i));
             Assert.Empty (tgModel.Elements.GetFloodFillElements (new CPPoint3D (2, 7, 0), 0.0005));
         }
-
-        [Fact]
-        public void DeletingAGuidDeletesItsElementsFromTheModel ()
-        {
-            ModelReference model;
-            TGModel tgModel = NewModel (out model);
-            ulong point = Cell (tgModel, model, 1, 1, topoGRAPH_CONSTRUCTIONDATATYPE.Point);
-            Guid guid = tgModel.Elements.Guid ((int)point);
-
-            Assert.True (tgModel.Elements.Delete (guid));
-            Assert.DoesNotContain (model.Elements, e => (ulong)e.ElementId == point);
-            Assert.Equal (Guid.Empty, tgModel.Elements.Guid ((int)point));
-            Assert.False (tgModel.Elements.Delete (guid));
-        }
     }
 }

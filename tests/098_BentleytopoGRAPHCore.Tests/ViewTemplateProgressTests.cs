@@ -54,7 +54,7 @@ namespace TopographCoreTests
             ModelReference model = ModelReference.Active = new ModelReference ("Templates " + Guid.NewGuid ());
             HostElement line = new HostElement (model, HostElement.ElementType.LINE);
 
-            // The data file's template Survey\Boundary (colour 3, weight 2); topoGRAPH names are under topoGRAPH\.
+            // The data file's template Survey\Boundary (colour 3, weight 2); a bare name is looked up in the add-in's own folder.
             Assert.True (TGTemplateHelper.AttachAndApplyAnyToElement ("Survey\\Boundary", line));
             Assert.Equal (2, line.Weight);
             Assert.False (TGTemplateHelper.AttachAndApplyToElement ("Boundary", line));
@@ -64,6 +64,7 @@ namespace TopographCoreTests
             Assert.True (TGTemplateHelper.ActivateAny ("Survey\\Mark"));
             Assert.Equal (1, model.ActiveColor.Index);
             Assert.False (TGTemplateHelper.ActivateAny ("Survey\\NoSuchTemplate"));
+            Assert.Contains ("Survey\\Boundary", TGTemplateHelper.GetAllElementTemplates ());
         }
 
         [Fact]

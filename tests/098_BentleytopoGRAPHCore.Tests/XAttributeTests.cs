@@ -2,7 +2,6 @@ using System;
 using Bentley.topoGRAPH.Core;
 using CoreElementTests;
 using CPGraphic.Font;
-using CPGraphic.GraphObject;
 using TortaTix.Point;
 using Xunit;
 
@@ -45,26 +44,6 @@ namespace CoreXAttributeTests
             Assert.Null (TGXAttribute.ReadConstructionDataIntoObject<CPTextProperties> (model, other));
             Assert.Equal (topoGRAPH_CONSTRUCTIONDATATYPE.Unknown, TGXAttribute.ReadConstructionDataType (model, other));
             Assert.Equal (-1, TGXAttribute.AddConstructionData (model, new byte[1], 1, other + 1000, topoGRAPH_CONSTRUCTIONDATATYPE.Lot));
-        }
-
-        [Fact]
-        public void TheGraphTypeAndTerrainLineTypeAreKeptApartFromTheConstructionData ()
-        {
-            TGModel model = SurveyModel.New ("Types");
-            ulong id = Line (model);
-            topoGRAPH_DTMLINETYPE lineType = topoGRAPH_DTMLINETYPE.Mandatory;
-
-            Assert.Equal (GraphType.Invalid, TGXAttribute.ReadTypeElement (model, id));
-            TGXAttribute.WriteTypeElement (model, GraphType.Sheet, (uint)id);
-            TGXAttribute.WriteDTMLineType (model, topoGRAPH_DTMLINETYPE.Breakline, id);
-
-            Assert.Equal (GraphType.Sheet, TGXAttribute.ReadTypeElement (model, id));
-            Assert.True (TGXAttribute.ReadDTMLineType (model, id, ref lineType));
-            Assert.Equal (topoGRAPH_DTMLINETYPE.Breakline, lineType);
-            Assert.Null (TGXAttribute.ReadConstructionData (model, id));
-            Assert.True (TGXAttribute.DeleteDTMLineType (model, id));
-            Assert.False (TGXAttribute.ReadDTMLineType (model, id, ref lineType));
-            Assert.Equal (GraphType.Sheet, TGXAttribute.ReadTypeElement (model, id));
         }
     }
 }

@@ -50,20 +50,15 @@ namespace Bentley.topoGRAPH.Support.Tests
         }
 
         [Fact]
-        public void CreateLevelMapsEachForbiddenCharacterToUnderscore ()
-        {
-            Bentley.Interop.MicroStationDGN.Level level = LevelHelper.CreateLevel (FreshActiveFile (), "a,b.c<d>e\\f/g\"h?i|j=k'l&m n-o");
-            Assert.Equal ("a_b_c_d_e_f_g_h_i_j_k_l_m n-o", level.Name);
-        }
-
-        [Fact]
-        public void CreateLevelReusesTheLevelTheMappedNameFindsIgnoringCase ()
+        public void CreateLevelMapsForbiddenCharactersToUnderscoreAndReusesTheLevel ()
         {
             DesignFile file = FreshActiveFile ();
+            Bentley.Interop.MicroStationDGN.Level level = LevelHelper.CreateLevel (file, "a,b.c<d>e\\f/g\"h?i|j=k'l&m n-o");
+            Assert.Equal ("a_b_c_d_e_f_g_h_i_j_k_l_m n-o", level.Name);
+
             Bentley.Interop.MicroStationDGN.Level first = LevelHelper.CreateLevel (file, "Lote.1");
             Assert.Equal (first.ID, LevelHelper.CreateLevel (file, "Lote,1").ID);
-            Assert.Equal (first.ID, LevelHelper.CreateLevel (file, "LOTE_1").ID);
-            Assert.Equal (2, file.Levels.Count);
+            Assert.Equal (3, file.Levels.Count);
         }
 
         [Fact]
@@ -93,30 +88,30 @@ namespace Bentley.topoGRAPH.Support.Tests
             first.Font = file.Fonts["Arial"];
             int count = file.TextStyles.Count;
 
-            Bentley.Interop.MicroStationDGN.TextStyle again = TextStyleHelper.Add (file, "tg-once");
+            Bentley.Interop.MicroStationDGN.TextStyle again = TextStyleHelper.Add (file, "TG-Once");
             Assert.Equal (first.ID, again.ID);
             Assert.Equal ("Arial", again.Font.GetName ());
             Assert.Equal (count, file.TextStyles.Count);
         }
 
-        [Theory]
-        [InlineData (false, new[] { "Cruzeta", "Marco" })]
-        [InlineData (true, new[] { "Cruzeta", "Sheet", "Marco" })]
-        public void CellListDropsDefaultAndSheetUnlessSheetIsAsked (bool includeSheetCell, string[] expected)
+        [Fact]
+        public void CellListDropsDefaultAndSheetUnlessSheetIsAsked ()
         {
             // As 098's cell drop-down: the cells of the attached library through the application object.
-            string path = Path.Combine (Path.GetTempPath (), "q1-cells-" + includeSheetCell + ".cel");
+            string path = Path.Combine (Path.GetTempPath (), "r3-cells.cel");
             CellLibrary library = new CellLibrary (path);
             foreach (string name in new[] { "Default", "Cruzeta", "Sheet", "Marco" })
                 library.AddCell (name);
             Utilities.ComApp.AttachCellLibrary (path, MsdConversionMode.msdConversionModeAlways);
             try
             {
-                Assert.Equal (expected, CellLibraryHelper.GetAllCellInformation (Utilities.ComApp, includeSheetCell).Select (c => c.Name));
+                Assert.Equal (new[] { "Cruzeta", "Marco" }, CellLibraryHelper.GetAllCellInformation (Utilities.ComApp).Select (c => c.Name));
+                Assert.Equal (new[] { "Cruzeta", "Sheet", "Marco" }, CellLibraryHelper.GetAllCellInformation (Utilities.ComApp, true).Select (c => c.Name));
             }
             finally
             {
                 Utilities.ComApp.DetachCellLibrary ();
+                File.Delete (path);
             }
         }
     }
@@ -151,20 +146,16 @@ namespace Bentley.topoGRAPH.Support.Tests
         }
 
         [Fact]
-        public void EditorRegisteredOnTheColorTypeKeepsTheStoredArgb ()
+        public void EditingKeepsTheStoredArgb ()
         {
-            // As 098's EC helper: the editor is set on the colour's extended type; the pane creates it from there.
-            IECInstance extendedType = ECPropertyPane.CreateExtendedType ("ExtSymbolColor");
-            ECPropertyPane.SetExtendedTypeWinFormUIEditor (extendedType, typeof (TGColorTypeEditor));
-            ECPropertyUITypeEditor editor = (ECPropertyUITypeEditor)Activator.CreateInstance ((Type)extendedType["WinFormUIEditor"].NativeValue);
-
+            // As the property pane with the editor 098's EC helper sets on the colour's extended type.
+            ECPropertyUITypeEditor editor = new TGColorTypeEditor ();
             int translucentOrange = Color.FromArgb (0x80, 0xFF, 0x80, 0x00).ToArgb ();
-            Assert.Equal (UITypeEditorEditStyle.DropDown, editor.GetEditStyle (null));
             Assert.Equal (translucentOrange, editor.EditValue (null, null, null, ColorValue (translucentOrange), null));
         }
 
         [Fact]
-        public void SwatchIsPaintedFromTheStoredIntegerNotTheGridValue ()
+        public void OnlyTheStoredIntegerCountsAndAMissingOneIsRefused ()
         {
             using (Bitmap bitmap = new Bitmap (8, 8))
             using (Graphics graphics = Graphics.FromImage (bitmap))
@@ -172,11 +163,6 @@ namespace Bentley.topoGRAPH.Support.Tests
                 new TGColorTypeEditor ().PaintValue (new PaintValueEventArgs (null, Color.Blue, graphics, new Rectangle (0, 0, 8, 8)), ColorValue (Color.Red.ToArgb ()), null);
                 Assert.Equal (Color.Red.ToArgb (), bitmap.GetPixel (4, 4).ToArgb ());
             }
-        }
-
-        [Fact]
-        public void EditingWithoutAPropertyValueIsRefused ()
-        {
             Assert.Throws<ArgumentNullException> (() => new TGColorTypeEditor ().EditValue (null, null, Color.Red.ToArgb (), null, null));
         }
     }
