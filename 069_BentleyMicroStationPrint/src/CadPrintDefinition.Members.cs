@@ -410,10 +410,6 @@ namespace Bentley.MicroStation.Print {
 			return null == m_dgnState ? null : m_dgnState.ViewNames.ToArray();
 		}
 
-		/// <summary>
-		/// Scans the master model of the active design for the area modes that need element ranges:
-		/// the range of all its elements.
-		/// </summary>
 		/// <summary>The points of all the model's elements.</summary>
 		private static Bentley.Geometry.DPoint3d[] GetElementPoints(ModelReference model) {
 			List<Bentley.Geometry.DPoint3d> points = new List<Bentley.Geometry.DPoint3d>();
@@ -423,6 +419,10 @@ namespace Bentley.MicroStation.Print {
 			return points.ToArray();
 		}
 
+		/// <summary>
+		/// Scans the master model of the active design for the area modes that need element ranges:
+		/// the range of all its elements.
+		/// </summary>
 		private AutoAreaResult[] AutoAreaScanActiveDgn(AutoAreaParams autoAreaParams) {
 			ModelReference active = ModelReference.Active;
 			if (!autoAreaParams.ScanMasterModel || active.Elements.Count == 0) {

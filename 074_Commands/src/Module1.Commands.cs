@@ -111,20 +111,29 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The terrain element whose model holds the point (on a triangle, an edge or a vertex) and a working copy of its
-    /// DTM; null (and an error shown) when no terrain is under the point.
+    /// The point drapes on a triangle, an edge or a vertex of the terrain.
     /// </summary>
-    internal static DTMElement FindTerrain(DPoint3d point, out DTM dtm)
+    private static bool IsOnTerrain(DTMDrapedPoint draped)
+    {
+        return DTMDrapedPointCode.Triangle == draped.Code || DTMDrapedPointCode.PointOrSide == draped.Code;
+    }
+
+    /// <summary>
+    /// The terrain element whose model holds the point, a working copy of its DTM and the point draped on it; null
+    /// (and an error shown) when no terrain is under the point.
+    /// </summary>
+    internal static DTMElement FindTerrain(DPoint3d point, out DTM dtm, out DTMDrapedPoint draped)
     {
         foreach (DTMElement element in DTMElementManager.GetEnumerator(ModelReference.Active))
         {
             dtm = element.DTM;
-            DTMDrapedPointCode code = dtm.DrapePoint(point).Code;
-            if (DTMDrapedPointCode.Triangle == code || DTMDrapedPointCode.PointOrSide == code)
+            draped = dtm.DrapePoint(point);
+            if (IsOnTerrain(draped))
                 return element;
             dtm.Dispose();
         }
         dtm = null;
+        draped = null;
         ShowError("MSG_NoTerrain");
         return null;
     }
@@ -146,9 +155,9 @@ internal partial class Module1
     private static unsafe void PointAnalysisDataPoint(DPoint3d point)
     {
         DTM dtm;
-        if (null == FindTerrain(point, out dtm))
+        DTMDrapedPoint draped;
+        if (null == FindTerrain(point, out dtm, out draped))
             return;
-        DTMDrapedPoint draped = dtm.DrapePoint(point);
         dtm.Dispose();
         string x = FormatCoordinate(point.x), y = FormatCoordinate(point.y), z = FormatCoordinate(draped.Coordinates.z);
         string slope = (draped.Slope * 100).ToString("0.00", CultureInfo.CurrentCulture) + "%";
@@ -176,7 +185,7 @@ internal partial class Module1
     private static unsafe void StreamTraceDataPoint(DPoint3d point)
     {
         DTM dtm;
-        if (null == FindTerrain(point, out dtm))
+        if (null == FindTerrain(point, out dtm, out _))
             return;
         bool downStream = IsDownStream(s_streamTraceForm);
         DrainageTin tin = new DrainageTin(dtm, downStream);
@@ -206,7 +215,7 @@ internal partial class Module1
     private static unsafe void WaterShedDataPoint(DPoint3d point)
     {
         DTM dtm;
-        if (null == FindTerrain(point, out dtm))
+        if (null == FindTerrain(point, out dtm, out _))
             return;
         double area;
         DrainageTin tin = new DrainageTin(dtm, true);
@@ -238,7 +247,7 @@ internal partial class Module1
     private static unsafe void IdentifyTerrain(DPoint3d point, Action<IntPtr> startMain)
     {
         DTM dtm;
-        DTMElement element = FindTerrain(point, out dtm);
+        DTMElement element = FindTerrain(point, out dtm, out _);
         if (null == element)
             return;
         dtm.Dispose();
@@ -303,7 +312,7 @@ internal partial class Module1
             DTM dtm = element.DTM;
             DTMDrapedPoint draped = dtm.DrapePoint(point);
             dtm.Dispose();
-            if (DTMDrapedPointCode.Triangle != draped.Code && DTMDrapedPointCode.PointOrSide != draped.Code)
+            if (!IsOnTerrain(draped))
             {
                 ShowError("MSG_NoTerrain");
                 return;

@@ -72,7 +72,7 @@ internal partial class Module1
 
         private static double Cross(DPoint3d a, DPoint3d b, DPoint3d c)
         {
-            return (b.x - a.x) * (c.y - a.y) - (b.y - a.y) * (c.x - a.x);
+            return a.CrossProductToPointsXY(ref b, ref c);
         }
 
         /// <summary>
@@ -177,9 +177,10 @@ internal partial class Module1
                 if (slope <= Tolerance)
                     break;
                 int[] v = Triangles[t];
-                // The edge the ray leaves the triangle by: the nearest crossing ahead of the point.
+                // The edge the ray leaves the triangle by: the nearest crossing ahead of the point, else the first
+                // such edge the point is on (the water goes on from there).
                 double best = double.MaxValue;
-                int edge = -1;
+                int edge = -1, onEdge = -1;
                 for (int k = 0; k < 3; k++)
                 {
                     DPoint3d a = Vertices[v[k]], b = Vertices[v[(k + 1) % 3]];
@@ -192,20 +193,16 @@ internal partial class Module1
                         best = s;
                         edge = k;
                     }
-                }
-                // The point is on an edge the water leaves the triangle by: it goes on from there.
-                for (int k = 0; k < 3 && edge < 0; k++)
-                {
-                    DPoint3d a = Vertices[v[k]], b = Vertices[v[(k + 1) % 3]];
-                    double denom = d.x * (b.y - a.y) - d.y * (b.x - a.x);
-                    if (denom > Tolerance * slope && Math.Abs(Cross(a, b, p)) <= 1e-9 * (Square(b.x - a.x) + Square(b.y - a.y)))
-                    {
-                        best = 0;
-                        edge = k;
-                    }
+                    if (onEdge < 0 && Math.Abs(Cross(a, b, p)) <= 1e-9 * (Square(b.x - a.x) + Square(b.y - a.y)))
+                        onEdge = k;
                 }
                 if (edge < 0)
-                    break;
+                {
+                    if (onEdge < 0)
+                        break;
+                    best = 0;
+                    edge = onEdge;
+                }
                 int ea = v[edge], eb2 = v[(edge + 1) % 3];
                 DPoint3d q = new DPoint3d(p.x + d.x * best, p.y + d.y * best, 0);
                 q.z = Elevation(t, q.x, q.y);
@@ -237,10 +234,10 @@ internal partial class Module1
 
         private int AtVertex(DPoint3d q, int a, int b)
         {
-            double length = Math.Sqrt(Square(Vertices[a].x - Vertices[b].x) + Square(Vertices[a].y - Vertices[b].y));
-            if (Math.Sqrt(Square(q.x - Vertices[a].x) + Square(q.y - Vertices[a].y)) <= 1e-7 * length)
+            double length = Vertices[a].DistanceXY(Vertices[b]);
+            if (q.DistanceXY(Vertices[a]) <= 1e-7 * length)
                 return a;
-            if (Math.Sqrt(Square(q.x - Vertices[b].x) + Square(q.y - Vertices[b].y)) <= 1e-7 * length)
+            if (q.DistanceXY(Vertices[b]) <= 1e-7 * length)
                 return b;
             return -1;
         }
@@ -332,7 +329,7 @@ internal partial class Module1
                 foreach (int other in new[] { v[(k + 1) % 3], v[(k + 2) % 3] })
                 {
                     DPoint3d o = Vertices[other];
-                    double drop = (v0.z - o.z) / Math.Sqrt(Square(o.x - v0.x) + Square(o.y - v0.y));
+                    double drop = (v0.z - o.z) / v0.DistanceXY(o);
                     if (drop > steepest)
                     {
                         steepest = drop;

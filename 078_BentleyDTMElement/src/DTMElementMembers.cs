@@ -101,18 +101,13 @@ namespace Bentley.DTM.Element
         {
             get
             {
-                DPoint3d low = new DPoint3d (double.MaxValue, double.MaxValue, double.MaxValue);
-                DPoint3d high = new DPoint3d (-double.MaxValue, -double.MaxValue, -double.MaxValue);
+                List<DPoint3d> all = new List<DPoint3d> ();
                 Data.Dtm.BrowsePoints (new Bentley.Civil.DTM.PointsBrowsingCriteria (), delegate (DPoint3d[] points, object arg)
                     {
-                    foreach (DPoint3d p in points)
-                        {
-                        low = new DPoint3d (Math.Min (low.x, p.x), Math.Min (low.y, p.y), Math.Min (low.z, p.z));
-                        high = new DPoint3d (Math.Max (high.x, p.x), Math.Max (high.y, p.y), Math.Max (high.z, p.z));
-                        }
+                    all.AddRange (points);
                     return true;
                     }, null);
-                return new DRange3d (low, high);
+                return DRange3d.FromPoints (all.ToArray ());
             }
         }
 

@@ -186,6 +186,12 @@ namespace Bentley.DTM.Element
             return DTMSubElementNames.Nodes (nodeIn, children);
         }
 
+        /// <summary>Whether either the major or the minor contours show.</summary>
+        private bool ContoursVisible ()
+        {
+            return (null != m_majorElement && m_majorElement.Visible) || (null != m_minorElement && m_minorElement.Visible);
+        }
+
         public virtual int GetImageIndex (NavigatorNode nodeIn, ImageType imageTypeIn)
         {
             bool visible = m_contourRoot ? ContoursVisible () : m_subElement.Visible;
@@ -219,18 +225,6 @@ namespace Bentley.DTM.Element
                 && (propertyValue.Instance.ClassDefinition.Name == "MstnRenderingMaterial" || propertyValue.Instance.ClassDefinition.Name == "MstnAssignedMaterial"))
                 return PresentationFilterReturnValue.Hide;
             return PresentationFilterReturnValue.Show;
-        }
-    }
-}
-
-namespace Bentley.DTM.Element
-{
-    internal partial class DTMContourNavObject
-    {
-        /// <summary>Whether either the major or the minor contours show.</summary>
-        private bool ContoursVisible ()
-        {
-            return (null != m_majorElement && m_majorElement.Visible) || (null != m_minorElement && m_minorElement.Visible);
         }
     }
 }

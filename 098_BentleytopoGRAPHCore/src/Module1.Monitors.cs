@@ -22,10 +22,10 @@ internal unsafe partial class Module1
     private static extern int viewManager_dropViewMonitor(Bentley.Ustn.IViewManager* viewManager, TGViewMonitor* monitor);
 
     [DllImport("ustation.dll", CallingConvention = CallingConvention.Cdecl)]
-    private static extern int viewManager_addViewTransients(Bentley.Ustn.IViewManager* viewManager, ViewTransients* transients);
+    private static extern int viewManager_addTransients(Bentley.Ustn.IViewManager* viewManager, ViewTransients* transients);
 
     [DllImport("ustation.dll", CallingConvention = CallingConvention.Cdecl)]
-    private static extern int viewManager_dropViewTransients(Bentley.Ustn.IViewManager* viewManager, ViewTransients* transients);
+    private static extern int viewManager_dropTransients(Bentley.Ustn.IViewManager* viewManager, ViewTransients* transients);
 
     [DllImport("ustation.dll", CallingConvention = CallingConvention.Cdecl)]
     private static extern Bentley.Ustn.IViewManager* viewManager_get();
@@ -84,14 +84,14 @@ internal unsafe partial class Module1
         if (s_viewTransients != null)
             return;
         s_viewTransients = NewBlock<ViewTransients>();
-        viewManager_addViewTransients(viewManager_get(), s_viewTransients);
+        viewManager_addTransients(viewManager_get(), s_viewTransients);
     }
 
     internal static void UnregisterTransientView()
     {
         if (s_viewTransients == null)
             return;
-        viewManager_dropViewTransients(viewManager_get(), s_viewTransients);
+        viewManager_dropTransients(viewManager_get(), s_viewTransients);
         FreeBlock(s_viewTransients);
         s_viewTransients = null;
     }

@@ -153,11 +153,7 @@ internal unsafe partial class Module1
 
     internal static char* CopyCharsSafe(char* destination, uint size, char* source, uint count)
     {
-        if (count > size)
-            throw new ArgumentOutOfRangeException("count");
-        for (uint i = 0; i < count; i++)
-            destination[i] = source[i];
-        return destination;
+        return MoveCharsSafe(destination, size, source, count);
     }
 
     internal static char* MoveCharsSafe(char* destination, uint size, char* source, uint count)

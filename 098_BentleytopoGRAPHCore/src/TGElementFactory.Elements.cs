@@ -55,7 +55,7 @@ namespace Bentley.topoGRAPH.Core
         public virtual int CreateArc(ITGModel model, CPPoint3D start, CPPoint3D center, CPPoint3D end,
                                      int useRadius, double radius, int view, Guid guid)
         {
-            double r = useRadius != 0 ? radius : Math.Sqrt(Square(start.X - center.X) + Square(start.Y - center.Y));
+            double r = useRadius != 0 ? radius : center.GetDistance(start);
             double a1 = Math.Atan2(start.Y - center.Y, start.X - center.X);
             double a2 = Math.Atan2(end.Y - center.Y, end.X - center.X);
             if (a2 <= a1)
@@ -352,9 +352,10 @@ namespace Bentley.topoGRAPH.Core
                 : new HostElement(model.GetModelReference(), type);
             element.Text = text;
             foreach (CPPoint3D point in points)
-                element.Points.Add(new DPoint3d(Utilities.ConvertMasterUnitsToUors(point.X, model.GetModelRef()),
-                                                Utilities.ConvertMasterUnitsToUors(point.Y, model.GetModelRef()),
-                                                Utilities.ConvertMasterUnitsToUors(point.Z, model.GetModelRef())));
+            {
+                _dPoint3d uors = Utilities.ConvertToDPoint3d(point, model.GetModelRef());
+                element.Points.Add(new DPoint3d(uors.x, uors.y, uors.z));
+            }
             UpdateElementProperties(element);
             Ustn.Element.XAttributeHandlerId handlerId;
             element.XAttributes.Add(new Bentley.Internal.MicroStation.Elements.XAttribute((uint)*(int*)this[&handlerId], 0, guid.ToByteArray()) { ElemRefPtr = element.ElemRef });
@@ -392,15 +393,9 @@ namespace Bentley.topoGRAPH.Core
                 elem.Weight = _lineWeight;
         }
 
-        private static double Square(double value)
-        {
-            return value * value;
-        }
-
         private static bool Collinear(CPPoint3D a, CPPoint3D b, CPPoint3D c)
         {
-            double cross = (b.X - a.X) * (c.Y - a.Y) - (b.Y - a.Y) * (c.X - a.X);
-            return Math.Abs(cross) < 1e-12;
+            return Math.Abs(TortaTix.PointCloud.Contours.CPTriangularMesh.Side(a, b, c)) < 1e-12;
         }
 
         private static CPPoint3D OnEllipse(CPPoint3D center, double axis1, double axis2, double angle)

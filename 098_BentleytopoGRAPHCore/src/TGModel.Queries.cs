@@ -62,15 +62,20 @@ namespace Bentley.topoGRAPH.Core
         }
 
         /// <summary>
+        /// The type stored on the host model; null when none is stored or there is no model.
+        /// </summary>
+        internal static topoGRAPH_MODELTYPE? StoredModelType(ModelReference model)
+        {
+            HostXAttribute stored = model == null ? null : model.XAttributes.FirstOrDefault(x => x.HandlerId == ModelHandlerId);
+            return stored == null ? (topoGRAPH_MODELTYPE?)null : (topoGRAPH_MODELTYPE)BitConverter.ToInt32(stored.ReadRawData(), 0);
+        }
+
+        /// <summary>
         /// The type stored on the host model; NullType when none is stored or no model is cached.
         /// </summary>
         protected virtual topoGRAPH_MODELTYPE getModelType()
         {
-            ModelReference model = GetModelReference();
-            HostXAttribute stored = model == null ? null : model.XAttributes.FirstOrDefault(x => x.HandlerId == ModelHandlerId);
-            if (stored == null)
-                return topoGRAPH_MODELTYPE.NullType;
-            return (topoGRAPH_MODELTYPE)BitConverter.ToInt32(stored.ReadRawData(), 0);
+            return StoredModelType(GetModelReference()) ?? topoGRAPH_MODELTYPE.NullType;
         }
 
         /// <summary>

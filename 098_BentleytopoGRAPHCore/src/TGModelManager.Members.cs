@@ -89,10 +89,7 @@ namespace Bentley.topoGRAPH.Core
             ModelReference model = ModelReference.FromHandle((IntPtr)modelRef);
             if (model == null)
                 return topoGRAPH_MODELTYPE.NullType;
-            Bentley.Internal.MicroStation.Elements.XAttribute stored = model.XAttributes.FirstOrDefault(x => x.HandlerId == TGModel.ModelHandlerId);
-            if (stored != null)
-                return (topoGRAPH_MODELTYPE)BitConverter.ToInt32(stored.ReadRawData(), 0);
-            return model.ModelType == DgnModelType.Sheet ? topoGRAPH_MODELTYPE.SheetModel : topoGRAPH_MODELTYPE.DesignModel;
+            return TGModel.StoredModelType(model) ?? (model.ModelType == DgnModelType.Sheet ? topoGRAPH_MODELTYPE.SheetModel : topoGRAPH_MODELTYPE.DesignModel);
         }
     }
 }

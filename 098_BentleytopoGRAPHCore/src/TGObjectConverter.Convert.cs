@@ -162,9 +162,10 @@ namespace Bentley.topoGRAPH.Core
                 return 0;
             HostElement header = new HostElement(model.GetModelReference(), type);
             if (group.Value != null)
-                header.Points.Add(new DPoint3d(Utilities.ConvertMasterUnitsToUors(group.Value.X, model.GetModelRef()),
-                                               Utilities.ConvertMasterUnitsToUors(group.Value.Y, model.GetModelRef()),
-                                               Utilities.ConvertMasterUnitsToUors(group.Value.Z, model.GetModelRef())));
+            {
+                _dPoint3d origin = Utilities.ConvertToDPoint3d(group.Value, model.GetModelRef());
+                header.Points.Add(new DPoint3d(origin.x, origin.y, origin.z));
+            }
             foreach (HostElement component in components)
                 component.IsComplexComponent = true;
             if (levelId > 0)

@@ -82,7 +82,7 @@ namespace Bentley.topoGRAPH.Core
         /// </summary>
         public static bool AttachAndApplyToIndividualElement(string name, Ele element)
         {
-            return AttachAndApplyAnyToElement(pathFromTGName(name), element);
+            return AttachAndApplyToElement(name, element);
         }
 
         /// <summary>Whether the element template tree holds a template of that name.</summary>

@@ -57,7 +57,6 @@ namespace Bentley.ECObjects.Lightweight
             return property;
         }
 
-
         /// <summary>A boolean property shown with the given texts for true and false.</summary>
         public static LightweightProperty CreateBooleanProperty (string name, string displayLabel, LightweightBooleanType type, object propertyData, int priority, IECInstance category, bool isReadOnly, string trueString, string falseString)
         {

@@ -64,11 +64,12 @@ namespace Bentley.Interop.MicroStationDGN
         {
             Text = Name;
             Bentley.Internal.MicroStation.Elements.Element header = base.AddToModel (model);
-            foreach (Element element in m_subElements ?? new List<Element> ())
-                element.AddToModel (model).IsComplexComponent = true;
             int before = model.Elements.Count;
             if (null == m_subElements)
                 AddTo (model);
+            else
+                foreach (Element element in m_subElements)
+                    element.AddToModel (model);
             for (int i = before; i < model.Elements.Count; i++)
                 model.Elements[i].IsComplexComponent = true;
             return header;

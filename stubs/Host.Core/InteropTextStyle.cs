@@ -22,6 +22,13 @@ namespace Bentley.Interop.MicroStationDGN
             get { return Bentley.Internal.MicroStation.TextStyle.GetAll (false).IndexOf (Style) + 1; }
         }
 
+        /// <summary>The file's style of that ID; null for none (0, the default) or an unknown one.</summary>
+        internal static TextStyle FromID (int id)
+        {
+            System.Collections.Generic.List<Bentley.Internal.MicroStation.TextStyle> styles = Bentley.Internal.MicroStation.TextStyle.GetAll (false);
+            return id >= 1 && id <= styles.Count ? new TextStyle (styles[id - 1]) : null;
+        }
+
         public Bentley.Internal.MicroStation.MstnFont Font
         {
             get { return null == Style.FontName ? null : new Bentley.Interop.MicroStationDGN.Fonts ()[Style.FontName]; }

@@ -14,12 +14,7 @@ namespace Bentley.Interop.MicroStationDGN
         /// <summary>The text's style: the file's style of the element's style id; null for the default.</summary>
         public TextStyle TextStyle
         {
-            get
-            {
-                System.Collections.Generic.List<Bentley.Internal.MicroStation.TextStyle> styles = Bentley.Internal.MicroStation.TextStyle.GetAll (false);
-                int index = m_element.TextStyleId - 1;
-                return index >= 0 && index < styles.Count ? new TextStyle (styles[index]) : null;
-            }
+            get { return TextStyle.FromID (m_element.TextStyleId); }
             set { m_element.TextStyleId = null == value ? 0 : value.ID; }
         }
     }

@@ -434,7 +434,6 @@ EXPORT int textModifyState_getFoundCount (void *state) { return AT (state, 0, in
 EXPORT int textModifyState_getReplaceCount (void *state) { return AT (state, 4, int); }
 EXPORT void *textModifyState_delete (void *state, uint32_t flags) { if (flags & 1) ustn_delete (state); return state; }
 EXPORT void *viewManager_get (void) { return s_viewManager; }
-EXPORT void viewManager_dropTransients (void *viewManager, void *transients) { }
 EXPORT void *fenceManager_get (void) { return s_fence; }
 EXPORT int fenceManager_isActive (void *fenceManager) { return AT (fenceManager, 0, int) != 0; }
 EXPORT int fenceManager_getLock (void *fenceManager, int lock) { return lock >= 511 && lock <= 513 ? AT (fenceManager, 4 * (lock - 510), int) : 0; }
@@ -753,6 +752,9 @@ static int s_nextFileId = 1;
 
 static size_t wlen (const uint16_t *s) { size_t n = 0; while (s != NULL && s[n]) n++; return n; }
 static uint16_t *wdup (const uint16_t *s) { size_t n = wlen (s); uint16_t *d = malloc ((n + 1) * 2); memcpy (d, s, n * 2); d[n] = 0; return d; }
+/* Copies at most size - 1 characters and the terminator. */
+static void wcopy (uint16_t *to, const uint16_t *from, int size) { int i = 0; for (; from != NULL && from[i] && i < size - 1; i++) to[i] = from[i]; to[i] = 0; }
+static int wequal (const uint16_t *a, const uint16_t *b) { for (; *a && *a == *b; a++, b++); return *a == *b; }
 static int wcaseeq (const uint16_t *a, const uint16_t *b)
 {
     for (;; a++, b++)
@@ -1592,8 +1594,8 @@ EXPORT int txnManager_addTxnMonitor (void *m) { return monitor_add (MONITOR_TXN,
 EXPORT int txnManager_dropTxnMonitor (void *m) { return monitor_drop (MONITOR_TXN, m); }
 EXPORT int viewManager_addViewMonitor (void *vm, void *m) { return monitor_add (MONITOR_VIEW, m); }
 EXPORT int viewManager_dropViewMonitor (void *vm, void *m) { return monitor_drop (MONITOR_VIEW, m); }
-EXPORT int viewManager_addViewTransients (void *vm, void *t) { return monitor_add (MONITOR_TRANSIENTS, t); }
-EXPORT int viewManager_dropViewTransients (void *vm, void *t) { return monitor_drop (MONITOR_TRANSIENTS, t); }
+EXPORT int viewManager_addTransients (void *vm, void *t) { return monitor_add (MONITOR_TRANSIENTS, t); }
+EXPORT int viewManager_dropTransients (void *vm, void *t) { return monitor_drop (MONITOR_TRANSIENTS, t); }
 EXPORT int expressionManager_addProvider (void *p) { return monitor_add (MONITOR_EXPRESSION, p); }
 EXPORT int expressionManager_dropProvider (void *p) { return monitor_drop (MONITOR_EXPRESSION, p); }
 
@@ -1604,13 +1606,11 @@ static uint16_t s_statusText[STATUS_FIELDS][STATUS_SIZE];
 EXPORT void mdlOutput_statusFieldW (int field, const uint16_t *text)
 {
     if (field < 0 || field >= STATUS_FIELDS) return;
-    int n = 0;
-    for (; text != NULL && text[n] && n < STATUS_SIZE - 1; n++) s_statusText[field][n] = text[n];
-    s_statusText[field][n] = 0;
+    wcopy (s_statusText[field], text, STATUS_SIZE);
     int start = 1;
-    for (int i = 0; i < n; i++)
+    for (const uint16_t *t = s_statusText[field]; *t; t++)
     {
-        uint16_t c = text[i];
+        uint16_t c = *t;
         if (c == '\r') continue;
         if (start && c != '\n') printf ("Status: "), start = 0;
         if (c == '\n') { if (!start) putchar ('\n'); start = 1; }
@@ -1623,10 +1623,8 @@ EXPORT void mdlOutput_statusFieldW (int field, const uint16_t *text)
 EXPORT int mdlOutput_getStatusFieldW (int field, uint16_t *buffer, int size)
 {
     if (field < 0 || field >= STATUS_FIELDS || buffer == NULL || size <= 0) return 0;
-    int n = 0;
-    for (; s_statusText[field][n] && n < size - 1; n++) buffer[n] = s_statusText[field][n];
-    buffer[n] = 0;
-    return n;
+    wcopy (buffer, s_statusText[field], size);
+    return (int) wlen (buffer);
 }
 
 /* The licensing client: no licence can be had here, so every call is refused (status 1, no instance). The host
@@ -1682,8 +1680,6 @@ EXPORT int mdlView_getRotation (double *rotation, int view)
 typedef struct { uint16_t name[128], description[256], nameSpace[128]; ViewInfoBlock info; } NamedView;
 static NamedView s_namedViews[MAX_NAMEDVIEWS];
 static int s_namedViewCount;
-static void wcopy (uint16_t *to, const uint16_t *from, int size) { int i = 0; for (; from != NULL && from[i] && i < size - 1; i++) to[i] = from[i]; to[i] = 0; }
-static int wequal (const uint16_t *a, const uint16_t *b) { for (; *a && *a == *b; a++, b++); return *a == *b; }
 static NamedView *findNamedView (const uint16_t *name, const uint16_t *nameSpace)
 {
     for (int i = 0; i < s_namedViewCount; i++)

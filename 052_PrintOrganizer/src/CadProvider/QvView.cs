@@ -1200,11 +1200,6 @@ namespace PrintOrganizer.CadProvider
         }
 
         /// <summary>
-        /// Ends a graphic element and performs another action
-        /// </summary>
-        /// <param name="elem">The Cell</param>
-        /// <param name="assignElementToView">Whether or not the element is added to the view immediately</param>
-        /// <summary>
         /// Adds a raster of width x height texels (RGBA, or RGB with no alpha) spanning the two corners.
         /// </summary>
         public unsafe void AddRgbaRaster(bool isRGBA, int width, int height, DPoint2d lowerLeft, DPoint2d upperRight, byte* texels)
@@ -1226,6 +1221,11 @@ namespace PrintOrganizer.CadProvider
             qv_assignElementToView(m_view, elem, 0);
         }
 
+        /// <summary>
+        /// Ends a graphic element and performs another action
+        /// </summary>
+        /// <param name="elem">The Cell</param>
+        /// <param name="assignElementToView">Whether or not the element is added to the view immediately</param>
         public void EndComplex(IntPtr elem, bool assignElementToView)
         {
             // qv_endComplex closes only the complex group and leaves the element open.

@@ -78,9 +78,10 @@ namespace Bentley.MicroStation.Print
             {
             foreach (System.Reflection.PropertyInfo property in GetType ().GetProperties ())
                 {
-                if (!property.CanWrite || !IsCfgVarDefined (property.Name))
+                string value = property.CanWrite ? Bentley.Internal.MicroStation.Interop.MdlConfigVar.GetExpandedConfigVar (CfgVarName (property.Name)) : null;
+                if (string.IsNullOrEmpty (value))
                     continue;
-                string value = Bentley.Internal.MicroStation.Interop.MdlConfigVar.GetExpandedConfigVar (CfgVarName (property.Name)).Trim ();
+                value = value.Trim ();
                 if (typeof (bool) == property.PropertyType)
                     property.SetValue (this, "1" == value || "true".Equals (value, StringComparison.OrdinalIgnoreCase), null);
                 else if (typeof (int) == property.PropertyType)
