@@ -107,6 +107,20 @@ namespace Bentley.Civil.DTM
         }
 
         /// <summary>
+        /// The xyz range of the model's points: its random points and the points of its features that are not
+        /// deleted (all zero for an empty model).
+        /// </summary>
+        public DRange3d Range3d
+        {
+            get
+            {
+                TinModel model = Model;
+                DPoint3d[] points = model.RandomPoints.Concat (model.Features.Where (f => !f.Deleted && f.Points != null).SelectMany (f => f.Points)).ToArray ();
+                return points.Length == 0 ? new DRange3d () : DRange3d.FromPoints (points);
+            }
+        }
+
+        /// <summary>
         /// Adds random points.
         /// </summary>
         public void AddPoints (IEnumerable<DPoint3d> points)

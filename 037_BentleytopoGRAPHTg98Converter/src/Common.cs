@@ -2,14 +2,14 @@ using System;
 using CPGraphic.Document;
 using TortaTix;
 using TortaTix.Surveying;
+using TortaTix.Equation;
 using SysaNix;
-using TortaTix.Surveying.Coordinates.Reference;
 namespace Bentley.topoGRAPH.Tg98Converter
 {
     /// <summary>
     /// Class of constant and/or auxiliary variables in legacy conversion.
     /// </summary>
-    public class Common
+    public partial class Common
     {
         /// <summary>
         /// Enumeration with legacy kind of conversion.
@@ -129,7 +129,7 @@ namespace Bentley.topoGRAPH.Tg98Converter
                     {
                         // Drawing files have no dedicated document class and become a plain
                         // document of type Surveying.
-                        result = new CPGraphDoc(null, name, description, null, GraphDocType.Surveying, "");
+                        result = new CPGraphDoc(null, name, description, null, GraphDocType.Base, "");
                     }
                     break;
             }

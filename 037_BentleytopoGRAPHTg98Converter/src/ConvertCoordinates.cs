@@ -1,18 +1,14 @@
 using System;
 using System.Windows.Forms;
-using TgEntitiesLibrary;
-using TgShapesLibrary;
 using SysaNix;
 using TortaTix;
 using CPGraphic;
 using CPGraphic.Document;
-using TortaTix.Surveying.Coordinates.Reference;
 using TortaTix.Surveying.GeoDatum;
-using CPGraphic.Document.Configuration;
 
 namespace Bentley.topoGRAPH.Tg98Converter
 {
-    public class ConvertCoordinates
+    public partial class ConvertCoordinates
     {
         ConvertionResult<CoordinateInfo> result;
         unsafe CTgInfoDado* info;

@@ -1,7 +1,6 @@
 using System;
 using SysaNix;
 using TortaTix.Surveying.GeoDatum;
-using TgEntitiesLibrary;
 
 namespace Bentley.topoGRAPH.Tg98Converter
 {

@@ -3,25 +3,13 @@ namespace Bentley.topoGRAPH.Tg98Converter
     using System;
     using System.Runtime.InteropServices;
     using System.Security.Permissions;
-    using Bentley.SysaNix.ShapeObject;
-    using Bentley.SysaNix.Geometry.Entities;
-    using Bentley.SysaNix.PInvoke;
-    using Bentley.SysaNix.Geometry.Entities.Path;
-    using Bentley.TortaTix;
-    using Bentley.TortaTix.Point;
-    using Bentley.TortaTix.Curve;
-    using Bentley.TortaTix.Curve.Line;
-    using Bentley.TortaTix.Path;
-    using Bentley.CPGraphic.Layer;
-    using Bentley.CPGraphic.Font;
-    using Bentley.CPGraphic.Style;
-    using Bentley.CPGraphic.Document;
-    using Bentley.CPGraphic.GraphObject;
-    using Bentley.CPGraphic.GraphObject.GraphText;
-    using Bentley.CPGraphic.GraphObject.Shape;
-    using Bentley.CPGraphic.GraphObject.Shape.Polygon;
-    using Bentley.CPGraphic.GraphObject.MultiLineText;
-    using ObjectsPlus;
+    using TortaTix;
+    using TortaTix.Point;
+    using CPGraphic.Layer;
+    using CPGraphic.Font;
+    using CPGraphic.Style;
+    using CPGraphic.Document;
+    using CPGraphic.GraphObject;
     /// <summary>
     /// Class for drawings convertion.
     /// </summary>
@@ -376,7 +364,7 @@ namespace Bentley.topoGRAPH.Tg98Converter
             // An object whose layer cannot be resolved is skipped before its style or points are
             // read.
             CPStyleLine cpStyleLine = (CPStyleLine)this.GetStyle(Module1.GetGraphicObjectStyle((CTgObjetoGrafico*)polyline), StyleType.Line, graphDoc);
-            PolylineType polylineType = PolylineType.Strait;
+            PolylineType polylineType = PolylineType.Polyline;
             // Curve type 2 takes precedence over the closed flag, so a closed spline is still
             // created as a spline.
             if (Module1.GetPolylineCurveType(polyline) == 2)
@@ -385,7 +373,7 @@ namespace Bentley.topoGRAPH.Tg98Converter
             }
             else if (Module1.GetPolylineClosedFlag(polyline) == 1)
             {
-                polylineType = PolylineType.Closed;
+                polylineType = PolylineType.Polygon;
             }
             // Points are scaled with the current view's scales, so the view method must have set
             // them beforehand.
@@ -404,7 +392,7 @@ namespace Bentley.topoGRAPH.Tg98Converter
             CPStyleLine cpStyleLine = (CPStyleLine)this.GetStyle(Module1.GetGraphicObjectStyle((CTgObjetoGrafico*)rectangle), StyleType.Line, graphDoc);
             NativePointBuffer* points = Module1.GetRectanglePoints(rectangle, this.drawingScale, this.horizontalScale, this.verticalScale);
             CTgAtrLinha* atrLinha = Module1.GetLineAttribute((CTgObjetoGrafico*)rectangle, 0u);
-            return this.CreatePolyline(layer, cpStyleLine, PolylineType.Strait, graphDoc, addToLayer, points, atrLinha);
+            return this.CreatePolyline(layer, cpStyleLine, PolylineType.Polyline, graphDoc, addToLayer, points, atrLinha);
         }
 
         unsafe private CPGraphObject ConvertTransicao(CTgTransicao* curve, CPGraphDoc graphDoc, bool addToLayer)
@@ -417,7 +405,7 @@ namespace Bentley.topoGRAPH.Tg98Converter
             // The wrapper block sits at the origin with rotation 0 and scale 1. Child coordinates
             // are therefore kept as they are.
             CPPoint3D point = new CPPoint3D(0, 0, 0);
-            CPGraphBlock block = new CPGraphBlock(layer, null, point, 0, 1, GraphType.SymbolGraph, addToLayer);
+            CPGraphBlock block = new CPGraphBlock(layer, null, point, 0, 1, GraphType.Symbol, addToLayer);
             CTgListaObjetosGraficos* objectList = Module1.GetTransitionObjects(curve);
             this.ConvertObjects(objectList, graphDoc, block);
             return block;
@@ -430,7 +418,7 @@ namespace Bentley.topoGRAPH.Tg98Converter
                 return null;
             }
             CPPoint3D point = new CPPoint3D(0, 0, 0);
-            CPGraphBlock block = new CPGraphBlock(layer, null, point, 0, 1, GraphType.SymbolGraph, addToLayer);
+            CPGraphBlock block = new CPGraphBlock(layer, null, point, 0, 1, GraphType.Symbol, addToLayer);
             // The alignment's children are read through the block accessor.
             CTgListaObjetosGraficos* objectList = Module1.GetBlockObjects((CTgBloco*)alignment);
             this.ConvertObjects(objectList, graphDoc, block);
@@ -445,7 +433,7 @@ namespace Bentley.topoGRAPH.Tg98Converter
                 return null;
             }
             CPPoint3D point = new CPPoint3D(0, 0, 0);
-            CPGraphBlock cpBlock = new CPGraphBlock(layer, null, point, 0, 1, GraphType.SymbolGraph, addToLayer);
+            CPGraphBlock cpBlock = new CPGraphBlock(layer, null, point, 0, 1, GraphType.Symbol, addToLayer);
             CTgListaObjetosGraficos* objectList = Module1.GetBlockObjects(block);
             this.ConvertObjects(objectList, graphDoc, cpBlock);
             return cpBlock;
@@ -465,7 +453,7 @@ namespace Bentley.topoGRAPH.Tg98Converter
                 CPStyleLine cpStyleLine = (CPStyleLine)this.GetStyle(Module1.GetGraphicObjectStyle((CTgObjetoGrafico*)hach), StyleType.Line, graphDoc);
                 NativePointBuffer* points = Module1.GetHatchBorderPoints(hach, this.drawingScale, this.horizontalScale, this.verticalScale);
                 CTgAtrLinha* atrLinha = Module1.GetLineAttribute((CTgObjetoGrafico*)hach, 0u);
-                return this.CreatePolyline(layer, cpStyleLine, PolylineType.Strait, graphDoc, addToLayer, points, atrLinha);                
+                return this.CreatePolyline(layer, cpStyleLine, PolylineType.Polyline, graphDoc, addToLayer, points, atrLinha);                
             }
             return null;
         }
@@ -483,7 +471,7 @@ namespace Bentley.topoGRAPH.Tg98Converter
                 }
                 CPStyleLine cpStyleLine = (CPStyleLine)this.GetStyle(Module1.GetGraphicObjectStyle((CTgObjetoGrafico*)table), StyleType.Line, graphDoc);
                 CTgAtrLinha* atrLinha = Module1.GetLineAttribute((CTgObjetoGrafico*)table, 0u);
-                return this.CreatePolyline(layer, cpStyleLine, PolylineType.Closed, graphDoc, addToLayer, points, atrLinha);
+                return this.CreatePolyline(layer, cpStyleLine, PolylineType.Polygon, graphDoc, addToLayer, points, atrLinha);
             }
             return null;
         }

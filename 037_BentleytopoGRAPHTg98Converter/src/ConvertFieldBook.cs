@@ -113,7 +113,7 @@ namespace Bentley.topoGRAPH.Tg98Converter
             double? slopeDistance = new double?(Common.GetValue(Module1.qw(legacyPoint, -1)));
             sightedPoint.SlopeDistance = slopeDistance;
             // Every converted point is marked as Stadia, whatever the legacy reading was.
-            sightedPoint.TypeOfReading = ReadingType.Stadia;
+            sightedPoint.TypeOfReading = ReadingType.Clockwise;
             sightedPoint.TypeOfSight = this.ConvertSightType(Module1.qv(legacyPoint));
             double? horizontalDistance = new double?(Common.GetValue(Module1.qu(legacyPoint, -1, 0)));
             sightedPoint.HorizontalDistance = horizontalDistance;
@@ -134,30 +134,30 @@ namespace Bentley.topoGRAPH.Tg98Converter
         {
             if (legacyType == -1)
             {
-                return SightType.None;
+                return SightType.Unknown;
             }
             switch (legacyType)
             {
                 case 0:
-                    return SightType.Foresight;
+                    return SightType.ForeSight;
 
                 case 1:
                     return SightType.Intersection;
 
                 // Codes 2 and 5 both map to Borehole; -1 and any unlisted code give None.
                 case 2:
-                    return SightType.Borehole;
+                    return SightType.Auxiliary;
 
                 case 3:
-                    return SightType.WallJoint;
+                    return SightType.Auxiliary;
 
                 case 4:
-                    return SightType.SideSight;
+                    return SightType.RadialShot;
 
                 case 5:
-                    return SightType.Borehole;
+                    return SightType.Auxiliary;
             }
-            return SightType.None;
+            return SightType.Unknown;
         }
 
         private void FillFieldBooks(List<ConvertionResult<FieldBookInfo>> fieldBooks, List<ConvertionResult<SurveyInfo<CPSurveyTraverse>>> traverses, List<ConvertionResult<SurveyInfo<CPSurveyRadialShots>>> radialShots)

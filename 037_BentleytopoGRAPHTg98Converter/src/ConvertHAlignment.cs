@@ -40,7 +40,7 @@ namespace Bentley.topoGRAPH.Tg98Converter
             // The result document is cast to CPGraphDocRoad, so a non-road document throws
             // InvalidCastException here.
             currentHalignment.IsImported = true;
-            ((CPGraphDocRoad)result.GraphDoc).Settings.RoadSettings.StakingNotation = StakingNotation.StakingNotation_Interval;
+            ((CPGraphDocRoad)result.GraphDoc).Settings.RoadSettings.StakingNotation = StakingNotation.Stake;
             ((CPGraphDocRoad)result.GraphDoc).Settings.RoadSettings.StakeoutSettings.Interval = (int)Common.GetValue(legacyHalignment->tg());
 		}
 		
@@ -107,12 +107,12 @@ namespace Bentley.topoGRAPH.Tg98Converter
 			// degree or length that is not 9e+10.
 			if (legacyPhi->tf() == 1)
 			{
-				newPhi.ParameterType = CircularPhiParameterType.CircularPhiParameterType_Radius;
+				newPhi.ParameterType = CircularPhiParameterType.Radius;
 				newPhi.Value = Common.GetValue(legacyPhi->te());
 			}
 			else if (legacyPhi->tf() == 2)
 			{
-				newPhi.ParameterType = CircularPhiParameterType.CircularPhiParameterType_Tangent;
+				newPhi.ParameterType = CircularPhiParameterType.Tangent;
 				newPhi.Value = Common.GetValue(legacyPhi->td());
 			}
 			else if (legacyPhi->tf() == 8)
@@ -121,17 +121,17 @@ namespace Bentley.topoGRAPH.Tg98Converter
 				// being bit-identical.
 				if (legacyPhi->tc() != 9e+10)
 				{
-					newPhi.ParameterType = CircularPhiParameterType.CircularPhiParameterType_Exsecant;
+					newPhi.ParameterType = CircularPhiParameterType.ExternalDistance;
 					newPhi.Value = Common.GetValue(legacyPhi->tc());
 				}
 				else if (legacyPhi->tb() != 9e+10)
 				{
-					newPhi.ParameterType = CircularPhiParameterType.CircularPhiParameterType_Degree;
+					newPhi.ParameterType = CircularPhiParameterType.Degree;
 					newPhi.Value = Common.GetValue(legacyPhi->tb());
 				}
 				else
 				{
-					newPhi.ParameterType = CircularPhiParameterType.CircularPhiParameterType_Length;
+					newPhi.ParameterType = CircularPhiParameterType.Length;
 					newPhi.Value = Common.GetValue(legacyPhi->ta());
 				}
 			}
@@ -155,7 +155,7 @@ namespace Bentley.topoGRAPH.Tg98Converter
 		}
 		public unsafe CPPhiTransition ConvertPhiTransition(CTgVerticeHorizontal* legacyPhi)
 		{
-			CPPhiTransition newPhi = new CPPhiTransition(PihType.PihType_Transition, currentHalignment);
+			CPPhiTransition newPhi = new CPPhiTransition(PihType.ECE, currentHalignment);
 			newPhi.R = Common.GetValue(legacyPhi->sx());
 			newPhi.DeltaR = Common.GetValue(legacyPhi->sq());
 			newPhi.L = Common.GetValue(legacyPhi->ta());
@@ -194,7 +194,7 @@ namespace Bentley.topoGRAPH.Tg98Converter
 				CPCurveH curve = currentHalignment.Curves[currentHalignment.Curves.Count-1];
 				// The alignment must end with an end point; one is appended only when the last
 				// curve is not already one.
-				if (curve.CurveType != CurveHType.CurveHType_EndPoint) {
+				if (curve.CurveType != CurveHType.EndPoint) {
 					CPCurveHEndPoint endPoint = new CPCurveHEndPoint(curve.EndPoint.X, curve.EndPoint.Y, currentHalignment);
 					// Example: a last curve starting at progressive 120 with length 35.5 gives an
 					// end point at 155.5.
@@ -287,14 +287,14 @@ namespace Bentley.topoGRAPH.Tg98Converter
 		{
 			// Codes 1 and 32 both map to the axis, as does any unlisted code.
 			switch (legacyType) {
-        		case 1: return StakeType.StakeType_Axis;
-        		case 2: return StakeType.StakeType_Right;
-        		case 4: return StakeType.StakeType_Middle;
-        		case 16: return StakeType.StakeType_Left;
-        		case 32: return StakeType.StakeType_Axis;
+        		case 1: return StakeType.Axis;
+        		case 2: return StakeType.RightNotableVertical;
+        		case 4: return StakeType.Subdivision;
+        		case 16: return StakeType.SingleOrLeftNotableVertical;
+        		case 32: return StakeType.Axis;
 			}
 			
-			return StakeType.StakeType_Axis;
+			return StakeType.Axis;
 		}
 	}
 }

@@ -1,4 +1,3 @@
-using Bentley.Tg;
 using SysaNix;
 using TortaTix.General;
 using TortaTix.Surveying;
@@ -8,7 +7,7 @@ namespace Bentley.topoGRAPH.Tg98Converter
     /// <summary>
     /// Class for converting Legacy topoGRAPH Radial file into Workvion supported file.
     /// </summary>
-    public class ConvertRadialShots : LegacyConverter<SurveyInfo<CPSurveyRadialShots>>
+    public partial class ConvertRadialShots : LegacyConverter<SurveyInfo<CPSurveyRadialShots>>
     {
         /// <summary>
         /// Native pointer to the legacy radial-shot document, visible to derived converters.

@@ -1,7 +1,5 @@
-using Bentley.Tg;
 using SysaNix;
 using TortaTix.Roads.HorizontalAlignment;
-using TortaTix.Roads.ProcessLine;
 using TortaTix.Roads.Sections;
 using TortaTix.Roads.Sections.Template;
 using TortaTix.Roads.VerticalAlignment;
@@ -124,13 +122,13 @@ namespace Bentley.topoGRAPH.Tg98Converter
         private unsafe TemplateCode GetTemplateCode(CTgPontoSecao* legacyPoint)
         {
             if (legacyPoint->GetType() != TgTypeElement.TgtPontoSecaoNormal)
-                return TemplateCode.Normal;
+                return TemplateCode.None;
             TemplateCode code;
             // The cast to the project point type relies on the type check above.
             if ((((CTgPontoSecaoProjeto*)legacyPoint)->GetIsRef()) != 0)
-                code = TemplateCode.CrossSection;
+                code = TemplateCode.Element;
             else
-                code = TemplateCode.ProjectNormal;
+                code = TemplateCode.Point;
 
             return code;
         }
@@ -148,9 +146,9 @@ namespace Bentley.topoGRAPH.Tg98Converter
             if (legacyType >= 0 && legacyType <= 10000)
                 return ProfileType.Measurement;
             if (legacyType > 10000 && legacyType <= 19999)
-                return ProfileType.Geology;
+                return ProfileType.GeologicalLevel;
             if (legacyType >= 20000)
-                return ProfileType.SuperAutocad;
+                return ProfileType.Generic;
             return ProfileType.Undefined;
         }
         /// <summary>
@@ -169,13 +167,13 @@ namespace Bentley.topoGRAPH.Tg98Converter
                 case ProfileType.Measurement:
                     return "Medição";
 
-                case ProfileType.Geology:
+                case ProfileType.GeologicalLevel:
                     return "Nível Geológico";
 
                 case ProfileType.Project:
                     return "Genérico (Projeto)";
 
-                case ProfileType.SuperAutocad:
+                case ProfileType.Generic:
                     return "Genérico";
 
                 default:

@@ -1,4 +1,3 @@
-using Bentley.Tg;
 using SysaNix;
 using TortaTix.General;
 using TortaTix.Surveying;

@@ -1,9 +1,9 @@
 using SysaNix;
+using TortaTix;
 using TortaTix.BasicObjects;
 using TortaTix.Roads.VerticalAlignment;
 using TortaTix.Roads.Super;
 using TortaTix.Roads.HorizontalAlignment;
-using ATL;
 
 namespace Bentley.topoGRAPH.Tg98Converter
 {
@@ -81,7 +81,7 @@ namespace Bentley.topoGRAPH.Tg98Converter
         public unsafe void ConvertSuperElevationWidening()
         {
             string sName = string.Empty;
-            Stake stakeBegin = currentHalignment.Stakeouts[0].GetStakes();
+            CPStakeCollection stakeBegin = currentHalignment.Stakeouts[0].GetStakes();
 
             // Runs on the legacy document before the four arrays are read, so the arrays are read
             // in whatever state this call leaves them.
@@ -160,15 +160,15 @@ namespace Bentley.topoGRAPH.Tg98Converter
                     newPiv.Value = Common.GetValue(legacyCurve->K);
                     break;
                 case ((short)PlacementType.ParabolaByLength):
-                    newPiv.ParameterType = ParabolaParamType.LengthValue;
+                    newPiv.ParameterType = ParabolaParamType.HorizontalLength;
                     newPiv.Value = Common.GetValue(legacyCurve->Length);
                     break;
                 case ((short)PlacementType.ParabolaByRadius):
-                    newPiv.ParameterType = ParabolaParamType.RadiusValue;
+                    newPiv.ParameterType = ParabolaParamType.Radius;
                     newPiv.Value = Common.GetValue(legacyCurve->RadVert);
                     break;
                 case ((short)PlacementType.ParabolaBy2LLT):
-                    newPiv.ParameterType = ParabolaParamType.KValue2LLT;
+                    newPiv.ParameterType = ParabolaParamType.KValue;
                     newPiv.Value = Common.GetValue(legacyCurve->K);
                     break;
                 // Only reached if ConvertPivParabola is called directly with a non-parabola type.
@@ -208,12 +208,12 @@ namespace Bentley.topoGRAPH.Tg98Converter
             // takes it from RadVert.
             if (legacyPiv->Tipo == (short)PlacementType.EndPoint)
             {
-                newPiv.ParameterType = CircularPivParameterType.CircularRadiusValue;
+                newPiv.ParameterType = CircularPivParameterType.Radius;
                 newPiv.Value = Common.GetValue(legacyPiv->Length);
             }
             else
             {
-                newPiv.ParameterType = CircularPivParameterType.L1CircularLength;
+                newPiv.ParameterType = CircularPivParameterType.Length;
                 newPiv.Value = Common.GetValue(legacyPiv->RadVert);
             }
 
@@ -229,13 +229,13 @@ namespace Bentley.topoGRAPH.Tg98Converter
             // Tipo is compared as an int here, while PIV types are compared as short.
             switch (legacyCurve->Tipo)
             {
-                case (int)VCurveType.Gradient:
+                case (int)CurveVType.Gradient:
                     newCurve = this.ConvertCurveVGradient(legacyCurve);
                     break;
-                case (int)VCurveType.Parabola:
+                case (int)CurveVType.Parabola:
                     newCurve = this.ConvertCurveVParabola(legacyCurve);
                     break;
-                case (int)VCurveType.Circular:
+                case (int)CurveVType.Circular:
                     newCurve = this.ConvertCurveVCircular(legacyCurve);
                     break;
                 // Type 3 is matched by its literal value, not by a VCurveType member.
@@ -274,7 +274,7 @@ namespace Bentley.topoGRAPH.Tg98Converter
         {
             // A parabolic curve is always rebuilt from its length, whatever parameter the legacy
             // curve used.
-            CPParabolaParam TParam = new CPParabolaParam(ParabolaParamType.LengthValue, Common.GetValue(legacyCurve->Length));
+            CPParabolaParam TParam = new CPParabolaParam(ParabolaParamType.HorizontalLength, Common.GetValue(legacyCurve->Length));
             return new CPCurveVParabola(Common.GetValue(legacyCurve->StakAbsI), Common.GetValue(legacyCurve->AltAbsI),
                 Common.GetValue(legacyCurve->GrAbs), Common.GetValue(legacyCurve->GrAbsF), TParam, this.currentValignment);
         }

@@ -1,10 +1,6 @@
 using System.Collections.Generic;
 using TortaTix.Point;
-using TortaTix.Line;
-using TortaTix.Circle;
 using TortaTix.Surveying;
-using CPGraphic.Shapes;
-using SysaNix.Collections;
 using CPGraphic.Document;
 
 namespace Bentley.topoGRAPH.Tg98Converter {

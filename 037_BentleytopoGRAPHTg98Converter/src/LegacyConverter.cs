@@ -1,4 +1,3 @@
-using TgEntitiesLibrary;
 
 namespace Bentley.topoGRAPH.Tg98Converter
 {

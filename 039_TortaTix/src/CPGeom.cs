@@ -2,12 +2,16 @@
 {
     public enum CircularPhiParameterType
     {
-        Radius, Tangent, Length, ExternalDistance, Chord
+        Radius, Tangent, Length, ExternalDistance, Chord,
+        // Degree of curve: read from legacy (part 037) alignments.
+        Degree
     }
     
     public enum CircularPivParameterType
     {
-        Radius, Length, HorizontalLength
+        Radius, Length, HorizontalLength,
+        // No parameter chosen yet (the vertical alignment grid starts from it).
+        CircularPivParameterType_None
     }
 
     public enum ClothoidSense
@@ -25,7 +29,7 @@
     /// </summary>
     public enum ContinuityType
     {
-        OvalShape = 1, Reverse = 2
+        OvalShape = 1, Reverse = 2, TangenceContinuity = 3
     }
 
     public enum CurveHSense 
@@ -40,19 +44,31 @@
 
     public enum CurveVType
     {
-        Gradient, Circular, Parabola, EndPoint
+        Gradient, Circular, Parabola, EndPoint,
+        // No vertical curve type chosen yet (vertical study dialogs).
+        vclUndefined
     }
 
     public enum ParabolaParamType 
     {
         HorizontalLength, Radius, MaximumElevation, MinimumElevation, 
-        StationMaxMin, MandatoryPoint
+        StationMaxMin, MandatoryPoint,
+        // K value (length per grade change): read from legacy (part 037) grades.
+        KValue,
+        // No parameter chosen yet (the vertical alignment grid starts from it).
+        ParabolaParamType_None
     }
     
     public enum PihType 
     {
         Point, Circular, CompoundCircular, ECE, ECEBacking, ECEParameter, EE, ECCE,
-        CompoundRounded, IncomingSpiral, OutgoingSpiral
+        CompoundRounded, IncomingSpiral, OutgoingSpiral,
+        // Values the road editors read: no PI type yet, the first PI, and the PI kinds of the
+        // superelevation editor.
+        Undefined, FirstPhi, ChangeCurveCurve, ChangeCurveTang, MidCurveCurve,
+        CompoundCurveSemiTangent1, CompoundCurveSemiTangent2, NoIntersection, SpecialHelix,
+        // Point of reverse curvature: named by the reports (097); no alignment here produces it yet.
+        PRC
     }
 
     public enum PivType 
@@ -61,7 +77,9 @@
     }
 
     public enum ArcSense {
-        Clockwise, CounterClockwise
+        Clockwise, CounterClockwise,
+        // Not decided yet.
+        Undefined
     }
 
     /// <summary>
@@ -78,7 +96,12 @@
 
     public enum PolylineType
     { 
-        Line, Multiline, Polyline, Polygon 
+        Line, Multiline, Polyline, Polygon,
+        // A polyline drawn as a spline through its points: read from legacy (part 037) drawings.
+        Spline,
+        DefinedByStyle,
+        // A polyline through spiral coordinates (drag preview without selection look, 097 CPObjectManager).
+        SpiralCoordinate
     }
     
     public enum SplineType

@@ -16,6 +16,7 @@ namespace TortaTix
       dic.Add(CircularPhiParameterType.Length, TortaTixStringTable.Length);
       dic.Add(CircularPhiParameterType.Radius, TortaTixStringTable.Radius);
       dic.Add(CircularPhiParameterType.Tangent, TortaTixStringTable.Tangent);
+      dic.Add(CircularPhiParameterType.Degree, TortaTixStringTable.DegreeOfCurve);
       // Guard: every enum member must have a display string, for example five entries for five
       // members; a new member without an entry throws here.
       if (Enum.GetValues(typeof(CircularPhiParameterType)).Length != dic.Count)
@@ -47,6 +48,7 @@ namespace TortaTix
       dic.Add(ParabolaParamType.StationMaxMin, TortaTixStringTable.MaxMinPoint);
       // The mandatory point uses the ObliguedPoint string, named as it stands in the string table.
       dic.Add(ParabolaParamType.MandatoryPoint, TortaTixStringTable.ObliguedPoint);
+      dic.Add(ParabolaParamType.KValue, TortaTixStringTable.KValue);
       if (Enum.GetValues(typeof(ParabolaParamType)).Length != dic.Count)
         throw new Exception("A string is missing in the dictionary");
       return dic;

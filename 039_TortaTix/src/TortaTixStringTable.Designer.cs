@@ -717,6 +717,18 @@ namespace TortaTix {
             }
         }
         
+        internal static string DegreeOfCurve {
+            get {
+                return ResourceManager.GetString("DegreeOfCurve", resourceCulture);
+            }
+        }
+        
+        internal static string KValue {
+            get {
+                return ResourceManager.GetString("KValue", resourceCulture);
+            }
+        }
+        
         internal static string None_male {
             get {
                 return ResourceManager.GetString("None_male", resourceCulture);

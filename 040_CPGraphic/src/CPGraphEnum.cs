@@ -23,6 +23,7 @@ namespace CPGraphic
             myDictionary.Add(SheetMeshType.Lines, AttributeStrings.lines);
             myDictionary.Add(SheetMeshType.Cross, AttributeStrings.cross);
             myDictionary.Add(SheetMeshType.Border, AttributeStrings.border);
+            myDictionary.Add(SheetMeshType.None, AttributeStrings.none);
 
             // Only the counts are compared, so this catches an enum member added without a
             // matching Add line above. A repeated key never gets this far because Dictionary.Add

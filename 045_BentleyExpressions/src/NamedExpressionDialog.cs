@@ -6,6 +6,7 @@ using System.IO;
 using System.Windows.Forms;
 
 using Bentley.Interop.MicroStationDGN;
+using Font = System.Drawing.Font;
 
 using Bentley.ECObjects.Expressions;
 using Bentley.ECObjects.UI;

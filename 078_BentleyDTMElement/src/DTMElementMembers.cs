@@ -46,6 +46,32 @@ namespace Bentley.DTM.Element
             }
         }
 
+        /// <summary>The id of the host element; 0 once the element is gone.</summary>
+        public unsafe int ID
+        {
+            get
+            {
+                ElemHandle* elem = GetElemHandle ();
+                return elem == null ? 0 : (int) elem->ElementId;
+            }
+        }
+
+        /// <summary>The display components: triangles, major (index 0) and minor (index 1) contours.</summary>
+        public DTMTrianglesElement TrianglesElement
+        {
+            get { return DTMSubElement.Create<DTMTrianglesElement> (this, DTMSubElementKind.Triangles, 0); }
+        }
+
+        public DTMContourElement MajorContourElement
+        {
+            get { return DTMSubElement.Create<DTMContourElement> (this, DTMSubElementKind.Contour, 0); }
+        }
+
+        public DTMContourElement MinorContourElement
+        {
+            get { return DTMSubElement.Create<DTMContourElement> (this, DTMSubElementKind.Contour, 1); }
+        }
+
         /// <summary>The host element.</summary>
         public unsafe Bentley.Internal.MicroStation.Elements.Element Element
         {

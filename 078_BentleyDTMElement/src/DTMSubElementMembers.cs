@@ -71,6 +71,17 @@ namespace Bentley.DTM.Element
             }
         }
 
+        /// <summary>The component's display colour; unset (null) until given.</summary>
+        public Bentley.Internal.MicroStation.Elements.ElementColor ElementColor
+        {
+            get
+            {
+                object value;
+                return m_dtmElement.Data.Values.TryGetValue (Key ("ElementColor"), out value) ? value as Bentley.Internal.MicroStation.Elements.ElementColor : null;
+            }
+            set { m_dtmElement.Data.Values[Key ("ElementColor")] = value; }
+        }
+
         /// <summary>Triangles and the major contours show until switched off; the other calculated features do not.</summary>
         internal virtual bool DefaultVisible
         {
@@ -84,6 +95,22 @@ namespace Bentley.DTM.Element
         public bool IsMajorContour
         {
             get { return Index == 0; }
+        }
+
+        /// <summary>The contour spacing (UORs), kept where the property pane keeps the major/minor interval.</summary>
+        public double ContourInterval
+        {
+            get
+            {
+                object value;
+                return m_dtmElement.Data.Values.TryGetValue (Key (Selector), out value) ? Convert.ToDouble (value) : (IsMajorContour ? 5.0 : 1.0);
+            }
+            set { m_dtmElement.Data.Values[Key (Selector)] = value; }
+        }
+
+        private DTMPropertySelector Selector
+        {
+            get { return IsMajorContour ? DTMPropertySelector.MajorContourInterval : DTMPropertySelector.MinorContourInterval; }
         }
     }
 

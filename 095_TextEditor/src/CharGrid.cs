@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using Bentley.Interop.MicroStationDGN;
+using Font = System.Drawing.Font;
 using System.IO.Compression;
 using System.IO;
 

@@ -5,13 +5,8 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Runtime.InteropServices;
 using Bentley.ECSystem;
-using Bentley.ECSystem.ECInstance;
-using Bentley.ECSystem.InstanceSupport;
-using Bentley.ECSystem.GeometrySupport;
 using Bentley.ECSystem.Repository;
 using Bentley.ECObjects.Schema;
-using Bentley.ECSystem.MetaSchema;
-using Bentley.ECSystem.Relationship;
 using Bentley.EC.Persistence;
 using Bentley.EC.Persistence.Operations;
 
@@ -22,17 +17,12 @@ using MicroStationAddIn = Bentley.MicroStation.AddIn;
 
 using Bentley.topoGRAPH.Core;
 using Bentley.topoGRAPH.ObjectCreation;
-using Bentley.topoGRAPH.TGSupport;
 using Bentley.topoGRAPH.DTM;
 using Bentley.topoGRAPH.LotPlan;
-using Bentley.Microstation.Support;
 
 using CPControls;
-using CPConverter;
-using TortaTix.Geometry;
 using CPGraphic.Document;
 using SysaNix;
-using CPProject;
 
 using TopoViewer = Bentley.topoGRAPH.EngineViewer;
 using Bentley.Internal.MicroStation.Elements;
@@ -47,7 +37,7 @@ namespace Bentley.topoGRAPH
     {
         readonly Dictionary<string, WeakReference> m_transientObjectCache;
         private int deletedModelID;
-        private ModelReference.ModelType deletedModelType;
+        private MsdModelType deletedModelType;
         private static int changingModelProperties;
         private bool deleteingTgModel;
         private Stack<Element> _lastUndoRedoElements = new Stack<Element>();
@@ -83,14 +73,14 @@ namespace Bentley.topoGRAPH
             if (! String.IsNullOrEmpty(eventArgs.Name)
                 && eventArgs.Name.EndsWith(".dwg", StringComparison.OrdinalIgnoreCase))
             {
-                if (  eventArgs.WhenCode == MicroStationAddIn.NewDesignFileEventArgs.When.AfterOpen)  
+                if (  eventArgs.WhenCode == MicroStationAddIn.NewDesignFileEventArgs.When.AfterDesignFileOpen)  
                 {
                     CPUserMessage.ShowError(CPTG3DStrings.DWG_not_allowed, "", null, MessageBoxButtons.OK);     
                 }
                 return;
             }
             base.HandleNewDesignFileEvent(sender, eventArgs);
-            if (eventArgs.WhenCode == MicroStationAddIn.NewDesignFileEventArgs.When.AfterOpen)
+            if (eventArgs.WhenCode == MicroStationAddIn.NewDesignFileEventArgs.When.AfterDesignFileOpen)
             {
                 //Make sure a new instance of Manager is created before starting any project!  If a db change notification arrives from ComMessageQueue is part of the way through
                 //resetting the Manager instance while another thread starts a project, the Manager instance can be null, crashing everything.
@@ -159,7 +149,7 @@ namespace Bentley.topoGRAPH
             // The check is case-insensitive and only looks at the name ending. Non-DGN files never
             // save the project. The project is saved only before the save, for the listed reasons.
             if (!eventArgs.MasterFileName.ToLower().EndsWith("dgn")) return;
-            if (eventArgs.WhenCode == MicroStationAddIn.FileSaveEventArgs.When.BeforeSave)
+            if (eventArgs.WhenCode == MicroStationAddIn.FileSaveEventArgs.When.Before)
             {
                 if (eventArgs.ReasonCode == MicroStationAddIn.FileSaveEventArgs.Reason.CreateCopy ||
                     eventArgs.ReasonCode == MicroStationAddIn.FileSaveEventArgs.Reason.SaveSettings ||
@@ -171,7 +161,7 @@ namespace Bentley.topoGRAPH
                     eventArgs.ReasonCode == MicroStationAddIn.FileSaveEventArgs.Reason.SaveBeforeIndirectDocumentClosed ||
                     eventArgs.ReasonCode == MicroStationAddIn.FileSaveEventArgs.Reason.AutoSave)
                 {
-                    Bentley.topoGRAPH.Core.CPProjectControl projectControl = Bentley.topoGRAPH.Core.TGApplicationBase.GetInstanceAs<TGApplication>().ProjectControl;
+                    Bentley.topoGRAPH.CPProjectControl projectControl = Bentley.topoGRAPH.Core.TGApplicationBase.GetInstanceAs<TGApplication>().ProjectControl;
                     if (projectControl != null)
                         projectControl.SaveProject(false, true);
                 }
@@ -263,7 +253,7 @@ namespace Bentley.topoGRAPH
                             DTMElement element = DTMElementManager.FromElement(eventArgs.NewElement);
                             if (element != null)
                             {
-                                Bentley.Internal.MicroStation.ModelReference modelReference = new Bentley.Internal.MicroStation.ModelReference(eventArgs.OldModelRef);
+                                Bentley.Internal.MicroStation.ModelReference modelReference = Bentley.Internal.MicroStation.ModelReference.FromHandle(eventArgs.OldModelRef);
                                 HandleDTMElementChangedEvent(element, modelReference);
                             }
                         }
@@ -274,7 +264,7 @@ namespace Bentley.topoGRAPH
                         int id = TryGetOldElementID(eventArgs);
                         if (id > 0)
                         {
-                            ModelReference modelRef = new ModelReference(eventArgs.OldModelRef);
+                            ModelReference modelRef = ModelReference.FromHandle(eventArgs.OldModelRef);
                             Bentley.Internal.MicroStation.Elements.Element element = Bentley.Internal.MicroStation.Elements.Element.FromElementID((ulong)id, eventArgs.OldModelRef);
                             // A deleted DTM element removes its MDT association. Any other element
                             // is checked against the first lot plan only, and only when that plan
@@ -289,9 +279,9 @@ namespace Bentley.topoGRAPH
                                 if (drawing != null && drawing.LotPlans.Count > 0 && drawing.LotPlans[0].HasLots())
                                 {
                                     int lotId = -1, rId = -1;
-                                    if (TGUtilities.IsLotElement(new ModelReference(eventArgs.OldModelRef), (ulong)id, ref lotId, ref rId))
+                                    if (TGUtilities.IsLotElement(ModelReference.FromHandle(eventArgs.OldModelRef), (ulong)id, ref lotId, ref rId))
                                     {
-                                        TGUtilities.HandleLotDelete(new ModelReference(eventArgs.OldModelRef), lotId, rId);
+                                        TGUtilities.HandleLotDelete(ModelReference.FromHandle(eventArgs.OldModelRef), lotId, rId);
                                     }
                                 }
                             }
@@ -322,7 +312,7 @@ namespace Bentley.topoGRAPH
             CPDocumentInfo docInfo = AppCfg.Instance.CurrentProjectDoc.Content.Find(drawing.Guid);
             if (docInfo != null)
             {
-                List<CPDocumentInfo> docs = docInfo.Get(DocInfoType.MDT);
+                List<CPDocumentInfo> docs = docInfo.Get(DocInfoType.DTM);
                 foreach (CPDocumentInfo curInfo in docs)
                 {
                     mdtNames.Add(curInfo.Name);
@@ -416,7 +406,7 @@ namespace Bentley.topoGRAPH
                 int id = TryGetOldElementID(eventArgs);
                 if (id > 0)
                 {
-                    ModelReference modelRef = new ModelReference(eventArgs.OldModelRef);
+                    ModelReference modelRef = ModelReference.FromHandle(eventArgs.OldModelRef);
                     if (DTMElementManager.IsDTMElement(Bentley.Internal.MicroStation.Elements.Element.FromElementID((ulong)id, eventArgs.OldModelRef)))
                     {
                         HandleDTMElementDeletedEvent(id, modelRef);
@@ -479,7 +469,7 @@ namespace Bentley.topoGRAPH
                         DTMElement element = DTMElementManager.FromElement(eventArgs.NewElement);
                         if (element != null)
                         {
-                            Bentley.Internal.MicroStation.ModelReference modelReference = new Bentley.Internal.MicroStation.ModelReference(eventArgs.OldModelRef);
+                            Bentley.Internal.MicroStation.ModelReference modelReference = Bentley.Internal.MicroStation.ModelReference.FromHandle(eventArgs.OldModelRef);
                             HandleDTMElementChangedEvent(element, modelReference);
                         }
                     }
@@ -555,7 +545,7 @@ namespace Bentley.topoGRAPH
                     changingModelProperties = 0;
                     break;
                 case MicroStationAddIn.ModelChangedEventArgs.ChangeType.Name:
-                    if (eventArgs.ModelReference.Type != ModelReference.ModelType.Sheet)
+                    if (eventArgs.ModelReference.Type != MsdModelType.msdModelTypeSheet)
                         AppCfg.Instance.CurrentProjectDoc.RenameDrawing(eventArgs.ModelReference.ID, eventArgs.ModelReference.Name);
                     break;
                 case MicroStationAddIn.ModelChangedEventArgs.ChangeType.BeforeDelete:
@@ -565,7 +555,7 @@ namespace Bentley.topoGRAPH
                     deletedModelType = eventArgs.ModelReference.Type;
                     break;
                 case MicroStationAddIn.ModelChangedEventArgs.ChangeType.Delete:
-                    if (deletedModelType != ModelReference.ModelType.Sheet)
+                    if (deletedModelType != MsdModelType.msdModelTypeSheet)
                         AppCfg.Instance.CurrentProjectDoc.RemoveDrawing(deletedModelID);
                     break;
                 case MicroStationAddIn.ModelChangedEventArgs.ChangeType.Create:
@@ -573,7 +563,7 @@ namespace Bentley.topoGRAPH
                     // data model is never added.
                     if (eventArgs.ModelReference.IsInMaster
                         && eventArgs.ModelReference.Name != AppCfg.ProjectDataModelName
-                        && eventArgs.ModelReference.Type == ModelReference.ModelType.Normal)
+                        && eventArgs.ModelReference.Type == MsdModelType.msdModelTypeNormal)
                     {
                         AppCfg.Instance.CurrentProjectDoc.AddDrawing(eventArgs.ModelReference.ID, eventArgs.ModelReference.Name, eventArgs.ModelReference.Description);
                     }
@@ -581,7 +571,7 @@ namespace Bentley.topoGRAPH
                 case MicroStationAddIn.ModelChangedEventArgs.ChangeType.Active:
                     if (eventArgs.ModelReference.Name != AppCfg.ProjectDataModelName
                         && AppCfg.Instance.CurrentProjectDoc != null
-                        && eventArgs.ModelReference.Type != ModelReference.ModelType.Sheet)
+                        && eventArgs.ModelReference.Type != MsdModelType.msdModelTypeSheet)
                     {
                         AppCfg.Instance.CurrentProjectDoc.ActiveDrawing(eventArgs.ModelReference.ID);
                     }
@@ -590,7 +580,7 @@ namespace Bentley.topoGRAPH
                     {
                         CPGraphDoc drawing = AppCfg.Instance.CurrentProjectDoc.GetDrawing(eventArgs.ModelReference.ID);
                         ITGModel model = TGApplicationBase.Instance.ModelManager.FindModel(eventArgs.ModelReference.ID);
-                        if (eventArgs.ModelReference.Type == ModelReference.ModelType.Normal)
+                        if (eventArgs.ModelReference.Type == MsdModelType.msdModelTypeNormal)
                         {
                             // register the DTMs already present in the model
                             foreach (DTMElement dtm in DTMElementManager.GetEnumerator(model.GetModelReference()))
@@ -616,7 +606,7 @@ namespace Bentley.topoGRAPH
             {
                 ITGModel model = TGApplication.GetInstanceAs<TGApplication>().ModelManager.FindModel(activeModelReference.Name);
                 topoGRAPH_CONSTRUCTIONDATATYPE constructionDataType = TGXAttribute.ReadConstructionDataType(eventArgs.FilePosition, model);
-                if (constructionDataType == topoGRAPH_CONSTRUCTIONDATATYPE.topoGRAPH_CONSTRUCTIONDATATYPE_POINT)
+                if (constructionDataType == topoGRAPH_CONSTRUCTIONDATATYPE.Point)
                 {
                     // a point is not selected when one of its texts is already selected
                     CPTGPoint point = TGXAttribute.ReadConstructionDataIntoObject<CPTGPoint>(eventArgs.FilePosition, model);
@@ -627,7 +617,7 @@ namespace Bentley.topoGRAPH
                         eventArgs.ResponseCode = MicroStationAddIn.SelectionChangedEventArgs.Response.Reject;
                     }
                 }
-                else if (constructionDataType == topoGRAPH_CONSTRUCTIONDATATYPE.topoGRAPH_CONSTRUCTIONDATATYPE_NOTE)
+                else if (constructionDataType == topoGRAPH_CONSTRUCTIONDATATYPE.Point_Text)
                 {
                     // a note is not selected when its point is already selected
                     byte[] xdata = TGXAttribute.ReadConstructionData(eventArgs.FilePosition, model);
@@ -735,7 +725,7 @@ namespace Bentley.topoGRAPH
             cell.Rewrite();
 
             // refresh the display
-            cell.Redraw(MsdDrawingMode.msdDrawingModeNormal);
+            cell.Redraw(MsdDrawingMode.Normal);
 
 
         }
@@ -821,7 +811,7 @@ namespace Bentley.topoGRAPH
             cell.Rewrite();
 
             // refresh the display
-            cell.Redraw(MsdDrawingMode.msdDrawingModeNormal);
+            cell.Redraw(MsdDrawingMode.Normal);
 
             return handled;
 
@@ -902,7 +892,7 @@ namespace Bentley.topoGRAPH
 			cell.Rewrite();
 
 			// refresh the display
-			cell.Redraw(MsdDrawingMode.msdDrawingModeNormal);
+			cell.Redraw(MsdDrawingMode.Normal);
 
 			return handled;
 		}
@@ -956,7 +946,7 @@ namespace Bentley.topoGRAPH
 
             long elementId = (long)calcElement.ElementId;
             CellElement cell = comModel.GetElementByID(ref elementId) as CellElement;
-            cell.Redraw(MsdDrawingMode.msdDrawingModeNormal);
+            cell.Redraw(MsdDrawingMode.Normal);
 
             // remove all the elements
             cell.ResetElementEnumeration();
@@ -975,7 +965,7 @@ namespace Bentley.topoGRAPH
                 return handled;
 
             // done to override collision filetering to ensure we have our elements enabled
-            cell.Redraw(MsdDrawingMode.msdDrawingModeNormal);
+            cell.Redraw(MsdDrawingMode.Normal);
 
 
             TGApplication.GetInstanceAs<TGApplication>().ElementFactory.UpdateCellTable(elements.ToArray(), cell);
@@ -1098,7 +1088,7 @@ namespace Bentley.topoGRAPH
 			ITGModel model = tgApplication.ModelManager.FindModel(modelRef.Name);
 			topoGRAPH_CONSTRUCTIONDATATYPE constructionDataType = TGXAttribute.ReadConstructionDataType(model,
 				(ulong)cellElement.ElementID);
-			if (constructionDataType != topoGRAPH_CONSTRUCTIONDATATYPE.topoGRAPH_CONSTRUCTIONDATATYPE_POINT)
+			if (constructionDataType != topoGRAPH_CONSTRUCTIONDATATYPE.Point)
 				return;
 
 			CPTGPoint calcElement = TGXAttribute.ReadConstructionDataIntoObject<CPTGPoint>(model, (ulong)cellElement.ElementID);
@@ -1134,7 +1124,7 @@ namespace Bentley.topoGRAPH
 			ITGModel model = tgApplication.ModelManager.FindModel(modelRef.Name);
 			topoGRAPH_CONSTRUCTIONDATATYPE constructionDataType = TGXAttribute.ReadConstructionDataType(model,
 				(ulong)textElement.ElementID);
-			if (constructionDataType != topoGRAPH_CONSTRUCTIONDATATYPE.topoGRAPH_CONSTRUCTIONDATATYPE_NOTE)
+			if (constructionDataType != topoGRAPH_CONSTRUCTIONDATATYPE.Point_Text)
 				return;
 
 			// We have a note. Get the data and read the corresponding point construction data.
@@ -1148,7 +1138,7 @@ namespace Bentley.topoGRAPH
 			topoGRAPH_CONSTRUCTIONDATATYPE topType = TGXAttribute.ReadConstructionDataType(model, pointId);
 
 			// Work out if the point's values have changed, and update the EC if need be
-			if (topType == topoGRAPH_CONSTRUCTIONDATATYPE.topoGRAPH_CONSTRUCTIONDATATYPE_POINT)
+			if (topType == topoGRAPH_CONSTRUCTIONDATATYPE.Point)
 			{
 				CPTGPoint calcElement = TGXAttribute.ReadConstructionDataIntoObject<CPTGPoint>(model, pointId);
 				calcElement.Model = model;
@@ -1181,7 +1171,7 @@ namespace Bentley.topoGRAPH
 			ITGModel model = tgApplication.ModelManager.FindModel(modelRef.Name);
 			topoGRAPH_CONSTRUCTIONDATATYPE constructionDataType = TGXAttribute.ReadConstructionDataType(model,
 				(ulong)cellElement.ElementID);
-			if (constructionDataType != topoGRAPH_CONSTRUCTIONDATATYPE.topoGRAPH_CONSTRUCTIONDATATYPE_TOPSHEET)
+			if (constructionDataType != topoGRAPH_CONSTRUCTIONDATATYPE.Sheet)
 				return;
 
 			CPTGSheet calcElement = TGXAttribute.ReadConstructionDataIntoObject<CPTGSheet>(model, (ulong)cellElement.ElementID);
@@ -1212,7 +1202,7 @@ namespace Bentley.topoGRAPH
 
 				// Refresh and save the cell changes
 				cell.Rewrite();
-				cell.Redraw(MsdDrawingMode.msdDrawingModeNormal);
+				cell.Redraw(MsdDrawingMode.Normal);
 
 				// Also save the construction data
 				byte[] data = calcElement.SaveToMemory();

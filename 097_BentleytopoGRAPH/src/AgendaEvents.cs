@@ -8,22 +8,15 @@ using Microsoft.VisualBasic;
 using Bentley.Interop.MicroStationDGN;
 using Bentley.MicroStation.InteropServices;
 using Bentley.MicroStation;
-using SmartPropertyGrid;
+using VisualHint.SmartPropertyGrid;
 using Janus.Windows.GridEX;
 using Janus.Windows.CalendarCombo;
 using Telerik.Reporting;
 using Bentley.Windowing;
 using Bentley.topoGRAPH;
 using Bentley.topoGRAPH.Core;
-using Bentley.topoGRAPH.Diagnostics;
-using Bentley.topoGRAPH.CheckList;
-using Bentley.topoGRAPH.DispControls;
-using Bentley.topoGRAPH.GeoCoordinate;
-using Bentley.topoGRAPH.UIControls;
+using Utilities = Bentley.MicroStation.InteropServices.Utilities;
 using Bentley.topoGRAPH.ObjectCreation;
-using Bentley.topoGRAPH.ProjectManagement;
-using Bentley.topoGRAPH.ProjectManagement.WinForms;
-using Bentley.topoGRAPH.ToolSettings;
 using BentleyECSystem = Bentley.ECSystem;
 using Microsoft.Win32;
 
@@ -79,10 +72,10 @@ namespace Bentley.topoGRAPH {
                     topoGRAPH_CONSTRUCTIONDATATYPE type = TGXAttribute.ReadConstructionDataType(TGApplicationBase.GetInstanceAs<TGApplication>().ProjectControl.CurrentModel, id);
                     // Elements with no construction data are dropped from the list, so they are
                     // left out of the delete without any message.
-                    if (type != topoGRAPH_CONSTRUCTIONDATATYPE.NONE) {
+                    if (type != topoGRAPH_CONSTRUCTIONDATATYPE.Unknown) {
                         outIds.Add(id);
                         // IMPORTANT!  topoGRAPH point elements must include their three component elements (Name, Elevation, Description)
-                        if (type == topoGRAPH_CONSTRUCTIONDATATYPE.POINT) {
+                        if (type == topoGRAPH_CONSTRUCTIONDATATYPE.Point) {
                             // Only a POINT record is read into a CPTGPoint, so the three label ids
                             // below are looked up only for elements already known to be points.
                             CPTGPoint pt = TGXAttribute.ReadConstructionDataIntoObject<CPTGPoint>(TGApplicationBase.GetInstanceAs<TGApplication>().ProjectControl.CurrentModel, id);
@@ -95,7 +88,7 @@ namespace Bentley.topoGRAPH {
                     }
                 }
             }
-            else if (opType != AgendaOperation.Unknown) {
+            else if (opType != AgendaOperation.NotSpecified) {
                 return outIds.ToArray();
             }
 

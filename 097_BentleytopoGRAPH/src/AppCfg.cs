@@ -11,6 +11,7 @@ using CPGraphic.Font;
 using Janus.Windows.UI.Dock;
 using Bentley.topoGRAPH.EngineViewer;
 using Bentley.MicroStation.InteropServices;
+using CPAppConfig;
 
 using Bentley.topoGRAPH.Dialogs.DlgBasic;
 
@@ -352,7 +353,7 @@ namespace Bentley.topoGRAPH
         #region Constructor and destructor
         // private constructor
         private AppCfg()
-            : base(ObjectType.cpNull, 1)
+            : base(ObjectType.Undefined, 1)
             {
             // app name
             AppName = "Bentley topoGRAPH";
@@ -586,7 +587,7 @@ namespace Bentley.topoGRAPH
                     // Any read error, including a truncated file, is shown to the user and not
                     // rethrown. Fields read before the error keep the file's values and the rest
                     // keep what they had.
-                    CPUserMessage.Show(ex.Message, MessageType.cpError);
+                    CPUserMessage.Show(ex.Message, MessageType.Error);
                     }
                 finally
                     {
@@ -766,7 +767,7 @@ namespace Bentley.topoGRAPH
                 }
             catch (Exception ex)
                 {
-                CPUserMessage.Show(ex.Message, MessageType.cpError);
+                CPUserMessage.Show(ex.Message, MessageType.Error);
                 }
             }
         #endregion

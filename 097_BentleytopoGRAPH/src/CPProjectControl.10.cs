@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using CPControls.Controls;
 
 using SysaNix;
 using TortaTix;
@@ -24,28 +23,14 @@ using Bentley.EC.Persistence;
 using Bentley.ECObjects.Instance;
 using Bentley.topoGRAPH.Controls;
 using Bentley.topoGRAPH.Core;
-using Bentley.topoGRAPH.Core.Results.RoadReport.TableStrategies;
 using Bentley.topoGRAPH.Dialogs;
 using Bentley.topoGRAPH.Dialogs.Coordinates;
-using Bentley.topoGRAPH.Dialogs.CustomTable.DynViews;
-using Bentley.topoGRAPH.Dialogs.CustomTable.GroupObjects;
-using Bentley.topoGRAPH.Dialogs.CustomTable.Table;
-using Bentley.topoGRAPH.Dialogs.Metadata;
-using Bentley.topoGRAPH.Dialogs.Parcels.RenumberPoints;
-using Bentley.topoGRAPH.Dialogs.Reports;
-using Bentley.topoGRAPH.Dialogs.Revision;
-using Bentley.topoGRAPH.Dialogs.RoadReport;
 using Bentley.topoGRAPH.Dialogs.Sections;
-using Bentley.topoGRAPH.Dialogs.Settings;
-using Bentley.topoGRAPH.Dialogs.SheetLayout;
 using Bentley.topoGRAPH.Dialogs.Surveying.Communication;
 using Bentley.topoGRAPH.Dialogs.Surveying.Options;
 using Bentley.topoGRAPH.Dialogs.Surveying.Registration;
 using Bentley.topoGRAPH.EngineViewer;
-using Bentley.topoGRAPH.Filters;
 using Bentley.topoGRAPH.ObjectCreation;
-using Bentley.topoGRAPH.Results;
-using Bentley.topoGRAPH.Tools;
 
 using Telerik.Reporting;
 using Telerik.ReportViewer.WinForms;
@@ -56,7 +41,6 @@ using Panel = System.Windows.Forms.Panel;
 using Point = System.Drawing.Point;
 using Bentley;
 using Bentley.MicroStation;
-using MSDocument = Bentley.Interop.MicroStationDGN.Document;
 using Application = Bentley.Interop.MicroStationDGN.Application;
 
 namespace Bentley.topoGRAPH
@@ -203,7 +187,7 @@ namespace Bentley.topoGRAPH
 							// The instance is put in the change set before its style is updated,
 							// and nothing is written to the model until the single commit after
 							// the loop.
-							set.Add(inst, ChangeSetElementState.Update);
+							set.Add(inst, ChangeSetElementState.Modified);
 							TGApplicationBase.Instance.ElementFactory.UpdateStylePoint(inst, pointStyle);
 							break;
 						case GraphType.Sheet:
@@ -211,7 +195,7 @@ namespace Bentley.topoGRAPH
 							CPStyleSheetStyle sheetStyle = ((CPStyleSheetStyle)(doc.Settings.DrawingSettings.StyleCollection.GetStyle(StyleType.Sheet,
 																			  tgsheet.StyleName)));
 							ECInstance instsheet = (ECInstance)TGECHelper.GetFirstInstanceOfClassOnElement(model, elementId, "Sheet");
-							set.Add(instsheet, ChangeSetElementState.Update);
+							set.Add(instsheet, ChangeSetElementState.Modified);
 							TGApplicationBase.Instance.ElementFactory.UpdateStyleSheet(instsheet, sheetStyle);
 							break;
 					}
@@ -277,7 +261,7 @@ namespace Bentley.topoGRAPH
 			if (ewHemisp != EWHemisphere.East && ewHemisp != EWHemisphere.West)
 				Locked += CoordinatesStrings.EWHemisphereIsInvalid + "\r\n";
 
-			if (nsHemisp != Hemisphere.North && nsHemisp != Hemisphere.South)
+			if (nsHemisp != Hemisphere.Northern && nsHemisp != Hemisphere.Southern)
 				Locked += CoordinatesStrings.NSHemisphereIsInvalid + "\r\n";
 
 			return Locked;
@@ -644,8 +628,8 @@ namespace Bentley.topoGRAPH
 		{
 			TGLicensingProxy.MarkFeature(TGFeatureIds.TG_COMMUNICATION);
 			// Se ancora non c'è una cartella si crea a mano
-			CPGraphDocSurveyFieldBook commDoc = (CPGraphDocSurveyFieldBook)CreateGraphDoc("", "", GraphDocType.SurveyFieldBook, true);
-			List<string> SxNames = CurrentProjectDoc.GetExistingNames(GraphDocType.SurveyFieldBook);
+			CPGraphDocSurveyFieldBook commDoc = (CPGraphDocSurveyFieldBook)CreateGraphDoc("", "", GraphDocType.SurveyingFieldBook, true);
+			List<string> SxNames = CurrentProjectDoc.GetExistingNames(GraphDocType.SurveyingFieldBook);
 			CPGraphDocTopographic topoDoc = (CPGraphDocTopographic)CreateGraphDoc("", "", GraphDocType.Topographic, true);
 			List<string> TopoLayoutNames = CurrentProjectDoc.GetExistingNames(GraphDocType.Topographic);
 			List<string> MandatoryLinesLayoutsNames = new List<string>();

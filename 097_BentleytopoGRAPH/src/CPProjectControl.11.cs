@@ -3,28 +3,20 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
-using SmartPropertyGrid;
+using VisualHint.SmartPropertyGrid;
 using Janus.Windows.UI.Dock;
-using Janus.Windows.UI.TabbedMDI;
 
 using Bentley.DTM.Element;
 using Bentley.Interop.MicroStationDGN;
-using Bentley.MicroStation.Dialog;
-using Bentley.MicroStation.ECFramework.Extensions;
-using Bentley.MicroStation.ECFramework.Objects;
 using Bentley.MicroStation.InteropServices;
-using Bentley.MicroStation.Support;
 using Bentley.Windowing;
  
 using SysaNix;
 using CPGraphic.Document;
 
 using Bentley.topoGRAPH.Core;
+using Utilities = Bentley.MicroStation.InteropServices.Utilities;
 using Bentley.topoGRAPH.Support;
-using Bentley.topoGRAPH.Controls.Dialogs;
-using Bentley.topoGRAPH.Controls.ProjectSetup;
-using Bentley.topoGRAPH.Civil;
-using Bentley.topoGRAPH.Civil.DTM;
 using Bentley.topoGRAPH.LotPlan;
 using Bentley.topoGRAPH.GeoReferencing;
 using Bentley.topoGRAPH.ObjectCreation;
@@ -91,8 +83,8 @@ namespace Bentley.topoGRAPH
                     // A cell counts as a point only when its extended attribute marks it as a
                     // point graphic. Its origin is used as the point location, and other cells are
                     // skipped.
-                    case MsdElementType.CellHeader:
-                        if (TGXAttribute.ReadTypeElement(model, (ulong)element.ID) == GraphType.Point)
+                    case MsdElementType.msdElementTypeCellHeader:
+                        if (TGXAttribute.ReadTypeElement(model, (ulong)element.ID) == CPGraphic.GraphObject.GraphType.Point)
                         {
                             points.Add(((CellElement)element).Origin);
                         }
@@ -106,7 +98,7 @@ namespace Bentley.topoGRAPH
             var bounds = new List<List<Point3d>>();
             // Breaklines come from the model's stored list of DTM lines, not from the selection.
             // They therefore apply even when they are not selected.
-            var dtms = model.Elements.GetDTMLines(topoGRAPH_DTMLINETYPE.BREAKLINE);
+            var dtms = model.Elements.GetDTMLines(topoGRAPH_DTMLINETYPE.Breakline);
             foreach (var id in dtms)
             {
                 // The element lookup takes its ID by reference as a long, so the stored ID is
@@ -131,7 +123,7 @@ namespace Bentley.topoGRAPH
             // Mandatory lines are read the same way as breaklines but from lines and line strings.
             // They need at least two vertices to form a segment.
             var monoLines = new List<List<Point3d>>();
-            var monoIds = model.Elements.GetDTMLines(topoGRAPH_DTMLINETYPE.MONOLINE);
+            var monoIds = model.Elements.GetDTMLines(topoGRAPH_DTMLINETYPE.Mandatory);
             foreach (var id in monoIds)
             {
                 long elementId = (long)id;
@@ -175,7 +167,7 @@ namespace Bentley.topoGRAPH
             TGLicensingProxy.MarkFeature(TGFeatureIds.DTM_SELECT_MANDATORYLINES);
             // Starts an interactive locate that tags picked elements as mandatory lines. The
             // second argument is passed as null.
-            Utilities.ComApp.CommandState.StartLocate((ILocateCommandEvents)new SelectDTMLinesCmd(topoGRAPH_DTMLINETYPE.MONOLINE, null));
+            Utilities.ComApp.CommandState.StartLocate((ILocateCommandEvents)new SelectDTMLinesCmd(topoGRAPH_DTMLINETYPE.Mandatory, null));
         }
 
         private void KeyIn_SelectBreaklines()
@@ -184,7 +176,7 @@ namespace Bentley.topoGRAPH
             TGLicensingProxy.MarkFeature(TGFeatureIds.DTM_SELECT_BREAKLINES);
             // Same selection command as for mandatory lines, but picked elements are tagged as
             // breaklines.
-            Utilities.ComApp.CommandState.StartLocate((ILocateCommandEvents)new SelectDTMLinesCmd(topoGRAPH_DTMLINETYPE.BREAKLINE, null));
+            Utilities.ComApp.CommandState.StartLocate((ILocateCommandEvents)new SelectDTMLinesCmd(topoGRAPH_DTMLINETYPE.Breakline, null));
         }
 
         private void KeyIn_ProcessMandatoryLines()
@@ -193,14 +185,14 @@ namespace Bentley.topoGRAPH
             TGLicensingProxy.MarkFeature(TGFeatureIds.DTM_PROCESS_MANDATORYLINES);
             // Processing differs from selection only by the line type passed, so mandatory lines
             // and breaklines share one command class.
-            Utilities.ComApp.CommandState.StartLocate((ILocateCommandEvents)new ProcessDTMLinesCmd(topoGRAPH_DTMLINETYPE.MONOLINE));
+            Utilities.ComApp.CommandState.StartLocate((ILocateCommandEvents)new ProcessDTMLinesCmd(topoGRAPH_DTMLINETYPE.Mandatory));
         }
 
         private void KeyIn_ProcessBreakLines()
         {
             // Check licensing
             TGLicensingProxy.MarkFeature(TGFeatureIds.DTM_PROCESS_BREAKLINES);
-            Utilities.ComApp.CommandState.StartLocate((ILocateCommandEvents)new ProcessDTMLinesCmd(topoGRAPH_DTMLINETYPE.BREAKLINE));
+            Utilities.ComApp.CommandState.StartLocate((ILocateCommandEvents)new ProcessDTMLinesCmd(topoGRAPH_DTMLINETYPE.Breakline));
         }
 
         private void KeyIn_ProcessBoundary()
@@ -510,7 +502,7 @@ namespace Bentley.topoGRAPH
             // Both continuity commands build the command object first and then hand it to the
             // locate state. The continuity type picks a reversed joint or a tangent-continuous
             // one.
-            TGCurveContinuityCmd CurveContinuityCmd = new TGCurveContinuityCmd(TGApplicationBase.GetInstanceAs<TGApplication>(),CurrentDrawingDoc, TortaTix.ContinuityType.Reversed);
+            TGCurveContinuityCmd CurveContinuityCmd = new TGCurveContinuityCmd(TGApplicationBase.GetInstanceAs<TGApplication>(),CurrentDrawingDoc, TortaTix.ContinuityType.Reverse);
 
 
             Utilities.ComApp.CommandState.StartLocate(CurveContinuityCmd);

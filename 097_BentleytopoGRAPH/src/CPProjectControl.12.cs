@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Bentley.topoGRAPH.Core;
+using Bentley.ECObjects.Instance;
 
 namespace Bentley.topoGRAPH
 {
@@ -29,7 +30,7 @@ namespace Bentley.topoGRAPH
 
             if (CurrentDrawingDoc.LotPlans == null || CurrentDrawingDoc.LotPlans.Count == 0)
             {
-                SysaNix.CPUserMessage.Show(LotPlan.LotPlanStrings.NoLotPlanCreated, SysaNix.MessageType.Info);
+                SysaNix.CPUserMessage.Show(LotPlan.LotPlanStrings.NoLotPlanCreated, SysaNix.MessageType.Message);
                 return;
             }
             // The first plan's blocks may be empty in memory while the lot data still sits in
@@ -42,13 +43,13 @@ namespace Bentley.topoGRAPH
             if (CurrentDrawingDoc.LotPlans[0].Blocks == null || CurrentDrawingDoc.LotPlans[0].Blocks.Count == 0 ||
                 CurrentDrawingDoc.LotPlans[0].Blocks[0].Lots == null || CurrentDrawingDoc.LotPlans[0].Blocks[0].Lots.Count == 0)
             {
-                SysaNix.CPUserMessage.Show(LotPlan.LotPlanStrings.NoLotCreated, SysaNix.MessageType.Info);
+                SysaNix.CPUserMessage.Show(LotPlan.LotPlanStrings.NoLotCreated, SysaNix.MessageType.Message);
                 return;
             }
             // Only this command needs a sheet style. The exclusion command skips this check.
             if (CurrentDrawingDoc.Settings.LotPlanSettings.SheetStyleName.Length == 0)
             {
-                SysaNix.CPUserMessage.Show(LotPlan.LotPlanStrings.SheetStyleNotDefined, SysaNix.MessageType.Info);
+                SysaNix.CPUserMessage.Show(LotPlan.LotPlanStrings.SheetStyleNotDefined, SysaNix.MessageType.Message);
                 return;
             }
             // Only the first block is ever handed to the dialog.
@@ -74,7 +75,7 @@ namespace Bentley.topoGRAPH
 
             if (CurrentDrawingDoc.LotPlans == null || CurrentDrawingDoc.LotPlans.Count == 0)
             {
-                SysaNix.CPUserMessage.Show(LotPlan.LotPlanStrings.NoLotPlanCreated, SysaNix.MessageType.Info);
+                SysaNix.CPUserMessage.Show(LotPlan.LotPlanStrings.NoLotPlanCreated, SysaNix.MessageType.Message);
                 return;
             }
             // The blocks are rebuilt from XAttributes when they are empty in memory, as for sheet
@@ -85,7 +86,7 @@ namespace Bentley.topoGRAPH
             if (CurrentDrawingDoc.LotPlans[0].Blocks == null || CurrentDrawingDoc.LotPlans[0].Blocks.Count == 0 ||
                 CurrentDrawingDoc.LotPlans[0].Blocks[0].Lots == null || CurrentDrawingDoc.LotPlans[0].Blocks[0].Lots.Count == 0)
             {
-                SysaNix.CPUserMessage.Show(LotPlan.LotPlanStrings.NoLotCreated, SysaNix.MessageType.Info);
+                SysaNix.CPUserMessage.Show(LotPlan.LotPlanStrings.NoLotCreated, SysaNix.MessageType.Message);
                 return;
             }
             
@@ -216,7 +217,7 @@ namespace Bentley.topoGRAPH
             if (MicroStation.InteropServices.Utilities.ComApp.ActiveModelReference.Type !=
                 Bentley.Interop.MicroStationDGN.MsdModelType.msdModelTypeNormal)
             {
-                SysaNix.CPUserMessage.Show(LotPlan.LotPlanStrings.ModelIsInvalid, SysaNix.MessageType.Info);
+                SysaNix.CPUserMessage.Show(LotPlan.LotPlanStrings.ModelIsInvalid, SysaNix.MessageType.Message);
                 return false;
             }
             return true;
@@ -383,7 +384,7 @@ namespace Bentley.topoGRAPH
 				{
 					ObjectCreation.CPTGPoint cogoProp = ObjectCreation.CPTGPoint.ReadConstructionData(model, tgpointid);
 					// The cast assumes that GetStyle returns a point style for StylePoint.
-					CPGraphic.Style.CPStylePointStyle cpStylePointStyle = (CPGraphic.Style.CPStylePointStyle)(graphDoc.Settings.DrawingSettings.StyleCollection.GetStyle(CPGraphic.Style.StyleType.StylePoint, cogoProp.StyleName));
+					CPGraphic.Style.CPStylePointStyle cpStylePointStyle = (CPGraphic.Style.CPStylePointStyle)(graphDoc.Settings.DrawingSettings.StyleCollection.GetStyle(CPGraphic.Style.StyleType.Point, cogoProp.StyleName));
 
 					Bentley.ECObjects.Instance.ECInstance eCInstance = (Bentley.ECObjects.Instance.ECInstance)Core.TGECHelper.GetFirstInstanceOfClassOnElement(
 							model,
@@ -395,7 +396,7 @@ namespace Bentley.topoGRAPH
 
 					// The instance is registered as modified before its properties are changed.
 					// The same instance is then committed.
-					cs.Add(eCInstance, Bentley.EC.Persistence.ChangeSetElementState.Modify);
+					cs.Add(eCInstance, Bentley.EC.Persistence.ChangeSetElementState.Modified);
 					Core.TGApplicationBase.Instance.ElementFactory.UpdateStylePoint(eCInstance, cpStylePointStyle);
 
 					//Write new info to file
@@ -466,7 +467,7 @@ namespace Bentley.topoGRAPH
 						Bentley.EC.Persistence.ChangeSet changeSet = new Bentley.EC.Persistence.ChangeSet();
 						// The instance is registered as modified before the Name is changed, then
 						// committed per point. A failure midway leaves the earlier points renamed.
-						changeSet.Add(instPoint, Bentley.EC.Persistence.ChangeSetElementState.Modify);
+						changeSet.Add(instPoint, Bentley.EC.Persistence.ChangeSetElementState.Modified);
 						instPoint.SetAsString("Name", string.Format("{0}", Convert.ToString(sNo)));
 
 						//Write new info to file

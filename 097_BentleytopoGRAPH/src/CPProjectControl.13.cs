@@ -95,10 +95,10 @@ namespace Bentley.topoGRAPH
             odParams.SetFilterInfoString(CPTG3DStrings.MSFileFilter_TGCFGFile);
             odParams.SetDefaultDir(AppCfg.Instance.SettingsPath);
 
-            MSDocument files = MSDocumentManager.GetInstance().OpenDocumentDialog(odParams, FileListAttr.SINGLEFILES, MSDocumentOpenMode.READ);
+            MSDocument files = MSDocumentManager.GetInstance().OpenDocumentDialog(odParams, FileListAttr.Default, MSDocumentOpenMode.ReadOnly);
             if (files != null)
             {
-                files.FetchByOptions(MSDocumentFetchOptions.FIRSTWORDONLY);
+                files.FetchByOptions(MSDocumentFetchOptions.Default);
                 System.IO.StreamReader reader = null;
                
                 
@@ -275,10 +275,10 @@ namespace Bentley.topoGRAPH
             odParams.SetDefaultDir(AppCfg.Instance.SettingsPath);
             odParams.SetFilterInfoString(CPTG3DStrings.MSFileFilter_TGCFGFile);
 
-            MSDocument files = MSDocumentManager.GetInstance().OpenDocumentDialog(odParams, FileListAttr.SINGLEFILES, MSDocumentOpenMode.READ);
+            MSDocument files = MSDocumentManager.GetInstance().OpenDocumentDialog(odParams, FileListAttr.Default, MSDocumentOpenMode.ReadOnly);
             if (files != null)
             {
-                files.FetchByOptions(MSDocumentFetchOptions.FIRSTWORDONLY);
+                files.FetchByOptions(MSDocumentFetchOptions.Default);
                 System.IO.StreamReader reader = null;
 
 
@@ -355,7 +355,7 @@ namespace Bentley.topoGRAPH
             if (level != null)
             {
                
-                ModelReference mRef = Core.Utilities.GetInteropModelReference(CurrentModel.GetModelReference());
+                Bentley.Interop.MicroStationDGN.ModelReference mRef = Core.Utilities.GetInteropModelReference(CurrentModel.GetModelReference());
                 long eleID = (int)eId;
                 Element ele = mRef.GetElementByID(ref eleID);
                 ele.Level = level;

@@ -146,7 +146,7 @@ namespace Bentley.topoGRAPH
             {
                 this.DeleteGraphDocID(e.DocInfo.GraphDocFileID);
                 CPGraphDoc graphDoc = (CPGraphDoc)((TreeViewNodeTag)node.Tag).DocInfo.MainObject;
-                if (graphDoc != null && graphDoc.GraphDocType == GraphDocType.Road)
+                if (graphDoc != null && graphDoc.GraphDocType == GraphDocType.Roads)
                 {
                     this.RemoveLinks(graphDoc);
                 }
@@ -176,7 +176,7 @@ namespace Bentley.topoGRAPH
 
             switch (e.EventCode)
             {
-                case ProjectDocEventCode.GraphDocChanged:
+                case ProjectDocEventCode.GraphDocEvent:
                     try
                     {
                         CPGraphDoc graphDoc = (CPGraphDoc)e.AdditionalObject;
@@ -212,7 +212,7 @@ namespace Bentley.topoGRAPH
                     }
 
                     break;
-                case ProjectDocEventCode.ProjectDocChanged:
+                case ProjectDocEventCode.ProjectDocEvent:
                     try
                     {
                         if (e.OperationDescription == CPTG3DStrings.String13)

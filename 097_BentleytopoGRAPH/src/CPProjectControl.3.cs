@@ -43,12 +43,12 @@ namespace Bentley.topoGRAPH
 
                 switch (graphDoc.GraphDocType)
                 {
-                    case GraphDocType.Fieldbook:
+                    case GraphDocType.SurveyingFieldBook:
                         // Create the docView UserControl.
                         CPGraphDocSurveyFieldBook fieldbook = (CPGraphDocSurveyFieldBook) obj;
 
                         // Create the filter that will be applied on the elements.
-                        CPObjectFilter filterFieldbook = new CPObjectFilter(ObjectTypeFilter.Fieldbook,
+                        CPObjectFilter filterFieldbook = new CPObjectFilter(ObjectTypeFilter.FieldBook,
                             fieldbook, false);
 
                         // Update the ProjectTreeView and set Fieldbook document as opened.
@@ -68,7 +68,7 @@ namespace Bentley.topoGRAPH
                             fieldbook.Guid,
                             fieldbook.Name,
                             filterFieldbook,
-                            CPPointOfView.Plan,
+                            CPPointOfView.Top,
                             GlobalIcons.Fieldbook16,
                             true);
 
@@ -91,7 +91,7 @@ namespace Bentley.topoGRAPH
                         CPGraphDocTopographic graphDocTopographic = (CPGraphDocTopographic) obj;
 
                         // Create the filter that will be applied on the elements.
-                        CPObjectFilter filterTopographic = new CPObjectFilter(ObjectTypeFilter.Default,
+                        CPObjectFilter filterTopographic = new CPObjectFilter(ObjectTypeFilter.All,
                             graphDocTopographic, true);
 
                         // Update the ProjectTreeView and set TopoGraphic document as opened.
@@ -107,7 +107,7 @@ namespace Bentley.topoGRAPH
                             graphDocTopographic.Guid,
                             graphDocTopographic.Name,
                             filterTopographic,
-                            CPPointOfView.Plan,
+                            CPPointOfView.Top,
                             GlobalIcons.Topographic16,
                             true);
                         ControlToOpen = docVieTopographic;
@@ -121,7 +121,7 @@ namespace Bentley.topoGRAPH
                         CPGraphDocUTM graphDocUtm = (CPGraphDocUTM) obj;
 
                         // Create the filter that will be applied on the elements.
-                        CPObjectFilter objectFilter = new CPObjectFilter(ObjectTypeFilter.Default,
+                        CPObjectFilter objectFilter = new CPObjectFilter(ObjectTypeFilter.All,
                             graphDocUtm, true);
 
                         // Update the ProjectTreeView and set UTM document as opened.
@@ -133,7 +133,7 @@ namespace Bentley.topoGRAPH
                             graphDocUtm.Guid,
                             graphDocUtm.Name,
                             objectFilter,
-                            CPPointOfView.Plan,
+                            CPPointOfView.Top,
                             GlobalIcons.UTM16,
                             false);
                         ControlToOpen = docViewUTM;
@@ -147,7 +147,7 @@ namespace Bentley.topoGRAPH
                         CPGraphDocCartesian graphDocCartesian = (CPGraphDocCartesian) obj;
 
                         // Create the filter that will be applied on the elements.
-                        CPObjectFilter filterCartesian = new CPObjectFilter(ObjectTypeFilter.Default,
+                        CPObjectFilter filterCartesian = new CPObjectFilter(ObjectTypeFilter.All,
                             graphDocCartesian, true);
 
                         // Update the ProjectTreeView and set Cartesian document as opened.
@@ -160,7 +160,7 @@ namespace Bentley.topoGRAPH
                             graphDocCartesian.Guid,
                             graphDocCartesian.Name,
                             filterCartesian,
-                            CPPointOfView.Plan,
+                            CPPointOfView.Top,
                             GlobalIcons.Cartesian16,
                             false);
                         ControlToOpen = docViewCartesian;
@@ -174,7 +174,7 @@ namespace Bentley.topoGRAPH
                         CPGraphDocGeodetic graphDocGeodetic = (CPGraphDocGeodetic) obj;
 
                         // Create the filter that will be applied on the elements.
-                        CPObjectFilter filterGeodetic = new CPObjectFilter(ObjectTypeFilter.Default,
+                        CPObjectFilter filterGeodetic = new CPObjectFilter(ObjectTypeFilter.All,
                             graphDocGeodetic, true);
 
                         // Update the ProjectTreeView and set Geodetic document as opened.
@@ -187,7 +187,7 @@ namespace Bentley.topoGRAPH
                             graphDocGeodetic.Guid,
                             graphDocGeodetic.Name,
                             filterGeodetic,
-                            CPPointOfView.Plan,
+                            CPPointOfView.Top,
                             GlobalIcons.Geodetic16,
                             false);
                         ControlToOpen = docViewGeodetic;
@@ -199,12 +199,12 @@ namespace Bentley.topoGRAPH
 
                     // A road opens on its horizontal alignment filter. Stakeouts and vertical
                     // alignments get their own views through the branches below.
-                    case GraphDocType.Road:
+                    case GraphDocType.Roads:
                         // Create the docView UserControl.
                         CPGraphDocRoad graphDocRoad = (CPGraphDocRoad) obj;
 
                         // Create the filter that will be applied on the elements.
-                        CPObjectFilter filterRoad = new CPObjectFilter(ObjectTypeFilter.HAlignment,
+                        CPObjectFilter filterRoad = new CPObjectFilter(ObjectTypeFilter.HorizontalAlignment,
                             graphDocRoad, false);
 
                         // Update the ProjectTreeView and set Road document as opened.
@@ -214,7 +214,7 @@ namespace Bentley.topoGRAPH
                             graphDocRoad.Guid,
                             graphDocRoad.Name,
                             filterRoad,
-                            CPPointOfView.Plan,
+                            CPPointOfView.Top,
                             GlobalIcons.Road16,
                             true);
                         ControlToOpen = docViewRoad;
@@ -244,7 +244,7 @@ namespace Bentley.topoGRAPH
                             graphDocEarthworks.Guid,
                             graphDocEarthworks.Name,
                             objFilterEathWorks,
-                            CPPointOfView.Plan,
+                            CPPointOfView.Top,
                             GlobalIcons.Earthworks16,
                             true);
                         ControlToOpen = docVieEarthworks;
@@ -258,12 +258,12 @@ namespace Bentley.topoGRAPH
                     // A point cloud gets no Create...Controls call. Instead the plan view is
                     // focused and redrawn, and the document's own Opened flag is set as well as
                     // the tree node's.
-                    case GraphDocType.PointCloud:
+                    case GraphDocType.PointsCloud:
                         // Create the docView UserControl.
                         CPGraphDocPointsCloud graphDocPointCloud = (CPGraphDocPointsCloud) obj;
 
                         // Create the filter that will be applied on the elements.
-                        CPObjectFilter filterPointsCloud = new CPObjectFilter(ObjectTypeFilter.Points,
+                        CPObjectFilter filterPointsCloud = new CPObjectFilter(ObjectTypeFilter.PointsCloud,
                             graphDocPointCloud, true);
 
                         // Update the ProjectTreeView and set Point Cloud document as opened.
@@ -276,7 +276,7 @@ namespace Bentley.topoGRAPH
                             graphDocPointCloud.Guid,
                             graphDocPointCloud.Name,
                             filterPointsCloud,
-                            CPPointOfView.Plan,
+                            CPPointOfView.Top,
                             GlobalIcons.PointCloud16,
                             true);
                         ControlToOpen = docViewPoints;
@@ -291,7 +291,7 @@ namespace Bentley.topoGRAPH
                     case GraphDocType.Model:
                         CPGraphDoc graphDocModel = (CPGraphDoc) obj;
 
-                        CPObjectFilter filterModel = new CPObjectFilter(ObjectTypeFilter.Default,
+                        CPObjectFilter filterModel = new CPObjectFilter(ObjectTypeFilter.All,
                             graphDocModel, true);
 
                         (treeViewProject.FindNode(graphDocModel.Guid).Tag as TreeViewNodeTag).Filter = filterModel;
@@ -319,7 +319,7 @@ namespace Bentley.topoGRAPH
                         CPGraphDocLeveling graphDocLeveling = (CPGraphDocLeveling) obj;
 
                         // Create the filter that will be applied on the elements.
-                        CPObjectFilter filterLeveling = new CPObjectFilter(ObjectTypeFilter.Default,
+                        CPObjectFilter filterLeveling = new CPObjectFilter(ObjectTypeFilter.All,
                             graphDocLeveling, true);
 
                         // Update the ProjectTreeView and set Leveling document as opened.
@@ -333,7 +333,7 @@ namespace Bentley.topoGRAPH
                             graphDocLeveling.Guid,
                             graphDocLeveling.Name,
                             filterLeveling,
-                            CPPointOfView.Plan,
+                            CPPointOfView.Top,
                             GlobalIcons.Leveling16,
                             false);
                         ControlToOpen = docViewLeveling;
@@ -366,7 +366,7 @@ namespace Bentley.topoGRAPH
                     stakeout.Guid,
                     stakeout.Name,
                     filterStakeout,
-                    CPPointOfView.Plan,
+                    CPPointOfView.Top,
                     GlobalIcons.Stakeout16,
                     true);
 
@@ -389,7 +389,7 @@ namespace Bentley.topoGRAPH
                 // properties instead of Parent casts.
                 CPGraphDocRoad graphDocRoad = (CPGraphDocRoad) vAlignment.Stakeout.HAlignment.Parent;
 
-                CPObjectFilter filterStakeout = new CPObjectFilter(ObjectTypeFilter.VAlignment,
+                CPObjectFilter filterStakeout = new CPObjectFilter(ObjectTypeFilter.VerticalAlignment,
                     vAlignment, false);
 
                 (treeViewProject.FindNode(vAlignment.Guid).Tag as TreeViewNodeTag).Filter = filterStakeout;
@@ -399,7 +399,7 @@ namespace Bentley.topoGRAPH
                     vAlignment.Guid,
                     vAlignment.Name,
                     filterStakeout,
-                    CPPointOfView.Plan,
+                    CPPointOfView.Top,
                     GlobalIcons.VerticalAlignment16,
                     true);
 
@@ -423,7 +423,7 @@ namespace Bentley.topoGRAPH
                 CPHAlignment hAlignment = (CPHAlignment) stakeout.Parent;
                 CPGraphDocRoad graphDocRoad = (CPGraphDocRoad) hAlignment.Parent;
 
-                CPObjectFilter filterCrossSections = new CPObjectFilter(ObjectTypeFilter.Sections,
+                CPObjectFilter filterCrossSections = new CPObjectFilter(ObjectTypeFilter.Section,
                     crossSections, false);
 
                 (treeViewProject.FindNode(crossSections.Guid).Tag as TreeViewNodeTag).Filter = filterCrossSections;
@@ -435,7 +435,7 @@ namespace Bentley.topoGRAPH
                     crossSections.Guid,
                     crossSections.Name,
                     filterCrossSections,
-                    CPPointOfView.Profile,
+                    CPPointOfView.Front,
                     GlobalIcons.CrossSection16,
                     true);
                 ControlToOpen = docViewCrossSection;
@@ -462,7 +462,7 @@ namespace Bentley.topoGRAPH
                     volume.Guid,
                     volume.Name,
                     filterVolume,
-                    CPPointOfView.Profile,
+                    CPPointOfView.Front,
                     GlobalIcons.Volumes16,
                     false);
                 ControlToOpen = docViewVolume;
@@ -489,7 +489,7 @@ namespace Bentley.topoGRAPH
                     traverse.Guid,
                     traverse.Name,
                     filterTraverse,
-                    CPPointOfView.Plan,
+                    CPPointOfView.Top,
                     GlobalIcons.Traverse16,
                     true);
                 ControlToOpen = docVieTraverse;
@@ -506,7 +506,7 @@ namespace Bentley.topoGRAPH
                 // RadialShoots filter on this set of shots.
                 CPGraphDocSurveyFieldBook document = (CPGraphDocSurveyFieldBook) parcel.Fieldbook.Parent;
 
-                CPObjectFilter filterRadialShoots = new CPObjectFilter(ObjectTypeFilter.RadialShoots,
+                CPObjectFilter filterRadialShoots = new CPObjectFilter(ObjectTypeFilter.RadialShots,
                     parcel, false);
 
                 (treeViewProject.FindNode(parcel.Guid).Tag as TreeViewNodeTag).Filter = filterRadialShoots;
@@ -516,7 +516,7 @@ namespace Bentley.topoGRAPH
                     parcel.Guid,
                     parcel.Name,
                     filterRadialShoots,
-                    CPPointOfView.Plan,
+                    CPPointOfView.Top,
                     GlobalIcons.RadialShots16,
                     true);
                 ControlToOpen = docViewRadialShoots;

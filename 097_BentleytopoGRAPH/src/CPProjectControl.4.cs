@@ -5,50 +5,23 @@ using System.Windows.Forms;
 
 
 using SysaNix;
-using CPConverter;
-using TortaTix.Tools;
 using CPGraphic;
 using CPGraphic.Document;
 using CPGraphic.Document.Structure;
-using CPGraphic.Document.Exchange;
-using CPGraphic.Tools;
-using CPConverter.ElementToData;
-using TortaTix.Tools.Surface.Model;
-using TortaTix.Tools.Surface.LandModel.TIN;
-using CPConverter.Tools;
-using CPConverter.DataToElement;
-using CPConverter.ElementData;
-using TortaTix.Roads.Directrix;
 using TortaTix.Roads.HorizontalAlignment;
 using TortaTix.Roads.VerticalAlignment;
 using TortaTix.Roads.Sections;
 using TortaTix.Roads.Sections.Volumes;
-using TortaTix.Tools.Plans;
-using CPGraphic.Dialogs.Rounding;
-using CPGraphic.Messages;
-using CPGraphic.Tools.MicroStation;
-using CPGraphic.Tools.Attributes;
-using CPGraphic.Tools.Preferences;
-using CPGraphic.Tools.Undo;
 
 using Bentley.Geometry;
 using Bentley.MicroStation;
-using Bentley.MicroStation.Extensions.MarshalUtil;
-using Bentley.MicroStation.Extensions.UI;
-using Bentley.MicroStation.Filter;
 using Bentley.Windowing;
-using Bentley.Civil.Topology;
-using CPConverter.Tools.UserCommand.Actions;
-using CPConverter.Tools.UserCommand.Actions.Compute;
-using CPConverter.Tools.UserCommand.Actions.WorkFlow;
 using TortaTix.Roads;
 
 using Bentley.topoGRAPH.Controls;
 using Bentley.topoGRAPH.Core;
 using Bentley.topoGRAPH.Dialogs.Roads;
 using Bentley.topoGRAPH.EngineViewer;
-using Bentley.topoGRAPH.FieldBook.DataExchange;
-using Bentley.topoGRAPH.Surfaces;
 using DlgBasic = Bentley.topoGRAPH.Dialogs.DlgBasic;
 
 namespace Bentley.topoGRAPH
@@ -71,9 +44,9 @@ namespace Bentley.topoGRAPH
             {
                 // The document is created with an empty name. The dialog fills in the name; it
                 // also gets the existing names of the same type and a default title.
-                var doc = (CPGraphDocSurveyFieldBook)CreateGraphDoc("", "", GraphDocType.Fieldbook);
+                var doc = (CPGraphDocSurveyFieldBook)CreateGraphDoc("", "", GraphDocType.SurveyingFieldBook);
 
-                List<string> names = CurrentProjectDoc.GetExistingNames(GraphDocType.Fieldbook);
+                List<string> names = CurrentProjectDoc.GetExistingNames(GraphDocType.SurveyingFieldBook);
 
                 var dlg = new DlgBasic.DlgNewDocument(Dialogs.Surveying.SurveyStringTable.newFieldbookCreation, doc, CurrentProjectDoc.Folder, names, CPTG3DStrings.String57, true);
 
@@ -175,9 +148,9 @@ namespace Bentley.topoGRAPH
                 // Without a project license nothing happens and no message is shown.
                 if (TGLicensingProxy.IsProjectLicense)
                 {
-                    var doc = (CPGraphDocRoad)CreateGraphDoc("", "", GraphDocType.Road);
+                    var doc = (CPGraphDocRoad)CreateGraphDoc("", "", GraphDocType.Roads);
 
-                    List<string> names = CurrentProjectDoc.GetExistingNames(GraphDocType.Road);
+                    List<string> names = CurrentProjectDoc.GetExistingNames(GraphDocType.Roads);
                     // Road documents use their own creation dialog, which takes no default title.
                     var dlg = new DlgNewRoadDocument(CPTG3DStrings.String38, doc, CurrentProjectDoc.Folder, names);
 
@@ -422,7 +395,7 @@ namespace Bentley.topoGRAPH
                         returnValue = CPTG3DStrings.String55;
                         break;
 
-                    case GraphDocType.Road:
+                    case GraphDocType.Roads:
                         returnValue = CPTG3DStrings.String56;
                         break;
 
@@ -430,7 +403,7 @@ namespace Bentley.topoGRAPH
                         returnValue = CPTG3DStrings.EarthworksDefaultName;
                         break;
 
-                    case GraphDocType.Fieldbook:
+                    case GraphDocType.SurveyingFieldBook:
                         returnValue = CPTG3DStrings.String57;
                         break;
 
@@ -510,7 +483,7 @@ namespace Bentley.topoGRAPH
 
                     // Road infos use a different string from road documents in the CPGraphDoc
                     // branch above.
-                    case DocInfoType.Road:
+                    case DocInfoType.Roads:
                         returnValue = CPTG3DStrings.String65;
                         break;
 
@@ -531,7 +504,7 @@ namespace Bentley.topoGRAPH
                         returnValue = CPTG3DStrings.String30;
                         break;
 
-                    case DocInfoType.VAlignment:
+                    case DocInfoType.Vertical:
                         returnValue = CPTG3DStrings.String63;
                         break;
 

@@ -19,11 +19,6 @@ namespace Bentley.topoGRAPH
 {
     public partial class CPProjectControl : UserControl
     {
-        private TreeViewProjectControl treeViewProject;
-        public TGProjectDataModel ProjectDataModel { get; set; }
-        private CPProjectDoc CurrentProjectDoc { get; set; }
-        private CPGraphView CurrentGraphView { get; set; }
-        private bool formClosing;
         /// <summary>
         /// Dispatches on the selected tree node's title type. Each branch follows the same order:
         /// get a new file ID, write the serialized bytes under that ID, add the document to the
@@ -35,8 +30,8 @@ namespace Bentley.topoGRAPH
             TreeViewTagType tagType = ((TreeViewNodeTag)treeViewProject.SelectedNode.Tag).TagType;
             if (tagType == TreeViewTagType.FieldbooksTitle)
             {
-                var existingNames = CurrentProjectDoc.GetExistingNames(GraphDocType.SurveyFieldbook);
-                CPGraphDocSurveyFieldBook docSurveyFieldBook = (CPGraphDocSurveyFieldBook)CreateGraphDoc("", "", GraphDocType.SurveyFieldbook);
+                var existingNames = CurrentProjectDoc.GetExistingNames(GraphDocType.SurveyingFieldBook);
+                CPGraphDocSurveyFieldBook docSurveyFieldBook = (CPGraphDocSurveyFieldBook)CreateGraphDoc("", "", GraphDocType.SurveyingFieldBook);
 
                 string fn = "";
                 string fname = GetImportFileName(out fn);
@@ -49,7 +44,7 @@ namespace Bentley.topoGRAPH
                     {
                         foreach (CPGraphDocSurveyFieldBook doc in medtl.DocArray)
                         {
-                            if (doc.GraphDocType == GraphDocType.SurveyFieldbook)
+                            if (doc.GraphDocType == GraphDocType.SurveyingFieldBook)
                             {
                                 doc.Description = string.Format(CPTG3DStrings.String43, fn);
                                 doc.GraphDocFileID = GetNextGraphDocID();
@@ -168,8 +163,8 @@ namespace Bentley.topoGRAPH
                 // does nothing.
                 if (TGLicensingProxy.IsProjectLicense)
                 {
-                    CPGraphDocRoad docRoad = (CPGraphDocRoad)CreateGraphDoc("", "", GraphDocType.Road);
-                    var existingNames = CurrentProjectDoc.GetExistingNames(GraphDocType.Road);
+                    CPGraphDocRoad docRoad = (CPGraphDocRoad)CreateGraphDoc("", "", GraphDocType.Roads);
+                    var existingNames = CurrentProjectDoc.GetExistingNames(GraphDocType.Roads);
                     DlgRoadImport docCoordinates = new DlgRoadImport(docRoad, existingNames);
 
                     if (docCoordinates.ShowDialog(this) == DialogResult.OK)
@@ -262,12 +257,12 @@ namespace Bentley.topoGRAPH
             MSDocumentOpenDialogParams docparams = new MSDocumentOpenDialogParams();
             docparams.SetDefaultDir(AppCfg.Instance.SurveyPath);
             docparams.SetFilterInfoString(CPTG3DStrings.MSFileFilter_MedFiles);
-            MSDocument doc = MSDocumentManager.GetInstance().OpenDocumentDialog(docparams, FileListAttr.NOEA_MDL_MS_101, MSDocumentOpenMode.MSDocumentOpenModeOpen);
+            MSDocument doc = MSDocumentManager.GetInstance().OpenDocumentDialog(docparams, FileListAttr.Default, MSDocumentOpenMode.Open);
 
             if (doc != null)
             {
                 // Fetch a local copy first so the name returned below refers to a file on disk.
-                doc.FetchByOptions(MSDocumentFetchOptions.MSDocumentFetchLocalCopy);
+                doc.FetchByOptions(MSDocumentFetchOptions.Default);
                 fname = doc.GetFileName();
                 fileName = Path.GetFileName(doc.GetFileName());
                 // Remember the chosen folder so the next import dialog starts there.
@@ -408,13 +403,13 @@ namespace Bentley.topoGRAPH
                 case GraphDocType.PointsCloud:
                     graphDoc = new CPGraphDocPointsCloud(CurrentProjectDoc, name, description, CurrentProjectDoc.Settings);
                     break;
-                case GraphDocType.Road:
+                case GraphDocType.Roads:
                     graphDoc = new CPGraphDocRoad(CurrentProjectDoc, CurrentProjectDoc.Settings, name, description);
                     break;
                 case GraphDocType.Earthworks:
                     graphDoc = new CPGraphDocEarthworks(CurrentProjectDoc, CurrentProjectDoc.Settings, name, description);
                     break;
-                case GraphDocType.SurveyFieldbook:
+                case GraphDocType.SurveyingFieldBook:
                     graphDoc = new CPGraphDocSurveyFieldBook(CurrentProjectDoc, CurrentProjectDoc.Settings, name, description);
                     break;
                 case GraphDocType.Topographic:

@@ -19,9 +19,6 @@ using Bentley.topoGRAPH.Support;
 using Bentley.Interop.MicroStationDGN;
 using Point2D = TortaTix.Point.CPPoint2D;
 using Point3D = TortaTix.Point.CPPoint3D;
-using Bentley.Civil.Microstation.Utils.Core;
-using Bentley.Civil.Microstation.Utils.ExportSectionProfile;
-using ExportSettings = CPConverter.DataExport.Advanced.Advanced.ExportSettings;
 using TortaTix.Roads.Sections;
 using TortaTix.Roads.VerticalAlignment;
 using TortaTix.Roads.HorizontalAlignment;
@@ -29,13 +26,12 @@ using Bentley.topoGRAPH.Controls;
 using Bentley.Civil.DTM;
 using Bentley.DTM.Element;
 using Bentley.MicroStation.InteropServices;
+using Utilities = Bentley.MicroStation.InteropServices.Utilities;
 
 namespace Bentley.topoGRAPH
 {
     public partial class CPProjectControl : UserControl
     {
-        /// Gets or sets the current project document. 
-        private CPProjectDoc CurrentProjectDoc { get; set; }
 
 
         private void treeViewProject_CreateDrawing(CPGraphDoc sourceDoc, CPObject sourceData, CPGraphDoc destinationDoc, object param)
@@ -118,7 +114,7 @@ namespace Bentley.topoGRAPH
             else if (sourceData is CPGraphDocRoad)
             {
                 CPGraphDocRoad sourceDoc2 = (CPGraphDocRoad)sourceData;
-                CPObjectFilter filter = new CPObjectFilter(ObjectTypeFilter.HAlignment, sourceDoc2, false);
+                CPObjectFilter filter = new CPObjectFilter(ObjectTypeFilter.HorizontalAlignment, sourceDoc2, false);
                 sourceDoc2.GenerateHAlignmentObjects(filter);
                 ITGModel destinationModel = TGApplicationBase.Instance.ModelManager.FindModel(destinationDoc.Name);
                 GraphicObjectConverter.Convert(sourceDoc2, filter, destinationModel, true);
@@ -139,13 +135,13 @@ namespace Bentley.topoGRAPH
                 if (dlgMnt.ShowDialog() != DialogResult.OK)
                     return;
 
-                CPObjectFilter filter = new CPObjectFilter(ObjectTypeFilter.VAlignment, sourceData2, false);
+                CPObjectFilter filter = new CPObjectFilter(ObjectTypeFilter.VerticalAlignment, sourceData2, false);
                 CPGraphDocRoad sourceDoc2 = (CPGraphDocRoad)sourceData2.Stakeout.HAlignment.Parent;
 
-                CPStyleSheetStyle sytle = (CPStyleSheetStyle)CurrentProjectDoc.DefaultDrawingDoc.StyleCollection.GetCurrentStyle(StyleType.Sheets);
+                CPStyleSheetStyle sytle = (CPStyleSheetStyle)CurrentProjectDoc.DefaultDrawingDoc.StyleCollection.GetCurrentStyle(StyleType.Sheet);
                 CPAttributeSheet attSht = sytle.GetSheetAttribute(0);
 
-                List<CPSheetInfo> lstSheets = sourceDoc2.GenerateVerticalAlignmentObjects(filter, CarriagewaySide.Central, attSht, dlgMnt.StartProgressive,
+                List<CPSheetInfo> lstSheets = sourceDoc2.GenerateVerticalAlignmentObjects(filter, CarriagewaySide.None, attSht, dlgMnt.StartProgressive,
                                                                                            dlgMnt.EndProgressive);
                 if (lstSheets == null)
                     return;
@@ -224,7 +220,7 @@ namespace Bentley.topoGRAPH
                         ITGModel destinationModel = TGApplicationBase.Instance.ModelManager.FindModel(destinationDoc.Name);
                         CPSectionSettings sectionSettings = sourceDoc2.Settings.RoadSettings.SectionSettings;
                         List<CPLayer> sectionLayers = new List<CPLayer>();
-                        if (sectionSettings.GroupingSections == SectionGroupingType.Ordered)
+                        if (sectionSettings.GroupingSections == SectionGroupingType.AllTogether)
                         {
                             Point3D pt = new Point3D(0, 0, 0);
                             // Grid layout for the Ordered grouping: rows = ceil(sqrt(n)), collumns
@@ -257,7 +253,7 @@ namespace Bentley.topoGRAPH
                                 pt.X += max + 10;
                             }
                         }
-                        else if (sectionSettings.GroupingSections == SectionGroupingType.GroupedHideOtherLevels)
+                        else if (sectionSettings.GroupingSections == SectionGroupingType.OnePerLayer)
                         {
                             for (int i = 0; i < blocks.Count; i++)
                             {
@@ -268,7 +264,7 @@ namespace Bentley.topoGRAPH
                         }
                         else
                         {
-                            CPStyleSheetStyle styleSheet = (CPStyleSheetStyle)CurrentProjectDoc.DefaultDrawingDoc.StyleCollection.GetCurrentStyle(StyleType.Sheets);
+                            CPStyleSheetStyle styleSheet = (CPStyleSheetStyle)CurrentProjectDoc.DefaultDrawingDoc.StyleCollection.GetCurrentStyle(StyleType.Sheet);
                             double sheetHeight = styleSheet.Height;
                             double sheetWidth = styleSheet.Width;
                             double scale = CurrentProjectDoc.DefaultDrawingDoc.Settings.DrawingSettings.Scale;
@@ -357,7 +353,7 @@ namespace Bentley.topoGRAPH
                             }
                         }
                         // Element counts are recalculated for every grouping except Ordered.
-                        bool recalcCount = sourceDoc2.Settings.RoadSettings.SectionSettings.GroupingSections != SectionGroupingType.Ordered;
+                        bool recalcCount = sourceDoc2.Settings.RoadSettings.SectionSettings.GroupingSections != SectionGroupingType.AllTogether;
                         GraphicObjectConverter.Convert(sourceDoc2, filter, destinationModel, recalcCount);
 
                         foreach (CPLayer layer in sectionLayers)
@@ -373,7 +369,7 @@ namespace Bentley.topoGRAPH
                             return;
 
                         CPGraphDocRoad sourceDoc2 = (CPGraphDocRoad)sourceData2.VAlignment.Stakeout.HAlignment.Parent;
-                        CPObjectFilter filter = new CPObjectFilter(ObjectTypeFilter.HAlignment, sourceDoc2, false);
+                        CPObjectFilter filter = new CPObjectFilter(ObjectTypeFilter.HorizontalAlignment, sourceDoc2, false);
                         sourceDoc2.GenerateHAlignmentObjects(filter, dlgMnt.StartProgressive, dlgMnt.EndProgressive, sourceData2);
                         ITGModel destinationModel = TGApplicationBase.Instance.ModelManager.FindModel(destinationDoc.Name);
                         GraphicObjectConverter.Convert(sourceDoc2, filter, destinationModel, true);

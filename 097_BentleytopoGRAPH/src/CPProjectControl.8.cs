@@ -19,17 +19,12 @@ namespace Bentley.topoGRAPH
     using Bentley.topoGRAPH.ObjectCreation;
     using Bentley.topoGRAPH.Properties;
     using Bentley.topoGRAPH.Support;
+    using Janus.Windows.UI;
     using Janus.Windows.UI.CommandBars;
     using Bentley.Interop.MicroStationDGN;
     using Bentley.ECObjects.Instance;
     using Bentley.EC.Persistence;
-    using Bentley.topoGRAPH.Dialogs.Sections.Profile;
-    using Bentley.topoGRAPH.Engine.Dialogs;
     using Bentley.Geometry;
-    using TortaTix.Point.Vertex;
-    using TortaTix.Point.Record;
-    using TortaTix.Point.Measure;
-    using TortaTix.Point.Measure.Direction;
 
     /// <summary>
     /// <para>Summary description for cpProjectControl</para>
@@ -130,9 +125,9 @@ namespace Bentley.topoGRAPH
                     var buff1 = dd.SaveTextDataToMemory();
                     // The same text-data buffer is attached to all three text elements, tagging
                     // each of them as TextData.
-                    TGXAttribute.AddConstructionData(model, buff1, buff1.Length, dd.NameElementId, topoGRAPH_CONSTRUCTIONDATATYPE.topoGRAPH_CONSTRUCTIONDATATYPE_TextData);
-                    TGXAttribute.AddConstructionData(model, buff1, buff1.Length, dd.ElevationElementId, topoGRAPH_CONSTRUCTIONDATATYPE.topoGRAPH_CONSTRUCTIONDATATYPE_TextData);
-                    TGXAttribute.AddConstructionData(model, buff1, buff1.Length, dd.DescriptionElementId, topoGRAPH_CONSTRUCTIONDATATYPE.topoGRAPH_CONSTRUCTIONDATATYPE_TextData);
+                    TGXAttribute.AddConstructionData(model, buff1, buff1.Length, dd.NameElementId, topoGRAPH_CONSTRUCTIONDATATYPE.Point_Text);
+                    TGXAttribute.AddConstructionData(model, buff1, buff1.Length, dd.ElevationElementId, topoGRAPH_CONSTRUCTIONDATATYPE.Point_Text);
+                    TGXAttribute.AddConstructionData(model, buff1, buff1.Length, dd.DescriptionElementId, topoGRAPH_CONSTRUCTIONDATATYPE.Point_Text);
 
                     // Annotation flags are set only after all ids and attributes are stored.
                     dd.SetAnnotationFlags(true);

@@ -4,23 +4,12 @@ using System.Windows.Forms;
 using TortaTix;
 using TortaTix.Roads.Sections.Volumes;
 using CPGraphic;
-using CPGraphic.Analytics;
-using CPGraphic.Analytics.EditCommandDocument;
 using CPGraphic.Document;
-using CPPointSelector.Selectors;
 using Bentley.Civil.MicroStation;
-using Bentley.Civil.MicroStation.DataMethods;
 using Janus.Windows.UI.CommandBars;
 using TortaTix.Roads.HorizontalAlignment;
 using TortaTix.Surveying;
-using CPGraphic.Controls;
-using CPGraphic.Controls.MicrostationViewer;
-using CPGraphic.Drawing;
-using CPGraphic.Analytics.Surveying;
-using CPGraphic.Analytics.SurveyFieldBook;
 using CPGraphic.Document.Settings;
-using CPGraphic.Drawing.Earthworks;
-using CPPointSelector;
 using Bentley.topoGRAPH.Core;
 using Bentley.topoGRAPH.Dialogs.DlgBasic;
 using Bentley.topoGRAPH.Dialogs.Roads;
@@ -28,17 +17,11 @@ using Bentley.topoGRAPH.Controls;
 using Bentley.Interop.MicroStationDGN;
 using Bentley.MicroStation;
 using Bentley.topoGRAPH.EngineViewer;
-using Bentley.MicroStation.IO;
 using Bentley.MicroStation.InteropServices;
-using Bentley.MicroStation.Surface;
 using Bentley.Windowing;
 using Bentley.DTM.Element;
-using Bentley.Geometry.SpatialStructures;
-using TortaTix.Geometry;
 using SysaNix;
 using Bentley.topoGRAPH.Dialogs;
-using Bentley.Civil.MicroStation.Display;
-using Bentley.Civil.MicroStation.CommandBuilding;
 using Bentley.MicroStation.General;
 using Bentley.Geometry;
 using Bentley.Civil.DTM.ImportExport;
@@ -121,7 +104,7 @@ namespace Bentley.topoGRAPH
         private void commandManagerTitleTreeNodeNew_Click(object sender, CommandEventArgs e)
         {
             var tag = treeViewProject.SelectedNode.Tag as TreeViewNodeTag;
-            if (tag.TagType == TreeViewTagType.Title)
+            if (tag.TagType == TreeViewTagType.DrawingsTitle)
                 Bentley.MicroStation.InteropServices.Utilities.ComApp.CadInputQueue.SendKeyin("create drawing");
             else
                 NewDocument(treeViewProject.SelectedNode);
@@ -262,7 +245,7 @@ namespace Bentley.topoGRAPH
         private void commandManagerItemTreeNodeOpen_Click(object sender, CommandEventArgs e)
         {
             var tag = treeViewProject.SelectedNode.Tag as TreeViewNodeTag;
-            if (tag.TagType == TreeViewTagType.Title)
+            if (tag.TagType == TreeViewTagType.DrawingsTitle)
                 Bentley.MicroStation.InteropServices.Utilities.ComApp.CadInputQueue.SendKeyin("dialog openfile");
             else
                 OpenDocument(treeViewProject.SelectedNode);
@@ -270,7 +253,7 @@ namespace Bentley.topoGRAPH
         private void commandManagerItemTreeNodeClose_Click(object sender, CommandEventArgs e)
         {
             var tag = treeViewProject.SelectedNode.Tag as TreeViewNodeTag;
-            if (tag.TagType == TreeViewTagType.Title)
+            if (tag.TagType == TreeViewTagType.DrawingsTitle)
                 Bentley.MicroStation.InteropServices.Utilities.ComApp.CadInputQueue.SendKeyin("close design");
             else
                 CloseItemForm(treeViewProject.SelectedNode, true);
@@ -397,7 +380,7 @@ namespace Bentley.topoGRAPH
         }
         private void commandManagerItemTreeNodeSave_Click(object sender, CommandEventArgs e)
         {
-            if ((treeViewProject.SelectedNode.Tag as TreeViewNodeTag).TagType == TreeViewTagType.Title)
+            if ((treeViewProject.SelectedNode.Tag as TreeViewNodeTag).TagType == TreeViewTagType.DrawingsTitle)
                 Bentley.MicroStation.InteropServices.Utilities.ComApp.CadInputQueue.SendKeyin("save design");
             else
                 SaveDocument(null);
@@ -407,7 +390,7 @@ namespace Bentley.topoGRAPH
         /// </summary>
         private void commandManagerItemTreeNodeSaveAs_Click(object sender, CommandEventArgs e)
         {
-            if ((treeViewProject.SelectedNode.Tag as TreeViewNodeTag).TagType == TreeViewTagType.Title)
+            if ((treeViewProject.SelectedNode.Tag as TreeViewNodeTag).TagType == TreeViewTagType.DrawingsTitle)
                 return;
             SaveAsDocument();
         }

@@ -179,7 +179,7 @@ namespace Bentley.topoGRAPH
         {
             InitializeComponent();
 
-            EngineType = CPEngineControl.CPEngineType.EngineCP;
+            EngineType = CPEngineControl.CPEngineType.OpenGL;
 
             PropertyGridControl = null;
             ControlToOpen = null;
@@ -516,7 +516,7 @@ namespace Bentley.topoGRAPH
                     }
 
                     var filter = new SysaNix.CPObjectFilter
-                        (SysaNix.ObjectTypeFilter.AllItems, graphDoc, true);
+                        (SysaNix.ObjectTypeFilter.All, graphDoc, true);
 
                     (node.Tag as Controls.TreeViewNodeTag).Filter = filter;
                     (node.Tag as Controls.TreeViewNodeTag).DocInfo.Opened = true;
@@ -610,7 +610,7 @@ namespace Bentley.topoGRAPH
 
             modelManager.ScanForModels();
 
-            foreach (var reference in modelManager.Models.Values.Where(model => model.ModelType == Core.topoGRAPH_MODELTYPE.Drawing))
+            foreach (var reference in modelManager.Models.Values.Where(model => model.ModelType == Core.topoGRAPH_MODELTYPE.DesignModel))
             {
                 reference.CloseECConnection(); // closes connection and stop listen to changes.
                 reference.InitECConnection(); // initializes a new connection and listen to changes.

@@ -49,7 +49,7 @@ namespace Bentley.topoGRAPH
         {
             CPPointsCloud pc = new CPPointsCloud();
 
-            pc.ContourLines.InterpolationMethod = ContoursInterpolationMethod.LinearInterpolation;
+            pc.ContourLines.InterpolationMethod = ContoursInterpolationMethod.Normal;
             pc.ContourLines.Interval = contourInterval;
 
             foreach (Bentley.Civil.DTM.DTM dtm in selectedDTMs)
@@ -109,7 +109,7 @@ namespace Bentley.topoGRAPH
 
             CPContourLine contour = new CPContourLine(elevation,
                 CPContourLineCollection.IsMasterContour(elevation, pc.ContourLines.Interval),
-                ContoursInterpolationMethod.NoInterpolation);
+                ContoursInterpolationMethod.Fast);
 
             int iCount = tPoint.Length;
             for (int i = 0; i < iCount; i++)

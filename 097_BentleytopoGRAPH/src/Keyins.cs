@@ -13,17 +13,12 @@ using System.Diagnostics;
 #endregion System
 
 using Bentley.topoGRAPH;
-using Bentley.topoGRAPH.NetHelpers;
 using Bentley.topoGRAPH.Support;
 using Bentley.topoGRAPH.Core;
-using Bentley.topoGRAPH.TLA;
 using Bentley.topoGRAPH.Commands;
-using Bentley.topoGRAPH.TGGraphic;
 using Bentley.topoGRAPH.COGO;
 using Bentley.topoGRAPH.Dialogs.DlgBasic;
 using Bentley.topoGRAPH.ObjectCreation;
-using Bentley.topoGRAPH.Projecting;
-using Bentley.topoGRAPH.Main;
 
 using Bentley.Interop.MicroStationDGN;
 
@@ -36,6 +31,7 @@ using ModelReference = Bentley.Internal.MicroStation.ModelReference;
 using Bentley.Civil.DTM.ImportExport;
 using Bentley.DTM.Element;
 using Bentley.MicroStation.InteropServices;
+using Utilities = Bentley.MicroStation.InteropServices.Utilities;
 using Bentley.Civil.MicroStation.Utils;
 #endregion
 
@@ -277,7 +273,7 @@ namespace Bentley.topoGRAPH
                 File.Delete(pointCloudDtmPath);
             }
 
-            var fileName = PointCloud.GetPointCloudXYZ(pointCloudDtmPath);
+            var fileName = Bentley.Civil.MicroStation.Utils.PointCloud.GetPointCloudXYZ(pointCloudDtmPath);
 
             if (fileName > 0 && File.Exists(pointCloudDtmPath))
             {
@@ -876,10 +872,10 @@ namespace Bentley.topoGRAPH
             var _dialogParams = new MSDocumentOpenDialogParams();
             _dialogParams.SetPostIncludeCADFileOpenFilters(false);
             _dialogParams.SetPreIncludeCADFileOpenFilters(false);
-            var files = MSDocumentManager.GetInstance().OpenDocumentDialog(_dialogParams, FileListAttr.FILELIST_SingleSelectFileMustExist | FileListAttr.FILELIST_DgnFileFilter, MSDocumentOpenMode.MSDocumentOpenMode_ReadWrite);
+            var files = MSDocumentManager.GetInstance().OpenDocumentDialog(_dialogParams, FileListAttr.Existing | FileListAttr.DESIGN_FILES, MSDocumentOpenMode.OPENMODE_READWRITE);
             if (files != null)
             {
-                files.FetchByOptions(MSDocumentFetchOptions.MSDocumentFetchOptions_File);
+                files.FetchByOptions(MSDocumentFetchOptions.Default);
                 // Every non-empty line is trimmed, given the "TG COMMAND " prefix if it lacks it,
                 // and queued in file order.
                 var stream = new StreamReader(File.OpenRead(files.GetFileName()));
@@ -1657,7 +1653,7 @@ namespace Bentley.topoGRAPH
                     var azimuth = new TortaTix.General.CPAzimuth(deltaX, deltaY);
                     // In grads, the value is multiplied by 0.9 before GmsToRadian. For example,
                     // 100 grads becomes 90.
-                    if (AppCfg.Instance.CurrentProjectDoc.Settings.AngularUnits == SysaNix.AngularUnit.Grads)
+                    if (AppCfg.Instance.CurrentProjectDoc.Settings.AngularUnits == SysaNix.AngularUnit.Grade)
                     {
                         z = z * 0.9;
                     }
@@ -1715,7 +1711,7 @@ namespace Bentley.topoGRAPH
                 {
                     const double defaultZ = 0;
                     var cpP1 = new TortaTix.Point.CPPoint3D(point.Origin.X, point.Origin.Y, defaultZ);
-                    if (AppCfg.Instance.CurrentProjectDoc.Settings.AngularUnits == SysaNix.AngularUnit.Grads)
+                    if (AppCfg.Instance.CurrentProjectDoc.Settings.AngularUnits == SysaNix.AngularUnit.Grade)
                     {
                         z = z * 0.9;
                     }
@@ -1853,7 +1849,7 @@ namespace Bentley.topoGRAPH
                 // below is atan(y/x), taken from the computed clothoid end.
                 double x = 0, y = 0, R = Math.Sqrt(eta * TC), A = eta / (2 * TC);
                 TortaTix.BasicObjects.CPClothoid.CalculateXY(eta, R, approach, out x, out y);
-                if (pos == SysaNix.PointPosition.Linear)
+                if (pos == SysaNix.PointPosition.Aligned)
                 {
                     TGApplicationBase.Instance.MessageCenter.StatusWarning = CPTG3DStrings.InvalidCircleRange;
                     return;
@@ -1864,17 +1860,17 @@ namespace Bentley.topoGRAPH
                 var azEnd = new TortaTix.General.CPAzimuth();
                 var azimuth1 = new TortaTix.General.CPAzimuth(ptB, ptC);
                 var ortAzimuth = new TortaTix.General.CPAzimuth();
-                if (pos == SysaNix.PointPosition.ToRight)
+                if (pos == SysaNix.PointPosition.Right)
                 {
                     azimuth.Radian = azimuth1.Radian - alpha;
                     azEnd.Radian = azimuth.Radian + A;
-                    ortAzimuth.Radian = azimuth.Radian + SysaNix.CPConstants.Pi_D2;
+                    ortAzimuth.Radian = azimuth.Radian + SysaNix.CPConstants.MPI;
                 }
                 else
                 {
                     azimuth.Radian = azimuth1.Radian + alpha;
                     azEnd.Radian = azimuth.Radian - A;
-                    ortAzimuth.Radian = azimuth.Radian - SysaNix.CPConstants.Pi_D2;
+                    ortAzimuth.Radian = azimuth.Radian - SysaNix.CPConstants.MPI;
                 }
                 var spiralStart = new TortaTix.Point.CPPoint3D(ptB, azimuth.Radian, x);
                 spiralStart = new TortaTix.Point.CPPoint3D(spiralStart, ortAzimuth.Radian, y);
@@ -1919,7 +1915,7 @@ namespace Bentley.topoGRAPH
             if (modelDgn.IsReadOnly)
                 return false;
             var doc = AppCfg.Instance.CurrentProjectDoc.GetDrawing(modelDgn.ID);
-            CPGraphic.Style.CPStylePointStyle style = doc.Settings.DrawingSettings.StyleCollection.GetCurrentStyle(CPGraphic.Style.StyleType.stPoint) as CPGraphic.Style.CPStylePointStyle;
+            CPGraphic.Style.CPStylePointStyle style = doc.Settings.DrawingSettings.StyleCollection.GetCurrentStyle(CPGraphic.Style.StyleType.Point) as CPGraphic.Style.CPStylePointStyle;
 
             if (pointName == null)
                 pointName = (++doc.PointNumberCounter).ToString();

@@ -4,6 +4,7 @@ namespace Bentley.topoGRAPH
     using Bentley.Geometry;
     using Bentley.Interop.MicroStationDGN;
     using Bentley.MicroStation.InteropServices;
+    using Utilities = Bentley.MicroStation.InteropServices.Utilities;
     using Bentley.topoGRAPH.Core;
     using Bentley.DTM.Element;
     using Bentley.topoGRAPH.DTM;
@@ -45,7 +46,7 @@ namespace Bentley.topoGRAPH
             Accepted = false;
             if (this.baseDTMElement == null)
             {
-                this.baseDTMElement = Utilities.DTMElementFromElement(element);
+                this.baseDTMElement = Core.Utilities.DTMElementFromElement(element);
                 if (this.baseDTMElement != null)
                 {
                     Utilities.ComApp.ShowPrompt(DTMStrings.SelectPointCalculateElevation);

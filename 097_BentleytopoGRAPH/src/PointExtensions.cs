@@ -5,6 +5,7 @@ using Bentley.Interop.MicroStationDGN;
 using Bentley.MicroStation.InteropServices;
 using Bentley.topoGRAPH.COGO;
 using Bentley.topoGRAPH.Core;
+using Utilities = Bentley.MicroStation.InteropServices.Utilities;
 using Bentley.topoGRAPH.ObjectCreation;
 using TortaTix.General;
 using TortaTix.Point;
@@ -30,7 +31,7 @@ namespace Bentley.topoGRAPH
             // TG_SUBPOINT.
             topoGRAPH_CONSTRUCTIONDATATYPE constructionDataType = TGXAttribute.ReadConstructionDataType(model, (UInt64)element.ID);
 
-            return constructionDataType == topoGRAPH_CONSTRUCTIONDATATYPE.TG_SUBPOINT;
+            return constructionDataType == topoGRAPH_CONSTRUCTIONDATATYPE.Point;
         }
 
         public static CPTGPoint AsCPTGPoint(this Element element)
@@ -101,6 +102,14 @@ namespace Bentley.topoGRAPH
         public static CPAzimuth TGGetAzimuth(this LineElement line)
         {
             return new CPAzimuth(line.StartPoint.ToCPPoint3D(), line.EndPoint.ToCPPoint3D());
+        }
+
+        /// <summary>
+        /// The azimuth from the start point to the end point (plan coordinates).
+        /// </summary>
+        public static CPAzimuth TGGetAzimuth(this CPPoint3D start, CPPoint3D end)
+        {
+            return new CPAzimuth(start.X, start.Y, end.X, end.Y);
         }
 
         public static Point3d TGLocateFromAzimuthDistance(this Point3d pt,CPAzimuth azim, Double dist)

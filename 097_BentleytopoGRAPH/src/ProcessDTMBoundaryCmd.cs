@@ -4,6 +4,7 @@ namespace Bentley.topoGRAPH
     using Bentley.Geometry;
     using Bentley.Interop.MicroStationDGN;
     using Bentley.MicroStation.InteropServices;
+    using Utilities = Bentley.MicroStation.InteropServices.Utilities;
     using Bentley.DTM.Element;
     using Bentley.topoGRAPH.Core;
     using Bentley.topoGRAPH.DTM;
@@ -73,7 +74,7 @@ namespace Bentley.topoGRAPH
             Accepted = true;
             if (this._shapeElement == null)
             {
-                if (Element.Type != MsdElementType.Shape)
+                if (Element.Type != MsdElementType.msdElementTypeShape)
                 {
                     Accepted = false;
                     return;
@@ -90,7 +91,7 @@ namespace Bentley.topoGRAPH
             }
             else
             {
-                this._dtmElement = Utilities.DTMElementFromElement(Element);
+                this._dtmElement = Core.Utilities.DTMElementFromElement(Element);
                 if (this._dtmElement == null)
                 {
                     Accepted = false;
@@ -129,9 +130,9 @@ namespace Bentley.topoGRAPH
             Bentley.Civil.DTM.DTM dtm = _dtmElement.DTM;
             // The old hull is removed and the surface retriangulated before the new hull is added,
             // so only the picked shape bounds the result.
-            dtm.DeleteFeaturesByType(DTMFeatureType.TinHull);
+            dtm.DeleteFeaturesByType(DTMFeatureType.Hull);
             dtm.Triangulate();
-            dtm.AddLinearFeature(boundaryBoints, DTMFeatureType.TinHull);
+            dtm.AddLinearFeature(boundaryBoints, DTMFeatureType.Hull);
             dtm.Triangulate();
             // Commit writes the retriangulated surface back to its element; without it the new
             // boundary stays in memory only.

@@ -4,6 +4,7 @@ namespace Bentley.topoGRAPH
     using Bentley.Geometry;
     using Bentley.Interop.MicroStationDGN;
     using Bentley.MicroStation.InteropServices;
+    using Utilities = Bentley.MicroStation.InteropServices.Utilities;
     using Bentley.topoGRAPH.Core;
     using Bentley.topoGRAPH.DTM;
     using System;
@@ -44,7 +45,7 @@ namespace Bentley.topoGRAPH
                 DPoint3d[] pString;
                 // For shapes every id is cast to a shape, so any stored id of another element type
                 // would fail the cast.
-                if (DTMLineType == topoGRAPH_DTMLINETYPE.Shape)
+                if (DTMLineType == topoGRAPH_DTMLINETYPE.Breakline)
                 {
                     ShapeElement shape = (ShapeElement)feature;
                     pString = new DPoint3d[shape.VerticesCount];
@@ -60,7 +61,7 @@ namespace Bentley.topoGRAPH
                     // Points are draped onto the surface before being added, so the feature takes
                     // the surface elevations, not the element's own z.
                     DrapePoints(pString, dtm);                    
-                    dtm.AddLinearFeature(pString, DTMFeatureType.BreakLine);
+                    dtm.AddLinearFeature(pString, DTMFeatureType.Breakline);
                     // Triangulating between the breakline and the hole makes the shape's edge part
                     // of the mesh before the hole is cut from it.
                     dtm.Triangulate();
@@ -126,7 +127,7 @@ namespace Bentley.topoGRAPH
                     }
 
                     DrapePoints(pString, dtm);                    
-                    dtm.AddLinearFeature(pString, DTMFeatureType.BreakLine);
+                    dtm.AddLinearFeature(pString, DTMFeatureType.Breakline);
                     dtm.Triangulate();
                     _dtmElement.Commit();
                 }
@@ -154,8 +155,8 @@ namespace Bentley.topoGRAPH
                 Int64 featureId = (Int64)id;
                 switch (modelRef.GetElementByID(featureId).Type)
                 {
-                    case MsdElementType.LineString:
-                    case MsdElementType.Line:
+                    case MsdElementType.msdElementTypeLineString:
+                    case MsdElementType.msdElementTypeLine:
                         LineElement line = (LineElement)modelRef.GetElementByID(featureId);
                         LineElement copiedLine = (LineElement)modelRef.CopyElement(line, copyCtx);
                         copiedLine.LineWeight = _dynamicsWidth;
@@ -169,7 +170,7 @@ namespace Bentley.topoGRAPH
                         copiedSpline.Redraw(DrawMode);
                         break;
 
-                    case MsdElementType.Shape:
+                    case MsdElementType.msdElementTypeShape:
                         ShapeElement shape = (ShapeElement)modelRef.GetElementByID(featureId);
                         ShapeElement copiedShape = (ShapeElement)modelRef.CopyElement(shape, copyCtx);
                         copiedShape.LineWeight = _dynamicsWidth;
@@ -193,7 +194,7 @@ namespace Bentley.topoGRAPH
         {
             // Any element that resolves to a surface is accepted; the last accepted one is the
             // surface used by Accept.
-            this._dtmElement = Utilities.DTMElementFromElement(Element);
+            this._dtmElement = Core.Utilities.DTMElementFromElement(Element);
             if (this._dtmElement == null)
             {
                 Accepted = false;

@@ -2,6 +2,7 @@ namespace Bentley.topoGRAPH
 {
     using Bentley.Interop.MicroStationDGN;
     using Bentley.MicroStation.InteropServices;
+    using Utilities = Bentley.MicroStation.InteropServices.Utilities;
     using System;
     using System.Collections.Generic;
     using Core;
@@ -54,8 +55,8 @@ namespace Bentley.topoGRAPH
                 Int64 featureId = (Int64) id;
                 switch (modelRef.GetElementByID(featureId).Type)
                 {
-                    case MsdElementType.LineString:
-                    case MsdElementType.Line:
+                    case MsdElementType.msdElementTypeLineString:
+                    case MsdElementType.msdElementTypeLine:
                         LineElement line = (LineElement) modelRef.GetElementByID(featureId);
                         LineElement copiedLine = (LineElement) modelRef.CopyElement(line, copyCtx);
                         copiedLine.LineWeight = _dynamicsWidth;
@@ -77,7 +78,7 @@ namespace Bentley.topoGRAPH
 						}
                         break;
 
-                    case MsdElementType.Shape:
+                    case MsdElementType.msdElementTypeShape:
 						{
 							ShapeElement shape = (ShapeElement)modelRef.GetElementByID(featureId);
 							ShapeElement copiedShape = (ShapeElement)modelRef.CopyElement(shape, copyCtx);
@@ -123,9 +124,9 @@ namespace Bentley.topoGRAPH
                 bool found = false;
                 // Shape mode tags only shapes; line mode tags lines, line strings and B-spline
                 // curves, and ignores all other types.
-                if (this.DTMLineType == topoGRAPH_DTMLINETYPE.Shape)
+                if (this.DTMLineType == topoGRAPH_DTMLINETYPE.Breakline)
                 {
-                    if (Element.Type == MsdElementType.Shape)
+                    if (Element.Type == MsdElementType.msdElementTypeShape)
                     {
                         this.selectedLineIds.Add((UInt64) Element.ID);
                         found = true;
@@ -133,7 +134,7 @@ namespace Bentley.topoGRAPH
                 }
                 else
                 {
-                    if (Element.Type == MsdElementType.LineString || Element.Type == MsdElementType.Line ||
+                    if (Element.Type == MsdElementType.msdElementTypeLineString || Element.Type == MsdElementType.msdElementTypeLine ||
                         Element.Type == MsdElementType.BsplineCurve)
                     {
                         this.selectedLineIds.Add((UInt64) Element.ID);
@@ -154,9 +155,9 @@ namespace Bentley.topoGRAPH
 
         public void Start()
         {
-            if (this.DTMLineType == topoGRAPH_DTMLINETYPE.Shape)
+            if (this.DTMLineType == topoGRAPH_DTMLINETYPE.Breakline)
                 Utilities.ComApp.ShowPrompt(DTM.DTMStrings.Select_shape);
-            else if (this.DTMLineType == topoGRAPH_DTMLINETYPE.BreakLine)
+            else if (this.DTMLineType == topoGRAPH_DTMLINETYPE.Mandatory)
                 Utilities.ComApp.ShowPrompt(DTM.DTMStrings.Select_lines);
             Utilities.ComApp.CommandState.StartDynamics();
         }

@@ -1,13 +1,12 @@
 using Bentley.topoGRAPH.Core;
-using Bentley.topoGRAPH.Utils.TGDebugDialog;
 using SysaNix;
 using CPEngineControl.OpenGL;
-using CPEngineControl.Utils;
 using CPGraphic;
 using CPGraphic.Style;
 using System;
 using Bentley.Interop.MicroStationDGN;
 using Bentley.MicroStation.InteropServices;
+using Utilities = Bentley.MicroStation.InteropServices.Utilities;
 using System.Collections.Generic;
 using Bentley.General.Switchboard;
 using System.Reflection;
@@ -109,10 +108,7 @@ namespace Bentley.topoGRAPH
 
             // The next line sets the default culture for your application domain. 
             // Using the User Interface localization, rather than the Windows DateTime stype.
-            var fi = inv_culture.GetType().GetField("m_userDefaultUICulture", BindingFlags.NonPublic | BindingFlags.Static);
-            // This writes a private static field of CultureInfo through reflection. If the runtime
-            // has no such field, fi is null and this line throws.
-            fi.SetValue(null, inv_culture);
+            CultureInfo.DefaultThreadCurrentUICulture = inv_culture;
 
             // Settings must be loaded before the toggle checks below, which compare against them.
             AppCfg.Instance.Load(StandardFileLocations.LocalUserApplicationDataPath);

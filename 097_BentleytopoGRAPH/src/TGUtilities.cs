@@ -94,7 +94,7 @@ namespace Bentley.topoGRAPH
             // Falls back to a fixed TrueType font when the requested font is not in the design
             // file. If that one is also missing, font stays null.
             if (font == null)
-                font = comApp.ActiveDesignFile.Fonts.Find(MsdFontType.msdFontTypeTrueType, "INTL_ENGINEERINGi", null);
+                font = comApp.ActiveDesignFile.Fonts.Find(MsdFontType.msdFontTypeWindowsTrueType, "INTL_ENGINEERINGi", null);
 
 
             Bentley.Interop.MicroStationDGN.TextElement textElement = comApp.CreateTextElement1(textTemplate, textString, ref textPosition, ref matrix);
@@ -376,7 +376,7 @@ namespace Bentley.topoGRAPH
             // An empty name or an unknown style leaves the text as it is.
             if (textStyleName != "")
             {
-                TextStyle stl = TextStyleHelper.GetTextStyle(comApp.ActiveDesignFile, textStyleName);
+                Bentley.Interop.MicroStationDGN.TextStyle stl = TextStyleHelper.GetTextStyle(comApp.ActiveDesignFile, textStyleName);
                 if (stl != null)
                 {
                     txt.SetTextStyleByID((uint)stl.ID);
@@ -510,13 +510,13 @@ namespace Bentley.topoGRAPH
             {
                 stuff = coordVal.Radian < 0 ? " S" : " N";
                 coordVal.Radian = Math.Abs(coordVal.Radian);
-                format = coordVal.ToString(precision, AngularUnit.angOutDMS);
+                format = coordVal.ToString(precision, AngularUnit.Degree);
             }
             else
             {
                 stuff = coordVal.Radian < 0 ? " W" : " E";
                 coordVal.Radian = Math.Abs(coordVal.Radian);
-                format = coordVal.ToString(precision, AngularUnit.angOutDMS);
+                format = coordVal.ToString(precision, AngularUnit.Degree);
             }
 
             return format + stuff;
@@ -530,13 +530,13 @@ namespace Bentley.topoGRAPH
             {
                 stuff = coordVal.Radian < 0 ? "-" : "";
                 coordVal.Radian = Math.Abs(coordVal.Radian);
-                format = coordVal.ToString(precision, AngularUnit.angOutDMS);
+                format = coordVal.ToString(precision, AngularUnit.Degree);
             }
             else
             {
                 stuff = coordVal.Radian < 0 ? "-" : "";
                 coordVal.Radian = Math.Abs(coordVal.Radian);
-                format = coordVal.ToString(precision, AngularUnit.angOutDMS);
+                format = coordVal.ToString(precision, AngularUnit.Degree);
             }
 
             // The degree, minute and second marks each become ", ", and a leading '-' carries the
@@ -559,7 +559,7 @@ namespace Bentley.topoGRAPH
         {
             RgbColorValue rgbColor = new RgbColorValue();
             Weight weight = new Weight();
-            ITGModel model = Bentley.topoGRAPH.Core.TGApplication.GetInstanceAs<TGApplication>().ModelManager.FindModel(drawDoc.Name);
+            ITGModel model = Bentley.topoGRAPH.Core.TGApplicationBase.GetInstanceAs<TGApplication>().ModelManager.FindModel(drawDoc.Name);
             Bentley.Internal.MicroStation.LineStyle lineStyle_TG = new Bentley.Internal.MicroStation.LineStyle(model.GetModelReference(), "0");
             Bentley.Internal.MicroStation.Level level_TG = new Bentley.Internal.MicroStation.Level(model.GetModelReference());
 
@@ -627,7 +627,7 @@ namespace Bentley.topoGRAPH
             foreach (CPBoundElement bound in bounds)
             {
                 if (bound.ElementID == 0)
-                    return ParcelSense.oParcelSenseUnknown;
+                    return ParcelSense.Invalid;
                 Element ele = comApp.ActiveModelReference.GetElementByID((long)bound.ElementID);
                 lst.Add(ele);
             }
@@ -737,11 +737,11 @@ namespace Bentley.topoGRAPH
             // Exact comparison with zero, so only a truly degenerate ring gives unknown; a tiny
             // non-zero sum from rounding still gets a direction.
             if (sizeY == 0)
-                return ParcelSense.oParcelSenseUnknown;
+                return ParcelSense.Invalid;
             else if (sizeY < 0)
-                return ParcelSense.oParcelSenseCCW;
+                return ParcelSense.CounterClockwise;
             else
-                return ParcelSense.oParcelSenseCW;
+                return ParcelSense.Clockwise;
         }
 
         /// <summary>

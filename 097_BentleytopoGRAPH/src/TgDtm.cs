@@ -65,18 +65,18 @@ namespace Bentley.topoGRAPH
             var dtm = new Bentley.Civil.DTM.DTM();
             // pontok hozzaadasa
             dtm.AddPointFeature(
-                ConvertPointCollectionToUors(data.Points, root));
+                ConvertPointCollectionToUors(data.Points, root).ToArray());
             // vonalak hozzaadasa
             foreach (var line in data.Lines)
             {
                 // Each cross-section line becomes a breakline, so triangle edges follow it.
-                dtm.AddLinearFeature(ConvertPointCollectionToUors(line, root),
+                dtm.AddLinearFeature(ConvertPointCollectionToUors(line, root).ToArray(),
                     DTMFeatureType.Breakline);
             }
 
             // hatarvonal hozzaadasa
-            dtm.AddLinearFeature(ConvertPointCollectionToUors(data.Border, root),
-                             DTMFeatureType.ExteriorHull);
+            dtm.AddLinearFeature(ConvertPointCollectionToUors(data.Border, root).ToArray(),
+                             DTMFeatureType.Hull);
 
             // tulnegyszogresek kizarasa
             dtm.SetTriangulationParameters(PtTolerance, LineTolerance, EdgeOption, MaxSideLength);            
@@ -109,7 +109,7 @@ namespace Bentley.topoGRAPH
             }
 
             var dtm = new Bentley.Civil.DTM.DTM();
-            dtm.AddPointFeature(points);
+            dtm.AddPointFeature(points.ToArray());
 
             // tulnegyszogresek kizarasa
             dtm.SetTriangulationParameters(PtTolerance, LineTolerance, EdgeOption, MaxSideLength);
@@ -206,7 +206,7 @@ namespace Bentley.topoGRAPH
             var root = Utilities.GetInteropModelReference(model.GetModelReference());
             var dtm = new Bentley.Civil.DTM.DTM();
 
-            dtm.AddPointFeature(points);
+            dtm.AddPointFeature(points.ToArray());
 
             for (int j = 0; j < breaklines.Count; j++)
             {
@@ -239,7 +239,7 @@ namespace Bentley.topoGRAPH
                 }
 
                 dtm.AddLinearFeature(lineArray, DTMFeatureType.Breakline);
-                dtm.AddLinearFeature(lineArray, DTMFeatureType.HoleBoundary);
+                dtm.AddLinearFeature(lineArray, DTMFeatureType.Hole);
             }
 
             dtm.SetTriangulationParameters(PtTolerance, LineTolerance, EdgeOption, MaxSideLength);
@@ -257,7 +257,7 @@ namespace Bentley.topoGRAPH
         {
             var dtm = new Bentley.Civil.DTM.DTM();
 
-            dtm.AddPointFeature(points);
+            dtm.AddPointFeature(points.ToArray());
 
             dtm.SetTriangulationParameters(PtTolerance, LineTolerance, EdgeOption, MaxSideLength);
             dtm.Triangulate();
@@ -431,7 +431,7 @@ namespace Bentley.topoGRAPH
             points.Add(new DPoint3d(startPoint.X * uorToMaster, startPoint.Y * uorToMaster));
             points.Add(new DPoint3d(endPoint.X * uorToMaster, endPoint.Y * uorToMaster));
 
-            DTMDrapedLinearElement lineElement = dtmElement.DrapeLinearPoints(points);
+            DTMDrapedLinearElement lineElement = dtmElement.DrapeLinearPoints(points.ToArray());
             foreach (DTMDrapedLinearElementPoint item in lineElement)
             {
                 // Reading stops at the first null item.
@@ -553,7 +553,7 @@ namespace Bentley.topoGRAPH
                         LocateReset();
                     }
                 }
-                else if (element.Type == MSDElementType.Shape)
+                else if (element.Type == MSDElementType.msdElementTypeShape)
                 {
                     // Sikparallel terfogatszamitas
                     ShapeElement shape = element as ShapeElement;
@@ -725,7 +725,7 @@ namespace Bentley.topoGRAPH
             // pontok hozzaadasa
             dtm2.AddPoints(points);
             // hatarvonal hozzaadasa
-            dtm2.AddLinearFeature(points, DTMFeatureType.ExteriorHull);
+            dtm2.AddLinearFeature(points, DTMFeatureType.Hull);
             // triangulacio
             dtm2.Triangulate();
 

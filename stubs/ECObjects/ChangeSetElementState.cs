@@ -9,5 +9,7 @@ namespace Bentley.EC.Persistence
         Deleted,
         /// <summary>Changed: the instance's values as they were when it was added are its baseline.</summary>
         Modified_BeginOnly,
+        /// <summary>A record expanded from a change set into one instance's change.</summary>
+        Expanded,
     }
 }

@@ -4,5 +4,12 @@ namespace Bentley.EC.Persistence
     public class InstanceChangedEvent
     {
         public const string ApplicationKey = "Bentley.EC.Persistence.InstanceChangedEvent";
+
+        public InstanceChangedEvent (InstanceChangedEventArgs arguments)
+        {
+            Arguments = arguments;
+        }
+
+        public InstanceChangedEventArgs Arguments { get; private set; }
     }
 }

@@ -15,6 +15,20 @@ namespace Bentley.ECSystem.Repository
 
         public RepositoryIdentifier RepositoryIdentifier { get; private set; }
 
+        private string m_displayLabel;
+
+        /// <summary>The name the connection shows: its repository's label, else its location (the file).</summary>
+        public string DisplayLabel
+        {
+            get
+            {
+                if (null != m_displayLabel || null == RepositoryIdentifier)
+                    return m_displayLabel ?? string.Empty;
+                return RepositoryIdentifier.Label ?? RepositoryIdentifier.Location ?? string.Empty;
+            }
+            set { m_displayLabel = value; }
+        }
+
         /// <summary>The options the connection was opened with (RepositoryConnectionService.Open).</summary>
         public ConnectionInfo ConnectionInfo { get; internal set; }
 

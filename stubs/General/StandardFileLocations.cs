@@ -22,5 +22,11 @@ namespace Bentley.General.Switchboard
                 return path;
             }
         }
+
+        /// <summary>The machine-wide application data folder for the program.</summary>
+        public static string CommonApplicationDataPath
+        {
+            get { return Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.CommonApplicationData), "HostProgram"); }
+        }
     }
 }

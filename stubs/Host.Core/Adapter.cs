@@ -181,6 +181,13 @@ namespace Bentley.MicroStation.WinForms
             OnHostUpdate ();
         }
 
+        /// <summary>The form opens at this screen point.</summary>
+        public void SetLocation (System.Drawing.Point location)
+        {
+            StartPosition = FormStartPosition.Manual;
+            Location = location;
+        }
+
         public void SetHelpInfo (string helpNamespace, string helpTag)
         {
             HelpNamespace = helpNamespace;

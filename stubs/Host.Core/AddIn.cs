@@ -66,6 +66,13 @@ namespace Bentley.MicroStation
                 Create = 5,
                 Modify = 6,
                 Info = 7,
+                BeforeDelete = 8,
+                Delete = 9,
+                CacheUnload = 10,
+                Filled = 11,
+                Name = 12,
+                Properties = 13,
+                PropagateAnnotationScale = 14,
             }
 
             /// <summary>The model whose state changed; null when the event names none.</summary>
@@ -104,6 +111,14 @@ namespace Bentley.MicroStation
                 SelectionAllAtOnce = 1,
                 SelectionFromBeginning = 2,
                 SelectionToEnd = 3,
+                PreAdd = 4,
+            }
+
+            /// <summary>A handler's answer to a PreAdd: Reject keeps the element out of the selection.</summary>
+            public enum Response
+            {
+                Accept = 0,
+                Reject = 1,
             }
 
             public SelectionChangedEventArgs (ActionKind action)
@@ -112,6 +127,11 @@ namespace Bentley.MicroStation
             }
 
             public ActionKind Action { get; private set; }
+
+            /// <summary>The file position of the element a PreAdd is about.</summary>
+            public uint FilePosition { get; set; }
+
+            public Response ResponseCode { get; set; }
         }
 
         public delegate void UnloadingEventHandler (AddIn sender, UnloadingEventArgs eventArgs);
@@ -252,6 +272,9 @@ namespace Bentley.MicroStation
         {
             public ChangeTrackKind Change { get; set; }
 
+            /// <summary>True on an undo, false on a redo.</summary>
+            public bool IsUndo { get; set; }
+
             /// <summary>The element after the undo or redo; null when it is gone.</summary>
             public Bentley.Internal.MicroStation.Elements.Element NewElement { get; set; }
 
@@ -297,6 +320,23 @@ namespace Bentley.MicroStation
                 Changed = 1,
             }
 
+            /// <summary>Why the file is saved.</summary>
+            public enum Reason
+            {
+                None = 0,
+                Save = 1,
+                Save_As = 2,
+                SaveSettings = 3,
+                CreateCopy = 4,
+                SaveBeforeDocumentClosed = 5,
+                SaveBeforeIndirectDocumentClosed = 6,
+                PrintSave = 7,
+                Rename = 8,
+                AutoSave = 9,
+            }
+
+            public Reason ReasonCode { get; set; }
+
             public When WhenCode { get; set; }
 
             public Changes ChangesCode { get; set; }
@@ -320,7 +360,7 @@ namespace Bentley.MicroStation
         internal static void RaiseFileSave (FileSaveEventArgs.When whenCode, string masterFileName)
         {
             foreach (AddIn addIn in Bentley.Internal.MicroStation.HostSession.LoadedAddIns)
-                addIn.FileSaveEvent?.Invoke (addIn, new FileSaveEventArgs { WhenCode = whenCode, MasterFileName = masterFileName });
+                addIn.FileSaveEvent?.Invoke (addIn, new FileSaveEventArgs { WhenCode = whenCode, MasterFileName = masterFileName, ReasonCode = FileSaveEventArgs.Reason.Save });
         }
 
         public delegate void CompressDesignFileEventHandler (AddIn sender, CompressDesignFileEventArgs eventArgs);

@@ -6,9 +6,187 @@ namespace Bentley.Interop.MicroStationDGN
     {
         private static CellLibrary s_attachedLibrary;
 
-        public Bentley.Internal.MicroStation.ModelReference ActiveModelReference
+        public ModelReference ActiveModelReference
         {
-            get { return Bentley.Internal.MicroStation.ModelReference.Active; }
+            get { return new ModelReference (Bentley.Internal.MicroStation.ModelReference.Active); }
+        }
+
+        private static readonly MessageCenter s_messageCenter = new MessageCenter ();
+
+        public MessageCenter MessageCenter
+        {
+            get { return s_messageCenter; }
+        }
+
+        public Workspace ActiveWorkspace
+        {
+            get { return new Workspace (); }
+        }
+
+        public bool HasActiveDesignFile
+        {
+            get { return null != Bentley.Internal.MicroStation.ModelReference.Active; }
+        }
+
+        public Point3d Point3dFromXYZ (double x, double y, double z)
+        {
+            return new Point3d { X = x, Y = y, Z = z };
+        }
+
+        public Point3d Point3dFromXY (double x, double y)
+        {
+            return new Point3d { X = x, Y = y };
+        }
+
+        public double Point3dDistanceXY (ref Point3d point1, ref Point3d point2)
+        {
+            return System.Math.Sqrt (Point3dDistanceSquaredXY (ref point1, ref point2));
+        }
+
+        public double Point3dDistanceSquaredXY (ref Point3d point1, ref Point3d point2)
+        {
+            return (point1.X - point2.X) * (point1.X - point2.X) + (point1.Y - point2.Y) * (point1.Y - point2.Y);
+        }
+
+        /// <summary>True when no coordinate differs by more than the tolerance.</summary>
+        public bool Point3dEqualTolerance (ref Point3d point1, ref Point3d point2, double tolerance)
+        {
+            return System.Math.Abs (point1.X - point2.X) <= tolerance && System.Math.Abs (point1.Y - point2.Y) <= tolerance && System.Math.Abs (point1.Z - point2.Z) <= tolerance;
+        }
+
+        public Matrix3d Matrix3dIdentity ()
+        {
+            return Matrix3d.Identity;
+        }
+
+        /// <summary>The rotation by the angle about the axis (0 x, 1 y, 2 z).</summary>
+        public Matrix3d Matrix3dFromAxisAndRotationAngle (int axis, double radians)
+        {
+            double c = System.Math.Cos (radians), s = System.Math.Sin (radians);
+            switch (axis)
+            {
+                case 0:
+                    return new Matrix3d { RowX = new Point3d { X = 1 }, RowY = new Point3d { Y = c, Z = -s }, RowZ = new Point3d { Y = s, Z = c } };
+                case 1:
+                    return new Matrix3d { RowX = new Point3d { X = c, Z = s }, RowY = new Point3d { Y = 1 }, RowZ = new Point3d { X = -s, Z = c } };
+                default:
+                    return new Matrix3d { RowX = new Point3d { X = c, Y = -s }, RowY = new Point3d { X = s, Y = c }, RowZ = new Point3d { Z = 1 } };
+            }
+        }
+
+        public Matrix3d Matrix3dFromAxisAndRotationAngle (MsdRotationAxis axis, double radians)
+        {
+            return Matrix3dFromAxisAndRotationAngle ((int)axis, radians);
+        }
+
+        // The elements made here belong to no model until a model reference adds them; a template lends them its
+        // symbology.
+        public LineElement CreateLineElement1 (Element template, ref Point3d[] vertices)
+        {
+            return WithTemplate (new LineElement (vertices), template);
+        }
+
+        public LineElement CreateLineElement2 (Element template, ref Point3d startPoint, ref Point3d endPoint)
+        {
+            return WithTemplate (new LineElement (new[] { startPoint, endPoint }), template);
+        }
+
+        /// <summary>The arc from the start about the center to the end's direction.</summary>
+        public ArcElement CreateArcElement1 (Element template, ref Point3d startPoint, ref Point3d centerPoint, ref Point3d endPoint)
+        {
+            return WithTemplate (ArcElement.FromStartCenterEnd (startPoint, centerPoint, endPoint), template);
+        }
+
+        public ArcElement CreateArcElement2 (Element template, ref Point3d centerPoint, double primaryRadius, double secondaryRadius, ref Matrix3d rotation, double startAngle, double sweepAngle)
+        {
+            return WithTemplate (new ArcElement (centerPoint, primaryRadius, secondaryRadius, rotation, startAngle, sweepAngle), template);
+        }
+
+        /// <summary>The arc through three points; null when they lie on a line.</summary>
+        public ArcElement CreateArcElement3 (Element template, ref Point3d startPoint, ref Point3d middlePoint, ref Point3d endPoint)
+        {
+            return WithTemplate (ArcElement.ThroughPoints (startPoint, middlePoint, endPoint), template);
+        }
+
+        public EllipseElement CreateEllipseElement2 (Element template, ref Point3d origin, double primaryRadius, double secondaryRadius, ref Matrix3d rotation, MsdFillMode fillMode)
+        {
+            EllipseElement ellipse = WithTemplate (new EllipseElement (origin, primaryRadius, secondaryRadius, rotation), template);
+            ellipse.FillMode = fillMode;
+            return ellipse;
+        }
+
+        public ShapeElement CreateShapeElement1 (Element template, ref Point3d[] vertices, MsdFillMode fillMode)
+        {
+            ShapeElement shape = WithTemplate (new ShapeElement (vertices), template);
+            shape.FillMode = fillMode;
+            return shape;
+        }
+
+        public ComplexShapeElement CreateComplexShapeElement1 (ref ChainableElement[] elements, MsdFillMode fillMode)
+        {
+            return new ComplexShapeElement (elements, fillMode);
+        }
+
+        public ComplexStringElement CreateComplexStringElement1 (ref ChainableElement[] elements)
+        {
+            return new ComplexStringElement (elements);
+        }
+
+        public TextElement CreateTextElement1 (Element template, string text, ref Point3d origin, ref Matrix3d rotation)
+        {
+            return WithTemplate (new TextElement (text, origin, rotation), template);
+        }
+
+        /// <summary>The library cell of that name at the origin, turned; null when the attached library has none.</summary>
+        public CellElement CreateCellElement2 (string cellName, ref Point3d origin, ref Point3d scale, bool trueScale, ref Matrix3d rotation)
+        {
+            CellElement cell = CreateCellElement3 (cellName, ref origin, trueScale);
+            if (null != cell)
+                cell.Rotate (ref origin, 0, 0, rotation.AngleXY);
+            return cell;
+        }
+
+        /// <summary>The smallest closed element of the active model around the point, as a new element; null when
+        /// none holds it.</summary>
+        public Element GetFloodBoundary (ref Element[] interiorElements, ElementEnumerator candidates, ref Point3d point, int view, bool findHoles, double maxGap = 0, MsdFillMode fillMode = MsdFillMode.msdFillModeUseActive)
+        {
+            Element found = null;
+            double foundArea = double.MaxValue;
+            foreach (Bentley.Internal.MicroStation.Elements.Element own in System.Linq.Enumerable.ToArray (Bentley.Internal.MicroStation.ModelReference.Active.Elements))
+            {
+                Element element = own.IsComplexComponent ? null : Element.FromInternal (own);
+                if (!(element is ClosedElement))
+                    continue;
+                Point3d[] vertices = ((TraversableElement)element).GetVertices ();
+                double area = 0;
+                bool inside = false;
+                for (int i = 0, j = vertices.Length - 1; i < vertices.Length; j = i++)
+                {
+                    area += vertices[j].X * vertices[i].Y - vertices[i].X * vertices[j].Y;
+                    if ((vertices[i].Y > point.Y) != (vertices[j].Y > point.Y) && point.X < (vertices[j].X - vertices[i].X) * (point.Y - vertices[i].Y) / (vertices[j].Y - vertices[i].Y) + vertices[i].X)
+                        inside = !inside;
+                }
+                if (inside && System.Math.Abs (area) < foundArea)
+                {
+                    foundArea = System.Math.Abs (area);
+                    found = element;
+                }
+            }
+            interiorElements = new Element[0];
+            return null == found ? null : found.Clone ();
+        }
+
+        /// <summary>The element a descriptor handle (Element.MdlElementDescrP) names; null for none.</summary>
+        public Element MdlCreateElementFromElementDescrP (int elementDescriptor)
+        {
+            return Element.FromDescriptor (elementDescriptor);
+        }
+
+        private static T WithTemplate<T> (T element, Element template) where T : Element
+        {
+            if (null != element)
+                element.TakeSymbology (template);
+            return element;
         }
 
         /// <summary>The design file of the active model.</summary>
@@ -91,6 +269,35 @@ namespace Bentley.Interop.MicroStationDGN
         {
             if (!string.IsNullOrEmpty (prompt))
                 System.Console.Out.WriteLine ("Prompt: " + prompt);
+        }
+
+        private static readonly CadInputQueue s_cadInputQueue = new CadInputQueue ();
+
+        public CadInputQueue CadInputQueue
+        {
+            get { return s_cadInputQueue; }
+        }
+
+        private static readonly System.Collections.Generic.Dictionary<IEnterIdleEvent, System.EventHandler> s_idleHandlers = new System.Collections.Generic.Dictionary<IEnterIdleEvent, System.EventHandler> ();
+
+        /// <summary>The handler runs each time the window message loop goes idle.</summary>
+        public void AddEnterIdleEventHandler (IEnterIdleEvent handler)
+        {
+            if (null == handler || s_idleHandlers.ContainsKey (handler))
+                return;
+            System.EventHandler onIdle = delegate { handler.EnterIdle (0); };
+            s_idleHandlers[handler] = onIdle;
+            System.Windows.Forms.Application.Idle += onIdle;
+        }
+
+        public void RemoveEnterIdleEventHandler (IEnterIdleEvent handler)
+        {
+            System.EventHandler onIdle;
+            if (null != handler && s_idleHandlers.TryGetValue (handler, out onIdle))
+            {
+                System.Windows.Forms.Application.Idle -= onIdle;
+                s_idleHandlers.Remove (handler);
+            }
         }
     }
 }

@@ -41,7 +41,111 @@ namespace Bentley.Interop.MicroStationDGN
             IsPointCell = isPointCell;
         }
 
-        public string Name { get; private set; }
+        /// <summary>A cell of a model: its header and the components that follow it.</summary>
+        internal CellElement (Bentley.Internal.MicroStation.Elements.Element header) : base (header)
+        {
+            Name = header.Text;
+            m_parts = new List<Part> ();
+            m_subElements = new List<Element> ();
+            Bentley.Internal.MicroStation.ModelReference model = header.GetModelReference ();
+            for (int i = model.Elements.IndexOf (header) + 1; i > 0 && i < model.Elements.Count && model.Elements[i].IsComplexComponent; i++)
+                m_subElements.Add (FromInternal (model.Elements[i]));
+        }
+
+        public string Name { get; set; }
+
+        public Matrix3d Rotation { get; set; } = Matrix3d.Identity;
+
+        /// <summary>The cell's origin: its first point (set: the cell moves there).</summary>
+        public Point3d Origin
+        {
+            get { return Points.Count > 0 ? Point3d.FromDPoint3d (Points[0]) : RangeLow; }
+            set
+            {
+                Point3d origin = Origin;
+                Point3d offset = new Point3d { X = value.X - origin.X, Y = value.Y - origin.Y, Z = value.Z - origin.Z };
+                Move (ref offset);
+            }
+        }
+
+        /// <summary>A point cell becomes a graphic cell.</summary>
+        public void ConvertToGraphicCell ()
+        {
+            IsPointCell = false;
+        }
+
+        private int m_current = -1;
+
+        public void ResetElementEnumeration ()
+        {
+            m_current = -1;
+        }
+
+        /// <summary>Steps to the cell's next component; false past the last.</summary>
+        public bool MoveToNextElement (bool enterComplex = false)
+        {
+            return null != m_subElements && ++m_current < m_subElements.Count;
+        }
+
+        /// <summary>As above; the stand-in's cells are one level deep, so the depth is 0.</summary>
+        public bool MoveToNextElement (bool enterComplex, int depth)
+        {
+            return MoveToNextElement (enterComplex);
+        }
+
+        /// <summary>As above, giving the depth of the component reached (0: the stand-in's cells are one level deep).</summary>
+        public bool MoveToNextElement (bool enterComplex, ref int depth)
+        {
+            depth = 0;
+            return MoveToNextElement (enterComplex);
+        }
+
+        /// <summary>Takes the current component out of the cell (and its model).</summary>
+        public void DeleteCurrentElement ()
+        {
+            Element element = m_subElements[m_current];
+            m_subElements.RemoveAt (m_current--);
+            if (null != element.Internal)
+                element.Internal.GetModelReference ().Elements.Remove (element.Internal);
+        }
+
+        /// <summary>Turns the cell about the pivot by the angles (radians; about z in plan).</summary>
+        public void Rotate (ref Point3d pivot, double angleX, double angleY, double angleZ)
+        {
+            double cos = Math.Cos (angleZ), sin = Math.Sin (angleZ);
+            Point3d p0 = pivot;
+            Func<DPoint3d, DPoint3d> turn = p => new DPoint3d (p0.X + (p.X - p0.X) * cos - (p.Y - p0.Y) * sin, p0.Y + (p.X - p0.X) * sin + (p.Y - p0.Y) * cos, p.Z);
+            for (int i = 0; i < Points.Count; i++)
+                Points[i] = turn (Points[i]);
+            foreach (Part part in m_parts)
+                for (int i = 0; i < part.Points.Count; i++)
+                    part.Points[i] = turn (part.Points[i]);
+            if (null != m_subElements)
+                foreach (Element element in m_subElements)
+                    for (int i = 0; i < element.Points.Count; i++)
+                        element.Points[i] = turn (element.Points[i]);
+            double angle = Rotation.AngleXY + angleZ;
+            Rotation = new Matrix3d { RowX = new Point3d { X = Math.Cos (angle), Y = -Math.Sin (angle) }, RowY = new Point3d { X = Math.Sin (angle), Y = Math.Cos (angle) }, RowZ = new Point3d { Z = 1 } };
+        }
+
+        public void Rotate (Point3d pivot, double angleX, double angleY, double angleZ)
+        {
+            Rotate (ref pivot, angleX, angleY, angleZ);
+        }
+
+        /// <summary>Writes the header and its components back to the model.</summary>
+        public override void Rewrite ()
+        {
+            base.Rewrite ();
+            if (null != m_subElements)
+                foreach (Element element in m_subElements)
+                    element.Rewrite ();
+        }
+
+        public override Range3d Range
+        {
+            get { return new Range3d { Low = RangeLow, High = RangeHigh }; }
+        }
 
         public bool IsPointCell { get; private set; }
 
@@ -88,12 +192,16 @@ namespace Bentley.Interop.MicroStationDGN
 
         private IEnumerable<DPoint3d> AllPoints ()
         {
-            IEnumerable<DPoint3d> points = m_parts.SelectMany (p => p.Points);
+            IEnumerable<DPoint3d> points = m_parts.SelectMany (p => p.Points).Concat (null == m_subElements ? Enumerable.Empty<DPoint3d> () : m_subElements.SelectMany (e => e.Points));
             return points.Any () ? points : new[] { new DPoint3d (0, 0, 0) };
         }
 
-        public void Move (ref Point3d offset)
+        public override void Move (ref Point3d offset)
         {
+            base.Move (ref offset);
+            if (null != m_subElements)
+                foreach (Element element in m_subElements)
+                    element.Move (ref offset);
             foreach (Part part in m_parts)
                 for (int i = 0; i < part.Points.Count; i++)
                     part.Points[i] = new DPoint3d (part.Points[i].X + offset.X, part.Points[i].Y + offset.Y, part.Points[i].Z + offset.Z);
@@ -132,7 +240,7 @@ namespace Bentley.Interop.MicroStationDGN
             using (Bitmap bitmap = new Bitmap (width, height))
             using (Graphics graphics = Graphics.FromImage (bitmap))
             {
-                graphics.Clear (drawBackground ? Color.Black : Color.Transparent);
+                graphics.Clear (drawBackground ? System.Drawing.Color.Black : System.Drawing.Color.Transparent);
                 Point3d low = RangeLow, high = RangeHigh;
                 double scale = Math.Min ((width - 1) / Math.Max (high.X - low.X, 1e-9), (height - 1) / Math.Max (high.Y - low.Y, 1e-9));
                 foreach (Part part in m_parts.Where (p => p.Points.Count > 1))

@@ -9,5 +9,22 @@ namespace Bentley.Interop.MicroStationDGN
         }
 
         public int Index { get; private set; }
+
+        /// <summary>The view input goes to: the stand-in's first view.</summary>
+        public bool IsSelected
+        {
+            get { return 1 == Index; }
+        }
+
+        /// <summary>The view's rotation: the stand-in's views look straight down (top view).</summary>
+        public Matrix3d Rotation
+        {
+            get { return Matrix3d.Identity; }
+        }
+
+        /// <summary>No drawing engine: redrawing shows nothing.</summary>
+        public void Redraw ()
+        {
+        }
     }
 }

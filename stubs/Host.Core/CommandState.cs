@@ -9,12 +9,13 @@ namespace Bentley.Interop.MicroStationDGN
     {
         private static IPrimitiveCommandEvents s_primitive;
 
-        public void StartPrimitive (IPrimitiveCommandEvents primitive, bool onlyLocate)
+        public void StartPrimitive (IPrimitiveCommandEvents primitive, bool onlyLocate = false)
         {
             IPrimitiveCommandEvents previous = s_primitive;
             s_primitive = primitive;
             if (null != previous)
                 previous.Cleanup ();
+            EndLocate ();
             Bentley.Internal.MicroStation.PlacementCommand.Start (primitive.GetType ().Name, "", OnDynamics, OnDataPoint);
             primitive.Start ();
         }
@@ -36,6 +37,153 @@ namespace Bentley.Interop.MicroStationDGN
             s_primitive = null;
             if (null != previous)
                 previous.Cleanup ();
+            EndLocate ();
+        }
+
+        private static ILocateCommandEvents s_locate;
+        private static bool s_dynamics;
+
+        /// <summary>Starts a locate command: each queued data point locates the element under it in the active model;
+        /// the command's filter accepts it or not, and an accepted one goes to Accept. None there: LocateFailed.</summary>
+        public void StartLocate (ILocateCommandEvents locate)
+        {
+            IPrimitiveCommandEvents previous = s_primitive;
+            s_primitive = null;
+            if (null != previous)
+                previous.Cleanup ();
+            EndLocate ();
+            s_locate = locate;
+            Bentley.Internal.MicroStation.PlacementCommand.Start (locate.GetType ().Name, "", OnLocateDynamics, OnLocateDataPoint);
+            locate.Start ();
+        }
+
+        private static void EndLocate ()
+        {
+            ILocateCommandEvents previous = s_locate;
+            s_locate = null;
+            s_dynamics = false;
+            if (null != previous)
+                previous.Cleanup ();
+        }
+
+        private static bool OnLocateDynamics (DPoint3d point)
+        {
+            Point3d p = ToPoint3d (point);
+            if (null != s_locate && s_dynamics)
+                s_locate.Dynamics (ref p, new View (Bentley.Internal.MicroStation.CadInputQueue.CadInput.LastDataPointView), MsdDrawingMode.Temporary);
+            return false;
+        }
+
+        private static bool OnLocateDataPoint (DPoint3d point)
+        {
+            ILocateCommandEvents locate = s_locate;
+            if (null == locate)
+                return true;
+            Point3d p = ToPoint3d (point);
+            View view = new View (Bentley.Internal.MicroStation.CadInputQueue.CadInput.LastDataPointView);
+            Element element = new CommandState ().LocateElement (ref p, view, true);
+            if (null == element)
+            {
+                locate.LocateFailed ();
+                return s_locate != locate;
+            }
+            bool accepted = true;
+            locate.LocateFilter (element, ref p, ref accepted);
+            if (accepted && s_locate == locate)
+                locate.Accept (element, ref p, view);
+            return s_locate != locate;
+        }
+
+        /// <summary>The element of the active model nearest the point, within half a master unit; null for none.
+        /// A cell is found by its range.</summary>
+        public Element LocateElement (ref Point3d point, View view, bool readOnly = true)
+        {
+            Bentley.Internal.MicroStation.ModelReference model = Bentley.Internal.MicroStation.ModelReference.Active;
+            double tolerance = 0.5 * (model.UORsPerMasterUnit > 0 ? model.UORsPerMasterUnit : 1);
+            Element nearest = null;
+            double best = double.MaxValue;
+            foreach (Bentley.Internal.MicroStation.Elements.Element own in System.Linq.Enumerable.ToArray (model.Elements))
+            {
+                if (own.IsComplexComponent || !own.IsVisible)
+                    continue;
+                Element element = Element.FromInternal (own);
+                double distance = Distance (element, point);
+                if (distance <= tolerance && distance <= best)
+                {
+                    best = distance;
+                    nearest = element;
+                }
+            }
+            return nearest;
+        }
+
+        public Element LocateElement (Point3d point, View view, bool readOnly = true)
+        {
+            return LocateElement (ref point, view, readOnly);
+        }
+
+        private static double Distance (Element element, Point3d point)
+        {
+            if (element is CellElement)
+                return element.Range.Contains (point) ? 0 : double.MaxValue;
+            TraversableElement traversable = element as TraversableElement;
+            Point3d[] vertices = null != traversable ? traversable.GetVertices () : null;
+            if (null == vertices)
+            {
+                vertices = new Point3d[element.Points.Count];
+                for (int i = 0; i < vertices.Length; i++)
+                    vertices[i] = Point3d.FromDPoint3d (element.Points[i]);
+            }
+            double best = double.MaxValue;
+            for (int i = 0; i < vertices.Length; i++)
+            {
+                best = System.Math.Min (best, Hypot (vertices[i].X - point.X, vertices[i].Y - point.Y));
+                if (0 == i || null == traversable)
+                    continue;
+                Point3d a = vertices[i - 1], b = vertices[i];
+                double dx = b.X - a.X, dy = b.Y - a.Y, length = dx * dx + dy * dy;
+                if (length <= 0)
+                    continue;
+                double t = ((point.X - a.X) * dx + (point.Y - a.Y) * dy) / length;
+                if (t > 0 && t < 1)
+                    best = System.Math.Min (best, Hypot (a.X + t * dx - point.X, a.Y + t * dy - point.Y));
+            }
+            return best;
+        }
+
+        private static double Hypot (double x, double y)
+        {
+            return System.Math.Sqrt (x * x + y * y);
+        }
+
+        /// <summary>A locate command's dynamics run from here on (after each point is shown).</summary>
+        public void StartDynamics ()
+        {
+            s_dynamics = true;
+        }
+
+        public void StopDynamics ()
+        {
+            s_dynamics = false;
+        }
+
+        /// <summary>Snapping, cursors: nothing to show without a drawing engine.</summary>
+        public void EnableAccuSnap ()
+        {
+        }
+
+        public void SetLocateCursor ()
+        {
+        }
+
+        public void SetDefaultCursor ()
+        {
+        }
+
+        /// <summary>The view of the last data point.</summary>
+        public View LastView ()
+        {
+            return new View (System.Math.Max (1, Bentley.Internal.MicroStation.CadInputQueue.CadInput.LastDataPointView));
         }
 
         private static bool OnDynamics (DPoint3d point)

@@ -31,6 +31,18 @@ namespace Bentley.Interop.MicroStationDGN
             get { return new Fonts (); }
         }
 
+        /// <summary>The models of the file.</summary>
+        public ModelReferences Models
+        {
+            get { return new ModelReferences (); }
+        }
+
+        /// <summary>The view windows, numbered from 1.</summary>
+        public Views Views
+        {
+            get { return new Views (); }
+        }
+
         /// <summary>Adds a level numbered after the highest the file holds.</summary>
         public Level AddNewLevel (string levelName)
         {

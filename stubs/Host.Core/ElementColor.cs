@@ -24,6 +24,27 @@ namespace Bentley.Internal.MicroStation.Elements
             m_type = ColorType.Indexed;
         }
 
+        /// <summary>A true colour: it takes the index of the table colour nearest to it.</summary>
+        public ElementColor (int red, int green, int blue)
+        {
+            Color wanted = Color.FromArgb (red, green, blue);
+            int best = 0;
+            double bestDistance = double.MaxValue;
+            for (int index = 0; index < 256; index++)
+            {
+                Color c = new ElementColor (index).RGB;
+                double d = Math.Pow (c.R - wanted.R, 2) + Math.Pow (c.G - wanted.G, 2) + Math.Pow (c.B - wanted.B, 2);
+                if (d < bestDistance)
+                {
+                    bestDistance = d;
+                    best = index;
+                }
+            }
+            m_index = best;
+            m_source = ColorSource.Element;
+            m_type = ColorType.Indexed;
+        }
+
         public int Index
         {
             get { return m_index; }

@@ -22,5 +22,19 @@ namespace Bentley.Interop.MicroStationDGN
         {
             get { return m_elements[m_index]; }
         }
+
+        /// <summary>The elements not yet enumerated.</summary>
+        public Element[] BuildArrayFromContents ()
+        {
+            List<Element> rest = new List<Element> ();
+            for (int i = m_index + 1; i < m_elements.Count; i++)
+                rest.Add (m_elements[i]);
+            return rest.ToArray ();
+        }
+
+        public void Reset ()
+        {
+            m_index = -1;
+        }
     }
 }

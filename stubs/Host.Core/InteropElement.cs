@@ -11,18 +11,265 @@ namespace Bentley.Interop.MicroStationDGN
 
         public Element (Bentley.Internal.MicroStation.Elements.Element.ElementType type)
         {
-            Type = type;
+            InternalType = type;
         }
 
         /// <summary>The COM element of an element of a model.</summary>
         public Element (Bentley.Internal.MicroStation.Elements.Element element) : this (element.Type)
         {
             m_element = element;
+            foreach (DPoint3d point in element.Points)
+                Points.Add (point);
+            Text = element.Text;
+            IsHidden = !element.IsVisible;
+            IsHighlighted = element.IsHilited;
         }
 
-        public Bentley.Internal.MicroStation.Elements.Element.ElementType Type { get; private set; }
+        /// <summary>The COM element of a model's element, of the kind its type is (line, arc, shape, cell ...).</summary>
+        public static Element FromInternal (Bentley.Internal.MicroStation.Elements.Element element)
+        {
+            if (null == element)
+                return null;
+            switch ((int)element.Type)
+            {
+                case (int)MsdElementType.msdElementTypeLine:
+                case (int)MsdElementType.msdElementTypeLineString:
+                    return new LineElement (element);
+                case (int)MsdElementType.msdElementTypeShape:
+                    return new ShapeElement (element);
+                case (int)MsdElementType.msdElementTypeArc:
+                    return new ArcElement (element);
+                case (int)MsdElementType.msdElementTypeEllipse:
+                    return new EllipseElement (element);
+                case (int)MsdElementType.msdElementTypeComplexString:
+                    return new ComplexStringElement (element);
+                case (int)MsdElementType.msdElementTypeComplexShape:
+                    return new ComplexShapeElement (element);
+                case (int)MsdElementType.msdElementTypeBsplineCurve:
+                    return new BsplineCurveElement (element);
+                case (int)MsdElementType.msdElementTypeCurve:
+                    return new CurveElement (element);
+                case (int)MsdElementType.msdElementTypePointString:
+                    return new PointStringElement (element);
+                case (int)MsdElementType.msdElementTypeCellHeader:
+                    return new CellElement (element);
+                case (int)MsdElementType.msdElementTypeText:
+                case (int)MsdElementType.msdElementTypeTextNode:
+                    return new TextElement (element);
+                default:
+                    return new Element (element);
+            }
+        }
 
-        public IList<DPoint3d> Points { get; } = new List<DPoint3d> ();
+        /// <summary>The model's element the element is; null until a model holds it.</summary>
+        internal Bentley.Internal.MicroStation.Elements.Element Internal
+        {
+            get { return m_element; }
+        }
+
+        // Symbology set on this object; unset, the model's element's, else the active model's settings.
+        private int? m_color, m_lineWeight, m_lineStyle, m_level;
+
+        private Bentley.Internal.MicroStation.ModelReference SymbologyModel
+        {
+            get { return Bentley.Internal.MicroStation.ModelReference.Active; }
+        }
+
+        public int Color
+        {
+            get { return m_color ?? (null != m_element && null != m_element.Color ? m_element.Color.Index : null == SymbologyModel.ActiveColor ? 0 : SymbologyModel.ActiveColor.Index); }
+            set { m_color = value; }
+        }
+
+        public int LineWeight
+        {
+            get { return m_lineWeight ?? (null != m_element ? m_element.Weight : SymbologyModel.ActiveWeight); }
+            set { m_lineWeight = value; }
+        }
+
+        private int LineStyleNumber
+        {
+            get { return m_lineStyle ?? (int)(null != m_element ? m_element.LineStyle : SymbologyModel.ActiveLineStyle); }
+            set { m_lineStyle = value; }
+        }
+
+        private int LevelNumber
+        {
+            get { return m_level ?? (int)(null != m_element ? m_element.LevelID : SymbologyModel.ActiveLevel); }
+            set { m_level = value; }
+        }
+
+        /// <summary>The element's line style: the file's style of its number; null for none.</summary>
+        public LineStyle LineStyle
+        {
+            get { return LineStyle.FromNumber (LineStyleNumber); }
+            set { LineStyleNumber = null == value ? 0 : value.Number; }
+        }
+
+        /// <summary>The element's level in the active model; null when it is on none the model knows.</summary>
+        public Level Level
+        {
+            get
+            {
+                Bentley.Internal.MicroStation.Level level = Bentley.Internal.MicroStation.ModelReference.Active.FindLevel ((Bentley.Internal.MicroStation.LevelID)LevelNumber);
+                return null == level ? null : new Level (level);
+            }
+            set { LevelNumber = null == value ? 0 : value.ID; }
+        }
+
+        public bool IsHidden { get; set; }
+
+        public bool IsHighlighted { get; set; }
+
+        /// <summary>All but the non-graphic kinds draw.</summary>
+        public bool IsGraphical
+        {
+            get { return (int)Type < 60 || (int)Type > 70; }
+        }
+
+        public long ID64
+        {
+            get { return ID; }
+        }
+
+        /// <summary>The box of the element's points.</summary>
+        public virtual Range3d Range
+        {
+            get { return Range3d.Of (Points); }
+        }
+
+        public bool IsLineElement () { return this is LineElement; }
+        public bool IsArcElement () { return this is ArcElement; }
+        public bool IsEllipseElement () { return this is EllipseElement; }
+        public bool IsShapeElement () { return this is ShapeElement; }
+        public bool IsComplexElement () { return this is ComplexElement; }
+        public bool IsComplexShapeElement () { return this is ComplexShapeElement; }
+        public bool IsComplexStringElement () { return this is ComplexStringElement; }
+        public bool IsChainableElement () { return this is ChainableElement; }
+        public bool IsCurveElement () { return this is CurveElement; }
+        public bool IsBsplineCurveElement () { return this is BsplineCurveElement; }
+        public bool IsPointStringElement () { return this is PointStringElement; }
+        public bool IsTraversableElement () { return this is TraversableElement; }
+        public bool IsClosedElement () { return this is ClosedElement; }
+        public bool IsVertexList () { return this is VertexList; }
+        public bool IsCellElement () { return this is CellElement; }
+
+        public LineElement AsLineElement () { return (LineElement)this; }
+        public ArcElement AsArcElement () { return (ArcElement)this; }
+        public EllipseElement AsEllipseElement () { return (EllipseElement)this; }
+        public ShapeElement AsShapeElement () { return (ShapeElement)this; }
+        public ComplexElement AsComplexElement () { return (ComplexElement)this; }
+        public ComplexShapeElement AsComplexShapeElement () { return (ComplexShapeElement)this; }
+        public ComplexStringElement AsComplexStringElement () { return (ComplexStringElement)this; }
+        public ChainableElement AsChainableElement () { return (ChainableElement)this; }
+        public CurveElement AsCurveElement () { return (CurveElement)this; }
+        public BsplineCurveElement AsBsplineCurveElement () { return (BsplineCurveElement)this; }
+        public PointStringElement AsPointStringElement () { return (PointStringElement)this; }
+        public TraversableElement AsTraversableElement () { return (TraversableElement)this; }
+        public ClosedElement AsClosedElement () { return (ClosedElement)this; }
+        public VertexList AsVertexList () { return (VertexList)this; }
+        public CellElement AsCellElement () { return (CellElement)this; }
+
+        /// <summary>No drawing engine: drawing shows nothing.</summary>
+        public void Redraw (MsdDrawingMode drawMode = MsdDrawingMode.Normal)
+        {
+        }
+
+        /// <summary>Writes the element's points, text and symbology back to its model's element.</summary>
+        public virtual void Rewrite ()
+        {
+            if (null == m_element)
+                return;
+            m_element.Points.Clear ();
+            foreach (DPoint3d point in Points)
+                m_element.Points.Add (point);
+            CopySymbology (m_element);
+        }
+
+        public virtual void Move (ref Point3d offset)
+        {
+            for (int i = 0; i < Points.Count; i++)
+                Points[i] = new DPoint3d (Points[i].X + offset.X, Points[i].Y + offset.Y, Points[i].Z + offset.Z);
+        }
+
+        public void Move (Point3d offset)
+        {
+            Move (ref offset);
+        }
+
+        /// <summary>An unattached copy of the element.</summary>
+        public Element Clone ()
+        {
+            Element copy = (Element)MemberwiseClone ();
+            copy.m_element = null;
+            copy.PointsCopy ();
+            return copy;
+        }
+
+        private void PointsCopy ()
+        {
+            List<DPoint3d> points = new List<DPoint3d> (Points);
+            PointsField = points;
+        }
+
+        /// <summary>The handle of the element's descriptor (Application.MdlCreateElementFromElementDescrP takes it back).</summary>
+        public int MdlElementDescrP (bool detach = false)
+        {
+            lock (s_descriptors)
+            {
+                s_descriptors.Add (this);
+                return s_descriptors.Count;
+            }
+        }
+
+        internal static Element FromDescriptor (int handle)
+        {
+            lock (s_descriptors)
+                return handle >= 1 && handle <= s_descriptors.Count ? s_descriptors[handle - 1].Clone () : null;
+        }
+
+        private static readonly List<Element> s_descriptors = new List<Element> ();
+
+        /// <summary>Takes the template's symbology (null: none).</summary>
+        internal void TakeSymbology (Element template)
+        {
+            if (null == template)
+                return;
+            m_color = template.m_color ?? template.Color;
+            m_lineWeight = template.m_lineWeight ?? template.LineWeight;
+            m_lineStyle = template.m_lineStyle ?? template.LineStyleNumber;
+            m_level = template.m_level ?? template.LevelNumber;
+        }
+
+        private void CopySymbology (Bentley.Internal.MicroStation.Elements.Element element)
+        {
+            element.Text = Text;
+            if (null != m_color)
+                element.Color = new Bentley.Internal.MicroStation.Elements.ElementColor (m_color.Value);
+            if (null != m_lineWeight)
+                element.Weight = m_lineWeight.Value;
+            if (null != m_lineStyle)
+                element.LineStyle = (Bentley.Internal.MicroStation.LineStyleID)m_lineStyle.Value;
+            if (null != m_level)
+                element.LevelID = (Bentley.Internal.MicroStation.LevelID)m_level.Value;
+            element.IsVisible = !IsHidden;
+            element.IsHilited = IsHighlighted;
+        }
+
+        /// <summary>The element's type as the model keeps it.</summary>
+        internal Bentley.Internal.MicroStation.Elements.Element.ElementType InternalType { get; private set; }
+
+        public MsdElementType Type
+        {
+            get { return (MsdElementType)(int)InternalType; }
+        }
+
+        public IList<DPoint3d> Points
+        {
+            get { return PointsField; }
+        }
+
+        private IList<DPoint3d> PointsField { get; set; } = new List<DPoint3d> ();
 
         public string Text { get; set; }
 
@@ -42,13 +289,13 @@ namespace Bentley.Interop.MicroStationDGN
 
         public bool IsTextElement ()
         {
-            return Bentley.Internal.MicroStation.Elements.Element.ElementType.Text == Type || Bentley.Internal.MicroStation.Elements.Element.ElementType.TEXT_NODE == Type;
+            return Bentley.Internal.MicroStation.Elements.Element.ElementType.Text == InternalType || Bentley.Internal.MicroStation.Elements.Element.ElementType.TEXT_NODE == InternalType;
         }
 
         /// <summary>The element seen as a text element.</summary>
         public TextElement AsTextElement ()
         {
-            return new TextElement (this);
+            return this as TextElement ?? new TextElement (this);
         }
 
         /// <summary>The element's id in its model; 0 until a model holds it.</summary>
@@ -66,11 +313,12 @@ namespace Bentley.Interop.MicroStationDGN
         /// <summary>Makes the element an element of the model; the model's element.</summary>
         internal virtual Bentley.Internal.MicroStation.Elements.Element AddToModel (Bentley.Internal.MicroStation.ModelReference model)
         {
-            m_element = new Bentley.Internal.MicroStation.Elements.Element (model, Type);
+            m_element = new Bentley.Internal.MicroStation.Elements.Element (model, InternalType);
             m_element.Text = Text;
             m_element.TextStyleId = m_textStyleId;
             foreach (DPoint3d point in Points)
                 m_element.Points.Add (point);
+            CopySymbology (m_element);
             return m_element;
         }
     }

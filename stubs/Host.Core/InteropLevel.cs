@@ -20,10 +20,34 @@ namespace Bentley.Interop.MicroStationDGN
             get { return (int)m_level.Number; }
         }
 
-        /// <summary>True for the model's active level.</summary>
+        /// <summary>True for the model's active level; setting it makes it the active one.</summary>
         public bool IsActive
         {
             get { return null != m_level.Model && m_level.Model.ActiveLevel == m_level.Number; }
+            set
+            {
+                if (value && null != m_level.Model)
+                    m_level.Model.ActiveLevel = m_level.Number;
+            }
+        }
+
+        public int Number
+        {
+            get { return (int)m_level.Number; }
+        }
+
+        public string Description { get; set; }
+
+        public int ElementColor
+        {
+            get { return null == m_level.ElementColor ? 0 : m_level.ElementColor.Index; }
+            set { m_level.ElementColor = new Bentley.Internal.MicroStation.Elements.ElementColor (value); }
+        }
+
+        public int ElementLineWeight
+        {
+            get { return m_level.ElementWeight; }
+            set { m_level.ElementWeight = value; }
         }
     }
 }

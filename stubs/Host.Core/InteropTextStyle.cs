@@ -29,7 +29,28 @@ namespace Bentley.Interop.MicroStationDGN
             return id >= 1 && id <= styles.Count ? new TextStyle (styles[id - 1]) : null;
         }
 
-        public Bentley.Internal.MicroStation.MstnFont Font
+        /// <summary>Text size (kept with this style object).</summary>
+        public double Height { get; set; } = 1;
+
+        public double Width { get; set; } = 1;
+
+        public MsdTextJustification Justification { get; set; } = MsdTextJustification.msdTextJustificationLeftBottom;
+
+        public int Color { get; set; }
+
+        public double NodeLineSpacing { get; set; }
+
+        public MsdTextNodeLineSpacingType NodeLineSpacingType { get; set; }
+
+        public bool IsBold { get; set; }
+
+        public bool IsItalic { get; set; }
+
+        public bool IsOverlined { get; set; }
+
+        public bool IsUnderlined { get; set; }
+
+        public Font Font
         {
             get { return null == Style.FontName ? null : new Bentley.Interop.MicroStationDGN.Fonts ()[Style.FontName]; }
             set { Style.FontName = null == value ? null : value.GetName (); }

@@ -26,6 +26,11 @@ namespace Bentley.Internal.MicroStation
         }
 
         /// <summary>The level of that number in the model; its name is empty when the model has none.</summary>
+        /// <summary>A level of the model not yet numbered: the default level's number until set.</summary>
+        public Level (ModelReference model) : this (model, LevelID.Default)
+        {
+        }
+
         public Level (ModelReference model, LevelID number)
         {
             m_model = model;

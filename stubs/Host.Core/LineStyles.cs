@@ -13,6 +13,15 @@ namespace Bentley.Interop.MicroStationDGN
             m_model = model;
         }
 
+        /// <summary>The style of that name (ignoring case); null when the file has none.</summary>
+        public LineStyle Find (string name, ModelReference model = null)
+        {
+            foreach (LineStyle style in this)
+                if (string.Equals (style.Name, name, System.StringComparison.OrdinalIgnoreCase))
+                    return style;
+            return null;
+        }
+
         public int Count
         {
             get { return 8 + m_model.LineStyleNames.Count; }

@@ -38,6 +38,11 @@ namespace Bentley.Internal.MicroStation
         {
         }
 
+        /// <summary>The dialog offers the design-file filters after its own (the stand-in's dialog has its own only).</summary>
+        public void SetPostIncludeCADFileOpenFilters (bool include)
+        {
+        }
+
         public void SetDefaultFilter (string extension)
         {
             DefaultFilter = extension;

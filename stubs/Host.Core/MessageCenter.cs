@@ -13,6 +13,15 @@ namespace Bentley.MicroStation
             set { m_statusMessage = value; Console.Out.WriteLine ("Status: " + value); }
         }
 
+        /// <summary>A warning shown in the status bar: printed.</summary>
+        public string StatusWarning
+        {
+            get { return m_statusWarning; }
+            set { m_statusWarning = value; Console.Out.WriteLine ("Warning: " + value); }
+        }
+
+        private string m_statusWarning;
+
         public void ShowInfoMessage (string brief, string detailed, bool alert)
         {
             Write ("Info", brief, detailed);

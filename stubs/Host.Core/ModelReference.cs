@@ -63,6 +63,12 @@ namespace Bentley.Internal.MicroStation
         }
 
         /// <summary>The native model reference (DgnModelRef*): the handle.</summary>
+        /// <summary>The model seen through the COM-style object model.</summary>
+        public Bentley.Interop.MicroStationDGN.ModelReference GetInteropModelReference ()
+        {
+            return new Bentley.Interop.MicroStationDGN.ModelReference (this);
+        }
+
         public IntPtr DgnModelRefPtr
         {
             get { return m_handle; }
@@ -136,6 +142,26 @@ namespace Bentley.Internal.MicroStation
         }
 
         public string Name { get; set; }
+
+        /// <summary>The model's id: its place among the models, as the COM-style ModelReference.ID gives it.</summary>
+        public int ID
+        {
+            get { return m_handle.ToInt32 () - 1; }
+        }
+
+        public string Description { get; set; }
+
+        private bool m_deleted;
+
+        /// <summary>Deletes the model from the file: it leaves Models and its elements go; its id stays taken.</summary>
+        public static void Delete (ModelReference model)
+        {
+            lock (s_models)
+                model.m_deleted = true;
+            model.m_elements.Clear ();
+            if (s_active == model)
+                s_active = null;
+        }
 
         /// <summary>The extended model types (as dgnModelTypeExtended numbers them).</summary>
         public enum ModelTypeExtended
@@ -220,7 +246,7 @@ namespace Bentley.Internal.MicroStation
         /// <summary>Every model of the open design file and its references, in the order they were created.</summary>
         public static IList<ModelReference> Models
         {
-            get { lock (s_models) return s_models.ToArray (); }
+            get { lock (s_models) return s_models.FindAll (m => !m.m_deleted).ToArray (); }
         }
 
         /// <summary>The graphic elements added to the model, in order.</summary>

@@ -8,5 +8,11 @@ namespace Bentley.Interop.MicroStationDGN
         Hilite = 2,
         Temporary = 3,
         TemporaryErase = 4,
+        msdDrawingModeNormal = 0,
+        MsdDrawingModeNormal = 0,
+        msdDrawingModeErase = 1,
+        msdDrawingModeHilite = 2,
+        msdDrawingModeTemporary = 3,
+        TemporaryDraw = 3,
     }
 }

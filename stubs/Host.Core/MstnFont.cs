@@ -21,5 +21,16 @@ namespace Bentley.Internal.MicroStation
         {
             return m_type;
         }
+
+        public string Name
+        {
+            get { return m_name; }
+        }
+
+        /// <summary>The font's kind as the COM object model names it.</summary>
+        public Bentley.Interop.MicroStationDGN.MsdFontType Type
+        {
+            get { return MstnFontType.TrueType == m_type ? Bentley.Interop.MicroStationDGN.MsdFontType.msdFontTypeWindowsTrueType : MstnFontType.Shx == m_type ? Bentley.Interop.MicroStationDGN.MsdFontType.msdFontTypeSHX : Bentley.Interop.MicroStationDGN.MsdFontType.msdFontTypeMicroStation; }
+        }
     }
 }

@@ -13,6 +13,16 @@ namespace Bentley.Internal.MicroStation.Elements
             TextStyleId = (int)styleId;
         }
 
+        /// <summary>An annotation text is drawn at the annotation scale.</summary>
+        public bool IsAnnotation { get; set; }
+
+        public Scale AnnotationScale { get; set; }
+
+        /// <summary>Writes the changes to the file: the stand-in's elements live in the file already.</summary>
+        public void CommitDocumentChanges ()
+        {
+        }
+
         /// <summary>The text's string (098's TGXAttribute reads it).</summary>
         public string TextString
         {

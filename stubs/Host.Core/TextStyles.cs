@@ -17,6 +17,12 @@ namespace Bentley.Interop.MicroStationDGN
                 yield return new TextStyle (style);
         }
 
+        /// <summary>The file's style at that place (from 1).</summary>
+        public TextStyle this[int index]
+        {
+            get { return new TextStyle (Bentley.Internal.MicroStation.TextStyle.GetAll (false)[index - 1]); }
+        }
+
         /// <summary>The style of that name (style names ignore case); null when there is none.</summary>
         public TextStyle Find (string name, object library)
         {

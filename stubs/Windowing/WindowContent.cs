@@ -155,10 +155,20 @@ namespace Bentley.Windowing
         private bool m_closed;
 
         /// <summary>Closes the panel and its content; a panel closed already (its content closing it again) stays closed.</summary>
+        /// <summary>Raised before the panel closes; a handler answering DoNotClose keeps it open.</summary>
+        public event ContentCloseEventHandler ContentCloseQuery;
+
         public void Close ()
         {
             if (m_closed)
                 return;
+            if (null != ContentCloseQuery)
+            {
+                ContentCloseEventArgs query = new ContentCloseEventArgs (false);
+                ContentCloseQuery (this, query);
+                if (ContentCloseAction.DoNotClose == query.CloseAction)
+                    return;
+            }
             m_closed = true;
             Form floating = m_zone.Parent as Form;
             if (null != m_zone.Parent)

@@ -12,7 +12,7 @@ namespace TortaTix.BasicObjects
         A0 = 0, A1 = 1, A2 = 2, A3 = 3, A4 = 4, User = 5
     }
     
-    public enum SheetMeshType { Lines, Cross, Border };
+    public enum SheetMeshType { Lines, Cross, Border, None };
     
     /// <summary>
     /// Eight compass octants, clockwise from north.

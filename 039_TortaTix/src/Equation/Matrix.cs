@@ -62,6 +62,31 @@ namespace TortaTix.Equation
             return result;
         }
 
+        public static Matrix operator -(Matrix a, Matrix b)
+        {
+            if (a == null || b == null)
+                throw new MatrixNullException();
+            if (a.NoRows != b.NoRows || a.NoCols != b.NoCols)
+                throw new MatrixDimensionException();
+            Matrix result = new Matrix(a.NoRows, a.NoCols);
+            for (int i = 0; i < a.NoRows; i++)
+                for (int j = 0; j < a.NoCols; j++)
+                    result.elements[i, j] = a.elements[i, j] - b.elements[i, j];
+            return result;
+        }
+
+        /// <summary>The elements row by row as one column (rows × columns by 1).</summary>
+        public static Matrix ConvertToVector(Matrix m)
+        {
+            if (m == null)
+                throw new MatrixNullException();
+            Matrix result = new Matrix(m.NoRows * m.NoCols, 1);
+            for (int i = 0; i < m.NoRows; i++)
+                for (int j = 0; j < m.NoCols; j++)
+                    result.elements[i * m.NoCols + j, 0] = m.elements[i, j];
+            return result;
+        }
+
         public static Matrix Transpose(Matrix m)
         {
             if (m == null)

@@ -19,6 +19,8 @@ namespace TortaTix.General
         HorizontalCurve, StakeoutPoint, VerticalCurve, GradePoint, Point2D, Point3D, Crosshatch,
         Rectangle, Arc, Clothoid, Ellipse, Line, Parabola, Polyline, Spline, Angle, Azimuth,
         SectionProfile, ProfilePoint, ContourLine, PHI, TopographicalPoint, GeodeticPoint,
-        PVI, CenterPointCW, CenterPointCCW, FillingAndFreeboard, UnnumberedPoint, NumberedPoint
+        PVI, CenterPointCW, CenterPointCCW, FillingAndFreeboard, UnnumberedPoint, NumberedPoint,
+        // Points of a four- and five-point radial survey (never parcel vertices in 097's parcels).
+        TPointFourPointsRadialSurvey, TPointFivePointsRadialSurvey
     }
 }

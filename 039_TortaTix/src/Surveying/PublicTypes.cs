@@ -4,7 +4,10 @@ namespace TortaTix.Surveying
     {
         TotalStation,
         Theodolite,
-        DistanceMeter
+        DistanceMeter,
+        GNSS,
+        Unknown,
+        ExternalEquipment
     }
 
     /// <summary>

@@ -18,6 +18,8 @@ namespace CPGraphic.Attribute
         Color = 0,
         Pattern = 1,
         Thickness = 2,
+        NoDistinctLeftRight,
+        NoOrganizedInChains
     }
 
     public enum AttributeCrosshatchFlagType
@@ -58,6 +60,8 @@ namespace CPGraphic.Attribute
         Quality = 18,
         Pitch = 19,
         FontType = 20,
+        // The label keeps its size in world units, whatever the view scale (097 georeference labels).
+        SizeInWorld = 21,
     }
 
     public enum AttributeColorOnlyFlagType

@@ -16,6 +16,10 @@ namespace CPGraphic.Document
 {
     public class CPProjectDoc : CPObject
     {
+        /// <summary>Ids of the project's own records in the project data model (graph documents start at 10).</summary>
+        public const int ID_PROJECT_DOC = 1;
+        public const int ID_LIST_GRAPH_DOC = 2;
+
         #region Fields
 
             public event ProjectDocEvent ProjectDocEvent;

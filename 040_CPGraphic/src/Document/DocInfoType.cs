@@ -23,6 +23,7 @@ namespace CPGraphic.Document
         Volumes,
         Earthworks,
         DTM,
-        Leveling
+        Leveling,
+        Alignment
     }
 }

@@ -41,6 +41,18 @@ namespace CPGraphic.GraphObject
         PIH,
         PIV,
         Parcel,
-        Lot
+        Lot,
+        PolyServ,
+        ServCircArc,
+        ServRecArc,
+        CurveHCollection,
+        CurveVCollection,
+        // A vertex of a vertical study (CPVerticalStudyManager).
+        CPVertex,
+        // Railroad drawing object and short-distance (COGO) marker of the viewer (097 managers).
+        RailRoad,
+        ShortDistance,
+        // A COGO object placed by 097 (lot division skips them).
+        COGO
     }
 }

@@ -26,6 +26,12 @@ namespace CPGraphic.Style
         Image,
         Point,
 
-        GeoReferenceStyle
+        GeoReferenceStyle,
+        SurfaceType,
+        Section,
+        // Style of the curves drawn in a vertical study (CPVerticalStudyManager).
+        DesignCurve,
+        // Guide lines drawn from a moved PI to its neighbours (097 CPObjectManager).
+        HorizontalPIAssistance
     }
 }

@@ -4,7 +4,6 @@ using Bentley.MicroStation.InteropServices;
 using Bentley.Interop.MicroStationDGN;
 using Bentley.ECObjects.Instance;
 using Bentley.ECObjects.XML;
-using Bentley.ECSystem.DataAccess;
 using Bentley.Internal.MicroStation;
 using Bentley.Internal.MicroStation.Collections;
 using Bentley.topoGRAPH.ObjectCreation;
@@ -12,14 +11,13 @@ using Bentley.topoGRAPH.Support;
 using CPGraphic.Document;
 using CPGraphic.Style;
 using StyleType = CPGraphic.Style.StyleType;
-using CPGraphic.Settings.Drawing;
 using Element = Bentley.Interop.MicroStationDGN.Element;
 using ModelReference = Bentley.Internal.MicroStation.ModelReference;
 using Bentley.topoGRAPH.Dialogs.COGOBind;
 using TortaTix.Point;
 using TortaTix.BasicObjects;
 using Bentley.Internal.MicroStation.Elements;
-using Bentley.topoGRAPH.Snap;
+using Utilities = Bentley.MicroStation.InteropServices.Utilities;
 
 namespace Bentley.topoGRAPH.COGO
 {
@@ -90,7 +88,7 @@ namespace Bentley.topoGRAPH.COGO
             IECInstance ecInstance;
 
             ulong lSymbolElementID = TGApplicationBase.Instance.ElementFactory.CreatePoint(model,
-                                                                                           new[]
+                                                                                           new Bentley.Interop.MicroStationDGN.Element[]
                                                                                                {
                                                                                                    subelements.SymbolElement, 
                                                                                                    subelements.NameElement, 
@@ -120,13 +118,13 @@ namespace Bentley.topoGRAPH.COGO
             byte[] textMemory = tgPoint.SaveTextDataToMemory();
 
             TGXAttribute.AddConstructionData(model, textMemory, textMemory.Length, tgPoint.NameElementId,
-                                             topoGRAPH_CONSTRUCTIONDATATYPE.topoGRAPH_CONSTRUCTIONDATATYPE_POINTTEXTS);
+                                             topoGRAPH_CONSTRUCTIONDATATYPE.Point_Text);
 
             TGXAttribute.AddConstructionData(model, textMemory, textMemory.Length, tgPoint.ElevationElementId,
-                                             topoGRAPH_CONSTRUCTIONDATATYPE.topoGRAPH_CONSTRUCTIONDATATYPE_POINTTEXTS);
+                                             topoGRAPH_CONSTRUCTIONDATATYPE.Point_Text);
 
             TGXAttribute.AddConstructionData(model, textMemory, textMemory.Length, tgPoint.DescriptionElementId,
-                                             topoGRAPH_CONSTRUCTIONDATATYPE.topoGRAPH_CONSTRUCTIONDATATYPE_POINTTEXTS);
+                                             topoGRAPH_CONSTRUCTIONDATATYPE.Point_Text);
             #endregion
 
             // Runs only once all four elements carry their construction data.

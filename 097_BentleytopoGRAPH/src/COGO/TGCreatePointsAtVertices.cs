@@ -1,7 +1,6 @@
 using System;
 using Bentley.MicroStation.InteropServices;
 using Bentley.Interop.MicroStationDGN;
-using Bentley.topoGRAPH.ObjectNames;
 using TortaTix.Point;
 using CPGraphic.Document;
 using CPGraphic.Style;
@@ -9,6 +8,7 @@ using StyleType = CPGraphic.Style.StyleType;
 using Bentley.topoGRAPH.Dialogs.COGOBind;
 using TortaTix.BasicObjects;
 using System.Windows.Forms;
+using View = Bentley.Interop.MicroStationDGN.View;
 
 namespace Bentley.topoGRAPH.COGO
 {

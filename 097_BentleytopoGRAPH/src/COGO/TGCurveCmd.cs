@@ -11,6 +11,7 @@ using TortaTix.BasicObjects;
 using TortaTix.Surveying;
 using System;
 using System.Drawing;
+using Utilities = Bentley.MicroStation.InteropServices.Utilities;
 
 namespace Bentley.topoGRAPH.COGO
 {
@@ -71,7 +72,7 @@ namespace Bentley.topoGRAPH.COGO
         protected ulong CreateTopogPoint(TortaTix.Surveying.CPTopographicPoint geomPoint) 
         {
             ulong createdPointID = 0;            
-            var pointStyle =(CPGraphic.Style.CPStylePointStyle) CurrentGraphDoc.Settings.DrawingSettings.StyleCollection.GetCurrentStyle(CPGraphic.Style.StyleType.DefaultPoint);
+            var pointStyle =(CPGraphic.Style.CPStylePointStyle) CurrentGraphDoc.Settings.DrawingSettings.StyleCollection.GetCurrentStyle(CPGraphic.Style.StyleType.Point);
             // This sets the color on the style object returned for the current default point
             // style, so the change is not limited to this call.
             pointStyle.SymbolColor = System.Drawing.Color.Green;
@@ -137,9 +138,9 @@ namespace Bentley.topoGRAPH.COGO
             byte[] dataPoint = graphicPoint.SaveToMemory();
             TGXAttribute.AddConstructionData(CurrentModel, dataPoint, dataPoint.Length, elementId, graphicPoint.ConstructionDataType);
             byte[] dataText = graphicPoint.SaveTextDataToMemory();
-            TGXAttribute.AddConstructionData(CurrentModel, dataText, dataText.Length, graphicPoint.NameElementId, topoGRAPH_CONSTRUCTIONDATATYPE.TEXT);
-            TGXAttribute.AddConstructionData(CurrentModel, dataText, dataText.Length, graphicPoint.ElevationElementId, topoGRAPH_CONSTRUCTIONDATATYPE.TEXT);
-            TGXAttribute.AddConstructionData(CurrentModel, dataText, dataText.Length, graphicPoint.DescriptionElementId, topoGRAPH_CONSTRUCTIONDATATYPE.TEXT);
+            TGXAttribute.AddConstructionData(CurrentModel, dataText, dataText.Length, graphicPoint.NameElementId, topoGRAPH_CONSTRUCTIONDATATYPE.Point_Text);
+            TGXAttribute.AddConstructionData(CurrentModel, dataText, dataText.Length, graphicPoint.ElevationElementId, topoGRAPH_CONSTRUCTIONDATATYPE.Point_Text);
+            TGXAttribute.AddConstructionData(CurrentModel, dataText, dataText.Length, graphicPoint.DescriptionElementId, topoGRAPH_CONSTRUCTIONDATATYPE.Point_Text);
             // Flags are set last, once every element ID is known.
             graphicPoint.SetAnnotationFlags(true);
 

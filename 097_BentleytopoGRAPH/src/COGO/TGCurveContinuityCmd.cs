@@ -188,7 +188,7 @@ namespace Bentley.topoGRAPH.COGO
             List<CPClothoid> createdClothoids = null;
             // For G2, SelectClothoids and HighlightElements expect the spirals in pairs, at
             // indices 0-1 and 2-3.
-            if (Type != ContinuityType.G2) createdClothoids = arcSource.ContinuityClothoids(arcTarget);
+            if (Type != ContinuityType.Reverse) createdClothoids = arcSource.ContinuityClothoids(arcTarget);
             else createdClothoids = arcSource.ReverseClothoids(arcTarget);
             if (createdClothoids != null && createdClothoids.Count > 0)
             {
@@ -214,7 +214,7 @@ namespace Bentley.topoGRAPH.COGO
             Accepted = false;
 
             ulong elemID = (ulong)element.ID;
-            if (Type != ContinuityType.G2)
+            if (Type != ContinuityType.Reverse)
             {
                 int index = createdClothoidsID.IndexOf(elemID);
                 // A click that does not hit one of the drawn spirals is ignored and the locate
@@ -260,7 +260,7 @@ namespace Bentley.topoGRAPH.COGO
 
                 if (index > -1)
                 {
-                    if (Type == ContinuityType.G2)
+                    if (Type == ContinuityType.Reverse)
                     {
                         Element e = null, d = null;
                         // The whole G2 pair is lit together so the user sees the full solution

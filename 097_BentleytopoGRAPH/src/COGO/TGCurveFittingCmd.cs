@@ -8,7 +8,6 @@ using Bentley.MicroStation.InteropServices;
 using Bentley.topoGRAPH.Core;
 using Bentley.topoGRAPH.Dialogs.CurveFitting;
 using SysaNix;
-using CPControls.UserDialogs;
 using TortaTix;
 using TortaTix.BasicObjects;
 using TortaTix.General;
@@ -18,6 +17,7 @@ using TortaTix.Surveying;
 using CPGraphic.Document;
 using Application = Bentley.Interop.MicroStationDGN.Application;
 using View = Bentley.Interop.MicroStationDGN.View;
+using Utilities = Bentley.MicroStation.InteropServices.Utilities;
 
 namespace Bentley.topoGRAPH.COGO
 {
@@ -419,7 +419,7 @@ namespace Bentley.topoGRAPH.COGO
                 CPHAlignment hAlignment = new CPHAlignment();
                 CPPhiPoint phi1 = new CPPhiPoint(alignmentStartPoint, hAlignment);
                 CPPhiPoint phi2 = new CPPhiPoint(alignmentEndPoint, hAlignment);
-                CPPhiTransition phiTrans = new CPPhiTransition(PihType.SpiralCircleSpiral, intersecPoint.ToCPPoint3D(), hAlignment);
+                CPPhiTransition phiTrans = new CPPhiTransition(PihType.ECE, intersecPoint.ToCPPoint3D(), hAlignment);
                 phiTrans.L = dlg.L1;
                 phiTrans.A = dlg.A1;
                 phiTrans.L2 = dlg.L2;
@@ -449,7 +449,7 @@ namespace Bentley.topoGRAPH.COGO
 
                         foreach (CPCurveH curve in hAlignment.Curves)
                         {
-                            if (curve.CurveType == CurveHType.Clothoid)
+                            if ((curve.CurveType == CurveHType.IncomingSpiral || curve.CurveType == CurveHType.MiddleSpiral || curve.CurveType == CurveHType.OutgoingSpiral))
                             {
                                 spiralCurveIn = (CPCurveHSpiral)curve;
                             }
@@ -459,7 +459,7 @@ namespace Bentley.topoGRAPH.COGO
                                 arcCurveIn = (CPCurveHCircular)curve;
                             }
 
-                            if (curve.CurveType == CurveHType.ClothoidReverse)
+                            if (curve.CurveType == CurveHType.MiddleSpiral)
                             {
                                 spiralCurveOut = (CPCurveHSpiral)curve;
                             }
@@ -521,7 +521,7 @@ namespace Bentley.topoGRAPH.COGO
                 CPHAlignment hAlignment = new CPHAlignment();
                 CPPhiPoint phi1 = new CPPhiPoint(alignmentStartPoint, hAlignment);
                 CPPhiPoint phi2 = new CPPhiPoint(alignmentEndPoint, hAlignment);
-                CPPhiVertexSpiral phiSpiral = new CPPhiVertexSpiral(intersecPoint.ToCPPoint3D(), hAlignment);
+                CPPhiVertexSpiral phiSpiral = new CPPhiVertexSpiral(intersecPoint.ToCPPoint3D(), hAlignment, "");
                 // The lengths are set to infinity as placeholders. CalculateLengthValues then
                 // derives them from the deflection and the two A values.
                 phiSpiral.L = double.PositiveInfinity;
@@ -546,12 +546,12 @@ namespace Bentley.topoGRAPH.COGO
 
                         foreach (CPCurveH curve in hAlignment.Curves)
                         {
-                            if (curve.CurveType == CurveHType.Clothoid)
+                            if ((curve.CurveType == CurveHType.IncomingSpiral || curve.CurveType == CurveHType.MiddleSpiral || curve.CurveType == CurveHType.OutgoingSpiral))
                             {
                                 spiralCurveIn = (CPCurveHSpiral)curve;
                             }
 
-                            if (curve.CurveType == CurveHType.ClothoidReverse)
+                            if (curve.CurveType == CurveHType.MiddleSpiral)
                             {
                                 spiralCurveOut = (CPCurveHSpiral)curve;
                             }
@@ -588,7 +588,7 @@ namespace Bentley.topoGRAPH.COGO
                 CPHAlignment hAlignment = new CPHAlignment();
                 CPPhiPoint phi1 = new CPPhiPoint(alignmentStartPoint, hAlignment);
                 CPPhiPoint phi2 = new CPPhiPoint(alignmentEndPoint, hAlignment);
-                CPPhiSpiral phiSpiral = new CPPhiSpiral(PihType.Spiral, intersecPoint.ToCPPoint3D(), hAlignment);
+                CPPhiSpiral phiSpiral = new CPPhiSpiral(PihType.IncomingSpiral, intersecPoint.ToCPPoint3D(), hAlignment, "");
                 phiSpiral.A = dlg.A;
                 phiSpiral.R = dlg.Radius;
                 phiSpiral.L = dlg.L;
@@ -608,7 +608,7 @@ namespace Bentley.topoGRAPH.COGO
 
                         foreach (CPCurveH curve in hAlignment.Curves)
                         {
-                            if (curve.CurveType == CurveHType.Clothoid)
+                            if ((curve.CurveType == CurveHType.IncomingSpiral || curve.CurveType == CurveHType.MiddleSpiral || curve.CurveType == CurveHType.OutgoingSpiral))
                             {
                                 spiralCurveIn = (CPCurveHSpiral)curve;
                             }
@@ -658,7 +658,7 @@ namespace Bentley.topoGRAPH.COGO
             // and the deflection, and CalculateLengthValues is not called.
             CPPhiPoint phi1 = new CPPhiPoint(alignmentStartPoint, hAlignment);
             CPPhiPoint phi2 = new CPPhiPoint(alignmentEndPoint, hAlignment);
-            CPPhiSpiral phiSpiral = new CPPhiSpiral(PihType.Spiral, intersecPoint.ToCPPoint3D(), hAlignment);
+            CPPhiSpiral phiSpiral = new CPPhiSpiral(PihType.IncomingSpiral, intersecPoint.ToCPPoint3D(), hAlignment, "");
             phiSpiral.A = A;
             phiSpiral.R = r;
             phiSpiral.L = lenCurve;
@@ -675,7 +675,7 @@ namespace Bentley.topoGRAPH.COGO
 
                 foreach (CPCurveH curve in hAlignment.Curves)
                 {
-                    if (curve.CurveType == CurveHType.Clothoid)
+                    if ((curve.CurveType == CurveHType.IncomingSpiral || curve.CurveType == CurveHType.MiddleSpiral || curve.CurveType == CurveHType.OutgoingSpiral))
                     {
                         spiralCurveIn = (CPCurveHSpiral)curve;
                     }
@@ -710,7 +710,7 @@ namespace Bentley.topoGRAPH.COGO
             CPHAlignment hAlignment = new CPHAlignment();
             CPPhiPoint phi1 = new CPPhiPoint(alignmentStartPoint, hAlignment);
             CPPhiPoint phi2 = new CPPhiPoint(alignmentEndPoint, hAlignment);
-            CPPhiSpiral phiSpiral = new CPPhiSpiral(PihType.Spiral, intersecPoint.ToCPPoint3D(), hAlignment);
+            CPPhiSpiral phiSpiral = new CPPhiSpiral(PihType.OutgoingSpiral, intersecPoint.ToCPPoint3D(), hAlignment, "");
             // L here is the distance from the picked point to the intersection. The same R =
             // L/(2d) and A² = R·L relations used in the start case apply here as well.
             phiSpiral.L = L * Math.Sin(deflectionRadian) / y;
@@ -729,7 +729,7 @@ namespace Bentley.topoGRAPH.COGO
 
                 foreach (CPCurveH curve in hAlignment.Curves)
                 {
-                    if (curve.CurveType == CurveHType.Clothoid)
+                    if ((curve.CurveType == CurveHType.IncomingSpiral || curve.CurveType == CurveHType.MiddleSpiral || curve.CurveType == CurveHType.OutgoingSpiral))
                     {
                         spiralCurveOut = (CPCurveHSpiral)curve;
                     }
@@ -758,7 +758,7 @@ namespace Bentley.topoGRAPH.COGO
                 CPHAlignment hAlignment = new CPHAlignment();
                 CPPhiPoint phi1 = new CPPhiPoint(alignmentStartPoint, hAlignment);
                 CPPhiPoint phi2 = new CPPhiPoint(alignmentEndPoint, hAlignment);
-                CPPhiRoundedSpiral phiRoundSpiral = new CPPhiRoundedSpiral(PihType.CircleRoundedSpiralCompound, intersecPoint.ToCPPoint3D(), hAlignment);
+                CPPhiRoundedSpiral phiRoundSpiral = new CPPhiRoundedSpiral(PihType.CompoundRounded, intersecPoint.ToCPPoint3D(), hAlignment, "");
                 phiRoundSpiral.Length = 0;
                 phiRoundSpiral.Length2 = 0;
                 phiRoundSpiral.Ai = dlg.A;
@@ -787,7 +787,7 @@ namespace Bentley.topoGRAPH.COGO
 
                         // The L1 > 0 filter skips zero-length inner spirals, since both Length
                         // values were set to 0 above.
-                        if (curve.CurveType == CurveHType.ClothoidIn && ((CPCurveHSpiral)curve).L1 > 0)
+                        if (curve.CurveType == CurveHType.IncomingSpiral && ((CPCurveHSpiral)curve).L1 > 0)
                         {
                             spiralCurveCent = (CPCurveHSpiral)curve;
                         }
@@ -821,7 +821,7 @@ namespace Bentley.topoGRAPH.COGO
 
                     // For ParameterK spirals the point labels are reversed. The spiral's start is
                     // labelled CS and its end SC.
-                    if (spiralCurveCent.ClothoidType == ClothoidType.ParameterK)
+                    if (spiralCurveCent.ClothoidType == ClothoidType.Outgoing)
                     {
                         tgPoint = new CPTopographicPoint(COGOStrings.strIdCS, "", spiralCurveCent.StartPoint);
                         CreateTopogPoint(tgPoint);
@@ -857,7 +857,7 @@ namespace Bentley.topoGRAPH.COGO
                 CPHAlignment hAlignment = new CPHAlignment();
                 CPPhiPoint phi1 = new CPPhiPoint(alignmentStartPoint, hAlignment);
                 CPPhiPoint phi2 = new CPPhiPoint(alignmentEndPoint, hAlignment);
-                CPPhiRoundedSpiral phiRoundSpiral = new CPPhiRoundedSpiral(PihType.RoundedSpiralCircleCompound, intersecPoint.ToCPPoint3D(), hAlignment);
+                CPPhiRoundedSpiral phiRoundSpiral = new CPPhiRoundedSpiral(PihType.CompoundRounded, intersecPoint.ToCPPoint3D(), hAlignment, "");
                 phiRoundSpiral.A = dlg.A1;
                 phiRoundSpiral.A2 = dlg.A2;
                 phiRoundSpiral.Length = dlg.L1;
@@ -887,7 +887,7 @@ namespace Bentley.topoGRAPH.COGO
                         foreach (CPCurveH curve in hAlignment.Curves)
                         {
                             //First
-                            if (curve.CurveType == CurveHType.Clothoid)
+                            if ((curve.CurveType == CurveHType.IncomingSpiral || curve.CurveType == CurveHType.MiddleSpiral || curve.CurveType == CurveHType.OutgoingSpiral))
                             {
                                 spiralCurveInA = (CPCurveHSpiral)curve;
                             }
@@ -907,7 +907,7 @@ namespace Bentley.topoGRAPH.COGO
                             }
 
                             //This is the second spiral
-                            if (curve.CurveType == CurveHType.ClothoidReverse)
+                            if (curve.CurveType == CurveHType.MiddleSpiral)
                             {
                                 spiralCurveOutB = (CPCurveHSpiral)curve;
                             }
@@ -952,7 +952,7 @@ namespace Bentley.topoGRAPH.COGO
                 CPHAlignment hAlignment = new CPHAlignment();
                 CPPhiPoint phi1 = new CPPhiPoint(alignmentStartPoint, hAlignment);
                 CPPhiPoint phi2 = new CPPhiPoint(alignmentEndPoint, hAlignment);
-                CPPhiRoundedSpiral phiRoundSpiral = new CPPhiRoundedSpiral(PihType.CircleRoundedSpiralCompound, intersecPoint.ToCPPoint3D(), hAlignment);
+                CPPhiRoundedSpiral phiRoundSpiral = new CPPhiRoundedSpiral(PihType.CompoundRounded, intersecPoint.ToCPPoint3D(), hAlignment, "");
                 phiRoundSpiral.Length = dlg.L1;
                 phiRoundSpiral.Length2 = dlg.L2;
                 phiRoundSpiral.A = dlg.A1;
@@ -985,12 +985,12 @@ namespace Bentley.topoGRAPH.COGO
                         foreach (CPCurveH curve in hAlignment.Curves)
                         {
                             //First
-                            if (curve.CurveType == CurveHType.Clothoid)
+                            if ((curve.CurveType == CurveHType.IncomingSpiral || curve.CurveType == CurveHType.MiddleSpiral || curve.CurveType == CurveHType.OutgoingSpiral))
                             {
                                 spiralCurveInA = (CPCurveHSpiral)curve;
                             }
 
-                            if (curve.CurveType == CurveHType.ClothoidIn &&
+                            if (curve.CurveType == CurveHType.IncomingSpiral &&
                                 ((CPCurveHSpiral)curve).L1 > 0)
                             {
                                 spiralCurveCenterA = (CPCurveHSpiral)curve;
@@ -1010,7 +1010,7 @@ namespace Bentley.topoGRAPH.COGO
                                 }
                             }
 
-                            if (curve.CurveType == CurveHType.ClothoidReverse)
+                            if (curve.CurveType == CurveHType.MiddleSpiral)
                             {
                                 spiralCurveCenterB = (CPCurveHSpiral)curve;
                             }
@@ -1031,7 +1031,7 @@ namespace Bentley.topoGRAPH.COGO
                         tgPoint = new CPTopographicPoint(COGOStrings.strIdSC, "", arcCurveInA.StartPoint);
                         CreateTopogPoint(tgPoint);
 
-                        if (spiralCurveCenterA.ClothoidType == ClothoidType.ParameterK)
+                        if (spiralCurveCenterA.ClothoidType == ClothoidType.Outgoing)
                         {
                             tgPoint = new CPTopographicPoint(COGOStrings.strIdCS, "", spiralCurveCenterA.StartPoint);
                             CreateTopogPoint(tgPoint);

@@ -5,6 +5,8 @@ using TortaTix.General;
 using SysaNix;
 using CPGraphic.Document;
 using Bentley.MicroStation.InteropServices;
+using Bentley.topoGRAPH.Core;
+using Utilities = Bentley.MicroStation.InteropServices.Utilities;
 using TortaTix.Point;
 
 namespace Bentley.topoGRAPH.COGO
@@ -154,7 +156,7 @@ Point, View View)
             double altura = Utilities.ComApp.ActiveSettings.TextStyle.Height;
             var model = TGApplicationBase.GetInstanceAs<TGApplication>().ModelManager.FindModel(this.CurrentGraphDoc.ModelID);
             double escala = model.AnnotationScale;
-            if (this.dimType != LineDimensionDisplay.DistanceOnly)
+            if (this.dimType != LineDimensionDisplay.Distance)
             {
                 string azimuthtext = this.CurrentGraphDoc.Settings.DrawingSettings.AzimuthDimensionPrompt +
                     this.line.Azimuth.ToString(CurrentGraphDoc.Settings.AngularPrecision, CurrentGraphDoc.Settings.AngularUnits);
@@ -165,16 +167,16 @@ Point, View View)
                 CPPoint3D vertexD = new CPPoint3D(ptOrigin.ToCPPoint3D(), azimuth - (Math.PI / 2.0), (altura / 3) * escala); // separador
                 Point3d vertex = Utilities.ComApp.Point3dFromXYZ(vertexD.X, vertexD.Y, 0);
 
-                this.CreateDimensionText(azimuthtext, vertex, txtmatrix, -Math.PI / 2, MsdTextJustification.MsdTextJustificationCenterBottom, dynamic, DrawMode);
+                this.CreateDimensionText(azimuthtext, vertex, txtmatrix, -Math.PI / 2, MsdTextJustification.msdTextJustificationCenterBottom, dynamic, DrawMode);
             }
 
-            if (this.dimType != LineDimensionDisplay.AzimuthOnly)
+            if (this.dimType != LineDimensionDisplay.Azimuth)
             {
                 string distance = this.CurrentGraphDoc.Settings.DrawingSettings.DistanceDimensionPrompt + CPFormatter.FormatValue(this.line.GetCalcLength2D(), CurrentGraphDoc.Settings.LinearPrecision);
 
-                MsdTextJustification justification = MsdTextJustification.MsdTextJustificationCenterBottom;
+                MsdTextJustification justification = MsdTextJustification.msdTextJustificationCenterBottom;
                 double angulo = -Math.PI / 2;
-                if (dimType == LineDimensionDisplay.Both)
+                if (dimType == LineDimensionDisplay.AzimuthDistance)
                 {
                     angulo = +Math.PI / 2;
                 }
@@ -183,7 +185,7 @@ Point, View View)
                 // When both labels are shown, the distance label is pushed to the other side by
                 // height + height/3. With height 3 and scale 10, that is 40 units, so the two
                 // texts do not overlap. Shown alone, it sits at the origin.
-                if (dimType == LineDimensionDisplay.Both)
+                if (dimType == LineDimensionDisplay.AzimuthDistance)
                 {
                     altura2 += (altura) + (altura / 3);
                 }
@@ -194,6 +196,22 @@ Point, View View)
 
                 this.CreateDimensionText(distance, distanceVertex, txtmatrix, angulo, justification, dynamic, DrawMode);
             }
+        }
+
+        /// <summary>
+        /// One label of the dimension: a text at the vertex, turned by the matrix and justified. In dynamics it is only
+        /// drawn; otherwise it is added to the active model. The angle is the side of the line the label was moved to.
+        /// </summary>
+        private void CreateDimensionText(string text, Point3d vertex, Matrix3d matrix, double angle, MsdTextJustification justification, bool @dynamic, MsdDrawingMode DrawMode)
+        {
+            TextElement textElement = m_App.CreateTextElement1(null, text, ref vertex, ref matrix);
+            textElement.TextStyle.Justification = justification;
+            if (@dynamic)
+            {
+                textElement.Redraw(DrawMode);
+                return;
+            }
+            m_App.ActiveModelReference.AddElement(textElement);
         }
         #endregion // ILocateCommandEvents Members
 

@@ -18,6 +18,7 @@ using Bentley.MicroStation.InteropServices;
 using TortaTix.Surveying;
 using Utilities = Bentley.MicroStation.InteropServices.Utilities;
 using Application = Bentley.Interop.MicroStationDGN.Application;
+using View = Bentley.Interop.MicroStationDGN.View;
 
 #endregion
 
@@ -445,7 +446,7 @@ namespace Bentley.topoGRAPH.COGO
                 if (element.IsPointStringElement())
                     continue; 
 
-                command.elementSequence.AddElementToSequence(selectedElements.Current);
+                TGUtilities.AddElementToSequence(command.elementSequence, selectedElements.Current);
             }
 
             Point3d point = app.Point3dFromXYZ(0, 0, 0);

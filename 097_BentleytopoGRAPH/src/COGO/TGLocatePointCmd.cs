@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Bentley.Interop.MicroStationDGN;
 using Bentley.MicroStation;
 using Bentley.MicroStation.InteropServices;
-using Bentley.GeometryNET;
 
 using SysaNix;
 using TortaTix.BasicObjects;
@@ -20,6 +19,8 @@ using Bentley.topoGRAPH.Dialogs.COGOLocation;
 using Bentley.topoGRAPH.EngineViewer.ObjectCreation;
 using Bentley.topoGRAPH.EngineViewer.ObjectCreation.Dialogs;
 using Bentley.topoGRAPH.Support;
+using Utilities = Bentley.MicroStation.InteropServices.Utilities;
+using View = Bentley.Interop.MicroStationDGN.View;
 
 
 namespace Bentley.topoGRAPH.COGO

@@ -10,11 +10,9 @@ using CPGraphic.Style;
 
 using Bentley.ECObjects.Instance;
 using Bentley.Interop.MicroStationDGN;
-using Bentley.topoGRAPH.Cfg;
 using Bentley.topoGRAPH.Core;
 using Bentley.topoGRAPH.EngineViewer.ObjectCreation;
 using Bentley.topoGRAPH.ObjectCreation;
-using Bentley.topoGRAPH.Managers;
 using Bentley.topoGRAPH.Support;
 
 using Bentley.topoGRAPH.EngineViewer.ObjectCreation.Dialogs;
@@ -22,6 +20,7 @@ using Bentley.MicroStation.InteropServices;
 using Bentley.MicroStation;
 using SysaNix;
 using Application = Bentley.Interop.MicroStationDGN.Application;
+using Utilities = Bentley.MicroStation.InteropServices.Utilities;
 
 #endregion
 
@@ -168,9 +167,9 @@ namespace Bentley.topoGRAPH.COGO
             // Save construction data to texts - then we know that it points to a text
             // I need to save basic point data to construction data so the points an be reconstructed when any text is deleted
             byte[] textDataBuffer = tgPoint.SaveTextDataToMemory();
-            TGXAttribute.AddConstructionData(CurrentModel, textDataBuffer, textDataBuffer.Length, tgPoint.NameElementId, topoGRAPH_CONSTRUCTIONDATATYPE.ATTACHEDTEXTPOINT);
-            TGXAttribute.AddConstructionData(CurrentModel, textDataBuffer, textDataBuffer.Length, tgPoint.ElevationElementId, topoGRAPH_CONSTRUCTIONDATATYPE.ATTACHEDTEXTPOINT);
-            TGXAttribute.AddConstructionData(CurrentModel, textDataBuffer, textDataBuffer.Length, tgPoint.DescriptionElementId, topoGRAPH_CONSTRUCTIONDATATYPE.ATTACHEDTEXTPOINT);
+            TGXAttribute.AddConstructionData(CurrentModel, textDataBuffer, textDataBuffer.Length, tgPoint.NameElementId, topoGRAPH_CONSTRUCTIONDATATYPE.Point_Text);
+            TGXAttribute.AddConstructionData(CurrentModel, textDataBuffer, textDataBuffer.Length, tgPoint.ElevationElementId, topoGRAPH_CONSTRUCTIONDATATYPE.Point_Text);
+            TGXAttribute.AddConstructionData(CurrentModel, textDataBuffer, textDataBuffer.Length, tgPoint.DescriptionElementId, topoGRAPH_CONSTRUCTIONDATATYPE.Point_Text);
 
             // make the symbol visible
             tgPoint.SetAnnotationFlags(true);

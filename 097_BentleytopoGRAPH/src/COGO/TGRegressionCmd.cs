@@ -71,7 +71,7 @@ namespace Bentley.topoGRAPH.COGO
                 return;
             }                
 
-            if (_regressionType == RegressionType.Line)
+            if (_regressionType == RegressionType.Linear)
             {                
                 CreateRegressionLine();
             }

@@ -14,7 +14,6 @@ using Bentley.topoGRAPH.Support;
 
 using SysaNix;
 using TortaTix;
-using CPGraphic.Misc;
 
 namespace Bentley.topoGRAPH.Commands {
     /// <summary>
@@ -263,7 +262,7 @@ namespace Bentley.topoGRAPH.Commands {
                     }
                     // The center is turned about the sheet origin p1 around the Z axis. Rotate
                     // takes radians, so the degrees are converted first.
-                    center = center.Rotate(rotationInDegrees * Math.PI / 180, p1, AxisId.axlZ);
+                    center = center.Rotate(rotationInDegrees * Math.PI / 180, p1, AxisId.zAxis);
                     CreateSheetModel(templateModelName, center, rotationInDegrees, drawingScale);
                 }
             }

@@ -3,6 +3,7 @@ namespace Bentley.topoGRAPH.Commands
   using Bentley.Interop.MicroStationDGN;
   using Bentley.MicroStation;
   using Bentley.MicroStation.InteropServices;
+  using Utilities = Bentley.MicroStation.InteropServices.Utilities;
   using SysaNix;
   using TortaTix;
   using TortaTix.BasicObjects;
@@ -168,7 +169,7 @@ namespace Bentley.topoGRAPH.Commands
       {
 
         CPGraphDocRoad newRoadDoc = new CPGraphDocRoad(this.CurrentProjectDoc, this.CurrentProjectDoc.Settings, "new road", string.Empty, "");
-        List<string> exclude = this.CurrentProjectDoc.GetExistingNames(GraphDocType.Road);
+        List<string> exclude = this.CurrentProjectDoc.GetExistingNames(GraphDocType.Roads);
         DlgNewRoadDocument dlg = new DlgNewRoadDocument(CPTG3DStrings.String38, newRoadDoc, this.CurrentProjectDoc.Folder, exclude);
         if (dlg.ShowDialog() == DialogResult.OK)
         {
@@ -229,7 +230,7 @@ namespace Bentley.topoGRAPH.Commands
     /// </summary>
     private bool ValidType(Element Element)
     {
-      if (Element.Type != MsdElementType.Arc && Element.Type != MsdElementType.Line && Element.Type != MsdElementType.BsplineCurve)
+      if (Element.Type != MsdElementType.Arc && Element.Type != MsdElementType.msdElementTypeLine && Element.Type != MsdElementType.BsplineCurve)
       {
         return false;
       }
@@ -264,7 +265,7 @@ namespace Bentley.topoGRAPH.Commands
       CPCurveH curveH = null;
       switch (element.Type)
       {
-        case MsdElementType.Line:
+        case MsdElementType.msdElementTypeLine:
           curveH = this.BcomToHTangent(element, reverse);
           break;
         case MsdElementType.Arc:
@@ -300,7 +301,7 @@ namespace Bentley.topoGRAPH.Commands
     {
       ArcElement arcElement = element.AsArcElement();
       // Arcs that are not circular, or that sweep half a turn or more, are rejected.
-      if (arcElement.IsCircular == false || arcElement.SweepAngle >= CPMath.PIx2 / 2)
+      if (arcElement.IsCircular == false || arcElement.SweepAngle >= CPConstants.DPI / 2)
       {
         return null;
       }
@@ -308,14 +309,14 @@ namespace Bentley.topoGRAPH.Commands
       CPCurveHCircular circ;
       // Sense comes from which side of the chord the centre lies on. Reversing the arc swaps start
       // and end, so the sense is flipped too.
-      var sense = CPMath.Side(arcElement.StartPoint.X, arcElement.StartPoint.Y, arcElement.EndPoint.X, arcElement.EndPoint.Y, arcElement.CenterPoint.X, arcElement.CenterPoint.Y) == PointPosition.Down ? CurveHSense.CW : CurveHSense.CCW;
+      var sense = CPMath.Side(arcElement.StartPoint.X, arcElement.StartPoint.Y, arcElement.EndPoint.X, arcElement.EndPoint.Y, arcElement.CenterPoint.X, arcElement.CenterPoint.Y) == PointPosition.Right ? CurveHSense.Right : CurveHSense.Left;
       if (!reverse)
       {
         circ = new CPCurveHCircular(arcElement.StartPoint.ToCPPoint3D(), arcElement.EndPoint.ToCPPoint3D(), arcElement.PrimaryRadius, sense, new CPHAlignment());
       }
       else
       {
-        sense = sense == CurveHSense.CW ? CurveHSense.CCW : CurveHSense.CW;
+        sense = sense == CurveHSense.Right ? CurveHSense.Left : CurveHSense.Right;
         circ = new CPCurveHCircular(arcElement.EndPoint.ToCPPoint3D(), arcElement.StartPoint.ToCPPoint3D(), arcElement.PrimaryRadius, sense, new CPHAlignment());
       }
 
@@ -345,39 +346,39 @@ namespace Bentley.topoGRAPH.Commands
           }
 
           // Sense is flipped here, so the road alignment's CW corresponds to the clothoid's CCW.
-          CurveHSense sense = spiral.ClothoidSense == ClothoidSense.CCW ? CurveHSense.CW : CurveHSense.CCW;
+          CurveHSense sense = spiral.ClothoidSense == ClothoidSense.Left ? CurveHSense.Right : CurveHSense.Left;
           if (spiral.L1 == 0)
           {
             if (!reverse)
             {
-              spiralObj = new CPCurveHSpiral(CurveHType.ClothoidEnd, spiral.StartPoint, spiral.EndPoint, sense, spiral.R, spiral.A, new CPHAlignment());
+              spiralObj = new CPCurveHSpiral(CurveHType.OutgoingSpiral, spiral.StartPoint, spiral.EndPoint, sense, spiral.R, spiral.A, new CPHAlignment());
             }
             else
             {
-              sense = sense == CurveHSense.CW ? CurveHSense.CCW : CurveHSense.CW;
-              spiralObj = new CPCurveHSpiral(CurveHType.ClothoidStart, spiral.EndPoint, spiral.StartPoint, sense, spiral.R, spiral.A, new CPHAlignment());
-              spiralObj.ClothoidType = ClothoidType.Ending;
+              sense = sense == CurveHSense.Right ? CurveHSense.Left : CurveHSense.Right;
+              spiralObj = new CPCurveHSpiral(CurveHType.IncomingSpiral, spiral.EndPoint, spiral.StartPoint, sense, spiral.R, spiral.A, new CPHAlignment());
+              spiralObj.ClothoidType = ClothoidType.Outgoing;
             }
           }
           else if (this.curveHCollection.Count == 0)
           {
-            spiralObj = new CPCurveHSpiral(spiral.PointAtL1, new CPAzimuth(0), ClothoidType.Starting, sense, spiral.R, spiral.A, spiral.L1, new CPHAlignment()); 
+            spiralObj = new CPCurveHSpiral(spiral.PointAtL1, new CPAzimuth(0.0), ClothoidType.Incoming, sense, spiral.R, spiral.A, spiral.L1, new CPHAlignment()); 
           }
           else
           {
             CPCurveH lastCurveH = this.curveHCollection[this.curveHCollection.Count - 1];
             if (!reverse)
             {
-              spiralObj = new CPCurveHSpiral(spiral.PointAtL1, lastCurveH.OutgoingAzimuth, ClothoidType.Starting, sense, spiral.R, spiral.A, spiral.L1, new CPHAlignment());
+              spiralObj = new CPCurveHSpiral(spiral.PointAtL1, lastCurveH.OutgoingAzimuth, ClothoidType.Incoming, sense, spiral.R, spiral.A, spiral.L1, new CPHAlignment());
             }
             else
             {
-              sense = sense == CurveHSense.CW ? CurveHSense.CCW : CurveHSense.CW;
+              sense = sense == CurveHSense.Right ? CurveHSense.Left : CurveHSense.Right;
               // When reversed, the spiral is walked from its end point, heading opposite to its
               // output direction.
               CPAngle opposite = spiral.OutputAzimuth.ToAngle() + Math.PI;
-              spiralObj = new CPCurveHSpiral(spiral.EndPoint, opposite.ToAzimuth(), ClothoidType.Ending, sense, spiral.R, spiral.A, spiral.L1, new CPHAlignment());
-              spiralObj.ClothoidType = ClothoidType.Ending;
+              spiralObj = new CPCurveHSpiral(spiral.EndPoint, opposite.ToAzimuth(), ClothoidType.Outgoing, sense, spiral.R, spiral.A, spiral.L1, new CPHAlignment());
+              spiralObj.ClothoidType = ClothoidType.Outgoing;
             }
           }
         }
@@ -393,11 +394,11 @@ namespace Bentley.topoGRAPH.Commands
       CPClothoid spiral = new CPClothoid();
       if (spiralData.EndAngle > spiralData.StartAngle)
       {
-        spiral.ClothoidSense = ClothoidSense.CW;
+        spiral.ClothoidSense = ClothoidSense.Right;
       }
       else
       {
-        spiral.ClothoidSense = ClothoidSense.CCW;
+        spiral.ClothoidSense = ClothoidSense.Left;
       }
 
       spiral.StartPoint = spiralData.StartPoint;
@@ -515,7 +516,7 @@ namespace Bentley.topoGRAPH.Commands
           return false;
         }
 
-        if (curveH.CurveType == CurveHType.Clothoid)
+        if (curveH is CPCurveHSpiral)
         {
           this.AddTemporaryCircularCurve(collection);
         }
@@ -531,7 +532,7 @@ namespace Bentley.topoGRAPH.Commands
           lastPoint = new CPCurveHEndPoint(collection.Last().EndPoint.X, collection.Last().EndPoint.Y, collection.Last().HAlignment);
           collection.Add(lastPoint);
 
-          if (curveH.CurveType == CurveHType.Clothoid)
+          if (curveH is CPCurveHSpiral)
           {
             // After a clothoid the tail is [previous, clothoid, temporary circle, end point], so
             // the clothoid is the fourth-from-last entry's successor and must be positioned before
@@ -545,7 +546,7 @@ namespace Bentley.topoGRAPH.Commands
           // Validation runs on the chain with the temporary circle and closing end point attached.
           // Both are taken off again afterwards so the stored collection holds only picked curves.
           valid = collection.Validate(ref localError);
-          if (curveH.CurveType == CurveHType.Clothoid)
+          if (curveH is CPCurveHSpiral)
           {
             collection.RemoveAt(collection.Count - 2);
           }
@@ -597,9 +598,9 @@ namespace Bentley.topoGRAPH.Commands
           valid = false;
         }
       }
-      else if (lastCurveH.CurveType == CurveHType.ClothoidEnd ||
-        lastCurveH.CurveType == CurveHType.ClothoidStart ||
-        lastCurveH.CurveType == CurveHType.Clothoid)
+      else if (lastCurveH.CurveType == CurveHType.OutgoingSpiral ||
+        lastCurveH.CurveType == CurveHType.IncomingSpiral ||
+        lastCurveH.CurveType == CurveHType.MiddleSpiral)
       {
         double startRadius = ((CPCurveHSpiral)lastCurveH).StartRadius;
         double endRadius = ((CPCurveHSpiral)lastCurveH).EndRadius;
@@ -619,7 +620,7 @@ namespace Bentley.topoGRAPH.Commands
       CPCurveHSpiral clothoid = (CPCurveHSpiral)collection.Last();
       double radius = 0;
       CPAzimuth opposite = clothoid.OutgoingAzimuth;
-      if (clothoid.ClothoidType == ClothoidType.Starting)
+      if (clothoid.ClothoidType == ClothoidType.Incoming)
       {
         radius = clothoid.R;
       }
@@ -659,12 +660,12 @@ namespace Bentley.topoGRAPH.Commands
       outgoingAz.Normalize(16);
       // Azimuths within 6.2832e-07 rad of a full turn are treated as 0. This lets a direction of
       // 2π minus 1e-8 match one of 0 instead of differing by nearly 2π.
-      if (CPMath.PIx2 - incomingAz <= 6.2832e-07)
+      if (CPConstants.DPI - incomingAz <= 6.2832e-07)
       {
         incomingAz.Radian = 0;
       }
 
-      if (CPMath.PIx2 - outgoingAz <= 6.2832e-07)
+      if (CPConstants.DPI - outgoingAz <= 6.2832e-07)
       {
         outgoingAz.Radian = 0;
       }

@@ -56,7 +56,7 @@ namespace Bentley.topoGRAPH.Commands
 
                     // This variable is set only when the DEM provider was loaded and instantiated
                     // without an exception.
-                    Environment.SetEnvironmentVariable("BC_GEOSPATIALTABLES", "true");
+                    System.Environment.SetEnvironmentVariable("BC_GEOSPATIALTABLES", "true");
                 }
                 catch (Exception ex)
                 {
@@ -232,11 +232,11 @@ namespace Bentley.topoGRAPH.Commands
             docdlgparams.SetPostIncludeCADFileOpenFilters(false);
             docdlgparams.SetPreIncludeCADFileOpenFilters(false);
 
-            MSDocument document = MSDocumentManager.GetInstance().OpenDocumentDialog(docdlgparams, FileListAttr.ElementInformation, MSDocumentOpenMode.ReadOnly);
+            MSDocument document = MSDocumentManager.GetInstance().OpenDocumentDialog(docdlgparams, FileListAttr.Default, MSDocumentOpenMode.ReadOnly);
             if (document != null)
             {
                 // Reference attachments are not fetched, because only the file name is needed.
-                document.FetchByOptions(MSDocumentFetchOptions.NoAttachmentsReferences);
+                document.FetchByOptions(MSDocumentFetchOptions.Default);
                 filepath = document.GetFileName();
                 document.Dispose();
             }

@@ -35,41 +35,41 @@ namespace Bentley.topoGRAPH.Controls
         {
             switch (type)
             {
-                case DocInfoType.ProjectTitle:
+                case DocInfoType.Project:
                     return TreeViewTagType.ProjectTitle;
-                case DocInfoType.FieldbookDocInfo:
+                case DocInfoType.Fieldbook:
                     return TreeViewTagType.Fieldbook;
-                case DocInfoType.TraverseDocInfo:
+                case DocInfoType.Traverse:
                     return TreeViewTagType.Traverse;
-                case DocInfoType.RadialShotsDocInfo:
+                case DocInfoType.RadialShots:
                     return TreeViewTagType.RadialShots;
-                case DocInfoType.TopographicCoordDocInfo:
+                case DocInfoType.Topographic:
                     return TreeViewTagType.Topographic;
-                case DocInfoType.UTMCoordDocInfo:
+                case DocInfoType.UTM:
                     return TreeViewTagType.UTM;
-                case DocInfoType.CartesianCoordDocInfo:
+                case DocInfoType.Cartesian:
                     return TreeViewTagType.Cartesian;
-                case DocInfoType.GeodeticCoordDocInfo:
+                case DocInfoType.Geodetic:
                     return TreeViewTagType.Geodetic;
-                case DocInfoType.RoadDocInfo:
+                case DocInfoType.Roads:
                     return TreeViewTagType.Road;
-                case DocInfoType.StakeoutDocInfo:
+                case DocInfoType.Stakeout:
                     return TreeViewTagType.Stakeout;
-                case DocInfoType.VerticalAlignmentDocInfo:
+                case DocInfoType.Vertical:
                     return TreeViewTagType.VerticalAlignment;
-                case DocInfoType.CrosssectionsDocInfo:
+                case DocInfoType.Sections:
                     return TreeViewTagType.Sections;
-                case DocInfoType.CrosssectionSetsDocInfo:
+                case DocInfoType.Volumes:
                     return TreeViewTagType.Volumes;
-                case DocInfoType.PointsCloudDocInfo:
+                case DocInfoType.PointsCloud:
                     return TreeViewTagType.PointsCloud;
-                case DocInfoType.DrawingDocInfo:
+                case DocInfoType.Drawing:
                     return TreeViewTagType.Drawing;
-                case DocInfoType.EarthworksDocinfo:
+                case DocInfoType.Earthworks:
                     return TreeViewTagType.Earthworks;
-                case DocInfoType.CPDTMInfo:
+                case DocInfoType.DTM:
                     return TreeViewTagType.DTM;
-                case DocInfoType.LevelingDocInfo:
+                case DocInfoType.Leveling:
                     return TreeViewTagType.Leveling;
                 default:
                     throw new Exception("Invalid DocInfoType");
@@ -164,22 +164,22 @@ namespace Bentley.topoGRAPH.Controls
             switch (TagType)
             {
                 case TreeViewTagType.Fieldbook:
-                return GraphDocType.Fieldbook;
+                return GraphDocType.SurveyingFieldBook;
 
                 case TreeViewTagType.Topographic:
-                return GraphDocType.TopographicCoordinates;
+                return GraphDocType.Topographic;
 
                 case TreeViewTagType.UTM:
-                return GraphDocType.UTMCoordinates;
+                return GraphDocType.UTM;
 
                 case TreeViewTagType.Cartesian:
-                return GraphDocType.CartesianCoordinates;
+                return GraphDocType.Cartesian;
 
                 case TreeViewTagType.Geodetic:
-                return GraphDocType.GeodeticCoordinates;
+                return GraphDocType.Geodetic;
 
                 case TreeViewTagType.Road:
-                return GraphDocType.HorizontalAlignment;
+                return GraphDocType.Roads;
 
                 case TreeViewTagType.Drawing:
                 return GraphDocType.Drawing;

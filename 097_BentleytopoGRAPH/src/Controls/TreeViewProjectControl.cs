@@ -557,7 +557,7 @@ namespace Bentley.topoGRAPH.Controls
           imageIndex = (int)IconIndex.Geodetic;
           break;
 
-        case DocInfoType.Road:
+        case DocInfoType.Roads:
           imageIndex = (int)IconIndex.Roads;
           break;
 
@@ -574,7 +574,7 @@ namespace Bentley.topoGRAPH.Controls
           imageIndex = (int)IconIndex.Stakeouts;
           break;
 
-        case DocInfoType.VAlignment:
+        case DocInfoType.Vertical:
           if (nodeTitle == null)
           {
             TreeNode nodeStakeout = FindNode(docInfo.DocInfoParent.Guid);
@@ -793,11 +793,11 @@ namespace Bentley.topoGRAPH.Controls
       // stakeouts, sections, DTMs and so on). Their nodes can then draw and drag without reloading
       // the document. Each child's node must already be in the tree, or the lookup returns null
       // and the cast line throws.
-      if (graphDoc.GraphDocType == GraphDocType.Surveying)
+      if (graphDoc.GraphDocType == GraphDocType.SurveyingFieldBook)
       {
         SetFieldbookMainObjects(graphDocNode, graphDoc as CPGraphDocSurveyFieldBook);
       }
-      else if (graphDoc.GraphDocType == GraphDocType.Road)
+      else if (graphDoc.GraphDocType == GraphDocType.Roads)
       {
         SetRoadMainObjects(graphDocNode, graphDoc as CPGraphDocRoad);
       }
@@ -1081,14 +1081,14 @@ namespace Bentley.topoGRAPH.Controls
         case DocInfoType.Geodetic:
           return TreeViewTagType.GeodeticTitle;
 
-        case DocInfoType.Road:
+        case DocInfoType.Roads:
           return TreeViewTagType.RoadsTitle;
         case DocInfoType.Earthworks:
           return TreeViewTagType.EarthworksTitle;
         case DocInfoType.Stakeout:
           return TreeViewTagType.StakeoutTitle;
 
-        case DocInfoType.VAlignment:
+        case DocInfoType.Vertical:
           return TreeViewTagType.VerticalAlignmentTitle;
 
         case DocInfoType.Sections:
@@ -1665,7 +1665,7 @@ namespace Bentley.topoGRAPH.Controls
             sections = graphDocRoad.GetSections(tagDragging.DocInfo.Guid);
           }
 
-          DlgProfileGroup dlg = new DlgProfileGroup(sections, sections.Stakeout.GetStakes(), draggingGraphDoc);
+          DlgProfileGroup dlg = new DlgProfileGroup(sections, sections.Stakeout.GetStakes(), draggingGraphDoc, null);
           dlg.CalculateToDTM = true;
           if (dlg.ShowDialog() != DialogResult.OK)
           {
@@ -1696,7 +1696,7 @@ namespace Bentley.topoGRAPH.Controls
 
       if (tagDragging.TagType == TreeViewTagType.Fieldbook)
       {
-        if (graphDoc.GraphDocType == GraphDocType.Surveying)
+        if (graphDoc.GraphDocType == GraphDocType.SurveyingFieldBook)
         {
           CPGraphDocSurveyFieldBook sourceFieldbook = (CPGraphDocSurveyFieldBook)draggingGraphDoc;
           CPGraphDocSurveyFieldBook destinationFieldbook = (CPGraphDocSurveyFieldBook)graphDoc;
@@ -1806,14 +1806,14 @@ namespace Bentley.topoGRAPH.Controls
         {
           CreateDrawing(draggingGraphDoc, radialshots, graphDoc, null);
         }
-        else if (graphDoc.GraphDocType == GraphDocType.Road || graphDoc.GraphDocType == GraphDocType.Earthworks)
+        else if (graphDoc.GraphDocType == GraphDocType.Roads || graphDoc.GraphDocType == GraphDocType.Earthworks)
         {
           // GetCurrentSectionsProfile must have a handler here, because it is invoked without a
           // null check. Points are added only to the profile with that name.
           string currentSectionProfile = GetCurrentSectionsProfile(graphDoc);
           CPSections sectionToLoad;
 
-          if (graphDoc.GraphDocType == GraphDocType.Road)
+          if (graphDoc.GraphDocType == GraphDocType.Roads)
           {
             CPGraphDocRoad graphDocRoad = (CPGraphDocRoad)graphDoc;
             sectionToLoad = graphDocRoad.GetSections(tagDestination.DocInfo.Guid);
@@ -1881,7 +1881,7 @@ namespace Bentley.topoGRAPH.Controls
                       CPPoint2D point2 = new CPPoint2D((double)stake.X, (double)stake.Y);
                       distance = point1.GetDistance(point2);
 
-                      profile.Points.Add(new CPSectionProfilePoint(indicator * distance, (double)radialPoint.Z, TemplateCode.PointToAdd, indicator, radialPoint.Name, radialPoint.Description));
+                      profile.Points.Add(new CPSectionProfilePoint(indicator * distance, (double)radialPoint.Z, TemplateCode.Point, indicator, radialPoint.Name, radialPoint.Description));
                       // Points are sorted after each insertion, so the profile stays ordered by
                       // offset.
                       profile.SortPoints();
@@ -1945,7 +1945,7 @@ namespace Bentley.topoGRAPH.Controls
                         CPPoint2D point2 = new CPPoint2D((double)stake.X, (double)stake.Y);
                         distance = point1.GetDistance(point2);
 
-                        profile.Points.Add(new CPSectionProfilePoint(indicator * distance, (double)radialPoint.Z, TemplateCode.PointToAdd, indicator, radialPoint.Name, radialPoint.Description));
+                        profile.Points.Add(new CPSectionProfilePoint(indicator * distance, (double)radialPoint.Z, TemplateCode.Point, indicator, radialPoint.Name, radialPoint.Description));
                       }
 
                       profile.SortPoints();
@@ -2308,7 +2308,7 @@ namespace Bentley.topoGRAPH.Controls
           }
           else
           {
-            DlgProfileGroup dlg = new DlgProfileGroup(sections, sections.Stakeout.GetStakes(), graphDoc);
+            DlgProfileGroup dlg = new DlgProfileGroup(sections, sections.Stakeout.GetStakes(), graphDoc, null);
             if (loadSectionsPoints == LoadSectionsOption.DTM)
             {
               dlg.CalculateToDTM = true;
@@ -2338,7 +2338,7 @@ namespace Bentley.topoGRAPH.Controls
             }
           }
         }
-        else if (graphDoc.GraphDocType == GraphDocType.Road)
+        else if (graphDoc.GraphDocType == GraphDocType.Roads)
         {
           CPSections sectionsSource = sections;
           CPGraphDocRoad graphDocRoad = (CPGraphDocRoad)graphDoc;
@@ -2386,8 +2386,8 @@ namespace Bentley.topoGRAPH.Controls
                 {
                   switch (profile.ProfileType)
                   {
-                    case ProfileType.Longitudinal:
-                    case ProfileType.Transversal:
+                    case ProfileType.NaturalTerrain:
+                    case ProfileType.Project:
                       Guid guidInfo = sectionsDest.GetProfileGuid(profile.ProfileType);
                       if (guidInfo == Guid.Empty)
                       {
@@ -2411,7 +2411,7 @@ namespace Bentley.topoGRAPH.Controls
 
                       break;
 
-                    case ProfileType.Geological:
+                    case ProfileType.GeologicalLevel:
                       guidInfo = sectionsDest.GetGeologicalProfileGuid(profile.Category);
                       if (guidInfo == Guid.Empty)
                       {
@@ -2434,7 +2434,7 @@ namespace Bentley.topoGRAPH.Controls
 
                       break;
 
-                    case ProfileType.Measurements:
+                    case ProfileType.Measurement:
                       guidInfo = sectionsDest.GetMeasurementProfileGuid(profile.Measurement);
                       if (guidInfo == Guid.Empty)
                       {
@@ -2458,7 +2458,7 @@ namespace Bentley.topoGRAPH.Controls
 
                       break;
 
-                    case ProfileType.GenericProfile:
+                    case ProfileType.Generic:
                       guidInfo = sectionsDest.GetGenericProfileGuid(profile.Name);
                       if (guidInfo == Guid.Empty)
                       {
@@ -2506,11 +2506,11 @@ namespace Bentley.topoGRAPH.Controls
                   {
                     switch (profile.ProfileType)
                     {
-                      case ProfileType.Longitudinal:
-                      case ProfileType.Transversal:
-                        if (((List<CPStake>)stakesDestination)[index].ProfileCollection.Profiles.Exists(x => x.ProfileType == profile.ProfileType))
+                      case ProfileType.NaturalTerrain:
+                      case ProfileType.Project:
+                        if (stakesDestination[index].ProfileCollection.Profiles.Exists(x => x.ProfileType == profile.ProfileType))
                         {
-                          CPSectionProfile profileDest = ((List<CPStake>)stakesDestination)[index].ProfileCollection.Profiles.Find(x => x.ProfileType == profile.ProfileType);
+                          CPSectionProfile profileDest = stakesDestination[index].ProfileCollection.Profiles.Find(x => x.ProfileType == profile.ProfileType);
                           foreach (CPSectionProfilePoint profilePoint in profile.Points)
                           {
                             // Here the source point objects themselves are added, not copies, so
@@ -2531,12 +2531,12 @@ namespace Bentley.topoGRAPH.Controls
                             guidInfo = infoDest.Guid;
                           }
 
-                          CPSectionProfile profileDest = ((List<CPStake>)stakesDestination)[index].ProfileCollection.GetProfile(profile.ProfileType);
+                          CPSectionProfile profileDest = stakesDestination[index].ProfileCollection.GetProfile(profile.ProfileType);
                           if (profileDest == null)
                           {
                             profileDest = new CPSectionProfile(profile.ProfileType);
                             profileDest.Guid = guidInfo;
-                            ((List<CPStake>)stakesDestination)[index].ProfileCollection.AddProfile(profileDest);
+                            stakesDestination[index].ProfileCollection.AddProfile(profileDest);
                           }
 
                           foreach (CPSectionProfilePoint profilePoint in profile.Points)
@@ -2547,10 +2547,10 @@ namespace Bentley.topoGRAPH.Controls
 
                         break;
 
-                      case ProfileType.Geological:
-                        if (((List<CPStake>)stakesDestination)[index].ProfileCollection.Profiles.Exists(x => x.ProfileType == profile.ProfileType && x.Category == profile.Category))
+                      case ProfileType.GeologicalLevel:
+                        if (stakesDestination[index].ProfileCollection.Profiles.Exists(x => x.ProfileType == profile.ProfileType && x.Category == profile.Category))
                         {
-                          CPSectionProfile profileDest = ((List<CPStake>)stakesDestination)[index].ProfileCollection.Profiles.Find(x => x.ProfileType == profile.ProfileType && x.Category == profile.Category);
+                          CPSectionProfile profileDest = stakesDestination[index].ProfileCollection.Profiles.Find(x => x.ProfileType == profile.ProfileType && x.Category == profile.Category);
                           foreach (CPSectionProfilePoint profilePoint in profile.Points)
                           {
                             profileDest.Points.Add(profilePoint);
@@ -2568,11 +2568,11 @@ namespace Bentley.topoGRAPH.Controls
                             guidInfo = infoDest.Guid;
                           }
 
-                          CPSectionProfile profileDest = ((List<CPStake>)stakesDestination)[index].ProfileCollection.GetGeologicalProfile(profile.Category);
+                          CPSectionProfile profileDest = stakesDestination[index].ProfileCollection.GetGeologicalProfile(profile.Category);
                           if (profileDest == null)
                           {
                             profileDest = new CPSectionProfile(guidInfo, profile.ProfileType, profile.Name, profile.Measurement, profile.Category);
-                            ((List<CPStake>)stakesDestination)[index].ProfileCollection.AddProfile(profileDest);
+                            stakesDestination[index].ProfileCollection.AddProfile(profileDest);
                           }
 
                           foreach (CPSectionProfilePoint profilePoint in profile.Points)
@@ -2583,10 +2583,10 @@ namespace Bentley.topoGRAPH.Controls
 
                         break;
 
-                      case ProfileType.Measurements:
-                        if (((List<CPStake>)stakesDestination)[index].ProfileCollection.Profiles.Exists(x => x.ProfileType == profile.ProfileType && x.Measurement == profile.Measurement))
+                      case ProfileType.Measurement:
+                        if (stakesDestination[index].ProfileCollection.Profiles.Exists(x => x.ProfileType == profile.ProfileType && x.Measurement == profile.Measurement))
                         {
-                          CPSectionProfile profileDest = ((List<CPStake>)stakesDestination)[index].ProfileCollection.Profiles.Find(x => x.ProfileType == profile.ProfileType && x.Measurement == profile.Measurement);
+                          CPSectionProfile profileDest = stakesDestination[index].ProfileCollection.Profiles.Find(x => x.ProfileType == profile.ProfileType && x.Measurement == profile.Measurement);
                           foreach (CPSectionProfilePoint profilePoint in profile.Points)
                           {
                             profileDest.Points.Add(profilePoint);
@@ -2604,11 +2604,11 @@ namespace Bentley.topoGRAPH.Controls
                             guidInfo = infoDest.Guid;
                           }
 
-                          CPSectionProfile profileDest = ((List<CPStake>)stakesDestination)[index].ProfileCollection.GetMeasurementProfile(profile.Measurement);
+                          CPSectionProfile profileDest = stakesDestination[index].ProfileCollection.GetMeasurementProfile(profile.Measurement);
                           if (profileDest == null)
                           {
                             profileDest = new CPSectionProfile(guidInfo, profile.ProfileType, profile.Name, profile.Measurement, profile.Category);
-                            ((List<CPStake>)stakesDestination)[index].ProfileCollection.AddProfile(profileDest);
+                            stakesDestination[index].ProfileCollection.AddProfile(profileDest);
                           }
 
                           foreach (CPSectionProfilePoint profilePoint in profile.Points)
@@ -2619,10 +2619,10 @@ namespace Bentley.topoGRAPH.Controls
 
                         break;
 
-                      case ProfileType.GenericProfile:
-                        if (((List<CPStake>)stakesDestination)[index].ProfileCollection.Profiles.Exists(x => x.ProfileType == profile.ProfileType && x.Name == profile.Name))
+                      case ProfileType.Generic:
+                        if (stakesDestination[index].ProfileCollection.Profiles.Exists(x => x.ProfileType == profile.ProfileType && x.Name == profile.Name))
                         {
-                          CPSectionProfile profileDest = ((List<CPStake>)stakesDestination)[index].ProfileCollection.Profiles.Find(x => x.ProfileType == profile.ProfileType && x.Name == profile.Name);
+                          CPSectionProfile profileDest = stakesDestination[index].ProfileCollection.Profiles.Find(x => x.ProfileType == profile.ProfileType && x.Name == profile.Name);
                           foreach (CPSectionProfilePoint profilePoint in profile.Points)
                           {
                             profileDest.Points.Add(profilePoint);
@@ -2640,11 +2640,11 @@ namespace Bentley.topoGRAPH.Controls
                             guidInfo = infoDest.Guid;
                           }
 
-                          CPSectionProfile profileDest = ((List<CPStake>)stakesDestination)[index].ProfileCollection.GetGenericProfile(profile.Name);
+                          CPSectionProfile profileDest = stakesDestination[index].ProfileCollection.GetGenericProfile(profile.Name);
                           if (profileDest == null)
                           {
                             profileDest = new CPSectionProfile(guidInfo, profile.ProfileType, profile.Name, profile.Measurement, profile.Category);
-                            ((List<CPStake>)stakesDestination)[index].ProfileCollection.AddProfile(profileDest);
+                            stakesDestination[index].ProfileCollection.AddProfile(profileDest);
                           }
 
                           foreach (CPSectionProfilePoint profilePoint in profile.Points)
@@ -2678,7 +2678,7 @@ namespace Bentley.topoGRAPH.Controls
       }
       else if (tagDragging.TagType == TreeViewTagType.DTM || tagDragging.TagType == TreeViewTagType.Drawing)
       {
-        if (graphDoc.GraphDocType == GraphDocType.Road || graphDoc.GraphDocType == GraphDocType.Earthworks)
+        if (graphDoc.GraphDocType == GraphDocType.Roads || graphDoc.GraphDocType == GraphDocType.Earthworks)
         {
           // For a DTM, the link is made from the drawing that owns it, with that drawing node's
           // filter. For a drawing, its own node is used.

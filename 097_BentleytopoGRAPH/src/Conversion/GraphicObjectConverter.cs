@@ -8,7 +8,6 @@ using Bentley.topoGRAPH.Support;
 using Bentley.topoGRAPH.Core;
 using Bentley.EC.Persistence;
 using Bentley.topoGRAPH.ObjectCreation;
-using Bentley.topoGRAPH.UserInterface;
 using SysaNix;
 using CPGraphic.Document;
 using CPGraphic.GraphObject;
@@ -287,23 +286,23 @@ namespace Bentley.topoGRAPH.Conversion
         {
             switch (alignment)
             {
-                case TextAlignment.LeftTop:
+                case TextAlignment.TopLeft:
                     return MsdTextJustification.msdTextJustificationLeftTop;
-                case TextAlignment.RightBottom:
+                case TextAlignment.BottomRight:
                     return MsdTextJustification.msdTextJustificationRightBottom;
-                case TextAlignment.RightTop:
+                case TextAlignment.TopRight:
                     return MsdTextJustification.msdTextJustificationRightTop;
-                case TextAlignment.LeftBottom:
+                case TextAlignment.BottomLeft:
                     return MsdTextJustification.msdTextJustificationLeftBottom;
-                case TextAlignment.RightCenter:
+                case TextAlignment.MiddleRight:
                     return MsdTextJustification.msdTextJustificationRightCenter;
-                case TextAlignment.CenterTop:
+                case TextAlignment.TopCenter:
                     return MsdTextJustification.msdTextJustificationCenterTop;
-                case TextAlignment.LeftCenter:
+                case TextAlignment.MiddleLeft:
                     return MsdTextJustification.msdTextJustificationLeftCenter;
-                case TextAlignment.CenterBottom:
+                case TextAlignment.BottomCenter:
                     return MsdTextJustification.msdTextJustificationCenterBottom;
-                case TextAlignment.CenterCenter:                    
+                case TextAlignment.MiddleCenter:                    
                     return MsdTextJustification.msdTextJustificationCenterCenter;
                 // Any alignment not listed maps to left-top.
                 default:
@@ -369,13 +368,13 @@ namespace Bentley.topoGRAPH.Conversion
             {
                 // Create the text styles first
                 TextStyle nameTextStyle = this.CreateTextStyle(styleName + "-" + GraphicObjectConverterStrings.Name, 
-                                                               pointStyle.GetAttributeProperties(StylePointOrder.Name));
+                                                               pointStyle.GetAttributeProperties(StylePointOrder.LabelName));
                 // Each label text style is named after the point style plus a suffix, so one point
                 // style owns its three text styles.
                 TextStyle descriptionTextStyle = this.CreateTextStyle(styleName + "-" + GraphicObjectConverterStrings.Description, 
-                                                                      pointStyle.GetAttributeProperties(StylePointOrder.Description));
+                                                                      pointStyle.GetAttributeProperties(StylePointOrder.LabelDescription));
                 TextStyle elevationTextStyle = this.CreateTextStyle(styleName + "-" + GraphicObjectConverterStrings.Elevation, 
-                                                                    pointStyle.GetAttributeProperties(StylePointOrder.Elevation));
+                                                                    pointStyle.GetAttributeProperties(StylePointOrder.LabelElevation));
 
 
                 // Point style in meters is created when it is used by first time
@@ -483,12 +482,12 @@ namespace Bentley.topoGRAPH.Conversion
                         if (elementId > 0 && polyline.IsMandatoryLine)
                         {
                             // The mandatory line have a different symbology from other lines
-                            TGXAttribute.WriteDTMLineType(this.destinationModel, topoGRAPH_DTMLINETYPE.topoGRAPH_DTMLINETYPE_BREAKLINE, (ulong)elementId);
+                            TGXAttribute.WriteDTMLineType(this.destinationModel, topoGRAPH_DTMLINETYPE.Breakline, (ulong)elementId);
                         }
                         break;
                     case GraphType.PolyServ:
                         CPGraphPolyline polyServ = (CPGraphPolyline)obj;
-                        if (polyServ.PolylineType == TortaTix.PolylineType.ConstructionLines)
+                        if (polyServ.PolylineType == TortaTix.PolylineType.Multiline)
                         {
                             CPPatternLine construcPattern = polyServ.GetLineAttribute(0).PatternLine;
 
@@ -511,14 +510,14 @@ namespace Bentley.topoGRAPH.Conversion
                             if (servElementId > 0 && polyServ.IsMandatoryLine)
                             {
                                 // The mandatory line have a different symbology from other lines
-                                TGXAttribute.WriteDTMLineType(this.destinationModel, topoGRAPH_DTMLINETYPE.topoGRAPH_DTMLINETYPE_BREAKLINE, (ulong)servElementId);
+                                TGXAttribute.WriteDTMLineType(this.destinationModel, topoGRAPH_DTMLINETYPE.Breakline, (ulong)servElementId);
                             }
                         }
                         break;
                     case GraphType.Spline:
                         this.ConvertSpline((CPGraphSpline)obj, level);
                         break;
-                    case GraphType.CircArc:
+                    case GraphType.Arc:
                         this.ConvertArc((CPGraphArc)obj, level);
                         break;
                     case GraphType.Circle:
@@ -562,7 +561,7 @@ namespace Bentley.topoGRAPH.Conversion
                     case GraphType.CurveVCircular:
                         ConvertVCircular((CPGraphCurveVCircular)obj, level);
                         break;
-                    case GraphType.CurveVParabola:
+                    case GraphType.CurveVParabole:
                         ConvertVParabola((CPGraphCurveVParabola)obj, level);
                         break;
                     case GraphType.Sheet:
@@ -572,10 +571,8 @@ namespace Bentley.topoGRAPH.Conversion
                     // These types are not converted. Only their type name is reported as a debug
                     // message.
                     case GraphType.Image:
-                    case GraphType.ImageMapEdit:
                     case GraphType.Rectangle:
                     case GraphType.ServCircArc:
-                    case GraphType.ServCircle:
                     case GraphType.ServRecArc:
                         TGApplication.Instance.WindowManager.DebugMessage(obj.GraphType.ToString());
                         break;
@@ -739,13 +736,13 @@ namespace Bentley.topoGRAPH.Conversion
                     byte[] labelTextData = tgpoint.SaveTextDataToMemory();
                     TGXAttribute.AddConstructionData(this.destinationModel, labelTextData, labelTextData.Length,
                                                      tgpoint.NameElementId,
-                                                     topoGRAPH_CONSTRUCTIONDATATYPE.topoGRAPH_CONSTRUCTIONDATATYPE_POINTLABEL);
+                                                     topoGRAPH_CONSTRUCTIONDATATYPE.Point_Text);
                     TGXAttribute.AddConstructionData(this.destinationModel, labelTextData, labelTextData.Length,
                                                      tgpoint.ElevationElementId,
-                                                     topoGRAPH_CONSTRUCTIONDATATYPE.topoGRAPH_CONSTRUCTIONDATATYPE_POINTLABEL);
+                                                     topoGRAPH_CONSTRUCTIONDATATYPE.Point_Text);
                     TGXAttribute.AddConstructionData(this.destinationModel, labelTextData, labelTextData.Length,
                                                      tgpoint.DescriptionElementId,
-                                                     topoGRAPH_CONSTRUCTIONDATATYPE.topoGRAPH_CONSTRUCTIONDATATYPE_POINTLABEL);
+                                                     topoGRAPH_CONSTRUCTIONDATATYPE.Point_Text);
                     
                     // Set its visibility according to the point style settings
                     tgpoint.SetElementsVisibility(model);
@@ -933,31 +930,31 @@ namespace Bentley.topoGRAPH.Conversion
             
             switch(justification)
             {
-                case TextAlignment.LeftTop:
+                case TextAlignment.TopLeft:
                     just = "lefttop";
                     break;
-                case TextAlignment.CenterTop:
+                case TextAlignment.TopCenter:
                     just = "centertop";
                     break;                    
-                case TextAlignment.RightTop:
+                case TextAlignment.TopRight:
                     just = "righttop";
                     break;
-                case TextAlignment.LeftCenter:
+                case TextAlignment.MiddleLeft:
                     just = "leftcenter";
                     break;
-                case TextAlignment.CenterCenter:
+                case TextAlignment.MiddleCenter:
                     just = "centercenter";
                     break;
-                case TextAlignment.RightCenter:
+                case TextAlignment.MiddleRight:
                     just = "rightcenter";
                     break;
-                case TextAlignment.LeftBottom:
+                case TextAlignment.BottomLeft:
                     just = "leftbottom";
                     break;
-                case TextAlignment.CenterBottom:
+                case TextAlignment.BottomCenter:
                     just = "centerbottom";
                     break;
-                case TextAlignment.RightBottom:
+                case TextAlignment.BottomRight:
                     just = "rightbottom";
                     break;
             }

@@ -6,7 +6,6 @@ using SysaNix;
 using CPGraphic.Document;
 using CPGraphic.Document.Settings;
 
-using Bentley.topoGRAPH.Engine;
 using Bentley.topoGRAPH.EngineViewer;
 using Bentley.topoGRAPH.PropertyGrids.Settings;
 using Bentley.topoGRAPH.Resources.Strings;

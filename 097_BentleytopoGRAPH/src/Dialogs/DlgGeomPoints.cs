@@ -8,16 +8,11 @@ using Janus.Windows.GridEX;
 
 using SysaNix;
 using CPControls;
-using TortaTix.DXF;
-using TortaTix.DXF.Analyses;
 using TortaTix.General;
 using TortaTix.Point;
 using CPGraphic.Document;
 using CPGraphic.Document.Settings;
-using CPGraphic.Document.Symbol;
-using CPGraphic.SurfaceRendering;
 
-using Bentley.topoGRAPH.Engine;
 using Bentley.topoGRAPH.Resources.Strings;
 using Bentley.topoGRAPH.Dialogs.DlgBasic;
 using Janus.Windows.EditControls;
@@ -61,23 +56,23 @@ namespace Bentley.topoGRAPH.Dialogs
 			this.gridPoints.RootTable.Columns["X"].Position = 0;
 			this.gridPoints.RootTable.Columns["X"].Visible = true;
 			this.gridPoints.RootTable.Columns["X"].EditType = EditType.TextBox;
-			this.gridPoints.RootTable.Columns["X"].TextAlignment = TextAlignment.Near;
+			this.gridPoints.RootTable.Columns["X"].TextAlignment = Janus.Windows.GridEX.TextAlignment.Near;
 			// A precision of 3 gives "F3", which shows 1234.5 as 1234.500.
 			this.gridPoints.RootTable.Columns["X"].FormatString = string.Format( "F{0}", settings.CoordinatePrecision );
 			this.gridPoints.RootTable.Columns["Y"].Position = 1;
 			this.gridPoints.RootTable.Columns["Y"].Visible = true;
 			this.gridPoints.RootTable.Columns["Y"].EditType = EditType.TextBox;
-			this.gridPoints.RootTable.Columns["Y"].TextAlignment = TextAlignment.Near;
+			this.gridPoints.RootTable.Columns["Y"].TextAlignment = Janus.Windows.GridEX.TextAlignment.Near;
             this.gridPoints.RootTable.Columns["Y"].FormatString = string.Format("F{0}", settings.CoordinatePrecision);
 			this.gridPoints.RootTable.Columns["Z"].Position = 2;
 			this.gridPoints.RootTable.Columns["Z"].Visible = true;
 			this.gridPoints.RootTable.Columns["Z"].EditType = EditType.TextBox;
-			this.gridPoints.RootTable.Columns["Z"].TextAlignment = TextAlignment.Near;
+			this.gridPoints.RootTable.Columns["Z"].TextAlignment = Janus.Windows.GridEX.TextAlignment.Near;
             this.gridPoints.RootTable.Columns["Z"].FormatString = string.Format("F{0}", settings.ElevationPrecision);
 
 			// In north/east notation Y is captioned North and X is captioned East, and X is moved
 			// behind Y.
-			if (settings.AxisNotation == AxisNotation.NorthEast)
+			if (settings.AxisNotation == AxisNotation.NEC)
 			{
 				this.gridPoints.RootTable.Columns["Y"].Position = 1;
 				this.gridPoints.RootTable.Columns["Y"].Caption = GlobalStrings.North;

@@ -133,11 +133,11 @@ namespace Bentley.topoGRAPH.Dialogs
             resources.ApplyResources(this.editDistance, "editDistance");
             this.editDistance.BorderStyle = Janus.Windows.GridEX.BorderStyle.Solid;
             this.editDistance.DecimalDigits = 3;
-            this.editDistance.EditMode = Janus.Windows.GridEX.NumericEditMode.Incremental;
+            this.editDistance.EditMode = Janus.Windows.GridEX.NumericEditMode.Value;
             this.editDistance.FormatString = "0.000 m";
-            this.editDistance.LinearUnit = SysaNix.MeasurementSystem.Meters;
+            this.editDistance.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editDistance.Name = "editDistance";
-            this.editDistance.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.NeverNull;
+            this.editDistance.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.ZeroValue;
             this.editDistance.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Black;
             this.editDistance.RealValue = double.PositiveInfinity;
             this.editDistance.ShowUnit = true;
@@ -151,11 +151,11 @@ namespace Bentley.topoGRAPH.Dialogs
             resources.ApplyResources(this.editDX, "editDX");
             this.editDX.BorderStyle = Janus.Windows.GridEX.BorderStyle.Solid;
             this.editDX.DecimalDigits = 3;
-            this.editDX.EditMode = Janus.Windows.GridEX.NumericEditMode.Incremental;
+            this.editDX.EditMode = Janus.Windows.GridEX.NumericEditMode.Value;
             this.editDX.FormatString = "0.000 m";
-            this.editDX.LinearUnit = SysaNix.MeasurementSystem.Meters;
+            this.editDX.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editDX.Name = "editDX";
-            this.editDX.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.NeverNull;
+            this.editDX.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.ZeroValue;
             this.editDX.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Black;
             this.editDX.RealValue = double.PositiveInfinity;
             this.editDX.ShowUnit = true;
@@ -169,11 +169,11 @@ namespace Bentley.topoGRAPH.Dialogs
             resources.ApplyResources(this.editDY, "editDY");
             this.editDY.BorderStyle = Janus.Windows.GridEX.BorderStyle.Solid;
             this.editDY.DecimalDigits = 3;
-            this.editDY.EditMode = Janus.Windows.GridEX.NumericEditMode.Incremental;
+            this.editDY.EditMode = Janus.Windows.GridEX.NumericEditMode.Value;
             this.editDY.FormatString = "0.000 m";
-            this.editDY.LinearUnit = SysaNix.MeasurementSystem.Meters;
+            this.editDY.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editDY.Name = "editDY";
-            this.editDY.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.NeverNull;
+            this.editDY.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.ZeroValue;
             this.editDY.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Black;
             this.editDY.RealValue = double.PositiveInfinity;
             this.editDY.ShowUnit = true;
@@ -187,11 +187,11 @@ namespace Bentley.topoGRAPH.Dialogs
             resources.ApplyResources(this.editX, "editX");
             this.editX.BorderStyle = Janus.Windows.GridEX.BorderStyle.Solid;
             this.editX.DecimalDigits = 3;
-            this.editX.EditMode = Janus.Windows.GridEX.NumericEditMode.Incremental;
+            this.editX.EditMode = Janus.Windows.GridEX.NumericEditMode.Value;
             this.editX.FormatString = "0.000 m";
-            this.editX.LinearUnit = SysaNix.MeasurementSystem.Meters;
+            this.editX.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editX.Name = "editX";
-            this.editX.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.NeverNull;
+            this.editX.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.ZeroValue;
             this.editX.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Black;
             this.editX.RealValue = double.PositiveInfinity;
             this.editX.ShowUnit = true;
@@ -205,11 +205,11 @@ namespace Bentley.topoGRAPH.Dialogs
             resources.ApplyResources(this.editY, "editY");
             this.editY.BorderStyle = Janus.Windows.GridEX.BorderStyle.Solid;
             this.editY.DecimalDigits = 3;
-            this.editY.EditMode = Janus.Windows.GridEX.NumericEditMode.Incremental;
+            this.editY.EditMode = Janus.Windows.GridEX.NumericEditMode.Value;
             this.editY.FormatString = "0.000 m";
-            this.editY.LinearUnit = SysaNix.MeasurementSystem.Meters;
+            this.editY.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editY.Name = "editY";
-            this.editY.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.NeverNull;
+            this.editY.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.ZeroValue;
             this.editY.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Black;
             this.editY.RealValue = double.PositiveInfinity;
             this.editY.ShowUnit = true;
@@ -223,11 +223,11 @@ namespace Bentley.topoGRAPH.Dialogs
             resources.ApplyResources(this.editZ, "editZ");
             this.editZ.BorderStyle = Janus.Windows.GridEX.BorderStyle.Solid;
             this.editZ.DecimalDigits = 3;
-            this.editZ.EditMode = Janus.Windows.GridEX.NumericEditMode.Incremental;
+            this.editZ.EditMode = Janus.Windows.GridEX.NumericEditMode.Value;
             this.editZ.FormatString = "0.000 m";
-            this.editZ.LinearUnit = SysaNix.MeasurementSystem.Meters;
+            this.editZ.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editZ.Name = "editZ";
-            this.editZ.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.NeverNull;
+            this.editZ.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.ZeroValue;
             this.editZ.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Black;
             this.editZ.RealValue = double.PositiveInfinity;
             this.editZ.ShowUnit = true;
@@ -239,7 +239,7 @@ namespace Bentley.topoGRAPH.Dialogs
             // editAzimuth
             // 
             resources.ApplyResources(this.editAzimuth, "editAzimuth");
-            this.editAzimuth.AngularUnit = SysaNix.AngularUnit.Gon;
+            this.editAzimuth.AngularUnit = SysaNix.AngularUnit.Grade;
             this.editAzimuth.BorderStyle = Janus.Windows.GridEX.BorderStyle.Solid;
             this.editAzimuth.Decimals = 0;
             this.editAzimuth.Name = "editAzimuth";

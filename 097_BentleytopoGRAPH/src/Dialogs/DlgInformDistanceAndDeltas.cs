@@ -184,7 +184,7 @@ namespace Bentley.topoGRAPH.Dialogs
             if (this.editAzimuth.Value == null)
             {
                 // An empty bearing is taken as zero radians.
-                azimuth = new CPAzimuth(0);
+                azimuth = new CPAzimuth(0.0);
             }
             else
             {

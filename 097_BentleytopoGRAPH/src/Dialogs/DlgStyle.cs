@@ -27,7 +27,7 @@ namespace Bentley.topoGRAPH.Dialogs
 
         private PGStyle stylePropertyGrid = null;
 
-        private StyleType selectedType = StyleType.None;
+        private StyleType selectedType = StyleType.All;
         private bool lockStyleType = false;
 
         #region Public methods and properties
@@ -54,7 +54,7 @@ namespace Bentley.topoGRAPH.Dialogs
         #region Constructors and Destructor
 
         public DlgStyle(string title, CPGraphDoc currentGraphDoc)
-            : this(title, currentGraphDoc, CPGraphic.Style.StyleType.None, false)
+            : this(title, currentGraphDoc, CPGraphic.Style.StyleType.All, false)
         {
         }
 
@@ -83,7 +83,7 @@ namespace Bentley.topoGRAPH.Dialogs
             if (this.DrawingSettings.StyleCollection != null)
             {
                 UIComboBoxItem item = new UIComboBoxItem(DlgStyleStrings.AllString);
-                item.Value = (int)StyleType.None;
+                item.Value = (int)StyleType.All;
                 comboType.Items.Add(item);
                 allItem = item;
 
@@ -123,7 +123,7 @@ namespace Bentley.topoGRAPH.Dialogs
             // New, Delete, Apply and Cancel are hidden for anything that is not a layout document,
             // leaving the dialog for viewing and marking current styles only. SetControls below
             // makes Apply and Cancel visible again.
-            if (currentGraphDoc == null || currentGraphDoc.GraphDocType != GraphDocType.Layout)
+            if (currentGraphDoc == null || currentGraphDoc.GraphDocType != GraphDocType.Drawing)
             {
                 this.buttonNew.Visible = false;
                 this.buttonDelete.Visible = false;
@@ -217,7 +217,7 @@ namespace Bentley.topoGRAPH.Dialogs
         {
             this.gridStyles.ClearItems();
 
-            if (type == StyleType.None)
+            if (type == StyleType.All)
             {
                 List<StyleType> types = new List<StyleType>();
                 types.Add(StyleType.Ramp);
@@ -502,7 +502,7 @@ namespace Bentley.topoGRAPH.Dialogs
 
             StyleType type = (StyleType)(this.gridStyles.SelectedItems[0].GetRow().Cells["Type"].Value);
 
-            CPLocalPatternBC defaultPattern = this.DrawingSettings.PatternCollection.Get(new System.Guid("2933fdf4-2a38-102f-8ea9-9b54d11b1517"));
+            CPGraphic.Pattern.CPPatternLine defaultPattern = this.DrawingSettings.PatternCollection.Get(new System.Guid("2933fdf4-2a38-102f-8ea9-9b54d11b1517"));
 
             switch (type)
             {

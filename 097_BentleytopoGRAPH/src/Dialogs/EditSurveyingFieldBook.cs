@@ -5,13 +5,11 @@ using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using Bentley.topoGRAPH.Common.CPStringRes;
 using Bentley.topoGRAPH.Controls;
 using Bentley.topoGRAPH.Dialogs.DlgBasic;
 using Bentley.topoGRAPH.Dialogs.Surveying;
 using Bentley.topoGRAPH.EngineViewer;
 using SysaNix;
-using SysaNix.MVP;
 using CPControls;
 using CPControls.UndoRedo;
 using TortaTix.Surveying;
@@ -527,7 +525,7 @@ namespace Bentley.topoGRAPH.Dialogs
             if (session != null && session.Equipment != null)
             {
                 // tempUnit starts as the document unit but is only used inside this branch.
-                tempUnit = session.Equipment.IsCentesimal ? AngularUnit.Gons : AngularUnit.DecimalDegrees;
+                tempUnit = session.Equipment.IsCentesimal ? AngularUnit.Grade : AngularUnit.Degree;
                 GridEXColumn column = this.gridSightedPoints.RootTable.Columns["DirectHorizontalAngle"];
                 this.gridSightedPoints.SetAngleColumn("DirectHorizontalAngle", EditSurveyingFieldBookStrings.Direct_Hor_Angle, column.Position, 100, tempUnit, this.fieldbookDoc.Settings.AngularPrecision, true, false);
                 column = this.gridSightedPoints.RootTable.Columns["ReverseHorizontalAngle"];
@@ -830,7 +828,7 @@ namespace Bentley.topoGRAPH.Dialogs
                 this.gridSightedPoints.CurrentRow.RowType == RowType.NewRecord && this.gridSightedPoints.CurrentRow.Position > 0)
             {
                 var prevPoint = (CPSurveySightedPointTS)this.gridSightedPoints.GetRow(this.gridSightedPoints.CurrentRow.Position - 1).DataRow;
-                this.gridSightedPoints.CurrentRow.Cells["TypeOfReading"].Value = ReadingType.Stadia;
+                this.gridSightedPoints.CurrentRow.Cells["TypeOfReading"].Value = ReadingType.Clockwise;
 
                 if (prevPoint != null)
                 {
@@ -1006,7 +1004,7 @@ namespace Bentley.topoGRAPH.Dialogs
 
             this.treeviewSessions.SelectedNode = node;
 
-            CPUndoSurveySession undo = new CPUndoSurveySession(session, SurveySessionUndoOpCode.AddStation, newStation, stationIndex);
+            CPUndoSurveySession undo = new CPUndoSurveySession(session, SurveySessionUndoOpCode.OpCodeStationAdded, newStation, stationIndex);
             this.PushSurveySessionUndo(undo);
             
             this.docView.GraphViewPlan.RefreshScreen(true);
@@ -1073,7 +1071,7 @@ namespace Bentley.topoGRAPH.Dialogs
 
             // Both paths push the same undo record holding the session, the station and its former
             // index.
-            CPUndoSurveySession undo = new CPUndoSurveySession(session, SurveySessionUndoOpCode.RemoveStation, station, indexRemoved);
+            CPUndoSurveySession undo = new CPUndoSurveySession(session, SurveySessionUndoOpCode.OpCodeStationDeleted, station, indexRemoved);
             this.PushSurveySessionUndo(undo);
 
             this.docView.GraphViewPlan.RefreshScreen(true);
@@ -1119,7 +1117,7 @@ namespace Bentley.topoGRAPH.Dialogs
         {
             // O tipo default é stadia
             CPSurveySightedPointTS point = new CPSurveySightedPointTS();
-            point.TypeOfReading = ReadingType.Stadia;
+            point.TypeOfReading = ReadingType.Clockwise;
 
             // Pega as configurações da ultima observação
             if (previousPoint != null)
@@ -1180,7 +1178,7 @@ namespace Bentley.topoGRAPH.Dialogs
             sightedPoints.Insert(position, newPoint);
 
             // Registra o undo de inserção de ponto visado.
-            this.PushLocalUndoGrid(this.gridSightedPoints, GridExUndoOpCode.Insert, newPoint, position);
+            this.PushLocalUndoGrid(this.gridSightedPoints, GridExUndoOpCode.OpCodeRowAdded, newPoint, position);
             this.docView.GraphViewPlan.RefreshScreen(true);
             this.fieldbookDoc.Changed = true;
         }
@@ -1394,7 +1392,7 @@ namespace Bentley.topoGRAPH.Dialogs
         private void commandSettings_Click(object sender, CommandEventArgs e)
         {
             Surveying.DlgSurveyingOptions dlgOptions = new Surveying.DlgSurveyingOptions(this.fieldbookDoc.Settings, this.fieldbookDoc.CurrentProjectDoc.Settings, docView.GraphViewPlan, true, true, true, false);
-            dlgOptions.InitialPage = DocInfoType.Surveying;
+            dlgOptions.InitialPage = DocInfoType.Fieldbook;
             dlgOptions.ShowDialog();
             // A form shown with ShowDialog is not disposed when it closes, so it is disposed here.
             dlgOptions.Dispose();
@@ -1442,7 +1440,7 @@ namespace Bentley.topoGRAPH.Dialogs
                 CPUndoSurveySession undo = action as CPUndoSurveySession;
                 // Only station add and remove change the tree structure, so only those two
                 // operation codes rebuild it. Every undo or redo still refreshes the views below.
-                if (undo.OpeCode == SurveySessionUndoOpCode.AddStation || undo.OpeCode == SurveySessionUndoOpCode.RemoveStation)
+                if (undo.OpeCode == SurveySessionUndoOpCode.OpCodeStationAdded || undo.OpeCode == SurveySessionUndoOpCode.OpCodeStationDeleted)
                 {
                     // BeginUpdate and EndUpdate keep the tree from repainting for every node while
                     // it is rebuilt after an undone or redone station add or remove.

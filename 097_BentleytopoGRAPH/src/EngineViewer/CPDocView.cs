@@ -32,7 +32,6 @@ using TortaTix.Roads.Sections.Volumes;
 using TortaTix.Roads.VerticalAlignment;
 using TortaTix.Surveying;
 using TortaTix.Surveying.Coordinates;
-using TortaTix.Surveying.GeodeticSystems;
 
 using CPGraphic;
 using CPGraphic.Document;
@@ -40,10 +39,8 @@ using CPGraphic.Document.Structure;
 using CPGraphic.GraphObject;
 using CPGraphic.GraphObject.CurveH;
 using CPGraphic.GraphObject.CurveV;
-using CPGraphic.GraphObject.Texts;
 using CPGraphic.Layer;
 
-using SysaNix.Language;
 
 namespace Bentley.topoGRAPH.EngineViewer
 {
@@ -448,9 +445,9 @@ namespace Bentley.topoGRAPH.EngineViewer
             CPGraphView graphview = null;
 
             // Create the graph view depending of the kind of object
-            if ((filter.ObjectTypeFilter == ObjectTypeFilter.VAlignment) ||
-                (filter.ObjectTypeFilter == ObjectTypeFilter.VAlignmentStudy) ||
-                (filter.ObjectTypeFilter == ObjectTypeFilter.Sections) ||
+            if ((filter.ObjectTypeFilter == ObjectTypeFilter.VerticalAlignment) ||
+                (filter.ObjectTypeFilter == ObjectTypeFilter.VerticalAlignment) ||
+                (filter.ObjectTypeFilter == ObjectTypeFilter.Section) ||
                 (filter.ObjectTypeFilter == ObjectTypeFilter.Stakeout))
             {
                 // Create the graph view depending of the kind of object or if it does not exist, a new panel
@@ -494,7 +491,7 @@ namespace Bentley.topoGRAPH.EngineViewer
 
             // Extra events depend on the filter: traverse completion for field books, carriageway
             // side for stakeouts, and point display and volume choice for sections.
-            if (filter.ObjectTypeFilter == ObjectTypeFilter.SurveyingFieldBook)
+            if (filter.ObjectTypeFilter == ObjectTypeFilter.FieldBook)
                 graphview.TraverseSequenceEnded += new TraverseSequenceEndedEventHandler(this.graphview_TraverseSequenceEnded);
             else if (filter.ObjectTypeFilter == ObjectTypeFilter.Stakeout)
             {
@@ -504,7 +501,7 @@ namespace Bentley.topoGRAPH.EngineViewer
                 if (((CPGraphDocRoad)this.GraphDoc).HAlignment.DualCarriageway)
                     graphview.CarriagewaySideChanged += new CarriagewaySideChangedEventHandler(this.graphview_CarriagewaySideChanged);
             }
-            else if(filter.ObjectTypeFilter == ObjectTypeFilter.Sections)
+            else if(filter.ObjectTypeFilter == ObjectTypeFilter.Section)
             {
                 graphview.ShowPointsSideChanged += new ShowPointsChangedEventHandler(this.graphview_ShowPointsChanged);
                 graphview.VolumeChanged += new VolumeChangedEventHandler(this.graphview_VolumeChanged);
@@ -1111,7 +1108,7 @@ namespace Bentley.topoGRAPH.EngineViewer
                 Point floatLocation = new Point(3, 3);
                 Point location = new Point(200, 200);
 
-                if (objectFilter == ObjectTypeFilter.Sections)
+                if (objectFilter == ObjectTypeFilter.Section)
                 {
                     FirstPanel(control,
                                 caption,
@@ -1401,7 +1398,7 @@ namespace Bentley.topoGRAPH.EngineViewer
             this.Grids.Add(edit.Grid);
 
             // Create panel
-            CreateFirstPanel(edit, this.GraphDoc, 0.7f, CPTG3DStrings.String21, ObjectTypeFilter.SurveyingFieldBook, InheritableBoolean.True, InheritableBoolean.True);
+            CreateFirstPanel(edit, this.GraphDoc, 0.7f, CPTG3DStrings.String21, ObjectTypeFilter.FieldBook, InheritableBoolean.True, InheritableBoolean.True);
 
             // Open graph
             this.GraphDoc.Opened = true;
@@ -1448,7 +1445,7 @@ namespace Bentley.topoGRAPH.EngineViewer
             }
 
             // Create panels
-            this.InsertPanels(controls, graphDocFieldBook, 0.7f, captions, ObjectTypeFilter.SurveyingFieldBookCoordinatesLine, InheritableBoolean.True, InheritableBoolean.True);
+            this.InsertPanels(controls, graphDocFieldBook, 0.7f, captions, ObjectTypeFilter.FieldBook, InheritableBoolean.True, InheritableBoolean.True);
 
             // Open graph
             this.GraphDoc.Opened = true;
@@ -1470,7 +1467,7 @@ namespace Bentley.topoGRAPH.EngineViewer
             this.Grids.Add(edit.Grid);
 
             // Create panel
-            CreateFirstPanel(edit, graphDocFieldBook, 0.7f, CPTG3DStrings.String33, ObjectTypeFilter.SurveyingFieldBookRadialShotLine, InheritableBoolean.True, InheritableBoolean.True);
+            CreateFirstPanel(edit, graphDocFieldBook, 0.7f, CPTG3DStrings.String33, ObjectTypeFilter.RadialShots, InheritableBoolean.True, InheritableBoolean.True);
 
             // Open graph
             this.GraphDoc.Opened = true;
@@ -1502,7 +1499,7 @@ namespace Bentley.topoGRAPH.EngineViewer
             this.Grids.Add(edit.Grid);
 
             // Create panel
-            CreateFirstPanel(edit, this.GraphDoc, 0.5f, CPTG3DStrings.String22, ObjectTypeFilter.Coordinates, InheritableBoolean.True, InheritableBoolean.True);
+            CreateFirstPanel(edit, this.GraphDoc, 0.5f, CPTG3DStrings.String22, ObjectTypeFilter.PointsCloud, InheritableBoolean.True, InheritableBoolean.True);
 
             // Components
             this.GraphDoc.Opened = true;
@@ -1529,7 +1526,7 @@ namespace Bentley.topoGRAPH.EngineViewer
             this.Grids.Add(edit.Grid);
 
             // Create panel
-            CreateFirstPanel(edit, this.GraphDoc, 1, CPTG3DStrings.String23, ObjectTypeFilter.Coordinates, InheritableBoolean.False, InheritableBoolean.False);
+            CreateFirstPanel(edit, this.GraphDoc, 1, CPTG3DStrings.String23, ObjectTypeFilter.PointsCloud, InheritableBoolean.False, InheritableBoolean.False);
 
             // Components
             this.GraphDoc.Opened = true;
@@ -1553,7 +1550,7 @@ namespace Bentley.topoGRAPH.EngineViewer
             this.Grids.Add(edit.Grid);
 
             // Create panel
-            CreateFirstPanel(edit, this.GraphDoc, 1, CPTG3DStrings.String24, ObjectTypeFilter.Coordinates, InheritableBoolean.False, InheritableBoolean.False);
+            CreateFirstPanel(edit, this.GraphDoc, 1, CPTG3DStrings.String24, ObjectTypeFilter.PointsCloud, InheritableBoolean.False, InheritableBoolean.False);
 
             // Components
             this.GraphDoc.Opened = true;
@@ -1577,7 +1574,7 @@ namespace Bentley.topoGRAPH.EngineViewer
             this.Grids.Add(edit.Grid);
 
             // Create panel
-            CreateFirstPanel(edit, this.GraphDoc, 1, CPTG3DStrings.String25, ObjectTypeFilter.Coordinates, InheritableBoolean.False, InheritableBoolean.False);
+            CreateFirstPanel(edit, this.GraphDoc, 1, CPTG3DStrings.String25, ObjectTypeFilter.PointsCloud, InheritableBoolean.False, InheritableBoolean.False);
 
             // Open graph
             this.GraphDoc.Opened = true;
@@ -1592,7 +1589,7 @@ namespace Bentley.topoGRAPH.EngineViewer
             EditLevelingControl edit = new EditLevelingControl(this.GraphDoc as CPGraphDocLeveling, this);
 
             // Create panel
-            CreateFirstPanel(edit, this.GraphDoc, 1, CPTG3DStrings.Leveling, ObjectTypeFilter.Coordinates, InheritableBoolean.False, InheritableBoolean.False);
+            CreateFirstPanel(edit, this.GraphDoc, 1, CPTG3DStrings.Leveling, ObjectTypeFilter.PointsCloud, InheritableBoolean.False, InheritableBoolean.False);
 
             // Open graph
             this.GraphDoc.Opened = true;
@@ -1740,7 +1737,7 @@ namespace Bentley.topoGRAPH.EngineViewer
             this.Grids.Add(edit.GridCurves);
 
             // Create panel
-            CreateFirstPanel(edit, graphDocRoad, 0.5f, CPTG3DStrings.String26, ObjectTypeFilter.Coordinates, InheritableBoolean.True, InheritableBoolean.True);
+            CreateFirstPanel(edit, graphDocRoad, 0.5f, CPTG3DStrings.String26, ObjectTypeFilter.PointsCloud, InheritableBoolean.True, InheritableBoolean.True);
 
             // Open graph for processes
             graphDocRoad.Opened = true;
@@ -1922,7 +1919,7 @@ namespace Bentley.topoGRAPH.EngineViewer
         public void CreateStakeoutControls(CPStakeout stakeout)
         {
             // Create panel for graph
-            this.CreateGraphView(new CPObjectFilter(ObjectTypeFilter.Stakeout, stakeout, stakeout.GuidProfile), CPEngineControl.CPPointOfView.Tridimensional);
+            this.CreateGraphView(new CPObjectFilter(ObjectTypeFilter.Stakeout, stakeout, stakeout.GuidProfile), CPEngineControl.CPPointOfView.Free);
 
             // Create panel
             EditStakesControl edit = new EditStakesControl(stakeout, this);
@@ -1936,7 +1933,7 @@ namespace Bentley.topoGRAPH.EngineViewer
             this.Grids.Add(edit.Grid);
 
             // Create panel
-            CreateFirstPanel(edit, this.GraphDoc, 0.5f, CPTG3DStrings.String27, ObjectTypeFilter.HAlignment, InheritableBoolean.True, InheritableBoolean.True);
+            CreateFirstPanel(edit, this.GraphDoc, 0.5f, CPTG3DStrings.String27, ObjectTypeFilter.HorizontalAlignment, InheritableBoolean.True, InheritableBoolean.True);
 
             // Components
             this.GraphViewPlan.Focus();
@@ -2042,7 +2039,7 @@ namespace Bentley.topoGRAPH.EngineViewer
             this.Grids.Add(edit.GridGrade);
 
             // Create panel
-            CreateFirstPanel(edit, this.GraphDoc, 0.5f, CPTG3DStrings.String28, ObjectTypeFilter.VAlignment, InheritableBoolean.True, InheritableBoolean.True);
+            CreateFirstPanel(edit, this.GraphDoc, 0.5f, CPTG3DStrings.String28, ObjectTypeFilter.VerticalAlignment, InheritableBoolean.True, InheritableBoolean.True);
 
             // Open graph to avoid problem of first graph
             this.GraphDoc.Opened = true;
@@ -2071,7 +2068,7 @@ namespace Bentley.topoGRAPH.EngineViewer
             this.Grids.Add(edit.GridPoints);
 
             // Create panel
-            CreateFirstPanel(edit, this.GraphDoc, 0.5f, CPTG3DStrings.String29, ObjectTypeFilter.Sections, InheritableBoolean.True, InheritableBoolean.True);
+            CreateFirstPanel(edit, this.GraphDoc, 0.5f, CPTG3DStrings.String29, ObjectTypeFilter.Section, InheritableBoolean.True, InheritableBoolean.True);
 
             // Components
             this.GraphDoc.Opened = true;

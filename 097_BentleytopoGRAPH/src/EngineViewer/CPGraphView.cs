@@ -9,6 +9,7 @@ using SysaNix;
 using TortaTix;
 using System.Diagnostics;
 using CPEngineControl;
+using CPEngineControl.Interfaces;
 using CPGraphic.GraphObject;
 using Bentley.topoGRAPH.EngineViewer.Managers.AlignmentStudy;
 using CPEngineControl.Events;
@@ -19,7 +20,6 @@ using Bentley.topoGRAPH.CustomCursors;
 using Bentley.topoGRAPH.EngineViewer.ObjectCreation;
 using CPGraphic.Symbol;
 using System.Drawing;
-using Bentley.topoGRAPH.EngineViewer.GraphView; 
 using CPEngineControl.OpenGL;
 using TortaTix.Roads.Sections.Volumes;
 using TortaTix.Roads.Sections;
@@ -30,17 +30,6 @@ using CPGraphic.Document.Structure;
 
 namespace Bentley.topoGRAPH.EngineViewer
 {
-  public delegate void KeyUpPressedEventHandler();
-  public delegate void KeyDownPressedEventHandler();
-  public delegate void ObjectCreationEndedEventHandler();
-  public delegate void ObjectCreatedEventHandler(CPGraphObject obj);
-  public delegate void HorizontalStudyCreatedEventHandler();
-  public delegate void VerticalStudyCreatedEventHandler(CPVAlignment vAlignment);
-  public delegate void TraverseSequenceEndedEventHandler(List<String> stationList);
-  public delegate void CarriagewaySideChangedEventHandler(CarriagewaySideChangedEventArgs args);
-  public delegate void ShowPointsChangedEventHandler(ShowPointsChangedEventArgs args);
-  public delegate void VolumeChangedEventHandler(VolumeChangedEventArgs args);
-  
   public partial class CPGraphView : UserControl
   {
     /// <summary>
@@ -694,7 +683,7 @@ namespace Bentley.topoGRAPH.EngineViewer
         BlockMode = true;
       }
 
-      if (EngineFilter.ObjectTypeFilter == ObjectTypeFilter.ProfileVStudy) {  //vertical study        
+      if (EngineFilter.ObjectTypeFilter == ObjectTypeFilter.VerticalAlignment) {  //vertical study        
         commandManager.CommandBars["toolBar"].Commands.AddSeparator();
         commandManager.CommandBars["toolBar"].Commands.Add(commandVStudyStart);
 
@@ -707,14 +696,14 @@ namespace Bentley.topoGRAPH.EngineViewer
           commandManager.CommandBars["toolBar"].Commands.AddSeparator();
           commandManager.CommandBars["toolBar"].Commands.Add(comboSide);
         }
-      } else if (EngineFilter.ObjectTypeFilter == ObjectTypeFilter.Line) {  //horizontal alignment
+      } else if (EngineFilter.ObjectTypeFilter == ObjectTypeFilter.HorizontalAlignment) {  //horizontal alignment
         commandManager.CommandBars["toolBar"].Commands.AddSeparator();
         commandManager.CommandBars["toolBar"].Commands.Add(commandCreatePIH);        
         commandManager.CommandBars["toolBar"].Commands.Add(commandHStudyStart);
-       } else if (EngineFilter.ObjectTypeFilter == ObjectTypeFilter.SurveyTraverse) {  //traverse
+       } else if (EngineFilter.ObjectTypeFilter == ObjectTypeFilter.Traverse) {  //traverse
          commandManager.CommandBars["toolBar"].Commands.AddSeparator();
          commandManager.CommandBars["toolBar"].Commands.Add(commandTraverseSequence);
-       } else if (EngineFilter.ObjectTypeFilter == ObjectTypeFilter.SectionProfiles) {  //SectionProfile
+       } else if (EngineFilter.ObjectTypeFilter == ObjectTypeFilter.Profile) {  //SectionProfile
          checkShowPoints.Visible = true;
          commandManager.CommandBars["toolBar"].Commands.AddSeparator();
          commandManager.CommandBars["toolBar"].Commands.Add(commandShowPoints);
@@ -725,9 +714,9 @@ namespace Bentley.topoGRAPH.EngineViewer
          if (section.Volumes.Count > 0) {
            comboVolumes.Visible = true;
            commandManager.CommandBars["toolBar"].Commands.Add(commandVolumesCombo);
-           UIComboBoxItem item;
+           Janus.Windows.EditControls.UIComboBoxItem item;
            foreach (CPVolumes vol in section.Volumes) {
-             item = new UIComboBoxItem(vol.Name, vol);
+             item = new Janus.Windows.EditControls.UIComboBoxItem(vol.Name, vol);
              comboVolumes.Items.Add(item);
            }
          }
@@ -770,7 +759,7 @@ namespace Bentley.topoGRAPH.EngineViewer
       Prompt = "";
       FormatScaleButton();
 
-      if (EngineFilter.ObjectTypeFilter == ObjectTypeFilter.ProfileVStudy) {  //vertical study
+      if (EngineFilter.ObjectTypeFilter == ObjectTypeFilter.VerticalAlignment) {  //vertical study
         if (((CPGraphDocRoad)GraphDoc).HAlignment.DualCarriageway) {
           CPStakeout stk = (CPStakeout)EngineFilter.MainObject;
           comboCarriagewaySide.SelectedValue = stk.ViewCarriagewaySide;
@@ -784,7 +773,7 @@ namespace Bentley.topoGRAPH.EngineViewer
     /// </summary>
     private void FormatScaleButton() {
       if (!EngineFilter.IsPlan) {
-        if (EngineFilter.ObjectTypeFilter == ObjectTypeFilter.ProfileVStudy || EngineFilter.ObjectTypeFilter == ObjectTypeFilter.Vertical) {
+        if (EngineFilter.ObjectTypeFilter == ObjectTypeFilter.VerticalAlignment || EngineFilter.ObjectTypeFilter == ObjectTypeFilter.VerticalAlignment) {
           commandScale.Text = "H 1:" + CPFormatter.FormatValue(GraphDoc.CurrentScaleProfileX, 0) + "- V 1: " + CPFormatter.FormatValue(GraphDoc.CurrentScaleProfileY, 0);
         } else {
           commandScale.Text = "H 1:" + CPFormatter.FormatValue(GraphDoc.CurrentScaleSectionsX, 0) + "- V 1: " + CPFormatter.FormatValue(GraphDoc.CurrentScaleSectionsY, 0);
@@ -1081,7 +1070,7 @@ namespace Bentley.topoGRAPH.EngineViewer
         Prompt = "";
       } else if (SelectedBlip != null && this.MouseOp == MouseOperation.None) {
         if (GraphDoc.AllowMove) {
-          if (SelectedBlip.BlipType == CPBlipType.StartVertex || SelectedBlip.BlipType == CPBlipType.EndVertex) {
+          if (SelectedBlip.BlipType == CPBlipType.StartPoint || SelectedBlip.BlipType == CPBlipType.EndPoint) {
             if (CPKeyboard.IsCtrlPressed() && CustomCursor.Operation != CursorOperation.MoveVertex) {
               this.Cursor = CustomCursor.GetCursor(CustomCursors.CursorOperation.MoveVertex, GraphDoc.Settings.DrawingSettings.CursorColor);
               Prompt = GraphViewStrings.String3;
@@ -1133,7 +1122,7 @@ namespace Bentley.topoGRAPH.EngineViewer
       } 
 
       CPGraphObject obj = e.GraphicObject as CPGraphObject;
-      obj.PopulateDrawableCollection();
+      obj.PopulateDrawableCollection(this.EngineFilter, false);
       e.Drawables = obj.DrawableCollection;
     }
 
@@ -1143,7 +1132,7 @@ namespace Bentley.topoGRAPH.EngineViewer
     private void engine_LoadDrawables(object o, CPLoadDrawablesEventArgs e) {
       SendSymbolsToEngine();
 
-      e.Drawables = GraphDoc.GetDrawableCollection(e.ObjectFilter);
+      e.Drawables = GraphDoc.GetDrawableCollection(e.ObjectFilter, false);
     }
 
     /// <summary>
@@ -1381,11 +1370,11 @@ namespace Bentley.topoGRAPH.EngineViewer
       double originalZ = 0;
       double distortionFactor = 1;
 
-      if (EngineFilter.ObjectTypeFilter == ObjectTypeFilter.Vertical) {
+      if (EngineFilter.ObjectTypeFilter == ObjectTypeFilter.VerticalAlignment) {
         return new CPPoint3D(screenWorldPt);
-      } else if (EngineFilter.ObjectTypeFilter == ObjectTypeFilter.ProfileVStudy) {
+      } else if (EngineFilter.ObjectTypeFilter == ObjectTypeFilter.VerticalAlignment) {
         return new CPPoint3D(screenWorldPt);
-      } else if (EngineFilter.ObjectTypeFilter == ObjectTypeFilter.SectionProfiles) {
+      } else if (EngineFilter.ObjectTypeFilter == ObjectTypeFilter.Profile) {
         CPSections sections = (CPSections)EngineFilter.MainObject;
         distortionFactor = sections.DistortionFactor;
         // If the current stake has no profiles, both origins stay +Infinity, the Infinity -
@@ -1437,15 +1426,15 @@ namespace Bentley.topoGRAPH.EngineViewer
       double originalZ = 0;
       double distortionFactor = 1;
 
-      if (EngineFilter.ObjectTypeFilter == ObjectTypeFilter.Vertical) {
+      if (EngineFilter.ObjectTypeFilter == ObjectTypeFilter.VerticalAlignment) {
         CPVAlignment vAlignment = (CPVAlignment)EngineFilter.MainObject;
         originalZ = vAlignment.ReferenceZ;
         distortionFactor = vAlignment.DistortFactor;
-      } else if (EngineFilter.ObjectTypeFilter == ObjectTypeFilter.ProfileVStudy) {
+      } else if (EngineFilter.ObjectTypeFilter == ObjectTypeFilter.VerticalAlignment) {
         CPStakeout stakeout = (CPStakeout)EngineFilter.MainObject;
         originalZ = stakeout.ReferenceZ;
         distortionFactor = stakeout.DistortFactor;
-      } else if (EngineFilter.ObjectTypeFilter == ObjectTypeFilter.SectionProfiles) {
+      } else if (EngineFilter.ObjectTypeFilter == ObjectTypeFilter.Profile) {
         CPSections sections = (CPSections)EngineFilter.MainObject;
         distortionFactor = sections.DistortionFactor;
         double originX = Double.PositiveInfinity;
@@ -1474,15 +1463,15 @@ namespace Bentley.topoGRAPH.EngineViewer
       if (useDistortionFactors) {
         double scalaFactorX = 1;
         double scalaFactorZ = 1;
-        if (EngineFilter.ObjectTypeFilter == ObjectTypeFilter.Vertical) {
+        if (EngineFilter.ObjectTypeFilter == ObjectTypeFilter.VerticalAlignment) {
           CPVAlignment vAlignment = (CPVAlignment)EngineFilter.MainObject;
           scalaFactorX = vAlignment.ScaleFactorX;
           scalaFactorZ = vAlignment.ScaleFactorZ;
-        } else if (EngineFilter.ObjectTypeFilter == ObjectTypeFilter.ProfileVStudy) {
+        } else if (EngineFilter.ObjectTypeFilter == ObjectTypeFilter.VerticalAlignment) {
           CPStakeout stakeout = (CPStakeout)EngineFilter.MainObject;
           scalaFactorX = stakeout.ScaleFactorX;
           scalaFactorZ = stakeout.ScaleFactorZ;
-        } else if (EngineFilter.ObjectTypeFilter == ObjectTypeFilter.SectionProfiles) {
+        } else if (EngineFilter.ObjectTypeFilter == ObjectTypeFilter.Profile) {
           CPSections sections = (CPSections)EngineFilter.MainObject;
           scalaFactorX = sections.ScaleFactorX;
           scalaFactorZ = sections.ScaleFactorZ;
@@ -1728,9 +1717,9 @@ namespace Bentley.topoGRAPH.EngineViewer
           bool allowDeleteObject = true;
           // In horizontal alignment (Line) views, Delete proceeds only if every selected object is
           // an HAlignmentStab. An empty selection passes. Other filters always proceed.
-          if (EngineFilter.ObjectTypeFilter == SysaNix.ObjectTypeFilter.Line) {
+          if (EngineFilter.ObjectTypeFilter == SysaNix.ObjectTypeFilter.HorizontalAlignment) {
             foreach (CPGraphObject obj in this.SelectionManager.SelectedObjects) {
-              if (obj.GraphType != GraphType.HAlignmentStab) {
+              if (obj.GraphType != GraphType.Stakeout) {
                 allowDeleteObject = false;
                 break;
               }
@@ -2125,12 +2114,12 @@ namespace Bentley.topoGRAPH.EngineViewer
 
     /// <summary>
     /// This relies on the declaration order of MouseOperation: every member at or after
-    /// FigureCutLine counts as a COGO operation. A new member placed after it changes cursor, snap
+    /// CogoParallel counts as a COGO operation. A new member placed after it changes cursor, snap
     /// and selection behaviour in this view.
     /// </summary>
     public bool IsCogoOperation {
       get {
-        return this.MouseOp >= MouseOperation.FigureCutLine;
+        return this.MouseOp >= MouseOperation.CogoParallel;
       }
     }
 
@@ -2262,7 +2251,7 @@ namespace Bentley.topoGRAPH.EngineViewer
     /// </summary>
     private void commandScale_Click(object sender, Janus.Windows.UI.CommandBars.CommandEventArgs e) {
       if (!this.EngineFilter.IsPlan) {
-        if (EngineFilter.ObjectTypeFilter == ObjectTypeFilter.ProfileVStudy || EngineFilter.ObjectTypeFilter == ObjectTypeFilter.Vertical) {
+        if (EngineFilter.ObjectTypeFilter == ObjectTypeFilter.VerticalAlignment || EngineFilter.ObjectTypeFilter == ObjectTypeFilter.VerticalAlignment) {
           DlgScaleProfile dlg = new DlgScaleProfile(GraphDoc.CurrentScaleProfileX, GraphDoc.CurrentScaleProfileY);
           if (dlg.ShowDialog() == DialogResult.OK) {
             if (GraphDoc.CurrentScaleProfileY != dlg.ScaleY || GraphDoc.CurrentScaleProfileX != dlg.ScaleX) {

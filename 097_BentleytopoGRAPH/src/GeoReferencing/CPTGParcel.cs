@@ -20,7 +20,6 @@ using SysaNix;
 using CPGraphic;
 using CPGraphic.Document;
 using CPGraphic.Document.Settings;
-using CPGraphic.Parametric;
 using CPGraphic.Style;
 
 using TortaTix;
@@ -36,9 +35,9 @@ using TortaTix.Surveying.GeoDatum;
 using Bentley.topoGRAPH.Commands;
 using Bentley.topoGRAPH.Core;
 using Bentley.topoGRAPH.ObjectCreation;
-using Bentley.topoGRAPH.Project.Managers;
-using TortaTix.TortaTix.Manager;
 using Bentley.topoGRAPH.Dialogs.LandLot;
+
+using Bentley.topoGRAPH.EngineViewer.Managers;
 
 namespace Bentley.topoGRAPH.GeoReferencing
 {
@@ -55,7 +54,7 @@ namespace Bentley.topoGRAPH.GeoReferencing
         public override topoGRAPH_CONSTRUCTIONDATATYPE ConstructionDataType
         {
             get {
-                return topoGRAPH_CONSTRUCTIONDATATYPE.GEOREFERENCE;
+                return topoGRAPH_CONSTRUCTIONDATATYPE.Parcel;
             }
         }
 
@@ -298,7 +297,7 @@ namespace Bentley.topoGRAPH.GeoReferencing
         public string StrCentralMeridian {
             get {
                 string strMC = Math.Abs(Parcel.CentralMeridian).ToString();
-                if (Parcel.EWHemisphere == EWHemisphere.WestHemisphere) {
+                if (Parcel.EWHemisphere == EWHemisphere.West) {
                     strMC = strMC + " WGr";
                 } else {
                     strMC = strMC + " EGr";
@@ -386,7 +385,7 @@ namespace Bentley.topoGRAPH.GeoReferencing
         {
             this.DrawingDoc = null;
             this.Parcel = new CPParcel();
-            this.GeoRefSettings = new CPGeoReferenceSettings();
+            this.GeoRefSettings = new CPGeoReferenceSettings(null);
             this.GeoRefFrame = new CPGeoReferenceFrame();
             this.TraverseObjects = new List<Element>();
             this.Model = null;
@@ -602,7 +601,7 @@ namespace Bentley.topoGRAPH.GeoReferencing
                 CPTopographicPoint topoPointItem = null;
 
                 // Arc auxiliary points are kept unnamed and are not looked up as point elements.
-                if (pt.GeometricType == GeometricType.End_LineProperty || pt.GeometricType == GeometricType.Cent_ArcAux) {
+                if (pt.GeometricType == GeometricType.CenterPointCW || pt.GeometricType == GeometricType.CenterPointCCW) {
                     topoPointItem = new CPTopographicPoint("", "", pt);
                 }
                 else {
@@ -675,7 +674,7 @@ namespace Bentley.topoGRAPH.GeoReferencing
                 // point.
                 points.Add(new CPPoint3D(arcGraph.StartPoint.X, arcGraph.StartPoint.Y, arcGraph.StartPoint.Z));
                 CPPoint3D centerPoint = new CPPoint3D(arcGraph.CenterPoint.X, arcGraph.CenterPoint.Y, arcGraph.CenterPoint.Z);
-                centerPoint.GeometricType = GeometricType.Cent_ArcAux;
+                centerPoint.GeometricType = GeometricType.CenterPointCCW;
 
                 points.Add(centerPoint);
 
@@ -686,7 +685,7 @@ namespace Bentley.topoGRAPH.GeoReferencing
                 // The centre point's type records the arc direction: a centre to the right of the
                 // start-to-end chord is tagged End_LineProperty, otherwise Cent_ArcAux.
                 // DrawAzimuthsAndDistances reads this tag back as clockwise or anticlockwise.
-                centerPoint.GeometricType = (side == PointPosition.Right) ? GeometricType.End_LineProperty : GeometricType.Cent_ArcAux;
+                centerPoint.GeometricType = (side == PointPosition.Right) ? GeometricType.CenterPointCW : GeometricType.CenterPointCCW;
 
                 points.Add(new CPPoint3D(arcGraph.EndPoint.X, arcGraph.EndPoint.Y, arcGraph.EndPoint.Z));
             }
@@ -793,17 +792,17 @@ namespace Bentley.topoGRAPH.GeoReferencing
 
                 // Reversing the traverse reverses every arc's direction, so the two arc tags are
                 // swapped to keep the sense encoding consistent.
-                if (newPt.Point.GeometricType == GeometricType.End_LineProperty) {
-                    newPt.Point.GeometricType = GeometricType.Cent_ArcAux;
+                if (newPt.Point.GeometricType == GeometricType.CenterPointCW) {
+                    newPt.Point.GeometricType = GeometricType.CenterPointCCW;
                 }
-                else if (newPt.Point.GeometricType == GeometricType.Cent_ArcAux) {
-                    newPt.Point.GeometricType = GeometricType.End_LineProperty;
+                else if (newPt.Point.GeometricType == GeometricType.CenterPointCCW) {
+                    newPt.Point.GeometricType = GeometricType.CenterPointCW;
                 }
 
                 Parcel.TraversePoints.Add(newPt);
             }
 
-            Parcel.Sense = Parcel.Sense == ParcelSense.Clockwise ? ParcelSense.AntiClockwise : ParcelSense.Clockwise;
+            Parcel.Sense = Parcel.Sense == ParcelSense.Clockwise ? ParcelSense.CounterClockwise : ParcelSense.Clockwise;
         }
         #endregion
 
@@ -880,7 +879,7 @@ namespace Bentley.topoGRAPH.GeoReferencing
                             strDistance = string.Format("{0} {1:0.###} m", CPUserMessage.GetResource("LNLENGTH"), distance);
                         }
 
-                        CPBoundary boundInfo = new CPBoundary("", "", BoundaryType.NotDetermined, "", "", "", "", "", "", "");
+                        CPBoundary boundInfo = new CPBoundary("", "", BoundaryType.Unknown, "", "", "", "", "", "", "");
 
                         CPPoint3D pIni = new CPPoint3D(points[ivertex - 1].X, points[ivertex - 1].Y, points[ivertex - 1].Z);
                         CPPoint3D pEnd = new CPPoint3D(points[ivertex].X, points[ivertex].Y, points[ivertex].Z);
@@ -901,7 +900,7 @@ namespace Bentley.topoGRAPH.GeoReferencing
                 else if (element is ArcElement) {
                     ArcElement arc = element as ArcElement;
 
-                    CPBoundary boundInfo = new CPBoundary("", "", BoundaryType.NotDetermined, "", "", "", "", "", "", "");
+                    CPBoundary boundInfo = new CPBoundary("", "", BoundaryType.Unknown, "", "", "", "", "", "", "");
 
                     strAzimuth = string.Format("R: {0:0.###} m", arc.PrimaryRadius);
                     strDistance = string.Format("{0} {1:0.###} m", CPUserMessage.GetResource("CCLENGTH"), arc.Length);
@@ -912,7 +911,7 @@ namespace Bentley.topoGRAPH.GeoReferencing
                     boundInfo.AuxText = strAzimuth;
                     boundInfo.End = new CPPoint3D(arc.EndPoint.X, arc.EndPoint.Y, arc.EndPoint.Z);
                     boundInfo.DistanceText = strDistance;
-                    boundInfo.BoundType = BoundaryType.CurveBoundary;
+                    boundInfo.BoundType = BoundaryType.Arc;
 
                     boundList.Add(boundInfo);
                 }
@@ -950,7 +949,7 @@ namespace Bentley.topoGRAPH.GeoReferencing
                                 strDistance = string.Format("{0} {1:0.###} m", CPUserMessage.GetResource("LNLENGTH"), distance);
                             }
 
-                            CPBoundary boundInfo = new CPBoundary("", "", BoundaryType.NotDetermined, "", "", "", "", "", "", "");
+                            CPBoundary boundInfo = new CPBoundary("", "", BoundaryType.Unknown, "", "", "", "", "", "", "");
 
                             boundInfo.StartPoint = GetParcelPointName(ptStart);
                             boundInfo.Start = sp;
@@ -1083,8 +1082,8 @@ namespace Bentley.topoGRAPH.GeoReferencing
         #region GetFormattedAzimuth
         public string GetFormattedAzimuth(CPAzimuth azim)
         {
-            if (GeoRefAziPrecisionType == AziPrecisionType.AziUnit)
-                return TGUtilities.GetFormattedAzimuth(azim, GeoRefAziAnglePrecision, AngularUnit.Dgr);
+            if (GeoRefAziPrecisionType == AziPrecisionType.Unit)
+                return TGUtilities.GetFormattedAzimuth(azim, GeoRefAziAnglePrecision, AngularUnit.Degree);
 
             return TGUtilities.GetFormattedAzimuth(azim, GeoRefAziPrecisionType);
         }
@@ -1139,8 +1138,8 @@ namespace Bentley.topoGRAPH.GeoReferencing
 
                 // A typed point is an arc centre. The next point is the arc end, so the index
                 // advances and the arc is built from previous point, centre and end.
-                if (topoPoint.Point.GeometricType == GeometricType.End_LineProperty ||
-                    topoPoint.Point.GeometricType == GeometricType.Cent_ArcAux) { //Caso encontre um arco->
+                if (topoPoint.Point.GeometricType == GeometricType.CenterPointCW ||
+                    topoPoint.Point.GeometricType == GeometricType.CenterPointCCW) { //Caso encontre um arco->
 
                     //verifica o próximo indice da trave
                     i++;
@@ -1149,8 +1148,8 @@ namespace Bentley.topoGRAPH.GeoReferencing
                     CPArc arc = null;
                     // Cent_ArcAux means an anticlockwise arc and End_LineProperty means a
                     // clockwise one, following the tagging in GetGraphObjectCoordinateList.
-                    if (topoPoint.Point.GeometricType == GeometricType.Cent_ArcAux) {
-                        arc = new CPArc(topoPoint.Point, firstPoint.Point, secondPoint.Point, ArcSense.Anticlockwise, false);
+                    if (topoPoint.Point.GeometricType == GeometricType.CenterPointCCW) {
+                        arc = new CPArc(topoPoint.Point, firstPoint.Point, secondPoint.Point, ArcSense.CounterClockwise, false);
                     }
                     else {
                         arc = new CPArc(topoPoint.Point, firstPoint.Point, secondPoint.Point, ArcSense.Clockwise, false);
@@ -1173,7 +1172,7 @@ namespace Bentley.topoGRAPH.GeoReferencing
         {
             // The bisector angle sits half the central angle back from the arc's end, measured in
             // the arc's sense, so the labels are centred on the arc.
-            double angle = arc.Sense == ArcSense.Anticlockwise ?
+            double angle = arc.Sense == ArcSense.CounterClockwise ?
                 arc.StartAngle.Radian - arc.CentralAngle.Radian / 2 :
                 arc.EndAngle.Radian - arc.CentralAngle.Radian / 2;
 
@@ -1184,7 +1183,7 @@ namespace Bentley.topoGRAPH.GeoReferencing
 
             // The label point is on the arc at the bisector, and the text runs along the tangent
             // there, 90° off the radial azimuth.
-            CreateArcDimensionTexts(ptAux, arcBissectAngle.ToAzimuth() - CPMath.PIDiv2,
+            CreateArcDimensionTexts(ptAux, arcBissectAngle.ToAzimuth() - CPConstants.MPI,
                 arc.Length, arc.Radius);
         }
 
@@ -1206,7 +1205,7 @@ namespace Bentley.topoGRAPH.GeoReferencing
 
             // Azimuths past 180° are flipped to their counter-azimuth so the text reads upright.
             // draftingAzimuth keeps the original value for the label.
-            if (azimuth.Radian > CPMath.PI) {
+            if (azimuth.Radian > CPConstants.PI) {
                 azimuth = azimuth.CounterAzimuth();
             }
 
@@ -1215,7 +1214,7 @@ namespace Bentley.topoGRAPH.GeoReferencing
             double textSize = txStyle.Height;
 
             //azimute     
-            CPPoint3D ptAzimuth = new CPPoint3D(ptOrigin, (azimuth - CPMath.PIDiv2), 1.5 * textSize * this.CurrentScale);
+            CPPoint3D ptAzimuth = new CPPoint3D(ptOrigin, (azimuth - CPConstants.MPI), 1.5 * textSize * this.CurrentScale);
             Point3d posAzimuth = this.comApp.Point3dFromXYZ(ptAzimuth.X, ptAzimuth.Y, 0.0);
 
             string strLinePropAzimuth = this.DrawingDoc.Settings.DrawingSettings.AzimuthDimensionPrompt + draftingAzimuth.ToString(this.DrawingDoc.Settings.AngularPrecision,
@@ -1231,7 +1230,7 @@ namespace Bentley.topoGRAPH.GeoReferencing
             this.comApp.ActiveModelReference.AddElement(t1);
 
             //distância
-            CPPoint3D ptDistance = new CPPoint3D(ptOrigin, (azimuth + CPMath.PIDiv2), textSize / 2 * this.CurrentScale);
+            CPPoint3D ptDistance = new CPPoint3D(ptOrigin, (azimuth + CPConstants.MPI), textSize / 2 * this.CurrentScale);
             Point3d posDistance = this.comApp.Point3dFromXYZ(ptDistance.X, ptDistance.Y, 0.0);
             TextElement t2 = CreateTextElement(strLinePropDist, posDistance, da.Radian, null);
             t2.TextStyle = txStyle;
@@ -1244,7 +1243,7 @@ namespace Bentley.topoGRAPH.GeoReferencing
         private void CreateArcDimensionTexts(CPPoint3D ptOrigin, CPAzimuth azimuth, double length, double radius)
         {
             ITGModel model = TGApplication.GetInstanceAs<TGApplication>().ModelManager.FindModel(DrawingDoc.Name);
-            if (azimuth.Radian > CPMath.PI) {
+            if (azimuth.Radian > CPConstants.PI) {
                 azimuth = azimuth.CounterAzimuth();
             }
 
@@ -1252,7 +1251,7 @@ namespace Bentley.topoGRAPH.GeoReferencing
             TextStyle textStyle = TextStyleHelper.GetTextStyle(this.comApp.ActiveDesignFile, GeoRefSettings.AzimuthDistanceTextStyleName);
             double textSize = textStyle.Height;
             //desenvolvimento     
-            CPPoint3D ptDevelopment = new CPPoint3D(ptOrigin, (azimuth - CPMath.PIDiv2), (textSize / 2) * this.CurrentScale);
+            CPPoint3D ptDevelopment = new CPPoint3D(ptOrigin, (azimuth - CPConstants.MPI), (textSize / 2) * this.CurrentScale);
             Point3d posDevelopment = this.comApp.Point3dFromXYZ(ptDevelopment.X, ptDevelopment.Y, 0.0);
 
             string strLinePropDevelopment = DrawingDoc.Settings.DrawingSettings.DevelopmentDimensionPrompt
@@ -1267,7 +1266,7 @@ namespace Bentley.topoGRAPH.GeoReferencing
             t1.TextStyle = textStyle;
 
             //Raio
-            CPPoint3D ptRadius = new CPPoint3D(ptOrigin, (azimuth + CPMath.PIDiv2), textSize * 1.5 * this.CurrentScale);
+            CPPoint3D ptRadius = new CPPoint3D(ptOrigin, (azimuth + CPConstants.MPI), textSize * 1.5 * this.CurrentScale);
             Point3d posRadius = this.comApp.Point3dFromXYZ(ptRadius.X, ptRadius.Y, 0.0);
             TextElement t2 = CreateTextElement(strLinePropRadius, posRadius, da.Radian, null);
             t2.TextStyle = textStyle;
@@ -1437,34 +1436,34 @@ namespace Bentley.topoGRAPH.GeoReferencing
 
             List<double> lstColumnLenght = new List<double>();
             Point3d pt3d = this.comApp.Point3dFromXYZ(0, 0, 0);
-            GetTextDimensions(strTableTitle, MsdFontType.msdFontTypeTrueType, szFontName,
+            GetTextDimensions(strTableTitle, MsdFontType.msdFontTypeWindowsTrueType, szFontName,
                 null, tablecolor, heigth, width, pt3d, 0.0,
                 MsdTextJustification.msdTextJustificationLeftBottom,
                 out dMaxWidth, out dTextCenterToBaseline);
 
             double dTextWidth = 0.0;
-            this.GetTextDimensions(colstr1, MsdFontType.msdFontTypeTrueType,
+            this.GetTextDimensions(colstr1, MsdFontType.msdFontTypeWindowsTrueType,
                 szFontName, null, tablecolor, heigth, width, pt3d, 0.0, MsdTextJustification.msdTextJustificationLeftBottom, out dTextWidth, out dTextTopToBaseLine);
 
             // The vertex header width seeds both vertex columns, start and end.
             lstColumnLenght.Add(dTextWidth);
             lstColumnLenght.Add(dTextWidth);
 
-            this.GetTextDimensions(colstr2, MsdFontType.msdFontTypeTrueType, szFontName,
+            this.GetTextDimensions(colstr2, MsdFontType.msdFontTypeWindowsTrueType, szFontName,
                         null, tablecolor, heigth, width, pt3d, 0.0, MsdTextJustification.msdTextJustificationLeftBottom, out dTextWidth, out dTextTopToBaseLine);
 
             lstColumnLenght.Add(dTextWidth);
-            this.GetTextDimensions(colstr3, MsdFontType.msdFontTypeTrueType, szFontName,
+            this.GetTextDimensions(colstr3, MsdFontType.msdFontTypeWindowsTrueType, szFontName,
                                    null, tablecolor, heigth, width, pt3d, 0.0, MsdTextJustification.msdTextJustificationLeftBottom, out dTextWidth, out dTextTopToBaseLine);
 
             lstColumnLenght.Add(dTextWidth);
 
 
-            this.GetTextDimensions(colstr5, MsdFontType.msdFontTypeTrueType, szFontName,
+            this.GetTextDimensions(colstr5, MsdFontType.msdFontTypeWindowsTrueType, szFontName,
                                     null, tablecolor, heigth, width, pt3d, 0.0, MsdTextJustification.msdTextJustificationLeftBottom, out dTextWidth, out dTextTopToBaseLine);
             lstColumnLenght.Add(dTextWidth);
 
-            this.GetTextDimensions(colstr6, MsdFontType.msdFontTypeTrueType, szFontName,
+            this.GetTextDimensions(colstr6, MsdFontType.msdFontTypeWindowsTrueType, szFontName,
                                 null, tablecolor, heigth, width, pt3d, 0.0, MsdTextJustification.msdTextJustificationLeftBottom, out dTextWidth, out dTextTopToBaseLine);
             lstColumnLenght.Add(dTextWidth);
 
@@ -1477,7 +1476,7 @@ namespace Bentley.topoGRAPH.GeoReferencing
             foreach (List<string> row in rowsData) {
                 for (int i = 0; i < row.Count; i++) {
                     string colstr = row[i];
-                    this.GetTextDimensions(colstr, MsdFontType.msdFontTypeTrueType, szFontName,
+                    this.GetTextDimensions(colstr, MsdFontType.msdFontTypeWindowsTrueType, szFontName,
                         null, tablecolor, heigth, width, pt3d, 0.0, MsdTextJustification.msdTextJustificationLeftBottom, out dTextWidth, out dLine);
                     if (dTextWidth > lstColumnLenght[i])
                         lstColumnLenght[i] = dTextWidth;
@@ -1715,8 +1714,8 @@ namespace Bentley.topoGRAPH.GeoReferencing
 
                 // As in DrawAzimuthsAndDistances, a typed point marks an arc, so the row's end
                 // vertex moves to the point after it.
-                if (topoVertexEnd.Point.GeometricType == GeometricType.End_LineProperty ||
-                    topoVertexEnd.Point.GeometricType == GeometricType.Cent_ArcAux) { //Caso encontre um arco->
+                if (topoVertexEnd.Point.GeometricType == GeometricType.CenterPointCW ||
+                    topoVertexEnd.Point.GeometricType == GeometricType.CenterPointCCW) { //Caso encontre um arco->
                     i++;
                     topoVertexEnd = this.Parcel.TraverseTopogPoints[i];
                 }
@@ -1726,7 +1725,7 @@ namespace Bentley.topoGRAPH.GeoReferencing
                 cArray.Add(topoVertexEnd.Name);
                 String szVertex = "";
 
-                if (GeoRefAziPrecisionType == AziPrecisionType.AziDgr) {
+                if (GeoRefAziPrecisionType == AziPrecisionType.Degree) {
                     // azi2 is the forward azimuth at the end point of the geodesic, not at its
                     // start.
                     szVertex = new CPAzimuth(azi2 * Math.PI / 180).ToString(strAngFormat);
@@ -1779,7 +1778,7 @@ namespace Bentley.topoGRAPH.GeoReferencing
                 return;
             }
 
-            if (this.MBType == MetesAndBoundsModelType.Model2) {
+            if (this.MBType == MetesAndBoundsModelType.AttachmentX) {
                 if (!File.Exists(this.Model2TemplatePath)) {
                     CPUserMessage.Show(ManagersStrings.TemplateFileNotFound, MessageType.Error);
                     return;
@@ -2292,7 +2291,7 @@ namespace Bentley.topoGRAPH.GeoReferencing
                 double centralMeridian = 0;
 
                 // The meridian is negative for the western hemisphere, whatever sign is stored.
-                centralMeridian = (Parcel.EWHemisphere == EWHemisphere.WestHemisphere)
+                centralMeridian = (Parcel.EWHemisphere == EWHemisphere.West)
                     ? Math.Abs(this.Parcel.CentralMeridian) * (-1) : Math.Abs(this.Parcel.CentralMeridian);
 
                 CPAngle angle = new CPAngle();
@@ -2404,7 +2403,7 @@ namespace Bentley.topoGRAPH.GeoReferencing
             CPAzimuth azimuthNorth = new CPAzimuth(ainc);
 
             CPPoint3D ptCenter = new CPPoint3D(ptBase.X, ptBase.Y, 0);
-            CPPoint3D ptNQ = new CPPoint3D(ptCenter, new CPAzimuth(0), compNQ);
+            CPPoint3D ptNQ = new CPPoint3D(ptCenter, new CPAzimuth(0.0), compNQ);
             CPPoint3D ptNG = new CPPoint3D(ptCenter, azimuthNorth, compNQ);
 
             // primeiro traço (NQ)
@@ -2415,7 +2414,7 @@ namespace Bentley.topoGRAPH.GeoReferencing
             lstPoint.Add(lineStart);
             lstPoint.Add(lineEnd);
 
-            this.DesenharSeta(ref lstPoint, lineEnd, new CPAzimuth(0), this.CurrentScale);
+            this.DesenharSeta(ref lstPoint, lineEnd, new CPAzimuth(0.0), this.CurrentScale);
 
             Point3d[] linePoints = lstPoint.ToArray();
             LineElement line = this.comApp.CreateLineElement1(graphelem, ref linePoints);
@@ -2450,7 +2449,7 @@ namespace Bentley.topoGRAPH.GeoReferencing
                 positionText.X = ptNG.X;
                 positionText.Y = ptNG.Y + 0.001 * this.CurrentScale;
 
-                CPAzimuth azimuthText = new CPAzimuth(azimuthNorth.Radian + CPMath.PIDiv2);
+                CPAzimuth azimuthText = new CPAzimuth(azimuthNorth.Radian + CPConstants.MPI);
                 CPAngle angleText = azimuthText.ToAngle();
 
                 text = this.CreateTextElementWithTextStyle(strSig, textStyle, positionText, angleText.Radian,
@@ -2546,7 +2545,7 @@ namespace Bentley.topoGRAPH.GeoReferencing
             szToFormat = "D" + this.DrawingDoc.Settings.GeoRefSettings.GeoRefGeodeticCoordPrecision.ToString();
             szProjecao = "Lat: " + latitude.ToString(szToFormat);
 
-            if (this.Parcel.NSHemisphere == Hemisphere.South) {
+            if (this.Parcel.NSHemisphere == Hemisphere.Southern) {
                 szProjecao = szProjecao + " S";
             }
             else {
@@ -2560,7 +2559,7 @@ namespace Bentley.topoGRAPH.GeoReferencing
             textPos.Y = textPos.Y - 0.003 * this.CurrentScale;
             szProjecao = "Lon: " + longitude.ToString(szToFormat);
 
-            if (this.Parcel.EWHemisphere == EWHemisphere.EastHemisphere) {
+            if (this.Parcel.EWHemisphere == EWHemisphere.East) {
                 szProjecao = szProjecao + " E";
             }
             else {
@@ -2820,7 +2819,7 @@ namespace Bentley.topoGRAPH.GeoReferencing
         {
             StringBuilder strMensagensErro = this.Parcel.ValidateParcelFillData();
             // These checks only report problems; the spreadsheet is still written.
-            if (Parcel.SideInfo == WhatSide.NotSet) {
+            if (Parcel.SideInfo == WhatSide.None) {
                 CPUserMessage.Show(ManagersStrings.SideNotInformed, MessageType.Error);
             }
 
@@ -2897,7 +2896,7 @@ namespace Bentley.topoGRAPH.GeoReferencing
         {
             StringBuilder formatedDoc = null;
 
-            if (this.Parcel.Owner.EntityType == TypeOfEntity.Juridical) {
+            if (this.Parcel.Owner.EntityType == TypeOfEntity.Legal) {
                 formatedDoc = new StringBuilder(this.Parcel.Owner.Cnpj);
 
                 // This inserts dots at fixed positions in the raw digits, for example
@@ -2941,7 +2940,7 @@ namespace Bentley.topoGRAPH.GeoReferencing
             strAux.Replace("VAR_NOME_DETENTOR", CPUtils.ConvertToXML(this.Parcel.Owner.Name));
 
             String formatedDoc = this.FormatCnpjCPF();
-            if (this.Parcel.Owner.EntityType == TypeOfEntity.Juridical) {
+            if (this.Parcel.Owner.EntityType == TypeOfEntity.Legal) {
                 strAux.Replace("VAR_TIPO_CPF_CNPJ", "CNPJ");
             }
             else {
@@ -2976,7 +2975,7 @@ namespace Bentley.topoGRAPH.GeoReferencing
             strAux.Replace("VAR_TIPO_COORDENADA", "UTM");
 
             string strMC = "";
-            if (this.Parcel.GeoRefFrame.EWHemisphere == EWHemisphere.WestHemisphere) {
+            if (this.Parcel.GeoRefFrame.EWHemisphere == EWHemisphere.West) {
                 // The central meridian is written signed, negative for the western hemisphere.
                 int value = Math.Abs(this.Parcel.CentralMeridian) * (-1);
                 strMC = value.ToString();
@@ -2986,7 +2985,7 @@ namespace Bentley.topoGRAPH.GeoReferencing
             }
             strAux.Replace("VAR_MERIDIANO_CENTRAL", strMC);
 
-            string strHemisf = this.Parcel.NSHemisphere == Hemisphere.North ? "Norte" : "Sul";
+            string strHemisf = this.Parcel.NSHemisphere == Hemisphere.Northern ? "Norte" : "Sul";
             strAux.Replace("VAR_HEMISFERIO", strHemisf);
 
             return strAux;
@@ -3161,7 +3160,7 @@ namespace Bentley.topoGRAPH.GeoReferencing
 
             // This overwrites the stored central meridian with a negative value for the western
             // hemisphere. Later reads of Parcel.CentralMeridian see the signed value.
-            if (Parcel.EWHemisphere == EWHemisphere.WestHemisphere) {
+            if (Parcel.EWHemisphere == EWHemisphere.West) {
                 Parcel.CentralMeridian = Math.Abs(Parcel.CentralMeridian) * (-1);
             }
 
@@ -3193,8 +3192,8 @@ namespace Bentley.topoGRAPH.GeoReferencing
 
                 // Arc auxiliary points (centres and arc property points) are not boundary
                 // vertices, so they are left out of the mean position.
-                if (vertex.Point.GeometricType != GeometricType.End_LineProperty
-                    && vertex.Point.GeometricType != GeometricType.Cent_ArcAux) {
+                if (vertex.Point.GeometricType != GeometricType.CenterPointCW
+                    && vertex.Point.GeometricType != GeometricType.CenterPointCCW) {
 
                     // Coordinates are reduced to 2 decimals before averaging, matching the
                     // conversion of each vertex below.
@@ -3233,11 +3232,11 @@ namespace Bentley.topoGRAPH.GeoReferencing
                 ptGeoPointGeodVertex.X = latitudeVertex.Radian;
                 ptGeoPointGeodVertex.Y = longitudeVertex.Radian;
 
-                if (this.Parcel.NSHemisphere == Hemisphere.South) {
+                if (this.Parcel.NSHemisphere == Hemisphere.Southern) {
                     ptGeoPointGeodVertex.Y = (-Math.Abs((double)ptGeoPointGeodVertex.Y));
                 }
 
-                if (this.Parcel.EWHemisphere == EWHemisphere.WestHemisphere) {
+                if (this.Parcel.EWHemisphere == EWHemisphere.West) {
                     ptGeoPointGeodVertex.X = (-Math.Abs((double)ptGeoPointGeodVertex.X));
                 }
 

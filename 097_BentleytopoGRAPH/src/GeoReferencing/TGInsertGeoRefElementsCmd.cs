@@ -18,6 +18,9 @@ using CPGraphic.Style;
 using System;
 using System.Collections.Generic;
 
+using Bentley.topoGRAPH.EngineViewer.Managers;
+using Utilities = Bentley.MicroStation.InteropServices.Utilities;
+
 namespace Bentley.topoGRAPH.GeoReferencing
 {
     /// <summary>
@@ -114,7 +117,7 @@ namespace Bentley.topoGRAPH.GeoReferencing
                 selectedTGParcel.DrawAzimuthsAndDistances();
             }
             else
-            if (operationID == TgGeoOperationId.InsertAzimDistTable || operationID == TgGeoOperationId.InsertOrientation || operationID == TgGeoOperationId.Nothing)
+            if (operationID == TgGeoOperationId.InsertAzimDistTable || operationID == TgGeoOperationId.InsertOrientation || operationID == TgGeoOperationId.ParceSheetCreation)
             {
                 comApp.CommandState.SetDefaultCursor();
                 Reset();
@@ -198,7 +201,7 @@ namespace Bentley.topoGRAPH.GeoReferencing
                 // desenha o quadro de orientação
                 selectedTGParcel.CreateOrientationFrame(Point);
             }
-            else if (operationID == TgGeoOperationId.Nothing)
+            else if (operationID == TgGeoOperationId.ParceSheetCreation)
             {
                 // cria uma folha na localizacao
                 CPPoint3D origin = new CPPoint3D(Point.X, Point.Y, Point.Z);
@@ -265,7 +268,7 @@ namespace Bentley.topoGRAPH.GeoReferencing
             {
                 msg = ManagersStrings.SelectOrientationFrameLocation;
             }
-            else if (operationID == TgGeoOperationId.Nothing)
+            else if (operationID == TgGeoOperationId.ParceSheetCreation)
             {
                 msg = ManagersStrings.SelectSheetLocation;
             }

@@ -11,6 +11,9 @@ using TortaTix.GeoReferencing;
 using Bentley.topoGRAPH.Core;
 using Application = Bentley.Interop.MicroStationDGN.Application;
 
+using Bentley.topoGRAPH.EngineViewer.Managers;
+using Utilities = Bentley.MicroStation.InteropServices.Utilities;
+
 namespace Bentley.topoGRAPH.GeoReferencing
 {
     /// <summary>

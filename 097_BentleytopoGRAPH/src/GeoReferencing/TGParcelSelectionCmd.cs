@@ -10,6 +10,9 @@ using Bentley.topoGRAPH.Core;
 using Application = Bentley.Interop.MicroStationDGN.Application;
 using View = Bentley.Interop.MicroStationDGN.View;
 
+using Bentley.topoGRAPH.EngineViewer.Managers;
+using Utilities = Bentley.MicroStation.InteropServices.Utilities;
+
 namespace Bentley.topoGRAPH.GeoReferencing
 {
     /// <summary>
@@ -95,7 +98,7 @@ namespace Bentley.topoGRAPH.GeoReferencing
 
                 // The type attribute decides whether the cell holds parcel data; other cell types
                 // are left untouched.
-                if (typeGraph == GraphType.Urbanizacion)
+                if (typeGraph == GraphType.Parcel)
                 {
                     byte[] img = TGXAttribute.ReadConstructionData(mod, (ulong)element.ID);
                     CPTGParcel tgParcel = new CPTGParcel();

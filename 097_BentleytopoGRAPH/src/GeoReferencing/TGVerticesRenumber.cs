@@ -16,6 +16,9 @@ using Bentley.topoGRAPH.Core;
 using Application = Bentley.Interop.MicroStationDGN.Application;
 using View = Bentley.Interop.MicroStationDGN.View;
 
+using Bentley.topoGRAPH.EngineViewer.Managers;
+using Utilities = Bentley.MicroStation.InteropServices.Utilities;
+
 namespace Bentley.topoGRAPH.GeoReferencing
 {
     /// <summary>

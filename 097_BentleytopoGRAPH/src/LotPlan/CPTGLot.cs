@@ -37,7 +37,7 @@ namespace Bentley.topoGRAPH.LotPlan
         {
             get
             {
-                return topoGRAPH_CONSTRUCTIONDATATYPE.CONSTRUCTIONDATATYPE_LOT;
+                return topoGRAPH_CONSTRUCTIONDATATYPE.Lot;
             }
         }
         public TortaTix.GeoReferencing.CPLot Lot
@@ -387,7 +387,7 @@ namespace Bentley.topoGRAPH.LotPlan
             SysaNix.PointPosition pointPosition = SysaNix.CPMath.Side(divLineReceived.StartPoint.X, divLineReceived.StartPoint.Y, divLineReceived.EndPoint.X, divLineReceived.EndPoint.Y, centroid.X, centroid.Y);
             // If the first part lies left of the received line the two sequences are swapped, so
             // the first sequence always holds the part on its right or on it.
-            if (pointPosition == SysaNix.PointPosition.LEFT)
+            if (pointPosition == SysaNix.PointPosition.Left)
             {
                 List<BD.Element> lst = new List<BD.Element>(firstLotSequence);
                 firstLotSequence = new List<BD.Element>(secondLotSequence);
@@ -633,7 +633,7 @@ namespace Bentley.topoGRAPH.LotPlan
         {
             var tg = BMI.Utilities.ComApp;
             var v = tg.CommandState.LastView();
-            double angleZ = v.Rotation;
+            double angleZ = Math.Atan2(v.Rotation.RowX.Y, v.Rotation.RowX.X);
             BD.Point3d pt = comApp.Point3dFromXYZ(point.Point.X, point.Point.Y, point.Point.Z);
             TortaTix.General.CPAzimuth radLeft = null, radRight = null;
             double precAngle = 0.00005;

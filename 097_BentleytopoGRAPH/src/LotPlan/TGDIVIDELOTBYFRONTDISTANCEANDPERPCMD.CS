@@ -5,15 +5,13 @@ using SysaNix;
 using CPControls;
 using TortaTix.General;
 using CPGraphic.Document;
-using TG.Microstation.Support;
 using Bentley.Geometry;
 using Bentley.Interop.MicroStationDGN;
 using Bentley.MicroStation;
 using Bentley.MicroStation.InteropServices;
-using Bentley.topoGRAPH.Connection.Utilities.DesignSpec;
-using Bentley.topoGRAPH.Connection.Utilities.LotPlan;
 using Bentley.topoGRAPH.Core;
 using Bentley.topoGRAPH.Dialogs.LandLot.Division;
+using Utilities = Bentley.MicroStation.InteropServices.Utilities;
 
 namespace Bentley.topoGRAPH.LotPlan
 {
@@ -121,7 +119,7 @@ namespace Bentley.topoGRAPH.LotPlan
 
                 if (selectedElement.IsCellElement() &&
                     TGUtilities.GetTGObjectType(currentDrawingDoc, selectedElement) !=
-                    CPGraphic.GraphObject.GraphType.Cell)
+                    CPGraphic.GraphObject.GraphType.Block)
                 {
                     return;
                 }
@@ -214,7 +212,7 @@ namespace Bentley.topoGRAPH.LotPlan
                                                                               selectedElement, ref errorStr);
             if (errorStr.Length > 0)
             {
-                CPUserMessage.Show(errorStr, MessageType.Info);
+                CPUserMessage.Show(errorStr, MessageType.Message);
             }
 
             return segment;

@@ -11,10 +11,9 @@ using TortaTix.GeoReferencing;
 using CPGraphic;
 using CPGraphic.Document;
 using CPGraphic.GraphObject;
-using CPGraphic.LotPlan;
-using CPGraphic.TopoLine;
-using CPGraphic.TopoPoint;
 using Bentley.topoGRAPH.Dialogs.LandLot.Division;
+using Utilities = Bentley.MicroStation.InteropServices.Utilities;
+using View = Bentley.Interop.MicroStationDGN.View;
 namespace Bentley.topoGRAPH.LotPlan
 {
 	/// <summary>

@@ -12,6 +12,7 @@ using SysaNix;
 using TortaTix.General;
 using CPGraphic.Document;
 using CPGraphic.GraphObject;
+using Utilities = Bentley.MicroStation.InteropServices.Utilities;
 
 namespace Bentley.topoGRAPH.LotPlan
 {
@@ -103,7 +104,7 @@ namespace Bentley.topoGRAPH.LotPlan
 
             // Cells other than lots are ignored, so only lot geometry or plain elements can become
             // base edges.
-            if (element.IsCellElement() && TGUtilities.GetTGObjectType(currentDrawingDoc, element) != GraphType.LOT)
+            if (element.IsCellElement() && TGUtilities.GetTGObjectType(currentDrawingDoc, element) != GraphType.Lot)
             {
                 return;
             }
@@ -122,7 +123,7 @@ namespace Bentley.topoGRAPH.LotPlan
             // most once.
             if (LotBaseElement != null && LotBaseElement.AsChainableElement().Length > 0 && baseElements.Contains(LotBaseElement) == false)
             {
-                baseElements.AddElementToSequence(LotBaseElement);
+                TGUtilities.AddElementToSequence(baseElements, LotBaseElement);
                 LotBaseElement.IsHighlighted = true;
             }
         }

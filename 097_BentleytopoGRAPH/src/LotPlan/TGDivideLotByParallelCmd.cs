@@ -10,6 +10,9 @@ using CPGraphic.Document;
 using CPGraphic.GraphObject;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using Utilities = Bentley.MicroStation.InteropServices.Utilities;
+using Application = Bentley.Interop.MicroStationDGN.Application;
+using View = Bentley.Interop.MicroStationDGN.View;
 
 namespace Bentley.topoGRAPH.LotPlan
 {
@@ -181,7 +184,7 @@ public class TGDivideLotByParallelCmd : ILocateCommandEvents, IPrimitiveCommandE
 	{
 		if (actualPhase == DivByParallelPhase.SelectingSide)
 		{
-			TGLotDivisionUtil.HighlightBounds(theTGLot, unhighlight: false);
+			TGLotDivisionUtil.HighlightBounds(theTGLot, false);
 			// Sides of 0.001 or less are rejected, since a near-zero length gives no usable
 			// direction for the parallel line.
 			if (currentDrawingDoc == null || !element.IsChainableElement() || element.AsChainableElement().Length <= 0.001)
@@ -210,14 +213,14 @@ public class TGDivideLotByParallelCmd : ILocateCommandEvents, IPrimitiveCommandE
 		{
 			CommandState commandState = comApp.CommandState;
 			actualPhase = DivByParallelPhase.DefiningPosition;
-			commandState.StartPrimitive(divideCommand, AllowArgumentReset: false);
+			commandState.StartPrimitive(divideCommand, false);
 		}
 	}
 
 	public void LocateReset()
 	{
 		comApp.CommandState.StopDynamics();
-		TGLotDivisionUtil.HighlightBounds(theTGLot, unhighlight: false);
+		TGLotDivisionUtil.HighlightBounds(theTGLot, false);
 	}
 
 	/// <summary>
@@ -268,7 +271,7 @@ public class TGDivideLotByParallelCmd : ILocateCommandEvents, IPrimitiveCommandE
 					TGLotDivisionUtil.CreateDividedNewLot(currentDrawingDoc, theTGLot, lineElement2.AsLineElement(), IdLotB, IdFirst, IdxFirst, SecondElementB, IdInter, IdSecond, theTGLot.SelectedLotPlanIdx, theTGLot.SelectedBlockIdx);
 					// Lot point numbers are reset after both lots exist, so the numbering covers
 					// the new boundary points.
-					currentDrawingDoc.get_LotPlans(0).ResetLotPointNumbers();
+					currentDrawingDoc.LotPlans[0].ResetLotPointNumbers();
 					currentDrawingDoc.Changed = true;
 				}
 				else

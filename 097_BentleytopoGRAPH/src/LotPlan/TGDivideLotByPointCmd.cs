@@ -11,6 +11,9 @@ using CPGraphic.Document;
 using CPGraphic.GraphObject;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using Utilities = Bentley.MicroStation.InteropServices.Utilities;
+using Application = Bentley.Interop.MicroStationDGN.Application;
+using View = Bentley.Interop.MicroStationDGN.View;
 
 namespace Bentley.topoGRAPH.LotPlan
 {
@@ -155,7 +158,7 @@ public class TGDivideLotByPointCmd : ILocateCommandEvents, IPrimitiveCommandEven
 	public void LocateReset()
 	{
 		comApp.CommandState.StopDynamics();
-		TGLotDivisionUtil.HighlightBounds(theTGLot, unhighlight: false);
+		TGLotDivisionUtil.HighlightBounds(theTGLot, false);
 	}
 
 	public void LocateFailed()
@@ -170,7 +173,7 @@ public class TGDivideLotByPointCmd : ILocateCommandEvents, IPrimitiveCommandEven
 	{
 		if (actualPhase == DivByPointPhase.SelectingPoint)
 		{
-			TGLotDivisionUtil.HighlightBounds(theTGLot, unhighlight: false);
+			TGLotDivisionUtil.HighlightBounds(theTGLot, false);
 			if (currentDrawingDoc == null || !element.IsChainableElement())
 			{
 				accepted = false;
@@ -203,7 +206,7 @@ public class TGDivideLotByPointCmd : ILocateCommandEvents, IPrimitiveCommandEven
 		{
 			CommandState commandState = comApp.CommandState;
 			actualPhase = DivByPointPhase.DefiningAzimut;
-			commandState.StartPrimitive(divideCommand, AllowArgumentReset: false);
+			commandState.StartPrimitive(divideCommand, false);
 		}
 	}
 
@@ -252,7 +255,7 @@ public class TGDivideLotByPointCmd : ILocateCommandEvents, IPrimitiveCommandEven
 						TGLotDivisionUtil.UpdateLotDivision(currentDrawingDoc, theTGLot, lineElement2.AsLineElement(), lotElement, IdLotA, IdFirst, IdxFirst, FirstElementA, SecondElementA, IdxSecond, ref IdInter);
 						TGLotDivisionUtil.CreateDividedNewLot(currentDrawingDoc, theTGLot, lineElement2.AsLineElement(), IdLotB, IdFirst, IdxFirst, SecondElementB, IdInter, IdSecond, theTGLot.SelectedLotPlanIdx, theTGLot.SelectedBlockIdx);
 						// Point numbers are reset only after both lots are written.
-						currentDrawingDoc.get_LotPlans(0).ResetLotPointNumbers();
+						currentDrawingDoc.LotPlans[0].ResetLotPointNumbers();
 						currentDrawingDoc.Changed = true;
 					}
 					else

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using Bentley.Interop.MicroStationDGN;
-using Bentley.Microstation.Elements;
+using Bentley.MicroStation.Elements;
 
 using Bentley.topoGRAPH.Core;
 using Bentley.MicroStation.InteropServices;
@@ -13,22 +13,16 @@ using Bentley.topoGRAPH.Support;
 using Bentley.topoGRAPH.ObjectCreation;
 using TortaTix;
 using TortaTix.GeoReferencing;
-using TortaTix.Support;
 using CPGraphic.GraphObject;
-using CPGraphic.GraphicalElement;
 using Bentley.ECObjects.Instance;
-using Bentley.topoGRAPH.Dialogs.LandPlan;
-using Bentley.topoGRAPH.Core.Controles;
-using Bentley.MicroStation.MSDE.ModelDataModel;
-using CPGraphic.GraphObject.ExtendedElement;
 using CPGraphic.Document;
 using CPGraphic.Document.Settings;
-using TortaTix.Support.Internal;
 using SysaNix;
 using Bentley.topoGRAPH.Dialogs.LandLot;
 
 using Application = Bentley.Interop.MicroStationDGN.Application;
 using View = Bentley.Interop.MicroStationDGN.View;
+using Utilities = Bentley.MicroStation.InteropServices.Utilities;
 
 namespace Bentley.topoGRAPH.LotPlan
 {
@@ -118,7 +112,7 @@ namespace Bentley.topoGRAPH.LotPlan
           {
             // Cells of the ParcelCriteria type cannot be part of a lot boundary.
             CPGraphic.GraphObject.GraphType type = TGUtilities.GetTGObjectType(CurrentDrawingDoc, pel);
-            if (type == CPGraphic.GraphObject.GraphType.ParcelCriteria)
+            if (type == CPGraphic.GraphObject.GraphType.Parcel)
               IsValid = false;
           }
           else if (!(pel.IsArcElement() || pel.IsLineElement() || pel.IsCurveElement()))
@@ -234,7 +228,7 @@ namespace Bentley.topoGRAPH.LotPlan
                 // flood with a message, leaving any elements already added in the sequence.
                 if (cur_el == 0)
                 {
-                  CPUserMessage.Show(LotPlanStrings.NotValidElement, MessageType.Alert);
+                  CPUserMessage.Show(LotPlanStrings.NotValidElement, MessageType.Warning);
                   return;
                 }
 
@@ -242,13 +236,13 @@ namespace Bentley.topoGRAPH.LotPlan
 
                 if (!this.ValidElement(pelCur))
                 {
-                  CPUserMessage.Show(LotPlanStrings.ElementNotInSequence, MessageType.Alert);
+                  CPUserMessage.Show(LotPlanStrings.ElementNotInSequence, MessageType.Warning);
                   return;
                 }
 
                 if (!this.AddLotSequence(pelCur))
                 {
-                  CPUserMessage.Show(LotPlanStrings.NotValidElement, MessageType.Alert);
+                  CPUserMessage.Show(LotPlanStrings.NotValidElement, MessageType.Warning);
                   return;
                 }
 
@@ -281,7 +275,7 @@ namespace Bentley.topoGRAPH.LotPlan
         if (pel.IsCellElement())
         {
           CPGraphic.GraphObject.GraphType type = TGUtilities.GetTGObjectType(CurrentDrawingDoc, pel);
-          if (type == CPGraphic.GraphObject.GraphType.ParcelCriteria)
+          if (type == CPGraphic.GraphObject.GraphType.Parcel)
             return;
         }
 
@@ -366,7 +360,7 @@ namespace Bentley.topoGRAPH.LotPlan
               {
                 if (cur_el == 0)
                 {
-                  CPUserMessage.Show(LotPlanStrings.NotValidElement, MessageType.Alert);
+                  CPUserMessage.Show(LotPlanStrings.NotValidElement, MessageType.Warning);
                   return;
                 }
 
@@ -374,13 +368,13 @@ namespace Bentley.topoGRAPH.LotPlan
 
                 if (!this.ValidElement(pelCur))
                 {
-                  CPUserMessage.Show(LotPlanStrings.ElementNotInSequence, MessageType.Alert);
+                  CPUserMessage.Show(LotPlanStrings.ElementNotInSequence, MessageType.Warning);
                   return;
                 }
 
                 if (!this.AddLotSequence(pelCur))
                 {
-                  CPUserMessage.Show(LotPlanStrings.NotValidElement, MessageType.Alert);
+                  CPUserMessage.Show(LotPlanStrings.NotValidElement, MessageType.Warning);
                   return;
                 }
 
@@ -425,7 +419,7 @@ namespace Bentley.topoGRAPH.LotPlan
           // is reversed in place first.
           ParcelSense sense = TGUtilities.GetTraverseSense(LotSequence);
 
-          if (sense == ParcelSense.ParcelSenseCCW)
+          if (sense == ParcelSense.CounterClockwise)
             TGUtilities.ReverseTraverseSense(ref LotSequence);
 
           this.CreateLot();
@@ -809,11 +803,11 @@ namespace Bentley.topoGRAPH.LotPlan
         showArea = true;
         showPerim = true;
       }
-      else if (settings.AreaPerimeterInTheLots == CPLotPlanSettings.AreaAndPerimeterTypes.Area)
+      else if (settings.AreaPerimeterInTheLots == CPLotPlanSettings.AreaAndPerimeterTypes.OnlyArea)
       {
         showArea = true;
       }
-      else if (settings.AreaPerimeterInTheLots == CPLotPlanSettings.AreaAndPerimeterTypes.Perimeter)
+      else if (settings.AreaPerimeterInTheLots == CPLotPlanSettings.AreaAndPerimeterTypes.OnlyPerimeter)
       {
         showPerim = true;
       }
@@ -859,7 +853,7 @@ namespace Bentley.topoGRAPH.LotPlan
           int areaPrecision = settings.LotPlanAreaM2Precision;
           string areaUnit = LotPlanStrings.AreaM2Unit;
 
-          if (settings.AreaUnit == CPLotPlanSettings.AreaUnits.Ha)
+          if (settings.AreaUnit == CPLotPlanSettings.AreaUnits.Hectare)
           {
             // The stored area is in square metres; 10000 m² make one hectare, so 25000 becomes
             // 2.5. The hectare precision and unit label replace the m² ones together.

@@ -8,7 +8,6 @@ using TortaTix.General;
 using TortaTix.GeoReferencing;
 using TortaTix.Point;
 using CPGraphic.Document;
-using TG.MicroStation.Support;
 using System.Runtime.InteropServices;
 using MicroStationDGN = Bentley.Interop.MicroStationDGN;
 using Bentley.topoGRAPH.ObjectCreation;
@@ -422,7 +421,7 @@ namespace Bentley.topoGRAPH.LotPlan
 
             CPTGLot newTgLot = new CPTGLot(currentDrawingDoc, seqAreaB, selectedLotPlanIdx, selectedBlockIdx);
             // A new lot with no detectable orientation takes the sense of the lot it was cut from.
-            if (newTgLot.Lot.Sense == ParcelSense.unknown)
+            if (newTgLot.Lot.Sense == ParcelSense.Invalid)
             {
                 newTgLot.Lot.Sense = tgLot.Lot.Sense;
             }

@@ -5,14 +5,10 @@ using Bentley.MicroStation.InteropServices;
 using CPGraphic;
 using CPGraphic.Document;
 using SysaNix;
-using TortaTix.Geometrics;
-using Bentley.Interop.MicroStationDGN.Geometry;
 using TortaTix.GeoReferencing;
-using Bentley.Civil.DTM.Elements;
-using Bentley.Civil.Microstation.Utils3.Managers;
-using Bentley.Civil.Microstation.Utils3.Util;
 using Bentley.MicroStation;
 using Bentley.topoGRAPH.Core;
+using Application = Bentley.Interop.MicroStationDGN.Application;
 
 namespace Bentley.topoGRAPH.LotPlan
 {
@@ -133,7 +129,7 @@ namespace Bentley.topoGRAPH.LotPlan
                 {
                     CPGraphic.GraphObject.GraphType type = TGUtilities.GetTGObjectType(CurrentDrawingDoc, foundElement);
 
-                    if (type != CPGraphic.GraphObject.GraphType.LotPlanLot)
+                    if (type != CPGraphic.GraphObject.GraphType.Lot)
                     {
                         return;
                     }

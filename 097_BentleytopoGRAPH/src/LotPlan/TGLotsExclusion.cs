@@ -3,13 +3,7 @@ using Bentley.Interop.MicroStationDGN;
 using Bentley.MicroStation.InteropServices;
 
 using CPGraphic.Document;
-using CPGraphic.Geometrics;
-using Bentley.topoGRAPH.RelatoriosAvancados;
 using System.Windows.Forms;
-using Bentley.Civil.DTM.Elements;
-using Bentley.Civil.DTM.Exceptions;
-using CPGraphic.Help;
-using TortaTix.Geometry;
 using CPGraphic.GraphObject;
 using Janus.Windows.GridEX;
 
@@ -17,13 +11,8 @@ using CPGraphic;
 using SysaNix;
 using Bentley.topoGRAPH.Core;
 using CPGraphic.Document.Settings;
-using Bentley.Civil.DTM.Primitives;
-using CPGraphic.LandProject.Processors;
-using CPGraphic.Document.Settings.LotPlanRelativesPointsSettings;
-using CPGraphic.LandProject.Rule;
-using TortaTix.Geometric;
 using Bentley.topoGRAPH.Dialogs.LandLot;
-using TG.Microstation.Support.Utils;
+using Application = Bentley.Interop.MicroStationDGN.Application;
 
 namespace Bentley.topoGRAPH.LotPlan
 {

@@ -9,11 +9,9 @@ using System.Threading;
 #else
 using Bentley.Interop.MicroStationDGN;
 using Bentley.MicroStation.InteropServices;
-using CPEngineControl.Survey.BusinessRule;
 #endif
 
 using SysaNix;
-using CPConverter;
 using TortaTix;
 using TortaTix.General;
 using TortaTix.GeoReferencing;
@@ -125,7 +123,7 @@ namespace Bentley.topoGRAPH.LotPlan
                 {
                     return;
                 }
-                CPUserMessage.Show(strMessage, MessageType.Information);
+                CPUserMessage.Show(strMessage, MessageType.Message);
             }
         }
         #endregion
@@ -135,7 +133,7 @@ namespace Bentley.topoGRAPH.LotPlan
         {
             if (!System.IO.File.Exists(MetesAndBoundsModelTemplatePath))
             {
-                CPUserMessage.Show( LotPlanStrings.TemplateFileNotFound, MessageType.Information);
+                CPUserMessage.Show( LotPlanStrings.TemplateFileNotFound, MessageType.Message);
                 return false;
             }
             using (StreamReader sr = new StreamReader(MetesAndBoundsModelTemplatePath, System.Text.Encoding.Default))
@@ -161,7 +159,7 @@ namespace Bentley.topoGRAPH.LotPlan
             {
                 CPBoundElement boundElement = lot.BoundaryElements[counterBoundElements];
                 ModelReference ref1 = Utilities.ComApp.ActiveModelReference;
-                long elementID = boundElement.ElementID;
+                long elementID = (long)boundElement.ElementID;
                 Element leftBoundElement = ref1.GetElementByID(ref elementID);
 
                 //Line Bound treatment
@@ -475,7 +473,7 @@ namespace Bentley.topoGRAPH.LotPlan
             else if (string.Equals(variable, GeoRefVariablesStrings.varVertex, StringComparison.OrdinalIgnoreCase))         //this will be each boundary's vertex
                 strValue = boundInfo.EndPoint.Trim();
             else if (string.Equals(variable, GeoRefVariablesStrings.varAzimuth, StringComparison.OrdinalIgnoreCase))
-                strValue = TGUtilities.GetFormattedAzimuth(boundInfo.GetAzimuth(),LotPlanSettings.LotPlanAziAnglePrecision);
+                strValue = TGUtilities.GetFormattedAzimuth(boundInfo.GetAzimuth(),(AziPrecisionType)LotPlanSettings.LotPlanAziAnglePrecision);
             else if (string.Equals(variable, GeoRefVariablesStrings.varDistance, StringComparison.OrdinalIgnoreCase))
                 strValue = TGUtilities.GetFormattedDistance(boundInfo.GetDistance(),LotPlanSettings.LotPlanLinearPrecision);
             else if (string.Equals(variable,  GeoRefVariablesStrings.varCurveLength, StringComparison.OrdinalIgnoreCase))

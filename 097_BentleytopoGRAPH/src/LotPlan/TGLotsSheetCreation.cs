@@ -11,7 +11,6 @@ using System.Xml;
 using TortaTix;
 using SysaNix;
 using Bentley.topoGRAPH.Core;
-using Bentley.topoGRAPH.Support.Extensions;
 using Bentley.topoGRAPH.Support;
 using Bentley.MicroStation.InteropServices;
 using TortaTix.Point;
@@ -22,7 +21,6 @@ using TortaTix.GeoReferencing;
 using System.Globalization;
 using CPGraphic.Document;
 using System;
-using TortaTix.Traverse;
 using System.Linq;
 
 namespace Bentley.topoGRAPH.LotPlan
@@ -104,7 +102,7 @@ namespace Bentley.topoGRAPH.LotPlan
           {
             level.IsActive = true;
             currentActiveLevel = level;
-            CPUserMessage.Show(LotPlanStrings.CurrentLevelChangedToTG, MessageType.Alert);
+            CPUserMessage.Show(LotPlanStrings.CurrentLevelChangedToTG, MessageType.Warning);
             break;
           }
         }
@@ -250,7 +248,7 @@ namespace Bentley.topoGRAPH.LotPlan
           CPPoint3D VPcenter = GetSheetViewPortCenterPoint(tempFile);
           double rotation = 0.0;
 
-          lotCenter = lotCenter.Rotate(rotation * Math.PI / 180, selectedLotCenter, AxisId.Z);
+          lotCenter = lotCenter.Rotate(rotation * Math.PI / 180, selectedLotCenter, AxisId.zAxis);
 
           Point3d lotCenterPoint = lotCenter.ToPoint3D();
           Point3d sheetVPCenterPoint = VPcenter.ToPoint3D();
@@ -388,7 +386,7 @@ namespace Bentley.topoGRAPH.LotPlan
         }
         catch (System.Exception)
         {
-          CPUserMessage.Show(LotPlanStrings.ErrorDeletingTempFile, MessageType.Alert);
+          CPUserMessage.Show(LotPlanStrings.ErrorDeletingTempFile, MessageType.Warning);
         }
       }
     }
@@ -411,7 +409,7 @@ namespace Bentley.topoGRAPH.LotPlan
       // offsets to a fixed side of the first element, and the parallel copy relies on that side
       // being the outside.
       ParcelSense sense = TGUtilities.GetTraverseSense(lotElements);
-      if (sense == ParcelSense.ClockWise)
+      if (sense == ParcelSense.Clockwise)
         TGUtilities.ReverseTraverseSense(ref lotElements);
 
       TGUtilities.FlattenListElement(lotElements);
@@ -581,12 +579,63 @@ namespace Bentley.topoGRAPH.LotPlan
       VertexList vertex = line1.AsVertexList();
       // Vertex 1 is the end of the previous line and vertex 0 is the start of the next, so the two
       // lines meet at the intersection.
-      vertex.ModifyVertex(1, isPoint);
+      vertex.ModifyVertex(1, ref isPoint);
 
       vertex = line2.AsVertexList();
-      vertex.ModifyVertex(0, isPoint);
+      vertex.ModifyVertex(0, ref isPoint);
 
       return true;
+    }
+
+    bool PostProcessElementsLineArc(ref LineElement line, Point3d isPoint, ref ArcElement arc)
+    {
+      // The line ends and the arc starts at the intersection.
+      VertexList vertex = line.AsVertexList();
+      vertex.ModifyVertex(1, ref isPoint);
+      MoveArcStart(arc, isPoint);
+      return true;
+    }
+
+    bool PostProcessElementsArcLine(ref ArcElement arc, Point3d isPoint, ref LineElement line)
+    {
+      // The arc ends and the line starts at the intersection.
+      MoveArcEnd(arc, isPoint);
+      VertexList vertex = line.AsVertexList();
+      vertex.ModifyVertex(0, ref isPoint);
+      return true;
+    }
+
+    bool PostProcessElementsArcArc(ref ArcElement arc1, Point3d isPoint, ref ArcElement arc2)
+    {
+      MoveArcEnd(arc1, isPoint);
+      MoveArcStart(arc2, isPoint);
+      return true;
+    }
+
+    /// <summary>The arc starts at the point (on its circle); its end stays.</summary>
+    static void MoveArcStart(ArcElement arc, Point3d point)
+    {
+      double end = arc.StartAngle + arc.SweepAngle;
+      double start = Math.Atan2(point.Y - arc.CenterPoint.Y, point.X - arc.CenterPoint.X);
+      arc.StartAngle = start;
+      arc.SweepAngle = SweepWithSign(end - start, arc.SweepAngle);
+    }
+
+    /// <summary>The arc ends at the point (on its circle); its start stays.</summary>
+    static void MoveArcEnd(ArcElement arc, Point3d point)
+    {
+      double end = Math.Atan2(point.Y - arc.CenterPoint.Y, point.X - arc.CenterPoint.X);
+      arc.SweepAngle = SweepWithSign(end - arc.StartAngle, arc.SweepAngle);
+    }
+
+    /// <summary>The sweep brought into (0, 2pi) with the sense of the arc's former sweep.</summary>
+    static double SweepWithSign(double sweep, double formerSweep)
+    {
+      while (sweep <= -2 * Math.PI) sweep += 2 * Math.PI;
+      while (sweep >= 2 * Math.PI) sweep -= 2 * Math.PI;
+      if (formerSweep >= 0 && sweep < 0) sweep += 2 * Math.PI;
+      if (formerSweep < 0 && sweep > 0) sweep -= 2 * Math.PI;
+      return sweep;
     }
 
     void PostProcessingSheetModel(List<Element> lotElements, ComplexShapeElement clipBounds, double drawingScale, double sheetModelScale,
@@ -1287,7 +1336,7 @@ namespace Bentley.topoGRAPH.LotPlan
       var abstCountAzimuth = abstAzimuth.CounterAzimuth();
       abstCountAzimuth.Normalize(16);
       if (Math.Abs(abstCountAzimuth.Radian - Math.PI * 2) < 4.84813699586084E-06)
-        abstCountAzimuth = new CPAzimuth(0);
+        abstCountAzimuth = new CPAzimuth(0.0);
 
       if (abstAzimuth.Radian < 4.84813699586084E-06 ||
          abstCountAzimuth.Radian < 4.84813699586084E-06)

@@ -4,7 +4,6 @@ using SysaNix;
 using System.Collections;
 using CPGraphic.Document.Settings;
 using CPGraphic.Style;
-using TortaTix.Enums;
 
 // classe que trata os objetos floating - objetos flutuantes
 
@@ -45,7 +44,7 @@ namespace  Bentley.topoGRAPH.ObjectCreation
         /// </summary>
         /// <param name="drawingSettings">a drawing setting</param>
         protected CPAttributes(CPDrawingSettings drawingSettings)
-            : base(ObjectType.CPAttributes, 1)
+            : base(ObjectType.Attribute, 1)
         {
             // This constructor leaves AttributeActive null, so GetHashCode, Equals and Complete
             // throw on an instance built this way.
@@ -60,7 +59,7 @@ namespace  Bentley.topoGRAPH.ObjectCreation
         /// <param name="bitArraySize">a bit array size</param>
         /// <param name="drawingSettings">a drawing setting</param>
         protected CPAttributes(AttributeType attributeType, int bitArraySize, CPDrawingSettings drawingSettings)
-            : base(ObjectType.CPAttributes, 1)
+            : base(ObjectType.Attribute, 1)
         {
             AttributeType = attributeType;
             DrawingSettings = drawingSettings;
@@ -76,7 +75,7 @@ namespace  Bentley.topoGRAPH.ObjectCreation
         /// <param name="attribute">a specific attribute</param>
         /// <param name="drawingSettings">a drawing setting</param>
         protected CPAttributes(CPAttributes attribute, CPDrawingSettings drawingSettings = null)
-            : base(ObjectType.CPAttributes, 1)
+            : base(ObjectType.Attribute, 1)
         {
             AttributeType = attribute.AttributeType;
             if (drawingSettings != null)            

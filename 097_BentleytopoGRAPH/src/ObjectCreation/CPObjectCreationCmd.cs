@@ -7,13 +7,10 @@ using System.Linq;
 using System.Windows.Forms;
 using Bentley.Interop.MicroStationDGN;
 using SysaNix;
-using CPEngineControl.Enums;
 using TortaTix.BasicObjects;
 using TortaTix.Point;
 using CPGraphic.Document;
 using CPGraphic.Document.Settings;
-using CPGraphic.EngineControl;
-using CPGraphic.Object;
 using CPGraphic.Style;
 
 using Bentley.MicroStation;
@@ -26,12 +23,8 @@ using ITGModel = Bentley.topoGRAPH.Core.ITGModel;
 using TGXAttribute = Bentley.topoGRAPH.Core.TGXAttribute;
 using Bentley.topoGRAPH.Core;
 using Bentley.topoGRAPH.Support;
-using SysaNix.PopUp;
-using TortaTix.Curve;
-using Bentley.topoGRAPH.TransitionCurve;
-using Bentley.topoGRAPH.TCD;
 using TortaTix.General;
-using TortaTix.Utils;
+using Utilities = Bentley.MicroStation.InteropServices.Utilities;
 #endregion
 
 namespace  Bentley.topoGRAPH.ObjectCreation
@@ -164,7 +157,7 @@ namespace  Bentley.topoGRAPH.ObjectCreation
                 CPGrScale geomGrScale = new CPGrScale(pCPPt);
 
                 ITGModel CurrentModel = TGApplicationBase.GetInstanceAs<TGApplication>().ModelManager.FindModel(CurrentDrawingDoc.Name);
-                CPStyleGraphicScaleStyle scaleStyle = (CPStyleGraphicScaleStyle)CurrentDrawingDoc.Settings.DrawingSettings.StyleCollection.GetCurrentStyle(StyleType.CPStyleGraphicScaleStyle);
+                CPStyleGraphicScaleStyle scaleStyle = (CPStyleGraphicScaleStyle)CurrentDrawingDoc.Settings.DrawingSettings.StyleCollection.GetCurrentStyle(StyleType.GraphicScaleStyle);
                 CPTGGrScale scale = new CPTGGrScale(CurrentDrawingDoc, geomGrScale, scaleStyle.Width, scaleStyle.Height, scaleStyle.Name, scaleStyle.LineElementTemplate, scaleStyle.LabelTextStyleName);
                 List<Element> Scale_el = scale.DrawScale();
                 
@@ -245,7 +238,7 @@ namespace  Bentley.topoGRAPH.ObjectCreation
                 {
                     TortaTix.BasicObjects.CPTable geomTable = new TortaTix.BasicObjects.CPTable((DataSet)null, referencePoint);
 
-                    CPStyleTable tableStyle = (CPStyleTable)CurrentDrawingDoc.Settings.DrawingSettings.StyleCollection.GetCurrentStyle(StyleType.CPStyleTable);
+                    CPStyleTable tableStyle = (CPStyleTable)CurrentDrawingDoc.Settings.DrawingSettings.StyleCollection.GetCurrentStyle(StyleType.Table);
                     DlgInsertTGTable dlgTab = new DlgInsertTGTable(geomTable, tableStyle);
                     // The table is created only if the dialog is confirmed, and it uses the
                     // dialog's GeomTable.
@@ -336,7 +329,7 @@ namespace  Bentley.topoGRAPH.ObjectCreation
             if (CurrentDrawingDoc != null)
             {
                 ITGModel CurrentModel = TGApplicationBase.GetInstanceAs<TGApplication>().ModelManager.FindModel(CurrentDrawingDoc.Name);
-                CPStyleRampStyle rampStyle = (CPStyleRampStyle)CurrentDrawingDoc.Settings.DrawingSettings.StyleCollection.GetCurrentStyle(StyleType.CPStyleRampStyle);
+                CPStyleRampStyle rampStyle = (CPStyleRampStyle)CurrentDrawingDoc.Settings.DrawingSettings.StyleCollection.GetCurrentStyle(StyleType.RampStyle);
                 TortaTix.BasicObjects.CPRamp geomRamp = new TortaTix.BasicObjects.CPRamp();
 
                 CPTGRamp ramp = new CPTGRamp(CurrentDrawingDoc, geomRamp, RampHeader, RampFooter,
@@ -396,7 +389,7 @@ namespace  Bentley.topoGRAPH.ObjectCreation
             if (CurrentDrawingDoc != null)
             {
                 ITGModel CurrentModel = TGApplicationBase.GetInstanceAs<TGApplication>().ModelManager.FindModel(CurrentDrawingDoc.Name);
-                CPStyleTableStyle tableStyle = (CPStyleTableStyle)CurrentDrawingDoc.Settings.DrawingSettings.StyleCollection.GetCurrentStyle(StyleType.CPStyleTableStyle);
+                CPStyleTableStyle tableStyle = (CPStyleTableStyle)CurrentDrawingDoc.Settings.DrawingSettings.StyleCollection.GetCurrentStyle(StyleType.TableStyle);
 
                 CPTGTable table = new CPTGTable(CurrentDrawingDoc, geomTable, tableStyle.ShowGrid, 
                                                 tableStyle.ShowColumnTitle, tableStyle.TopMargin, tableStyle.BottomMargin, 
@@ -441,7 +434,7 @@ namespace  Bentley.topoGRAPH.ObjectCreation
             // Unlike CreateTable and CreateRamp, this has no null check on CurrentDrawingDoc;
             // DataPoint checks it before calling.
             ITGModel CurrentModel = TGApplicationBase.GetInstanceAs<TGApplication>().ModelManager.FindModel(CurrentDrawingDoc.Name);
-            CPStyleGraphicScaleStyle scaleStyle = (CPStyleGraphicScaleStyle)CurrentDrawingDoc.Settings.DrawingSettings.StyleCollection.GetCurrentStyle(StyleType.CPStyleGraphicScaleStyle);
+            CPStyleGraphicScaleStyle scaleStyle = (CPStyleGraphicScaleStyle)CurrentDrawingDoc.Settings.DrawingSettings.StyleCollection.GetCurrentStyle(StyleType.GraphicScaleStyle);
             CPTGGrScale scale = new CPTGGrScale(CurrentDrawingDoc, geomGrScale, scaleStyle.Width, scaleStyle.Height, scaleStyle.Name, scaleStyle.LineElementTemplate, scaleStyle.LabelTextStyleName);
             
             Point3d origin = m_App.Point3dFromXYZ(geomGrScale.PtOrigin.X, geomGrScale.PtOrigin.Y, geomGrScale.PtOrigin.Z);
@@ -485,7 +478,7 @@ namespace  Bentley.topoGRAPH.ObjectCreation
             TortaTix.BasicObjects.CPSheet geomSheet = new TortaTix.BasicObjects.CPSheet();
 
             ITGModel CurrentModel = TGApplicationBase.GetInstanceAs<TGApplication>().ModelManager.FindModel(CurrentDrawingDoc.Name);
-            CPStyleSheetStyle sheetStyle = (CPStyleSheetStyle)CurrentDrawingDoc.Settings.DrawingSettings.StyleCollection.GetCurrentStyle(StyleType.CPStyleSheetStyle);
+            CPStyleSheetStyle sheetStyle = (CPStyleSheetStyle)CurrentDrawingDoc.Settings.DrawingSettings.StyleCollection.GetCurrentStyle(StyleType.SheetStyle);
 
             // The rotation is pi/2 minus the corner-to-cursor direction, e.g. a cursor straight
             // east of the corner (angle 0) gives pi/2.
@@ -506,7 +499,7 @@ namespace  Bentley.topoGRAPH.ObjectCreation
         private void CreateGraphicSheet(TortaTix.BasicObjects.CPSheet geomSheet, Point3d apt)
         {
             ITGModel CurrentModel = TGApplicationBase.GetInstanceAs<TGApplication>().ModelManager.FindModel(CurrentDrawingDoc.Name);
-            CPStyleSheetStyle sheetStyle = (CPStyleSheetStyle)CurrentDrawingDoc.Settings.DrawingSettings.StyleCollection.GetCurrentStyle(StyleType.CPStyleSheetStyle);
+            CPStyleSheetStyle sheetStyle = (CPStyleSheetStyle)CurrentDrawingDoc.Settings.DrawingSettings.StyleCollection.GetCurrentStyle(StyleType.SheetStyle);
             
             CPTGSheet sheet = new CPTGSheet(CurrentDrawingDoc, geomSheet, Math.PI/2 - CachedAngleTo(apt.X, apt.Y).Radian, sheetStyle.MeshType, sheetStyle.MeshCrossSize, sheetStyle.ShowMesh,
                                    sheetStyle.ShowTop, sheetStyle.ShowBottom, sheetStyle.ShowLeft, sheetStyle.ShowRight, sheetStyle.HorizontalLabel,

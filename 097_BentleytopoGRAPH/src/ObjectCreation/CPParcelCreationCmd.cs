@@ -136,13 +136,13 @@ namespace Bentley.topoGRAPH.ObjectCreation
                     var objType = TGUtilities.GetTGObjectType(CurrentDrawingDoc, pel);
                     if (objType == GraphType.Parcel)
                     {
-                        CPUserMessage.Show(TGObjectCreationStrings.IsAlreadyParcel, MessageType.Info);
+                        CPUserMessage.Show(TGObjectCreationStrings.IsAlreadyParcel, MessageType.Message);
                         return;
                     }
                 }
                 if (pel.IsArcElement() == false && pel.IsLineElement() == false)
                 {
-                    CPUserMessage.Show(TGObjectCreationStrings.ArcsAndLinesOnly, MessageType.Info);
+                    CPUserMessage.Show(TGObjectCreationStrings.ArcsAndLinesOnly, MessageType.Message);
                     return;
                 }
             }
@@ -214,7 +214,7 @@ namespace Bentley.topoGRAPH.ObjectCreation
 
                     if (!foundInvalidElement)
                     {
-                        CPUserMessage.Show(TGObjectCreationStrings.SequenceIsInvalid1, MessageType.Info);
+                        CPUserMessage.Show(TGObjectCreationStrings.SequenceIsInvalid1, MessageType.Message);
                         return;
                     }
 
@@ -395,7 +395,7 @@ namespace Bentley.topoGRAPH.ObjectCreation
 
                 // Parcels are stored clockwise. A counterclockwise sequence is flipped before the
                 // boundaries, area and perimeter are derived from it.
-                if (parcel.Parcel.Sense == ParcelSense.Counterclockwise)
+                if (parcel.Parcel.Sense == ParcelSense.CounterClockwise)
                 {
                     parcel.ChangeTgParcelSense();
                 }

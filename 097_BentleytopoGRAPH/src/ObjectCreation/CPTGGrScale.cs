@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Bentley.ECObjects.Instance;
 using Bentley.Interop.MicroStationDGN;
 using Bentley.MicroStation.InteropServices;
-using Bentley.topoGRAPH.Core.Diagnostics.Exceptions;
 
 using Bentley.topoGRAPH.Core;
 
@@ -37,7 +36,7 @@ namespace Bentley.topoGRAPH.ObjectCreation
         {
             get
             {
-                return (CPStyleGraphicScaleStyle)AppCfg.Instance.CurrentProjectDoc.DefaultDrawingDoc.GetStyle(StyleType.Graphic_Scale, StyleName);
+                return (CPStyleGraphicScaleStyle)AppCfg.Instance.CurrentProjectDoc.DefaultDrawingDoc.GetStyle(StyleType.GraphicScale, StyleName);
             }
         }
         #endregion

@@ -17,6 +17,7 @@ using Element = Bentley.Interop.MicroStationDGN.Element;
 using TextStyle = Bentley.Interop.MicroStationDGN.TextStyle;
 using Level = Bentley.Interop.MicroStationDGN.Level;
 using MSElement = Bentley.Internal.MicroStation.Elements.Element;
+using Utilities = Bentley.MicroStation.InteropServices.Utilities;
 
 namespace Bentley.topoGRAPH.ObjectCreation
 {
@@ -24,7 +25,7 @@ namespace Bentley.topoGRAPH.ObjectCreation
     {
         public ulong ElementId { get; set; }
         public string StyleName { get; set; }
-        public virtual topoGRAPH_CONSTRUCTIONDATATYPE ConstructionDataType => topoGRAPH_CONSTRUCTIONDATATYPE.topoGRAPH_CONSTRUCTIONDATATYPE_NONE;
+        public virtual topoGRAPH_CONSTRUCTIONDATATYPE ConstructionDataType => topoGRAPH_CONSTRUCTIONDATATYPE.Unknown;
 
         /// <summary>
         /// Scale factor used by PaperToWorld, taken from the model's annotation scale on every
@@ -46,7 +47,7 @@ namespace Bentley.topoGRAPH.ObjectCreation
         /// <param name="styleName">Style name as defined in CPGraphDefs.Xml file.</param>
         /// <param name="graphDoc">CpGraphDoc object for this element.</param>
         protected CPTGMicrostationObject(string styleName, CPGraphic.Document.CPGraphDoc graphDoc)
-            : base(SysaNix.ObjectType.OT_NONE, 1)
+            : base(SysaNix.ObjectType.Undefined, 1)
         {
             // With a null graphDoc nothing is set: StyleName, DrawingDoc, Model and LevelName stay
             // null, and CurrentScale would then throw on Model.
@@ -62,7 +63,7 @@ namespace Bentley.topoGRAPH.ObjectCreation
         }
 
         protected CPTGMicrostationObject()
-            : base(SysaNix.ObjectType.OT_NONE, 1)
+            : base(SysaNix.ObjectType.Undefined, 1)
         {
             StyleName = "";
             DrawingDoc = null;

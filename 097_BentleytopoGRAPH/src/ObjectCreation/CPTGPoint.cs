@@ -6,7 +6,6 @@ using TortaTix;
 using Bentley.topoGRAPH.Core;
 using CPGraphic;
 using CPGraphic.Document;
-using Bentley.topoGRAPH.ECViewer;
 using Bentley.topoGRAPH.Support;
 
 using TG = TortaTix.Point.CPPoint3D;
@@ -21,11 +20,8 @@ using CPGraphic.Style;
 using Bentley.ECObjects.Schema;
 using System.Threading;
 using System.Globalization;
-using Bentley.topoGRAPH.Mdl.Utilities;
 using System.IO;
-using CPConverter;
 using Bentley.MicroStation.Elements;
-using Bentley.topoGRAPH.Mdl.Command.Utilities;
 
 namespace Bentley.topoGRAPH.ObjectCreation
 {
@@ -40,7 +36,7 @@ namespace Bentley.topoGRAPH.ObjectCreation
         {
             get
             {
-                return topoGRAPH_CONSTRUCTIONDATATYPE.TOPOGRAPH_COGO_POINT;
+                return topoGRAPH_CONSTRUCTIONDATATYPE.Point;
             }
         }
         /// <summary>
@@ -52,7 +48,7 @@ namespace Bentley.topoGRAPH.ObjectCreation
             {
                 // The style is looked up by StyleName in the project's default drawing document on
                 // every access, so it follows changes to StyleName.
-                return (CPStylePointStyle)AppCfg.Instance.CurrentProjectDoc.DefaultDrawingDoc.GetStyle(StyleType.eSTY_POINTSTYLE, StyleName); ;
+                return (CPStylePointStyle)AppCfg.Instance.CurrentProjectDoc.DefaultDrawingDoc.GetStyle(StyleType.PointStyle, StyleName); ;
             }
         }
         /// <summary>
@@ -240,7 +236,7 @@ namespace Bentley.topoGRAPH.ObjectCreation
         {
             IList<CPTGPoint> points = new List<CPTGPoint>();
             //get element ids
-            IList<ulong> ids = model.Elements.GetElementsWithConstructionData(topoGRAPH_CONSTRUCTIONDATATYPE.TOPOGRAPH_COGO_POINT);
+            IList<ulong> ids = model.Elements.GetElementsWithConstructionData(topoGRAPH_CONSTRUCTIONDATATYPE.Point);
             byte[] data;
             CPTGPoint p;
             foreach (ulong id in ids)
@@ -619,6 +615,130 @@ namespace Bentley.topoGRAPH.ObjectCreation
             changeSet.Add(instance, ChangeSetElementState.Modified);
             service.CommitChangeSet(model.ECConnection, changeSet);
             UpdateIfECPropertyChanged(instance, model);
+        }
+
+        /// <summary>
+        /// Takes a moved symbol cell's origin (units of resolution) as the point's position. True when it moved.
+        /// </summary>
+        public bool UpdateCellIfChanged(Bentley.Internal.MicroStation.Elements.Cell cellElement, ITGModel model)
+        {
+            var modelReference = model.GetModelReference().GetInteropModelReference();
+            CPPoint3D origin = new CPPoint3D(cellElement.Origin.X / modelReference.UORsPerMasterUnit,
+                cellElement.Origin.Y / modelReference.UORsPerMasterUnit, cellElement.Origin.Z / modelReference.UORsPerMasterUnit);
+            if (origin.X != GeomPoint.Origin.X || origin.Y != GeomPoint.Origin.Y || origin.Z != GeomPoint.Origin.Z)
+            {
+                GeomPoint.Origin.X = origin.X;
+                GeomPoint.Origin.Y = origin.Y;
+                GeomPoint.Origin.Z = origin.Z;
+                return true;
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Takes an edited label of the point back: the name's and the description's text, and, unless the label only
+        /// moved because the annotation scale changed, its offset from the point (in paper units). True when one changed.
+        /// </summary>
+        public bool UpdateTextsIfChanged(Bentley.Internal.MicroStation.Elements.Text textElement, ITGModel model, bool modifyFromScaleChange)
+        {
+            ulong id = (ulong)textElement.ElementID;
+            bool changed = false;
+            double dx = 0, dy = 0;
+            if (!modifyFromScaleChange && textElement.Points.Count > 0 && CurrentScale != 0)
+            {
+                double uors = model.GetModelReference().GetInteropModelReference().UORsPerMasterUnit;
+                dx = (textElement.Points[0].X / uors - GeomPoint.Origin.X) / CurrentScale;
+                dy = (textElement.Points[0].Y / uors - GeomPoint.Origin.Y) / CurrentScale;
+            }
+            if (id == NameElementId)
+            {
+                if (textElement.TextString != NameText) { NameText = textElement.TextString; changed = true; }
+                if (!modifyFromScaleChange && (dx != NameHorizontalDisplacement || dy != NameVerticalDisplacement))
+                {
+                    NameHorizontalDisplacement = dx;
+                    NameVerticalDisplacement = dy;
+                    changed = true;
+                }
+            }
+            else if (id == DescriptionElementId)
+            {
+                if (textElement.TextString != DescriptionText) { DescriptionText = textElement.TextString; changed = true; }
+                if (!modifyFromScaleChange && (dx != DescriptionHorizontalDisplacement || dy != DescriptionVerticalDisplacement))
+                {
+                    DescriptionHorizontalDisplacement = dx;
+                    DescriptionVerticalDisplacement = dy;
+                    changed = true;
+                }
+            }
+            else if (id == ElevationElementId)
+            {
+                if (!modifyFromScaleChange && (dx != ElevationHorizontalDisplacement || dy != ElevationVerticalDisplacement))
+                {
+                    ElevationHorizontalDisplacement = dx;
+                    ElevationVerticalDisplacement = dy;
+                    changed = true;
+                }
+            }
+            return changed;
+        }
+
+        /// <summary>
+        /// Takes the point's display properties back from its EC instance (as UpdateFromStyle writes them); when one
+        /// differs from the point's, the point's parts are shown or hidden again. True when something changed.
+        /// </summary>
+        public bool UpdateIfECPropertyChanged(IECInstance instance, ITGModel model)
+        {
+            bool changed = false;
+            ShowSymbol = ReadEC(instance, "ShowSymbol", ShowSymbol, ref changed);
+            CellName = ReadEC(instance, "SymbolShape", CellName, ref changed);
+            SymbolRotation = ReadEC(instance, "SymbolRotation", SymbolRotation, ref changed);
+            SymbolScale = ReadEC(instance, "SymbolScale", SymbolScale, ref changed);
+            int color = ReadEC(instance, "SymbolColor", SymbolColor.ToArgb(), ref changed);
+            SymbolColor = Color.FromArgb(color);
+            ShowName = ReadEC(instance, "ShowName", ShowName, ref changed);
+            NameHorizontalDisplacement = ReadEC(instance, "NameHorizontalDisplacement", NameHorizontalDisplacement, ref changed);
+            NameVerticalDisplacement = ReadEC(instance, "NameVerticalDisplacement", NameVerticalDisplacement, ref changed);
+            NameTextStyleName = ReadEC(instance, "NameStyle", NameTextStyleName, ref changed);
+            ShowDescription = ReadEC(instance, "ShowDescription", ShowDescription, ref changed);
+            DescriptionHorizontalDisplacement = ReadEC(instance, "DescriptionHorizontalDisplacement", DescriptionHorizontalDisplacement, ref changed);
+            DescriptionVerticalDisplacement = ReadEC(instance, "DescriptionVerticalDisplacement", DescriptionVerticalDisplacement, ref changed);
+            DescriptionTextStyleName = ReadEC(instance, "DescriptionStyle", DescriptionTextStyleName, ref changed);
+            ShowElevation = ReadEC(instance, "ShowElevation", ShowElevation, ref changed);
+            ElevationHorizontalDisplacement = ReadEC(instance, "ElevationHorizontalDisplacement", ElevationHorizontalDisplacement, ref changed);
+            ElevationVerticalDisplacement = ReadEC(instance, "ElevationVerticalDisplacement", ElevationVerticalDisplacement, ref changed);
+            ElevationDecimals = ReadEC(instance, "ElevationDecimalPlaces", ElevationDecimals, ref changed);
+            ElevationSeparator = ReadEC(instance, "ElevationSeparator", ElevationSeparator, ref changed);
+            ElevationTextStyleName = ReadEC(instance, "ElevationStyle", ElevationTextStyleName, ref changed);
+            if (changed && model != null)
+            {
+                SetElementsVisibility(model.GetModelReference().DgnModelRefIntPtr);
+            }
+            return changed;
+        }
+
+        /// <summary>The property's text read as the current value's type; the current value when it is absent or unreadable.</summary>
+        private static T ReadEC<T>(IECInstance instance, string accessString, T current, ref bool changed)
+        {
+            IECPropertyValue value = instance.GetPropertyValue(accessString);
+            if (value == null || value.IsNull)
+            {
+                return current;
+            }
+            string text = value.StringValue;
+            object read;
+            try
+            {
+                read = typeof(T) == typeof(string) ? text : Convert.ChangeType(text, typeof(T), CultureInfo.InvariantCulture);
+            }
+            catch (FormatException)
+            {
+                return current;
+            }
+            if (!Equals(read, current))
+            {
+                changed = true;
+            }
+            return (T)read;
         }
 
    

@@ -6,20 +6,17 @@ using TortaTix;
 using TortaTix.Point;
 using SysaNix;
 using System.IO;
-using TGSupport;
 using Bentley.Interop.MicroStationDGN;
-using CPEngineControl.Document;
 using CPGraphic.Document;
 using CPGraphic.Style;
 using Bentley.topoGRAPH.Core;
-using Bentley.topoGRAPH.CommandCollection;
-using CPConverter.Conversion;
 using TortaTix.General;
 using TortaTix.BasicObjects;
 using Bentley.EC.Persistence;
 using Bentley.MicroStation;
 using Bentley.MicroStation.InteropServices;
 using Bentley.ECObjects.Instance;
+using Utilities = Bentley.MicroStation.InteropServices.Utilities;
 
 namespace Bentley.topoGRAPH.ObjectCreation
 {
@@ -35,12 +32,12 @@ namespace Bentley.topoGRAPH.ObjectCreation
 
     public override topoGRAPH_CONSTRUCTIONDATATYPE ConstructionDataType
     {
-      get { return topoGRAPH_CONSTRUCTIONDATATYPE.CT_RAMP; }
+      get { return topoGRAPH_CONSTRUCTIONDATATYPE.Ramp; }
     }
 
     private CPStyleRampStyle RampStyle
     {
-      get { return AppCfg.Instance.CurrentProjectDoc.DefaultDrawingDoc.GetStyle(StyleType.RAMP, StyleName) as CPStyleRampStyle; }
+      get { return AppCfg.Instance.CurrentProjectDoc.DefaultDrawingDoc.GetStyle(StyleType.Ramp, StyleName) as CPStyleRampStyle; }
     }
 
     public CPRamp GeomRamp { get; set; }
@@ -120,7 +117,7 @@ namespace Bentley.topoGRAPH.ObjectCreation
       // In TOPFILLED ramps the header elements drive tick placement. In every other type the roles
       // swap: the footer becomes the head manager and the header becomes the footer manager, so
       // ticks always start from the upper edge of the slope.
-      if (RampType == GeomRampType.TOPFILLED)
+      if (RampType == GeomRampType.Head)
       {
         if (HeaderElements != null && HeaderElements.Count > 0)
         {
@@ -206,7 +203,7 @@ namespace Bentley.topoGRAPH.ObjectCreation
       StyleName = instance.GetPropertyValue("Style").StringValue;
       // RampStyle resolves the style by the StyleName that was just assigned, so this must come
       // after the line above.
-      RampType = RampStyle.RampType;
+      RampType = (GeomRampType)RampStyle.RampType;
       MinorTracePercent = RampStyle.MinorTracePercent;
       MajorTracePercent = RampStyle.MajorTracePercent;
       Distance = RampStyle.Distance;
@@ -457,7 +454,7 @@ namespace Bentley.topoGRAPH.ObjectCreation
         {
           // TOPFILLED ticks grow from the head point; the other types keep the part near the foot
           // end, e.g. at 40% the last 40% of the line.
-          if (RampType == GeomRampType.TOPFILLED)
+          if (RampType == GeomRampType.Head)
           {
             length = diffAzimuth * dist * MinorTracePercent / 100;
             newLine = Utilities.ComApp.CreateLineElement2(null, line.StartPoint, line.PointAtDistance(length));
@@ -474,7 +471,7 @@ namespace Bentley.topoGRAPH.ObjectCreation
           // non-TOPFILLED types the line is reversed so its start lies at the foot.
           if (MajorTracePercent < 100.0)
           {
-            if (RampType == GeomRampType.TOPFILLED)
+            if (RampType == GeomRampType.Head)
             {
               length = diffAzimuth * dist * MajorTracePercent / 100;
               newLine = Utilities.ComApp.CreateLineElement2(null, line.StartPoint, line.PointAtDistance(length));
@@ -487,7 +484,7 @@ namespace Bentley.topoGRAPH.ObjectCreation
           }
           else
           {
-            if (RampType == GeomRampType.TOPFILLED)
+            if (RampType == GeomRampType.Head)
             {
               newLine = Utilities.ComApp.CreateLineElement2(null, line.StartPoint, line.EndPoint);
             }

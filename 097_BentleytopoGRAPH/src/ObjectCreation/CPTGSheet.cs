@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using CPGraphic;
 using CPGraphic.Document;
-using TG;
 using TortaTix;
 using TortaTix.General;
 using TortaTix.Point;
-using Bentley.MicroStation.Extensions;
 using System.IO;
 using TortaTix.BasicObjects;
 using Bentley.Interop.MicroStationDGN;
@@ -20,6 +18,7 @@ using ECRelationshipInstance = Bentley.ECObjects.Instance.IECRelationshipInstanc
 using Bentley.EC.Persistence;
 using Bentley.topoGRAPH.Support;
 using Bentley.ECSystem;
+using Bentley.ECObjects.Instance;
 
 namespace Bentley.topoGRAPH.ObjectCreation
 {
@@ -56,7 +55,7 @@ namespace Bentley.topoGRAPH.ObjectCreation
         {
             get
             {
-                return topoGRAPH_CONSTRUCTIONDATATYPE.topoGRAPH_CONSTRUCTIONDATATYPE_SHEET;
+                return topoGRAPH_CONSTRUCTIONDATATYPE.Sheet;
             }
         }
 
@@ -68,7 +67,7 @@ namespace Bentley.topoGRAPH.ObjectCreation
         {
             get
             {
-                return (CPStyleSheetStyle)AppCfg.Instance.CurrentProjectDoc.DefaultDrawingDoc.GetStyle(StyleType.cpsSheet, StyleName);
+                return (CPStyleSheetStyle)AppCfg.Instance.CurrentProjectDoc.DefaultDrawingDoc.GetStyle(StyleType.Sheet, StyleName);
             }
         }
 
@@ -474,17 +473,17 @@ namespace Bentley.topoGRAPH.ObjectCreation
 
                 switch (MeshType)
                 {
-                    case SheetMeshType.TYPE_BORDER:
+                    case SheetMeshType.Border:
                         {
                             DrawGridTypeBorder(baseLn, false, ref sheetElementCollection);
                             break;
                         }
-                    case SheetMeshType.TYPE_SOLID_LINE:
+                    case SheetMeshType.Lines:
                         {
                             sheetElementCollection.Add(baseLn);
                             break;
                         }
-                    case SheetMeshType.TYPE_DOTTED_LINE:
+                    case SheetMeshType.Cross:
                         {
                             CrossGridLines.Add(baseLn);
                             break;
@@ -513,17 +512,17 @@ namespace Bentley.topoGRAPH.ObjectCreation
                 LineElement baseLn = CreateLine2(LineTemplateName, referintPoint, referintPoint1);
                 switch (MeshType)
                 {
-                    case SheetMeshType.TYPE_BORDER:
+                    case SheetMeshType.Border:
                         {
                             DrawGridTypeBorder(baseLn, true, ref sheetElementCollection);
                             break;
                         }
-                    case SheetMeshType.TYPE_SOLID_LINE:
+                    case SheetMeshType.Lines:
                         {
                             sheetElementCollection.Add(baseLn);
                             break;
                         }
-                    case SheetMeshType.TYPE_DOTTED_LINE:
+                    case SheetMeshType.Cross:
                         {
                             CrossGridLines.Add(baseLn);
                             break;
@@ -533,7 +532,7 @@ namespace Bentley.topoGRAPH.ObjectCreation
                 DrawAxesLabel(borderPolyline, referintPoint, referintPoint1, side1Index, side2Index, false, ref sheetElementCollection);
             }
             //Draw the "cross" grid
-            if (MeshType == SheetMeshType.TYPE_DOTTED_LINE)
+            if (MeshType == SheetMeshType.Cross)
             {
                 Point3d intersectionPoint = comApp.Point3dFromXYZ(double.PositiveInfinity, double.PositiveInfinity, 0);
                 foreach (LineElement ln1 in CrossGridLines)
@@ -959,49 +958,49 @@ namespace Bentley.topoGRAPH.ObjectCreation
                 {
                     if (sideIndex == TopIndex)
                     {
-                        if (orientaSheet == SheetQuadrant.sqSE) angInRet = anglePositive;
-                        else if (orientaSheet == SheetQuadrant.sqSW) angInRet = angleNegative;
+                        if (orientaSheet == SheetQuadrant.SE) angInRet = anglePositive;
+                        else if (orientaSheet == SheetQuadrant.SW) angInRet = angleNegative;
                     }
                     else if (sideIndex == RightIndex)
                     {
-                        if (orientaSheet == SheetQuadrant.sqNE || orientaSheet == SheetQuadrant.sqSE)
+                        if (orientaSheet == SheetQuadrant.NE || orientaSheet == SheetQuadrant.SE)
                         {
                             angInRet = angleNegative;
                         }
                     }
                     else if (sideIndex == BottomIndex)
                     {
-                        if (orientaSheet == SheetQuadrant.sqNE) angInRet = anglePositive;
-                        else if (orientaSheet == SheetQuadrant.sqNW) angInRet = angleNegative;
+                        if (orientaSheet == SheetQuadrant.NE) angInRet = anglePositive;
+                        else if (orientaSheet == SheetQuadrant.NW) angInRet = angleNegative;
                     }
                     else
                     {
-                        if (orientaSheet == SheetQuadrant.sqSW || orientaSheet == SheetQuadrant.sqNW) angInRet = anglePositive;
+                        if (orientaSheet == SheetQuadrant.SW || orientaSheet == SheetQuadrant.NW) angInRet = anglePositive;
                     }
                 }
                 else
                 {
                     if (sideIndex == TopIndex)
                     {
-                        if (orientaSheet == SheetQuadrant.sqNE) angInRet = angleNegative;
-                        else if (orientaSheet == SheetQuadrant.sqNW) angInRet = anglePositive;
+                        if (orientaSheet == SheetQuadrant.NE) angInRet = angleNegative;
+                        else if (orientaSheet == SheetQuadrant.NW) angInRet = anglePositive;
                     }
                     else
                     {
                         if (sideIndex == RightIndex)
                         {
-                            if (orientaSheet == SheetQuadrant.sqSW || orientaSheet == SheetQuadrant.sqNW) angInRet = angleNegative;
+                            if (orientaSheet == SheetQuadrant.SW || orientaSheet == SheetQuadrant.NW) angInRet = angleNegative;
                         }
                         else
                         {
                             if (sideIndex == BottomIndex)
                             {
-                                if (orientaSheet == SheetQuadrant.sqSE) angInRet = angleNegative;
-                                else if (orientaSheet == SheetQuadrant.sqSW) angInRet = anglePositive;
+                                if (orientaSheet == SheetQuadrant.SE) angInRet = angleNegative;
+                                else if (orientaSheet == SheetQuadrant.SW) angInRet = anglePositive;
                             }
                             else
                             {
-                                if (orientaSheet == SheetQuadrant.sqNE || orientaSheet == SheetQuadrant.sqSE) angInRet = anglePositive;
+                                if (orientaSheet == SheetQuadrant.NE || orientaSheet == SheetQuadrant.SE) angInRet = anglePositive;
                             }
                         }
                     }
@@ -1013,25 +1012,25 @@ namespace Bentley.topoGRAPH.ObjectCreation
                 {
                     if (sideIndex == TopIndex)
                     {
-                        if (orientaSheet == SheetQuadrant.sqSW) angInRet = anglePositive;
-                        else if (orientaSheet == SheetQuadrant.sqNW) angInRet = angleNegative;
+                        if (orientaSheet == SheetQuadrant.SW) angInRet = anglePositive;
+                        else if (orientaSheet == SheetQuadrant.NW) angInRet = angleNegative;
                     }
                     else
                     {
                         if (sideIndex == RightIndex)
                         {
-                            if (orientaSheet == SheetQuadrant.sqSE || orientaSheet == SheetQuadrant.sqSW) angInRet = angleNegative;
+                            if (orientaSheet == SheetQuadrant.SE || orientaSheet == SheetQuadrant.SW) angInRet = angleNegative;
                         }
                         else
                         {
                             if (sideIndex == BottomIndex)
                             {
-                                if (orientaSheet == SheetQuadrant.sqNE) angInRet = angleNegative;
-                                else if (orientaSheet == SheetQuadrant.sqSE) angInRet = anglePositive;
+                                if (orientaSheet == SheetQuadrant.NE) angInRet = angleNegative;
+                                else if (orientaSheet == SheetQuadrant.SE) angInRet = anglePositive;
                             }
                             else
                             {
-                                if (orientaSheet == SheetQuadrant.sqNE || orientaSheet == SheetQuadrant.sqNW) angInRet = anglePositive;
+                                if (orientaSheet == SheetQuadrant.NE || orientaSheet == SheetQuadrant.NW) angInRet = anglePositive;
                             }
                         }
                     }
@@ -1040,25 +1039,25 @@ namespace Bentley.topoGRAPH.ObjectCreation
                 {
                     if (sideIndex == TopIndex)
                     {
-                        if (orientaSheet == SheetQuadrant.sqNE) angInRet = anglePositive;
-                        else if (orientaSheet == SheetQuadrant.sqSE) angInRet = angleNegative;
+                        if (orientaSheet == SheetQuadrant.NE) angInRet = anglePositive;
+                        else if (orientaSheet == SheetQuadrant.SE) angInRet = angleNegative;
                     }
                     else
                     {
                         if (sideIndex == RightIndex)
                         {
-                            if (orientaSheet == SheetQuadrant.sqNE || orientaSheet == SheetQuadrant.sqNW) angInRet = angleNegative;
+                            if (orientaSheet == SheetQuadrant.NE || orientaSheet == SheetQuadrant.NW) angInRet = angleNegative;
                         }
                         else
                         {
                             if (sideIndex == BottomIndex)
                             {
-                                if (orientaSheet == SheetQuadrant.sqSW) angInRet = angleNegative;
-                                else if (orientaSheet == SheetQuadrant.sqNW) angInRet = anglePositive;
+                                if (orientaSheet == SheetQuadrant.SW) angInRet = angleNegative;
+                                else if (orientaSheet == SheetQuadrant.NW) angInRet = anglePositive;
                             }
                             else
                             {
-                                if (orientaSheet == SheetQuadrant.sqSE || orientaSheet == SheetQuadrant.sqSW) angInRet = anglePositive;
+                                if (orientaSheet == SheetQuadrant.SE || orientaSheet == SheetQuadrant.SW) angInRet = anglePositive;
                             }
                         }
                     }
@@ -1140,7 +1139,7 @@ namespace Bentley.topoGRAPH.ObjectCreation
             {
                 text1NecessarySpace = verticalDist1Internal + textWidth;
                 text2NecessarySpace = text2NecessarySpaceT + verticalDist2Internal;
-                if (sheeQuadrant == SheetQuadrant.sqNorth || sheeQuadrant == SheetQuadrant.sqNE)
+                if (sheeQuadrant == SheetQuadrant.N || sheeQuadrant == SheetQuadrant.NE)
                 {
                     textInitPositionP1.X = textInitPositionP1.X - horizontalDist1Internal;
                     textInitPositionP1.Y = textInitPositionP1.Y + verticalDist1Internal;
@@ -1150,7 +1149,7 @@ namespace Bentley.topoGRAPH.ObjectCreation
 
                     textAngle = Math.PI / 2.0;
                 }
-                else if (sheeQuadrant == SheetQuadrant.sqEast || sheeQuadrant == SheetQuadrant.sqSE)
+                else if (sheeQuadrant == SheetQuadrant.E || sheeQuadrant == SheetQuadrant.SE)
                 {
                     textInitPositionP1.X = textInitPositionP1.X + horizontalDist1Internal;
                     textInitPositionP1.Y = textInitPositionP1.Y + (verticalDist1Internal + textWidth);
@@ -1160,7 +1159,7 @@ namespace Bentley.topoGRAPH.ObjectCreation
 
                     textAngle = 1.5 * Math.PI;
                 }
-                else if (sheeQuadrant == SheetQuadrant.sqOutAxisNS_OpenSouthWest_ReferringSouth || sheeQuadrant == SheetQuadrant.sqSW)
+                else if (sheeQuadrant == SheetQuadrant.S || sheeQuadrant == SheetQuadrant.SW)
                 {
                     textInitPositionP1.X = textInitPositionP1.X + horizontalDist1Internal;
                     textInitPositionP1.Y = textInitPositionP1.Y + (verticalDist1Internal + textWidth);
@@ -1170,7 +1169,7 @@ namespace Bentley.topoGRAPH.ObjectCreation
 
                     textAngle = 1.5 * Math.PI;
                 }
-                else if (sheeQuadrant == SheetQuadrant.sqOutAxisEW_OpenNorthEast_ReferringNorth || sheeQuadrant == SheetQuadrant.sqNW)
+                else if (sheeQuadrant == SheetQuadrant.W || sheeQuadrant == SheetQuadrant.NW)
                 {
                     textInitPositionP1.X = textInitPositionP1.X - horizontalDist1Internal;
                     textInitPositionP1.Y = textInitPositionP1.Y + verticalDist1Internal;
@@ -1188,7 +1187,7 @@ namespace Bentley.topoGRAPH.ObjectCreation
                 text1NecessarySpace = horizontalDist1Internal + textWidth;
                 text2NecessarySpace = text2NecessarySpaceT + horizontalDist2Internal;
 
-                if (sheeQuadrant == SheetQuadrant.sqNorth || sheeQuadrant == SheetQuadrant.sqNE)
+                if (sheeQuadrant == SheetQuadrant.N || sheeQuadrant == SheetQuadrant.NE)
                 {
                     textInitPositionP1.X = textInitPositionP1.X + horizontalDist1Internal;
                     textInitPositionP1.Y = textInitPositionP1.Y + verticalDist1Internal;
@@ -1198,7 +1197,7 @@ namespace Bentley.topoGRAPH.ObjectCreation
 
                     textAngle = 0.0;
                 }
-                else if (sheeQuadrant == SheetQuadrant.sqEast || sheeQuadrant == SheetQuadrant.sqSE)
+                else if (sheeQuadrant == SheetQuadrant.E || sheeQuadrant == SheetQuadrant.SE)
                 {
                     textInitPositionP1.X = textInitPositionP1.X + horizontalDist1Internal;
                     textInitPositionP1.Y = textInitPositionP1.Y + verticalDist1Internal;
@@ -1208,7 +1207,7 @@ namespace Bentley.topoGRAPH.ObjectCreation
 
                     textAngle = 0.0;
                 }
-                else if (sheeQuadrant == SheetQuadrant.sqOutAxisNS_OpenSouthWest_ReferringSouth || sheeQuadrant == SheetQuadrant.sqSW)
+                else if (sheeQuadrant == SheetQuadrant.S || sheeQuadrant == SheetQuadrant.SW)
                 {
                     textInitPositionP1.X = textInitPositionP1.X + (horizontalDist1Internal + textWidth);
                     textInitPositionP1.Y = textInitPositionP1.Y - verticalDist1Internal;
@@ -1218,7 +1217,7 @@ namespace Bentley.topoGRAPH.ObjectCreation
 
                     textAngle = Math.PI / 2.0;
                 }
-                else if (sheeQuadrant == SheetQuadrant.sqOutAxisEW_OpenNorthEast_ReferringNorth || sheeQuadrant == SheetQuadrant.sqNW)
+                else if (sheeQuadrant == SheetQuadrant.W || sheeQuadrant == SheetQuadrant.NW)
                 {
                     textInitPositionP1.X = textInitPositionP1.X + (horizontalDist1Internal + textWidth);
                     textInitPositionP1.Y = textInitPositionP1.Y - verticalDist1Internal;
@@ -1243,34 +1242,34 @@ namespace Bentley.topoGRAPH.ObjectCreation
         {
             if (SheetRotation.Radian == 0.0 || SheetRotation.Radian == (Math.PI * 2.0))
             {
-                return SheetQuadrant.sqNorth;
+                return SheetQuadrant.N;
             }
             if (SheetRotation.Radian == (Math.PI * 0.5))
             {
-                return SheetQuadrant.sqEast;
+                return SheetQuadrant.E;
             }
             if (SheetRotation.Radian == Math.PI)
             {
-                return SheetQuadrant.sqOutAxisNS_OpenSouthWest_ReferringSouth;
+                return SheetQuadrant.S;
             }
             if (SheetRotation.Radian == (Math.PI * 1.5))
             {
-                return SheetQuadrant.sqOutAxisEW_OpenNorthEast_ReferringNorth;
+                return SheetQuadrant.W;
             }
             if (SheetRotation.Radian > 0.0 && SheetRotation.Radian < (Math.PI * 0.5))
             {
-                return SheetQuadrant.sqNE;
+                return SheetQuadrant.NE;
             }
             if (SheetRotation.Radian > (Math.PI * 0.5) && SheetRotation.Radian < Math.PI)
             {
-                return SheetQuadrant.sqSE;
+                return SheetQuadrant.SE;
             }
             if (SheetRotation.Radian > Math.PI && SheetRotation.Radian < (Math.PI * 1.5))
             {
-                return SheetQuadrant.sqSW;
+                return SheetQuadrant.SW;
             }
 
-            return SheetQuadrant.sqNW;
+            return SheetQuadrant.NW;
         }//GetSheetQuadrant
         /// <summary>
         /// deserialize

@@ -23,7 +23,7 @@ namespace Bentley.topoGRAPH.ObjectCreation
         {
             get
             {
-                return Core.topoGRAPH_CONSTRUCTIONDATATYPE.TABLE;
+                return Core.topoGRAPH_CONSTRUCTIONDATATYPE.Table;
             }
         }
         /// <summary>
@@ -34,7 +34,7 @@ namespace Bentley.topoGRAPH.ObjectCreation
         {
             get
             {
-                return (CPGraphic.Style.CPStyleTableStyle)AppCfg.Instance.CurrentProjectDoc.DefaultDrawingDoc.GetStyle(CPGraphic.Style.StyleType.TABLESTYLE,
+                return (CPGraphic.Style.CPStyleTableStyle)AppCfg.Instance.CurrentProjectDoc.DefaultDrawingDoc.GetStyle(CPGraphic.Style.StyleType.TableStyle,
                     StyleName);
             }
         }
@@ -215,7 +215,7 @@ namespace Bentley.topoGRAPH.ObjectCreation
 
             Bentley.EC.Persistence.PersistenceService service = (Bentley.EC.Persistence.PersistenceService)Bentley.EC.Persistence.PersistenceServiceFactory.GetService();
             Bentley.EC.Persistence.ChangeSet changeSetUpdateDatabase = new Bentley.EC.Persistence.ChangeSet();
-            changeSetUpdateDatabase.Add(instance, Bentley.EC.Persistence.ChangeSetElementState.Updated);
+            changeSetUpdateDatabase.Add(instance, Bentley.EC.Persistence.ChangeSetElementState.Modified);
             service.CommitChangeSet(model.ECConnection, changeSetUpdateDatabase);
         }
 
@@ -227,11 +227,11 @@ namespace Bentley.topoGRAPH.ObjectCreation
         {
             switch (value)
             {
-                case  0: return CPGraphic.Attribute.GraphLabelHorizAlignment.CENTER;
-                case  1: return CPGraphic.Attribute.GraphLabelHorizAlignment.CENTER;
-                case  2: return CPGraphic.Attribute.GraphLabelHorizAlignment.LEFT;
-                case  3: return CPGraphic.Attribute.GraphLabelHorizAlignment.RIGHT;
-                default: return CPGraphic.Attribute.GraphLabelHorizAlignment.CENTER;
+                case  0: return CPGraphic.Attribute.GraphLabelHorizAlignment.Center;
+                case  1: return CPGraphic.Attribute.GraphLabelHorizAlignment.Center;
+                case  2: return CPGraphic.Attribute.GraphLabelHorizAlignment.Left;
+                case  3: return CPGraphic.Attribute.GraphLabelHorizAlignment.Right;
+                default: return CPGraphic.Attribute.GraphLabelHorizAlignment.Center;
             }
         }
 
@@ -242,9 +242,9 @@ namespace Bentley.topoGRAPH.ObjectCreation
         {
             switch (value)
             {
-                case 1:  return CPGraphic.ColumnPropertiesType.DECIMAL;
-                case 2:  return CPGraphic.ColumnPropertiesType.CALENDAR;
-                default: return CPGraphic.ColumnPropertiesType.FIELD;
+                case 1:  return CPGraphic.ColumnPropertiesType.Number;
+                case 2:  return CPGraphic.ColumnPropertiesType.Text;
+                default: return CPGraphic.ColumnPropertiesType.Text;
             }
         }
 
@@ -255,9 +255,9 @@ namespace Bentley.topoGRAPH.ObjectCreation
         {
             switch (value)
             {
-                case 0:  return  CPGraphic.ColumnAngleUnit.DEGREES;
-                case 1:  return  CPGraphic.ColumnAngleUnit.RADIANS;
-                default: return CPGraphic.ColumnAngleUnit.DEGREES;
+                case 0:  return  CPGraphic.ColumnAngleUnit.Degrees;
+                case 1:  return  CPGraphic.ColumnAngleUnit.Grades;
+                default: return CPGraphic.ColumnAngleUnit.Degrees;
             }
         }
 
@@ -347,6 +347,56 @@ namespace Bentley.topoGRAPH.ObjectCreation
         /// The read order must match SerializeOut field for field. For Version below 1 nothing
         /// beyond the base data is read, and the table fields stay unset.
         /// </summary>
+        /// <summary>
+        /// One cell of the table: its text, placed by the column's alignment between the left and right margins and
+        /// above the bottom margin, and, when the grid shows, the cell's frame. The elements go to the collection.
+        /// </summary>
+        private void DrawCell(Point3d tableOrigin, Point3d cellOrigin, string text, double width,
+            CPGraphic.Attribute.GraphLabelHorizAlignment alignment, List<Element> graphObjectsCollection)
+        {
+            double cellHeight = heightWorld + topMarginWorld + buttonMarginWorld;
+            Point3d textPosition = cellOrigin;
+            textPosition.Y += buttonMarginWorld;
+            MsdTextJustification justification;
+            switch (alignment)
+            {
+                case CPGraphic.Attribute.GraphLabelHorizAlignment.Left:
+                    textPosition.X += leftMarginWorld;
+                    justification = MsdTextJustification.msdTextJustificationLeftBottom;
+                    break;
+                case CPGraphic.Attribute.GraphLabelHorizAlignment.Right:
+                    textPosition.X += width - rightMarginWorld;
+                    justification = MsdTextJustification.msdTextJustificationRightBottom;
+                    break;
+                default:
+                    textPosition.X += width / 2;
+                    justification = MsdTextJustification.msdTextJustificationCenterBottom;
+                    break;
+            }
+            TextStyle textStyle = TextStyleHelper.GetTextStyle(comApp.ActiveDesignFile, TextStyleName);
+            if (textStyle != null)
+            {
+                TextElement textElement = CreateTextElementWithTextStyle(text, textStyle, textPosition, 0.0, justification);
+                textElement.TextStyle.Height = heightWorld;
+                textElement.TextStyle.Width = heightWorld;
+                graphObjectsCollection.Add(textElement);
+            }
+            else
+            {
+                graphObjectsCollection.Add(CreateTextElement(text, textPosition, 0.0));
+            }
+            if (ShowGrid)
+            {
+                Point3d[] frame = new Point3d[5];
+                frame[0] = cellOrigin;
+                frame[1] = comApp.Point3dFromXYZ(cellOrigin.X + width, cellOrigin.Y, cellOrigin.Z);
+                frame[2] = comApp.Point3dFromXYZ(cellOrigin.X + width, cellOrigin.Y + cellHeight, cellOrigin.Z);
+                frame[3] = comApp.Point3dFromXYZ(cellOrigin.X, cellOrigin.Y + cellHeight, cellOrigin.Z);
+                frame[4] = cellOrigin;
+                graphObjectsCollection.Add(CreateLine1(LineTemplateName, frame));
+            }
+        }
+
         public override void SerializeIn(BinaryReader binStream)
         {
             base.SerializeIn(binStream);

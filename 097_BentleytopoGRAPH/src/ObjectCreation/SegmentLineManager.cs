@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Bentley.Interop.MicroStationDGN;
 using Bentley.MicroStation.InteropServices;
-using Bentley.Interop.MicroStationDGN.Geometry;
 using System.Collections.ObjectModel;
 
 namespace Bentley.topoGRAPH.ObjectCreation

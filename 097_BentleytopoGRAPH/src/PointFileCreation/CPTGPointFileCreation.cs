@@ -2,13 +2,10 @@ using System;
 using System.Collections.Generic;
 using Bentley.MicroStation;
 using Bentley.MicroStation.InteropServices;
-using TortaTix.Space;
 using TortaTix.Surveying;
 using CPGraphic;
 using CPGraphic.Document;
 using CPGraphic.Document.Settings;
-using CPGraphic.Drawing;
-using CPGraphic.Point;
 using TortaTix.Point;
 using TortaTix.Surveying.Coordinates;
 using Bentley.topoGRAPH.Dialogs;
@@ -41,7 +38,7 @@ namespace Bentley.topoGRAPH.PointFileCreation {
 
             // The document is created before the selection is read, so it exists even when no
             // point is selected; it is only written and added to the project further down.
-            newCoordsDoc = (CPGraphDocTopographic)this.currentProjectDoc.CreateGraphDoc(GraphDocType.DocPointNumbers,"Nome", "");
+            newCoordsDoc = (CPGraphDocTopographic)this.currentProjectDoc.CreateGraphDoc(GraphDocType.PointsCloud,"Nome", "");
 
             while (ss.MoveNext())
             {

@@ -318,7 +318,7 @@ namespace Bentley.topoGRAPH.Reporting
             // Degrees is shown in gradians, with 8 decimals.
             if (deflection != null && !string.IsNullOrEmpty(deflection.Value) && double.TryParse(deflection.Value, out deflectionAngleValue))
             {
-                if (currentAngularUnit == AngularUnit.Degrees)
+                if (currentAngularUnit == AngularUnit.Degree)
                 {
                     deflection.Value = CPFormatter.FormatValue(CPReportCreator.ConvertToDegrees(deflectionAngleValue), decimalPlace);
                 }
@@ -330,7 +330,7 @@ namespace Bentley.topoGRAPH.Reporting
 
             if (curveDegree != null && !string.IsNullOrEmpty(curveDegree.Value) && double.TryParse(curveDegree.Value, out curveDegreeValue))
             {
-                if (currentAngularUnit == AngularUnit.Degrees)
+                if (currentAngularUnit == AngularUnit.Degree)
                 {
                     curveDegree.Value = CPFormatter.FormatValue(CPReportCreator.ConvertToDegrees(curveDegreeValue), decimalPlace);
                 }

@@ -366,12 +366,12 @@ namespace Bentley.topoGRAPH.Reporting
                     else
                         return String.Format("{0}", System.DateTime.Now.ToShortTimeString());
 
-                case ControlReportContent.DateTime:
+                case ControlReportContent.DateHour:
                     if (cpLabel.ShowPrompt)
                         return String.Format("{0} {1} {2} {3}", CPReportBaseStrings.DateString, System.DateTime.Now.ToShortDateString(), CPReportBaseStrings.HourString, System.DateTime.Now.ToShortTimeString());
                     else
                         return String.Format("{0} - {1}", System.DateTime.Now.ToShortDateString(), System.DateTime.Now.ToShortTimeString());
-                case ControlReportContent.JobSite:
+                case ControlReportContent.Site:
                     if (cpLabel.ShowPrompt)
                         return String.Format("{0} {1}", CPReportBaseStrings.LocalString, this.JobSite);
                     else
@@ -385,7 +385,7 @@ namespace Bentley.topoGRAPH.Reporting
                     else
                         return String.Format("=PageNumber ", CPReportBaseStrings.PageString);
 
-                case ControlReportContent.PageCount:
+                case ControlReportContent.PageNumberOf:
                     if (cpLabel.ShowPrompt)
                         return String.Format("='{0}' +  PageNumber + ' {1} ' + PageCount", CPReportBaseStrings.PageString, CPReportBaseStrings.of);
                     else
@@ -502,7 +502,7 @@ namespace Bentley.topoGRAPH.Reporting
                     headerGroup.Value = text;
                     break;
                 
-                case HeaderGroupType.Header1:
+                case HeaderGroupType.TextAndLine:
                 // Every type other than None gets the bordered Header1 look.
                 default:
                     {

@@ -1,11 +1,6 @@
 using Bentley.Interop.MicroStationDGN;
-using Bentley.topoGRAPH.Reporting.Templates;
 using SysaNix;
 using CPControls;
-using CPInterceptor;
-using CPLinearAlignment;
-using CPReporting;
-using CPTools;
 using Janus.Windows.GridEX;
 using System;
 using System.Collections.Generic;

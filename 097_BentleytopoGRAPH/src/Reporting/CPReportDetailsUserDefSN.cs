@@ -10,13 +10,8 @@ using Telerik.Reporting.Drawing;
 using Bentley.Interop.MicroStationDGN;
 
 using CPControls;
-using CPTools;
 using SysaNix;
 using Janus.Windows.GridEX;
-using Bentley.topoGRAPH.Reporting.Templates;
-using CPLinearAlignment;
-using CPInterceptor;
-using CPReporting;
 
 namespace Bentley.topoGRAPH.Reporting 
 {

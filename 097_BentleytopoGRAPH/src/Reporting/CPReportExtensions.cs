@@ -88,8 +88,9 @@ namespace Bentley.topoGRAPH.Reporting
         {
             var curves = from c in phi.HAlignment.Curves
                          where c.Pih == phi &&
-                         (c.CurveType == TortaTix.CurveHType.Spiral ||
-                         c.CurveType == TortaTix.CurveHType.PseudoSpiral)
+                         (c.CurveType == TortaTix.CurveHType.IncomingSpiral ||
+                         c.CurveType == TortaTix.CurveHType.MiddleSpiral ||
+                         c.CurveType == TortaTix.CurveHType.OutgoingSpiral)
                          select c;
             int iCurves = curves.Count();
             return iCurves;

@@ -254,11 +254,11 @@ namespace Bentley.topoGRAPH.Reporting
             // 
             resources.ApplyResources(this.editPageHeight, "editPageHeight");
             this.editPageHeight.DecimalDigits = 0;
-            this.editPageHeight.EditMode = Janus.Windows.GridEX.NumericEditMode.AllowDotOnly;
+            this.editPageHeight.EditMode = Janus.Windows.GridEX.NumericEditMode.Value;
             this.editPageHeight.FormatString = "0 mm";
-            this.editPageHeight.LinearUnit = SysaNix.MeasurementSystem.metric;
+            this.editPageHeight.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editPageHeight.Name = "editPageHeight";
-            this.editPageHeight.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.DenyNull;
+            this.editPageHeight.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.ZeroValue;
             this.editPageHeight.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Custom;
             this.editPageHeight.RealValue = double.PositiveInfinity;
             this.editPageHeight.ShowUnit = true;
@@ -275,11 +275,11 @@ namespace Bentley.topoGRAPH.Reporting
             // 
             resources.ApplyResources(this.editPageWidth, "editPageWidth");
             this.editPageWidth.DecimalDigits = 0;
-            this.editPageWidth.EditMode = Janus.Windows.GridEX.NumericEditMode.AllowDotOnly;
+            this.editPageWidth.EditMode = Janus.Windows.GridEX.NumericEditMode.Value;
             this.editPageWidth.FormatString = "0 mm";
-            this.editPageWidth.LinearUnit = SysaNix.MeasurementSystem.metric;
+            this.editPageWidth.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editPageWidth.Name = "editPageWidth";
-            this.editPageWidth.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.DenyNull;
+            this.editPageWidth.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.ZeroValue;
             this.editPageWidth.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Custom;
             this.editPageWidth.RealValue = double.PositiveInfinity;
             this.editPageWidth.ShowUnit = true;
@@ -402,11 +402,11 @@ namespace Bentley.topoGRAPH.Reporting
             // 
             resources.ApplyResources(this.editMarginBottom, "editMarginBottom");
             this.editMarginBottom.DecimalDigits = 0;
-            this.editMarginBottom.EditMode = Janus.Windows.GridEX.NumericEditMode.AllowDotOnly;
+            this.editMarginBottom.EditMode = Janus.Windows.GridEX.NumericEditMode.Value;
             this.editMarginBottom.FormatString = "0 mm";
-            this.editMarginBottom.LinearUnit = SysaNix.MeasurementSystem.metric;
+            this.editMarginBottom.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editMarginBottom.Name = "editMarginBottom";
-            this.editMarginBottom.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.DenyNull;
+            this.editMarginBottom.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.ZeroValue;
             this.editMarginBottom.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Custom;
             this.editMarginBottom.RealValue = double.PositiveInfinity;
             this.editMarginBottom.ShowUnit = true;
@@ -424,11 +424,11 @@ namespace Bentley.topoGRAPH.Reporting
             // 
             resources.ApplyResources(this.editMarginRight, "editMarginRight");
             this.editMarginRight.DecimalDigits = 0;
-            this.editMarginRight.EditMode = Janus.Windows.GridEX.NumericEditMode.AllowDotOnly;
+            this.editMarginRight.EditMode = Janus.Windows.GridEX.NumericEditMode.Value;
             this.editMarginRight.FormatString = "0 mm";
-            this.editMarginRight.LinearUnit = SysaNix.MeasurementSystem.metric;
+            this.editMarginRight.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editMarginRight.Name = "editMarginRight";
-            this.editMarginRight.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.DenyNull;
+            this.editMarginRight.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.ZeroValue;
             this.editMarginRight.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Custom;
             this.editMarginRight.RealValue = double.PositiveInfinity;
             this.editMarginRight.ShowUnit = true;
@@ -446,11 +446,11 @@ namespace Bentley.topoGRAPH.Reporting
             // 
             resources.ApplyResources(this.editMarginLeft, "editMarginLeft");
             this.editMarginLeft.DecimalDigits = 0;
-            this.editMarginLeft.EditMode = Janus.Windows.GridEX.NumericEditMode.AllowDotOnly;
+            this.editMarginLeft.EditMode = Janus.Windows.GridEX.NumericEditMode.Value;
             this.editMarginLeft.FormatString = "0 mm";
-            this.editMarginLeft.LinearUnit = SysaNix.MeasurementSystem.metric;
+            this.editMarginLeft.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editMarginLeft.Name = "editMarginLeft";
-            this.editMarginLeft.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.DenyNull;
+            this.editMarginLeft.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.ZeroValue;
             this.editMarginLeft.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Custom;
             this.editMarginLeft.RealValue = double.PositiveInfinity;
             this.editMarginLeft.ShowUnit = true;
@@ -463,11 +463,11 @@ namespace Bentley.topoGRAPH.Reporting
             // 
             resources.ApplyResources(this.editMarginTop, "editMarginTop");
             this.editMarginTop.DecimalDigits = 0;
-            this.editMarginTop.EditMode = Janus.Windows.GridEX.NumericEditMode.AllowDotOnly;
+            this.editMarginTop.EditMode = Janus.Windows.GridEX.NumericEditMode.Value;
             this.editMarginTop.FormatString = "0 mm";
-            this.editMarginTop.LinearUnit = SysaNix.MeasurementSystem.metric;
+            this.editMarginTop.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editMarginTop.Name = "editMarginTop";
-            this.editMarginTop.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.DenyNull;
+            this.editMarginTop.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.ZeroValue;
             this.editMarginTop.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Custom;
             this.editMarginTop.RealValue = double.PositiveInfinity;
             this.editMarginTop.ShowUnit = true;
@@ -503,11 +503,11 @@ namespace Bentley.topoGRAPH.Reporting
             // 
             resources.ApplyResources(this.editFooterHeight, "editFooterHeight");
             this.editFooterHeight.DecimalDigits = 0;
-            this.editFooterHeight.EditMode = Janus.Windows.GridEX.NumericEditMode.AllowDotOnly;
+            this.editFooterHeight.EditMode = Janus.Windows.GridEX.NumericEditMode.Value;
             this.editFooterHeight.FormatString = "0 mm";
-            this.editFooterHeight.LinearUnit = SysaNix.MeasurementSystem.metric;
+            this.editFooterHeight.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editFooterHeight.Name = "editFooterHeight";
-            this.editFooterHeight.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.DenyNull;
+            this.editFooterHeight.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.ZeroValue;
             this.editFooterHeight.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Custom;
             this.editFooterHeight.RealValue = double.PositiveInfinity;
             this.editFooterHeight.ShowUnit = true;
@@ -525,11 +525,11 @@ namespace Bentley.topoGRAPH.Reporting
             // 
             resources.ApplyResources(this.editHeaderHeight, "editHeaderHeight");
             this.editHeaderHeight.DecimalDigits = 0;
-            this.editHeaderHeight.EditMode = Janus.Windows.GridEX.NumericEditMode.AllowDotOnly;
+            this.editHeaderHeight.EditMode = Janus.Windows.GridEX.NumericEditMode.Value;
             this.editHeaderHeight.FormatString = "0 mm";
-            this.editHeaderHeight.LinearUnit = SysaNix.MeasurementSystem.metric;
+            this.editHeaderHeight.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editHeaderHeight.Name = "editHeaderHeight";
-            this.editHeaderHeight.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.DenyNull;
+            this.editHeaderHeight.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.ZeroValue;
             this.editHeaderHeight.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Custom;
             this.editHeaderHeight.RealValue = double.PositiveInfinity;
             this.editHeaderHeight.ShowUnit = true;
@@ -644,11 +644,11 @@ namespace Bentley.topoGRAPH.Reporting
             // 
             resources.ApplyResources(this.editBottom, "editBottom");
             this.editBottom.DecimalDigits = 0;
-            this.editBottom.EditMode = Janus.Windows.GridEX.NumericEditMode.AllowDotOnly;
+            this.editBottom.EditMode = Janus.Windows.GridEX.NumericEditMode.Value;
             this.editBottom.FormatString = "0 mm";
-            this.editBottom.LinearUnit = SysaNix.MeasurementSystem.metric;
+            this.editBottom.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editBottom.Name = "editBottom";
-            this.editBottom.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.DenyNull;
+            this.editBottom.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.ZeroValue;
             this.editBottom.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Custom;
             this.editBottom.RealValue = double.PositiveInfinity;
             this.editBottom.ShowUnit = true;
@@ -666,11 +666,11 @@ namespace Bentley.topoGRAPH.Reporting
             // 
             resources.ApplyResources(this.editRight, "editRight");
             this.editRight.DecimalDigits = 0;
-            this.editRight.EditMode = Janus.Windows.GridEX.NumericEditMode.AllowDotOnly;
+            this.editRight.EditMode = Janus.Windows.GridEX.NumericEditMode.Value;
             this.editRight.FormatString = "0 mm";
-            this.editRight.LinearUnit = SysaNix.MeasurementSystem.metric;
+            this.editRight.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editRight.Name = "editRight";
-            this.editRight.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.DenyNull;
+            this.editRight.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.ZeroValue;
             this.editRight.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Custom;
             this.editRight.RealValue = double.PositiveInfinity;
             this.editRight.ShowUnit = true;
@@ -688,11 +688,11 @@ namespace Bentley.topoGRAPH.Reporting
             // 
             resources.ApplyResources(this.editLeft, "editLeft");
             this.editLeft.DecimalDigits = 0;
-            this.editLeft.EditMode = Janus.Windows.GridEX.NumericEditMode.AllowDotOnly;
+            this.editLeft.EditMode = Janus.Windows.GridEX.NumericEditMode.Value;
             this.editLeft.FormatString = "0 mm";
-            this.editLeft.LinearUnit = SysaNix.MeasurementSystem.metric;
+            this.editLeft.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editLeft.Name = "editLeft";
-            this.editLeft.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.DenyNull;
+            this.editLeft.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.ZeroValue;
             this.editLeft.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Custom;
             this.editLeft.RealValue = double.PositiveInfinity;
             this.editLeft.ShowUnit = true;
@@ -705,11 +705,11 @@ namespace Bentley.topoGRAPH.Reporting
             // 
             resources.ApplyResources(this.editTop, "editTop");
             this.editTop.DecimalDigits = 0;
-            this.editTop.EditMode = Janus.Windows.GridEX.NumericEditMode.AllowDotOnly;
+            this.editTop.EditMode = Janus.Windows.GridEX.NumericEditMode.Value;
             this.editTop.FormatString = "0 mm";
-            this.editTop.LinearUnit = SysaNix.MeasurementSystem.metric;
+            this.editTop.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editTop.Name = "editTop";
-            this.editTop.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.DenyNull;
+            this.editTop.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.ZeroValue;
             this.editTop.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Custom;
             this.editTop.RealValue = double.PositiveInfinity;
             this.editTop.ShowUnit = true;
@@ -745,11 +745,11 @@ namespace Bentley.topoGRAPH.Reporting
             // 
             resources.ApplyResources(this.editHeight, "editHeight");
             this.editHeight.DecimalDigits = 0;
-            this.editHeight.EditMode = Janus.Windows.GridEX.NumericEditMode.AllowDotOnly;
+            this.editHeight.EditMode = Janus.Windows.GridEX.NumericEditMode.Value;
             this.editHeight.FormatString = "0 mm";
-            this.editHeight.LinearUnit = SysaNix.MeasurementSystem.metric;
+            this.editHeight.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editHeight.Name = "editHeight";
-            this.editHeight.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.DenyNull;
+            this.editHeight.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.ZeroValue;
             this.editHeight.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Custom;
             this.editHeight.RealValue = double.PositiveInfinity;
             this.editHeight.ShowUnit = true;
@@ -762,11 +762,11 @@ namespace Bentley.topoGRAPH.Reporting
             // 
             resources.ApplyResources(this.editWidth, "editWidth");
             this.editWidth.DecimalDigits = 0;
-            this.editWidth.EditMode = Janus.Windows.GridEX.NumericEditMode.AllowDotOnly;
+            this.editWidth.EditMode = Janus.Windows.GridEX.NumericEditMode.Value;
             this.editWidth.FormatString = "0 mm";
-            this.editWidth.LinearUnit = SysaNix.MeasurementSystem.metric;
+            this.editWidth.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editWidth.Name = "editWidth";
-            this.editWidth.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.DenyNull;
+            this.editWidth.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.ZeroValue;
             this.editWidth.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Custom;
             this.editWidth.RealValue = double.PositiveInfinity;
             this.editWidth.ShowUnit = true;

@@ -184,30 +184,30 @@ namespace Bentley.topoGRAPH.Reporting
         
         private void SetLabelContent()
         {
-            this.listView.Items[0].Text = SettingsStrings.VariableCompanyName;
-            this.listView.Items[0].Tag = new TextContent(ControlReportContent.Company, ControlReportType.Label, this.LocalReportSettings.ParentSettings.CompanyName, false, "");
-            this.listView.Items[1].Text = SettingsStrings.VariableReportName;
-            this.listView.Items[1].Tag = new TextContent(ControlReportContent.Report, ControlReportType.Label, SettingsStrings.VariableReportName, true, SettingsStrings.ReportString);
-            this.listView.Items[2].Text = SettingsStrings.VariableDateHour;
-            this.listView.Items[2].Tag = new TextContent(ControlReportContent.DateTime, ControlReportType.Label, SettingsStrings.VariableDateHour, true, SettingsStrings.DateString);
-            this.listView.Items[3].Text = SettingsStrings.VariableProjectName;
-            this.listView.Items[3].Tag = new TextContent(ControlReportContent.Project, ControlReportType.Label, SettingsStrings.VariableProjectName, true, SettingsStrings.ProjectString);
-            this.listView.Items[4].Text = SettingsStrings.VariablePageNumber;
-            this.listView.Items[4].Tag = new TextContent(ControlReportContent.Page, ControlReportType.Label, SettingsStrings.VariablePageNumber, true, SettingsStrings.PageString);
-            this.listView.Items[5].Text = SettingsStrings.VariableJobSite;
-            this.listView.Items[5].Tag = new TextContent(ControlReportContent.Job, ControlReportType.Label, SettingsStrings.VariableJobSite, true, SettingsStrings.JobString);
-            this.listView.Items[6].Text = SettingsStrings.VariableHour;
-            this.listView.Items[6].Tag = new TextContent(ControlReportContent.Time, ControlReportType.Label, SettingsStrings.VariableHour, true, SettingsStrings.HourString);
-            this.listView.Items[7].Text = SettingsStrings.VariableDate;
-            this.listView.Items[7].Tag = new TextContent(ControlReportContent.Date, ControlReportType.Label, SettingsStrings.VariableDate, true, SettingsStrings.DateString);
-            this.listView.Items[8].Text = SettingsStrings.VariablePageNumberOf;
-            this.listView.Items[8].Tag = new TextContent(ControlReportContent.PageOf, ControlReportType.Label, SettingsStrings.VariablePageNumberOf, true, SettingsStrings.PageString);
-            this.listView.Items[9].Text = SettingsStrings.VariableUserText;
-            this.listView.Items[9].Tag = new TextContent(ControlReportContent.Text, ControlReportType.Label, SettingsStrings.VariableUserText, false, "");
-            this.listView.Items[10].Text = SettingsStrings.Line;
-            this.listView.Items[10].Tag = new TextContent(ControlReportType.Line, SettingsStrings.Line);
-            this.listView.Items[11].Text = SettingsStrings.Image;
-            this.listView.Items[11].Tag = new TextContent(ControlReportType.Picture, SettingsStrings.Image);
+            this.listView.Items[0].Text = DlgReportingDefinitionStrings.VariableCompanyName;
+            this.listView.Items[0].Tag = new TextContent(ControlReportContent.CompanyName, ControlReportType.Text, this.LocalReportSettings.ParentSettings.CompanyName, false, "");
+            this.listView.Items[1].Text = DlgReportingDefinitionStrings.VariableReportName;
+            this.listView.Items[1].Tag = new TextContent(ControlReportContent.ReportName, ControlReportType.Text, DlgReportingDefinitionStrings.VariableReportName, true, DlgReportingDefinitionStrings.ReportString);
+            this.listView.Items[2].Text = DlgReportingDefinitionStrings.VariableDateHour;
+            this.listView.Items[2].Tag = new TextContent(ControlReportContent.DateHour, ControlReportType.Text, DlgReportingDefinitionStrings.VariableDateHour, true, DlgReportingDefinitionStrings.DateString);
+            this.listView.Items[3].Text = DlgReportingDefinitionStrings.VariableProjectName;
+            this.listView.Items[3].Tag = new TextContent(ControlReportContent.ProjectName, ControlReportType.Text, DlgReportingDefinitionStrings.VariableProjectName, true, DlgReportingDefinitionStrings.ProjectString);
+            this.listView.Items[4].Text = DlgReportingDefinitionStrings.VariablePageNumber;
+            this.listView.Items[4].Tag = new TextContent(ControlReportContent.PageNumber, ControlReportType.Text, DlgReportingDefinitionStrings.VariablePageNumber, true, DlgReportingDefinitionStrings.PageString);
+            this.listView.Items[5].Text = DlgReportingDefinitionStrings.VariableJobSite;
+            this.listView.Items[5].Tag = new TextContent(ControlReportContent.Site, ControlReportType.Text, DlgReportingDefinitionStrings.VariableJobSite, true, DlgReportingDefinitionStrings.JobString);
+            this.listView.Items[6].Text = DlgReportingDefinitionStrings.VariableHour;
+            this.listView.Items[6].Tag = new TextContent(ControlReportContent.Hour, ControlReportType.Text, DlgReportingDefinitionStrings.VariableHour, true, DlgReportingDefinitionStrings.HourString);
+            this.listView.Items[7].Text = DlgReportingDefinitionStrings.VariableDate;
+            this.listView.Items[7].Tag = new TextContent(ControlReportContent.Date, ControlReportType.Text, DlgReportingDefinitionStrings.VariableDate, true, DlgReportingDefinitionStrings.DateString);
+            this.listView.Items[8].Text = DlgReportingDefinitionStrings.VariablePageNumberOf;
+            this.listView.Items[8].Tag = new TextContent(ControlReportContent.PageNumberOf, ControlReportType.Text, DlgReportingDefinitionStrings.VariablePageNumberOf, true, DlgReportingDefinitionStrings.PageString);
+            this.listView.Items[9].Text = DlgReportingDefinitionStrings.VariableUserText;
+            this.listView.Items[9].Tag = new TextContent(ControlReportContent.UserText, ControlReportType.Text, DlgReportingDefinitionStrings.VariableUserText, false, "");
+            this.listView.Items[10].Text = DlgReportingDefinitionStrings.Line;
+            this.listView.Items[10].Tag = new TextContent(ControlReportType.Line, DlgReportingDefinitionStrings.Line);
+            this.listView.Items[11].Text = DlgReportingDefinitionStrings.Image;
+            this.listView.Items[11].Tag = new TextContent(ControlReportType.Picture, DlgReportingDefinitionStrings.Image);
         }
 
         public Font GetDisplayFont()
@@ -325,7 +325,7 @@ namespace Bentley.topoGRAPH.Reporting
             MSDocumentOpenDialogParams localDialogParams= new MSDocumentOpenDialogParams();
             localDialogParams.SetDefaultDir(ReportSettingsFilePath);
             localDialogParams.SetFilterInfoString(DlgReportingDefinitionStrings.ReportSettingsFileFormat);
-            MSDocument localMSDocument = MSDocumentManager.GetInstance().OpenDocumentDialog(localDialogParams, FileListAttr.FILELIST_ATTR_DGNviewLike, MSDocumentOpenMode.Read);
+            MSDocument localMSDocument = MSDocumentManager.GetInstance().OpenDocumentDialog(localDialogParams, FileListAttr.DESIGN_FILES, MSDocumentOpenMode.ReadOnly);
             try
             {
                 if (localMSDocument != null)
@@ -334,7 +334,7 @@ namespace Bentley.topoGRAPH.Reporting
                     {
                         // A read-only document may exist only as a reference, so it is fetched
                         // before its file name is read.
-                        localMSDocument.FetchByOptions(MSDocumentFetchOptions.All);
+                        localMSDocument.FetchByOptions(MSDocumentFetchOptions.Default);
                     }
                     MSDocumentMoniker localMoniker = localMSDocument.GetMoniker();
                     if (localMoniker != null)
@@ -372,14 +372,14 @@ namespace Bentley.topoGRAPH.Reporting
             MSDocumentOpenDialogParams localDialogParams = new MSDocumentOpenDialogParams();
             localDialogParams.SetDefaultDir(this.ReportSettingsFilePath);
             localDialogParams.SetFilterInfoString(DlgReportingDefinitionStrings.ReportSettingsFileFormat);
-            MSDocument localMSDocument = MSDocumentManager.GetInstance().CreateNewDocumentDialog(localDialogParams, MSDocumentCreateOptions.Basic);
+            MSDocument localMSDocument = MSDocumentManager.GetInstance().CreateNewDocumentDialog(localDialogParams, MSDocumentCreateOptions.Default);
             try
             {
                 if (localMSDocument != null)
                 {
                     if (localMSDocument.IsReadOnly())
                     {
-                        localMSDocument.FetchByOptions(MSDocumentFetchOptions.All);
+                        localMSDocument.FetchByOptions(MSDocumentFetchOptions.Default);
                     }
                     MSDocumentMoniker localMoniker = localMSDocument.GetMoniker();
                     if (localMoniker != null)

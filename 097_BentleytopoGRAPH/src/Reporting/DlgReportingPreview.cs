@@ -14,7 +14,6 @@ using TortaTix.Roads.Sections;
 using TortaTix.Roads.VerticalAlignment;
 using CPGraphic.Document;
 using CPGraphic.Document.Settings;
-using CPMicroStation.Document;
 
 using System;
 using System.Linq;
@@ -574,7 +573,7 @@ namespace Bentley.topoGRAPH.Reporting
             RenderingResult result = processor.RenderReport(format, source, deviceInfo);
 
             MSDocumentOpenDialogParams dialogParameters = new MSDocumentOpenDialogParams();
-            dialogParameters.SetDefaultDir(Environment.GetFolderPath(Environment.SpecialFolder.Personal));
+            dialogParameters.SetDefaultDir(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal));
             // The suggested name is the rendered document name plus the renderer's own extension,
             // for example "Report.pdf".
             dialogParameters.SetSuggestedFileName(result.DocumentName + "." + result.Extension);
@@ -916,9 +915,9 @@ namespace Bentley.topoGRAPH.Reporting
             // numericPageNumber
             // 
             this.numericPageNumber.DecimalDigits = 0;
-            this.numericPageNumber.EditMode = Janus.Windows.GridEX.NumericEditMode.Integer;
+            this.numericPageNumber.EditMode = Janus.Windows.GridEX.NumericEditMode.Value;
             this.numericPageNumber.FormatString = "0";
-            this.numericPageNumber.LinearUnit = SysaNix.MeasurementSystem.Custom;
+            this.numericPageNumber.LinearUnit = SysaNix.MeasurementSystem.Metric;
             resources.ApplyResources(this.numericPageNumber, "numericPageNumber");
             this.numericPageNumber.Name = "numericPageNumber";
             this.numericPageNumber.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.NullValue;

@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using Bentley.topoGRAPH.Tg98Converter.Common;
+using static Bentley.topoGRAPH.Tg98Converter.Common;
 using TortaTix.Surveying;
 using TortaTix.Surveying.GeoDatum;
 
@@ -85,7 +85,7 @@ namespace Bentley.topoGRAPH.Tg98Converter
 
 			// Any conversion type other than GeographicToGeodesic is assumed to carry a coordinate
 			// document.
-			if (res.Type == ConvertionType.GeographicToGeodesic)
+			if (res.Type == ConvertionType.Geodetic)
 				(res.GraphDoc as CPGraphic.Document.CPGraphDocGeodetic).Georreference.Datum = res.AditionalInfo.CurrentDatum;
 			else
 				(res.GraphDoc as CPGraphic.Document.CPGraphDocCoordinates).Georreference.Datum = res.AditionalInfo.CurrentDatum;

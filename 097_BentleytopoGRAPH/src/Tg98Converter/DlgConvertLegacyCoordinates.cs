@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using Janus.Windows.UI.Dock;
 using Bentley.topoGRAPH.Support;
-using Bentley.topoGRAPH.AppData;
 using System;
 using System.IO;
 using Bentley.topoGRAPH.Dialogs.DlgBasic;
@@ -16,7 +15,6 @@ using Janus.Windows.GridEX.EditControls;
 using Janus.Windows.UI;
 using Janus.Windows.Ribbon;
 using Bentley.Internal.MicroStation;
-using TortaTix.Curves;
 using Bentley.Geometry;
 
 namespace Bentley.topoGRAPH.Tg98Converter
@@ -58,11 +56,11 @@ namespace Bentley.topoGRAPH.Tg98Converter
             param.SetFilterInfoString(Tg98ConvertStrings.Coordinate_file_filter);
             param.SetDefaultDir(AppCfg.Instance.Tg98Path);
 
-            MSDocument document = MSDocumentManager.GetInstance().OpenDocumentDialog(param, OpenDialogAttributes, MSDocumentOpenMode.MSDocumentOpenModeReadOnly);
+            MSDocument document = MSDocumentManager.GetInstance().OpenDocumentDialog(param, OpenDialogAttributes, MSDocumentOpenMode.ReadOnly);
 
             if (document != null)
             {
-                document.FetchByOptions((MSDocumentFetchOptions)((int)MSDocumentFetchOptions.MSDocumentFetchWorkSet));
+                document.FetchByOptions((MSDocumentFetchOptions)((int)MSDocumentFetchOptions.Default));
 
                 String fileName = document.GetFileName();
                 editFileName.Text = fileName;
@@ -114,11 +112,11 @@ namespace Bentley.topoGRAPH.Tg98Converter
             // other extension is rejected before the folder is saved.
             if (String.Compare(extensao, ".pnt", true) == 0)
             {
-                this.currentConvertionType = Common.ConvertionType.Pnt;
+                this.currentConvertionType = Common.ConvertionType.Coordinates;
             }
             else if (String.Compare(extensao, ".geo", true) == 0)
             {
-                this.currentConvertionType = Common.ConvertionType.Geo;
+                this.currentConvertionType = Common.ConvertionType.Cartesian;
             }
             else
             {
@@ -195,7 +193,7 @@ namespace Bentley.topoGRAPH.Tg98Converter
                 // The datum check runs only for documents that are not workspaces and that carry a
                 // datum. It runs before any field is changed, so if it throws, the catch below
                 // reports the error and returns false with the document untouched.
-                if (convertedFileRes.GraphDoc.GraphDocType != GraphDocType.TGWorkSpace && convertedFileRes.AditionalInfo.CurrentDatum != null)
+                if (convertedFileRes.GraphDoc.GraphDocType != GraphDocType.Base && convertedFileRes.AditionalInfo.CurrentDatum != null)
                 {
                     ConversionUtil.VerifyLegacyDatum(convertedFileRes);
                 }

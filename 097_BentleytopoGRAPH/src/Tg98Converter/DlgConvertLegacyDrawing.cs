@@ -1,5 +1,4 @@
 using Bentley.Internal.MicroStation;
-using Bentley.MicroStation.WinForms.Utilities;
 using Bentley.topoGRAPH.Dialogs.DlgBasic;
 using System;
 using System.Collections.Generic;
@@ -41,11 +40,11 @@ namespace Bentley.topoGRAPH.Tg98Converter
             MSDocumentOpenDialogParams dparams = new MSDocumentOpenDialogParams();
             dparams.SetFilterInfoString(Tg98ConvertStrings.Darwing_file_filter);
             dparams.SetDefaultDir(AppCfg.Instance.Tg98Path);
-            MSDocument doc = MSDocumentManager.GetInstance().OpenDocumentDialog(dparams, FileListAttr.FileListAttrGetFileNameOnly | FileListAttr.FileListAttrGetVersion, MSDocumentOpenMode.ReferenceReadOnly);
+            MSDocument doc = MSDocumentManager.GetInstance().OpenDocumentDialog(dparams, FileListAttr.Default | FileListAttr.Default, MSDocumentOpenMode.ReadOnly);
 
             if (doc != null)
             {
-                doc.FetchByOptions(MSDocumentFetchOptions.MSDocumentFetchOptionVerifyPath);
+                doc.FetchByOptions(MSDocumentFetchOptions.Default);
 
                 string filename = doc.GetFileName();
                 this.editFilename.Text = filename;

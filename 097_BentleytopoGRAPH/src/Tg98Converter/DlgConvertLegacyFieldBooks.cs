@@ -15,7 +15,7 @@ namespace Bentley.topoGRAPH.Tg98Converter
     /// <summary>
     /// Convert a legacy fieldbook folder that was validated in the DlgSelectSurveyFieldBook form, into new TG08 field books.
     /// </summary>
-    public class DlgConvertLegacyFieldBooks : DlgBasic.DlgNewFolderDocuments
+    public class DlgConvertLegacyFieldBooks : Dialogs.DlgBasic.DlgNewFolderDocuments
     {
         // List of fieldbooks selected in ListView control    
         List<ConvertionResult<FieldBookInfo>> selectedFieldbooks;

@@ -3,6 +3,8 @@ namespace Janus.Windows.EditControls
 {
     public enum ComboStyle
     {
-        Combo, DropDownList
+        Combo, DropDownList,
+        // An editable combo, as Combo.
+        Standard
     }
 }

@@ -9,5 +9,12 @@ namespace Janus.Windows.EditControls
         public OfficeColorScheme OfficeColorScheme { get; set; }
 
         public VisualStyle VisualStyle { get; set; }
+
+        /// <summary>Where the text sits up and down: near is the top.</summary>
+        public TextAlignment TextVerticalAlignment
+        {
+            get { return System.Drawing.ContentAlignment.TopLeft == TextAlign ? TextAlignment.Near : System.Drawing.ContentAlignment.BottomLeft == TextAlign ? TextAlignment.Far : TextAlignment.Center; }
+            set { TextAlign = TextAlignment.Near == value ? System.Drawing.ContentAlignment.TopLeft : TextAlignment.Far == value ? System.Drawing.ContentAlignment.BottomLeft : System.Drawing.ContentAlignment.MiddleLeft; }
+        }
     }
 }

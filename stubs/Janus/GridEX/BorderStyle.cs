@@ -3,6 +3,6 @@ namespace Janus.Windows.GridEX
 {
     public enum BorderStyle
     {
-        None, Flat, Sunken, Raised, Solid, Etched
+        None, Flat, Sunken, Raised, Solid, Etched, FixedSingle, RoundedThin, Single, FlatBoldBorder, FlatBorder
     }
 }

@@ -3,6 +3,6 @@ namespace Janus.Windows.GridEX
 {
     public enum BoundMode
     {
-        Unbound, Bound
+        Unbound, Bound, Synchronize
     }
 }

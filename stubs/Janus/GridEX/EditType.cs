@@ -3,6 +3,6 @@ namespace Janus.Windows.GridEX
 {
     public enum EditType
     {
-        NoEdit, TextBox, Combo, DropDownList, CheckBox, CalendarCombo
+        NoEdit, TextBox, Combo, DropDownList, CheckBox, CalendarCombo, Custom, Default, MultiColumnCombo
     }
 }

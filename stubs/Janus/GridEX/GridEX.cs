@@ -41,7 +41,7 @@ namespace Janus.Windows.GridEX
 
         #region Settings
 
-        public GridEXTable RootTable { get; private set; }
+        public GridEXTable RootTable { get; set; }
 
         public Dictionary<GridEXBuiltInText, string> BuiltInTexts { get; private set; }
 
@@ -154,11 +154,15 @@ namespace Janus.Windows.GridEX
         /// <summary>Reads the rows again from the data source.</summary>
         public void Refetch ()
         {
+            if (bindingSuspended)
+                return;
             rows.Clear ();
             IList list = List;
             if (list != null)
                 for (int i = 0; i < list.Count; i++)
                     rows.Add (new GridEXRow (this, i, list[i]));
+            foreach (GridEXRow loaded in rows)
+                OnFormattingRow (new RowLoadEventArgs (loaded));
             if (row >= rows.Count)
                 row = rows.Count - 1;
             if (row < 0 && rows.Count > 0)
@@ -166,11 +170,12 @@ namespace Janus.Windows.GridEX
             LayoutColumns ();
         }
 
-        /// <summary>Ends the edit in progress and shows the values again.</summary>
-        public void UpdateData ()
+        /// <summary>Ends the edit in progress and shows the values again; false when the edit could not end.</summary>
+        public bool UpdateData ()
         {
-            EndEdit ();
+            bool ended = EndEdit ();
             Invalidate ();
+            return ended;
         }
 
         public new int RowCount
@@ -280,12 +285,23 @@ namespace Janus.Windows.GridEX
         {
             get
             {
-                GridEXSelectedItemCollection items = new GridEXSelectedItemCollection ();
+                GridEXSelectedItemCollection items = new GridEXSelectedItemCollection (this);
                 for (int r = 0; r < base.RowCount && r < rows.Count; r++)
                     if (Rows[r].Selected || Rows[r].Cells.Cast<DataGridViewCell> ().Any (c => c.Selected))
                         items.Add (new GridEXSelectedItem (rows[r]));
                 return items;
             }
+        }
+
+        /// <summary>Scrolls the current row into view.</summary>
+        public void EnsureVisible ()
+        {
+            EnsureVisible (Row);
+        }
+
+        public void EnsureVisible (int rowIndex)
+        {
+            EnsureVisible (rowIndex, null);
         }
 
         public void EnsureVisible (int rowIndex, GridEXColumn column)
@@ -353,7 +369,314 @@ namespace Janus.Windows.GridEX
 
         #endregion
 
+        #region Settings and calls of the other versions
+
+        public GridEXLayout DesignTimeLayout { get; set; }
+
+        public bool AutomaticSort { get; set; }
+
+        public HideSelection HideSelection { get; set; }
+
+        public bool AllowColumnDrag { get; set; }
+
+        public bool AllowCardSizing { get; set; }
+
+        public bool AutoEdit { get; set; }
+
+        public bool RecordNavigator { get; set; }
+
+        public bool KeepRowSettings { get; set; }
+
+        public string SettingsKey { get; set; }
+
+        public FocusStyle FocusStyle { get; set; }
+
+        public NewRowEnterKeyBehavior NewRowEnterKeyBehavior { get; set; }
+
+        public EnterKeyBehavior EnterKeyBehavior { get; set; }
+
+        public CellSelectionMode CellSelectionMode { get; set; }
+
+        public InheritableBoolean AllowRemoveColumns { get; set; }
+
+        public GridLines GridLines { get; set; }
+
+        public GridLineStyle GridLineStyle { get; set; }
+
+        public new ScrollBars ScrollBars { get; set; }
+
+        public Color TreeLineColor { get; set; }
+
+        public int ScrollBarWidth { get; set; }
+
+        public ImageList ImageList { get; set; }
+
+        public GridEXFormatStyle FocusCellFormatStyle { get; } = new GridEXFormatStyle ();
+
+        public GridEXFormatStyle SelectedFormatStyle { get; } = new GridEXFormatStyle ();
+
+        public GridEXFormatStyle SelectedInactiveFormatStyle { get; } = new GridEXFormatStyle ();
+
+        /// <summary>Whether the column captions show.</summary>
+        public InheritableBoolean ColumnHeaders
+        {
+            get { return ColumnHeadersVisible ? InheritableBoolean.True : InheritableBoolean.False; }
+            set { ColumnHeadersVisible = value != InheritableBoolean.False; }
+        }
+
+        /// <summary>EditOn while a cell is being edited; setting Inactive ends the edit.</summary>
+        public new EditMode EditMode
+        {
+            get { return IsCurrentCellInEditMode ? EditMode.EditOn : EditMode.Inactive; }
+            set
+            {
+                if (value == EditMode.Inactive)
+                    EndEdit ();
+                else
+                    BeginEdit (false);
+            }
+        }
+
+        /// <summary>Whether the current row holds an edit not yet written to its record.</summary>
+        public bool DataChanged
+        {
+            get { return IsCurrentCellDirty || IsCurrentRowDirty; }
+        }
+
+        /// <summary>The number of records (data rows) the grid shows.</summary>
+        public int RecordCount
+        {
+            get { return rows.Count (r => r.RowType == RowType.Record); }
+        }
+
+        /// <summary>Adds a row to an unbound grid; its cells hold their values by column key.</summary>
+        public GridEXRow AddItem ()
+        {
+            if (dataSource == null)
+                dataSource = new List<IDictionary<string, object>> ();
+            IList list = List;
+            list.Add (new Dictionary<string, object> ());
+            Refetch ();
+            OnRecordAdded (EventArgs.Empty);
+            return rows[rows.Count - 1];
+        }
+
+        /// <summary>Removes the rows of an unbound grid.</summary>
+        public void ClearItems ()
+        {
+            if (dataSource is List<IDictionary<string, object>>)
+                List.Clear ();
+            Refetch ();
+        }
+
+        /// <summary>Removes the columns.</summary>
+        public void ClearStructure ()
+        {
+            RootTable.Columns.Clear ();
+        }
+
+        /// <summary>The current row's value of the column.</summary>
+        public object GetValue (GridEXColumn column)
+        {
+            GridEXRow current = GetRow ();
+            return current == null || column == null ? null : current.Cells[column].Value;
+        }
+
+        public object GetValue (string key)
+        {
+            return GetValue (RootTable.Columns[key]);
+        }
+
+        public object GetValue (int index)
+        {
+            return GetValue (RootTable.Columns[index]);
+        }
+
+        /// <summary>Writes the current row's value of the column as an edit does.</summary>
+        public void SetValue (GridEXColumn column, object value)
+        {
+            GridEXRow current = GetRow ();
+            if (current == null || column == null)
+                return;
+            current.Cells[column].Value = value;
+            OnCellValueChanged (new ColumnActionEventArgs (column));
+            Invalidate ();
+        }
+
+        public void SetValue (string key, object value)
+        {
+            SetValue (RootTable.Columns[key], value);
+        }
+
+        public void SetValue (int index, object value)
+        {
+            SetValue (RootTable.Columns[index], value);
+        }
+
+        private bool bindingSuspended;
+
+        /// <summary>Stops reading the data source until ResumeBinding.</summary>
+        public void SuspendBinding ()
+        {
+            bindingSuspended = true;
+        }
+
+        public void ResumeBinding ()
+        {
+            bindingSuspended = false;
+            Refetch ();
+        }
+
+        public void ClearCellSelection ()
+        {
+            ClearSelection ();
+        }
+
+        /// <summary>The position of the row under the point, -1 when none.</summary>
+        public int RowPositionFromPoint (int x, int y)
+        {
+            DataGridView.HitTestInfo hit = base.HitTest (x, y);
+            return hit.RowIndex;
+        }
+
+        public int RowPositionFromPoint ()
+        {
+            Point p = PointToClient (Cursor.Position);
+            return RowPositionFromPoint (p.X, p.Y);
+        }
+
+        /// <summary>The column under the point, or null.</summary>
+        public GridEXColumn ColumnFromPoint (int x, int y)
+        {
+            return ViewColumn (base.HitTest (x, y).ColumnIndex);
+        }
+
+        public GridEXColumn ColumnFromPoint ()
+        {
+            Point p = PointToClient (Cursor.Position);
+            return ColumnFromPoint (p.X, p.Y);
+        }
+
+        /// <summary>The part of the grid under the point.</summary>
+        public new GridArea HitTest (int x, int y)
+        {
+            DataGridView.HitTestInfo hit = base.HitTest (x, y);
+            switch (hit.Type)
+            {
+                case DataGridViewHitTestType.Cell:
+                    return GridArea.Cell;
+                case DataGridViewHitTestType.ColumnHeader:
+                    return GridArea.ColumnHeader;
+                case DataGridViewHitTestType.RowHeader:
+                    return GridArea.RowHeader;
+                case DataGridViewHitTestType.None:
+                    return GridArea.None;
+                default:
+                    return GridArea.Other;
+            }
+        }
+
+        /// <summary>Shows a window listing the columns that can be shown or hidden.</summary>
+        public void ShowFieldChooser (IWin32Window owner, string caption)
+        {
+            using (Form form = new Form ())
+            {
+                form.Text = caption;
+                form.FormBorderStyle = FormBorderStyle.SizableToolWindow;
+                form.StartPosition = FormStartPosition.CenterParent;
+                GridEXFieldChooserControl chooser = new GridEXFieldChooserControl ();
+                chooser.Dock = DockStyle.Fill;
+                chooser.GridEX = this;
+                form.Controls.Add (chooser);
+                form.ShowDialog (owner);
+            }
+        }
+
+        internal void SelectRow (int position, bool selected)
+        {
+            if (position >= 0 && position < base.RowCount)
+                Rows[position].Selected = selected;
+        }
+
+        internal void RowEdited (GridEXRow edited)
+        {
+            Invalidate ();
+            OnRecordUpdated (EventArgs.Empty);
+        }
+
+        internal void FormatRow (GridEXRow formatted)
+        {
+            OnFormattingRow (new RowLoadEventArgs (formatted));
+            Invalidate ();
+        }
+
+        #endregion
+
         #region View events
+
+        protected override void OnColumnWidthChanged (DataGridViewColumnEventArgs e)
+        {
+            GridEXColumn column = ViewColumn (e.Column.Index);
+            if (!laying && column != null)
+            {
+                SizingColumnEventArgs sizing = new SizingColumnEventArgs (column, e.Column.Width);
+                OnSizingColumn (sizing);
+                laying = true;
+                if (!sizing.Cancel)
+                    column.Width = e.Column.Width;
+                else
+                    e.Column.Width = column.Width;
+                laying = false;
+            }
+            base.OnColumnWidthChanged (e);
+        }
+
+        protected override void OnColumnHeaderMouseClick (DataGridViewCellMouseEventArgs e)
+        {
+            GridEXColumn column = ViewColumn (e.ColumnIndex);
+            if (column != null)
+                OnColumnHeaderClick (new ColumnActionEventArgs (column));
+            base.OnColumnHeaderMouseClick (e);
+        }
+
+        protected override void OnCellDoubleClick (DataGridViewCellEventArgs e)
+        {
+            if (e.RowIndex >= 0 && e.RowIndex < rows.Count)
+                OnRowDoubleClick (new RowActionEventArgs (rows[e.RowIndex]));
+            base.OnCellDoubleClick (e);
+        }
+
+        protected override void OnCellFormatting (DataGridViewCellFormattingEventArgs e)
+        {
+            GridEXColumn column = ViewColumn (e.ColumnIndex);
+            if (column != null && e.RowIndex >= 0 && e.RowIndex < rows.Count)
+            {
+                GridEXRow shown = rows[e.RowIndex];
+                ApplyStyle (e.CellStyle, shown.RowStyle);
+                ApplyStyle (e.CellStyle, shown.Cells[column].FormatStyle);
+            }
+            base.OnCellFormatting (e);
+        }
+
+        private static void ApplyStyle (DataGridViewCellStyle cell, GridEXFormatStyle style)
+        {
+            if (style == null)
+                return;
+            if (!style.BackColor.IsEmpty)
+                cell.BackColor = style.BackColor;
+            if (!style.ForeColor.IsEmpty)
+                cell.ForeColor = style.ForeColor;
+            if (style.Font != null)
+                cell.Font = style.Font;
+        }
+
+        protected override void OnCellToolTipTextNeeded (DataGridViewCellToolTipTextNeededEventArgs e)
+        {
+            GridEXColumn column = ViewColumn (e.ColumnIndex);
+            if (column != null && e.RowIndex >= 0 && e.RowIndex < rows.Count)
+                e.ToolTipText = rows[e.RowIndex].Cells[column].ToolTipText ?? e.ToolTipText;
+            base.OnCellToolTipTextNeeded (e);
+        }
 
         protected override void OnCurrentCellChanged (EventArgs e)
         {
@@ -427,33 +750,69 @@ namespace Janus.Windows.GridEX
 
         #endregion
 
-        #region Grid events (overridden by derived grids)
+        #region Grid events (overridden by derived grids; each raises its event)
 
-        protected virtual void OnFormattingRow (RowLoadEventArgs e) { }
-        protected virtual void OnLoadingRow (RowLoadEventArgs e) { }
-        protected virtual void OnCancelingCellEdit (ColumnActionCancelEventArgs e) { }
-        protected virtual void OnCellEditCanceled (ColumnActionEventArgs e) { }
-        protected virtual void OnCellEdited (ColumnActionEventArgs e) { }
-        protected virtual void OnCellUpdated (ColumnActionEventArgs e) { }
-        protected virtual void OnCellValueChanged (ColumnActionEventArgs e) { }
-        protected virtual void OnCancelingRowEdit (RowActionCancelEventArgs e) { }
-        protected virtual void OnRowEditCanceled (RowActionEventArgs e) { }
-        protected virtual void OnCurrentCellChanging (CurrentCellChangingEventArgs e) { }
-        protected virtual void OnDeletingRecord (RowActionCancelEventArgs e) { }
-        protected virtual void OnDeletingRecords (CancelEventArgs e) { }
-        protected virtual void OnRecordsDeleted (EventArgs e) { }
-        protected virtual void OnEditingCell (EditingCellEventArgs e) { }
-        protected virtual void OnFirstChange (RowActionEventArgs e) { }
-        protected virtual void OnParseEditValue (ParseEditValueEventArgs e) { }
-        protected virtual void OnUpdatingCell (UpdatingCellEventArgs e) { }
-        protected virtual void OnAddingRecord (CancelEventArgs e) { }
-        protected virtual void OnRecordAdded (EventArgs e) { }
-        protected virtual void OnUpdatingRecord (CancelEventArgs e) { }
-        protected virtual void OnRecordUpdated (EventArgs e) { }
-        protected virtual void OnGetNewRow (GetNewRowEventArgs e) { }
-        protected virtual void OnDropDown (ColumnActionEventArgs e) { }
-        protected virtual void OnDropDownHide (DropDownHideEventArgs e) { }
-        protected virtual void OnEndCustomEdit (EndCustomEditEventArgs e) { }
+        public event RowLoadEventHandler FormattingRow;
+        public event RowLoadEventHandler LoadingRow;
+        public event ColumnActionCancelEventHandler CancelingCellEdit;
+        public event ColumnActionEventHandler CellEditCanceled;
+        public event ColumnActionEventHandler CellEdited;
+        public event ColumnActionEventHandler CellUpdated;
+        public new event ColumnActionEventHandler CellValueChanged;
+        public event RowActionCancelEventHandler CancelingRowEdit;
+        public event RowActionEventHandler RowEditCanceled;
+        public event CurrentCellChangingEventHandler CurrentCellChanging;
+        public event RowActionCancelEventHandler DeletingRecord;
+        public event CancelEventHandler DeletingRecords;
+        public event EventHandler RecordsDeleted;
+        public event EditingCellEventHandler EditingCell;
+        public event RowActionEventHandler FirstChange;
+        public event ParseEditValueEventHandler ParseEditValue;
+        public event UpdatingCellEventHandler UpdatingCell;
+        public event CancelEventHandler AddingRecord;
+        public event EventHandler RecordAdded;
+        public event CancelEventHandler UpdatingRecord;
+        public event EventHandler RecordUpdated;
+        public event GetNewRowEventHandler GetNewRow;
+        public event ColumnActionEventHandler DropDown;
+        public event DropDownHideEventHandler DropDownHide;
+        public event EndCustomEditEventHandler EndCustomEdit;
+        public event SizingColumnEventHandler SizingColumn;
+        public event ColumnActionEventHandler ColumnMoved;
+        public event ColumnActionEventHandler ColumnVisibleChanged;
+        public event ColumnActionEventHandler ColumnHeaderClick;
+        public event RowActionEventHandler RowDoubleClick;
+
+        protected virtual void OnFormattingRow (RowLoadEventArgs e) { FormattingRow?.Invoke (this, e); }
+        protected virtual void OnLoadingRow (RowLoadEventArgs e) { LoadingRow?.Invoke (this, e); }
+        protected virtual void OnCancelingCellEdit (ColumnActionCancelEventArgs e) { CancelingCellEdit?.Invoke (this, e); }
+        protected virtual void OnCellEditCanceled (ColumnActionEventArgs e) { CellEditCanceled?.Invoke (this, e); }
+        protected virtual void OnCellEdited (ColumnActionEventArgs e) { CellEdited?.Invoke (this, e); }
+        protected virtual void OnCellUpdated (ColumnActionEventArgs e) { CellUpdated?.Invoke (this, e); }
+        protected virtual void OnCellValueChanged (ColumnActionEventArgs e) { CellValueChanged?.Invoke (this, e); }
+        protected virtual void OnCancelingRowEdit (RowActionCancelEventArgs e) { CancelingRowEdit?.Invoke (this, e); }
+        protected virtual void OnRowEditCanceled (RowActionEventArgs e) { RowEditCanceled?.Invoke (this, e); }
+        protected virtual void OnCurrentCellChanging (CurrentCellChangingEventArgs e) { CurrentCellChanging?.Invoke (this, e); }
+        protected virtual void OnDeletingRecord (RowActionCancelEventArgs e) { DeletingRecord?.Invoke (this, e); }
+        protected virtual void OnDeletingRecords (CancelEventArgs e) { DeletingRecords?.Invoke (this, e); }
+        protected virtual void OnRecordsDeleted (EventArgs e) { RecordsDeleted?.Invoke (this, e); }
+        protected virtual void OnEditingCell (EditingCellEventArgs e) { EditingCell?.Invoke (this, e); }
+        protected virtual void OnFirstChange (RowActionEventArgs e) { FirstChange?.Invoke (this, e); }
+        protected virtual void OnParseEditValue (ParseEditValueEventArgs e) { ParseEditValue?.Invoke (this, e); }
+        protected virtual void OnUpdatingCell (UpdatingCellEventArgs e) { UpdatingCell?.Invoke (this, e); }
+        protected virtual void OnAddingRecord (CancelEventArgs e) { AddingRecord?.Invoke (this, e); }
+        protected virtual void OnRecordAdded (EventArgs e) { RecordAdded?.Invoke (this, e); }
+        protected virtual void OnUpdatingRecord (CancelEventArgs e) { UpdatingRecord?.Invoke (this, e); }
+        protected virtual void OnRecordUpdated (EventArgs e) { RecordUpdated?.Invoke (this, e); }
+        protected virtual void OnGetNewRow (GetNewRowEventArgs e) { GetNewRow?.Invoke (this, e); }
+        protected virtual void OnDropDown (ColumnActionEventArgs e) { DropDown?.Invoke (this, e); }
+        protected virtual void OnDropDownHide (DropDownHideEventArgs e) { DropDownHide?.Invoke (this, e); }
+        protected virtual void OnEndCustomEdit (EndCustomEditEventArgs e) { EndCustomEdit?.Invoke (this, e); }
+        protected virtual void OnSizingColumn (SizingColumnEventArgs e) { SizingColumn?.Invoke (this, e); }
+        protected virtual void OnColumnMoved (ColumnActionEventArgs e) { ColumnMoved?.Invoke (this, e); }
+        protected virtual void OnColumnVisibleChanged (ColumnActionEventArgs e) { ColumnVisibleChanged?.Invoke (this, e); }
+        protected virtual void OnColumnHeaderClick (ColumnActionEventArgs e) { ColumnHeaderClick?.Invoke (this, e); }
+        protected virtual void OnRowDoubleClick (RowActionEventArgs e) { RowDoubleClick?.Invoke (this, e); }
 
         #endregion
     }

@@ -2,6 +2,7 @@
 // value shown by the column's value list, format string or the value type's converter, and typed text is read back the
 // same way (text that does not read as the column's type leaves the value as it was).
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
 
@@ -28,11 +29,20 @@ namespace Janus.Windows.GridEX
         {
             get
             {
+                IDictionary<string, object> unbound = Row.DataRow as IDictionary<string, object>;
+                if (unbound != null)
+                    return unbound.TryGetValue (Column.Key, out object held) ? held : null;
                 PropertyDescriptor property = Property;
                 return property == null ? null : property.GetValue (Row.DataRow);
             }
             set
             {
+                IDictionary<string, object> unbound = Row.DataRow as IDictionary<string, object>;
+                if (unbound != null)
+                {
+                    unbound[Column.Key] = value;
+                    return;
+                }
                 PropertyDescriptor property = Property;
                 if (property == null || property.IsReadOnly)
                     return;
@@ -63,6 +73,27 @@ namespace Janus.Windows.GridEX
                 if (TryParse (value ?? "", out parsed))
                     Value = parsed;
             }
+        }
+
+        /// <summary>The text shown when the mouse rests on the cell (kept by the row).</summary>
+        public string ToolTipText
+        {
+            get { return Row.CellToolTips.TryGetValue (Column, out string text) ? text : null; }
+            set { Row.CellToolTips[Column] = value; }
+        }
+
+        /// <summary>The cell's own colours and font (kept by the row; painted over the row's).</summary>
+        public GridEXFormatStyle FormatStyle
+        {
+            get { return Row.CellStyles.TryGetValue (Column, out GridEXFormatStyle style) ? style : null; }
+            set { Row.CellStyles[Column] = value; Row.GridEX.Invalidate (); }
+        }
+
+        /// <summary>The index of the cell's image in the grid's ImageList, -1 for none.</summary>
+        public int ImageIndex
+        {
+            get { return Row.CellImages.TryGetValue (Column, out int index) ? index : -1; }
+            set { Row.CellImages[Column] = value; }
         }
 
         public bool Selected

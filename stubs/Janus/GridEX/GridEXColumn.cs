@@ -81,6 +81,8 @@ namespace Janus.Windows.GridEX
 
         public InheritableBoolean AllowRemove { get; set; }
 
+        public TextAlignment HeaderAlignment { get; set; }
+
         public ColumnType ColumnType { get; set; }
 
         public bool ShowInFieldChooser { get; set; }

@@ -54,6 +54,29 @@ namespace Janus.Windows.GridEX
             table.Changed ();
         }
 
+        /// <summary>Inserts the column at the index; it takes that place on screen, the later ones move right.</summary>
+        public void Insert (int index, GridEXColumn column)
+        {
+            column.Table = table;
+            foreach (GridEXColumn other in columns)
+                if (other.position >= index)
+                    other.position++;
+            column.position = index;
+            columns.Insert (index, column);
+            table.Changed ();
+        }
+
+        public void RemoveAt (int index)
+        {
+            GridEXColumn column = columns[index];
+            foreach (GridEXColumn other in columns)
+                if (other.position > column.position)
+                    other.position--;
+            column.Table = null;
+            columns.RemoveAt (index);
+            table.Changed ();
+        }
+
         public int IndexOf (GridEXColumn column)
         {
             return columns.IndexOf (column);

@@ -13,6 +13,29 @@ namespace Janus.Windows.GridEX
 
         public GridEXColumnCollection Columns { get; private set; }
 
+        public GridEXColumnSetCollection ColumnSets { get; } = new GridEXColumnSetCollection ();
+
+        public CellLayoutMode CellLayoutMode { get; set; }
+
+        public int ColumnSetRowCount { get; set; }
+
+        public int HeaderLines { get; set; }
+
+        /// <summary>The height of the table's rows, 0 for the grid's default.</summary>
+        public int RowHeight
+        {
+            get { return rowHeight; }
+            set
+            {
+                rowHeight = value;
+                if (GridEX != null && value > 0)
+                    GridEX.RowTemplate.Height = value;
+                Changed ();
+            }
+        }
+
+        private int rowHeight;
+
         internal void Changed ()
         {
             if (GridEX != null)

@@ -3,6 +3,6 @@ namespace Janus.Windows.GridEX
 {
     public enum NewRowPosition
     {
-        TopRow, BottomRow
+        TopRow, BottomRow, AtBottom, AboveSelectedRow, AfterCurrentRow
     }
 }

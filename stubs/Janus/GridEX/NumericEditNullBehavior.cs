@@ -3,6 +3,6 @@ namespace Janus.Windows.GridEX
 {
     public enum NumericEditNullBehavior
     {
-        AllowNull, AllowDBNull, NullValue, ShowAsEmpty
+        AllowNull, AllowDBNull, NullValue, ShowAsEmpty, ZeroValue
     }
 }

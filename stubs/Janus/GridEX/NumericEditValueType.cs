@@ -3,6 +3,6 @@ namespace Janus.Windows.GridEX
 {
     public enum NumericEditValueType
     {
-        Double, Decimal, Int32, Int64
+        Double, Decimal, Int32, Int64, DoubleType, Integer, AngleAzimuth, UInt32, UInt, Short, UnitConverterValue
     }
 }

@@ -3,6 +3,6 @@ namespace Janus.Windows.GridEX
 {
     public enum OfficeColorScheme
     {
-        Blue, Silver, Black, Gray, Custom, Managed, Office2003, Office2007, VisualStudio2005
+        Blue, Silver, Black, Gray, Custom, Managed, Office2003, Office2007, VisualStudio2005, Olive, System, Metallic, Standard, DarkGray, Office2007_Silver, VistaGlass, Wheat, Default, ExecutableBlue
     }
 }

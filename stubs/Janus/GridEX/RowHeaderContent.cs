@@ -3,6 +3,6 @@ namespace Janus.Windows.GridEX
 {
     public enum RowHeaderContent
     {
-        Empty, RowIndex, RowPosition
+        Empty, RowIndex, RowPosition, SelectedIcons, CurrentPosition, SelectorAndMarker, Position, VisibleRecordNumber
     }
 }

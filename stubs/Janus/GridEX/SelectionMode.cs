@@ -3,6 +3,6 @@ namespace Janus.Windows.GridEX
 {
     public enum SelectionMode
     {
-        SingleSelection, MultipleSelection, SingleSelectionByRow, MultipleSelectionByRow
+        SingleSelection, MultipleSelection, SingleSelectionByRow, MultipleSelectionByRow, InvisibleMultiSelect
     }
 }

@@ -3,6 +3,6 @@ namespace Janus.Windows.GridEX
 {
     public enum TextAlignment
     {
-        Empty, Near, Center, Far
+        Empty, Near, Center, Far, Default
     }
 }

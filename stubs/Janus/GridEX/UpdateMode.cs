@@ -3,6 +3,6 @@ namespace Janus.Windows.GridEX
 {
     public enum UpdateMode
     {
-        RowUpdate, CellUpdate
+        RowUpdate, CellUpdate, Immediately, Cell, CurrentCell, DataSetAutoCommit, Default, ImmediateCellUpdate, WhenEdits
     }
 }

@@ -3,6 +3,6 @@ namespace Janus.Windows.GridEX
 {
     public enum VisualStyle
     {
-        Standard, Office2003, Office2007, Office2010, VS2005
+        Standard, Office2003, Office2007, Office2010, VS2005, OfficeXP, VisualStudio2010
     }
 }

@@ -3,6 +3,6 @@ namespace Janus.Windows.UI
 {
     public enum BorderStyle
     {
-        None, Flat, Sunken, Raised
+        None, Flat, Sunken, Raised, FixedSingle, FlatThin, RoundedThin, Solid
     }
 }

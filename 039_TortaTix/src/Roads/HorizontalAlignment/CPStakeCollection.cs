@@ -207,6 +207,14 @@ namespace TortaTix.Roads.HorizontalAlignment
         }
 
         /// <summary>
+        /// Whether the stake holds a type of that kind, whatever its GUID.
+        /// </summary>
+        public bool HasStakeType(StakeType type)
+        {
+            return HasStakeType(type, Guid.Empty);
+        }
+
+        /// <summary>
         /// Elimina el tipo de replanteo que indica el parámetro type del punto de replanteo
         /// </summary>
         /// <param name="type">Tipo a eliminar</param>

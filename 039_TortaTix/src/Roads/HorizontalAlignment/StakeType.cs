@@ -15,6 +15,10 @@ namespace TortaTix.Roads.HorizontalAlignment
         RightCWSuperelevation,
         LeftCWWidening,
         RightCWWidening,
-        Insertion
+        Insertion,
+        ReferenceStationKM,
+        MainAlignmentKM,
+        // Stake kinds the stakes editor filters on.
+        Cross, Grade
     }
 }

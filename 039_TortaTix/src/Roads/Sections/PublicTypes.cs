@@ -22,6 +22,9 @@ namespace TortaTix.Roads.Sections
         Measurement,
         GeologicalLevel,
         Project,
-        Generic
+        Generic,
+        TemplateSequence,
+        EndArea,
+        Pavement
     }
 }

@@ -30,6 +30,8 @@ namespace TortaTix.Roads.Super
     {
         Internal,
         External,
-        OneHalf
+        OneHalf,
+        // Widening on both sides (superelevation editor).
+        Both
     }
 }

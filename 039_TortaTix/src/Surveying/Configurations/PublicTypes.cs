@@ -34,7 +34,13 @@ namespace TortaTix.Surveying.Configurations
         Unknown = 0,
         Type1 = 1,
        Type2 = 2,
-        Type3 = 3
+        Type3 = 3,
+        OpenFree = 4,
+        Closed = 5,
+        Branched = 6,
+        FreelyDisposed = 7,
+        PlanialAltimetricalApproxmitaion = 8,
+        transversal = 9
    }
 
     /// <summary>

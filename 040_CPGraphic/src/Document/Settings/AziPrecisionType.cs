@@ -7,6 +7,8 @@ namespace CPGraphic.Document.Settings
     {
         Degree,
         Minutes,
-        Seconds
+        Seconds,
+        // The azimuth as a decimal number of the angular unit (097's parcels format it so).
+        Unit
     }
 }

@@ -64,6 +64,11 @@ namespace CPGraphic.Document.Settings {
 		[TypeConverter(typeof(CPDimensionConverter))]
 		public double VSeparator { get; set; }
 
+		// Greatest height of a mounted profile drawing (DlgMountingVerticalProfile); kept in memory only, the
+		// stream layout below stays as it is. PositiveInfinity: no limit.
+		[TypeConverter(typeof(CPDimensionConverter))]
+		public double MaximumHeight { get; set; } = double.PositiveInfinity;
+
 		[TypeConverter(typeof(CPDimensionConverter))]
 		public double SheetHDisplacement { get; set; }
 
@@ -119,6 +124,7 @@ namespace CPGraphic.Document.Settings {
 				GraduationTextsInterval = settings.GraduationTextsInterval;
 				PivSize = settings.PivSize;
 				VSeparator = settings.VSeparator;
+				MaximumHeight = settings.MaximumHeight;
 				SheetHDisplacement = settings.SheetHDisplacement;
 				SheetVDisplacement = settings.SheetVDisplacement;
 				GridMasterLineInterval = settings.GridMasterLineInterval;

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 using System.Diagnostics;
 
-namespace Bentley.dalviLix
+namespace Bentley.topoGRAPH
 {
   public class TestingUserControl : UserControl
   {

@@ -7,7 +7,6 @@ namespace Bentley.topoGRAPH.Dialogs.AlignmentStudy
     using TortaTix.General;
     using TortaTix.Point;
     using TortaTix.PointCloud.Contours;
-    using TortaTix.Curve;
     using topoGRAPH.Dialogs.DlgBasic;
     using CPGraphic.Document.Settings;
 
@@ -145,7 +144,7 @@ namespace Bentley.topoGRAPH.Dialogs.AlignmentStudy
 
                 double azimuth = double.PositiveInfinity;
 
-                if (curveSense == CurveHSense.LeftCurve)
+                if (curveSense == CurveHSense.Left)
                 {
                     // The chord leaves at half the arc angle off the tangent, turning left or
                     // right by the curve sense.

@@ -66,7 +66,7 @@ namespace Bentley.topoGRAPH.Dialogs.AlignmentStudy
             labelDistance.Select();
             if(warning.Length > 0)
             {
-                CPUserMessage.Show(warning, MessageType.Information);
+                CPUserMessage.Show(warning, MessageType.Message);
             }
         }
 

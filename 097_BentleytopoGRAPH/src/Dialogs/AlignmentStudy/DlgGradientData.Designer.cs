@@ -63,11 +63,11 @@ namespace Bentley.topoGRAPH.Dialogs.AlignmentStudy
             // 
             resources.ApplyResources(this.editLength, "editLength");
             this.editLength.DecimalDigits = 3;
-            this.editLength.EditMode = Janus.Windows.GridEX.NumericEditMode.None;
+            this.editLength.EditMode = Janus.Windows.GridEX.NumericEditMode.Value;
             this.editLength.FormatString = "0.000 m";
-            this.editLength.LinearUnit = SysaNix.MeasurementSystem.Meter;
+            this.editLength.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editLength.Name = "editLength";
-            this.editLength.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.Error;
+            this.editLength.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.ZeroValue;
             this.editLength.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Custom;
             this.editLength.RealValue = double.PositiveInfinity;
             this.editLength.ShowUnit = true;
@@ -84,11 +84,11 @@ namespace Bentley.topoGRAPH.Dialogs.AlignmentStudy
             // 
             resources.ApplyResources(this.editIncomingGrade, "editIncomingGrade");
             this.editIncomingGrade.DecimalDigits = 5;
-            this.editIncomingGrade.EditMode = Janus.Windows.GridEX.NumericEditMode.None;
+            this.editIncomingGrade.EditMode = Janus.Windows.GridEX.NumericEditMode.Value;
             this.editIncomingGrade.FormatString = "0.000 m";
-            this.editIncomingGrade.LinearUnit = SysaNix.MeasurementSystem.Meter;
+            this.editIncomingGrade.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editIncomingGrade.Name = "editIncomingGrade";
-            this.editIncomingGrade.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.Error;
+            this.editIncomingGrade.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.ZeroValue;
             this.editIncomingGrade.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Custom;
             this.editIncomingGrade.RealValue = double.PositiveInfinity;
             this.editIncomingGrade.ShowUnit = true;

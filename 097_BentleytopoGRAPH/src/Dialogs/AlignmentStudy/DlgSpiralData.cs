@@ -139,11 +139,11 @@ namespace Bentley.topoGRAPH.Dialogs.AlignmentStudy
             // azimuth was supplied.
             if (this.initialPoint != null && incomingAzimuth != null && length != double.PositiveInfinity)
             {
-                CPClothoidParam radParameter = new CPClothoidParam(ClothoidParamType.Radius, this.Radius);
-                CPClothoidParam lenParameter = new CPClothoidParam(ClothoidParamType.Length, this.Length);
+                CPClothoidParam radParameter = new CPClothoidParam(ClothoidParamType.R, this.Radius);
+                CPClothoidParam lenParameter = new CPClothoidParam(ClothoidParamType.L, this.Length);
                 CPClothoid clothoid = null;
 
-                ClothoidSense clotSense = this.curveSense == CurveHSense.Right ? ClothoidSense.Out : ClothoidSense.In;
+                ClothoidSense clotSense = this.curveSense == CurveHSense.Right ? ClothoidSense.Right : ClothoidSense.Left;
 
                 CPPoint3D finalPoint = null;
                 // An incoming spiral is built from the start point, and its end point is the far

@@ -70,7 +70,7 @@ namespace Bentley.topoGRAPH.Dialogs.AlignmentStudy
 			this.editGradient.FormatString = "0.000 m";
 			this.editGradient.LinearUnit = SysaNix.MeasurementSystem.Metric;
 			this.editGradient.Name = "editGradient";
-			this.editGradient.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.Null;
+			this.editGradient.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.AllowNull;
 			this.editGradient.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Managed;
 			this.editGradient.ReadOnly = true;
 			this.editGradient.RealValue = double.PositiveInfinity;
@@ -94,7 +94,7 @@ namespace Bentley.topoGRAPH.Dialogs.AlignmentStudy
 			this.editLength.FormatString = "0.000 m";
 			this.editLength.LinearUnit = SysaNix.MeasurementSystem.Metric;
 			this.editLength.Name = "editLength";
-			this.editLength.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.Null;
+			this.editLength.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.AllowNull;
 			this.editLength.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Managed;
 			this.editLength.RealValue = double.PositiveInfinity;
 			this.editLength.ShowUnit = true;
@@ -110,7 +110,7 @@ namespace Bentley.topoGRAPH.Dialogs.AlignmentStudy
 			// editAzimuth
 			// 
 			resources.ApplyResources(this.editAzimuth, "editAzimuth");
-			this.editAzimuth.AngularUnit = SysaNix.AngularUnit.Sexagesimal_Dms;
+			this.editAzimuth.AngularUnit = SysaNix.AngularUnit.Degree;
 			this.editAzimuth.BorderStyle = Janus.Windows.GridEX.BorderStyle.Solid;
 			this.editAzimuth.Decimals = 0;
 			this.editAzimuth.Name = "editAzimuth";

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 
-using TG.Base;
 using SysaNix;
 using CPControls;
 using CPGraphic;
@@ -62,7 +61,7 @@ namespace Bentley.topoGRAPH.Dialogs.AlignmentStudy
       // Stays infinite when the event type is not DTM or the lookup fails, and Success is then
       // left untouched.
       double z = double.PositiveInfinity;
-      if (e.Type == TortaTix.PointCloud.CPPointsCloud.InterpolationType.DTM && TG.Base.TgDtm.InterpolateZ(e.DTMReference.Model, e.DTMReference.DTM, e.X, e.Y, out z))
+      if (e.Type == TortaTix.PointCloud.CPPointsCloud.InterpolationType.Point && TgDtm.InterpolateZ(e.DTMReference.Model, e.DTMReference.DTM, e.X, e.Y, out z))
       {
         e.Z = z;
         e.Success = true;
@@ -83,7 +82,7 @@ namespace Bentley.topoGRAPH.Dialogs.AlignmentStudy
       editAzimuth.AngularUnit = _settings.AngularUnits;
       
       if(this.Azimuth != null && this.Azimuth.IsValid())
-        editAzimuth.SetValue(this.Azimuth);
+        editAzimuth.SetValue((CPAngle)this.Azimuth);
 
       // One zero per decimal place, so LinearPrecision 3 yields "#,###,###0.000".
       string percFormat = new string('0', _settings.LinearPrecision);

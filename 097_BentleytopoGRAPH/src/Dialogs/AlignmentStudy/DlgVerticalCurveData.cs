@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using SysaNix;
-using CPConverter;
 using TortaTix.Roads.VerticalAlignment;
 using CPGraphic.Document.Settings;
 using TortaTix.BasicObjects;
@@ -54,7 +53,7 @@ namespace Bentley.topoGRAPH.Dialogs.AlignmentStudy
 					this.Length = maxL;
 				}
 				
-				if (this.curveType == CurveVType.vclParabola)
+				if (this.curveType == CurveVType.Parabola)
 				{ 
                  // get the radius, and need to re-calculate GR (since cant limit length)
                     CPCurveVParabola parab = new CPCurveVParabola((CPCurveVParabola)curveV);
@@ -69,7 +68,7 @@ namespace Bentley.topoGRAPH.Dialogs.AlignmentStudy
 				
 			// circular
             // unable to limit length param, so need to regenerate
-				else if (this.curveType == CurveVType.vclArc)
+				else if (this.curveType == CurveVType.Circular)
 				{
 					CPCurveVCircular circ = new CPCurveVCircular((CPCurveVCircular)curveV);
 					CPArc arc = ((CPCurveVCircular)curveV).Arc;
@@ -107,7 +106,7 @@ namespace Bentley.topoGRAPH.Dialogs.AlignmentStudy
 					this.OutgoingGrade = CPGeomUtil.AzimuthToRamp(newAzimuth.Radian);
 					
 					// run update on radius
-					CPParabolaParam param = new CPParabolaParam(ParabolaParamType.ppRadius,
+					CPParabolaParam param = new CPParabolaParam(ParabolaParamType.Radius,
 					                                             arc.Radius);
 					// Rebuilt with the radius held fixed, because the curve cannot be built from a
 					// limited length directly.
@@ -117,20 +116,20 @@ namespace Bentley.topoGRAPH.Dialogs.AlignmentStudy
 			// else if not over the maximum length
 			else
 			{
-				if (curveType == CurveVType.vclParabola)
+				if (curveType == CurveVType.Parabola)
 				{
 					this.UpdateParabola(this.IncomingGrade, this.OutgoingGrade, this.Length);
 				}
 				// else circular, pass length as parameter
-				else if (curveType == CurveVType.vclArc)
+				else if (curveType == CurveVType.Circular)
 				{
-					CPParabolaParam param = new CPParabolaParam(ParabolaParamType.ppL, 
+					CPParabolaParam param = new CPParabolaParam(ParabolaParamType.HorizontalLength, 
 					                                            this.Length);
 					this.UpdateCircular(this.IncomingGrade, this.OutgoingGrade, param);
 				} 
 			} // end if over the maximum length
 			
-            if (curveType == CurveVType.vclParabola)
+            if (curveType == CurveVType.Parabola)
             {
                 // VertParab was always assigned by UpdateParabola above, in both branches.
                 this.Radius = VertParab.Radius;
@@ -141,7 +140,7 @@ namespace Bentley.topoGRAPH.Dialogs.AlignmentStudy
                 double gHL = (-this.IncomingGrade) * this.Length / outRatio;
                 maxMinDistance = startStation + gHL;
             }
-            else if (curveType == CurveVType.vclArc)
+            else if (curveType == CurveVType.Circular)
             {
                 // For an arc, the radius and centre come from the curve passed in, not from
                 // VertCircular.
@@ -251,7 +250,7 @@ namespace Bentley.topoGRAPH.Dialogs.AlignmentStudy
 		    }
 		    double outgoingGRatio = Convert.ToDouble(this.editOutgoingGrade.Value) / 100;
 		    
-		    if (curveType == CurveVType.vclParabola)
+		    if (curveType == CurveVType.Parabola)
 		    {
 		    	this.UpdateParabola(incomingGRatio, outgoingGRatio,
 		    	                    Convert.ToDouble(this.editLength.Value));
@@ -260,7 +259,7 @@ namespace Bentley.topoGRAPH.Dialogs.AlignmentStudy
 		    {
 		        // Circular edits keep the radius and let length follow. The length box is not
 		        // passed.
-		        CPParabolaParam param = new CPParabolaParam(ParabolaParamType.ppRadius,
+		        CPParabolaParam param = new CPParabolaParam(ParabolaParamType.Radius,
 		                                                    Convert.ToDouble(this.editRadius.Value));
 		        this.UpdateCircular(incomingGRatio, outgoingGRatio, param);
 		    }
@@ -270,7 +269,7 @@ namespace Bentley.topoGRAPH.Dialogs.AlignmentStudy
 		{
 			// The parabola is built from its horizontal length. The radius and zero-grade station
 			// are read back from it.
-			CPParabolaParam L = new CPParabolaParam(ParabolaParamType.ppL, length);
+			CPParabolaParam L = new CPParabolaParam(ParabolaParamType.HorizontalLength, length);
 			VertParab = new CPCurveVParabola(this.startStation, this.startElevation,
 			                                    incomingGrade, outgoingGrade, L,
 			                                    this.vAlign);
@@ -292,7 +291,7 @@ namespace Bentley.topoGRAPH.Dialogs.AlignmentStudy
 		private void UpdateCircular(double incomingGrade, double outgoingGrade,
 		                            CPParabolaParam param)
 		{
-			if (param.ParamType == ParabolaParamType.ppL)
+			if (param.ParamType == ParabolaParamType.HorizontalLength)
 			{
 				double length = param.Value;
 				// Deflection angle between the two tangent directions, always non-negative.
@@ -307,7 +306,7 @@ namespace Bentley.topoGRAPH.Dialogs.AlignmentStudy
 				this.editRadius.Value = this.VertCircular.Radius;
 				this.editMaxMinPoint.Value = this.VertCircular.Arc.Center.X;
 			}
-			else if (param.ParamType == ParabolaParamType.ppRadius)
+			else if (param.ParamType == ParabolaParamType.Radius)
 			{
 				double radius = param.Value;
 				this.VertCircular = new CPCurveVCircular(startStation, startElevation,
@@ -369,11 +368,11 @@ namespace Bentley.topoGRAPH.Dialogs.AlignmentStudy
 			resources.ApplyResources(this.editRadius, "editRadius");
 			this.editRadius.BorderStyle = Janus.Windows.GridEX.BorderStyle.Flat;
 			this.editRadius.DecimalDigits = 3;
-			this.editRadius.EditMode = Janus.Windows.GridEX.NumericEditMode.DropDownList;
+			this.editRadius.EditMode = Janus.Windows.GridEX.NumericEditMode.Value;
 			this.editRadius.FormatString = "0.000 m";
 			this.editRadius.LinearUnit = SysaNix.MeasurementSystem.Metric;
 			this.editRadius.Name = "editRadius";
-			this.editRadius.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.StoreAsNull;
+			this.editRadius.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.AllowNull;
 			this.editRadius.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Standard;
 			this.editRadius.RealValue = double.PositiveInfinity;
 			this.editRadius.ShowUnit = true;
@@ -391,11 +390,11 @@ namespace Bentley.topoGRAPH.Dialogs.AlignmentStudy
 			resources.ApplyResources(this.editMaxMinPoint, "editMaxMinPoint");
 			this.editMaxMinPoint.BorderStyle = Janus.Windows.GridEX.BorderStyle.Flat;
 			this.editMaxMinPoint.DecimalDigits = 3;
-			this.editMaxMinPoint.EditMode = Janus.Windows.GridEX.NumericEditMode.DropDownList;
+			this.editMaxMinPoint.EditMode = Janus.Windows.GridEX.NumericEditMode.Value;
 			this.editMaxMinPoint.FormatString = "0.000 m";
 			this.editMaxMinPoint.LinearUnit = SysaNix.MeasurementSystem.Metric;
 			this.editMaxMinPoint.Name = "editMaxMinPoint";
-			this.editMaxMinPoint.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.StoreAsNull;
+			this.editMaxMinPoint.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.AllowNull;
 			this.editMaxMinPoint.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Standard;
 			this.editMaxMinPoint.RealValue = double.PositiveInfinity;
 			this.editMaxMinPoint.ShowUnit = true;
@@ -413,11 +412,11 @@ namespace Bentley.topoGRAPH.Dialogs.AlignmentStudy
 			resources.ApplyResources(this.editLength, "editLength");
 			this.editLength.BorderStyle = Janus.Windows.GridEX.BorderStyle.Flat;
 			this.editLength.DecimalDigits = 3;
-			this.editLength.EditMode = Janus.Windows.GridEX.NumericEditMode.DropDownList;
+			this.editLength.EditMode = Janus.Windows.GridEX.NumericEditMode.Value;
 			this.editLength.FormatString = "0.000 m";
 			this.editLength.LinearUnit = SysaNix.MeasurementSystem.Metric;
 			this.editLength.Name = "editLength";
-			this.editLength.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.StoreAsNull;
+			this.editLength.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.AllowNull;
 			this.editLength.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Standard;
 			this.editLength.RealValue = double.PositiveInfinity;
 			this.editLength.ShowUnit = true;
@@ -441,11 +440,11 @@ namespace Bentley.topoGRAPH.Dialogs.AlignmentStudy
 			resources.ApplyResources(this.editOutgoingGrade, "editOutgoingGrade");
 			this.editOutgoingGrade.BorderStyle = Janus.Windows.GridEX.BorderStyle.Flat;
 			this.editOutgoingGrade.DecimalDigits = 5;
-			this.editOutgoingGrade.EditMode = Janus.Windows.GridEX.NumericEditMode.DropDownList;
+			this.editOutgoingGrade.EditMode = Janus.Windows.GridEX.NumericEditMode.Value;
 			this.editOutgoingGrade.FormatString = "0.000 m";
 			this.editOutgoingGrade.LinearUnit = SysaNix.MeasurementSystem.Metric;
 			this.editOutgoingGrade.Name = "editOutgoingGrade";
-			this.editOutgoingGrade.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.StoreAsNull;
+			this.editOutgoingGrade.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.AllowNull;
 			this.editOutgoingGrade.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Standard;
 			this.editOutgoingGrade.RealValue = double.PositiveInfinity;
 			this.editOutgoingGrade.ShowUnit = true;
@@ -469,11 +468,11 @@ namespace Bentley.topoGRAPH.Dialogs.AlignmentStudy
 			resources.ApplyResources(this.editIncomingGrade, "editIncomingGrade");
 			this.editIncomingGrade.BorderStyle = Janus.Windows.GridEX.BorderStyle.Flat;
 			this.editIncomingGrade.DecimalDigits = 5;
-			this.editIncomingGrade.EditMode = Janus.Windows.GridEX.NumericEditMode.DropDownList;
+			this.editIncomingGrade.EditMode = Janus.Windows.GridEX.NumericEditMode.Value;
 			this.editIncomingGrade.FormatString = "0.000 m";
 			this.editIncomingGrade.LinearUnit = SysaNix.MeasurementSystem.Metric;
 			this.editIncomingGrade.Name = "editIncomingGrade";
-			this.editIncomingGrade.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.StoreAsNull;
+			this.editIncomingGrade.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.AllowNull;
 			this.editIncomingGrade.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Standard;
 			this.editIncomingGrade.RealValue = double.PositiveInfinity;
 			this.editIncomingGrade.ShowUnit = true;

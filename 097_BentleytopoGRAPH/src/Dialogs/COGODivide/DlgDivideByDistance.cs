@@ -116,11 +116,11 @@ namespace Bentley.topoGRAPH.Dialogs.COGODivide
             resources.ApplyResources(this.editPerimeter, "editPerimeter");
             this.editPerimeter.BorderStyle = Janus.Windows.GridEX.BorderStyle.Flat;
             this.editPerimeter.DecimalDigits = 3;
-            this.editPerimeter.EditMode = Janus.Windows.GridEX.NumericEditMode.Advanced;
+            this.editPerimeter.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.editPerimeter.FormatString = "0.000 m";
-            this.editPerimeter.LinearUnit = SysaNix.MeasurementSystem.Linear;
+            this.editPerimeter.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editPerimeter.Name = "editPerimeter";
-            this.editPerimeter.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.NullIfEmpty;
+            this.editPerimeter.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.AllowNull;
             this.editPerimeter.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Olive;
             this.editPerimeter.ReadOnly = true;
             this.editPerimeter.RealValue = double.PositiveInfinity;
@@ -134,11 +134,11 @@ namespace Bentley.topoGRAPH.Dialogs.COGODivide
             resources.ApplyResources(this.editDistance, "editDistance");
             this.editDistance.BorderStyle = Janus.Windows.GridEX.BorderStyle.Flat;
             this.editDistance.DecimalDigits = 3;
-            this.editDistance.EditMode = Janus.Windows.GridEX.NumericEditMode.Advanced;
+            this.editDistance.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.editDistance.FormatString = "0.000 m";
-            this.editDistance.LinearUnit = SysaNix.MeasurementSystem.Linear;
+            this.editDistance.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editDistance.Name = "editDistance";
-            this.editDistance.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.NullIfEmpty;
+            this.editDistance.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.AllowNull;
             this.editDistance.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Olive;
             this.editDistance.RealValue = double.PositiveInfinity;
             this.editDistance.ShowUnit = true;
@@ -150,7 +150,7 @@ namespace Bentley.topoGRAPH.Dialogs.COGODivide
             // 
             resources.ApplyResources(this.editNumber, "editNumber");
             this.editNumber.Name = "editNumber";
-            this.editNumber.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.NullIfEmpty;
+            this.editNumber.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.AllowNull;
             this.editNumber.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Olive;
             this.editNumber.Value = null;
             this.editNumber.ValueType = Janus.Windows.GridEX.NumericEditValueType.Integer;
@@ -199,7 +199,7 @@ namespace Bentley.topoGRAPH.Dialogs.COGODivide
             // are rejected.
             if (editNumber.Value == null || Convert.ToInt32(editNumber.Value) < 0)
             {
-                CPUserMessage.Show(DlgDivideByDistanceStrings.String111, MessageType.OK);
+                CPUserMessage.Show(DlgDivideByDistanceStrings.String111, MessageType.Message);
                 return;
             }
 
@@ -207,7 +207,7 @@ namespace Bentley.topoGRAPH.Dialogs.COGODivide
             // perimeter.
             if (editDistance.Value == null || Convert.ToDouble(editDistance.Value) <= 0)
             {
-                CPUserMessage.Show(DlgDivideByDistanceStrings.String11, MessageType.OK);
+                CPUserMessage.Show(DlgDivideByDistanceStrings.String11, MessageType.Message);
                 return;
             }
 
@@ -218,7 +218,7 @@ namespace Bentley.topoGRAPH.Dialogs.COGODivide
             // accepted and 100.001 is refused.
             if (Distance > perimeter)
             {
-                CPUserMessage.Show(DlgDivideByDistanceStrings.String2, MessageType.OK);
+                CPUserMessage.Show(DlgDivideByDistanceStrings.String2, MessageType.Message);
                 return;
             }
 

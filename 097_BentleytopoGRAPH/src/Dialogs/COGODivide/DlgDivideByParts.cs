@@ -98,11 +98,11 @@ namespace Bentley.topoGRAPH.Dialogs.COGODivide
             resources.ApplyResources(this.editPerimeter, "editPerimeter");
             this.editPerimeter.BorderStyle = Janus.Windows.GridEX.BorderStyle.Flat;
             this.editPerimeter.DecimalDigits = 3;
-            this.editPerimeter.EditMode = Janus.Windows.GridEX.NumericEditMode.Advanced;
+            this.editPerimeter.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.editPerimeter.FormatString = "0.000 m";
-            this.editPerimeter.LinearUnit = SysaNix.MeasurementSystem.Linear;
+            this.editPerimeter.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editPerimeter.Name = "editPerimeter";
-            this.editPerimeter.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.NullIfEmpty;
+            this.editPerimeter.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.AllowNull;
             this.editPerimeter.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Olive;
             this.editPerimeter.ReadOnly = true;
             this.editPerimeter.RealValue = double.PositiveInfinity;
@@ -136,7 +136,7 @@ namespace Bentley.topoGRAPH.Dialogs.COGODivide
             // 
             resources.ApplyResources(this.editNumber, "editNumber");
             this.editNumber.Name = "editNumber";
-            this.editNumber.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.NullIfEmpty;
+            this.editNumber.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.AllowNull;
             this.editNumber.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Olive;
             this.editNumber.Value = null;
             this.editNumber.ValueType = Janus.Windows.GridEX.NumericEditValueType.Integer;
@@ -146,7 +146,7 @@ namespace Bentley.topoGRAPH.Dialogs.COGODivide
             // 
             resources.ApplyResources(this.editParts, "editParts");
             this.editParts.Name = "editParts";
-            this.editParts.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.NullIfEmpty;
+            this.editParts.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.AllowNull;
             this.editParts.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Olive;
             this.editParts.Value = null;
             this.editParts.ValueType = Janus.Windows.GridEX.NumericEditValueType.Integer;
@@ -194,14 +194,14 @@ namespace Bentley.topoGRAPH.Dialogs.COGODivide
             // The box returns null when empty. Zero is accepted as a first number.
             if (editNumber.Value == null || Convert.ToInt32(editNumber.Value) < 0)
             {
-                CPUserMessage.Show(DlgDivideByPartsStrings.String11, MessageType.OK);
+                CPUserMessage.Show(DlgDivideByPartsStrings.String11, MessageType.Message);
                 return;
             }
 
             // Part counts of 0 or 1 are refused, so NumberOfParts is always 2 or more after OK.
             if (editParts.Value == null || Convert.ToInt32(editParts.Value) <= 1)
             {
-                CPUserMessage.Show(DlgDivideByPartsStrings.String1, MessageType.OK);
+                CPUserMessage.Show(DlgDivideByPartsStrings.String1, MessageType.Message);
                 return;
             }
 

@@ -153,7 +153,7 @@ namespace Bentley.topoGRAPH.Dialogs.COGOGeneral
         {
             if (editName.Text.Length == 0)
             {
-                CPUserMessage.Show(DlgPointStrings.String1, MessageType.OK);
+                CPUserMessage.Show(DlgPointStrings.String1, MessageType.Message);
                 // Keeps the dialog open after the empty-name message.
                 this.DialogResult = DialogResult.None;
                 return;

@@ -209,7 +209,7 @@ namespace Bentley.topoGRAPH.Dialogs.COGOLocation
             // editAngle
             // 
             resources.ApplyResources(this.editAngle, "editAngle");
-            this.editAngle.AngularUnit = SysaNix.AngularUnit.Degrees;
+            this.editAngle.AngularUnit = SysaNix.AngularUnit.Degree;
             this.editAngle.BorderStyle = Janus.Windows.GridEX.BorderStyle.Flat;
             this.editAngle.Decimals = 0;
             this.editAngle.Name = "editAngle";

@@ -63,7 +63,7 @@ namespace Bentley.topoGRAPH.Dialogs.COGOLocation {
         {
             // In standard notation the first field is north, which holds DeltaY, and the second is
             // east, which holds DeltaX. buttonOk_Click must keep this same mapping.
-            if (GraphDoc.Settings.AxisNotation == AxisNotation.Standard) {
+            if (GraphDoc.Settings.AxisNotation == AxisNotation.NEC) {
                 editDeltaNX.Value = DeltaY;
                 editDeltaEY.Value = DeltaX;
             }
@@ -102,7 +102,7 @@ namespace Bentley.topoGRAPH.Dialogs.COGOLocation {
                 return;
             }
 
-            if (GraphDoc.Settings.AxisNotation == AxisNotation.Standard) {
+            if (GraphDoc.Settings.AxisNotation == AxisNotation.NEC) {
                 DeltaX = Convert.ToDouble(editDeltaEY.Value);
                 DeltaY = Convert.ToDouble(editDeltaNX.Value);
             }
@@ -230,14 +230,14 @@ namespace Bentley.topoGRAPH.Dialogs.COGOLocation {
             // 
             this.editDeltaNX.BorderStyle = Janus.Windows.GridEX.BorderStyle.Flat;
             this.editDeltaNX.DecimalDigits = 3;
-            this.editDeltaNX.EditMode = Janus.Windows.GridEX.NumericEditMode.CellEdit;
+            this.editDeltaNX.EditMode = Janus.Windows.GridEX.NumericEditMode.Value;
             resources.ApplyResources(this.editDeltaNX, "editDeltaNX");
             this.editDeltaNX.FormatString = "0.000 m";
             this.editDeltaNX.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editDeltaNX.Name = "editDeltaNX";
-            this.editDeltaNX.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.SetToZero;
+            this.editDeltaNX.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.ZeroValue;
             this.editDeltaNX.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Gray;
-            this.editDeltaNX.RealValue = new double?(System.Double.PositiveInfinity);
+            this.editDeltaNX.RealValue = System.Double.PositiveInfinity;
             this.editDeltaNX.ShowUnit = true;
             this.editDeltaNX.Value = null;
             this.editDeltaNX.ValueType = Janus.Windows.GridEX.NumericEditValueType.Double;
@@ -247,14 +247,14 @@ namespace Bentley.topoGRAPH.Dialogs.COGOLocation {
             // 
             this.editDeltaEY.BorderStyle = Janus.Windows.GridEX.BorderStyle.Flat;
             this.editDeltaEY.DecimalDigits = 3;
-            this.editDeltaEY.EditMode = Janus.Windows.GridEX.NumericEditMode.CellEdit;
+            this.editDeltaEY.EditMode = Janus.Windows.GridEX.NumericEditMode.Value;
             resources.ApplyResources(this.editDeltaEY, "editDeltaEY");
             this.editDeltaEY.FormatString = "0.000 m";
             this.editDeltaEY.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editDeltaEY.Name = "editDeltaEY";
-            this.editDeltaEY.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.SetToZero;
+            this.editDeltaEY.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.ZeroValue;
             this.editDeltaEY.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Gray;
-            this.editDeltaEY.RealValue = new double?(System.Double.PositiveInfinity);
+            this.editDeltaEY.RealValue = System.Double.PositiveInfinity;
             this.editDeltaEY.ShowUnit = true;
             this.editDeltaEY.Value = null;
             this.editDeltaEY.ValueType = Janus.Windows.GridEX.NumericEditValueType.Double;

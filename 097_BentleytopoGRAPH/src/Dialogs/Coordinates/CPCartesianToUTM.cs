@@ -47,7 +47,7 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
         // Transform the coordinates
         public void ExecuteCartesianToUtmTransformation()
         {
-            Hemisphere correctNSHemisphere = Hemisphere.South;
+            Hemisphere correctNSHemisphere = Hemisphere.Southern;
             EWHemisphere correctEWHemisphere = EWHemisphere.West;
             // PositiveInfinity marks that no zone meridian has been taken yet; the first converted
             // point sets it.
@@ -77,7 +77,7 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
                     {
                         datumClass.CartesianToGeodetic(cP.Point.X, cP.Point.Y, cP.Point.Z, ref dblLatitude, ref dblLongitude, ref dblAltitude);
 
-                        Hemisphere currentNSHemisphere = dblLatitude < 0 ? Hemisphere.South : Hemisphere.North;
+                        Hemisphere currentNSHemisphere = dblLatitude < 0 ? Hemisphere.Southern : Hemisphere.Northern;
                         if (currentNSHemisphere != correctNSHemisphere)
                         {
                             todosOk = false;
@@ -86,7 +86,7 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
                             if (strMsgDifNsHemisphere == "")
                             {
                                 strMsgDifNsHemisphere = string.Format(CoordinatesStrings.String1,
-                                    correctNSHemisphere == Hemisphere.North ? Bentley.topoGRAPH.Resources.Strings.GlobalStrings.Northern : Bentley.topoGRAPH.Resources.Strings.GlobalStrings.Southern);
+                                    correctNSHemisphere == Hemisphere.Northern ? Bentley.topoGRAPH.Resources.Strings.GlobalStrings.Northern : Bentley.topoGRAPH.Resources.Strings.GlobalStrings.Southern);
                                 CPUserMessage.Show(strMsgDifNsHemisphere, MessageType.Warning);
                             }
                         }
@@ -98,7 +98,7 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
                             if (strMsgDifEwHemisphere == "")
                             {
                                 strMsgDifEwHemisphere = string.Format(CoordinatesStrings.String2,
-                                    correctNSHemisphere == Hemisphere.North ? Bentley.topoGRAPH.Resources.Strings.GlobalStrings.Western : Bentley.topoGRAPH.Resources.Strings.GlobalStrings.Eastern);
+                                    correctNSHemisphere == Hemisphere.Northern ? Bentley.topoGRAPH.Resources.Strings.GlobalStrings.Western : Bentley.topoGRAPH.Resources.Strings.GlobalStrings.Eastern);
                                 CPUserMessage.Show(strMsgDifEwHemisphere, MessageType.Warning);
                             }
                         }

@@ -68,7 +68,7 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
 
                     // The sign is forced from the document hemisphere, so a stored positive
                     // latitude becomes southern, e.g. 23.5 becomes -23.5.
-                    if (DocOrigin.Georreference.NSHemisphere == Hemisphere.South)
+                    if (DocOrigin.Georreference.NSHemisphere == Hemisphere.Southern)
                         latitude = Math.Abs(latitude) * (-1);
 
                     if (DocOrigin.Georreference.EWHemisphere == EWHemisphere.West)

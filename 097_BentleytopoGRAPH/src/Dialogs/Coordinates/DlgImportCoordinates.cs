@@ -84,22 +84,22 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
             CBSeparator.SelectedIndex = 0;
             CBDecimal.SelectedIndex = 0;
 
-            if (GraphDoc.GraphDocType == GraphDocType.coordinatesDoc || GraphDoc.GraphDocType == GraphDocType.coordinatesGeoreferencedDoc)
+            if (GraphDoc.GraphDocType == GraphDocType.Topographic || GraphDoc.GraphDocType == GraphDocType.UTM)
             {
-                if (GraphDoc.Settings.AxisNotation == AxisNotation.NormalEastNorthOrientation)
+                if (GraphDoc.Settings.AxisNotation == AxisNotation.XYZ)
                 {
                     gridPoints.RootTable.Columns["X"].Caption = GlobalStrings.East;
                     gridPoints.RootTable.Columns["Y"].Caption = GlobalStrings.North;
                     gridPoints.RootTable.Columns["Z"].Caption = GlobalStrings.Elevation;
                 }
             }
-            else if (GraphDoc.GraphDocType == GraphDocType.geodeticDoc)
+            else if (GraphDoc.GraphDocType == GraphDocType.Geodetic)
             {
                 gridPoints.RootTable.Columns["X"].Caption = GlobalStrings.Latitude;
                 gridPoints.RootTable.Columns["Y"].Caption = GlobalStrings.Longitude;
                 gridPoints.RootTable.Columns["Z"].Caption = GlobalStrings.Elevation;
             }
-            else if (GraphDoc.GraphDocType == GraphDocType.colorImageDoc)
+            else if (GraphDoc.GraphDocType == GraphDocType.Cartesian)
             {
                 gridPoints.RootTable.Columns["X"].Caption = "X";
                 gridPoints.RootTable.Columns["Y"].Caption = "Y";
@@ -333,11 +333,11 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
             MSDocument document;
             if (FormMode == ImportExportCoordinates.ExportPoints)
             {
-                document = MSDocumentManager.GetInstance().CreateNewDocumentDialog(parameters, MSDocumentCreateOptions.eREFERENCE);
+                document = MSDocumentManager.GetInstance().CreateNewDocumentDialog(parameters, MSDocumentCreateOptions.ReferenceFile);
             }
             else
             {
-                document = MSDocumentManager.GetInstance().OpenDocumentDialog(parameters, FileListAttr.DESIGN_DIALOG, MSDocumentOpenMode.READ_ONLY);
+                document = MSDocumentManager.GetInstance().OpenDocumentDialog(parameters, FileListAttr.DESIGN_FILES, MSDocumentOpenMode.ReadOnly);
             }
 
             try
@@ -356,7 +356,7 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
                     {
                         if (document.IsReadOnly())
                         {
-                            document.FetchByOptions(MSDocumentFetchOptions.eREADWRITE);
+                            document.FetchByOptions(MSDocumentFetchOptions.Default);
                         }
 
                         MSDocumentMoniker moniker = document.GetMoniker();
@@ -620,7 +620,7 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
                                         pointName = cols[i];
                                         //calculate the new number for the next added
 
-                                        if (pointName.IsNumeric(numberFormatinfo.NumberDecimalSeparator))
+                                        if (CPUtils.IsNumeric(pointName, numberFormatinfo.NumberDecimalSeparator))
                                         {
                                             // A numeric name raises the document counter above the
                                             // largest number read, so later added points get a new
@@ -637,14 +637,14 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
                                     }
                                     else if (visibleColumns[i].Key == "X")
                                     {
-                                        if (GraphDoc.GraphDocType == GraphDocType.geodeticDoc)
+                                        if (GraphDoc.GraphDocType == GraphDocType.Geodetic)
                                             latitude = cols[i];
                                         else
                                             x = double.Parse(cols[i], numberFormatinfo);
                                     }
                                     else if (visibleColumns[i].Key == "Y")
                                     {
-                                        if (GraphDoc.GraphDocType == GraphDocType.geodeticDoc)
+                                        if (GraphDoc.GraphDocType == GraphDocType.Geodetic)
                                             longitude = cols[i];
                                         else
                                             y = double.Parse(cols[i], numberFormatinfo);
@@ -672,7 +672,7 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
                         {
                             pointName = string.Format("{0}", newPointNumber++);
                         }
-                        if (GraphDoc.GraphDocType == GraphDocType.geodeticDoc)
+                        if (GraphDoc.GraphDocType == GraphDocType.Geodetic)
                         {
                             CPGeodeticPoint gp = CreateGeodeticPoint(pointName, pointDescription, latitude, longitude, z);
                             (GraphDoc as CPGraphDocGeodetic).GeodeticPoints.Add(gp);
@@ -782,7 +782,7 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
                     string[] itens = line.Split('|');
                     // Only lines that split into exactly six '|' fields with numeric northing,
                     // easting and elevation are kept; anything else is skipped without a message.
-                    if (itens.Length == 6 && itens[2].IsNumeric(".") && itens[3].IsNumeric(".") && itens[4].IsNumeric("."))
+                    if (itens.Length == 6 && CPUtils.IsNumeric(itens[2], ".") && CPUtils.IsNumeric(itens[3], ".") && CPUtils.IsNumeric(itens[4], "."))
                     {
                         StringBuilder strLine = new StringBuilder();
 
@@ -867,7 +867,7 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
                                 {
                                     pointName = cols[i];
                                     //calculate the new number for the next added
-                                    if (pointName.IsNumeric(numberFormatinfo.NumberDecimalSeparator))
+                                    if (CPUtils.IsNumeric(pointName, numberFormatinfo.NumberDecimalSeparator))
                                     {
                                         int readNumber = int.Parse(pointName, numberFormatinfo);
                                         if (readNumber >= GraphDoc.PointNumberCounter)
@@ -952,7 +952,7 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
                         latitude = new CPAngle(strLatitude, true);
                     }
                 }
-                else if (strLatitude.Contains(".") && strLatitude.IsNumeric("."))
+                else if (strLatitude.Contains(".") && CPUtils.IsNumeric(strLatitude, "."))
                 {
                     // The value is passed through GmsToRadian before building the angle.
                     double radLat = CPAngle.GmsToRadian(Convert.ToDouble(strLatitude, CultureInfo.InvariantCulture));
@@ -979,7 +979,7 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
                             longitude = new CPAngle(strLongitude, true);
                         }
                     }
-                    else if (strLongitude.Contains(".") && strLongitude.IsNumeric("."))
+                    else if (strLongitude.Contains(".") && CPUtils.IsNumeric(strLongitude, "."))
                     {
                         double radLon = CPAngle.GmsToRadian(Convert.ToDouble(strLongitude, CultureInfo.InvariantCulture));
                         longitude = new CPAngle(radLon);

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using SysaNix;
 using TortaTix.Point;
 using CPGraphic.Document.Settings;
-using Bentley.topoGRAPH.Resources.Strings.Coordinates;
 
 namespace Bentley.topoGRAPH.Dialogs.Coordinates
 {
@@ -51,7 +50,7 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
             editZ.DecimalDigits = settings.ElevationPrecision;
 
             //Notação de Eixo (NORTE-LESTE ou LESTE-NORTE)
-            if (settings.AxisNotation == AxisNotation.NorthEast)
+            if (settings.AxisNotation == AxisNotation.NEC)
             {
                 // Labels change only for NorthEast; otherwise the resource texts stay.
                 labelX.Text = Resources.Strings.GlobalStrings.North + ":";
@@ -93,7 +92,7 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
             }
 
             //Notação de Eixo (NORTE-LESTE ou LESTE-NORTE)
-            if (settings.AxisNotation == AxisNotation.EastNorth)
+            if (settings.AxisNotation == AxisNotation.XYZ)
             {
                 Displacement = new CPPoint3D(x, y, z);
             }

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using CPGraphic.Document.Settings;
 using CPControls;
 using Bentley.topoGRAPH.Dialogs.DlgBasic;
-using Bentley.topoGRAPH.Dialogs.Coordinates.DlgOffsetStrings;
 using Janus.Windows.UI.Dock;
 using Janus.Windows.GridEX.EditControls;
 using Janus.Windows.EditControls;
@@ -94,7 +93,7 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
 
             // Only NEU relabels the boxes; any other notation keeps the label text from the
             // resources.
-            if (this.settings.AxisNotation == AxisNotation.NEU)
+            if (this.settings.AxisNotation == AxisNotation.NEC)
             {
                 labelX.Text = GlobalStrings.North + ":";
                 labelY.Text = GlobalStrings.East + ":";
@@ -118,7 +117,7 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
             if (this.editX.RealValue == double.PositiveInfinity)
             {
                 //Invalid point
-                if (this.settings.AxisNotation == AxisNotation.ENU)
+                if (this.settings.AxisNotation == AxisNotation.XYZ)
                     CPUserMessage.ShowError(DlgRotateStrings.Invalid_X_coordinate, "");
                 else
                     CPUserMessage.ShowError(DlgRotateStrings.Invalid_north_coordinate, "");
@@ -130,7 +129,7 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
             else if (this.editY.RealValue == double.PositiveInfinity)
             {
                 //Invalid point
-                if (this.settings.AxisNotation == AxisNotation.ENU)
+                if (this.settings.AxisNotation == AxisNotation.XYZ)
                     CPUserMessage.ShowError(DlgRotateStrings.Invalid_Y_coordinate, "");
                 else
                     CPUserMessage.ShowError(DlgRotateStrings.Invalid_east_coordinate, "");
@@ -146,7 +145,7 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
             }
 
             //Set the variables
-            if (this.settings.AxisNotation == AxisNotation.ENU)
+            if (this.settings.AxisNotation == AxisNotation.XYZ)
             {
                 Point = new CPPoint3D(this.editX.RealValue, this.editY.RealValue);
             }
@@ -222,9 +221,9 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
             this.editY.DecimalDigits = 3;
             this.editY.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.editY.FormatString = "0.000 m";
-            this.editY.LinearUnit = SysaNix.MeasurementSystem.UNSPECIFIED;
+            this.editY.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editY.Name = "editY";
-            this.editY.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.MinValue;
+            this.editY.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.ZeroValue;
             this.editY.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Gray;
             this.editY.RealValue = double.PositiveInfinity;
             this.editY.ShowUnit = true;
@@ -238,9 +237,9 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
             this.editX.DecimalDigits = 3;
             this.editX.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.editX.FormatString = "0.000 m";
-            this.editX.LinearUnit = SysaNix.MeasurementSystem.UNSPECIFIED;
+            this.editX.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editX.Name = "editX";
-            this.editX.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.MinValue;
+            this.editX.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.ZeroValue;
             this.editX.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Gray;
             this.editX.RealValue = double.PositiveInfinity;
             this.editX.ShowUnit = true;
@@ -266,7 +265,7 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
             // editAngle
             // 
             resources.ApplyResources(this.editAngle, "editAngle");
-            this.editAngle.AngularUnit = SysaNix.AngularUnit.Degrees;
+            this.editAngle.AngularUnit = SysaNix.AngularUnit.Degree;
             this.editAngle.Decimals = 0;
             this.editAngle.Name = "editAngle";
             this.editAngle.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Gray;

@@ -74,7 +74,7 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
             // The central meridian is stored unsigned, so the sign is rebuilt from the hemisphere:
             // west (Oeste) is negative, east positive. A magnitude of 45° in radians becomes
             // -0.785… for a west zone.
-            double meridian = this.DocOrigin.Georreference.EWHemisphere == EWHemisphere.Oeste ?
+            double meridian = this.DocOrigin.Georreference.EWHemisphere == EWHemisphere.West ?
                 Math.Abs(this.DocOrigin.Georreference.CentralMeridian.Radian) * -1.0d :
                 Math.Abs(this.DocOrigin.Georreference.CentralMeridian.Radian);
             CPAngle angleMeridian = new CPAngle();
@@ -113,7 +113,7 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
             Janus.Windows.EditControls.UIComboBoxItem combo2 = this.comboReferencePoint.SelectedItem;
             if (combo2 == null)
             {
-                CPUserMessage.Show(DlgUtmToTopographicStrings.String1, MessageType.Attention);
+                CPUserMessage.Show(DlgUtmToTopographicStrings.String1, MessageType.Warning);
                 return false;
             }
             // The combo is bound to DocOrigin.CoordinatePoints, so each item's DataRow is a
@@ -122,20 +122,20 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
 
             if (this.editRotation.Text.Length == 0)
             {
-                CPUserMessage.Show(DlgUtmToTopographicStrings.String2, MessageType.Attention);
+                CPUserMessage.Show(DlgUtmToTopographicStrings.String2, MessageType.Warning);
                 return false;
             }
 
             this.rotationAngle = this.editRotation.Value;
             if (!this.rotationAngle.IsValid())
             {
-                CPUserMessage.Show(DlgUtmToTopographicStrings.String3, MessageType.Attention);
+                CPUserMessage.Show(DlgUtmToTopographicStrings.String3, MessageType.Warning);
                 return false;
             }
 
             if (this.editNX.Text.Length == 0 || this.editEY.Text.Length == 0)
             {
-                CPUserMessage.Show(DlgUtmToTopographicStrings.String4, MessageType.Attention);
+                CPUserMessage.Show(DlgUtmToTopographicStrings.String4, MessageType.Warning);
                 return false;
             }
 
@@ -144,7 +144,7 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
 
             if (this.editElevation.Text.Length == 0)
             {
-                CPUserMessage.Show(DlgUtmToTopographicStrings.String5, MessageType.Attention);
+                CPUserMessage.Show(DlgUtmToTopographicStrings.String5, MessageType.Warning);
                 return false;
             }
 
@@ -227,14 +227,14 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
                     }
                     catch (InsufficientMemoryException InsMemEx)
                     {
-                        CPUserMessage.Show(DlgUtmToTopographicStrings.String8 + " " + InsMemEx.Message, MessageType.Attention);
+                        CPUserMessage.Show(DlgUtmToTopographicStrings.String8 + " " + InsMemEx.Message, MessageType.Warning);
                         // A point that fails to be built or added is reported and skipped, and the
                         // rest are still converted.
                         continue;
                     }
                     catch (Exception ex)
                     {
-                        CPUserMessage.Show(DlgUtmToTopographicStrings.String9 + " " + ex.Message, MessageType.Attention);
+                        CPUserMessage.Show(DlgUtmToTopographicStrings.String9 + " " + ex.Message, MessageType.Warning);
                         continue;
                     }
 
@@ -244,7 +244,7 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
             {
                 // An error outside the per-point handling ends the loop, but the dialog still
                 // closes with OK.
-                CPUserMessage.Show(DlgUtmToTopographicStrings.String10 + " " + exc.Message, MessageType.Attention);
+                CPUserMessage.Show(DlgUtmToTopographicStrings.String10 + " " + exc.Message, MessageType.Warning);
             }
         }
 
@@ -330,7 +330,7 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
             // editRotation
             // 
             resources.ApplyResources(this.editRotation, "editRotation");
-            this.editRotation.AngularUnit = SysaNix.AngularUnit.GonSexagesimal;
+            this.editRotation.AngularUnit = SysaNix.AngularUnit.Degree;
             this.editRotation.BorderStyle = Janus.Windows.GridEX.BorderStyle.Flat;
             this.editRotation.Decimals = 0;
             this.editRotation.Name = "editRotation";
@@ -354,11 +354,11 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
             resources.ApplyResources(this.editEY, "editEY");
             this.editEY.BorderStyle = Janus.Windows.GridEX.BorderStyle.Flat;
             this.editEY.DecimalDigits = 3;
-            this.editEY.EditMode = Janus.Windows.GridEX.NumericEditMode.NumericAndUnit;
+            this.editEY.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.editEY.FormatString = "0.000 m";
             this.editEY.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editEY.Name = "editEY";
-            this.editEY.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.EditError;
+            this.editEY.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.ZeroValue;
             this.editEY.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Managed;
             this.editEY.RealValue = double.PositiveInfinity;
             this.editEY.ShowUnit = true;
@@ -371,11 +371,11 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
             resources.ApplyResources(this.editNX, "editNX");
             this.editNX.BorderStyle = Janus.Windows.GridEX.BorderStyle.Flat;
             this.editNX.DecimalDigits = 3;
-            this.editNX.EditMode = Janus.Windows.GridEX.NumericEditMode.NumericAndUnit;
+            this.editNX.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.editNX.FormatString = "0.000 m";
             this.editNX.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editNX.Name = "editNX";
-            this.editNX.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.EditError;
+            this.editNX.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.ZeroValue;
             this.editNX.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Managed;
             this.editNX.RealValue = double.PositiveInfinity;
             this.editNX.ShowUnit = true;
@@ -403,11 +403,11 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
             resources.ApplyResources(this.editElevation, "editElevation");
             this.editElevation.BorderStyle = Janus.Windows.GridEX.BorderStyle.Flat;
             this.editElevation.DecimalDigits = 3;
-            this.editElevation.EditMode = Janus.Windows.GridEX.NumericEditMode.NumericAndUnit;
+            this.editElevation.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.editElevation.FormatString = "0.000 m";
             this.editElevation.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editElevation.Name = "editElevation";
-            this.editElevation.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.EditError;
+            this.editElevation.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.ZeroValue;
             this.editElevation.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Managed;
             this.editElevation.RealValue = double.PositiveInfinity;
             this.editElevation.ShowUnit = true;

@@ -215,7 +215,7 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
 			// 
 			// editMeridianoCentral
 			// 
-			this.editMeridianoCentral.AngularUnit = SysaNix.AngularUnit.DegreesMinutesSeconds;
+			this.editMeridianoCentral.AngularUnit = SysaNix.AngularUnit.Degree;
 			this.editMeridianoCentral.BorderStyle = Janus.Windows.GridEX.BorderStyle.FixedSingle;
 			this.editMeridianoCentral.Decimals = 0;
 			resources.ApplyResources(this.editMeridianoCentral, "editMeridianoCentral");

@@ -107,7 +107,7 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
 
             // Verifica si el documento es del tipo GraphDocType.Coordinates
             // De ser así, oculta los controles DatumComboBox, MeridianoCentralComboBox y MeridianoCentralTextBox
-            if (this.coordinatesDoc.GraphDocType == GraphDocType.Coordinates)
+            if (this.coordinatesDoc.GraphDocType == GraphDocType.Topographic)
             {
                 this.Text = EditCoordinatesStrings.String1;
 
@@ -777,7 +777,7 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
                 undo.CurrentValue = currentAngle;
                 undo.PreviousValue = previousAngle;
 
-                CPControls.UndoRedo.UndoManager.Push(undo);
+                this.UndoManager.Push(undo);
                 if (this.PushBasicUndoEvent != null)
                     this.PushBasicUndoEvent(this, undo);
 
@@ -870,7 +870,7 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
                 undo.PreviousValue = previousValue;
                 undo.CurrentValue = currentValue;
 
-                CPControls.UndoRedo.UndoManager.Push(undo);
+                this.UndoManager.Push(undo);
                 this.PushBasicUndoEvent(this, undo);
             }
         }
@@ -885,7 +885,7 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
                 ((CPGraphDocTopographic)this.coordinatesDoc).Move(dlg.Displacement);
                 this.RefreshGrid();
                 // Only Coordinates documents refresh the plan view here.
-                if (coordinatesDoc.GraphDocType == GraphDocType.Coordinates)
+                if (coordinatesDoc.GraphDocType == GraphDocType.Topographic)
                 {
                     docView.GraphViewPlan.RefreshScreen(true);
                 }
@@ -901,7 +901,7 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
                 this.Cursor = Cursors.WaitCursor;
                 ((CPGraphDocTopographic)this.coordinatesDoc).Rotate(dlg.Point, dlg.RotationAngle);
                 this.RefreshGrid();
-                if (coordinatesDoc.GraphDocType == GraphDocType.Coordinates)
+                if (coordinatesDoc.GraphDocType == GraphDocType.Topographic)
                 {
                     docView.GraphViewPlan.RefreshScreen(true);
                 }
@@ -919,7 +919,7 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
                 // 5 give 100, 105, 110 and so on.
                 this.coordinatesDoc.Renumber(dlg.StartNumber, dlg.Step);
                 this.RefreshGrid();
-                if (coordinatesDoc.GraphDocType == GraphDocType.Coordinates)
+                if (coordinatesDoc.GraphDocType == GraphDocType.Topographic)
                 {
                     docView.GraphViewPlan.RefreshScreen(true);
                 }
@@ -1001,7 +1001,7 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
             // so the adjustment dialog never alters this document's coordinates.
             CPGraphDocTopographic projectTopDoc = new CPGraphDocTopographic(this.coordinatesDoc.CurrentProjectDoc, "name", "description", this.coordinatesDoc.CurrentProjectDoc.Settings, null, 0);
 
-            List<string> listNames = this.coordinatesDoc.CurrentProjectDoc.GetExistingNames(GraphDocType.Coordinates);
+            List<string> listNames = this.coordinatesDoc.CurrentProjectDoc.GetExistingNames(GraphDocType.Topographic);
 
             foreach (CPCoordinate coordinate in this.coordinatesDoc.CoordinatePoints)
             {

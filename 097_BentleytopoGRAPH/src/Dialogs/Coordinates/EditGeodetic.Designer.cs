@@ -304,7 +304,7 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
 
             if (msg.Length > 0)
             {
-                SysaNix.CPUserMessage.Show(msg, SysaNix.MessageType.Information);
+                SysaNix.CPUserMessage.Show(msg, SysaNix.MessageType.Message);
                 e.Cancel = true;
             }
         }
@@ -487,7 +487,7 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
             List<TortaTix.Surveying.Coordinates.CPGeodeticPoint> points = this.geodeticDoc.GeodeticPoints.GetRepeatedByName();
 
             if (points.Count == 0)
-                SysaNix.CPUserMessage.Show(EditCoordinatesStrings.NoRepeatedName, SysaNix.MessageType.Information);
+                SysaNix.CPUserMessage.Show(EditCoordinatesStrings.NoRepeatedName, SysaNix.MessageType.Message);
             else
                 this.SelectSeveralCoordinates(points);
 
@@ -501,7 +501,7 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
                                                                                                                                         this.geodeticDoc.Settings.ElevationPrecision);
 
             if (points.Count == 0)
-                SysaNix.CPUserMessage.Show(EditCoordinatesStrings.NoRepeatedCoordinates, SysaNix.MessageType.Information);
+                SysaNix.CPUserMessage.Show(EditCoordinatesStrings.NoRepeatedCoordinates, SysaNix.MessageType.Message);
             else
                 this.SelectSeveralCoordinates(points);
 
@@ -695,7 +695,7 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
             // 
             // editMeridianoCentral
             // 
-            this.editMeridianoCentral.AngularUnit = SysaNix.AngularUnit.CPDegree;
+            this.editMeridianoCentral.AngularUnit = SysaNix.AngularUnit.Degree;
             this.editMeridianoCentral.BorderStyle = Janus.Windows.GridEX.BorderStyle.Solid;
             this.editMeridianoCentral.Decimals = 0;
             resources.ApplyResources(this.editMeridianoCentral, "editMeridianoCentral");

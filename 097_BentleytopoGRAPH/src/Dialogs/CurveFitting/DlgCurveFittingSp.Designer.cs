@@ -62,10 +62,10 @@ namespace Bentley.topoGRAPH.Dialogs.CurveFitting
             this.editA.DecimalDigits = 5;
             this.editA.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.editA.FormatString = "0.00000 m";
-            this.editA.LinearUnit = SysaNix.MeasurementSystem.Base;
+            this.editA.LinearUnit = SysaNix.MeasurementSystem.Metric;
             resources.ApplyResources(this.editA, "editA");
             this.editA.Name = "editA";
-            this.editA.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.NullText;
+            this.editA.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.AllowNull;
             this.editA.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Managed;
             this.editA.RealValue = double.PositiveInfinity;
             this.editA.ShowUnit = true;
@@ -79,10 +79,10 @@ namespace Bentley.topoGRAPH.Dialogs.CurveFitting
             this.editR.DecimalDigits = 5;
             this.editR.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.editR.FormatString = "0.00000 m";
-            this.editR.LinearUnit = SysaNix.MeasurementSystem.Base;
+            this.editR.LinearUnit = SysaNix.MeasurementSystem.Metric;
             resources.ApplyResources(this.editR, "editR");
             this.editR.Name = "editR";
-            this.editR.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.NullText;
+            this.editR.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.AllowNull;
             this.editR.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Managed;
             this.editR.RealValue = double.PositiveInfinity;
             this.editR.ShowUnit = true;
@@ -96,10 +96,10 @@ namespace Bentley.topoGRAPH.Dialogs.CurveFitting
             this.editL.DecimalDigits = 5;
             this.editL.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.editL.FormatString = "0.00000 m";
-            this.editL.LinearUnit = SysaNix.MeasurementSystem.Base;
+            this.editL.LinearUnit = SysaNix.MeasurementSystem.Metric;
             resources.ApplyResources(this.editL, "editL");
             this.editL.Name = "editL";
-            this.editL.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.NullText;
+            this.editL.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.AllowNull;
             this.editL.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Managed;
             this.editL.RealValue = double.PositiveInfinity;
             this.editL.ShowUnit = true;

@@ -94,7 +94,7 @@ namespace Bentley.topoGRAPH.Dialogs.CurveFitting
             }
             if (message.Length > 0)
             {
-                CPUserMessage.Show(message, MessageType.Exclam);
+                CPUserMessage.Show(message, MessageType.Warning);
                 return false;
             }
 

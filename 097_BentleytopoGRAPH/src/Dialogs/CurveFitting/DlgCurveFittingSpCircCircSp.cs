@@ -97,7 +97,7 @@ namespace Bentley.topoGRAPH.Dialogs.CurveFitting
             // angle is enough to go on to the spiral checks.
             if ((!CA1.IsValid() || cA1 == 0) && (!CA2.IsValid() || cA2 == 0))
             {
-                errorMsg = DlgBasic.DialogsStringTable.CentralAngle1Invalid;
+                errorMsg = DialogsStringTable.CentralAngle1Invalid;
             }
             else
             {
@@ -166,7 +166,7 @@ namespace Bentley.topoGRAPH.Dialogs.CurveFitting
 
             if (errorMsg.Length > 0)
             {
-                CPUserMessage.Show(errorMsg, MessageType.ERROR);
+                CPUserMessage.Show(errorMsg, MessageType.Error);
                 return false;
             }
 
@@ -253,7 +253,7 @@ namespace Bentley.topoGRAPH.Dialogs.CurveFitting
             // 
             this.editOutR.BorderStyle = Janus.Windows.GridEX.BorderStyle.Flat;
             this.editOutR.DecimalDigits = 5;
-            this.editOutR.EditMode = Janus.Windows.GridEX.NumericEditMode.Custom;
+            this.editOutR.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.editOutR.FormatString = "0.00000 m";
             this.editOutR.LinearUnit = MeasurementSystem.Metric;
             resources.ApplyResources(this.editOutR, "editOutR");
@@ -280,7 +280,7 @@ namespace Bentley.topoGRAPH.Dialogs.CurveFitting
             // 
             this.editOutL.BorderStyle = Janus.Windows.GridEX.BorderStyle.Flat;
             this.editOutL.DecimalDigits = 5;
-            this.editOutL.EditMode = Janus.Windows.GridEX.NumericEditMode.Custom;
+            this.editOutL.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.editOutL.FormatString = "0.00000 m";
             this.editOutL.LinearUnit = MeasurementSystem.Metric;
             resources.ApplyResources(this.editOutL, "editOutL");
@@ -297,7 +297,7 @@ namespace Bentley.topoGRAPH.Dialogs.CurveFitting
             // 
             this.editOutA.BorderStyle = Janus.Windows.GridEX.BorderStyle.Flat;
             this.editOutA.DecimalDigits = 5;
-            this.editOutA.EditMode = Janus.Windows.GridEX.NumericEditMode.Custom;
+            this.editOutA.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.editOutA.FormatString = "0.00000 m";
             this.editOutA.LinearUnit = MeasurementSystem.Metric;
             resources.ApplyResources(this.editOutA, "editOutA");
@@ -333,7 +333,7 @@ namespace Bentley.topoGRAPH.Dialogs.CurveFitting
             // 
             this.editInR.BorderStyle = Janus.Windows.GridEX.BorderStyle.Flat;
             this.editInR.DecimalDigits = 5;
-            this.editInR.EditMode = Janus.Windows.GridEX.NumericEditMode.Custom;
+            this.editInR.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.editInR.FormatString = "0.00000 m";
             this.editInR.LinearUnit = MeasurementSystem.Metric;
             resources.ApplyResources(this.editInR, "editInR");
@@ -360,7 +360,7 @@ namespace Bentley.topoGRAPH.Dialogs.CurveFitting
             // 
             this.editInL.BorderStyle = Janus.Windows.GridEX.BorderStyle.Flat;
             this.editInL.DecimalDigits = 5;
-            this.editInL.EditMode = Janus.Windows.GridEX.NumericEditMode.Custom;
+            this.editInL.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.editInL.FormatString = "0.00000 m";
             this.editInL.LinearUnit = MeasurementSystem.Metric;
             resources.ApplyResources(this.editInL, "editInL");
@@ -377,7 +377,7 @@ namespace Bentley.topoGRAPH.Dialogs.CurveFitting
             // 
             this.editInA.BorderStyle = Janus.Windows.GridEX.BorderStyle.Flat;
             this.editInA.DecimalDigits = 5;
-            this.editInA.EditMode = Janus.Windows.GridEX.NumericEditMode.Custom;
+            this.editInA.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.editInA.FormatString = "0.00000 m";
             this.editInA.LinearUnit = MeasurementSystem.Metric;
             resources.ApplyResources(this.editInA, "editInA");
@@ -402,7 +402,7 @@ namespace Bentley.topoGRAPH.Dialogs.CurveFitting
             // 
             // editCA2
             // 
-            this.editCA2.AngularUnit = SysaNix.AngularUnit.DMS;
+            this.editCA2.AngularUnit = SysaNix.AngularUnit.Degree;
             this.editCA2.Decimals = 0;
             resources.ApplyResources(this.editCA2, "editCA2");
             this.editCA2.Name = "editCA2";
@@ -412,7 +412,7 @@ namespace Bentley.topoGRAPH.Dialogs.CurveFitting
             // 
             // editCA1
             // 
-            this.editCA1.AngularUnit = SysaNix.AngularUnit.DMS;
+            this.editCA1.AngularUnit = SysaNix.AngularUnit.Degree;
             this.editCA1.Decimals = 0;
             resources.ApplyResources(this.editCA1, "editCA1");
             this.editCA1.Name = "editCA1";

@@ -102,12 +102,12 @@ namespace Bentley.topoGRAPH.Dialogs.CurveFitting
             // 
             this.editInR.BorderStyle = Janus.Windows.GridEX.BorderStyle.Flat;
             this.editInR.DecimalDigits = 5;
-            this.editInR.EditMode = Janus.Windows.GridEX.NumericEditMode.Always;
+            this.editInR.EditMode = Janus.Windows.GridEX.NumericEditMode.Value;
             this.editInR.FormatString = "0.00000 m";
-            this.editInR.LinearUnit = SysaNix.MeasurementSystem.Meter;
+            this.editInR.LinearUnit = SysaNix.MeasurementSystem.Metric;
             resources.ApplyResources(this.editInR, "editInR");
             this.editInR.Name = "editInR";
-            this.editInR.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.ClearValue;
+            this.editInR.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.AllowNull;
             this.editInR.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Managed;
             this.editInR.RealValue = double.PositiveInfinity;
             this.editInR.ShowUnit = true;
@@ -129,12 +129,12 @@ namespace Bentley.topoGRAPH.Dialogs.CurveFitting
             // 
             this.editInL.BorderStyle = Janus.Windows.GridEX.BorderStyle.Flat;
             this.editInL.DecimalDigits = 5;
-            this.editInL.EditMode = Janus.Windows.GridEX.NumericEditMode.Always;
+            this.editInL.EditMode = Janus.Windows.GridEX.NumericEditMode.Value;
             this.editInL.FormatString = "0.00000 m";
-            this.editInL.LinearUnit = SysaNix.MeasurementSystem.Meter;
+            this.editInL.LinearUnit = SysaNix.MeasurementSystem.Metric;
             resources.ApplyResources(this.editInL, "editInL");
             this.editInL.Name = "editInL";
-            this.editInL.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.ClearValue;
+            this.editInL.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.AllowNull;
             this.editInL.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Managed;
             this.editInL.RealValue = double.PositiveInfinity;
             this.editInL.ShowUnit = true;
@@ -146,12 +146,12 @@ namespace Bentley.topoGRAPH.Dialogs.CurveFitting
             // 
             this.editInA.BorderStyle = Janus.Windows.GridEX.BorderStyle.Flat;
             this.editInA.DecimalDigits = 5;
-            this.editInA.EditMode = Janus.Windows.GridEX.NumericEditMode.Always;
+            this.editInA.EditMode = Janus.Windows.GridEX.NumericEditMode.Value;
             this.editInA.FormatString = "0.00000 m";
-            this.editInA.LinearUnit = SysaNix.MeasurementSystem.Meter;
+            this.editInA.LinearUnit = SysaNix.MeasurementSystem.Metric;
             resources.ApplyResources(this.editInA, "editInA");
             this.editInA.Name = "editInA";
-            this.editInA.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.ClearValue;
+            this.editInA.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.AllowNull;
             this.editInA.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Managed;
             this.editInA.RealValue = double.PositiveInfinity;
             this.editInA.ShowUnit = true;
@@ -182,12 +182,12 @@ namespace Bentley.topoGRAPH.Dialogs.CurveFitting
             // 
             this.editOutR.BorderStyle = Janus.Windows.GridEX.BorderStyle.Flat;
             this.editOutR.DecimalDigits = 5;
-            this.editOutR.EditMode = Janus.Windows.GridEX.NumericEditMode.Always;
+            this.editOutR.EditMode = Janus.Windows.GridEX.NumericEditMode.Value;
             this.editOutR.FormatString = "0.00000 m";
-            this.editOutR.LinearUnit = SysaNix.MeasurementSystem.Meter;
+            this.editOutR.LinearUnit = SysaNix.MeasurementSystem.Metric;
             resources.ApplyResources(this.editOutR, "editOutR");
             this.editOutR.Name = "editOutR";
-            this.editOutR.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.ClearValue;
+            this.editOutR.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.AllowNull;
             this.editOutR.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Managed;
             this.editOutR.RealValue = double.PositiveInfinity;
             this.editOutR.ShowUnit = true;
@@ -209,12 +209,12 @@ namespace Bentley.topoGRAPH.Dialogs.CurveFitting
             // 
             this.editOutL.BorderStyle = Janus.Windows.GridEX.BorderStyle.Flat;
             this.editOutL.DecimalDigits = 5;
-            this.editOutL.EditMode = Janus.Windows.GridEX.NumericEditMode.Always;
+            this.editOutL.EditMode = Janus.Windows.GridEX.NumericEditMode.Value;
             this.editOutL.FormatString = "0.00000 m";
-            this.editOutL.LinearUnit = SysaNix.MeasurementSystem.Meter;
+            this.editOutL.LinearUnit = SysaNix.MeasurementSystem.Metric;
             resources.ApplyResources(this.editOutL, "editOutL");
             this.editOutL.Name = "editOutL";
-            this.editOutL.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.ClearValue;
+            this.editOutL.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.AllowNull;
             this.editOutL.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Managed;
             this.editOutL.RealValue = double.PositiveInfinity;
             this.editOutL.ShowUnit = true;
@@ -226,12 +226,12 @@ namespace Bentley.topoGRAPH.Dialogs.CurveFitting
             // 
             this.editOutA.BorderStyle = Janus.Windows.GridEX.BorderStyle.Flat;
             this.editOutA.DecimalDigits = 5;
-            this.editOutA.EditMode = Janus.Windows.GridEX.NumericEditMode.Always;
+            this.editOutA.EditMode = Janus.Windows.GridEX.NumericEditMode.Value;
             this.editOutA.FormatString = "0.00000 m";
-            this.editOutA.LinearUnit = SysaNix.MeasurementSystem.Meter;
+            this.editOutA.LinearUnit = SysaNix.MeasurementSystem.Metric;
             resources.ApplyResources(this.editOutA, "editOutA");
             this.editOutA.Name = "editOutA";
-            this.editOutA.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.ClearValue;
+            this.editOutA.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.AllowNull;
             this.editOutA.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Managed;
             this.editOutA.RealValue = double.PositiveInfinity;
             this.editOutA.ShowUnit = true;
@@ -265,12 +265,12 @@ namespace Bentley.topoGRAPH.Dialogs.CurveFitting
             // 
             this.editIntermL.BorderStyle = Janus.Windows.GridEX.BorderStyle.Flat;
             this.editIntermL.DecimalDigits = 5;
-            this.editIntermL.EditMode = Janus.Windows.GridEX.NumericEditMode.Always;
+            this.editIntermL.EditMode = Janus.Windows.GridEX.NumericEditMode.Value;
             this.editIntermL.FormatString = "0.00000 m";
-            this.editIntermL.LinearUnit = SysaNix.MeasurementSystem.Meter;
+            this.editIntermL.LinearUnit = SysaNix.MeasurementSystem.Metric;
             resources.ApplyResources(this.editIntermL, "editIntermL");
             this.editIntermL.Name = "editIntermL";
-            this.editIntermL.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.ClearValue;
+            this.editIntermL.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.AllowNull;
             this.editIntermL.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Managed;
             this.editIntermL.RealValue = double.PositiveInfinity;
             this.editIntermL.ShowUnit = true;
@@ -282,12 +282,12 @@ namespace Bentley.topoGRAPH.Dialogs.CurveFitting
             // 
             this.editIntermA.BorderStyle = Janus.Windows.GridEX.BorderStyle.Flat;
             this.editIntermA.DecimalDigits = 5;
-            this.editIntermA.EditMode = Janus.Windows.GridEX.NumericEditMode.Always;
+            this.editIntermA.EditMode = Janus.Windows.GridEX.NumericEditMode.Value;
             this.editIntermA.FormatString = "0.00000 m";
-            this.editIntermA.LinearUnit = SysaNix.MeasurementSystem.Meter;
+            this.editIntermA.LinearUnit = SysaNix.MeasurementSystem.Metric;
             resources.ApplyResources(this.editIntermA, "editIntermA");
             this.editIntermA.Name = "editIntermA";
-            this.editIntermA.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.ClearValue;
+            this.editIntermA.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.AllowNull;
             this.editIntermA.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Managed;
             this.editIntermA.RealValue = double.PositiveInfinity;
             this.editIntermA.ShowUnit = true;
@@ -302,7 +302,7 @@ namespace Bentley.topoGRAPH.Dialogs.CurveFitting
             // 
             // editCA1
             // 
-            this.editCA1.AngularUnit = SysaNix.AngularUnit.DegMinSec;
+            this.editCA1.AngularUnit = SysaNix.AngularUnit.Degree;
             this.editCA1.Decimals = 0;
             resources.ApplyResources(this.editCA1, "editCA1");
             this.editCA1.Name = "editCA1";
@@ -317,7 +317,7 @@ namespace Bentley.topoGRAPH.Dialogs.CurveFitting
             // 
             // editCA2
             // 
-            this.editCA2.AngularUnit = SysaNix.AngularUnit.DegMinSec;
+            this.editCA2.AngularUnit = SysaNix.AngularUnit.Degree;
             this.editCA2.Decimals = 0;
             resources.ApplyResources(this.editCA2, "editCA2");
             this.editCA2.Name = "editCA2";

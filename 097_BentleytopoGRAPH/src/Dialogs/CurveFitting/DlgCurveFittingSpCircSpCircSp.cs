@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using Bentley.MicroStation.Forms;
 
 using SysaNix;
 using TortaTix.General;
@@ -315,7 +314,7 @@ namespace Bentley.topoGRAPH.Dialogs.CurveFitting
 			{
 				// Only the first problem is reported, because later blocks are skipped once Msg is
 				// set.
-				CPUserMessage.Show(Msg, MessageType.Information);
+				CPUserMessage.Show(Msg, MessageType.Message);
 				return false;
 			}
 

@@ -82,7 +82,7 @@ namespace Bentley.topoGRAPH.Dialogs.CurveFitting
 
             if (message.Length > 0)
             {
-                SysaNix.CPUserMessage.Show(message, SysaNix.MessageType.Information);
+                SysaNix.CPUserMessage.Show(message, SysaNix.MessageType.Message);
                 return false;
             }
 

@@ -8,7 +8,7 @@ namespace Bentley.topoGRAPH.Dialogs.DTM
     /// <summary>
     /// Allow choose one or more DTM's
     /// </summary>
-    public class DlgChooseDTM : DlgParent
+    public partial class DlgChooseDTM : DlgParent
     {
         /// <summary>
         /// Return the DTMs checked by the user.

@@ -52,7 +52,7 @@ namespace Bentley.topoGRAPH.Dialogs.DlgBasic
 		/// <summary>
 		/// Initializes a new instance of the <see cref="CPDialogCfg"/> class.
 		/// </summary>
-		public CPDialogCfg() : base(SysaNix.ObjectType.None, 1)
+		public CPDialogCfg() : base(SysaNix.ObjectType.Undefined, 1)
 		{
 
 		}
@@ -65,7 +65,7 @@ namespace Bentley.topoGRAPH.Dialogs.DlgBasic
 		/// <param name="location">The location.</param>
 		/// <param name="size">The size.</param>
 		/// <param name="state">The state.</param>
-		public CPDialogCfg(string name, Point location, Size size, FormWindowState state) : base(SysaNix.ObjectType.None, 1)
+		public CPDialogCfg(string name, Point location, Size size, FormWindowState state) : base(SysaNix.ObjectType.Undefined, 1)
         {
             this.Name = name;
             this.Location = new Point(location.X, location.Y);

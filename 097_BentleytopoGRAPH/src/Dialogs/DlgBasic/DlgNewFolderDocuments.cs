@@ -1,6 +1,5 @@
 namespace Bentley.topoGRAPH.Dialogs.DlgBasic
 {
-    using TG.Microstation.Support;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;

@@ -1,7 +1,6 @@
 using SysaNix;
 using TortaTix.General;
 using TortaTix.PointCloud;
-using TortaTix.Roads.Alignment;
 using TortaTix.Roads.HorizontalAlignment;
 using TortaTix.Roads.Sections;
 using CPGraphic.Document;
@@ -318,7 +317,7 @@ namespace Bentley.topoGRAPH.Dialogs.Interpolation
       // The elevation starts as infinity so that it stays unused when the terrain model cannot
       // interpolate. In that case Success is left unset and e.Z is left untouched.
       double dElevation = double.PositiveInfinity;
-      if (e.Type == CPPointsCloud.InterpolationType.dtm)
+      if (e.Type == CPPointsCloud.InterpolationType.Point)
       {
         if (TgDtm.InterpolateZ(e.DTMReference.Model, e.DTMReference.DTM, e.X, e.Y, out dElevation))
         {
@@ -326,7 +325,7 @@ namespace Bentley.topoGRAPH.Dialogs.Interpolation
           e.Success = true;
         }
       }
-      else if (e.Type == CPPointsCloud.InterpolationType.side)
+      else if (e.Type == CPPointsCloud.InterpolationType.Side)
       {
         var sideEvent = e as CPPointsCloud.InterpolateSideEventArgs;
 

@@ -111,7 +111,7 @@ namespace Bentley.topoGRAPH.Dialogs.Interpolation
             // cloud that has a Dtm.
             if (comboPointsCloud.SelectedIndex == -1)
             {
-                CPUserMessage.Show(DlgInterpolateStakesElevationStrings.String1, MessageType.Exclamation);
+                CPUserMessage.Show(DlgInterpolateStakesElevationStrings.String1, MessageType.Warning);
                 return;
             }
             // This works because the combo and PointsCloudList are filled in the same order.
@@ -120,7 +120,7 @@ namespace Bentley.topoGRAPH.Dialogs.Interpolation
             // dialog stays open.
             if (!PointsCloudDoc.PointsCloud.TriangularMesh.Calculated)
             {
-                CPUserMessage.Show(DlgInterpolateStakesElevationStrings.String2, MessageType.Exclamation);
+                CPUserMessage.Show(DlgInterpolateStakesElevationStrings.String2, MessageType.Warning);
                 return;
             }
             // The dialog only closes with OK after both checks pass, so the caller can read

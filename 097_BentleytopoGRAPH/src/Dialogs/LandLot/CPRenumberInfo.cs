@@ -9,7 +9,7 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot
     public class CPRenumberInfo : CPObject
     {
         public CPRenumberInfo()
-            : base(ObjectType.Unknown, 1)
+            : base(SysaNix.ObjectType.Undefined, 1)
         {
             VertexActualNumber = "";
             Code = "";
@@ -24,7 +24,7 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot
         /// formatted or checked here.
         /// </summary>
         public CPRenumberInfo(string actualVertexNumber, string code, VertexType vtype, int newNumber,string newVertexNumber,char sep)
-            : base(ObjectType.Unknown, 1)
+            : base(SysaNix.ObjectType.Undefined, 1)
         {
             VertexActualNumber = actualVertexNumber;
             Code = code;
@@ -38,7 +38,7 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot
         /// Copies every field, so the new record shares no state with the source record.
         /// </summary>
         public CPRenumberInfo(CPRenumberInfo info)
-            : base(ObjectType.Unknown, 1)
+            : base(SysaNix.ObjectType.Undefined, 1)
         {
             VertexActualNumber = info.VertexActualNumber;
             Code = info.Code;

@@ -22,12 +22,13 @@ using Bentley.topoGRAPH.Dialogs.DlgBasic;
 using Bentley.topoGRAPH.GeoReferencing;
 using Bentley.topoGRAPH.Support;
 using System.IO;
-using Bentley.topoGRAPH.Exceptions;
 using CPGraphic.Document;
 using CPGraphic.Style;
 using Bentley.topoGRAPH.Dialogs.Surveying;
 
 using Application = System.Windows.Forms.Application;
+using StartPointLocationType = TortaTix.GeoReferencing.StartPointLocationType;
+using TortaTix;
 
 namespace Bentley.topoGRAPH.Dialogs.LandLot
 {
@@ -618,7 +619,7 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot
                     radioTypeMinutes.Checked = true;
                 }
                 else
-                    if (Settings.GeoRefAziPrecisionType == AziPrecisionType.Degrees)
+                    if (Settings.GeoRefAziPrecisionType == AziPrecisionType.Degree)
                     {
                         radioTypeDegrees.Checked = true;
                     }
@@ -808,7 +809,7 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot
             Settings.GeoRefElevationPrecision = (int)nUpDownElevationPrecision.Value;
 
             // Any state other than Degree is saved as Gradian.
-            Settings.AngUnit = radioDegree.Checked ? AngularUnit.Degree : AngularUnit.Gradian;
+            Settings.AngUnit = radioDegree.Checked ? AngularUnit.Degree : AngularUnit.Grade;
 
             Settings.DescriptiveModel = (MetesAndBoundsModelType)comboMetesBoundsType.SelectedValue;
 
@@ -827,7 +828,7 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot
             // Seconds is the fallback when neither degrees nor minutes is checked.
             if (radioTypeDegrees.Checked)
             {
-                Settings.GeoRefAziPrecisionType = AziPrecisionType.Degrees;
+                Settings.GeoRefAziPrecisionType = AziPrecisionType.Degree;
             }
             else
                 if (radioTypeMinutes.Checked)
@@ -1328,7 +1329,7 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot
         {
             return new Dictionary<NatureOfService, string>
             {
-                {NatureOfService.Blank, ""},
+                {NatureOfService.NotDefined, ""},
                 {NatureOfService.Particular, LandLotStrings.Particular},
                 {NatureOfService.PublicAdministration, LandLotStrings.PublicAdministration}
             };
@@ -1338,7 +1339,7 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot
         {
             return new Dictionary<SituationOfArea, string>
             {
-                {SituationOfArea.Blank, ""},
+                {SituationOfArea.NotDefined, ""},
                 {SituationOfArea.Registered, LandLotStrings.Registered},
                 {SituationOfArea.OwnedNotRegistered, LandLotStrings.OwnedNotRegistered},
                 {SituationOfArea.NotOwned, LandLotStrings.NotOwned},
@@ -1349,7 +1350,7 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot
         {
             return new Dictionary<NatureOfArea, string>
             {                
-                {NatureOfArea.Blank, ""},
+                {NatureOfArea.NotDefined, ""},
                 {NatureOfArea.Settlement, LandLotStrings.Settlement},
                 {NatureOfArea.Road, LandLotStrings.Road},
                 {NatureOfArea.Railway, LandLotStrings.Railway},
@@ -1370,9 +1371,9 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot
         {
             return new Dictionary<WhatSide, string>
             {
-                {WhatSide.Blank, ""},
+                {WhatSide.None, ""},
                 {WhatSide.Inside, LandLotStrings.Inside},
-                {WhatSide.Outside, LandLotStrings.Outside}
+                {WhatSide.OutSide, LandLotStrings.Outside}
             };
         }
 
@@ -1380,7 +1381,7 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot
         {
             return new Dictionary<TypeOfEntity, string>
             {
-                {TypeOfEntity.Blank, ""},
+                {TypeOfEntity.NotDefined, ""},
                 {TypeOfEntity.Individual, LandLotStrings.Individual},
                 {TypeOfEntity.Legal, LandLotStrings.Legal}
             };
@@ -1496,7 +1497,7 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot
 
             comboMetesBoundsTemplate.Enabled = true;
 
-            if (modeType == MetesAndBoundsModelType.Independent)
+            if (modeType == MetesAndBoundsModelType.AttachmentII)
             {
                 comboMetesBoundsTemplate.Enabled = false;
                 comboMetesBoundsTemplate.Text = "";
@@ -1701,11 +1702,11 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot
                 // closes the dialog with OK.
                 if (idxMsg == 0)
                 {
-                    CPUserMessage.Show(String.Format(LandLotStrings.ErrorRootDirectory, TheParcel.FolderRoot), MessageType.Ok);
+                    CPUserMessage.Show(String.Format(LandLotStrings.ErrorRootDirectory, TheParcel.FolderRoot), MessageType.Message);
                 }
                 else
                 {
-                    CPUserMessage.Show(String.Format(LandLotStrings.ErroFolderCreation, folderMessage[idxMsg]), MessageType.Ok);  
+                    CPUserMessage.Show(String.Format(LandLotStrings.ErroFolderCreation, folderMessage[idxMsg]), MessageType.Message);  
                 }
             }
         }
@@ -1721,7 +1722,7 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot
             }
             else
             {
-                CPUserMessage.Show(LandLotStrings.CPFIsInvalid, MessageType.Ok);
+                CPUserMessage.Show(LandLotStrings.CPFIsInvalid, MessageType.Message);
             }
         }
 
@@ -1734,7 +1735,7 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot
             }
             else
             {
-                CPUserMessage.Show(LandLotStrings.CNPJIsInvalid, MessageType.Ok);
+                CPUserMessage.Show(LandLotStrings.CNPJIsInvalid, MessageType.Message);
             }
         }
 
@@ -1947,7 +1948,7 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot
             // The name must contain something other than spaces.
             if (editParcelName.Text.Trim().Length == 0)
             {
-                CPUserMessage.Show(LandLotStrings.ParcelIDNotInformed, MessageType.Ok);
+                CPUserMessage.Show(LandLotStrings.ParcelIDNotInformed, MessageType.Message);
                 return false;
             }
 
@@ -1956,7 +1957,7 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot
             int lenCodCnr = editCertifierCode.Text.Trim().Length;
             if (lenCodCnr < 3 || lenCodCnr > 4)
             {
-                CPUserMessage.Show(LandLotStrings.CertifierCodeLengthInvalid, MessageType.Ok);
+                CPUserMessage.Show(LandLotStrings.CertifierCodeLengthInvalid, MessageType.Message);
                 return false;
             }
 

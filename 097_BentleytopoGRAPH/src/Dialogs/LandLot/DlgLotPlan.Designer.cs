@@ -394,7 +394,7 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot
             // editCentralMeridian
             // 
             resources.ApplyResources(this.editCentralMeridian, "editCentralMeridian");
-            this.editCentralMeridian.AngularUnit = SysaNix.AngularUnit.GMS;
+            this.editCentralMeridian.AngularUnit = SysaNix.AngularUnit.Degree;
             this.editCentralMeridian.Decimals = 0;
             this.editCentralMeridian.Name = "editCentralMeridian";
             this.editCentralMeridian.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Custom;
@@ -516,11 +516,11 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot
             resources.ApplyResources(this.editMinLength, "editMinLength");
             this.editMinLength.BorderStyle = Janus.Windows.GridEX.BorderStyle.Solid;
             this.editMinLength.DecimalDigits = 2;
-            this.editMinLength.EditMode = Janus.Windows.GridEX.NumericEditMode.Float;
+            this.editMinLength.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.editMinLength.FormatString = "0.00";
-            this.editMinLength.LinearUnit = SysaNix.MeasurementSystem.Meter;
+            this.editMinLength.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editMinLength.Name = "editMinLength";
-            this.editMinLength.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.DefaultValue;
+            this.editMinLength.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.ZeroValue;
             this.editMinLength.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Custom;
             this.editMinLength.RealValue = double.PositiveInfinity;
             this.editMinLength.ShowUnit = false;
@@ -533,7 +533,7 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot
             resources.ApplyResources(this.editScale, "editScale");
             this.editScale.DecimalDigits = 0;
             this.editScale.Name = "editScale";
-            this.editScale.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.DefaultValue;
+            this.editScale.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.ZeroValue;
             this.editScale.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Custom;
             this.editScale.Value = null;
             this.editScale.VisualStyle = Janus.Windows.GridEX.VisualStyle.Office2007;

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Janus.Windows.GridEX;
 using Janus.Windows.EditControls;
-using TGMicroStation;
 using Bentley.topoGRAPH.Dialogs.Surveying;
 using Bentley.Interop.MicroStationDGN;
 using Bentley.topoGRAPH.Support;
@@ -90,7 +89,7 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot
             // list order matching the enum values.
             comboNSHemisphere.SelectedIndex = (Int32)this.LotPlan.LotPlanSettings.NSHemisphere;
             comboEWHemisphere.SelectedIndex = (Int32)this.LotPlan.LotPlanSettings.EWHemisphere;
-            radioSquareMeter.Checked = this.LotPlan.LotPlanSettings.AreaUnit == CPGraphic.Document.Settings.CPLotPlanSettings.AreaUnits.Square_Meter;
+            radioSquareMeter.Checked = this.LotPlan.LotPlanSettings.AreaUnit == CPGraphic.Document.Settings.CPLotPlanSettings.AreaUnits.SquareMeter;
             radioHectare.Checked = this.LotPlan.LotPlanSettings.AreaUnit == CPGraphic.Document.Settings.CPLotPlanSettings.AreaUnits.Hectare;
             radioAzimuth.Checked = this.LotPlan.LotPlanSettings.OrietationType == CPGraphic.Document.Settings.CPLotPlanSettings.OrientationTypes.Azimuth;
             radioBearing.Checked = this.LotPlan.LotPlanSettings.OrietationType == CPGraphic.Document.Settings.CPLotPlanSettings.OrientationTypes.Bearing;
@@ -101,29 +100,29 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot
             checkPerimeterLots.Checked = false;
             checkAreaSheets.Checked = false;
             checkPerimeterSheets.Checked = false;
-            if (this.LotPlan.LotPlanSettings.AreaPerimeterInTheLots == CPGraphic.Document.Settings.CPLotPlanSettings.AreaAndPerimeterTypes.Area)
+            if (this.LotPlan.LotPlanSettings.AreaPerimeterInTheLots == CPGraphic.Document.Settings.CPLotPlanSettings.AreaAndPerimeterTypes.OnlyArea)
             {
                 checkAreaLots.Checked = true;
             }
-            else if (this.LotPlan.LotPlanSettings.AreaPerimeterInTheLots == CPGraphic.Document.Settings.CPLotPlanSettings.AreaAndPerimeterTypes.Perimeter)
+            else if (this.LotPlan.LotPlanSettings.AreaPerimeterInTheLots == CPGraphic.Document.Settings.CPLotPlanSettings.AreaAndPerimeterTypes.OnlyPerimeter)
             {
                 checkPerimeterLots.Checked = true;
             }
-            else if (this.LotPlan.LotPlanSettings.AreaPerimeterInTheLots == CPGraphic.Document.Settings.CPLotPlanSettings.AreaAndPerimeterTypes.Area_and_Perimeter)
+            else if (this.LotPlan.LotPlanSettings.AreaPerimeterInTheLots == CPGraphic.Document.Settings.CPLotPlanSettings.AreaAndPerimeterTypes.AreaAndPerimeter)
             {
                 checkAreaLots.Checked = true;
                 checkPerimeterLots.Checked = true;
             }
 
-            if (this.LotPlan.LotPlanSettings.AreaPerimeterInTheSheets == CPGraphic.Document.Settings.CPLotPlanSettings.AreaAndPerimeterTypes.Area)
+            if (this.LotPlan.LotPlanSettings.AreaPerimeterInTheSheets == CPGraphic.Document.Settings.CPLotPlanSettings.AreaAndPerimeterTypes.OnlyArea)
             {
                 checkAreaSheets.Checked = true;
             }
-            else if (this.LotPlan.LotPlanSettings.AreaPerimeterInTheSheets == CPGraphic.Document.Settings.CPLotPlanSettings.AreaAndPerimeterTypes.Perimeter)
+            else if (this.LotPlan.LotPlanSettings.AreaPerimeterInTheSheets == CPGraphic.Document.Settings.CPLotPlanSettings.AreaAndPerimeterTypes.OnlyPerimeter)
             {
                 checkPerimeterSheets.Checked = true;
             }
-            else if (this.LotPlan.LotPlanSettings.AreaPerimeterInTheSheets == CPGraphic.Document.Settings.CPLotPlanSettings.AreaAndPerimeterTypes.Area_and_Perimeter)
+            else if (this.LotPlan.LotPlanSettings.AreaPerimeterInTheSheets == CPGraphic.Document.Settings.CPLotPlanSettings.AreaAndPerimeterTypes.AreaAndPerimeter)
             {
                 checkAreaSheets.Checked = true;
                 checkPerimeterSheets.Checked = true;
@@ -200,7 +199,7 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot
                 // stays in the settings even though the dialog stays open.
                 if (!CPGeoReferenceFrame.ValidateCentralMeridian(this.LotPlan.LotPlanSettings.CentralMeridian))
                 {
-                    CPUserMessage.Show(LandLotStrings.InvalidCentralMeridian, MessageType.Alert);
+                    CPUserMessage.Show(LandLotStrings.InvalidCentralMeridian, MessageType.Warning);
                     editCentralMeridian.Focus();
                     return false;
                 }
@@ -211,12 +210,12 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot
             // those changes remain if it fails.
             if (comboSheetStyleNames.Text.Length == 0)
             {
-                CPUserMessage.Show(LandLotStrings.SheetStyleNotDefined, MessageType.Alert);
+                CPUserMessage.Show(LandLotStrings.SheetStyleNotDefined, MessageType.Warning);
                 comboSheetStyleNames.Focus();
                 return false;
             }
 
-            this.LotPlan.LotPlanSettings.AreaUnit = radioSquareMeter.Checked ? CPGraphic.Document.Settings.CPLotPlanSettings.AreaUnits.Square_Meter : CPGraphic.Document.Settings.CPLotPlanSettings.AreaUnits.Hectare;
+            this.LotPlan.LotPlanSettings.AreaUnit = radioSquareMeter.Checked ? CPGraphic.Document.Settings.CPLotPlanSettings.AreaUnits.SquareMeter : CPGraphic.Document.Settings.CPLotPlanSettings.AreaUnits.Hectare;
             this.LotPlan.LotPlanSettings.OrietationType = radioAzimuth.Checked ? CPGraphic.Document.Settings.CPLotPlanSettings.OrientationTypes.Azimuth : CPGraphic.Document.Settings.CPLotPlanSettings.OrientationTypes.Bearing;
 
             // If no template is selected, the previously stored template file is kept unchanged.
@@ -233,15 +232,15 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot
             }
             else if (checkAreaLots.Checked && checkPerimeterLots.Checked)
             {
-                this.LotPlan.LotPlanSettings.AreaPerimeterInTheLots = CPGraphic.Document.Settings.CPLotPlanSettings.AreaAndPerimeterTypes.Area_and_Perimeter;
+                this.LotPlan.LotPlanSettings.AreaPerimeterInTheLots = CPGraphic.Document.Settings.CPLotPlanSettings.AreaAndPerimeterTypes.AreaAndPerimeter;
             }
             else if (checkAreaLots.Checked)
             {
-                this.LotPlan.LotPlanSettings.AreaPerimeterInTheLots = CPGraphic.Document.Settings.CPLotPlanSettings.AreaAndPerimeterTypes.Area;
+                this.LotPlan.LotPlanSettings.AreaPerimeterInTheLots = CPGraphic.Document.Settings.CPLotPlanSettings.AreaAndPerimeterTypes.OnlyArea;
             }
             else
             {
-                this.LotPlan.LotPlanSettings.AreaPerimeterInTheLots = CPGraphic.Document.Settings.CPLotPlanSettings.AreaAndPerimeterTypes.Perimeter;
+                this.LotPlan.LotPlanSettings.AreaPerimeterInTheLots = CPGraphic.Document.Settings.CPLotPlanSettings.AreaAndPerimeterTypes.OnlyPerimeter;
             }
 
             if (!checkAreaSheets.Checked && !checkPerimeterSheets.Checked)
@@ -250,15 +249,15 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot
             }
             else if (checkAreaSheets.Checked && checkPerimeterSheets.Checked)
             {
-                this.LotPlan.LotPlanSettings.AreaPerimeterInTheSheets = CPGraphic.Document.Settings.CPLotPlanSettings.AreaAndPerimeterTypes.Area_and_Perimeter;
+                this.LotPlan.LotPlanSettings.AreaPerimeterInTheSheets = CPGraphic.Document.Settings.CPLotPlanSettings.AreaAndPerimeterTypes.AreaAndPerimeter;
             }
             else if (checkAreaSheets.Checked)
             {
-                this.LotPlan.LotPlanSettings.AreaPerimeterInTheSheets = CPGraphic.Document.Settings.CPLotPlanSettings.AreaAndPerimeterTypes.Area;
+                this.LotPlan.LotPlanSettings.AreaPerimeterInTheSheets = CPGraphic.Document.Settings.CPLotPlanSettings.AreaAndPerimeterTypes.OnlyArea;
             }
             else
             {
-                this.LotPlan.LotPlanSettings.AreaPerimeterInTheSheets = CPGraphic.Document.Settings.CPLotPlanSettings.AreaAndPerimeterTypes.Perimeter;
+                this.LotPlan.LotPlanSettings.AreaPerimeterInTheSheets = CPGraphic.Document.Settings.CPLotPlanSettings.AreaAndPerimeterTypes.OnlyPerimeter;
             }
 
             this.LotPlan.LotPlanSettings.ShowCircleNumber = checkCircle.Checked;
@@ -357,7 +356,7 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot
             {
                 List<String> elementTemplates = null;
 
-                elementTemplates = TGTemplateHelper.GetTGElementTemplates();
+                elementTemplates = new List<string>(TGTemplateHelper.GetTGElementTemplates());
 
                 if (elementTemplates != null && elementTemplates.Count > 0)
                 {

@@ -167,7 +167,7 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot
       resources.ApplyResources(this.editArea, "editArea");
       this.editArea.BorderStyle = Janus.Windows.GridEX.BorderStyle.Flat;
       this.editArea.DecimalDigits = 2;
-      this.editArea.EditMode = Janus.Windows.GridEX.NumericEditMode.Normal;
+      this.editArea.EditMode = Janus.Windows.GridEX.NumericEditMode.Value;
       this.editArea.FormatString = "0.00";
       this.editArea.LinearUnit = SysaNix.MeasurementSystem.English;
       this.editArea.Name = "editArea";
@@ -184,7 +184,7 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot
       resources.ApplyResources(this.editPerimeter, "editPerimeter");
       this.editPerimeter.BorderStyle = Janus.Windows.GridEX.BorderStyle.Flat;
       this.editPerimeter.DecimalDigits = 2;
-      this.editPerimeter.EditMode = Janus.Windows.GridEX.NumericEditMode.Normal;
+      this.editPerimeter.EditMode = Janus.Windows.GridEX.NumericEditMode.Value;
       this.editPerimeter.FormatString = "0.00";
       this.editPerimeter.LinearUnit = SysaNix.MeasurementSystem.English;
       this.editPerimeter.Name = "editPerimeter";
@@ -243,7 +243,7 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot
       resources.ApplyResources(this.editDeductionValue, "editDeductionValue");
       this.editDeductionValue.BorderStyle = Janus.Windows.GridEX.BorderStyle.Flat;
       this.editDeductionValue.DecimalDigits = 2;
-      this.editDeductionValue.EditMode = Janus.Windows.GridEX.NumericEditMode.Normal;
+      this.editDeductionValue.EditMode = Janus.Windows.GridEX.NumericEditMode.Value;
       this.editDeductionValue.FormatString = "0.00";
       this.editDeductionValue.LinearUnit = SysaNix.MeasurementSystem.English;
       this.editDeductionValue.Name = "editDeductionValue";
@@ -260,7 +260,7 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot
       resources.ApplyResources(this.editLegalReserve, "editLegalReserve");
       this.editLegalReserve.BorderStyle = Janus.Windows.GridEX.BorderStyle.Flat;
       this.editLegalReserve.DecimalDigits = 2;
-      this.editLegalReserve.EditMode = Janus.Windows.GridEX.NumericEditMode.Normal;
+      this.editLegalReserve.EditMode = Janus.Windows.GridEX.NumericEditMode.Value;
       this.editLegalReserve.FormatString = "0.00";
       this.editLegalReserve.LinearUnit = SysaNix.MeasurementSystem.English;
       this.editLegalReserve.Name = "editLegalReserve";
@@ -292,7 +292,7 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot
       resources.ApplyResources(this.editPermanentPreservation, "editPermanentPreservation");
       this.editPermanentPreservation.BorderStyle = Janus.Windows.GridEX.BorderStyle.Flat;
       this.editPermanentPreservation.DecimalDigits = 2;
-      this.editPermanentPreservation.EditMode = Janus.Windows.GridEX.NumericEditMode.Normal;
+      this.editPermanentPreservation.EditMode = Janus.Windows.GridEX.NumericEditMode.Value;
       this.editPermanentPreservation.FormatString = "0.00";
       this.editPermanentPreservation.LinearUnit = SysaNix.MeasurementSystem.English;
       this.editPermanentPreservation.Name = "editPermanentPreservation";
@@ -319,7 +319,7 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot
       resources.ApplyResources(this.editNetArea, "editNetArea");
       this.editNetArea.BorderStyle = Janus.Windows.GridEX.BorderStyle.Flat;
       this.editNetArea.DecimalDigits = 2;
-      this.editNetArea.EditMode = Janus.Windows.GridEX.NumericEditMode.Normal;
+      this.editNetArea.EditMode = Janus.Windows.GridEX.NumericEditMode.Value;
       this.editNetArea.FormatString = "0.00";
       this.editNetArea.LinearUnit = SysaNix.MeasurementSystem.English;
       this.editNetArea.Name = "editNetArea";

@@ -5,7 +5,6 @@ using CPGraphic.Document;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Bentley.topoGRAPH.AddIns;
 
 namespace Bentley.topoGRAPH.Dialogs.LandLot
 {

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Janus.Windows.UI;
 using Janus.Windows.EditControls;
 using SysaNix;
-using CPConverter;
 using CPControls;
 using TortaTix.Point;
 using CPGraphic.Document.Settings;
@@ -49,14 +48,14 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot
       editNorthing.FormatString = editEasting.FormatString = utmFormat;
       editElevation.FormatString = heightFormat;
 
-      editLatitude.AngularUnit = editLongitude.AngularUnit = AngularUnit.DMS;
-      editErrorLatitude.AngularUnit = editErrorLongitude.AngularUnit = AngularUnit.DMS;
+      editLatitude.AngularUnit = editLongitude.AngularUnit = AngularUnit.Degree;
+      editErrorLatitude.AngularUnit = editErrorLongitude.AngularUnit = AngularUnit.Degree;
 
       editLatitude.Decimals = settings.GeoRefGeodeticCoordPrecision;
       editLongitude.Decimals = settings.GeoRefGeodeticCoordPrecision;
 
       editMC.Decimals = 0;
-      editMC.AngularUnit = AngularUnit.DMS;
+      editMC.AngularUnit = AngularUnit.Degree;
 
       editErrorLatitude.Decimals = editErrorLongitude.Decimals = 3;
 

@@ -125,8 +125,8 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot
                         if (!((cnt == traversePoints.Count - 1) && (travPoint.Name == firstPoint.Name)))
                         {
                             // Boundary and monument line points are not corners and get no row.
-                            if ((travPoint.Point.GeometricType != TortaTix.General.GeometricType.BoundaryLine) &&
-                                (travPoint.Point.GeometricType != TortaTix.General.GeometricType.MonumentLine))
+                            if ((travPoint.Point.GeometricType != TortaTix.General.GeometricType.Line) &&
+                                (travPoint.Point.GeometricType != TortaTix.General.GeometricType.Line))
                             {
                                 CPRenumberInfo info = new CPRenumberInfo();
                                 info.VertexActualNumber = travPoint.Name;

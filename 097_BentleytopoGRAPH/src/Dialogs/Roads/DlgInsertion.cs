@@ -14,7 +14,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
     /// Dialog for editing the names of stakes inserted between a stakeout's first and last stakes.
     /// Confirming with btInsert removes inserted stakes no longer listed and inserts the rest.
     /// </summary>
-    public class DlgInsertion : Dialogs.DlgBasic.DlgParent
+    public partial class DlgInsertion : Dialogs.DlgBasic.DlgParent
     {
         #region Properties
 
@@ -239,7 +239,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
         {
             // Only stakes of type INSERTED_STAKE that belong to this stakeout's Guid are
             // collected, so these are the stakes added by earlier insertions.
-            CPStakeCollection stakes = Stakeout.GetStakes().Get(StakeType.INSERTED_STAKE, Stakeout.Guid);
+            CPStakeCollection stakes = Stakeout.GetStakes().Get(StakeType.Insertion, Stakeout.Guid);
 
             // This tests the stakeout's stored Insertions, not the grid. Rows wrap that same list,
             // so added rows count here.

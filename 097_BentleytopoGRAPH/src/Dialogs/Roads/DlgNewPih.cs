@@ -1,8 +1,5 @@
 using System;
 using System.Windows.Forms;
-using TG.MicroStation.Support;
-using TG.Core;
-using Bentley.GeometryNet.Interop;
 using SysaNix;
 using Bentley.topoGRAPH.Dialogs.DlgBasic;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using TG.Core;
 using SysaNix;
 using CPGraphic.Document;
 using Janus.Windows.GridEX.EditControls;

@@ -41,7 +41,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads {
             this.stakeout = stakeout;
             this.SavedVAlignment = null;
             if (stakeout.HAlignment.DualCarriageway) {
-                if (stakeout.ViewCarriagewaySide == CarriagewaySide.LeftOrSingle) {
+                if (stakeout.ViewCarriagewaySide == CarriagewaySide.Left) {
                     this.Text = this.Text + " - " + DlgSaveVerticalStudyStrings.Left_side;
                 } else {
                     this.Text = this.Text + " - " + DlgSaveVerticalStudyStrings.Right_side;
@@ -108,7 +108,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads {
                         message = string.Format(DlgSaveVerticalStudyStrings.Overwrite_existing_single, existingVAlignment.Name);
                     }
                 } else {
-                    if (stakeout.ViewCarriagewaySide == CarriagewaySide.LeftOrSingle) {
+                    if (stakeout.ViewCarriagewaySide == CarriagewaySide.Left) {
                         if (existingVAlignment.LeftOrSingleCurves.Count > 0 || existingVAlignment.LeftOrSinglePivs.Count > 0) {
                             message = string.Format(DlgSaveVerticalStudyStrings.Overwrite_existing_left, existingVAlignment.Name);
                         }
@@ -137,21 +137,21 @@ namespace Bentley.topoGRAPH.Dialogs.Roads {
             string message = "";
             if (existingVAlignment != null) {
                 // Single carriageways always use the LeftOrSingle lists, whatever side is viewed.
-                if (!stakeout.HAlignment.DualCarriageway || stakeout.ViewCarriagewaySide == CarriagewaySide.LeftOrSingle) {
+                if (!stakeout.HAlignment.DualCarriageway || stakeout.ViewCarriagewaySide == CarriagewaySide.Left) {
                     existingVAlignment.LeftOrSingleCurves = newVAlignment.LeftOrSingleCurves;
                     newVAlignment.LeftOrSingleCurves = null;
                     existingVAlignment.LeftOrSinglePivs = newVAlignment.LeftOrSinglePivs;
                     newVAlignment.LeftOrSinglePivs = null;
                     // Stakes of the replaced side tied to this alignment's Guid are removed before
                     // grades are recalculated on the new curves.
-                    existingVAlignment.Stakeout.RemoveStakeType(StakeType.LeftOrSingleCurveV, existingVAlignment.Guid);
-                    existingVAlignment.LeftOrSingleCurves.CalculateGrade(ref message, CarriagewaySide.LeftOrSingle);
+                    existingVAlignment.Stakeout.RemoveStakeType(StakeType.SingleOrLeftNotableVertical, existingVAlignment.Guid);
+                    existingVAlignment.LeftOrSingleCurves.CalculateGrade(ref message, CarriagewaySide.Left);
                 } else {
                     existingVAlignment.RightCurves = newVAlignment.RightCurves;
                     newVAlignment.RightCurves = null;
                     existingVAlignment.RightPivs = newVAlignment.RightPivs;
                     newVAlignment.RightPivs = null;
-                    existingVAlignment.Stakeout.RemoveStakeType(StakeType.RightCurveV, existingVAlignment.Guid);
+                    existingVAlignment.Stakeout.RemoveStakeType(StakeType.RightNotableVertical, existingVAlignment.Guid);
                     existingVAlignment.RightCurves.CalculateGrade(ref message, CarriagewaySide.Right);
                 }
                 SavedVAlignment = existingVAlignment;
@@ -166,8 +166,8 @@ namespace Bentley.topoGRAPH.Dialogs.Roads {
                 newVAlignment.Date = calendarDate.Value;
                 newVAlignment.Description = editDescription.Text;
                 newVAlignment.Stakeout = stakeout;
-                if (!stakeout.HAlignment.DualCarriageway || stakeout.ViewCarriagewaySide == CarriagewaySide.LeftOrSingle) {
-                    newVAlignment.LeftOrSingleCurves.CalculateGrade(ref message, CarriagewaySide.LeftOrSingle);
+                if (!stakeout.HAlignment.DualCarriageway || stakeout.ViewCarriagewaySide == CarriagewaySide.Left) {
+                    newVAlignment.LeftOrSingleCurves.CalculateGrade(ref message, CarriagewaySide.Left);
                 } else {
                     newVAlignment.RightCurves.CalculateGrade(ref message, CarriagewaySide.Right);
                 }

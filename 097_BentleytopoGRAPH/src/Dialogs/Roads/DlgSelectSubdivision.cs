@@ -6,6 +6,7 @@ using TortaTix.Roads.HorizontalAlignment;
 using Janus.Data;
 using Janus.Windows.EditControls;
 using Janus.Windows.GridEX;
+using TextAlignment = Janus.Windows.GridEX.TextAlignment;
 
 namespace Bentley.topoGRAPH.Dialogs.Roads
 {

@@ -108,9 +108,9 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
             this.editInitialProgressive.DecimalDigits = 3;
             this.editInitialProgressive.EditMode = Janus.Windows.GridEX.NumericEditMode.Value;
             this.editInitialProgressive.FormatString = "0.000 m";
-            this.editInitialProgressive.LinearUnit = SysaNix.MeasurementSystem.Meters;
+            this.editInitialProgressive.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editInitialProgressive.Name = "editInitialProgressive";
-            this.editInitialProgressive.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.Null;
+            this.editInitialProgressive.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.AllowNull;
             this.editInitialProgressive.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Silver;
             this.editInitialProgressive.RealValue = double.PositiveInfinity;
             this.editInitialProgressive.ShowUnit = true;
@@ -125,9 +125,9 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
             this.editEndProgressive.DecimalDigits = 3;
             this.editEndProgressive.EditMode = Janus.Windows.GridEX.NumericEditMode.Value;
             this.editEndProgressive.FormatString = "0.000 m";
-            this.editEndProgressive.LinearUnit = SysaNix.MeasurementSystem.Meters;
+            this.editEndProgressive.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editEndProgressive.Name = "editEndProgressive";
-            this.editEndProgressive.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.Null;
+            this.editEndProgressive.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.AllowNull;
             this.editEndProgressive.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Silver;
             this.editEndProgressive.RealValue = double.PositiveInfinity;
             this.editEndProgressive.ShowUnit = true;
@@ -142,9 +142,9 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
             this.editInterval.DecimalDigits = 3;
             this.editInterval.EditMode = Janus.Windows.GridEX.NumericEditMode.Value;
             this.editInterval.FormatString = "0.000 m";
-            this.editInterval.LinearUnit = SysaNix.MeasurementSystem.Meters;
+            this.editInterval.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editInterval.Name = "editInterval";
-            this.editInterval.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.Null;
+            this.editInterval.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.AllowNull;
             this.editInterval.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Silver;
             this.editInterval.RealValue = double.PositiveInfinity;
             this.editInterval.ShowUnit = true;

@@ -6,7 +6,6 @@ using TortaTix.Roads.HorizontalAlignment;
 using TortaTix.Roads.VerticalAlignment;
 using CPGraphic.Document;
 using Bentley.topoGRAPH.Dialogs.DlgBasic;
-using Bentley.topoGRAPH.Dialogs.DlgBasic.Editor;
 
 namespace Bentley.topoGRAPH.Dialogs.Roads
 {

@@ -276,12 +276,12 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
             // 
             this.editInitialProgressive.BorderStyle = Janus.Windows.GridEX.BorderStyle.Flat;
             this.editInitialProgressive.DecimalDigits = ((short)(3));
-            this.editInitialProgressive.EditMode = Janus.Windows.GridEX.NumericEditMode.Numeric;
+            this.editInitialProgressive.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.editInitialProgressive.FormatString = "0.000 m";
             this.editInitialProgressive.LinearUnit = SysaNix.MeasurementSystem.Metric;
             resources.ApplyResources(this.editInitialProgressive, "editInitialProgressive");
             this.editInitialProgressive.Name = "editInitialProgressive";
-            this.editInitialProgressive.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.FillWithZeroValues;
+            this.editInitialProgressive.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.ZeroValue;
             this.editInitialProgressive.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Gray;
             this.editInitialProgressive.RealValue = double.PositiveInfinity;
             this.editInitialProgressive.ShowUnit = true;

@@ -8,7 +8,6 @@ using System.Collections;
 using Bentley.topoGRAPH.EngineViewer;
 using SysaNix;
 using CPControls;
-using CPConverter;
 using TortaTix;
 using CPGraphic;
 using TortaTix.BasicObjects;
@@ -17,7 +16,6 @@ using TortaTix.Point;
 using TortaTix.Roads.HorizontalAlignment;
 using Bentley.topoGRAPH.Reporting;
 using Bentley.topoGRAPH.Dialogs.DlgBasic;
-using Bentley.topoGRAPH.EngineViewer.StudyDocuments;
 using CPGraphic.Document;
 using CPGraphic.Document.Settings;
 using Bentley.topoGRAPH.Dialogs.UndoRedo;
@@ -438,7 +436,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
             {
                 // Undoing an add removes the PIH. Another PIH near the same row is then taken as
                 // the one to show, falling back to the last PIH.
-                if (action.OpeCode == CPControls.UndoRedo.GridExUndoOpCode.Add)
+                if (action.OpeCode == CPControls.UndoRedo.GridExUndoOpCode.OpCodeRowAdded)
                 {
                     HAlignment.Phis.Remove(phi);
                     if (HAlignment.Phis.Count > 0)
@@ -446,7 +444,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
                         phi = HAlignment.Phis[rowIndex < HAlignment.Phis.Count ? rowIndex : HAlignment.Phis.Count - 1];
                     }
                 }
-                else if (action.OpeCode == CPControls.UndoRedo.GridExUndoOpCode.Remove)
+                else if (action.OpeCode == CPControls.UndoRedo.GridExUndoOpCode.OpCodeRowDeleted)
                 {
                     // A row index above zero restores the PIH at its old position. Index 0 or
                     // below appends it at the end instead.
@@ -466,7 +464,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
             {
                 // Redo of an add mirrors undo of a remove, and redo of a remove mirrors undo of an
                 // add.
-                if (action.OpeCode == CPControls.UndoRedo.GridExUndoOpCode.Add)
+                if (action.OpeCode == CPControls.UndoRedo.GridExUndoOpCode.OpCodeRowAdded)
                 {
                     if (rowIndex > 0)
                     {
@@ -479,7 +477,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
                         this.gridPih.Row = this.gridPih.RowCount > 0 ? this.gridPih.RowCount - 1 : 0;
                     }
                 }
-                else if (action.OpeCode == CPControls.UndoRedo.GridExUndoOpCode.Remove)
+                else if (action.OpeCode == CPControls.UndoRedo.GridExUndoOpCode.OpCodeRowDeleted)
                 {
                     HAlignment.Phis.Remove(phi);
                     if (HAlignment.Phis.Count > 0)
@@ -592,8 +590,8 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
 
             BindingList<TagPhi> lstPhi = (BindingList<TagPhi>)this.gridPih.DataSource;
             TagPhi tagPhi = new TagPhi();
-            tagPhi.Pih = CPPhi.CreatePIH(PihType.Simple, HAlignment);
-            tagPhi.PhiType = PihType.Simple;
+            tagPhi.Pih = CPPhi.CreatePIH(PihType.Circular, HAlignment);
+            tagPhi.PhiType = PihType.Circular;
             if (name == "")
             {
                 name = suggestedPihNumber.ToString();
@@ -611,7 +609,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
             this.gridPih.Refetch();
             this.gridPih.Row = index;
             this.UpdatePihView(tagPhi, true);
-            PushUndoPhi(this.gridPih.GetRow(index), tagPhi.Pih, CPControls.UndoRedo.GridExUndoOpCode.Add);
+            PushUndoPhi(this.gridPih.GetRow(index), tagPhi.Pih, CPControls.UndoRedo.GridExUndoOpCode.OpCodeRowAdded);
         }
 
         /// <summary>
@@ -623,8 +621,8 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
             // The row count is taken before the add and decides whether the view is fitted.
             int rowsCount = this.gridPih.GetRows().Length;
             TagPhi tagPhi = new TagPhi();
-            tagPhi.Pih = CPPhi.CreatePIH(PihType.Simple, HAlignment);
-            tagPhi.PhiType = PihType.Simple;
+            tagPhi.Pih = CPPhi.CreatePIH(PihType.Circular, HAlignment);
+            tagPhi.PhiType = PihType.Circular;
             if (name == "")
             {
                 name = suggestedPihNumber.ToString();
@@ -653,7 +651,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
             // Focus moves to the PIH property in the property grid so the user can edit the new
             // PIH at once.
             pgPih.SelectAndFocusProperty(pgPih.pihPropertyEnum, true);
-            PushUndoPhi(this.gridPih.GetRow(), tagPhi.Pih, CPControls.UndoRedo.GridExUndoOpCode.Add);
+            PushUndoPhi(this.gridPih.GetRow(), tagPhi.Pih, CPControls.UndoRedo.GridExUndoOpCode.OpCodeRowAdded);
         }
 
         /// <summary>
@@ -676,7 +674,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
             }
 
             // The undo entry is pushed before removal, so it records the row index the PIH had.
-            PushUndoPhi(gridExRow, pih, CPControls.UndoRedo.GridExUndoOpCode.Remove);
+            PushUndoPhi(gridExRow, pih, CPControls.UndoRedo.GridExUndoOpCode.OpCodeRowDeleted);
 
             int rowIndex = this.gridPih.CurrentRow.Position;
             lstPhi.RemoveAt(this.gridPih.Row);
@@ -1137,7 +1135,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
             // PositiveInfinity means the length is not known. The progressive of the next curve is
             // then left untouched, as the check at the end of this method shows.
             double length = double.PositiveInfinity;
-            if (previousCurveTag.CurveType == CurveHType.Arc)
+            if (previousCurveTag.CurveType == CurveHType.Circular)
             {
                 // A tangent is fully defined by its two points, so no joint check is run on it
                 // here.
@@ -1145,13 +1143,13 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
                 errorOccurred = true;
                 length = previousCurveTag.Curve.Length;
             }
-            else if (previousCurveTag.CurveType == CurveHType.CircularArc)
+            else if (previousCurveTag.CurveType == CurveHType.Circular)
             {
                 double radius = ((CPCurveHCircular)previousCurveTag.Curve).Radius;
                 CurveHSense sense = ((CPCurveHCircular)previousCurveTag.Curve).CurveSense;
                 // PositiveInfinity marks a radius that is not set, and CurveNull marks a sense
                 // that is not set. Either one stops the chain, because the arc cannot be built.
-                if (radius != double.PositiveInfinity && sense != CurveHSense.CurveNull)
+                if (radius != double.PositiveInfinity && sense != CurveHSense.Aligned)
                 {
                     // The arc is first built from the two points alone.
                     previousCurveTag.Curve = new CPCurveHCircular(startPoint, endPoint, radius, sense, this.HAlignment);
@@ -1179,14 +1177,14 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
                 }
 
             }
-            else if (previousCurveTag.CurveType == CurveHType.SpiralArcArc ||
-                     previousCurveTag.CurveType == CurveHType.SpiralArcSpiral)
+            else if (previousCurveTag.CurveType == CurveHType.IncomingSpiral ||
+                     previousCurveTag.CurveType == CurveHType.OutgoingSpiral)
             {
                 double A = ((CPCurveHSpiral)previousCurveTag.Curve).A;
                 double endRadius = 0.0;
                 // A spiral-arc-arc element uses its end radius. A spiral-arc-spiral element uses
                 // its start radius.
-                if (previousCurveTag.CurveType == CurveHType.SpiralArcArc)
+                if (previousCurveTag.CurveType == CurveHType.IncomingSpiral)
                 {
                     endRadius = ((CPCurveHSpiral)previousCurveTag.Curve).EndRadius;
                 }
@@ -1224,7 +1222,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
                 }
 
             }
-            else if (previousCurveTag.CurveType == CurveHType.SpiralSpiral)
+            else if (previousCurveTag.CurveType == CurveHType.MiddleSpiral)
             {
                 double A1 = ((CPCurveHSpiral)previousCurveTag.Curve).A;
                 double A2 = 0.0;
@@ -1232,7 +1230,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
                 // A spiral-spiral element joins two circular arcs. If the preceding element is not
                 // a circular arc, the user is told and the chain stops.
                 if (antePreviousCurveTag != null &&
-                    (antePreviousCurveTag.Curve.CurveType != CurveHType.CircularArc))
+                    (antePreviousCurveTag.Curve.CurveType != CurveHType.Circular))
                 {
 
                     CPUserMessage.Show(EditHAlignmentControlStrings.String7);
@@ -1242,7 +1240,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
                 // The element after the spiral-spiral must also be a circular arc, because its
                 // radius is the second radius of the transition.
                 if (currentCurveTag != null &&
-                    (currentCurveTag.Curve.CurveType != CurveHType.CircularArc))
+                    (currentCurveTag.Curve.CurveType != CurveHType.Circular))
                 {
 
                     CPUserMessage.Show(EditHAlignmentControlStrings.String8);
@@ -1262,7 +1260,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
                     // is an ease-out and A2 takes r2.
                     if (r1 < r2)
                     {
-                        clotoidType = ClothoidType.EaseIn;
+                        clotoidType = ClothoidType.Incoming;
                         A2 = r1;
                         // p1 is the clothoid length at which the radius equals the larger radius,
                         // and length is the span between the two radii. With A1 = 100, r1 = 200,
@@ -1272,7 +1270,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
                     }
                     else
                     {
-                        clotoidType = ClothoidType.EaseOut;
+                        clotoidType = ClothoidType.Outgoing;
                         A2 = r2;
                         // Mirror of the ease-in case. With A1 = 100, r1 = 400, r2 = 200: p1 = 25
                         // and length = 50 - 25 = 25.
@@ -1336,25 +1334,25 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
             {
                 return null;
             }
-            if (previousCurveTag.CurveType == CurveHType.Arc)
+            if (previousCurveTag.CurveType == CurveHType.Circular)
             {
                 return ((CPCurveHTangent)previousCurveTag.Curve).IncomingAzimuth;
             }
-            else if (previousCurveTag.CurveType == CurveHType.CircularArc)
+            else if (previousCurveTag.CurveType == CurveHType.Circular)
             {
                 return ((CPCurveHCircular)previousCurveTag.Curve).OutgoingAzimuth;
             }
-            else if (previousCurveTag.CurveType == CurveHType.SpiralArcArc)
+            else if (previousCurveTag.CurveType == CurveHType.IncomingSpiral)
             {
                 return ((CPCurveHSpiral)previousCurveTag.Curve).OutgoingAzimuth;
             }
-            else if (previousCurveTag.CurveType == CurveHType.SpiralArcSpiral)
+            else if (previousCurveTag.CurveType == CurveHType.OutgoingSpiral)
             {
                 // For a spiral-arc-spiral the stored incoming azimuth is reversed to give the
                 // direction that carries on into the next element.
                 return ((CPCurveHSpiral)previousCurveTag.Curve).IncomingAzimuth.CounterAzimuth();
             }
-            else if (previousCurveTag.CurveType == CurveHType.SpiralSpiral)
+            else if (previousCurveTag.CurveType == CurveHType.MiddleSpiral)
             {
                 CPCurveHSpiral spiral = (CPCurveHSpiral)previousCurveTag.Curve;
                 CPClothoid clothoid = new CPClothoid(spiral.Clothoid);
@@ -1365,7 +1363,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
                 CPAzimuth r = new CPAzimuth(ptCenter, pt);
                 // The tangent is perpendicular to the radius vector. Clockwise curves add π/2 and
                 // the other sense subtracts π/2.
-                if (spiral.CurveSense == CurveHSense.Clockwise)
+                if (spiral.CurveSense == CurveHSense.Right)
                 {
                     return new CPAzimuth(r.Radian + Math.PI / 2);
                 }
@@ -1398,7 +1396,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
                 {
                     HAlignment.Curves.Add(curveH);
                 }
-                else if (i > 0 && curveH.CurveType != CurveHType.HEndPoint || ((curveH.CurveType == CurveHType.HEndPoint) && curveH.EndPoint.IsValid() == false))
+                else if (i > 0 && curveH.CurveType != CurveHType.EndPoint || ((curveH.CurveType == CurveHType.EndPoint) && curveH.EndPoint.IsValid() == false))
                 {
                     CPCurveH cv1 = lstTagCurveH[i - 1].Curve;
                     CPPoint3D ep = cv1.EndPoint;
@@ -1412,7 +1410,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
             }
 
             string textError = "";
-            CPPhiCollection listPhi = HAlignment.Curves.CalculatePhi(out textError);
+            CPPhiCollection listPhi = HAlignment.Curves.CalculatePhi(ref textError);
             if (listPhi == null)
             {
                 CPUserMessage.ShowError(textError);
@@ -1509,9 +1507,9 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
                 stakeout.AlignmentInitialProgressive = dlg.InitialProgressiveInterval;
 
                 string textError = "";
-                CPStakeType stakeType = stakeout.AddStakeType(StakeType.Main, Guid.Empty);
+                CPStakeType stakeType = stakeout.AddStakeType(StakeType.Axis, Guid.Empty);
                 // On failure the stakeout is not added to the alignment or the project.
-                if (!this.HAlignment.Curves.CalculateStakes(stakeout, dlg.InitialProgressiveInterval, dlg.EndProgressiveInterval, dlg.StakeInterval, true, stakeType, out textError, false))
+                if (!this.HAlignment.Curves.CalculateStakes(stakeout, dlg.InitialProgressiveInterval, dlg.EndProgressiveInterval, dlg.StakeInterval, true, stakeType, ref textError, false))
                 {
                     CPUserMessage.ShowError(textError);
                     this.Cursor = Cursors.Default;
@@ -1687,7 +1685,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
             if (HAlignment.Curves.Count >= 2)
             {
                 String textError = "";
-                CPPhiCollection listPhi = HAlignment.Curves.CalculatePhi(out textError);
+                CPPhiCollection listPhi = HAlignment.Curves.CalculatePhi(ref textError);
                 if (listPhi == null)
                 {
                     CPUserMessage.ShowError(textError);

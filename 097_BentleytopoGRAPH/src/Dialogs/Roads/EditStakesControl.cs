@@ -10,7 +10,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Collections.Generic;
 
-using Bentley.topoGRAPH.Common;
 using Bentley.topoGRAPH.Dialogs;
 
 using Janus.Windows.GridEX;
@@ -95,7 +94,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
         }
         #endregion
 
-        private bool IsEarthWorks { get { return this.GraphDocRoad.GraphDocType == CPGraphic.Document.GraphDocType.EarthWorks; } }
+        private bool IsEarthWorks { get { return this.GraphDocRoad.GraphDocType == CPGraphic.Document.GraphDocType.Earthworks; } }
         #endregion PropertiesParent
 
         /// <summary>
@@ -321,10 +320,10 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
 
         private bool ShowStake(CPStake stake, CPStakeType type)
         {
-            if (type.StakeType == StakeType.Normal || type.StakeType == StakeType.Cross ||
-                (type.StakeType == StakeType.Horizontal && this.Stakeout.ShowHorizontal) ||
-                ((type.StakeType == StakeType.Widening || type.StakeType == StakeType.ExtraWidening) && this.Stakeout.ShowWidening) ||
-                ((type.StakeType == StakeType.Superelevation || type.StakeType == StakeType.ExtraSuperelevation) && this.Stakeout.ShowSuperelevation))
+            if (type.StakeType == StakeType.Axis || type.StakeType == StakeType.Cross ||
+                (type.StakeType == StakeType.NotableHorizontal && this.Stakeout.ShowHorizontal) ||
+                ((type.StakeType == StakeType.LeftCWWidening || type.StakeType == StakeType.RightCWWidening) && this.Stakeout.ShowWidening) ||
+                ((type.StakeType == StakeType.LeftCWSuperelevation || type.StakeType == StakeType.RightCWSuperelevation) && this.Stakeout.ShowSuperelevation))
             {
                 return true;
             }
@@ -339,7 +338,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
                 }
             }
             // Vertical and Grade stakes share the ShowVertical flag.
-            if (type.StakeType == StakeType.Vertical || type.StakeType == StakeType.Grade)
+            if (type.StakeType == StakeType.SingleOrLeftNotableVertical || type.StakeType == StakeType.Grade)
             {
                 if (this.Stakeout.ShowVertical)
                     return true;
@@ -359,15 +358,15 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
                 CPStake stake = ((TagStake)e.Row.DataRow).Stake;
                 GridEXCell cell = e.Row.Cells["Progressive"];
                 cell.ToolTipText = EditStakesControlStrings.String6;
-                if (stake.HasStakeType(StakeType.Normal))
+                if (stake.HasStakeType(StakeType.Axis))
                 {
                     cell.ToolTipText += EditStakesControlStrings.String7;
                 }
-                if (stake.HasStakeType(StakeType.Horizontal))
+                if (stake.HasStakeType(StakeType.NotableHorizontal))
                 {
                     cell.ToolTipText += EditStakesControlStrings.String8;
                 }
-                if (stake.HasStakeType(StakeType.Grade) || stake.HasStakeType(StakeType.Vertical))
+                if (stake.HasStakeType(StakeType.Grade) || stake.HasStakeType(StakeType.SingleOrLeftNotableVertical))
                 {
                     cell.ToolTipText += "\nVertical";
                 }
@@ -381,11 +380,11 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
                         }
                     }
                 }
-                if (stake.HasStakeType(StakeType.Superelevation) || stake.HasStakeType(StakeType.ExtraSuperelevation))
+                if (stake.HasStakeType(StakeType.LeftCWSuperelevation) || stake.HasStakeType(StakeType.RightCWSuperelevation))
                 {
                     cell.ToolTipText += EditStakesControlStrings.String10;
                 }
-                if (stake.HasStakeType(StakeType.Widening) || stake.HasStakeType(StakeType.ExtraWidening))
+                if (stake.HasStakeType(StakeType.LeftCWWidening) || stake.HasStakeType(StakeType.RightCWWidening))
                 {
                     cell.ToolTipText += EditStakesControlStrings.String11;
                 }
@@ -736,7 +735,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
                 }
                 else
                 {
-                    stake.Stake.AddStakeType(new CPStakeType(StakeType.Normal));
+                    stake.Stake.AddStakeType(new CPStakeType(StakeType.Axis));
                 }
 
                 // PositiveInfinity marks an azimuth that was never set, as in rows created by

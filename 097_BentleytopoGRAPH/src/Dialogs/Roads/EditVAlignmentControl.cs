@@ -396,8 +396,8 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
             gridPivs.GetRows();
 
             TagPiv tag = new TagPiv( VAlignment) ;
-            tag.Piv = TortaTix.Roads.VerticalAlignment.CPPiv.CreatePIV(TortaTix.PivType.V, VAlignment);
-            tag.PivType = TortaTix.PivType.V;
+            tag.Piv = TortaTix.Roads.VerticalAlignment.CPPiv.CreatePIV(TortaTix.PivType.Point, VAlignment);
+            tag.PivType = TortaTix.PivType.Point;
             // Positive infinity is the "not given" default. Station and elevation are set only
             // when both are given.
             if ((station != Double.PositiveInfinity) && (elevation != Double.PositiveInfinity))
@@ -422,7 +422,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
             if (rows > 0)
             {
                 gridPivs.Row = rows - 1;
-                PushUndoPiv(gridPivs.GetRow(), tag.Piv, GridExUndoOpCode.AddRecord);
+                PushUndoPiv(gridPivs.GetRow(), tag.Piv, GridExUndoOpCode.OpCodeRowAdded);
             }
             else
             {
@@ -454,8 +454,8 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
             BindingList<TagPiv> collectionPivs = (BindingList<TagPiv>)gridPivs.DataSource;
 
             TagPiv tag = new TagPiv( VAlignment);
-            tag.Piv = TortaTix.Roads.VerticalAlignment.CPPiv.CreatePIV(TortaTix.PivType.V, VAlignment);
-            tag.PivType = TortaTix.PivType.V;
+            tag.Piv = TortaTix.Roads.VerticalAlignment.CPPiv.CreatePIV(TortaTix.PivType.Point, VAlignment);
+            tag.PivType = TortaTix.PivType.Point;
             if ((station != Double.PositiveInfinity) && (elevation != Double.PositiveInfinity))
             {
                 tag.Piv.Station = station;
@@ -473,7 +473,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
             gridPivs.Refetch();
             gridPivs.Row = index;
 
-            PushUndoPiv(gridPivs.GetRow(), tag.Piv, GridExUndoOpCode.AddRecord); // Transformar isto numa colecção.
+            PushUndoPiv(gridPivs.GetRow(), tag.Piv, GridExUndoOpCode.OpCodeRowAdded); // Transformar isto numa colecção.
 
             UpdatePivView(tag);
 
@@ -496,7 +496,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
             TagPiv tag = collectionPivs[gridPivs.Row];
             TortaTix.Roads.VerticalAlignment.CPPiv piv = tag.Piv;
 
-            PushUndoPiv(rowSelected, piv, GridExUndoOpCode.DeleteRecord);
+            PushUndoPiv(rowSelected, piv, GridExUndoOpCode.OpCodeRowDeleted);
             if(SysaNix.CPUserMessage.ShowQuestion($"{EditVAlignmentControlStrings.String1} {piv.Name}?", "", null) == DialogResult.No)
                 return false;
             int index = gridPivs.CurrentRow.Position;
@@ -745,7 +745,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
 
             double value = double.PositiveInfinity;
 
-            if (piv.PivType == TortaTix.PivType.Circle)
+            if (piv.PivType == TortaTix.PivType.Circular)
             {
                 TortaTix.Roads.VerticalAlignment.CPPivCircular pivCircular = piv as TortaTix.Roads.VerticalAlignment.CPPivCircular;
                 if (pivCircular != null)
@@ -753,7 +753,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
                     value = pivCircular.Value;
                 }
             }
-            else if (piv.PivType == TortaTix.PivType.Parable)
+            else if (piv.PivType == TortaTix.PivType.Parabola)
             {
                 TortaTix.Roads.VerticalAlignment.CPPivParabola pivParabola = piv as TortaTix.Roads.VerticalAlignment.CPPivParabola;
                 if (pivParabola != null)
@@ -761,7 +761,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
                     value = pivParabola.Value;
                 }
             }
-            else if (piv.PivType == TortaTix.PivType.CompositeParabola)
+            else if (piv.PivType == TortaTix.PivType.CompoundParabola)
             {
                 TortaTix.Roads.VerticalAlignment.CPPivCompParabola pivCompParabola = piv as TortaTix.Roads.VerticalAlignment.CPPivCompParabola;
                 if ((pivCompParabola == null) || (pivCompParabola.L1 == double.PositiveInfinity) || (pivCompParabola.L2 == double.PositiveInfinity))
@@ -769,7 +769,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
                 else
                     return true;
             }
-            else if (piv.PivType == TortaTix.PivType.Fixed)
+            else if (piv.PivType == TortaTix.PivType.ParabolaOverPoint)
             {
                 TortaTix.Roads.VerticalAlignment.CPPivParabola pivParabola = piv as TortaTix.Roads.VerticalAlignment.CPPivParabola;
                 if (pivParabola != null)
@@ -779,7 +779,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
                 }
                 return true;
             }
-            else if (piv.PivType == TortaTix.PivType.V)
+            else if (piv.PivType == TortaTix.PivType.Point)
             {
                 return true;
             }
@@ -1009,7 +1009,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
                     radius = ((TortaTix.Roads.VerticalAlignment.CPCurveVParabola)previousCurveTag.Curve).Radius;
                     // The parabola is built by length, and that length is the station span between
                     // the two start points, not a stored value.
-                    var parabolaParam = new TortaTix.BasicObjects.CPParabolaParam(TortaTix.ParabolaParamType.Length, deltaStation);
+                    var parabolaParam = new TortaTix.BasicObjects.CPParabolaParam(TortaTix.ParabolaParamType.HorizontalLength, deltaStation);
                     // L and H locate the point half the station span along, reached by following
                     // the incoming grade from the start. This makes the parabola's length equal to
                     // the full station span to the next curve.
@@ -1125,8 +1125,8 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
                 {
                     curves.Add(collectionCurves[i].Curve);
                 }
-                else if ((i > 0 && collectionCurves[i].Curve.CurveType != TortaTix.CurveVType.End) ||
-        (collectionCurves[i].Curve.CurveType == TortaTix.CurveVType.End && !(collectionCurves[i].Curve.EndPoint).IsValid()))
+                else if ((i > 0 && collectionCurves[i].Curve.CurveType != TortaTix.CurveVType.EndPoint) ||
+        (collectionCurves[i].Curve.CurveType == TortaTix.CurveVType.EndPoint && !(collectionCurves[i].Curve.EndPoint).IsValid()))
                 {
                     // The end point takes the previous curve's end coordinates and that curve's
                     // incoming grade. tagIni keeps the reference so this synthetic point can be
@@ -1215,7 +1215,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
 
                 // A stake is flagged as notable when it marks a vertical start or end for this
                 // alignment.
-                tag.IsNotableVertical = stake.HasStakeType(TortaTix.Roads.HorizontalAlignment.StakeType.StartVertical, VAlignment.Guid) || stake.HasStakeType(TortaTix.Roads.HorizontalAlignment.StakeType.EndVertical, VAlignment.Guid);
+                tag.IsNotableVertical = stake.HasStakeType(TortaTix.Roads.HorizontalAlignment.StakeType.SingleOrLeftNotableVertical, VAlignment.Guid) || stake.HasStakeType(TortaTix.Roads.HorizontalAlignment.StakeType.SingleOrLeftNotableVertical, VAlignment.Guid);
                 collection.Add(tag);
             }
 
@@ -1921,7 +1921,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
             {
 
                 // Undo / Add - Remove
-                if (action.OpeCode == CPControls.UndoRedo.GridExUndoOpCode.AddRecord)
+                if (action.OpeCode == CPControls.UndoRedo.GridExUndoOpCode.OpCodeRowAdded)
                 {
                     pivs.Remove(prevPiv);
                     if (pivs.Count > 0)
@@ -1932,7 +1932,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
                     }
                 }
                 // Undo / Delete - Insert
-                else if (action.OpeCode == CPControls.UndoRedo.GridExUndoOpCode.DeleteRecord)
+                else if (action.OpeCode == CPControls.UndoRedo.GridExUndoOpCode.OpCodeRowDeleted)
                 {
                     // Index 0 is treated like "no position" and the PIV is appended instead of
                     // inserted at the front.
@@ -1954,7 +1954,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
             {
 
                 // Redo / Add - Insert
-                if (action.OpeCode == CPControls.UndoRedo.GridExUndoOpCode.AddRecord)
+                if (action.OpeCode == CPControls.UndoRedo.GridExUndoOpCode.OpCodeRowAdded)
                 {
                     if (prevRowIndex > 0)
                     {
@@ -1968,7 +1968,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
                     }
                 }
                 // Redo / Delete - Remove
-                else if (action.OpeCode == CPControls.UndoRedo.GridExUndoOpCode.DeleteRecord)
+                else if (action.OpeCode == CPControls.UndoRedo.GridExUndoOpCode.OpCodeRowDeleted)
                 {
                     pivs.Remove(prevPiv);
                     if (pivs.Count > 0)

@@ -7,7 +7,6 @@ using VisualHint.SmartPropertyGrid;
 using PropertyChangedEventArgs = VisualHint.SmartPropertyGrid.PropertyChangedEventArgs;
 
 using Bentley.MicroStation;
-using Bentley.MicroStation.Windows;
 
 using Bentley.Interop.MicroStationDGN;
 using MicroStationDGN = Bentley.Interop.MicroStationDGN;
@@ -58,7 +57,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
          // The panel itself is therefore the bound object.
          this.DefaultObject = this;
 
-         this.CurveType = CurveHType.Endpoint;
+         this.CurveType = CurveHType.EndPoint;
 
          // These point objects must exist before Initialize binds them. SetCurve later only
          // changes their X and Y, so the binding stays valid.
@@ -178,7 +177,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
       public CurveHSense CircularSense
       {
          // When the shown curve is not an arc, ToTheRight is returned only as a placeholder value.
-         get { return this.currentCurve != null && this.currentCurve.CurveType == CurveHType.Circular ? ((CPCurveHCircular)this.currentCurve).CurveSense : CurveHSense.ToTheRight; }
+         get { return this.currentCurve != null && this.currentCurve.CurveType == CurveHType.Circular ? ((CPCurveHCircular)this.currentCurve).CurveSense : CurveHSense.Right; }
          set { if (this.currentCurve != null && this.currentCurve.CurveType == CurveHType.Circular) ((CPCurveHCircular)this.currentCurve).CurveSense = value; }
       }
 
@@ -313,7 +312,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
       public CPAngle SpiralJC { get { return this.currentCurve != null && (this.currentCurve.CurveType == CurveHType.IncomingSpiral || this.currentCurve.CurveType == CurveHType.OutgoingSpiral) ? ((CPCurveHSpiral)this.currentCurve).Clothoid.BackAngle : new CPAngle(); } }
       public CurveHSense SpiralSense
       {
-         get { return this.currentCurve != null && (this.currentCurve.CurveType == CurveHType.IncomingSpiral || this.currentCurve.CurveType == CurveHType.OutgoingSpiral) ? ((CPCurveHSpiral)this.currentCurve).CurveSense : CurveHSense.ToTheRight; }
+         get { return this.currentCurve != null && (this.currentCurve.CurveType == CurveHType.IncomingSpiral || this.currentCurve.CurveType == CurveHType.OutgoingSpiral) ? ((CPCurveHSpiral)this.currentCurve).CurveSense : CurveHSense.Right; }
          set { if (this.currentCurve != null && (this.currentCurve.CurveType == CurveHType.IncomingSpiral || this.currentCurve.CurveType == CurveHType.OutgoingSpiral)) ((CPCurveHSpiral)this.currentCurve).CurveSense = value; }
       }
 
@@ -378,7 +377,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
             // registered only as IncomingSpiral and Endpoint has no category. They get their
             // titles here. Any other type must have been added to titles in Initialize, or the
             // lookup throws KeyNotFoundException.
-            if (newCurve.CurveType == CurveHType.Endpoint) this.Title = PGCurveHStrings.EndPoint;
+            if (newCurve.CurveType == CurveHType.EndPoint) this.Title = PGCurveHStrings.EndPoint;
             else if (newCurve.CurveType == CurveHType.IncomingSpiral) this.Title = PGCurveHStrings.IncomingSpiral;
             else if (newCurve.CurveType == CurveHType.OutgoingSpiral) this.Title = PGCurveHStrings.OutgoingSpiral;
             else this.Title = this.titles[newCurve.CurveType];
@@ -398,7 +397,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
             }
          } else {
             this.hAlignment = null;
-            this.CurveType = CurveHType.Endpoint;
+            this.CurveType = CurveHType.EndPoint;
             this.Title = PGCurveHStrings.HorizontalCurve;
             // Positive infinity is the "no value" marker used throughout this class, here and in
             // the curve fields.

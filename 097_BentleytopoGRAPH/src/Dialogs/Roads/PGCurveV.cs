@@ -12,7 +12,6 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
     using TortaTix.General;
     using TortaTix.Point;
     using CPGraphic.Document.Settings;
-    using CPGraphic.Document.Settings.CivilSettings;
     using System.Windows.Forms;
 
     /// <summary>

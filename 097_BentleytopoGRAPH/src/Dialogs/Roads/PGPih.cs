@@ -238,14 +238,14 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
         {
             get
             {
-                if (currentPih != null && currentPih.PihType == PihType.SpiralCircularSpiral && ((CPPhiTransition)currentPih).R != double.PositiveInfinity)
+                if (currentPih != null && currentPih.PihType == PihType.ECE && ((CPPhiTransition)currentPih).R != double.PositiveInfinity)
                     return ((CPPhiTransition)currentPih).R;
 
                 return double.PositiveInfinity;
             }
             set
             {
-                if (currentPih != null && currentPih.PihType == PihType.SpiralCircularSpiral)
+                if (currentPih != null && currentPih.PihType == PihType.ECE)
                     ((CPPhiTransition)currentPih).R = value;
             }
         }
@@ -255,14 +255,14 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
         {
             get
             {
-                if (currentPih != null && currentPih.PihType == PihType.SpiralCircularSpiral && ((CPPhiTransition)currentPih).L != double.PositiveInfinity)
+                if (currentPih != null && currentPih.PihType == PihType.ECE && ((CPPhiTransition)currentPih).L != double.PositiveInfinity)
                     return ((CPPhiTransition)currentPih).L;
 
                 return double.PositiveInfinity;
             }
             set
             {
-                if (currentPih != null && currentPih.PihType == PihType.SpiralCircularSpiral)
+                if (currentPih != null && currentPih.PihType == PihType.ECE)
                     ((CPPhiTransition)currentPih).L = value;
             }
         }
@@ -272,14 +272,14 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
         {
             get
             {
-                if (currentPih != null && currentPih.PihType == PihType.SpiralCircularSpiral && ((CPPhiTransition)currentPih).L2 != double.PositiveInfinity)
+                if (currentPih != null && currentPih.PihType == PihType.ECE && ((CPPhiTransition)currentPih).L2 != double.PositiveInfinity)
                     return ((CPPhiTransition)currentPih).L2;
 
                 return double.PositiveInfinity;
             }
             set
             {
-                if (currentPih != null && currentPih.PihType == PihType.SpiralCircularSpiral)
+                if (currentPih != null && currentPih.PihType == PihType.ECE)
                     ((CPPhiTransition)currentPih).L2 = value;
             }
         }
@@ -294,14 +294,14 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
         {
             get
             {
-                if (currentPih != null && currentPih.PihType == PihType.SpiralCircularSpiralBacking && ((CPPhiTransition)currentPih).DeltaR != double.PositiveInfinity)
+                if (currentPih != null && currentPih.PihType == PihType.ECEBacking && ((CPPhiTransition)currentPih).DeltaR != double.PositiveInfinity)
                     return ((CPPhiTransition)currentPih).DeltaR;
 
                 return double.PositiveInfinity;
             }
             set
             {
-                if (currentPih != null && currentPih.PihType == PihType.SpiralCircularSpiralBacking)
+                if (currentPih != null && currentPih.PihType == PihType.ECEBacking)
                     ((CPPhiTransition)currentPih).DeltaR = value;
             }
         }
@@ -311,14 +311,14 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
         {
             get
             {
-                if (currentPih != null && currentPih.PihType == PihType.SpiralCircularSpiralBacking && ((CPPhiTransition)currentPih).L != double.PositiveInfinity)
+                if (currentPih != null && currentPih.PihType == PihType.ECEBacking && ((CPPhiTransition)currentPih).L != double.PositiveInfinity)
                     return ((CPPhiTransition)currentPih).L;
 
                 return double.PositiveInfinity;
             }
             set
             {
-                if (currentPih != null && currentPih.PihType == PihType.SpiralCircularSpiralBacking)
+                if (currentPih != null && currentPih.PihType == PihType.ECEBacking)
                     ((CPPhiTransition)currentPih).L = value;
             }
         }
@@ -328,14 +328,14 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
         {
             get
             {
-                if (currentPih != null && currentPih.PihType == PihType.SpiralCircularSpiralBacking && ((CPPhiTransition)currentPih).R != double.PositiveInfinity)
+                if (currentPih != null && currentPih.PihType == PihType.ECEBacking && ((CPPhiTransition)currentPih).R != double.PositiveInfinity)
                     return ((CPPhiTransition)currentPih).R;
 
                 return double.PositiveInfinity;
             }
             set
             {
-                if (currentPih != null && currentPih.PihType == PihType.SpiralCircularSpiralBacking)
+                if (currentPih != null && currentPih.PihType == PihType.ECEBacking)
                     ((CPPhiTransition)currentPih).R = value;
             }
         }
@@ -345,14 +345,14 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
         {
             get
             {
-                if (currentPih != null && currentPih.PihType == PihType.SpiralCircularSpiralBacking && ((CPPhiTransition)currentPih).DeltaR2 != double.PositiveInfinity)
+                if (currentPih != null && currentPih.PihType == PihType.ECEBacking && ((CPPhiTransition)currentPih).DeltaR2 != double.PositiveInfinity)
                     return ((CPPhiTransition)currentPih).DeltaR2;
 
                 return double.PositiveInfinity;
             }
             set
             {
-                if (currentPih != null && currentPih.PihType == PihType.SpiralCircularSpiralBacking)
+                if (currentPih != null && currentPih.PihType == PihType.ECEBacking)
                     ((CPPhiTransition)currentPih).DeltaR2 = value;
             }
         }
@@ -362,14 +362,14 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
         {
             get
             {
-                if (currentPih != null && currentPih.PihType == PihType.SpiralCircularSpiralBacking && ((CPPhiTransition)currentPih).L2 != double.PositiveInfinity)
+                if (currentPih != null && currentPih.PihType == PihType.ECEBacking && ((CPPhiTransition)currentPih).L2 != double.PositiveInfinity)
                     return ((CPPhiTransition)currentPih).L2;
 
                 return double.PositiveInfinity;
             }
             set
             {
-                if (currentPih != null && currentPih.PihType == PihType.SpiralCircularSpiralBacking)
+                if (currentPih != null && currentPih.PihType == PihType.ECEBacking)
                     ((CPPhiTransition)currentPih).L2 = value;
             }
         }
@@ -379,14 +379,14 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
         {
             get
             {
-                if (currentPih != null && currentPih.PihType == PihType.SpiralCircularSpiralParameter && ((CPPhiTransition)currentPih).R != double.PositiveInfinity)
+                if (currentPih != null && currentPih.PihType == PihType.ECEParameter && ((CPPhiTransition)currentPih).R != double.PositiveInfinity)
                     return ((CPPhiTransition)currentPih).R;
 
                 return double.PositiveInfinity;
             }
             set
             {
-                if (currentPih != null && currentPih.PihType == PihType.SpiralCircularSpiralParameter)
+                if (currentPih != null && currentPih.PihType == PihType.ECEParameter)
                     ((CPPhiTransition)currentPih).R = value;
             }
         }
@@ -396,14 +396,14 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
         {
             get
             {
-                if (currentPih != null && currentPih.PihType == PihType.SpiralCircularSpiralParameter && ((CPPhiTransition)currentPih).A != double.PositiveInfinity)
+                if (currentPih != null && currentPih.PihType == PihType.ECEParameter && ((CPPhiTransition)currentPih).A != double.PositiveInfinity)
                     return ((CPPhiTransition)currentPih).A;
 
                 return double.PositiveInfinity;
             }
             set
             {
-                if (currentPih != null && currentPih.PihType == PihType.SpiralCircularSpiralParameter)
+                if (currentPih != null && currentPih.PihType == PihType.ECEParameter)
                     ((CPPhiTransition)currentPih).A = value;
             }
         }
@@ -413,14 +413,14 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
         {
             get
             {
-                if (currentPih != null && currentPih.PihType == PihType.SpiralCircularSpiralParameter && ((CPPhiTransition)currentPih).A2 != double.PositiveInfinity)
+                if (currentPih != null && currentPih.PihType == PihType.ECEParameter && ((CPPhiTransition)currentPih).A2 != double.PositiveInfinity)
                     return ((CPPhiTransition)currentPih).A2;
 
                 return double.PositiveInfinity;
             }
             set
             {
-                if (currentPih != null && currentPih.PihType == PihType.SpiralCircularSpiralParameter)
+                if (currentPih != null && currentPih.PihType == PihType.ECEParameter)
                     ((CPPhiTransition)currentPih).A2 = value;
             }
         }
@@ -433,14 +433,14 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
         {
             get
             {
-                if (currentPih != null && currentPih.PihType == PihType.SpiralCircularCircularSpiral)
+                if (currentPih != null && currentPih.PihType == PihType.ECCE)
                     return ((CPPhiRoundedSpiral)currentPih).CentralAngle;
 
                 return new CPAngle();
             }
             set
             {
-                if (currentPih != null && currentPih.PihType == PihType.SpiralCircularCircularSpiral)
+                if (currentPih != null && currentPih.PihType == PihType.ECCE)
                     ((CPPhiRoundedSpiral)currentPih).CentralAngle = value;
             }
         }
@@ -450,14 +450,14 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
         {
             get
             {
-                if (currentPih != null && currentPih.PihType == PihType.SpiralCircularCircularSpiral && ((CPPhiRoundedSpiral)currentPih).Length != double.PositiveInfinity)
+                if (currentPih != null && currentPih.PihType == PihType.ECCE && ((CPPhiRoundedSpiral)currentPih).Length != double.PositiveInfinity)
                     return ((CPPhiRoundedSpiral)currentPih).Length;
 
                 return double.PositiveInfinity;
             }
             set
             {
-                if (currentPih != null && currentPih.PihType == PihType.SpiralCircularCircularSpiral)
+                if (currentPih != null && currentPih.PihType == PihType.ECCE)
                     ((CPPhiRoundedSpiral)currentPih).Length = value;
             }
         }
@@ -467,14 +467,14 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
         {
             get
             {
-                if (currentPih != null && currentPih.PihType == PihType.SpiralCircularCircularSpiral && ((CPPhiRoundedSpiral)currentPih).Radius != double.PositiveInfinity)
+                if (currentPih != null && currentPih.PihType == PihType.ECCE && ((CPPhiRoundedSpiral)currentPih).Radius != double.PositiveInfinity)
                     return ((CPPhiRoundedSpiral)currentPih).Radius;
 
                 return double.PositiveInfinity;
             }
             set
             {
-                if (currentPih != null && currentPih.PihType == PihType.SpiralCircularCircularSpiral)
+                if (currentPih != null && currentPih.PihType == PihType.ECCE)
                     ((CPPhiRoundedSpiral)currentPih).Radius = value;
             }
         }
@@ -484,14 +484,14 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
         {
             get
             {
-                if (currentPih != null && currentPih.PihType == PihType.SpiralCircularCircularSpiral && ((CPPhiRoundedSpiral)currentPih).Tangent != double.PositiveInfinity)
+                if (currentPih != null && currentPih.PihType == PihType.ECCE && ((CPPhiRoundedSpiral)currentPih).Tangent != double.PositiveInfinity)
                     return ((CPPhiRoundedSpiral)currentPih).Tangent;
 
                 return double.PositiveInfinity;
             }
             set
             {
-                if (currentPih != null && currentPih.PihType == PihType.SpiralCircularCircularSpiral)
+                if (currentPih != null && currentPih.PihType == PihType.ECCE)
                     ((CPPhiRoundedSpiral)currentPih).Tangent = value;
             }
         }
@@ -500,14 +500,14 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
         {
             get
             {
-                if (currentPih != null && currentPih.PihType == PihType.SpiralCircularCircularSpiral)
+                if (currentPih != null && currentPih.PihType == PihType.ECCE)
                     return ((CPPhiRoundedSpiral)currentPih).CentralAngle2;
 
                 return new CPAngle();
             }
             set
             {
-                if (currentPih != null && currentPih.PihType == PihType.SpiralCircularCircularSpiral)
+                if (currentPih != null && currentPih.PihType == PihType.ECCE)
                     ((CPPhiRoundedSpiral)currentPih).CentralAngle2 = value;
             }
         }
@@ -517,14 +517,14 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
         {
             get
             {
-                if (currentPih != null && currentPih.PihType == PihType.SpiralCircularCircularSpiral && ((CPPhiRoundedSpiral)currentPih).Length2 != double.PositiveInfinity)
+                if (currentPih != null && currentPih.PihType == PihType.ECCE && ((CPPhiRoundedSpiral)currentPih).Length2 != double.PositiveInfinity)
                     return ((CPPhiRoundedSpiral)currentPih).Length2;
 
                 return double.PositiveInfinity;
             }
             set
             {
-                if (currentPih != null && currentPih.PihType == PihType.SpiralCircularCircularSpiral)
+                if (currentPih != null && currentPih.PihType == PihType.ECCE)
                     ((CPPhiRoundedSpiral)currentPih).Length2 = value;
             }
         }
@@ -534,14 +534,14 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
         {
             get
             {
-                if (currentPih != null && currentPih.PihType == PihType.SpiralCircularCircularSpiral && ((CPPhiRoundedSpiral)currentPih).Radius2 != double.PositiveInfinity)
+                if (currentPih != null && currentPih.PihType == PihType.ECCE && ((CPPhiRoundedSpiral)currentPih).Radius2 != double.PositiveInfinity)
                     return ((CPPhiRoundedSpiral)currentPih).Radius2;
 
                 return double.PositiveInfinity;
             }
             set
             {
-                if (currentPih != null && currentPih.PihType == PihType.SpiralCircularCircularSpiral)
+                if (currentPih != null && currentPih.PihType == PihType.ECCE)
                     ((CPPhiRoundedSpiral)currentPih).Radius2 = value;
             }
         }
@@ -551,14 +551,14 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
         {
             get
             {
-                if (currentPih != null && currentPih.PihType == PihType.SpiralCircularCircularSpiral && ((CPPhiRoundedSpiral)currentPih).Tangent2 != double.PositiveInfinity)
+                if (currentPih != null && currentPih.PihType == PihType.ECCE && ((CPPhiRoundedSpiral)currentPih).Tangent2 != double.PositiveInfinity)
                     return ((CPPhiRoundedSpiral)currentPih).Tangent2;
 
                 return double.PositiveInfinity;
             }
             set
             {
-                if (currentPih != null && currentPih.PihType == PihType.SpiralCircularCircularSpiral)
+                if (currentPih != null && currentPih.PihType == PihType.ECCE)
                     ((CPPhiRoundedSpiral)currentPih).Tangent2 = value;
             }
         }
@@ -571,14 +571,14 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
         {
             get
             {
-                if (currentPih != null && currentPih.PihType == PihType.VertexSpiral && ((CPPhiVertexSpiral)currentPih).MinimumR != double.PositiveInfinity)
+                if (currentPih != null && currentPih.PihType == PihType.EE && ((CPPhiVertexSpiral)currentPih).MinimumR != double.PositiveInfinity)
                     return ((CPPhiVertexSpiral)currentPih).MinimumR;
 
                 return double.PositiveInfinity;
             }
             set
             {
-                if (currentPih != null && currentPih.PihType == PihType.VertexSpiral)
+                if (currentPih != null && currentPih.PihType == PihType.EE)
                     ((CPPhiVertexSpiral)currentPih).MinimumR = value;
             }
         }
@@ -588,14 +588,14 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
         {
             get
             {
-                if (currentPih != null && currentPih.PihType == PihType.VertexSpiral && ((CPPhiVertexSpiral)currentPih).L != double.PositiveInfinity)
+                if (currentPih != null && currentPih.PihType == PihType.EE && ((CPPhiVertexSpiral)currentPih).L != double.PositiveInfinity)
                     return ((CPPhiVertexSpiral)currentPih).L;
 
                 return double.PositiveInfinity;
             }
             set
             {
-                if (currentPih != null && currentPih.PihType == PihType.VertexSpiral)
+                if (currentPih != null && currentPih.PihType == PihType.EE)
                     ((CPPhiVertexSpiral)currentPih).L = value;
             }
         }
@@ -605,14 +605,14 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
         {
             get
             {
-                if (currentPih != null && currentPih.PihType == PihType.VertexSpiral && ((CPPhiVertexSpiral)currentPih).L2 != double.PositiveInfinity)
+                if (currentPih != null && currentPih.PihType == PihType.EE && ((CPPhiVertexSpiral)currentPih).L2 != double.PositiveInfinity)
                     return ((CPPhiVertexSpiral)currentPih).L2;
 
                 return double.PositiveInfinity;
             }
             set
             {
-                if (currentPih != null && currentPih.PihType == PihType.VertexSpiral)
+                if (currentPih != null && currentPih.PihType == PihType.EE)
                     ((CPPhiVertexSpiral)currentPih).L2 = value;
             }
         }
@@ -622,14 +622,14 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
         {
             get
             {
-                if (currentPih != null && currentPih.PihType == PihType.Oval && ((CPPhiRoundedSpiral)currentPih).Radius != double.PositiveInfinity)
+                if (currentPih != null && currentPih.PihType == PihType.CompoundRounded && ((CPPhiRoundedSpiral)currentPih).Radius != double.PositiveInfinity)
                     return ((CPPhiRoundedSpiral)currentPih).Radius;
 
                 return double.PositiveInfinity;
             }
             set
             {
-                if (currentPih != null && currentPih.PihType == PihType.Oval)
+                if (currentPih != null && currentPih.PihType == PihType.CompoundRounded)
                     ((CPPhiRoundedSpiral)currentPih).Radius = value;
             }
         }
@@ -639,14 +639,14 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
         {
             get
             {
-                if (currentPih != null && currentPih.PihType == PihType.Oval && ((CPPhiRoundedSpiral)currentPih).Length != double.PositiveInfinity)
+                if (currentPih != null && currentPih.PihType == PihType.CompoundRounded && ((CPPhiRoundedSpiral)currentPih).Length != double.PositiveInfinity)
                     return ((CPPhiRoundedSpiral)currentPih).Length;
 
                 return double.PositiveInfinity;
             }
             set
             {
-                if (currentPih != null && currentPih.PihType == PihType.Oval)
+                if (currentPih != null && currentPih.PihType == PihType.CompoundRounded)
                     ((CPPhiRoundedSpiral)currentPih).Length = value;
             }
         }
@@ -656,14 +656,14 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
         {
             get
             {
-                if (currentPih != null && currentPih.PihType == PihType.Oval && ((CPPhiRoundedSpiral)currentPih).A != double.PositiveInfinity)
+                if (currentPih != null && currentPih.PihType == PihType.CompoundRounded && ((CPPhiRoundedSpiral)currentPih).A != double.PositiveInfinity)
                     return ((CPPhiRoundedSpiral)currentPih).A;
 
                 return double.PositiveInfinity;
             }
             set
             {
-                if (currentPih != null && currentPih.PihType == PihType.Oval)
+                if (currentPih != null && currentPih.PihType == PihType.CompoundRounded)
                     ((CPPhiRoundedSpiral)currentPih).A = value;
             }
         }
@@ -672,14 +672,14 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
         {
             get
             {
-                if (currentPih != null && currentPih.PihType == PihType.Oval)
+                if (currentPih != null && currentPih.PihType == PihType.CompoundRounded)
                     return ((CPPhiRoundedSpiral)currentPih).CentralAngle;
 
                 return new CPAngle();
             }
             set
             {
-                if (currentPih != null && currentPih.PihType == PihType.Oval)
+                if (currentPih != null && currentPih.PihType == PihType.CompoundRounded)
                     ((CPPhiRoundedSpiral)currentPih).CentralAngle = value;
             }
         }
@@ -693,14 +693,14 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
         {
             get
             {
-                if (currentPih != null && currentPih.PihType == PihType.Oval && ((CPPhiRoundedSpiral)currentPih).Ai != double.PositiveInfinity)
+                if (currentPih != null && currentPih.PihType == PihType.CompoundRounded && ((CPPhiRoundedSpiral)currentPih).Ai != double.PositiveInfinity)
                     return ((CPPhiRoundedSpiral)currentPih).Ai;
 
                 return double.PositiveInfinity;
             }
             set
             {
-                if (currentPih != null && currentPih.PihType == PihType.Oval)
+                if (currentPih != null && currentPih.PihType == PihType.CompoundRounded)
                     ((CPPhiRoundedSpiral)currentPih).Ai = value;
             }
         }
@@ -710,14 +710,14 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
         {
             get
             {
-                if (currentPih != null && currentPih.PihType == PihType.Oval && ((CPPhiRoundedSpiral)currentPih).Radius2 != double.PositiveInfinity)
+                if (currentPih != null && currentPih.PihType == PihType.CompoundRounded && ((CPPhiRoundedSpiral)currentPih).Radius2 != double.PositiveInfinity)
                     return ((CPPhiRoundedSpiral)currentPih).Radius2;
 
                 return double.PositiveInfinity;
             }
             set
             {
-                if (currentPih != null && currentPih.PihType == PihType.Oval)
+                if (currentPih != null && currentPih.PihType == PihType.CompoundRounded)
                     ((CPPhiRoundedSpiral)currentPih).Radius2 = value;
             }
         }
@@ -727,14 +727,14 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
         {
             get
             {
-                if (currentPih != null && currentPih.PihType == PihType.Oval && ((CPPhiRoundedSpiral)currentPih).Length2 != double.PositiveInfinity)
+                if (currentPih != null && currentPih.PihType == PihType.CompoundRounded && ((CPPhiRoundedSpiral)currentPih).Length2 != double.PositiveInfinity)
                     return ((CPPhiRoundedSpiral)currentPih).Length2;
 
                 return double.PositiveInfinity;
             }
             set
             {
-                if (currentPih != null && currentPih.PihType == PihType.Oval)
+                if (currentPih != null && currentPih.PihType == PihType.CompoundRounded)
                     ((CPPhiRoundedSpiral)currentPih).Length2 = value;
             }
         }
@@ -744,14 +744,14 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
         {
             get
             {
-                if (currentPih != null && currentPih.PihType == PihType.Oval && ((CPPhiRoundedSpiral)currentPih).A2 != double.PositiveInfinity)
+                if (currentPih != null && currentPih.PihType == PihType.CompoundRounded && ((CPPhiRoundedSpiral)currentPih).A2 != double.PositiveInfinity)
                     return ((CPPhiRoundedSpiral)currentPih).A2;
 
                 return double.PositiveInfinity;
             }
             set
             {
-                if (currentPih != null && currentPih.PihType == PihType.Oval)
+                if (currentPih != null && currentPih.PihType == PihType.CompoundRounded)
                     ((CPPhiRoundedSpiral)currentPih).A2 = value;
             }
         }
@@ -760,14 +760,14 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
         {
             get
             {
-                if (currentPih != null && currentPih.PihType == PihType.Oval)
+                if (currentPih != null && currentPih.PihType == PihType.CompoundRounded)
                     return ((CPPhiRoundedSpiral)currentPih).CentralAngle2;
 
                 return new CPAngle();
             }
             set
             {
-                if (currentPih != null && currentPih.PihType == PihType.Oval)
+                if (currentPih != null && currentPih.PihType == PihType.CompoundRounded)
                     ((CPPhiRoundedSpiral)currentPih).CentralAngle2 = value;
             }
         }
@@ -876,8 +876,8 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
             categories.Add(PihType.Undefined, generalEnum);
 
             PropertyEnumerator pointEnum = this.CreateCategory(PGCurveHStrings.Circular, PGCurveHStrings.CircularProperties);
-            categories.Add(PihType.CircularPhi, pointEnum);
-            titles.Add(PihType.CircularPhi, PGCurveHStrings.Circular);
+            categories.Add(PihType.Circular, pointEnum);
+            titles.Add(PihType.Circular, PGCurveHStrings.Circular);
             this.AddListProperty(pointEnum, this, PGCurveHStrings.ParameterType, "Circular_ParameterType", "Circular_ParameterType", CPEnumHelper<CircularPhiParameterType>.DictionaryToObjects(CPGeomEnum.FillCircularPhiParameterTypeList()), false);
             this.AddDimensionProperty(pointEnum, this, PGCurveHStrings.ParameterValue, "Circular_ParameterValue", "Circular_ParameterValue", -1, false);
 
@@ -898,8 +898,8 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
             this.AddAngleProperty(secondCircularEnum, this, PGCurveHStrings.CentralAngle, "CompCircular_CentralAngle2", "CompCircular_CentralAngle2", false);
 
             PropertyEnumerator spiEnum = this.CreateCategory(PGCurveHStrings.SpiralCircularSpiral, PGCurveHStrings.SpiralCircularSpiralProperties);
-            categories.Add(PihType.SpiralCircularSpiral, spiEnum);
-            titles.Add(PihType.SpiralCircularSpiral, PGCurveHStrings.SpiralCircularSpiral);
+            categories.Add(PihType.ECE, spiEnum);
+            titles.Add(PihType.ECE, PGCurveHStrings.SpiralCircularSpiral);
 
             PropertyEnumerator firstSpiralEnum = this.AppendSubCategory(spiEnum, ++id, PGCurveHStrings.FirstSpiral);
             this.AddDimensionProperty(firstSpiralEnum, this, PGCurveHStrings.Length, "SpiCircSpi_Length1", "SpiCircSpi_Length1", -1, false);
@@ -911,8 +911,8 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
             this.AddDimensionProperty(secondSpiralEnum, this, PGCurveHStrings.Length, "SpiCircSpi_Length2", "SpiCircSpi_Length2", -1, false);
 
             PropertyEnumerator spiBackEnum = this.CreateCategory(PGCurveHStrings.SpiralCircularSpiralBacking, PGCurveHStrings.SpiralCircularSpiralBackingProperties);
-            categories.Add(PihType.SpiralCircularSpiralBacking, spiBackEnum);
-            titles.Add(PihType.SpiralCircularSpiralBacking, PGCurveHStrings.SpiralCircularSpiralBacking);
+            categories.Add(PihType.ECEBacking, spiBackEnum);
+            titles.Add(PihType.ECEBacking, PGCurveHStrings.SpiralCircularSpiralBacking);
 
             PropertyEnumerator firstSpiralBackingEnum = this.AppendSubCategory(spiBackEnum, ++id, PGCurveHStrings.FirstSpiral);
             this.AddDimensionProperty(firstSpiralBackingEnum, this, PGCurveHStrings.Backing, "SpiCircSpiBack_Backing1", "SpiCircSpiBack_Backing1", -1, false);
@@ -926,8 +926,8 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
             this.AddDimensionProperty(secondSpiralBackingEnum, this, PGCurveHStrings.Length, "SpiCircSpiBack_Length2", "SpiCircSpiBack_Length2", -1, false);
 
             PropertyEnumerator spiParamEnum = this.CreateCategory(PGCurveHStrings.SpiralCircularSpiralParameter, PGCurveHStrings.SpiralCircularSpiralParameterProperties);
-            categories.Add(PihType.SpiralCircularSpiralParameter, spiParamEnum);
-            titles.Add(PihType.SpiralCircularSpiralParameter, PGCurveHStrings.SpiralCircularSpiralParameter);
+            categories.Add(PihType.ECEParameter, spiParamEnum);
+            titles.Add(PihType.ECEParameter, PGCurveHStrings.SpiralCircularSpiralParameter);
 
             PropertyEnumerator firstSpiralParamEnum = this.AppendSubCategory(spiParamEnum, ++id, PGCurveHStrings.FirstSpiral);
             this.AddDimensionProperty(firstSpiralParamEnum, this, PGCurveHStrings.ParameterA, "SpiCircSpiParam_Param1", "SpiCircSpiParam_Param1", -1, false);
@@ -939,8 +939,8 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
             this.AddDimensionProperty(secondSpiralParamEnum, this, PGCurveHStrings.ParameterA, "SpiCircSpiParam_Param2", "SpiCircSpiParam_Param2", -1, false);
 
             PropertyEnumerator spiCompCurveEnum = this.CreateCategory(PGCurveHStrings.SpiralCircularCircularSpiral, PGCurveHStrings.SpiralCircularCircularSpiralProperties);
-            categories.Add(PihType.SpiralCircularCircularSpiral, spiCompCurveEnum);
-            titles.Add(PihType.SpiralCircularCircularSpiral, PGCurveHStrings.SpiralCircularCircularSpiral);
+            categories.Add(PihType.ECCE, spiCompCurveEnum);
+            titles.Add(PihType.ECCE, PGCurveHStrings.SpiralCircularCircularSpiral);
 
             PropertyEnumerator firstSpiralCompCurveEnum = this.AppendSubCategory(spiCompCurveEnum, ++id, PGCurveHStrings.FirstSpiral);
             this.AddDimensionProperty(firstSpiralCompCurveEnum, this, PGCurveHStrings.Length, "SpiCompCurveSpi_Length1", "SpiCompCurveSpi_Length1", -1, false);
@@ -959,8 +959,8 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
             this.AddDimensionProperty(secondSpiralCompCurveEnum, this, PGCurveHStrings.Length, "SpiCompCurveSpi_Length2", "SpiCompCurveSpi_Length2", -1, false);
 
             PropertyEnumerator spiralSpiralEnum = this.CreateCategory(PGCurveHStrings.SpiralSpiral, PGCurveHStrings.SpiralSpiralProperties);
-            categories.Add(PihType.VertexSpiral, spiralSpiralEnum);
-            titles.Add(PihType.VertexSpiral, PGCurveHStrings.SpiralSpiral);
+            categories.Add(PihType.EE, spiralSpiralEnum);
+            titles.Add(PihType.EE, PGCurveHStrings.SpiralSpiral);
 
             PropertyEnumerator firstSpiralSpiralEnum = this.AppendSubCategory(spiralSpiralEnum, ++id, PGCurveHStrings.FirstSpiral);
             this.AddDimensionProperty(firstSpiralSpiralEnum, this, PGCurveHStrings.Length, "SpiralSpiral_IncomingLength", "SpiralSpiral_IncomingLength", -1, false);
@@ -970,8 +970,8 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
             this.AddDimensionProperty(secondSpiralSpiralEnum, this, PGCurveHStrings.Length, "SpiralSpiral_OutgoinglLength", "SpiralSpiral_OutgoinglLength", -1, false);
 
             PropertyEnumerator ovalEnum = this.CreateCategory(PGCurveHStrings.Oval, PGCurveHStrings.OvalProperties);
-            categories.Add(PihType.Oval, ovalEnum);
-            titles.Add(PihType.Oval, PGCurveHStrings.Oval);
+            categories.Add(PihType.CompoundRounded, ovalEnum);
+            titles.Add(PihType.CompoundRounded, PGCurveHStrings.Oval);
 
             PropertyEnumerator firstSpiralOvalEnum = this.AppendSubCategory(ovalEnum, ++id, PGCurveHStrings.FirstSpiral);
             this.AddDimensionProperty(firstSpiralOvalEnum, this, PGCurveHStrings.Length, "Oval_Length1", "Oval_Length1", -1, false);

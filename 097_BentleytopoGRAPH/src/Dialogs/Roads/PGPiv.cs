@@ -116,13 +116,13 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
         {
             get
             {
-                if (currentPiv != null && currentPiv.PivType == PivType.PVI_Circular)
+                if (currentPiv != null && currentPiv.PivType == PivType.Circular)
                     return ((CPPivCircular)currentPiv).ParameterType;
                 return CircularPivParameterType.CircularPivParameterType_None;
             }
             set
             {
-                if (currentPiv != null && currentPiv.PivType == PivType.PVI_Circular)
+                if (currentPiv != null && currentPiv.PivType == PivType.Circular)
                 {
 
                     ((CPPivCircular)currentPiv).ParameterType = value;
@@ -135,14 +135,14 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
         {
             get
             {
-                if (currentPiv != null && currentPiv.PivType == PivType.PVI_Circular && ((CPPivCircular)currentPiv).Value != Double.PositiveInfinity)
+                if (currentPiv != null && currentPiv.PivType == PivType.Circular && ((CPPivCircular)currentPiv).Value != Double.PositiveInfinity)
                     return ((CPPivCircular)currentPiv).Value;
                 else
                     return null;
             }
             set
             {
-                if (currentPiv != null && currentPiv.PivType == PivType.PVI_Circular)
+                if (currentPiv != null && currentPiv.PivType == PivType.Circular)
                 {
                     if (value.HasValue)
                     {
@@ -164,13 +164,13 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
         {
             get
             {
-                if (currentPiv != null && currentPiv.PivType == PivType.PVI_Parabolic)
+                if (currentPiv != null && currentPiv.PivType == PivType.Parabola)
                     return ((CPPivParabola)currentPiv).ParameterType;
                 return ParabolaParamType.ParabolaParamType_None;
             }
             set
             {
-                if (currentPiv != null && currentPiv.PivType == PivType.PVI_Parabolic)
+                if (currentPiv != null && currentPiv.PivType == PivType.Parabola)
                 {
 
                     ((CPPivParabola)currentPiv).ParameterType = value;
@@ -183,14 +183,14 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
         {
             get
             {
-                if (currentPiv != null && currentPiv.PivType == PivType.PVI_Parabolic && ((CPPivParabola)currentPiv).Value != Double.PositiveInfinity)
+                if (currentPiv != null && currentPiv.PivType == PivType.Parabola && ((CPPivParabola)currentPiv).Value != Double.PositiveInfinity)
                     return ((CPPivParabola)currentPiv).Value;
                 else
                     return null;
             }
             set
             {
-                if (currentPiv != null && currentPiv.PivType == PivType.PVI_Parabolic)
+                if (currentPiv != null && currentPiv.PivType == PivType.Parabola)
                 {
                     if (value.HasValue)
                     {
@@ -212,14 +212,14 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
         {
             get
             {
-                if (currentPiv != null && currentPiv.PivType == PivType.PVI_CompParabolic && ((CPPivCompParabola)currentPiv).L1 != Double.PositiveInfinity)
+                if (currentPiv != null && currentPiv.PivType == PivType.CompoundParabola && ((CPPivCompParabola)currentPiv).L1 != Double.PositiveInfinity)
                     return ((CPPivCompParabola)currentPiv).L1;
                 else
                     return null;
             }
             set
             {
-                if (currentPiv != null && currentPiv.PivType == PivType.PVI_CompParabolic)
+                if (currentPiv != null && currentPiv.PivType == PivType.CompoundParabola)
                 {
                     if (value.HasValue)
                     {
@@ -237,14 +237,14 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
         {
             get
             {
-                if (currentPiv != null && currentPiv.PivType == PivType.PVI_CompParabolic && ((CPPivCompParabola)currentPiv).L2 != Double.PositiveInfinity)
+                if (currentPiv != null && currentPiv.PivType == PivType.CompoundParabola && ((CPPivCompParabola)currentPiv).L2 != Double.PositiveInfinity)
                     return ((CPPivCompParabola)currentPiv).L2;
                 else
                     return null;
             }
             set
             {
-                if (currentPiv != null && currentPiv.PivType == PivType.PVI_CompParabolic)
+                if (currentPiv != null && currentPiv.PivType == PivType.CompoundParabola)
                 {
                     if (value.HasValue)
                     {
@@ -270,14 +270,14 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
         {
             get
             {
-                if (currentPiv != null && currentPiv.PivType == PivType.PVI_ParabolicMandatory && ((CPPivParabola)currentPiv).Value != Double.PositiveInfinity)
+                if (currentPiv != null && currentPiv.PivType == PivType.ParabolaOverPoint && ((CPPivParabola)currentPiv).Value != Double.PositiveInfinity)
                     return ((CPPivParabola)currentPiv).Value;
                 else
                     return null;
             }
             set
             {
-                if (currentPiv != null && currentPiv.PivType == PivType.PVI_ParabolicMandatory)
+                if (currentPiv != null && currentPiv.PivType == PivType.ParabolaOverPoint)
                 {
                     if (value.HasValue)
                     {
@@ -298,14 +298,14 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
             {
                 // MandatoryElevation uses the same PositiveInfinity "unset" sentinel as the other
                 // values.
-                if (currentPiv != null && currentPiv.PivType == PivType.PVI_ParabolicMandatory && ((CPPivParabola)currentPiv).MandatoryElevation != Double.PositiveInfinity)
+                if (currentPiv != null && currentPiv.PivType == PivType.ParabolaOverPoint && ((CPPivParabola)currentPiv).MandatoryElevation != Double.PositiveInfinity)
                     return ((CPPivParabola)currentPiv).MandatoryElevation;
                 else
                     return null;
             }
             set
             {
-                if (currentPiv != null && currentPiv.PivType == PivType.PVI_ParabolicMandatory)
+                if (currentPiv != null && currentPiv.PivType == PivType.ParabolaOverPoint)
                 {
                     if (value.HasValue)
                     {
@@ -336,7 +336,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
             : base(settings, null)
         {
             DefaultObject = this;
-            PivType = PivType.PVI_None;
+            PivType = PivType.Point;
 
             CreateProperties();
             ExpandAllProperties(true);
@@ -389,8 +389,8 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
             PropertyEnumerator circular = CreateCategory(PGCurveVStrings.Circular, PGCurveVStrings.CircularProperties);
             // This map drives category visibility in SetPiv; each curve type must have exactly one
             // entry.
-            categories.Add(circular, PivType.PVI_Circular);
-            titles.Add(PivType.PVI_Circular, PGCurveVStrings.Circular);
+            categories.Add(circular, PivType.Circular);
+            titles.Add(PivType.Circular, PGCurveVStrings.Circular);
 
             AddListProperty(circular, this, PGCurveVStrings.ParameterType,
                 "Circular_ParameterType",
@@ -410,8 +410,8 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
             #region Parabola
 
             PropertyEnumerator parabola = CreateCategory(PGCurveVStrings.Parabola, PGCurveVStrings.ParabolaProperties);
-            categories.Add(parabola, PivType.PVI_Parabolic);
-            titles.Add(PivType.PVI_Parabolic, PGCurveVStrings.Parabola);
+            categories.Add(parabola, PivType.Parabola);
+            titles.Add(PivType.Parabola, PGCurveVStrings.Parabola);
 
             AddListProperty(parabola, this, PGCurveVStrings.ParameterType,
                 "Parabola_ParameterType",
@@ -428,8 +428,8 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
 
             #region Compound Parabola
             PropertyEnumerator compoundParabola = CreateCategory(PGCurveVStrings.CompoundParabola, PGCurveVStrings.CompoundParabolaProperties);
-            categories.Add(compoundParabola, PivType.PVI_CompParabolic);
-            titles.Add(PivType.PVI_CompParabolic, PGCurveVStrings.CompoundParabola);
+            categories.Add(compoundParabola, PivType.CompoundParabola);
+            titles.Add(PivType.CompoundParabola, PGCurveVStrings.CompoundParabola);
 
             AddDimensionProperty(compoundParabola, this, PGCurveVStrings.L1,
                 "CompParabola_L1",
@@ -445,8 +445,8 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
 
             #region Parabola Mandatory
             PropertyEnumerator parabolaMandatory = CreateCategory(PGCurveVStrings.ParabolaMandatoryPoint, PGCurveVStrings.ParabolaMandatoryPointProperties);
-            categories.Add(parabolaMandatory, PivType.PVI_ParabolicMandatory);
-            titles.Add(PivType.PVI_ParabolicMandatory, PGCurveVStrings.ParabolaMandatoryPoint);
+            categories.Add(parabolaMandatory, PivType.ParabolaOverPoint);
+            titles.Add(PivType.ParabolaOverPoint, PGCurveVStrings.ParabolaMandatoryPoint);
 
             AddDimensionProperty(parabolaMandatory, this, PGCurveVStrings.Station,
                 "Mandatory_Station",
@@ -532,7 +532,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
                 // titles has entries only for Circular, Parabolic, CompParabolic and
                 // ParabolicMandatory. Any other non-None type makes this lookup throw
                 // KeyNotFoundException.
-                if (newPiv.PivType == TortaTix.PivType.PVI_None)
+                if (newPiv.PivType == TortaTix.PivType.Point)
                     Title = PGCurveVStrings.Point;
                 else
                     Title = titles[newPiv.PivType];
@@ -541,7 +541,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
             else
             {
                 vAlignment = null;
-                PivType = TortaTix.PivType.PVI_None;
+                PivType = TortaTix.PivType.Point;
                 Title = "PIV";
             }
 

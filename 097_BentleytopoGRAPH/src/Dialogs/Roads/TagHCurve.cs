@@ -12,7 +12,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
     internal class TagHCurve
     {        
         [Browsable(false)]
-        public HorizontalAlignment.CPCurveH Curve { get; set; }
+        public TortaTix.Roads.HorizontalAlignment.CPCurveH Curve { get; set; }
 
         /// <summary>
         /// Kept on the row itself, not on Curve, so it survives a null Curve.

@@ -22,7 +22,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
         private CPAngle deflection = new CPAngle();
 
         [Browsable(false)]
-        public HorizontalAlignment.CPPhi Pih { get; set; }
+        public TortaTix.Roads.HorizontalAlignment.CPPhi Pih { get; set; }
 
         public PihType? PhiType { get; set; }
 
@@ -131,7 +131,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
             this.azimuth = tag.azimuth;
             this.distance = tag.distance;
             this.deflection = new CPAngle(tag.deflection);
-            Pih = HorizontalAlignment.CPPhi.Copy(tag.Pih);
+            Pih = TortaTix.Roads.HorizontalAlignment.CPPhi.Copy(tag.Pih);
             PhiType = tag.PhiType;
         }
     }

@@ -14,7 +14,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
     internal class TagPiv
     {
         [Browsable(false)]
-        public VerticalAlignment.CPPiv Piv { get; set; }
+        public TortaTix.Roads.VerticalAlignment.CPPiv Piv { get; set; }
 
         public PivType? PivType { get; set; }
 
@@ -24,7 +24,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
         [Browsable(false)]
         private CPGraphDocRoad GraphDocRoad
         {
-            get { return vAlignment.Stakeout.Parent.Parent; }
+            get { return (CPGraphDocRoad)vAlignment.Stakeout.Parent.Parent; }
         }
 
         public string Name
@@ -115,7 +115,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
         /// </summary>
         public TagPiv(TagPiv tag)
         {
-            Piv = VerticalAlignment.CPPiv.Copy(tag.Piv);
+            Piv = TortaTix.Roads.VerticalAlignment.CPPiv.Copy(tag.Piv);
             PivType = tag.PivType;
         }
     }

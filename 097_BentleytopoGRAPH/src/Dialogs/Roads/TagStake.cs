@@ -13,7 +13,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
     internal class TagStake
     {        
         [Browsable(false)]
-        public HorizontalAlignment.CPStake Stake { get; set; }
+        public TortaTix.Roads.HorizontalAlignment.CPStake Stake { get; set; }
 
         public double? Progressive { get; set; }
 

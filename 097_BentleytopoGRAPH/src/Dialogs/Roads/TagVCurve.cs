@@ -14,14 +14,14 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
     internal class TagVCurve
     {        
         [Browsable(false)]
-        public VerticalAlignment.CPCurveV Curve { get; set; }
+        public TortaTix.Roads.VerticalAlignment.CPCurveV Curve { get; set; }
 
         public CurveVType? CurveType { get; set; }
 
         [Browsable(false)]
         public CPGraphDocRoad GraphDocRoad
         {
-            get { return VAlignment.Stakeout.Parent.Parent; }
+            get { return (CPGraphDocRoad)VAlignment.Stakeout.Parent.Parent; }
         }
 
         [Browsable(false)]
@@ -66,7 +66,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
                 if (Curve == null)
                     return null;
 
-                if (CurveType == CurveVType.PolyParabolic)
+                if (CurveType == CurveVType.Parabola)
                 {
                     return (Curve.PcvStation != double.PositiveInfinity)
                         ? (double?)Curve.PcvStation
@@ -84,7 +84,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
                 if (Curve == null)
                     return;
 
-                if (CurveType == CurveVType.PolyParabolic)
+                if (CurveType == CurveVType.Parabola)
                 {
                     if (!value.HasValue)
                     {
@@ -117,7 +117,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
                 if (Curve == null)
                     return null;
 
-                if (CurveType == CurveVType.PolyParabolic)
+                if (CurveType == CurveVType.Parabola)
                 {
                     return (Curve.PcvElevation != double.PositiveInfinity)
                         ? (double?)Curve.PcvElevation
@@ -135,7 +135,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
                 if (Curve == null)
                     return;
 
-                if (CurveType == CurveVType.PolyParabolic)
+                if (CurveType == CurveVType.Parabola)
                 {
                     if (!value.HasValue)
                     {

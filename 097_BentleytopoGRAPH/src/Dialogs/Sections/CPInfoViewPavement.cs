@@ -46,9 +46,9 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             this.RightWidening = null;
             this.EPoint = 0.0;
             this.PlatformCamber = PlatformCamber.LeftCamber;
-            this.CurveSense = global::TortaTix.CurveHSense.None;
+            this.CurveSense = global::TortaTix.CurveHSense.Aligned;
             this.ShoulderSlope = ShoulderSlope.Adjusted;
-            this.PlatformTurn = PlatformTurn.InsideLane;
+            this.PlatformTurn = PlatformTurn.Internal;
             this.UseLeftShoulder = true;
             this.UseRightShoulder = true;
         }

@@ -14,7 +14,7 @@ using CPGraphic.Style;
 using CPEngineControl.OpenGL;
 using CPGraphic.GraphObject;
 using CPGraphic.GraphObject.Sections;
-using TG.Microstation.Support;
+using Bentley.topoGRAPH.Support;
 using CPGraphic.Layer;
 using CPGraphic.Symbol;
 
@@ -364,8 +364,8 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
         {
             if (engine == null)
             {
-                CPOpenGLConfig config = new CPOpenGLConfig(1000, 1000, CPPointOfView.TopView,
-                        CPProjectionType.Parallel, 1);
+                CPOpenGLConfig config = new CPOpenGLConfig(1000, 1000, CPPointOfView.Top,
+                        CPProjectionType.Orthogonal, 1);
 
                 engine = new CPOpenGLControl(config, System.Drawing.Color.Cyan, System.Drawing.Color.Black,
                                              System.Drawing.Color.Magenta, true);
@@ -399,7 +399,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             (templateObject as CPPlatform).WidthCut = (templateObject as CPPlatform).WidthFill = 7;
 
             (templateObject as CPPlatform).Slope = (double)infoView.NaturalSlope;
-            templateObject.Use = ObjectUse.Both;
+            templateObject.Use = ObjectUse.CutAndFill;
 
             (templateObject as CPPlatform).PlatformTurn = infoView.PlatformTurn;
 
@@ -419,46 +419,46 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
 
             // The returned center anchors the reference lines drawn below. noUseLeft and
             // noUseRight are filled by the call and then ignored.
-            CPPoint2D center = templateObject.CalculatePoints(0, ref noUseLeft, ref noUseRight, infoView.LeftSuperElevation, infoView.RightSuperElevation, null, null, null, templateLib.ShoulderData, infoView.CurveSense, 0);
+            CPPoint2D center = (templateObject as CPPlatform).CalculatePoints(0, ref noUseLeft, ref noUseRight, infoView.LeftSuperElevation, infoView.RightSuperElevation, null, null, null, templateLib.ShoulderData, infoView.CurveSense, 0);
 
             // This needs a non-null currentPavement; every caller reaches it only after one has
             // been set.
-            CPTemplateObject.CodeError error = currentPavement.CalculatePoints(templateObject, ObjectUse.Cut, ObjectUse.Fill);
+            CPTemplateObject.CodeError error = currentPavement.CalculatePoints(templateObject as CPPlatform, ObjectUse.Cut, ObjectUse.Fill);
 
             switch (error)
             {
-                case CPTemplateObject.CodeError.LeftConcordance:
+                case CPTemplateObject.CodeError.ConcordanceLeftSide:
                     CPUserMessage.ShowError(DlgPavementStrings.ConcordanceLeft);
 
                     break;
 
-                case CPTemplateObject.CodeError.RightConcordance:
+                case CPTemplateObject.CodeError.ConcordanceRightSide:
                     CPUserMessage.ShowError(DlgPavementStrings.ConcordanceRight);
 
                     break;
 
-                case CPTemplateObject.CodeError.LeftPave:
+                case CPTemplateObject.CodeError.PavementLeftSide:
                     CPUserMessage.ShowError(DlgPavementStrings.PavementLeft);
 
                     break;
 
-                case CPTemplateObject.CodeError.RightPave:
+                case CPTemplateObject.CodeError.PavementRightSide:
                     CPUserMessage.ShowError(DlgPavementStrings.PavementRight);
 
                     break;
 
-                case CPTemplateObject.CodeError.LeftShoulder:
+                case CPTemplateObject.CodeError.ShoulderLeftSide:
                     CPUserMessage.ShowError(DlgPavementStrings.ShoulderLeft);
 
                     break;
 
-                case CPTemplateObject.CodeError.RightShoulder:
+                case CPTemplateObject.CodeError.ShoulderRightSide:
                     CPUserMessage.ShowError(DlgPavementStrings.ShoulderRight);
 
                     break;
             }
 
-            if (error == CPTemplateObject.CodeError.NoError)
+            if (error == CPTemplateObject.CodeError.Success)
             {
                 CPStyle style = graphDoc.StyleCollection.GetCurrentStyle(StyleType.Section);
 

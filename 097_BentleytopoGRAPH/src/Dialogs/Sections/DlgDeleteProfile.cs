@@ -47,7 +47,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                 case ProfileType.Measurement:
                     ProfileTypeStr = DlgDeleteProfileStrings.String2 + ProfileInfo.MeasurementNumber + " - " + ProfileInfo.Name;
                     break;
-                case ProfileType.DirectDesign:
+                case ProfileType.Project:
                     ProfileTypeStr = DlgDeleteProfileStrings.String3 + " - " + ProfileInfo.Name;
                     break;
                 case ProfileType.EndArea:

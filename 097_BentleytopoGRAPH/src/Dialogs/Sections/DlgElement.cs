@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Bentley.MicroStation.WinForms;
-using CPConverter;
 using CPEngineControl;
 using CPEngineControl.Events;
 using CPEngineControl.OpenGL;
@@ -123,11 +122,11 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             //Dependence
             comboDependence.Items.Add(DlgElementStrings.String2, ObjectUse.OU_Role);
             comboDependence.Items.Add(DlgElementStrings.String3, ObjectUse.OU_Independent);
-            comboDependence.Items.Add(DlgElementStrings.String6, ObjectUse.OU_All);
+            comboDependence.Items.Add(DlgElementStrings.String6, ObjectUse.CutAndFill);
 
             //Follow
-            comboFollow.Items.Add(DlgElementStrings.String4, ElementFollow.EF_Start);
-            comboFollow.Items.Add(DlgElementStrings.String5, ElementFollow.EF_InsertionPoint);
+            comboFollow.Items.Add(DlgElementStrings.String4, ElementFollow.Platform);
+            comboFollow.Items.Add(DlgElementStrings.String5, ElementFollow.Pavement);
 
             // The preview is rendered on every idle tick until the form closes.
             Application.Idle += new EventHandler(Application_Idle);
@@ -337,9 +336,9 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             if (engine == null)
             {
                 CPOpenGLConfig config;
-                config = new CPOpenGLConfig(1000, 1000, CPPointOfView.POV_Top, CPProjectionType.PT_Planar, 1);
+                config = new CPOpenGLConfig(1000, 1000, CPPointOfView.Top, CPProjectionType.Orthogonal, 1);
                 engine = new CPOpenGLControl(config, Color.Cyan, Color.Black, Color.Magenta, true, null, true);
-                engine.Filter = new CPObjectFilter((ObjectTypeFilter.OTF_ShowAllVisibleObjects), null, guid, false);
+                engine.Filter = new CPObjectFilter((ObjectTypeFilter.All), null, guid, false);
                 engine.Dock = DockStyle.Fill;
                 engine.LoadDrawables += new LoadDrawables(engine_LoadDrawables);
                 engine.LoadObjectDrawables += new LoadObjectDrawables(engine_LoadObjectDrawables);
@@ -363,7 +362,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             //Hide the other layers
             graphDoc.LayerCollection.HideAllLayersButOne(layer);
 
-            CPPoint2D pt = new CPPoint2D(0, 0, TortaTix.General.GeometricType.GT_3D);
+            CPPoint2D pt = new CPPoint2D(0, 0, TortaTix.General.GeometricType.Point3D);
             // The points are recomputed from the origin before the graphic is built, so the
             // drawing reflects the current deltas.
             currentElement.CalculatePoints(1, ref pt);
@@ -391,7 +390,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             polygon.Points.Add(new CPPoint3D(currentElement.Min.X - 0.25, currentElement.Min.Y - 0.25, 0));
 
             // The line style is created once per document and reused on later draws.
-            CPStyleLine style = (CPStyleLine)graphDoc.GetStyle(StyleType.ST_Line, "square");
+            CPStyleLine style = (CPStyleLine)graphDoc.GetStyle(StyleType.Line, "square");
             if (style == null)
             {
                 style = new CPStyleLine("square", "", graphDoc.Settings.DrawingSettings);
@@ -401,7 +400,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
 
             // The polyline is not kept here: it is added to the layer when it is built, so it is
             // drawn with the element.
-            new CPGraphPolyline(layer, style, polygon, TortaTix.PolylineType.PT_LineString, true);
+            new CPGraphPolyline(layer, style, polygon, TortaTix.PolylineType.Polyline, true);
 
             // The reload, vector, extent and fit steps must run in this order, so the view fits
             // the freshly loaded objects before it renders.
@@ -431,7 +430,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
 
             // The current element is validated and saved before a new one replaces it, so edits
             // are not lost. If validation fails, no new element is created.
-            DlgTemplateName dlg = new DlgTemplateName(TemplateObject.TO_Element, DlgTemplateName.Operation.New,
+            DlgTemplateName dlg = new DlgTemplateName(TemplateObject.Element, DlgTemplateName.Operation.New,
                                                   NextName(), "", GetExistingNames());
 
             if (dlg.ShowDialog() == DialogResult.OK)
@@ -469,7 +468,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             {
                 foreach (CPTemplateObject obj in template.Objects)
                 {
-                    if (obj.TemplateObjectType == TemplateObject.TO_Element)
+                    if (obj.TemplateObjectType == TemplateObject.Element)
                     {
                         if (obj == currentElement)
                         {
@@ -522,7 +521,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                 GetValues();
             }
 
-            DlgTemplateName dlg = new DlgTemplateName(TemplateObject.TO_Element, DlgTemplateName.Operation.Copy,
+            DlgTemplateName dlg = new DlgTemplateName(TemplateObject.Element, DlgTemplateName.Operation.Copy,
                                                       NextName(), "", GetExistingNames());
 
             if (dlg.ShowDialog() == DialogResult.OK)
@@ -547,7 +546,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
 
         private void commandEdit_Click(Object sender, Janus.Windows.UI.CommandBars.CommandEventArgs e)
         {
-            DlgTemplateName dlg = new DlgTemplateName(TemplateObject.TO_Element, DlgTemplateName.Operation.Edit,
+            DlgTemplateName dlg = new DlgTemplateName(TemplateObject.Element, DlgTemplateName.Operation.Edit,
                                                       currentElement.Name, currentElement.Description,
                                                       GetExistingNames());
 
@@ -779,8 +778,8 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
 
         private void ClearValues()
         {
-            comboDependence.SelectedValue = ObjectUse.OU_All;
-            comboFollow.SelectedValue = ElementFollow.EF_Start;
+            comboDependence.SelectedValue = ObjectUse.CutAndFill;
+            comboFollow.SelectedValue = ElementFollow.Platform;
 
             SetValues();
         }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using SysaNix;
-using TG.Localization;
 using TortaTix.Roads.Sections.Template;
 using System.Drawing;
 
@@ -180,7 +179,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
 				this.GetValues();
 			}
 
-			DlgTemplateName dlg = new DlgTemplateName(TemplateObject.kEmbankment, DlgTemplateName.Operation.New, NextName(), "", GetExistingNames());
+			DlgTemplateName dlg = new DlgTemplateName(TemplateObject.Embankment, DlgTemplateName.Operation.New, NextName(), "", GetExistingNames());
 			if (dlg.ShowDialog() == DialogResult.OK)
 			{
 				// The new entry is given to SetValues before it is added or named, so the controls
@@ -218,7 +217,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
 			{
 				foreach (CPTemplateObject tplObj in tpl.Objects)
 				{
-					if (tplObj.TemplateObjectType == TemplateObject.kEmbankment && tplObj == currentEmbankment)
+					if (tplObj.TemplateObjectType == TemplateObject.Embankment && tplObj == currentEmbankment)
 					{
 						CPUserMessage.ShowWarning(DlgEmbankmentStrings.String4, "", null, MessageBoxButtons.OK);
 						return;
@@ -260,7 +259,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
 
 			this.GetValues();
 
-			DlgTemplateName dlg = new DlgTemplateName(TemplateObject.kEmbankment, DlgTemplateName.Operation.Copy, NextName(), "", GetExistingNames());
+			DlgTemplateName dlg = new DlgTemplateName(TemplateObject.Embankment, DlgTemplateName.Operation.Copy, NextName(), "", GetExistingNames());
 			if (dlg.ShowDialog() == DialogResult.OK)
 			{
 				// The copy is built from the entry just saved by GetValues, so it includes the
@@ -290,7 +289,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
 				return;
 			}
 
-			DlgTemplateName dlg = new DlgTemplateName(TemplateObject.kEmbankment, DlgTemplateName.Operation.Edit, currentEmbankment.Name, currentEmbankment.Description, GetExistingNames());
+			DlgTemplateName dlg = new DlgTemplateName(TemplateObject.Embankment, DlgTemplateName.Operation.Edit, currentEmbankment.Name, currentEmbankment.Description, GetExistingNames());
 			if (dlg.ShowDialog() == DialogResult.OK)
 			{
 				currentEmbankment.Name = dlg.TemplateName;

@@ -70,7 +70,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             this.editNaturalSlope.DecimalDigits = 3;
             this.editNaturalSlope.FormatMask = Janus.Windows.GridEX.NumericEditFormatMask.Numeric;
             this.editNaturalSlope.Name = "editNaturalSlope";
-            this.editNaturalSlope.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.EmptyText;
+            this.editNaturalSlope.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.AllowNull;
             this.editNaturalSlope.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Silver;
             this.editNaturalSlope.Value = null;
             this.editNaturalSlope.VisualStyle = Janus.Windows.GridEX.VisualStyle.VS2005;
@@ -82,7 +82,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             this.editRightSuper.DecimalDigits = 3;
             this.editRightSuper.FormatMask = Janus.Windows.GridEX.NumericEditFormatMask.Numeric;
             this.editRightSuper.Name = "editRightSuper";
-            this.editRightSuper.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.EmptyText;
+            this.editRightSuper.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.AllowNull;
             this.editRightSuper.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Silver;
             this.editRightSuper.Value = null;
             this.editRightSuper.VisualStyle = Janus.Windows.GridEX.VisualStyle.VS2005;
@@ -119,7 +119,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             this.editLeftSuper.DecimalDigits = 3;
             this.editLeftSuper.FormatMask = Janus.Windows.GridEX.NumericEditFormatMask.Numeric;
             this.editLeftSuper.Name = "editLeftSuper";
-            this.editLeftSuper.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.EmptyText;
+            this.editLeftSuper.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.AllowNull;
             this.editLeftSuper.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Silver;
             this.editLeftSuper.Value = null;
             this.editLeftSuper.VisualStyle = Janus.Windows.GridEX.VisualStyle.VS2005;
@@ -131,7 +131,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             this.editRightWidening.DecimalDigits = 3;
             this.editRightWidening.FormatMask = Janus.Windows.GridEX.NumericEditFormatMask.Numeric;
             this.editRightWidening.Name = "editRightWidening";
-            this.editRightWidening.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.EmptyText;
+            this.editRightWidening.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.AllowNull;
             this.editRightWidening.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Silver;
             this.editRightWidening.Value = null;
             this.editRightWidening.VisualStyle = Janus.Windows.GridEX.VisualStyle.VS2005;
@@ -148,7 +148,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             this.editLeftWidening.DecimalDigits = 3;
             this.editLeftWidening.FormatMask = Janus.Windows.GridEX.NumericEditFormatMask.Numeric;
             this.editLeftWidening.Name = "editLeftWidening";
-            this.editLeftWidening.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.EmptyText;
+            this.editLeftWidening.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.AllowNull;
             this.editLeftWidening.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Silver;
             this.editLeftWidening.Value = null;
             this.editLeftWidening.VisualStyle = Janus.Windows.GridEX.VisualStyle.VS2005;
@@ -209,7 +209,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             this.editEPoint.DecimalDigits = 3;
             this.editEPoint.FormatMask = Janus.Windows.GridEX.NumericEditFormatMask.Numeric;
             this.editEPoint.Name = "editEPoint";
-            this.editEPoint.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.EmptyText;
+            this.editEPoint.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.AllowNull;
             this.editEPoint.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Silver;
             this.editEPoint.Value = null;
             this.editEPoint.VisualStyle = Janus.Windows.GridEX.VisualStyle.VS2005;

@@ -7,7 +7,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
 {
     public partial class DlgInfoViewPavement : Bentley.topoGRAPH.Dialogs.DlgBasic.DlgParent
     {
-        public TortaTix.CPInfoViewPavement InfoView { get; set; }
+        public CPInfoViewPavement InfoView { get; set; }
 
         /// <summary>
         /// The dialog keeps this reference rather than a copy, so confirming writes straight into
@@ -24,8 +24,8 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             // Each item carries the enum itself as its value, so SelectedValue matches InfoView by
             // enum equality. The shown text is the enum name. Items are added in the order they
             // appear in the dropdown.
-            comboPlatform.Items.Add(new Janus.Windows.EditControls.UIComboBoxItem(TortaTix.Roads.Sections.Template.PlatformCamber.Zero.ToString(), TortaTix.Roads.Sections.Template.PlatformCamber.Zero));
-            comboPlatform.Items.Add(new Janus.Windows.EditControls.UIComboBoxItem(TortaTix.Roads.Sections.Template.PlatformCamber.Constant.ToString(), TortaTix.Roads.Sections.Template.PlatformCamber.Constant));
+            comboPlatform.Items.Add(new Janus.Windows.EditControls.UIComboBoxItem(TortaTix.Roads.Sections.Template.PlatformCamber.None.ToString(), TortaTix.Roads.Sections.Template.PlatformCamber.None));
+            comboPlatform.Items.Add(new Janus.Windows.EditControls.UIComboBoxItem(TortaTix.Roads.Sections.Template.PlatformCamber.Straight.ToString(), TortaTix.Roads.Sections.Template.PlatformCamber.Straight));
             // The selection must be set after the items are added, or there is nothing to match.
             comboPlatform.SelectedValue = InfoView.PlatformCamber;
 
@@ -34,16 +34,16 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             comboShoulder.Items.Add(new Janus.Windows.EditControls.UIComboBoxItem(TortaTix.Roads.Sections.Template.ShoulderSlope.Free.ToString(), TortaTix.Roads.Sections.Template.ShoulderSlope.Free));
             comboShoulder.SelectedValue = InfoView.ShoulderSlope;
 
-            comboCurveSense.Items.Add(new Janus.Windows.EditControls.UIComboBoxItem(TortaTix.CurveHSense.Indeifinite.ToString(), TortaTix.CurveHSense.Indeifinite));
-            comboCurveSense.Items.Add(new Janus.Windows.EditControls.UIComboBoxItem(TortaTix.CurveHSense.CounterClockwise.ToString(), TortaTix.CurveHSense.CounterClockwise));
-            comboCurveSense.Items.Add(new Janus.Windows.EditControls.UIComboBoxItem(TortaTix.CurveHSense.Clockwise.ToString(), TortaTix.CurveHSense.Clockwise));
+            comboCurveSense.Items.Add(new Janus.Windows.EditControls.UIComboBoxItem(TortaTix.CurveHSense.Aligned.ToString(), TortaTix.CurveHSense.Aligned));
+            comboCurveSense.Items.Add(new Janus.Windows.EditControls.UIComboBoxItem(TortaTix.CurveHSense.Left.ToString(), TortaTix.CurveHSense.Left));
+            comboCurveSense.Items.Add(new Janus.Windows.EditControls.UIComboBoxItem(TortaTix.CurveHSense.Right.ToString(), TortaTix.CurveHSense.Right));
             comboCurveSense.SelectedValue = InfoView.CurveSense;
 
-            comboReference.Items.Add(new Janus.Windows.EditControls.UIComboBoxItem(TortaTix.Roads.Sections.Template.PlatformTurn.Null.ToString(), TortaTix.Roads.Sections.Template.PlatformTurn.Null));
-            comboReference.Items.Add(new Janus.Windows.EditControls.UIComboBoxItem(TortaTix.Roads.Sections.Template.PlatformTurn.HorizontalAlignment.ToString(), TortaTix.Roads.Sections.Template.PlatformTurn.HorizontalAlignment));
-            comboReference.Items.Add(new Janus.Windows.EditControls.UIComboBoxItem(TortaTix.Roads.Sections.Template.PlatformTurn.InternalEdge.ToString(), TortaTix.Roads.Sections.Template.PlatformTurn.InternalEdge));
-            comboReference.Items.Add(new Janus.Windows.EditControls.UIComboBoxItem(TortaTix.Roads.Sections.Template.PlatformTurn.ExternalEdgeL.ToString(), TortaTix.Roads.Sections.Template.PlatformTurn.ExternalEdgeL));
-            comboReference.Items.Add(new Janus.Windows.EditControls.UIComboBoxItem(TortaTix.Roads.Sections.Template.PlatformTurn.ExternalEdgeR.ToString(), TortaTix.Roads.Sections.Template.PlatformTurn.ExternalEdgeR));
+            comboReference.Items.Add(new Janus.Windows.EditControls.UIComboBoxItem(TortaTix.Roads.Sections.Template.PlatformTurn.NoTurn.ToString(), TortaTix.Roads.Sections.Template.PlatformTurn.NoTurn));
+            comboReference.Items.Add(new Janus.Windows.EditControls.UIComboBoxItem(TortaTix.Roads.Sections.Template.PlatformTurn.Axis.ToString(), TortaTix.Roads.Sections.Template.PlatformTurn.Axis));
+            comboReference.Items.Add(new Janus.Windows.EditControls.UIComboBoxItem(TortaTix.Roads.Sections.Template.PlatformTurn.Internal.ToString(), TortaTix.Roads.Sections.Template.PlatformTurn.Internal));
+            comboReference.Items.Add(new Janus.Windows.EditControls.UIComboBoxItem(TortaTix.Roads.Sections.Template.PlatformTurn.External.ToString(), TortaTix.Roads.Sections.Template.PlatformTurn.External));
+            comboReference.Items.Add(new Janus.Windows.EditControls.UIComboBoxItem(TortaTix.Roads.Sections.Template.PlatformTurn.External.ToString(), TortaTix.Roads.Sections.Template.PlatformTurn.External));
             comboReference.SelectedValue = InfoView.PlatformTurn;
 
             // A null value shows as an empty box, because NullBehavior is set to EmptyText.

@@ -16,7 +16,6 @@ using TortaTix.Roads.HorizontalAlignment;
 using TortaTix.Roads.VerticalAlignment;
 
 using Bentley.topoGRAPH.Dialogs.DlgBasic;
-using Bentley.topoGRAPH.Dialogs.Sections.Checks;
 
 namespace Bentley.topoGRAPH.Dialogs.Sections
 {

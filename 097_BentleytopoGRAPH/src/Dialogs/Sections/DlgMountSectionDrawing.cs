@@ -52,7 +52,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                 // radioSectionPerSheet_CheckedChanged keeps it in step with the radio buttons.
                 editSectionPerSheet.Enabled = false;
             }
-            else if (sectionSettings.GroupingSections == CPGraphic.Document.Settings.SectionGroupingType.OneSectionPerLevel)
+            else if (sectionSettings.GroupingSections == CPGraphic.Document.Settings.SectionGroupingType.OnePerLayer)
             {
                 radioOneSectionPerLevel.Checked = true;
 
@@ -140,7 +140,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
         private void FillGeolevelCombo()
         {
             // Retrieve geological levels
-            List<TortaTix.Roads.Sections.CPSectionProfileInfo> profiles = sections.InfoCollection.GetProfiles(TortaTix.Roads.Sections.ProfileType.Geology);
+            List<TortaTix.Roads.Sections.CPSectionProfileInfo> profiles = sections.InfoCollection.GetProfiles(TortaTix.Roads.Sections.ProfileType.GeologicalLevel);
             if (profiles.Count == 0)
             {
                 checkViewGeolevel.Enabled = false;
@@ -259,7 +259,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             }
 
             // The same hide-then-show order applies to geological profiles.
-            profiles = sections.InfoCollection.GetProfiles(TortaTix.Roads.Sections.ProfileType.Geology);
+            profiles = sections.InfoCollection.GetProfiles(TortaTix.Roads.Sections.ProfileType.GeologicalLevel);
             foreach (TortaTix.Roads.Sections.CPSectionProfileInfo profile in profiles)
             {
                 profile.Visible = false;
@@ -282,10 +282,10 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             if (radioAllTogether.Checked)
                 sectionSettings.GroupingSections = CPGraphic.Document.Settings.SectionGroupingType.AllTogether;
             else if (radioOneSectionPerLevel.Checked)
-                sectionSettings.GroupingSections = CPGraphic.Document.Settings.SectionGroupingType.OneSectionPerLevel;
+                sectionSettings.GroupingSections = CPGraphic.Document.Settings.SectionGroupingType.OnePerLayer;
             else
             {
-                sectionSettings.GroupingSections = CPGraphic.Document.Settings.SectionGroupingType.SectionPerSheet;
+                sectionSettings.GroupingSections = CPGraphic.Document.Settings.SectionGroupingType.SheetDivision;
                 // The count is stored only in this mode. The other modes keep the count saved
                 // earlier.
                 sectionSettings.SectionsPerSheet = Convert.ToInt32(editSectionPerSheet.Value);

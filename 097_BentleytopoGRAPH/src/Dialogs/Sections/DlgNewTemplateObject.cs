@@ -72,8 +72,8 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             comboType.Items.Add(new UIComboBoxItem(DlgNewTemplateObjectStrings.String1, TemplateObject.Point));
             comboType.Items.Add(new UIComboBoxItem(DlgNewTemplateObjectStrings.String2, TemplateObject.Platform));
             comboType.Items.Add(new UIComboBoxItem(DlgNewTemplateObjectStrings.String3, TemplateObject.Embankment));
-            comboType.Items.Add(new UIComboBoxItem(DlgNewTemplateObjectStrings.String4, TemplateObject.CPPoint));
-            comboType.Items.Add(new UIComboBoxItem(DlgNewTemplateObjectStrings.String5, TemplateObject.CPMedian));
+            comboType.Items.Add(new UIComboBoxItem(DlgNewTemplateObjectStrings.String4, TemplateObject.Point));
+            comboType.Items.Add(new UIComboBoxItem(DlgNewTemplateObjectStrings.String5, TemplateObject.Median));
 
             if (Obj != null)
             {
@@ -84,13 +84,13 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                 // leaves null.
                 comboType.ReadOnly = true;
 
-                if (Obj.TemplateObjectType == TemplateObject.CPPoint)
+                if (Obj.TemplateObjectType == TemplateObject.Point)
                 {
                     CPTemplatePoint templatePoint = Obj as CPTemplatePoint;
 
                     // Opening an existing point for editing changes the object passed in: its Use
                     // is set to Both before the user applies anything.
-                    templatePoint.Use = ObjectUse.Both;
+                    templatePoint.Use = ObjectUse.CutAndFill;
 
                     // Positive infinity marks an offset that has no value, so the box is left
                     // empty rather than showing infinity.
@@ -218,7 +218,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                 labelNumber.Visible = false;
                 #endregion
             }
-            else if ((TemplateObject)comboType.SelectedValue == TemplateObject.CPPoint)
+            else if ((TemplateObject)comboType.SelectedValue == TemplateObject.Point)
             {
                 #region cppoint
                 comboName.Visible = false;
@@ -243,7 +243,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
 
                 #endregion
             }
-            else if ((TemplateObject)comboType.SelectedValue == TemplateObject.CPMedian)
+            else if ((TemplateObject)comboType.SelectedValue == TemplateObject.Median)
             {
                 #region slopeTxt
                 labelSlope.Visible    = true;
@@ -293,7 +293,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                 Obj = (CPTemplateObject)comboName.SelectedValue;
 
             }
-            else if ((TemplateObject)comboType.SelectedValue == TemplateObject.CPPoint)
+            else if ((TemplateObject)comboType.SelectedValue == TemplateObject.Point)
             {
 
                 Double dx     = 0;
@@ -342,7 +342,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                 Obj = templatePoint;
 
             }
-            else if ((TemplateObject)comboType.SelectedValue == TemplateObject.CPMedian)
+            else if ((TemplateObject)comboType.SelectedValue == TemplateObject.Median)
             {
                 Double slope = 0;
                 // -1 is stored when no number is given, the same as for points.
@@ -387,7 +387,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             {
                 TemplateObject type = (TemplateObject)comboType.SelectedValue;
 
-                if (type == TemplateObject.CPPoint)
+                if (type == TemplateObject.Point)
                 {
                     if (editDx.Text != null && editDx.Text.Length > 0)
                     {
@@ -401,7 +401,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                             editDy.Focus();
                             editDx.Focus();
 
-                            CPUserMessage.Show(DlgNewTemplateObjectStrings.OnlyPositiveNumber, MessageType.MB_Ok);
+                            CPUserMessage.Show(DlgNewTemplateObjectStrings.OnlyPositiveNumber, MessageType.Message);
                         }
                     }
                 }

@@ -9,7 +9,7 @@ using SysaNix;
 using TortaTix.Roads.Sections.Template;
 using Janus.Windows.EditControls;
 using Janus.Windows.GridEX.EditControls;
-using Bentley.topoGRAPH.Resources.Dialogs.Sections;
+using CPGraphic.GraphObject.Sections;
 using Janus.Windows.UI.Dock;
 using Janus.Windows.UI.CommandBars;
 
@@ -441,7 +441,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             SetEditValue(editCenterNumber, currentPlatform.CenterNumber);
             SetEditValue(editRightNumber, currentPlatform.RightNumber);
             comboGrade.SelectedValue = currentPlatform.PlatformTurn;
-            if (currentPlatform.PlatformCamber == PlatformCamber.Simple)
+            if (currentPlatform.PlatformCamber == PlatformCamber.Straight)
             {
                 radioSimpleDrop.Checked = true;
             }
@@ -546,11 +546,11 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             }
             if (radioSimpleDrop.Checked)
             {
-                currentPlatform.PlatformCamber = PlatformCamber.Simple;
+                currentPlatform.PlatformCamber = PlatformCamber.Straight;
             }
             else
             {
-                currentPlatform.PlatformCamber = PlatformCamber.Double;
+                currentPlatform.PlatformCamber = PlatformCamber.Crowned;
             }
             currentPlatform.DistanceToBaseLine = GetEditValue(editDistanceToBaseline);
             currentPlatform.HeightRelatedToGrade = GetEditValue(editHeightToGrade);
@@ -636,8 +636,8 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             {
                 return true;
             }
-            if (radioSimpleDrop.Checked && currentPlatform.PlatformCamber != PlatformCamber.Simple
-                || radioDoubleDrop.Checked && currentPlatform.PlatformCamber != PlatformCamber.Double
+            if (radioSimpleDrop.Checked && currentPlatform.PlatformCamber != PlatformCamber.Straight
+                || radioDoubleDrop.Checked && currentPlatform.PlatformCamber != PlatformCamber.Crowned
                 || comboGrade.SelectedValue != null && currentPlatform.PlatformTurn != (PlatformTurn)comboGrade.SelectedValue)
             {
                 return true;

@@ -171,12 +171,12 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                     comboType.SelectedValue = ProfileInfo.Type;
                     comboName.SelectedValue = ProfileInfo;
 
-                    if (ProfileInfo.Type == ProfileType.String2)
+                    if (ProfileInfo.Type == ProfileType.Measurement)
                     {
                         editNumber.Value = ProfileInfo.MeasurementNumber;
                         calendarDate.Value = ProfileInfo.Date;
                     }
-                    else if (ProfileInfo.Type == ProfileType.String3)
+                    else if (ProfileInfo.Type == ProfileType.GeologicalLevel)
                     {
                         comboCategory.SelectedValue = ProfileInfo.Category;
                     }
@@ -243,7 +243,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                 {
                     // The type set here is a placeholder. GetValues replaces it with the type
                     // chosen in the combo.
-                    ProfileInfo = new CPSectionProfileInfo(ProfileType.String1, "", "");
+                    ProfileInfo = new CPSectionProfileInfo(ProfileType.NaturalTerrain, "", "");
                     GetValues(ProfileInfo);
 
                     if (!this.CreateNewProfile(ProfileInfo))
@@ -271,20 +271,20 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
 
             ProfileType type = (ProfileType)comboType.SelectedValue;
 
-            if (type == ProfileType.String1)
+            if (type == ProfileType.NaturalTerrain)
             {
-                info.Type = ProfileType.String1;
+                info.Type = ProfileType.NaturalTerrain;
             }
-            else if (type == ProfileType.String2)
+            else if (type == ProfileType.Measurement)
             {
-                info.Type = ProfileType.String2;
+                info.Type = ProfileType.Measurement;
 
                 info.MeasurementNumber = System.Convert.ToInt32(editNumber.Value);
                 info.Date = calendarDate.Value;
             }
-            else if (type == ProfileType.String3)
+            else if (type == ProfileType.GeologicalLevel)
             {
-                info.Type = ProfileType.String3;
+                info.Type = ProfileType.GeologicalLevel;
 
                 // The category comes from the combo index, so the order of the items added in
                 // FillComboType must stay First, Second, Third.
@@ -301,9 +301,9 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                     info.Category = GeologicalCategory.Third;
                 }
             }
-            else if(type == ProfileType.String4)
+            else if(type == ProfileType.Project)
             {
-                info.Type = ProfileType.String4;
+                info.Type = ProfileType.Project;
             }
             else
             {
@@ -334,7 +334,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             ProfileType type = (ProfileType)comboType.SelectedValue;
 
             //Caso seja uma da tipo "Data"
-            if (type == ProfileType.String2)
+            if (type == ProfileType.Measurement)
             {
                 labelNumber.Visible = true;
                 editNumber.Visible = true;
@@ -342,7 +342,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                 calendarDate.Visible = true;
             }
             //caso seja do tipo "Geologico"
-            else if (type == ProfileType.String3)
+            else if (type == ProfileType.GeologicalLevel)
             {
                 comboCategory.Visible = true;
                 labelCategory.Visible = true;
@@ -366,7 +366,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             ProfileType type = (ProfileType)comboTypeTo.SelectedValue;
 
             //Caso seja uma da tipo "Data"
-            if (type == ProfileType.String2)
+            if (type == ProfileType.Measurement)
             {
                 labelNumberTo.Visible = true;
                 editNumberTo.Visible = true;
@@ -374,7 +374,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                 calendarDateTo.Visible = true;
             }
             //caso seja do tipo "Geologico"
-            else if (type == ProfileType.String3)
+            else if (type == ProfileType.GeologicalLevel)
             {
                 comboCategoryTo.Visible = true;
                 labelCategoryTo.Visible = true;
@@ -423,21 +423,21 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                 {
                     // Only one String1 and one String4 group is listed, so the loop stops at the
                     // first match. Other types list every match.
-                    if ((itype == ProfileType.String1 && info.Type == ProfileType.String1))
+                    if ((itype == ProfileType.NaturalTerrain && info.Type == ProfileType.NaturalTerrain))
                     {
                         //Somente um "Estaca/Offset" e para essa opcao
                         comboName.Items.Add(info.Name, info);
                         break;
                     }
-                    else if ((itype == ProfileType.String2 && info.Type == ProfileType.String2))
+                    else if ((itype == ProfileType.Measurement && info.Type == ProfileType.Measurement))
                     {
                         comboName.Items.Add(info.Name, info);
                     }
-                    else if ((itype == ProfileType.String3 && info.Type == ProfileType.String3))
+                    else if ((itype == ProfileType.GeologicalLevel && info.Type == ProfileType.GeologicalLevel))
                     {
                         comboName.Items.Add(info.Name, info);
                     }
-                    else if (itype == ProfileType.String4 && info.Type == ProfileType.String4)
+                    else if (itype == ProfileType.Project && info.Type == ProfileType.Project)
                     {
                         //Somente um "Estaca/Offset" e para essa opcao
                         comboName.Items.Add(info.Name, info);
@@ -474,21 +474,21 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
 
                 foreach (CPSectionProfileInfo info in Sections.InfoCollection.Infos)
                 {
-                    if ((itype == ProfileType.String1 && info.Type == ProfileType.String1))
+                    if ((itype == ProfileType.NaturalTerrain && info.Type == ProfileType.NaturalTerrain))
                     {
                         //Somente um "Estaca/Offset" e para essa opcao
                         comboNameTo.Items.Add(info.Name, info);
                         break;
                     }
-                    else if ((itype == ProfileType.String2 && info.Type == ProfileType.String2))
+                    else if ((itype == ProfileType.Measurement && info.Type == ProfileType.Measurement))
                     {
                         comboNameTo.Items.Add(info.Name, info);
                     }
-                    else if ((itype == ProfileType.String3 && info.Type == ProfileType.String3))
+                    else if ((itype == ProfileType.GeologicalLevel && info.Type == ProfileType.GeologicalLevel))
                     {
                         comboNameTo.Items.Add(info.Name, info);
                     }
-                    else if (itype == ProfileType.String4 && info.Type == ProfileType.String4)
+                    else if (itype == ProfileType.Project && info.Type == ProfileType.Project)
                     {
                         //Somente um "Estaca/Offset" e para essa opcao
                         comboNameTo.Items.Add(info.Name, info);
@@ -518,12 +518,12 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             if (ProfileInfo == null)
             {
                 editDesc.Text = "";
-                if ((ProfileType)comboType.SelectedValue == ProfileType.String2)
+                if ((ProfileType)comboType.SelectedValue == ProfileType.Measurement)
                 {
                     editNumber.Value = 0;
                     calendarDate.Value = System.DateTime.Today;
                 }
-                else if ((ProfileType)comboType.SelectedValue == ProfileType.String3)
+                else if ((ProfileType)comboType.SelectedValue == ProfileType.GeologicalLevel)
                 {
                     comboCategory.SelectedValue = null;
                 }
@@ -531,12 +531,12 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             else
             {
                 editDesc.Text = ProfileInfo.Description;
-                if ((ProfileType)comboType.SelectedValue == ProfileType.String2)
+                if ((ProfileType)comboType.SelectedValue == ProfileType.Measurement)
                 {
                     editNumber.Text = ProfileInfo.MeasurementNumber.ToString();
                     calendarDate.Value = ProfileInfo.Date;
                 }
-                else if ((ProfileType)comboType.SelectedValue == ProfileType.String3)
+                else if ((ProfileType)comboType.SelectedValue == ProfileType.GeologicalLevel)
                 {
                     comboCategory.SelectedValue = ProfileInfo.Category;
                 }
@@ -548,12 +548,12 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             if (ProfileInfoTo == null)
             {
                 editDescTo.Text = "";
-                if ((ProfileType)comboTypeTo.SelectedValue == ProfileType.String2)
+                if ((ProfileType)comboTypeTo.SelectedValue == ProfileType.Measurement)
                 {
                     editNumberTo.Value = 0;
                     calendarDateTo.Value = System.DateTime.Today;
                 }
-                else if ((ProfileType)comboTypeTo.SelectedValue == ProfileType.String3)
+                else if ((ProfileType)comboTypeTo.SelectedValue == ProfileType.GeologicalLevel)
                 {
                     comboCategoryTo.SelectedValue = null;
                 }
@@ -561,12 +561,12 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             else
             {
                 editDescTo.Text = ProfileInfoTo.Description;
-                if ((ProfileType)comboTypeTo.SelectedValue == ProfileType.String2)
+                if ((ProfileType)comboTypeTo.SelectedValue == ProfileType.Measurement)
                 {
                     editNumberTo.Text = ProfileInfoTo.MeasurementNumber.ToString();
                     calendarDateTo.Value = ProfileInfoTo.Date;
                 }
-                else if ((ProfileType)comboTypeTo.SelectedValue == ProfileType.String3)
+                else if ((ProfileType)comboTypeTo.SelectedValue == ProfileType.GeologicalLevel)
                 {
                     comboCategoryTo.SelectedValue = ProfileInfoTo.Category;
                 }
@@ -581,21 +581,21 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             // one exists and never offers String4.
             if (this.Operation != ProfileOperation.New)
             {
-                if (this.Sections.CheckIfExists(ProfileType.String1))
+                if (this.Sections.CheckIfExists(ProfileType.NaturalTerrain))
                 {
-                    comboType.Items.Add(DlgProfileGroupStrings.String1, ProfileType.String1);
+                    comboType.Items.Add(DlgProfileGroupStrings.String1, ProfileType.NaturalTerrain);
                 }
-                if (this.Sections.CheckIfExists(ProfileType.String2))
+                if (this.Sections.CheckIfExists(ProfileType.Measurement))
                 {
-                    this.comboType.Items.Add(DlgProfileGroupStrings.String2, ProfileType.String2);
+                    this.comboType.Items.Add(DlgProfileGroupStrings.String2, ProfileType.Measurement);
                 }
-                if (this.Sections.CheckIfExists(ProfileType.String3))
+                if (this.Sections.CheckIfExists(ProfileType.GeologicalLevel))
                 {
-                    this.comboType.Items.Add(DlgProfileGroupStrings.String3, ProfileType.String3);
+                    this.comboType.Items.Add(DlgProfileGroupStrings.String3, ProfileType.GeologicalLevel);
                 }
-                if(this.Sections.CheckIfExists(ProfileType.String4))
+                if(this.Sections.CheckIfExists(ProfileType.Project))
                 {
-                    this.comboType.Items.Add(DlgProfileGroupStrings.String4, ProfileType.String4);
+                    this.comboType.Items.Add(DlgProfileGroupStrings.String4, ProfileType.Project);
                 }
                 if (this.Sections.CheckIfExists(ProfileType.Generic))
                 {
@@ -605,13 +605,13 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             else
             {
                 //Nao criar string 1
-                if (!this.Sections.CheckIfExists(ProfileType.String1))
+                if (!this.Sections.CheckIfExists(ProfileType.NaturalTerrain))
                 {
-                    comboType.Items.Add(DlgProfileGroupStrings.String1, ProfileType.String1);
+                    comboType.Items.Add(DlgProfileGroupStrings.String1, ProfileType.NaturalTerrain);
                 }
 
-                this.comboType.Items.Add(DlgProfileGroupStrings.String2, ProfileType.String2);
-                this.comboType.Items.Add(DlgProfileGroupStrings.String3, ProfileType.String3);
+                this.comboType.Items.Add(DlgProfileGroupStrings.String2, ProfileType.Measurement);
+                this.comboType.Items.Add(DlgProfileGroupStrings.String3, ProfileType.GeologicalLevel);
                 this.comboType.Items.Add(DlgProfileGroupStrings.Generic, ProfileType.Generic);
             }
 
@@ -625,17 +625,17 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
         {
             this.comboTypeTo.Items.Clear();
 
-            if (this.Sections.CheckIfExists(ProfileType.String1))
+            if (this.Sections.CheckIfExists(ProfileType.NaturalTerrain))
             {
-                comboTypeTo.Items.Add(DlgProfileGroupStrings.String1, ProfileType.String1);
+                comboTypeTo.Items.Add(DlgProfileGroupStrings.String1, ProfileType.NaturalTerrain);
             }
-            if (this.Sections.CheckIfExists(ProfileType.String2))
+            if (this.Sections.CheckIfExists(ProfileType.Measurement))
             {
-                this.comboTypeTo.Items.Add(DlgProfileGroupStrings.String2, ProfileType.String2);
+                this.comboTypeTo.Items.Add(DlgProfileGroupStrings.String2, ProfileType.Measurement);
             }
-            if (this.Sections.CheckIfExists(ProfileType.String3))
+            if (this.Sections.CheckIfExists(ProfileType.GeologicalLevel))
             {
-                this.comboTypeTo.Items.Add(DlgProfileGroupStrings.String3, ProfileType.String3);
+                this.comboTypeTo.Items.Add(DlgProfileGroupStrings.String3, ProfileType.GeologicalLevel);
             }
             if (this.Sections.CheckIfExists(ProfileType.Generic))
             {
@@ -686,12 +686,12 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                 this.ProfileInfoTo = dlg.ProfileInfo;
                 this.editDescTo.Text = dlg.ProfileInfo.Description;
 
-                if (dlg.ProfileInfo.Type == ProfileType.String2)
+                if (dlg.ProfileInfo.Type == ProfileType.Measurement)
                 {
                     editNumberTo.Value = dlg.ProfileInfo.MeasurementNumber;
                     calendarDateTo.Value = dlg.ProfileInfo.Date;
                 }
-                else if (dlg.ProfileInfo.Type == ProfileType.String3)
+                else if (dlg.ProfileInfo.Type == ProfileType.GeologicalLevel)
                 {
                     comboCategoryTo.SelectedValue = dlg.ProfileInfo.Category;
                 }
@@ -704,21 +704,21 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
         /// <param name="type"></param>
         private void AddProfileType(ProfileType type)
         {
-            if (type == ProfileType.String1)
+            if (type == ProfileType.NaturalTerrain)
             {
-                comboType.Items.Add(DlgProfileGroupStrings.String1, ProfileType.String1);
+                comboType.Items.Add(DlgProfileGroupStrings.String1, ProfileType.NaturalTerrain);
             }
-            else if (type == ProfileType.String2)
+            else if (type == ProfileType.Measurement)
             {
-                this.comboType.Items.Add(DlgProfileGroupStrings.String2, ProfileType.String2);
+                this.comboType.Items.Add(DlgProfileGroupStrings.String2, ProfileType.Measurement);
             }
-            else if (type == ProfileType.String3)
+            else if (type == ProfileType.GeologicalLevel)
             {
-                this.comboType.Items.Add(DlgProfileGroupStrings.String3, ProfileType.String3);
+                this.comboType.Items.Add(DlgProfileGroupStrings.String3, ProfileType.GeologicalLevel);
             }
-            else if (type == ProfileType.String4)
+            else if (type == ProfileType.Project)
             {
-                this.comboType.Items.Add(DlgProfileGroupStrings.String4, ProfileType.String4);
+                this.comboType.Items.Add(DlgProfileGroupStrings.String4, ProfileType.Project);
             }
             else if (type == ProfileType.Generic)
             {
@@ -738,7 +738,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
         {
             if (this.comboType.SelectedValue == null)
             {
-                CPUserMessage.Show(DlgProfileGroupStrings.String5, MessageType.OkError);
+                CPUserMessage.Show(DlgProfileGroupStrings.String5, MessageType.Error);
                 return false;
             }
 
@@ -748,7 +748,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             {
                 if(comboName.SelectedIndex == -1)
                 {
-                    CPUserMessage.Show(DlgProfileGroupStrings.String6, MessageType.OkError);
+                    CPUserMessage.Show(DlgProfileGroupStrings.String6, MessageType.Error);
                     return false;
                 }       
             }
@@ -756,31 +756,31 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             {
                 if (editName.Text.Length < 1)
                 {
-                    CPUserMessage.Show(DlgProfileGroupStrings.String6, MessageType.OkError);
+                    CPUserMessage.Show(DlgProfileGroupStrings.String6, MessageType.Error);
                     return false;
                 }
             }
 
-            if (type == ProfileType.String2)
+            if (type == ProfileType.Measurement)
             {
                 DateTime date = calendarDate.Value;
 
                 if (editNumber.Text.Length == 0)
                 {
-                    CPUserMessage.Show(DlgProfileGroupStrings.String8, MessageType.OkError);
+                    CPUserMessage.Show(DlgProfileGroupStrings.String8, MessageType.Error);
                     return false;
                 }
                 else if (System.Convert.ToInt32(editNumber.Value) < 1)
                 {
-                    CPUserMessage.Show(DlgProfileGroupStrings.String9, MessageType.OkError);
+                    CPUserMessage.Show(DlgProfileGroupStrings.String9, MessageType.Error);
                     return false;
                 }
             }
-            else if (type == ProfileType.String3)
+            else if (type == ProfileType.GeologicalLevel)
             {
                 if (comboCategory.SelectedIndex == -1)
                 {
-                    CPUserMessage.Show(DlgProfileGroupStrings.String10, MessageType.OkError);
+                    CPUserMessage.Show(DlgProfileGroupStrings.String10, MessageType.Error);
                     return false;
                 }
             }
@@ -794,25 +794,25 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             // info object is selected on both sides.
             if (this.ProfileInfo == ProfileInfoTo)
             {
-                CPUserMessage.Show(DlgProfileGroupStrings.String11, MessageType.OkError);
+                CPUserMessage.Show(DlgProfileGroupStrings.String11, MessageType.Error);
                 return false;
             }
 
             if (this.comboTypeTo.SelectedValue == null)
             {
-                CPUserMessage.Show(DlgProfileGroupStrings.String12, MessageType.OkError);
+                CPUserMessage.Show(DlgProfileGroupStrings.String12, MessageType.Error);
                 return false;
             }
 
             if (this.comboNameTo.SelectedValue == null)
             {
-                CPUserMessage.Show(DlgProfileGroupStrings.String13, MessageType.OkError);
+                CPUserMessage.Show(DlgProfileGroupStrings.String13, MessageType.Error);
                 return false;
             }
 
             if (this.editOffset.Value == null)
             {
-                CPUserMessage.Show(DlgProfileGroupStrings.String14, MessageType.OkError);
+                CPUserMessage.Show(DlgProfileGroupStrings.String14, MessageType.Error);
                 return false;
             }
 
@@ -828,21 +828,21 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             // depends on the type, and String4 shows none.
             if (!Sections.AddInfo(info))
             {
-                if (info.Type == ProfileType.String1)
+                if (info.Type == ProfileType.NaturalTerrain)
                 {
-                    CPUserMessage.Show(DlgProfileGroupStrings.String15, MessageType.OkInfo);
+                    CPUserMessage.Show(DlgProfileGroupStrings.String15, MessageType.Message);
                 }
-                else if (info.Type == ProfileType.String2)
+                else if (info.Type == ProfileType.Measurement)
                 {
-                    CPUserMessage.Show(DlgProfileGroupStrings.String16, MessageType.OkInfo);
+                    CPUserMessage.Show(DlgProfileGroupStrings.String16, MessageType.Message);
                 }
-                else if (info.Type == ProfileType.String3)
+                else if (info.Type == ProfileType.GeologicalLevel)
                 {
-                    CPUserMessage.Show(DlgProfileGroupStrings.String17, MessageType.OkInfo);
+                    CPUserMessage.Show(DlgProfileGroupStrings.String17, MessageType.Message);
                 }
                 else if (info.Type == ProfileType.Generic)
                 {
-                    CPUserMessage.Show(DlgProfileGroupStrings.GenericAlreadyExists, MessageType.OkInfo);
+                    CPUserMessage.Show(DlgProfileGroupStrings.GenericAlreadyExists, MessageType.Message);
                 }
                 return false;
             }
@@ -1179,7 +1179,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             }
 
             //Cria as linhas que o area inteligente identificara como secao
-            CPStyle center2Style = DestinationDoc.CurrentStyleCollection[StyleType.CenterLine];
+            CPStyle center2Style = DestinationDoc.CurrentStyleCollection[StyleType.Line];
 
             foreach (List<CPSectionProfilePoint> line in lines)
             {
@@ -1223,12 +1223,12 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             switch (code)
             {
                 case TemplateCode.CHANGE_SUPER_ELEVATION: color = DestinationDoc.Settings.RoadSettings.SectionSettings.BankColor; break;
-                case TemplateCode.AXIS: color = DestinationDoc.Settings.RoadSettings.SectionSettings.AxisColor; break;
-                case TemplateCode.TERRAIN: color = System.Drawing.Color.LightGray; break;
+                case TemplateCode.CenterSingleLeftPlatform: color = DestinationDoc.Settings.RoadSettings.SectionSettings.AxisColor; break;
+                case TemplateCode.TerrainPoint: color = System.Drawing.Color.LightGray; break;
                 case TemplateCode.AXIS_OFFSET: color = DestinationDoc.Settings.RoadSettings.SectionSettings.FillOffsetColor; break;
                 case TemplateCode.CORRECTION_OFFSET: color = DestinationDoc.Settings.RoadSettings.SectionSettings.SideColor; break;
-                case TemplateCode.BORDER_RIGHT:
-                case TemplateCode.BORDER_LEFT: color = DestinationDoc.Settings.RoadSettings.SectionSettings.BorderShoulderColor; break;
+                case TemplateCode.RightBorderRightPlatform:
+                case TemplateCode.LeftBorderSingleLeftPlatform: color = DestinationDoc.Settings.RoadSettings.SectionSettings.BorderShoulderColor; break;
                 case TemplateCode.CURVE: color = DestinationDoc.Settings.RoadSettings.CurveColor; break;
                 case TemplateCode.COMPONENT_RIGHT:
                 case TemplateCode.COMPONENT_LEFT: color = DestinationDoc.Settings.RoadSettings.SectionSettings.SideColor; break;

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using Bentley.MicroStation.General;
 using Bentley.topoGRAPH.Resources.Strings;
 using Bentley.topoGRAPH.Dialogs.DlgBasic;
-using TG_Microstation.Support;
+using Bentley.topoGRAPH.Support;
 using SysaNix;
 using TortaTix.Roads.Sections.Template;
 using TortaTix;
@@ -367,7 +367,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             if (engine == null)
             {
                 config = new CPEngineControl.OpenGL.CPOpenGLConfig(1000, 1000, CPEngineControl.CPPointOfView.Top,
-                                                                    CPEngineControl.CPProjectionType.Parallel, 1);
+                                                                    CPEngineControl.CPProjectionType.Orthogonal, 1);
                 engine = new CPEngineControl.OpenGL.CPOpenGLControl(config, Color.Cyan, Color.Black, Color.Magenta, true, null, true);
                 // OnlyLayers filtered by guid restricts the engine to layers owned by this dialog.
                 engine.Filter = new SysaNix.CPObjectFilter(SysaNix.ObjectTypeFilter.OnlyLayers, null, guid, false);
@@ -414,29 +414,29 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             // An error is reported to the user, but drawing continues whenever Calculate still
             // returned section objects. Only an empty result stops here and just refreshes the
             // view.
-            if (error != CPTemplateObject.CodeError.NoError)
+            if (error != CPTemplateObject.CodeError.Success)
             {
                 switch (error)
                 {
-                    case CPTemplateObject.CodeError.ConcordanceLeft:
+                    case CPTemplateObject.CodeError.ConcordanceLeftSide:
                         CPUserMessage.ShowError(DlgPavementStrings.ConcordanceLeft);
                         break;
-                    case CPTemplateObject.CodeError.ConcordanceRight:
+                    case CPTemplateObject.CodeError.ConcordanceRightSide:
                         CPUserMessage.ShowError(DlgPavementStrings.ConcordanceRight);
                         break;
-                    case CPTemplateObject.CodeError.PavementLeft:
+                    case CPTemplateObject.CodeError.PavementLeftSide:
                         CPUserMessage.ShowError(DlgPavementStrings.PavementLeft);
                         break;
-                    case CPTemplateObject.CodeError.PavementRight:
+                    case CPTemplateObject.CodeError.PavementRightSide:
                         CPUserMessage.ShowError(DlgPavementStrings.PavementRight);
                         break;
-                    case CPTemplateObject.CodeError.ShoulderLeft:
+                    case CPTemplateObject.CodeError.ShoulderLeftSide:
                         CPUserMessage.ShowError(DlgPavementStrings.ShoulderLeft);
                         break;
-                    case CPTemplateObject.CodeError.ShoulderRight:
+                    case CPTemplateObject.CodeError.ShoulderRightSide:
                         CPUserMessage.ShowError(DlgPavementStrings.ShoulderRight);
                         break;
-                    case CPTemplateObject.CodeError.NoSurface:
+                    case CPTemplateObject.CodeError.NoSurfaceLayer:
                         CPUserMessage.ShowError(DlgPavementStrings.NoSurface);
                         break;
                 }
@@ -1544,7 +1544,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             CPPavement pv = new CPPavement();
             pv.Name = "Pavimento rígido";
             CPPavementLayer pl;
-            pl = new CPPavementLayer(PavementLayerType.SurfaceType);
+            pl = new CPPavementLayer(PavementLayerType.Surface);
             pl.Name = "Surface 1";
             pl.Height = 0.4;
             pl.LeftCutDx = 1.0;
@@ -1558,7 +1558,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             pl.Start = 0.0;
             pl.End = 0.0;
             pv.Layers.Add(pl);
-            pl = new CPPavementLayer(PavementLayerType.ShoulderType);
+            pl = new CPPavementLayer(PavementLayerType.Shoulder);
             pl.Name = "Shoulder 1";
             pl.Height = 0.3;
             pl.LeftCutDx = 1.0;
@@ -1572,7 +1572,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             pl.Start = 0.0;
             pl.End = 0.0;
             pv.Layers.Add(pl);
-            pl = new CPPavementLayer(PavementLayerType.BaseType);
+            pl = new CPPavementLayer(PavementLayerType.Base);
             pl.Name = "Base 1";
             pl.Height = 0.4;
             pl.LeftCutDx = 1.0;
@@ -1586,7 +1586,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             pl.Start = 0.0;
             pl.End = 0.0;
             pv.Layers.Add(pl);
-            pl = new CPPavementLayer(PavementLayerType.SubbaseType);
+            pl = new CPPavementLayer(PavementLayerType.SubBase);
             pl.Name = "Sub-base 1";
             pl.Height = 0.4;
             pl.LeftCutDx = 1.0;
@@ -1600,7 +1600,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             pl.Start = 0.0;
             pl.End = 0.0;
             pv.Layers.Add(pl);
-            pl = new CPPavementLayer(PavementLayerType.SubgradeType);
+            pl = new CPPavementLayer(PavementLayerType.SubGrade);
             pl.Name = "Sub-grade 1";
             pl.Height = 0.4;
             pl.LeftCutDx = 1.0;
@@ -1623,8 +1623,8 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             pf.LeftNumber = 1;
             pf.CenterNumber = 2;
             pf.RightNumber = 3;
-            pf.PlatformCamber = PlatformCamber.Single;
-            pf.PlatformTurn = PlatformTurn.Normal;
+            pf.PlatformCamber = PlatformCamber.Straight;
+            pf.PlatformTurn = PlatformTurn.NoTurn;
             pf.Pavement = null;
             pf.LeftShoulder.UseIt = true;
             pf.LeftShoulder.Width = 3.0;

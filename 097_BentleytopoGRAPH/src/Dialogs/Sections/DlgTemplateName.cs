@@ -53,7 +53,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                 case Operation.New:
                     // For a new platform or project template, the title starts with Newa instead
                     // of New.
-                    if (Type == TemplateObject.TemplatePlatform || Type == TemplateObject.TemplateProject)
+                    if (Type == TemplateObject.Platform || Type == TemplateObject.Template)
                         this.Text = DlgTemplatenameStrings.Newa;
                     else
                         this.Text = DlgTemplatenameStrings.New;
@@ -69,19 +69,19 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             // title as the operation alone.
             switch (Type)
             {
-                case TemplateObject.TemplateElement:
+                case TemplateObject.Element:
                     this.Text += " " + DlgTemplatenameStrings.Element;
                     break;
-                case TemplateObject.TemplateEmbankment:
+                case TemplateObject.Embankment:
                     this.Text += " " + DlgTemplatenameStrings.Embankment;
                     break;
-                case TemplateObject.TemplatePavement:
+                case TemplateObject.Pavement:
                     this.Text += " " + DlgTemplatenameStrings.Pavement;
                     break;
-                case TemplateObject.TemplatePlatform:
+                case TemplateObject.Platform:
                     this.Text += " " + DlgTemplatenameStrings.Platform;
                     break;
-                case TemplateObject.TemplateProject:
+                case TemplateObject.Template:
                     this.Text += " " + DlgTemplatenameStrings.Template;
                     break;
                 default:

@@ -6,10 +6,7 @@ using System.ComponentModel;
 //topograph
 using Bentley.topoGRAPH.Dialogs.DlgBasic;
 using Bentley.topoGRAPH.Resources.Strings;
-using Bentley.topoGRAPH.Dialogs.Sections.Strings;
-using Bentley.topoGRAPH.Dialogs.Roads.Strings;
 using Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening;
-using Bentley.topoGRAPH.Utilities;
 
 using TortaTix.Roads;
 using TortaTix.Roads.Sections;
@@ -17,11 +14,9 @@ using TortaTix.Roads.Sections.Template;
 using TortaTix.Roads.HorizontalAlignment;
 using TortaTix.Roads.VerticalAlignment;
 using CPGraphic.Document.Settings;
-using CPControls.View     ;
 using SysaNix;
 using System.IO;
-using SysaNix.Serialization;
-using TortaTix.Support;
+using Bentley.topoGRAPH.Support;
 using CPGraphic.Document;
 using Bentley.ECObjects.Schema;
 
@@ -396,7 +391,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
 
                 // A template sequence profile needs a terrain (DTM) profile. Without one, the
                 // profile just added or kept is removed again and the dialog is cancelled.
-                if (!Sections.InfoCollection.CheckIfExists(ProfileType.DTM))
+                if (!Sections.InfoCollection.CheckIfExists(ProfileType.NaturalTerrain))
                 {
                     CPUserMessage.ShowError(EditSectionsControlStrings.String20);
 
@@ -797,7 +792,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                 if (sr != null)
                     sr.Close();
 
-                CPUserMessage.Show(ex.Message, MessageType.Exc);
+                CPUserMessage.Show(ex.Message, MessageType.Warning);
                 return null;
             }
 

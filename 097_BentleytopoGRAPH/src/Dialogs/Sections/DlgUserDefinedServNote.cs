@@ -5,6 +5,10 @@ using System.Windows.Forms;
 
 using SysaNix;
 using CPGraphic.Document.Settings.ServicingNotes;
+using TortaTix.Roads.Sections.ServicingNotes;
+using UDSNContents = TortaTix.Roads.Sections.ServicingNotes.UDSNContents;
+using UDSNHorizAlign = TortaTix.Roads.Sections.ServicingNotes.UDSNHorizAlign;
+using UDSNPointType = TortaTix.Roads.Sections.ServicingNotes.UDSNPointType;
 using Janus.Windows.EditControls;
 using Bentley.topoGRAPH.Dialogs.DlgBasic;
 using Janus.Windows.GridEX.EditControls;
@@ -84,29 +88,29 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
         }
         private void PopulateComboContent()
         {
-            comboContent.Items.Add(new UIComboBoxItem(string.Empty, UDSNContents.Undefined));
-            comboContent.Items.Add(new UIComboBoxItem(DlgUserDefinedSNStrings.UDSNContentsPoint, UDSNContents.Points));
+            comboContent.Items.Add(new UIComboBoxItem(string.Empty, UDSNContents.None));
+            comboContent.Items.Add(new UIComboBoxItem(DlgUserDefinedSNStrings.UDSNContentsPoint, UDSNContents.Point));
             comboContent.Items.Add(new UIComboBoxItem(DlgUserDefinedSNStrings.UDSNContentsStakeName, UDSNContents.StakeName));
-            comboContent.Items.Add(new UIComboBoxItem(DlgUserDefinedSNStrings.UDSNContentEmptyCol, UDSNContents.EmptyColumn));
+            comboContent.Items.Add(new UIComboBoxItem(DlgUserDefinedSNStrings.UDSNContentEmptyCol, UDSNContents.EmptyCol));
             comboContent.Items.Add(new UIComboBoxItem(DlgUserDefinedSNStrings.UDSNContentsFixedText, UDSNContents.FixedText));
             comboContent.Items.Add(new UIComboBoxItem(DlgUserDefinedSNStrings.UDSNContentsStakeDesc, UDSNContents.StakeDesc));
-            comboContent.SelectedValue = UDSNContents.Undefined;
+            comboContent.SelectedValue = UDSNContents.None;
         }
         private void PopulateComboHorizAlignment()
         {
-            comboHorizAlignment.Items.Add(new UIComboBoxItem(string.Empty, UDSNHorizAlign.Undefined));
+            comboHorizAlignment.Items.Add(new UIComboBoxItem(string.Empty, UDSNHorizAlign.None));
             comboHorizAlignment.Items.Add(new UIComboBoxItem(DlgUserDefinedSNStrings.AlignLeft, UDSNHorizAlign.Left));
             comboHorizAlignment.Items.Add(new UIComboBoxItem(DlgUserDefinedSNStrings.AlignCenter, UDSNHorizAlign.Center));
             comboHorizAlignment.Items.Add(new UIComboBoxItem(DlgUserDefinedSNStrings.AlignRight, UDSNHorizAlign.Right));
-            comboHorizAlignment.SelectedValue = UDSNHorizAlign.Undefined;
+            comboHorizAlignment.SelectedValue = UDSNHorizAlign.None;
         }
         private void PopulateComboPointType()
         {
-            comboPointType.Items.Add(new UIComboBoxItem(string.Empty, UDSNPointType.Undefined));
+            comboPointType.Items.Add(new UIComboBoxItem(string.Empty, UDSNPointType.None));
             comboPointType.Items.Add(new UIComboBoxItem(DlgUserDefinedSNStrings.UDSNPointTypeProject, UDSNPointType.Project));
             comboPointType.Items.Add(new UIComboBoxItem(DlgUserDefinedSNStrings.UDSNPointTypeTerrain, UDSNPointType.Terrain));
             comboPointType.Items.Add(new UIComboBoxItem(DlgUserDefinedSNStrings.UDSNPointTypeBaseLine, UDSNPointType.BaseLine));
-            comboPointType.SelectedValue = UDSNPointType.Undefined;
+            comboPointType.SelectedValue = UDSNPointType.None;
         }
 
         private void FillControls(CPUserDefServiceNote userDef)
@@ -164,13 +168,13 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             EnableDisableComboBox(comboPointType, false);
             EnableDisableComboBox(comboPointSpecification, false);
             editFixedText.Visible = false;
-            if (contentType == UDSNContents.Points)
+            if (contentType == UDSNContents.Point)
             {
                 comboPointType.Enabled = true;
                 comboHorizAlignment.Enabled = true;
                 comboPointSpecification.Enabled = true;
             }
-            else if (contentType == UDSNContents.EmptyColumn)
+            else if (contentType == UDSNContents.EmptyCol)
             {
                 EnableDisableComboBox(comboHorizAlignment, false);
                 EnableDisableComboBox(comboPointSpecification, false);
@@ -200,36 +204,36 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             UDSNPointType pointType = (UDSNPointType)comboPointType.SelectedValue;
 
             comboPointSpecification.Items.Clear();
-            comboPointSpecification.Items.Add(new UIComboBoxItem(string.Empty, UDSNContentInfo.Undefined));
+            comboPointSpecification.Items.Add(new UIComboBoxItem(string.Empty, UDSNContentInfo.None));
             this.labelPtNumber.Visible = this.editPtNumber.Visible = false;
             if (pointType == UDSNPointType.Project)
             {
                 this.labelPtNumber.Visible = this.editPtNumber.Visible = true;
 
-                comboPointSpecification.Items.Add(new UIComboBoxItem(DlgUserDefinedSNStrings.ProjPointNYCoordinate, UDSNContentInfo.PointNYCoordinate));
-                comboPointSpecification.Items.Add(new UIComboBoxItem(DlgUserDefinedSNStrings.ProjPointEXCoordinate, UDSNContentInfo.PointEXCoordinate));
-                comboPointSpecification.Items.Add(new UIComboBoxItem(DlgUserDefinedSNStrings.ProjPointElevation, UDSNContentInfo.PointElevation));
-                comboPointSpecification.Items.Add(new UIComboBoxItem(DlgUserDefinedSNStrings.ProjPointHeight, UDSNContentInfo.PointHeight));
-                comboPointSpecification.Items.Add(new UIComboBoxItem(DlgUserDefinedSNStrings.ProjPointCutFillHeight, UDSNContentInfo.PointCutFillHeight));
-                comboPointSpecification.Items.Add(new UIComboBoxItem(DlgUserDefinedSNStrings.ProjPointPointNumber, UDSNContentInfo.PointNumber));
-                comboPointSpecification.Items.Add(new UIComboBoxItem(DlgUserDefinedSNStrings.ProjPointDistToBL, UDSNContentInfo.PointDistToBL));
-                comboPointSpecification.Items.Add(new UIComboBoxItem(DlgUserDefinedSNStrings.ProjPointSlopeToAxis, UDSNContentInfo.PointSlopeToAxis));
+                comboPointSpecification.Items.Add(new UIComboBoxItem(DlgUserDefinedSNStrings.ProjPointNYCoordinate, UDSNContentInfo.ProjPointNYCoordinate));
+                comboPointSpecification.Items.Add(new UIComboBoxItem(DlgUserDefinedSNStrings.ProjPointEXCoordinate, UDSNContentInfo.ProjPointEXCoordinate));
+                comboPointSpecification.Items.Add(new UIComboBoxItem(DlgUserDefinedSNStrings.ProjPointElevation, UDSNContentInfo.ProjPointElevation));
+                comboPointSpecification.Items.Add(new UIComboBoxItem(DlgUserDefinedSNStrings.ProjPointHeight, UDSNContentInfo.ProjPointHeight));
+                comboPointSpecification.Items.Add(new UIComboBoxItem(DlgUserDefinedSNStrings.ProjPointCutFillHeight, UDSNContentInfo.ProjPointCutFillHeight));
+                comboPointSpecification.Items.Add(new UIComboBoxItem(DlgUserDefinedSNStrings.ProjPointPointNumber, UDSNContentInfo.ProjPointPointNumber));
+                comboPointSpecification.Items.Add(new UIComboBoxItem(DlgUserDefinedSNStrings.ProjPointDistToBL, UDSNContentInfo.ProjPointDistToBL));
+                comboPointSpecification.Items.Add(new UIComboBoxItem(DlgUserDefinedSNStrings.ProjPointSlopeToAxis, UDSNContentInfo.ProjPointSlopeToAxis));
             }
             else if (pointType == UDSNPointType.Terrain)
             {
-                comboPointSpecification.Items.Add(new UIComboBoxItem(DlgUserDefinedSNStrings.TerrPointSingleOrLeftAxisElev, UDSNContentInfo.PtTerrainSingleOrLetElevation));
-                comboPointSpecification.Items.Add(new UIComboBoxItem(DlgUserDefinedSNStrings.TerrPointRightAxisElev, UDSNContentInfo.PtTerrainRightElevation));
+                comboPointSpecification.Items.Add(new UIComboBoxItem(DlgUserDefinedSNStrings.TerrPointSingleOrLeftAxisElev, UDSNContentInfo.TerrPointSingleOrLeftAxisElev));
+                comboPointSpecification.Items.Add(new UIComboBoxItem(DlgUserDefinedSNStrings.TerrPointRightAxisElev, UDSNContentInfo.TerrPointRightAxisElev));
             }
             else
             {
-                comboPointSpecification.Items.Add(new UIComboBoxItem(DlgUserDefinedSNStrings.BLPointProjectElevation, UDSNContentInfo.BLProjectElevation));
-                comboPointSpecification.Items.Add(new UIComboBoxItem(DlgUserDefinedSNStrings.BLPointTerrainElevation, UDSNContentInfo.BLTerrainElevation));
-                comboPointSpecification.Items.Add(new UIComboBoxItem(DlgUserDefinedSNStrings.BLPointCutFillHeight, UDSNContentInfo.BLCutFillHeight));
-                comboPointSpecification.Items.Add(new UIComboBoxItem(DlgUserDefinedSNStrings.BLPointNYCoorAxis, UDSNContentInfo.BLNYCoorAxis));
-                comboPointSpecification.Items.Add(new UIComboBoxItem(DlgUserDefinedSNStrings.BLPointEXCoorAxis, UDSNContentInfo.BLEXCoorAxis));
+                comboPointSpecification.Items.Add(new UIComboBoxItem(DlgUserDefinedSNStrings.BLPointProjectElevation, UDSNContentInfo.BLPointProjectElevation));
+                comboPointSpecification.Items.Add(new UIComboBoxItem(DlgUserDefinedSNStrings.BLPointTerrainElevation, UDSNContentInfo.BLPointTerrainElevation));
+                comboPointSpecification.Items.Add(new UIComboBoxItem(DlgUserDefinedSNStrings.BLPointCutFillHeight, UDSNContentInfo.BLPointCutFillHeight));
+                comboPointSpecification.Items.Add(new UIComboBoxItem(DlgUserDefinedSNStrings.BLPointNYCoorAxis, UDSNContentInfo.BLPointNYCoorAxis));
+                comboPointSpecification.Items.Add(new UIComboBoxItem(DlgUserDefinedSNStrings.BLPointEXCoorAxis, UDSNContentInfo.BLPointEXCoorAxis));
             }
 
-            comboPointSpecification.SelectedValue = UDSNContentInfo.Undefined;
+            comboPointSpecification.SelectedValue = UDSNContentInfo.None;
         }
 
 
@@ -498,7 +502,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                 // The editor fields are only written back to the previous data column when a
                 // content type has been chosen, so an empty content combo never overwrites stored
                 // settings.
-                if ((UDSNContents)comboContent.SelectedValue != UDSNContents.Undefined)
+                if ((UDSNContents)comboContent.SelectedValue != UDSNContents.None)
                 {
                     CPUserDefSNColumn col = this.UserDefinedServNote.ColumnsList[lastLine][prevCol];
                     col.Contents = (UDSNContents)comboContent.SelectedValue;
@@ -571,7 +575,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
 
             nudNumberOfDataColumn.Maximum = nudTotalNumberOfDataColumn.Value;
 
-            if (column.Contents == UDSNContents.Points)
+            if (column.Contents == UDSNContents.Point)
             {
                 FillControlsContentPoint(column);
             }
@@ -651,10 +655,10 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             this.editColumnTitle.Text = string.Empty;
             this.numEditColumnWidth.Text = string.Empty;
             this.editDataColumnWidth.Text = string.Empty;
-            this.comboContent.SelectedValue = UDSNContents.Undefined;
-            this.comboHorizAlignment.SelectedValue = UDSNHorizAlign.Undefined;
-            this.comboPointType.SelectedValue = UDSNPointType.Undefined;
-            this.comboPointSpecification.SelectedValue = UDSNContentInfo.Undefined;
+            this.comboContent.SelectedValue = UDSNContents.None;
+            this.comboHorizAlignment.SelectedValue = UDSNHorizAlign.None;
+            this.comboPointType.SelectedValue = UDSNPointType.None;
+            this.comboPointSpecification.SelectedValue = UDSNContentInfo.None;
             this.editFixedText.Text = string.Empty;
             this.editPtNumber.Text = string.Empty;
             nudChangeNumberOfColumn.Maximum = 1;
@@ -771,7 +775,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                         if (column.Contents == UDSNContents.FixedText && column.FixedText.Length == 0)
                             errorMsg.Append(position + DlgUserDefinedSNStrings.ColumnWithoutTitle + carriageReturn);
 
-                        if (column.Contents == UDSNContents.Points
+                        if (column.Contents == UDSNContents.Point
                             && column.PointType == UDSNPointType.Project
                             && column.PointNumber == -1)
                             errorMsg.Append(position + DlgUserDefinedSNStrings.PointNumberNotInformed + carriageReturn);
@@ -825,10 +829,10 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             //Title Line 1 - Obs
             CPUserDefSNColumnCollection listTitle1 = new CPUserDefSNColumnCollection();
             CPUserDefSNColumn col2 = new CPUserDefSNColumn(
-                UDSNContents.Undefined,
-                UDSNHorizAlign.Undefined,
-                UDSNPointType.Undefined,
-                UDSNContentInfo.Undefined,
+                UDSNContents.None,
+                UDSNHorizAlign.None,
+                UDSNPointType.None,
+                UDSNContentInfo.None,
                 240, //width,
                 "Angle", //title,
                 -1,
@@ -838,20 +842,20 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             //Title Line 2 - 
             CPUserDefSNColumnCollection listTitle2 = new CPUserDefSNColumnCollection();
             CPUserDefSNColumn col2Line2_1 = new CPUserDefSNColumn(
-                UDSNContents.Undefined,
-                UDSNHorizAlign.Undefined,
-                UDSNPointType.Undefined,
-                UDSNContentInfo.Undefined,
+                UDSNContents.None,
+                UDSNHorizAlign.None,
+                UDSNPointType.None,
+                UDSNContentInfo.None,
                 120, //width,
                 "Line 1", //title,
                 -1,
                 ""); //fixedText
 
             CPUserDefSNColumn col2Line2_2 = new CPUserDefSNColumn(
-                UDSNContents.Undefined,
-                UDSNHorizAlign.Undefined,
-                UDSNPointType.Undefined,
-                UDSNContentInfo.Undefined,
+                UDSNContents.None,
+                UDSNHorizAlign.None,
+                UDSNPointType.None,
+                UDSNContentInfo.None,
                 120, //width,
                 "Line 2", //title,
                 -1,
@@ -863,40 +867,40 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             //Title Line 3 - 
             CPUserDefSNColumnCollection listTitle3 = new CPUserDefSNColumnCollection();
             CPUserDefSNColumn col2Line3_1 = new CPUserDefSNColumn(
-                UDSNContents.Undefined,
-                UDSNHorizAlign.Undefined,
-                UDSNPointType.Undefined,
-                UDSNContentInfo.Undefined,
+                UDSNContents.None,
+                UDSNHorizAlign.None,
+                UDSNPointType.None,
+                UDSNContentInfo.None,
                 60, //width,
                 "Begin", //title,
                 -1,
                 ""); //fixedText
 
             CPUserDefSNColumn col2Line3_2 = new CPUserDefSNColumn(
-                UDSNContents.Undefined,
-                UDSNHorizAlign.Undefined,
-                UDSNPointType.Undefined,
-                UDSNContentInfo.Undefined,
+                UDSNContents.None,
+                UDSNHorizAlign.None,
+                UDSNPointType.None,
+                UDSNContentInfo.None,
                 60, //width,
                 "End", //title,
                 -1,
                 ""); //fixedText
 
             CPUserDefSNColumn col2Line3_3 = new CPUserDefSNColumn(
-                UDSNContents.Undefined,
-                UDSNHorizAlign.Undefined,
-                UDSNPointType.Undefined,
-                UDSNContentInfo.Undefined,
+                UDSNContents.None,
+                UDSNHorizAlign.None,
+                UDSNPointType.None,
+                UDSNContentInfo.None,
                 60, //width,
                 "Begin", //title,
                 -1,
                 ""); //fixedText
 
             CPUserDefSNColumn col2Line3_4 = new CPUserDefSNColumn(
-                UDSNContents.Undefined,
-                UDSNHorizAlign.Undefined,
-                UDSNPointType.Undefined,
-                UDSNContentInfo.Undefined,
+                UDSNContents.None,
+                UDSNHorizAlign.None,
+                UDSNPointType.None,
+                UDSNContentInfo.None,
                 60, //width,
                 "End", //title,
                 -1,
@@ -910,10 +914,10 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             CPUserDefSNColumnCollection listData = new CPUserDefSNColumnCollection();
 
             CPUserDefSNColumn col2Data_1 = new CPUserDefSNColumn(
-                UDSNContents.Points,
+                UDSNContents.Point,
                 UDSNHorizAlign.Right,
                 UDSNPointType.Project,
-                UDSNContentInfo.PointNYCoordinate,
+                UDSNContentInfo.ProjPointNYCoordinate,
                 20, //width,
                 "X", //title,
                 -1,
@@ -923,47 +927,47 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                 UDSNContents.StakeName,
                 UDSNHorizAlign.Right,
                 UDSNPointType.Project,
-                UDSNContentInfo.PointEXCoordinate,
+                UDSNContentInfo.ProjPointEXCoordinate,
                 20, //width,
                 "Y", //title,
                 -1,
                 ""); //fixedText
 
             CPUserDefSNColumn col2Data_3 = new CPUserDefSNColumn(
-                UDSNContents.Points,
+                UDSNContents.Point,
                 UDSNHorizAlign.Right,
                 UDSNPointType.Project,
-                UDSNContentInfo.PointElevation,
+                UDSNContentInfo.ProjPointElevation,
                 20, //width,
                 "Z", //title,
                 -1,
                 ""); //fixedText
 
             CPUserDefSNColumn col2Data_4 = new CPUserDefSNColumn(
-                UDSNContents.Points,
+                UDSNContents.Point,
                 UDSNHorizAlign.Right,
                 UDSNPointType.Project,
-                UDSNContentInfo.PointHeight,
+                UDSNContentInfo.ProjPointHeight,
                 20, //width,
                 "X", //title,
                 -1,
                 ""); //fixedText
 
             CPUserDefSNColumn col2Data_5 = new CPUserDefSNColumn(
-                UDSNContents.Points,
+                UDSNContents.Point,
                 UDSNHorizAlign.Right,
                 UDSNPointType.Project,
-                UDSNContentInfo.PointCutFillHeight,
+                UDSNContentInfo.ProjPointCutFillHeight,
                 20, //width,
                 "Y", //title,
                 -1,
                 ""); //fixedText
 
             CPUserDefSNColumn col2Data_6 = new CPUserDefSNColumn(
-                UDSNContents.Points,
+                UDSNContents.Point,
                 UDSNHorizAlign.Right,
                 UDSNPointType.Project,
-                UDSNContentInfo.PointDistToBL,
+                UDSNContentInfo.ProjPointDistToBL,
                 20, //width,
                 "Z", //title,
                 -1,
@@ -973,57 +977,57 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                 UDSNContents.StakeDesc,
                 UDSNHorizAlign.Left,
                 UDSNPointType.Project,
-                UDSNContentInfo.PointSlopeToAxis,
+                UDSNContentInfo.ProjPointSlopeToAxis,
                 20, //width,
                 "X", //title,
                 -1,
                 ""); //fixedText
 
             CPUserDefSNColumn col2Data_8 = new CPUserDefSNColumn(
-                UDSNContents.Points,
+                UDSNContents.Point,
                 UDSNHorizAlign.Left,
                 UDSNPointType.Terrain,
-                UDSNContentInfo.PtTerrainSingleOrLetElevation,
+                UDSNContentInfo.TerrPointSingleOrLeftAxisElev,
                 20, //width,
                 "Y", //title,
                 -1,
                 ""); //fixedText
 
             CPUserDefSNColumn col2Data_9 = new CPUserDefSNColumn(
-                UDSNContents.Points,
+                UDSNContents.Point,
                 UDSNHorizAlign.Left,
                 UDSNPointType.Terrain,
-                UDSNContentInfo.PtTerrainRightElevation,
+                UDSNContentInfo.TerrPointRightAxisElev,
                 20, //width,
                 "Z", //title,
                 -1,
                 ""); //fixedText
 
             CPUserDefSNColumn col2Data_10 = new CPUserDefSNColumn(
-                UDSNContents.Points,
+                UDSNContents.Point,
                 UDSNHorizAlign.Left,
                 UDSNPointType.BaseLine,
-                UDSNContentInfo.BLCutFillHeight,
+                UDSNContentInfo.BLPointCutFillHeight,
                 20, //width,
                 "X", //title,
                 -1,
                 ""); //fixedText
 
             CPUserDefSNColumn col2NDataLine_11 = new CPUserDefSNColumn(
-                UDSNContents.Points,
+                UDSNContents.Point,
                 UDSNHorizAlign.Left,
                 UDSNPointType.BaseLine,
-                UDSNContentInfo.BLNYCoorAxis,
+                UDSNContentInfo.BLPointNYCoorAxis,
                 20, //width,
                 "Y", //title,
                 -1,
                 ""); //fixedText
 
             CPUserDefSNColumn col2NDataLine_12 = new CPUserDefSNColumn(
-                UDSNContents.Points,
+                UDSNContents.Point,
                 UDSNHorizAlign.Left,
                 UDSNPointType.BaseLine,
-                UDSNContentInfo.BLEXCoorAxis,
+                UDSNContentInfo.BLPointEXCoorAxis,
                 20, //width,
                 "Z", //title,
                 -1,
@@ -1060,10 +1064,10 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             //Title Line 1 - Obs
             CPUserDefSNColumnCollection listTitle1_ = new CPUserDefSNColumnCollection();
             CPUserDefSNColumn col2_ = new CPUserDefSNColumn(
-                UDSNContents.Undefined,
-                UDSNHorizAlign.Undefined,
-                UDSNPointType.Undefined,
-                UDSNContentInfo.Undefined,
+                UDSNContents.None,
+                UDSNHorizAlign.None,
+                UDSNPointType.None,
+                UDSNContentInfo.None,
                 180, //width,
                 "Points", //title,
                 -1,
@@ -1073,20 +1077,20 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             //Title Line 2 - 
             CPUserDefSNColumnCollection listTitle2_ = new CPUserDefSNColumnCollection();
             CPUserDefSNColumn col2Line2_1_ = new CPUserDefSNColumn(
-                UDSNContents.Undefined,
-                UDSNHorizAlign.Undefined,
-                UDSNPointType.Undefined,
-                UDSNContentInfo.Undefined,
+                UDSNContents.None,
+                UDSNHorizAlign.None,
+                UDSNPointType.None,
+                UDSNContentInfo.None,
                 90, //width,
                 "Left", //title,
                 -1,
                 ""); //fixedText
 
             CPUserDefSNColumn col2Line2_2_ = new CPUserDefSNColumn(
-                UDSNContents.Undefined,
-                UDSNHorizAlign.Undefined,
-                UDSNPointType.Undefined,
-                UDSNContentInfo.Undefined,
+                UDSNContents.None,
+                UDSNHorizAlign.None,
+                UDSNPointType.None,
+                UDSNContentInfo.None,
                 90, //width,
                 "Right", //title,
                 -1,
@@ -1099,60 +1103,60 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             CPUserDefSNColumnCollection listData_ = new CPUserDefSNColumnCollection();
 
             CPUserDefSNColumn col2Data_1_ = new CPUserDefSNColumn(
-                UDSNContents.Points,
+                UDSNContents.Point,
                 UDSNHorizAlign.Right,
                 UDSNPointType.Project,
-                UDSNContentInfo.PointEXCoordinate,
+                UDSNContentInfo.ProjPointEXCoordinate,
                 30, //width,
                 "X", //title,
                 -1,
                 ""); //fixedText
 
             CPUserDefSNColumn col2Data_2_ = new CPUserDefSNColumn(
-                UDSNContents.Points,
+                UDSNContents.Point,
                 UDSNHorizAlign.Right,
                 UDSNPointType.Project,
-                UDSNContentInfo.PointNYCoordinate,
+                UDSNContentInfo.ProjPointNYCoordinate,
                 30, //width,
                 "Y", //title,
                 -1,
                 ""); //fixedText
 
             CPUserDefSNColumn col2Data_3_ = new CPUserDefSNColumn(
-                UDSNContents.Points,
+                UDSNContents.Point,
                 UDSNHorizAlign.Right,
                 UDSNPointType.Project,
-                UDSNContentInfo.PointElevation,
+                UDSNContentInfo.ProjPointElevation,
                 30, //width,
                 "Z", //title,
                 -1,
                 ""); //fixedText
 
             CPUserDefSNColumn col2Data_4_ = new CPUserDefSNColumn(
-                UDSNContents.Points,
+                UDSNContents.Point,
                 UDSNHorizAlign.Right,
                 UDSNPointType.Terrain,
-                UDSNContentInfo.PointEXCoordinate,
+                UDSNContentInfo.ProjPointEXCoordinate,
                 30, //width,
                 "X", //title,
                 -1,
                 ""); //fixedText
 
             CPUserDefSNColumn col2Data_5_ = new CPUserDefSNColumn(
-                UDSNContents.Points,
+                UDSNContents.Point,
                 UDSNHorizAlign.Right,
                 UDSNPointType.Terrain,
-                UDSNContentInfo.PointNYCoordinate,
+                UDSNContentInfo.ProjPointNYCoordinate,
                 30, //width,
                 "Y", //title,
                 -1,
                 ""); //fixedText
 
             CPUserDefSNColumn col2Data_6_ = new CPUserDefSNColumn(
-                UDSNContents.Points,
+                UDSNContents.Point,
                 UDSNHorizAlign.Right,
                 UDSNPointType.Terrain,
-                UDSNContentInfo.PointElevation,
+                UDSNContentInfo.ProjPointElevation,
                 30, //width,
                 "Z", //title,
                 -1,

@@ -8,7 +8,6 @@ using CPGraphic.Document;
 using CPGraphic.Document.Settings;
 using DialogResult = System.Windows.Forms.DialogResult;
 using Bentley.topoGRAPH.Dialogs.DlgBasic;
-using CPEngineControl.Controls;
 
 namespace Bentley.topoGRAPH.Dialogs.Sections
 {

@@ -2,7 +2,6 @@ using TortaTix.Roads.Sections.Volumes;
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using CP.Forms.StandardWinForms;
 using Bentley.Windowing;
 
 namespace Bentley.topoGRAPH.Dialogs.Sections

@@ -10,14 +10,7 @@ using Bentley.Geometry;
 using Bentley.Interop.MicroStationDGN;
 using Janus.Windows.CalendarCombo;
 using Janus.Windows.EditControls;
-using TG.MicroStation.Ribbon;
-using TG.MicroStation.Winforms;
-using TG3D.WinFormsUI;
 using Strings = Bentley.topoGRAPH.Resources.Strings.GlobalStrings;
-using TGUtilities = Bentley.Civil.Utils.TGUtilities;
-using Bentley.topoGRAPH.Resources.Strings.DlgStyle;
-using Bentley.topoGRAPH.Resources.Strings.DlgProfileGroup;
-using Bentley.topoGRAPH.Resources.Strings.DlgVolume;
 
 #endregion
 
@@ -195,7 +188,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             this.Size = new Size(this.Size.Width, 550);
             buttonCancel.Location = new Point(585, 412);
 
-            groupDocument.FrameStyle = FrameStyle.Flat;
+            groupDocument.FrameStyle = Janus.Windows.EditControls.FrameStyle.Flat;
             calendarDate.Location = new Point(699, 557);
             calendarDate.Size = new Size(107, 20);
 
@@ -276,7 +269,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                     return;
                 }
 
-                if (firstProfile == TortaTix.Roads.Sections.ProfileType.Geological)
+                if (firstProfile == TortaTix.Roads.Sections.ProfileType.GeologicalLevel)
                 {
                     comboCategory.Visible = true;
                     comboCategory.Location = new Point(editNumber.Location.X, editNumber.Location.Y);
@@ -311,7 +304,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                     return;
                 }
 
-                if (secondProfile == TortaTix.Roads.Sections.ProfileType.Geological)
+                if (secondProfile == TortaTix.Roads.Sections.ProfileType.GeologicalLevel)
                 {
                     comboCategoryTo.Visible = true;
                     comboCategoryTo.Location = new Point(editNumberTo.Location.X, editNumberTo.Location.Y);
@@ -383,9 +376,9 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                                 comboName.Items.Add(info.Name, info);
                             }
                         }
-                        else if (type == TortaTix.Roads.Sections.ProfileType.Geological)
+                        else if (type == TortaTix.Roads.Sections.ProfileType.GeologicalLevel)
                         {
-                            if (info.Type == TortaTix.Roads.Sections.ProfileType.Geological)
+                            if (info.Type == TortaTix.Roads.Sections.ProfileType.GeologicalLevel)
                             {
                                 comboName.Items.Add(info.Name, info);
                             }
@@ -447,9 +440,9 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                                 comboNameTo.Items.Add(info.Name, info);
                             }
                         }
-                        else if (type == TortaTix.Roads.Sections.ProfileType.Geological)
+                        else if (type == TortaTix.Roads.Sections.ProfileType.GeologicalLevel)
                         {
-                            if (info.Type == TortaTix.Roads.Sections.ProfileType.Geological)
+                            if (info.Type == TortaTix.Roads.Sections.ProfileType.GeologicalLevel)
                             {
                                 comboNameTo.Items.Add(info.Name, info);
                             }
@@ -494,9 +487,9 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             {
                 comboType.Items.Add(DlgProfileGroupStrings.String2, TortaTix.Roads.Sections.ProfileType.Measurement);
             }
-            if (Sections.CheckIfExists(TortaTix.Roads.Sections.ProfileType.Geological))
+            if (Sections.CheckIfExists(TortaTix.Roads.Sections.ProfileType.GeologicalLevel))
             {
-                comboType.Items.Add(DlgProfileGroupStrings.String3, TortaTix.Roads.Sections.ProfileType.Geological);
+                comboType.Items.Add(DlgProfileGroupStrings.String3, TortaTix.Roads.Sections.ProfileType.GeologicalLevel);
             }
             if (Sections.CheckIfExists(TortaTix.Roads.Sections.ProfileType.Generic))
             {
@@ -531,17 +524,17 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             }
 
             if (profileType == TortaTix.Roads.Sections.ProfileType.NaturalTerrain ||
-                profileType == TortaTix.Roads.Sections.ProfileType.Geological)
+                profileType == TortaTix.Roads.Sections.ProfileType.GeologicalLevel)
             {
-                if (Sections.CheckIfExists(TortaTix.Roads.Sections.ProfileType.Geological))
+                if (Sections.CheckIfExists(TortaTix.Roads.Sections.ProfileType.GeologicalLevel))
                 {
-                    comboTypeTo.Items.Add(DlgProfileGroupStrings.String3, TortaTix.Roads.Sections.ProfileType.Geological);
+                    comboTypeTo.Items.Add(DlgProfileGroupStrings.String3, TortaTix.Roads.Sections.ProfileType.GeologicalLevel);
                 }
             }
 
             if (profileType == TortaTix.Roads.Sections.ProfileType.NaturalTerrain ||
                 profileType == TortaTix.Roads.Sections.ProfileType.Measurement ||
-                profileType == TortaTix.Roads.Sections.ProfileType.Geological)
+                profileType == TortaTix.Roads.Sections.ProfileType.GeologicalLevel)
             {
                 if (Sections.CheckIfExists(TortaTix.Roads.Sections.ProfileType.Project))
                 {
@@ -576,7 +569,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                 editNumber.Text = ProfileInfo.MeasurementNumber.ToString();
                 calendarDate.Value = ProfileInfo.Date;
             }
-            else if ((TortaTix.Roads.Sections.ProfileType)comboType.SelectedValue == TortaTix.Roads.Sections.ProfileType.Geological)
+            else if ((TortaTix.Roads.Sections.ProfileType)comboType.SelectedValue == TortaTix.Roads.Sections.ProfileType.GeologicalLevel)
             {
                 comboCategory.SelectedValue = comboName.SelectedValue;
             }
@@ -599,7 +592,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                 editNumberTo.Text = ProfileInfoTo.MeasurementNumber.ToString();
                 calendarDateTo.Value = ProfileInfoTo.Date;
             }
-            else if ((TortaTix.Roads.Sections.ProfileType)comboTypeTo.SelectedValue == TortaTix.Roads.Sections.ProfileType.Geological)
+            else if ((TortaTix.Roads.Sections.ProfileType)comboTypeTo.SelectedValue == TortaTix.Roads.Sections.ProfileType.GeologicalLevel)
             {
                 comboCategoryTo.SelectedValue = comboNameTo.SelectedValue;
             }
@@ -614,7 +607,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
         private void radioPrism_CheckedChanged(object sender, EventArgs e)
         {
             ClearAllData();
-            calculationMethod = TortaTix.Roads.Sections.Volumes.CalculationMethod.Prism;
+            calculationMethod = TortaTix.Roads.Sections.Volumes.CalculationMethod.Prismoidal;
         }
 
         /// <summary>
@@ -628,7 +621,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                 if (radioProfiles.Checked)
                 {
                     ClearAllData();
-                    calculationType = TortaTix.Roads.Sections.Volumes.CalculationType.BetweenProfile;
+                    calculationType = TortaTix.Roads.Sections.Volumes.CalculationType.Profiles;
                     ChangeControls();
                 }
             }
@@ -641,7 +634,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                 if (radioPavement.Checked)
                 {
                     ClearAllData();
-                    calculationType = TortaTix.Roads.Sections.Volumes.CalculationType.PlateByArea;
+                    calculationType = TortaTix.Roads.Sections.Volumes.CalculationType.Pavement;
                     ChangeControls();
                 };
             }
@@ -654,7 +647,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                 if (radioCategories.Checked == true)
                 {
                     ClearAllData();
-                    calculationType = TortaTix.Roads.Sections.Volumes.CalculationType.GeologicalCategories;
+                    calculationType = TortaTix.Roads.Sections.Volumes.CalculationType.Categories;
                     ChangeControls();
                 }
             }
@@ -667,7 +660,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                 if (radioVegetal.Checked == true)
                 {
                     ClearAllData();
-                    calculationType = TortaTix.Roads.Sections.Volumes.CalculationType.VegetationLayer;
+                    calculationType = TortaTix.Roads.Sections.Volumes.CalculationType.Vegetal;
                     ChangeControls();
                 }
             }
@@ -675,7 +668,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
 
         private void ChangeControls()
         {
-            if (calculationType == TortaTix.Roads.Sections.Volumes.CalculationType.BetweenProfile)
+            if (calculationType == TortaTix.Roads.Sections.Volumes.CalculationType.Profiles)
             {
                 groupPavement.Visible = false;
                 groupTrapezoid.Visible = false;
@@ -695,7 +688,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                 labelFillFirstValue.Visible = false;
             }
 
-            if (calculationType == TortaTix.Roads.Sections.Volumes.CalculationType.GeologicalCategories)
+            if (calculationType == TortaTix.Roads.Sections.Volumes.CalculationType.Categories)
             {
                 groupPavement.Visible = false;
                 groupTrapezoid.Visible = false;
@@ -714,7 +707,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                 labelFillFirst.Visible = false;
                 labelFillFirstValue.Visible = false;
             }
-            else if (calculationType == TortaTix.Roads.Sections.Volumes.CalculationType.VegetationLayer)
+            else if (calculationType == TortaTix.Roads.Sections.Volumes.CalculationType.Vegetal)
             {
                 groupPavement.Visible = false;
                 groupTrapezoid.Visible = false;
@@ -732,7 +725,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                 labelFillFirst.Visible = false;
                 labelFillFirstValue.Visible = false;
             }
-            else if (calculationType == TortaTix.Roads.Sections.Volumes.CalculationType.PlateByArea)
+            else if (calculationType == TortaTix.Roads.Sections.Volumes.CalculationType.Pavement)
             {
                 groupPavement.Visible = true;
                 groupTrapezoid.Visible = true;
@@ -910,13 +903,13 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             if (checkCreateDocument.Checked == true)
             {
                 this.Size = new Size(this.Size.Width, 770);
-                groupDocument.FrameStyle = FrameStyle.Etched;
+                groupDocument.FrameStyle = Janus.Windows.EditControls.FrameStyle.Etched;
                 buttonCancel.Location = new Point(699, 698);
             }
             else
             {
                 this.Size = new Size(this.Size.Width, 550);
-                groupDocument.FrameStyle = FrameStyle.Flat;
+                groupDocument.FrameStyle = Janus.Windows.EditControls.FrameStyle.Flat;
                 buttonCancel.Location = new Point(585, 412);
             }
         }
@@ -946,7 +939,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                 return false;
             }
 
-            if (calculationType == TortaTix.Roads.Sections.Volumes.CalculationType.BetweenProfile)
+            if (calculationType == TortaTix.Roads.Sections.Volumes.CalculationType.Profiles)
             {
                 if (!ValidateControlsFrom())
                 {
@@ -1018,7 +1011,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             bool isFirstStake = true;
             Volumes.Type = this.calculationType;
 
-            if (calculationType == TortaTix.Roads.Sections.Volumes.CalculationType.BetweenProfile)
+            if (calculationType == TortaTix.Roads.Sections.Volumes.CalculationType.Profiles)
             {
                 Volumes.FirstProfile = firstProfile;
                 Volumes.SecondProfile = secondProfile;
@@ -1069,7 +1062,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                                 Volumes.VolumeFill[j] = 0;
                             }
                         }
-                        if (calculationType == TortaTix.Roads.Sections.Volumes.CalculationType.BetweenProfile)
+                        if (calculationType == TortaTix.Roads.Sections.Volumes.CalculationType.Profiles)
                         {
                             if (firstProfile == TortaTix.Roads.Sections.ProfileType.NaturalTerrain && secondProfile == TortaTix.Roads.Sections.ProfileType.Project)
                             {
@@ -1085,7 +1078,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                                     return false;
                                 }
                             }
-                            else if (firstProfile == TortaTix.Roads.Sections.ProfileType.NaturalTerrain && secondProfile == TortaTix.Roads.Sections.ProfileType.Geological)
+                            else if (firstProfile == TortaTix.Roads.Sections.ProfileType.NaturalTerrain && secondProfile == TortaTix.Roads.Sections.ProfileType.GeologicalLevel)
                             {
                                 if (CalculateTerrainGeological(stakeAreas, profileNaturalTerrain, profileProject) == false)
                                 {
@@ -1120,14 +1113,14 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                                     return false;
                                 }
                             }
-                            else if (firstProfile == TortaTix.Roads.Sections.ProfileType.Geological && secondProfile == TortaTix.Roads.Sections.ProfileType.Project)
+                            else if (firstProfile == TortaTix.Roads.Sections.ProfileType.GeologicalLevel && secondProfile == TortaTix.Roads.Sections.ProfileType.Project)
                             {
                                 if (CalculateGeologicalProject(stakeAreas, profileProject) == false)
                                 {
                                     return false;
                                 }
                             }
-                            else if (firstProfile == TortaTix.Roads.Sections.ProfileType.Geological && secondProfile == TortaTix.Roads.Sections.ProfileType.Geological)
+                            else if (firstProfile == TortaTix.Roads.Sections.ProfileType.GeologicalLevel && secondProfile == TortaTix.Roads.Sections.ProfileType.GeologicalLevel)
                             {
                                 if (CalculateGeologicalGeological(stakeAreas) == false)
                                 {
@@ -1142,14 +1135,14 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                                 }
                             }
                         }
-                        else if (calculationType == TortaTix.Roads.Sections.Volumes.CalculationType.GeologicalCategories)
+                        else if (calculationType == TortaTix.Roads.Sections.Volumes.CalculationType.Categories)
                         {
                             if (CalculateCategories(stakeAreas, profileNaturalTerrain, profileProject) == false)
                             {
                                 return false;
                             }
                         }
-                        else if (calculationType == TortaTix.Roads.Sections.Volumes.CalculationType.VegetationLayer)
+                        else if (calculationType == TortaTix.Roads.Sections.Volumes.CalculationType.Vegetal)
                         {
                             if (CalculateProfileAreas(stakeAreas, profileNaturalTerrain, profileProject, 0) == false)
                             {
@@ -1195,7 +1188,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                             bool areaalByPappus = CheckTypePappus(i);
                             bool areaalByPapus = false;
                             if (VolumeByPlateAreasCircular || VolumeByPlateAreasSpiral)
-                                if (calculationType == TortaTix.Roads.Sections.Volumes.CalculationType.PlateByArea)
+                                if (calculationType == TortaTix.Roads.Sections.Volumes.CalculationType.Pavement)
                                     if (areaalByPappus)
                                     {
                                         TortaTix.Point.CPPoint3D RevolutionCenter = new TortaTix.Point.CPPoint3D();
@@ -1205,9 +1198,9 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                                         // matches one of the ticked options. Otherwise, or when
                                         // the center is invalid, it falls back to CalculateVolume.
                                         if (VolumeByPlateAreasCircular && stake.CurveH.CurveType == TortaTix.CurveHType.Circular
-                                            || this.VolumeByPlateAreasSpiral && ((stake.CurveH.CurveType == TortaTix.CurveHType.ClothoidDirect ||
-                                                                                    stake.CurveH.CurveType == TortaTix.CurveHType.ClothoidReverseIn ||
-                                                                                    stake.CurveH.CurveType == TortaTix.CurveHType.ClothoidReverseOut)))
+                                            || this.VolumeByPlateAreasSpiral && ((stake.CurveH.CurveType == TortaTix.CurveHType.IncomingSpiral ||
+                                                                                    stake.CurveH.CurveType == TortaTix.CurveHType.IncomingSpiral ||
+                                                                                    stake.CurveH.CurveType == TortaTix.CurveHType.OutgoingSpiral)))
                                         {
                                             // A false result means the clothoid point could not be
                                             // found. The whole calculation then stops.
@@ -1248,10 +1241,10 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
 
             if (warnMsg.Length > 0)
             {
-                SysaNix.CPUserMessage.Show(warnMsg.ToString(), SysaNix.MessageType.Information);
+                SysaNix.CPUserMessage.Show(warnMsg.ToString(), SysaNix.MessageType.Message);
             }
 
-            if (calculationType == TortaTix.Roads.Sections.Volumes.CalculationType.BetweenProfile)
+            if (calculationType == TortaTix.Roads.Sections.Volumes.CalculationType.Profiles)
             {
                 labelCutValue.Text = SysaNix.CPFormatter.FormatValue(Volumes.VolumeCut[0], Settings.VolumePrecision) + " m³";
                 labelFillValue.Text = SysaNix.CPFormatter.FormatValue(Volumes.VolumeFill[0], Settings.VolumePrecision) + " m³";
@@ -1261,7 +1254,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                 {
                     editDescription.Text += DlgStyleStrings.GenericX;
                 }
-                else if (Volumes.FirstProfile == TortaTix.Roads.Sections.ProfileType.Geological)
+                else if (Volumes.FirstProfile == TortaTix.Roads.Sections.ProfileType.GeologicalLevel)
                 {
                     editDescription.Text += DlgStyleStrings.GeologicaLayer + Volumes.FirstGeoLayer + " X ";
                 }
@@ -1282,7 +1275,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                 {
                     editDescription.Text += DlgStyleStrings.Generic;
                 }
-                else if (Volumes.SecondProfile == TortaTix.Roads.Sections.ProfileType.Geological)
+                else if (Volumes.SecondProfile == TortaTix.Roads.Sections.ProfileType.GeologicalLevel)
                 {
                     editDescription.Text += DlgStyleStrings.GeologicaLayer + Volumes.SecondGeoLayer;
                 }
@@ -1299,7 +1292,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                     editDescription.Text += DlgStyleStrings.Project;
                 }
             }
-            else if (calculationType == TortaTix.Roads.Sections.Volumes.CalculationType.GeologicalCategories)
+            else if (calculationType == TortaTix.Roads.Sections.Volumes.CalculationType.Categories)
             {
                 // In the category mode, slots 1 to 3 of the cut are shown as first, second and
                 // third category, and fill slot 0 appears in the fourth label.
@@ -1309,13 +1302,13 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                 labelFillFirstValue.Text = SysaNix.CPFormatter.FormatValue(Volumes.VolumeFill[0], Settings.VolumePrecision) + " m³";
                 editDescription.Text = DlgStyleStrings.VolumeSoilCategories;
             }
-            else if (calculationType == TortaTix.Roads.Sections.Volumes.CalculationType.VegetationLayer)
+            else if (calculationType == TortaTix.Roads.Sections.Volumes.CalculationType.Vegetal)
             {
                 // Topsoil in cut and in fill are added together into one total.
                 labelCutValue.Text = SysaNix.CPFormatter.FormatValue(Volumes.VolumeCut[4] + Volumes.VolumeFill[4], Settings.VolumePrecision) + " m³";
                 editDescription.Text = DlgStyleStrings.VolumePavementLayers;
             }
-            else if (calculationType == TortaTix.Roads.Sections.Volumes.CalculationType.PlateByArea)
+            else if (calculationType == TortaTix.Roads.Sections.Volumes.CalculationType.Pavement)
             {
                 labelCutValue.Text = SysaNix.CPFormatter.FormatValue(Volumes.VolumeFill[0], Settings.VolumePrecision) + " m³";
             }
@@ -1331,8 +1324,8 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
         /// </summary>
         private void DoSigmaCalculation()
         {
-            if (Volumes.Type == TortaTix.Roads.Sections.Volumes.CalculationType.PlateByArea ||
-                Volumes.Type == TortaTix.Roads.Sections.Volumes.CalculationType.GeologicalCategories)
+            if (Volumes.Type == TortaTix.Roads.Sections.Volumes.CalculationType.Pavement ||
+                Volumes.Type == TortaTix.Roads.Sections.Volumes.CalculationType.Categories)
             {
                 Volumes.StakeAreas[0].AccumulateCutVolume = Volumes.StakeAreas[0].AllVolumesCut[0];
                 Volumes.StakeAreas[0].AccumulateFillVolume = Volumes.StakeAreas[0].AllVolumesFill[0];
@@ -1361,7 +1354,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             else
             {
                 long index = 0;
-                if (Volumes.Type == TortaTix.Roads.Sections.Volumes.CalculationType.VegetationLayer)
+                if (Volumes.Type == TortaTix.Roads.Sections.Volumes.CalculationType.Vegetal)
                 {
                     index = 4;
                 }
@@ -1394,10 +1387,10 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             bool verifyNaturalTerrain = false;
             bool verifyProject = false;
 
-            if (calculationType == TortaTix.Roads.Sections.Volumes.CalculationType.BetweenProfile)
+            if (calculationType == TortaTix.Roads.Sections.Volumes.CalculationType.Profiles)
             {
                 if ((firstProfile == TortaTix.Roads.Sections.ProfileType.NaturalTerrain && secondProfile == TortaTix.Roads.Sections.ProfileType.Project) ||
-                    (firstProfile == TortaTix.Roads.Sections.ProfileType.NaturalTerrain && secondProfile == TortaTix.Roads.Sections.ProfileType.Geological))
+                    (firstProfile == TortaTix.Roads.Sections.ProfileType.NaturalTerrain && secondProfile == TortaTix.Roads.Sections.ProfileType.GeologicalLevel))
                 {
                     verifyNaturalTerrain = true;
                     verifyProject = true;
@@ -1408,14 +1401,14 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                     verifyProject = false;
                 }
                 else if ((firstProfile == TortaTix.Roads.Sections.ProfileType.Measurement && secondProfile == TortaTix.Roads.Sections.ProfileType.Project) ||
-                    (firstProfile == TortaTix.Roads.Sections.ProfileType.Geological && secondProfile == TortaTix.Roads.Sections.ProfileType.Project))
+                    (firstProfile == TortaTix.Roads.Sections.ProfileType.GeologicalLevel && secondProfile == TortaTix.Roads.Sections.ProfileType.Project))
                 {
                     verifyNaturalTerrain = false;
                     verifyProject = true;
                 }
             }
-            else if (calculationType == TortaTix.Roads.Sections.Volumes.CalculationType.GeologicalCategories ||
-                     calculationType == TortaTix.Roads.Sections.Volumes.CalculationType.VegetationLayer)
+            else if (calculationType == TortaTix.Roads.Sections.Volumes.CalculationType.Categories ||
+                     calculationType == TortaTix.Roads.Sections.Volumes.CalculationType.Vegetal)
             {
                 verifyNaturalTerrain = true;
                 verifyProject = true;
@@ -2480,14 +2473,14 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
         {
             TortaTix.Roads.HorizontalAlignment.CPStake stake = Volumes.GetStakes[idxStake];
 
-            if (stake.CurveH.CurveType == TortaTix.CurveHType.None)
+            if (stake.CurveH.CurveType == TortaTix.CurveHType.Tangent)
                 if (idxStake < Volumes.GetStakes.Count - 1)
                     stake = Volumes.GetStakes[idxStake + 1];
 
             return stake.CurveH.CurveType == TortaTix.CurveHType.Circular ||
-                    stake.CurveH.CurveType == TortaTix.CurveHType.ClothoidDirect ||
-                    stake.CurveH.CurveType == TortaTix.CurveHType.ClothoidReverseIn ||
-                    stake.CurveH.CurveType == TortaTix.CurveHType.ClothoidReverseOut;
+                    stake.CurveH.CurveType == TortaTix.CurveHType.IncomingSpiral ||
+                    stake.CurveH.CurveType == TortaTix.CurveHType.IncomingSpiral ||
+                    stake.CurveH.CurveType == TortaTix.CurveHType.OutgoingSpiral;
         }
 
         /// <summary>
@@ -2605,20 +2598,20 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                 TortaTix.Roads.HorizontalAlignment.CPCurveHCircular circ = stakeNext.CurveH as TortaTix.Roads.HorizontalAlignment.CPCurveHCircular;
                 revolutionCenter = new TortaTix.Point.CPPoint3D(circ.Arc.Center);
             }
-            else if (stakeNext.CurveH.CurveType == TortaTix.CurveHType.ClothoidDirect ||
-                     stakeNext.CurveH.CurveType == TortaTix.CurveHType.ClothoidReverseIn ||
-                     stakeNext.CurveH.CurveType == TortaTix.CurveHType.ClothoidReverseOut)
+            else if (stakeNext.CurveH.CurveType == TortaTix.CurveHType.IncomingSpiral ||
+                     stakeNext.CurveH.CurveType == TortaTix.CurveHType.IncomingSpiral ||
+                     stakeNext.CurveH.CurveType == TortaTix.CurveHType.OutgoingSpiral)
             {
                 TortaTix.Roads.HorizontalAlignment.CPCurveHSpiral spiral = stakeNext.CurveH as TortaTix.Roads.HorizontalAlignment.CPCurveHSpiral;
                 bool bIsIn = false;
-                if (stakeNext.CurveH.CurveType == TortaTix.CurveHType.ClothoidReverseIn)
+                if (stakeNext.CurveH.CurveType == TortaTix.CurveHType.IncomingSpiral)
                 {
                     bIsIn = (spiral.StartRadius < spiral.EndRadius);
                 }
 
                 double dDistanceFromTs = (dProgressive + dPreviousProgressive) / 2 - spiral.StartProgressive;
 
-                if ((stakeNext.CurveH.CurveType == TortaTix.CurveHType.ClothoidReverseOut) || bIsIn)
+                if ((stakeNext.CurveH.CurveType == TortaTix.CurveHType.OutgoingSpiral) || bIsIn)
                     dDistanceFromTs = spiral.Length - dDistanceFromTs;
 
                 dDistanceFromTs += spiral.L1;
@@ -2627,7 +2620,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                 if (Pt3d == null)
                 {
                     string strError = String.Format(DlgVolumeStrings.CurveProblem, SysaNix.CPFormatter.FormatValue(dProgressive, 3));
-                    SysaNix.CPUserMessage.Show(strError, SysaNix.MessageType.Information);
+                    SysaNix.CPUserMessage.Show(strError, SysaNix.MessageType.Message);
                     return false;
                 }
                 TortaTix.BasicObjects.CPArc Arc = TortaTix.BasicObjects.CPArc.CreateFrom3Points(stake.Position, Pt3d, stakeNext.Position,
@@ -2686,7 +2679,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             TortaTix.Roads.HorizontalAlignment.CPStake stake = Volumes.GetStakes[idxStake];
 
             return (stake.CurveH.CurveType != TortaTix.CurveHType.Tangent &&
-                    stake.CurveH.CurveType != TortaTix.CurveHType.None);
+                    stake.CurveH.CurveType != TortaTix.CurveHType.Tangent);
         }
 
         protected override void Dispose(bool disposing)

@@ -25,13 +25,8 @@ using Janus.Windows.UI.CommandBars;
 using TortaTix.Roads.Sections.Template;
 using TortaTix.Roads.Sections.Volumes;
 using Bentley.topoGRAPH.Dialogs.Interpolation;
-using TortaTix.Roads.HorizontalAlignment.AllowedSpeed;
 using TortaTix.Roads.VerticalAlignment;
-using Bentley.topoGRAPH.Dialogs.CheckInterferences;
 using TortaTix.Roads;
-using TortaTix.Roads.Sections.EarthWork;
-using TortaTix.Roads.SectionParameters;
-using TortaTix.Roads.Sections.Interference;
 
 
 namespace Bentley.topoGRAPH.Dialogs.Sections
@@ -143,24 +138,24 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             this.StakeoutPointTypeCollection = new CPStakeTypeCollection();
             this.StakeoutPointTypeCollection.Add(new CPStakeType());
             this.StakeoutPointTypeCollection.Add(new CPStakeType(StakeType.ReferenceStationKM));
-            this.StakeoutPointTypeCollection.Add(new CPStakeType(StakeType.LeftVerticalNotableArea, this.Sections.VAlignment.Guid));
-            this.StakeoutPointTypeCollection.Add(new CPStakeType(StakeType.LeftVerticalBeginSuperelevation, this.Sections.VAlignment.Guid));
-            this.StakeoutPointTypeCollection.Add(new CPStakeType(StakeType.LeftVerticalBeginWidening, this.Sections.VAlignment.Guid));
+            this.StakeoutPointTypeCollection.Add(new CPStakeType(StakeType.SingleOrLeftNotableVertical, this.Sections.VAlignment.Guid));
+            this.StakeoutPointTypeCollection.Add(new CPStakeType(StakeType.LeftCWSuperelevation, this.Sections.VAlignment.Guid));
+            this.StakeoutPointTypeCollection.Add(new CPStakeType(StakeType.LeftCWWidening, this.Sections.VAlignment.Guid));
 
             // Right-side vertical stake types only exist on dual carriageways. Single carriageways
             // use the left types alone, which FormattingRow then labels without a side.
             if (sections.VAlignment.Stakeout.HAlignment.DualCarriageway)
             {
-                this.StakeoutPointTypeCollection.Add(new CPStakeType(StakeType.RightVerticalNotableArea, this.Sections.VAlignment.Guid));
-                this.StakeoutPointTypeCollection.Add(new CPStakeType(StakeType.RightVerticalBeginSuperelevation, this.Sections.VAlignment.Guid));
-                this.StakeoutPointTypeCollection.Add(new CPStakeType(StakeType.RightVerticalBeginWidening, this.Sections.VAlignment.Guid));
+                this.StakeoutPointTypeCollection.Add(new CPStakeType(StakeType.RightNotableVertical, this.Sections.VAlignment.Guid));
+                this.StakeoutPointTypeCollection.Add(new CPStakeType(StakeType.RightCWSuperelevation, this.Sections.VAlignment.Guid));
+                this.StakeoutPointTypeCollection.Add(new CPStakeType(StakeType.RightCWWidening, this.Sections.VAlignment.Guid));
             }
 
             // Every subdivision adds its own stake type keyed by its Guid. GetStakes therefore
             // also returns subdivision stakes.
             foreach (CPSubdivision subDivision in this.Sections.VAlignment.Stakeout.SubDivisions)
             {
-                this.StakeoutPointTypeCollection.Add(new CPStakeType(StakeType.SubDivision, subDivision.Guid));
+                this.StakeoutPointTypeCollection.Add(new CPStakeType(StakeType.Subdivision, subDivision.Guid));
             }
 
             this.CurrentProfileInfo = null;
@@ -263,7 +258,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
 
                         this.CurrentProfile.Points.Add(new CPSectionProfilePoint(newX * newDist,
                                                                                  documentExport.Origin.Z,
-                                                                                 TemplateCode.StakePointElement,
+                                                                                 TemplateCode.Element,
                                                                                  newX,
                                                                                  documentExport.NameText,
                                                                                  documentExport.DescriptionText));
@@ -420,19 +415,19 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
 
                 // Tooltip lines are appended for every stake type the stake carries, so one stake
                 // can list several reasons it exists.
-                if (stakePoint.HasStakeType(StakeType.MainAlignmentKM))
+                if (stakePoint.HasStakeType(StakeType.MainAlignmentKM, System.Guid.Empty))
                 {
                     cell.ToolTipText += ("\n" + EditSectionsControlStrings.String8);
                 }
-                if (stakePoint.HasStakeType(StakeType.ReferenceStationKM))
+                if (stakePoint.HasStakeType(StakeType.ReferenceStationKM, System.Guid.Empty))
                 {
                     cell.ToolTipText += ("\n" + EditSectionsControlStrings.String9);
                 }
-                if (stakePoint.HasStakeType(StakeType.SubDivision))
+                if (stakePoint.HasStakeType(StakeType.Subdivision, System.Guid.Empty))
                 {
                     foreach (CPSubdivision subDivision in this.Stakeout.SubDivisions)
                     {
-                        if (stakePoint.HasStakeType(StakeType.SubDivision, subDivision.Guid))
+                        if (stakePoint.HasStakeType(StakeType.Subdivision, subDivision.Guid))
                         {
                             cell.ToolTipText += ("\n" + EditSectionsControlStrings.String11 + " " + subDivision.Name);
                         }
@@ -442,7 +437,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                 CPVAlignment verticalAlignment = this.Sections.VAlignment;
                 // On a single carriageway the left notable-area type is the only one, so it gets
                 // the side-less wording.
-                if (stakePoint.HasStakeType(StakeType.LeftVerticalNotableArea, verticalAlignment.Guid))
+                if (stakePoint.HasStakeType(StakeType.SingleOrLeftNotableVertical, verticalAlignment.Guid))
                 {
                     if (!this.Sections.VAlignment.Stakeout.HAlignment.DualCarriageway)
                     {
@@ -456,19 +451,19 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
 
                 if (this.Sections.VAlignment.Stakeout.HAlignment.DualCarriageway)
                 {
-                    if (stakePoint.HasStakeType(StakeType.RightVerticalNotableArea, verticalAlignment.Guid))
+                    if (stakePoint.HasStakeType(StakeType.RightNotableVertical, verticalAlignment.Guid))
                     {
                         cell.ToolTipText += ("\n" + EditSectionsControlStrings.RightVerticalNotable);
                     }
                 }
 
-                if (stakePoint.HasStakeType(StakeType.LeftVerticalBeginSuperelevation, verticalAlignment.Guid) ||
-                    stakePoint.HasStakeType(StakeType.RightVerticalBeginSuperelevation, verticalAlignment.Guid))
+                if (stakePoint.HasStakeType(StakeType.LeftCWSuperelevation, verticalAlignment.Guid) ||
+                    stakePoint.HasStakeType(StakeType.RightCWSuperelevation, verticalAlignment.Guid))
                 {
                     cell.ToolTipText += EditSectionsControlStrings.Superelevation;
                 }
-                if (stakePoint.HasStakeType(StakeType.LeftVerticalBeginWidening, verticalAlignment.Guid) ||
-                    stakePoint.HasStakeType(StakeType.RightVerticalBeginWidening, verticalAlignment.Guid))
+                if (stakePoint.HasStakeType(StakeType.LeftCWWidening, verticalAlignment.Guid) ||
+                    stakePoint.HasStakeType(StakeType.RightCWWidening, verticalAlignment.Guid))
                 {
                     cell.ToolTipText += EditSectionsControlStrings.Widening;
                 }
@@ -600,17 +595,17 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
 
             // Only types that have at least one group appear, so the combo index does not match
             // the ProfileType order.
-            if (this.Sections.CheckIfExists(ProfileType.Terrain))
+            if (this.Sections.CheckIfExists(ProfileType.NaturalTerrain))
             {
-                this.comboType.Items.Add(EditSectionsControlStrings.String12, ProfileType.Terrain);
+                this.comboType.Items.Add(EditSectionsControlStrings.String12, ProfileType.NaturalTerrain);
             }
             if (this.Sections.CheckIfExists(ProfileType.Measurement))
             {
                 this.comboType.Items.Add(EditSectionsControlStrings.String13, ProfileType.Measurement);
             }
-            if (this.Sections.CheckIfExists(ProfileType.Geology))
+            if (this.Sections.CheckIfExists(ProfileType.GeologicalLevel))
             {
-                this.comboType.Items.Add(EditSectionsControlStrings.String14, ProfileType.Geology);
+                this.comboType.Items.Add(EditSectionsControlStrings.String14, ProfileType.GeologicalLevel);
             }
             if (this.Sections.CheckIfExists(ProfileType.Project))
             {
@@ -635,7 +630,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                 // Each profile type fixes which header fields are visible and whether points can
                 // be added, deleted or edited. Project profiles are read-only because they come
                 // from the template calculation.
-                if ((ProfileType)this.comboType.SelectedValue == ProfileType.Terrain)
+                if ((ProfileType)this.comboType.SelectedValue == ProfileType.NaturalTerrain)
                 {
                     this.labelCategory.Visible = false;
                     this.comboCategory.Visible = false;
@@ -665,7 +660,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                     this.GridPoints.AllowDelete = Janus.Windows.GridEX.InheritableBoolean.True;
                     this.GridPoints.AllowEdit = Janus.Windows.GridEX.InheritableBoolean.True;
                 }
-                else if ((ProfileType)this.comboType.SelectedValue == ProfileType.Geology)
+                else if ((ProfileType)this.comboType.SelectedValue == ProfileType.GeologicalLevel)
                 {
                     this.labelDate.Visible = false;
                     this.calendarDate.Visible = false;
@@ -758,7 +753,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             {
                 foreach (CPSectionProfileInfo profileInfo in this.Sections.InfoCollection.Infos)
                 {
-                    if ((ProfileType)this.comboType.SelectedValue == ProfileType.Terrain && profileInfo.Type == ProfileType.Terrain)
+                    if ((ProfileType)this.comboType.SelectedValue == ProfileType.NaturalTerrain && profileInfo.Type == ProfileType.NaturalTerrain)
                     {
                         this.comboName.Items.Add(profileInfo.Name, profileInfo);
                         // Only the first Terrain group is listed, even if the collection holds
@@ -772,7 +767,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                         this.comboNumber.Items.Add(profileInfo.MeasurementNumber.ToString(), profileInfo);
                         this.comboName.Items.Add(profileInfo.Name, profileInfo);
                     }
-                    else if ((ProfileType)this.comboType.SelectedValue == ProfileType.Geology && profileInfo.Type == ProfileType.Geology)
+                    else if ((ProfileType)this.comboType.SelectedValue == ProfileType.GeologicalLevel && profileInfo.Type == ProfileType.GeologicalLevel)
                     {
                         this.comboName.Items.Add(profileInfo.Name, profileInfo);
 
@@ -829,7 +824,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                         this.comboNumber.SelectedValue = this.comboName.SelectedValue;
                         this.calendarDate.Value = this.CurrentProfileInfo.Date;
                     }
-                    if ((ProfileType)this.comboType.SelectedValue == ProfileType.Geology)
+                    if ((ProfileType)this.comboType.SelectedValue == ProfileType.GeologicalLevel)
                     {
                         this.comboCategory.SelectedValue = this.comboName.SelectedValue;
                     }
@@ -1242,7 +1237,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
 
             // Deleting terrain uses its own confirmation, because it also removes the project
             // group below.
-            if (this.CurrentProfileInfo.Type == ProfileType.Terrain)
+            if (this.CurrentProfileInfo.Type == ProfileType.NaturalTerrain)
             {
                 if (CPUserMessage.ShowQuestion(EditSectionsControlStrings.ProceedAll) == System.Windows.Forms.DialogResult.No) return;
             }
@@ -1266,7 +1261,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             this.Sections.InfoCollection.Infos.Remove(this.CurrentProfileInfo);
 
             // If terrain profile is need to check if has project profile too, need to remove...
-            if (this.CurrentProfileInfo.Type == ProfileType.Terrain)
+            if (this.CurrentProfileInfo.Type == ProfileType.NaturalTerrain)
             {
                 CPSectionProfileInfo projectInfo = this.Sections.InfoCollection.GetProfileInfo(ProfileType.Project);
 
@@ -1302,7 +1297,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             string question = DlgDeleteProfileStrings.String6 + " " + profileTypeStr + " " + DlgDeleteProfileStrings.String8;
 
             // If terrain profile is need to check if has project profile too, need to remove...
-            if (this.CurrentProfileInfo.Type == ProfileType.Terrain)
+            if (this.CurrentProfileInfo.Type == ProfileType.NaturalTerrain)
             {
                 // For terrain, one confirmation covers both cases. The project-specific question
                 // is asked only when a project group exists.
@@ -1402,7 +1397,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             // the group name.
             string profileName = "";
 
-            if (this.CurrentProfileInfo.Type == ProfileType.Terrain)
+            if (this.CurrentProfileInfo.Type == ProfileType.NaturalTerrain)
             {
                 profileName = EditSectionsControlStrings.String12;
             }
@@ -1410,7 +1405,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             {
                 profileName = EditSectionsControlStrings.String13 + " " + this.CurrentProfileInfo.MeasurementNumber.ToString();
             }
-            else if (this.CurrentProfileInfo.Type == ProfileType.Geology)
+            else if (this.CurrentProfileInfo.Type == ProfileType.GeologicalLevel)
             {
                 profileName = EditSectionsControlStrings.String14 + " " + this.CurrentProfileInfo.Name;
             }
@@ -1472,7 +1467,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             // Calculation only runs when terrain and project groups exist and the vertical
             // alignment has at least one template step. Otherwise it returns false and nothing is
             // touched.
-            if (this.Sections.InfoCollection.CheckIfExists(ProfileType.Terrain) &&
+            if (this.Sections.InfoCollection.CheckIfExists(ProfileType.NaturalTerrain) &&
                 this.Sections.InfoCollection.CheckIfExists(ProfileType.Project) &&
                 this.Sections.VAlignment != null &&
                 this.Sections.VAlignment.TemplateSequence != null &&
@@ -1488,8 +1483,8 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
 
                 // Interference counts as success. The results are kept and the crossings are only
                 // reported.
-                if (result == CPTemplateObject.CodeError.None || 
-                    result == CPTemplateObject.CodeError.Interference)
+                if (result == CPTemplateObject.CodeError.Success || 
+                    result == CPTemplateObject.CodeError.SectionsAreCrossing)
                 {
                     // The combos are not reloaded while loading, because DlgSections_Load does its
                     // own reload right after.
@@ -1501,7 +1496,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
 
                     this.Sections.VAlignment.TemplateSequence.Updated = true;
 
-                    if (!this.Loading && result == CPTemplateObject.CodeError.Interference)
+                    if (!this.Loading && result == CPTemplateObject.CodeError.SectionsAreCrossing)
                     {
                         string message = EditSectionsControlStrings.SectionsAreCrossing + "\r\n\r\n";
                         int maxErrorsDisplayed = 0;
@@ -1539,22 +1534,22 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                 {
                     switch (result)
                     {
-                        case CPTemplateObject.CodeError.ConcordanceLeft:
+                        case CPTemplateObject.CodeError.ConcordanceLeftSide:
                             CPUserMessage.ShowError(DlgPavementStrings.ConcordanceLeft);
                             break;
-                        case CPTemplateObject.CodeError.ConcordanceRight:
+                        case CPTemplateObject.CodeError.ConcordanceRightSide:
                             CPUserMessage.ShowError(DlgPavementStrings.ConcordanceRight);
                             break;
-                        case CPTemplateObject.CodeError.PavementLeft:
+                        case CPTemplateObject.CodeError.PavementLeftSide:
                             CPUserMessage.ShowError(DlgPavementStrings.PavementLeft);
                             break;
-                        case CPTemplateObject.CodeError.PavementRight:
+                        case CPTemplateObject.CodeError.PavementRightSide:
                             CPUserMessage.ShowError(DlgPavementStrings.PavementRight);
                             break;
-                        case CPTemplateObject.CodeError.ShoulderLeft:
+                        case CPTemplateObject.CodeError.ShoulderLeftSide:
                             CPUserMessage.ShowError(DlgPavementStrings.ShoulderLeft);
                             break;
-                        case CPTemplateObject.CodeError.ShoulderRight:
+                        case CPTemplateObject.CodeError.ShoulderRightSide:
                             CPUserMessage.ShowError(DlgPavementStrings.ShoulderRight);
                             break;
                         case CPTemplateObject.CodeError.LibraryNotFound:
@@ -1563,7 +1558,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                         case CPTemplateObject.CodeError.NoInformedTemplate:
                             CPUserMessage.ShowError(EditSectionsControlStrings.ErrorNoInformedTemplate);
                             break;
-                        case CPTemplateObject.CodeError.NoSurfaces:
+                        case CPTemplateObject.CodeError.NoSurfaceLayer:
                             CPUserMessage.ShowError(DlgPavementStrings.NoSurface);
                             break;
                         case CPTemplateObject.CodeError.TemplateNotFound:
@@ -1584,7 +1579,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                         case CPTemplateObject.CodeError.DoublePlatformMismatch:
                             CPUserMessage.ShowError(EditSectionsControlStrings.DoublePlatformMismatch);
                             break;
-                        case CPTemplateObject.CodeError.NoGrade:
+                        case CPTemplateObject.CodeError.NoGradeFound:
                             CPUserMessage.ShowError(EditSectionsControlStrings.NoGradeFound);
                             break;
                         default:
@@ -1951,7 +1946,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                         }
                     }
                 }
-                else if (profile.Type == ProfileType.Geology)
+                else if (profile.Type == ProfileType.GeologicalLevel)
                 {
                     // -1 means no category is selected. It never equals a real category, so the
                     // search always runs.

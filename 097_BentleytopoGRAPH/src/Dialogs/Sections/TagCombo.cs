@@ -16,10 +16,10 @@ namespace Bentley.topoGRAPH.Dialogs.Sections {
         public TagCombo(CPSectionProfileInfo info) {
             Info = info;
             Guid = info.Guid;
-            if (info.Type == ProfileType.Topographic) {
+            if (info.Type == ProfileType.NaturalTerrain) {
                 // Topographic label is measurement number plus short date in the current culture.
                 Name = string.Format("{0} - {1:d}", info.MeasurementNumber, info.Date);
-            } else if (info.Type == ProfileType.Geological) {
+            } else if (info.Type == ProfileType.GeologicalLevel) {
                 if (info.Category == GeologicalCategory.First) {
                     Name = EditSectionsControlStrings.First;                    
                 } else if (info.Category == GeologicalCategory.Second) {

@@ -210,7 +210,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections {
                 {
                     this.labelVolumeDescription.Text += EditEarthworkControlStrings.Generic;
                 }
-                else if (this.Volumes.FirstProfile == ProfileType.Geological)
+                else if (this.Volumes.FirstProfile == ProfileType.GeologicalLevel)
                 {
                     this.labelVolumeDescription.Text += EditEarthworkControlStrings.Geological_Layer + " " + this.Volumes.FirstGeoLayer;
                 }
@@ -233,7 +233,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections {
                 {
                     this.labelVolumeDescription.Text += EditEarthworkControlStrings.Generic;
                 }
-                else if (this.Volumes.SecondProfile == ProfileType.Geological)
+                else if (this.Volumes.SecondProfile == ProfileType.GeologicalLevel)
                 {
                     this.labelVolumeDescription.Text += EditEarthworkControlStrings.Geological_Layer + " " + this.Volumes.SecondGeoLayer;
                 }
@@ -291,18 +291,18 @@ namespace Bentley.topoGRAPH.Dialogs.Sections {
             // The sections preview is given only the stakes grid. It prints whatever rows and
             // columns that grid currently shows.
             CPGraphDoc cpGraph = (this.Sections.VAlignment.Stakeout.HAlignment.Parent as CPGraphDoc);
-            CPReportType type = CPReportType.SectionsVolume;
+            CPReportType type = CPReportType.Section;
             List<System.Windows.Forms.Control> controls= new List<Control>();
             controls.Add(this.GridStakes);
-            DlgReportingPreview preview = new Reporting.DlgReportingPreview(cpGraph, null, type, controls);
+            DlgReportingPreview preview = new Bentley.topoGRAPH.Reporting.DlgReportingPreview(cpGraph, null, type, controls);
             preview.ShowDialog();
         }
         private void commandReportVolumes_Click(object sender, CommandEventArgs e) {
             CPGraphDoc cpGraph = (this.Sections.VAlignment.Stakeout.HAlignment.Parent as CPGraphDoc);
             // The volume report is given this control itself, so it can read both the labels and
             // the grid through the public getters.
-            Bentley.topoGRAPH.Reporting.DlgReportingPreview preview = new Reporting.DlgReportingPreview(cpGraph,
-                                                                                                        null,Reporting.CPReportType.Volume,this);
+            Bentley.topoGRAPH.Reporting.DlgReportingPreview preview = new Bentley.topoGRAPH.Reporting.DlgReportingPreview(cpGraph,
+                                                                                                        null,Bentley.topoGRAPH.Reporting.CPReportType.Volume,this);
             preview.ShowDialog();
         }
         private void SaveGridStakesColumnsProperties()

@@ -6,10 +6,18 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying {
     public enum CoordinateSystem {
         Topographical = 0,
         UTM = 1,
+        Geographic = 2,
     }
     public enum MethodOfAdjustment {
         Conventional = 0,
         LeastSquare = 1,
+    }
+    /// <summary>
+    /// Compass is the conventional method's distribution of the linear error (same value as
+    /// MethodOfAdjustment.Conventional).
+    /// </summary>
+    public enum LinearSubtensionMethod {
+        Compass = 0,
     }
     public enum Phase {
         Local = 0,

@@ -20,10 +20,10 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
 
             // The first entry has an empty name and None, so the list always starts with a blank
             // choice ahead of the classes.
-            TraverseClassTag tag = new TraverseClassTag("", ABNTTraverseClass.None);
+            TraverseClassTag tag = new TraverseClassTag("", ABNTTraverseClass.Unknown);
             TagList.Add(tag);
 
-            ABNTTraverseClass val = ABNTTraverseClass.Invalid;
+            ABNTTraverseClass val = ABNTTraverseClass.Unknown;
             for (int i = 1; i <= 17; i++)
             {
                 // Casting 1..17 assumes the enum's list values are exactly those consecutive
@@ -53,10 +53,10 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
         {
             TagList = new List<TraverseTypeTag>();
 
-            TraverseTypeTag tag = new TraverseTypeTag("", ABNTTraverseType.None);
+            TraverseTypeTag tag = new TraverseTypeTag("", ABNTTraverseType.Unknown);
             TagList.Add(tag);
 
-            ABNTTraverseType val = ABNTTraverseType.Invalid;
+            ABNTTraverseType val = ABNTTraverseType.Unknown;
             // Values 1..3 must match Type1..Type3; any other value in this range would get an
             // empty display name.
             for (int i = 1; i <= 3; i++)
@@ -97,6 +97,10 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
         /// Reads through Datum, so a tag built with a null datum throws here.
         /// </summary>
         public string DatumName { get { return Datum.Name; } }
+
+        public DatumTag()
+        {
+        }
 
         public DatumTag(CPDatum datum, int value) 
         { 
@@ -161,8 +165,8 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
         {
             return new List<EWHemisphereTag>()
             { 
-                new EWHemisphereTag(SurveyStringTable.hemisphereWestern, EWHemisphere.Western),
-                new EWHemisphereTag(SurveyStringTable.hemisphereEastern, EWHemisphere.Eastern),
+                new EWHemisphereTag(SurveyStringTable.hemisphereWestern, EWHemisphere.West),
+                new EWHemisphereTag(SurveyStringTable.hemisphereEastern, EWHemisphere.East),
             };
         }
     }

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using SysaNix;
 using CPEngineControl;
-using Bentley.topoGRAPH.Dialogs.DialogResources;
 
 namespace Bentley.topoGRAPH.Dialogs.Surveying
 {

@@ -15,14 +15,14 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
     using TortaTix.Surveying.Coordinates;
     using TortaTix.Surveying.GeoDatum;
     using CPGraphic.Document;
-    using global::Bentley.TopoGRAPH.CalcEng.Surveying.Support;
+    using global::Bentley.topoGRAPH.Support;
     using Janus.Windows.CalendarCombo;
     using Janus.Windows.EditControls;
     using Janus.Windows.GridEX;
     using Janus.Windows.GridEX.EditControls;
     using Janus.Windows.UI;
     using Janus.Windows.UI.Tab;
-    using TG.Microstation.Support;
+    using Bentley.topoGRAPH.Support;
 
     /// <summary>
     /// This class shows the dialog box of Open Radial Shots.
@@ -290,7 +290,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
                 if (!traverse.IsUTM && this.checkTopographicTraverses.Checked ||
                     traverse.IsUTM && this.checkUtmTraverses.Checked)
                 {
-                    TagCoordinateType tagOfTraverse = new TagCoordinateType(traverse.Name, traverse.IsUTM, traverse.Georreference, TypeOfCoordinateData.Traverse, -1);
+                    TagCoordinateType tagOfTraverse = new TagCoordinateType(traverse.Name, traverse.IsUTM, traverse.Georreference, TypeOfCoordinateData.TraverseData, -1);
                     this.tagList.Add(tagOfTraverse);
                     this.listViewStations.Items.Add(tagOfTraverse.name, 1);
                 }
@@ -301,7 +301,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
             {
                 foreach (CPDocumentInfo inf in this.ExistingTopographic)
                 {
-                    TagCoordinateType tagOfDoc = new TagCoordinateType(inf.Name, false, null, TypeOfCoordinateData.Topographic, inf.GraphDocFileID);
+                    TagCoordinateType tagOfDoc = new TagCoordinateType(inf.Name, false, null, TypeOfCoordinateData.TopographicPointData, inf.GraphDocFileID);
                     this.tagList.Add(tagOfDoc);
                     this.listViewStations.Items.Add(tagOfDoc.name, 0);
                 }
@@ -315,7 +315,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
                     // A default frame, replaced below by the georeference of the stored or open
                     // document with the same name.
                     CPGeoReferenceFrame georef = new CPGeoReferenceFrame();
-                    TagCoordinateType tagOfPoints = new TagCoordinateType(inf.Name, true, georef, TypeOfCoordinateData.UTM, inf.GraphDocFileID);
+                    TagCoordinateType tagOfPoints = new TagCoordinateType(inf.Name, true, georef, TypeOfCoordinateData.UTMPointData, inf.GraphDocFileID);
 
                     foreach (CPDocumentInfo cpInfo in this.ExistingUTM)
                     {
@@ -440,7 +440,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
             //show messages in case there are one or more errors
             if (strMsg.Length > 0)
             {
-                CPUserMessage.Show(strMsg.ToString(), MessageType.Exclamation);
+                CPUserMessage.Show(strMsg.ToString(), MessageType.Warning);
                 return false;
             }
 
@@ -505,7 +505,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
             // datums or zones. No station list is built in that case.
             if (!this.ValidateStations(ref this.bIsUTM, ref bsCoordinateSystem, ref msg))
             {
-                CPUserMessage.Show(msg.ToString(), MessageType.Exclamation);
+                CPUserMessage.Show(msg.ToString(), MessageType.Warning);
                 return false;
             }
 
@@ -529,8 +529,8 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
             // Fore sights are computed before radial shots. Points reached by fore sights are then
             // stored in this set and can be found as stations or backsights during the radial
             // pass.
-            this.CalculateRadialShots(SightType.fore, messageList);
-            this.CalculateRadialShots(SightType.radialShot, messageList);
+            this.CalculateRadialShots(SightType.ForeSight, messageList);
+            this.CalculateRadialShots(SightType.RadialShot, messageList);
             bool success = true;
             // A report is shown if any station was skipped or nothing was computed. Success fails
             // only when no shot was computed at all; skipped stations alone still count as
@@ -589,7 +589,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
                 //fill the collection of stations
                 foreach (TagCoordinateType tct in this.selectedStationsTagList)
                 {
-                    if (tct.type == TypeOfCoordinateData.Traverse)
+                    if (tct.type == TypeOfCoordinateData.TraverseData)
                     {
                         CPSurveyTraverse svTrav = this.FieldBookDoc.Traverses.Find(tct.name);
 
@@ -833,7 +833,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
                     // Verifies if station point is valid
                     if ((object)station != null)
                     {
-                        CPSurveySightedPointTS backSight = curStation.SightedPoints.FindByType(SightType.back);
+                        CPSurveySightedPointTS backSight = curStation.SightedPoints.FindByType(SightType.BackSight);
 
                         // If backsight was not found
                         if (backSight == null)
@@ -944,7 +944,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
             {
                 foreach (TagCoordinateType tct in this.selectedStationsTagList)
                 {
-                    if (tct.type == TypeOfCoordinateData.Traverse)
+                    if (tct.type == TypeOfCoordinateData.TraverseData)
                     {
                         CPSurveyTraverse curTraverse = this.FieldBookDoc.Traverses.Find(tct.name);
 

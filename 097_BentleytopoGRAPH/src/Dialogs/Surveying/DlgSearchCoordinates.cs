@@ -49,18 +49,18 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
             if (typeOfFile == FileType.Traverse)
             {
                 CPDocumentInfo info = this.fieldBookDoc.CurrentProjectDoc.Content.Find(fieldBookDoc.Guid);
-                docInfos = info.Get(DocInfoType.TraverseDoc);
+                docInfos = info.Get(DocInfoType.Traverse);
             }
             else if (typeOfFile == FileType.RadialShots)
             {
                 CPDocumentInfo info = this.fieldBookDoc.CurrentProjectDoc.Content.Find(fieldBookDoc.Guid);
-                docInfos = info.Get(DocInfoType.RadialShotDoc);
+                docInfos = info.Get(DocInfoType.RadialShots);
             }
             else
             {
-                docInfos = this.fieldBookDoc.CurrentProjectDoc.Content.Get(DocInfoType.TopographicDoc);
+                docInfos = this.fieldBookDoc.CurrentProjectDoc.Content.Get(DocInfoType.Topographic);
                 // UTM documents are listed after the topographic ones.
-                docInfos.AddRange(this.fieldBookDoc.CurrentProjectDoc.Content.Get(DocInfoType.UTMDoc));
+                docInfos.AddRange(this.fieldBookDoc.CurrentProjectDoc.Content.Get(DocInfoType.UTM));
             }
             foreach (CPDocumentInfo info in docInfos)
             {
@@ -112,7 +112,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
             CPPoint3D p = null;
             // OK can only be clicked with a selection, so info is set here.
             CPDocumentInfo info = (CPDocumentInfo)listBoxFiles.SelectedItem;
-            if (info.DocInfoType == DocInfoType.TraverseDoc)
+            if (info.DocInfoType == DocInfoType.Traverse)
             {
                 CPSurveyTraverse traverse = fieldBookDoc.Traverses.FirstOrDefault(t => t.Guid == info.Guid);
                 CPSurveyTraversePoint ex = traverse.Points.Find(stationName);
@@ -121,7 +121,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
                     p = new CPPoint3D(ex.Point);
                 }
             }
-            else if (info.DocInfoType == DocInfoType.RadialShotDoc)
+            else if (info.DocInfoType == DocInfoType.RadialShots)
             {
                 CPSurveyRadialShots shots = fieldBookDoc.RadialShots.FirstOrDefault(rs => rs.Guid == info.Guid);
                 CPSurveyRadialShotPoint p1 = null;
@@ -137,7 +137,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
                     }
                 }
             }
-            else if (info.DocInfoType == DocInfoType.TopographicDoc)
+            else if (info.DocInfoType == DocInfoType.Topographic)
             {
                 CPGraphDocTopographic doc = null;
                 // A set MainObject is used directly. Otherwise the stored content is read from the
@@ -155,7 +155,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
                     if (content == null)
                     {
                         string message = String.Format(SurveyStringTable.String1, info.Name);
-                        CPUserMessage.Show(message, MessageType.Info);
+                        CPUserMessage.Show(message, MessageType.Message);
                         return;
                     }
                     doc.LoadFromMemory(content);
@@ -170,7 +170,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
                     }
                 }
             }
-            else if (info.DocInfoType == DocInfoType.UTMDoc)
+            else if (info.DocInfoType == DocInfoType.UTM)
             {
                 CPGraphDocUTM doc = null;
                 if (info.MainObject != null)
@@ -183,7 +183,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
                     if (content == null)
                     {
                         string message = String.Format(SurveyStringTable.String1, info.Name);
-                        CPUserMessage.Show(message, MessageType.Info);
+                        CPUserMessage.Show(message, MessageType.Message);
                         return;
                     }
                     doc = new CPGraphDocUTM(fieldBookDoc.CurrentProjectDoc, "", "", fieldBookDoc.Settings, null, 0);
@@ -203,7 +203,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
             if (p == null)
             {
                 string message = String.Format(SurveyStringTable.String3, stationName);
-                CPUserMessage.Show(message, MessageType.Info);
+                CPUserMessage.Show(message, MessageType.Message);
                 SelectedPoint = null;
             }
             else

@@ -157,7 +157,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
                     tabPages.SelectedTab = pageTraverse;
                 else if (InitialPage == DocInfoType.RadialShots && RadialShotsSettings != null)
                     tabPages.SelectedTab = pageRadialShots;
-                else if (InitialPage == DocInfoType.Coordinates && CoordinatesSettings != null)
+                else if (InitialPage == DocInfoType.PointsCloud && CoordinatesSettings != null)
                     tabPages.SelectedTab = pageCoordinates;
             }
             else    

@@ -7,22 +7,15 @@ using Bentley.Interop.MicroStationDGN;
 using SysaNix;
 using CPControls;
 using TortaTix;
-using TortaTix.Formats;
 using TortaTix.General;
-using TortaTix.Position;
 using TortaTix.Surveying;
 using TortaTix.Surveying.Configurations;
-using TortaTix.Surveying.Projection;
 using TortaTix.Surveying.GeoDatum;
-using CPGraphic.Commands;
+using Bentley.topoGRAPH.Commands;
 using CPGraphic.Document;
 using CPGraphic.Document.Settings;
-using CPGraphic.Geometric;
-using CPGraphic.Graph;
-using CPGraphic.Tools;
 using Janus.Windows.GridEX;
 using Janus.Windows.UI.Tab;
-using TG.Surveying;
 using Geom2d = TortaTix.Point;
 using GridEXColumn = Janus.Windows.GridEX.GridEXColumn;
 using GridEXRow = Janus.Windows.GridEX.GridEXRow;
@@ -78,7 +71,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
                 row.Cells["Errors"].Value = "";
             }
 
-            if (collectedToleranceData.UseAbnt && (collectedAbntData.Abnt.TraverseType != ABNTTraverseType.T3LeastSquare))
+            if (collectedToleranceData.UseAbnt && (collectedAbntData.Abnt.TraverseType != ABNTTraverseType.Type3))
             {
                 row.Cells["Tolerances"].Value = FormatLinearErrorTolerance();
                 row.Cells["Out"].Value = (ClosureError.TotalLinearError > ClosureTolerance.AbntLinearErrorTolerance ? "X" : "");
@@ -91,8 +84,8 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
             row.BeginEdit();
             // Under Gould notation the first axis row is labelled Northing and shows the Y error.
             // The next row swaps back, so the two rows always show both components.
-            row.Cells["Title2"].Value = (Settings.AxisNotation == AxisNotation.GouldNotation ? SurveyStringTable.Northing : SurveyStringTable.XAxis);
-            var value = (Settings.AxisNotation == AxisNotation.GouldNotation ? ClosureError.YLinearError : ClosureError.XLinearError);
+            row.Cells["Title2"].Value = (Settings.AxisNotation == AxisNotation.NEC ? SurveyStringTable.Northing : SurveyStringTable.XAxis);
+            var value = (Settings.AxisNotation == AxisNotation.NEC ? ClosureError.YLinearError : ClosureError.XLinearError);
             if (value != double.PositiveInfinity)
             {
                 row.Cells["Errors"].Value = CPMath.Fix(value, Settings.CoordinatePrecision) + linearUnit;
@@ -109,8 +102,8 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
             // Y Axis
             row = gridResults.AddItem();
             row.BeginEdit();
-            row.Cells["Title2"].Value = (Settings.AxisNotation == AxisNotation.GouldNotation ? SurveyStringTable.Easting : SurveyStringTable.YAxis);
-            value = (Settings.AxisNotation == AxisNotation.GouldNotation ? ClosureError.XLinearError : ClosureError.YLinearError);
+            row.Cells["Title2"].Value = (Settings.AxisNotation == AxisNotation.NEC ? SurveyStringTable.Easting : SurveyStringTable.YAxis);
+            value = (Settings.AxisNotation == AxisNotation.NEC ? ClosureError.XLinearError : ClosureError.YLinearError);
             if (value != double.PositiveInfinity)
             {
                 row.Cells["Errors"].Value = CPMath.Fix(value, Settings.CoordinatePrecision) + linearUnit;
@@ -177,7 +170,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
             row.EndEdit();
 
             // Transversal
-            if (collectedToleranceData.UseAbnt && (collectedAbntData.Abnt.TraverseType == ABNTTraverseType.T3LeastSquare))
+            if (collectedToleranceData.UseAbnt && (collectedAbntData.Abnt.TraverseType == ABNTTraverseType.Type3))
             {
                 row = gridResults.AddItem();
                 row.BeginEdit();
@@ -318,7 +311,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
         {
             string strtolerance = "";
 
-            if (collectedToleranceData.UseAbnt && (collectedAbntData.Abnt.TraverseType != ABNTTraverseType.T3LeastSquare))
+            if (collectedToleranceData.UseAbnt && (collectedAbntData.Abnt.TraverseType != ABNTTraverseType.Type3))
             {
                 strtolerance = CPMath.Fix(ClosureTolerance.AbntLinearErrorTolerance, Settings.LinearPrecision).ToString();
                 strtolerance = strtolerance + "(= c + d × L½)";
@@ -362,7 +355,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
         /// </summary>
         public bool PerformTraverseAdjustment()
         {
-            if (collectedLSMData.AdjustmentMethod == AdjustmentMethod.Conventional)
+            if (collectedLSMData.AdjustmentMethod == MethodOfAdjustment.Conventional)
             {
                 // Conventional
                 return ConventionalTraverseAdjustment();
@@ -480,7 +473,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
                 
                 // Geographic systems use the measured azimuth and horizontal distance. Other
                 // systems use the values reduced to the plane.
-                if(collectedToleranceData.CoordinateSystem == CoordinateSystemKind.Geographic)
+                if(collectedToleranceData.CoordinateSystem == CoordinateSystem.Geographic)
                 {
                     fAngulo = traversePoint.Azimuth.Radian;
                     fLado = traversePoint.HorizontalDistance.Value;
@@ -690,7 +683,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
             editElevationFinishReference.ShowUnit = false;
 
             // Labels default to N/E wording and are switched only for XY notation.
-            if (Settings.AxisNotation == AxisNotation.XYNotation)
+            if (Settings.AxisNotation == AxisNotation.XYZ)
             {
                 labelNXStart.Text = labelNXStartReference.Text = labelNXFinish.Text = labelNXFinishReference.Text = SurveyStringTable.XEqual;
                 labelEYStart.Text = labelEYStartReference.Text = labelEYFinish.Text = labelEYFinishReference.Text = SurveyStringTable.YEqual;
@@ -736,15 +729,15 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
             // All coefficients are enabled first, and then each type disables the ones it does not
             // use.
             editCoefficienta.Enabled = editCoefficientb.Enabled = editCoefficientc.Enabled = editCoefficientd.Enabled = editCoefficiente.Enabled = editCoefficientf.Enabled = true;
-            if (traverseType == ABNTTraverseType.T1)
+            if (traverseType == ABNTTraverseType.Type1)
             {
                 editCoefficienta.Enabled = editCoefficientc.Enabled = editCoefficiente.Enabled = editCoefficientf.Enabled = false;
             }
-            else if (traverseType == ABNTTraverseType.T2)
+            else if (traverseType == ABNTTraverseType.Type2)
             {
                 editCoefficiente.Enabled = editCoefficientf.Enabled = false;
             }
-            else if (traverseType == ABNTTraverseType.T3LeastSquare)
+            else if (traverseType == ABNTTraverseType.Type3)
             {
                 editCoefficientd.Enabled = false;
             }

@@ -8,50 +8,16 @@ using SysaNix;
 using TortaTix.Surveying;
 using CPGraphic;
 using TortaTix.Surveying.GeoDatum;
-using TortaTix.Surveying.ConfigFiles;
 using TortaTix.General;
 using TortaTix;
 using Janus.Windows.GridEX;
 using CPGraphic.Document;
 using TortaTix.Point;
-using TG.Topography.Configuration;
 
 namespace Bentley.topoGRAPH.Dialogs.Surveying
 {
     public partial class DlgTraverseWizard : DlgParent
     {
-        #region Private Fields
-
-        private CPStationSummaryCollection stationSummaryArray      = new CPStationSummaryCollection();
-        private int         NumberOfStation                         { get; set; }
-        private bool        adjustmentPerformed                     = false;
-        private bool        isNewTraverse                           = true;
-        private bool        newTraverseAdded                        = false;
-        private double      AdjustedPerimeter                       { get; set; }
-        private double      AdjustedArea                            { get; set; }
-        /// <summary>
-        /// Indica que a compensao angular j foi distribuida e se o mtodo de compensao  Convencional
-        /// </summary>
-        private bool        AngularMisclosureDistributed            { get; set; }
-        /// <summary>
-        /// Indica que a compensao altimetrica j foi distribuida e se o mtodo de compensao  Convencional
-        /// </summary>
-        private bool        AltimetricalMisclosureDistributed       { get; set; }
-        private Traverse_Type               traverseType            = Traverse_Type.Closed;
-        CPGraphDocSurveyFieldBook           fieldbookDoc            = null;
-        CPSurveyTraverse                    traverseObj             = null;
-        CPSurveyTraverse                    rawTraverseObj          = null;
-        TortaTix.Surveying.GeoDatum.CPDatumClass datumClass      = null;
-
-        private bool                        Forward                 = true;
-
-        private TolerancesData collectedToleranceData               = null;
-        private AbntData collectedAbntData                          = null;
-        private LSMData collectedLSMData                            = null;
-        private CPDatum collectedDatum                              = null;
-     
-        #endregion
-
         #region Public Function
         private bool GetAllForeSights()
         {
@@ -64,7 +30,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
                     foreach (CPSurveyStation objStation in session.Stations)
                     {
                         // procura so BACKSIGHTS 
-                        CPSurveySightedPointTS backsight = objStation.SightedPoints.FindByType(SightType.Backsight);
+                        CPSurveySightedPointTS backsight = objStation.SightedPoints.FindByType(SightType.BackSight);
                         // Adiciona cada foresight de cada backsight como uma linha na lista
                         if (backsight != null)
                         {
@@ -116,7 +82,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
                         }
 
                         // Closing-point sights are left out of the reference list.
-                        if (sum.Type != SightType.ClosingPoint)
+                        if (sum.Type != SightType.ForeSight)
                         {
                             if (sum.Foresight != null)
                             {
@@ -239,7 +205,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
                         rawTraverseObj.Points[i].PlanarAzimuth = new CPAzimuth(traverseObj.Points[i].PlanarAzimuth);
                     }
                     // Verifica se o mtodo  convencional para aplicar altimetria ou no.
-                    if (collectedLSMData.AdjustmentMethod == MethodOfAdjustment.Convecional &&
+                    if (collectedLSMData.AdjustmentMethod == MethodOfAdjustment.Conventional &&
                         traverseType == Traverse_Type.Closed && 
                         checkDistributeAltimetrical.Checked == true)
                     {
@@ -294,7 +260,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
 
                             // Conventional adjustment ends here, so Finish replaces Next. Least
                             // squares keeps Next so the statistics page can still be reached.
-                            if (collectedLSMData != null && collectedLSMData.AdjustmentMethod == MethodOfAdjustment.Convecional)
+                            if (collectedLSMData != null && collectedLSMData.AdjustmentMethod == MethodOfAdjustment.Conventional)
                             {
                                 this.buttonNext.Enabled = false;
                                 this.buttonFinish.Enabled = true;
@@ -398,7 +364,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
 
                 datumClass.Datum = collectedDatum;
                 CalculateReductionToUTM();
-                ApproximateCoordinates(TortaTix.Surveying.GeoDatum.Phase.Planar);
+                ApproximateCoordinates(Phase.Planar);
             }
 
             checkDistributeAngular.Enabled = true;
@@ -477,8 +443,6 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
             }
             radioLeastSquare.Enabled = bEnable;
         }
-
-        List<Janus.Windows.UI.Tab.UITabPage> pageStack = new List<Janus.Windows.UI.Tab.UITabPage>();
 
         private void buttonPrevious_Click(object sender, EventArgs e)
         {

@@ -17,7 +17,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying {
             // Geographical notation puts X in the N/X fields and Y in the E/Y fields; any other
             // notation swaps them so the N/X field shows Y. CollectReferencePageData undoes the
             // same mapping, so the two must change together.
-            if (Settings.AxisNotation == AxisNotation.Geographical) {
+            if (Settings.AxisNotation == AxisNotation.NEC) {
                 // buttonId picks the target: 0 start, 1 start reference, 2 finish, 3 finish
                 // reference. Any other value leaves every field unchanged.
                 if (buttonId == 0) {
@@ -249,7 +249,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying {
 	  
             // Reverses the axis mapping of FillPointCoordinates. Under non-geographical notation,
             // X is read from the E/Y field and Y from the N/X field.
-            if (Settings.AxisNotation == AxisNotation.Geographical) {
+            if (Settings.AxisNotation == AxisNotation.NEC) {
                 referenceData.StartFinish.Start.Point.X      =  editNXStart.Value == null ? double.PositiveInfinity : editNXStart.RealValue;
                 referenceData.StartFinish.Start.Point.Y      =  editEYStart.Value == null ? double.PositiveInfinity : editEYStart.RealValue;
                 referenceData.StartFinish.StartRef.Point.X   =  editNXStartReference.Value == null ? double.PositiveInfinity : editNXStartReference.RealValue;
@@ -336,7 +336,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying {
             lsmData.AdjustmentMethod = (MethodOfAdjustment) (radioCoventional.Checked ? 0 : 1);
             // The RadiusDirectory method carries no least-squares parameters, so ParameterLSM is
             // set to null for it.
-            if (lsmData.AdjustmentMethod == MethodOfAdjustment.RadiusDirectory)
+            if (lsmData.AdjustmentMethod == MethodOfAdjustment.Conventional)
                 lsmData.ParameterLSM = null;
             else {
                 lsmData.ParameterLSM.HorizontalAngleSD = editHorizAngleSE.RealValue;
@@ -375,7 +375,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying {
 
             CPStationInfoCollection stationSummaryArray = new CPStationInfoCollection();
             // The first station has no backsight and looks forward to the second name.
-            CPStationSummary station = new CPStationSummary(null, lstPointName[0], lstPointName[1], SightType.Topography);
+            CPStationSummary station = new CPStationSummary(null, lstPointName[0], lstPointName[1], SightType.RadialShot);
             CPStationInfo info = new CPStationInfo(station, -1);
             stationSummaryArray.Add(info);
             for (int i = 1; i < lstPointName.Count; i++) {
@@ -385,7 +385,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying {
                 // Only the last station is left with a null foresight.
                 if (i < (lstPointName.Count - 1))
                     foresight = lstPointName[i + 1];
-                station = new CPStationSummary(backsight, occupied, foresight, SightType.Topography);
+                station = new CPStationSummary(backsight, occupied, foresight, SightType.RadialShot);
                 info = new CPStationInfo(station, -1);
                 stationSummaryArray.Add(info);
             }

@@ -42,7 +42,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
                     // With NY notation the first field shows X; otherwise the first field shows Y
                     // and the second X. The same swap is applied in every fill below, so the NX
                     // field always matches the notation setting.
-                    if (Settings.AxisNotation == AxisNotation.NY)
+                    if (Settings.AxisNotation == AxisNotation.XYZ)
                     {
                         // A component of PositiveInfinity is shown as an empty field rather than a
                         // number.
@@ -96,7 +96,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
                         CPPoint3D position = fieldbookDoc.Fieldbook.GetStationPosition(stationInfoFinish.Occupied);
                         if (position != null)
                         {
-                            if (Settings.AxisNotation == AxisNotation.NY)
+                            if (Settings.AxisNotation == AxisNotation.XYZ)
                             {
                                 editNXFinish.Value = position.X == double.PositiveInfinity ? null : (object)position.X;
                                 editEYFinish.Value = position.Y == double.PositiveInfinity ? null : (object)position.Y;
@@ -131,7 +131,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
                 CPPoint3D position = fieldbookDoc.Fieldbook.GetStationPosition(stationInfo.Occupied);
                 if (position != null)
                 {
-                    if (Settings.AxisNotation == AxisNotation.NY)
+                    if (Settings.AxisNotation == AxisNotation.XYZ)
                     {
                         editNXStartReference.Value = position.X == double.PositiveInfinity ? null : (object)position.X;
                         editEYStartReference.Value = position.Y == double.PositiveInfinity ? null : (object)position.Y;
@@ -206,7 +206,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
                     CPPoint3D position = fieldbookDoc.Fieldbook.GetStationPosition(stationInfoFinishRef.Occupied);
                     if (position != null)
                     {
-                        if (Settings.AxisNotation == AxisNotation.NY)
+                        if (Settings.AxisNotation == AxisNotation.XYZ)
                         {
                             editNXFinishReference.Value = position.X;
                             editEYFinishReference.Value = position.Y;
@@ -613,7 +613,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
             if (data.StartFinish.Start.Point.IsValid() && data.StartFinish.StartRef.Point.IsValid())
             {
                 CPAzimuth azimuth = new CPAzimuth(data.StartFinish.Start.Point, data.StartFinish.StartRef.Point);
-                editAzimStartReference.SetValue(azimuth);
+                editAzimStartReference.SetValue(azimuth.Radian);
                 editAzimStartReference.Enabled = false;
             }
         }
@@ -630,7 +630,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
             if (data.StartFinish.Finish.Point.IsValid() && data.StartFinish.FinishRef.Point.IsValid())
             {
                 CPAzimuth azimuth = new CPAzimuth(data.StartFinish.Finish.Point, data.StartFinish.FinishRef.Point);
-                editAzimFinishReference.SetValue(azimuth);
+                editAzimFinishReference.SetValue(azimuth.Radian);
                 editAzimFinishReference.Enabled = false;
             }
         }

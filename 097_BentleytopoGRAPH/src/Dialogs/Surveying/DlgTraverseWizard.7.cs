@@ -1,9 +1,8 @@
 using System;
 using System.Windows.Forms;
 using Bentley.topoGRAPH.Dialogs.DlgBasic;
-using Bentley.topoGRAPH.Dialogs.Reports;
+using Bentley.topoGRAPH.Reporting.Reports;
 
-using CP = CPEngineControl.CPEditControl;
 
 namespace Bentley.topoGRAPH.Dialogs.Surveying
 {
@@ -139,7 +138,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
 			// Any appended alert blocks the adjustment; an empty message means all checks passed.
 			if(alertMessage.Length > 0 )
 			{
-				SysaNix.CPUserMessage.Show(alertMessage, SysaNix.MessageType.Critical);
+				SysaNix.CPUserMessage.Show(alertMessage, SysaNix.MessageType.Error);
 				return false;
 			}
 			return true;

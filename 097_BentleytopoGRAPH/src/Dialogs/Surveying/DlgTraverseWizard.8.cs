@@ -1,29 +1,19 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using CPAxM = CPEngineControl.CPAxMicroStation;
 using SysaNix;
 using TortaTix;
 using TortaTix.Point;
 using TortaTix.Surveying;
 using TortaTix.Surveying.Configurations;
 using TortaTix.General;
+using TortaTix.Equation;
 using Janus.Windows.EditControls;
-using Bentley.topoGRAPH.Elements;
-using Bentley.topoGRAPH.ErrorChecking.Model;
-using Bentley.topoGRAPH.ErrorChecking.PersistenceData;
-using Bentley.topoGRAPH.ErrorChecking.UserInteraction;
 using Bentley.Interop.MicroStationDGN;
-using Bentley.MicroStation.Collections;
-using Bentley.Geometry.SystemOfUnits;
 using Bentley.MicroStation.InteropServices;
 using Bentley.Civil;
-using TG.Microstation.Support;
+using Bentley.topoGRAPH.Support;
 using Bentley.topoGRAPH.Dialogs.DlgBasic;
-using Bentley.topoGRAPH.ErrorChecking;
-using Bentley.topoGRAPH.ErrorChecking.Configuration;
-using Bentley.topoGRAPH.Components.Nodes;
-using Bentley.topoGRAPH.ErrorChecking.UserInteraction.States.ThirtyDaysEvaluation;
 
 namespace Bentley.topoGRAPH.Dialogs.Surveying
 {
@@ -96,7 +86,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
         {
             // The starting coordinates come from the UTM phase or the LSA phase, depending on the
             // coordinate system. The loop below linearises around these coordinates.
-            ApproximateCoordinates(collectedToleranceData.CoordinateSystem == CoordinateSystem.UTM ? CPSurveyConstants.Phase.EN : CPSurveyConstants.Phase.LSA);
+            ApproximateCoordinates(collectedToleranceData.CoordinateSystem == CoordinateSystem.UTM ? Phase.Planar : Phase.Local);
 
             // The weights depend only on the standard errors, not on the coordinates, so they are
             // built once outside the loop.

@@ -21,7 +21,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
 				// Diagonal weights matrix, one entry per side, weight = 1 / sigma squared.
 				// Example: sigma 0.01 gives 10000. A zero standard error gives infinity with no
 				// exception.
-				AltimetricalWeightsMatrix = new CPGeo.Surveying.Matrix(traverseObj.NumberOfSides, traverseObj.NumberOfSides);
+				AltimetricalWeightsMatrix = new CPGeo.Equation.Matrix(traverseObj.NumberOfSides, traverseObj.NumberOfSides);
 				// Only ma_nSizePol - 1 diagonal entries are filled; any further row of the
 				// NumberOfSides square stays zero.
 				for (int nStation = 0; nStation < ma_nSizePol - 1; nStation++)
@@ -48,11 +48,11 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
 		{
 			try
 			{
-				CPGeo.Surveying.Matrix matrixT = CPGeo.Surveying.Matrix.Transpose(AltimetricalCoefficientsMatrix);
-				CPGeo.Surveying.Matrix matrixL = matrixT * AltimetricalWeightsMatrix * AltimetricalConstantsMatrix;
+				CPGeo.Equation.Matrix matrixT = CPGeo.Equation.Matrix.Transpose(AltimetricalCoefficientsMatrix);
+				CPGeo.Equation.Matrix matrixL = matrixT * AltimetricalWeightsMatrix * AltimetricalConstantsMatrix;
 				// Normal-equation inverse (A^T W A)^-1; it is also the variance-covariance matrix
 				// exported later, so it must stay in this field.
-				AltimetricalInvertedNormalMatrix = CPGeo.Surveying.Matrix.Inverse(matrixT * AltimetricalWeightsMatrix * AltimetricalCoefficientsMatrix);
+				AltimetricalInvertedNormalMatrix = CPGeo.Equation.Matrix.Inverse(matrixT * AltimetricalWeightsMatrix * AltimetricalCoefficientsMatrix);
 
 				AltimetricalSolutionMatrix = AltimetricalInvertedNormalMatrix * matrixL;
 				AltimetricalSystemSolved = true;
@@ -123,12 +123,12 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
 			try
 			{
 				// planimetric
-				traverseObj.PlanimetricMVCMatrix = CPGeo.Surveying.Matrix.ConvertToVector(PlanimetricInvertedNormalMatrix);
+				traverseObj.PlanimetricMVCMatrix = CPGeo.Equation.Matrix.ConvertToVector(PlanimetricInvertedNormalMatrix);
 				// The altimetric covariance is exported only after a successful solve; otherwise
 				// the previous value is left as it is.
 				if (AltimetricalSystemSolved)
 				{
-					traverseObj.AltimetricalMVCMatrix = CPGeo.Surveying.Matrix.ConvertToVector(AltimetricalInvertedNormalMatrix);
+					traverseObj.AltimetricalMVCMatrix = CPGeo.Equation.Matrix.ConvertToVector(AltimetricalInvertedNormalMatrix);
 				}
 			}
 			catch (OutOfMemoryException)

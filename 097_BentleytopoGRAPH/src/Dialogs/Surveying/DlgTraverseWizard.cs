@@ -1,36 +1,23 @@
 namespace Bentley.topoGRAPH.Dialogs.Surveying
 {
-    using Infra;
-    using Services.Project;
     using Bentley.Interop.MicroStationDGN;
     using SysaNix;
-    using CPConverter;
-    using TortaTix.Coordinates;
-    using TortaTix.GeoCalcs;
+    using TortaTix.Surveying.Coordinates;
     using TortaTix.General;
     using TortaTix.Surveying;
     using TortaTix.Surveying.GeoDatum;
     using CPGraphic.Document;
     using Janus.Windows.CalendarCombo;
     using Janus.Windows.GridEX.EditControls;
-    using MicroStationDGN.Transaction;
-    using MicroStationDGN.Utils;
     using System;
     using System.Linq;
     using System.Text;
     using System.Windows.Forms;
-    using MicroStationDGN;
     using Bentley.MicroStation.Windowing;
-    using GeoGraphy;
-    using IO;
     using TortaTix;
-    using errorLog;
-    using validadorCAD;
     using TortaTix.Surveying.Configurations;
     using CPControls;
-    using TortaTix.Projection.ProjConfigurations;
     using Janus.Windows.GridEX;
-    using TortaTix.CoordinateSystems;
     using Bentley.topoGRAPH.Dialogs.DlgBasic;
     using Bentley.topoGRAPH.Dialogs.Surveying;
 

@@ -1,13 +1,11 @@
 namespace Bentley.topoGRAPH.Dialogs.Surveying
 {
     using Bentley.topoGRAPH;
-    using Bentley.topoGRAPH.ConfigurationManager;
     using Bentley.topoGRAPH.Dialogs.DlgBasic;
     using SysaNix;
     using TortaTix;
     using TortaTix.General;
     using TortaTix.Point;
-    using TortaTix.Reference;
     using TortaTix.Surveying;
     using TortaTix.Surveying.Configurations;
     using Janus.Windows.EditControls;
@@ -118,12 +116,12 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
 
                 // The class and the type are reported separately, so both messages can appear
                 // together.
-                if (this.collectedAbntData.Abnt.TraverseClass == ABNTTraverseClass.NotSelected)
+                if (this.collectedAbntData.Abnt.TraverseClass == ABNTTraverseClass.Unknown)
                 {
                     stringBuilder.AppendLine(SurveyStringTable.TraverseClasseNotInformed);
                 }
 
-                if (this.collectedAbntData.Abnt.TraverseType == ABNTTraverseType.NotSelected)
+                if (this.collectedAbntData.Abnt.TraverseType == ABNTTraverseType.Unknown)
                 {
                     stringBuilder.AppendLine(SurveyStringTable.TraverseTypeNotInformed);
                 }
@@ -485,7 +483,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
 
             // The NX and EY controls swap their source coordinate with the axis notation. With
             // EastBeforeNorth, NX shows X and EY shows Y. Otherwise they are reversed.
-            if (this.Settings.AxisNotation == AxisNotation.EastBeforeNorth)
+            if (this.Settings.AxisNotation == AxisNotation.XYZ)
             {
                 this.editNXStart.RealValue = this.traverseObj.References.StartPoint.X;
                 this.editEYStart.RealValue = this.traverseObj.References.StartPoint.Y;

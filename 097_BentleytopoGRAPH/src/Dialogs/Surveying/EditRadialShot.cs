@@ -125,7 +125,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
 			if (this.PointsSelected != null)
 				{
 				List<CPGraphic.GraphObject.CPGraphPoint> points = new List<CPGraphic.GraphObject.CPGraphPoint>();
-				points.Add(station.Reference);
+				points.Add((CPGraphic.GraphObject.CPGraphPoint)station.Reference);
 
 				this.PointsSelected(points);
 				}
@@ -178,7 +178,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
 
 			// Only the column order and captions change here. Reversed notation shows X then Y,
 			// otherwise Northing (Y) comes before Easting (X).
-			if (this.fieldbookDoc.Settings.AxisNotation == AxisNotation.ReversedAbscissaOrdinate)
+			if (this.fieldbookDoc.Settings.AxisNotation == AxisNotation.XYZ)
         {
 				gridRadialShots.SetDimensionColumn("X", SurveyStringTable.TextForAbscissa, columnIndex++, 100, this.fieldbookDoc.Settings.CoordinatePrecision, true, false, EditType.NoEdit);
 				gridRadialShots.SetDimensionColumn("Y", SurveyStringTable.TextForOrdinate, columnIndex++, 100, this.fieldbookDoc.Settings.CoordinatePrecision, true, false, EditType.NoEdit);
@@ -247,7 +247,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
 				// SelectedItems.
 				if (point != null)
 					{
-					points.Add(point.Reference);
+					points.Add((CPGraphic.GraphObject.CPGraphPoint)point.Reference);
 					}
 				}
 
@@ -370,7 +370,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
         this.fieldbookDoc.CurrentProjectDoc.Settings,
         this.docView.GraphViewPlan, true, true, true, false);
 
-      dontShowDlg.InitialPage = DocInfoType.FieldbookSettings;
+      dontShowDlg.InitialPage = DocInfoType.Fieldbook;
       dontShowDlg.ShowDialog();
       // A dialog shown with ShowDialog is not disposed on close, so it is disposed here.
       dontShowDlg.Dispose();

@@ -81,7 +81,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
 
             traverseGrid.SetTextColumn("PointName", Bentley.topoGRAPH.Dialogs.Surveying.EditTraverseControlStrings.String1, index++, columnWidth, true, false, EditType.NoEdit);
 			traverseGrid.SetTextColumn("Pointdescription", Bentley.topoGRAPH.Dialogs.Surveying.EditTraverseControlStrings.String2, index++, columnWidth, true, false, EditType.NoEdit);
-			if (this.Settings.AxisNotation == SysaNix.AxisNotation.XY)
+			if (this.Settings.AxisNotation == SysaNix.AxisNotation.XYZ)
 			{
 				traverseGrid.SetDimensionColumn("X", "X", index++, 20 * Width, this.Settings.CoordinatePrecision, true, false, EditType.NoEdit);
                 traverseGrid.SetDimensionColumn("Y", "Y", index++, 20 * Width, this.Settings.CoordinatePrecision, true, false, EditType.NoEdit);
@@ -231,7 +231,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
 		private void commandsettings_Click(object sender, Janus.Windows.UI.CommandBars.CommandEventArgs e)
 		{
 			DlgSurveyingOptions dlg = new DlgSurveyingOptions(fieldbookDoc.Settings, fieldbookDoc.CurrentProjectDoc.Settings, docView.GraphViewPlan,true,true,true,false);
-			dlg.InitialPage = DocInfoType.FieldBook;
+			dlg.InitialPage = DocInfoType.Fieldbook;
 
 			dlg.ShowDialog();
 			dlg.Dispose();

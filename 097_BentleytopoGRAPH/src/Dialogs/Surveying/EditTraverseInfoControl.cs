@@ -5,13 +5,10 @@ using Janus.Windows.GridEX;
 using VisualHint.SmartPropertyGrid;
 using Bentley.topoGRAPH.Dialogs.DlgBasic;
 using SysaNix;
-using SysaNix.Constants;
-using TortaTix.CoordinatePlane;
 using TortaTix.Surveying;
 using TortaTix.Surveying.Configurations;
 using CPGraphic.Document;
 using CPGraphic.Document.Settings;
-using CPGraphic.Document.UI;
 
 namespace Bentley.topoGRAPH.Dialogs.Surveying
 {
@@ -204,8 +201,8 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
             // In EN notation the first coordinate row is Northing and shows the Y error, and the
             // next is Easting with the X error. Otherwise the rows are the X axis and Y axis with
             // their own errors.
-            row.Cells["Title2"].Value = (Settings.AxisNotation == AxisNotation.EN) ? SurveyStringTable.Northing : SurveyStringTable.XAxis ;
-            var linError = (Settings.AxisNotation == AxisNotation.EN) ? Traverse.Errors.YLinearError : Traverse.Errors.XLinearError;
+            row.Cells["Title2"].Value = (Settings.AxisNotation == AxisNotation.NEC) ? SurveyStringTable.Northing : SurveyStringTable.XAxis ;
+            var linError = (Settings.AxisNotation == AxisNotation.NEC) ? Traverse.Errors.YLinearError : Traverse.Errors.XLinearError;
             if (Traverse.TraverseCalculated)
             {
                 if (linError != Double.PositiveInfinity)
@@ -220,8 +217,8 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
 
             row = gridTraverseInfo.AddItem();
             row.BeginEdit();
-            row.Cells["Title2"].Value = (Settings.AxisNotation == AxisNotation.EN) ? SurveyStringTable.Easting : SurveyStringTable.YAxis;
-            linError = (Settings.AxisNotation == AxisNotation.EN) ? Traverse.Errors.XLinearError : Traverse.Errors.YLinearError;
+            row.Cells["Title2"].Value = (Settings.AxisNotation == AxisNotation.NEC) ? SurveyStringTable.Easting : SurveyStringTable.YAxis;
+            linError = (Settings.AxisNotation == AxisNotation.NEC) ? Traverse.Errors.XLinearError : Traverse.Errors.YLinearError;
             if (Traverse.TraverseCalculated)
             {
                 if (linError != Double.PositiveInfinity)
@@ -441,7 +438,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
             // W".
             cmS += (cm < 0) ? "W" : "E";
             // Any hemisphere value other than North is shown as Southern.
-            string hem = (Traverse.Georreference.NSHemisphere == GeoDatum.Hemisphere.North) ? SurveyStringTable.Northern : SurveyStringTable.Southern;
+            string hem = (Traverse.Georreference.NSHemisphere == TortaTix.Surveying.GeoDatum.Hemisphere.Northern) ? SurveyStringTable.Northern : SurveyStringTable.Southern;
             PropertyEnumerator root1 = georrefSmartPG.AppendRootCategory(1, SurveyStringTable.Georreference);
             georrefSmartPG.AppendManagedProperty(root1, 2, SurveyStringTable.Datum, typeof(string), Traverse.Georreference.Datum.Name, "", new ReadOnlyAttribute(true));
             georrefSmartPG.AppendManagedProperty(root1, 3, SurveyStringTable.CentralMeridian, typeof(string), cmS, "", new ReadOnlyAttribute(true));

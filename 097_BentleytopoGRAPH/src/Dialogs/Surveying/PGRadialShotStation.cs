@@ -42,7 +42,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
             string centralMeridian = Math.Abs(degree).ToString() + "° ";
             centralMeridian += (degree < 0) ? "W" : "E"; 
             // Any hemisphere other than North is shown as Southern.
-            string hemisphere = (this.radialShots.Georreference.NSHemisphere == GeoDatum.Hemisphere.North) ? SurveyStringTable.Northern : SurveyStringTable.Southern;
+            string hemisphere = (this.radialShots.Georreference.NSHemisphere == TortaTix.Surveying.GeoDatum.Hemisphere.Northern) ? SurveyStringTable.Northern : SurveyStringTable.Southern;
             
             VisualHint.SmartPropertyGrid.PropertyEnumerator georrefCategory = this.CreateCategory(SurveyStringTable.Georreference, PGRadialShotStationStrings.Georrference_Properties);
             // The datum, meridian and hemisphere entries are built only here, which runs only when

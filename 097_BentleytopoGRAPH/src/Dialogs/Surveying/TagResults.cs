@@ -2,11 +2,8 @@ using TortaTix.Surveying.GeoDatum;
 using TortaTix.Surveying.Configurations;
 using TortaTix.Point;
 using TortaTix.Surveying;
-using TortaTix.Mathematics;
 using SysaNix;
-using TortaTix.Geometry;
 using CPGraphic;
-using TortaTix.Surveying.Adjustments;
 
 namespace Bentley.topoGRAPH.Dialogs.Surveying
 {

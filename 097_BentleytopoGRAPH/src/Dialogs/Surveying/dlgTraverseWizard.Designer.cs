@@ -1,23 +1,18 @@
 #pragma warning disable 1591
 
 namespace Bentley.topoGRAPH.Dialogs.Surveying {
-    using Bentley.topoGRAPH.Dialogs.Support;
+    using Bentley.topoGRAPH.Support;
     using System;
     using System.ComponentModel;
-    using Bentley.IDE.Dialogs;
+    using Bentley.topoGRAPH.Dialogs;
     using Bentley.Interop.MicroStationDGN;
-    using Bentley.MicroStation.Support.TableBrowser;
     using SysaNix;
     using CPControls;
     using TortaTix;
     using Janus.Windows.GridEX;
     using System.Collections.Generic;
     using Bentley.topoGRAPH.Dialogs.DlgBasic;
-    using Bentley.topoGRAPH.TG.DTM;
-    using Bentley.topoGRAPH.TG.Traverse;
-    using Bentley.topoGRAPH.TG.Alignments;
-    using Bentley.topoGRAPH.TG.CorridorData;
-    using Bentley.ECDatabase;
+    using Bentley.topoGRAPH.Dialogs.DTM;
     using Bentley.ECObjects.Instance;
     using Bentley.ECObjects.Schema;
     using Bentley.ECObjects.XML;
@@ -25,14 +20,12 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying {
     using System.Drawing;
     using Telerik.ReportViewer.WinForms;
     using System.DirectoryServices;
-    using Bentley.topoGRAPH.Reports;
+    using Bentley.topoGRAPH.Reporting.Reports;
     using Janus.Windows.UI.CommandBars;
     using Janus.Windows.UI;
     using Janus.Windows.EditControls;
     using Janus.Windows.CalendarCombo;
     using Janus.Windows.UI.Tab;
-    using Bentley.topoGRAPH.Localization;
-    using Bentley.topoGRAPH.Utils.Misc;
     using Janus.Windows.UI.Dock;
 
     public partial class DlgTraverseWizard {
@@ -561,7 +554,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying {
             this.editElevationFinish.DecimalDigits = 3;
             this.editElevationFinish.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.editElevationFinish.FormatString = "0.000 m";
-            this.editElevationFinish.LinearUnit = SysaNix.MeasurementSystem.Meter;
+            this.editElevationFinish.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editElevationFinish.Name = "editElevationFinish";
             this.editElevationFinish.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.NullValue;
             this.editElevationFinish.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Silver;
@@ -579,7 +572,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying {
             this.editEYFinish.DecimalDigits = 3;
             this.editEYFinish.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.editEYFinish.FormatString = "0.000 m";
-            this.editEYFinish.LinearUnit = SysaNix.MeasurementSystem.Meter;
+            this.editEYFinish.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editEYFinish.Name = "editEYFinish";
             this.editEYFinish.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.NullValue;
             this.editEYFinish.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Silver;
@@ -598,7 +591,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying {
             this.editNXFinish.DecimalDigits = 3;
             this.editNXFinish.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.editNXFinish.FormatString = "0.000 m";
-            this.editNXFinish.LinearUnit = SysaNix.MeasurementSystem.Meter;
+            this.editNXFinish.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editNXFinish.Name = "editNXFinish";
             this.editNXFinish.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.NullValue;
             this.editNXFinish.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Silver;
@@ -617,7 +610,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying {
             this.editElevationFinishReference.DecimalDigits = 3;
             this.editElevationFinishReference.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.editElevationFinishReference.FormatString = "0.000 m";
-            this.editElevationFinishReference.LinearUnit = SysaNix.MeasurementSystem.Meter;
+            this.editElevationFinishReference.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editElevationFinishReference.Name = "editElevationFinishReference";
             this.editElevationFinishReference.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.NullValue;
             this.editElevationFinishReference.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Silver;
@@ -635,7 +628,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying {
             this.editEYFinishReference.DecimalDigits = 3;
             this.editEYFinishReference.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.editEYFinishReference.FormatString = "0.000 m";
-            this.editEYFinishReference.LinearUnit = SysaNix.MeasurementSystem.Meter;
+            this.editEYFinishReference.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editEYFinishReference.Name = "editEYFinishReference";
             this.editEYFinishReference.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.NullValue;
             this.editEYFinishReference.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Silver;
@@ -654,7 +647,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying {
             this.editNXFinishReference.DecimalDigits = 3;
             this.editNXFinishReference.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.editNXFinishReference.FormatString = "0.000 m";
-            this.editNXFinishReference.LinearUnit = SysaNix.MeasurementSystem.Meter;
+            this.editNXFinishReference.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editNXFinishReference.Name = "editNXFinishReference";
             this.editNXFinishReference.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.NullValue;
             this.editNXFinishReference.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Silver;
@@ -669,7 +662,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying {
             // editAzimFinishReference
             // 
             resources.ApplyResources(this.editAzimFinishReference, "editAzimFinishReference");
-            this.editAzimFinishReference.AngularUnit = SysaNix.AngularUnit.DMS;
+            this.editAzimFinishReference.AngularUnit = SysaNix.AngularUnit.Degree;
             this.editAzimFinishReference.BorderStyle = Janus.Windows.GridEX.BorderStyle.Solid;
             this.editAzimFinishReference.Decimals = 0;
             this.editAzimFinishReference.Name = "editAzimFinishReference";
@@ -798,7 +791,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying {
             this.editElevationStart.DecimalDigits = 3;
             this.editElevationStart.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.editElevationStart.FormatString = "0.000 m";
-            this.editElevationStart.LinearUnit = SysaNix.MeasurementSystem.Meter;
+            this.editElevationStart.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editElevationStart.Name = "editElevationStart";
             this.editElevationStart.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.NullValue;
             this.editElevationStart.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Silver;
@@ -816,7 +809,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying {
             this.editEYStart.DecimalDigits = 3;
             this.editEYStart.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.editEYStart.FormatString = "0.000 m";
-            this.editEYStart.LinearUnit = SysaNix.MeasurementSystem.Meter;
+            this.editEYStart.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editEYStart.Name = "editEYStart";
             this.editEYStart.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.NullValue;
             this.editEYStart.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Silver;
@@ -835,7 +828,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying {
             this.editNXStart.DecimalDigits = 3;
             this.editNXStart.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.editNXStart.FormatString = "0.000 m";
-            this.editNXStart.LinearUnit = SysaNix.MeasurementSystem.Meter;
+            this.editNXStart.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editNXStart.Name = "editNXStart";
             this.editNXStart.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.NullValue;
             this.editNXStart.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Silver;
@@ -854,7 +847,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying {
             this.editNXStartReference.DecimalDigits = 3;
             this.editNXStartReference.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.editNXStartReference.FormatString = "0.000 m";
-            this.editNXStartReference.LinearUnit = SysaNix.MeasurementSystem.Meter;
+            this.editNXStartReference.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editNXStartReference.Name = "editNXStartReference";
             this.editNXStartReference.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.NullValue;
             this.editNXStartReference.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Silver;
@@ -873,7 +866,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying {
             this.editEYStartReference.DecimalDigits = 3;
             this.editEYStartReference.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.editEYStartReference.FormatString = "0.000 m";
-            this.editEYStartReference.LinearUnit = SysaNix.MeasurementSystem.Meter;
+            this.editEYStartReference.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editEYStartReference.Name = "editEYStartReference";
             this.editEYStartReference.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.NullValue;
             this.editEYStartReference.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Silver;
@@ -892,7 +885,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying {
             this.editElevationStartReference.DecimalDigits = 3;
             this.editElevationStartReference.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.editElevationStartReference.FormatString = "0.000 m";
-            this.editElevationStartReference.LinearUnit = SysaNix.MeasurementSystem.Meter;
+            this.editElevationStartReference.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editElevationStartReference.Name = "editElevationStartReference";
             this.editElevationStartReference.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.NullValue;
             this.editElevationStartReference.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Silver;
@@ -907,7 +900,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying {
             // editAzimStartReference
             // 
             resources.ApplyResources(this.editAzimStartReference, "editAzimStartReference");
-            this.editAzimStartReference.AngularUnit = SysaNix.AngularUnit.DMS;
+            this.editAzimStartReference.AngularUnit = SysaNix.AngularUnit.Degree;
             this.editAzimStartReference.BorderStyle = Janus.Windows.GridEX.BorderStyle.Solid;
             this.editAzimStartReference.Decimals = 0;
             this.editAzimStartReference.Name = "editAzimStartReference";
@@ -1034,7 +1027,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying {
             this.cpNumericEditBox1.DecimalDigits = 3;
             this.cpNumericEditBox1.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.cpNumericEditBox1.FormatString = "0.000 m";
-            this.cpNumericEditBox1.LinearUnit = SysaNix.MeasurementSystem.Meter;
+            this.cpNumericEditBox1.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.cpNumericEditBox1.Name = "cpNumericEditBox1";
             this.cpNumericEditBox1.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.NullValue;
             this.cpNumericEditBox1.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Silver;
@@ -1052,7 +1045,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying {
             this.cpNumericEditBox2.DecimalDigits = 3;
             this.cpNumericEditBox2.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.cpNumericEditBox2.FormatString = "0.000 m";
-            this.cpNumericEditBox2.LinearUnit = SysaNix.MeasurementSystem.Meter;
+            this.cpNumericEditBox2.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.cpNumericEditBox2.Name = "cpNumericEditBox2";
             this.cpNumericEditBox2.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.NullValue;
             this.cpNumericEditBox2.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Silver;
@@ -1071,7 +1064,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying {
             this.cpNumericEditBox3.DecimalDigits = 3;
             this.cpNumericEditBox3.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.cpNumericEditBox3.FormatString = "0.000 m";
-            this.cpNumericEditBox3.LinearUnit = SysaNix.MeasurementSystem.Meter;
+            this.cpNumericEditBox3.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.cpNumericEditBox3.Name = "cpNumericEditBox3";
             this.cpNumericEditBox3.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.NullValue;
             this.cpNumericEditBox3.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Silver;
@@ -1090,7 +1083,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying {
             this.cpNumericEditBox4.DecimalDigits = 3;
             this.cpNumericEditBox4.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.cpNumericEditBox4.FormatString = "0.000 m";
-            this.cpNumericEditBox4.LinearUnit = SysaNix.MeasurementSystem.Meter;
+            this.cpNumericEditBox4.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.cpNumericEditBox4.Name = "cpNumericEditBox4";
             this.cpNumericEditBox4.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.NullValue;
             this.cpNumericEditBox4.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Silver;
@@ -1109,7 +1102,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying {
             this.cpNumericEditBox5.DecimalDigits = 3;
             this.cpNumericEditBox5.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.cpNumericEditBox5.FormatString = "0.000 m";
-            this.cpNumericEditBox5.LinearUnit = SysaNix.MeasurementSystem.Meter;
+            this.cpNumericEditBox5.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.cpNumericEditBox5.Name = "cpNumericEditBox5";
             this.cpNumericEditBox5.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.NullValue;
             this.cpNumericEditBox5.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Silver;
@@ -1128,7 +1121,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying {
             this.cpNumericEditBox6.DecimalDigits = 3;
             this.cpNumericEditBox6.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.cpNumericEditBox6.FormatString = "0.000 m";
-            this.cpNumericEditBox6.LinearUnit = SysaNix.MeasurementSystem.Meter;
+            this.cpNumericEditBox6.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.cpNumericEditBox6.Name = "cpNumericEditBox6";
             this.cpNumericEditBox6.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.NullValue;
             this.cpNumericEditBox6.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Silver;
@@ -1143,7 +1136,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying {
             // cpAngleEditBox1
             // 
             resources.ApplyResources(this.cpAngleEditBox1, "cpAngleEditBox1");
-            this.cpAngleEditBox1.AngularUnit = SysaNix.AngularUnit.DMS;
+            this.cpAngleEditBox1.AngularUnit = SysaNix.AngularUnit.Degree;
             this.cpAngleEditBox1.BorderStyle = Janus.Windows.GridEX.BorderStyle.Solid;
             this.cpAngleEditBox1.Decimals = 0;
             this.cpAngleEditBox1.Name = "cpAngleEditBox1";
@@ -1275,7 +1268,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying {
             this.editRelativeLinear.DecimalDigits = 3;
             this.editRelativeLinear.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.editRelativeLinear.FormatString = "0.000 m";
-            this.editRelativeLinear.LinearUnit = SysaNix.MeasurementSystem.Meter;
+            this.editRelativeLinear.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editRelativeLinear.Name = "editRelativeLinear";
             this.editRelativeLinear.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.NullValue;
             this.editRelativeLinear.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Silver;
@@ -1292,7 +1285,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying {
             this.editAltimetricalTolerance.DecimalDigits = 3;
             this.editAltimetricalTolerance.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.editAltimetricalTolerance.FormatString = "0.000";
-            this.editAltimetricalTolerance.LinearUnit = SysaNix.MeasurementSystem.Meter;
+            this.editAltimetricalTolerance.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editAltimetricalTolerance.Name = "editAltimetricalTolerance";
             this.editAltimetricalTolerance.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.NullValue;
             this.editAltimetricalTolerance.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Silver;
@@ -1306,7 +1299,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying {
             // editAngularTolerance
             // 
             resources.ApplyResources(this.editAngularTolerance, "editAngularTolerance");
-            this.editAngularTolerance.AngularUnit = SysaNix.AngularUnit.DMS;
+            this.editAngularTolerance.AngularUnit = SysaNix.AngularUnit.Degree;
             this.editAngularTolerance.Decimals = 0;
             this.editAngularTolerance.Name = "editAngularTolerance";
             this.editAngularTolerance.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Silver;
@@ -1383,7 +1376,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying {
             this.editReferenceElevation.DecimalDigits = 3;
             this.editReferenceElevation.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.editReferenceElevation.FormatString = "0.000 m";
-            this.editReferenceElevation.LinearUnit = SysaNix.MeasurementSystem.Meter;
+            this.editReferenceElevation.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editReferenceElevation.Name = "editReferenceElevation";
             this.editReferenceElevation.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.NullValue;
             this.editReferenceElevation.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Silver;
@@ -1512,7 +1505,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying {
             // editCoefficienta
             // 
             resources.ApplyResources(this.editCoefficienta, "editCoefficienta");
-            this.editCoefficienta.AngularUnit = SysaNix.AngularUnit.DMS;
+            this.editCoefficienta.AngularUnit = SysaNix.AngularUnit.Degree;
             this.editCoefficienta.Decimals = 0;
             this.editCoefficienta.Name = "editCoefficienta";
             this.editCoefficienta.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Silver;
@@ -1523,7 +1516,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying {
             // editCoefficientb
             // 
             resources.ApplyResources(this.editCoefficientb, "editCoefficientb");
-            this.editCoefficientb.AngularUnit = SysaNix.AngularUnit.DMS;
+            this.editCoefficientb.AngularUnit = SysaNix.AngularUnit.Degree;
             this.editCoefficientb.Decimals = 0;
             this.editCoefficientb.Name = "editCoefficientb";
             this.editCoefficientb.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Silver;
@@ -1537,7 +1530,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying {
             this.editCoefficientc.DecimalDigits = 3;
             this.editCoefficientc.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.editCoefficientc.FormatString = "0.000 m";
-            this.editCoefficientc.LinearUnit = SysaNix.MeasurementSystem.Meter;
+            this.editCoefficientc.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editCoefficientc.Name = "editCoefficientc";
             this.editCoefficientc.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.NullValue;
             this.editCoefficientc.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Silver;
@@ -1554,7 +1547,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying {
             this.editCoefficientd.DecimalDigits = 3;
             this.editCoefficientd.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.editCoefficientd.FormatString = "0.000 m";
-            this.editCoefficientd.LinearUnit = SysaNix.MeasurementSystem.Meter;
+            this.editCoefficientd.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editCoefficientd.Name = "editCoefficientd";
             this.editCoefficientd.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.NullValue;
             this.editCoefficientd.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Silver;
@@ -1571,7 +1564,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying {
             this.editCoefficiente.DecimalDigits = 3;
             this.editCoefficiente.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.editCoefficiente.FormatString = "0.000 m";
-            this.editCoefficiente.LinearUnit = SysaNix.MeasurementSystem.Meter;
+            this.editCoefficiente.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editCoefficiente.Name = "editCoefficiente";
             this.editCoefficiente.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.NullValue;
             this.editCoefficiente.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Silver;
@@ -1588,7 +1581,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying {
             this.editCoefficientf.DecimalDigits = 3;
             this.editCoefficientf.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.editCoefficientf.FormatString = "0.000 m";
-            this.editCoefficientf.LinearUnit = SysaNix.MeasurementSystem.Meter;
+            this.editCoefficientf.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editCoefficientf.Name = "editCoefficientf";
             this.editCoefficientf.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.NullValue;
             this.editCoefficientf.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Silver;
@@ -1652,7 +1645,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying {
             // editCentralMeridian
             // 
             resources.ApplyResources(this.editCentralMeridian, "editCentralMeridian");
-            this.editCentralMeridian.AngularUnit = SysaNix.AngularUnit.DD;
+            this.editCentralMeridian.AngularUnit = SysaNix.AngularUnit.Degree;
             this.editCentralMeridian.Decimals = 0;
             this.editCentralMeridian.Name = "editCentralMeridian";
             this.editCentralMeridian.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Silver;
@@ -1757,7 +1750,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying {
             this.editMaximumIteration.DecimalDigits = 0;
             this.editMaximumIteration.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.editMaximumIteration.FormatString = "0";
-            this.editMaximumIteration.LinearUnit = SysaNix.MeasurementSystem.Meter;
+            this.editMaximumIteration.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editMaximumIteration.Name = "editMaximumIteration";
             this.editMaximumIteration.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.NullValue;
             this.editMaximumIteration.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Silver;
@@ -1774,7 +1767,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying {
             this.editMinorCorrection.DecimalDigits = 9;
             this.editMinorCorrection.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.editMinorCorrection.FormatString = "0.000000000";
-            this.editMinorCorrection.LinearUnit = SysaNix.MeasurementSystem.Meter;
+            this.editMinorCorrection.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editMinorCorrection.Name = "editMinorCorrection";
             this.editMinorCorrection.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.NullValue;
             this.editMinorCorrection.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Silver;
@@ -1815,7 +1808,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying {
             this.editNumberRepetitionSE.DecimalDigits = 3;
             this.editNumberRepetitionSE.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.editNumberRepetitionSE.FormatString = "0";
-            this.editNumberRepetitionSE.LinearUnit = SysaNix.MeasurementSystem.Meter;
+            this.editNumberRepetitionSE.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editNumberRepetitionSE.Name = "editNumberRepetitionSE";
             this.editNumberRepetitionSE.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.NullValue;
             this.editNumberRepetitionSE.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Silver;
@@ -1880,7 +1873,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying {
             this.editPpmSE.DecimalDigits = 3;
             this.editPpmSE.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.editPpmSE.FormatString = "0";
-            this.editPpmSE.LinearUnit = SysaNix.MeasurementSystem.Meter;
+            this.editPpmSE.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editPpmSE.Name = "editPpmSE";
             this.editPpmSE.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.NullValue;
             this.editPpmSE.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Silver;
@@ -1897,7 +1890,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying {
             this.editMmSE.DecimalDigits = 3;
             this.editMmSE.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.editMmSE.FormatString = "0";
-            this.editMmSE.LinearUnit = SysaNix.MeasurementSystem.Meter;
+            this.editMmSE.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editMmSE.Name = "editMmSE";
             this.editMmSE.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.NullValue;
             this.editMmSE.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Silver;
@@ -1914,7 +1907,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying {
             this.editVertAngleSE.DecimalDigits = 3;
             this.editVertAngleSE.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.editVertAngleSE.FormatString = "0.00";
-            this.editVertAngleSE.LinearUnit = SysaNix.MeasurementSystem.Meter;
+            this.editVertAngleSE.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editVertAngleSE.Name = "editVertAngleSE";
             this.editVertAngleSE.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.NullValue;
             this.editVertAngleSE.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Silver;
@@ -1931,7 +1924,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying {
             this.editHorizAngleSE.DecimalDigits = 3;
             this.editHorizAngleSE.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.editHorizAngleSE.FormatString = "0.00";
-            this.editHorizAngleSE.LinearUnit = SysaNix.MeasurementSystem.Meter;
+            this.editHorizAngleSE.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editHorizAngleSE.Name = "editHorizAngleSE";
             this.editHorizAngleSE.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.NullValue;
             this.editHorizAngleSE.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Silver;

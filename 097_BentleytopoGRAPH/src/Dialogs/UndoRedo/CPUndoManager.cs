@@ -147,7 +147,7 @@ namespace Bentley.topoGRAPH.Dialogs.UndoRedo
                                     // graphic point tied to that row's coordinate must also be
                                     // re-added to the engine and its layer, or the drawing would
                                     // stay out of step with the grid.
-                                    case GridExUndoOpCode.Delete:
+                                    case GridExUndoOpCode.OpCodeRowDeleted:
                                         {
                                             // Grids registered without a graph view have no
                                             // drawing to restore, so only the grid is undone.
@@ -172,11 +172,11 @@ namespace Bentley.topoGRAPH.Dialogs.UndoRedo
                                             break;
                                         }
                                     // Undone inserts and updates need no graphic work here.
-                                    case GridExUndoOpCode.Insert:
+                                    case GridExUndoOpCode.OpCodeRowAdded:
                                         {
                                             break;
                                         }
-                                    case GridExUndoOpCode.Update:
+                                    case GridExUndoOpCode.OpCodeCellModified:
                                         {
                                             break;
                                         }
@@ -251,7 +251,7 @@ namespace Bentley.topoGRAPH.Dialogs.UndoRedo
                                     // Redoing a deletion removes the row's graphic point from the
                                     // engine and its layer again, the reverse of what Undo added
                                     // back.
-                                    case GridExUndoOpCode.Delete:
+                                    case GridExUndoOpCode.OpCodeRowDeleted:
                                         {
                                             if (redoGrid.GraphView != null)
                                             {
@@ -272,11 +272,11 @@ namespace Bentley.topoGRAPH.Dialogs.UndoRedo
 
                                             break;
                                         }
-                                    case GridExUndoOpCode.Insert:
+                                    case GridExUndoOpCode.OpCodeRowAdded:
                                         {
                                             break;
                                         }
-                                    case GridExUndoOpCode.Update:
+                                    case GridExUndoOpCode.OpCodeCellModified:
                                         {
                                             break;
                                         }

@@ -1,19 +1,14 @@
 using System;
-using Bentley.topoGRAPH.EngineViewer.Popups;
-using CPControls.Commands;
-using CPControls.Tables;
 using TortaTix.Point;
 using Janus.Windows.GridEX;
 using Janus.Windows.UI;
 using Janus.Windows.UI.CommandBars;
+using InheritableBoolean = Janus.Windows.UI.InheritableBoolean;
 using System.Windows.Forms;
-using Bentley.topoGRAPH.EngineViewer.Tools;
 using System.Collections.ObjectModel;
-using Bentley.topoGRAPH.EngineViewer.Popups.COGO;
 using CPGraphic.GraphObject;
 using CPGraphic;
 using SysaNix;
-using Bentley.topoGRAPH.EngineViewer.Managers.PointCreation;
 
 namespace Bentley.topoGRAPH.EngineViewer.Managers
 {
@@ -73,7 +68,7 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers
                     {
                         foreach (CPGraphObject graphObject in selecteds)
                         {
-                            if (graphObject.GraphType != GraphType.TextPoint)
+                            if (graphObject.GraphType != GraphType.Label)
                             {
                                 visibleDeleteObject = InheritableBoolean.False;
                                 break;
@@ -121,7 +116,7 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers
         public override void MouseMove(MouseEventArgs e, CPPoint3D point)
         {
             // The menu is ignored while another mouse operation is running.
-            if (GraphView.MouseOp != CPMouse.Nop)
+            if (GraphView.MouseOp != MouseOperation.None)
                 return;
 
             // Any movement between press and release suppresses the menu on this click.
@@ -131,7 +126,7 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers
 
         public override void MouseDown(MouseEventArgs e, CPPoint3D point)
         {
-            if (GraphView.MouseOp != CPMouse.Nop)
+            if (GraphView.MouseOp != MouseOperation.None)
                 return;
 
             //Para que o menu não chame antes do elemento ser criado no MouseUp do PointCreationManager
@@ -149,7 +144,7 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers
 
         public override void MouseUp(MouseEventArgs e, CPPoint3D point)
         {
-            if (GraphView.MouseOp != CPMouse.Nop)
+            if (GraphView.MouseOp != MouseOperation.None)
                 return;
 
             // The menu appears only for a right click without movement that MouseDown allowed.

@@ -5,36 +5,24 @@ using System.Drawing;
 using System.Windows.Forms;
 using Bentley.topoGRAPH.EngineViewer.ObjectCreation;
 using SysaNix;
-using CPConverter;
 using CPEngineControl;
 using TortaTix.BasicObjects;
-using TortaTix.Documents;
 using TortaTix.Point;
-using TortaTix.RunningSurveys;
-using TortaTix.Files;
 using CPGraphic.GraphObject;
 using CPGraphic.GraphObject.CurveH;
 using CPGraphic.GraphObject.CurveV;
 using CPGraphic.Layer;
-using CPGraphic.Styles;
 using CPGraphic.Document;
 using TortaTix;
 using CPGraphic.Style;
-using TortaTix.Roads.Course;
 using TortaTix.Roads.Sections;
-using Bentley.topoGRAPH.EngineViewer.AddParameters;
 using Bentley.topoGRAPH;
 using Bentley.topoGRAPH.CustomCursors;
-using Bentley.topoGRAPH.Manager.CPStakeoutManager;
 using Bentley.topoGRAPH.EngineViewer;
 namespace Bentley.topoGRAPH.EngineViewer.Managers
 {
     public class CPObjectManager : CPGraphManager
     {
-        public delegate void ObjectSelectedEventHandler(CPGraphic.GraphObject.CPGraphObjCollection newlySelected);
-        public delegate void ObjectChangedEventHandler(CPGraphic.GraphObject.CPGraphObject objectChanged);
-        public delegate void ObjectMovedEventHandler(CPGraphic.GraphObject.CPGraphObjCollection objs);
-        public delegate void ObjectRemovedEventHandler(CPGraphic.GraphObject.CPGraphObjCollection objs);
         public event ObjectSelectedEventHandler ObjectSelected;
         public event ObjectChangedEventHandler ObjectChanged;
         public event ObjectMovedEventHandler ObjectMoved;
@@ -152,9 +140,9 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers
                             CPPoint3D realDistance = this.GraphView.CalculateDeltas(worldPt2.X - this.ReferencePoint.X, worldPt2.Y - this.ReferencePoint.Y, true);
                             // In road and coordinate documents only PIs and points are dragged;
                             // any other selection gives VoidObject and shows no preview.
-                            if (this.IsRoadOrCoordinateDoc && this.SelectedObjectType != GraphType.VoidObject)
+                            if (this.IsRoadOrCoordinateDoc && this.SelectedObjectType != GraphType.Invalid)
                             {
-                                if (this.SelectedObjectType == GraphType.HorizontalPI)
+                                if (this.SelectedObjectType == GraphType.PIH)
                                 {
                                     // PI previews are rebuilt on every move: the list is cleared
                                     // and only the guide lines from the cursor to the neighbouring
@@ -177,7 +165,7 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers
                                         this.UpdateTemporaryList(normalGraphPolyline, true);
                                     }
                                 }
-                                else if (this.SelectedObjectType == GraphType.VerticalPI)
+                                else if (this.SelectedObjectType == GraphType.PIV)
                                 {
                                     this.GraphView.CurrentEngine.ClearTemporaryList();
                                     // Vertical PIs live in station/elevation space, so the cursor
@@ -264,8 +252,8 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers
                 // over.
                 showSelected = true;
                 if (graphObject.GraphType == GraphType.Point ||
-                    graphObject.GraphType == GraphType.Text ||
-                    graphObject.GraphType == GraphType.Hatch ||
+                    graphObject.GraphType == GraphType.Label ||
+                    graphObject.GraphType == GraphType.Crosshatch ||
                     graphObject.GraphType == GraphType.Pixel ||
                     graphObject.GraphType == GraphType.RailRoad ||
                     (graphObject.GraphType == GraphType.Polyline && ((CPGraphPolyline)graphObject).PolylineType == PolylineType.SpiralCoordinate)
@@ -302,12 +290,12 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers
                         {
                             // A road or coordinate document whose first selected item is not a PI
                             // or point cannot be dragged; leaving early keeps MouseOp unset.
-                            if (this.SelectedObjectType == GraphType.VoidObject)
+                            if (this.SelectedObjectType == GraphType.Invalid)
                             {
                                 return;
                             }
-                            if (this.SelectedObjectType == GraphType.HorizontalPI ||
-                                this.SelectedObjectType == GraphType.VerticalPI)
+                            if (this.SelectedObjectType == GraphType.PIH ||
+                                this.SelectedObjectType == GraphType.PIV)
                             {
                                 // Only the first PI is taken, even if several are selected, so PIs
                                 // are always dragged one at a time.
@@ -363,16 +351,16 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers
         /// </summary>
         private GraphType GetTypeFromObjects(CPGraphObjCollection objs)
         {
-            GraphType objType = GraphType.VoidObject;
+            GraphType objType = GraphType.Invalid;
             if (objs != null && objs.Count > 0)
             {
                 if (objs[0] is CPGraphPhi)
                 {
-                    objType = GraphType.HorizontalPI;
+                    objType = GraphType.PIH;
                 }
                 else if (objs[0] is CPGraphPiv)
                 {
-                    objType = GraphType.VerticalPI;
+                    objType = GraphType.PIV;
                 }
                 else if (objs[0] is CPGraphPoint)
                 {
@@ -388,7 +376,7 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers
             {
                 if (this.GraphView.SnapManager.SnapPoint != null)
                 {
-                    if (this.GraphView.SnapManager.SnapType != SnapType.Disable)
+                    if (this.GraphView.SnapManager.SnapType != SnapType.None)
                     {
                         // The SnapPoint null test repeats the outer check; the cast to CPPoint2D
                         // assumes every snap point is a 2D point.
@@ -412,9 +400,9 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers
                     this.OriginPoint != null)
                 {
                     this.GraphView.CurrentEngine.ClearTemporaryList();
-                    if (this.IsRoadOrCoordinateDoc && this.SelectedObjectType!=GraphType.VoidObject)
+                    if (this.IsRoadOrCoordinateDoc && this.SelectedObjectType!=GraphType.Invalid)
                     {
-                        if (this.SelectedObjectType == GraphType.HorizontalPI)
+                        if (this.SelectedObjectType == GraphType.PIH)
                         {
                             // The PI is only moved when a handler listens to ObjectChanged; with
                             // no listener the release leaves it untouched.
@@ -428,7 +416,7 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers
                                 pi.NeedReload = true;
                             }
                         }
-                        else if (this.SelectedObjectType == GraphType.VerticalPI)
+                        else if (this.SelectedObjectType == GraphType.PIV)
                         {
                             if (this.ObjectChanged != null)
                             {

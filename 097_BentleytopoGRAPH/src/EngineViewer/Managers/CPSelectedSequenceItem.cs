@@ -12,7 +12,7 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers
         public CPGraphObject GraphicObject { get; private set; }
         public bool Inverted { get; set; }
 
-        public CPSelectedSequenceItem(CPGraphObject graphicObject, bool inverted):base(ObjectType.NotDefined)
+        public CPSelectedSequenceItem(CPGraphObject graphicObject, bool inverted):base(ObjectType.Undefined)
         {
             GraphicObject = graphicObject;
             Inverted = inverted;

@@ -113,7 +113,7 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers
             // before anything else.
             foreach (CPSelectedObject selectedObject in pickedObjects)
             {
-                if (selectedObject.GraphicObject.GraphType == GraphType.Point)
+                if (((CPGraphObject)selectedObject.GraphicObject).GraphType == GraphType.Point)
                 {
                     graphObject = selectedObject.GraphicObject as CPGraphObject;
                     break;
@@ -126,7 +126,7 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers
                 // selection.
                 foreach (CPSelectedObject selectedObject in pickedObjects)
                 {
-                    if (selectedObject.GraphicObject.GraphType != GraphType.Text)
+                    if (((CPGraphObject)selectedObject.GraphicObject).GraphType != GraphType.Label)
                     {
                         graphObject = selectedObject.GraphicObject as CPGraphObject;
                         break;

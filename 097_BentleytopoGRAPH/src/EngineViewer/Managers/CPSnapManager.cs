@@ -21,7 +21,7 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers
         public CPSnapManager(CPGraphView graphView)
             : base(graphView)
         {
-            SnapType = SnapType.NoSnap;
+            SnapType = SnapType.None;
             SnapPoint = new CPPoint3D();
         }
 
@@ -38,7 +38,7 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers
             // Reset so the result is null when no picked object accepts the current snap type.
             SnapPoint = null;
 
-            if (SnapType == SnapType.NoSnap)
+            if (SnapType == SnapType.None)
             {
                 SnapPoint = cursorPosition;
                 return;

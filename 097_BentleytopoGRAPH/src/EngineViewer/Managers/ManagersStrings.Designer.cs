@@ -310,5 +310,107 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers {
                 return ResourceManager.GetString("WantEraseParcel", resourceCulture);
             }
         }
+
+        internal static string AzimuthGeodetic {
+            get {
+                return ResourceManager.GetString("AzimuthGeodetic", resourceCulture);
+            }
+        }
+
+        internal static string Click_inside_a_closed_area {
+            get {
+                return ResourceManager.GetString("Click_inside_a_closed_area", resourceCulture);
+            }
+        }
+
+        internal static string CoordinatesLocal {
+            get {
+                return ResourceManager.GetString("CoordinatesLocal", resourceCulture);
+            }
+        }
+
+        internal static string DistanceLocal {
+            get {
+                return ResourceManager.GetString("DistanceLocal", resourceCulture);
+            }
+        }
+
+        internal static string ErrorFolderCreation {
+            get {
+                return ResourceManager.GetString("ErrorFolderCreation", resourceCulture);
+            }
+        }
+
+        internal static string FlatOdsSavedAt {
+            get {
+                return ResourceManager.GetString("FlatOdsSavedAt", resourceCulture);
+            }
+        }
+
+        internal static string LotNameNotInformed {
+            get {
+                return ResourceManager.GetString("LotNameNotInformed", resourceCulture);
+            }
+        }
+
+        internal static string LotNumberNotInformed {
+            get {
+                return ResourceManager.GetString("LotNumberNotInformed", resourceCulture);
+            }
+        }
+
+        internal static string Please_select_one_Drawing {
+            get {
+                return ResourceManager.GetString("Please_select_one_Drawing", resourceCulture);
+            }
+        }
+
+        internal static string SelectADrawing {
+            get {
+                return ResourceManager.GetString("SelectADrawing", resourceCulture);
+            }
+        }
+
+        internal static string SelectOrientationFrameLocation {
+            get {
+                return ResourceManager.GetString("SelectOrientationFrameLocation", resourceCulture);
+            }
+        }
+
+        internal static string SelectSheetLocation {
+            get {
+                return ResourceManager.GetString("SelectSheetLocation", resourceCulture);
+            }
+        }
+
+        internal static string SelectTableLocation {
+            get {
+                return ResourceManager.GetString("SelectTableLocation", resourceCulture);
+            }
+        }
+
+        internal static string Select_Parcel {
+            get {
+                return ResourceManager.GetString("Select_Parcel", resourceCulture);
+            }
+        }
+
+        internal static string SideNotInformed {
+            get {
+                return ResourceManager.GetString("SideNotInformed", resourceCulture);
+            }
+        }
+
+        internal static string TemplateFileNotFound {
+            get {
+                return ResourceManager.GetString("TemplateFileNotFound", resourceCulture);
+            }
+        }
+
+        internal static string VertexWithoutPoint {
+            get {
+                return ResourceManager.GetString("VertexWithoutPoint", resourceCulture);
+            }
+        }
     }
 }

@@ -4,20 +4,12 @@ using System.Drawing;
 using SysaNix;
 using TortaTix.Point;
 using CPGraphic.Style;
-using TortaTix.Polygon;
 using CPGraphic.GraphObject;
 using Bentley.topoGRAPH.EngineViewer;
-using CPDataManagerAccess;
-using Bentley.topoGRAPH.StatusBar;
-using Bentley.topoGRAPH.UserPreferences;
-using Bentley.topoGRAPH.UndoRedo;
 using Bentley.topoGRAPH.EngineViewer.Managers;
-using Bentley.topoGRAPH.EngineViewer.Dialogs;
 using Bentley.topoGRAPH.EngineViewer.ObjectCreation;
 using Bentley.topoGRAPH.Dialogs.DlgBasic;
 using Bentley.topoGRAPH.EngineViewer.ObjectCreation.Dialogs;
-using Bentley.topoGRAPH.EngineViewer.SelectionQuery;
-using CPEngineControl.GraphDoc;
 using CPEngineControl.Drawable;
 
 namespace Bentley.topoGRAPH.EngineViewer.ObjectCreation
@@ -174,7 +166,7 @@ namespace Bentley.topoGRAPH.EngineViewer.ObjectCreation
             {
                 switch (drawable.DrawableType)
                 {
-                    case DrawableType.PIPoint:
+                    case DrawableType.Point:
                         CPDrawablePoint dp = (CPDrawablePoint)drawable;
                         CPPoint3D pt = new CPPoint3D(dp.X, dp.Y, dp.Z);
                         GraphView.CurrentEngine.AddPointTemporaryList(pt);
@@ -209,7 +201,7 @@ namespace Bentley.topoGRAPH.EngineViewer.ObjectCreation
             if (dZ == Double.PositiveInfinity)
                 dZ = 0.0;
 
-            if (GraphView.GraphDoc.Settings.AxisNotation == AxisNotation.Standard)
+            if (GraphView.GraphDoc.Settings.AxisNotation == AxisNotation.NEC)
             {
                 dlg = new DlgInsertThreeValues(Title,
                                                ObjectCreationStrings.String28,
@@ -247,7 +239,7 @@ namespace Bentley.topoGRAPH.EngineViewer.ObjectCreation
 		{
 			DlgInsertTwoValues dlg = null;
 
-			if (GraphView.GraphDoc.Settings.AxisNotation == AxisNotation.Standard)
+			if (GraphView.GraphDoc.Settings.AxisNotation == AxisNotation.NEC)
 			{
 				dlg = new DlgInsertTwoValues(ObjectCreationStrings.String32,
 											   ObjectCreationStrings.String28,
@@ -286,7 +278,7 @@ namespace Bentley.topoGRAPH.EngineViewer.ObjectCreation
 
 				// This notation test must match the one in CreatePoint3DDialog. If the two differ,
 				// X and Y get swapped silently.
-				if (GraphView.GraphDoc.Settings.AxisNotation == AxisNotation.Standard)
+				if (GraphView.GraphDoc.Settings.AxisNotation == AxisNotation.NEC)
 				{
                     ptOrigin.Y = dlgDefPt.Value1;
 					ptOrigin.X = dlgDefPt.Value2;
@@ -303,7 +295,7 @@ namespace Bentley.topoGRAPH.EngineViewer.ObjectCreation
             {
                 DlgInsertPoint dlgInsertPt = (DlgInsertPoint)dlg;
 
-                if (GraphView.GraphDoc.Settings.AxisNotation == AxisNotation.Standard)
+                if (GraphView.GraphDoc.Settings.AxisNotation == AxisNotation.NEC)
                 {
                     ptOrigin.Y = dlgInsertPt.Value1;
                     ptOrigin.X = dlgInsertPt.Value2;
@@ -327,7 +319,7 @@ namespace Bentley.topoGRAPH.EngineViewer.ObjectCreation
 		{
 			CPPoint3D ptOrigin = new CPPoint3D();
 
-			if (GraphView.GraphDoc.Settings.AxisNotation == AxisNotation.Standard)
+			if (GraphView.GraphDoc.Settings.AxisNotation == AxisNotation.NEC)
 			{
 				ptOrigin.X = dlg.Value2;
 				ptOrigin.Y = dlg.Value1;

@@ -67,14 +67,14 @@ namespace Bentley.topoGRAPH.PropertyGrid.UndoRedo
             {
                 // Undo passes ActionType.RedoAction, and UpdateProperty reads RedoAction as
                 // "restore the previous value"; the two must be changed together.
-                OnBeforeUndoRedoEvent(this.PropertyGrid, undoAction, ActionType.RedoAction);
+                OnBeforeUndoRedoEvent(this.PropertyGrid, undoAction, ActionType.Redo);
             }
 
             //switch on opcode
             switch (undoAction.OpeCode)
             {
                 case PropertyGridUndoOpCode.OpCodePropertyModified:
-                    UpdateProperty(undoAction, ActionType.RedoAction);
+                    UpdateProperty(undoAction, ActionType.Redo);
                     break;
                 default:
                     // Only property modifications can be replayed; any other opcode throws after
@@ -85,7 +85,7 @@ namespace Bentley.topoGRAPH.PropertyGrid.UndoRedo
             //After undo event
             if (this.OnAfterUndoRedoEvent != null)
             {
-                OnAfterUndoRedoEvent(this.PropertyGrid, undoAction, ActionType.RedoAction);
+                OnAfterUndoRedoEvent(this.PropertyGrid, undoAction, ActionType.Redo);
             }
         }
 
@@ -104,14 +104,14 @@ namespace Bentley.topoGRAPH.PropertyGrid.UndoRedo
             {
                 // Redo passes ActionType.UndoAction, which makes UpdateProperty apply the current
                 // value again.
-                OnBeforeUndoRedoEvent(this.PropertyGrid, undoAction, ActionType.UndoAction);
+                OnBeforeUndoRedoEvent(this.PropertyGrid, undoAction, ActionType.Undo);
             }
 
             //switch on opcode
             switch (undoAction.OpeCode)
             {
                 case PropertyGridUndoOpCode.OpCodePropertyModified:
-                    UpdateProperty(undoAction, ActionType.UndoAction);
+                    UpdateProperty(undoAction, ActionType.Undo);
                     break;
                 default:
                     throw new System.InvalidOperationException("Unknown redo operation: " + undoAction.OpeCode);
@@ -120,7 +120,7 @@ namespace Bentley.topoGRAPH.PropertyGrid.UndoRedo
             // After redo event
             if (this.OnAfterUndoRedoEvent != null)
             {
-                OnAfterUndoRedoEvent(this.PropertyGrid, undoAction, ActionType.UndoAction);
+                OnAfterUndoRedoEvent(this.PropertyGrid, undoAction, ActionType.Undo);
             }
         }
 
@@ -131,7 +131,7 @@ namespace Bentley.topoGRAPH.PropertyGrid.UndoRedo
         private void UpdateProperty(CPUndoPropertyGrid action, ActionType actionType)
         {
             object value = null;
-            if (actionType == ActionType.RedoAction)
+            if (actionType == ActionType.Redo)
             {
                 value = action.PreviousValue;
             }

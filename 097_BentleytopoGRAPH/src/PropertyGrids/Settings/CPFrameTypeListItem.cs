@@ -64,7 +64,7 @@ namespace Bentley.topoGRAPH.PropertyGrids.Settings
                 case VerticalFrameType.SuperElevation:
                     return PGSettingsStrings.FrameSuperElevation;
 
-                case VerticalFrameType.Km:
+                case VerticalFrameType.Kilometers:
                     return PGSettingsStrings.FrameKm;
 
                 case VerticalFrameType.DeltaH:

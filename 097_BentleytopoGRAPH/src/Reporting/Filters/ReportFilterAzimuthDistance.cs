@@ -4,13 +4,11 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Linq;
 using Bentley.topoGRAPH.Reporting.Reports;
-using Bentley.topoGRAPH.ReportingStrings.Filters;
 using CPGraphic.Document;
 using Janus.Windows.EditControls;
 using SysaNix;
 using TortaTix.Surveying.AzimuthDistance;
 using TortaTix.General;
-using CPGraphic.Symbols.Geometric;
 
 namespace Bentley.topoGRAPH.Reporting.Filters
 {

@@ -1,4 +1,3 @@
-using Bentley.topoGRAPH.ReportingStrings.Filters;
 namespace Bentley.topoGRAPH.Reporting.Filters
 {
     partial class ReportFilterBaseFromTo

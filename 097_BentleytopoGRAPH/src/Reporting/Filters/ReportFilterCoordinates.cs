@@ -6,8 +6,6 @@ using System.Windows.Forms;
 
 using SysaNix;
 using TortaTix.Surveying.Coordinates;
-using TortaTix.Graphic;
-using CPConverter;
 using Bentley.Geometry;
 using Janus.Windows.EditControls;
 

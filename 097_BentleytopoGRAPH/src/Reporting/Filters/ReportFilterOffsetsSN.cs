@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Bentley.topoGRAPH.Resources;
-using TortaTix.Granularity;
 
 namespace Bentley.topoGRAPH.Reporting.Filters
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using Bentley.topoGRAPH.Resources;
 
 using SysaNix;
-using TortaTix.Granularity;
 using TortaTix.Roads.HorizontalAlignment;
 using CPGraphic.Document;
 

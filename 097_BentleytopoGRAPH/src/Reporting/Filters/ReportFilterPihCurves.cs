@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Bentley.topoGRAPH.Resources;
 using SysaNix;
-using TortaTix.Granularity;
 using TortaTix.Roads.HorizontalAlignment;
 using CPGraphic.Document;
 

@@ -1,4 +1,3 @@
-using Bentley.topoGRAPH.Utility;
 using SysaNix;
 using TortaTix.Roads.VerticalAlignment;
 using System;

@@ -1,4 +1,3 @@
-using Bentley.topoGRAPH.Utility;
 using SysaNix;
 using TortaTix.Roads.VerticalAlignment;
 using System;
@@ -70,7 +69,7 @@ namespace Bentley.topoGRAPH.Reporting.Filters
             {
                 obj = vAlignment.LeftOrSinglePivs;
 
-                CPVCurveCollection vCurveLeft = vAlignment.LeftOrSingleCurves;
+                CPCurveVCollection vCurveLeft = vAlignment.LeftOrSingleCurves;
             }
             else
             {
@@ -78,13 +77,13 @@ namespace Bentley.topoGRAPH.Reporting.Filters
                 {
                     obj = vAlignment.RightPivs;
 
-                    CPVCurveCollection vCurveRight = vAlignment.RightCurves;
+                    CPCurveVCollection vCurveRight = vAlignment.RightCurves;
                 }
                 else
                 {
                     obj = vAlignment.LeftOrSinglePivs;
 
-                    CPVCurveCollection vCurveLeft = vAlignment.LeftOrSingleCurves;
+                    CPCurveVCollection vCurveLeft = vAlignment.LeftOrSingleCurves;
                 }
             }
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
-using Bentley.topoGRAPH.Utility;
 
 namespace Bentley.topoGRAPH.Reporting.Filters
 {

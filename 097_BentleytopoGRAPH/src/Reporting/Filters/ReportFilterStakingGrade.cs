@@ -136,8 +136,8 @@ namespace Bentley.topoGRAPH.Reporting.Filters
         {
             // Interval is passed to the parser so the typed stake text becomes the same
             // progressive values that the stakes hold.
-            double from = (CPStakeFormatter.Parse(cboFrom2.Text, StakingNotation.ProgressivePlus, this.Interval));
-            double to = (CPStakeFormatter.Parse(cboTo2.Text, StakingNotation.ProgressivePlus, this.Interval));
+            double from = (CPStakeFormatter.Parse(cboFrom2.Text, StakingNotation.Km3, this.Interval));
+            double to = (CPStakeFormatter.Parse(cboTo2.Text, StakingNotation.Km3, this.Interval));
 
             // Drops leading stakes until the first one equals From. With progressives 0,20,40,60
             // and From=20, this leaves 20,40,60.

@@ -2,9 +2,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using Bentley.topoGRAPH.IO;
-using TG.MicroStation.Forms;
-using TG.MicroStation.Utils;
 
 namespace Bentley.topoGRAPH.Reporting.Filters
 {

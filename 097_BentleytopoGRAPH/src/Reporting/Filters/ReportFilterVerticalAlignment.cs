@@ -4,9 +4,9 @@ using System.ComponentModel;
 using System.Drawing.Design;
 using System.Linq;
 using System.Windows.Forms;
-using Bentley.topoGRAPH.SysaNix;
-using Bentley.topoGRAPH.CPEngineControl;
-using Bentley.topoGRAPH.TortaTix.Roads.VerticalAlignment;
+using SysaNix;
+using CPEngineControl;
+using TortaTix.Roads.VerticalAlignment;
 
 namespace Bentley.topoGRAPH.Reporting.Filters
 {
@@ -87,7 +87,7 @@ namespace Bentley.topoGRAPH.Reporting.Filters
 
         protected override void ChangeFilter()
         {
-            bool isDefault = int.Parse(cboChoice.SelectedValue.ToString()) == (int)ReportFilterBase.eTypeFilter.Default;
+            bool isDefault = int.Parse(cboChoice.SelectedValue.ToString()) == (int)ProgressFilter.eTypeFilter.Default;
 
             cboFrom2.Visible = !isDefault;
             cboTo2.Visible = !isDefault;
@@ -105,7 +105,7 @@ namespace Bentley.topoGRAPH.Reporting.Filters
 
             // Fails whenever the default option is selected, so the range is checked only when a
             // non-default option is chosen.
-            return int.Parse(cboChoice.SelectedValue.ToString()) != (int)ReportFilterBase.eTypeFilter.Default && ValidateByStake();
+            return int.Parse(cboChoice.SelectedValue.ToString()) != (int)ProgressFilter.eTypeFilter.Default && ValidateByStake();
         }
 
 
@@ -153,13 +153,13 @@ namespace Bentley.topoGRAPH.Reporting.Filters
         {
             //Initial Cut
             while (Math.Round(phis[0].StartStation, 3) !=
-                   CPStakeFormatter.Parse(cboFrom2.Text, StakingNotation.Notation1, Interval))
+                   CPStakeFormatter.Parse(cboFrom2.Text, StakingNotation.Stake, Interval))
                 phis.RemoveAt(0);
 
             //Final Cut
             int count = 0;
             while (Math.Round(phis[count].StartStation, 3) !=
-                   CPStakeFormatter.Parse(cboTo2.Text, StakingNotation.Notation1, Interval))
+                   CPStakeFormatter.Parse(cboTo2.Text, StakingNotation.Stake, Interval))
                 count++;
 
             // Step past the To curve so that it is kept and only the curves after it are removed.

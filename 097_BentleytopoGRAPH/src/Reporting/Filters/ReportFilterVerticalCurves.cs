@@ -4,10 +4,9 @@ using System.ComponentModel;
 using System.Drawing.Design;
 using System.Linq;
 using System.Windows.Forms;
-using Bentley.topoGRAPH.SysaNix;
-using Bentley.topoGRAPH.CPEngineControl;
-using Bentley.topoGRAPH.TortaTix.Roads.VerticalAlignment;
-using Bentley.topoGRAPH.CPResources;
+using SysaNix;
+using CPEngineControl;
+using TortaTix.Roads.VerticalAlignment;
 
 namespace Bentley.topoGRAPH.Reporting.Filters
 {

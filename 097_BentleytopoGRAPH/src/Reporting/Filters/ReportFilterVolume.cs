@@ -4,9 +4,9 @@ using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using Bentley.topoGRAPH.SysaNix;
-using Bentley.topoGRAPH.CPEngineControl;
-using Bentley.topoGRAPH.CPGraphic.Document;
+using SysaNix;
+using CPEngineControl;
+using CPGraphic.Document;
 
 namespace Bentley.topoGRAPH.Reporting.Filters
 {

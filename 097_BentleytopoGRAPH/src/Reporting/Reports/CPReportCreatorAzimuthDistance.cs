@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using System.Data;
-using Bentley.topoGRAPH.SysaNix;
-using Bentley.topoGRAPH.TortaTix.Surveying.AzimuthDistance;
-using Bentley.topoGRAPH.CPGraphic.Document;
+using SysaNix;
+using TortaTix.Surveying.AzimuthDistance;
+using CPGraphic.Document;
 using Bentley.topoGRAPH.Dialogs.Coordinates;
 using Telerik.Reporting.Drawing;
 
@@ -180,9 +180,9 @@ namespace Bentley.topoGRAPH.Reporting.Reports
                         {
                             values[0] = ad.Point;
                             values[1] = ad.CoordX == null ? "" :
-                                ad.CoordX.Value.FormatValue(topoGraphicDoc.CurrentProjectDoc.Settings.CoordinatePrecision);
+                                CPFormatter.FormatValue(ad.CoordX.Value, topoGraphicDoc.CurrentProjectDoc.Settings.CoordinatePrecision);
                             values[2] = ad.CoordY == null ? "" :
-                                ad.CoordY.Value.FormatValue(topoGraphicDoc.CurrentProjectDoc.Settings.CoordinatePrecision);
+                                CPFormatter.FormatValue(ad.CoordY.Value, topoGraphicDoc.CurrentProjectDoc.Settings.CoordinatePrecision);
 
                             // Missing values are stored as PositiveInfinity rather than empty, so
                             // these hidden columns never hold null for a point row.
@@ -205,7 +205,7 @@ namespace Bentley.topoGRAPH.Reporting.Reports
 
                             //If Distance has value, send to report
                             if (ad.Distance != null)
-                                values[4] = ad.Distance.Value.FormatValue(topoGraphicDoc.CurrentProjectDoc.Settings.LinearPrecision);
+                                values[4] = CPFormatter.FormatValue(ad.Distance.Value, topoGraphicDoc.CurrentProjectDoc.Settings.LinearPrecision);
                         }
 
                         table.Rows.Add(values);
@@ -269,12 +269,12 @@ namespace Bentley.topoGRAPH.Reporting.Reports
             // left empty.
             if (area != double.PositiveInfinity)
             {
-                stringArea = area.FormatValue(topoGraphicDoc.CurrentProjectDoc.Settings.AreaPrecision);
+                stringArea = CPFormatter.FormatValue(area, topoGraphicDoc.CurrentProjectDoc.Settings.AreaPrecision);
                 stringArea += " " + areaMeasurementCaption;
             }
             if (perimeter != double.PositiveInfinity)
             {
-                stringPerimeter = perimeter.FormatValue(topoGraphicDoc.CurrentProjectDoc.Settings.LinearPrecision);
+                stringPerimeter = CPFormatter.FormatValue(perimeter, topoGraphicDoc.CurrentProjectDoc.Settings.LinearPrecision);
                 stringPerimeter += " " + perimeterMeasurementCaption;
             }
 

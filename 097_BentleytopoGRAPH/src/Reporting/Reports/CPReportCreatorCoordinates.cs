@@ -7,10 +7,8 @@ using CPGraphic.Document;
 using Telerik.Reporting;
 using Telerik.Reporting.Drawing;
 using System.Data;
-using Bentley.topoGRAPH.Dialogs.Configurations;
 using Bentley.topoGRAPH.Dialogs.Surveying;
 using Bentley.topoGRAPH.Dialogs.Coordinates;
-using TortaTix.Misc;
 using Janus.Windows.GridEX;
 
 namespace Bentley.topoGRAPH.Reporting.Reports
@@ -192,7 +190,7 @@ namespace Bentley.topoGRAPH.Reporting.Reports
                 // A null central meridian prints as empty. The East/West tag is trimmed and, when
                 // it is not empty, gets a "- " prefix so it reads after the angle, for example "45
                 // - W".
-                outCentralMeridian = Georreference.CentralMeridian != null ? Georreference.CentralMeridian.ToString(0, AngularUnit.Degrees) : string.Empty;
+                outCentralMeridian = Georreference.CentralMeridian != null ? Georreference.CentralMeridian.ToString(0, AngularUnit.Degree) : string.Empty;
                 hemisphere = EWHemisphereTag.ewHemisphere[(int)Georreference.EWHemisphere].Trim();
                 outHemisphere = !string.IsNullOrEmpty(hemisphere) ? "- " + hemisphere : hemisphere;
             }

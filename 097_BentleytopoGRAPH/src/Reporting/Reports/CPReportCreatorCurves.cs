@@ -5,7 +5,6 @@ using System.Linq;
 using System.Resources;
 using SysaNix;
 using TortaTix;
-using TortaTix.Misc;
 using TortaTix.Point;
 using TortaTix.Roads.HorizontalAlignment;
 using CPGraphic.Document;
@@ -101,7 +100,7 @@ namespace Bentley.topoGRAPH.Reporting.Reports
 
             // For a tangent, the distance is the straight chord between the two start points, not
             // a curve length.
-            if (end.CurveType == CurveHType.Tangent || end.CurveType == CurveHType.Final)
+            if (end.CurveType == CurveHType.Tangent || end.CurveType == CurveHType.EndPoint)
             {
                 reportDetails.ReportColumns[4].CaptionValue = PGCurveHStrings.Azimuth;
                 reportDetails.ReportColumns[5].CaptionValue = CPReportCreatorStrings.Distance;
@@ -111,7 +110,7 @@ namespace Bentley.topoGRAPH.Reporting.Reports
                 string outDist = dist.ToString(GetLinearFormat());
                 AddRowCenter(dt, string.Empty, string.Empty, string.Empty, end.IncomingAzimuth.ToString(), outDist);
             }
-            else if (end.CurveType == CurveHType.SpiralEntrance|| end.CurveType == CurveHType.SpiralExit || end.CurveType == CurveHType.SpiralIntermediate)
+            else if (end.CurveType == CurveHType.IncomingSpiral|| end.CurveType == CurveHType.OutgoingSpiral || end.CurveType == CurveHType.MiddleSpiral)
             {
                 reportDetails.ReportColumns[4].CaptionValue = PGCurveHStrings.Parameter;
                 reportDetails.ReportColumns[5].CaptionValue = PGCurveHStrings.Length;
@@ -224,7 +223,7 @@ namespace Bentley.topoGRAPH.Reporting.Reports
             {
                 // Intermediate spirals use their own map and a single row. Entrance and exit
                 // spirals use four rows.
-                if (cPCurveHSpiral.CurveType== CurveHType.SpiralIntermediate)
+                if (cPCurveHSpiral.CurveType== CurveHType.MiddleSpiral)
                 {
                     numberRows = 1;
                     mapName = "CPCurveHSpiralMiddleSpiral";
@@ -295,19 +294,19 @@ namespace Bentley.topoGRAPH.Reporting.Reports
 
             switch (type)
             {
-                case CurveHType.Arc:
+                case CurveHType.Circular:
                     functionMode = string.Format("{0}{1}", regName.PadRight(20, ' '), CPReportCreatorStrings.SimpleCircular);
                     break;
-                case CurveHType.Final:
+                case CurveHType.EndPoint:
                     functionMode = string.Format("{0}{1}", regName.PadRight(20, ' '), CPReportCreatorStrings.EndPoint);
                     break;
-                case CurveHType.SpiralEntrance:
+                case CurveHType.IncomingSpiral:
                     functionMode = string.Format("{0}{1}", regName.PadRight(20, ' '), CPReportCreatorStrings.IncomingSpiral);
                     break;
-                case CurveHType.SpiralExit:
+                case CurveHType.OutgoingSpiral:
                     functionMode = string.Format("{0}{1}", regName.PadRight(20, ' '), CPReportCreatorStrings.OutgoingSpiral);
                     break;
-                case CurveHType.SpiralIntermediate:
+                case CurveHType.MiddleSpiral:
                     functionMode = string.Format("{0}{1}", regName.PadRight(20, ' '), CPReportCreatorStrings.IntermediateSpiral);
                     break;
                 case CurveHType.Tangent:

@@ -4,10 +4,8 @@ using System.Data;
 using System.Linq;
 using System.Text;
 using Bentley.Interop.MicroStationDGN;
-using Bentley.topoGRAPH.Interfaces;
 using SysaNix;
 using TortaTix;
-using TortaTix.Interfaces;
 using TortaTix.Point;
 using TortaTix.Roads.Sections;
 using TortaTix.Roads.Sections.Template;
@@ -15,10 +13,8 @@ using Bentley.topoGRAPH.Reporting.Reports;
 using Bentley.topoGRAPH.Dialogs;
 using Telerik.Reporting;
 using Telerik.Reporting.Drawing;
-using Bentley.topoGRAPH.Support.TopoGRAPH;
 using TortaTix.Roads.HorizontalAlignment;
 using TortaTix.Roads.VerticalAlignment;
-using Bentley.topoGRAPH.Globalization.Applications;
 
 
 namespace Bentley.topoGRAPH.Reporting.Reports
@@ -147,7 +143,7 @@ namespace Bentley.topoGRAPH.Reporting.Reports
         {
             CPReportColumnCollection columns = reportDetails.ReportColumns;
             // This result is discarded; AddSpecialBoxesStakeInfo fetches the grade again itself.
-            cpStake.GetGrade(vAlignmet.Guid, CarriagewaySide.main);
+            cpStake.GetGrade(vAlignmet.Guid, CarriagewaySide.None);
 
             foreach (CPReportColumn col in columns)
             {
@@ -179,7 +175,7 @@ namespace Bentley.topoGRAPH.Reporting.Reports
             string projElevation = "";
             // Elevations and cut/fill stay empty unless both terrain and design elevation are
             // present and not positive infinity.
-            double? projElevationDouble = cpStake.GetGrade(vAlignmet.Guid, CarriagewaySide.main);
+            double? projElevationDouble = cpStake.GetGrade(vAlignmet.Guid, CarriagewaySide.None);
 
             string stakeNumber = double.IsNaN(cpStake.Progressive.Value) ? string.Empty : CPStakeFormatter.ToString(cpStake.Progressive.Value, notation, interval);
             double? terElevationDouble = cpStake.Z;
@@ -472,7 +468,7 @@ namespace Bentley.topoGRAPH.Reporting.Reports
 
         /// <summary>
         /// Sorts profile points into left and right lists by template code; points with the
-        /// features code, or with a code matched by none of the branches, are left out.
+        /// None code, or with a code matched by none of the branches, are left out.
         /// </summary>
         private void GetPlatFormDatas(CPStake cpStake, ref List<CPPlatformdata> leftDatas, ref List<CPPlatformdata> rightDatas)
         {
@@ -480,7 +476,7 @@ namespace Bentley.topoGRAPH.Reporting.Reports
 
             foreach (CPSectionProfilePoint profPoint in prof.Points)
             {
-                if (profPoint.Code != TemplateCode.features)
+                if (profPoint.Code != TemplateCode.None)
                 {
                     CPPlatformdata leftData = new CPPlatformdata();
                     CPPlatformdata rightData = new CPPlatformdata();
@@ -521,7 +517,7 @@ namespace Bentley.topoGRAPH.Reporting.Reports
                     {
                         AddData(rightData, profPoint);
                     }
-                    else if (profPoint.Code == TemplateCode.ExtensionPoint)
+                    else if (profPoint.Code == TemplateCode.Point)
                     {
                         // Extension points are always put on the left side.
                         AddData(leftData, profPoint);
@@ -547,11 +543,11 @@ namespace Bentley.topoGRAPH.Reporting.Reports
                         AddData(rightData, profPoint);
                     }
                     // An entry is added only if AddData ran for it; untouched entries keep the
-                    // default code, which is assumed here to be the features code.
-                    if (leftData.code != TemplateCode.features)
+                    // default code, which is None.
+                    if (leftData.code != TemplateCode.None)
                         leftDatas.Add(leftData);
 
-                    if (rightData.code != TemplateCode.features)
+                    if (rightData.code != TemplateCode.None)
                         rightDatas.Add(rightData);
                 }
             }

@@ -7,12 +7,9 @@ namespace Bentley.topoGRAPH.Reporting.Reports
     using System.Collections.Generic;
 
     using Bentley.Interop.MicroStationDGN;
-    using Bentley.topoGRAPH.Utilities;
-    using Bentley.topoGRAPH.Globalization.Applications;
 
     using SysaNix;
     using TortaTix;
-    using TortaTix.Interfaces;
     using TortaTix.Roads.HorizontalAlignment;
     using TortaTix.Roads.VerticalAlignment;
     using TortaTix.Roads.Sections.Template;
@@ -94,12 +91,12 @@ namespace Bentley.topoGRAPH.Reporting.Reports
             {
                 repDetail.ReportColumns.Add(new CPReportColumn("Left_Elevation", CPReportCreatorStrings.LeftElevation, elevationCellStyle));
                 repDetail.ReportColumns.Add(new CPReportColumn("Right_Elevation", CPReportCreatorStrings.RightElevation, elevationCellStyle));
-                this.stakes = this.vAlignmet.Stakeout.GetStakesVerticalAlignment(this.vAlignmet.Guid, CarriagewaySide.sub01);
+                this.stakes = this.vAlignmet.Stakeout.GetStakesVerticalAlignment(this.vAlignmet.Guid, CarriagewaySide.Right);
             }
             else
             {
                 repDetail.ReportColumns.Add(new CPReportColumn("Left_Elevation", CPReportCreatorStrings.Elevation, elevationCellStyle));
-                this.stakes = this.vAlignmet.Stakeout.GetStakesVerticalAlignment(this.vAlignmet.Guid, CarriagewaySide.main);
+                this.stakes = this.vAlignmet.Stakeout.GetStakesVerticalAlignment(this.vAlignmet.Guid, CarriagewaySide.Left);
             }
 
             repDetail.ReportColumns.Add(new CPReportColumn("Section", CPReportCreatorStrings.SectionTemplate));
@@ -152,12 +149,12 @@ namespace Bentley.topoGRAPH.Reporting.Reports
             dataRow["Progressive"] = double.IsNaN(cpStake.Progressive.Value) ? string.Empty : cpStake.Progressive.Value.ToString(this.GetLinearFormat());
 
             // Left/Main
-            double? leftElevation = cpStake.GetGrade(this.vAlignmet.Guid, CarriagewaySide.main);
+            double? leftElevation = cpStake.GetGrade(this.vAlignmet.Guid, CarriagewaySide.Left);
             // Grade values are formatted with the linear format, not the elevation format.
             dataRow["Left_Elevation"] = leftElevation.HasValue ? leftElevation.Value.ToString(GetLinearFormat()) : string.Empty;
             if (this.vAlignmet.Stakeout.HAlignment.DualCarriageway)
             {
-                double? rightElevation = cpStake.GetGrade(this.vAlignmet.Guid, CarriagewaySide.sub01);
+                double? rightElevation = cpStake.GetGrade(this.vAlignmet.Guid, CarriagewaySide.Right);
                 dataRow["Right_Elevation"] = rightElevation.HasValue ? rightElevation.Value.ToString(GetLinearFormat()) : string.Empty;
             }
             

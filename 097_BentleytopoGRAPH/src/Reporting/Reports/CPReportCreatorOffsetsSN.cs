@@ -42,7 +42,7 @@ namespace Bentley.topoGRAPH.Reporting.Reports
             // instead of an empty list.
             foreach (CPSectionProfileInfo info in this.sections.InfoCollection.Infos)
             {
-                if (info.Type == ProfileType.Left)
+                if (info.Type == ProfileType.Project)
                 {
                     this.currentProfileInfo = info;
                     break;
@@ -86,7 +86,7 @@ namespace Bentley.topoGRAPH.Reporting.Reports
             // rule with the right report type.
             if (!vAlignmet.Stakeout.HAlignment.DualCarriageway || vAlignmet.Stakeout.HAlignment.DualCarriageway && ReportType == CPReportType.LeftCWOffSetsSN)
             {
-                if (settings.AxisNotation == AxisNotation.NorthEast)
+                if (settings.AxisNotation == AxisNotation.NEC)
                 {
                     //Northing
                     this.reportDetail.ReportColumns.Add(new CPReportColumn("LeftNorthing", CPReportCreatorStrings.Northing, style, size));
@@ -102,7 +102,7 @@ namespace Bentley.topoGRAPH.Reporting.Reports
 
             // Centerline columns are always present. With NorthEast notation Northing comes before
             // Easting; otherwise X comes before Y.
-            if (settings.AxisNotation == AxisNotation.NorthEast)
+            if (settings.AxisNotation == AxisNotation.NEC)
             {
                 //Northing
                 this.reportDetail.ReportColumns.Add(new CPReportColumn("AxisNorthing", CPReportCreatorStrings.Northing, style, size));
@@ -117,7 +117,7 @@ namespace Bentley.topoGRAPH.Reporting.Reports
 
             if (!vAlignmet.Stakeout.HAlignment.DualCarriageway || vAlignmet.Stakeout.HAlignment.DualCarriageway && ReportType == CPReportType.RightCWOffSetsSN)
             {
-                if (settings.AxisNotation == AxisNotation.NorthEast)
+                if (settings.AxisNotation == AxisNotation.NEC)
                 {
                     //Northing
                     this.reportDetail.ReportColumns.Add(new CPReportColumn("RightNorthing", CPReportCreatorStrings.Northing, style, size));
@@ -181,7 +181,7 @@ namespace Bentley.topoGRAPH.Reporting.Reports
             {
 
                 //Northing or X
-                if (settings.AxisNotation == AxisNotation.NorthEast)
+                if (settings.AxisNotation == AxisNotation.NEC)
                 {
                     // Positive infinity marks a missing coordinate and leaves the cell empty.
                     row["LeftNorthing"] = offsetPoints[0].Y != double.PositiveInfinity ? offsetPoints[0].Y.ToString(this.GetCoordinateFormat()) : string.Empty;
@@ -196,7 +196,7 @@ namespace Bentley.topoGRAPH.Reporting.Reports
 
             }
 
-            if (settings.AxisNotation == AxisNotation.NorthEast)
+            if (settings.AxisNotation == AxisNotation.NEC)
             {
                 //Northing or X
                 row["AxisNorthing"] = cpStake.Y.HasValue == false || double.IsInfinity(cpStake.Y.Value) ? string.Empty : cpStake.Y.Value.ToString(this.GetCoordinateFormat());
@@ -212,7 +212,7 @@ namespace Bentley.topoGRAPH.Reporting.Reports
             if (!vAlignmet.Stakeout.HAlignment.DualCarriageway || vAlignmet.Stakeout.HAlignment.DualCarriageway && ReportType == CPReportType.RightCWOffSetsSN)
             {
                 //Northing or X
-                if (settings.AxisNotation == AxisNotation.NorthEast)
+                if (settings.AxisNotation == AxisNotation.NEC)
                 {
                     row["RightNorthing"] = offsetPoints[1].Y != double.PositiveInfinity ? offsetPoints[1].Y.ToString(this.GetCoordinateFormat()) : string.Empty;
                     //Easting or Y
@@ -277,7 +277,7 @@ namespace Bentley.topoGRAPH.Reporting.Reports
             // header rows line up.
             foreach (CPReportColumn col in cols)
             {
-                if (settings.AxisNotation == AxisNotation.NorthEast)
+                if (settings.AxisNotation == AxisNotation.NEC)
                 {
                     if (col.PropertyValue == "LeftNorthing")
                     {
@@ -348,7 +348,7 @@ namespace Bentley.topoGRAPH.Reporting.Reports
             Telerik.Reporting.Drawing.SizeU extend = new Telerik.Reporting.Drawing.SizeU();
             // With Projection notation the paired column is the Y column; for any other value the
             // Easting names are used, so a missing column throws on lookup.
-            if (settings.AxisNotation == AxisNotation.Projection)
+            if (settings.AxisNotation == AxisNotation.NEC)
             {
                 if (pos == "Left") { extend.Width = this.reportDetail.ReportColumns["LeftY"].Caption.Size.Width; }
                 else if (pos == "Right") { extend.Width = this.reportDetail.ReportColumns["RightY"].Caption.Size.Width; }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Resources;
-using Bentley.MicroStation.Collections;
 using CPGraphic.Document;
 using Bentley.topoGRAPH.Dialogs.Roads;
 using Bentley.topoGRAPH.Dialogs.Surveying;

@@ -4,12 +4,10 @@ using System.Linq;
 using Bentley.topoGRAPH.Dialogs.Roads;
 using TortaTix.Point;
 using CPGraphic.Document;
-using CPGraphic.Settings.Roads;
 using TortaTix.General;
 using TortaTix.Roads.HorizontalAlignment;
 using TortaTix;
 using Telerik.Reporting.Drawing;
-using Bentley.topoGRAPH.Reporting.Reports.Roads.Horizontal;
 
 namespace Bentley.topoGRAPH.Reporting.Reports
 {
@@ -243,7 +241,7 @@ namespace Bentley.topoGRAPH.Reporting.Reports
 
             try
             {
-                if (cPCurveHSpiral.CurveType == CurveHType.CPMiddleSpiralCurveH)
+                if (cPCurveHSpiral.CurveType == CurveHType.MiddleSpiral)
                 {
                     propertySizeSpiral = 1;
                     mapBase = "CPCurveHSpiralMiddleSpiral";
@@ -257,7 +255,7 @@ namespace Bentley.topoGRAPH.Reporting.Reports
                     // tell apart.
                     if (cPCurveHSpiral.Pih.CountSpiralCurves() > 1)
                     {
-                        reportSpiral.HeaderGroupText = cPCurveHSpiral.CurveType == CurveHType.CPConvergingSpiralCurveH ? CPReportCreatorStrings.OutgoingSpiral : CPReportCreatorStrings.IncomingSpiral;
+                        reportSpiral.HeaderGroupText = cPCurveHSpiral.CurveType == CurveHType.OutgoingSpiral ? CPReportCreatorStrings.OutgoingSpiral : CPReportCreatorStrings.IncomingSpiral;
                     } 
                     else 
                     {
@@ -271,7 +269,7 @@ namespace Bentley.topoGRAPH.Reporting.Reports
                 // The shared spiral maps label the tangent "IncomingTangent". For a converging
                 // spiral, the caption and value are swapped to the point's outgoing tangent.
                 // GetMapByProperty must find that map, or the next line dereferences null.
-                if (cPCurveHSpiral.CurveType == CurveHType.CPConvergingSpiralCurveH)
+                if (cPCurveHSpiral.CurveType == CurveHType.OutgoingSpiral)
                 {
                     CPPhiMap incomingMap = CPPhiMap.GetMapByProperty("IncomingTangent", phiMapsSpiral);
                     incomingMap.ResourceProperty = incomingMap.Property.Replace("IncomingTangent", "OutgoingTangent");
@@ -344,7 +342,7 @@ namespace Bentley.topoGRAPH.Reporting.Reports
                     // cell empty.
                     AddRowNotablePoints(dt, CPReportCreatorStrings.Center, double.NaN, curveCircular.Arc.Center.X, curveCircular.Arc.Center.Y);
                 }
-                else if (curve.Pih.PihType == PihType.PCC || curve.Pih.PihType == PihType.PRC)
+                else if (curve.Pih.PihType == PihType.CompoundCircular || curve.Pih.PihType == PihType.PRC)
                 {
                     if (curve is CPCurveHSpiral)
                     {

@@ -172,7 +172,7 @@ namespace Bentley.topoGRAPH.Reporting.Reports
             var curve = currentCurves[0];
 
             // The circular check runs first, so a circular first curve is reported as circular
-            // even on a compound point. The compound branch needs PivType.Compound and at least
+            // even on a compound point. The compound branch needs PivType.CompoundParabola and at least
             // two curves. With only one curve, it falls through to the single-parabola branch.
             if (curve is CPCurveVCircular)
             {
@@ -188,7 +188,7 @@ namespace Bentley.topoGRAPH.Reporting.Reports
                 AddCurveRow(dt, CPReportCreatorStrings.VerticalL, horizontalLength);
                 AddCurveRow(dt, CPReportCreatorStrings.Development, length);
             }
-            else if (piv.PivType == PivType.Compound && currentCurves.Count > 1)
+            else if (piv.PivType == PivType.CompoundParabola && currentCurves.Count > 1)
             {
                 var curve1 = currentCurves[0] as CPCurveVParabola;
                 var curve2 = currentCurves[1] as CPCurveVParabola;

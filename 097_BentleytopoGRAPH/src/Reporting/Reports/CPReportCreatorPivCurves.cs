@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using Bentley.topoGRAPH.Reporting.Reports.ReportModel;
 using Telerik.Reporting.Drawing;
 using Janus.Windows.UI.Tab;
 using Telerik.Reporting;

@@ -1,11 +1,11 @@
 using TortaTix.Point;
 using TortaTix.Surveying;
+using CPGraphic.Document;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Janus.Windows.GridEX;
 using Bentley.topoGRAPH.Dialogs.Surveying;
-using Bentley.topoGRAPH.Reporting.Reports.ReportModel;
 using Janus.Windows.UI.Tab;
 using Telerik.Reporting;
 using Telerik.Reporting.Drawing;

@@ -9,7 +9,6 @@ using CPGraphic.Document.Settings;
 using CPGraphic.Document;
 using SysaNix;
 using Telerik.Reporting.Drawing;
-using CPConverter;
 
 namespace Bentley.topoGRAPH.Reporting.Reports
 {
@@ -41,7 +40,7 @@ namespace Bentley.topoGRAPH.Reporting.Reports
             // The first profile of type Design is used; any later design profiles are ignored.
             foreach (CPSectionProfileInfo info in sections.InfoCollection.Infos)
             {
-                if (info.Type == ProfileType.Design)
+                if (info.Type == ProfileType.Project)
                 {
                     currentProfileInfo = info;
                     break;
@@ -79,7 +78,7 @@ namespace Bentley.topoGRAPH.Reporting.Reports
             CPSectionProfileInfo profilInfo = null;
             foreach (CPSectionProfileInfo info in sections.InfoCollection.Infos)
             {
-                if (info.Type == ProfileType.Terrain)
+                if (info.Type == ProfileType.NaturalTerrain)
                 {
                     profilInfo = info;
                     break;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using TG.Core.DataResources;
 using SysaNix;
 using TortaTix.Roads.HorizontalAlignment;
 using TortaTix.Roads.Sections;
@@ -74,7 +73,7 @@ namespace Bentley.topoGRAPH.Reporting.Reports
             }
 
             //obtem as informações do perfil atual
-            EditSectionsControl editSec = Bentley.topoGRAPH.EngineViewer.AppCfg.Instance.CurrentGraphView.DocView.Control as EditSectionsControl;
+            EditSectionsControl editSec = Bentley.topoGRAPH.AppCfg.Instance.CurrentGraphView.DocView.Control as EditSectionsControl;
 
             // The profile comes from the section editor control of the active view, so the report
             // follows whatever profile the user has selected there.

@@ -69,9 +69,9 @@ namespace Bentley.topoGRAPH.Reporting.Reports
 
             if (this.vAlignmet.Stakeout.HAlignment.DualCarriageway)
             {
-                leftPivCaption = string.Format("{0} - {1}", Resources.CPReportCreatorStrings.NVP, Resources.CPReportCreatorStrings.Left);
-                rightPivCaption = string.Format("{0} - {1}", Resources.CPReportCreatorStrings.NVP, Resources.CPReportCreatorStrings.Right);
-                gradeCaption = string.Format("{0} - {1}", Resources.CPReportCreatorStrings.Grade, Resources.CPReportCreatorStrings.Left);
+                leftPivCaption = string.Format("{0} - {1}", CPReportCreatorStrings.NVP, CPReportCreatorStrings.Left);
+                rightPivCaption = string.Format("{0} - {1}", CPReportCreatorStrings.NVP, CPReportCreatorStrings.Right);
+                gradeCaption = string.Format("{0} - {1}", CPReportCreatorStrings.Grade, CPReportCreatorStrings.Left);
 
                 // A dual road takes its stakes from the right side; a single road uses the left
                 // side.
@@ -79,8 +79,8 @@ namespace Bentley.topoGRAPH.Reporting.Reports
             }
             else
             {
-                leftPivCaption = Resources.CPReportCreatorStrings.NVP;
-                gradeCaption = Resources.CPReportCreatorStrings.Grade;
+                leftPivCaption = CPReportCreatorStrings.NVP;
+                gradeCaption = CPReportCreatorStrings.Grade;
                 rightPivCaption = string.Empty;
 
                 this.stakes = this.vAlignmet.Stakeout.GetStakesVerticalAlignment(this.vAlignmet.Guid, CarriagewaySide.Left);
@@ -96,7 +96,7 @@ namespace Bentley.topoGRAPH.Reporting.Reports
             Style CenteredTextAlign = CPReportColumn.GetDefaultCellStyle();
             CenteredTextAlign.TextAlign = HorizontalAlign.Center;
             report.ReportColumns.Add(new CPReportColumn("Stake", PGCurveHStrings.Stake));
-            report.ReportColumns.Add(new CPReportColumn("NHP", Resources.CPReportCreatorStrings.NHP));
+            report.ReportColumns.Add(new CPReportColumn("NHP", CPReportCreatorStrings.NHP));
 
             report.ReportColumns.Add(new CPReportColumn("NVP_Left", leftPivCaption));
 
@@ -107,11 +107,11 @@ namespace Bentley.topoGRAPH.Reporting.Reports
             report.ReportColumns.Add(new CPReportColumn("X", "X", CenteredTextAlign));
             report.ReportColumns.Add(new CPReportColumn("Y", "Y", CenteredTextAlign));
             report.ReportColumns.Add(new CPReportColumn("Z", "Z", CenteredTextAlign));
-            report.ReportColumns.Add(new CPReportColumn("Azimuth", Resources.CPReportCreatorStrings.Azimuth, CenteredTextAlign));
+            report.ReportColumns.Add(new CPReportColumn("Azimuth", CPReportCreatorStrings.Azimuth, CenteredTextAlign));
             report.ReportColumns.Add(new CPReportColumn("Grade_Left", gradeCaption, CenteredTextAlign));
             if (this.vAlignmet.Stakeout.HAlignment.DualCarriageway)
             {
-                report.ReportColumns.Add(new CPReportColumn("Grade_Right", Resources.CPReportCreatorStrings.Right, CenteredTextAlign));  
+                report.ReportColumns.Add(new CPReportColumn("Grade_Right", CPReportCreatorStrings.Right, CenteredTextAlign));  
             }
 
             // The table columns are built from the report columns, so each column added above must

@@ -1,8 +1,6 @@
 using Bentley.topoGRAPH.Dialogs.Roads;
 using SysaNix;
-using SysaNix.LongitudinalProfiles;
 using TortaTix;
-using TortaTix.LongitudinalProfiles;
 using TortaTix.Roads;
 using TortaTix.Roads.VerticalAlignment;
 using System;
@@ -10,7 +8,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using Telerik.Reporting;
-using CPReportCreatorStrings = Bentley.topoGRAPH.Reporting.Reports.CPReportCreatorStrings;
 
 namespace Bentley.topoGRAPH.Reporting.Reports
 {
@@ -71,14 +68,14 @@ namespace Bentley.topoGRAPH.Reporting.Reports
                 nvpRight = string.Format("{0} - {1}", CPReportCreatorStrings.NVP, CPReportCreatorStrings.Right);
                 // For dual carriageways the stakes come from the left side; otherwise they come
                 // from the centre line.
-                this.stakes = vAlignmet.Stakeout.GetStakesVerticalAlignment(vAlignmet.Guid, CarriagewaySide.LEFT);
+                this.stakes = vAlignmet.Stakeout.GetStakesVerticalAlignment(vAlignmet.Guid, CarriagewaySide.Right);
             }
             else
             {
                 nvpLef = CPReportCreatorStrings.NVP;
                 string gradeLeft = CPReportCreatorStrings.Grade;
                 nvpRight = string.Empty;
-                this.stakes = vAlignmet.Stakeout.GetStakesVerticalAlignment(vAlignmet.Guid, CarriagewaySide.CENTER);
+                this.stakes = vAlignmet.Stakeout.GetStakesVerticalAlignment(vAlignmet.Guid, CarriagewaySide.Left);
             }
 
             if (this.Delegatefilter != null)
@@ -193,8 +190,8 @@ namespace Bentley.topoGRAPH.Reporting.Reports
             dr["Z"] = !cpStake.Z.HasValue || double.IsInfinity(cpStake.Z.Value) ? string.Empty : cpStake.Z.Value.ToString(GetLinearFormat());
             dr["Azimuth"] = cpStake.Azimuth.ToString();
 
-            double? gradeLeft = cpStake.GetGrade(vAlignmet.Guid, CarriagewaySide.CENTER);
-            double? gradeRight = cpStake.GetGrade(vAlignmet.Guid, CarriagewaySide.LEFT);            
+            double? gradeLeft = cpStake.GetGrade(vAlignmet.Guid, CarriagewaySide.Left);
+            double? gradeRight = cpStake.GetGrade(vAlignmet.Guid, CarriagewaySide.Right);            
             
             double? rLeft = null;
             double? rRight = null;

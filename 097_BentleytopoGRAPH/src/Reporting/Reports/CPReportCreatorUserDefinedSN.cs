@@ -9,7 +9,6 @@ using CPControls;
 using TortaTix;
 using TortaTix.BasicObjects;
 using TortaTix.General;
-using TortaTix.HorizontalAlignment;
 using TortaTix.Point;
 using TortaTix.Roads.HorizontalAlignment;
 using TortaTix.Roads.Sections;
@@ -17,7 +16,10 @@ using TortaTix.Roads.Sections.Template;
 using TortaTix.Roads.VerticalAlignment;
 
 using CPGraphic.Document.Settings.ServicingNotes;
-using CPGraphic.DocumentObjects;
+using TortaTix.Roads.Sections.ServicingNotes;
+using UDSNContents = TortaTix.Roads.Sections.ServicingNotes.UDSNContents;
+using UDSNHorizAlign = TortaTix.Roads.Sections.ServicingNotes.UDSNHorizAlign;
+using UDSNPointType = TortaTix.Roads.Sections.ServicingNotes.UDSNPointType;
 
 using Bentley.topoGRAPH.Dialogs.Reporting;
 
@@ -133,44 +135,44 @@ namespace Bentley.topoGRAPH.Reporting.Reports {
     }
 
     private string GetInfoData(CPUserDefSNColumn udsnColumn, CPStake stake, CPSectionProfile projProfile, CPSectionProfile terrainProfile) {
-      CPSectionProfilePoint profileLeftDefaultPosition = GetProfilePoint(projProfile, TemplateCode.CenterPoint);
+      CPSectionProfilePoint profileLeftDefaultPosition = GetProfilePoint(projProfile, TemplateCode.CenterSingleLeftPlatform);
 
-      double? leftGreide = stake.GetGrade(vAlignmet.Guid, CarriagewaySide.LeftCarriageway);
-      double? rightGreide = stake.GetGrade(vAlignmet.Guid, CarriagewaySide.RightCarriageway);
+      double? leftGreide = stake.GetGrade(vAlignmet.Guid, CarriagewaySide.Left);
+      double? rightGreide = stake.GetGrade(vAlignmet.Guid, CarriagewaySide.Right);
       double? hGrade = stake.Z;
 
       String result = string.Empty;
       // Each column's content and point type choose one value. Any combination not handled below
       // leaves the cell empty.
-      if (udsnColumn.Contents == UDSNContents.Empty) {
+      if (udsnColumn.Contents == UDSNContents.EmptyCol) {
         result = string.Empty;
       }
       else if (udsnColumn.Contents == UDSNContents.FixedText) {
         result = udsnColumn.FixedText;
       }
-      else if (udsnColumn.Contents == UDSNContents.StakeType) {
+      else if (udsnColumn.Contents == UDSNContents.StakeDesc) {
         // A NaN progressive leaves the stake cell blank.
         result = !double.IsNaN(stake.Progressive.Value) ? CPStakeFormatter.ToString(stake.Progressive.Value, this.notation, this.interval) : string.Empty;
       }
       else if (udsnColumn.Contents == UDSNContents.StakeName) {
         result = stake.Description;
       }
-      else if (udsnColumn.Contents == UDSNContents.PointInfo) {
+      else if (udsnColumn.Contents == UDSNContents.Point) {
         //verifica se o ponto é interpolado no terreno
-        if (udsnColumn.PointType == UDSNPointType.TerrainInterceptPoint) {
+        if (udsnColumn.PointType == UDSNPointType.Terrain) {
           double[] intersectionPoints = InterpolateTerrain(projProfile, terrainProfile);
-          if (udsnColumn.ContentInfo == UDSNContentInfo.TerrainElevation) {
+          if (udsnColumn.ContentInfoIndex == (int)UDSNContentInfo.TerrPointSingleOrLeftAxisElev) {
             if (intersectionPoints[0] != double.PositiveInfinity) {
               result = intersectionPoints[0].ToString(this.GetElevationFormat());
             }
           }
-          else if (udsnColumn.ContentInfo == UDSNContentInfo.Cellar) {
+          else if (udsnColumn.ContentInfoIndex == (int)UDSNContentInfo.TerrPointRightAxisElev) {
             if (intersectionPoints[1] != double.PositiveInfinity) {
               result = intersectionPoints[1].ToString(this.GetElevationFormat());
             }
           }
         }
-        else if (udsnColumn.PointType == UDSNPointType.DefaultPoints) {
+        else if (udsnColumn.PointType == UDSNPointType.Project) {
           //procura um ponto de perfil com o número referente ao da coluna atual
           TemplateCode pCode = 0;
           string s = "";
@@ -183,43 +185,43 @@ namespace Bentley.topoGRAPH.Reporting.Reports {
           }
 
           if (point != null) {
-            if (udsnColumn.ContentInfo == UDSNContentInfo.Northing) {
+            if (udsnColumn.ContentInfoIndex == (int)UDSNContentInfo.ProjPointNYCoordinate) {
               result = point.Position.Y.ToString(this.GetCoordinateFormat());
             }
-            else if (udsnColumn.ContentInfo == UDSNContentInfo.Easting) {
+            else if (udsnColumn.ContentInfoIndex == (int)UDSNContentInfo.ProjPointEXCoordinate) {
               result = point.Position.X.ToString(this.GetCoordinateFormat());
             }
-            else if (udsnColumn.ContentInfo == UDSNContentInfo.Elevation) {
+            else if (udsnColumn.ContentInfoIndex == (int)UDSNContentInfo.ProjPointElevation) {
               result = point.Position.Z.ToString(this.GetElevationFormat());
             }
-            else if (udsnColumn.ContentInfo == UDSNContentInfo.EmbankmentHeight) {
+            else if (udsnColumn.ContentInfoIndex == (int)UDSNContentInfo.ProjPointHeight) {
               // Height is shown only for slope offset points. The side comes from the point's
               // Signal in GetProfilePointByNumber.
-              if (pCode == TemplateCode.SlopeOffset) {
+              if (pCode == TemplateCode.EmbankmentOffset) {
                 double? h = GetProfilePointEmbankmentHight(projProfile, pos);
                 if (h != null)
                   result = h.Value.ToString(this.GetElevationFormat());
               }
             }
-            else if (udsnColumn.ContentInfo == UDSNContentInfo.Cut) {
+            else if (udsnColumn.ContentInfoIndex == (int)UDSNContentInfo.ProjPointCutFillHeight) {
               // Cut is the stake Z minus the carriageway grade on the matching side. Example: Z
               // 102.40 and grade 100.00 gives 2.40. Points other than left or right get no value.
               double cutRTDiference = 0;
               if (hGrade.HasValue) {
-                if (pCode == TemplateCode.LeftPoint && leftGreide.HasValue) {
+                if (pCode == TemplateCode.CenterSingleLeftPlatform && leftGreide.HasValue) {
                   cutRTDiference = hGrade.Value - leftGreide.Value;
                   result = cutRTDiference.ToString(this.GetElevationFormat());
                 }
-                else if (pCode == TemplateCode.RightPoint && rightGreide.HasValue) {
+                else if (pCode == TemplateCode.CenterRightPlatform && rightGreide.HasValue) {
                   cutRTDiference = hGrade.Value - rightGreide.Value;
                   result = cutRTDiference.ToString(this.GetElevationFormat());
                 }
               }
             }
-            else if (udsnColumn.ContentInfo == UDSNContentInfo.PointNumber) {
+            else if (udsnColumn.ContentInfoIndex == (int)UDSNContentInfo.ProjPointPointNumber) {
               result = s;
             }
-            else if (udsnColumn.ContentInfo == UDSNContentInfo.HorizontalDistance) {
+            else if (udsnColumn.ContentInfoIndex == (int)UDSNContentInfo.ProjPointDistToBL) {
               // Distance is measured in space from the centre point when it exists. Otherwise the
               // absolute offset of the point is used.
               if (profileLeftDefaultPosition != null) {
@@ -233,12 +235,12 @@ namespace Bentley.topoGRAPH.Reporting.Reports {
                 }
               }
             }
-            else if (udsnColumn.ContentInfo == UDSNContentInfo.Slope) {
+            else if (udsnColumn.ContentInfoIndex == (int)UDSNContentInfo.ProjPointSlopeToAxis) {
               // Slope is given only for single carriageways, as a percentage with two decimals,
               // independent of the elevation format.
               if (!vAlignmet.Stakeout.HAlignment.DualCarriageway) {
-                if (pCode == TemplateCode.LeftPoint && leftGreide.HasValue) {//pega ponto default
-                  CPSectionProfilePoint p = GetProfilePoint(projProfile, TemplateCode.LeftPoint);
+                if (pCode == TemplateCode.CenterSingleLeftPlatform && leftGreide.HasValue) {//pega ponto default
+                  CPSectionProfilePoint p = GetProfilePoint(projProfile, TemplateCode.CenterSingleLeftPlatform);
                   if (p != null) //calcula a diferença do ponto e a mudança de elevação
                   {
                     double dist = p.Position.GetDistance(point.Position);
@@ -274,29 +276,29 @@ namespace Bentley.topoGRAPH.Reporting.Reports {
             }
           }
         }
-        else if (udsnColumn.PointType == UDSNPointType.CenterPoint) {
+        else if (udsnColumn.PointType == UDSNPointType.BaseLine) {
           CPSectionProfilePoint p = profileLeftDefaultPosition;
 
           if (!vAlignmet.Stakeout.HAlignment.DualCarriageway) {
             // On a single carriageway, the left default point is used as the centre instead of the
             // CenterPoint code.
-            p = GetProfilePoint(projProfile, TortaTix.Roads.Sections.Template.TemplateCode.LeftPoint);
+            p = GetProfilePoint(projProfile, TortaTix.Roads.Sections.Template.TemplateCode.CenterSingleLeftPlatform);
           }
-          if (udsnColumn.ContentInfo == UDSNContentInfo.CenterNorthing && p != null) {
+          if (udsnColumn.ContentInfoIndex == (int)UDSNContentInfo.BLPointNYCoorAxis && p != null) {
             result = p.Position.Y.ToString(this.GetCoordinateFormat());
           }
-          else if (udsnColumn.ContentInfo == UDSNContentInfo.CenterEasting && p != null) {
+          else if (udsnColumn.ContentInfoIndex == (int)UDSNContentInfo.BLPointEXCoorAxis && p != null) {
             result = p.Position.X.ToString(this.GetCoordinateFormat());
           }
-          else if (udsnColumn.ContentInfo == UDSNContentInfo.CenterElevation && p != null) {
+          else if (udsnColumn.ContentInfoIndex == (int)UDSNContentInfo.BLPointProjectElevation && p != null) {
             result = p.Position.Z.ToString(this.GetElevationFormat());
           }
-          else if (udsnColumn.ContentInfo == UDSNContentInfo.StakeElevation) {
+          else if (udsnColumn.ContentInfoIndex == (int)UDSNContentInfo.BLPointProjectElevation) {
             result = stake.Position.Z.ToString(this.GetElevationFormat());
           }
           // This check is separate from the chain above. It can overwrite the result when
           // CenterCut is selected.
-          if (udsnColumn.ContentInfo == UDSNContentInfo.CenterCut && hGrade.HasValue && leftGreide.HasValue) {
+          if (udsnColumn.ContentInfoIndex == (int)UDSNContentInfo.BLPointCutFillHeight && hGrade.HasValue && leftGreide.HasValue) {
             double cutRTDiference = (double)(hGrade - leftGreide);
             result = cutRTDiference.ToString(this.GetElevationFormat());
           }
@@ -313,12 +315,12 @@ namespace Bentley.topoGRAPH.Reporting.Reports {
     /// </summary>
     private double[] InterpolateTerrain(CPSectionProfile projProfile, CPSectionProfile terrainProfile) {
       double[] intersectionPoints = { Double.PositiveInfinity, Double.PositiveInfinity };
-      CPSectionProfilePoint profileLeftDefaultPosition = GetProfilePoint(projProfile, TemplateCode.LeftPoint);
+      CPSectionProfilePoint profileLeftDefaultPosition = GetProfilePoint(projProfile, TemplateCode.CenterSingleLeftPlatform);
       if (profileLeftDefaultPosition == null) return intersectionPoints;
 
       CPSectionProfilePoint profileRightDefaultPosition = null;
       if (vAlignmet.Stakeout.HAlignment.DualCarriageway) {
-        profileRightDefaultPosition = GetProfilePoint(projProfile, TemplateCode.RightPoint);
+        profileRightDefaultPosition = GetProfilePoint(projProfile, TemplateCode.CenterRightPlatform);
       }
 
       var point3DCollection = new CPPoint3DCollection();
@@ -328,7 +330,7 @@ namespace Bentley.topoGRAPH.Reporting.Reports {
         // 5000.
         point3DCollection.Add(new CPPoint3D(p.Distance.Value, p.Position.Z));
       }
-      CPPolyline pl = new CPPolyline(PolylineType.Position, point3DCollection);
+      CPPolyline pl = new CPPolyline(PolylineType.Polyline, point3DCollection);
 
       // A vertical line at the left point's offset. Its crossing with the terrain polyline gives
       // the terrain elevation at that offset.
@@ -368,45 +370,45 @@ namespace Bentley.topoGRAPH.Reporting.Reports {
 
       if (points.Count == 1) {
         pointCode = points[0].Code;
-        pos = PointPosition.Center;
-        if (pointCode == TemplateCode.SlopeOffset
-        || pointCode == TemplateCode.SlopeStart) {
+        pos = PointPosition.Aligned;
+        if (pointCode == TemplateCode.EmbankmentOffset
+        || pointCode == TemplateCode.EmbankmentStart) {
           // Slope start and slope offset points have no fixed side. A negative Signal means the
           // left side, and any other value means the right side.
-          pos = points[0].Signal < 0 ? PointPosition.LeftSide : PointPosition.RightSide;
+          pos = points[0].Signal < 0 ? PointPosition.Left : PointPosition.Right;
         }
         else if (pointCode == TemplateCode.LeftSubGradeSlopeStart) {
-          pos = PointPosition.LeftSide;
+          pos = PointPosition.Left;
         }
         else if (pointCode == TemplateCode.LeftElbow) {
-          pos = PointPosition.LeftSide;
+          pos = PointPosition.Left;
         }
-        else if (pointCode == TemplateCode.LeftPoint) {
-          pos = PointPosition.LeftSide;
+        else if (pointCode == TemplateCode.CenterSingleLeftPlatform) {
+          pos = PointPosition.Left;
         }
         else if (pointCode == TemplateCode.LeftSlopeRounding) {
-          pos = PointPosition.LeftSide;
+          pos = PointPosition.Left;
         }
         else if (pointCode == TemplateCode.LeftConcreteSlopeStart) {
-          pos = PointPosition.LeftSide;
+          pos = PointPosition.Left;
         }
-        else if (pointCode == TemplateCode.CenterPoint) {
-          pos = PointPosition.Center;
+        else if (pointCode == TemplateCode.CenterSingleLeftPlatform) {
+          pos = PointPosition.Aligned;
         }
         else if (pointCode == TemplateCode.RightSubGradeSlopeStart) {
-          pos = PointPosition.RightSide;
+          pos = PointPosition.Right;
         }
         else if (pointCode == TemplateCode.RightElbow) {
-          pos = PointPosition.RightSide;
+          pos = PointPosition.Right;
         }
-        else if (pointCode == TemplateCode.RightPoint) {
-          pos = PointPosition.RightSide;
+        else if (pointCode == TemplateCode.CenterRightPlatform) {
+          pos = PointPosition.Right;
         }
         else if (pointCode == TemplateCode.RightSlopeRounding) {
-          pos = PointPosition.RightSide;
+          pos = PointPosition.Right;
         }
         else if (pointCode == TemplateCode.RightConcreteSlopeStart) {
-          pos = PointPosition.RightSide;
+          pos = PointPosition.Right;
         }
 
         return points[0];
@@ -425,12 +427,12 @@ namespace Bentley.topoGRAPH.Reporting.Reports {
 
     private CPSectionProfilePoint GetProfilePointEmbankmentStart(CPSectionProfile projProfile, SysaNix.PointPosition side) {
       foreach (CPSectionProfilePoint p in projProfile.Points) {
-        if (p.Code == TortaTix.Roads.Sections.Template.TemplateCode.SlopeStart) {
+        if (p.Code == TortaTix.Roads.Sections.Template.TemplateCode.EmbankmentStart) {
           // Any side other than LeftSide, including Center, selects a point with positive Signal.
-          if (side == SysaNix.PointPosition.LeftSide && p.Signal < 0) {
+          if (side == SysaNix.PointPosition.Left && p.Signal < 0) {
             return p;
           }
-          else if (side != SysaNix.PointPosition.LeftSide && p.Signal > 0) {
+          else if (side != SysaNix.PointPosition.Left && p.Signal > 0) {
             return p;
           }
         }
@@ -440,11 +442,11 @@ namespace Bentley.topoGRAPH.Reporting.Reports {
 
     private CPSectionProfilePoint GetProfilePointEmbankmentOffset(CPSectionProfile projProfile, SysaNix.PointPosition side) {
       foreach (CPSectionProfilePoint p in projProfile.Points) {
-        if (p.Code == TortaTix.Roads.Sections.Template.TemplateCode.SlopeOffset) {
-          if (side == SysaNix.PointPosition.LeftSide && p.Signal < 0) {
+        if (p.Code == TortaTix.Roads.Sections.Template.TemplateCode.EmbankmentOffset) {
+          if (side == SysaNix.PointPosition.Left && p.Signal < 0) {
             return p;
           }
-          else if (side != SysaNix.PointPosition.LeftSide && p.Signal > 0) {
+          else if (side != SysaNix.PointPosition.Left && p.Signal > 0) {
             return p;
           }
         }
@@ -480,17 +482,17 @@ namespace Bentley.topoGRAPH.Reporting.Reports {
       udsnResult0.ColumnsList = new CPUserDefSNColumnsList();
 
       CPUserDefSNColumnCollection udsnResult2Column1 = new CPUserDefSNColumnCollection();
-      CPUserDefSNColumn udsnColumn11 = new CPUserDefSNColumn(UDSNContents.FixedText, UDSNHorizAlign.Central, UDSNPointType.Empty, UDSNContentInfo.Empty, 120, "Coluna 0", 2, "");
-      CPUserDefSNColumn udsnColumn12 = new CPUserDefSNColumn(UDSNContents.FixedText, UDSNHorizAlign.Central, UDSNPointType.Empty, UDSNContentInfo.Empty, 120, "Coluna 1", 2, "");
+      CPUserDefSNColumn udsnColumn11 = new CPUserDefSNColumn(UDSNContents.FixedText, UDSNHorizAlign.Center, UDSNPointType.None, UDSNContentInfo.None, 120, "Coluna 0", 2, "");
+      CPUserDefSNColumn udsnColumn12 = new CPUserDefSNColumn(UDSNContents.FixedText, UDSNHorizAlign.Center, UDSNPointType.None, UDSNContentInfo.None, 120, "Coluna 1", 2, "");
       udsnResult2Column1.Add(udsnColumn11);
       udsnResult2Column1.Add(udsnColumn12);
 
       CPUserDefSNColumnCollection udsnResult2Column2 = new CPUserDefSNColumnCollection();
-      CPUserDefSNColumn udsnColumn21 = new CPUserDefSNColumn(UDSNContents.FixedText, UDSNHorizAlign.Central, UDSNPointType.Empty, UDSNContentInfo.Empty, 240, "Coluna 1-1", 2, "");
+      CPUserDefSNColumn udsnColumn21 = new CPUserDefSNColumn(UDSNContents.FixedText, UDSNHorizAlign.Center, UDSNPointType.None, UDSNContentInfo.None, 240, "Coluna 1-1", 2, "");
       udsnResult2Column2.Add(udsnColumn21);
 
       CPUserDefSNColumnCollection udsnResult2Column3 = new CPUserDefSNColumnCollection();
-      CPUserDefSNColumn udsnColumn31 = new CPUserDefSNColumn(UDSNContents.FixedText, UDSNHorizAlign.Central, UDSNPointType.Empty, UDSNContentInfo.Empty, 240, "Coluna 2-1", 2, "");
+      CPUserDefSNColumn udsnColumn31 = new CPUserDefSNColumn(UDSNContents.FixedText, UDSNHorizAlign.Center, UDSNPointType.None, UDSNContentInfo.None, 240, "Coluna 2-1", 2, "");
       udsnResult2Column3.Add(udsnColumn31);
 
       udsnResult0.ColumnsList.Add(udsnResult2Column1);
@@ -522,7 +524,7 @@ namespace Bentley.topoGRAPH.Reporting.Reports {
           col.CaptionStyle.TextAlign = Telerik.Reporting.Drawing.HorizontalAlign.Center;
           // Point values are numeric and right aligned. All other contents keep the default
           // alignment.
-          if (p.Contents == UDSNContents.PointInfo) {
+          if (p.Contents == UDSNContents.Point) {
             col.CellStyle.TextAlign = Telerik.Reporting.Drawing.HorizontalAlign.Right;
           }
 

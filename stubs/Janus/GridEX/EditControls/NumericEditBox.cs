@@ -27,6 +27,10 @@ namespace Janus.Windows.GridEX.EditControls
 
         public NumericEditValueType ValueType { get; set; }
 
+        public NumericEditFormatMask FormatMask { get; set; }
+
+        public System.Drawing.Color OfficeCustomColor { get; set; }
+
         public int DecimalDigits
         {
             get { return decimalDigits; }
@@ -45,10 +49,30 @@ namespace Janus.Windows.GridEX.EditControls
             get { return value; }
             set
             {
-                this.value = value == null || value is DBNull ? null : Convert.ChangeType (value, Type.GetType ("System." + ValueType), CultureInfo.CurrentCulture);
+                this.value = value == null || value is DBNull ? null : Convert.ChangeType (value, ClrType (ValueType), CultureInfo.CurrentCulture);
                 ShowValue ();
                 if (ValueChanged != null)
                     ValueChanged (this, EventArgs.Empty);
+            }
+        }
+
+        /// <summary>The .NET type of a value type; the other versions' spellings name the same types.</summary>
+        private static Type ClrType (NumericEditValueType type)
+        {
+            switch (type)
+            {
+                case NumericEditValueType.DoubleType:
+                case NumericEditValueType.AngleAzimuth:
+                case NumericEditValueType.UnitConverterValue:
+                    return typeof (double);
+                case NumericEditValueType.Integer:
+                    return typeof (int);
+                case NumericEditValueType.UInt:
+                    return typeof (uint);
+                case NumericEditValueType.Short:
+                    return typeof (short);
+                default:
+                    return Type.GetType ("System." + type);
             }
         }
 
@@ -70,7 +94,7 @@ namespace Janus.Windows.GridEX.EditControls
                     return;
                 }
             if (text.Length == 0)
-                Value = null;
+                Value = NullBehavior == NumericEditNullBehavior.ZeroValue ? (object) 0 : null;
             else
                 ShowValue ();
             base.OnValidating (e);

@@ -19,6 +19,16 @@ namespace Janus.Windows.GridEX.Export
             SheetName = "Sheet1";
         }
 
+        /// <summary>The designer's form: the exporter joins the form's components.</summary>
+        public GridEXExporter (System.ComponentModel.IContainer container) : this ()
+        {
+        }
+
+        public GridEXExporter (GridEX grid) : this ()
+        {
+            GridEX = grid;
+        }
+
         public GridEX GridEX { get; set; }
 
         public bool IncludeHeaders { get; set; }

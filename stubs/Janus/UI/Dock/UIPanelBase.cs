@@ -17,5 +17,25 @@ namespace Janus.Windows.UI.Dock
         public bool Closed { get; set; }
 
         public bool AutoHide { get; set; }
+
+        public System.Guid Id { get; set; }
+
+        public InheritableBoolean CaptionVisible { get; set; }
+
+        public InheritableBoolean AllowResize { get; set; }
+
+        public InheritableBoolean AllowPanelDrop { get; set; }
+
+        public InheritableBoolean AllowPanelDrag { get; set; }
+
+        public InheritableBoolean BorderPanel { get; set; }
+
+        public InheritableBoolean AutoHideButtonVisible { get; set; }
+
+        /// <summary>The group holding the panel, null for a top panel.</summary>
+        public UIPanelGroup ParentGroup { get; internal set; }
+
+        /// <summary>Height or width of the panel among its group's tiles.</summary>
+        internal int TileSize { get; set; }
     }
 }

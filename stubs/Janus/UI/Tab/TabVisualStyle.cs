@@ -3,6 +3,6 @@ namespace Janus.Windows.UI.Tab
 {
     public enum TabVisualStyle
     {
-        Standard, Office2003, Office2007, Office2010, VS2005
+        Standard, Office2003, Office2007, Office2010, VS2005, OfficeXP, Visio2013
     }
 }

@@ -9,6 +9,25 @@ namespace Janus.Windows.UI.Tab
 
         internal UITab Tab;
 
+        // The page's position among its tab control's pages, hidden ones included.
+        public int Index
+        {
+            get { return Tab == null ? -1 : Tab.TabPages.IndexOf (this); }
+        }
+
+        public string Key { get; set; }
+
+        /// <summary>Selecting a page makes it the tab control's current page.</summary>
+        public bool Selected
+        {
+            get { return Tab != null && Tab.SelectedTab == this; }
+            set
+            {
+                if (value && Tab != null)
+                    Tab.SelectedTab = this;
+            }
+        }
+
         public bool TabVisible
         {
             get { return tabVisible; }

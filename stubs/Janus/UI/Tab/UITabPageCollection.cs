@@ -23,6 +23,18 @@ namespace Janus.Windows.UI.Tab
             get { return pages[index]; }
         }
 
+        public UITabPage this[string key]
+        {
+            get { return pages.Find (p => p.Key == key); }
+        }
+
+        public void Remove (UITabPage page)
+        {
+            pages.Remove (page);
+            page.Tab = null;
+            tab.ShowPages ();
+        }
+
         public void Add (UITabPage page)
         {
             page.Tab = tab;
@@ -34,6 +46,11 @@ namespace Janus.Windows.UI.Tab
         {
             foreach (UITabPage page in range)
                 Add (page);
+        }
+
+        public int IndexOf (UITabPage page)
+        {
+            return pages.IndexOf (page);
         }
 
         internal IEnumerable<UITabPage> All

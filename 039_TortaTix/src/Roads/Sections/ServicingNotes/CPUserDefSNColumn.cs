@@ -22,6 +22,82 @@ namespace TortaTix.Roads.Sections.ServicingNotes
         public int Width { get; set; }
         public string Text { get; set; }
 
+        //===============================================================================================
+        //Members the service-note editor and report of part 097 use
+        //===============================================================================================
+        /// <summary>
+        /// The column's title: its name.
+        /// </summary>
+        public string TitleText { get { return Name; } set { Name = value; } }
+
+        /// <summary>
+        /// The text of a FixedText column.
+        /// </summary>
+        public string FixedText { get { return Text; } set { Text = value; } }
+
+        /// <summary>
+        /// The number of the project point the column shows, -1 for none.
+        /// </summary>
+        public int PointNumber { get; set; }
+
+        public int StartPosition { get; set; }
+
+        public string BelongsToGroup { get; set; }
+
+        public string PropertyValue { get; set; }
+
+        /// <summary>
+        /// The point content as one index: the project point infos first, then the terrain ones,
+        /// then the baseline ones (-1 for none); read from and written to PointType and its info.
+        /// </summary>
+        public int ContentInfoIndex
+        {
+            get
+            {
+                if (PointType == UDSNPointType.Project && ProjectPointInfo != UDSNProjectPointInfo.None)
+                    return (int)ProjectPointInfo;
+                if (PointType == UDSNPointType.Terrain && TerrainPointInfo != UDSNTerrainPointInfo.None)
+                    return ProjectInfoCount + (int)TerrainPointInfo;
+                if (PointType == UDSNPointType.BaseLine && BaseLinePointInfo != UDSNBaseLinePointInfo.None)
+                    return ProjectInfoCount + TerrainInfoCount + (int)BaseLinePointInfo;
+                return -1;
+            }
+            set
+            {
+                ProjectPointInfo = UDSNProjectPointInfo.None;
+                TerrainPointInfo = UDSNTerrainPointInfo.None;
+                BaseLinePointInfo = UDSNBaseLinePointInfo.None;
+                if (value < 0)
+                    return;
+                if (value < ProjectInfoCount)
+                    ProjectPointInfo = (UDSNProjectPointInfo)value;
+                else if (value < ProjectInfoCount + TerrainInfoCount)
+                    TerrainPointInfo = (UDSNTerrainPointInfo)(value - ProjectInfoCount);
+                else
+                    BaseLinePointInfo = (UDSNBaseLinePointInfo)(value - ProjectInfoCount - TerrainInfoCount);
+            }
+        }
+
+        private const int ProjectInfoCount = 8;
+        private const int TerrainInfoCount = 2;
+
+        private Enum contentInfo;
+
+        /// <summary>
+        /// The point content as the caller's flattened enum (see ContentInfoIndex); setting it sets
+        /// ContentInfoIndex. After reading a file it is null until the owner sets it again from
+        /// ContentInfoIndex.
+        /// </summary>
+        public Enum ContentInfo
+        {
+            get { return contentInfo; }
+            set
+            {
+                contentInfo = value;
+                ContentInfoIndex = value == null ? -1 : Convert.ToInt32(value);
+            }
+        }
+
 
         //===============================================================================================
         //Constructors
@@ -38,6 +114,21 @@ namespace TortaTix.Roads.Sections.ServicingNotes
             // Default column width of 100 for new columns.
             Width = 100;
             Text = "";
+            PointNumber = -1;
+        }
+        //-----------------------------------------------------------------------------------------------
+        public CPUserDefSNColumn(UDSNContents contents, UDSNHorizAlign align, UDSNPointType pointType, Enum contentInfo,
+            int width, string titleText, int pointNumber, string fixedText)
+            : this()
+        {
+            Contents = contents;
+            Align = align;
+            PointType = pointType;
+            ContentInfo = contentInfo;
+            Width = width;
+            TitleText = titleText;
+            PointNumber = pointNumber;
+            FixedText = fixedText;
         }
         //-----------------------------------------------------------------------------------------------
         public CPUserDefSNColumn(CPUserDefSNColumn col)
@@ -51,6 +142,11 @@ namespace TortaTix.Roads.Sections.ServicingNotes
             BaseLinePointInfo = col.BaseLinePointInfo;
             Width = col.Width;
             Text = col.Text;
+            PointNumber = col.PointNumber;
+            StartPosition = col.StartPosition;
+            BelongsToGroup = col.BelongsToGroup;
+            PropertyValue = col.PropertyValue;
+            contentInfo = col.contentInfo;
         }
         //-----------------------------------------------------------------------------------------------
         /// <summary>

@@ -40,7 +40,9 @@ namespace TortaTix.Roads.Sections.Template
             WrongRightElementIntersection,
             LeftElementIsTooSmall,
             RightElementIsTooSmall,
-            SectionsAreCrossing
+            SectionsAreCrossing,
+            OffsetCalculationError,
+            PavementCalculationError
         }
 
         //===============================================================================================

@@ -23,7 +23,11 @@
     {
         Terrain,
         Geological,
-        Average
+        Average,
+        kOneIntersection,
+        kTwoIntersections,
+        kMultipleIntersections,
+        IntersectsInSlopeOrigin
     }
 
     /// <summary>
@@ -35,7 +39,9 @@
         Undefined,
         Cut,
         Fill,
-        CutAndFill
+        CutAndFill,
+        OU_Role,
+        OU_Independent
     }
 
     public enum PavementLayerType
@@ -45,13 +51,16 @@
         Base,
         SubBase,
         SubGrade,
-        Shoulder
+        Shoulder,
+        None
     }
 
     public enum PlatformCamber
     {
         Straight,
-        Crowned
+        Crowned,
+        None,
+        LeftCamber
     }
 
     public enum PlatformTurn
@@ -71,7 +80,15 @@
     {
         Formule,
         Table,
-        Platform
+        Platform,
+        Normal,
+        Same,
+        Inverse,
+        FlatNormal,
+        FlatDouble,
+        Coplanar,
+        Free,
+        Adjusted
     }
 
     /// <summary>
@@ -97,7 +114,35 @@
         Bank,
         Point,
         Element,
-        TerrainPoint
+        TerrainPoint,
+        CHANGE_SUPER_ELEVATION,
+        AXIS_OFFSET,
+        CORRECTION_OFFSET,
+        CURVE,
+        COMPONENT_RIGHT,
+        COMPONENT_LEFT,
+        // Point codes the servicing-note reports (097) look for; no template here produces them yet.
+        leftIntersectionNormal,
+        rightIntersectionNormal,
+        leftPosition,
+        rightPosition,
+        leftVertical,
+        RightVertical,
+        leftHorizontal,
+        RightHorizontal,
+        leftCarriagewayCenterline,
+        rightCarriagewayCenterline,
+        leftDitch,
+        rightDitch,
+        Road_ShoulderSlope,
+        LeftElbow,
+        RightElbow,
+        LeftSlopeRounding,
+        RightSlopeRounding,
+        LeftConcreteSlopeStart,
+        RightConcreteSlopeStart,
+        LeftSubGradeSlopeStart,
+        RightSubGradeSlopeStart
     }
 
     /// <summary>

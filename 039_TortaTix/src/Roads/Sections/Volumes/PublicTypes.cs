@@ -14,6 +14,9 @@ namespace TortaTix.Roads.Sections.Volumes
         Profiles,
         Pavement,
         Categories,
-        Vegetal
+        Vegetal,
+        Contains,
+        Volume,
+        Standard
     }
 }

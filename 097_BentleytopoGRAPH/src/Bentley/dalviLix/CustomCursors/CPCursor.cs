@@ -3,9 +3,9 @@ using System.Drawing;
 using System.Windows.Forms;
 using SysaNix;
 using TortaTix.Point;
-using Bentley.dalviLix.Resources.Cursors;
+using Bentley.topoGRAPH.Resources.Cursors;
 
-namespace Bentley.dalviLix.CustomCursors
+namespace Bentley.topoGRAPH.CustomCursors
 {
     /// <summary>
     /// Picks a cursor bitmap for an editing operation and color scheme, and gives the square around
@@ -88,7 +88,7 @@ namespace Bentley.dalviLix.CustomCursors
             cursorArea.minX = point.X - FactorPixelMeter * (Size.Width / 2);
             cursorArea.minY = point.Y - FactorPixelMeter * (Size.Height / 2);
 
-            return CPStatus.CP_SUCCESS;
+            return CPStatus.OK;
         }        
         /// <summary>
         /// Расчет области курсора в метрах
@@ -106,7 +106,7 @@ namespace Bentley.dalviLix.CustomCursors
             cursorArea.minX = x - (double)FactorPixelMeter * (double)(Size.Width / 2);
             cursorArea.minY = y - (double)FactorPixelMeter * (double)(Size.Height / 2);
 
-            return CPStatus.CP_SUCCESS;
+            return CPStatus.OK;
         }
         /// <summary>
         /// Загрузка курсора
@@ -132,18 +132,18 @@ namespace Bentley.dalviLix.CustomCursors
                         case CursorColor.Default:
                             Bitmap = GlobalCursors.Default; Type = CursorType.Default;
                             break;
-                        case CursorColor.DefaultWhite:
+                        case CursorColor.White:
                             // White uses the same bitmap as Default; only Type tells them apart.
                             // The other operations below follow the same rule.
                             Bitmap = GlobalCursors.Default; Type = CursorType.DefaultWhite;
                             break;
-                        case CursorColor.DefaultDarkGray:
+                        case CursorColor.DarkGray:
                             Bitmap = GlobalCursors.DefaultDarkGray; Type = CursorType.DefaultDarkGray;
                             break;
-                        case CursorColor.DefaultBlack:
+                        case CursorColor.Black:
                             Bitmap = GlobalCursors.DefaultBlack; Type = CursorType.DefaultBlack;
                             break;
-                        case CursorColor.DefaultLightGray:
+                        case CursorColor.LightGray:
                             Bitmap = GlobalCursors.DefaultLightGray; Type = CursorType.DefaultLightGray;
                             break;
                     }
@@ -155,16 +155,16 @@ namespace Bentley.dalviLix.CustomCursors
                         case CursorColor.Default:
                             Bitmap = GlobalCursors.Snap; Type = CursorType.Snap;
                             break;
-                        case CursorColor.DefaultWhite:
+                        case CursorColor.White:
                             Bitmap = GlobalCursors.Snap; Type = CursorType.SnapWhite;
                             break;
-                        case CursorColor.DefaultDarkGray:
+                        case CursorColor.DarkGray:
                             Bitmap = GlobalCursors.SnapDarkGray; Type = CursorType.SelectionDarkGray;
                             break;
-                        case CursorColor.DefaultBlack:
+                        case CursorColor.Black:
                             Bitmap = GlobalCursors.SnapBlack; Type = CursorType.SelectionBlack;
                             break;
-                        case CursorColor.DefaultLightGray:
+                        case CursorColor.LightGray:
                             Bitmap = GlobalCursors.SnapLightGray; Type = CursorType.SelectionLightGray;
                             break;
                     }
@@ -177,16 +177,16 @@ namespace Bentley.dalviLix.CustomCursors
                         case CursorColor.Default:
                             Bitmap = GlobalCursors.Copy; Type = CursorType.Copy;
                             break;
-                        case CursorColor.DefaultWhite:
+                        case CursorColor.White:
                             Bitmap = GlobalCursors.Copy; Type = CursorType.CopyWhite;
                             break;
-                        case CursorColor.DefaultDarkGray:
+                        case CursorColor.DarkGray:
                             Bitmap = GlobalCursors.CopyDarkGray; Type = CursorType.CopyDarkGray;
                             break;
-                        case CursorColor.DefaultBlack:
+                        case CursorColor.Black:
                             Bitmap = GlobalCursors.CopyBlack; Type = CursorType.CopyBlack;
                             break;
-                        case CursorColor.DefaultLightGray:
+                        case CursorColor.LightGray:
                             Bitmap = GlobalCursors.CopyLightGray; Type = CursorType.CopyLightGray;
                             break;
                     }
@@ -199,16 +199,16 @@ namespace Bentley.dalviLix.CustomCursors
                         case CursorColor.Default:
                             Bitmap = GlobalCursors.MoveVertex; Type = CursorType.MoveVertex;
                             break;
-                        case CursorColor.DefaultWhite:
+                        case CursorColor.White:
                             Bitmap = GlobalCursors.MoveVertex; Type = CursorType.MoveVertexWhite;
                             break;
-                        case CursorColor.DefaultDarkGray:
+                        case CursorColor.DarkGray:
                             Bitmap = GlobalCursors.MoveVertexDarkGray; Type = CursorType.MoveVertexDarkGray;
                             break;
-                        case CursorColor.DefaultBlack:
+                        case CursorColor.Black:
                             Bitmap = GlobalCursors.MoveVertexBlack; Type = CursorType.MoveVertexBlack;
                             break;
-                        case CursorColor.DefaultLightGray:
+                        case CursorColor.LightGray:
                             Bitmap = GlobalCursors.MoveVertexLightGray; Type = CursorType.MoveVertexLightGray;
                             break;
                     }
@@ -220,16 +220,16 @@ namespace Bentley.dalviLix.CustomCursors
                         case CursorColor.Default:
                             Bitmap = GlobalCursors.Selection; Type = CursorType.Selection;
                             break;
-                        case CursorColor.DefaultWhite:
+                        case CursorColor.White:
                             Bitmap = GlobalCursors.Selection; Type = CursorType.SelectionWhite;
                             break;
-                        case CursorColor.DefaultDarkGray:
+                        case CursorColor.DarkGray:
                             Bitmap = GlobalCursors.SelectionDarkGray; Type = CursorType.SelectionDarkGray;
                             break;
-                        case CursorColor.DefaultBlack:
+                        case CursorColor.Black:
                             Bitmap = GlobalCursors.SelectionBlack; Type = CursorType.SelectionBlack;
                             break;
-                        case CursorColor.DefaultLightGray:
+                        case CursorColor.LightGray:
                             Bitmap = GlobalCursors.SelectionLightGray; Type = CursorType.SelectionLightGray;
                             break;
                     }
@@ -241,16 +241,16 @@ namespace Bentley.dalviLix.CustomCursors
                         case CursorColor.Default:
                             Bitmap = GlobalCursors.MoveObject; Type = CursorType.MoveObject;
                             break;
-                        case CursorColor.DefaultWhite:
+                        case CursorColor.White:
                             Bitmap = GlobalCursors.MoveObject; Type = CursorType.MoveObjectWhite;
                             break;
-                        case CursorColor.DefaultDarkGray:
+                        case CursorColor.DarkGray:
                             Bitmap = GlobalCursors.MoveObjectDarkGray; Type = CursorType.MoveObjectDarkGray;
                             break;
-                        case CursorColor.DefaultBlack:
+                        case CursorColor.Black:
                             Bitmap = GlobalCursors.MoveObjectBlack; Type = CursorType.MoveObjectBlack;
                             break;
-                        case CursorColor.DefaultLightGray:
+                        case CursorColor.LightGray:
                             Bitmap = GlobalCursors.MoveObjectLightGray; Type = CursorType.MoveObjectLightGray;
                             break;
                     }

@@ -1,3 +1,4 @@
+using TortaTix.General;
 namespace Bentley.topoGRAPH.Dialogs.LandLot.Division
 {
     /// <summary>
@@ -28,7 +29,7 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot.Division
             // This must run after InitializeComponent, which sets Decimals to 0, or the shown
             // bearing loses its configured precision.
             editAzimuth.Decimals = AngAzimuthPrecision;
-            editAzimuth.SetValue(azi);
+            editAzimuth.SetValue((CPAngle)azi);
             this.editFirst.Text = drawDoc.PointNumberCounter.ToString() + 1;
             this.editSecond.Text = drawDoc.PointNumberCounter.ToString() + 2;
             // Advances the drawing's counter by two, so the two proposed numbers stay reserved
@@ -94,7 +95,7 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot.Division
             // editAzimuth
             //
             resources.ApplyResources(this.editAzimuth, "editAzimuth");
-            this.editAzimuth.AngularUnit = SysaNix.AngularUnit.DMS360;
+            this.editAzimuth.AngularUnit = SysaNix.AngularUnit.Degree;
             this.editAzimuth.Decimals = 0;
             this.editAzimuth.Name = "editAzimuth";
             this.editAzimuth.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.VisualStudio2005;

@@ -146,7 +146,7 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot.Division
 
             // The azimuth box is read-only here; the line direction always comes from the
             // constructor argument.
-            this.editAzimuth.SetValue(this.parallelLineAzim);
+            this.editAzimuth.SetValue((CPAngle)this.parallelLineAzim);
             this.editDistance.RealValue = this.parallelDistance;
             this.editFirst.Text = (drawDoc.PointNumberCounter + 1).ToString();
             this.editSecond.Text = (drawDoc.PointNumberCounter + 2).ToString();
@@ -258,14 +258,14 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot.Division
                 // Left offsets by azimuth minus a quarter turn, right by plus, measured from the
                 // midpoint of the selected line.
                 if (this.sideOfDivisionLine == PointPosition.Left)
-                    resultPoint = new CPPoint3D(middelPoint, this.parallelLineAzim.Radian - TGLotDivisionUtil.CPPI_2, this.parallelDistance);
+                    resultPoint = new CPPoint3D(middelPoint, this.parallelLineAzim.Radian - CPConstants.MPI, this.parallelDistance);
                 else
-                    resultPoint = new CPPoint3D(middelPoint, this.parallelLineAzim.Radian + TGLotDivisionUtil.CPPI_2, this.parallelDistance);
+                    resultPoint = new CPPoint3D(middelPoint, this.parallelLineAzim.Radian + CPConstants.MPI, this.parallelDistance);
 
 
                 // The long line runs lineLen both ways from the offset point, backward along the
                 // reversed azimuth and forward along it.
-                CPPoint3D lineStart = new CPPoint3D(resultPoint, parallelLineAzim.Radian - TortaTix.Constants.CPPI, this.lineLen);
+                CPPoint3D lineStart = new CPPoint3D(resultPoint, parallelLineAzim.Radian - CPConstants.PI, this.lineLen);
                 CPPoint3D lineEnd = new CPPoint3D(resultPoint, parallelLineAzim.Radian, this.lineLen);
                 LineElement longLine = Utilities.ComApp.CreateLineElement2(null, lineStart.ToPoint3D(), lineEnd.ToPoint3D());
 

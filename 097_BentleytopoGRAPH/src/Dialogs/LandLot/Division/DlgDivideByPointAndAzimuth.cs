@@ -136,7 +136,7 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot.Division
             this.editPointNumber.Text = point.Name;
 
             this.editAzimuth.Decimals = base.AngAzimuthPrecision;
-            this.editAzimuth.SetValue(divisionLineAzimuth);
+            this.editAzimuth.SetValue((CPAngle)divisionLineAzimuth);
             this.editFirst.Text = (drawDoc.PointNumberCounter + 1).ToString();
             // The counter advances when the dialog opens, whether or not it is confirmed.
             drawDoc.PointNumberCounter++;

@@ -1,26 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using CPGraphic.Element;
 using Bentley.Interop.MicroStationDGN;
-using TortaTix.GeometricPrimitive;
-using CTPFieldTools.Graphic;
 using CPGraphic.Symbol;
 using CPGraphic.Style;
-using Bentley.MicroStation.Wrapper;
 using CPGraphic.Document;
-using TortaTix.OperationCoverage;
 using SysaNix;
-using CPGraphic.Settings;
-using CPGraphic.Commands;
-using CPGraphic.Data;
-using CPGraphic.Data.Map;
 using CPGraphic;
-using TortaTix.MathematicalOperation;
 using TortaTix.General;
-using Bentley.topoGRAPH.Tags;
 using Bentley.topoGRAPH.LotPlan;
-using Bentley.topoGRAPH.Commands.LandLotCommands;
 
 namespace Bentley.topoGRAPH.Dialogs.LandLot.Division
 {
@@ -131,7 +119,7 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot.Division
 			// An area equal to the whole lot is accepted. Only a larger one is refused.
 			if (this.Area > this.theTGlot.Lot.Area)
 			{
-				CPUserMessage.Show(LandLotStrings.Area_cant_be_greater_than_the_total_area, MessageType.OK);
+				CPUserMessage.Show(LandLotStrings.Area_cant_be_greater_than_the_total_area, MessageType.Message);
 				// btOk carries DialogResult.OK, so resetting it to None keeps the dialog open for
 				// correction.
 				this.DialogResult = DialogResult.None;
@@ -215,11 +203,11 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot.Division
 			resources.ApplyResources(this.editFirst, "editFirst");
 			this.editFirst.BorderStyle = Janus.Windows.GridEX.BorderStyle.Sunken;
 			this.editFirst.DecimalDigits = 0;
-			this.editFirst.EditMode = Janus.Windows.GridEX.NumericEditMode.IntegralNDbl;
+			this.editFirst.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
 			this.editFirst.FormatString = "0";
-			this.editFirst.LinearUnit = SysaNix.MeasurementSystem.MasterUnits;
+			this.editFirst.LinearUnit = SysaNix.MeasurementSystem.Metric;
 			this.editFirst.Name = "editFirst";
-			this.editFirst.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.ReturnDBNull;
+			this.editFirst.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.AllowDBNull;
 			this.editFirst.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Custom;
 			this.editFirst.RealValue = double.PositiveInfinity;
 			this.editFirst.ShowUnit = true;
@@ -237,11 +225,11 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot.Division
 			resources.ApplyResources(this.editTotalArea, "editTotalArea");
 			this.editTotalArea.BorderStyle = Janus.Windows.GridEX.BorderStyle.Sunken;
 			this.editTotalArea.DecimalDigits = 3;
-			this.editTotalArea.EditMode = Janus.Windows.GridEX.NumericEditMode.IntegralNDbl;
+			this.editTotalArea.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
 			this.editTotalArea.FormatString = "0.000";
-			this.editTotalArea.LinearUnit = SysaNix.MeasurementSystem.MasterUnits;
+			this.editTotalArea.LinearUnit = SysaNix.MeasurementSystem.Metric;
 			this.editTotalArea.Name = "editTotalArea";
-			this.editTotalArea.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.ReturnDBNull;
+			this.editTotalArea.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.AllowDBNull;
 			this.editTotalArea.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Custom;
 			this.editTotalArea.ReadOnly = true;
 			this.editTotalArea.RealValue = double.PositiveInfinity;
@@ -260,11 +248,11 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot.Division
 			resources.ApplyResources(this.editArea, "editArea");
 			this.editArea.BorderStyle = Janus.Windows.GridEX.BorderStyle.Sunken;
 			this.editArea.DecimalDigits = 5;
-			this.editArea.EditMode = Janus.Windows.GridEX.NumericEditMode.IntegralNDbl;
+			this.editArea.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
 			this.editArea.FormatString = "0.00000";
-			this.editArea.LinearUnit = SysaNix.MeasurementSystem.MasterUnits;
+			this.editArea.LinearUnit = SysaNix.MeasurementSystem.Metric;
 			this.editArea.Name = "editArea";
-			this.editArea.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.ReturnDBNull;
+			this.editArea.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.AllowDBNull;
 			this.editArea.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Custom;
 			this.editArea.RealValue = double.PositiveInfinity;
 			this.editArea.ShowUnit = true;

@@ -2,25 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Bentley.Interop.MicroStationDGN;
-using TortaTix.GeometricPrimitive;
-using CPGraphic.Element;
 using CPGraphic.Symbol;
 using CPGraphic.Style;
-using Bentley.MicroStation.Wrapper;
 using CPGraphic.Document;
-using TortaTix.OperationCoverage;
 using SysaNix;
-using CPGraphic.Settings;
-using CPGraphic.Commands;
-using CPGraphic.Data;
-using CPGraphic.Data.Map;
 using CPGraphic;
-using TortaTix.MathematicalOperation;
 using TortaTix.General;
-using CTPFieldTools.Graphic;
-using Bentley.topoGRAPH.Tags;
 using Bentley.topoGRAPH.LotPlan;
-using Bentley.topoGRAPH.Commands.LandLotCommands;
 
 
 
@@ -150,7 +138,7 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot.Division
             // Equal to the lot area passes the check. Only strictly larger values are refused.
             if (this.Area > this.theTGlot.Lot.Area)
             {
-                CPUserMessage.Show(LandLotStrings.Area_cant_be_greater_than_the_total_area, MessageType.OK);
+                CPUserMessage.Show(LandLotStrings.Area_cant_be_greater_than_the_total_area, MessageType.Message);
                 // Clearing the OK result set at design time stops the form from closing, so the
                 // user can edit the area.
                 this.DialogResult = DialogResult.None;
@@ -252,11 +240,11 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot.Division
 			resources.ApplyResources(this.editFirst, "editFirst");
 			this.editFirst.BorderStyle = Janus.Windows.GridEX.BorderStyle.Sunken;
 			this.editFirst.DecimalDigits = 0;
-			this.editFirst.EditMode = Janus.Windows.GridEX.NumericEditMode.IntegralNDbl;
+			this.editFirst.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
 			this.editFirst.FormatString = "0";
-			this.editFirst.LinearUnit = SysaNix.MeasurementSystem.MasterUnits;
+			this.editFirst.LinearUnit = SysaNix.MeasurementSystem.Metric;
 			this.editFirst.Name = "editFirst";
-			this.editFirst.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.ReturnDBNull;
+			this.editFirst.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.AllowDBNull;
 			this.editFirst.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Custom;
 			this.editFirst.RealValue = double.PositiveInfinity;
 			this.editFirst.ShowUnit = true;
@@ -274,11 +262,11 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot.Division
 			resources.ApplyResources(this.editTotalArea, "editTotalArea");
 			this.editTotalArea.BorderStyle = Janus.Windows.GridEX.BorderStyle.Sunken;
 			this.editTotalArea.DecimalDigits = 3;
-			this.editTotalArea.EditMode = Janus.Windows.GridEX.NumericEditMode.IntegralNDbl;
+			this.editTotalArea.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
 			this.editTotalArea.FormatString = "0.000";
-			this.editTotalArea.LinearUnit = SysaNix.MeasurementSystem.MasterUnits;
+			this.editTotalArea.LinearUnit = SysaNix.MeasurementSystem.Metric;
 			this.editTotalArea.Name = "editTotalArea";
-			this.editTotalArea.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.ReturnDBNull;
+			this.editTotalArea.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.AllowDBNull;
 			this.editTotalArea.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Custom;
 			this.editTotalArea.ReadOnly = true;
 			this.editTotalArea.RealValue = double.PositiveInfinity;
@@ -312,11 +300,11 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot.Division
 			resources.ApplyResources(this.editArea, "editArea");
 			this.editArea.BorderStyle = Janus.Windows.GridEX.BorderStyle.Sunken;
 			this.editArea.DecimalDigits = 5;
-			this.editArea.EditMode = Janus.Windows.GridEX.NumericEditMode.IntegralNDbl;
+			this.editArea.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
 			this.editArea.FormatString = "0.00000";
-			this.editArea.LinearUnit = SysaNix.MeasurementSystem.MasterUnits;
+			this.editArea.LinearUnit = SysaNix.MeasurementSystem.Metric;
 			this.editArea.Name = "editArea";
-			this.editArea.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.ReturnDBNull;
+			this.editArea.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.AllowDBNull;
 			this.editArea.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Custom;
 			this.editArea.RealValue = double.PositiveInfinity;
 			this.editArea.ShowUnit = true;

@@ -25,7 +25,7 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot.Division
         {
             InitializeComponent();
             // Shows the given azimuth as the starting value.
-            editAzimuth.SetValue(value);
+            editAzimuth.SetValue((CPAngle)value);
         }
 
         private void DlgGetAzimuth_Load(object sender, System.EventArgs e)
@@ -91,7 +91,7 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot.Division
             // editAzimuth
             // 
             resources.ApplyResources(this.editAzimuth, "editAzimuth");
-            this.editAzimuth.AngularUnit = SysaNix.AngularUnit.euDMS;
+            this.editAzimuth.AngularUnit = SysaNix.AngularUnit.Degree;
             this.editAzimuth.Decimals = 0;
             this.editAzimuth.Name = "editAzimuth";
             this.editAzimuth.OfficeColorScheme = Janus.Windows.GridEX.OfficeColorScheme.Gray;

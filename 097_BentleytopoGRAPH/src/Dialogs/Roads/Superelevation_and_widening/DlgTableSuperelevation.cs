@@ -14,9 +14,6 @@ using TortaTix.Roads.VerticalAlignment;
 using TortaTix.Roads.Super;
 using CPGraphic;
 using CPGraphic.Document;
-using CPGraphic.CellSymb;
-using CPGraphic.Roads;
-using CPConverter.Roads;
 using Janus.Windows.GridEX;
 
 using Bentley.MicroStation.General;
@@ -44,7 +41,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
 
             // The side chosen here is the same one that Apply, Save and Create work on. Grid edits
             // on the other side's tab are never written back.
-            if (VAlignment.ViewCarriagewaySide == CarriagewaySide.LeftSide)
+            if (VAlignment.ViewCarriagewaySide == CarriagewaySide.Left)
             {
                 if (HAlignment.SuperElevWidening.LeftCWData.Superelevations == null)
                     HAlignment.SuperElevWidening.LeftCWData.Superelevations = new CPSuperCollection();
@@ -88,7 +85,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
             if (DualCarriageway)
             {
                 // On a dual carriageway only the tab of the side being viewed stays visible.
-                if (VAlignment.ViewCarriagewaySide == CarriagewaySide.LeftSide)
+                if (VAlignment.ViewCarriagewaySide == CarriagewaySide.Left)
                     pageRight.TabVisible = false;
                 else
                     pageLeft.TabVisible = false;
@@ -337,7 +334,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
 
         private void buttonApply_Click(object sender, EventArgs e)
         {
-            if (VAlignment.ViewCarriagewaySide == CarriagewaySide.LeftSide)
+            if (VAlignment.ViewCarriagewaySide == CarriagewaySide.Left)
             {
                 if (HAlignment.SuperElevWidening.LeftCWData.Superelevations == null && !bGridEdited && HAlignment.SuperElevWidening.LeftCWData.Superelevations.Count == 0)
                     return;
@@ -398,7 +395,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
         private void SaveSuperelevationData()
         {
             // Se não houver nada para gravar no banco de dados, sai. Evitar colocar valores defautl para evitar re-calculo, etc.
-            if (VAlignment.ViewCarriagewaySide == CarriagewaySide.LeftSide)
+            if (VAlignment.ViewCarriagewaySide == CarriagewaySide.Left)
             {
                 if (HAlignment.SuperElevWidening.LeftCWData.Superelevations == null && !bGridEdited && HAlignment.SuperElevWidening.LeftCWData.Superelevations.Count == 0)
                     return;
@@ -410,7 +407,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
             }
 
             // Only the viewed side's parameters are copied from the controls.
-            if (VAlignment.ViewCarriagewaySide == CarriagewaySide.LeftSide)
+            if (VAlignment.ViewCarriagewaySide == CarriagewaySide.Left)
             {
                 SuperElevWidening.LeftCWData.Distribution = (DistributionType)comboLeftDistribution.SelectedItem.Value;
                 SuperElevWidening.LeftCWData.ParabolaLength = editLeftLength.RealValue;
@@ -569,7 +566,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
             }
 
             // Assign parameters and gridded values to units variables         
-            if (VAlignment.ViewCarriagewaySide == CarriagewaySide.LeftSide)
+            if (VAlignment.ViewCarriagewaySide == CarriagewaySide.Left)
                 SuperElevWidening.LeftCWData.Distribution = (DistributionType)(comboLeftDistribution.SelectedItem.Value);
             else
                 SuperElevWidening.RightCWData.Distribution = (DistributionType)(comboRightDistribution.SelectedItem.Value);
@@ -581,14 +578,14 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
             // Cálculo da tabela de superelevação
             firstSuperelevationData = true;
 
-            if (VAlignment.ViewCarriagewaySide == CarriagewaySide.LeftSide)
+            if (VAlignment.ViewCarriagewaySide == CarriagewaySide.Left)
                 CalculateSuperelevationTable(SuperElevWidening.LeftCWData);
             else
                 CalculateSuperelevationTable(SuperElevWidening.RightCWData);
             
             BindingList<TagSuperelevation> dataSource;                   
             // Populate grid
-            if (VAlignment.ViewCarriagewaySide == CarriagewaySide.LeftSide)
+            if (VAlignment.ViewCarriagewaySide == CarriagewaySide.Left)
             {
                 dataSource = (BindingList<TagSuperelevation>)gridLeft.DataSource;
                 // The grid is refilled from the recalculated collection. It is emptied first
@@ -626,7 +623,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
             // As quatro primeira estacas do alinhamento são tratadas separadamente          
             CPPhi initialPhi = HAlignment.Phis[0];
             CPPhi finalPhi = null;
-            bool isIndeterminedInitial = (initialPhi.PihType == PihType.Indetermined);            
+            bool isIndeterminedInitial = (initialPhi.PihType == PihType.Undefined);            
 
             // Cria uma lista com colecções de superelevação para cada PI de acordo com a regra (para evitar que a estaca do PI tenha 3 pontos)
             // Se não for um PI indefinido e não for o último PI ou é a primeira recria a lista.
@@ -646,7 +643,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
             for (int i = 1; i < numberOfPhis; i++)
             {
                 finalPhi = HAlignment.Phis[i];
-                isIndeterminedFinal = (finalPhi.PihType == PihType.Indetermined);
+                isIndeterminedFinal = (finalPhi.PihType == PihType.Undefined);
 
                 // Leading intervals whose two ends are both indetermined PIs are skipped.
                 if (isIndeterminedInitial && isIndeterminedFinal)
@@ -904,7 +901,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
             // 
             resources.ApplyResources(this.editLeftLength, "editLeftLength");
             this.editLeftLength.DecimalDigits = 0;
-            this.editLeftLength.EditMode = Janus.Windows.GridEX.NumericEditMode.Dimension;
+            this.editLeftLength.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.editLeftLength.FormatString = "0 m";
             this.editLeftLength.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editLeftLength.Name = "editLeftLength";
@@ -980,7 +977,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
             // 
             resources.ApplyResources(this.editRightLength, "editRightLength");
             this.editRightLength.DecimalDigits = 0;
-            this.editRightLength.EditMode = Janus.Windows.GridEX.NumericEditMode.Dimension;
+            this.editRightLength.EditMode = Janus.Windows.GridEX.NumericEditMode.Decimal;
             this.editRightLength.FormatString = "0m";
             this.editRightLength.LinearUnit = SysaNix.MeasurementSystem.Metric;
             this.editRightLength.Name = "editRightLength";

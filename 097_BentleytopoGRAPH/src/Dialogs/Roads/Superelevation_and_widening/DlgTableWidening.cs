@@ -16,24 +16,13 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
 
     using SysaNix;
     using CPControls;
-    using CPConverter.Office;
     using TortaTix;
     using TortaTix.Roads.HorizontalAlignment;
     using TortaTix.Roads.Super;
     using CPGraphic.Document;
-    using CPGraphic.Element.Super.Road;
-    using CPGraphic.Road;
-    using CPGraphic.Road.Super;
     using Bentley.MicroStation;
-    using TortaTix.Roads.Super.Data.Entry;
     using TortaTix.Roads.Sections.Template;
     using TortaTix.Roads.VerticalAlignment;
-    using CPGraphic.Road.Alignment;
-    using CPGraphic.Road.Features;
-    using CPGraphic.SettingsGraph.Road;
-    using CPConverter.Records;
-    using CPConverter.Core;
-    using SysaNix.Diagnostics;
 
     #endregion "using"
 
@@ -132,7 +121,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
                 // warning to one message.
                 foreach (CPInfoPHISuper phiInfo in doc.HAlignment.SuperElevWidening.PHIInfos)
                 {
-                    if (phiInfo.PhiType != PihType.RoundingPoint)
+                    if (phiInfo.PhiType != PihType.Point)
                     {
                         if ((!phiInfo.SuperElevation.HasValue ||
                             (phiInfo.TangentRunOutNeeded && !phiInfo.TangentRunOut.HasValue)))
@@ -651,16 +640,16 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
             // load handler and in the SelectedIndexChanged handlers depend on this order.
             this.comboWithTransitionLeft.Items.Add(new UIComboBoxItem(EditWideningControlStrings.InternalSide, WideningSide.Internal));
             this.comboWithTransitionLeft.Items.Add(new UIComboBoxItem(EditWideningControlStrings.ExternalSide, WideningSide.External));
-            this.comboWithTransitionLeft.Items.Add(new UIComboBoxItem(EditWideningControlStrings.OneHalf, WideningSide.Half));
+            this.comboWithTransitionLeft.Items.Add(new UIComboBoxItem(EditWideningControlStrings.OneHalf, WideningSide.OneHalf));
             this.comboWithoutTransitionLeft.Items.Add(new UIComboBoxItem(EditWideningControlStrings.InternalSide, WideningSide.Internal));
             this.comboWithoutTransitionLeft.Items.Add(new UIComboBoxItem(EditWideningControlStrings.ExternalSide, WideningSide.External));
-            this.comboWithoutTransitionLeft.Items.Add(new UIComboBoxItem(EditWideningControlStrings.OneHalf, WideningSide.Half));
+            this.comboWithoutTransitionLeft.Items.Add(new UIComboBoxItem(EditWideningControlStrings.OneHalf, WideningSide.OneHalf));
             this.comboWithTransitionRight.Items.Add(new UIComboBoxItem(EditWideningControlStrings.InternalSide, WideningSide.Internal));
             this.comboWithTransitionRight.Items.Add(new UIComboBoxItem(EditWideningControlStrings.ExternalSide, WideningSide.External));
-            this.comboWithTransitionRight.Items.Add(new UIComboBoxItem(EditWideningControlStrings.OneHalf, WideningSide.Half));
+            this.comboWithTransitionRight.Items.Add(new UIComboBoxItem(EditWideningControlStrings.OneHalf, WideningSide.OneHalf));
             this.comboWithoutTransitionRight.Items.Add(new UIComboBoxItem(EditWideningControlStrings.InternalSide, WideningSide.Internal));
             this.comboWithoutTransitionRight.Items.Add(new UIComboBoxItem(EditWideningControlStrings.ExternalSide, WideningSide.External));
-            this.comboWithoutTransitionRight.Items.Add(new UIComboBoxItem(EditWideningControlStrings.OneHalf, WideningSide.Half));
+            this.comboWithoutTransitionRight.Items.Add(new UIComboBoxItem(EditWideningControlStrings.OneHalf, WideningSide.OneHalf));
         }
 
         /// <summary>
@@ -759,7 +748,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
             // The space between vehicle wheels
             if (this.SuperElevWidening.VehicleWheelSpace == Double.PositiveInfinity)
             {
-                CPUserMessage.Show(EditWideningControlStrings.BetweenAxisDistanceNotFound, MessageType.Critic);
+                CPUserMessage.Show(EditWideningControlStrings.BetweenAxisDistanceNotFound, MessageType.Error);
                 return false;
             }
 
@@ -842,7 +831,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
             CPPhi firstPhi = this.HAlignment.Phis[0];
             CPPhi secondPhi = null;
 
-            Boolean firstIsRoundingPoint = (firstPhi.PihType == PihType.RoundingPoint);
+            Boolean firstIsRoundingPoint = (firstPhi.PihType == PihType.Point);
 
             CPSuperCollection initialSup = new CPSuperCollection();
             CPSuperCollection finalSup = new CPSuperCollection();
@@ -855,7 +844,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
             for (int index = 1; index < n; index++)
             {
                 secondPhi = this.HAlignment.Phis[index];
-                Boolean secondIsRoundingPoint = (secondPhi.PihType == PihType.RoundingPoint);
+                Boolean secondIsRoundingPoint = (secondPhi.PihType == PihType.Point);
 
                 // Two consecutive rounding points at the start are treated as one
                 if (!firstIsRoundingPoint || !secondIsRoundingPoint)

@@ -344,12 +344,12 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
 
             // finalTangent stays 0 for other curve types, so the tangent between the curves always
             // counts as long enough.
-            if (firstCurve.CurveType == CurveHType.CircularCurve)
+            if (firstCurve.CurveType == CurveHType.Circular)
             {
                 junctionCase = JunctionType.TangentCircular;
                 finalTangent = this.NecessaryTangent(junctionCase, runoutA, runoutB, transitionLengthCT, transitionLengthST);
             }
-            else if (firstCurve.CurveType == CurveHType.LeftTransitionSpiralCurve || firstCurve.CurveType == CurveHType.CounterspiralCurve)
+            else if (firstCurve.CurveType == CurveHType.IncomingSpiral || firstCurve.CurveType == CurveHType.OutgoingSpiral)
             {
                 junctionCase = JunctionType.TangentSpiral;
                 finalTangent = this.NecessaryTangent(junctionCase, runoutA, runoutB, spiralRunoutCT, spiralRunoutST);
@@ -360,7 +360,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
 
             // Opposite-slope camber keeps the signed crown on both sides. A one-way crown gives
             // the two sides opposite signs: a negative crown makes the left side positive.
-            if (data.Camber == PlatformCamber.OppositeSlope)
+            if (data.Camber == PlatformCamber.Crowned)
             {
                 leftTransversalSlope1 = data.TransversalSlope * 100;
                 rightTransversalSlope1 = data.TransversalSlope * 100;
@@ -398,7 +398,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
             {
                 leftTransversalSlope2 = vB;
                 rightTransversalSlope2 = vB * -1;
-                if (data.Camber == PlatformCamber.OppositeSlope)
+                if (data.Camber == PlatformCamber.Crowned)
                 {
                     leftTransversalSlope1 = rightTransversalSlope1 = (data.TransversalSlope * 100);
                     runoutFirstsOut = 0;
@@ -409,7 +409,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
             {
                 leftTransversalSlope2 = vB * -1;
                 rightTransversalSlope2 = vB;
-                if (data.Camber == PlatformCamber.OppositeSlope)
+                if (data.Camber == PlatformCamber.Crowned)
                 {
                     leftTransversalSlope1 = rightTransversalSlope1 = (data.TransversalSlope * 100);
                     runoutFirstsOut = transversalSlope * -1;
@@ -443,11 +443,11 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
             double initialProgressiveB = HAlignment.Curves.GetInitialProgressive(phiB);
 
             // Other curve types leave the final point at its default distance.
-            if (firstCurve.CurveType == CurveHType.CircularCurve)
+            if (firstCurve.CurveType == CurveHType.Circular)
                 finalPCoupleData.distance = initialProgressiveB + circularSectorST;
-            else if (firstCurve.CurveType == CurveHType.LeftTransitionSpiralCurve)
+            else if (firstCurve.CurveType == CurveHType.IncomingSpiral)
                 finalPCoupleData.distance = initialProgressiveB + spiralLengthST;
-            else if (firstCurve.CurveType == CurveHType.CounterspiralCurve)
+            else if (firstCurve.CurveType == CurveHType.OutgoingSpiral)
                 finalPCoupleData.distance = initialProgressiveB;
 
             if (bSuperElevation)
@@ -468,9 +468,9 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
             // the end of phiA.
             if (inBetweenTangentPHIs >= finalTangent)
             {
-                if (data.Camber == PlatformCamber.OppositeSlope)
+                if (data.Camber == PlatformCamber.Crowned)
                 {
-                    if (firstCurve.CurveType == CurveHType.LeftTransitionSpiralCurve)
+                    if (firstCurve.CurveType == CurveHType.IncomingSpiral)
                     {
                         additionalPCoupleData1.distance = initialProgressiveB - spiralRunoutST;
 
@@ -481,7 +481,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
                             leftPCoupleData2.elevationRight = runoutFirstsIn;
                         }
                     }
-                    else if (firstCurve.CurveType == CurveHType.CounterspiralCurve)
+                    else if (firstCurve.CurveType == CurveHType.OutgoingSpiral)
                         additionalPCoupleData1.distance = double.PositiveInfinity;
                     else
                     {
@@ -525,9 +525,9 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
 
                 else
                 {
-                    if (firstCurve.CurveType == CurveHType.LeftTransitionSpiralCurve)
+                    if (firstCurve.CurveType == CurveHType.IncomingSpiral)
                         additionalPCoupleData1.distance = initialProgressiveB - spiralRunoutST;
-                    else if (firstCurve.CurveType == CurveHType.CounterspiralCurve)
+                    else if (firstCurve.CurveType == CurveHType.OutgoingSpiral)
                         additionalPCoupleData1.distance = double.PositiveInfinity;
                     else
                         additionalPCoupleData1.distance = initialProgressiveB - tangentSectorST;
@@ -592,9 +592,9 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
                     }
                 }
 
-                if (firstCurve.CurveType == CurveHType.LeftTransitionSpiralCurve)
+                if (firstCurve.CurveType == CurveHType.IncomingSpiral)
                     leftPCoupleData1.distance = finalProgressiveA;
-                else if (firstCurve.CurveType == CurveHType.CounterspiralCurve)
+                else if (firstCurve.CurveType == CurveHType.OutgoingSpiral)
                     leftPCoupleData1.distance = double.PositiveInfinity;
 
                 if (bSuperElevation)
@@ -648,7 +648,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
                     leftPCoupleData1.wideningRight = 0;
                 }
 
-                if (data.Camber != PlatformCamber.OppositeSlope)
+                if (data.Camber != PlatformCamber.Crowned)
                 {
                     // The crossing point is added only when the crown magnitude lies strictly
                     // between the two end values.
@@ -720,7 +720,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
 
             // The length check covers phiB only when phiA's check passes. phiB's sector is halved
             // instead of being set to half the curve length.
-            if (typeCurvePHIA == CurveHType.CircularCurve)
+            if (typeCurvePHIA == CurveHType.Circular)
             {
                 if (totalLengthA < 2 * circularSectorCT)
                 {
@@ -737,14 +737,14 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
                 }
             }
 
-            else if (typeCurvePHIA == CurveHType.LeftTransitionSpiralCurve)
+            else if (typeCurvePHIA == CurveHType.IncomingSpiral)
             {
                 spiralRunoutCT = 0;
                 msg = string.Format(EditSuperelevationControlStrings.SpecialCaseEndingWithIncomingSpiral, phiA.Name, '\n');
                 CPUserMessage.ShowError(msg); ;
             }
 
-            if (typeCurvePHIB == CurveHType.CounterspiralCurve)
+            if (typeCurvePHIB == CurveHType.OutgoingSpiral)
             {
                 spiralRunoutST = 0;
                 msg = string.Format(EditSuperelevationControlStrings.SpecialCaseInitiatingWithOutgoingSpiral, phiB.Name, '\n');
@@ -763,7 +763,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
             double leftTransversalSlope1 = double.PositiveInfinity,
             rightTransversalSlope1 = double.PositiveInfinity;
 
-            if (data.Camber == PlatformCamber.OppositeSlope)
+            if (data.Camber == PlatformCamber.Crowned)
             {
                 leftTransversalSlope1 = data.TransversalSlope * 100;
                 rightTransversalSlope1 = data.TransversalSlope * 100;
@@ -800,7 +800,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
             {
                 runoutSecondsOut1 = vA;
                 runoutSecondsIn1 = vA * -1;
-                if (data.Camber == PlatformCamber.OppositeSlope)
+                if (data.Camber == PlatformCamber.Crowned)
                 {
                     leftTransversalSlope1 = rightTransversalSlope1 = data.TransversalSlope * 100;
                     runoutFirstsOut1 = 0;
@@ -811,7 +811,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
             {
                 runoutSecondsOut1 = vA * -1;
                 runoutSecondsIn1 = vA;
-                if (data.Camber == PlatformCamber.OppositeSlope)
+                if (data.Camber == PlatformCamber.Crowned)
                 {
                     leftTransversalSlope1 = rightTransversalSlope1 = data.TransversalSlope * 100;
                     runoutFirstsOut1 = transversalSlope * -1;
@@ -830,7 +830,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
                 runoutSecondsIn2 = vB * -1;
                 // This branch resets only the left crown value, unlike the other branches that set
                 // both sides.
-                if (data.Camber == PlatformCamber.OppositeSlope)
+                if (data.Camber == PlatformCamber.Crowned)
                 {
                     leftTransversalSlope1 = data.TransversalSlope * 100;
                     runoutFirstsOut2 = 0;
@@ -841,7 +841,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
             {
                 runoutSecondsOut2 = vB * -1;
                 runoutSecondsIn2 = vB;
-                if (data.Camber == PlatformCamber.OppositeSlope)
+                if (data.Camber == PlatformCamber.Crowned)
                 {
                     leftTransversalSlope1 = rightTransversalSlope1 = data.TransversalSlope * 100;
                     runoutFirstsOut2 = transversalSlope * -1;
@@ -878,27 +878,27 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
             JunctionType junctionCase = JunctionType.None;
             double finalTangent = 0;
 
-            if (lastCurve.CurveType == CurveHType.CircularCurve)
+            if (lastCurve.CurveType == CurveHType.Circular)
             {
-                if (firstCurve.CurveType == CurveHType.CircularCurve)
+                if (firstCurve.CurveType == CurveHType.Circular)
                 {
                     junctionCase = JunctionType.CircularCircular;
                     finalTangent = this.NecessaryTangent(junctionCase, runoutA, runoutB, transitionLengthCT, transitionLengthST);
                 }
-                else if (firstCurve.CurveType == CurveHType.LeftTransitionSpiralCurve || firstCurve.CurveType == CurveHType.CounterspiralCurve)
+                else if (firstCurve.CurveType == CurveHType.IncomingSpiral || firstCurve.CurveType == CurveHType.OutgoingSpiral)
                 {
                     junctionCase = JunctionType.CircularSpiral;
                     finalTangent = this.NecessaryTangent(junctionCase, runoutA, runoutB, transitionLengthCT, spiralRunoutST);
                 }
             }
-            else if (lastCurve.CurveType == CurveHType.LeftTransitionSpiralCurve || lastCurve.CurveType == CurveHType.CounterspiralCurve)
+            else if (lastCurve.CurveType == CurveHType.IncomingSpiral || lastCurve.CurveType == CurveHType.OutgoingSpiral)
             {
-                if (firstCurve.CurveType == CurveHType.CircularCurve)
+                if (firstCurve.CurveType == CurveHType.Circular)
                 {
                     junctionCase = JunctionType.SpiralCircular;
                     finalTangent = this.NecessaryTangent(junctionCase, runoutA, runoutB, spiralRunoutCT, transitionLengthST);
                 }
-                else if (firstCurve.CurveType == CurveHType.LeftTransitionSpiralCurve || firstCurve.CurveType == CurveHType.CounterspiralCurve)
+                else if (firstCurve.CurveType == CurveHType.IncomingSpiral || firstCurve.CurveType == CurveHType.OutgoingSpiral)
                 {
                     junctionCase = JunctionType.SpiralSpiral;
                     finalTangent = this.NecessaryTangent(junctionCase, runoutA, runoutB, spiralRunoutCT, spiralRunoutST);
@@ -932,9 +932,9 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
             double finalProgressiveA = HAlignment.Curves.GetFinalProgressive(phiA);
             double initialProgressiveB = HAlignment.Curves.GetInitialProgressive(phiB);
 
-            if (lastCurve.CurveType == CurveHType.CircularCurve)
+            if (lastCurve.CurveType == CurveHType.Circular)
                 leftPCoupleData1.distance = finalProgressiveA - circularSectorCT;
-            else if (lastCurve.CurveType == CurveHType.LeftTransitionSpiralCurve)
+            else if (lastCurve.CurveType == CurveHType.IncomingSpiral)
                 leftPCoupleData1.distance = double.PositiveInfinity;
             else
                 leftPCoupleData1.distance = finalProgressiveA - spiralLengthCT;
@@ -961,9 +961,9 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
 
             if (differenceTransversal1 >= finalTangent)
             {
-                if (data.Camber == PlatformCamber.OppositeSlope)
+                if (data.Camber == PlatformCamber.Crowned)
                 {
-                    if (lastCurve.CurveType == CurveHType.CounterspiralCurve)
+                    if (lastCurve.CurveType == CurveHType.OutgoingSpiral)
                     {
                         if (bSuperElevation)
                         {
@@ -973,7 +973,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
                         }
                         leftPCoupleData2.distance = finalProgressiveA + spiralRunoutCT;
                     }
-                    else if (lastCurve.CurveType == CurveHType.LeftTransitionSpiralCurve)
+                    else if (lastCurve.CurveType == CurveHType.IncomingSpiral)
                     {
                         rightPCoupleData1.distance = rightPCoupleData1.elevationLeft = rightPCoupleData1.elevationRight = double.PositiveInfinity;
                         leftPCoupleData2.distance = double.PositiveInfinity;
@@ -1015,9 +1015,9 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
                 }
                 else
                 {
-                    if (lastCurve.CurveType == CurveHType.CounterspiralCurve)
+                    if (lastCurve.CurveType == CurveHType.OutgoingSpiral)
                         leftPCoupleData2.distance = finalProgressiveA + spiralRunoutCT;
-                    else if (lastCurve.CurveType == CurveHType.LeftTransitionSpiralCurve)
+                    else if (lastCurve.CurveType == CurveHType.IncomingSpiral)
                         leftPCoupleData2.distance = double.PositiveInfinity;
                     else
                         leftPCoupleData2.distance = finalProgressiveA + tangentSectorCT;
@@ -1093,7 +1093,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
                     leftPCoupleData2.wideningRight = 0;
                 }
 
-                if (data.Camber != PlatformCamber.OppositeSlope)
+                if (data.Camber != PlatformCamber.Crowned)
                 {
                     if ((transversalSlope < Math.Abs(leftPCoupleData1.elevationLeft) && transversalSlope > Math.Abs(leftPCoupleData2.elevationLeft))
                         || (transversalSlope > Math.Abs(leftPCoupleData1.elevationLeft) && transversalSlope < Math.Abs(leftPCoupleData2.elevationLeft)))
@@ -1115,15 +1115,15 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
             // Segundo Trecho
             //======================
 
-            if (firstCurve.CurveType == CurveHType.CircularCurve)
+            if (firstCurve.CurveType == CurveHType.Circular)
             {
                 additionalPCoupleData2.distance = initialProgressiveB + circularSectorST;
             }
-            else if (firstCurve.CurveType == CurveHType.LeftTransitionSpiralCurve)
+            else if (firstCurve.CurveType == CurveHType.IncomingSpiral)
             {
                 additionalPCoupleData2.distance = initialProgressiveB + spiralLengthST;
             }
-            else if (firstCurve.CurveType == CurveHType.CounterspiralCurve)
+            else if (firstCurve.CurveType == CurveHType.OutgoingSpiral)
             {
                 additionalPCoupleData2.distance = initialProgressiveB;
             }
@@ -1141,9 +1141,9 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
 
             if (differenceTransversal1 >= finalTangent)
             {
-                if (data.Camber == PlatformCamber.OppositeSlope)
+                if (data.Camber == PlatformCamber.Crowned)
                 {
-                    if (firstCurve.CurveType == CurveHType.LeftTransitionSpiralCurve)
+                    if (firstCurve.CurveType == CurveHType.IncomingSpiral)
                     {
                         rightPCoupleData2.distance = initialProgressiveB - spiralRunoutST;
                         if (bSuperElevation)
@@ -1153,7 +1153,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
                             rightPCoupleData3.elevationRight = runoutFirstsIn2;
                         }
                     }
-                    else if (firstCurve.CurveType == CurveHType.CounterspiralCurve)
+                    else if (firstCurve.CurveType == CurveHType.OutgoingSpiral)
                     {
                         rightPCoupleData2.distance = double.PositiveInfinity;
                         rightPCoupleData3.distance = rightPCoupleData3.elevationLeft = rightPCoupleData3.elevationRight = double.PositiveInfinity;
@@ -1195,9 +1195,9 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
                 }
                 else
                 {
-                    if (firstCurve.CurveType == CurveHType.LeftTransitionSpiralCurve)
+                    if (firstCurve.CurveType == CurveHType.IncomingSpiral)
                         rightPCoupleData2.distance = initialProgressiveB - spiralRunoutST;
-                    else if (firstCurve.CurveType == CurveHType.CounterspiralCurve)
+                    else if (firstCurve.CurveType == CurveHType.OutgoingSpiral)
                         rightPCoupleData2.distance = double.PositiveInfinity;
                     else
                         rightPCoupleData2.distance = initialProgressiveB - tangentSectorST;
@@ -1254,7 +1254,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
                     }
                 }
             }
-            else if (data.Camber != PlatformCamber.OppositeSlope && leftPCoupleData2.distance != double.PositiveInfinity
+            else if (data.Camber != PlatformCamber.Crowned && leftPCoupleData2.distance != double.PositiveInfinity
                      && rightPCoupleData2.distance != double.PositiveInfinity && additionalPCoupleData2.distance != double.PositiveInfinity)
             {
                 if ((transversalSlope < Math.Abs(leftPCoupleData2.elevationLeft) && transversalSlope > Math.Abs(additionalPCoupleData2.elevationLeft))
@@ -1329,18 +1329,18 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
             double finalTangent = 0;
             String msg = "";
 
-            if (lastCurve.CurveType == CurveHType.CircularCurve)
+            if (lastCurve.CurveType == CurveHType.Circular)
             {
                 junctionCase = JunctionType.CircularTangent;
                 finalTangent = this.NecessaryTangent(junctionCase, runoutA, runoutB, transitionLengthST, 0);
             }
-            else if (lastCurve.CurveType == CurveHType.CounterspiralCurve)
+            else if (lastCurve.CurveType == CurveHType.OutgoingSpiral)
             {
                 junctionCase = JunctionType.SpiralTangent;
                 finalTangent = this.NecessaryTangent(junctionCase, runoutA, runoutB, spiralRunoutST, 0);
             }
 
-            else if (lastCurve.CurveType == CurveHType.LeftTransitionSpiralCurve)
+            else if (lastCurve.CurveType == CurveHType.IncomingSpiral)
             {
                 junctionCase = JunctionType.SpiralTangent;
                 finalTangent = 0;
@@ -1352,7 +1352,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
             double leftTransversalSlope1 = double.PositiveInfinity,
            rightTransversalSlope1 = double.PositiveInfinity;
 
-            if (data.Camber == PlatformCamber.OppositeSlope)
+            if (data.Camber == PlatformCamber.Crowned)
             {
                 leftTransversalSlope1 = data.TransversalSlope * 100;
                 rightTransversalSlope1 = data.TransversalSlope * 100;
@@ -1382,7 +1382,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
             {
                 runoutSecondsOut1 = vA;
                 runoutSecondsIn1 = vA * -1;
-                if (data.Camber == PlatformCamber.OppositeSlope)
+                if (data.Camber == PlatformCamber.Crowned)
                 {
                     leftTransversalSlope1 = rightTransversalSlope1 = data.TransversalSlope * 100;
                     runoutFirstsOut1 = 0;
@@ -1393,7 +1393,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
             {
                 runoutSecondsOut1 = vA * -1;
                 runoutSecondsIn1 = vA;
-                if (data.Camber == PlatformCamber.OppositeSlope)
+                if (data.Camber == PlatformCamber.Crowned)
                 {
                     leftTransversalSlope1 = rightTransversalSlope1 = data.TransversalSlope * 100;
                     runoutFirstsOut1 = tSlope * -1;
@@ -1420,11 +1420,11 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
 
             leftSet[3] = leftSet[5] = leftSet[7] = leftSet[8] = leftSet[9] = new ElevWideAux();
 
-            if (lastCurve.CurveType == CurveHType.CircularCurve)
+            if (lastCurve.CurveType == CurveHType.Circular)
                 leftPCoupleData1.distance = finalProgressiveA - circularSectorST;
-            else if (lastCurve.CurveType == CurveHType.CounterspiralCurve)
+            else if (lastCurve.CurveType == CurveHType.OutgoingSpiral)
                 leftPCoupleData1.distance = finalProgressiveA - spiralLengthST;
-            else if (lastCurve.CurveType == CurveHType.LeftTransitionSpiralCurve)
+            else if (lastCurve.CurveType == CurveHType.IncomingSpiral)
                 leftPCoupleData1.distance = double.PositiveInfinity;
 
             if (bSuperElevation)
@@ -1453,9 +1453,9 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
 
             if (inBetweenTangentPHIs >= finalTangent)
             {
-                if (data.Camber == PlatformCamber.OppositeSlope)
+                if (data.Camber == PlatformCamber.Crowned)
                 {
-                    if (lastCurve.CurveType == CurveHType.CounterspiralCurve)
+                    if (lastCurve.CurveType == CurveHType.OutgoingSpiral)
                     {
                         if (bSuperElevation)
                         {
@@ -1465,7 +1465,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
                         }
                         leftPCoupleData2.distance = finalProgressiveA + spiralRunoutST;
                     }
-                    else if (lastCurve.CurveType == CurveHType.LeftTransitionSpiralCurve)
+                    else if (lastCurve.CurveType == CurveHType.IncomingSpiral)
                     {
                         if (bSuperElevation)
                         {
@@ -1510,9 +1510,9 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
                 }
                 else
                 {
-                    if (lastCurve.CurveType == CurveHType.CounterspiralCurve)
+                    if (lastCurve.CurveType == CurveHType.OutgoingSpiral)
                         leftPCoupleData2.distance = finalProgressiveA + spiralRunoutST;
-                    else if (lastCurve.CurveType == CurveHType.LeftTransitionSpiralCurve)
+                    else if (lastCurve.CurveType == CurveHType.IncomingSpiral)
                         leftPCoupleData2.distance = double.PositiveInfinity;
                     else
                         leftPCoupleData2.distance = finalProgressiveA + tangentSectorST;
@@ -1605,7 +1605,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
                     finalPCoupleData.wideningRight = 0;
                 }
 
-                if (data.Camber != PlatformCamber.OppositeSlope)
+                if (data.Camber != PlatformCamber.Crowned)
                 {
                     if ((leftPCoupleData1.distance != double.PositiveInfinity) && (finalPCoupleData.distance != double.PositiveInfinity))
                     {
@@ -1637,7 +1637,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
         {
             if (curve != null)
             {
-                if (curve.CurveType == CurveHType.CircularCurve)
+                if (curve.CurveType == CurveHType.Circular)
                 {
                     SpiralLength = SpiralRunout = 0;
                     this.CircularDevelopmentDistance(Math.Abs(transversalSlope), Math.Abs(SuperElev), ref CircularRunout, ref TransitionLength, Runout);
@@ -1647,7 +1647,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
                     TangentSectorDist = TangRunoff / 100 * TransitionLength;
                     CircularSectorDist = TransitionLength - TangentSectorDist;
                 }
-                else if (curve.CurveType == CurveHType.LeftTransitionSpiralCurve || curve.CurveType == CurveHType.CounterspiralCurve)
+                else if (curve.CurveType == CurveHType.IncomingSpiral || curve.CurveType == CurveHType.OutgoingSpiral)
                 {
                     CircularRunout = TangentSectorDist = CircularSectorDist = 0;
                     // The cast requires every spiral-type curve to be a CPCurveHSpiral. Otherwise
@@ -1761,15 +1761,15 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
         public bool LastCurveIsTransition(CPPhi phi)
         {
             CPCurveHCollection collection = HAlignment.Curves.FindCollectionByPih(phi);
-            return (collection[collection.Count - 1].CurveType == CurveHType.LeftTransitionSpiralCurve ||
-                    collection[collection.Count - 1].CurveType == CurveHType.CounterspiralCurve);
+            return (collection[collection.Count - 1].CurveType == CurveHType.IncomingSpiral ||
+                    collection[collection.Count - 1].CurveType == CurveHType.OutgoingSpiral);
         }
 
         public bool FirstCurveIsTransition(CPPhi phi)
         {
             CPCurveHCollection collection = HAlignment.Curves.FindCollectionByPih(phi);
-            return collection != null && (collection[0].CurveType == CurveHType.LeftTransitionSpiralCurve ||
-                                          collection[0].CurveType == CurveHType.CounterspiralCurve);
+            return collection != null && (collection[0].CurveType == CurveHType.IncomingSpiral ||
+                                          collection[0].CurveType == CurveHType.OutgoingSpiral);
         }
 
         /// <summary>
@@ -1812,9 +1812,9 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
             double dTotal = 0;
             double radius = double.PositiveInfinity;
 
-            if (curva.CurveType == CurveHType.CircularCurve)
+            if (curva.CurveType == CurveHType.Circular)
                 radius = ((CPCurveHCircular)curva).Radius;
-            else if (curva.CurveType == CurveHType.LeftTransitionSpiralCurve || curva.CurveType == CurveHType.CounterspiralCurve)
+            else if (curva.CurveType == CurveHType.IncomingSpiral || curva.CurveType == CurveHType.OutgoingSpiral)
                 radius = ((CPCurveHSpiral)curva).R;
 
             // The spiral or circular radius can be signed. The magnitude is used so that the
@@ -1962,7 +1962,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
                     // crown slope gets an extra point where that side reaches the crown magnitude.
                     // The new point takes sign for the left side and the opposite sign for the
                     // right side.
-                    if (camber == PlatformCamber.OppositeSlope
+                    if (camber == PlatformCamber.Crowned
                         && (auxList[i].elevationLeft == 0 || auxList[i].elevationRight == 0 || auxList[i].elevationLeft > slope || auxList[i].elevationRight > slope))
                     {
                         double newProgressive = 0, sign = 0;

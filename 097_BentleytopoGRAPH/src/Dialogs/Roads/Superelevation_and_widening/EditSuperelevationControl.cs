@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using SysaNix;
-using SysaNix.Forms;
 
 using CPControls;
 
@@ -18,7 +17,6 @@ using TortaTix.Roads.HorizontalAlignment;
 using TortaTix.Roads.Sections.Template;
 using TortaTix.Roads.Super;
 
-using Bentley.topoGRAPH.Core.Roads.Superelevation_and_widening;
 
 namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
 {

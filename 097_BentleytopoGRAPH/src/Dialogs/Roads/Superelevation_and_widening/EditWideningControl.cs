@@ -8,8 +8,6 @@ using SysaNix;
 using CPGraphic;
 using CPGraphic.Document;
 using CPGraphic.Document.Settings;
-using CPGraphic.Elements;
-using CPGraphic.Elements.Edition;
 
 using TortaTix;
 using TortaTix.Roads;
@@ -17,12 +15,10 @@ using CPEngineControl;
 
 using Bentley.topoGRAPH.Dialogs;
 
-using TortaTix.Alignment;
 using TortaTix.Roads.HorizontalAlignment;
 using TortaTix.Roads.VerticalAlignment;
 using TortaTix.Roads.Sections;
 using TortaTix.Roads.Super;
-using TortaTix.Roads.Sections.Components;
 using TortaTix.Roads.Sections.Template;
 using CPControls;
 

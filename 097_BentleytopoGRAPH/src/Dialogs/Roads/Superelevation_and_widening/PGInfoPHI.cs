@@ -86,9 +86,9 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
         protected void Initialize()
         {
             // Register event handlers.
-            this.PropertyChanged += new PropertyGrid.PropertyChangedEventHandler(this.PGInfoPHI_PropertyChanged);
+            this.PropertyChanged += new VisualHint.SmartPropertyGrid.PropertyGrid.PropertyChangedEventHandler(this.PGInfoPHI_PropertyChanged);
             this.PropertyButtonClicked +=
-            new PropertyGrid.PropertyButtonClickedEventHandler(this.PGInfoPHI_PropertyButtonClicked);
+            new VisualHint.SmartPropertyGrid.PropertyGrid.PropertyButtonClickedEventHandler(this.PGInfoPHI_PropertyButtonClicked);
 
             // Without an info object there is nothing to show, but the event handlers stay
             // registered.

@@ -27,7 +27,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
 
         public Nullable<double> Right { get; set; }
 
-        private StakingNotation StakingNotation = StakingNotation.Progressive;
+        private StakingNotation StakingNotation = StakingNotation.Km3;
         /// <summary>
         /// Defaults to progressive notation at a 20 interval unless the notation constructor sets
         /// them.

@@ -32,7 +32,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
         [DisplayName("Right Side")]
         public Nullable<double> Right { get; set; }
 
-        private StakingNotation StakingNotation = StakingNotation.Progressive;
+        private StakingNotation StakingNotation = StakingNotation.Km3;
         /// <summary>
         /// Progressive notation with a 20 interval applies unless the notation constructor
         /// overrides it.

@@ -115,7 +115,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections.Print
             {
                 data = new CPServiceNoteData(stake);
 
-                var axisProfile = (TortaTix.Roads.Sections.CPSectionProfileProject) stake.ProfileCollection.GetProfile(ProfileType.AxisTerrain);
+                var axisProfile = (TortaTix.Roads.Sections.CPSectionProfileProject) stake.ProfileCollection.GetProfile(ProfileType.NaturalTerrain);
             
                 dataList.Add(data);
             }

@@ -128,7 +128,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                                     if (reading)
                                     {
                                         ma_poVisTot = new CPSurveySightedPointTS();
-                                        ma_poVisTot.TypeOfSight = SightType.RIGHTEYE;
+                                        ma_poVisTot.TypeOfSight = SightType.BackSight;
                                         ma_poVisTot.Name = ptsNr;
                                     }
                                 }
@@ -142,7 +142,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                                     if (reading)
                                     {
                                         ma_poVisTot = new CPSurveySightedPointTS();
-                                        ma_poVisTot.TypeOfSight = SightType.LEFTEYE;
+                                        ma_poVisTot.TypeOfSight = SightType.ForeSight;
                                         ma_poVisTot.Name = ptsNr;
                                     }
                                 }
@@ -156,7 +156,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                                     if (reading)
                                     {
                                         ma_poVisTot = new CPSurveySightedPointTS();
-                                        ma_poVisTot.TypeOfSight = SightType.AUXILIARPOINT;
+                                        ma_poVisTot.TypeOfSight = SightType.Auxiliary;
                                         ma_poVisTot.Name = ptsNr;
                                     }
                                 }
@@ -170,7 +170,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                                         if (reading)
                                         {
                                             ma_poVisTot = new CPSurveySightedPointTS();
-                                            ma_poVisTot.TypeOfSight = SightType.OTHER;
+                                            ma_poVisTot.TypeOfSight = SightType.Unknown;
                                             ma_poVisTot.Name = ptsNr;
                                             ma_poVisTot.Description = codigo;
                                         }
@@ -483,7 +483,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                                     case '(':
                                     case '*':
                                         {
-                                            if (dataType == ReceivingDataType.SURVEYINGDATA)
+                                            if (dataType == ReceivingDataType.FIELDBOOK)
                                             {
                                                 bAR = true;
                                                 break;
@@ -504,7 +504,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                 }
 
                 //Verificar se linha é valida para o formato
-                if (!bAR && dataType == ReceivingDataType.SURVEYINGDATA)
+                if (!bAR && dataType == ReceivingDataType.FIELDBOOK)
                 {
                     Cursor.Current = Cursors.Default;
                     CPUserMessage.Show(CommunicationStringTable.String20);
@@ -535,7 +535,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                 }
 
                 Cursor.Current = Cursors.Default;
-                if (dataType == ReceivingDataType.SURVEYINGDATA && fieldbookDoc != null)
+                if (dataType == ReceivingDataType.FIELDBOOK && fieldbookDoc != null)
                     RemoveUltimoPV();
                 this.ClenUpFieldBookDoc(fieldbookDoc);
                 fieldbookDoc.Description = string.Format(CommunicationStringTable.String22, colectorsNames[(int)selectedModel]);

@@ -38,7 +38,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 			{
 				// A quote in column 1 marks a station setup line; this branch always returns, so
 				// setup lines never reach the sight parsing below.
-				if((dataType == ReceivingDataType.MEASUREMENTS) && (oszLinhaDeDados[1]=='\''))
+				if((dataType == ReceivingDataType.FIELDBOOK) && (oszLinhaDeDados[1]=='\''))
 				{
 					// Sinaliza que não existe RE e vante
 					ma_nUltimaRe = -1;
@@ -196,9 +196,9 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 					// The angle unit is set from a 'd' flag in the record and then applies to
 					// later readings too, since angleUnit is a field.
 					if(oszTpsData[20] == 'd')
-						angleUnit = AngularUnit.Deg;
+						angleUnit = AngularUnit.Degree;
 					else
-						angleUnit = AngularUnit.Grd;
+						angleUnit = AngularUnit.Grade;
 					oszAux = oszTpsData.Substring( 0, 7 );
 					InterAng(oszAux, out oaVertical);
 					oszAux = oszTpsData.Substring( 8, 7 );
@@ -214,9 +214,9 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 					// unit flag is 3 chars further along than in the 8-digit formats.
 					int angStartPos = (c=='(') || (c == '*') ? 27 : 24;
 					if(oszTpsData[angStartPos] == 'd')
-						angleUnit = AngularUnit.Deg;
+						angleUnit = AngularUnit.Degree;
 					else
-						angleUnit = AngularUnit.Grd;
+						angleUnit = AngularUnit.Grade;
 					if(c=='R')
 					{
 						oszAux = oszTpsData.Substring( 0, 8 );
@@ -280,9 +280,9 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 					string oszTpsData="";
 					idx = PegaDado(ref oszTpsData, oszLinhaDeDados, idx+2, 78);
 					if(oszTpsData[27] == 'd')
-						angleUnit = AngularUnit.Deg;
+						angleUnit = AngularUnit.Degree;
 					else
-						angleUnit = AngularUnit.Grd;
+						angleUnit = AngularUnit.Grade;
 					if(c=='W')
 					{
 						oszAux = oszTpsData.Substring( 0, 8 );
@@ -334,7 +334,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 				{
 					ma_poVisTot.DirectHorizontalAngle = oaHorizontal;
 					ma_poVisTot.DirectVerticalAngle = oaVertical;
-					ma_poVisTot.TypeOfSight = SightType.Station;
+					ma_poVisTot.TypeOfSight = SightType.BackSight;
 					ma_poVisTot.Description = "";
 					// Remembers which sight gets the face-right readings for this backsight. The
 					// index is Count-1 because the filled sight is still the last one, before the
@@ -367,7 +367,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 				{
 					ma_poVisTot.DirectHorizontalAngle = oaHorizontal;
 					ma_poVisTot.DirectVerticalAngle = oaVertical;
-					ma_poVisTot.TypeOfSight = SightType.Foresight;
+					ma_poVisTot.TypeOfSight = SightType.ForeSight;
 					ma_poVisTot.Description = "";
 					ma_nUltimaVante = ma_poEstacao.SightedPoints.Count-1;
 
@@ -379,7 +379,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 					ma_poVisTot.DirectHorizontalAngle = oaHorizontal;
 					ma_poVisTot.DirectVerticalAngle = oaVertical;
 					ma_poVisTot.Description = "";
-					ma_poVisTot.TypeOfSight = SightType.ObjectAlignment;
+					ma_poVisTot.TypeOfSight = SightType.Auxiliary;
 					// Alignment sights share the foresight index, so "AI" and "VI" both update the
 					// latest of the two.
 					ma_nUltimaVante = ma_poEstacao.SightedPoints.Count-1;
@@ -420,25 +420,25 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 					{
 						if (oszProxCoorY.Length > 0 && oszProxCoorY[0]==INVALIDO[0] )
 						{
-							ma_poVisTot.TypeOfSight = SightType.InvalidSight;
+							ma_poVisTot.TypeOfSight = SightType.Unknown;
 							// The leading 'X' marks the sight invalid and is stripped from the
 							// description; the description is assigned again from Cod below.
 							ma_poVisTot.Description = ma_poVisTot.Description.Remove(0, 1);
 						}
 						else
 						{
-							ma_poVisTot.TypeOfSight = SightType.Ordinaty;
+							ma_poVisTot.TypeOfSight = SightType.ForeSight;
 						}
 					}
 					//Como no SOKKIA é impossivel conhencer a distancia horizontal
 					//consideraremos que o X como sendo uma visada invalida
 					else if(Cod==INVALIDO)
 					{
-						ma_poVisTot.TypeOfSight = SightType.InvalidSight;
+						ma_poVisTot.TypeOfSight = SightType.Unknown;
 					}
 					else
 					{
-						ma_poVisTot.TypeOfSight = SightType.Ordinaty;
+						ma_poVisTot.TypeOfSight = SightType.ForeSight;
 					}
 					string aux = Cod;
 					TrocaJogoVelhaPorVirgula(ref aux);
@@ -458,7 +458,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 			}
 			catch(InsufficientMemoryException)
 			{
-				CPUserMessage.Show( SurveyStringTable.InsufficientMemory, MessageType.StopError);
+				CPUserMessage.Show( SurveyStringTable.InsufficientMemory, MessageType.Error);
 			}
 		}
 
@@ -533,11 +533,11 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 			}
 			catch(InsufficientMemoryException)
 			{
-				CPUserMessage.Show( SurveyStringTable.InsufficientMemory + "FormataCoordenadas210", MessageType.StopError);
+				CPUserMessage.Show( SurveyStringTable.InsufficientMemory + "FormataCoordenadas210", MessageType.Error);
 			}
 			catch(Exception e)
 			{
-				CPUserMessage.Show( e.Message, MessageType.StopError);
+				CPUserMessage.Show( e.Message, MessageType.Error);
 			}
 			return false;
 		}

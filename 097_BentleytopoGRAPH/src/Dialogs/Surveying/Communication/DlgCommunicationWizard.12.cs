@@ -54,7 +54,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
             List<string> aoszLeiturasStation = new List<string>();
             string ma_oszLinha = "";
             List<string> ma_aoszCampos = new List<string>();
-            AngularUnit nUnidadeAngular = AngularUnit.DEGREES;
+            AngularUnit nUnidadeAngular = AngularUnit.Degree;
             System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
             // A fake station line is appended so the final measurement and the last station's
             // readings still pass through the STN branch and get flushed when the buffer ends. If
@@ -101,14 +101,14 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                         {
                             char cDistancia = ma_aoszCampos[0][0];
                             cTemp = ma_aoszCampos[1][0];
-                            nUnidadeAngular = (cTemp == 'D' ? AngularUnit.DEGREES : AngularUnit.GRADES);
+                            nUnidadeAngular = (cTemp == 'D' ? AngularUnit.Degree : AngularUnit.Grade);
                         }
                         else
                                     if (oszIdentificador == "UNIT")
                         {
                             char cDistancia = ma_aoszCampos[0].ToUpper()[0];
                             cTemp = ma_aoszCampos[1].ToUpper()[0];
-                            nUnidadeAngular = (cTemp == 'D' ? AngularUnit.DEGREES : AngularUnit.GRADES);
+                            nUnidadeAngular = (cTemp == 'D' ? AngularUnit.Degree : AngularUnit.Grade);
                         }
                         else
                                         if (oszIdentificador == "XYZ")
@@ -315,7 +315,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                             // An unknown identifier only shows a message. Parsing continues with
                             // the next line.
                             string oszMensagem = string.Format(CommunicationStringTable.ControlWordNotDefined + "{0}", oszIdentificador);
-                            SysaNix.CPUserMessage.Show(oszMensagem, MessageType.Info);
+                            SysaNix.CPUserMessage.Show(oszMensagem, MessageType.Message);
                         }
                     }
                     ma_oszLinha = "";
@@ -343,10 +343,10 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
             else
             {
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
-                if (dataType == ReceivingDataType.MEASURES)
-                    SysaNix.CPUserMessage.Show(CommunicationStringTable.IDS_NAO_MEDICOES, MessageType.Info);
+                if (dataType == ReceivingDataType.FIELDBOOK)
+                    SysaNix.CPUserMessage.Show(CommunicationStringTable.IDS_NAO_MEDICOES, MessageType.Message);
                 else
-                    SysaNix.CPUserMessage.Show(CommunicationStringTable.IDS_NAO_COORDENADAS, MessageType.Info);
+                    SysaNix.CPUserMessage.Show(CommunicationStringTable.IDS_NAO_COORDENADAS, MessageType.Message);
                 return false;
             }
 
@@ -468,10 +468,10 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
             else
             {
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
-                if (dataType == ReceivingDataType.MEASURES)
-                    SysaNix.CPUserMessage.Show(CommunicationStringTable.IDS_NAO_MEDICOES, MessageType.Info);
+                if (dataType == ReceivingDataType.FIELDBOOK)
+                    SysaNix.CPUserMessage.Show(CommunicationStringTable.IDS_NAO_MEDICOES, MessageType.Message);
                 else
-                    SysaNix.CPUserMessage.Show(CommunicationStringTable.IDS_NAO_COORDENADAS, MessageType.Info);
+                    SysaNix.CPUserMessage.Show(CommunicationStringTable.IDS_NAO_COORDENADAS, MessageType.Message);
                 return false;
             }
 
@@ -491,7 +491,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
             string oszArqMedicao = AppCfg.Instance.SurveyPath + "\\" + oszArquivo;
 
             // Dados do Cabecalho
-            if (dataType == ReceivingDataType.MEASURES)
+            if (dataType == ReceivingDataType.FIELDBOOK)
             {
                 oszOperador = this.editOperator.Text;
                 oszEquipamento = this.comboBoxEquipment.Text;
@@ -513,7 +513,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
             List<string> aDados = new List<string>();
             // The unit letter follows the application's angular unit setting, not anything in the
             // file: C for grades, S otherwise.
-            string oszUnidadeMedida = AppCfg.Instance.AppSettings.AngularUnits == AngularUnit.GRADES ? "C" : "S";
+            string oszUnidadeMedida = AppCfg.Instance.AppSettings.AngularUnits == AngularUnit.Grade ? "C" : "S";
 
             // Only the last two digits of the year are kept, and the day and month are not padded.
             // For example, 5 March 2024 becomes "5.3.24".
@@ -577,7 +577,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                                 // A station with no readings produces no output.
                                 if (aoszLeiturasStation.Count > 0)
                                 {
-                                    if (dataType == ReceivingDataType.MEASURES)
+                                    if (dataType == ReceivingDataType.FIELDBOOK)
                                         FormataStationMedicao(ref aDados, oszLinhaStation, oszLinhaBackSight, ref aoszLeiturasStation);
                                     else
                                         FormataStationCoordenadas(ref aDados, oszLinhaStation, oszLinhaBackSight, ref aoszLeiturasStation);
@@ -600,19 +600,19 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
             }
             catch (System.IO.FileNotFoundException)
             {
-                SysaNix.CPUserMessage.Show(String.Format(CommunicationStringTable.FileNotFound, oszArqMedicao), MessageType.Info);
+                SysaNix.CPUserMessage.Show(String.Format(CommunicationStringTable.FileNotFound, oszArqMedicao), MessageType.Message);
             }
             catch (System.IO.FileLoadException)
             {
-                SysaNix.CPUserMessage.Show(String.Format(CommunicationStringTable.FileOpenError, oszArqMedicao), MessageType.Info);
+                SysaNix.CPUserMessage.Show(String.Format(CommunicationStringTable.FileOpenError, oszArqMedicao), MessageType.Message);
             }
             catch (System.OutOfMemoryException)
             {
-                SysaNix.CPUserMessage.Show(SurveyStringTable.InsufficientMemory + "-FormataLeicaTxt", MessageType.Info);
+                SysaNix.CPUserMessage.Show(SurveyStringTable.InsufficientMemory + "-FormataLeicaTxt", MessageType.Message);
             }
             catch (Exception exp)
             {
-                SysaNix.CPUserMessage.Show(exp.Message + " FormataLeicaTxt", MessageType.Info);
+                SysaNix.CPUserMessage.Show(exp.Message + " FormataLeicaTxt", MessageType.Message);
             }
             return bExistemPVs;
         }

@@ -203,7 +203,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
             // added.
             if (!IsLeicaFieldBookDatFormat(LeicaJobBuffer))
             {
-                CPUserMessage.Show(CommunicationStringTable.IDS_NAO_MEDICOES, MessageType.Information);
+                CPUserMessage.Show(CommunicationStringTable.IDS_NAO_MEDICOES, MessageType.Message);
                 return;
             }
 
@@ -265,7 +265,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                         if (bIsDirect)
                         {
                             ma_poVisTot = new TortaTix.Surveying.CPSurveySightedPointTS();
-                            ma_poVisTot.TypeOfSight = SightType.RE;
+                            ma_poVisTot.TypeOfSight = SightType.BackSight;
                             ma_poEstacao.AddSightedPoint(ma_poVisTot);
                         }
 
@@ -275,7 +275,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                         if (ma_poVisTot == null)
                         {
                             ma_poVisTot = new TortaTix.Surveying.CPSurveySightedPointTS();
-                            ma_poVisTot.TypeOfSight = SightType.BAT;
+                            ma_poVisTot.TypeOfSight = SightType.BackSight;
                         }
                         //nao setado
                         string astr = "";
@@ -356,7 +356,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                         if (bIsReverseED)
                         {
                             ma_poVisTot = new TortaTix.Surveying.CPSurveySightedPointTS();
-                            ma_poVisTot.TypeOfSight = SightType.BAT;
+                            ma_poVisTot.TypeOfSight = SightType.BackSight;
                         }
                         //nao setado
                         string astr = "";
@@ -431,7 +431,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                         if (bIsAux)
                         {
                             ma_poVisTot = new TortaTix.Surveying.CPSurveySightedPointTS();
-                            ma_poVisTot.TypeOfSight = SightType.AUXILIAR;
+                            ma_poVisTot.TypeOfSight = SightType.Auxiliary;
                         }
                         //nao setado
                         string astr = "";
@@ -590,7 +590,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                     if (bIsVisRR)
                     {
                         ma_poVisTot = new TortaTix.Surveying.CPSurveySightedPointTS();
-                        ma_poVisTot.TypeOfSight = SightType.BSI;
+                        ma_poVisTot.TypeOfSight = SightType.BackSight;
                     }
                     TiraZeros(ref dat);
 
@@ -750,13 +750,13 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
             }
             catch (OutOfMemoryException)
             {
-                CPUserMessage.Show(SurveyStringTable.InsufficientMemory + "-FormataDadosCoordLeica", MessageType.Information);
+                CPUserMessage.Show(SurveyStringTable.InsufficientMemory + "-FormataDadosCoordLeica", MessageType.Message);
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
                 return false;
             }
             catch (Exception exp)
             {
-                CPUserMessage.Show(exp.Message + " FormataDadosCoordLeica", MessageType.Information);
+                CPUserMessage.Show(exp.Message + " FormataDadosCoordLeica", MessageType.Message);
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
                 return false;
             }
@@ -777,7 +777,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                 jobName = infoJobLeica.oszNomeObra;
                 operatorName = infoJobLeica.oszOperador;
                 date = infoJobLeica.data;
-                equipmentType = EquipmentType.EDM;
+                equipmentType = EquipmentType.DistanceMeter;
                 equipSerial = infoJobLeica.oszEquipamento;
             }
             

@@ -8,21 +8,17 @@ using Janus.Windows.GridEX;
 using Janus.Windows.GridEX.EditControls;
 using Janus.Windows.CalendarCombo;
 
-using Bentley.ECSystem.Configuration;
 
-using TG.Microstation.Support;
 
-using TG.MicroStation.Support;
+using Bentley.topoGRAPH.Support;
 
 using SysaNix;
 using CPControls;
 using TortaTix;
 using TortaTix.Point;
-using TortaTix.Observation;
 using TortaTix.Surveying;
 
 using Bentley.topoGRAPH.Dialogs.DlgBasic;
-using Bentley.topoGRAPH.CustomControls;
 
 namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 {
@@ -949,7 +945,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                 CPUserMessage.Show(e.Message + " FormataDadosNikon", SysaNix.MessageType.Warning);
             }
 
-            if (dataType == ReceivingDataType.CADERNETA)
+            if (dataType == ReceivingDataType.FIELDBOOK)
             {
                 oszOperador = editOperator.Text;
                 sEquipSerial = comboBoxEquipment.Text;
@@ -968,7 +964,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 
             List<string> arquivoPadraoPlataforma = new List<string>();
 
-            string oszFlagT = AppCfg.Instance.AppSettings.AngularUnits == SysaNix.AngularUnit.Centesimal ? "C" : "S";
+            string oszFlagT = AppCfg.Instance.AppSettings.AngularUnits == SysaNix.AngularUnit.Grade ? "C" : "S";
 
             // The job date is written as d.m.yy without zero padding, e.g. 3 July 2015 gives
             // "3.7.15".
@@ -989,7 +985,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                 string line = listaLinhasArquivo[i];
                 string[] camposLinha = line.Split(',');
 
-                if (dataType == ReceivingDataType.CADERNETA)
+                if (dataType == ReceivingDataType.FIELDBOOK)
                 {
                     // ESTACAO, PONTO, ATRIBUTO, DESCRICAO, ALT. INSTRUMENTO, ALT. ALVO, ANG. HORIZONTAL, ANG. VERTICAL, DISTANCIA
                     string szEstacao = camposLinha[0];

@@ -199,7 +199,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 							if (tipo_linha != 'R' && !bCriaPV)
 							{
 								#region Cria novo PV
-								if (this.EquipmentType != EquipmentType.TACHEOMETER)
+								if (this.EquipmentType != EquipmentType.Theodolite)
 								{
 									if (ma_poOldVisTot == null)
 										ma_poVisTot = new CPSurveySightedPointTS();
@@ -218,7 +218,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 								#endregion
 							}
 
-							else if (this.EquipmentType != EquipmentType.TACHEOMETER)
+							else if (this.EquipmentType != EquipmentType.Theodolite)
 							{
 								ma_poVisTot = new CPSurveySightedPointTS();
 								this.ma_poEstacao.AddSightedPoint(ma_poVisTot);
@@ -230,37 +230,37 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 
 							if (tipo_linha == 'I' || tipo_linha == 'X')
 							{
-								pointType = (tipo_linha == 'I') ? SightType.INTERMEDIARY : SightType.DETAIL;
+								pointType = (tipo_linha == 'I') ? SightType.Intersection : SightType.RadialShot;
 							}
 							else if (tipo_linha == 'A')
 							{
-								pointType = SightType.AUXILIAR;
+								pointType = SightType.Auxiliary;
 							}
 							else if (tipo_linha == 'V')
 							{
-								pointType = SightType.FORESIGHT;
+								pointType = SightType.ForeSight;
 							}
 							else
 							{
 								// The backsight is remembered, so that the foresights that follow
 								// can be seeded from it.
-								if (this.EquipmentType != EquipmentType.TACHEOMETER)
+								if (this.EquipmentType != EquipmentType.Theodolite)
 									ma_poOldVisTot = ma_poVisTot;
 								else
 									ms_poOldVisTachy = ActualTachPoint;
 
-								this.pointType = SightType.BACKSIGHT;
+								this.pointType = SightType.BackSight;
 								bCriaPV = true;
 							}
 
-							if (this.EquipmentType != EquipmentType.TACHEOMETER)
+							if (this.EquipmentType != EquipmentType.Theodolite)
 								DefinePoint(MedArraySplit, ma_poVisTot, pointType);
 							else
 								DefinePoint(MedArraySplit, ActualTachPoint, pointType);
 
-							if (this.EquipmentType != EquipmentType.TACHEOMETER)
+							if (this.EquipmentType != EquipmentType.Theodolite)
 							{
-								this.ma_poVisTot.TypeOfReading = ReadingType.DIRECT;
+								this.ma_poVisTot.TypeOfReading = ReadingType.Clockwise;
 
 								string strAH;
 
@@ -520,12 +520,12 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 			{
 				case '1':
 				case '2':
-				case '3': EquipmentType = EquipmentType.TOTAL_STATION;
+				case '3': EquipmentType = EquipmentType.TotalStation;
 					break;
 				case '4':
 				case '5': EquipmentType = EquipmentType.GNSS;
 					break;
-				case '6': EquipmentType = EquipmentType.TACHEOMETER;
+				case '6': EquipmentType = EquipmentType.Theodolite;
 					break;
 			}
 
@@ -534,9 +534,9 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 			string strUniAng = "";
 			strUniAng = sessionArray[6].Trim();
 			// Only a leading 'S' means sexagesimal. Any other character means grads.
-			angleUnit = (strUniAng[0] == 'S') ? AngularUnit.SEXAGESIMAL : AngularUnit.GRADE;
+			angleUnit = (strUniAng[0] == 'S') ? AngularUnit.Degree : AngularUnit.Grade;
 
-			if (EquipmentType == EquipmentType.TOTAL_STATION)
+			if (EquipmentType == EquipmentType.TotalStation)
 			{
 				strEquipamento = sessionArray[4].Trim();
 
@@ -546,14 +546,14 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 				if (strEquipamento == "" || !CPUtils.IsNumeric(strEquipamento, "."))
 					ma_oEquipPrinc = equipmentList[0];
 				else
-					ma_oEquipPrinc = equipmentList.FindByTypeAndSerial(EquipmentType.TOTAL_STATION, strEquipamento);
+					ma_oEquipPrinc = equipmentList.FindByTypeAndSerial(EquipmentType.TotalStation, strEquipamento);
 
 				if ((object)ma_oEquipPrinc == null)
 				{
 					ma_oEquipPrinc = new CPEquipment();
 					ma_oEquipPrinc.Name = "New Total Station";
 					ma_oEquipPrinc.SerialNumber = strEquipamento;
-					ma_oEquipPrinc.EquipmentType = EquipmentType.TOTAL_STATION;
+					ma_oEquipPrinc.EquipmentType = EquipmentType.TotalStation;
 					ma_oEquipPrinc.ReadingUnit = this.angleUnit;
 					equipmentList.Add(ma_oEquipPrinc);
 					equipmentList.Save(AppCfg.Instance.EquipmentFilePath);
@@ -686,14 +686,14 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 			{
 				case '1':
 				case '2':
-				case '3': equipmentType = EquipmentType.TOTAL_STATION;
+				case '3': equipmentType = EquipmentType.TotalStation;
 					break;
 
 				case '4':
 				case '5': equipmentType = EquipmentType.GNSS;
 					break;
 
-				case '6': equipmentType = EquipmentType.TACHEOMETER;
+				case '6': equipmentType = EquipmentType.Theodolite;
 					break;
 			}
 
@@ -702,7 +702,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 			// This branch tests the EquipmentType property, not the equipmentType parameter set
 			// just above. The fields that get read therefore depend on the state that was current
 			// before this line was parsed.
-			if (EquipmentType == EquipmentType.TOTAL_STATION)
+			if (EquipmentType == EquipmentType.TotalStation)
 				equipSerial = arrayLine[4].Trim();
 
 			else if (EquipmentType == EquipmentType.GNSS)
@@ -716,7 +716,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 
 			strEquipamentoRaw = arrayLine[6].Trim();
 
-			angleUnit = (strEquipamentoRaw[0] == 'S') ? AngularUnit.SEXAGESIMAL : AngularUnit.GRADE;
+			angleUnit = (strEquipamentoRaw[0] == 'S') ? AngularUnit.Degree : AngularUnit.Grade;
 		}
 
 		private void AdicionaObra(ref List<string> aArquivo, string oszObra, string oszOperador, string oszData, string oszEquipamento, string oszUniAng = "S")
@@ -798,7 +798,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 
 		private void AdicionaEstacao(ref List<string> aArquivo, ref string oszEstacao, ref string oszDescEstacao, ref string oszHI, bool bLimpa = true)
 		{
-			if (this.dataType == ReceivingDataType.PSION_INTELIGENT)
+			if (this.dataType == ReceivingDataType.FIELDBOOK)
 			{
 				string strLine = "";
 				strLine += '&';					//Inicio de Linha
@@ -833,7 +833,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 
 		private void AdicionaPV(ref List<string> aArquivo, ref string oszTipo, ref string oszPV, ref string oszDescPV, ref string oszCodLinha, ref string oszHS, ref string oszAH, ref string oszAH_REF, ref string oszAV, ref string oszAHI, ref string oszAVI, ref string oszDI, ref string oszDH, bool bLimpa = true)
 		{
-			if (this.dataType == ReceivingDataType.PSION_INTELIGENT)
+			if (this.dataType == ReceivingDataType.FIELDBOOK)
 			{
 				string strLine = "";
 				// A backsight with no horizontal angle takes the reference angle instead. The
@@ -941,7 +941,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 
 		private void AdicionaPVLeica(ref List<string> aArquivo, ref string oszTipo, ref string oszPV, ref string oszDescPV, ref string oszCodLinha, ref string oszHS, ref string oszAH, ref string oszAH_REF, ref string oszAV, ref string oszAHI, ref string oszAVI, ref string oszDI, ref string oszDH, bool bLimpa = true)
 		{
-			if (this.dataType == ReceivingDataType.PSION_INTELIGENT)
+			if (this.dataType == ReceivingDataType.FIELDBOOK)
 			{
 				string strLine = "";
 

@@ -121,7 +121,7 @@ public partial class DlgCommunicationWizard : DlgParent
 	/// </summary>
 	private bool FormataDados_SANDING755R()
 	{
-		if (dataType == ReceivingDataType.OBSERVATION)
+		if (dataType == ReceivingDataType.FIELDBOOK)
 		{
 			return FormataDadosMedicao755R();
 		}
@@ -239,12 +239,12 @@ public partial class DlgCommunicationWizard : DlgParent
 					if (direct)
 					{
 						ma_poVisTot = new CPSurveySightedPointTS();
-						ma_poVisTot.TypeOfSight = SightType.OREON;
+						ma_poVisTot.TypeOfSight = SightType.BackSight;
 					}
 					if (ma_poVisTot == null)
 					{
 						ma_poVisTot = new CPSurveySightedPointTS();
-						ma_poVisTot.TypeOfSight = SightType.OREIN;
+						ma_poVisTot.TypeOfSight = SightType.BackSight;
 					}
 					string prefix = "";
 					LeCampo(42, ref prefix, false, true);
@@ -352,7 +352,7 @@ public partial class DlgCommunicationWizard : DlgParent
 					if (forward)
 					{
 						ma_poVisTot = new CPSurveySightedPointTS();
-						ma_poVisTot.TypeOfSight = SightType.OREIN;
+						ma_poVisTot.TypeOfSight = SightType.BackSight;
 					}
 					string prefix = "";
 					LeCampo(42, ref prefix, false, true);
@@ -462,7 +462,7 @@ public partial class DlgCommunicationWizard : DlgParent
 					if (auxiliary)
 					{
 						ma_poVisTot = new CPSurveySightedPointTS();
-						ma_poVisTot.TypeOfSight = SightType.LOCATION;
+						ma_poVisTot.TypeOfSight = SightType.Auxiliary;
 					}
 					string prefix = "";
 					LeCampo(42, ref prefix, false, true);
@@ -664,7 +664,7 @@ public partial class DlgCommunicationWizard : DlgParent
 			if (observed)
 			{
 				ma_poVisTot = new CPSurveySightedPointTS();
-				ma_poVisTot.TypeOfSight = SightType.OBSERVATION;
+				ma_poVisTot.TypeOfSight = SightType.RadialShot;
 			}
 			TiraZeros(ref field);
 			if (observed)

@@ -9,21 +9,16 @@ using Bentley.MicroStation;
 using SysaNix;
 using CPEngineControl;
 using Bentley.topoGRAPH.Dialogs.DlgBasic;
-using TG.Engine.Surveying;
 using TortaTix.Surveying;
 using CPGraphic.Document;
-using CPGraphic.Symbology;
-using CPGraphic.Surveying;
 using TortaTix;
 using CPGraphic;
 using Bentley.DTM.Element;
-using Bentley.Microstation.Utils;
 
 using System.Xml.Xsl;
 using System.Xml.XPath;
 
 using System.IO.Ports;
-using Bentley.topoGRAPH.Data;
 
 
 namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
@@ -83,7 +78,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
             List<string> rgMeasures = new List<string>();
             List<string> rgFields = new List<string>();
 
-            AngularUnit AngularUnit = AngularUnit.Degrees;
+            AngularUnit AngularUnit = AngularUnit.Degree;
 
             Cursor.Current = Cursors.WaitCursor;
 
@@ -152,7 +147,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                             // unit chosen here applies to every angle copied later in
                             // CopiaDadosFormatoMed.
                             s_AngularDir = s_AngularUnit == 'D' ? 'D' : 'Q';
-                            AngularUnit = s_AngularDir == 'D' ? AngularUnit.Degrees : AngularUnit.Grads;
+                            AngularUnit = s_AngularDir == 'D' ? AngularUnit.Degree : AngularUnit.Grade;
                         }
                         else if (s_CmdName == "SCALE" ||
                                  s_CmdName == "TEMP")
@@ -214,7 +209,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                             // line; only then is it complete and written.
                             if (bPV)
                             {
-                                if (dataType == ReceivingDataType.MEASUREMENTS)
+                                if (dataType == ReceivingDataType.FIELDBOOK)
                                 {
                                     // The last argument marks the shot as a normal observation
                                     // unless both check-shot flags are set.
@@ -234,7 +229,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 
                             // The new station opens a fresh block in rgMeasures that later shots
                             // are added to.
-                            if (dataType == ReceivingDataType.MEASUREMENTS)
+                            if (dataType == ReceivingDataType.FIELDBOOK)
                                 AdicionaEstacao(ref rgMeasures, ref cStn, ref cStnBk, ref cHi, true);
                         }
                         else if (s_CmdName == "BKB")
@@ -253,7 +248,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                             // overwrite the shared variables.
                             if (bPV)
                             {
-                                if (dataType == ReceivingDataType.MEASUREMENTS)
+                                if (dataType == ReceivingDataType.FIELDBOOK)
                                 {
                                     AdicionaPV(ref rgMeasures, ref cPackType, ref cPoint, ref cCode, ref cControlCode, ref cAngle, ref cDist, ref cSlope, ref cDist2, ref cAngle2, ref cZenith, ref cSlopeDist, ref cTargetHeight, (!bCheckShots || !bCheckShot));
                                     bCoordGTS7 = true;
@@ -410,7 +405,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
             {
                 Cursor.Current = Cursors.Default;
 
-                if (dataType == ReceivingDataType.MEASUREMENTS)
+                if (dataType == ReceivingDataType.FIELDBOOK)
                     CPUserMessage.Show(CommunicationStringTable.IDS_NAO_MEDICOES, MessageType.Warning);
                 else
                     CPUserMessage.Show(CommunicationStringTable.IDS_NAO_COORDENADAS, MessageType.Warning);
@@ -708,7 +703,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                     //-------------------------------------------
                     // Se não foi encontrado nenhuma leitura retorna para o usuário
                     //-------------------------------------------
-                    if (dataType == ReceivingDataType.MEASUREMENTS)
+                    if (dataType == ReceivingDataType.FIELDBOOK)
                     {
                         Cursor.Current = Cursors.Default;
                         CPUserMessage.Show(CommunicationStringTable.IDS_NAO_MEDICOES, MessageType.Warning);
@@ -743,7 +738,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                 }
 
                 Cursor.Current = Cursors.Default;
-                if (dataType == ReceivingDataType.MEASUREMENTS)
+                if (dataType == ReceivingDataType.FIELDBOOK)
                 {
                     // The last open observation is removed before the field book is cleaned and
                     // saved.
@@ -761,7 +756,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
             catch (OutOfMemoryException)
             {
                 Cursor.Current = Cursors.Default;
-                if (dataType == ReceivingDataType.MEASUREMENTS)
+                if (dataType == ReceivingDataType.FIELDBOOK)
                 {
                     RemoveUltimoPV();
 

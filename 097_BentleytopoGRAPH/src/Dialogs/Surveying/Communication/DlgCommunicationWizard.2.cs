@@ -6,13 +6,11 @@ using System;
 using System.Windows.Forms;
 using System.Collections.Generic;
 
-using TG.MicroStation.Support;
+using Bentley.topoGRAPH.Support;
 
 using Bentley.Interop.MicroStationDGN;
 
 using Bentley.topoGRAPH.Dialogs.DlgBasic;
-using Bentley.topoGRAPH.Application.Library;
-using Bentley.topoGRAPH.Dialogs.Surveying.Communication.Graphs;
 namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 {
     public partial class DlgCommunicationWizard : DlgParent

@@ -31,7 +31,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                 // In TOPSURV data a quote in the second column marks a station line. It starts a
                 // new station and resets the last backsight, foresight and radiated indices.
                 // Reverse readings are therefore never matched across stations.
-                if (this.dataType == DlgCommunicationWizard.ReceivingDataType.TOPSURV && oszLinhaDeDados[1] == '\'')
+                if (this.dataType == DlgCommunicationWizard.ReceivingDataType.FIELDBOOK && oszLinhaDeDados[1] == '\'')
                 {
                     this.ma_nUltimaRe = -1;
                     this.ma_nUltimaVante = -1;
@@ -229,7 +229,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                     this.ma_poVisTot.DirectHorizontalAngle = angh;
                     this.ma_poVisTot.DirectVerticalAngle = angv;
                     this.ma_poVisTot.Description = oszTmp;
-                    this.ma_poVisTot.TypeOfSight = TortaTix.Surveying.SightType.AuxiliarySight;
+                    this.ma_poVisTot.TypeOfSight = TortaTix.Surveying.SightType.Auxiliary;
                     // Auxiliary sights share the foresight index, so their reverse readings and a
                     // later reversed foresight both go to the most recent of the two.
                     this.ma_nUltimaVante = this.ma_poEstacao.SightedPoints.Count - 1;
@@ -274,7 +274,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                         oszTmp = strTmp.Remove(0, 1);
                     }
                     else
-                        this.ma_poVisTot.TypeOfSight = TortaTix.Surveying.SightType.Irradiated;
+                        this.ma_poVisTot.TypeOfSight = TortaTix.Surveying.SightType.RadialShot;
                     TrocaJogoVelhaPorVirgula(ref oszTmp);
                     // A leading '.' is read as the HP-style point reference and stored as '#', for
                     // example ".12" becomes "#12".
@@ -340,7 +340,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
             bool bClrMcen = false;
             List<string> aoszLinha = new List<string>();
 
-            if (dataType == DlgCommunicationWizard.ReceivingDataType.TOPSURV)
+            if (dataType == DlgCommunicationWizard.ReceivingDataType.FIELDBOOK)
             {
                 oszOperador = editOperator.Text;
                 oszEquipamento = comboBoxEquipment.Text;
@@ -463,7 +463,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 
                     if (szFlag1 == "SD" || szFlag1 == "HD" || (szFlag1 == "TH" && szFlag2 == "IH"))
                     {
-                        if (this.dataType == DlgCommunicationWizard.ReceivingDataType.TOPSURV)
+                        if (this.dataType == DlgCommunicationWizard.ReceivingDataType.FIELDBOOK)
                         {
                             // A TH/IH record only updates the signal and instrument heights, in
                             // millimetres, used by the following sights.
@@ -647,7 +647,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
             if (!bTem)
             {
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
-                if (this.dataType == DlgCommunicationWizard.ReceivingDataType.TOPSURV)
+                if (this.dataType == DlgCommunicationWizard.ReceivingDataType.FIELDBOOK)
                     SysaNix.CPUserMessage.Show(CommunicationStringTable.IDS_NAO_MEDICOES,
                         SysaNix.MessageType.Error);
                 else

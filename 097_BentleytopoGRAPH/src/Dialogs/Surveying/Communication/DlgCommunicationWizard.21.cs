@@ -10,35 +10,15 @@ using System.Collections.Generic;
 using Janus.Windows.GridEX;
 using Janus.Windows.UI.Dock;
 using Janus.Windows.GridEX.EditControls;
-using Bentley.MicroStation.Dialogs;
 using Bentley.Interop.MicroStationDGN;
 using Bentley.ECObjects.Instance;
 
-using CPApi.BasicSvc.Enumeration;
 using SysaNix;
-using CPCalibration;
 using CPControls;
-using CPConverter;
-using CPCrypto;
-using CPDisplayHandling;
 using CPEngineControl;
-using CPSimpleGeometriesTypes;
-using TortaTix.Analytics;
 using TortaTix.General;
-using TortaTix.Traverse;
-using TortaTix.Road;
 using CPGraphic;
-using CPLicense;
-using CPReport;
-using CPSettingControl;
-using TGMicrostation;
 using Bentley.topoGRAPH.Dialogs.DlgBasic;
-using TGSupport;
-using TGSupport.Calculos;
-using TGSupport.Report;
-using TGSupport.Report.Drawing;
-using Janus.Windows.Ribbon;
-using TortaTix.Registros;
 
 #endregion Using Directives
 
@@ -80,7 +60,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
             var dt = new List<string>();
             // A measurement download takes job, operator and equipment from the dialog. A
             // coordinate download uses fixed values instead.
-            if (dataType == ReceivingDataType.MEASURES)
+            if (dataType == ReceivingDataType.FIELDBOOK)
             {
                 szOperator = editOperator.Text;
                 oszEquip = comboBoxEquipment.Text;
@@ -107,7 +87,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
             while (LeLinha3TA5(ref oszFields))
             {
                 var nReg = oszFields[0];
-                if (dataType == ReceivingDataType.MEASURES)
+                if (dataType == ReceivingDataType.FIELDBOOK)
                 {
                     //Estacao
                     if (nReg[0] == '0')
@@ -263,7 +243,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
             else
             {
                 Cursor.Current = Cursors.Default;
-                if (dataType == ReceivingDataType.MEASURES)
+                if (dataType == ReceivingDataType.FIELDBOOK)
                 {
                     CPUserMessage.Show(CommunicationStringTable.IDS_NAO_MEDICOES);
                     return;
@@ -542,7 +522,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
         /// <param name="c"></param>
         private void ProtocoloGeodimetro(char c)
         {
-            if (ma_nOperacao == ColectorOperation.NULA)
+            if (ma_nOperacao == ColectorOperation.NADA)
             {
                 return;
             }
@@ -607,7 +587,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
              * Verifico se estou na fase de Importacao, no caso de GEOMAX=ZOOM 2030, 
              * e deixo esperar mais 5 segundo para caso tenha diferenciacao de linha no momento da substituicao do FIELD BOOK
              */
-            if (dataType == ReceivingDataType.MEASURES && selectedModel == DataColectorModel.GEOMAX_ZOOM2030)
+            if (dataType == ReceivingDataType.FIELDBOOK && selectedModel == DataColectorModel.GEOMAX_ZOOM2030)
             {
                 SetLEICA_ENDRECEPTION_TIMER(5000);
             }
@@ -1135,7 +1115,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
         /// </returns>
         private bool InitiateDataReception(bool surveyData)
         {
-            dataType = surveyData ? ReceivingDataType.MEASURES : ReceivingDataType.COORDINATES;
+            dataType = surveyData ? ReceivingDataType.FIELDBOOK : ReceivingDataType.COORDINATES;
 
             if (commManager.OpenPort())
             {

@@ -27,7 +27,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 			{
 				commManager.commPort.Handshake = Handshake.XOnXOff;
 			}
-			if (selectedModel == DataColectorModel.PSION5MX)
+			if (selectedModel == DataColectorModel.PSION)
 			{
 				StartTransmissionPSION();
 				return;
@@ -174,7 +174,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 			{
 				if (selectedModel != DataColectorModel.LEICA && selectedModel != DataColectorModel.SANDING_755R && selectedModel != DataColectorModel.GEOMAX_ZOOM2030)
 				{
-					if (selectedModel == DataColectorModel.PSION5MX)
+					if (selectedModel == DataColectorModel.PSION)
 					{
 						// The PSION handler gets the full received string once for each character
 						// in it, so a chunk of n characters is handed over n times.
@@ -402,7 +402,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 				GEODIMETRO_SEND_TIMER = new Timer();
 				GEODIMETRO_SEND_TIMER.Elapsed += OnGEODIMETRO_SEND_TIMER;
 			}
-			else if (selectedModel == DataColectorModel.PSION5MX)
+			else if (selectedModel == DataColectorModel.PSION)
 			{
 				PSION_SEND_TIMER = new Timer();
 				PSION_SEND_TIMER.Elapsed += OnPSION_SEND_TIMER;
@@ -552,7 +552,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 				commManager.commPort.Write(chEOT, 0, 1);
 			}
 			WriteTransmissionMessage(labelTransmissionMessage, CommunicationStringTable.TransmissionInterruptedUser);
-			ma_nOperacao = ColectorOperation.NONE;
+			ma_nOperacao = ColectorOperation.NADA;
 			if (selectedModel == DataColectorModel.LEICA || selectedModel == DataColectorModel.SANDING_755R || selectedModel == DataColectorModel.GEOMAX_ZOOM2030)
 			{
 				StopTransmissionLeica();

@@ -1,7 +1,5 @@
 using System;
 using TortaTix.Surveying;
-using SysaNix.Controls;
-using CPGraphic.Element.Topographic;
 using System.Windows.Forms;
 using CPGraphic.Document;
 using System.Collections.Generic;
@@ -9,22 +7,16 @@ using System.Globalization;
 using System.Text;
 using Bentley.Interop.MicroStationDGN;
 using Bentley.MicroStation.Elements;
-using TortaTix.Topographic.Levelling;
 using Janus.Windows.EditControls;
 using Bentley.Geometry;
 using System.Threading;
 using System.Runtime.InteropServices;
-using CPConverter.Model.Entities.CoordinateSystems;
 using TortaTix.Point;
-using SysaNix.Elements;
 using SysaNix;
-using CPConverter.CoordinateSystems;
 using System.Timers;
 using TortaTix.General;
-using TortaTix.Surveying.Levels;
 using System.ComponentModel;
 using System.Xml.Serialization;
-using TG.MicroStation.Properties;
 using TortaTix.Surveying.Coordinates;
 
 namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication

@@ -14,7 +14,6 @@ using TortaTix.Point;
 using TortaTix.Surveying.Coordinates;
 using CPGraphic;
 using Microsoft.Win32.SafeHandles;
-using TG.IO;
 using CPGraphic.Document;
 using TortaTix.Surveying;
 using TortaTix.General;
@@ -426,7 +425,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                 LEICA_SEND_TIMER.Enabled = false;
 
                 // Estado final = IDLE
-                ma_nOperacao = ColectorOperation.IDLE;
+                ma_nOperacao = ColectorOperation.NADA;
 
                 //
                 // CLOSE não suportado pelo equipamento
@@ -558,7 +557,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                             if (leicaDataBuffer[0] == '?') Console.WriteLine("GeoMax/Sanding transmission OK");
                             SetLEICA_SEND_TIMER(10);
                         }
-                        ma_nOperacao = ColectorOperation.IDLE;
+                        ma_nOperacao = ColectorOperation.NADA;
                         break;
                     }
                     else
@@ -674,13 +673,13 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                     oszJobName = oszJobName.Trim();
                     if (string.Compare(ma_oszNomeObraSelecao, oszJobName, true) != 0)
                     {
-                        ma_nOperacao = ColectorOperation.IDLE;
+                        ma_nOperacao = ColectorOperation.NADA;
                         WriteTransmissionMessage(labelTransmissionMessage, CommunicationStringTable.TransmissionErrorDetected);
                         SetFECHAR_SERIAL_TIMER(500);
                         return;
                     }
 
-                    ma_nOperacao = ColectorOperation.IDLE;
+                    ma_nOperacao = ColectorOperation.NADA;
                     // Input is cleared before point sending starts, so a later reply check does
                     // not see this handshake's leftovers.
                     commManager.commPort.DiscardInBuffer();
@@ -762,7 +761,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
             int nBaudRate = GetTaxaNikonDLL();                  //9600
             int nStopBits = GetStopBitsNikonDLL();              //1   
             int nAparelho = GetAparelhoNikonDLL(selectedModel);        //0-Nivel
-            int nContType = (dataType == TypeData.DadosGrl) ? 1 : 2;
+            int nContType = (dataType == ReceivingDataType.COORDINATES) ? 1 : 2;
 
             //
             // Verifica erros possíveis

@@ -17,9 +17,6 @@ using Bentley.Geometry;
 using Bentley.DTM.Element;
 using Bentley.Civil.Geometry;
 using Bentley.Civil.DTM;
-using Bentley.Civil.DTM.Units;
-using Bentley.Civil.Settings;
-using Bentley.Civil.Drainage;
 using Bentley.Civil;
 using Bentley.ECObjects;
 
@@ -29,36 +26,22 @@ using Bentley.topoGRAPH.Dialogs.Surveying.Registration;
 
 using TortaTix.Surveying;
 using TortaTix.Surveying.Coordinates;
-using TortaTix.Geodesy.ReferenceSystem;
-using TortaTix.Geodesy.Transformation;
 using TortaTix.General;
 using TortaTix.Point;
-using TortaTix.Surveying.Traverse;
-using TortaTix.Surveying.Measurement;
-using TortaTix.Topographic;
 
 using SysaNix;
 
 
-using SysaNix.CPUnit;
 
-using CPEngineControl.CPDataCollector;
 
-using CPGeodesy;
 
 using CPGraphic.Document;
 using CPGraphic;
-using CPGraphic.Geometry;
-using CPGraphic.Point;
-using CPGraphic.Survey;
-using CPGraphic.Survey.Surveying;
-using CPGraphic.Survey.Styles;
+using Bentley.topoGRAPH.PropertyGrids.Styles;
 
-using TG.MicroStation;
-using TG.MicroStation.Interface;
 
-using Bentley.topo.Civil.Settings;
-using TG.Microstation.Support;
+using CPGraphic.Document.Settings;
+using Bentley.topoGRAPH.Support;
 
 using System.Timers;
 
@@ -892,7 +875,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 				{
 					return new CPAngle();
 				}
-				if (angleUnit == AngularUnit.Sessagesimal)
+				if (angleUnit == AngularUnit.Degree)
 				{
 					string prsz_SEG;
 					if (!bDecimal)
@@ -993,7 +976,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 				// Types not listed here leave Name unset.
 				switch (eqType)
 				{
-					case EquipmentType.Distanceometer:
+					case EquipmentType.DistanceMeter:
 						eqp.Name = CommunicationStringTable.Distancemeter;
 						break;
 					case EquipmentType.TotalStation:

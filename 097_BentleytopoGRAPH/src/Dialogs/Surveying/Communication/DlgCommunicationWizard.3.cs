@@ -4,24 +4,13 @@ using System.Windows.Forms;
 using Bentley.Interop.MicroStationDGN;
 using Bentley.topoGRAPH.Dialogs.DlgBasic;
 using SysaNix;
-using CPGraphic.Accessories;
 using CPGraphic.Document;
-using CPGraphic.TagElements;
-using CPGraphic.Typical;
-using CPGraphic.Viewer;
 using Janus.Windows.UI.Tab;
-using TG.MicroStation.Properties;
 
 namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 {
     public partial class DlgCommunicationWizard: DlgParent
 	{
-	    private Dictionary<string, Manufacturer> DictManufacturer;
-	    private DataColectorModel selectedModel;
-	    private CPGraphic.Document.CPGraphDocTopographic coordinateDoc;
-	    private CPGraphic.Document.CPProjectDoc currentProjectDoc;
-	    private List<CPGraphic.Document.CPGraphDocTopographic> OpenedTopographicDocs { get; set; }
-	    private List<CPGraphic.Document.CPDocumentInfo> ExistingTopographic { get; set; }
 
 	    private void FillOperation(DlgCommunicationWizard.Manufacturer manufacturer, int model)
 		{
@@ -549,7 +538,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 			// the same name. That name is the key GetPointDocument later uses to find the tag.
 			// Rows all use image index 0.
 			foreach (CPGraphic.Document.CPDocumentInfo current in ExistingTopographic) {
-				TagCoordinateType tagCoordinateType = new TagCoordinateType(current.Name, false, null, CPGraphic.Document.TypeOfCoordinateData.DataAtGraphDocumentCoordTopographic, current.GraphDocFileID);
+				TagCoordinateType tagCoordinateType = new TagCoordinateType(current.Name, false, null, CPGraphic.Document.TypeOfCoordinateData.TopographicPointData, current.GraphDocFileID);
 				tagPointFilesList.Add(tagCoordinateType);
 				listViewPoint.Items.Add(tagCoordinateType.name, 0);
 			}
@@ -637,13 +626,9 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 			uiTabCommunication.SelectedTab = uiTabCommunication.TabPages[(int)whatTab];
 		}
 
-		private SysaNix.CPCommParameters commParam;
 
-		private SysaNix.CPCommunicationManager commManager;
 
-		private List<string> colectorsNames;
 
-		private string LeicaJobBuffer;
 
 		/// <summary>
 		/// The job name, operator name and date editors all feed Geodimeter-specific handlers. Each
@@ -700,9 +685,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 			CheckFormatInReceptionChanged(sender, e);
 		}
 
-		private List<TagCoordinateType> tagPointFilesList;
 
-		private bool documentOpenedInTrans;
 
 		private bool IsLeicaFieldBookDatFormat(string leicaJobBuffer)
 

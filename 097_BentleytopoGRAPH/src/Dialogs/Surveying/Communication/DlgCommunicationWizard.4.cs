@@ -5,11 +5,8 @@ using System.Windows.Forms;
 using Bentley.MicroStation;
 using Bentley.MicroStation.WinForms;
 using SysaNix;
-using CPConverter;
 using TortaTix.General;
-using TG.Microstation.SurveyReduction.Tagging;
 
-using Bentley.Windowing.WindowsForms;
 using Bentley.topoGRAPH.Dialogs.DlgBasic;
 using IOS = System.IO;
 
@@ -65,9 +62,9 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication {
                     // The output layout follows the kind of data being received, not the line
                     // itself: DIRECTIONS gives the observation layout, every other kind gives the
                     // coordinate layout.
-                    DlgCommunicationWizard.FormattingDataType destinoTipoMedida = dataType == ReceivingDataType.DIRECTIONS ? FormattingDataType.DIRECTIONS : FormattingDataType.COORDINATES ;
+                    DlgCommunicationWizard.FormattingDataType destinoTipoMedida = dataType == ReceivingDataType.FIELDBOOK ? FormattingDataType.FIELDBOOK : FormattingDataType.COORDINATES ;
 
-					if( FormattingDataType.DIRECTIONS == destinoTipoMedida ) {
+					if( FormattingDataType.FIELDBOOK == destinoTipoMedida ) {
 						// In the directions layout only lines whose second field starts with '0'
 						// are written; in the coordinate layout only lines that do not start with
 						// '0'. The same line is never used by both.
@@ -327,9 +324,9 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication {
         string GetDataFileExtension() {
             string oszExtension = "";
 
-            if (dataType == ReceivingDataType.DIRECTIONS) {
+            if (dataType == ReceivingDataType.FIELDBOOK) {
 
-                if (selectedModel == DataColectorModel.FC) {
+                if (selectedModel == DataColectorModel.FC100) {
                     oszExtension = "*.MED";
                 } else if (selectedModel == DataColectorModel.GTS210 ||
                     selectedModel == DataColectorModel.GTS310 ||
@@ -419,7 +416,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication {
                 }
             } else if (dataType == ReceivingDataType.COORDINATES) {
 
-                if (selectedModel == DataColectorModel.FC) {
+                if (selectedModel == DataColectorModel.FC100) {
                     oszExtension = "*.COR";
                 } else if (selectedModel == DataColectorModel.GTS210 ||
                     selectedModel == DataColectorModel.GTS310 ||
@@ -592,7 +589,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication {
         /// para que possa ser convertido para formato GTL
         /// </summary>
         private bool FileToBuffer() {
-			if( selectedModel == DataColectorModel.FC		||	selectedModel==DataColectorModel.GTS210	|| 	selectedModel==DataColectorModel.GTS220	|| 
+			if( selectedModel == DataColectorModel.FC100		||	selectedModel==DataColectorModel.GTS210	|| 	selectedModel==DataColectorModel.GTS220	|| 
 				selectedModel==DataColectorModel.GTS310		|| 	selectedModel==DataColectorModel.NTS325	||	selectedModel==DataColectorModel.NTS355R||
                 selectedModel == DataColectorModel.NTS300R || selectedModel == DataColectorModel.FC100 || selectedModel == DataColectorModel.FC100A ||
 			    selectedModel == DataColectorModel.GPT1000i || selectedModel == DataColectorModel.GPT1000iA || selectedModel == DataColectorModel.CTS3000 ||

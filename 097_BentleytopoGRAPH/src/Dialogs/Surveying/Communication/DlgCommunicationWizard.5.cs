@@ -1,13 +1,10 @@
 namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication;
 
-using Bentley.ECObjects.Services;
 using System.Windows.Forms;
 using Bentley.topoGRAPH.Dialogs.DlgBasic;
 using Bentley.Geometry;
 using SysaNix;
 using TortaTix;
-using TortaTix.Geode;
-using TortaTix.Points;
 using TortaTix.Surveying;
 using CPGraphic;
 using CPGraphic.Document;
@@ -17,8 +14,7 @@ using System.DirectoryServices;
 using System.IO;
 using System.Text;
 using static System.Math;
-using TGMicroStation.Support;
-using Bentley.topoGRAPH.Dialogs.Microstation.Resources;
+using Bentley.topoGRAPH.Support;
 using Bentley.ECObjects;
 
 public partial class DlgCommunicationWizard : DlgParent
@@ -623,7 +619,7 @@ public partial class DlgCommunicationWizard : DlgParent
 
         if (dataType == ReceivingDataType.FIELDBOOK)
         {
-            fieldbookDoc = (CPGraphDocSurveyFieldBook)currentProjectDoc.CreateGraphDoc(GraphDocType.SurveyFieldBook, CommunicationStringTable.String19, "");
+            fieldbookDoc = (CPGraphDocSurveyFieldBook)currentProjectDoc.CreateGraphDoc(GraphDocType.SurveyingFieldBook, CommunicationStringTable.String19, "");
             fieldBookDocArray.Add(fieldbookDoc);
 
 
@@ -634,8 +630,8 @@ public partial class DlgCommunicationWizard : DlgParent
             fieldbookDoc.Description = editDescription.Text + string.Format(CommunicationStringTable.FieldbookFrom, colectorsNames[(int)selectedModel]);
 
             // Field books created here are always of the NEZZ type for a total station.
-            fieldbookDoc.Fieldbook.FieldBookType = FieldbookType.FIELDBOOKNEZZ;
-            fieldbookDoc.Fieldbook.EquipmentType = EquipmentType.TOTALSTATION;
+            fieldbookDoc.Fieldbook.FieldBookType = FieldbookType.Complete;
+            fieldbookDoc.Fieldbook.EquipmentType = EquipmentType.TotalStation;
             //leitura dos dados
             string sOperator = editOperator.Text;
             string sEquipamento = comboBoxEquipment.Text;
@@ -644,7 +640,7 @@ public partial class DlgCommunicationWizard : DlgParent
 
             dtDate = calendarDate.Value;
             //busca o equipamento
-            if (!ProcuraEquipamento(EquipmentType.TOTALSTATION, sEquipamento, out ma_oEquipPrinc))
+            if (!ProcuraEquipamento(EquipmentType.TotalStation, sEquipamento, out ma_oEquipPrinc))
                 return;
             //cria a sessão padrão
             ma_poSecLei = new CPSurveySession();

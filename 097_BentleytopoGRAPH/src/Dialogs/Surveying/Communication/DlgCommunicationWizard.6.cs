@@ -4,23 +4,15 @@ using System.Windows.Forms;
 using System.IO;
 using System.Text;
 using SysaNix;
-using CPConverter;
-using CPControls2;
 using TortaTix;
-using TortaTix.Dynamoid;
 using TortaTix.General;
 using TortaTix.Surveying;
 using TortaTix.Surveying.Coordinates;
 using CPGraphic.Document;
-using CPGraphic.Document.FileOperations;
-using CPGraphic.GraphicElement;
-using CPGraphic.GraphicElement.SurveyElements;
 using Janus.Windows.CalendarCombo;
 using Janus.Windows.GridEX.EditControls;
 using Microsoft.Win32;
 using Bentley.General;
-using DataColectorDataReceiverLib;
-using TortaTix.Surveying.Reduction;
 
 namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 {

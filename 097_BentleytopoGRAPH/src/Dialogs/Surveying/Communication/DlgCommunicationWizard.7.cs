@@ -93,7 +93,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 				// The wait cursor is restored before the message box, because this path returns
 				// without reaching the reset at the end.
 				Cursor.Current = Cursors.Default;
-				CPUserMessage.Show(Bentley.topoGRAPH.Dialogs.Surveying.Communication.CommunicationStringTable.IDS_NAO_COORDENADAS, MessageType.Normal);
+				CPUserMessage.Show(Bentley.topoGRAPH.Dialogs.Surveying.Communication.CommunicationStringTable.IDS_NAO_COORDENADAS, MessageType.Message);
 				return;
 			}
 
@@ -150,7 +150,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 		/// </summary>
 		private void FormataDadosFOIF670680()
 		{
-			if (dataType == ReceivingDataType.NOTEKEEPING)
+			if (dataType == ReceivingDataType.FIELDBOOK)
 			{
 				FormataDadosCadernetaFOIF670680();
 			}
@@ -417,7 +417,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 			{
 				// On an exception the message is shown and the lines gathered so far are still
 				// used if any sighting was written.
-				CPUserMessage.Show("FormataDadosCadernetaFOIF670680() = " + ex.Message, MessageType.Normal);
+				CPUserMessage.Show("FormataDadosCadernetaFOIF670680() = " + ex.Message, MessageType.Message);
 			}
 
 
@@ -433,7 +433,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 			else
 			{
 				Cursor.Current = Cursors.Default;
-				CPUserMessage.Show(Bentley.topoGRAPH.Dialogs.Surveying.Communication.CommunicationStringTable.IDS_NAO_MEDICOES, MessageType.Normal);
+				CPUserMessage.Show(Bentley.topoGRAPH.Dialogs.Surveying.Communication.CommunicationStringTable.IDS_NAO_MEDICOES, MessageType.Message);
 				return;
 			}
 
@@ -568,7 +568,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 			string fileName = AppCfg.Instance.SurveyPath + "\\" + currentDataFileName;
 			if (!File.Exists(fileName))
 			{
-				CPUserMessage.Show(string.Format(CommunicationStringTable.FileNotExist, fileName), MessageType.Normal);
+				CPUserMessage.Show(string.Format(CommunicationStringTable.FileNotExist, fileName), MessageType.Message);
 				return;
 			}
 
@@ -578,7 +578,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 				reader = File.OpenText(fileName);
 				if (reader == null)
 				{
-					CPUserMessage.Show(string.Format(CommunicationStringTable.FileOpenError, fileName), MessageType.Normal);
+					CPUserMessage.Show(string.Format(CommunicationStringTable.FileOpenError, fileName), MessageType.Message);
 					return;
 				}
 
@@ -609,7 +609,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 			// Não temos esses dados na FOIF, colocar na leitura da caderneta
 			angleUnit = (AngularUnit)AngularUnit.Degree;
 			date = DateTime.Today;
-			equipmentType = (EquipmentType)EquipmentType.FOIF;
+			equipmentType = (EquipmentType)EquipmentType.TotalStation;
 			operatorName = "";
 		}
 
@@ -681,7 +681,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 			else
 			{
 				Cursor.Current = Cursors.Default;
-				CPUserMessage.Show(Bentley.topoGRAPH.Dialogs.Surveying.Communication.CommunicationStringTable.IDS_NAO_COORDENADAS, MessageType.Normal);
+				CPUserMessage.Show(Bentley.topoGRAPH.Dialogs.Surveying.Communication.CommunicationStringTable.IDS_NAO_COORDENADAS, MessageType.Message);
 				return;
 			}
 
@@ -745,7 +745,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 		/// </summary>
 		private void FormataDadosFOIF6800()
 		{
-			if (dataType == ReceivingDataType.NOTEKEEPING)
+			if (dataType == ReceivingDataType.FIELDBOOK)
 				FormataDadosCadernetaFOIF6800();
 			else
 				FormataDadosCoordenadaFOIF6800();
@@ -823,7 +823,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 			// match "meter" exactly.
 			if (distUnit.ToLower().CompareTo("meter") != 0)
 			{
-				CPUserMessage.Show(Bentley.topoGRAPH.Dialogs.Surveying.Communication.CommunicationStringTable.UNIT_MUSTBE_METRIC, MessageType.Normal);
+				CPUserMessage.Show(Bentley.topoGRAPH.Dialogs.Surveying.Communication.CommunicationStringTable.UNIT_MUSTBE_METRIC, MessageType.Message);
 				return;
 			}
 
@@ -1024,7 +1024,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 			else
 			{
 				Cursor.Current = Cursors.Default;
-				CPUserMessage.Show(Bentley.topoGRAPH.Dialogs.Surveying.Communication.CommunicationStringTable.IDS_NAO_MEDICOES, MessageType.Normal);
+				CPUserMessage.Show(Bentley.topoGRAPH.Dialogs.Surveying.Communication.CommunicationStringTable.IDS_NAO_MEDICOES, MessageType.Message);
 				return;
 			}
 

@@ -1,13 +1,10 @@
 using Bentley.topoGRAPH.Dialogs.DlgBasic;
 using SysaNix;
-using CPConverter;
 using CPEngineControl;
 using TortaTix.General;
 using TortaTix.Surveying;
 using CPGraphic;
 using CPGraphic.Document;
-using CPGraphic.FileHandling;
-using CPGraphic.HardwareCommunication;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -229,7 +226,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                 {
                     date = DateTime.Today;
                 }
-                equipmentType = EquipmentType.Telescopic;
+                equipmentType = EquipmentType.Theodolite;
             }
         }
 
@@ -985,7 +982,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
             }
             streamReader.Close();
             PegaDadosObraFOIF(ref jobName, ref operatorName, ref date, ref equipSerial);
-            equipmentType = EquipmentType.Telescopic;
+            equipmentType = EquipmentType.Theodolite;
             ma_oszBuffer = new StringBuilder();
         }
 

@@ -245,7 +245,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                 //deixa em formato de escrita
                 ma_oszBuffTemp = new StringBuilder();
 
-                if (dataType == ReceivingDataType.POINTNAMES)
+                if (dataType == ReceivingDataType.COORDINATES)
                     ma_oszComando = "OMC";
                 else
                     ma_oszComando = "OIC";
@@ -525,7 +525,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                     // The radio state is mapped to the enum, FieldBook to 0 and anything else to
                     // 1. For AVPOINT, NUL, CR and LF become spaces, which joins the data into a
                     // single line.
-                    if ((FormattingDataType)(radioFieldBook.Checked ? 0 : 1) == FormattingDataType.AVPOINT)
+                    if ((FormattingDataType)(radioFieldBook.Checked ? 0 : 1) == FormattingDataType.COORDINATES)
                     {
                         ma_oszBuffer.Replace('\0', ' ');
                         ma_oszBuffer.Replace('\r', ' ');
@@ -616,7 +616,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
         {
             // Next is re-enabled only after data reception has finished with a non-empty buffer.
             // Unchecking the box never disables it here.
-            if (checkFormatData.Checked == true && selectedOperation == ReceptionType.DATA && ma_bDataReceived == true && ma_oszBuffer.Length > 0)
+            if (checkFormatData.Checked == true && selectedOperation == CommOperation.RECEIVE && ma_bDataReceived == true && ma_oszBuffer.Length > 0)
                 buttonNext.Invoke(new EventHandler(delegate { buttonNext.Enabled = true; }));
         }
         #endregion
@@ -703,13 +703,13 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
             // Parity values not listed map to 0, the same as NONE.
             switch (commParam.Parity)
             {
-                case CPParity.ODD:
+                case CPParity.Odd:
                     nValor = 3;
                     break;
-                case CPParity.EVEN:
+                case CPParity.Even:
                     nValor = 1;
                     break;
-                case CPParity.NONE:
+                case CPParity.None:
                     nValor = 0;
                     break;
             }

@@ -8,21 +8,14 @@ using Bentley.ECObjects.Instance;
 using Bentley.ECObjects.Schema;
 using Bentley.ECObjects.XML;
 using Bentley.ECSystem;
-using Bentley.ECSystem.Element;
 using Bentley.Interop.MicroStationDGN;
-using Bentley.Microstation.Surveying.Transformation;
-using Bentley.Microstation.Utils;
 using Bentley.MicroStation;
-using Bentley.MicroStation.DTM;
-using Bentley.MicroStation.ECSystem;
 using Bentley.topoGRAPH.Dialogs.DlgBasic;
 using Bentley.Windowing;
 using SysaNix;
 using CPEngineControl;
 using TortaTix;
 using TortaTix.Surveying;
-using TG.Microstation;
-using TG.MicroStation.Core;
 
 #pragma warning disable 1591
 namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
@@ -767,7 +760,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
       if (!File.Exists(path))
       {
         CPUserMessage.Show(string.Format(CommunicationStringTable.FileNotExist, path), 
-                                         MessageType.Info);
+                                         MessageType.Message);
         return;
       }
 
@@ -799,7 +792,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 
       // The header buffer is discarded so later steps start from an empty buffer.
       this.ma_oszBuffer = new StringBuilder();
-      equipmentType = EquipmentType.Invalid;
+      equipmentType = EquipmentType.Unknown;
     }
 
     private bool FormataDadosCadernetaPen()
@@ -930,7 +923,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
     {
       List<string> aszBuffer = BufferToList();
       // Data types other than BOOK and COORDINATES return false.
-      if (this.dataType == ReceivingDataType.BOOK)
+      if (this.dataType == ReceivingDataType.FIELDBOOK)
       {
         return TranslateMedToFieldBook(aszBuffer);
       }

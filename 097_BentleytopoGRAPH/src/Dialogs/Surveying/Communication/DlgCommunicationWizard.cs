@@ -1,26 +1,14 @@
 using Bentley.Geometry;
-using Bentley.Microstation.GeoCoord;
-using Bentley.Microstation.Wizards;
-using Bentley.Surveying;
 using Bentley.topoGRAPH.Dialogs.DlgBasic;
-using Bentley.topoGRAPH.General;
+using TortaTix.General;
 using SysaNix;
 using CPControls;
-using CPE;
-using CPEngine.PointGroup;
-using CPEngine.SageConstants;
-using CPConverter.Codification;
 using TortaTix.Surveying;
-using TortaTix.TagObservation;
 using CPGraphic;
 using CPGraphic.Document;
-using CPMenu;
 using Janus.Windows.EditControls;
 using Janus.Windows.GridEX.EditControls;
 using Janus.Windows.UI.Tab;
-using Manufacturers.Codification;
-using Manufacturers.Lieca;
-using Manufacturers.SING;
 using Microsoft.VisualBasic;
 using System;
 using System.Collections.Generic;
@@ -327,7 +315,6 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 
         #region :: Controls
 
-        private System.ComponentModel.IContainer components;
         private UIButton buttonCancel;
         private UIButton buttonPrevious;
         private UIButton buttonNext;
@@ -352,12 +339,10 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
         private UIRadioButton radioFieldBook;
         private UITabPage uiTabPage1;
         private System.Windows.Forms.Label labelOperation;
-        private System.Windows.Forms.ListBox listBoxOperation;
         private System.Windows.Forms.Label labelModel;
         private System.Windows.Forms.Label labelManufacturer;
         private System.Windows.Forms.ListBox listBoxModel;
         private System.Windows.Forms.ListBox listBoxManufacturer;
-        private UITab uiTabCommunication;
         private UIGroupBox groupTransData;
         private UIRadioButton radioCoordinateTrans;
         private UIRadioButton radioHorizontalAlignment;
@@ -404,7 +389,6 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
         private Janus.Windows.CalendarCombo.CalendarCombo calendarDateTrans;
         private System.Windows.Forms.Label labelOperatorNameTrans;
         private UITabPage labelFileNameExport;
-        private System.Windows.Forms.Label label;
         private System.Windows.Forms.ListView listViewExportPointFiles;
         private UIButton buttonExportFileName;
         private System.Windows.Forms.Label labelExportFileName;

@@ -4,18 +4,7 @@ using System.IO;
 using System.Text;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Bentley.topoGRAPH.Engines;
-using BD = Bentley.topoGRAPH.DataBase;
-using BDT =Bentley.topoGRAPH.Dialogs.Terrain;
 using Bentley.topoGRAPH.Dialogs.DlgBasic;
-using Bentley.MicroStation.Forms;
-using TortaTix = Bentley.TG.Geometric;
-using SysaNix = Bentley.TG.Basic;
-using CPGraphic = Bentley.TG.Graphic;
-using CPConverter = Bentley.TG.Converter;
-using MU = Bentley.MicroStation.Utils;
-using ClnFwk = Bentley.topoGRAPH.Dialogs.Surveying.Communication.CommunicationFramework;
-using CivPl = Bentley.Civil.Places;
 
 namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 {
@@ -186,7 +175,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                             // Type 7 opens a backsight (RE). The next type 9 then fills this
                             // object instead of creating a new one.
                             ma_poVisTot = new TortaTix.Surveying.CPSurveySightedPointTS();
-                            ma_poVisTot.TypeOfSight = TortaTix.Surveying.SightType.RE;
+                            ma_poVisTot.TypeOfSight = TortaTix.Surveying.SightType.BackSight;
                             ma_poVisTot.Name = LeCampoSdr(oszLinha, 21, 36);
 
                             string szAI = LeCampoSdr(oszLinha, 37, 52);
@@ -249,7 +238,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                                     oszDesc.ToUpper().CompareTo(CommunicationStringTable.strV) == 0)
                                 {
                                     ma_poVisTot = new TortaTix.Surveying.CPSurveySightedPointTS();
-                                    ma_poVisTot.TypeOfSight = TortaTix.Surveying.SightType.CV;
+                                    ma_poVisTot.TypeOfSight = TortaTix.Surveying.SightType.ForeSight;
 
                                     if (oszDesc.ToUpper().CompareTo(CommunicationStringTable.strVante) == 0 ||
                                         oszDesc.ToUpper().CompareTo(CommunicationStringTable.strV) == 0)
@@ -260,7 +249,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                                         oszDesc.ToUpper().CompareTo(CommunicationStringTable.strA) == 0)
                                 {
                                     ma_poVisTot = new TortaTix.Surveying.CPSurveySightedPointTS();
-                                    ma_poVisTot.TypeOfSight = TortaTix.Surveying.SightType.VT;
+                                    ma_poVisTot.TypeOfSight = TortaTix.Surveying.SightType.Auxiliary;
 
                                     if (oszDesc.ToUpper().CompareTo(CommunicationStringTable.strA) == 0)
                                         ma_poVisTot.Description = oszDesc;
@@ -268,7 +257,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                                 else
                                 {
                                     ma_poVisTot = new TortaTix.Surveying.CPSurveySightedPointTS();
-                                    ma_poVisTot.TypeOfSight = TortaTix.Surveying.SightType.IR;
+                                    ma_poVisTot.TypeOfSight = TortaTix.Surveying.SightType.RadialShot;
 
                                     // A description starting with '.' has that first character
                                     // changed to '#'. Any other text is kept as it is.
@@ -484,7 +473,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
             //Determina a unidade angular e da distância na linha inicial do arquivo de dados.
             int nUnidAngular = oszLinha[40] - '0';
             // Units 0 and 1 both map to Degree, and every other value maps to Gon.
-            angleUnit = (nUnidAngular < 2) ? SysaNix.AngularUnit.Degree : SysaNix.AngularUnit.Gon;
+            angleUnit = (nUnidAngular < 2) ? SysaNix.AngularUnit.Degree : SysaNix.AngularUnit.Grade;
 
             //Para a máquina KOLIDA445 a data se encontra na posição (24,40), para as demais máquinas a data é lida em (25,40)
             if (selectedModel == DataColectorModel.KOLIDA445)

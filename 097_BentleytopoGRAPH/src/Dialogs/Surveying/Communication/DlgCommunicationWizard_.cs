@@ -37,7 +37,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
             try
             {
                 // ambas as estacoes tem pq iniciar com '
-                if (this.dataType == ReceivingDataType.STATIONS && oszLinhaDeDados[1] == '\'')
+                if (this.dataType == ReceivingDataType.FIELDBOOK && oszLinhaDeDados[1] == '\'')
                 {
                     // Reset the last-sighting indexes so that reversed readings on the new station
                     // never reach sightings of the previous one.
@@ -206,7 +206,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                 {
                     this.ma_poVisTot.DirectHorizontalAngle = vAngH;
                     this.ma_poVisTot.DirectVerticalAngle = vAngV;
-                    this.ma_poVisTot.TypeOfSight = SightType.AuxiliarPoint;
+                    this.ma_poVisTot.TypeOfSight = SightType.Auxiliary;
                     // Auxiliary points share ma_nUltimaVante with fore sights. A reversed
                     // auxiliary reading therefore goes to whichever of the two was read last.
                     this.ma_nUltimaVante = this.ma_poEstacao.SightedPoints.Count - 1;
@@ -245,8 +245,8 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                     // A code that starts with the intersection character is an intersection
                     // sighting. That character is removed from the uppercased code, and what
                     // remains becomes the description.
-                    if ((oszTemp.Length > 0) && (oszTemp[0] == IDD_CHARINTERSECAO[0])) { this.ma_poVisTot.TypeOfSight = SightType.AutoAssocNotMeaintained; oszPrefixCod = oszTemp.Remove(0, 1); }
-                    else { this.ma_poVisTot.TypeOfSight = SightType.IrradiatedPoint; }
+                    if ((oszTemp.Length > 0) && (oszTemp[0] == IDD_CHARINTERSECAO[0])) { this.ma_poVisTot.TypeOfSight = SightType.Intersection; oszPrefixCod = oszTemp.Remove(0, 1); }
+                    else { this.ma_poVisTot.TypeOfSight = SightType.RadialShot; }
                     this.ma_poVisTot.Description = oszPrefixCod;
                     // A leading '.' in the description is replaced by '#'.
                     if ((this.ma_poVisTot.Description.Length > 0) && (this.ma_poVisTot.Description[0] == '.'))

@@ -3,31 +3,15 @@ using System.IO;
 using System.Collections.Generic;
 using System.Text;
 using Bentley.Interop.MicroStationDGN;
-using ustation.NET;
-using ustation.NET.Enums;
 using Bentley.Windowing;
 using Bentley.ECObjects;
 using Bentley.ECObjects.Instance;
 using Bentley.ECObjects.Schema;
-using Bentley.ECObjects.XmlSerialization;
-using Bentley.ECRelationships;
-using Bentley.ECRelationships.Collections;
-using Bentley.ECRelationships.ECReferencedClasses;
-using Bentley.ECRelationships.ECRelationshipInstance;
-using Bentley.ECRelationships.ECRelationship;
-using Bentley.ECRelationships.InstanceList;
-using Bentley.IO;
 using Bentley.topoGRAPH.Dialogs.DlgBasic;
-using Bentley.topoGRAPH.Dialogs.DlgBasic.Design;
 using Bentley.topoGRAPH;
 using Janus.Windows.GridEX;
-using CPConverter.Properties;
 using SysaNix;
-using SysaNix.Design.TypeConverter;
-using SysaNix.Design;
 using TortaTix.Surveying;
-using TortaTix.Surveying.Format.Design;
-using TortaTix.Surveying.Format;
 using CPEngineControl;
 
 
@@ -360,7 +344,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 								{		AdicionaCoordenada(ref aArquivo, ref strDesc, ref strCodeName, ref strCode, ref strNorth, ref strEast, ref strHeight);		bGravouColimacao = true;		}	
 								else if(dataType == ReceivingDataType.SETOUT)
 								{		AdicionaLocacao(ref aArquivo, ref strDesc, ref strDeltaN, ref strDeltaE, ref strDeltaCota);				bGravouColimacao = true;	}
-								else if(dataType == ReceivingDataType.MEASURES)
+								else if(dataType == ReceivingDataType.FIELDBOOK)
 								{
 									if(b22 && mb22)
 									{
@@ -453,10 +437,10 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 			else
 			{
 				System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
-				if(dataType == ReceivingDataType.MEASURES)
-					CPUserMessage.Show(CommunicationStringTable.IDS_NAO_MEDICOES,MessageType.WARNING);
+				if(dataType == ReceivingDataType.FIELDBOOK)
+					CPUserMessage.Show(CommunicationStringTable.IDS_NAO_MEDICOES,MessageType.Warning);
 				else
-					CPUserMessage.Show(CommunicationStringTable.IDS_NAO_COORDENADAS,MessageType.WARNING);
+					CPUserMessage.Show(CommunicationStringTable.IDS_NAO_COORDENADAS,MessageType.Warning);
 				return false;
 			}
 		
@@ -754,7 +738,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 		// converte para os textos adequados para cada caixinha do psion
 		private bool FormataDadosGSI()
 		{
-			if (dataType == ReceivingDataType.MEASURES)
+			if (dataType == ReceivingDataType.FIELDBOOK)
 				return FormataMedicaoGSI16();
 			else
 				return FormataCoordenadasGSI();

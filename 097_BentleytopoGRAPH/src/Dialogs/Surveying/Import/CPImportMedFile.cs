@@ -12,7 +12,7 @@ using SysaNix;
 using CPEngineControl;
 
 using Bentley.topoGRAPH.Dialogs.Surveying.Import;
-using TG.Microstation.Support;
+using Bentley.topoGRAPH.Support;
 
 namespace Bentley.topoGRAPH.Dialogs.Surveying.Import
 {
@@ -60,14 +60,14 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Import
             CurrentProjectDoc = null;
             ErrorCode = Error.Sucess;
             MedFilePath = "";
-            DocType = GraphDocType.Survey_Field_Book;
+            DocType = GraphDocType.SurveyingFieldBook;
             DocArray = new List<CPGraphDocSurveyFieldBook>();
             FieldbookDoc = null;
             ActualSession = null;
             ActualStation = null;
             ActualTSPoint = null;
             ActualTachPoint = null;
-            EquipmentType = EquipmentType.TS;
+            EquipmentType = EquipmentType.TotalStation;
             AngularUnit = AngularUnit.Degree;
             DivisorPrecision = 1000;
             doubleFormatProvider.NumberDecimalSeparator = ".";
@@ -80,14 +80,14 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Import
             CurrentProjectDoc = current;
             ErrorCode = Error.Sucess;
             MedFilePath = strFileName;
-            DocType = GraphDocType.Survey_Field_Book;
+            DocType = GraphDocType.SurveyingFieldBook;
             DocArray = new List<CPGraphDocSurveyFieldBook>();
             FieldbookDoc = null;
             ActualSession = null;
             ActualStation = null;
             ActualTSPoint = null;
             ActualTachPoint = null;
-            EquipmentType = EquipmentType.TS; 
+            EquipmentType = EquipmentType.TotalStation; 
             DivisorPrecision = 1000;
             doubleFormatProvider.NumberDecimalSeparator = ".";
         }
@@ -376,7 +376,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Import
                                 // inherits that earlier point's data through the copy constructor.
                                 if (medInst != 'R' && !newStation)
                                 {
-                                    if (EquipmentType != EquipmentType.Tacheometer)
+                                    if (EquipmentType != EquipmentType.Theodolite)
                                     {
                                         if (preTSPoint == null)
                                         {
@@ -408,7 +408,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Import
                                 }
                                 else
                                 {
-                                    if (EquipmentType != EquipmentType.Tacheometer)
+                                    if (EquipmentType != EquipmentType.Theodolite)
                                     {
                                         ActualTSPoint = new CPSurveySightedPointTS();
                                         ActualStation.AddSightedPoint(ActualTSPoint);
@@ -421,11 +421,11 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Import
 
                                 if ((medInst == 'I') || (medInst == 'X'))
                                 {
-                                    pointType = (medInst == 'I') ? SightType.FarSight : SightType.NearSight;
+                                    pointType = (medInst == 'I') ? SightType.ForeSight : SightType.BackSight;
                                 }
                                 else if (medInst == 'A')
                                 {
-                                    pointType = SightType.Azimuth;
+                                    pointType = SightType.Auxiliary;
                                 }
                                 else if (medInst == 'V')
                                 {
@@ -433,7 +433,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Import
                                 }
                                 else
                                 {
-                                    if (EquipmentType != EquipmentType.Tacheometer)
+                                    if (EquipmentType != EquipmentType.Theodolite)
                                     {
                                         // Only default ('R') sightings are remembered as the
                                         // template for the following orientation sightings.
@@ -443,11 +443,11 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Import
                                     {
                                         preTachPoint = ActualTachPoint;
                                     }
-                                    pointType = SightType.Default;
+                                    pointType = SightType.Unknown;
                                     newStation = true;
                                 }
 
-                                if (EquipmentType != EquipmentType.Tacheometer)
+                                if (EquipmentType != EquipmentType.Theodolite)
                                 {
                                     DefinePoint(medLine, ActualTSPoint, pointType);
                                 }
@@ -457,9 +457,9 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Import
                                 }
 
                                 // MedFileRecordCodHead.ElementoOrientacao
-                                if (EquipmentType != EquipmentType.Tacheometer)
+                                if (EquipmentType != EquipmentType.Theodolite)
                                 {
-                                    ActualTSPoint.TypeOfReading = ReadingType.Direct | ReadingType.Reverse;
+                                    ActualTSPoint.TypeOfReading = ReadingType.Clockwise | ReadingType.Counterclockwise;
                                     string szAux;
                                     szAux = medLine[3].Trim();
                                     // Signal height and the angles are taken from fixed column
@@ -757,18 +757,18 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Import
                 case '2':
                 case '3':
                     {
-                        EquipmentType = EquipmentType.TS;
+                        EquipmentType = EquipmentType.TotalStation;
                     }
                     break;
                 case '4':
                 case '5':
                     {
-                        EquipmentType = EquipmentType.Distometer;
+                        EquipmentType = EquipmentType.DistanceMeter;
                     }
                     break;
                 case '6':
                     {
-                        EquipmentType = EquipmentType.Tacheometer;
+                        EquipmentType = EquipmentType.TotalStation;
                     }
                     break;
             }
@@ -779,9 +779,9 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Import
             reading = sessionArray[6].Trim();
             // An 'S' in the reading column selects sexagesimal degrees, and anything else selects
             // centesimal. This choice decides how every later angle is parsed.
-            AngularUnit = (reading[0] == 'S') ? AngularUnit.Degree : AngularUnit.Centesimal;
+            AngularUnit = (reading[0] == 'S') ? AngularUnit.Degree : AngularUnit.Grade;
 
-            if (EquipmentType == EquipmentType.TS)
+            if (EquipmentType == EquipmentType.TotalStation)
             {
                 sn = sessionArray[4].Trim();
 
@@ -794,7 +794,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Import
                 }
                 else
                 {
-                    Equipment = equipmentList.FindByTypeAndSerial(EquipmentType.TS, sn);
+                    Equipment = equipmentList.FindByTypeAndSerial(EquipmentType.TotalStation, sn);
                 }
                 
                 if (Equipment == null)
@@ -802,13 +802,13 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Import
                     Equipment = new CPEquipment();
                     Equipment.Name = "Nova Estação Total";
                     Equipment.SerialNumber = sn;
-                    Equipment.EquipmentType = EquipmentType.TS;
+                    Equipment.EquipmentType = EquipmentType.TotalStation;
                     Equipment.ReadingUnit = AngularUnit;
                     equipmentList.Add(Equipment);
                     equipmentList.Save(AppCfg.Instance.EquipmentFilePath);
                 }
             }
-            else if (EquipmentType == EquipmentType.Distometer)
+            else if (EquipmentType == EquipmentType.DistanceMeter)
             {
                 oszIdEquip = sessionArray[4].Trim();
                 string szAux = sessionArray[5].Trim();

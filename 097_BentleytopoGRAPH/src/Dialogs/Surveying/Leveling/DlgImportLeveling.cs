@@ -1,7 +1,5 @@
-using CP.Microstation.Util;
 using SysaNix;
 using CPControls;
-using TortaTix.Calculus;
 using TortaTix.Surveying.Leveling;
 using CPGraphic.Document;
 using Janus.Windows.GridEX;
@@ -81,7 +79,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Leveling
             MSDocumentOpenDialogParams msdocOpenDialogParams = new MSDocumentOpenDialogParams();
             msdocOpenDialogParams.SetDefaultDir(CurrentPath);
 
-            using (MSDocument doc = MSDocumentManager.GetInstance().OpenDocumentDialog(msdocOpenDialogParams, FileListAttr.ATTR_NOFILTER_VISIBLE_STYLE_FILE, MSDocumentOpenMode.READ))
+            using (MSDocument doc = MSDocumentManager.GetInstance().OpenDocumentDialog(msdocOpenDialogParams, FileListAttr.Default, MSDocumentOpenMode.ReadOnly))
             {
                 try
                 {
@@ -92,7 +90,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Leveling
                         var tst = File.ReadAllLines(doc.GetFileName());
                         if (doc.IsReadOnly())
                         {
-                            doc.FetchByOptions(MSDocumentFetchOptions.COPY_MODE);
+                            doc.FetchByOptions(MSDocumentFetchOptions.Default);
                         }
                         MSDocumentMoniker moniker = doc.GetMoniker();
                         if (moniker != null)
@@ -489,7 +487,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Leveling
                                         }
                                         else if (DlgImportLevelingStrings.Intermediate.ToLower() == typeTestStr || DlgImportLevelingStrings.Intermediate2.ToLower() == typeTestStr || DlgImportLevelingStrings.OneLetterIntermediate.ToLower() == typeTestStr)
                                         {
-                                            _pointType = CPLevelingPoint.LevelingPointType.Intermediary;
+                                            _pointType = CPLevelingPoint.LevelingPointType.Intermediate;
                                         }
                                         else
                                         {

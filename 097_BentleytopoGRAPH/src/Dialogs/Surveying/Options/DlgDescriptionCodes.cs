@@ -44,11 +44,11 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Options
             openDialogParams.SetDefaultDir(AppCfg.Instance.DatumFilePath);
 
             openDialogParams.SetFilterInfoString(DlgDescriptionCodesStrings.MSFileFilter);
-            Bentley.Internal.MicroStation.MSDocument doc = Bentley.Internal.MicroStation.MSDocumentManager.GetInstance().OpenDocumentDialog(openDialogParams, Bentley.Internal.MicroStation.FileListAttr.FILELISTATTR_Mandatory, Bentley.Internal.MicroStation.MSDocumentOpenMode.MSDOCOPENMODE_ReadOnly);
+            Bentley.Internal.MicroStation.MSDocument doc = Bentley.Internal.MicroStation.MSDocumentManager.GetInstance().OpenDocumentDialog(openDialogParams, Bentley.Internal.MicroStation.FileListAttr.Existing, Bentley.Internal.MicroStation.MSDocumentOpenMode.ReadOnly);
 
             if (doc != null)
             {
-                doc.FetchByOptions(Bentley.Internal.MicroStation.MSDocumentFetchOptions.MSDOCFETCHOPTS_UtfFile);
+                doc.FetchByOptions(Bentley.Internal.MicroStation.MSDocumentFetchOptions.Default);
 
                 CPDescriptionCodeCollection newCodes = new CPDescriptionCodeCollection();
                 // The file is parsed into a fresh collection, so a file that fails to load leaves
@@ -86,8 +86,8 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Options
             openDialogParams.SetDefaultDir(AppCfg.Instance.DatumFilePath);
 
             openDialogParams.SetFilterInfoString(DlgDescriptionCodesStrings.MSFileFilter);
-            openDialogParams.SetOpenCreate(Bentley.Internal.MicroStation.FileListAttr.FILELISTATTR_CreateLocal | Bentley.Internal.MicroStation.FileListAttr.FILELISTATTR_Dgn);
-            Bentley.Internal.MicroStation.MSDocument doc = Bentley.Internal.MicroStation.MSDocumentManager.GetInstance().CreateNewDocumentDialog(openDialogParams, Bentley.Internal.MicroStation.MSDocumentCreateOptions.MSDOCCREATEOPTS_UtfFile);
+            openDialogParams.SetOpenCreate(Bentley.Internal.MicroStation.FileListAttr.Create | Bentley.Internal.MicroStation.FileListAttr.DESIGN_FILES);
+            Bentley.Internal.MicroStation.MSDocument doc = Bentley.Internal.MicroStation.MSDocumentManager.GetInstance().CreateNewDocumentDialog(openDialogParams, Bentley.Internal.MicroStation.MSDocumentCreateOptions.Default);
 
             if (doc != null)
             {

@@ -113,7 +113,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Preliminary
                     {
                         if ((session.Equipment.HorizontalAngleSD == null) || (session.Equipment.DistanceSDMm == null) || (session.Equipment.DistanceSDPpm == null))
                         {
-                            CPUserMessage.Show(PreliminaryCalcStrings.EquipmentWithoutStandardError, MessageType.Information);
+                            CPUserMessage.Show(PreliminaryCalcStrings.EquipmentWithoutStandardError, MessageType.Message);
                             return;
                         }
                     }
@@ -139,7 +139,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Preliminary
                 // tolerance.
                 if (calcAngles.Count == 0 && calcDistances.Count == 0 && calcElevDiffs.Count == 0)
                 {
-                    CPUserMessage.Show(PreliminaryCalcStrings.AllInsideTolerance, MessageType.Information);
+                    CPUserMessage.Show(PreliminaryCalcStrings.AllInsideTolerance, MessageType.Message);
                 }
                 else
                 {

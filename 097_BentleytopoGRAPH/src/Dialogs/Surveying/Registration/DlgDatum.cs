@@ -6,7 +6,6 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using Bentley.topoGRAPH.Dialogs.DlgBasic;
-using Bentley.topoGRAPH.Topo;
 using TortaTix.Surveying.GeoDatum;
 using Janus.Data;
 using Janus.Windows.GridEX;

@@ -188,10 +188,10 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Registration
         /// </summary>
         private void EnableDisableProperty()
         {
-            this.ShowCategory(this.angularCategory, Equipment.EquipmentType != EquipmentType.Distance);
-            this.ShowCategory(this.angularDeviationSubCategory, Equipment.EquipmentType != EquipmentType.Distance);
-            this.ShowCategory(this.distanceDeviationSubCategory, Equipment.EquipmentType != EquipmentType.Angle);
-            this.ShowCategory(this.telescopeHeightCategory, Equipment.EquipmentType == EquipmentType.Distance);
+            this.ShowCategory(this.angularCategory, Equipment.EquipmentType != EquipmentType.DistanceMeter);
+            this.ShowCategory(this.angularDeviationSubCategory, Equipment.EquipmentType != EquipmentType.DistanceMeter);
+            this.ShowCategory(this.distanceDeviationSubCategory, Equipment.EquipmentType != EquipmentType.Theodolite);
+            this.ShowCategory(this.telescopeHeightCategory, Equipment.EquipmentType == EquipmentType.DistanceMeter);
         }
 
         /// <summary>
@@ -239,7 +239,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Registration
                     // be null. Example: switching from Angle to Distance saves the horizontal and
                     // vertical SDs, nulls them, then restores DistanceSDMm and DistanceSDPpm saved
                     // when Angle was chosen.
-                    if (newType == EquipmentType.Distance)
+                    if (newType == EquipmentType.DistanceMeter)
                     {
                         // Only the angular pair is saved, so the distance backups from an earlier
                         // switch survive.
@@ -248,7 +248,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Registration
                         Equipment.VerticalAngleSD = null;
                     }
 
-                    else if (newType == EquipmentType.Angle)
+                    else if (newType == EquipmentType.Theodolite)
                     {
                         BackupValues(false, true);
                         Equipment.DistanceSDMm = null;
@@ -258,14 +258,14 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Registration
                     // At this point the grid has not applied the new value yet, so EquipmentType
                     // still holds the old type. Values hidden under the old type are put back from
                     // the backups taken when it was entered.
-                    if (Equipment.EquipmentType == EquipmentType.Distance)
+                    if (Equipment.EquipmentType == EquipmentType.DistanceMeter)
                     {
                         // If no backup was ever taken, because SetEquipment was not called and no
                         // earlier switch happened, this restores null.
                         Equipment.HorizontalAngleSD = this.bakHorizontalAngleSD;
                         Equipment.VerticalAngleSD = this.bakVerticalAngleSD;
                     }
-                    else if (Equipment.EquipmentType == EquipmentType.Angle)
+                    else if (Equipment.EquipmentType == EquipmentType.Theodolite)
                     {
                         Equipment.DistanceSDMm = this.bakDistanceSDMm;
                         Equipment.DistanceSDPpm = this.bakDistanceSDPpm;

@@ -54,7 +54,7 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers.AlignmentStudy
                     return false;
                 }
                 return ((hAlignment.Curves[hAlignment.Curves.Count - 1].CurveType == 
-                    CurveHType.Circular) || (hAlignment.Curves[hAlignment.Curves.Count - 1].CurveType == CurveHType.Spiral));
+                    CurveHType.Circular) || (hAlignment.Curves[hAlignment.Curves.Count - 1].CurveType == CurveHType.IncomingSpiral));
             }
         }
         #endregion
@@ -83,7 +83,7 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers.AlignmentStudy
             currentCurveType = CurveHType.Tangent;
 
             this.currentLayer = this.GraphDoc.LayerCollection.CurrentLayer;
-            this.currentStyle = this.GraphDoc.StyleCollection.GetCurrentStyle(StyleType.CommandLine);
+            this.currentStyle = this.GraphDoc.StyleCollection.GetCurrentStyle(StyleType.Line);
         }
 
         #endregion
@@ -202,7 +202,7 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers.AlignmentStudy
                     CPGraphObject lastObj = this.GetLastObj();
                     // After any real element a tangent must continue along the incoming azimuth.
                     // The cursor is projected onto that direction, and only its distance is free.
-                    if (lastObj != null && lastObj.GraphType != GraphType.ControlPoint)
+                    if (lastObj != null && lastObj.GraphType != GraphType.Point)
                     {
                         cursorLine = new CPLine(startPoint, new CPPoint3D(startPoint, this.incomingAzimuth, 100));
                         cursorLine = new CPLine(startPoint, cursorLine.PointProjection(currentPoint, false));
@@ -237,7 +237,7 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers.AlignmentStudy
                             circularCurve.Length, this.GraphView.GraphDoc.Settings.LinearPrecision);
                     }
                     break;
-                case CurveHType.Spiral: //Espiral de entrada
+                case CurveHType.IncomingSpiral: //Espiral de entrada
                 case CurveHType.OutgoingSpiral: //Espiral de salida
                     CPClothoid clothoidCurve = this.GetInteractiveClothoid(cursorLine, currentPoint);
                     if (clothoidCurve != null)
@@ -286,9 +286,9 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers.AlignmentStudy
         public void FixedRadiusCircularSelected()
         {
             // A fixed-radius curve needs a previous element to take its radius from.
-            if (this.GetLastObj().GraphType == GraphType.ControlPoint)
+            if (this.GetLastObj().GraphType == GraphType.Point)
             {
-                CPUserMessage.Show(AlignmentStudyStrings.String12, MessageType.Information);
+                CPUserMessage.Show(AlignmentStudyStrings.String12, MessageType.Message);
                 return;
             }
             this.currentCurveType = CurveHType.Circular;
@@ -297,7 +297,7 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers.AlignmentStudy
 
         public void IncomingSpiralSelected()
         {
-            this.currentCurveType = CurveHType.Spiral;
+            this.currentCurveType = CurveHType.IncomingSpiral;
         }
 
         public void OutgoingSpiralSelected()
@@ -309,9 +309,9 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers.AlignmentStudy
         public void FixedRadiusOutgoingSpiralSelected()
         {
             // A fixed-radius outgoing spiral is only offered right after an outgoing spiral.
-            if (this.GetLastObj().GraphType != GraphType.OutgoingSpiral)
+            if (this.GetLastObj().GraphType != GraphType.CurveHSpiral)
             {
-                CPUserMessage.Show(AlignmentStudyStrings.String13, MessageType.Information);
+                CPUserMessage.Show(AlignmentStudyStrings.String13, MessageType.Message);
                 return;
             }
             this.currentCurveType = CurveHType.OutgoingSpiral;
@@ -419,7 +419,7 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers.AlignmentStudy
                     CPAzimuth azimuth = new CPAzimuth(this.startPoint, this.lastPoint);
                     double distance = this.startPoint.GetDistance(this.lastPoint);
                     CPGraphObject lastObj = this.GetLastObj();
-                    bool firstTangentSection = (lastObj != null) && !(lastObj.GraphType == GraphType.ControlPoint);
+                    bool firstTangentSection = (lastObj != null) && !(lastObj.GraphType == GraphType.Point);
                     DlgTangentData dlgTangent =
                                     new DlgTangentData(triangularMesh, this.startPoint, ref azimuth, ref distance, this.GraphDoc.Settings, firstTangentSection);
                     if (dlgTangent.ShowDialog() == DialogResult.OK)
@@ -451,7 +451,7 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers.AlignmentStudy
 
                     double radio = circularArc.Radius;
                     double length = circularArc.Length;
-                    CurveHSense sense = (circularArc.Sense == ArcSense.Clockwise) ? CurveHSense.Clockwise : CurveHSense.CounterclockWise;
+                    CurveHSense sense = (circularArc.Sense == ArcSense.Clockwise) ? CurveHSense.Right : CurveHSense.Left;
                     DlgCircularData dlgCircular = new DlgCircularData(triangularMesh, circularArc.StartPoint, this.incomingAzimuth,
                                                                                 sense, radio, length, this.GraphDoc.Settings);
                     if (dlgCircular.ShowDialog() == DialogResult.OK)
@@ -461,7 +461,7 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers.AlignmentStudy
                         double alpha = dlgCircular.Length / dlgCircular.Radius;
                         double azimuthOfStart = double.PositiveInfinity;
                         double azimuthOfCenter = double.PositiveInfinity;
-                        if (sense == CurveHSense.Clockwise)
+                        if (sense == CurveHSense.Right)
                         {
                             // The chord leaves the start point deviated by half the central angle
                             // from the incoming tangent, to the right for clockwise and to the
@@ -487,14 +487,14 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers.AlignmentStudy
                         // distance sqrt(R² − (c/2)²). Example: R = 100, c = 49.48 gives about
                         // 96.89.
                         CPPoint3D center = new CPPoint3D(new CPPoint3D(this.startPoint, azimuthOfStart, ordinate), azimuthOfCenter, Math.Sqrt(dlgCircular.Radius * dlgCircular.Radius - ordinate * ordinate));
-                        ArcSense arcSense = (sense == CurveHSense.Clockwise) ? ArcSense.Clockwise : ArcSense.CounterClockwise;
+                        ArcSense arcSense = (sense == CurveHSense.Right) ? ArcSense.Clockwise : ArcSense.CounterClockwise;
                         CPArc arcCircular = new CPArc(center, this.startPoint, middlePoint, dlgCircular.Radius, arcSense, false);
                         CPGraphArc graphArc = new CPGraphArc(this.currentLayer, this.currentStyle, arcCircular, false);
 
                         this.graphObjCollection.Add(graphArc);
                         this.UpdateTemporaryList(graphArc, true);
 
-                        if (sense == CurveHSense.Clockwise)
+                        if (sense == CurveHSense.Right)
                         {
                             // The outgoing tangent of a circular arc turns by the full central
                             // angle, so the next element starts along this azimuth.
@@ -516,7 +516,7 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers.AlignmentStudy
                         this.lastPoint = new CPPoint3D(tPTo);
                     }
                     break;
-                case CurveHType.Spiral: //Espiral de entrada
+                case CurveHType.IncomingSpiral: //Espiral de entrada
                 case CurveHType.OutgoingSpiral: //Espiral de salida
                     CPLine cordLineClothoid = new CPLine(this.startPoint, pto);
                     CPClothoid cClothoid = this.GetInteractiveClothoid(cordLineClothoid, pto);
@@ -525,23 +525,23 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers.AlignmentStudy
                         // An outgoing spiral is drawn in reverse, so its Funtan/Fufal sense is
                         // swapped to get the driving sense. Incoming spirals keep the computed
                         // sense.
-                        ClothoidSense incomingClothoidSense = (this.currentCurveType == CurveHType.Spiral) ? cClothoid.ClothoidSense
-                                                                        : (cClothoid.ClothoidSense == ClothoidSense.Funtan) ? ClothoidSense.Fufal :
-                                                                        ClothoidSense.Funtan;
+                        ClothoidSense incomingClothoidSense = (this.currentCurveType == CurveHType.IncomingSpiral) ? cClothoid.ClothoidSense
+                                                                        : (cClothoid.ClothoidSense == ClothoidSense.Right) ? ClothoidSense.Left :
+                                                                        ClothoidSense.Right;
                         if (cClothoid != null)
                         {
-                            CurveHSense tSense = (incomingClothoidSense == ClothoidSense.Funtan) ? CurveHSense.Clockwise
-                                                : CurveHSense.CounterclockWise;
+                            CurveHSense tSense = (incomingClothoidSense == ClothoidSense.Right) ? CurveHSense.Right
+                                                : CurveHSense.Left;
                             DlgSpiralData dlgSpiral = new DlgSpiralData(this.triangularMesh, this.startPoint, this.incomingAzimuth, tSense,
                                                                                                 cClothoid.ClothoidType, cClothoid.R, cClothoid.L
                                                                                                 , this.GraphDoc.Settings);
                             if (dlgSpiral.ShowDialog() == DialogResult.OK)
                             {
-                                CPClothoidParam spiralParam_A = new CPClothoidParam(ClothoidParamType.A_Parameter, dlgSpiral.Radius);
-                                CPClothoidParam spiralParam_L = new CPClothoidParam(ClothoidParamType.LengthMax, dlgSpiral.Length);
+                                CPClothoidParam spiralParam_A = new CPClothoidParam(ClothoidParamType.A, dlgSpiral.Radius);
+                                CPClothoidParam spiralParam_L = new CPClothoidParam(ClothoidParamType.L, dlgSpiral.Length);
                                 CPClothoid spiral = null;
 
-                                if (this.currentCurveType == CurveHType.Spiral)
+                                if (this.currentCurveType == CurveHType.IncomingSpiral)
                                 {
                                     spiral = new CPClothoid(this.startPoint,
                                                             this.incomingAzimuth,
@@ -573,7 +573,7 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers.AlignmentStudy
                                                         this.hAlignment);
                                 this.hAlignment.Curves.Add(hItem);
 
-                                if (this.currentCurveType == CurveHType.Spiral)
+                                if (this.currentCurveType == CurveHType.IncomingSpiral)
                                 {
                                     this.incomingAzimuth = spiral.OutputAzimuth;
                                     this.lastPoint = new CPPoint3D(spiral.EndPoint);
@@ -596,7 +596,7 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers.AlignmentStudy
                     }
                     else
                     {
-                        CPUserMessage.Show(AlignmentStudyStrings.String14, MessageType.Information);
+                        CPUserMessage.Show(AlignmentStudyStrings.String14, MessageType.Message);
                         this.lastPoint = new CPPoint3D(tPTo);
                     }
                     break;
@@ -670,8 +670,8 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers.AlignmentStudy
             {
                 radio = this.GetLastRadio();
             }
-            ClothoidType clothoideType = (this.currentCurveType == CurveHType.Spiral) ? ClothoidType.Asymmetrical
-                                                                                                              : ClothoidType.Symmetrical;
+            ClothoidType clothoideType = (this.currentCurveType == CurveHType.IncomingSpiral) ? ClothoidType.Incoming
+                                                                                                              : ClothoidType.Outgoing;
             CPClothoid cClothoid = new CPClothoid(this.startPoint, extPTo,
                                                               cursorPoint, clothoideType,
                                                               radio);
@@ -697,7 +697,7 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers.AlignmentStudy
             {
                 CPAzimuth modifiedOutgoingAzimuth = null;
                 CPAzimuth modifiedBackAzimuth = null;
-                if (cClothoid.ClothoidSense == ClothoidSense.Funtan)
+                if (cClothoid.ClothoidSense == ClothoidSense.Right)
                 {
                     modifiedOutgoingAzimuth = new CPAzimuth(((CPAngle)this.incomingAzimuth).Radian - cClothoid.Theta);
                     modifiedBackAzimuth = new CPAzimuth(((CPAngle)this.incomingAzimuth).Radian - cClothoid.BackAngle.Radian);

@@ -1,19 +1,11 @@
 using System;
 using SysaNix;
-using SysaNix.Geometric;
-using TortaTix.Curve;
 using TortaTix.Point;
 using CPGraphic;
-using CPGraphic.Curve;
 using CPGraphic.GraphObject;
 using CPGraphic.GraphObject.CurveV;
 using CPGraphic.Layer;
-using CPGraphic.Replication;
-using CPGraphic.Spiral;
 using CPGraphic.Style;
-using CPGraphic.Text;
-using CPGraphic.Text.TextInfo;
-using CPGraphic.Variability;
 
 namespace Bentley.topoGRAPH.EngineViewer.Managers.AlignmentStudy
 {
@@ -113,11 +105,11 @@ protected bool showCursorState;
             else
             {
                 CPGraphObject goA = this.graphObjCollection[this.graphObjCollection.Count - 1];
-                if(goA.GraphType == GraphType.GRAPH_ARC)
+                if(goA.GraphType == GraphType.Arc)
                 {
                     return ((CPGraphArc)goA).Radius;
                 }
-                else if (goA.GraphType == GraphType.GRAPH_SPIRAL_CLOTHOID)
+                else if (goA.GraphType == GraphType.Clothoid)
                 {
                     return ((CPGraphClothoid)goA).Radius;
                 }
@@ -152,27 +144,27 @@ protected bool showCursorState;
             // through an overloaded equality operator on the graphic types.
             if ((object)goA != null)
             {
-                if (goA.GraphType == GraphType.GRAPH_POLYLINE)
+                if (goA.GraphType == GraphType.Polyline)
                 {
                     return (((CPGraphPolyline)goA).Line.EndPoint);
                 }
-                else if (goA.GraphType == GraphType.GRAPH_ARC)
+                else if (goA.GraphType == GraphType.Arc)
                 {
                     return (((CPGraphArc)goA).Arc.EndPoint);
                 }
-                else if (goA.GraphType == GraphType.GRAPH_SPIRAL_CLOTHOID)
+                else if (goA.GraphType == GraphType.Clothoid)
                 {
                     return (((CPGraphClothoid)goA).Clothoid.EndPoint);
                 }
-                else if (goA.GraphType == GraphType.GRAPH_CURVEV_GRADIENT)
+                else if (goA.GraphType == GraphType.CurveVTangent)
                 {
                     return (((CPGraphCurveV)((CPGraphCurveVGradient)goA)).Curve.EndPoint);
                 }
-                else if (goA.GraphType == GraphType.GRAPH_CURVEV_CIRCULAR)
+                else if (goA.GraphType == GraphType.CurveVCircular)
                 {
                     return (((CPGraphCurveV)((CPGraphCurveVCircular)goA)).Curve.EndPoint);
                 }
-                else if (goA.GraphType == GraphType.GRAPH_CURVEV_PARABOLA)
+                else if (goA.GraphType == GraphType.CurveVParabole)
                 {
                     return (((CPGraphCurveV)((CPGraphCurveVParabola)goA)).Curve.EndPoint);
                 }
@@ -220,7 +212,7 @@ protected bool showCursorState;
         {
             // pto is left unchanged when there is no snap point or snapping is off, so the
             // caller's own cursor point stays in use.
-            if ((object)this.GraphView.SnapManager.SnapPoint != null && this.GraphView.SnapManager.SnapType != SnapType.SNAPCONTROL_NONE)
+            if ((object)this.GraphView.SnapManager.SnapPoint != null && this.GraphView.SnapManager.SnapType != SnapType.None)
             {
                 // An invalid snap point sets pto to null instead of keeping the cursor point, so
                 // the caller must check for null after the call.

@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using TortaTix.Point;
 using CPGraphic.GraphObject;
 using CPGraphic.Document;
-using CPGraphic.GraphObject.Line;
 using TortaTix.BasicObjects;
-using TortaTix.Composite;
-using CPGraphic.GraphObject.Collection;
 using SysaNix;
 using TortaTix;
 using CPGraphic.GraphObject.CurveV;
@@ -80,7 +77,7 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers.AlignmentStudy
             {
                 CPGraphDocRoad graphDoc = (CPGraphDocRoad)graphView.GraphDoc;
 
-                currentCurveType = CurveVType.Ramp;
+                currentCurveType = CurveVType.Gradient;
                 currentLayer = GraphDoc.LayerCollection.CurrentLayer;
                 currentStyle = GraphDoc.StyleCollection.GetCurrentStyle(CPGraphic.Style.StyleType.DesignCurve);
                 this.stakeout = stakeout;
@@ -98,7 +95,7 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers.AlignmentStudy
         /// </summary>
         public void RampSelected()
         {
-            this.currentCurveType = CurveVType.Ramp;
+            this.currentCurveType = CurveVType.Gradient;
         }
 
         /// <summary>
@@ -247,9 +244,9 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers.AlignmentStudy
              * a criação de um objeto que não seja de definição planimétrica.
              */
             CPGraphObject lastObject = GetLastObj();
-            if ((lastObject != null) && (lastObject.GraphType != GraphType.CCommentPoint))
+            if ((lastObject != null) && (lastObject.GraphType != GraphType.Point))
             {
-                if (currentCurveType == CurveVType.Ramp)
+                if (currentCurveType == CurveVType.Gradient)
                 {
                     // After an existing element, a ramp cannot change grade. The click is
                     // projected onto the line that leaves startPoint along incomingGrade, so the
@@ -288,7 +285,7 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers.AlignmentStudy
 
             switch (currentCurveType)
             {
-                case CurveVType.Ramp:
+                case CurveVType.Gradient:
                     {
                         // If the click has the same station as startPoint, length is zero and the
                         // slope passed to the dialog is infinite or NaN.
@@ -405,7 +402,7 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers.AlignmentStudy
             if (incomingGrade < 0)
                 theta = Math.PI / 2 - Math.Abs(CPGeomUtil.CalculateCentralAngle(incomingDir, new CPAzimuth(Math.PI)));
             else
-                theta = Math.PI / 2 - Math.Abs(CPGeomUtil.CalculateCentralAngle(new CPAzimuth(0), incomingDir));
+                theta = Math.PI / 2 - Math.Abs(CPGeomUtil.CalculateCentralAngle(new CPAzimuth(0.0), incomingDir));
 
             // R·tan(angle) is the length along the incoming tangent to the intersection point. It
             // is used as a length, not as an angle.
@@ -433,7 +430,7 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers.AlignmentStudy
 
             if (lengthHorizontalProjection > 0)
             {
-                CPParabolaParam paramType = new CPParabolaParam(ParabolaParamType.LengthOnHorizontalProjection, lengthHorizontalProjection);
+                CPParabolaParam paramType = new CPParabolaParam(ParabolaParamType.HorizontalLength, lengthHorizontalProjection);
                 double midLengthHorizontalProjection = lengthHorizontalProjection / 2;
                 // The tangent intersection of a symmetric parabola lies at mid-length on the
                 // incoming grade. For example, start 0/100, grade 0.02 and length 200 give 102 at
@@ -599,11 +596,11 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers.AlignmentStudy
 
             switch (currentCurveType)
             {
-                case CurveVType.Ramp:
+                case CurveVType.Gradient:
 
                     // The preview applies the same tangent projection as
                     // DefineVerticalCurveElement, so it matches what a click would create.
-                    if ((lastObject != null) && (lastObject.GraphType != GraphType.CCommentPoint))
+                    if ((lastObject != null) && (lastObject.GraphType != GraphType.Point))
                     {
                         CPAzimuth azimuth = (CPAzimuth)CPGeomUtil.RampToAzimuth(incomingGrade);
                         CPPoint3D CPPoint3Dtart = new CPPoint3D(startPoint.X, startPoint.Y);

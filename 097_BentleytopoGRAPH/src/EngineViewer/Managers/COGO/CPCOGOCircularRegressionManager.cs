@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using Bentley.topoGRAPH.EngineViewer.Tools;
-using TG.MicrostationCLR.Support;
 using SysaNix;
 using CPGraphic.Document;
 using CPGraphic.GraphObject;
@@ -11,10 +9,10 @@ using TortaTix.Point;
 using TortaTix.BasicObjects;
 using System.Windows.Forms;
 using Bentley.topoGRAPH.EngineViewer.Managers;
-using Bentley.topoGRAPH.TG2008.Managers.General;
 using System.Globalization;
 using System.Threading;
 using System.Windows.Forms.Design;
+using Bentley.topoGRAPH.COGO;
 
 namespace Bentley.topoGRAPH.EngineViewer.Managers.COGO
 {
@@ -97,7 +95,7 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers.COGO
             }
             if (0 == num3)
             {
-                CPUserMessage.Show(COGOStrings.String21, MessageType.OK);
+                CPUserMessage.Show(COGOStrings.String21, MessageType.Message);
 
                 return null;
             }
@@ -149,7 +147,7 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers.COGO
                         // The sentinel means no usable step length was found.
                         if (num44 == DBL_EPSILON)
                         {
-                            CPUserMessage.Show(COGOStrings.String22, MessageType.OK);
+                            CPUserMessage.Show(COGOStrings.String22, MessageType.Message);
 
                             return null;
                         }
@@ -177,7 +175,7 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers.COGO
                 {
                     text = string.Format(COGOStrings.String23, VAL_ITERMAX);
 
-                    CPUserMessage.Show(text, MessageType.OK);
+                    CPUserMessage.Show(text, MessageType.Message);
                     return null;
                 }
             }
@@ -192,7 +190,7 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers.COGO
             string text5 = num34.ToString(string.Format("N{0}", GraphDoc.Settings.LinearPrecision, numberFormat));
             // Argument order differs by axis notation so the coordinates appear in the order the
             // notation expects.
-            if (GraphDoc.Settings.AxisNotation == AxisNotation.YX)
+            if (GraphDoc.Settings.AxisNotation == AxisNotation.NEC)
             {
                 text2 = string.Format(COGOStrings.String24, text3, text4, text5);
             }
@@ -201,7 +199,7 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers.COGO
                 text2 = string.Format(COGOStrings.String25, text4, text3, text5);
             }
             // Cancel in the confirmation dialog discards the fitted circle.
-            if (CPUserMessage.Show(text2, MessageType.OKCancel) == DialogResult.Cancel)
+            if (CPUserMessage.Show(text2, MessageType.Confirmation) == DialogResult.Cancel)
             {
                 return null;
             }
@@ -240,7 +238,7 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers.COGO
                 double num = CPMath.Hypot(x, y);
                 if (num < PROX_ZERO_VAL)
                 {
-                    CPUserMessage.Show(COGOStrings.String26, MessageType.OK);
+                    CPUserMessage.Show(COGOStrings.String26, MessageType.Message);
 
                     return false;
                 }

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using Bentley.topoGRAPH.EngineViewer.Tools;
-using TG.MicrostationCLR.Support;
 using SysaNix;
 using CPGraphic.Document;
 using CPGraphic.GraphObject;
@@ -10,7 +8,6 @@ using TortaTix.Point;
 using TortaTix.BasicObjects;
 using System.Windows.Forms;
 using Bentley.topoGRAPH.EngineViewer.Managers;
-using Bentley.topoGRAPH.TG2008.Managers.General;
 using Bentley.EC.Persistence;
 using Bentley.ECObjects.Schema;
 using System.Runtime.Versioning;

@@ -51,7 +51,7 @@ namespace Bentley.topoGRAPH.EngineViewer.ObjectCreation.Dialogs
             // the precision and unit fields.
             uiComboBoxType.SelectedValue = ColumnPropertiesType.Text;
             uiComboBoxPrecision.SelectedIndex = 0;
-            uiComboBoxUnit.SelectedValue = ColumnAngleUnit.Degree;
+            uiComboBoxUnit.SelectedValue = ColumnAngleUnit.Degrees;
         }
         #endregion Constructor
 
@@ -73,8 +73,8 @@ namespace Bentley.topoGRAPH.EngineViewer.ObjectCreation.Dialogs
             uiComboBoxType.Items.Add(new UIComboBoxItem(ObjectCreationDialogsStrings.AngleType, ColumnPropertiesType.Angle));
 
             //Unidades
-            uiComboBoxUnit.Items.Add(new UIComboBoxItem(ObjectCreationDialogsStrings.DegreeUnit, ColumnAngleUnit.Degree));
-            uiComboBoxUnit.Items.Add(new UIComboBoxItem(ObjectCreationDialogsStrings.GradianUnit, ColumnAngleUnit.Gradian));
+            uiComboBoxUnit.Items.Add(new UIComboBoxItem(ObjectCreationDialogsStrings.DegreeUnit, ColumnAngleUnit.Degrees));
+            uiComboBoxUnit.Items.Add(new UIComboBoxItem(ObjectCreationDialogsStrings.GradianUnit, ColumnAngleUnit.Grades));
 
             //Precision
             for (int x = 0; x < 7; x++)
@@ -235,11 +235,11 @@ namespace Bentley.topoGRAPH.EngineViewer.ObjectCreation.Dialogs
                 switch (uiComboBoxUnit.SelectedIndex)
                 {
                     case 0:
-                        return ColumnAngleUnit.Degree;
+                        return ColumnAngleUnit.Degrees;
                     case 1:
-                        return ColumnAngleUnit.Gradian;
+                        return ColumnAngleUnit.Grades;
                     default:
-                        return ColumnAngleUnit.Degree;
+                        return ColumnAngleUnit.Degrees;
                 }
             }
             set

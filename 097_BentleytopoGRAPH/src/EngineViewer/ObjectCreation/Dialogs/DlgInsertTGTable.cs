@@ -288,7 +288,7 @@ namespace Bentley.topoGRAPH.EngineViewer.ObjectCreation.Dialogs
                 if (columnType == ColumnPropertiesType.Angle)
                 {
                     ColumnAngleUnit columnAngularUnit = (ColumnAngleUnit)int.Parse(dataSetTable.Tables["ParametersTable"].Rows[i]["ColumnAngleUnit"].ToString());
-                    AngularUnit angu = columnAngularUnit == ColumnAngleUnit.DEGREE ? AngularUnit.DEGREE : AngularUnit.GRADE;
+                    AngularUnit angu = columnAngularUnit == ColumnAngleUnit.Degrees ? AngularUnit.Degree : AngularUnit.Grade;
                     // A fresh column with the same key drops any editor or format left over from
                     // the column's previous type before the angle settings are applied.
                     Janus.Windows.GridEX.GridEXColumn gridExColumn = new Janus.Windows.GridEX.GridEXColumn(column.Key);
@@ -303,7 +303,7 @@ namespace Bentley.topoGRAPH.EngineViewer.ObjectCreation.Dialogs
                     gridEXTable.RootTable.Columns.Insert(i, gridExColumn);
                     // Text columns get only the fresh column and no special editor, so switching a
                     // column back to text clears a dimension or angle setup.
-                    if (columnType == ColumnPropertiesType.Dimension)
+                    if (columnType == ColumnPropertiesType.Number)
                         gridEXTable.SetDimensionColumn(column.Key, column.Caption, -1, -1,precision, true);
  
                 }
@@ -334,7 +334,7 @@ namespace Bentley.topoGRAPH.EngineViewer.ObjectCreation.Dialogs
                         v = v.Replace(',', '.');
                         ColumnPropertiesType columnType = (ColumnPropertiesType)int.Parse(dataSetTable.Tables["ParametersTable"].Rows[k]["ColumnType"].ToString());
                         int precision = int.Parse(dataSetTable.Tables["ParametersTable"].Rows[k]["ColumnPrecision"].ToString());
-                        if (columnType == ColumnPropertiesType.Dimension && v.Length > 0)
+                        if (columnType == ColumnPropertiesType.Number && v.Length > 0)
                         {
                             // Parsing uses the dot-separator provider, so the comma replacement
                             // above is what lets values typed with a comma decimal separator
@@ -426,7 +426,7 @@ namespace Bentley.topoGRAPH.EngineViewer.ObjectCreation.Dialogs
                         deleteContent = true;
                 }
             }
-            else if (newType == ColumnPropertiesType.Dimension && oldType == ColumnPropertiesType.Text)
+            else if (newType == ColumnPropertiesType.Number && oldType == ColumnPropertiesType.Text)
             {
                 if (CPUserMessage.ShowQuestion(ObjectCreationDialogsStrings.ExistingDataWillBeLost, "", null) == System.Windows.Forms.DialogResult.Yes)
                     deleteContent = true;
@@ -452,9 +452,9 @@ namespace Bentley.topoGRAPH.EngineViewer.ObjectCreation.Dialogs
             // Edit mode is turned off while cells are rewritten and put back at the end, so the
             // update handler converts each written value instead of treating it as typed input.
             this.gridEXTable.EditMode = Janus.Windows.GridEX.EditMode.Inactive;
-            bool isSimpleFormat = oldUnit == ColumnAngleUnit.DEGREE;
+            bool isSimpleFormat = oldUnit == ColumnAngleUnit.Degrees;
             AngularUnit from;
-            from = newUnit == ColumnAngleUnit.DEGREE ? AngularUnit.DEGREE : AngularUnit.GRADE;
+            from = newUnit == ColumnAngleUnit.Degrees ? AngularUnit.Degree : AngularUnit.Grade;
             foreach (Janus.Windows.GridEX.GridEXRow row in this.gridEXTable.GetRows())
             {
                 row.BeginEdit();
@@ -470,7 +470,7 @@ namespace Bentley.topoGRAPH.EngineViewer.ObjectCreation.Dialogs
                     {
                        
                         // set the angle
-                        if (newUnit == ColumnAngleUnit.DEGREE)
+                        if (newUnit == ColumnAngleUnit.Degrees)
                             angle = new CPAngle(CPAngle.GmsToRadian(double.Parse(val)));
                         else
                             angle = new CPAngle(CPAngle.GradeToRadian(double.Parse(val)));
@@ -780,14 +780,14 @@ namespace Bentley.topoGRAPH.EngineViewer.ObjectCreation.Dialogs
                 params1.SetFilterInfoString(ObjectCreationDialogsStrings.MSFileFilter_CSV);
 
 
-                MSDocument msDocument = MSDocumentManager.GetInstance().OpenDocumentDialog(params1, Bentley.Internal.MicroStation.FileListAttr.FILELISTATTR_UPPERCASE |
-                Bentley.Internal.MicroStation.FileListAttr.FILELISTATTR_SHOWRDONLY, Bentley.Internal.MicroStation.MSDocumentOpenMode.ReadWriteCreate);
+                MSDocument msDocument = MSDocumentManager.GetInstance().OpenDocumentDialog(params1, Bentley.Internal.MicroStation.FileListAttr.Default |
+                Bentley.Internal.MicroStation.FileListAttr.OPENATTR_READONLY_OK, Bentley.Internal.MicroStation.MSDocumentOpenMode.OPENMODE_READWRITE);
 
                 if (msDocument != null)
                 {
                     // The document is fetched for writing before its file name is read and handed
                     // to the import dialog.
-                    msDocument.FetchByOptions(MSDocumentFetchOptions.Write);
+                    msDocument.FetchByOptions(MSDocumentFetchOptions.Default);
                     fileName = msDocument.GetFileName();
                     DlgImportCSV dlg = new DlgImportCSV(fileName);
                     // The import dialog is shown only if its Import call succeeds first.
@@ -854,9 +854,9 @@ namespace Bentley.topoGRAPH.EngineViewer.ObjectCreation.Dialogs
                     {
                         ColumnAngleUnit angularUnit = (ColumnAngleUnit)int.Parse(dataSetTable.Tables["ParametersTable"].Rows[columnIndex]["ColumnAngleUnit"].ToString());
                         CPAngle angle = null;
-                        if (angularUnit == ColumnAngleUnit.GRADE)
+                        if (angularUnit == ColumnAngleUnit.Grades)
                             angle = new CPAngle(CPAngle.GradeToRadian(Convert.ToDouble(val, doubleFormatProvider)));
-                        else if (angularUnit == ColumnAngleUnit.DEGREE)
+                        else if (angularUnit == ColumnAngleUnit.Degrees)
                         {
                             // determine the format of the given text
                             if (val.Contains("°"))
@@ -874,11 +874,11 @@ namespace Bentley.topoGRAPH.EngineViewer.ObjectCreation.Dialogs
                         else
                             angle = new CPAngle(Convert.ToDouble(val, doubleFormatProvider));
                         
-                        e.Value=angle.ToString(precision, (angularUnit == ColumnAngleUnit.DEGREE ? AngularUnit.DEGREE : AngularUnit.GRADE));
+                        e.Value=angle.ToString(precision, (angularUnit == ColumnAngleUnit.Degrees ? AngularUnit.Degree : AngularUnit.Grade));
                     }
                 }
             }
-            else if (columnType == ColumnPropertiesType.Dimension && val.Length>0)
+            else if (columnType == ColumnPropertiesType.Number && val.Length>0)
             {
                 val = val.Replace(",", ".");
                 // Dimension input is stored rounded to the column precision with a dot separator,

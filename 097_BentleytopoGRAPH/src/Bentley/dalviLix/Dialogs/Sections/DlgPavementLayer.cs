@@ -1,14 +1,12 @@
 using Bentley.MicroStation;
 using SysaNix;
-using CPConverter;
 using TortaTix;
 using TortaTix.Roads.Sections.Template;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Bentley.dalviLix.CPMicrostation;
 
-namespace Bentley.dalviLix.Dialogs.Sections
+namespace Bentley.topoGRAPH.Dialogs.Sections
 {
     public class DlgPavementLayer : DlgBasic.DlgParent
     {
@@ -30,11 +28,11 @@ namespace Bentley.dalviLix.Dialogs.Sections
 
         private void DlgPavementLayer_Load(object sender, EventArgs e)
         {
-            comboType.Items.Add(new Janus.Windows.EditControls.UIComboBoxItem(DlgPavementLayerStrings.Surface, PavementLayerType.SURFACE));
-            comboType.Items.Add(new Janus.Windows.EditControls.UIComboBoxItem(DlgPavementLayerStrings.Shoulder, PavementLayerType.SHOULDER));
-            comboType.Items.Add(new Janus.Windows.EditControls.UIComboBoxItem(DlgPavementLayerStrings.Base, PavementLayerType.BASE));
-            comboType.Items.Add(new Janus.Windows.EditControls.UIComboBoxItem(DlgPavementLayerStrings.SubBase, PavementLayerType.SUBBASE));
-            comboType.Items.Add(new Janus.Windows.EditControls.UIComboBoxItem(DlgPavementLayerStrings.SubGrade, PavementLayerType.SUBGRADE)); 
+            comboType.Items.Add(new Janus.Windows.EditControls.UIComboBoxItem(DlgPavementLayerStrings.Surface, PavementLayerType.Surface));
+            comboType.Items.Add(new Janus.Windows.EditControls.UIComboBoxItem(DlgPavementLayerStrings.Shoulder, PavementLayerType.Shoulder));
+            comboType.Items.Add(new Janus.Windows.EditControls.UIComboBoxItem(DlgPavementLayerStrings.Base, PavementLayerType.Base));
+            comboType.Items.Add(new Janus.Windows.EditControls.UIComboBoxItem(DlgPavementLayerStrings.SubBase, PavementLayerType.SubBase));
+            comboType.Items.Add(new Janus.Windows.EditControls.UIComboBoxItem(DlgPavementLayerStrings.SubGrade, PavementLayerType.SubGrade)); 
 
             if (Layer != null)
             {
@@ -48,7 +46,7 @@ namespace Bentley.dalviLix.Dialogs.Sections
 
                 SetValues();
 
-                if (Layer.Type == PavementLayerType.SHOULDER)
+                if (Layer.Type == PavementLayerType.Shoulder)
                 {
                     labelStep.Visible = true;
                     editStep.Visible = true;
@@ -56,7 +54,7 @@ namespace Bentley.dalviLix.Dialogs.Sections
                     // GetValues never writing FollowShoulder for them.
                     groupSlope.Visible = false;
                 }
-                else if (Layer.Type == PavementLayerType.SURFACE)
+                else if (Layer.Type == PavementLayerType.Surface)
                 {
                     groupSlope.Visible = false;
                 }
@@ -98,20 +96,20 @@ namespace Bentley.dalviLix.Dialogs.Sections
             SetEditValue(editRightFillDx, Layer.RightFillDx);
             SetEditValue(editRightFillDy, Layer.RightFillDy);
 
-            if (Layer.Type == PavementLayerType.SHOULDER)
+            if (Layer.Type == PavementLayerType.Shoulder)
             {
                 SetEditValue(editStep, Layer.Step);
             }
 
-            if (Layer.Type != PavementLayerType.SHOULDER && Layer.Type != PavementLayerType.SURFACE)
+            if (Layer.Type != PavementLayerType.Shoulder && Layer.Type != PavementLayerType.Surface)
             {
                 // Anything other than ALWAYS or HIGHER selects Never, so an unexpected enum value
                 // still leaves one radio checked.
-                if (Layer.FollowShoulder == FollowShoulder.ALWAYS)
+                if (Layer.FollowShoulder == FollowShoulder.Always)
                 {
                     radioAlways.Checked = true;
                 }
-                else if (Layer.FollowShoulder == FollowShoulder.HIGHER)
+                else if (Layer.FollowShoulder == FollowShoulder.Higher)
                 {
                     radioHigher.Checked = true;
                 }
@@ -161,7 +159,7 @@ namespace Bentley.dalviLix.Dialogs.Sections
             Layer.RightFillDx = GetEditValue(editRightFillDx);
             Layer.RightFillDy = GetEditValue(editRightFillDy);
 
-            if (Layer.Type == PavementLayerType.SHOULDER)
+            if (Layer.Type == PavementLayerType.Shoulder)
             {
                 // Step is not checked on apply, so an empty box is stored as 0.
                 d = GetEditValue(editStep);
@@ -170,21 +168,21 @@ namespace Bentley.dalviLix.Dialogs.Sections
 
             // Follow-shoulder is written only for base, sub-base and subgrade layers. Surface and
             // shoulder layers keep whatever value they already hold.
-            if (Layer.Type != PavementLayerType.SHOULDER && Layer.Type != PavementLayerType.SURFACE)
+            if (Layer.Type != PavementLayerType.Shoulder && Layer.Type != PavementLayerType.Surface)
             {
                 if (radioAlways.Checked == true)
                 {
-                    Layer.FollowShoulder = FollowShoulder.ALWAYS;
+                    Layer.FollowShoulder = FollowShoulder.Always;
                 }
                 else if (radioHigher.Checked == true)
                 {
-                    Layer.FollowShoulder = FollowShoulder.HIGHER;
+                    Layer.FollowShoulder = FollowShoulder.Higher;
                 }
                 else
                 {
                     // Any state other than Always or Higher, including no radio checked, is stored
                     // as NEVER.
-                    Layer.FollowShoulder = FollowShoulder.NEVER;
+                    Layer.FollowShoulder = FollowShoulder.Never;
                 }
             }
         }
@@ -270,7 +268,7 @@ namespace Bentley.dalviLix.Dialogs.Sections
                 return;
             }
 
-            if (type != PavementLayerType.SHOULDER && type != PavementLayerType.SURFACE)
+            if (type != PavementLayerType.Shoulder && type != PavementLayerType.Surface)
             {
                 // Start and end are required only for base, sub-base and subgrade. For the other
                 // types they are disabled and set to 0 when the type is chosen.
@@ -321,7 +319,7 @@ namespace Bentley.dalviLix.Dialogs.Sections
         {
             PavementLayerType type = (PavementLayerType)this.comboType.SelectedValue;
 
-            if (type == PavementLayerType.SURFACE || type == PavementLayerType.SHOULDER)
+            if (type == PavementLayerType.Surface || type == PavementLayerType.Shoulder)
             {
                 this.editStart.Enabled = false;
                 // Start and end are cleared to 0 so that a value entered for another type does not

@@ -6,13 +6,7 @@ using System.Drawing;
 using TortaTix.Roads.Sections;
 using TortaTix.Roads.Sections.Template;
 using SysaNix;
-using SysaNix.MathExtensions;
 using TortaTix.Roads.HorizontalAlignment;
-using TortaTix.GreatCircle;
-using TortaTix.Map;
-using TortaTix.Kernel;
-using TortaTix.Roads.Components;
-using TortaTix.Surfaces;
 
 using Telerik.Reporting;
 using Telerik.Reporting.Drawing;
@@ -20,8 +14,9 @@ using TortaTix.Roads.VerticalAlignment;
 using CPGraphic.Document;
 using CPGraphic.Document.Settings;
 using TortaTix.Roads.Super;
+using TortaTix;
 
-namespace Bentley.dalviLix.Reporting.Reports
+namespace Bentley.topoGRAPH.Reporting.Reports
 {
     /// <summary>
     /// Generates a cross sections summary.
@@ -55,7 +50,7 @@ namespace Bentley.dalviLix.Reporting.Reports
             this.currentProfileInfo = null;
             foreach (CPSectionProfileInfo a in this.sections.InfoCollection.Infos)
             {
-                if (a.Type == ProfileType.EarthWork)
+                if (a.Type == ProfileType.Project)
                 {
                     this.currentProfileInfo = a;
                     break;
@@ -718,27 +713,27 @@ namespace Bentley.dalviLix.Reporting.Reports
                         ewk.embankmentStartRightElevation = point.Elevation;
                     }
                 }
-                else if (point.Code == TemplateCode.LeftShoulderLeftBorder)
+                else if (point.Code == TemplateCode.LeftBorderSingleLeftShoulder)
                 {
                     ewk.leftBorderSingleLeftShoulderDistance = point.Distance == null ? point.Distance : Math.Abs((double)point.Distance);
                     ewk.leftBorderSingleLeftShoulderElevation = point.Elevation;
                 }
-                else if (point.Code == TemplateCode.LeftPlatformLeftBorder)
+                else if (point.Code == TemplateCode.LeftBorderSingleLeftPlatform)
                 {
                     ewk.leftBorderSingleLeftPlatformDistance = point.Distance == null ? point.Distance : Math.Abs((double)point.Distance);
                     ewk.leftBorderSingleLeftPlatformElevation = point.Elevation;
                 }
-                else if (point.Code == TemplateCode.LeftPlatformCenter)
+                else if (point.Code == TemplateCode.CenterSingleLeftPlatform)
                 {
                     ewk.centerSingleLeftPlatformDistance = point.Distance == null ? point.Distance : Math.Abs((double)point.Distance);
                     ewk.centerSingleLeftPlatformElevation = point.Elevation;
                 }
-                else if (point.Code == TemplateCode.LeftPlatformRightBorder)
+                else if (point.Code == TemplateCode.RightBorderSingleLeftPlatform)
                 {
                     ewk.rightBorderSingleLeftPlatformDistance = point.Distance == null ? point.Distance : Math.Abs((double)point.Distance);
                     ewk.rightBorderSingleLeftPlatformElevation = point.Elevation;
                 }
-                else if (point.Code == TemplateCode.LeftShoulderRightBorder)
+                else if (point.Code == TemplateCode.RightBorderSingleLeftShoulder)
                 {
                     ewk.rightBorderSingleLeftShoulderDistance = point.Distance == null ? point.Distance : Math.Abs((double)point.Distance);
                     ewk.rightBorderSingleLeftShoulderElevation = point.Elevation;
@@ -750,27 +745,27 @@ namespace Bentley.dalviLix.Reporting.Reports
                     ewk.medianDistance = point.Distance;
                     ewk.medianElevation = point.Elevation;
                 }
-                else if (point.Code == TemplateCode.RightShoulderLeftBorder)
+                else if (point.Code == TemplateCode.LeftBorderRightShoulder)
                 {
                     ewk.leftBorderRightShoulderDistance = point.Distance;
                     ewk.leftBorderRightShoulderElevation = point.Elevation;
                 }
-                else if (point.Code == TemplateCode.RightPlatformLeftBorder)
+                else if (point.Code == TemplateCode.LeftBorderRightPlatform)
                 {
                     ewk.leftBorderRightPlatformDistance = point.Distance;
                     ewk.leftBorderRightPlatformElevation = point.Elevation;
                 }
-                else if (point.Code == TemplateCode.RightPlatformCenter)
+                else if (point.Code == TemplateCode.CenterRightPlatform)
                 {
                     ewk.centerRightPlatformDistance = point.Distance;
                     ewk.centerRightPlatformElevation = point.Elevation;
                 }
-                else if (point.Code == TemplateCode.RightPlatformRightBorder)
+                else if (point.Code == TemplateCode.RightBorderRightPlatform)
                 {
                     ewk.rightBorderRightPlatformDistance = point.Distance;
                     ewk.rightBorderRightPlatformElevation = point.Elevation;
                 }
-                else if (point.Code == TemplateCode.RightShoulderRightBorder)
+                else if (point.Code == TemplateCode.RightBorderRightShoulder)
                 {
                     ewk.rightBorderRightShoulderDistance = point.Distance;
                     ewk.rightBorderRightShoulderElevation = point.Elevation;
@@ -823,7 +818,7 @@ namespace Bentley.dalviLix.Reporting.Reports
             double? Z = cpStake.Z;
             // The design grade on the left carriageway side serves as the axis project elevation
             // and as the reference for both border percentages.
-            double? theoreticalElevationLeftSide = cpStake.GetGrade(vAlignmet.Guid, CarriagewaySide.LeftSide);
+            double? theoreticalElevationLeftSide = cpStake.GetGrade(vAlignmet.Guid, CarriagewaySide.Left);
 
             double? percent = null;
 

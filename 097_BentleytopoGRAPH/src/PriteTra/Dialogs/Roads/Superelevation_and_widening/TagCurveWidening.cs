@@ -1,4 +1,4 @@
-namespace PriteTra.Dialogs.Roads.Superelevation_and_widening
+namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
 {
     /// <summary>
     /// Row for a curve widening table; a null side shows as an empty cell.

@@ -1,4 +1,4 @@
-namespace Bentley.dalviLix.Dialogs.Surveying.Communication
+namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 {
     partial class DlgCommParameters
     {

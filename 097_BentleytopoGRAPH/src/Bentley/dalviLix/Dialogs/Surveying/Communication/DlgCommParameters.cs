@@ -1,11 +1,11 @@
 using System;
 using System.IO.Ports;
 using System.Windows.Forms;
-using Bentley.dalviLix.Dialogs.DlgBasic;
+using Bentley.topoGRAPH.Dialogs.DlgBasic;
 using SysaNix;
 using Janus.Windows.EditControls;
 
-namespace Bentley.dalviLix.Dialogs.Surveying.Communication
+namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 {
     /// <summary>
     /// Parameters for serial port communication (comport, baud rate, data bits, parity, and stopbits) 

@@ -1,15 +1,16 @@
-using Bentley.dalviLix.Dialogs.DlgBasic;
+using Bentley.topoGRAPH.Dialogs.DlgBasic;
 
-namespace Bentley.dalviLix.Dialogs.Surveying.Communication {
+namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication {
 	public partial class DlgCommunicationWizard : DlgParent
     {
         #region enums
 
         /// <summary>
-        /// Values start at 1, so a default (zero) ColectorOperation matches no member and can be
-        /// told apart from any real step of the collector protocol.
+        /// Steps start at 1, so the default (zero) ColectorOperation, NADA, is no step of the
+        /// collector protocol and can be told apart from any real one.
         /// </summary>
         public enum ColectorOperation {
+            NADA = 0,
             TESTANDO_GEO = 1,
             PEGA_GEO_NOMES = 2,
             PEGA_GEO_DADOS = 3,
@@ -166,7 +167,8 @@ namespace Bentley.dalviLix.Dialogs.Surveying.Communication {
 			TOPCON_OS_SERIES_TOPSURV=69,
 			TOPCON_ES_SERIES_SOKKIA=70,
 			TOPCON_OS_SERIES_SOKKIA=71,
-			ALCANCE_ATS602R=72,			
+			ALCANCE_ATS602R=72,
+			KERN=73,			
 		}
 		public enum FormattingDataType {
 			FIELDBOOK = 0,
@@ -312,12 +314,6 @@ namespace Bentley.dalviLix.Dialogs.Surveying.Communication {
 			CoordenadaSDR = 4,
 		}
         
-        /// <summary>
-        /// Delegate types let a call be marshalled to the UI thread, for example with
-        /// Control.Invoke.
-        /// </summary>
-        public delegate void delegateFillJobNames();
-        public delegate bool delegateGravarMedicoes();
         #endregion
     }
 }

@@ -1,5 +1,5 @@
 using System;
-namespace Bentley.dalviLix.Dialogs.Surveying.Communication {
+namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication {
     /// <summary>
     /// Holds one job record read from the instrument. Every string starts empty rather than null,
     /// and data starts at the time of construction.

@@ -10,13 +10,11 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using Bentley.dalviLix.Dialogs.LandLot;
+using Bentley.topoGRAPH.Dialogs.LandLot;
 using SysaNix;
 using CPControls;
-using CPControls.Tools;
 using CPEngineControl;
 using TortaTix;
-using TortaTix.Algorithms;
 using TortaTix.BasicObjects;
 using TortaTix.General;
 using TortaTix.Point;
@@ -34,7 +32,7 @@ using Telerik.ReportViewer.WinForms;
 
 #endregion
 
-namespace Bentley.dalviLix.EngineViewer.Managers.GeoReference
+namespace Bentley.topoGRAPH.EngineViewer.Managers.GeoReference
 {
     public class CPGeoReferenceManager : CPGraphManager
 
@@ -156,18 +154,18 @@ namespace Bentley.dalviLix.EngineViewer.Managers.GeoReference
                 {
                     if (OnlyPoints(SelectedObjects))
                     {
-                        CPUserMessage.Show(ManagersStrings.OnlyPointsSelected, MessageType.Alert);
+                        CPUserMessage.Show(ManagersStrings.OnlyPointsSelected, MessageType.Warning);
                         return false;
                     }
                     if (!SelectedObjects.SequenceIsConnected(Tolerance))
                     {
-                        CPUserMessage.Show(ManagersStrings.NotSequencial, MessageType.Alert);
+                        CPUserMessage.Show(ManagersStrings.NotSequencial, MessageType.Warning);
                         return false;
                     }
 
                     if (!SelectedObjects.SequenceIsClosed(Tolerance))
                     {
-                        CPUserMessage.Show(ManagersStrings.NotClosed, MessageType.Alert);
+                        CPUserMessage.Show(ManagersStrings.NotClosed, MessageType.Warning);
                         return false;
                     }
                 }
@@ -196,7 +194,7 @@ namespace Bentley.dalviLix.EngineViewer.Managers.GeoReference
         /// </summary>
         public bool OnlyPoints(CPGraphObjCollection objects)
         {
-            var otherObj = (from p in objects where p.GraphType != GraphType.GraphPoint select p).FirstOrDefault();
+            var otherObj = (from p in objects where p.GraphType != GraphType.Point select p).FirstOrDefault();
 
             return otherObj == null;
         }
@@ -205,7 +203,7 @@ namespace Bentley.dalviLix.EngineViewer.Managers.GeoReference
         {
             foreach (var obj in GraphParcel.TraverseObjects)
             {
-                var blips = obj.GetBlips();
+                var blips = obj.GetBlips(null);
                 GraphView.CurrentEngine.AddBlip(blips);
             }
         }
@@ -259,8 +257,8 @@ namespace Bentley.dalviLix.EngineViewer.Managers.GeoReference
             for (var i = 1; i < GraphParcel.TraversePoints.Count; i++)
             {
                 var curr = (CPGraphPoint) GraphParcel.TraversePoints[i];
-                if (curr.PtOrigin.GeometricType == GeometricType.ArcByThreePoints ||
-                    curr.PtOrigin.GeometricType == GeometricType.ArcBy3Points)
+                if (curr.PtOrigin.GeometricType == GeometricType.Arc ||
+                    curr.PtOrigin.GeometricType == GeometricType.Arc)
                 {
                     // After the skip, i points at the arc's end, and line 246 makes that end the
                     // start of the next side. The traverse therefore must not end on an
@@ -270,7 +268,7 @@ namespace Bentley.dalviLix.EngineViewer.Managers.GeoReference
                     CPArc arco;
                     // The flag picks the arc sense: ArcBy3Points builds a counter-clockwise arc,
                     // ArcByThreePoints a clockwise one.
-                    if (curr.PtOrigin.GeometricType == GeometricType.ArcBy3Points)
+                    if (curr.PtOrigin.GeometricType == GeometricType.Arc)
                         arco = new CPArc(curr.PtOrigin, current.PtOrigin, back.PtOrigin, ArcSense.CounterClockwise);
                     else
                         arco = new CPArc(curr.PtOrigin, current.PtOrigin, back.PtOrigin, ArcSense.Clockwise);
@@ -334,8 +332,8 @@ namespace Bentley.dalviLix.EngineViewer.Managers.GeoReference
             attAzim.SizeWorld(GraphDoc.CurrentScale);
             attAzim.Rotation = azimuth.ToAngle().Radian;
             attAzim[AttributeLabelFlagType.SizeInWorld] = true;
-            attAzim.Alignment = TextAlignment.LeftBaseline;
-            attAzim[AttributeLabelFlagType.ForceRotation] = true;
+            attAzim.Alignment = TextAlignment.BottomLeft;
+            attAzim[AttributeLabelFlagType.Rotation] = true;
             azimText.SetAttribute(attAzim, 0);
 
             var distText = new CPGraphLabel(CurrentLayer, CurrentTextStyle, ptOrigin, labelDevelopmentText, false);
@@ -344,8 +342,8 @@ namespace Bentley.dalviLix.EngineViewer.Managers.GeoReference
             // Both labels share one rotation so they stay parallel to the side.
             attDist.Rotation = attAzim.Rotation;
             attDist[AttributeLabelFlagType.SizeInWorld] = true;
-            attDist.Alignment = TextAlignment.LeftBaseline;
-            attDist[AttributeLabelFlagType.ForceRotation] = true;
+            attDist.Alignment = TextAlignment.BottomLeft;
+            attDist[AttributeLabelFlagType.Rotation] = true;
 
             //Get text dimension
             var fTxtHeight = attDist.Height/1000;
@@ -378,8 +376,8 @@ namespace Bentley.dalviLix.EngineViewer.Managers.GeoReference
             attLen.SizeWorld(GraphDoc.CurrentScale);
             attLen.Rotation = angle.Radian;
             attLen[AttributeLabelFlagType.SizeInWorld] = true;
-            attLen.Alignment = TextAlignment.LeftBaseline;
-            attLen[AttributeLabelFlagType.ForceRotation] = true;
+            attLen.Alignment = TextAlignment.BottomLeft;
+            attLen[AttributeLabelFlagType.Rotation] = true;
             lenText.SetAttribute(attLen, 0);
 
             var radText = new CPGraphLabel(CurrentLayer, CurrentTextStyle, ptOrigin, labelRadius, false);
@@ -387,8 +385,8 @@ namespace Bentley.dalviLix.EngineViewer.Managers.GeoReference
             attRad.SizeWorld(GraphDoc.CurrentScale);
             attRad.Rotation = attLen.Rotation;
             attRad[AttributeLabelFlagType.SizeInWorld] = true;
-            attRad.Alignment = TextAlignment.LeftBaseline;
-            attRad[AttributeLabelFlagType.ForceRotation] = true;
+            attRad.Alignment = TextAlignment.BottomLeft;
+            attRad[AttributeLabelFlagType.Rotation] = true;
 
             //Get text dimension
             var fTxtHeight = attRad.Height/1000;
@@ -412,7 +410,7 @@ namespace Bentley.dalviLix.EngineViewer.Managers.GeoReference
         public void AddNewGraphObject(CPGraphObject obj)
         {
             CurrentLayer.AddGraphObject(obj, true);
-            GraphView.CurrentEngine.AddObject(obj.PopulateDrawableCollection());
+            GraphView.CurrentEngine.AddObject(obj.PopulateDrawableCollection(null, false));
             obj.NeedReload = true;
             GraphDoc.Changed = true;
         }
@@ -525,7 +523,7 @@ namespace Bentley.dalviLix.EngineViewer.Managers.GeoReference
                     columnWidths[i] += extraSpace;
             }
 
-            var gridStyle = GraphView.GraphDoc.CurrentStyleCollection[StyleType.Grid];
+            var gridStyle = GraphView.GraphDoc.CurrentStyleCollection[StyleType.GeoReferenceStyle];
             var block = new CPGraphBlock(CurrentLayer, gridStyle, null, 0, 1, GraphType.Block, false);
             block.PtOrigin = new CPPoint3D(ptOrigin);
             block.Rotation = new CPAngle(0);
@@ -612,7 +610,7 @@ namespace Bentley.dalviLix.EngineViewer.Managers.GeoReference
 
             //At this point, the text coordinates are still unknown.
             //So, we will execute a PopulateDrawableCollection
-            gr.PopulateDrawableCollection();
+            gr.PopulateDrawableCollection(null, false);
             //Then calculate max and min, so we can know the table extends
             gr.CalculateMaxMin();
 
@@ -668,7 +666,7 @@ namespace Bentley.dalviLix.EngineViewer.Managers.GeoReference
             var txtAtt = gr.GetLabelAttribute(0);
 
             txtAtt.Alignment = TextAlignment.MiddleCenter;
-            txtAtt[AttributeLabelFlagType.ForceRotation] = true;
+            txtAtt[AttributeLabelFlagType.Rotation] = true;
 
             //Full width lines
             CreateTableLine(lineAtt, block, new CPPoint3D(columnPositions[0], dblYLine4, dblZ),
@@ -717,7 +715,7 @@ namespace Bentley.dalviLix.EngineViewer.Managers.GeoReference
             // The block is added to the layer only after all lines and texts are inside it, so the
             // engine receives the finished table in one call.
             GraphDoc.LayerCollection.CurrentLayer.AddGraphObject(block, true);
-            GraphView.CurrentEngine.AddObject(block.PopulateDrawableCollection());
+            GraphView.CurrentEngine.AddObject(block.PopulateDrawableCollection(null, false));
             block.NeedReload = true;
             GraphDoc.Changed = true;
         }
@@ -729,7 +727,7 @@ namespace Bentley.dalviLix.EngineViewer.Managers.GeoReference
         private void CreateTableLine(CPAttributeLine lineAttribute, CPGraphBlock block, CPPoint3D p1, CPPoint3D p2)
         {
             var line = new CPGraphPolyline(GraphDoc.LayerCollection.CurrentLayer,
-                GraphDoc.CurrentStyleCollection[StyleType.Grid]);
+                GraphDoc.CurrentStyleCollection[StyleType.GeoReferenceStyle]);
             line.Add3DPoint(p1);
             line.Add3DPoint(p2);
             line.Owner = block;
@@ -783,8 +781,8 @@ namespace Bentley.dalviLix.EngineViewer.Managers.GeoReference
             for (var i = 1; i < GraphParcel.TraversePoints.Count; i++)
             {
                 var p = (CPGraphPoint) GraphParcel.TraversePoints[i];
-                if (p.PtOrigin.GeometricType == GeometricType.ArcByThreePoints ||
-                    p.PtOrigin.GeometricType == GeometricType.ArcBy3Points)
+                if (p.PtOrigin.GeometricType == GeometricType.Arc ||
+                    p.PtOrigin.GeometricType == GeometricType.Arc)
                 {
                     i++;
                     p = (CPGraphPoint) GraphParcel.TraversePoints[i];
@@ -833,7 +831,7 @@ namespace Bentley.dalviLix.EngineViewer.Managers.GeoReference
             dHeight = att.Height/1000;
             dHeight = dHeight*GraphDoc.CurrentScale;
             var txt = new CPGraphLabel(null, style, new CPPoint3D(0, 0), text, false);
-            txt.PopulateDrawableCollection();
+            txt.PopulateDrawableCollection(null, false);
             txt.CalculateMaxMin();
             dWidth = txt.PtMin.GetDistance(txt.PtMax);
         }
@@ -859,7 +857,7 @@ namespace Bentley.dalviLix.EngineViewer.Managers.GeoReference
         {
             if (GraphParcel.ValidateParcelData())
             {
-                if (MBType == MBTemplateType.TypeI)
+                if (MBType == MBTemplateType.TypeX)
                 {
                     var strTemplate = "";
                     // Empty lines are dropped and the rest are joined with no line breaks. The RTF
@@ -914,7 +912,7 @@ namespace Bentley.dalviLix.EngineViewer.Managers.GeoReference
             }
             else
             {
-                CPUserMessage.Show(ManagersStrings.FolderStructNotCreated, MessageType.Alert);
+                CPUserMessage.Show(ManagersStrings.FolderStructNotCreated, MessageType.Warning);
             }
         }
 
@@ -974,7 +972,7 @@ namespace Bentley.dalviLix.EngineViewer.Managers.GeoReference
             }
             else
             {
-                CPUserMessage.Show(ManagersStrings.FolderStructNotCreated, MessageType.Alert);
+                CPUserMessage.Show(ManagersStrings.FolderStructNotCreated, MessageType.Warning);
             }
         }
 

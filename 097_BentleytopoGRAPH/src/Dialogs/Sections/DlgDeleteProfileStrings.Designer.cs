@@ -1,0 +1,89 @@
+namespace Bentley.topoGRAPH.Dialogs.Sections
+{
+    /// <summary>
+    ///   A strongly-typed resource class, for looking up localized strings, etc.
+    /// </summary>
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
+    internal class DlgDeleteProfileStrings
+    {
+        private static global::System.Resources.ResourceManager resourceMan;
+
+        private static global::System.Globalization.CultureInfo resourceCulture;
+
+        internal DlgDeleteProfileStrings()
+        {
+        }
+
+        /// <summary>
+        ///   Returns the cached ResourceManager instance used by this class.
+        /// </summary>
+        internal static global::System.Resources.ResourceManager ResourceManager
+        {
+            get
+            {
+                if (object.ReferenceEquals(resourceMan, null))
+                {
+                    resourceMan = new global::System.Resources.ResourceManager("Bentley.topoGRAPH.Dialogs.Sections.DlgDeleteProfileStrings", typeof(DlgDeleteProfileStrings).Assembly);
+                }
+                return resourceMan;
+            }
+        }
+
+        /// <summary>
+        ///   Overrides the current thread's CurrentUICulture property for all
+        ///   resource lookups using this strongly typed resource class.
+        /// </summary>
+        internal static global::System.Globalization.CultureInfo Culture
+        {
+            get { return resourceCulture; }
+            set { resourceCulture = value; }
+        }
+
+        internal static string Generic
+        {
+            get { return ResourceManager.GetString("Generic", resourceCulture); }
+        }
+
+        internal static string String1
+        {
+            get { return ResourceManager.GetString("String1", resourceCulture); }
+        }
+
+        internal static string String2
+        {
+            get { return ResourceManager.GetString("String2", resourceCulture); }
+        }
+
+        internal static string String3
+        {
+            get { return ResourceManager.GetString("String3", resourceCulture); }
+        }
+
+        internal static string String4
+        {
+            get { return ResourceManager.GetString("String4", resourceCulture); }
+        }
+
+        internal static string String6
+        {
+            get { return ResourceManager.GetString("String6", resourceCulture); }
+        }
+
+        internal static string String7
+        {
+            get { return ResourceManager.GetString("String7", resourceCulture); }
+        }
+
+        internal static string String8
+        {
+            get { return ResourceManager.GetString("String8", resourceCulture); }
+        }
+
+        internal static string String9
+        {
+            get { return ResourceManager.GetString("String9", resourceCulture); }
+        }
+    }
+}

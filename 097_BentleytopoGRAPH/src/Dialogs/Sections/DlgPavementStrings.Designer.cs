@@ -1,0 +1,174 @@
+namespace Bentley.topoGRAPH.Dialogs.Sections
+{
+    /// <summary>
+    ///   A strongly-typed resource class, for looking up localized strings, etc.
+    /// </summary>
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
+    internal class DlgPavementStrings
+    {
+        private static global::System.Resources.ResourceManager resourceMan;
+
+        private static global::System.Globalization.CultureInfo resourceCulture;
+
+        internal DlgPavementStrings()
+        {
+        }
+
+        /// <summary>
+        ///   Returns the cached ResourceManager instance used by this class.
+        /// </summary>
+        internal static global::System.Resources.ResourceManager ResourceManager
+        {
+            get
+            {
+                if (object.ReferenceEquals(resourceMan, null))
+                {
+                    resourceMan = new global::System.Resources.ResourceManager("Bentley.topoGRAPH.Dialogs.Sections.DlgPavementStrings", typeof(DlgPavementStrings).Assembly);
+                }
+                return resourceMan;
+            }
+        }
+
+        /// <summary>
+        ///   Overrides the current thread's CurrentUICulture property for all
+        ///   resource lookups using this strongly typed resource class.
+        /// </summary>
+        internal static global::System.Globalization.CultureInfo Culture
+        {
+            get { return resourceCulture; }
+            set { resourceCulture = value; }
+        }
+
+        internal static string Base
+        {
+            get { return ResourceManager.GetString("Base", resourceCulture); }
+        }
+
+        internal static string CancelOption
+        {
+            get { return ResourceManager.GetString("CancelOption", resourceCulture); }
+        }
+
+        internal static string ConcordanceLeft
+        {
+            get { return ResourceManager.GetString("ConcordanceLeft", resourceCulture); }
+        }
+
+        internal static string ConcordanceRight
+        {
+            get { return ResourceManager.GetString("ConcordanceRight", resourceCulture); }
+        }
+
+        internal static string NoSurface
+        {
+            get { return ResourceManager.GetString("NoSurface", resourceCulture); }
+        }
+
+        internal static string PavementLeft
+        {
+            get { return ResourceManager.GetString("PavementLeft", resourceCulture); }
+        }
+
+        internal static string PavementRight
+        {
+            get { return ResourceManager.GetString("PavementRight", resourceCulture); }
+        }
+
+        internal static string Shoulder
+        {
+            get { return ResourceManager.GetString("Shoulder", resourceCulture); }
+        }
+
+        internal static string ShoulderLeft
+        {
+            get { return ResourceManager.GetString("ShoulderLeft", resourceCulture); }
+        }
+
+        internal static string ShoulderRight
+        {
+            get { return ResourceManager.GetString("ShoulderRight", resourceCulture); }
+        }
+
+        internal static string String1
+        {
+            get { return ResourceManager.GetString("String1", resourceCulture); }
+        }
+
+        internal static string String10
+        {
+            get { return ResourceManager.GetString("String10", resourceCulture); }
+        }
+
+        internal static string String12
+        {
+            get { return ResourceManager.GetString("String12", resourceCulture); }
+        }
+
+        internal static string String13
+        {
+            get { return ResourceManager.GetString("String13", resourceCulture); }
+        }
+
+        internal static string String14
+        {
+            get { return ResourceManager.GetString("String14", resourceCulture); }
+        }
+
+        internal static string String15
+        {
+            get { return ResourceManager.GetString("String15", resourceCulture); }
+        }
+
+        internal static string String2
+        {
+            get { return ResourceManager.GetString("String2", resourceCulture); }
+        }
+
+        internal static string String3
+        {
+            get { return ResourceManager.GetString("String3", resourceCulture); }
+        }
+
+        internal static string String4
+        {
+            get { return ResourceManager.GetString("String4", resourceCulture); }
+        }
+
+        internal static string String5
+        {
+            get { return ResourceManager.GetString("String5", resourceCulture); }
+        }
+
+        internal static string String6
+        {
+            get { return ResourceManager.GetString("String6", resourceCulture); }
+        }
+
+        internal static string String7
+        {
+            get { return ResourceManager.GetString("String7", resourceCulture); }
+        }
+
+        internal static string String9
+        {
+            get { return ResourceManager.GetString("String9", resourceCulture); }
+        }
+
+        internal static string SubBase
+        {
+            get { return ResourceManager.GetString("SubBase", resourceCulture); }
+        }
+
+        internal static string SubGrade
+        {
+            get { return ResourceManager.GetString("SubGrade", resourceCulture); }
+        }
+
+        internal static string Surface
+        {
+            get { return ResourceManager.GetString("Surface", resourceCulture); }
+        }
+    }
+}

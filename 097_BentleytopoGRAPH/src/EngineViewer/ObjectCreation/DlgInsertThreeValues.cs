@@ -1,0 +1,24 @@
+namespace Bentley.topoGRAPH.EngineViewer.ObjectCreation
+{
+    /// <summary>
+    /// Asks for three numbers, each shown with its own label and precision.
+    /// </summary>
+    public class DlgInsertThreeValues : DlgInsertValues
+    {
+        public DlgInsertThreeValues(string title, string label1, double value1, int precision1, string label2, double value2, int precision2,
+            string label3, double value3, int precision3)
+            : base(title)
+        {
+            AddNumberRow(label1, value1, precision1);
+            AddNumberRow(label2, value2, precision2);
+            AddNumberRow(label3, value3, precision3);
+            AddButtons();
+        }
+
+        public double Value1 { get { return GetValue(0); } }
+
+        public double Value2 { get { return GetValue(1); } }
+
+        public double Value3 { get { return GetValue(2); } }
+    }
+}

@@ -1,0 +1,34 @@
+// Stand-in for the host program's COM-style object model: walking an element along the polyline of its vertices.
+using System;
+
+namespace Bentley.Interop.MicroStationDGN
+{
+    internal static class InteropPolyline
+    {
+        public static double Length (Point3d[] v)
+        {
+            double length = 0;
+            for (int i = 1; i < v.Length; i++)
+                length += v[i - 1].DistanceTo (v[i]);
+            return length;
+        }
+
+        /// <summary>The point at that distance along the vertices from the first (clamped to the ends).</summary>
+        public static Point3d PointAtDistance (Point3d[] v, double distance)
+        {
+            if (0 == v.Length)
+                return new Point3d ();
+            for (int i = 1; i < v.Length; i++)
+            {
+                double segment = v[i - 1].DistanceTo (v[i]);
+                if (distance <= segment && segment > 0)
+                {
+                    double f = Math.Max (0, distance) / segment;
+                    return new Point3d { X = v[i - 1].X + f * (v[i].X - v[i - 1].X), Y = v[i - 1].Y + f * (v[i].Y - v[i - 1].Y), Z = v[i - 1].Z + f * (v[i].Z - v[i - 1].Z) };
+                }
+                distance -= segment;
+            }
+            return v[v.Length - 1];
+        }
+    }
+}

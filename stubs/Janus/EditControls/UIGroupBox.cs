@@ -1,0 +1,26 @@
+// Stand-in for the Janus controls: a captioned group frame, on a GroupBox.
+using System.Drawing;
+using System.Windows.Forms;
+using Janus.Windows.UI;
+
+namespace Janus.Windows.EditControls
+{
+    public class UIGroupBox : GroupBox
+    {
+        public OfficeColorScheme OfficeColorScheme { get; set; }
+
+        public Color OfficeCustomColor { get; set; }
+
+        public Janus.Windows.UI.Dock.PanelVisualStyle VisualStyle { get; set; }
+
+        public FrameStyle FrameStyle { get; set; }
+
+        public TextAlignment TextAlignment { get; set; }
+
+        public Color BorderColor { get; set; }
+
+        public UIFormatStyle FormatStyle { get; } = new UIFormatStyle ();
+
+        public int TextOffset { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for the Telerik reporting library: text placed across its box.
+namespace Telerik.Reporting.Drawing
+{
+    public enum HorizontalAlign
+    {
+        Left, Center, Right, Justify
+    }
+}
