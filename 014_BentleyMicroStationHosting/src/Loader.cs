@@ -44,7 +44,8 @@ namespace Bentley.MicroStation.Hosting
                 }
 
             AppDomainSetup adSetup = new AppDomainSetup ();
-            adSetup.ApplicationBase = "file:///" + appBase;
+            // A Unix path starts with its own slash: "file:///" + "/x" would name host "x" (Mono then drops it).
+            adSetup.ApplicationBase = "file:///" + appBase.TrimStart ('/');
             adSetup.ConfigurationFile = configFile;
             // Null evidence gives the new domain the evidence of the current domain.
             return AppDomain.CreateDomain (appDomainName, null, adSetup);

@@ -1133,8 +1133,7 @@ namespace Bentley.topoGRAPH
 			ulong pointId;
 			CPTGPoint.ReadTextDataFromMemory(xdata, out noteType, out pointId);
 
-			// A note stores the id of its point. The point's data is updated, but it is written
-			// with the note's data type, which is as shown.
+			// A note stores the id of its point; the point's data is updated under the point's type.
 			topoGRAPH_CONSTRUCTIONDATATYPE topType = TGXAttribute.ReadConstructionDataType(model, pointId);
 
 			// Work out if the point's values have changed, and update the EC if need be
@@ -1152,7 +1151,7 @@ namespace Bentley.topoGRAPH
 						data,
 						data.Length,
 						pointId,
-						constructionDataType);
+						topType);
 				}
 			}
 		}

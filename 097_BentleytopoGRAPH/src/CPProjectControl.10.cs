@@ -181,7 +181,7 @@ namespace Bentley.topoGRAPH
 					{
 						case GraphType.Point:
 							CPTGPoint tgpoint = CPTGPoint.ReadConstructionData(model, elementId);
-							CPStylePointStyle pointStyle = ((CPStylePointStyle)(doc.Settings.DrawingSettings.StyleCollection.GetStyle(StyleType.Point,
+							CPStylePointStyle pointStyle = ((CPStylePointStyle)(doc.Settings.DrawingSettings.StyleCollection.GetStyle(StyleType.PointStyle,
 																tgpoint.StyleName)));
 							ECInstance inst = (ECInstance)TGECHelper.GetFirstInstanceOfClassOnElement(model, elementId, "Point");
 							// The instance is put in the change set before its style is updated,
@@ -192,7 +192,7 @@ namespace Bentley.topoGRAPH
 							break;
 						case GraphType.Sheet:
 							CPTGSheet tgsheet = CPTGSheet.ReadConstructionData(doc, model, elementId);
-							CPStyleSheetStyle sheetStyle = ((CPStyleSheetStyle)(doc.Settings.DrawingSettings.StyleCollection.GetStyle(StyleType.Sheet,
+							CPStyleSheetStyle sheetStyle = ((CPStyleSheetStyle)(doc.Settings.DrawingSettings.StyleCollection.GetStyle(StyleType.SheetStyle,
 																			  tgsheet.StyleName)));
 							ECInstance instsheet = (ECInstance)TGECHelper.GetFirstInstanceOfClassOnElement(model, elementId, "Sheet");
 							set.Add(instsheet, ChangeSetElementState.Modified);

@@ -278,7 +278,7 @@ namespace Bentley.topoGRAPH
 
             // The names of existing point documents are collected first and passed to the file
             // creation step together with both documents.
-            List<String> docNames = CurrentProjectDoc.GetExistingNames(CPGraphic.Document.GraphDocType.TGPoint);
+            List<String> docNames = CurrentProjectDoc.GetExistingNames(CPGraphic.Document.GraphDocType.Topographic);
             (new PointFileCreation.CPTGPointFileCreation(TGApplicationBase.GetInstanceAs<TGApplication>(), CurrentProjectDoc, CurrentDrawingDoc, docNames)).Execute();
         }
         #endregion
@@ -384,7 +384,7 @@ namespace Bentley.topoGRAPH
 				{
 					ObjectCreation.CPTGPoint cogoProp = ObjectCreation.CPTGPoint.ReadConstructionData(model, tgpointid);
 					// The cast assumes that GetStyle returns a point style for StylePoint.
-					CPGraphic.Style.CPStylePointStyle cpStylePointStyle = (CPGraphic.Style.CPStylePointStyle)(graphDoc.Settings.DrawingSettings.StyleCollection.GetStyle(CPGraphic.Style.StyleType.Point, cogoProp.StyleName));
+					CPGraphic.Style.CPStylePointStyle cpStylePointStyle = (CPGraphic.Style.CPStylePointStyle)(graphDoc.Settings.DrawingSettings.StyleCollection.GetStyle(CPGraphic.Style.StyleType.PointStyle, cogoProp.StyleName));
 
 					Bentley.ECObjects.Instance.ECInstance eCInstance = (Bentley.ECObjects.Instance.ECInstance)Core.TGECHelper.GetFirstInstanceOfClassOnElement(
 							model,

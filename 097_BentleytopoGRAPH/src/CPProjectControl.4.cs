@@ -573,7 +573,8 @@ namespace Bentley.topoGRAPH
                 // Drawings were already saved above.
                 if (graphDocType == GraphDocType.PointsCloud ||
                     graphDocType == GraphDocType.Drawing ||
-                    graphDocType == GraphDocType.Leveling
+                    // Leveling and the types after it (no document group of the tree) are left out.
+                    graphDocType >= GraphDocType.Leveling
                     )
                     continue;
                 
@@ -619,7 +620,8 @@ namespace Bentley.topoGRAPH
             {
                 if (graphDocType == GraphDocType.PointsCloud ||
                     graphDocType == GraphDocType.Drawing ||
-                    graphDocType == GraphDocType.Leveling
+                    // Leveling and the types after it (no document group of the tree) are left out.
+                    graphDocType >= GraphDocType.Leveling
                     )
                     continue;
 

@@ -138,7 +138,7 @@ namespace Bentley.topoGRAPH
                 CPObjectFilter filter = new CPObjectFilter(ObjectTypeFilter.VerticalAlignment, sourceData2, false);
                 CPGraphDocRoad sourceDoc2 = (CPGraphDocRoad)sourceData2.Stakeout.HAlignment.Parent;
 
-                CPStyleSheetStyle sytle = (CPStyleSheetStyle)CurrentProjectDoc.DefaultDrawingDoc.StyleCollection.GetCurrentStyle(StyleType.Sheet);
+                CPStyleSheetStyle sytle = (CPStyleSheetStyle)CurrentProjectDoc.DefaultDrawingDoc.StyleCollection.GetCurrentStyle(StyleType.SheetStyle);
                 CPAttributeSheet attSht = sytle.GetSheetAttribute(0);
 
                 List<CPSheetInfo> lstSheets = sourceDoc2.GenerateVerticalAlignmentObjects(filter, CarriagewaySide.None, attSht, dlgMnt.StartProgressive,
@@ -264,7 +264,7 @@ namespace Bentley.topoGRAPH
                         }
                         else
                         {
-                            CPStyleSheetStyle styleSheet = (CPStyleSheetStyle)CurrentProjectDoc.DefaultDrawingDoc.StyleCollection.GetCurrentStyle(StyleType.Sheet);
+                            CPStyleSheetStyle styleSheet = (CPStyleSheetStyle)CurrentProjectDoc.DefaultDrawingDoc.StyleCollection.GetCurrentStyle(StyleType.SheetStyle);
                             double sheetHeight = styleSheet.Height;
                             double sheetWidth = styleSheet.Width;
                             double scale = CurrentProjectDoc.DefaultDrawingDoc.Settings.DrawingSettings.Scale;

@@ -43,7 +43,7 @@ namespace Bentley.topoGRAPH
 
             // The current point style supplies both the element settings and the style name given
             // to every new point, so all points in one import share a single style.
-            var st = (CPStylePointStyle)this.CurrentDrawingDoc.Settings.DrawingSettings.StyleCollection.GetCurrentStyle(StyleType.Point);
+            var st = (CPStylePointStyle)this.CurrentDrawingDoc.Settings.DrawingSettings.StyleCollection.GetCurrentStyle(StyleType.PointStyle);
             var set = st.ToPointElementSettings();
 
             // The total is points.Count * 2 because the second loop continues counting from

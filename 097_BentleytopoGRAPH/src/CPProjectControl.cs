@@ -191,7 +191,10 @@ namespace Bentley.topoGRAPH
         /// </summary>
         ~CPProjectControl()
         {
-            AppCfg.Instance.Save();
+            // Not while the domain unloads: the settings' fonts may be finalized already (the
+            // configuration was saved when the design file closed).
+            if (!System.AppDomain.CurrentDomain.IsFinalizingForUnload())
+                AppCfg.Instance.Save();
         }
 
         public System.Windows.Forms.UserControl ControlToOpen { get; set; }

@@ -1915,7 +1915,7 @@ namespace Bentley.topoGRAPH
             if (modelDgn.IsReadOnly)
                 return false;
             var doc = AppCfg.Instance.CurrentProjectDoc.GetDrawing(modelDgn.ID);
-            CPGraphic.Style.CPStylePointStyle style = doc.Settings.DrawingSettings.StyleCollection.GetCurrentStyle(CPGraphic.Style.StyleType.Point) as CPGraphic.Style.CPStylePointStyle;
+            CPGraphic.Style.CPStylePointStyle style = doc.Settings.DrawingSettings.StyleCollection.GetCurrentStyle(CPGraphic.Style.StyleType.PointStyle) as CPGraphic.Style.CPStylePointStyle;
 
             if (pointName == null)
                 pointName = (++doc.PointNumberCounter).ToString();
@@ -1924,10 +1924,8 @@ namespace Bentley.topoGRAPH
             var point = TGUtilities.CreateCustomTGPoint(doc, pointName, cpP3d, pointDescription);
             if (point != null)
             {
+                // CreateCustomTGPoint has placed the point already: placing it again made a second point of that name.
                 point.DescriptionText = pointDescription;
-
-                Point3d dgnPoint = (Point3d)Utilities.ComApp.Point3dFromXYZ(cpP3d.X, cpP3d.Y, cpP3d.Z);
-                COGOUtil.CreateCustomPoint(model, point, dgnPoint, style);
                 return true;
             }
             return false;

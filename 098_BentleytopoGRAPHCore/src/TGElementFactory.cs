@@ -420,6 +420,18 @@ namespace Bentley.topoGRAPH.Core
 
                 uint id = (uint)elements[0].ID;
 
+                // The symbol is tagged and listed in the element table as the factory's other elements are, so the
+                // model's point queries (GetAllTgPoints, GetElementsWithConstructionData) find it.
+                Bentley.Internal.MicroStation.Elements.Element symbol = System.Linq.Enumerable.FirstOrDefault(model.GetModelReference().Elements, e => (uint)e.ElementId == id);
+                if (symbol != null)
+                {
+                    Guid guid = Guid.NewGuid();
+                    Ustn.Element.XAttributeHandlerId handlerId;
+                    symbol.XAttributes.Add(new Bentley.Internal.MicroStation.Elements.XAttribute((uint)*(int*)this[&handlerId], 0, guid.ToByteArray()) { ElemRefPtr = symbol.ElemRef });
+                    if (((TGModel)model).ElementTable != null)
+                        ((TGModel)model).ElementTable[guid] = new List<ulong> { id };
+                }
+
                 TGXAttribute.WriteTypeElement(model, GraphType.Point, id);
 
                 IECInstance ecInst = TGECHelper.CreateECInstance(model.ECConnection, model.ECSchema, "Point", model.GetModelRef(), id);

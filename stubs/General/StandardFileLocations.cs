@@ -23,10 +23,15 @@ namespace Bentley.General.Switchboard
             }
         }
 
-        /// <summary>The machine-wide application data folder for the program.</summary>
+        /// <summary>The machine-wide application data folder for the program (created when missing).</summary>
         public static string CommonApplicationDataPath
         {
-            get { return Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.CommonApplicationData), "HostProgram"); }
+            get
+            {
+                string path = Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.CommonApplicationData), "HostProgram");
+                Directory.CreateDirectory (path);
+                return path;
+            }
         }
     }
 }

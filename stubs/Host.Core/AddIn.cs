@@ -356,6 +356,14 @@ namespace Bentley.MicroStation
                 addIn.ModelChangedEvent?.Invoke (addIn, new ModelChangedEventArgs (change) { ModelReference = model });
         }
 
+        /// <summary>Raises the element-changed event of every loaded add-in: the element after the change (the element before it: its
+        /// model and its id as element reference).</summary>
+        internal static void RaiseElementChanged (ChangeTrackKind change, Bentley.Internal.MicroStation.Elements.Element element)
+        {
+            foreach (AddIn addIn in Bentley.Internal.MicroStation.HostSession.LoadedAddIns)
+                addIn.ElementChangedEvent?.Invoke (addIn, new ElementChangedEventArgs { Change = change, NewElement = ChangeTrackKind.Delete == change ? null : element, OldModelRef = element.ModelRef, OldElementRef = element.ElemRef });
+        }
+
         /// <summary>Raises the file-save event of every loaded add-in.</summary>
         internal static void RaiseFileSave (FileSaveEventArgs.When whenCode, string masterFileName)
         {

@@ -230,6 +230,7 @@ namespace Bentley.Interop.MicroStationDGN
         public CellElement CreateCellElement3 (string cellName, ref Point3d origin, bool trueScale)
         {
             Bentley.Internal.MicroStation.ModelReference cell = null == s_attachedLibrary ? null : s_attachedLibrary.GetCell (cellName);
+            cell = cell ?? CellLibrary.FindInCellList (cellName);
             return null == cell ? null : new CellElement (cellName, cell, origin);
         }
 

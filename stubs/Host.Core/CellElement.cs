@@ -28,6 +28,8 @@ namespace Bentley.Interop.MicroStationDGN
         {
             Name = name;
             m_parts = cell.Elements.Select (e => new Part { Type = e.Type, Points = e.Points.Select (p => new DPoint3d (p.X + origin.X, p.Y + origin.Y, p.Z + origin.Z)).ToList (), Text = e.Text }).ToList ();
+            // The header holds the instance's origin.
+            Points.Add (new DPoint3d (origin.X, origin.Y, origin.Z));
         }
 
         /// <summary>A cell made of the elements (ApplicationClass.CreateCellElement1).</summary>
@@ -175,7 +177,10 @@ namespace Bentley.Interop.MicroStationDGN
                 foreach (Element element in m_subElements)
                     element.AddToModel (model);
             for (int i = before; i < model.Elements.Count; i++)
+            {
                 model.Elements[i].IsComplexComponent = true;
+                ((Bentley.Internal.MicroStation.Elements.Cell)header).Components.Add (model.Elements[i]);
+            }
             return header;
         }
 

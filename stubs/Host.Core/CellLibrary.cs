@@ -53,5 +53,38 @@ namespace Bentley.Interop.MicroStationDGN
         {
             return m_cells.FirstOrDefault (c => string.Equals (c.Name, cellName, StringComparison.OrdinalIgnoreCase));
         }
+
+        /// <summary>
+        /// The cell of that name in the first library MS_CELLLIST names (';' between files) that holds it, as the host
+        /// searches for a cell the attached library lacks; null for none. A library file not yet open is read as text:
+        /// a line "NAME x,y x,y ..." is a cell of one line string through those points ('#' starts a comment).
+        /// </summary>
+        public static Bentley.Internal.MicroStation.ModelReference FindInCellList (string cellName)
+        {
+            string list = Bentley.Internal.MicroStation.HostSession.GetConfigurationVariable ("MS_CELLLIST") ?? "";
+            foreach (string file in list.Split (new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                CellLibrary library = Open (file.Trim ()) ?? Read (file.Trim ());
+                Bentley.Internal.MicroStation.ModelReference cell = null == library ? null : library.GetCell (cellName);
+                if (null != cell)
+                    return cell;
+            }
+            return null;
+        }
+
+        private static CellLibrary Read (string fileName)
+        {
+            if (!File.Exists (fileName))
+                return null;
+            CellLibrary library = new CellLibrary (fileName);
+            foreach (string line in File.ReadAllLines (fileName).Select (l => l.Trim ()).Where (l => l.Length > 0 && !l.StartsWith ("#")))
+            {
+                string[] words = line.Split ((char[])null, StringSplitOptions.RemoveEmptyEntries);
+                Bentley.Internal.MicroStation.Elements.Line shape = new Bentley.Internal.MicroStation.Elements.Line (library.AddCell (words[0]));
+                foreach (string[] xy in words.Skip (1).Select (w => w.Split (',')))
+                    shape.Points.Add (new Bentley.Geometry.DPoint3d (double.Parse (xy[0], System.Globalization.CultureInfo.InvariantCulture), double.Parse (xy[1], System.Globalization.CultureInfo.InvariantCulture), 0));
+            }
+            return library;
+        }
     }
 }

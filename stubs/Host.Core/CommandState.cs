@@ -16,7 +16,7 @@ namespace Bentley.Interop.MicroStationDGN
             if (null != previous)
                 previous.Cleanup ();
             EndLocate ();
-            Bentley.Internal.MicroStation.PlacementCommand.Start (primitive.GetType ().Name, "", OnDynamics, OnDataPoint);
+            Bentley.Internal.MicroStation.PlacementCommand.Start (primitive.GetType ().Name, "", OnDynamics, OnDataPoint, () => { if (null != s_primitive) s_primitive.Reset (); });
             primitive.Start ();
         }
 
@@ -53,7 +53,7 @@ namespace Bentley.Interop.MicroStationDGN
                 previous.Cleanup ();
             EndLocate ();
             s_locate = locate;
-            Bentley.Internal.MicroStation.PlacementCommand.Start (locate.GetType ().Name, "", OnLocateDynamics, OnLocateDataPoint);
+            Bentley.Internal.MicroStation.PlacementCommand.Start (locate.GetType ().Name, "", OnLocateDynamics, OnLocateDataPoint, () => { if (null != s_locate) s_locate.LocateReset (); });
             locate.Start ();
         }
 

@@ -191,6 +191,8 @@ namespace Bentley.Internal.MicroStation
             }
             if (1 == words.Length && "FILEDESIGN".Equals (words[0], StringComparison.OrdinalIgnoreCase))
             {
+                // Add-ins hear of the save before it (to write their data into the file) and after it.
+                AddIn.RaiseFileSave (AddIn.FileSaveEventArgs.When.Before, Session.Instance.GetActiveFileName ());
                 NativeDocumentManager.Saved (DgnSaveReasons.UserInitiated);
                 AddIn.RaiseFileSave (AddIn.FileSaveEventArgs.When.After, Session.Instance.GetActiveFileName ());
                 return true;
@@ -208,6 +210,9 @@ namespace Bentley.Internal.MicroStation
             if (words.Length > 2 && "MDL".Equals (words[0], StringComparison.OrdinalIgnoreCase) && ProcessMdlKeyin (words))
                 return true;
             if (words.Length > 0 && words[0].StartsWith ("XY=", StringComparison.OrdinalIgnoreCase) && ProcessDataPointKeyin (keyin.Trim ().Substring (3)))
+                return true;
+            // The host's own RESET keyin: a reset (right click) to the active placement or locate command.
+            if (1 == words.Length && "RESET".Equals (words[0], StringComparison.OrdinalIgnoreCase) && PlacementCommand.Reset ())
                 return true;
             AddIn.HostMessageCenter.ShowErrorMessage ("Unknown keyin: " + string.Join (" ", words), null, false);
             return false;

@@ -184,6 +184,8 @@ namespace Bentley.Interop.MicroStationDGN
             foreach (DPoint3d point in Points)
                 m_element.Points.Add (point);
             CopySymbology (m_element);
+            // The add-ins hear of the changed element.
+            Bentley.MicroStation.AddIn.RaiseElementChanged (Bentley.MicroStation.AddIn.ChangeTrackKind.Modify, m_element);
         }
 
         public virtual void Move (ref Point3d offset)
@@ -313,7 +315,11 @@ namespace Bentley.Interop.MicroStationDGN
         /// <summary>Makes the element an element of the model; the model's element.</summary>
         internal virtual Bentley.Internal.MicroStation.Elements.Element AddToModel (Bentley.Internal.MicroStation.ModelReference model)
         {
-            m_element = new Bentley.Internal.MicroStation.Elements.Element (model, InternalType);
+            m_element = Bentley.Internal.MicroStation.Elements.Element.ElementType.CellHeader == InternalType
+                ? new Bentley.Internal.MicroStation.Elements.Cell (model, Text)
+                : Bentley.Internal.MicroStation.Elements.Element.ElementType.Text == InternalType
+                ? new Bentley.Internal.MicroStation.Elements.Text (model)
+                : new Bentley.Internal.MicroStation.Elements.Element (model, InternalType);
             m_element.Text = Text;
             m_element.TextStyleId = m_textStyleId;
             foreach (DPoint3d point in Points)

@@ -8,18 +8,30 @@ namespace Bentley.Internal.MicroStation
     public static class PlacementCommand
     {
         private static Func<DPoint3d, bool> s_onDynamics, s_onDataPoint;
+        private static Action s_onReset;
         private static int s_starts;
 
         /// <summary>Starts the command, replacing any active one, and shows its name and prompt.</summary>
-        public static void Start (string name, string prompt, Func<DPoint3d, bool> onDynamics, Func<DPoint3d, bool> onDataPoint)
+        public static void Start (string name, string prompt, Func<DPoint3d, bool> onDynamics, Func<DPoint3d, bool> onDataPoint, Action onReset = null)
         {
             s_onDynamics = onDynamics;
             s_onDataPoint = onDataPoint;
+            s_onReset = onReset;
             s_starts++;
             Console.Out.WriteLine (name + " > " + prompt);
         }
 
         public static bool IsActive { get { return null != s_onDataPoint; } }
+
+        /// <summary>Gives a reset (the user's right click) to the active command; false when none takes one.</summary>
+        internal static bool Reset ()
+        {
+            Action onReset = null != s_onDataPoint ? s_onReset : null;
+            if (null == onReset)
+                return false;
+            onReset ();
+            return true;
+        }
 
         /// <summary>Gives the data point (units of resolution) to the active command; false when none is active.</summary>
         internal static bool DataPoint (DPoint3d point)

@@ -57,7 +57,8 @@ namespace CPGraphic.Tests
             var added = new List<string>();
             project.ItemAdded += (o, e) => added.Add(e.DocInfo.Name);
             int id = 1;
-            foreach (GraphDocType type in Enum.GetValues(typeof(GraphDocType)))
+            // The kinds 040 makes documents of; the members after Leveling are kinds 097 only compares with.
+            foreach (GraphDocType type in Enum.GetValues(typeof(GraphDocType)).Cast<GraphDocType>().Where(t => t <= GraphDocType.Leveling))
             {
                 CPGraphDoc doc = project.CreateGraphDoc(type, type.ToString(), "");
                 Assert.Equal(type, doc.GraphDocType);

@@ -16,6 +16,9 @@ namespace TortaTix.Surveying
       typeTxt.Add(EquipmentType.TotalStation, CPSurveyingStringTable.TotalStation);
       typeTxt.Add(EquipmentType.Theodolite, CPSurveyingStringTable.Theodolite);
       typeTxt.Add(EquipmentType.DistanceMeter, CPSurveyingStringTable.DistanceMeter);
+      typeTxt.Add(EquipmentType.GNSS, CPSurveyingStringTable.GNSS);
+      typeTxt.Add(EquipmentType.Unknown, CPSurveyingStringTable.Unknown);
+      typeTxt.Add(EquipmentType.ExternalEquipment, CPSurveyingStringTable.ExternalEquipment);
       if (System.Enum.GetValues(typeof(EquipmentType)).Length != (typeTxt.Count))
         throw new Exception("A string is missing in the dictionary");
       return typeTxt;

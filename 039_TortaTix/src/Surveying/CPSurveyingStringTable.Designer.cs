@@ -255,6 +255,24 @@ namespace TortaTix.Surveying {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to GNSS.
+        /// </summary>
+        internal static string GNSS {
+            get {
+                return ResourceManager.GetString("GNSS", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to External Equipment.
+        /// </summary>
+        internal static string ExternalEquipment {
+            get {
+                return ResourceManager.GetString("ExternalEquipment", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Total Station.
         /// </summary>
         internal static string TotalStation {

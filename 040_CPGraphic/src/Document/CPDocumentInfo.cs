@@ -414,6 +414,7 @@ namespace CPGraphic.Document
                 case GraphDocType.Leveling:
                     return DocInfoType.Leveling;
                 case GraphDocType.Base:
+                case GraphDocType.Drawing:
                     return DocInfoType.Drawing;
                 default:
                     throw new Exception("Type not defined");

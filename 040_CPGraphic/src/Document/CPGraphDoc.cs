@@ -213,7 +213,7 @@ namespace CPGraphic.Document {
                 // A Base document that belongs to a project uses the settings of the project's
                 // default drawing, unless it is itself that default drawing, which is matched by
                 // Guid.
-                if(GraphDocType == GraphDocType.Base && CurrentProjectDoc != null) {
+                if((GraphDocType == GraphDocType.Base || GraphDocType == GraphDocType.Drawing) && CurrentProjectDoc != null) {
                     if(CurrentProjectDoc.DefaultDrawingGuid == Guid) {
                         return settings;
                     }
@@ -243,7 +243,7 @@ namespace CPGraphic.Document {
                 if(changed != value) {
                     // A Base document never records the flag as set, yet listeners are still
                     // notified, with the stored value, which stays false.
-                    if(GraphDocType != GraphDocType.Base)
+                    if(GraphDocType != GraphDocType.Base && GraphDocType != GraphDocType.Drawing)
                         changed = value;
                     // Listeners receive the stored flag, not the requested value, so for a Base
                     // document the event argument can differ from what was assigned.
@@ -1224,9 +1224,9 @@ namespace CPGraphic.Document {
         /// </summary>
         /// <param name="rootNode">The root node.</param>
         protected virtual void CompleteTreeStructure(XmlElement rootNode) {
-            // Only Base documents list DTM child nodes in the header, matching the DTM block that
+            // Only Base (drawing) documents list DTM child nodes in the header, matching the DTM block that
             // SerializeOut writes only for Base.
-            if(GraphDocType == GraphDocType.Base) {
+            if(GraphDocType == GraphDocType.Base || GraphDocType == GraphDocType.Drawing) {
                 XmlDocument doc = rootNode.OwnerDocument;
                 foreach(var dtm in Dtms) {
                     XmlElement node = XmlCreateNode(doc, "DTM", DocInfoType.DTM, dtm.Guid, dtm.Name, dtm.Description, dtm.Author, dtm.Date, "unknown");
@@ -1342,8 +1342,8 @@ namespace CPGraphic.Document {
                         GraphParcel.SerializeIn(binStream);
                     }
 
-                    // DTM count and model ID are present in the stream only for Base documents.
-                    if(GraphDocType == GraphDocType.Base) {
+                    // DTM count and model ID are present in the stream only for Base (drawing) documents.
+                    if(GraphDocType == GraphDocType.Base || GraphDocType == GraphDocType.Drawing) {
                         // Read DTM (s)
                         int countDtm = binStream.ReadInt32();
                         for(int i = 0; i < countDtm; i++) {
@@ -1469,7 +1469,7 @@ namespace CPGraphic.Document {
                 binStream.Write(false);
             }
 
-            if(GraphDocType == GraphDocType.Base) {
+            if(GraphDocType == GraphDocType.Base || GraphDocType == GraphDocType.Drawing) {
                 // DTM (s)
                 binStream.Write(Dtms.Count);
                 foreach(CPDTM item in Dtms) {

@@ -27,7 +27,6 @@ namespace CPGraphic.Document
         GrdFile,
         Model,
         SelectedPointsCoordinates,
-        TGPoint,
         TgFile,
         Transformation,
         TrueDistance,

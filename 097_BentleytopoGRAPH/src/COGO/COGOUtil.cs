@@ -33,7 +33,7 @@ namespace Bentley.topoGRAPH.COGO
         /// </summary>
         public static void CreateCustomPoint(ITGModel model, CPGraphDoc graphDoc, string name, string description, Point3d cellOrigin, CPPoint3D pointDestiny)
         {
-            var pointStyle = (CPStylePointStyle) graphDoc.Settings.DrawingSettings.StyleCollection.GetCurrentStyle(StyleType.Point);
+            var pointStyle = (CPStylePointStyle) graphDoc.Settings.DrawingSettings.StyleCollection.GetCurrentStyle(StyleType.PointStyle);
             var pointSettings = pointStyle.ToPointElementSettings();
 
             var point = new CPPoint(pointDestiny);

@@ -72,7 +72,7 @@ namespace Bentley.topoGRAPH.COGO
         protected ulong CreateTopogPoint(TortaTix.Surveying.CPTopographicPoint geomPoint) 
         {
             ulong createdPointID = 0;            
-            var pointStyle =(CPGraphic.Style.CPStylePointStyle) CurrentGraphDoc.Settings.DrawingSettings.StyleCollection.GetCurrentStyle(CPGraphic.Style.StyleType.Point);
+            var pointStyle =(CPGraphic.Style.CPStylePointStyle) CurrentGraphDoc.Settings.DrawingSettings.StyleCollection.GetCurrentStyle(CPGraphic.Style.StyleType.PointStyle);
             // This sets the color on the style object returned for the current default point
             // style, so the change is not limited to this call.
             pointStyle.SymbolColor = System.Drawing.Color.Green;

@@ -369,7 +369,7 @@ namespace Bentley.topoGRAPH.COGO
                 return;
 
             ITGModel pModel = Element.GetITGModel();
-            CPStylePointStyle style = (CPStylePointStyle)CurrentGraphDoc.Settings.DrawingSettings.StyleCollection.GetCurrentStyle( StyleType.Point );
+            CPStylePointStyle style = (CPStylePointStyle)CurrentGraphDoc.Settings.DrawingSettings.StyleCollection.GetCurrentStyle( StyleType.PointStyle );
 
             // A point built from deltas or azimuth may carry no Z, so a missing elevation is taken
             // as 0 for the drawn point and for the joining line.

@@ -362,7 +362,7 @@ namespace Bentley.topoGRAPH.Conversion
             // style "P" give "D1-P". This lets one source style be shared by all points in the
             // same drawing.
             string styleName = drawingName + "-" + pointStyle.Name;
-            CPStylePointStyle destPointStyle = (CPStylePointStyle)this.destinationDrawingDoc.GetStyle(StyleType.Point, styleName);
+            CPStylePointStyle destPointStyle = (CPStylePointStyle)this.destinationDrawingDoc.GetStyle(StyleType.PointStyle, styleName);
             // Point style doesn't exists, so it is needed to be created.
             if (destPointStyle == null)
             {
@@ -424,7 +424,7 @@ namespace Bentley.topoGRAPH.Conversion
             string styleName = drawingName + "-" + sheetStyle.Name;
             // Like point styles, sheet styles are looked up by "drawing-style" name and created
             // only when missing.
-            CPStyleSheetStyle destSheetStyle = (CPStyleSheetStyle)this.destinationDrawingDoc.GetStyle(StyleType.Sheet, styleName);
+            CPStyleSheetStyle destSheetStyle = (CPStyleSheetStyle)this.destinationDrawingDoc.GetStyle(StyleType.SheetStyle, styleName);
             // Sheet style doesn't exists, so it is needed to be created.
             if (destSheetStyle == null)
             {

@@ -95,11 +95,11 @@ namespace Bentley.topoGRAPH.Dialogs
                 {
                     switch (type)
                     {
-                        case StyleType.Ramp:
-                        case StyleType.GraphicScale:
-                        case StyleType.Sheet:
-                        case StyleType.Point:
-                        case StyleType.Table:
+                        case StyleType.RampStyle:
+                        case StyleType.GraphicScaleStyle:
+                        case StyleType.SheetStyle:
+                        case StyleType.PointStyle:
+                        case StyleType.TableStyle:
                         {
                             string itemString = GetItemString(type);
                             item = new UIComboBoxItem(itemString);
@@ -220,11 +220,11 @@ namespace Bentley.topoGRAPH.Dialogs
             if (type == StyleType.All)
             {
                 List<StyleType> types = new List<StyleType>();
-                types.Add(StyleType.Ramp);
-                types.Add(StyleType.GraphicScale);
-                types.Add(StyleType.Sheet);
-                types.Add(StyleType.Point);
-                types.Add(StyleType.Table);
+                types.Add(StyleType.RampStyle);
+                types.Add(StyleType.GraphicScaleStyle);
+                types.Add(StyleType.SheetStyle);
+                types.Add(StyleType.PointStyle);
+                types.Add(StyleType.TableStyle);
 
                 foreach (StyleType itemType in types)
                 {
@@ -506,7 +506,7 @@ namespace Bentley.topoGRAPH.Dialogs
 
             switch (type)
             {
-                case StyleType.Point:
+                case StyleType.PointStyle:
                 {
                     CPStylePointStyle style = null;
                     if (itemPosition >= 0)
@@ -534,7 +534,7 @@ namespace Bentley.topoGRAPH.Dialogs
 
                     break;
                 }
-                case StyleType.Sheet:
+                case StyleType.SheetStyle:
                 {
                     CPStyleSheetStyle style = null;
                     if (itemPosition >= 0)
@@ -563,7 +563,7 @@ namespace Bentley.topoGRAPH.Dialogs
 
                     break;
                 }
-                case StyleType.Table:
+                case StyleType.TableStyle:
                 {
                     CPStyleTableStyle style = null;
                     if (itemPosition >= 0)
@@ -591,7 +591,7 @@ namespace Bentley.topoGRAPH.Dialogs
 
                     break;
                 }
-                case StyleType.GraphicScale:
+                case StyleType.GraphicScaleStyle:
                 {
                     CPStyleGraphicScaleStyle style = null;
                     if (itemPosition >= 0)
@@ -618,7 +618,7 @@ namespace Bentley.topoGRAPH.Dialogs
 
                     break;
                 }
-                case StyleType.Ramp:
+                case StyleType.RampStyle:
                 {
                     CPStyleRampStyle style = null;
                     if (itemPosition >= 0)

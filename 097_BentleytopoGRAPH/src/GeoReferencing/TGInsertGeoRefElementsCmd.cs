@@ -210,7 +210,7 @@ namespace Bentley.topoGRAPH.GeoReferencing
 
                 // This changes the current sheet style object itself, not a copy, so turning off
                 // the mesh and borders also affects later uses of that style in this drawing.
-                CPStyleSheetStyle sheetStyle = (CPStyleSheetStyle)CurrentGraphDoc.Settings.DrawingSettings.StyleCollection.GetCurrentStyle(StyleType.Sheet);
+                CPStyleSheetStyle sheetStyle = (CPStyleSheetStyle)CurrentGraphDoc.Settings.DrawingSettings.StyleCollection.GetCurrentStyle(StyleType.SheetStyle);
                 // Estilo de folhas flexiveis
                 sheetStyle.ShowMesh = false;
                 sheetStyle.ShowTop = false;

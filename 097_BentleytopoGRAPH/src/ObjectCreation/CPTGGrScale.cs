@@ -36,7 +36,7 @@ namespace Bentley.topoGRAPH.ObjectCreation
         {
             get
             {
-                return (CPStyleGraphicScaleStyle)AppCfg.Instance.CurrentProjectDoc.DefaultDrawingDoc.GetStyle(StyleType.GraphicScale, StyleName);
+                return (CPStyleGraphicScaleStyle)AppCfg.Instance.CurrentProjectDoc.DefaultDrawingDoc.GetStyle(StyleType.GraphicScaleStyle, StyleName);
             }
         }
         #endregion

@@ -67,7 +67,7 @@ namespace Bentley.topoGRAPH.ObjectCreation
         {
             get
             {
-                return (CPStyleSheetStyle)AppCfg.Instance.CurrentProjectDoc.DefaultDrawingDoc.GetStyle(StyleType.Sheet, StyleName);
+                return (CPStyleSheetStyle)AppCfg.Instance.CurrentProjectDoc.DefaultDrawingDoc.GetStyle(StyleType.SheetStyle, StyleName);
             }
         }
 

@@ -38,7 +38,7 @@ namespace Bentley.topoGRAPH.PointFileCreation {
 
             // The document is created before the selection is read, so it exists even when no
             // point is selected; it is only written and added to the project further down.
-            newCoordsDoc = (CPGraphDocTopographic)this.currentProjectDoc.CreateGraphDoc(GraphDocType.PointsCloud,"Nome", "");
+            newCoordsDoc = (CPGraphDocTopographic)this.currentProjectDoc.CreateGraphDoc(GraphDocType.Topographic,"Nome", "");
 
             while (ss.MoveNext())
             {

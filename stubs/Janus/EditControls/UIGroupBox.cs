@@ -5,8 +5,13 @@ using Janus.Windows.UI;
 
 namespace Janus.Windows.EditControls
 {
-    public class UIGroupBox : GroupBox
+    public class UIGroupBox : GroupBox, System.ComponentModel.ISupportInitialize
     {
+        // The designer brackets its settings with these; the frame applies each setting as it is made.
+        public void BeginInit() { }
+
+        public void EndInit() { }
+
         public OfficeColorScheme OfficeColorScheme { get; set; }
 
         public Color OfficeCustomColor { get; set; }

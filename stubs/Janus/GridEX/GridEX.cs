@@ -371,7 +371,27 @@ namespace Janus.Windows.GridEX
 
         #region Settings and calls of the other versions
 
-        public GridEXLayout DesignTimeLayout { get; set; }
+        private GridEXLayout designTimeLayout;
+
+        /// <summary>The designer's layout: the root table's columns its layout text lists (Columns/*: Key, Caption) are added.</summary>
+        public GridEXLayout DesignTimeLayout
+        {
+            get { return designTimeLayout; }
+            set
+            {
+                designTimeLayout = value;
+                if (value == null || string.IsNullOrEmpty (value.LayoutString))
+                    return;
+                System.Xml.XmlDocument layout = new System.Xml.XmlDocument ();
+                layout.LoadXml (value.LayoutString);
+                foreach (System.Xml.XmlElement element in layout.SelectNodes ("//RootTable/Columns/*"))
+                {
+                    System.Xml.XmlNode caption = element.SelectSingleNode ("Caption");
+                    GridEXColumn column = RootTable.Columns.Add (element.SelectSingleNode ("Key").InnerText);
+                    column.Caption = caption == null ? column.Key : caption.InnerText;
+                }
+            }
+        }
 
         public bool AutomaticSort { get; set; }
 
@@ -456,9 +476,26 @@ namespace Janus.Windows.GridEX
                 dataSource = new List<IDictionary<string, object>> ();
             IList list = List;
             list.Add (new Dictionary<string, object> ());
-            Refetch ();
+            // The row is added, not selected: the grid's own selection of its first row raises no SelectionChanged.
+            addingItem = true;
+            try
+            {
+                Refetch ();
+            }
+            finally
+            {
+                addingItem = false;
+            }
             OnRecordAdded (EventArgs.Empty);
             return rows[rows.Count - 1];
+        }
+
+        private bool addingItem;
+
+        protected override void OnSelectionChanged (EventArgs e)
+        {
+            if (!addingItem)
+                base.OnSelectionChanged (e);
         }
 
         /// <summary>Removes the rows of an unbound grid.</summary>

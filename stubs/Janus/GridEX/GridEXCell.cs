@@ -70,7 +70,8 @@ namespace Janus.Windows.GridEX
             set
             {
                 object parsed;
-                if (TryParse (value ?? "", out parsed))
+                // Text set by code on a column of no declared type is shown, and the typed value stays.
+                if (TryParse (value ?? "", out parsed) && !(parsed is string && Value != null && !(Value is string) && !(Value is DBNull)))
                     Value = parsed;
             }
         }

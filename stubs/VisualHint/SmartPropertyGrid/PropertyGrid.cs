@@ -9,8 +9,13 @@ using System.Windows.Forms;
 
 namespace VisualHint.SmartPropertyGrid
 {
-    public class PropertyGrid : UserControl
+    public class PropertyGrid : UserControl, ISupportInitialize
     {
+        // The designer brackets its settings with these; the grid applies each setting as it is made.
+        public void BeginInit() { }
+
+        public void EndInit() { }
+
         public delegate void PropertyChangedEventHandler(object sender, PropertyChangedEventArgs e);
         public delegate void PropertyChangingEventHandler(object sender, PropertyChangingEventArgs e);
         public delegate void PropertyButtonClickedEventHandler(object sender, PropertyButtonClickedEventArgs e);

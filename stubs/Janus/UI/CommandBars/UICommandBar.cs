@@ -3,8 +3,13 @@ using System.Windows.Forms;
 
 namespace Janus.Windows.UI.CommandBars
 {
-    public class UICommandBar : ToolStrip
+    public class UICommandBar : ToolStrip, System.ComponentModel.ISupportInitialize
     {
+        // The designer brackets its settings with these; the bar applies each setting as it is made.
+        public void BeginInit() { }
+
+        public void EndInit() { }
+
         private UICommandManager commandManager;
 
         public UICommandBar()

@@ -6,8 +6,13 @@ using System.Windows.Forms;
 
 namespace Janus.Windows.UI.CommandBars
 {
-    public class UIContextMenu : ContextMenuStrip
+    public class UIContextMenu : ContextMenuStrip, ISupportInitialize
     {
+        // The designer brackets its settings with these; the menu applies each setting as it is made.
+        public void BeginInit() { }
+
+        public void EndInit() { }
+
         public UIContextMenu()
         {
             this.Commands = new UICommandCollection(this);

@@ -4,8 +4,13 @@ using System.Windows.Forms;
 
 namespace Janus.Windows.UI.CommandBars
 {
-    public class UIRebar : Panel
+    public class UIRebar : Panel, System.ComponentModel.ISupportInitialize
     {
+        // The designer brackets its settings with these; the strip applies each setting as it is made.
+        public void BeginInit() { }
+
+        public void EndInit() { }
+
         public UIRebar()
         {
             this.CommandBars = new UICommandBarCollection(this);

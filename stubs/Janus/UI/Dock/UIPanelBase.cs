@@ -4,8 +4,13 @@ using System.Windows.Forms;
 
 namespace Janus.Windows.UI.Dock
 {
-    public class UIPanelBase : Panel
+    public class UIPanelBase : Panel, System.ComponentModel.ISupportInitialize
     {
+        // The designer brackets its settings with these; the panel applies each setting as it is made.
+        public void BeginInit() { }
+
+        public void EndInit() { }
+
         public Point FloatingLocation { get; set; }
 
         public Size FloatingSize { get; set; }
