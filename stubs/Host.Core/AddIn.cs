@@ -503,6 +503,19 @@ namespace Bentley.MicroStation
                 addIn.SelectionChangedEvent?.Invoke (addIn, new SelectionChangedEventArgs (action));
         }
 
+        /// <summary>Asks every loaded add-in before the element at the file position joins the selection; false when one rejects it.</summary>
+        internal static bool RaisePreAdd (uint filePosition)
+        {
+            foreach (AddIn addIn in Bentley.Internal.MicroStation.HostSession.LoadedAddIns)
+            {
+                SelectionChangedEventArgs args = new SelectionChangedEventArgs (SelectionChangedEventArgs.ActionKind.PreAdd) { FilePosition = filePosition };
+                addIn.SelectionChangedEvent?.Invoke (addIn, args);
+                if (SelectionChangedEventArgs.Response.Reject == args.ResponseCode)
+                    return false;
+            }
+            return true;
+        }
+
         /// <summary>Raises the design-file event of every loaded add-in (a design file closes or opens).</summary>
         internal static void RaiseNewDesignFile (string name, NewDesignFileEventArgs.When whenCode)
         {

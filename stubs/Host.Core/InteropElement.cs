@@ -22,7 +22,8 @@ namespace Bentley.Interop.MicroStationDGN
                 Points.Add (point);
             Text = element.Text;
             IsHidden = !element.IsVisible;
-            IsHighlighted = element.IsHilited;
+            // A selected element is drawn highlighted.
+            IsHighlighted = element.IsHilited || Bentley.Internal.MicroStation.SelectionSet.Elements.Contains (element);
         }
 
         /// <summary>The COM element of a model's element, of the kind its type is (line, arc, shape, cell ...).</summary>

@@ -15,14 +15,16 @@ namespace Bentley.Internal.MicroStation
             get { lock (s_elements) return s_elements.ToArray (); }
         }
 
+        /// <summary>Adds the element unless an add-in rejects it before (PreAdd, its file position being its id).</summary>
         public static void Add (Element element)
         {
             lock (s_elements)
-            {
                 if (s_elements.Contains (element))
                     return;
+            if (!AddIn.RaisePreAdd ((uint)element.ElementId))
+                return;
+            lock (s_elements)
                 s_elements.Add (element);
-            }
             AddIn.RaiseSelectionChanged (AddIn.SelectionChangedEventArgs.ActionKind.SelectionAllAtOnce);
         }
 

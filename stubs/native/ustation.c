@@ -932,6 +932,9 @@ EXPORT uint32_t elementRef_getFilePos (DgnElement *e)
         if (e->file->elements[i] == e) return (uint32_t) i;
     return (uint32_t) -1;
 }
+/* A model's element at a file position: the managed elements' file position is their id, and an element reference
+   names a managed element by its id. */
+EXPORT void *mdlModelRef_getElementRef (void *modelRef, uint32_t filePos) { return (void *) (uintptr_t) filePos; }
 /* Deletes the element at that position of the active file (a descriptor is not used: 0). */
 EXPORT int mdlElmdscr_undoableDelete (int elemDscr, uint32_t filePos, int display)
 {

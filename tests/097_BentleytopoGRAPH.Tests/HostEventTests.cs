@@ -60,5 +60,27 @@ namespace Bentley.topoGRAPH.Tests
             Assert.Equal (1, edited.Origin.X, 6);
             Assert.Equal (2, edited.Origin.Y, 6);
         }
+
+        [Fact]
+        public void APointAndItsLabelsAreNeverSelectedTogether ()
+        {
+            CPTGPoint point = NewDesignFileWithPoint ();
+            Func<ulong, Bentley.Internal.MicroStation.Elements.Element> own = id => Bentley.Internal.MicroStation.Elements.Element.FromElementId ((long)id);
+            try
+            {
+                // A label selected first keeps its point out; the point selected first keeps its labels out.
+                SelectionSet.Add (own (point.NameElementId));
+                SelectionSet.Add (own (point.ElementId));
+                Assert.Equal (new[] { (long)point.NameElementId }, SelectionSet.Elements.Select (e => e.ElementId));
+                SelectionSet.Clear ();
+                SelectionSet.Add (own (point.ElementId));
+                SelectionSet.Add (own (point.DescriptionElementId));
+                Assert.Equal (new[] { (long)point.ElementId }, SelectionSet.Elements.Select (e => e.ElementId));
+            }
+            finally
+            {
+                SelectionSet.Clear ();
+            }
+        }
     }
 }
