@@ -275,7 +275,7 @@ namespace Bentley.DTM.Element
             return null == rootElement || null == rootElement.DTMElement ? null : rootElement.DTMElement.Data;
         }
 
-        static T GetValue<T> (object instanceData, object propertyData)
+        internal static T GetValue<T> (object instanceData, object propertyData)
         {
             DTMPropertySelector selector = (DTMPropertySelector) propertyData;
             string key;
@@ -286,7 +286,7 @@ namespace Bentley.DTM.Element
             return s_defaults.TryGetValue (selector, out value) ? (T) value : default (T);
         }
 
-        static void SetValue<T> (object instanceData, object propertyData, T value)
+        internal static void SetValue<T> (object instanceData, object propertyData, T value)
         {
             DTMPropertySelector selector = (DTMPropertySelector) propertyData;
             string key;

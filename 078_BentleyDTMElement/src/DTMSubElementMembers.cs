@@ -100,12 +100,8 @@ namespace Bentley.DTM.Element
         /// <summary>The contour spacing (UORs), kept where the property pane keeps the major/minor interval.</summary>
         public double ContourInterval
         {
-            get
-            {
-                object value;
-                return m_dtmElement.Data.Values.TryGetValue (Key (Selector), out value) ? Convert.ToDouble (value) : (IsMajorContour ? 5.0 : 1.0);
-            }
-            set { m_dtmElement.Data.Values[Key (Selector)] = value; }
+            get { return DTMPropertyEnabler.GetValue<double> (this, Selector); }
+            set { DTMPropertyEnabler.SetValue (this, Selector, value); }
         }
 
         private DTMPropertySelector Selector

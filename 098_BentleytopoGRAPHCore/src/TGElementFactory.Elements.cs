@@ -357,18 +357,22 @@ namespace Bentley.topoGRAPH.Core
                 element.Points.Add(new DPoint3d(uors.x, uors.y, uors.z));
             }
             UpdateElementProperties(element);
+            TagElement(model, guid, element);
+            return (int)element.ElementId;
+        }
+
+        /// <summary>Tags the element with the guid and lists it under the guid in the model's ElementTable.</summary>
+        protected unsafe void TagElement(ITGModel model, Guid guid, HostElement element)
+        {
             Ustn.Element.XAttributeHandlerId handlerId;
             element.XAttributes.Add(new Bentley.Internal.MicroStation.Elements.XAttribute((uint)*(int*)this[&handlerId], 0, guid.ToByteArray()) { ElemRefPtr = element.ElemRef });
-
-            int id = (int)element.ElementId;
             var elementTable = ((TGModel)model).ElementTable;
             if (elementTable != null)
             {
                 if (!elementTable.ContainsKey(guid))
                     elementTable.Add(guid, new List<ulong>());
-                elementTable[guid].Add((ulong)id);
+                elementTable[guid].Add((ulong)element.ElementId);
             }
-            return id;
         }
 
         /// <summary>

@@ -424,13 +424,7 @@ namespace Bentley.topoGRAPH.Core
                 // model's point queries (GetAllTgPoints, GetElementsWithConstructionData) find it.
                 Bentley.Internal.MicroStation.Elements.Element symbol = System.Linq.Enumerable.FirstOrDefault(model.GetModelReference().Elements, e => (uint)e.ElementId == id);
                 if (symbol != null)
-                {
-                    Guid guid = Guid.NewGuid();
-                    Ustn.Element.XAttributeHandlerId handlerId;
-                    symbol.XAttributes.Add(new Bentley.Internal.MicroStation.Elements.XAttribute((uint)*(int*)this[&handlerId], 0, guid.ToByteArray()) { ElemRefPtr = symbol.ElemRef });
-                    if (((TGModel)model).ElementTable != null)
-                        ((TGModel)model).ElementTable[guid] = new List<ulong> { id };
-                }
+                    TagElement(model, Guid.NewGuid(), symbol);
 
                 TGXAttribute.WriteTypeElement(model, GraphType.Point, id);
 

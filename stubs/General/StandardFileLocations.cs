@@ -15,23 +15,21 @@ namespace Bentley.General.Switchboard
         /// <summary>The user's local application data folder for the program (created when missing).</summary>
         public static string LocalUserApplicationDataPath
         {
-            get
-            {
-                string path = Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.LocalApplicationData), "HostProgram");
-                Directory.CreateDirectory (path);
-                return path;
-            }
+            get { return ProgramFolder (Environment.SpecialFolder.LocalApplicationData); }
         }
 
         /// <summary>The machine-wide application data folder for the program (created when missing).</summary>
         public static string CommonApplicationDataPath
         {
-            get
-            {
-                string path = Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.CommonApplicationData), "HostProgram");
-                Directory.CreateDirectory (path);
-                return path;
-            }
+            get { return ProgramFolder (Environment.SpecialFolder.CommonApplicationData); }
+        }
+
+        /// <summary>The program's folder in that special folder (created when missing).</summary>
+        private static string ProgramFolder (Environment.SpecialFolder folder)
+        {
+            string path = Path.Combine (Environment.GetFolderPath (folder), "HostProgram");
+            Directory.CreateDirectory (path);
+            return path;
         }
     }
 }

@@ -152,9 +152,8 @@ namespace Bentley.Interop.MicroStationDGN
         {
             Element found = null;
             double foundArea = double.MaxValue;
-            foreach (Bentley.Internal.MicroStation.Elements.Element own in System.Linq.Enumerable.ToArray (Bentley.Internal.MicroStation.ModelReference.Active.Elements))
+            foreach (Element element in ActiveModelReference.Scan ().BuildArrayFromContents ())
             {
-                Element element = own.IsComplexComponent ? null : Element.FromInternal (own);
                 if (!(element is ClosedElement))
                     continue;
                 Point3d[] vertices = ((TraversableElement)element).GetVertices ();

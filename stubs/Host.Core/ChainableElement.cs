@@ -18,10 +18,7 @@ namespace Bentley.Interop.MicroStationDGN
         /// <summary>The element's points in order; the stored points for vertex elements.</summary>
         public virtual Point3d[] GetVertices ()
         {
-            Point3d[] vertices = new Point3d[Points.Count];
-            for (int i = 0; i < vertices.Length; i++)
-                vertices[i] = Point3d.FromDPoint3d (Points[i]);
-            return vertices;
+            return StoredVertices ();
         }
 
         public virtual Point3d StartPoint
@@ -78,9 +75,7 @@ namespace Bentley.Interop.MicroStationDGN
             double bestDistance = double.MaxValue;
             for (int i = 1; i < v.Length; i++)
             {
-                double dx = v[i].X - v[i - 1].X, dy = v[i].Y - v[i - 1].Y, dz = v[i].Z - v[i - 1].Z, length = dx * dx + dy * dy;
-                double t = length > 0 ? System.Math.Max (0, System.Math.Min (1, ((point.X - v[i - 1].X) * dx + (point.Y - v[i - 1].Y) * dy) / length)) : 0;
-                Point3d foot = new Point3d { X = v[i - 1].X + t * dx, Y = v[i - 1].Y + t * dy, Z = v[i - 1].Z + t * dz };
+                Point3d foot = InteropPolyline.Foot (v[i - 1], v[i], point);
                 double ex = foot.X - point.X, ey = foot.Y - point.Y, distance = ex * ex + ey * ey;
                 if (distance < bestDistance)
                 {

@@ -102,11 +102,10 @@ namespace Bentley.Interop.MicroStationDGN
             double tolerance = 0.5 * (model.UORsPerMasterUnit > 0 ? model.UORsPerMasterUnit : 1);
             Element nearest = null;
             double best = double.MaxValue;
-            foreach (Bentley.Internal.MicroStation.Elements.Element own in System.Linq.Enumerable.ToArray (model.Elements))
+            ElementScanCriteria visible = new ElementScanCriteria ();
+            visible.IncludeOnlyVisible ();
+            foreach (Element element in new ModelReference (model).Scan (visible).BuildArrayFromContents ())
             {
-                if (own.IsComplexComponent || !own.IsVisible)
-                    continue;
-                Element element = Element.FromInternal (own);
                 double distance = Distance (element, point);
                 if (distance <= tolerance && distance <= best)
                 {
@@ -127,26 +126,15 @@ namespace Bentley.Interop.MicroStationDGN
             if (element is CellElement)
                 return element.Range.Contains (point) ? 0 : double.MaxValue;
             TraversableElement traversable = element as TraversableElement;
-            Point3d[] vertices = null != traversable ? traversable.GetVertices () : null;
-            if (null == vertices)
-            {
-                vertices = new Point3d[element.Points.Count];
-                for (int i = 0; i < vertices.Length; i++)
-                    vertices[i] = Point3d.FromDPoint3d (element.Points[i]);
-            }
+            Point3d[] vertices = null != traversable ? traversable.GetVertices () : element.StoredVertices ();
             double best = double.MaxValue;
             for (int i = 0; i < vertices.Length; i++)
             {
                 best = System.Math.Min (best, Hypot (vertices[i].X - point.X, vertices[i].Y - point.Y));
                 if (0 == i || null == traversable)
                     continue;
-                Point3d a = vertices[i - 1], b = vertices[i];
-                double dx = b.X - a.X, dy = b.Y - a.Y, length = dx * dx + dy * dy;
-                if (length <= 0)
-                    continue;
-                double t = ((point.X - a.X) * dx + (point.Y - a.Y) * dy) / length;
-                if (t > 0 && t < 1)
-                    best = System.Math.Min (best, Hypot (a.X + t * dx - point.X, a.Y + t * dy - point.Y));
+                Point3d foot = InteropPolyline.Foot (vertices[i - 1], vertices[i], point);
+                best = System.Math.Min (best, Hypot (foot.X - point.X, foot.Y - point.Y));
             }
             return best;
         }

@@ -274,6 +274,15 @@ namespace Bentley.Interop.MicroStationDGN
 
         private IList<DPoint3d> PointsField { get; set; } = new List<DPoint3d> ();
 
+        /// <summary>The element's stored points, in order.</summary>
+        internal Point3d[] StoredVertices ()
+        {
+            Point3d[] vertices = new Point3d[Points.Count];
+            for (int i = 0; i < vertices.Length; i++)
+                vertices[i] = Point3d.FromDPoint3d (Points[i]);
+            return vertices;
+        }
+
         public string Text { get; set; }
 
         /// <summary>The text style id a text takes (0: the default); kept on the model's element once added.</summary>

@@ -13,6 +13,15 @@ namespace Bentley.Interop.MicroStationDGN
             return length;
         }
 
+        /// <summary>The point of the segment a-b nearest the point, seen in plan (the foot of the perpendicular from it, clamped to
+        /// the segment).</summary>
+        public static Point3d Foot (Point3d a, Point3d b, Point3d point)
+        {
+            double dx = b.X - a.X, dy = b.Y - a.Y, length = dx * dx + dy * dy;
+            double t = length > 0 ? Math.Max (0, Math.Min (1, ((point.X - a.X) * dx + (point.Y - a.Y) * dy) / length)) : 0;
+            return new Point3d { X = a.X + t * dx, Y = a.Y + t * dy, Z = a.Z + t * (b.Z - a.Z) };
+        }
+
         /// <summary>The point at that distance along the vertices from the first (clamped to the ends).</summary>
         public static Point3d PointAtDistance (Point3d[] v, double distance)
         {

@@ -27,13 +27,13 @@ namespace Bentley.Interop.MicroStationDGN
         /// <summary>The segment (from 0) nearest the point in plan.</summary>
         public int GetClosestSegment (ref Point3d point)
         {
+            Point3d[] v = StoredVertices ();
             int closest = 0;
             double best = double.MaxValue;
-            for (int i = 1; i < Points.Count; i++)
+            for (int i = 1; i < v.Length; i++)
             {
-                double ax = Points[i - 1].X, ay = Points[i - 1].Y, dx = Points[i].X - ax, dy = Points[i].Y - ay, length = dx * dx + dy * dy;
-                double t = length > 0 ? System.Math.Max (0, System.Math.Min (1, ((point.X - ax) * dx + (point.Y - ay) * dy) / length)) : 0;
-                double ex = ax + t * dx - point.X, ey = ay + t * dy - point.Y, distance = ex * ex + ey * ey;
+                Point3d foot = InteropPolyline.Foot (v[i - 1], v[i], point);
+                double ex = foot.X - point.X, ey = foot.Y - point.Y, distance = ex * ex + ey * ey;
                 if (distance < best)
                 {
                     best = distance;

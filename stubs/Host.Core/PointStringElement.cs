@@ -9,10 +9,7 @@ namespace Bentley.Interop.MicroStationDGN
 
         public Point3d[] GetVertices ()
         {
-            Point3d[] vertices = new Point3d[Points.Count];
-            for (int i = 0; i < vertices.Length; i++)
-                vertices[i] = Point3d.FromDPoint3d (Points[i]);
-            return vertices;
+            return StoredVertices ();
         }
 
         /// <summary>The vertex of that number (from 1).</summary>

@@ -20,13 +20,10 @@ namespace Bentley.topoGRAPH.Tests
         private static void NewDesignFile ()
         {
             TopoGraphSession.Load ();
-            HostSession.DefineConfigurationVariable ("MS_CELLLIST", Path.Combine (Path.GetDirectoryName (typeof (TGApplication).Assembly.Location), "TG.cel"));
-            string folder = Path.Combine (Path.GetTempPath (), "tg-cogo-" + Guid.NewGuid ().ToString ("N"));
-            Directory.CreateDirectory (folder);
-            string file = Path.Combine (folder, "cogo.dgn");
+            TopoGraphSession.DefinePointCells ();
             // As at the host's start, the design file's default model exists (and is the active one) before the project.
             Assert.NotNull (ModelReference.Active);
-            TopoGraphSession.Keyins ("rd=" + file);
+            TopoGraphSession.OpenNewDesignFile ("cogo.dgn");
         }
 
         private static IList<CPTGPoint> Points

@@ -20,10 +20,9 @@ namespace Bentley.topoGRAPH.Tests
         private static CPTGPoint NewDesignFileWithPoint ()
         {
             TopoGraphSession.Load ();
-            HostSession.DefineConfigurationVariable ("MS_CELLLIST", Path.Combine (Path.GetDirectoryName (typeof (TGApplication).Assembly.Location), "TG.cel"));
-            string folder = Path.Combine (Path.GetTempPath (), "tg-events-" + Guid.NewGuid ().ToString ("N"));
-            Directory.CreateDirectory (folder);
-            TopoGraphSession.Keyins ("rd=" + Path.Combine (folder, "events.dgn"), "tg command ponto 1 2 P1");
+            TopoGraphSession.DefinePointCells ();
+            TopoGraphSession.OpenNewDesignFile ("events.dgn");
+            TopoGraphSession.Keyins ("tg command ponto 1 2 P1");
             return Point ("P1");
         }
 

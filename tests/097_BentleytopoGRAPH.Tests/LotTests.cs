@@ -16,44 +16,10 @@ namespace Bentley.topoGRAPH.Tests
     /// <summary>Lot plans, lots, their outputs and their division: the keyins through the host, and the rules they rest on.</summary>
     public class LotTests
     {
-        private static T Find<T> (Form form, string name) where T : Control
-        {
-            return (T)form.Controls.Find (name, true).Single ();
-        }
-
-        /// <summary>Runs the action while a timer answers the modal dialog named formName as a user would.</summary>
-        internal static void Answer (string formName, System.Action<Form> answer, DialogResult result, System.Action action)
-        {
-            bool shown = false;
-            using (Timer timer = new Timer ())
-            {
-                timer.Interval = 50;
-                timer.Tick += delegate
-                {
-                    Form form = System.Windows.Forms.Application.OpenForms.Cast<Form> ().FirstOrDefault (f => (f.Name == formName || f.GetType ().Name == formName) && f.Visible);
-                    if (null == form)
-                        return;
-                    timer.Stop ();
-                    shown = true;
-                    if (null != answer)
-                        answer (form);
-                    if (DialogResult.None != result)
-                        form.DialogResult = result;
-                };
-                timer.Start ();
-                action ();
-            }
-            Assert.True (shown, formName + " was not shown");
-        }
-
-        private static int s_files;
-
         /// <summary>A new design file made active, as a user opens one: the add-in makes its project and default drawing.</summary>
         internal static CPGraphDoc OpenNewDrawing ()
         {
-            string path = System.IO.Path.Combine (System.IO.Path.GetTempPath (), "T5lots" + System.Diagnostics.Process.GetCurrentProcess ().Id + "_" + s_files++ + ".dgn");
-            System.IO.File.Delete (path);
-            TopoGraphSession.Keyins ("rd=" + path);
+            TopoGraphSession.OpenNewDesignFile ();
             CPGraphDoc drawing = TopoGraphSession.Load ().ProjectControl.CurrentDrawingDoc;
             Assert.NotNull (drawing);
             return drawing;
@@ -62,11 +28,11 @@ namespace Bentley.topoGRAPH.Tests
         /// <summary>The plan of a new drawing, made through its keyin and dialog.</summary>
         private static CPLotPlan CreatePlan ()
         {
-            Answer ("DlgLotPlan", delegate (Form form)
+            TopoGraphSession.Answer ("DlgLotPlan", delegate (Form form)
             {
-                Find<Control> (form, "editLotPlanlName").Text = "North lots";
-                Find<Control> (form, "comboSheetStyleNames").Text = "A1 sheet";
-                Find<Button> (form, "btOk").PerformClick ();
+                TopoGraphSession.Find<Control> (form, "editLotPlanlName").Text = "North lots";
+                TopoGraphSession.Find<Control> (form, "comboSheetStyleNames").Text = "A1 sheet";
+                TopoGraphSession.Find<Button> (form, "btOk").PerformClick ();
             }, DialogResult.None, () => TopoGraphSession.Keyins ("tg createlotplan"));
             return TopoGraphSession.Load ().ProjectControl.CurrentDrawingDoc.LotPlans[0];
         }
@@ -85,10 +51,10 @@ namespace Bentley.topoGRAPH.Tests
                 Point3d end = app.Point3dFromXY (corners[(i + 1) % 4][0] * uor, corners[(i + 1) % 4][1] * uor);
                 app.ActiveModelReference.AddElement (app.CreateLineElement2 (null, ref start, ref end));
             }
-            Answer ("DlgTGLot", delegate (Form form)
+            TopoGraphSession.Answer ("DlgTGLot", delegate (Form form)
             {
-                Find<Control> (form, "editLotName").Text = "1";
-                Find<Button> (form, "btOk").PerformClick ();
+                TopoGraphSession.Find<Control> (form, "editLotName").Text = "1";
+                TopoGraphSession.Find<Button> (form, "btOk").PerformClick ();
             }, DialogResult.None, () => TopoGraphSession.Keyins ("tg createlot", "xy=50,0", "xy=100,50", "xy=50,100", "xy=0,50"));
             CPLot lot = Assert.Single (plan.Blocks[0].Lots);
             // The stand-in's element coordinates are units of resolution.
@@ -98,10 +64,10 @@ namespace Bentley.topoGRAPH.Tests
             Assert.NotNull (app.ActiveModelReference.GetElementByID (cell));
 
             // A second plan is refused with a message; editing shows the plan held; deleting (Yes) removes its lot cells.
-            Answer ("MessageBoxForm", null, DialogResult.OK, () => TopoGraphSession.Keyins ("tg createlotplan"));
-            Answer ("DlgLotPlan", f => Assert.Equal ("North lots", Find<Control> (f, "editLotPlanlName").Text), DialogResult.Cancel,
+            TopoGraphSession.Answer ("MessageBoxForm", null, DialogResult.OK, () => TopoGraphSession.Keyins ("tg createlotplan"));
+            TopoGraphSession.Answer ("DlgLotPlan", f => Assert.Equal ("North lots", TopoGraphSession.Find<Control> (f, "editLotPlanlName").Text), DialogResult.Cancel,
                 () => TopoGraphSession.Keyins ("tg editlotplan"));
-            Answer ("MessageBoxForm", null, DialogResult.Yes, () => TopoGraphSession.Keyins ("tg deletelotplan"));
+            TopoGraphSession.Answer ("MessageBoxForm", null, DialogResult.Yes, () => TopoGraphSession.Keyins ("tg deletelotplan"));
             Assert.Empty (drawing.LotPlans);
             Assert.Null (app.ActiveModelReference.GetElementByID (cell));
             drawing.Changed = false; // as saved: the next file opens without the save question
@@ -114,17 +80,17 @@ namespace Bentley.topoGRAPH.Tests
             CPGraphDoc drawing = new CPGraphDoc (null, "drawing", "", null, GraphDocType.GrDrawingFile);
 
             // Cancelled: the drawing is left with no plan.
-            Answer ("DlgLotPlan", null, DialogResult.Cancel, () => new CPTGLotPlan (drawing, CPTGLotPlan.TgLotPlanOpeId.LotPlanCreation));
+            TopoGraphSession.Answer ("DlgLotPlan", null, DialogResult.Cancel, () => new CPTGLotPlan (drawing, CPTGLotPlan.TgLotPlanOpeId.LotPlanCreation));
             Assert.Empty (drawing.LotPlans);
 
             // Accepted without a sheet style: the user is told and the dialog stays; with one, the plan is kept.
-            Answer ("DlgLotPlan", delegate (Form form)
+            TopoGraphSession.Answer ("DlgLotPlan", delegate (Form form)
             {
-                Find<Control> (form, "editLotPlanlName").Text = "North lots";
-                Button ok = Find<Button> (form, "btOk");
-                Answer ("MessageBoxForm", null, DialogResult.OK, () => ok.PerformClick ());
+                TopoGraphSession.Find<Control> (form, "editLotPlanlName").Text = "North lots";
+                Button ok = TopoGraphSession.Find<Button> (form, "btOk");
+                TopoGraphSession.Answer ("MessageBoxForm", null, DialogResult.OK, () => ok.PerformClick ());
                 Assert.True (form.Visible);
-                Find<Control> (form, "comboSheetStyleNames").Text = "A1 sheet";
+                TopoGraphSession.Find<Control> (form, "comboSheetStyleNames").Text = "A1 sheet";
                 ok.PerformClick ();
             }, DialogResult.None, () => new CPTGLotPlan (drawing, CPTGLotPlan.TgLotPlanOpeId.LotPlanCreation));
             CPLotPlan plan = Assert.Single (drawing.LotPlans);
@@ -133,9 +99,9 @@ namespace Bentley.topoGRAPH.Tests
             Assert.True (drawing.Changed);
 
             // Deleting asks first: No keeps the plan, Yes removes it with its (empty) block.
-            Answer ("MessageBoxForm", null, DialogResult.No, () => new CPTGLotPlan (drawing, CPTGLotPlan.TgLotPlanOpeId.LotPlanDelete));
+            TopoGraphSession.Answer ("MessageBoxForm", null, DialogResult.No, () => new CPTGLotPlan (drawing, CPTGLotPlan.TgLotPlanOpeId.LotPlanDelete));
             Assert.Single (drawing.LotPlans);
-            Answer ("MessageBoxForm", null, DialogResult.Yes, () => new CPTGLotPlan (drawing, CPTGLotPlan.TgLotPlanOpeId.LotPlanDelete));
+            TopoGraphSession.Answer ("MessageBoxForm", null, DialogResult.Yes, () => new CPTGLotPlan (drawing, CPTGLotPlan.TgLotPlanOpeId.LotPlanDelete));
             Assert.Empty (drawing.LotPlans);
         }
 
@@ -162,12 +128,12 @@ namespace Bentley.topoGRAPH.Tests
 
             // Lots 1 and 3 chosen; the question answered No keeps them, Yes removes them and their cells.
             foreach (DialogResult answer in new[] { DialogResult.No, DialogResult.Yes })
-                Answer ("DlgLotSelection", delegate (Form form)
+                TopoGraphSession.Answer ("DlgLotSelection", delegate (Form form)
                 {
-                    ListBox lots = Find<ListBox> (form, "listBoxLots");
+                    ListBox lots = TopoGraphSession.Find<ListBox> (form, "listBoxLots");
                     lots.SetSelected (0, true);
                     lots.SetSelected (2, true);
-                    Answer ("MessageBoxForm", null, answer, () => Find<Button> (form, "btOk").PerformClick ());
+                    TopoGraphSession.Answer ("MessageBoxForm", null, answer, () => TopoGraphSession.Find<Button> (form, "btOk").PerformClick ());
                 }, DialogResult.OK, () => new DlgLotSelection (2, drawing, 0).ShowDialog ());
             Assert.Equal ("2", Assert.Single (block.Lots).Name);
             Assert.Null (app.ActiveModelReference.GetElementByID (cells[0]));

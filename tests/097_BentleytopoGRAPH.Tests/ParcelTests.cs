@@ -11,17 +11,6 @@ namespace Bentley.topoGRAPH.Tests
     /// <summary>Parcels, their vertices and their sheet content: the keyins through the host, and the rules they rest on.</summary>
     public class ParcelTests
     {
-        private static int s_files;
-
-        /// <summary>A new design file made active, as a user opens one: the add-in makes its project and default drawing.</summary>
-        private static ITGModel OpenNewDrawing ()
-        {
-            string path = Path.Combine (Path.GetTempPath (), "T4parcel" + System.Diagnostics.Process.GetCurrentProcess ().Id + "_" + s_files++ + ".dgn");
-            File.Delete (path);
-            TopoGraphSession.Keyins ("rd=" + path);
-            return TGApplicationBase.Instance.ModelManager.FindModel (ComUtilities.ComApp.ActiveModelReference.Name);
-        }
-
         /// <summary>A 100 x 100 square: a surveyed point at each corner and a line along each side.</summary>
         private static void DrawSquare ()
         {
@@ -46,7 +35,7 @@ namespace Bentley.topoGRAPH.Tests
         [Fact (Skip = "the corner points are not placed yet: tg command ponto fails in CPTGPoint.DrawSymbol, so the closed chain ends in VertexWithoutPoint")]
         public void CreateParcelStoresTheClosedChainPickedAsTheDrawingsParcel ()
         {
-            ITGModel model = OpenNewDrawing ();
+            ITGModel model = TopoGraphSession.OpenNewModel ();
             Assert.NotNull (model);
             DrawSquare ();
             string output = CreateParcel ("Lot 1");
@@ -58,7 +47,7 @@ namespace Bentley.topoGRAPH.Tests
         [Fact]
         public void CreateParcelChainsOnlyLinesThatMeetTheChainEndAndResetDropsTheLastPick ()
         {
-            OpenNewDrawing ();
+            TopoGraphSession.OpenNewModel ();
             string output = TopoGraphSession.Keyins ("tg command linec 0 0 100 0", "tg command linec 100 0 100 100", "tg command linec 300 300 400 300",
                 "tg createparcel", "xy=50,0", "xy=350,300", "xy=100,50", "reset", "reset");
             // Start, then each accepted pick; the line away from the chain end is ignored; the prompt comes back once
@@ -79,7 +68,7 @@ namespace Bentley.topoGRAPH.Tests
         [InlineData ("tg createodssheet", null)]
         public void SheetContentWithoutAParcelStartsItsCommandButPlacesNothing (string keyin, string prompt)
         {
-            ITGModel model = OpenNewDrawing ();
+            ITGModel model = TopoGraphSession.OpenNewModel ();
             int before = Bentley.Internal.MicroStation.ModelReference.Active.Elements.Count ();
             string output = TopoGraphSession.Keyins (keyin, "xy=10,10");
             Assert.Contains ("TGInsertGeoRefElementsCmd >", output);
@@ -97,7 +86,7 @@ namespace Bentley.topoGRAPH.Tests
         [InlineData ("tg highlightparcel")]
         public void ParcelEditDeleteAndHighlightDoNothingOnADrawingWithoutAParcel (string keyin)
         {
-            OpenNewDrawing ();
+            TopoGraphSession.OpenNewModel ();
             string output = TopoGraphSession.Keyins (keyin);
             Assert.DoesNotContain ("Error", output);
             Assert.DoesNotContain ("Prompt:", output);
@@ -106,7 +95,7 @@ namespace Bentley.topoGRAPH.Tests
         [Fact]
         public void RenumberPointsRefusesAClickOutsideAnyClosedArea ()
         {
-            OpenNewDrawing ();
+            TopoGraphSession.OpenNewModel ();
             string output = TopoGraphSession.AnswerDialog ("MessageBoxForm", null, DialogResult.OK,
                 "tg renumberpoints", "xy=500,500");
             Assert.Contains ("Prompt: Click_inside_a_closed_area", output);

@@ -7,11 +7,6 @@ namespace Bentley.topoGRAPH.Tests
     /// <summary>The report settings: the keyins through the host, and the rules they rest on.</summary>
     public class ReportTests
     {
-        private static T Find<T> (Form form, string name) where T : Control
-        {
-            return (T)form.Controls.Find (name, true)[0];
-        }
-
         [Fact (Skip = "needs an installed printer: the dialog lists the default printer's paper sizes, and Mono finds no printer here (no CUPS)")]
         public void AppReportSettingsAreChangedOnlyByApply ()
         {
@@ -19,15 +14,15 @@ namespace Bentley.topoGRAPH.Tests
             bool landscape = AppCfg.Instance.AppSettings.ReportingSettings.IsLandscape;
 
             // Cancelled: the settings stay as they were.
-            LotTests.Answer ("DlgReportingDefinition", f => Find<RadioButton> (f, "radioLandscape").Checked = !landscape,
+            TopoGraphSession.Answer ("DlgReportingDefinition", f => TopoGraphSession.Find<RadioButton> (f, "radioLandscape").Checked = !landscape,
                 DialogResult.Cancel, () => TopoGraphSession.Keyins ("tg appreportsettings"));
             Assert.Equal (landscape, AppCfg.Instance.AppSettings.ReportingSettings.IsLandscape);
 
             // Applied: the orientation chosen is kept in the application settings.
-            LotTests.Answer ("DlgReportingDefinition", delegate (Form f)
+            TopoGraphSession.Answer ("DlgReportingDefinition", delegate (Form f)
             {
-                Find<RadioButton> (f, landscape ? "radioPortrait" : "radioLandscape").Checked = true;
-                Find<Button> (f, "btApply").PerformClick ();
+                TopoGraphSession.Find<RadioButton> (f, landscape ? "radioPortrait" : "radioLandscape").Checked = true;
+                TopoGraphSession.Find<Button> (f, "btApply").PerformClick ();
             }, DialogResult.None, () => TopoGraphSession.Keyins ("tg appreportsettings"));
             CPReportingSettings settings = AppCfg.Instance.AppSettings.ReportingSettings;
             Assert.Equal (!landscape, settings.IsLandscape);

@@ -33,11 +33,6 @@ namespace Bentley.topoGRAPH.Tests
             return file;
         }
 
-        private static T Find<T> (Control parent, string name) where T : Control
-        {
-            return (T)parent.Controls.Find (name, true).Single ();
-        }
-
         [Fact]
         public void TheStartLoadsTheSettingsAndTheTogglesFollowThem ()
         {
@@ -106,8 +101,8 @@ namespace Bentley.topoGRAPH.Tests
             OpenDesignFile (".dgn");
             Assert.NotEqual ("LICENSE_STATUS_Ok", TGLicensingProxy.TgLicenseStatus);
             Assert.True (TGLicensingProxy.IsTgTrialExpired);
-            Assert.False (Find<Control> (App.ProjectControl, "treeViewProject").Visible);
-            Assert.True (Find<Control> (App.ProjectControl, "labelExpired").Visible);
+            Assert.False (TopoGraphSession.Find<Control> (App.ProjectControl, "treeViewProject").Visible);
+            Assert.True (TopoGraphSession.Find<Control> (App.ProjectControl, "labelExpired").Visible);
 
             // A gated keyin opens nothing: the timer would close any dialog it showed.
             bool opened = false;
@@ -175,7 +170,7 @@ namespace Bentley.topoGRAPH.Tests
             Assert.True (windows.WindowExists (DockingWindowManager.DEBUG_WINDOW_ID));
             TopoGraphSession.Keyins ("tg freecreation", "tg freecreation", "tg testmarkfeature");
             Control traceWindow = (Control)typeof (DockingWindowManager).GetField ("_testingControl", BindingFlags.Instance | BindingFlags.NonPublic).GetValue (windows);
-            ListBox trace = Find<ListBox> (traceWindow, "messageListBox");
+            ListBox trace = TopoGraphSession.Find<ListBox> (traceWindow, "messageListBox");
             string[] lines = trace.Items.Cast<string> ().ToArray ();
             Assert.Contains ("FreeCreation", lines);
             Assert.Contains ("Mark feature result: " + TGLicensingProxy.MarkFeature (TGFeatureIds.TEST), lines);

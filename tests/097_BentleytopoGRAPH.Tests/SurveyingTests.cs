@@ -17,17 +17,6 @@ namespace Bentley.topoGRAPH.Tests
     /// <summary>The surveying jobs (registers, settings, styles, points file, batch sheets, communication): the keyins through the host, and the rules they rest on.</summary>
     public class SurveyingTests
     {
-        private static int s_files;
-
-        /// <summary>A new design file made active, as a user opens one: the add-in makes its project and default drawing.</summary>
-        private static ITGModel OpenNewDrawing ()
-        {
-            string path = Path.Combine (Path.GetTempPath (), "T2survey" + System.Diagnostics.Process.GetCurrentProcess ().Id + "_" + s_files++ + ".dgn");
-            File.Delete (path);
-            TopoGraphSession.Keyins ("rd=" + path);
-            return TGApplicationBase.Instance.ModelManager.FindModel (ComUtilities.ComApp.ActiveModelReference.Name);
-        }
-
         /// <summary>
         /// Runs the keyins while a timer answers the modal dialogs as a user would, one step at a time: the topmost
         /// dialog is recorded (a message box by its text), the step's action runs on it, then it closes with the step's
@@ -85,14 +74,14 @@ namespace Bentley.topoGRAPH.Tests
         [Fact]
         public void SymbolsOnlyWarns ()
         {
-            OpenNewDrawing ();
+            TopoGraphSession.OpenNewModel ();
             Assert.Equal (new[] { "Message: " + CPTG3DStrings.String18 }, Answer (new[] { Step (null, DialogResult.OK) }, "tg symbols"));
         }
 
         [Fact]
         public void EquipmentRegisterIsWrittenOnCloseAndABlankInstrumentKeepsItOpen ()
         {
-            OpenNewDrawing ();
+            TopoGraphSession.OpenNewModel ();
             string file = AppCfg.Instance.EquipmentFilePath;
             File.Delete (file);
             List<string> seen = Answer (new[]
@@ -116,7 +105,7 @@ namespace Bentley.topoGRAPH.Tests
         [Fact]
         public void DatumRegisterIsWrittenOnClose ()
         {
-            OpenNewDrawing ();
+            TopoGraphSession.OpenNewModel ();
             string file = AppCfg.Instance.DatumFilePath;
             File.Delete (file);
             Assert.Equal (new[] { "DlgDatum" }, Answer (new[] { Step (null, DialogResult.OK) }, "tg datum"));
@@ -129,14 +118,14 @@ namespace Bentley.topoGRAPH.Tests
         [InlineData ("tg projsurveyingsettings", "DlgSurveyingOptions")]
         public void CodesAndSurveyingSettingsOpenTheirDialogs (string keyin, string dialog)
         {
-            OpenNewDrawing ();
+            TopoGraphSession.OpenNewModel ();
             Assert.Equal (new[] { dialog }, Answer (new[] { Step (null, DialogResult.OK) }, keyin));
         }
 
         [Fact]
         public void BatchSheetCreationWithoutSheetsStartsNothing ()
         {
-            OpenNewDrawing ();
+            TopoGraphSession.OpenNewModel ();
             string output = TopoGraphSession.Keyins ("tg batchsheetcreation");
             Assert.DoesNotContain ("BatchCreateSheetModelCommand", output);
             Assert.DoesNotContain ("Error", output);
@@ -158,7 +147,7 @@ namespace Bentley.topoGRAPH.Tests
         [Fact]
         public void CommunicationWizardGoesOnOnlyOnceAnOperationOfTheModelIsChosen ()
         {
-            OpenNewDrawing ();
+            TopoGraphSession.OpenNewModel ();
             List<bool> next = new List<bool> ();
             Action<Form> choose = delegate (Form f)
             {
@@ -181,8 +170,8 @@ namespace Bentley.topoGRAPH.Tests
         [Fact]
         public void AllStylesListsTheStylesOfTheTgObjectsAndOkRestylesThePoints ()
         {
-            OpenNewDrawing ();
-            Bentley.Internal.MicroStation.HostSession.DefineConfigurationVariable ("MS_CELLLIST", Path.Combine (Path.GetDirectoryName (typeof (TGApplication).Assembly.Location), "TG.cel"));
+            TopoGraphSession.OpenNewModel ();
+            TopoGraphSession.DefinePointCells ();
             TopoGraphSession.Keyins ("tg command ponto 0 0 P1");
             int rows = 0;
             Action<Form> ok = delegate (Form f)
@@ -198,8 +187,8 @@ namespace Bentley.topoGRAPH.Tests
         [Fact]
         public void SelectedTgPointsBecomeANewCoordinateDocumentOfTheProject ()
         {
-            OpenNewDrawing ();
-            Bentley.Internal.MicroStation.HostSession.DefineConfigurationVariable ("MS_CELLLIST", Path.Combine (Path.GetDirectoryName (typeof (TGApplication).Assembly.Location), "TG.cel"));
+            TopoGraphSession.OpenNewModel ();
+            TopoGraphSession.DefinePointCells ();
             TopoGraphSession.Keyins ("tg command ponto 0 0 P1", "tg command ponto 10 5 P2");
             CPGraphic.Document.CPProjectDoc project = AppCfg.Instance.CurrentProjectDoc;
             int before = project.GetExistingNames (CPGraphic.Document.GraphDocType.Topographic).Count;

@@ -65,8 +65,18 @@ namespace Bentley.topoGRAPH.Tests
         /// </summary>
         public static string AnswerDialog (string formName, Action<Form> answer, DialogResult result, params string[] keyins)
         {
+            string output = null;
+            Answer (formName, answer, result, () => output = Keyins (keyins));
+            return output;
+        }
+
+        /// <summary>
+        /// Runs the action while a timer answers the modal dialog named formName (its Name or type name) as a user
+        /// would: answer fills it, then it closes with result (none: answer closes it). Fails when it was not shown.
+        /// </summary>
+        public static void Answer (string formName, Action<Form> answer, DialogResult result, Action action)
+        {
             bool shown = false;
-            string output;
             using (Timer timer = new Timer ())
             {
                 timer.Interval = 50;
@@ -79,13 +89,45 @@ namespace Bentley.topoGRAPH.Tests
                     shown = true;
                     if (null != answer)
                         answer (form);
-                    form.DialogResult = result;
+                    if (DialogResult.None != result)
+                        form.DialogResult = result;
                 };
                 timer.Start ();
-                output = Keyins (keyins);
+                action ();
             }
             Assert.True (shown, formName + " was not shown");
-            return output;
+        }
+
+        /// <summary>The control of that name within parent (the only one).</summary>
+        public static T Find<T> (Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find (name, true).Single ();
+        }
+
+        /// <summary>
+        /// Opens a new design file of that name, in a folder of its own, with the host's RD= keyin as a user does (the
+        /// add-in makes its project and default drawing); returns its path.
+        /// </summary>
+        public static string OpenNewDesignFile (string name = "new.dgn")
+        {
+            string folder = Path.Combine (Path.GetTempPath (), "tg-tests-" + Guid.NewGuid ().ToString ("N"));
+            Directory.CreateDirectory (folder);
+            string file = Path.Combine (folder, name);
+            Keyins ("rd=" + file);
+            return file;
+        }
+
+        /// <summary>Opens a new design file (see OpenNewDesignFile) and returns the add-in's model of it.</summary>
+        public static ITGModel OpenNewModel ()
+        {
+            OpenNewDesignFile ();
+            return TGApplicationBase.Instance.ModelManager.FindModel (Bentley.MicroStation.InteropServices.Utilities.ComApp.ActiveModelReference.Name);
+        }
+
+        /// <summary>As the host's config (stubs/Host/host.cfg) defines it: the cell library of the TG point symbols.</summary>
+        public static void DefinePointCells ()
+        {
+            HostSession.DefineConfigurationVariable ("MS_CELLLIST", Path.Combine (Path.GetDirectoryName (typeof (TGApplication).Assembly.Location), "TG.cel"));
         }
     }
 }

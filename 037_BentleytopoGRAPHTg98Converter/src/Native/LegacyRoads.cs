@@ -256,12 +256,9 @@ namespace Bentley.topoGRAPH.Tg98Converter
         public int IsRef;
         public int GetIsRef() { return IsRef; }
     }
-}
 
-namespace Bentley.topoGRAPH.Tg98Converter
-{
     /// <summary>Cross section of a legacy sections document: its stake and its point groups.</summary>
-    [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential)]
+    [StructLayout(LayoutKind.Sequential)]
     public unsafe struct CTgSecao
     {
         public double Estaca;
@@ -270,7 +267,7 @@ namespace Bentley.topoGRAPH.Tg98Converter
     }
 
     /// <summary>Legacy coordinates document (.pnt, .geo): its points.</summary>
-    [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential)]
+    [StructLayout(LayoutKind.Sequential)]
     public unsafe struct CTgCoordenadasDoc
     {
         public CTgMetaDocDado Meta;

@@ -142,6 +142,11 @@ namespace CPGraphic.Document {
         /// </summary>
         /// <value>The type of the graph doc.</value>
         public GraphDocType GraphDocType { get; private set; }
+
+        /// <summary>A drawing document: Base, or Drawing as 097 names the same kind.</summary>
+        private bool IsDrawing {
+            get { return GraphDocType == GraphDocType.Base || GraphDocType == GraphDocType.Drawing; }
+        }
         /// <summary>
         /// Gets the maximum pt.
         /// </summary>
@@ -213,7 +218,7 @@ namespace CPGraphic.Document {
                 // A Base document that belongs to a project uses the settings of the project's
                 // default drawing, unless it is itself that default drawing, which is matched by
                 // Guid.
-                if((GraphDocType == GraphDocType.Base || GraphDocType == GraphDocType.Drawing) && CurrentProjectDoc != null) {
+                if(IsDrawing && CurrentProjectDoc != null) {
                     if(CurrentProjectDoc.DefaultDrawingGuid == Guid) {
                         return settings;
                     }
@@ -243,7 +248,7 @@ namespace CPGraphic.Document {
                 if(changed != value) {
                     // A Base document never records the flag as set, yet listeners are still
                     // notified, with the stored value, which stays false.
-                    if(GraphDocType != GraphDocType.Base && GraphDocType != GraphDocType.Drawing)
+                    if(!IsDrawing)
                         changed = value;
                     // Listeners receive the stored flag, not the requested value, so for a Base
                     // document the event argument can differ from what was assigned.
@@ -1226,7 +1231,7 @@ namespace CPGraphic.Document {
         protected virtual void CompleteTreeStructure(XmlElement rootNode) {
             // Only Base (drawing) documents list DTM child nodes in the header, matching the DTM block that
             // SerializeOut writes only for Base.
-            if(GraphDocType == GraphDocType.Base || GraphDocType == GraphDocType.Drawing) {
+            if(IsDrawing) {
                 XmlDocument doc = rootNode.OwnerDocument;
                 foreach(var dtm in Dtms) {
                     XmlElement node = XmlCreateNode(doc, "DTM", DocInfoType.DTM, dtm.Guid, dtm.Name, dtm.Description, dtm.Author, dtm.Date, "unknown");
@@ -1343,7 +1348,7 @@ namespace CPGraphic.Document {
                     }
 
                     // DTM count and model ID are present in the stream only for Base (drawing) documents.
-                    if(GraphDocType == GraphDocType.Base || GraphDocType == GraphDocType.Drawing) {
+                    if(IsDrawing) {
                         // Read DTM (s)
                         int countDtm = binStream.ReadInt32();
                         for(int i = 0; i < countDtm; i++) {
@@ -1469,7 +1474,7 @@ namespace CPGraphic.Document {
                 binStream.Write(false);
             }
 
-            if(GraphDocType == GraphDocType.Base || GraphDocType == GraphDocType.Drawing) {
+            if(IsDrawing) {
                 // DTM (s)
                 binStream.Write(Dtms.Count);
                 foreach(CPDTM item in Dtms) {

@@ -340,13 +340,6 @@ namespace Bentley.topoGRAPH.ObjectCreation
             return graphObjectsCollection;
         }
 
-        #endregion // PUBLICS
-
-        #region ISERIALIZE MEMBERS
-        /// <summary>
-        /// The read order must match SerializeOut field for field. For Version below 1 nothing
-        /// beyond the base data is read, and the table fields stay unset.
-        /// </summary>
         /// <summary>
         /// One cell of the table: its text, placed by the column's alignment between the left and right margins and
         /// above the bottom margin, and, when the grid shows, the cell's frame. The elements go to the collection.
@@ -397,6 +390,13 @@ namespace Bentley.topoGRAPH.ObjectCreation
             }
         }
 
+        #endregion // PUBLICS
+
+        #region ISERIALIZE MEMBERS
+        /// <summary>
+        /// The read order must match SerializeOut field for field. For Version below 1 nothing
+        /// beyond the base data is read, and the table fields stay unset.
+        /// </summary>
         public override void SerializeIn(BinaryReader binStream)
         {
             base.SerializeIn(binStream);

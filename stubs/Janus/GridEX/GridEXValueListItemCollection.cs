@@ -30,10 +30,8 @@ namespace Janus.Windows.GridEX
         /// <summary>The text shown for value, or null when the list has no such value.</summary>
         internal string GetText (object value)
         {
-            foreach (KeyValuePair<object, string> item in this)
-                if (Equals (item.Key, value))
-                    return item.Value;
-            return null;
+            GridEXValueListItem item = this[value];
+            return item == null ? null : item.Text;
         }
     }
 }

@@ -323,21 +323,15 @@ namespace Telerik.Reporting.Processing
                             + " " + X(ir.X) + " " + Y(ir.Bottom) + " cm /Im" + id + " Do Q\n");
                     }
                     if (!string.IsNullOrEmpty(b.Text))
-                        {
-                            float left = r.X + Mm(s.Padding.Left), room = r.Width - Mm(s.Padding.Left) - Mm(s.Padding.Right);
-                            var lines = TextMeasure.Lines(b.Text, s, room, true);
-                            float lh = TextMeasure.LineHeight(s), y = PagePainter.TextTop(s, r, lines.Count * lh);
-                            float size = (float)s.Font.Size.ToUnit(UnitType.Point).Value;
-                            c.Append("q " + X(r.X) + " " + Y(r.Bottom) + " " + Pt(r.Width) + " " + Pt(r.Height) + " re W n " + Rgb(s.Color) + " rg BT /F" + (s.Font.Bold ? 2 : 1)
-                                + " " + size.ToString("0.##", inv) + " Tf\n");
-                            foreach (string line in lines)
-                            {
-                                float x = PagePainter.TextLeft(s, left, room, TextMeasure.Width(line, s));
-                                c.Append("1 0 0 1 " + X(x) + " " + Y(y + lh * 0.78f) + " Tm " + PdfText(line) + " Tj\n");
-                                y += lh;
-                            }
-                            c.Append("ET Q\n");
-                        }
+                    {
+                        float lh = TextMeasure.LineHeight(s);
+                        float size = (float)s.Font.Size.ToUnit(UnitType.Point).Value;
+                        c.Append("q " + X(r.X) + " " + Y(r.Bottom) + " " + Pt(r.Width) + " " + Pt(r.Height) + " re W n " + Rgb(s.Color) + " rg BT /F" + (s.Font.Bold ? 2 : 1)
+                            + " " + size.ToString("0.##", inv) + " Tf\n");
+                        foreach (var line in PagePainter.PlaceLines(b.Text, s, r))
+                            c.Append("1 0 0 1 " + X(line.Value.X) + " " + Y(line.Value.Y + lh * 0.78f) + " Tm " + PdfText(line.Key) + " Tj\n");
+                        c.Append("ET Q\n");
+                    }
                     Line(c, s.BorderStyle.Top, s.BorderWidth.Top, s.BorderColor.Top, X(r.Left), Y(r.Top), X(r.Right), Y(r.Top));
                     Line(c, s.BorderStyle.Bottom, s.BorderWidth.Bottom, s.BorderColor.Bottom, X(r.Left), Y(r.Bottom), X(r.Right), Y(r.Bottom));
                     Line(c, s.BorderStyle.Left, s.BorderWidth.Left, s.BorderColor.Left, X(r.Left), Y(r.Top), X(r.Left), Y(r.Bottom));

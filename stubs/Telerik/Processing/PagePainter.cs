@@ -2,6 +2,7 @@
 // backgrounds, pictures, texts, borders, then the watermarks. It draws in pixels, converting the page's
 // millimetres itself (GDI+ on Mono places text in pixels whatever the page unit).
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
@@ -57,18 +58,8 @@ namespace Telerik.Reporting.Processing
             if (!string.IsNullOrEmpty(box.Text))
                 using (var font = TextMeasure.CreateFont(s, k))
                 using (var brush = new SolidBrush(s.Color))
-                {
-                    float left = r.X + Mm(s.Padding.Left), width = r.Width - Mm(s.Padding.Left) - Mm(s.Padding.Right);
-                    var lines = TextMeasure.Lines(box.Text, s, width, true);
-                    float lineHeight = TextMeasure.LineHeight(s);
-                    float y = TextTop(s, r, lines.Count * lineHeight);
-                    foreach (string line in lines)
-                    {
-                        PointF at = px(new RectangleF(TextLeft(s, left, width, TextMeasure.Width(line, s)), y, 0, 0)).Location;
-                        g.DrawString(line, font, brush, at, StringFormat.GenericTypographic);
-                        y += lineHeight;
-                    }
-                }
+                    foreach (var line in PlaceLines(box.Text, s, r))
+                        g.DrawString(line.Key, font, brush, px(new RectangleF(line.Value, SizeF.Empty)).Location, StringFormat.GenericTypographic);
             g.Restore(state);
             Side(g, s.BorderStyle.Top, s.BorderWidth.Top, s.BorderColor.Top, k, p.Left, p.Top, p.Right, p.Top);
             Side(g, s.BorderStyle.Bottom, s.BorderWidth.Bottom, s.BorderColor.Bottom, k, p.Left, p.Bottom, p.Right, p.Bottom);
@@ -76,8 +67,23 @@ namespace Telerik.Reporting.Processing
             Side(g, s.BorderStyle.Right, s.BorderWidth.Right, s.BorderColor.Right, k, p.Right, p.Top, p.Right, p.Bottom);
         }
 
+        /// <summary>The text's lines in the box (inside the padding, by the alignments), each with its top left
+        /// in millimetres: where the page and the PDF export both draw them.</summary>
+        public static IEnumerable<KeyValuePair<string, PointF>> PlaceLines(string text, Style s, RectangleF r)
+        {
+            float left = r.X + Mm(s.Padding.Left), width = r.Width - Mm(s.Padding.Left) - Mm(s.Padding.Right);
+            var lines = TextMeasure.Lines(text, s, width, true);
+            float lineHeight = TextMeasure.LineHeight(s);
+            float y = TextTop(s, r, lines.Count * lineHeight);
+            foreach (string line in lines)
+            {
+                yield return new KeyValuePair<string, PointF>(line, new PointF(TextLeft(s, left, width, TextMeasure.Width(line, s)), y));
+                y += lineHeight;
+            }
+        }
+
         /// <summary>Top of a text block of the given height by the vertical alignment (inside the padding).</summary>
-        public static float TextTop(Style s, RectangleF r, float height)
+        static float TextTop(Style s, RectangleF r, float height)
         {
             float top = r.Y + Mm(s.Padding.Top), room = r.Height - Mm(s.Padding.Top) - Mm(s.Padding.Bottom);
             return s.VerticalAlign == VerticalAlign.Middle ? top + (room - height) / 2
@@ -85,7 +91,7 @@ namespace Telerik.Reporting.Processing
         }
 
         /// <summary>Left of a line of the given width by the horizontal alignment.</summary>
-        public static float TextLeft(Style s, float left, float room, float width)
+        static float TextLeft(Style s, float left, float room, float width)
         {
             return s.TextAlign == HorizontalAlign.Center ? left + (room - width) / 2
                 : s.TextAlign == HorizontalAlign.Right ? left + room - width : left;

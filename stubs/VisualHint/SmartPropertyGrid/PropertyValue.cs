@@ -4,26 +4,25 @@
 using System;
 using System.ComponentModel;
 using System.Globalization;
-using System.Reflection;
 
 namespace VisualHint.SmartPropertyGrid
 {
     public class PropertyValue
     {
         private readonly object container;
-        private readonly PropertyInfo member;
         private object managedValue;
         private readonly PropertyValue parent;
+        // The bound member: of the container, or of the parent row's current value; null for a managed value.
         private readonly PropertyDescriptor descriptor;
 
         internal PropertyValue(object container, string memberName)
         {
             this.container = container;
-            this.member = container.GetType().GetProperty(memberName);
-            if (this.member == null)
+            this.descriptor = TypeDescriptor.GetProperties(container)[memberName];
+            if (this.descriptor == null)
                 throw new ArgumentException("No property '" + memberName + "' on " + container.GetType().FullName);
-            UnderlyingType = this.member.PropertyType;
-            ReadOnly = !this.member.CanWrite;
+            UnderlyingType = this.descriptor.PropertyType;
+            ReadOnly = this.descriptor.IsReadOnly;
         }
 
         internal PropertyValue(Type type, object value)
@@ -55,12 +54,10 @@ namespace VisualHint.SmartPropertyGrid
 
         public object GetValue()
         {
-            if (parent != null)
-            {
-                object owner = parent.GetValue();
-                return owner != null ? descriptor.GetValue(owner) : null;
-            }
-            return member != null ? member.GetValue(container, null) : managedValue;
+            if (descriptor == null)
+                return managedValue;
+            object owner = TargetInstance;
+            return owner != null ? descriptor.GetValue(owner) : null;
         }
 
         /// <summary>Writes the value and keeps the one it replaces as PreviousValue.</summary>
@@ -68,10 +65,8 @@ namespace VisualHint.SmartPropertyGrid
         {
             PreviousValue = GetValue();
             PreviousValueValid = true;
-            if (parent != null)
-                descriptor.SetValue(parent.GetValue(), value);
-            else if (member != null)
-                member.SetValue(container, value, null);
+            if (descriptor != null)
+                descriptor.SetValue(TargetInstance, value);
             else
                 managedValue = value;
         }
@@ -98,19 +93,7 @@ namespace VisualHint.SmartPropertyGrid
 
         internal TypeConverter GetConverter()
         {
-            if (descriptor != null)
-                return descriptor.Converter;
-            if (member != null)
-            {
-                TypeConverterAttribute a = (TypeConverterAttribute)Attribute.GetCustomAttribute(member, typeof(TypeConverterAttribute));
-                if (a != null)
-                {
-                    Type t = Type.GetType(a.ConverterTypeName);
-                    if (t != null)
-                        return (TypeConverter)Activator.CreateInstance(t);
-                }
-            }
-            return TypeDescriptor.GetConverter(UnderlyingType);
+            return descriptor != null ? descriptor.Converter : TypeDescriptor.GetConverter(UnderlyingType);
         }
     }
 }

@@ -13,8 +13,6 @@ namespace Janus.Windows.GridEX.EditControls
     public class CheckedComboBox : UserControl
     {
         private readonly CheckedListBox list = new CheckedListBox ();
-        private object dataSource;
-        private string dataMember;
 
         public CheckedComboBox ()
         {
@@ -47,8 +45,6 @@ namespace Janus.Windows.GridEX.EditControls
 
         public void SetDataBinding (object source, string member)
         {
-            dataSource = source;
-            dataMember = member;
             DropDownList.SetDataBinding (source, member);
             list.Items.Clear ();
             IList items = ListBindingHelper.GetList (source, member) as IList;
