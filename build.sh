@@ -10,8 +10,9 @@ for c in stubs/native/*.c; do
   gcc -shared -fPIC -O1 -o "bin/lib$(basename "${c%.c}").so" "$c" -lm || exit 1
 done
 export LD_LIBRARY_PATH="$PWD/bin${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}"
-# Databases the tests reach (PostgreSQL through ODBC): each test folder's setup script prepares its own.
-for s in tests/*/setup-db.sh tests/*/pgsetup.sh; do
+# Databases the tests reach (PostgreSQL through ODBC) and the report tests' printer (CUPS): each test folder's setup
+# script prepares its own.
+for s in tests/*/setup-db.sh tests/*/pgsetup.sh tests/*/setup-printer.sh; do
   [ -f "$s" ] && { bash "$s" || exit 1; }
 done
 dotnet build Project.sln -nologo -clp:ErrorsOnly -m || exit 1

@@ -57,6 +57,8 @@ namespace Bentley.DGNECPlugin
                 if (null == model)
                     throw new ArgumentException ("No model " + modelName + " in the design file");
                 }
+            // The label names what the connection opened, as the location does: "file::model".
+            connection.DisplayLabel = Path.GetFileName (Session.Instance.GetMasterFileName () ?? string.Empty) + "::" + model.Name;
             new DgnRepositoryConnection (connection, model);
             }
 

@@ -46,7 +46,8 @@ namespace Bentley.TableGenerator
     private unsafe bool CreateElements(_dPoint3d point, Bentley.Ustn.Element.EditElemHandle* elementHandle, bool place)
     {
       List<CellElement> cells = new List<CellElement>();
-      Point3d top = new Point3d { X = point.x, Y = point.y, Z = point.z };
+      double uors = ModelReference.Active.UORsPerMasterUnit;
+      Point3d top = new Point3d { X = point.x / uors, Y = point.y / uors, Z = point.z / uors };
       if (!AddCell(cells, m_titleCellName, ref top, null) || !AddCell(cells, m_headerCellName, ref top, null))
       {
         return false;

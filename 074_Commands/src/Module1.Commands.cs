@@ -71,7 +71,9 @@ internal partial class Module1
 
         public void DataPoint(ref Point3d point, View view)
         {
-            m_dataPoint(new DPoint3d(point.X, point.Y, point.Z));
+            // The object model's point is in master units; the terrain handlers work in the model's units of resolution.
+            double uors = Utilities.ComApp.ActiveModelReference.UORsPerMasterUnit;
+            m_dataPoint(new DPoint3d(point.X * uors, point.Y * uors, point.Z * uors));
         }
 
         public void Dynamics(ref Point3d point, View view, MsdDrawingMode drawMode)

@@ -49,7 +49,23 @@ namespace Bentley.DTM.Element
             XAttribute xAttribute = new XAttribute (XAttributeHandlerId, 0, BitConverter.GetBytes ((long) dataRef));
             xAttribute.ElemRefPtr = element.ElemRef;
             element.XAttributes.Add (xAttribute);
+            SetLocatePoints (element, data.Dtm);
             return element;
+        }
+
+        /// <summary>
+        /// The host locates an element at its points: a terrain element's are its DTM's vertices (units of resolution),
+        /// so a data point on one of them finds the terrain.
+        /// </summary>
+        internal static void SetLocatePoints (Bentley.Internal.MicroStation.Elements.Element element, Bentley.Civil.DTM.DTM dtm)
+        {
+            element.Points.Clear ();
+            dtm.BrowsePoints (new Bentley.Civil.DTM.PointsBrowsingCriteria (), delegate (Bentley.Geometry.DPoint3d[] points, object arg)
+                {
+                foreach (Bentley.Geometry.DPoint3d point in points)
+                    element.Points.Add (point);
+                return true;
+                }, null);
         }
     }
 }

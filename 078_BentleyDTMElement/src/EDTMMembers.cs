@@ -27,6 +27,7 @@ namespace Bentley.DTM.Element
             Bentley.Civil.DTM.DTM old = data.Dtm;
             data.Dtm = Bentley.Civil.DTM.DTM.FromHandle (handle).Clone ();
             old.Dispose ();
+            DTMElementHandler.SetLocatePoints (Bentley.Internal.MicroStation.Elements.Element.FromElementId (data.ElementId), data.Dtm);
             return 0;
         }
 

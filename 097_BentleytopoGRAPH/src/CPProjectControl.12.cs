@@ -47,7 +47,7 @@ namespace Bentley.topoGRAPH
                 return;
             }
             // Only this command needs a sheet style. The exclusion command skips this check.
-            if (CurrentDrawingDoc.Settings.LotPlanSettings.SheetStyleName.Length == 0)
+            if (CurrentDrawingDoc.LotPlans[0].LotPlanSettings.SheetStyleName.Length == 0)
             {
                 SysaNix.CPUserMessage.Show(LotPlan.LotPlanStrings.SheetStyleNotDefined, SysaNix.MessageType.Message);
                 return;

@@ -417,10 +417,10 @@ namespace Bentley.topoGRAPH
             string ret = "";
             ITGModel iModel = TGApplication.GetInstanceAs<TGApplication>().ProjectControl.CurrentModel;
             ITGElements iElements = iModel as ITGElements;
-            // Searches within 0.002 of the given point. An ID of 0 means no point was found and
+            // Searches within 0.002 of the given point. An ID of -1 means no point was found and
             // gives an empty name.
             int pEleId = iElements.GetClosestPointElement(p3d, 0.002);
-            if (pEleId != 0)
+            if (pEleId != -1)
             {
                 CPTGPoint pt = TGXAttribute.ReadConstructionDataIntoObject<CPTGPoint>(iModel, (ulong)pEleId);
                 TextElement te = comApp.ActiveModelReference.GetElementByID((long)pt.NameElementId) as TextElement;

@@ -238,6 +238,8 @@ namespace Bentley.topoGRAPH.Core
             CellElement cell = InteropUtilities.ComApp.CreateCellElement1(name, ref elements, ref origin, isPointCell);
             InteropUtilities.ComApp.MdlGetModelReferenceFromModelRefP((int)model.GetModelRef()).AddElement(cell);
             uint id = (uint)cell.ID;
+            // Tagged and listed in the element table as the point symbol is, so the model's queries (GetAllSheets) find it.
+            TagElement(model, Guid.NewGuid(), Bentley.Internal.MicroStation.Elements.Element.FromElementId(id));
             TGXAttribute.WriteTypeElement(model, type, id);
             ecInst = TGECHelper.CreateECInstance(model.ECConnection, model.ECSchema, ecClassName, model.GetModelRef(), id);
             return id;

@@ -255,6 +255,9 @@ namespace Bentley.topoGRAPH.Core
 
                 uint id = (uint)acadElement.ID;
 
+                // Tagged and listed in the element table as the point symbol is, so the model's queries find it.
+                TagElement(model, Guid.NewGuid(), Bentley.Internal.MicroStation.Elements.Element.FromElementId(id));
+
                 TGXAttribute.WriteTypeElement(model, GraphType.Ramp, id);
 
                 IECInstance ecInst = TGECHelper.CreateECInstance(model.ECConnection, model.ECSchema, "Ramp", model.GetModelRef(), id);
@@ -291,6 +294,9 @@ namespace Bentley.topoGRAPH.Core
                 InteropUtilities.ComApp.MdlGetModelReferenceFromModelRefP((int)model.GetModelRef()).AddElement(acadElement);
 
                 uint id = (uint)acadElement.ID;
+
+                // Tagged and listed in the element table as the point symbol is, so the model's queries find it.
+                TagElement(model, Guid.NewGuid(), Bentley.Internal.MicroStation.Elements.Element.FromElementId(id));
 
                 TGXAttribute.WriteTypeElement(model, GraphType.GraphicScale, id);
 
@@ -486,6 +492,9 @@ namespace Bentley.topoGRAPH.Core
                 InteropUtilities.ComApp.MdlGetModelReferenceFromModelRefP((int)model.GetModelRef()).AddElement(acadElement);
 
                 uint id = (uint)acadElement.ID;
+
+                // Tagged and listed in the element table as the point symbol is, so the model's GetParcel finds it.
+                TagElement(model, Guid.NewGuid(), Bentley.Internal.MicroStation.Elements.Element.FromElementId(id));
 
                 TGXAttribute.WriteTypeElement(model, GraphType.Parcel, id);
 

@@ -38,7 +38,7 @@ namespace Bentley.topoGRAPH.Core
         public unsafe static uint PlaceCell(ITGModel model, CPPoint3D origin, string cellName, double scale, double rotation, Color color)
         {
             _dPoint3d at = ConvertToDPoint3d(origin, model.GetModelRef());
-            Bentley.Interop.MicroStationDGN.Point3d point = new Bentley.Interop.MicroStationDGN.Point3d { X = at.x, Y = at.y, Z = at.z };
+            Bentley.Interop.MicroStationDGN.Point3d point = new Bentley.Interop.MicroStationDGN.Point3d { X = origin.X, Y = origin.Y, Z = origin.Z };
             Bentley.Interop.MicroStationDGN.CellElement cell = InteropUtilities.ComApp.CreateCellElement3(cellName, ref point, true);
             if (cell == null)
                 return 0;

@@ -114,11 +114,28 @@ namespace Bentley.EC.Persistence
         public void CommitChangeSet (RepositoryConnection connection, ChangeSet changeSet, string comments)
         {
             GetProvider (connection.RepositoryIdentifier.ECPluginId).CommitChangeSet (connection, changeSet, comments, WriteModifiers.None, null, null, null, null);
+            RaiseInstanceChanged (connection, changeSet);
         }
 
         public void CommitChangeSet (RepositoryConnection connection, ChangeSet changeSet, string comments, WriteModifiers writeModifiers, System.Collections.Generic.IList<Bentley.ECSystem.Operations.ECOperation> preCommitSequence, System.Collections.Generic.IList<Bentley.ECSystem.Operations.ECOperation> postCommitSequence, Bentley.ECSystem.BatchExecutionController<Bentley.ECObjects.Instance.IECInstance> batchExecutionController)
         {
             GetProvider (connection.RepositoryIdentifier.ECPluginId).CommitChangeSet (connection, changeSet, comments, writeModifiers, preCommitSequence, postCommitSequence, batchExecutionController, null);
+            RaiseInstanceChanged (connection, changeSet);
+        }
+
+        /// <summary>
+        /// After a commit, as the host does: the instance-changed event (hook code 1) to the registered hooks, one
+        /// record a changed instance of the set.
+        /// </summary>
+        private static void RaiseInstanceChanged (RepositoryConnection connection, ChangeSet changeSet)
+        {
+            InstanceChangedEventArgs arguments = new InstanceChangedEventArgs (connection);
+            foreach (Bentley.ECObjects.Instance.IECInstance instance in changeSet)
+                if (ChangeSetElementState.Unchanged != changeSet.GetState (instance))
+                    arguments.InstanceChangeRecords.Add (new InstanceChangeRecord { ResourceChangeType = ChangeSetElementState.Expanded, InstanceChangeType = changeSet.GetState (instance), ClassOfInstance = instance.ClassDefinition, InstanceAfterChange = instance });
+            int returncode = 0;
+            if (arguments.InstanceChangeRecords.Count > 0)
+                EventHookManager.RaiseEvent (InstanceChangedEvent.ApplicationKey, 1, new InstanceChangedEvent (arguments), ref returncode);
         }
 
         /// <summary>Runs the operations, in order, on each instance the query finds.</summary>

@@ -152,27 +152,95 @@ namespace Bentley.Interop.MicroStationDGN
         {
             Element found = null;
             double foundArea = double.MaxValue;
-            foreach (Element element in ActiveModelReference.Scan ().BuildArrayFromContents ())
+            Element[] elements = ActiveModelReference.Scan ().BuildArrayFromContents ();
+            foreach (Element element in elements)
             {
-                if (!(element is ClosedElement))
-                    continue;
-                Point3d[] vertices = ((TraversableElement)element).GetVertices ();
-                double area = 0;
-                bool inside = false;
-                for (int i = 0, j = vertices.Length - 1; i < vertices.Length; j = i++)
-                {
-                    area += vertices[j].X * vertices[i].Y - vertices[i].X * vertices[j].Y;
-                    if ((vertices[i].Y > point.Y) != (vertices[j].Y > point.Y) && point.X < (vertices[j].X - vertices[i].X) * (point.Y - vertices[i].Y) / (vertices[j].Y - vertices[i].Y) + vertices[i].X)
-                        inside = !inside;
-                }
-                if (inside && System.Math.Abs (area) < foundArea)
-                {
-                    foundArea = System.Math.Abs (area);
+                if (element is ClosedElement && Encloses (((TraversableElement)element).GetVertices (), point, ref foundArea))
                     found = element;
-                }
             }
             interiorElements = new Element[0];
-            return null == found ? null : found.Clone ();
+            if (null != found)
+                return found.Clone ();
+            // Else the loop of open lines and arcs whose ends meet around the point, as a complex shape of copies run end to
+            // start: walked from the nearest one crossed right of the point, keeping the point on the left (the sharpest
+            // left turn where ends meet).
+            System.Collections.Generic.List<ChainableElement> open = new System.Collections.Generic.List<ChainableElement> ();
+            ChainableElement current = null;
+            bool forward = true;
+            double nearest = double.MaxValue, tolerance = System.Math.Max (maxGap, 1e-4);
+            foreach (Element element in elements)
+            {
+                Point3d[] v = element is ChainableElement && !(element is ComplexElement) ? ((ChainableElement)element).GetVertices () : new Point3d[0];
+                if (v.Length > 1)
+                    open.Add ((ChainableElement)element);
+                for (int i = 1; i < v.Length; i++)
+                {
+                    double x = (v[i - 1].Y > point.Y) != (v[i].Y > point.Y) ? v[i - 1].X + (point.Y - v[i - 1].Y) * (v[i].X - v[i - 1].X) / (v[i].Y - v[i - 1].Y) : double.MaxValue;
+                    if (x > point.X && x < nearest)
+                    {
+                        nearest = x;
+                        current = (ChainableElement)element;
+                        forward = v[i].Y > v[i - 1].Y;
+                    }
+                }
+            }
+            System.Collections.Generic.List<ChainableElement> loop = new System.Collections.Generic.List<ChainableElement> ();
+            while (null != current && loop.Count < open.Count)
+            {
+                ChainableElement copy = (ChainableElement)current.Clone ();
+                if (!forward)
+                    copy.Reverse ();
+                loop.Add (copy);
+                Point3d[] last = copy.GetVertices ();
+                Point3d end = last[last.Length - 1], start = loop[0].StartPoint;
+                if (loop.Count > 2 && Point3dEqualTolerance (ref end, ref start, tolerance))
+                {
+                    System.Collections.Generic.List<Point3d> vertices = new System.Collections.Generic.List<Point3d> ();
+                    foreach (ChainableElement part in loop)
+                        vertices.AddRange (part.GetVertices ());
+                    double smallest = double.MaxValue;
+                    ChainableElement[] parts = loop.ToArray ();
+                    return Encloses (vertices.ToArray (), point, ref smallest) ? CreateComplexShapeElement1 (ref parts, fillMode) : null;
+                }
+                double back = System.Math.Atan2 (last[last.Length - 2].Y - end.Y, last[last.Length - 2].X - end.X), sharpest = double.MaxValue;
+                ChainableElement previous = current;
+                current = null;
+                foreach (ChainableElement candidate in open)
+                {
+                    Point3d[] v = candidate.GetVertices ();
+                    bool ahead = Point3dEqualTolerance (ref end, ref v[0], tolerance);
+                    if (candidate == previous || !ahead && !Point3dEqualTolerance (ref end, ref v[v.Length - 1], tolerance))
+                        continue;
+                    Point3d next = ahead ? v[1] : v[v.Length - 2];
+                    double turn = back - System.Math.Atan2 (next.Y - end.Y, next.X - end.X);
+                    turn = (turn % (2 * System.Math.PI) + 2 * System.Math.PI) % (2 * System.Math.PI);
+                    // A copy lying back along the element is no turn.
+                    if (turn > 1e-9 && turn < sharpest)
+                    {
+                        sharpest = turn;
+                        current = candidate;
+                        forward = ahead;
+                    }
+                }
+            }
+            return null;
+        }
+
+        /// <summary>Whether the polygon of the vertices holds the point and is smaller than the smallest so far (which it then becomes).</summary>
+        private static bool Encloses (Point3d[] vertices, Point3d point, ref double smallest)
+        {
+            double area = 0;
+            bool inside = false;
+            for (int i = 0, j = vertices.Length - 1; i < vertices.Length; j = i++)
+            {
+                area += vertices[j].X * vertices[i].Y - vertices[i].X * vertices[j].Y;
+                if ((vertices[i].Y > point.Y) != (vertices[j].Y > point.Y) && point.X < (vertices[j].X - vertices[i].X) * (point.Y - vertices[i].Y) / (vertices[j].Y - vertices[i].Y) + vertices[i].X)
+                    inside = !inside;
+            }
+            if (!inside || System.Math.Abs (area) >= smallest)
+                return false;
+            smallest = System.Math.Abs (area);
+            return true;
         }
 
         /// <summary>The element a descriptor handle (Element.MdlElementDescrP) names; null for none.</summary>

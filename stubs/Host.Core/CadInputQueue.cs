@@ -9,10 +9,10 @@ namespace Bentley.Interop.MicroStationDGN
             Bentley.Internal.MicroStation.HostSession.ProcessKeyin (keyin);
         }
 
-        /// <summary>Queues a data point in a view (1 is the first view), as a click there.</summary>
+        /// <summary>Queues a data point (master units of the active model) in a view (1 is the first view), as a click there.</summary>
         public void SendDataPoint (Point3d point, int view = 1)
         {
-            Bentley.Internal.MicroStation.CadInputQueue.CadInput.SendDataPoint (point.ToDPoint3d (), view);
+            Bentley.Internal.MicroStation.CadInputQueue.CadInput.SendDataPoint (point.ToUors (Bentley.Internal.MicroStation.ModelReference.Active), view);
         }
     }
 }

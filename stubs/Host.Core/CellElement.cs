@@ -1,5 +1,5 @@
 // Stand-in for the host program's COM-style object model: an instance of a library cell: the cell's elements
-// (points in units of resolution) moved so the cell's origin lies at the instance's, not yet in any model.
+// (points in master units) moved so the cell's origin lies at the instance's, not yet in any model.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -27,7 +27,7 @@ namespace Bentley.Interop.MicroStationDGN
             : base (Bentley.Internal.MicroStation.Elements.Element.ElementType.CellHeader)
         {
             Name = name;
-            m_parts = cell.Elements.Select (e => new Part { Type = e.Type, Points = e.Points.Select (p => new DPoint3d (p.X + origin.X, p.Y + origin.Y, p.Z + origin.Z)).ToList (), Text = e.Text }).ToList ();
+            m_parts = cell.Elements.Select (e => new Part { Type = e.Type, Points = e.Points.Select (p => Point3d.FromUors (p, cell)).Select (p => new DPoint3d (p.X + origin.X, p.Y + origin.Y, p.Z + origin.Z)).ToList (), Text = e.Text }).ToList ();
             // The header holds the instance's origin.
             Points.Add (new DPoint3d (origin.X, origin.Y, origin.Z));
         }
@@ -233,7 +233,7 @@ namespace Bentley.Interop.MicroStationDGN
                 Bentley.Internal.MicroStation.Elements.Element element = new Bentley.Internal.MicroStation.Elements.Element (model, part.Type);
                 element.Text = part.Text;
                 foreach (DPoint3d point in part.Points)
-                    element.Points.Add (point);
+                    element.Points.Add (Point3d.FromDPoint3d (point).ToUors (model));
                 first = first ?? element;
             }
             return first;

@@ -57,7 +57,8 @@ namespace Bentley.Interop.MicroStationDGN
         /// <summary>
         /// The cell of that name in the first library MS_CELLLIST names (';' between files) that holds it, as the host
         /// searches for a cell the attached library lacks; null for none. A library file not yet open is read as text:
-        /// a line "NAME x,y x,y ..." is a cell of one line string through those points ('#' starts a comment).
+        /// a line "NAME x,y x,y ..." is a cell of one line string through those points, in master units ('#' starts a
+        /// comment).
         /// </summary>
         public static Bentley.Internal.MicroStation.ModelReference FindInCellList (string cellName)
         {
@@ -80,9 +81,10 @@ namespace Bentley.Interop.MicroStationDGN
             foreach (string line in File.ReadAllLines (fileName).Select (l => l.Trim ()).Where (l => l.Length > 0 && !l.StartsWith ("#")))
             {
                 string[] words = line.Split ((char[])null, StringSplitOptions.RemoveEmptyEntries);
-                Bentley.Internal.MicroStation.Elements.Line shape = new Bentley.Internal.MicroStation.Elements.Line (library.AddCell (words[0]));
+                Bentley.Internal.MicroStation.ModelReference cell = library.AddCell (words[0]);
+                Bentley.Internal.MicroStation.Elements.Line shape = new Bentley.Internal.MicroStation.Elements.Line (cell);
                 foreach (string[] xy in words.Skip (1).Select (w => w.Split (',')))
-                    shape.Points.Add (new Bentley.Geometry.DPoint3d (double.Parse (xy[0], System.Globalization.CultureInfo.InvariantCulture), double.Parse (xy[1], System.Globalization.CultureInfo.InvariantCulture), 0));
+                    shape.Points.Add (new Point3d { X = double.Parse (xy[0], System.Globalization.CultureInfo.InvariantCulture), Y = double.Parse (xy[1], System.Globalization.CultureInfo.InvariantCulture) }.ToUors (cell));
             }
             return library;
         }

@@ -12,10 +12,12 @@ namespace Bentley.Interop.MicroStationDGN
         public void StartPrimitive (IPrimitiveCommandEvents primitive, bool onlyLocate = false)
         {
             IPrimitiveCommandEvents previous = s_primitive;
-            s_primitive = primitive;
+            s_primitive = null;
             if (null != previous)
                 previous.Cleanup ();
             EndLocate ();
+            // Set after the previous commands' cleanups: one that starts the default command must not end this one.
+            s_primitive = primitive;
             Bentley.Internal.MicroStation.PlacementCommand.Start (primitive.GetType ().Name, "", OnDynamics, OnDataPoint, () => { if (null != s_primitive) s_primitive.Reset (); });
             primitive.Start ();
         }
@@ -94,12 +96,12 @@ namespace Bentley.Interop.MicroStationDGN
             return s_locate != locate;
         }
 
-        /// <summary>The element of the active model nearest the point, within half a master unit; null for none.
-        /// A cell is found by its range.</summary>
+        /// <summary>The element of the active model nearest the point (master units), within half a master unit; null for
+        /// none. A cell is found by its range.</summary>
         public Element LocateElement (ref Point3d point, View view, bool readOnly = true)
         {
             Bentley.Internal.MicroStation.ModelReference model = Bentley.Internal.MicroStation.ModelReference.Active;
-            double tolerance = 0.5 * (model.UORsPerMasterUnit > 0 ? model.UORsPerMasterUnit : 1);
+            const double tolerance = 0.5;
             Element nearest = null;
             double best = double.MaxValue;
             ElementScanCriteria visible = new ElementScanCriteria ();
@@ -124,7 +126,16 @@ namespace Bentley.Interop.MicroStationDGN
         private static double Distance (Element element, Point3d point)
         {
             if (element is CellElement)
+            {
+                // As the host does: a cell is located by its components' geometry (its range only when it has none).
+                double nearest = double.MaxValue;
+                ElementEnumerator components = ((CellElement)element).GetSubElements ();
+                while (components.MoveNext ())
+                    nearest = System.Math.Min (nearest, Distance (components.Current, point));
+                if (nearest < double.MaxValue)
+                    return nearest;
                 return element.Range.Contains (point) ? 0 : double.MaxValue;
+            }
             TraversableElement traversable = element as TraversableElement;
             Point3d[] vertices = null != traversable ? traversable.GetVertices () : element.StoredVertices ();
             double best = double.MaxValue;
@@ -192,13 +203,10 @@ namespace Bentley.Interop.MicroStationDGN
             return s_primitive != primitive;
         }
 
+        /// <summary>A data point of the active model (units of resolution) as the object model has it (master units).</summary>
         private static Point3d ToPoint3d (DPoint3d point)
         {
-            Point3d p;
-            p.X = point.x;
-            p.Y = point.y;
-            p.Z = point.z;
-            return p;
+            return Point3d.FromUors (point, Bentley.Internal.MicroStation.ModelReference.Active);
         }
     }
 }

@@ -214,6 +214,11 @@ namespace Bentley.Internal.MicroStation
             // The host's own RESET keyin: a reset (right click) to the active placement or locate command.
             if (1 == words.Length && "RESET".Equals (words[0], StringComparison.OrdinalIgnoreCase) && PlacementCommand.Reset ())
                 return true;
+            // The host's LOCK SNAP <mode> keyin (the snap mode of later data points): taken; the stand-in does not snap.
+            if (3 == words.Length && "LOCK".Equals (words[0], StringComparison.OrdinalIgnoreCase) && "SNAP".Equals (words[1], StringComparison.OrdinalIgnoreCase))
+                return true;
+            if (ElementKeyins.Process (words))
+                return true;
             AddIn.HostMessageCenter.ShowErrorMessage ("Unknown keyin: " + string.Join (" ", words), null, false);
             return false;
         }
@@ -228,10 +233,18 @@ namespace Bentley.Internal.MicroStation
             MakeActiveDesignFile (NativeDocumentManager.Open (fileName) ?? Path.GetFullPath (fileName));
         }
 
-        /// <summary>The active design file closes and the file at the path becomes the active one.</summary>
-        private static void MakeActiveDesignFile (string path)
+        /// <summary>
+        /// The active design file closes (its command ends, its elements leave the selection set) and the file at the
+        /// path becomes the active one, with its own models (moved: the closed file's, as SAVEAS writes them there).
+        /// </summary>
+        private static void MakeActiveDesignFile (string path, bool moved = false)
         {
-            AddIn.RaiseNewDesignFile (Session.Instance.GetActiveFileName (), AddIn.NewDesignFileEventArgs.When.BeforeDesignFileClose);
+            string closed = Session.Instance.GetActiveFileName ();
+            AddIn.RaiseNewDesignFile (closed, AddIn.NewDesignFileEventArgs.When.BeforeDesignFileClose);
+            new Bentley.Interop.MicroStationDGN.CommandState ().StartDefaultCommand ();
+            PlacementCommand.End ();
+            SelectionSet.Clear ();
+            ModelReference.DesignFileChanged (closed, path, moved);
             Session.Instance.SetActiveFileName (path);
             AddIn.RaiseNewDesignFile (path, AddIn.NewDesignFileEventArgs.When.AfterDesignFileOpen);
         }
@@ -278,7 +291,7 @@ namespace Bentley.Internal.MicroStation
             File.Copy (Session.Instance.GetActiveFileName (), target, true);
             if (byManager && 0 != NativeDocumentManager.Written ())
                 AddIn.HostMessageCenter.ShowErrorMessage ("Cannot save " + target, null, false);
-            MakeActiveDesignFile (target);
+            MakeActiveDesignFile (target, true);
         }
 
         /// <summary>The task the host's task navigation shows as active (set by TASK ACTIVE and TASK SENDTASKCHANGEDASYNC); null for none.</summary>

@@ -1,5 +1,6 @@
 // Stand-in for the host program's COM-style object model: an element, made apart from any model (its type, points in
-// units of resolution, text), that becomes an element of the in-memory model when a model reference adds it.
+// master units, text), that becomes an element of the in-memory model (points in its units of resolution) when a model
+// reference adds it.
 using System.Collections.Generic;
 using Bentley.Geometry;
 
@@ -19,7 +20,7 @@ namespace Bentley.Interop.MicroStationDGN
         {
             m_element = element;
             foreach (DPoint3d point in element.Points)
-                Points.Add (point);
+                Points.Add (Point3d.FromUors (point, element.GetModelReference ()).ToDPoint3d ());
             Text = element.Text;
             IsHidden = !element.IsVisible;
             // A selected element is drawn highlighted.
@@ -183,7 +184,7 @@ namespace Bentley.Interop.MicroStationDGN
                 return;
             m_element.Points.Clear ();
             foreach (DPoint3d point in Points)
-                m_element.Points.Add (point);
+                m_element.Points.Add (Point3d.FromDPoint3d (point).ToUors (m_element.GetModelReference ()));
             CopySymbology (m_element);
             // The add-ins hear of the changed element.
             Bentley.MicroStation.AddIn.RaiseElementChanged (Bentley.MicroStation.AddIn.ChangeTrackKind.Modify, m_element);
@@ -267,6 +268,7 @@ namespace Bentley.Interop.MicroStationDGN
             get { return (MsdElementType)(int)InternalType; }
         }
 
+        /// <summary>The element's points (master units).</summary>
         public IList<DPoint3d> Points
         {
             get { return PointsField; }
@@ -333,7 +335,7 @@ namespace Bentley.Interop.MicroStationDGN
             m_element.Text = Text;
             m_element.TextStyleId = m_textStyleId;
             foreach (DPoint3d point in Points)
-                m_element.Points.Add (point);
+                m_element.Points.Add (Point3d.FromDPoint3d (point).ToUors (model));
             CopySymbology (m_element);
             return m_element;
         }

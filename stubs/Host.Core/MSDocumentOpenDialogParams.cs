@@ -9,7 +9,7 @@ namespace Bentley.Internal.MicroStation
 
         public FileListAttr OpenCreate { get; private set; }
 
-        /// <summary>The WinForms filter made of "pattern,description" (e.g. "*.xml,XML Files").</summary>
+        /// <summary>The WinForms filter made of "pattern,description" pairs separated by commas (e.g. "*.xml,XML Files,*.txt,Text Files").</summary>
         public string Filter { get; private set; }
 
         public string DefaultFilter { get; private set; }
@@ -30,8 +30,11 @@ namespace Bentley.Internal.MicroStation
 
         public void SetFilterInfoString (string filterInfo)
         {
-            int comma = filterInfo.IndexOf (',');
-            Filter = comma < 0 ? filterInfo + "|" + filterInfo : filterInfo.Substring (comma + 1) + " (" + filterInfo.Substring (0, comma) + ")|" + filterInfo.Substring (0, comma);
+            string[] parts = filterInfo.Split (',');
+            string[] filters = new string[(parts.Length + 1) / 2];
+            for (int i = 0; i < parts.Length; i += 2)
+                filters[i / 2] = i + 1 < parts.Length ? parts[i + 1] + " (" + parts[i] + ")|" + parts[i] : parts[i] + "|" + parts[i];
+            Filter = string.Join ("|", filters);
         }
 
         public void SetPreIncludeCADFileOpenFilters (bool include)

@@ -20,6 +20,8 @@ namespace Bentley.Internal.MicroStation
         private readonly List<ModelReference> m_references = new List<ModelReference> ();
         private readonly List<Bentley.ECObjects.Instance.IECInstance> m_ecInstances = new List<Bentley.ECObjects.Instance.IECInstance> ();
         private readonly List<Element> m_elements = new List<Element> ();
+        /// <summary>The design file the model belongs to (the active one when it was made).</summary>
+        private string m_fileName = Session.Instance.GetActiveFileName ();
 
         public ModelReference (string name)
         {
@@ -47,6 +49,28 @@ namespace Bentley.Internal.MicroStation
             }
             set { s_active = value; }
         }
+
+        /// <summary>
+        /// The active design file became another (the host's RD=): its active model is the one it had when it was last
+        /// left, else its default model, new and empty; moved (SAVEAS), the old file's models move with it.
+        /// </summary>
+        internal static void DesignFileChanged (string oldFileName, string newFileName, bool moved)
+        {
+            lock (s_models)
+            {
+                if (moved)
+                {
+                    s_models.ForEach (m => m.m_fileName = m.m_fileName == oldFileName ? newFileName : m.m_fileName);
+                    return;
+                }
+                if (null != s_active && !s_active.m_deleted)
+                    s_lastActive[oldFileName] = s_active;
+                ModelReference last;
+                s_active = s_lastActive.TryGetValue (newFileName, out last) && !last.m_deleted ? last : new ModelReference ("Default") { m_fileName = newFileName };
+            }
+        }
+
+        private static readonly Dictionary<string, ModelReference> s_lastActive = new Dictionary<string, ModelReference> (StringComparer.OrdinalIgnoreCase);
 
         public static ModelReference FromHandle (IntPtr handle)
         {
@@ -246,7 +270,11 @@ namespace Bentley.Internal.MicroStation
         /// <summary>Every model of the open design file and its references, in the order they were created.</summary>
         public static IList<ModelReference> Models
         {
-            get { lock (s_models) return s_models.FindAll (m => !m.m_deleted).ToArray (); }
+            get
+            {
+                string fileName = Session.Instance.GetActiveFileName ();
+                lock (s_models) return s_models.FindAll (m => !m.m_deleted && string.Equals (m.m_fileName, fileName, StringComparison.OrdinalIgnoreCase)).ToArray ();
+            }
         }
 
         /// <summary>The graphic elements added to the model, in order.</summary>

@@ -23,6 +23,13 @@ namespace Bentley.Internal.MicroStation
 
         public static bool IsActive { get { return null != s_onDataPoint; } }
 
+        /// <summary>Ends the active command (the host's default command takes over): it gets no more input.</summary>
+        internal static void End ()
+        {
+            s_onDynamics = s_onDataPoint = null;
+            s_onReset = null;
+        }
+
         /// <summary>Gives a reset (the user's right click) to the active command; false when none takes one.</summary>
         internal static bool Reset ()
         {

@@ -1815,3 +1815,72 @@ EXPORT int wcsncpy_s (uint16_t *destination, uint32_t size, const uint16_t *sour
     memcpy (destination, source, n * 2), destination[n] = 0;
     return 0;
 }
+
+/* Parallel copies (098's utilities): the managed half hands a descriptor's vertices in units of resolution (a block:
+   the descriptor, their count, closed or not, then x, y, z each) and makes a descriptor like it through the block's
+   vertices, freeing the block (a count of 0 makes none). */
+enum { MQ_DESCRVERTICES = 12, MQ_DESCRFROMVERTICES = 13 };
+typedef struct { int64_t descr; int32_t count, closed; double xyz[][3]; } DscrVertices;
+static double dot3 (const double *a, const double *b) { return a[0] * b[0] + a[1] * b[1] + a[2] * b[2]; }
+/* A copy of a line, line string, shape or complex shape of lines parallel to it in the plane of normal, at distance
+   on the side of point (through point when distance is 0): each side moved square to itself, each vertex to where
+   its moved sides meet. */
+EXPORT int mdlElmdscr_copyParallel (intptr_t *copy, intptr_t descr, const double *point, double distance, const double *normal)
+{
+    DscrVertices *v = (DscrVertices *) modelQuery (MQ_DESCRVERTICES, descr);
+    if (v == NULL) return ERROR;
+    int n = v->count, sides, nearest = 0;
+    double (*p)[3] = v->xyz, (*side)[3], best = INFINITY, offset = 0;
+    if (v->closed && n > 1 && p[0][0] == p[n - 1][0] && p[0][1] == p[n - 1][1] && p[0][2] == p[n - 1][2]) n--;
+    sides = v->closed ? n : n - 1;
+    side = malloc ((sides > 0 ? sides : 1) * sizeof *side);
+    for (int i = 0; i < sides; i++)
+    {
+        const double *a = p[i], *b = p[(i + 1) % n];
+        double d[3] = { b[0] - a[0], b[1] - a[1], b[2] - a[2] }, w[3] = { point[0] - a[0], point[1] - a[1], point[2] - a[2] };
+        double s[3] = { normal[1] * d[2] - normal[2] * d[1], normal[2] * d[0] - normal[0] * d[2], normal[0] * d[1] - normal[1] * d[0] };
+        double length = sqrt (dot3 (s, s)), t = dot3 (d, d) > 0 ? fmax (0, fmin (1, dot3 (w, d) / dot3 (d, d))) : 0;
+        if (length == 0) { sides = 0; break; }
+        for (int k = 0; k < 3; k++) side[i][k] = s[k] / length, w[k] -= t * d[k];
+        if (dot3 (w, w) < best) best = dot3 (w, w), nearest = i;
+    }
+    if (sides > 0)
+    {
+        double w[3] = { point[0] - p[nearest][0], point[1] - p[nearest][1], point[2] - p[nearest][2] }, through = dot3 (w, side[nearest]);
+        offset = distance == 0 ? through : through < 0 ? -fabs (distance) : fabs (distance);
+        for (int j = 0; j < n; j++)
+        {
+            const double *a = side[v->closed ? (j + sides - 1) % sides : j > 0 ? j - 1 : 0], *b = side[v->closed || j < sides ? j % sides : sides - 1];
+            double k = 1 + dot3 (a, b);
+            for (int c = 0; c < 3; c++) p[j][c] += offset * (k < 1e-9 ? b[c] : (a[c] + b[c]) / k);
+        }
+        if (n < v->count) memcpy (p[n], p[0], sizeof p[0]);
+    }
+    else v->count = 0;
+    free (side);
+    *copy = modelQuery (MQ_DESCRFROMVERTICES, (intptr_t) v);
+    return *copy != 0 ? SUCCESS : ERROR;
+}
+/* The intersection, nearest near1, of the lines through the sides of two descriptors' elements (lines, line strings,
+   shapes) extended; ERROR when every pair of sides is parallel. The other points and the iterations are not needed
+   for straight sides. */
+EXPORT int mdlIntersect_closestBetweenExtendedElms (double *intersection, intptr_t descr1, intptr_t descr2, int maxIterations, double tolerance,
+                                                     const double *near1, const double *near2, const double *near3)
+{
+    DscrVertices *v[2] = { (DscrVertices *) modelQuery (MQ_DESCRVERTICES, descr1), (DscrVertices *) modelQuery (MQ_DESCRVERTICES, descr2) };
+    double best = INFINITY;
+    for (int i = 0; v[0] != NULL && v[1] != NULL && i + 1 < v[0]->count; i++)
+        for (int j = 0; j + 1 < v[1]->count; j++)
+        {
+            const double *p = v[0]->xyz[i], *q = v[1]->xyz[j];
+            double d[3] = { v[0]->xyz[i + 1][0] - p[0], v[0]->xyz[i + 1][1] - p[1], v[0]->xyz[i + 1][2] - p[2] };
+            double e[2] = { v[1]->xyz[j + 1][0] - q[0], v[1]->xyz[j + 1][1] - q[1] }, cross = d[0] * e[1] - d[1] * e[0];
+            if (fabs (cross) <= 1e-12 * (fabs (d[0]) + fabs (d[1])) * (fabs (e[0]) + fabs (e[1]))) continue;
+            double t = ((q[0] - p[0]) * e[1] - (q[1] - p[1]) * e[0]) / cross, x[3] = { p[0] + t * d[0], p[1] + t * d[1], p[2] + t * d[2] };
+            double w[3] = { x[0] - near1[0], x[1] - near1[1], x[2] - near1[2] };
+            if (dot3 (w, w) < best) best = dot3 (w, w), memcpy (intersection, x, sizeof x);
+        }
+    for (int k = 0; k < 2; k++)
+        if (v[k] != NULL) v[k]->count = 0, modelQuery (MQ_DESCRFROMVERTICES, (intptr_t) v[k]);
+    return best < INFINITY ? SUCCESS : ERROR;
+}

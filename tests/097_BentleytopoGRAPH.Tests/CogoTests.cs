@@ -33,7 +33,8 @@ namespace Bentley.topoGRAPH.Tests
 
         private static void AssertPoint (string name, double x, double y)
         {
-            CPTGPoint point = Points.Single (p => p.NameText == name);
+            CPTGPoint point = Points.SingleOrDefault (p => p.NameText == name);
+            Assert.True (null != point, name + " not among " + string.Join (", ", Points.Select (p => p.NameText)));
             Assert.Equal (x, point.Origin.X, 6);
             Assert.Equal (y, point.Origin.Y, 6);
         }
@@ -121,7 +122,166 @@ namespace Bentley.topoGRAPH.Tests
             AssertPoint ("A9", 10, 5);
         }
 
-        [Fact (Skip = "The host stand-in hands data points and Interop element points over in units of resolution (xy= multiplies by UorPerMaster), where the COM API gives master units: the points land UorPerMaster times too far")]
+        [Fact]
+        public void RenumberRenamesTheModelsPointsFromTheStartByTheStep ()
+        {
+            NewDesignFile ();
+            string output;
+            Added (out output, "tg command ponto 0 0 R1", "tg command ponto 10 0 R2", "tg command ponto 10 10 R3");
+            output = TopoGraphSession.AnswerDialog ("DlgRenumber", form =>
+            {
+                TopoGraphSession.Find<System.Windows.Forms.NumericUpDown> (form, "editStart").Value = 100;
+                TopoGraphSession.Find<System.Windows.Forms.NumericUpDown> (form, "editStep").Value = 5;
+                form.AcceptButton.PerformClick ();
+            }, System.Windows.Forms.DialogResult.OK, "tg renumber");
+            Assert.DoesNotContain ("Exception", output);
+            AssertPoint ("100", 0, 0);
+            AssertPoint ("105", 10, 0);
+            AssertPoint ("110", 10, 10);
+            // The name labels show the new names.
+            string[] labels = ModelReference.Active.Elements.OfType<Bentley.Internal.MicroStation.Elements.Text> ().Select (t => t.TextString).ToArray ();
+            Assert.Contains ("105", labels);
+            Assert.DoesNotContain ("R2", labels);
+        }
+
+        /// <summary>Sets the dialog's named edit boxes (text or number) and presses its OK.</summary>
+        private static Action<System.Windows.Forms.Form> Fill (params object[] nameValues)
+        {
+            return form =>
+            {
+                for (int i = 0; i < nameValues.Length; i += 2)
+                {
+                    System.Windows.Forms.Control box = TopoGraphSession.Find<System.Windows.Forms.Control> (form, (string)nameValues[i]);
+                    if (box is CPControls.CPAngleEditBox)
+                        ((CPControls.CPAngleEditBox)box).SetValue ((double)nameValues[i + 1] * Math.PI / 180);
+                    else if (box is Janus.Windows.GridEX.EditControls.NumericEditBox)
+                        ((Janus.Windows.GridEX.EditControls.NumericEditBox)box).Value = nameValues[i + 1];
+                    else
+                        box.Text = (string)nameValues[i + 1];
+                }
+                TopoGraphSession.Find<System.Windows.Forms.Button> (form, "buttonOk").PerformClick ();
+            };
+        }
+
+        [Fact]
+        public void LocateCommandsPlaceAPointFromThePickedPointOrLineEnd ()
+        {
+            NewDesignFile ();
+            AppCfg.Instance.FreeCreation = false;
+            string output;
+            Added (out output, "tg command ponto 0 0 A1", "tg command ponto 10 0 A2");
+            System.Windows.Forms.DialogResult none = System.Windows.Forms.DialogResult.None;
+
+            // Deltas from the picked point: north 4, east 3 (the drawing's notation is N, E); with join points on, a line
+            // joins the picked point and the new one.
+            AppCfg.Instance.JoinPoints = true;
+            int before = ModelReference.Active.Elements.Count;
+            TopoGraphSession.AnswerDialog ("DlgLocatePointDeltas", Fill ("editName", "15", "editDeltaNX", 4.0, "editDeltaEY", 3.0), none, "tg locdxdy", "xy=0,0");
+            AssertPoint ("15", 3, 4);
+            HostElement join = ModelReference.Active.Elements.Skip (before).Last ();
+            Assert.Equal (new[] { new[] { 0.0, 0 }, new[] { 3.0, 4 } }, Vertices (join));
+            AppCfg.Instance.JoinPoints = false;
+
+            // An azimuth (clockwise from north) and a distance; the name proposed follows the highest number given.
+            string proposed = null;
+            output = TopoGraphSession.AnswerDialog ("DlgLocatePoint", form =>
+            {
+                proposed = TopoGraphSession.Find<System.Windows.Forms.Control> (form, "editName").Text;
+                Fill ("editAngle", 90.0, "editDistance", 5.0) (form);
+            }, none, "tg locazimuth", "xy=10,0");
+            Assert.Equal ("16", proposed);
+            AssertPoint ("16", 15, 0);
+            // A cancelled dialog places nothing.
+            int count = Points.Count;
+            TopoGraphSession.AnswerDialog ("DlgLocatePoint", null, System.Windows.Forms.DialogResult.Cancel, "tg locazimuth", "xy=10,0");
+            Assert.Equal (count, Points.Count);
+
+            // An angle turned from the picked line's end nearer the pick, looking along the line: from A1's end 90 degrees
+            // turns east to south; from A2's end the line is looked at westward, so 90 degrees turns north.
+            Added (out output, "tg command line A1 A2");
+            TopoGraphSession.AnswerDialog ("DlgLocatePoint", Fill ("editName", "B1", "editAngle", 90.0, "editDistance", 5.0), none, "tg locbah", "xy=2,0");
+            AssertPoint ("B1", 0, -5);
+            TopoGraphSession.AnswerDialog ("DlgLocatePoint", Fill ("editName", "B2", "editAngle", 90.0, "editDistance", 5.0), none, "tg locbah", "xy=8,0");
+            AssertPoint ("B2", 10, 5);
+        }
+
+        [Fact]
+        public void DivideCommandsPlaceNumberedPointsAlongThePickedElementFromItsNearerEnd ()
+        {
+            NewDesignFile ();
+            string output;
+            Added (out output, "tg command linec 0 0 10 0");
+            System.Windows.Forms.DialogResult none = System.Windows.Forms.DialogResult.None;
+
+            // Four parts from the start (picked near it), numbered from 100.
+            TopoGraphSession.AnswerDialog ("DlgDivideByParts", Fill ("editParts", 4, "editNumber", 100), none, "tg divideparts", "xy=2,0");
+            for (int i = 0; i <= 4; i++)
+                AssertPoint ((100 + i).ToString (), 2.5 * i, 0);
+            // Every 3 from the end (picked near it); the last part is shorter.
+            TopoGraphSession.AnswerDialog ("DlgDivideByDistance", Fill ("editDistance", 3.0, "editNumber", 200), none, "tg dividedist", "xy=9,0");
+            AssertPoint ("200", 10, 0);
+            AssertPoint ("201", 7, 0);
+            AssertPoint ("203", 1, 0);
+            Assert.Equal (9, Points.Count);
+        }
+
+        [Fact]
+        public void DimensionWritesTheLinesAzimuthAndDistanceAtThePick ()
+        {
+            NewDesignFile ();
+            string output;
+            Added (out output, "tg command linec 0 0 30 40", "tg command linec 100 40 70 0");
+            // A line's own direction gives the azimuth: the second line runs south-west.
+            foreach (var line in new[] { new { Pick = "xy=15,20", Azimuth = "36°52'11.6\"" }, new { Pick = "xy=85,20", Azimuth = "216°52'11.6\"" } })
+            {
+                string[] texts = Added (out output, "tg dimensiondistazimuth", line.Pick).Select (e => e.Text).ToArray ();
+                Assert.Equal (2, texts.Length);
+                Assert.Contains (texts, t => t.EndsWith (line.Azimuth));
+                Assert.Contains (texts, t => t.EndsWith ("50.00000"));
+            }
+        }
+
+        /// <summary>The cell of that name the keyins placed (failing with what the host printed when they placed none).</summary>
+        private static HostElement PlacedCell (string name, params string[] keyins)
+        {
+            string output;
+            HostElement cell = Added (out output, keyins).SingleOrDefault (e => HostElement.ElementType.CellHeader == e.Type);
+            Assert.True (null != cell && name == cell.Text, name + " not placed: " + output);
+            return cell;
+        }
+
+        [Fact]
+        public void TgObjectsArePlacedAsCellsWithTheirConstructionDataAndProperties ()
+        {
+            NewDesignFile ();
+            string output;
+            Added (out output, "tg command linec 0 0 10 0", "tg command linec 0 -10 10 -10");
+            ITGModel model = TGApplicationBase.Instance.ModelManager.GenerateFromModelReference (ModelReference.Active);
+
+            // A sheet takes two corners; a graphic scale one; a table one and its dialog's OK (a cancelled one places
+            // nothing); a ramp its crest and foot lines, each list ended by a reset.
+            HostElement sheet = PlacedCell ("Sheet_Element", "tg sheet", "xy=0,0", "xy=100,0");
+            HostElement scale = PlacedCell ("GraphicScale_Element", "tg graphicscale", "xy=0,20");
+            HostElement table = null;
+            TopoGraphSession.Answer ("DlgInsertTGTable", null, System.Windows.Forms.DialogResult.OK, () => table = PlacedCell ("Table_Element", "tg table", "xy=0,40"));
+            TopoGraphSession.Answer ("DlgInsertTGTable", null, System.Windows.Forms.DialogResult.Cancel, () => Assert.Empty (Added (out output, "tg table", "xy=0,60")));
+            HostElement ramp = PlacedCell ("Ramp_Element", "tg ramp", "xy=5,0", "reset", "xy=5,-10", "reset");
+
+            var kinds = new[] { new { Cell = sheet, Class = "Sheet" }, new { Cell = scale, Class = "GraphicScale" }, new { Cell = table, Class = "Table" }, new { Cell = ramp, Class = "Ramp" } };
+            foreach (var kind in kinds)
+            {
+                ulong id = (ulong)kind.Cell.ElementId;
+                Assert.NotEmpty (TGXAttribute.ReadConstructionData (model, id));
+                Bentley.ECObjects.Instance.IECInstance properties = TGECHelper.GetFirstInstanceOfClassOnElement (model, id, kind.Class);
+                Assert.True (null != properties, kind.Class + " has no properties");
+                Assert.False (string.IsNullOrEmpty (properties.GetPropertyValue ("Style").StringValue), kind.Class + " has no style");
+            }
+            Assert.Equal (new[] { (ulong)sheet.ElementId }, model.Elements.GetAllSheets ());
+            Assert.Equal (topoGRAPH_CONSTRUCTIONDATATYPE.Table, TGXAttribute.ReadConstructionDataType (model, (ulong)table.ElementId));
+            Assert.Equal (topoGRAPH_CONSTRUCTIONDATATYPE.Ramp, TGXAttribute.ReadConstructionDataType (model, (ulong)ramp.ElementId));
+        }
+
+        [Fact]
         public void BindPlacesNumberedPointsAtTheVerticesOfTheLocatedElement ()
         {
             NewDesignFile ();
@@ -141,7 +301,7 @@ namespace Bentley.topoGRAPH.Tests
             AssertPoint ("502", 110, 10);
         }
 
-        [Fact (Skip = "The host stand-in hands data points and Interop element points over in units of resolution (xy= multiplies by UorPerMaster), where the COM API gives master units: the points land UorPerMaster times too far")]
+        [Fact]
         public void PointPlacesATgPointWhereTheUserClicks ()
         {
             NewDesignFile ();

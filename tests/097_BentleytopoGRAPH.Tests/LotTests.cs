@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Bentley.Interop.MicroStationDGN;
@@ -25,30 +27,36 @@ namespace Bentley.topoGRAPH.Tests
             return drawing;
         }
 
-        /// <summary>The plan of a new drawing, made through its keyin and dialog.</summary>
-        private static CPLotPlan CreatePlan ()
+        /// <summary>
+        /// A new drawing with a plan (its metes-and-bounds template and folder chosen when given) and one lot, 100 x 100,
+        /// made as a user makes it: TG points at the corners (unless cornerPoints is false), lines between them, tg createlot
+        /// picking the sides.
+        /// </summary>
+        private static CPLotPlan CreateSquareLot (string template = null, string folder = null, bool cornerPoints = true)
         {
+            TopoGraphSession.Load ();
+            TopoGraphSession.DefinePointCells ();
+            OpenNewDrawing ();
             TopoGraphSession.Answer ("DlgLotPlan", delegate (Form form)
             {
+                if (null != template)
+                {
+                    ComboBox templates = TopoGraphSession.Find<ComboBox> (form, "comboMetesBounds");
+                    templates.SelectedIndex = templates.FindStringExact (template);
+                    TopoGraphSession.Find<Control> (form, "editFolder").Text = folder;
+                }
                 TopoGraphSession.Find<Control> (form, "editLotPlanlName").Text = "North lots";
-                TopoGraphSession.Find<Control> (form, "comboSheetStyleNames").Text = "A1 sheet";
+                TopoGraphSession.Find<Control> (form, "comboSheetStyleNames").Text = "ABNT A4 Seal";
                 TopoGraphSession.Find<Button> (form, "btOk").PerformClick ();
             }, DialogResult.None, () => TopoGraphSession.Keyins ("tg createlotplan"));
-            return TopoGraphSession.Load ().ProjectControl.CurrentDrawingDoc.LotPlans[0];
-        }
-
-        [Fact]
-        public void LotKeyinsMakeAPlanAndALotFromTheClosedSidesPicked ()
-        {
-            CPGraphDoc drawing = OpenNewDrawing ();
-            CPLotPlan plan = CreatePlan ();
+            if (cornerPoints)
+                TopoGraphSession.Keyins ("tg command ponto 0 0 P1", "tg command ponto 100 0 P2", "tg command ponto 100 100 P3", "tg command ponto 0 100 P4");
             Application app = ComUtilities.ComApp;
-            double uor = app.ActiveModelReference.UORsPerMasterUnit;
             double[][] corners = { new double[] { 0, 0 }, new double[] { 100, 0 }, new double[] { 100, 100 }, new double[] { 0, 100 } };
             for (int i = 0; i < 4; i++)
             {
-                Point3d start = app.Point3dFromXY (corners[i][0] * uor, corners[i][1] * uor);
-                Point3d end = app.Point3dFromXY (corners[(i + 1) % 4][0] * uor, corners[(i + 1) % 4][1] * uor);
+                Point3d start = app.Point3dFromXY (corners[i][0], corners[i][1]);
+                Point3d end = app.Point3dFromXY (corners[(i + 1) % 4][0], corners[(i + 1) % 4][1]);
                 app.ActiveModelReference.AddElement (app.CreateLineElement2 (null, ref start, ref end));
             }
             TopoGraphSession.Answer ("DlgTGLot", delegate (Form form)
@@ -56,10 +64,151 @@ namespace Bentley.topoGRAPH.Tests
                 TopoGraphSession.Find<Control> (form, "editLotName").Text = "1";
                 TopoGraphSession.Find<Button> (form, "btOk").PerformClick ();
             }, DialogResult.None, () => TopoGraphSession.Keyins ("tg createlot", "xy=50,0", "xy=100,50", "xy=50,100", "xy=0,50"));
+            CPLotPlan plan = TopoGraphSession.Load ().ProjectControl.CurrentDrawingDoc.LotPlans[0];
+            Assert.Single (plan.Blocks[0].Lots);
+            return plan;
+        }
+
+        /// <summary>The plan and its lots deleted as a user does (the next design file's drawing starts without them).</summary>
+        private static void DeletePlan ()
+        {
+            TopoGraphSession.Answer ("MessageBoxForm", null, DialogResult.Yes, () => TopoGraphSession.Keyins ("tg deletelotplan"));
+            TopoGraphSession.Load ().ProjectControl.CurrentDrawingDoc.Changed = false;
+        }
+
+        [Fact]
+        public void DivideByAzimuthSplitsThePickedLotWhereTheUserConfirms ()
+        {
+            CPLotPlan plan = CreateSquareLot ();
+
+            // A pick outside every lot selects none: the command waits for another.
+            TopoGraphSession.Keyins ("tg dividebyazimuth", "xy=130,60");
+            // Inside the lot: its division azimuth is asked (north; none is given at first), then the line follows the cursor.
+            TopoGraphSession.Answer ("DlgGetAzimuth", delegate (Form f)
+            {
+                TopoGraphSession.Find<CPControls.CPAngleEditBox> (f, "editAzimuth").SetValue (0.0);
+                TopoGraphSession.Find<Button> (f, "btOk").PerformClick ();
+            }, DialogResult.None,
+                () => TopoGraphSession.Keyins ("xy=30,60"));
+            // The areas the cursor's line gives are offered (the part east of x = 30 first); cancelled, nothing changes.
+            double[] offered = null;
+            TopoGraphSession.Answer ("DlgDivideAzimuth", f => offered = new[] { "editAreaA", "editAreaB" }.Select (n => TopoGraphSession.Find<CPControls.CPNumericEditBox> (f, n).RealValue).ToArray (),
+                DialogResult.Cancel, () => TopoGraphSession.Keyins ("xy=30,50"));
+            Assert.Equal (new double[] { 7000, 3000 }, offered.Select (a => System.Math.Round (a, 3)));
+            Assert.Single (plan.Blocks[0].Lots);
+
+            // Confirmed with the areas the user adjusts (4000 east, 6000): the line is moved on its azimuth until the picked
+            // lot keeps the first, a new lot of the block takes the other.
+            TopoGraphSession.Answer ("DlgDivideAzimuth", delegate (Form f)
+            {
+                TopoGraphSession.Find<CPControls.CPNumericEditBox> (f, "editAreaA").RealValue = 4000;
+                TopoGraphSession.Find<CPControls.CPNumericEditBox> (f, "editAreaB").RealValue = 6000;
+                TopoGraphSession.Find<Button> (f, "btOk").PerformClick ();
+            }, DialogResult.OK, () => TopoGraphSession.Keyins ("xy=30,50"));
+            CPLot[] lots = plan.Blocks[0].Lots.Cast<CPLot> ().ToArray ();
+            Assert.Equal (new[] { "1", "2" }, lots.Select (l => l.Name));
+            Assert.Equal (new double[] { 4000, 6000 }, lots.Select (l => System.Math.Round (l.Area, 3)));
+            Assert.Equal (new double[] { 280, 320 }, lots.Select (l => System.Math.Round (l.Perimeter, 3)));
+            DeletePlan ();
+        }
+
+        [Fact]
+        public void EachDivisionKeyinTakesTheLotPickedAndAsksForItsNextInput ()
+        {
+            CreateSquareLot ();
+            string[][] divisions =
+            {
+                new[] { "dividebypoint", "Select_a_point_of_selected_lot" }, new[] { "dividebypointazimuth", "Select_a_point_of_selected_lot" },
+                new[] { "dividebyparallel", "SelectLotSide" }, new[] { "dividebyparalleldistance", "SelectLotSide" },
+                new[] { "dividebydistancesazimuth", "SelectBase" }, new[] { "dividebydistancesparallel", "SelectParallelSide" },
+                new[] { "dividebydistancesperpendicular", "SelectBase" }, new[] { "dividebyareasazimuth", "SelectBase" },
+                new[] { "dividebyareasparallel", "SelectBase" }, new[] { "dividebyareasperpendicular", "SelectBase" },
+            };
+            foreach (string[] division in divisions)
+            {
+                Assert.Contains ("Prompt: " + division[1] + "\n", TopoGraphSession.Keyins ("tg " + division[0], "xy=30,60").Replace ("\r", ""));
+            }
+            TopoGraphSession.Answer ("DlgGetAzimuth", null, DialogResult.Cancel, () => TopoGraphSession.Keyins ("tg dividebyazimuth", "xy=30,60"));
+            DeletePlan ();
+        }
+
+        [Fact]
+        public void MetesAndBoundsAreWrittenPerChosenLotFromThePlansTemplate ()
+        {
+            string template = Path.Combine (AppCfgPath (), "Lots.rtf");
+            File.WriteAllText (template, "{\\rtf1 Lot\n&:side; &;\nend}\n");
+            string folder = Path.Combine (Path.GetTempPath (), "tg-tests-" + Guid.NewGuid ().ToString ("N"));
+            CreateSquareLot ("Lots", folder);
+            Action chooseLotAndAccept = delegate
+            {
+                TopoGraphSession.Answer ("DlgLotSelection", delegate (Form form)
+                {
+                    TopoGraphSession.Find<ListBox> (form, "listBoxLots").SetSelected (0, true);
+                    TopoGraphSession.Answer ("MessageBoxForm", null, DialogResult.OK, () => TopoGraphSession.Find<Button> (form, "btOk").PerformClick ());
+                }, DialogResult.OK, () => TopoGraphSession.Keyins ("tg createlotsmetesandbounds"));
+            };
+
+            // Without the template file the user is told, and nothing is written.
+            File.Delete (template);
+            chooseLotAndAccept ();
+            Assert.False (Directory.Exists (folder));
+
+            // With it: one file per lot, named after it, the template's side section once per side (its start vertex named, clockwise).
+            File.WriteAllText (template, "{\\rtf1 Lot\n&:side &L&, &;\nend}\n");
+            chooseLotAndAccept ();
+            Assert.Equal ("{\\rtf1 Lotside P1, side P4, side P3, side P2, end}", File.ReadAllText (Path.Combine (folder, "1.rtf")));
+            DeletePlan ();
+
+            // A lot whose corners hold no TG points: its vertices are left unnamed (dots).
+            CreateSquareLot ("Lots", folder, false);
+            File.Delete (Path.Combine (folder, "1.rtf"));
+            chooseLotAndAccept ();
+            Assert.Equal ("{\\rtf1 Lotside ......., side ......., side ......., side ......., end}", File.ReadAllText (Path.Combine (folder, "1.rtf")));
+            DeletePlan ();
+        }
+
+        [Fact]
+        public void LotsSheetIsABatchSheetOfThePlansStyleCentredOnTheChosenLot ()
+        {
+            CreateSquareLot ();
+            // As the host's config defines it, and the print preparation add-in the host loads, which runs the batch.
+            string folder = Path.GetDirectoryName (typeof (TGApplication).Assembly.Location);
+            Bentley.Internal.MicroStation.HostSession.DefineConfigurationVariable ("MS_GEOPRINTPREP_DIR", Path.Combine (folder, "GeoPrintPrep"));
+            if (!Bentley.Internal.MicroStation.HostSession.LoadedAddIns.Any (a => a.GetType ().Assembly.Location == Path.Combine (folder, "PrintPreparation.dll")))
+                Bentley.Internal.MicroStation.HostSession.LoadAddIn (Path.Combine (folder, "PrintPreparation.dll"));
+            int models = Bentley.Internal.MicroStation.ModelReference.Models.Count ();
+            string output = null;
+            TopoGraphSession.Answer ("DlgLotSelection", delegate (Form form)
+            {
+                TopoGraphSession.Find<ListBox> (form, "listBoxLots").SetSelected (0, true);
+                output = TopoGraphSession.Output (() => TopoGraphSession.Find<Button> (form, "btOk").PerformClick ());
+            }, DialogResult.OK, () => TopoGraphSession.Keyins ("tg createlotssheet"));
+
+            // The plan's sheet style names the batch and its template model; the viewport is centred on the lot.
+            Assert.Contains ("Batch: sheet ABNT A4 Seal from ", output);
+            Assert.Contains ("Area Primary Viewport: mode 8, scale 1:", output);
+            Assert.Contains (", origin 50.000, 50.000", output);
+            Assert.Equal ("ABNT A4 Seal", Bentley.Internal.MicroStation.ModelReference.Models.Skip (models).Single ().Name);
+            DeletePlan ();
+        }
+
+        /// <summary>The add-in's configuration folder (where the metes-and-bounds templates are listed from).</summary>
+        private static string AppCfgPath ()
+        {
+            TopoGraphSession.Load ();
+            return AppCfg.Instance.ConfigPath.Replace ('\\', '/');
+        }
+
+        [Fact]
+        public void LotKeyinsMakeAPlanAndALotFromTheClosedSidesPicked ()
+        {
+            CPLotPlan plan = CreateSquareLot ();
+            CPGraphDoc drawing = TopoGraphSession.Load ().ProjectControl.CurrentDrawingDoc;
+            Application app = ComUtilities.ComApp;
             CPLot lot = Assert.Single (plan.Blocks[0].Lots);
-            // The stand-in's element coordinates are units of resolution.
-            Assert.Equal (10000 * uor * uor, lot.Area, 3);
-            Assert.Equal (400 * uor, lot.Perimeter, 3);
+            // The object model's coordinates are master units.
+            Assert.Equal (10000, lot.Area, 3);
+            Assert.Equal (400, lot.Perimeter, 3);
             long cell = (long)lot.ElementId;
             Assert.NotNull (app.ActiveModelReference.GetElementByID (cell));
 

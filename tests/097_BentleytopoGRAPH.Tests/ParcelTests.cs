@@ -1,8 +1,15 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using CellElement = Bentley.Interop.MicroStationDGN.CellElement;
 using Bentley.topoGRAPH.Core;
 using Bentley.topoGRAPH.Dialogs.LandLot;
+using Bentley.topoGRAPH.GeoReferencing;
+using Bentley.topoGRAPH.ObjectCreation;
+using CPControls;
+using Janus.Windows.EditControls;
+using TortaTix.GeoReferencing;
 using Xunit;
 using ComUtilities = Bentley.MicroStation.InteropServices.Utilities;
 
@@ -11,11 +18,14 @@ namespace Bentley.topoGRAPH.Tests
     /// <summary>Parcels, their vertices and their sheet content: the keyins through the host, and the rules they rest on.</summary>
     public class ParcelTests
     {
-        /// <summary>A 100 x 100 square: a surveyed point at each corner and a line along each side.</summary>
+        /// <summary>A 100 x 100 square at UTM-like coordinates: a surveyed point at each corner and a line along each side.</summary>
         private static void DrawSquare ()
         {
-            TopoGraphSession.Keyins ("tg command ponto 0 0 P1", "tg command ponto 100 0 P2", "tg command ponto 100 100 P3", "tg command ponto 0 100 P4",
-                "tg command linec 0 0 100 0", "tg command linec 100 0 100 100", "tg command linec 100 100 0 100", "tg command linec 0 100 0 0");
+            TopoGraphSession.Load ();
+            TopoGraphSession.DefinePointCells ();
+            TopoGraphSession.Keyins ("tg command ponto 500000 7400000 P1", "tg command ponto 500100 7400000 P2", "tg command ponto 500100 7400100 P3",
+                "tg command ponto 500000 7400100 P4", "tg command linec 500000 7400000 500100 7400000", "tg command linec 500100 7400000 500100 7400100",
+                "tg command linec 500100 7400100 500000 7400100", "tg command linec 500000 7400100 500000 7400000");
         }
 
         private static void FillParcel (Form form, string name, string certifierCode)
@@ -25,23 +35,141 @@ namespace Bentley.topoGRAPH.Tests
             ((Button)form.Controls.Find ("btOk", true).Single ()).PerformClick ();
         }
 
-        /// <summary>Picks the four sides; the closed chain opens the parcel dialog, whose OK stores the parcel.</summary>
-        private static string CreateParcel (string name)
+        /// <summary>
+        /// As a user georeferencing the parcel: owner, certifier, technician, site, the central meridian, the table
+        /// style and the folder structure made in folder (neighbours and state left out).
+        /// </summary>
+        private static void FillGeoreferencedParcel (Form form, string folder)
         {
-            return TopoGraphSession.AnswerDialog ("DlgGraphParcel", f => FillParcel (f, name, "ABC"), DialogResult.OK,
-                "tg createparcel", "xy=50,0", "xy=100,50", "xy=50,100", "xy=0,50");
+            // The name first: a change of the name resets the folder.
+            string[][] texts = { new[] { "editParcelName", "Lot1" }, new[] { "editCertifierCode", "ABC" }, new[] { "editCertifierName", "Cert" }, new[] { "editLotName", "Gleba" }, new[] { "editLotNumber", "7" },
+                new[] { "editLocation", "Estrada" }, new[] { "editSNCRCode", "123" }, new[] { "editRegistryNumber", "456" },
+                new[] { "editOwnerName", "Owner" }, new[] { "editOwnerCPF", "12345678909" }, new[] { "editTechnicianName", "Tec" },
+                new[] { "editTechnicianProfession", "Eng" }, new[] { "editTechnicianCREA", "C1" }, new[] { "editTechnicianART", "A1" },
+                new[] { "editFolder", folder } };
+            foreach (string[] text in texts)
+                form.Controls.Find (text[0], true).Single ().Text = text[1];
+            TopoGraphSession.Find<UIComboBox> (form, "comboMunicipality").SelectedIndex = 0;
+            TopoGraphSession.Find<UIComboBox> (form, "comboSide").SelectedValue = WhatSide.Inside;
+            TopoGraphSession.Find<UIComboBox> (form, "comboEntity").SelectedValue = TypeOfEntity.Individual;
+            TopoGraphSession.Find<UIComboBox> (form, "comboTableStyle").SelectedIndex = 0;
+            TopoGraphSession.Find<UICheckBox> (form, "checkCreateFolders").Checked = true;
+            TopoGraphSession.Find<CPAngleEditBox> (form, "editCentralMeridian").SetValue (51 * Math.PI / 180);
+            TopoGraphSession.Find<Button> (form, "btOk").PerformClick ();
         }
 
-        [Fact (Skip = "the corner points are not placed yet: tg command ponto fails in CPTGPoint.DrawSymbol, so the closed chain ends in VertexWithoutPoint")]
-        public void CreateParcelStoresTheClosedChainPickedAsTheDrawingsParcel ()
+        /// <summary>Picks the four sides; the closed chain opens the parcel dialog, which fill answers.</summary>
+        private static string CreateParcel (Action<Form> fill)
+        {
+            return TopoGraphSession.AnswerDialog ("DlgGraphParcel", fill, DialogResult.OK,
+                "tg createparcel", "xy=500050,7400000", "xy=500100,7400050", "xy=500050,7400100", "xy=500000,7400050");
+        }
+
+        private static string CreateParcel (string name)
+        {
+            return CreateParcel (f => FillParcel (f, name, "ABC"));
+        }
+
+        /// <summary>The drawing's parcel as stored on its cell.</summary>
+        private static CPTGParcel StoredParcel (ITGModel model)
+        {
+            CPTGParcel parcel = new CPTGParcel ();
+            parcel.ReadFromMemory (TGXAttribute.ReadConstructionData (model, model.Elements.GetParcel ()));
+            return parcel;
+        }
+
+        [Theory]
+        [InlineData ("xy=500050,7400000", "xy=500100,7400050", "xy=500050,7400100", "xy=500000,7400050")]
+        [InlineData ("xy=500050,7400050")] // inside the sides, on no element: the area's boundary
+        public void CreateParcelStoresTheClosedChainPickedAsTheDrawingsParcel (params string[] picks)
         {
             ITGModel model = TopoGraphSession.OpenNewModel ();
-            Assert.NotNull (model);
             DrawSquare ();
-            string output = CreateParcel ("Lot 1");
+            string output = TopoGraphSession.AnswerDialog ("DlgGraphParcel", f => FillParcel (f, "Lot 1", "ABC"), DialogResult.OK,
+                new[] { "tg createparcel" }.Concat (picks).ToArray ());
             Assert.DoesNotContain ("Error", output);
-            ulong parcel = model.Elements.GetParcel ();
-            Assert.NotEqual (0UL, parcel);
+            Assert.NotEqual (0UL, model.Elements.GetParcel ());
+            CPTGParcel parcel = StoredParcel (model);
+            Assert.Equal ("Lot 1", parcel.Parcel.Name);
+            Assert.Equal (10000, parcel.Parcel.Area, 3);
+            Assert.Equal (400, parcel.Parcel.Perimeter, 3);
+            Assert.Equal (4, parcel.Parcel.ElementIDList.Count);
+        }
+
+        [Fact]
+        public void EditParcelStoresTheDialogsChangesOnlyOnOk ()
+        {
+            ITGModel model = TopoGraphSession.OpenNewModel ();
+            DrawSquare ();
+            CreateParcel ("Lot 1");
+            TopoGraphSession.AnswerDialog ("DlgGraphParcel", f => FillParcel (f, "Lot 2", "ABC"), DialogResult.OK, "tg editparcel");
+            Assert.Equal ("Lot 2", StoredParcel (model).Parcel.Name);
+            TopoGraphSession.AnswerDialog ("DlgGraphParcel", f => TopoGraphSession.Find<Control> (f, "editParcelName").Text = "Lot 3", DialogResult.Cancel, "tg editparcel");
+            Assert.Equal ("Lot 2", StoredParcel (model).Parcel.Name);
+        }
+
+        [Fact]
+        public void DeleteParcelEmptiesTheParcelCellOnlyWhenConfirmed ()
+        {
+            ITGModel model = TopoGraphSession.OpenNewModel ();
+            DrawSquare ();
+            CreateParcel ("Lot 1");
+            long cellId = (long)model.Elements.GetParcel ();
+            Func<int> sides = () => ((CellElement)ComUtilities.ComApp.ActiveModelReference.GetElementByID (ref cellId)).GetSubElements ().BuildArrayFromContents ().Length;
+            TopoGraphSession.AnswerDialog ("MessageBoxForm", null, DialogResult.No, "tg deleteparcel");
+            Assert.Equal (4, sides ());
+            TopoGraphSession.AnswerDialog ("MessageBoxForm", null, DialogResult.Yes, "tg deleteparcel");
+            Assert.Equal (0, sides ());
+        }
+
+        [Theory]
+        [InlineData ("tg azimuthsdistances", 8)]
+        [InlineData ("tg azdisttable", 0)]
+        [InlineData ("tg orientation", 0)]
+        [InlineData ("tg insertsheet", 0)]
+        public void SheetContentOfAGeoreferencedParcelIsPlaced (string keyin, int expected)
+        {
+            TopoGraphSession.OpenNewModel ();
+            DrawSquare ();
+            CreateParcel (f => FillGeoreferencedParcel (f, Path.Combine (Path.GetTempPath (), "tg-tests-" + Guid.NewGuid ().ToString ("N"))));
+            int before = Bentley.Internal.MicroStation.ModelReference.Active.Elements.Count ();
+            string output = TopoGraphSession.Keyins (keyin, "xy=500300,7400300");
+            Assert.DoesNotContain ("Error", output);
+            int added = Bentley.Internal.MicroStation.ModelReference.Active.Elements.Count () - before;
+            // The azimuth and the distance of each side; the table, frame and sheet at the pick.
+            if (expected > 0)
+                Assert.Equal (expected, added);
+            else
+                Assert.True (added > 0, keyin + " placed nothing");
+        }
+
+        [Fact]
+        public void CreateOdsSheetWritesTheParcelsSpreadsheetInItsFolder ()
+        {
+            TopoGraphSession.OpenNewModel ();
+            DrawSquare ();
+            string folder = Path.Combine (Path.GetTempPath (), "tg-tests-" + Guid.NewGuid ().ToString ("N"));
+            CreateParcel (f => FillGeoreferencedParcel (f, folder));
+            // The parcel dialog made the folder structure; the missing neighbours and state are reported, then the sheet is written.
+            Assert.True (Directory.Exists (Path.Combine (folder, "Memoriais")));
+            int messages = 0;
+            using (Timer timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += delegate
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form> ().Where (f => f.Visible && f.GetType ().Name == "MessageBoxForm" && f.DialogResult == DialogResult.None).ToList ())
+                    {
+                        messages++;
+                        box.DialogResult = DialogResult.OK;
+                    }
+                };
+                timer.Start ();
+                TopoGraphSession.Keyins ("tg createodssheet");
+            }
+            Assert.Equal (2, messages);
+            string sheet = File.ReadAllText (Path.Combine (folder, "Lot1.fods"));
+            Assert.Contains ("<office:document", sheet);
+            Assert.Contains ("Owner", sheet);
         }
 
         [Fact]
@@ -99,6 +227,30 @@ namespace Bentley.topoGRAPH.Tests
             string output = TopoGraphSession.AnswerDialog ("MessageBoxForm", null, DialogResult.OK,
                 "tg renumberpoints", "xy=500,500");
             Assert.Contains ("Prompt: Click_inside_a_closed_area", output);
+        }
+
+        [Fact]
+        public void RenumberPointsRenamesTheVerticesOfTheAreaClickedAsTheDialogNumbersThem ()
+        {
+            TopoGraphSession.OpenNewModel ();
+            DrawSquare ();
+            TopoGraphSession.AnswerDialog ("DlgVertexRenumber", f =>
+            {
+                // The certifier code, then a first number typed in the first row; moving down numbers the next rows.
+                TopoGraphSession.Find<Control> (f, "editCode").Text = "1AB";
+                Janus.Windows.GridEX.GridEX grid = TopoGraphSession.Find<Janus.Windows.GridEX.GridEX> (f, "gridRenumber");
+                grid.Row = 0;
+                grid.CurrentCell = grid.Rows[0].Cells["NewNumber"];
+                grid.BeginEdit (true);
+                grid.EditingControl.Text = "1";
+                grid.EndEdit ();
+                for (int row = 1; row < grid.RowCount; row++)
+                    grid.Row = row;
+                TopoGraphSession.Find<Button> (f, "btOk").PerformClick ();
+            }, DialogResult.OK, "tg renumberpoints", "xy=500050,7400050");
+            var names = CPTGPoint.GetAllPoints (TGApplicationBase.Instance.ModelManager.GenerateFromModelReference (Bentley.Internal.MicroStation.ModelReference.Active))
+                .Select (p => p.NameText).OrderBy (n => n);
+            Assert.Equal (new[] { "1AB M 0001", "1AB M 0002", "1AB M 0003", "1AB M 0004" }, names);
         }
 
         private static int Count (string text, string part)

@@ -7,8 +7,8 @@ namespace Bentley.topoGRAPH.Tests
     /// <summary>The report settings: the keyins through the host, and the rules they rest on.</summary>
     public class ReportTests
     {
-        [Fact (Skip = "needs an installed printer: the dialog lists the default printer's paper sizes, and Mono finds no printer here (no CUPS)")]
-        public void AppReportSettingsAreChangedOnlyByApply ()
+        [Fact]
+        public void ReportSettingsAreChangedOnlyByApplyAndOnlyWhereAsked ()
         {
             LotTests.OpenNewDrawing ();
             bool landscape = AppCfg.Instance.AppSettings.ReportingSettings.IsLandscape;
@@ -27,6 +27,17 @@ namespace Bentley.topoGRAPH.Tests
             CPReportingSettings settings = AppCfg.Instance.AppSettings.ReportingSettings;
             Assert.Equal (!landscape, settings.IsLandscape);
             Assert.Same (AppCfg.Instance.AppSettings, settings.Parent);
+
+            // The project's settings are changed by theirs, the application's stay.
+            CPReportingSettings project = AppCfg.Instance.CurrentProjectDoc.Settings.ReportingSettings;
+            bool projectLandscape = project.IsLandscape;
+            TopoGraphSession.Answer ("DlgReportingDefinition", delegate (Form f)
+            {
+                TopoGraphSession.Find<RadioButton> (f, projectLandscape ? "radioPortrait" : "radioLandscape").Checked = true;
+                TopoGraphSession.Find<Button> (f, "btApply").PerformClick ();
+            }, DialogResult.None, () => TopoGraphSession.Keyins ("tg projreportsettings"));
+            Assert.Equal (!projectLandscape, project.IsLandscape);
+            Assert.Equal (!landscape, AppCfg.Instance.AppSettings.ReportingSettings.IsLandscape);
         }
     }
 }

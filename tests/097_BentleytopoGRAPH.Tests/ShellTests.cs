@@ -117,7 +117,9 @@ namespace Bentley.topoGRAPH.Tests
                     }
                 };
                 timer.Start ();
-                TopoGraphSession.Keyins ("tg userservicenote", "tg crosssectionstemplates", "tg projroadssettings");
+                string output = TopoGraphSession.Keyins ("tg userservicenote", "tg crosssectionstemplates", "tg projroadssettings",
+                    "tg saveashorizontalalignment", "tg approadssettings");
+                Assert.DoesNotContain ("CPTgSaveHAlignmentCmd", output);
             }
             Assert.False (opened);
         }

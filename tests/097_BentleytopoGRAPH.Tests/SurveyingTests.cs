@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text;
 using System.Windows.Forms;
 using Bentley.topoGRAPH.Core;
 using Bentley.topoGRAPH.Dialogs.Surveying;
@@ -131,6 +132,30 @@ namespace Bentley.topoGRAPH.Tests
             Assert.DoesNotContain ("Error", output);
         }
 
+        [Fact]
+        public void BatchSheetCreationRunsThePrintPreparationBatchOnEachTgSheet ()
+        {
+            TopoGraphSession.OpenNewModel ();
+            TopoGraphSession.DefinePointCells ();
+            // As the host's config defines it: the batch descriptions and sheet templates shipped with the add-in.
+            Bentley.Internal.MicroStation.HostSession.DefineConfigurationVariable ("MS_GEOPRINTPREP_DIR", Path.Combine (Path.GetDirectoryName (typeof (TGApplication).Assembly.Location), "GeoPrintPrep"));
+            // The print preparation add-in the host loads (host.cfg), which runs the batches.
+            string printPreparation = Path.Combine (Path.GetDirectoryName (typeof (TGApplication).Assembly.Location), "PrintPreparation.dll");
+            if (!Bentley.Internal.MicroStation.HostSession.LoadedAddIns.Any (a => a.GetType ().Assembly.Location == printPreparation))
+                Bentley.Internal.MicroStation.HostSession.LoadAddIn (printPreparation);
+            TopoGraphSession.Keyins ("tg sheet", "xy=0,0", "xy=100,0", "tg sheet", "xy=500,0", "xy=600,0");
+            // All sheets (the tool settings' default) are taken when the pick ends; each batch makes a sheet model and
+            // activates it (the drawing is made active again after it).
+            Bentley.Internal.MicroStation.ModelReference drawing = Bentley.Internal.MicroStation.ModelReference.Active;
+            string output = TopoGraphSession.Keyins ("tg batchsheetcreation", "reset", "mdl unload PrintPrep");
+            Assert.Equal ("ABNT A0", Bentley.Internal.MicroStation.ModelReference.Active.Name);
+            Bentley.Internal.MicroStation.ModelReference.Active = drawing;
+            string[] viewports = output.Split ('\n').Where (l => l.Contains ("Primary Viewport")).ToArray ();
+            Assert.Equal (2, viewports.Length);
+            Assert.Contains ("origin 0.572, 0.411", viewports[0]);
+            Assert.Contains ("origin 500.572, 0.411", viewports[1]);
+        }
+
         [Theory]
         [InlineData ("1,3-4", new[] { 0, 2, 3 })]
         [InlineData (" 10 - 8 ", new[] { 9, 8, 7 })]
@@ -165,6 +190,74 @@ namespace Bentley.topoGRAPH.Tests
             };
             Assert.Equal (new[] { "DlgCommunicationWizard" }, Answer (new[] { Step (choose, DialogResult.Cancel) }, "tg communication"));
             Assert.Equal (new[] { false, false, true, false }, next);
+        }
+
+        /// <summary>An SDR33 record: the fields at their 1-based columns, blank between.</summary>
+        private static string SdrRecord (params object[] columnsAndTexts)
+        {
+            StringBuilder line = new StringBuilder ();
+            for (int i = 0; i < columnsAndTexts.Length; i += 2)
+                line.Append (' ', (int)columnsAndTexts[i] - 1 - line.Length).Append ((string)columnsAndTexts[i + 1]);
+            return line.ToString ();
+        }
+
+        [Fact]
+        public void CommunicationWizardFormatsACollectorsSdrFileIntoAFieldBookOfTheProject ()
+        {
+            TopoGraphSession.OpenNewModel ();
+            AppCfg.Instance.SurveyPath = Path.Combine (Path.GetTempPath (), "tg-tests-" + Guid.NewGuid ().ToString ("N"));
+            Directory.CreateDirectory (AppCfg.Instance.SurveyPath);
+            // A total station's job: header (angles in degrees, metres), job, a station 1.5 m high, reflector 1.6 m,
+            // two shots (slope distance, zenith, horizontal angle, description).
+            File.WriteAllLines (Path.Combine (AppCfg.Instance.SurveyPath, "JOB1.SDR"), new[]
+            {
+                SdrRecord (1, "00NMSDR33 V04-04.02", 25, "12-NOV-26 10:00", 41, "11"),
+                SdrRecord (1, "10NMSURVEY1"),
+                SdrRecord (1, "02TP", 5, "ST1", 69, "1.500"),
+                SdrRecord (1, "03NM", 5, "1.600"),
+                SdrRecord (1, "09F1", 21, "ST2", 37, "100.000", 53, "90.0000", 69, "0.0000", 85, "RE"),
+                SdrRecord (1, "09F1", 21, "P1", 37, "50.000", 53, "85.0000", 69, "45.0000", 85, "HOUSE"),
+            });
+            CPGraphic.Document.CPProjectDoc project = AppCfg.Instance.CurrentProjectDoc;
+            // A step that fails closes the wizard (the run would wait on it) and fails the test.
+            Exception fault = null;
+            Action<Form> format = delegate (Form f)
+            {
+                try
+                {
+                    Func<string, ListBox> list = name => TopoGraphSession.Find<ListBox> (f, name);
+                    list ("listBoxManufacturer").SelectedItem = "Sokkia";
+                    list ("listBoxModel").SelectedIndex = 0;
+                    list ("listBoxOperation").SelectedIndex = 2;
+                    Click (f, "buttonNext");
+                    // The survey folder's files of the model are listed; picking one reads its job.
+                    TopoGraphSession.Find<ListView> (f, "listViewDataFile").Items.Cast<ListViewItem> ().Single (i => i.Text == "JOB1.SDR").Selected = true;
+                    Assert.Equal ("SURVEY1", TopoGraphSession.Find<Control> (f, "editDocName").Text);
+                    Click (f, "buttonNext");
+                    Click (f, "buttonFinish");
+                }
+                catch (Exception e)
+                {
+                    fault = e;
+                    f.Close ();
+                }
+            };
+            string output = TopoGraphSession.Output (() => Assert.Equal (new[] { "DlgCommunicationWizard" }, Answer (new[] { Step (format, null) }, "tg communication")));
+            Assert.Null (fault);
+            Assert.DoesNotContain ("Error", output);
+
+            CPGraphic.Document.CPDocumentInfo info = project.Content.Get (CPGraphic.Document.DocInfoType.Fieldbook).Single (d => d.Name == "SURVEY1");
+            CPGraphic.Document.CPGraphDocSurveyFieldBook book = (CPGraphic.Document.CPGraphDocSurveyFieldBook)project.CreateGraphDoc (CPGraphic.Document.GraphDocType.SurveyingFieldBook, "", "");
+            book.LoadFromMemory (project.ReadDataFromProjectModel (info.GraphDocFileID));
+            CPSurveyStation station = book.SurveySessions.Single ().Stations.Single ();
+            Assert.Equal ("ST1", station.Name);
+            Assert.Equal (1.5, station.InstrumentHeight);
+            Assert.Equal (new[] { "ST2", "P1" }, station.SightedPoints.Cast<CPSurveySightedPointTS> ().Select (p => p.Name));
+            CPSurveySightedPointTS shot = station.SightedPoints[1];
+            Assert.Equal (50.0, shot.SlopeDistance.Value, 6);
+            Assert.Equal (Math.PI / 4, shot.DirectHorizontalAngle.Radian, 9);
+            Assert.Equal (85 * Math.PI / 180, shot.DirectVerticalAngle.Radian, 9);
+            Assert.Equal (1.6, shot.SignalHeight.Value, 6);
         }
 
         [Fact]

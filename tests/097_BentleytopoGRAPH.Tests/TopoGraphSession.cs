@@ -124,6 +124,21 @@ namespace Bentley.topoGRAPH.Tests
             return TGApplicationBase.Instance.ModelManager.FindModel (Bentley.MicroStation.InteropServices.Utilities.ComApp.ActiveModelReference.Name);
         }
 
+        /// <summary>The text of a message box (Mono's MessageBoxForm).</summary>
+        public static string MessageText (Form box)
+        {
+            return (string)box.GetType ().GetField ("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue (box);
+        }
+
+        /// <summary>A shape through the corners (x, y pairs, master units) in the active model, as the host's place shape tool draws it; its id.</summary>
+        public static long PlaceShape (params double[] xy)
+        {
+            Bentley.Interop.MicroStationDGN.Point3d[] vertices = Enumerable.Range (0, xy.Length / 2).Select (i => new Bentley.Interop.MicroStationDGN.Point3d { X = xy[2 * i], Y = xy[2 * i + 1] }).ToArray ();
+            Bentley.Interop.MicroStationDGN.ShapeElement shape = Bentley.MicroStation.InteropServices.Utilities.ComApp.CreateShapeElement1 (null, ref vertices, Bentley.Interop.MicroStationDGN.MsdFillMode.msdFillModeNotFilled);
+            Bentley.MicroStation.InteropServices.Utilities.ComApp.ActiveModelReference.AddElement (shape);
+            return shape.ID;
+        }
+
         /// <summary>As the host's config (stubs/Host/host.cfg) defines it: the cell library of the TG point symbols.</summary>
         public static void DefinePointCells ()
         {

@@ -1221,12 +1221,12 @@ namespace TortaTix.BasicObjects
             double x, y;
             CalculateXY(outClot.L, outClot.A, 0.0, out x, out y);
             // The start point is reached from the joint by going back x along the reversed
-            // azimuth, and then y sideways toward the spiral's side.
+            // azimuth, and then y sideways away from the side the spiral bends to.
             outClot.StartPoint = new CPPoint3D(initialPoint, outClot.Azimuth.Radian + CPConstants.PI, x);
             if (outClot.ClothoidSense == ClothoidSense.Left)
-                outClot.StartPoint = new CPPoint3D(outClot.StartPoint, outClot.Azimuth.Radian - CPConstants.MPI, y);
-            else
                 outClot.StartPoint = new CPPoint3D(outClot.StartPoint, outClot.Azimuth.Radian + CPConstants.MPI, y);
+            else
+                outClot.StartPoint = new CPPoint3D(outClot.StartPoint, outClot.Azimuth.Radian - CPConstants.MPI, y);
             return outClot;
         }
 

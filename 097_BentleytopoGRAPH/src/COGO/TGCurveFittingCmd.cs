@@ -449,7 +449,7 @@ namespace Bentley.topoGRAPH.COGO
 
                         foreach (CPCurveH curve in hAlignment.Curves)
                         {
-                            if ((curve.CurveType == CurveHType.IncomingSpiral || curve.CurveType == CurveHType.MiddleSpiral || curve.CurveType == CurveHType.OutgoingSpiral))
+                            if (curve.CurveType == CurveHType.IncomingSpiral)
                             {
                                 spiralCurveIn = (CPCurveHSpiral)curve;
                             }
@@ -459,7 +459,7 @@ namespace Bentley.topoGRAPH.COGO
                                 arcCurveIn = (CPCurveHCircular)curve;
                             }
 
-                            if (curve.CurveType == CurveHType.MiddleSpiral)
+                            if (curve.CurveType == CurveHType.OutgoingSpiral)
                             {
                                 spiralCurveOut = (CPCurveHSpiral)curve;
                             }
@@ -546,12 +546,12 @@ namespace Bentley.topoGRAPH.COGO
 
                         foreach (CPCurveH curve in hAlignment.Curves)
                         {
-                            if ((curve.CurveType == CurveHType.IncomingSpiral || curve.CurveType == CurveHType.MiddleSpiral || curve.CurveType == CurveHType.OutgoingSpiral))
+                            if (curve.CurveType == CurveHType.IncomingSpiral)
                             {
                                 spiralCurveIn = (CPCurveHSpiral)curve;
                             }
 
-                            if (curve.CurveType == CurveHType.MiddleSpiral)
+                            if (curve.CurveType == CurveHType.OutgoingSpiral)
                             {
                                 spiralCurveOut = (CPCurveHSpiral)curve;
                             }

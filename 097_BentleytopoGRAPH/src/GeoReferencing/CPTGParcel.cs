@@ -1420,7 +1420,7 @@ namespace Bentley.topoGRAPH.GeoReferencing
 
             // get text style defined in Drawinon Settings
             CPStyleTableStyle tableStyle = (CPStyleTableStyle)this.DrawingDoc.Settings.DrawingSettings.StyleCollection.
-                GetStyle(StyleType.Table, GeoRefSettings.TableScaleStyleName);
+                GetStyle(StyleType.TableStyle, GeoRefSettings.TableScaleStyleName);
 
             TextStyle tableTextStyle = TextStyleHelper.
                 GetTextStyle(this.comApp.ActiveDesignFile, tableStyle.LabelTextStyleName);

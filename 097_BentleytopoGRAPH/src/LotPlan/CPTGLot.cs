@@ -760,8 +760,8 @@ namespace Bentley.topoGRAPH.LotPlan
             TortaTix.General.CPAzimuth divAzimuth, ref TortaTix.Point.CPPoint3D basePtLeft, ref TortaTix.Point.CPPoint3D basePtRight)
         {
             //Find a suitable point far away, in a perpendicular line from divAzimuth
-            TortaTix.Point.CPPoint3D ptLeft = new TortaTix.Point.CPPoint3D(basePt, divAzimuth.Radian + Math.PI / 2.0, 1000000.0);
-            TortaTix.Point.CPPoint3D ptRight = new TortaTix.Point.CPPoint3D(basePt, divAzimuth.Radian - Math.PI / 2.0, 1000000.0);
+            TortaTix.Point.CPPoint3D ptLeft = new TortaTix.Point.CPPoint3D(basePt, divAzimuth.Radian - Math.PI / 2.0, 1000000.0);
+            TortaTix.Point.CPPoint3D ptRight = new TortaTix.Point.CPPoint3D(basePt, divAzimuth.Radian + Math.PI / 2.0, 1000000.0);
             TortaTix.Point.CPPoint3D[] origList = new TortaTix.Point.CPPoint3D[4];
             origList[0] = line.PointProjection(new TortaTix.Point.CPPoint3D(this.Min.X, this.Min.Y, 0), false);
             origList[1] = line.PointProjection(new TortaTix.Point.CPPoint3D(this.Min.X, this.Max.Y, 0), false);

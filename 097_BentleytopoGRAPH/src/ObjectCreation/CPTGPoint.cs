@@ -683,11 +683,21 @@ namespace Bentley.topoGRAPH.ObjectCreation
         }
 
         /// <summary>
-        /// Takes the point's display properties back from its EC instance (as UpdateFromStyle writes them); when one
-        /// differs from the point's, the point's parts are shown or hidden again. True when something changed.
+        /// Takes the point's name, description and display properties back from its EC instance (as UpdateFromStyle
+        /// writes them); when one differs from the point's, the point's parts are shown or hidden again. True when
+        /// something changed.
         /// </summary>
         public bool UpdateIfECPropertyChanged(IECInstance instance, ITGModel model)
         {
+            // A new name or description (renumbering) is written on its label too.
+            bool renamed = false;
+            NameText = ReadEC(instance, "Name", NameText, ref renamed);
+            DescriptionText = ReadEC(instance, "Description", DescriptionText, ref renamed);
+            if (renamed && model != null)
+            {
+                SetLabelText(model.GetModelReference().DgnModelRefIntPtr, NameElementId, NameText);
+                SetLabelText(model.GetModelReference().DgnModelRefIntPtr, DescriptionElementId, DescriptionText);
+            }
             bool changed = false;
             ShowSymbol = ReadEC(instance, "ShowSymbol", ShowSymbol, ref changed);
             CellName = ReadEC(instance, "SymbolShape", CellName, ref changed);
@@ -713,7 +723,18 @@ namespace Bentley.topoGRAPH.ObjectCreation
             {
                 SetElementsVisibility(model.GetModelReference().DgnModelRefIntPtr);
             }
-            return changed;
+            return changed || renamed;
+        }
+
+        private static void SetLabelText(IntPtr dgnModelRef, ulong labelId, string text)
+        {
+            Bentley.Internal.MicroStation.Elements.Text label =
+                Bentley.Internal.MicroStation.Elements.Element.FromElementID(labelId, dgnModelRef) as Bentley.Internal.MicroStation.Elements.Text;
+            if (label != null && label.TextString != text)
+            {
+                label.TextString = text;
+                label.CommitDocumentChanges();
+            }
         }
 
         /// <summary>The property's text read as the current value's type; the current value when it is absent or unreadable.</summary>

@@ -1,4 +1,5 @@
 // Stand-in for the Janus controls: a date combo with a drop-down calendar, on a DateTimePicker.
+using System;
 using System.Windows.Forms;
 
 namespace Janus.Windows.CalendarCombo
@@ -7,6 +8,25 @@ namespace Janus.Windows.CalendarCombo
     {
         private readonly DropDownCalendar dropDownCalendar = new DropDownCalendar();
         private bool readOnly;
+        private DateTime? outOfRange;
+
+        // The combo takes any date (the default one clears it); the picker holds only those within its range.
+        public new DateTime Value
+        {
+            get { return outOfRange ?? base.Value; }
+            set
+            {
+                outOfRange = value < MinDate || value > MaxDate ? value : (DateTime?)null;
+                if (null == outOfRange)
+                    base.Value = value;
+            }
+        }
+
+        protected override void OnValueChanged(EventArgs e)
+        {
+            outOfRange = null;
+            base.OnValueChanged(e);
+        }
 
         public DropDownCalendar DropDownCalendar
         {

@@ -121,14 +121,28 @@ namespace Janus.Windows.GridEX
         {
             dataSource = source;
             dataMember = member;
-            if (RootTable.Columns.Count == 0 && source != null)
+            if (RootTable.Columns.Count == 0 && List != null)
                 RetrieveStructure ();
             Refetch ();
         }
 
+        /// <summary>The bound list; null while the source has no list of the member's name (a designer names the member
+        /// before it adds the tables).</summary>
         private IList List
         {
-            get { return dataSource == null ? null : ListBindingHelper.GetList (dataSource, dataMember) as IList; }
+            get
+            {
+                if (dataSource == null)
+                    return null;
+                try
+                {
+                    return ListBindingHelper.GetList (dataSource, dataMember) as IList;
+                }
+                catch (ArgumentException)
+                {
+                    return null;
+                }
+            }
         }
 
         /// <summary>Makes one column for each property of the data source's items.</summary>

@@ -11,8 +11,8 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
     /// </summary>
     public class DlgRenumber : DlgParent
     {
-        private readonly NumericUpDown editStart = new NumericUpDown { Minimum = 0, Maximum = int.MaxValue, Value = 1 };
-        private readonly NumericUpDown editStep = new NumericUpDown { Minimum = 1, Maximum = int.MaxValue, Value = 1 };
+        private readonly NumericUpDown editStart = new NumericUpDown { Name = "editStart", Minimum = 0, Maximum = int.MaxValue, Value = 1 };
+        private readonly NumericUpDown editStep = new NumericUpDown { Name = "editStep", Minimum = 1, Maximum = int.MaxValue, Value = 1 };
 
         public int StartNumber { get; set; }
 

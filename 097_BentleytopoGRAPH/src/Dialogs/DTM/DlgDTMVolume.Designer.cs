@@ -187,7 +187,6 @@ namespace Bentley.topoGRAPH.Dialogs.DTM
             // buttonCalculate
             // 
             resources.ApplyResources(this.buttonCalculate, "buttonCalculate");
-            this.buttonCalculate.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.buttonCalculate.Name = "buttonCalculate";
             this.buttonCalculate.OfficeColorScheme = Janus.Windows.UI.OfficeColorScheme.Custom;
             this.buttonCalculate.VisualStyle = Janus.Windows.UI.VisualStyle.OfficeXP;

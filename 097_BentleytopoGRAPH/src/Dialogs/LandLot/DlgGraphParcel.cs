@@ -1188,7 +1188,7 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot
         
         private void PopulateComboStyleNames()
         {
-            List<CPStyle> items = CurrentDrawingDoc.Settings.DrawingSettings.StyleCollection.GetStyleCollection(StyleType.Table);
+            List<CPStyle> items = CurrentDrawingDoc.Settings.DrawingSettings.StyleCollection.GetStyleCollection(StyleType.TableStyle);
             foreach (CPStyle item in items)
             {
                 comboTableStyle.Items.Add(new UIComboBoxItem(item.Name, item.Name));                

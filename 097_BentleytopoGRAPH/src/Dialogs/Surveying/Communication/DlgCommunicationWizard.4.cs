@@ -567,9 +567,9 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication {
 		        // and this method catches nothing.
 		        string[] filePaths = IOS.Directory.GetFiles(AppCfg.Instance.SurveyPath, pattern , IOS.SearchOption.TopDirectoryOnly);
 		        foreach (string filePath in filePaths) {
-		            // Only the part after the last backslash is kept, so names compare equal
+		            // Only the part after the last separator is kept, so names compare equal
 		            // however the folder path was written.
-		            int index = filePath.LastIndexOf('\\');
+		            int index = filePath.LastIndexOfAny(new char[] { '\\', IOS.Path.DirectorySeparatorChar });
 		            string fileFinalName = filePath;
 		            if (index != -1)
                     {
