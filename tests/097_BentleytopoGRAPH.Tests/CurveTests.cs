@@ -160,6 +160,36 @@ namespace Bentley.topoGRAPH.Tests
             Assert.Empty (added);
         }
 
+        /// <summary>
+        /// Each fitting through OK with values its dialog accepts (boxes by name, or by place on the dialogs laid out in
+        /// code) places its elements between the two lines: one spiral; two spirals; arc, spiral, arc; two arcs.
+        /// </summary>
+        [Theory]
+        [InlineData ("tg curvefitttingsp", "DlgCurveFittingSp", "editA=50", "BSplineCurve")]
+        [InlineData ("tg curvefitttingspsp", "DlgCurveFittingSpSp", "editInA=50 editOutA=50 editMinimumRadius=10", "BSplineCurve BSplineCurve")]
+        [InlineData ("tg curvefitttingcircspcirc", "DlgCurveFittingCircSpCirc", "0=60 1=100 2=20 3=80", "Arc BSplineCurve Arc")]
+        [InlineData ("tg curvefitttingcirccirc", "DlgCurveFittingCircCirc", "0=100 2=20 3=50 5=25", "Arc Arc")]
+        public void EachFittingPlacesItsCurvesOnOk (string keyin, string dialog, string values, string types)
+        {
+            NewDesignFile ();
+            TwoTangents ();
+            List<HostElement> added = null;
+            TopoGraphSession.Answer (dialog, form =>
+            {
+                foreach (string value in values.Split (' '))
+                {
+                    string name = value.Split ('=')[0];
+                    Control box = char.IsDigit (name[0]) ? form.Controls.OfType<TextBox> ().ElementAt (int.Parse (name)) : form.Controls.Find (name, true).Single ();
+                    if (box is Janus.Windows.GridEX.EditControls.NumericEditBox)
+                        ((Janus.Windows.GridEX.EditControls.NumericEditBox)box).Value = double.Parse (value.Split ('=')[1]);
+                    else
+                        box.Text = value.Split ('=')[1];
+                }
+                (form.Controls.Find ("buttonOk", true).FirstOrDefault () as IButtonControl ?? form.AcceptButton).PerformClick ();
+            }, DialogResult.None, () => added = Added (keyin, "xy=50,0", "xy=150,50"));
+            Assert.Equal (types, string.Join (" ", added.Select (e => e.Type.ToString ()).Where (t => t == "BSplineCurve" || t == "Arc")));
+        }
+
         [Fact]
         public void SpiralFromAStartPointBeginsAtThePickedPointOfTheFirstLine ()
         {

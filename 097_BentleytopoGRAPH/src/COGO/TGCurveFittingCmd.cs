@@ -787,7 +787,7 @@ namespace Bentley.topoGRAPH.COGO
 
                         // The L1 > 0 filter skips zero-length inner spirals, since both Length
                         // values were set to 0 above.
-                        if (curve.CurveType == CurveHType.IncomingSpiral && ((CPCurveHSpiral)curve).L1 > 0)
+                        if ((curve.CurveType == CurveHType.IncomingSpiral || curve.CurveType == CurveHType.MiddleSpiral) && ((CPCurveHSpiral)curve).L1 > 0)
                         {
                             spiralCurveCent = (CPCurveHSpiral)curve;
                         }
