@@ -128,21 +128,24 @@ namespace Bentley.topoGRAPH.Core
         {
             double turn = Math.IEEERemainder(endAngle - startAngle, 2 * Math.PI);
             double k1 = endRadius > 0 ? Math.Sign(turn) / endRadius : 0;
-            double k0 = startRadious > 0 ? Math.Sign(turn) / startRadious : fractionA * k1;
+            double k0 = startRadious > 0 ? Math.Sign(turn) / startRadious : 0;
             if (k0 + k1 == 0 || turn == 0)
                 return 0;
             double length = 2 * turn / (k0 + k1);
+            // From an infinite-radius origin the turn is the whole clothoid's; the part drawn starts at fractionA of it.
+            double start = startRadious > 0 ? 0 : fractionA * length;
             const int steps = 32;
             CPPoint3D[] points = new CPPoint3D[steps + 1];
-            double x = origin.X, y = origin.Y, ds = length / steps;
-            points[0] = new CPPoint3D(x, y, origin.Z);
-            for (int i = 1; i <= steps; i++)
+            double x = origin.X, y = origin.Y;
+            for (int i = 0; i <= 2 * steps; i++)
             {
-                double s = (i - 0.5) * ds;
+                if (i >= steps)
+                    points[i - steps] = new CPPoint3D(x, y, origin.Z);
+                double ds = (i < steps ? start : length - start) / steps;
+                double s = (i < steps ? i * ds : start + (i - steps) * ds) + ds / 2;
                 double angle = startAngle + k0 * s + (k1 - k0) * s * s / (2 * length);
                 x += ds * Math.Cos(angle);
                 y += ds * Math.Sin(angle);
-                points[i] = new CPPoint3D(x, y, origin.Z);
             }
             int id = AddElement(model, guid, HostElement.ElementType.BSplineCurve, null, points);
             if (id > 0)

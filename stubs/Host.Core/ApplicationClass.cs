@@ -175,7 +175,7 @@ namespace Bentley.Interop.MicroStationDGN
                     open.Add ((ChainableElement)element);
                 for (int i = 1; i < v.Length; i++)
                 {
-                    double x = (v[i - 1].Y > point.Y) != (v[i].Y > point.Y) ? v[i - 1].X + (point.Y - v[i - 1].Y) * (v[i].X - v[i - 1].X) / (v[i].Y - v[i - 1].Y) : double.MaxValue;
+                    double x = CrossingX (v[i - 1], v[i], point);
                     if (x > point.X && x < nearest)
                     {
                         nearest = x;
@@ -234,13 +234,20 @@ namespace Bentley.Interop.MicroStationDGN
             for (int i = 0, j = vertices.Length - 1; i < vertices.Length; j = i++)
             {
                 area += vertices[j].X * vertices[i].Y - vertices[i].X * vertices[j].Y;
-                if ((vertices[i].Y > point.Y) != (vertices[j].Y > point.Y) && point.X < (vertices[j].X - vertices[i].X) * (point.Y - vertices[i].Y) / (vertices[j].Y - vertices[i].Y) + vertices[i].X)
+                double x = CrossingX (vertices[j], vertices[i], point);
+                if (x < double.MaxValue && point.X < x)
                     inside = !inside;
             }
             if (!inside || System.Math.Abs (area) >= smallest)
                 return false;
             smallest = System.Math.Abs (area);
             return true;
+        }
+
+        /// <summary>Where the segment crosses the horizontal through the point; double.MaxValue where it does not.</summary>
+        private static double CrossingX (Point3d a, Point3d b, Point3d point)
+        {
+            return (a.Y > point.Y) != (b.Y > point.Y) ? a.X + (point.Y - a.Y) * (b.X - a.X) / (b.Y - a.Y) : double.MaxValue;
         }
 
         /// <summary>The element a descriptor handle (Element.MdlElementDescrP) names; null for none.</summary>

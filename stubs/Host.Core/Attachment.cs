@@ -27,10 +27,14 @@ namespace Bentley.Interop.MicroStationDGN
             }
         }
 
-        /// <summary>Master units of the attachment per master unit of its parent: the stand-in attaches at full size.</summary>
+        /// <summary>The attachment's scale: master units of its parent per master unit of the attached model.</summary>
         public double ScaleMasterUnits
         {
-            get { return 1.0; }
+            get
+            {
+                Bentley.Internal.MicroStation.ReferenceAttachment attachment = m_reference as Bentley.Internal.MicroStation.ReferenceAttachment;
+                return null != attachment ? attachment.ScaleMasterUnits : 1.0;
+            }
         }
     }
 }

@@ -100,7 +100,12 @@ namespace Bentley.Interop.MicroStationDGN
         /// none. A cell is found by its range.</summary>
         public Element LocateElement (ref Point3d point, View view, bool readOnly = true)
         {
-            Bentley.Internal.MicroStation.ModelReference model = Bentley.Internal.MicroStation.ModelReference.Active;
+            return LocateElement (Bentley.Internal.MicroStation.ModelReference.Active, point);
+        }
+
+        /// <summary>The element of the model nearest the point (the model's master units), within half a master unit.</summary>
+        internal static Element LocateElement (Bentley.Internal.MicroStation.ModelReference model, Point3d point)
+        {
             const double tolerance = 0.5;
             Element nearest = null;
             double best = double.MaxValue;

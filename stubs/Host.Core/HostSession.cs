@@ -219,6 +219,8 @@ namespace Bentley.Internal.MicroStation
                 return true;
             if (ElementKeyins.Process (words))
                 return true;
+            if (ReferenceKeyins.Process (keyin, words))
+                return true;
             AddIn.HostMessageCenter.ShowErrorMessage ("Unknown keyin: " + string.Join (" ", words), null, false);
             return false;
         }

@@ -29,10 +29,18 @@ namespace Bentley.Interop.MicroStationDGN
             return id >= 1 && id <= styles.Count ? new TextStyle (styles[id - 1]) : null;
         }
 
-        /// <summary>Text size (kept with this style object).</summary>
-        public double Height { get; set; } = 1;
+        /// <summary>Text size: the file's style keeps it.</summary>
+        public double Height
+        {
+            get { return Style.Height; }
+            set { Style.Height = value; }
+        }
 
-        public double Width { get; set; } = 1;
+        public double Width
+        {
+            get { return Style.Width; }
+            set { Style.Width = value; }
+        }
 
         public MsdTextJustification Justification { get; set; } = MsdTextJustification.msdTextJustificationLeftBottom;
 

@@ -100,6 +100,9 @@ namespace Bentley.Internal.MicroStation
                 (own ?? this).m_hiddenInViews.Add (viewNumber);
         }
 
+        /// <summary>The level's display (LEVEL SET DISPLAY); off, its elements are not shown.</summary>
+        public bool IsDisplayed { get; set; } = true;
+
         public ElementColor ElementColor { get; set; }
 
         /// <summary>How transparent the level's elements are drawn, 0 (opaque) to 1.</summary>

@@ -18,6 +18,11 @@ namespace Bentley.Internal.MicroStation
         /// <summary>The name of the style's font; null: none set.</summary>
         public string FontName { get; set; }
 
+        /// <summary>The text size the style gives, in master units.</summary>
+        public double Height { get; set; } = 1;
+
+        public double Width { get; set; } = 1;
+
         /// <summary>Changes are written to the file at once; the stand-in's styles live in the file already.</summary>
         public bool AutoCommitChanges { get; set; }
 

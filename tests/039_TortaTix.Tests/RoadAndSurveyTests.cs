@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Xml;
 using SysaNix;
 using TortaTix.BasicObjects;
@@ -100,6 +101,27 @@ namespace TortaTix.Tests
             Assert.True(sew.PHIInfos[1].TangentRunOutNeeded);
             Assert.Equal(100, sew.GetInBetweenPHISTangent(h.Phis[0], h.Phis[1]), 6);
             Assert.Equal(1000 + 200 + 100 * Math.PI / 2, sew.GetFinalProgressive(1000), 6);
+        }
+
+        [Theory]
+        [InlineData(PihType.ECCE, double.PositiveInfinity)]
+        [InlineData(PihType.CompoundRounded, 40.0)]
+        public void RoundedSpiralEndsOnTheOutgoingTangent(PihType type, double ai)
+        {
+            // Spirals A 50 into a radius of 100 and out of one of 80 (with a middle spiral A 40), the first arc 10°, at a
+            // 45° PI, as 097's curve fitting builds them: the outgoing spiral's shift (half a metre) counts in the tangent
+            // lengths, so the last spiral ends on the second line.
+            var h = new CPHAlignment();
+            var phi = new CPPhiRoundedSpiral(type, new CPPoint3D(100, 0, 0), h, "") { A = 50, Radius = 100, A2 = 50, Radius2 = 80, Ai = ai, CentralAngle = new CPAngle(10 * Math.PI / 180) };
+            string message = "";
+            Assert.True(phi.CalculateLengthValues(ref message));
+            h.Phis.Add(new CPPhiPoint(new CPPoint3D(-10000, 0, 0), h));
+            h.Phis.Add(phi);
+            h.Phis.Add(new CPPhiPoint(new CPPoint3D(10100, 10000, 0), h));
+            h.Phis.CalculateCurves(0, ref message);
+            Assert.Equal("", message);
+            CPPoint3D end = h.Curves.Cast<CPCurveH>().Single(c => c.CurveType == CurveHType.OutgoingSpiral).EndPoint;
+            Assert.Equal(end.X - 100, end.Y, 6);
         }
 
         [Fact]

@@ -162,13 +162,16 @@ namespace Bentley.topoGRAPH.Tests
 
         /// <summary>
         /// Each fitting through OK with values its dialog accepts (boxes by name, or by place on the dialogs laid out in
-        /// code) places its elements between the two lines: one spiral; two spirals; arc, spiral, arc; two arcs.
+        /// code; angles in degrees) places its elements between the two lines: one spiral; two spirals; arc, spiral, arc;
+        /// two arcs; spiral, two arcs, spiral; spiral, arc, spiral, arc, spiral.
         /// </summary>
         [Theory]
         [InlineData ("tg curvefitttingsp", "DlgCurveFittingSp", "editA=50", "BSplineCurve")]
         [InlineData ("tg curvefitttingspsp", "DlgCurveFittingSpSp", "editInA=50 editOutA=50 editMinimumRadius=10", "BSplineCurve BSplineCurve")]
         [InlineData ("tg curvefitttingcircspcirc", "DlgCurveFittingCircSpCirc", "0=60 1=100 2=20 3=80", "Arc BSplineCurve Arc")]
         [InlineData ("tg curvefitttingcirccirc", "DlgCurveFittingCircCirc", "0=100 2=20 3=50 5=25", "Arc Arc")]
+        [InlineData ("tg curvefitttingspcirccircsp", "DlgCurveFittingSpCircCircSp", "editInA=50 editInR=100 editCA1=15 editOutA=50 editOutR=80", "BSplineCurve Arc Arc BSplineCurve")]
+        [InlineData ("tg curvefitttingspcircspcircsp", "DlgCurveFittingSpCircSpCircSp", "editInA=50 editInR=100 editCA1=10 editIntermA=40 editOutA=50 editOutR=80", "BSplineCurve Arc BSplineCurve Arc BSplineCurve")]
         public void EachFittingPlacesItsCurvesOnOk (string keyin, string dialog, string values, string types)
         {
             NewDesignFile ();
@@ -182,12 +185,18 @@ namespace Bentley.topoGRAPH.Tests
                     Control box = char.IsDigit (name[0]) ? form.Controls.OfType<TextBox> ().ElementAt (int.Parse (name)) : form.Controls.Find (name, true).Single ();
                     if (box is Janus.Windows.GridEX.EditControls.NumericEditBox)
                         ((Janus.Windows.GridEX.EditControls.NumericEditBox)box).Value = double.Parse (value.Split ('=')[1]);
+                    else if (box is CPControls.CPAngleEditBox)
+                        ((CPControls.CPAngleEditBox)box).SetValue (double.Parse (value.Split ('=')[1]) * Math.PI / 180);
                     else
                         box.Text = value.Split ('=')[1];
                 }
                 (form.Controls.Find ("buttonOk", true).FirstOrDefault () as IButtonControl ?? form.AcceptButton).PerformClick ();
             }, DialogResult.None, () => added = Added (keyin, "xy=50,0", "xy=150,50"));
-            Assert.Equal (types, string.Join (" ", added.Select (e => e.Type.ToString ()).Where (t => t == "BSplineCurve" || t == "Arc")));
+            List<HostElement> curves = added.Where (e => e.Type.ToString () == "BSplineCurve" || e.Type.ToString () == "Arc").ToList ();
+            Assert.Equal (types, string.Join (" ", curves.Select (e => e.Type.ToString ())));
+            // Each curve meets the next at one of its ends.
+            for (int i = 1; i < curves.Count; i++)
+                Assert.Contains (new[] { curves[i - 1].Points.First (), curves[i - 1].Points.Last () }, p => new[] { curves[i].Points.First (), curves[i].Points.Last () }.Any (q => p.Distance (q) < 1e-4 * curves[i].Points.First ().Distance (curves[i].Points.Last ())));
         }
 
         [Fact]

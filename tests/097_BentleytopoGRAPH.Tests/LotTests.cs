@@ -177,6 +177,7 @@ namespace Bentley.topoGRAPH.Tests
             if (!Bentley.Internal.MicroStation.HostSession.LoadedAddIns.Any (a => a.GetType ().Assembly.Location == Path.Combine (folder, "PrintPreparation.dll")))
                 Bentley.Internal.MicroStation.HostSession.LoadAddIn (Path.Combine (folder, "PrintPreparation.dll"));
             int models = Bentley.Internal.MicroStation.ModelReference.Models.Count ();
+            Bentley.Internal.MicroStation.ModelReference map = Bentley.Internal.MicroStation.ModelReference.Active;
             string output = null;
             TopoGraphSession.Answer ("DlgLotSelection", delegate (Form form)
             {
@@ -184,11 +185,19 @@ namespace Bentley.topoGRAPH.Tests
                 output = TopoGraphSession.Output (() => TopoGraphSession.Find<Button> (form, "btOk").PerformClick ());
             }, DialogResult.OK, () => TopoGraphSession.Keyins ("tg createlotssheet"));
 
-            // The plan's sheet style names the batch and its template model; the viewport is centred on the lot.
+            Bentley.Internal.MicroStation.ModelReference sheet = Bentley.Internal.MicroStation.ModelReference.Models.Skip (models).Single (m => m.IsRoot);
+            // The plan's sheet style names the batch and its template model; the viewport is centred on the lot, at the
+            // scale that fits the lot, its 5 mm clip margin and its labels into the style's 0.175 x 0.207 viewport.
             Assert.Contains ("Batch: sheet ABNT A4 Seal from ", output);
-            Assert.Contains ("Area Primary Viewport: mode 8, scale 1:", output);
-            Assert.Contains (", origin 50.000, 50.000", output);
-            Assert.Equal ("ABNT A4 Seal", Bentley.Internal.MicroStation.ModelReference.Models.Skip (models).Single ().Name);
+            Assert.Contains ("Area Primary Viewport: mode 8, scale 1:689, rotation 0.00, origin 50.000, 50.000", output);
+            Assert.Equal ("ABNT A4 Seal", sheet.Name);
+            // The sheet shows the map through a reference clipped to the lot's outline 5 mm out (3.445 at 1:689), around
+            // the viewport's centre; the clip shape's level is hidden in that reference and in the map.
+            ReferenceAttachment reference = Assert.IsType<ReferenceAttachment> (Assert.Single (sheet.References));
+            Assert.Equal (new[] { 0.0099, 0.0259, 0.1651, 0.1811 }, new[] { reference.ClipBoundary.Min (p => p.X), reference.ClipBoundary.Min (p => p.Y),
+                reference.ClipBoundary.Max (p => p.X), reference.ClipBoundary.Max (p => p.Y) }.Select (v => System.Math.Round (v, 4)));
+            Assert.Contains ("Default_ClipBounds", reference.LevelsNotDisplayed);
+            Assert.False (map.FindLevel ("Default_ClipBounds").IsDisplayed);
             DeletePlan ();
         }
 

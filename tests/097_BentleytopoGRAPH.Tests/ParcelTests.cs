@@ -37,10 +37,26 @@ namespace Bentley.topoGRAPH.Tests
 
         /// <summary>
         /// As a user georeferencing the parcel: owner, certifier, technician, site, the central meridian, the table
-        /// style and the folder structure made in folder (neighbours and state left out).
+        /// style and the folder structure made in folder; the state and each side's neighbour (owner, CNS code,
+        /// registry typed in the boundaries grid) only when asked.
         /// </summary>
-        private static void FillGeoreferencedParcel (Form form, string folder)
+        private static void FillGeoreferencedParcel (Form form, string folder, bool neighboursAndState = false)
         {
+            if (neighboursAndState)
+            {
+                UIComboBox state = TopoGraphSession.Find<UIComboBox> (form, "comboState");
+                state.SelectedIndex = state.FindStringExact ("Bahia");
+                TopoGraphSession.Find<Janus.Windows.UI.Tab.UITab> (form, "tabPageGeoreference").SelectedTab = TopoGraphSession.Find<Janus.Windows.UI.Tab.UITabPage> (form, "tabPageBounds");
+                Janus.Windows.GridEX.GridEX grid = TopoGraphSession.Find<Janus.Windows.GridEX.GridEX> (form, "gridBoundaries");
+                for (int row = 0; row < 4; row++)
+                    foreach (string column in new[] { "Owner", "CodeCNS", "Registry" })
+                    {
+                        grid.CurrentCell = grid.Rows[row].Cells[column];
+                        grid.BeginEdit (true);
+                        grid.EditingControl.Text = column + (row + 1);
+                        grid.EndEdit ();
+                    }
+            }
             // The name first: a change of the name resets the folder.
             string[][] texts = { new[] { "editParcelName", "Lot1" }, new[] { "editCertifierCode", "ABC" }, new[] { "editCertifierName", "Cert" }, new[] { "editLotName", "Gleba" }, new[] { "editLotNumber", "7" },
                 new[] { "editLocation", "Estrada" }, new[] { "editSNCRCode", "123" }, new[] { "editRegistryNumber", "456" },
@@ -170,6 +186,56 @@ namespace Bentley.topoGRAPH.Tests
             string sheet = File.ReadAllText (Path.Combine (folder, "Lot1.fods"));
             Assert.Contains ("<office:document", sheet);
             Assert.Contains ("Owner", sheet);
+        }
+
+        [Theory]
+        [InlineData ("tg createmetesandbounds", "Owner1")]
+        [InlineData ("tg createdatasheet", "Owner1")]
+        [InlineData ("tg createcartographicsheet", "1 Owner")]
+        [InlineData ("tg createmonograph", "Landmark")]
+        public void ParcelDocumentIsWrittenFromItsTemplateIntoTheParcelsFolder (string keyin, string expected)
+        {
+            // The user's templates in the add-in's configuration folder: a section per side (&: &; or ~ ~ or # #) and
+            // the monograph's fields (#A#...).
+            TopoGraphSession.Load ();
+            string config = AppCfg.Instance.ConfigPath.Replace ('\\', '/');
+            File.WriteAllText (Path.Combine (config, "TG.rtf"), "{\\rtf1 &:&L& &W&, &;}");
+            File.WriteAllText (Path.Combine (config, "ModeloPlanilha.rtf"), "{\\rtf1 ~&L& &W&; ~ }}");
+            File.WriteAllText (Path.Combine (config, "ModeloMonografia.rtf"), "{\\rtf1 #A# #R#}");
+            File.WriteAllText (Path.Combine (config, "ModeloPlanilhaCartográfica.rtf"), "{\\rtf1 #&K& &W&;# }");
+            TopoGraphSession.OpenNewModel ();
+            DrawSquare ();
+            string folder = Path.Combine (Path.GetTempPath (), "tg-tests-" + Guid.NewGuid ().ToString ("N"));
+            CreateParcel (f => FillGeoreferencedParcel (f, folder, true));
+            // The document's dialog as a user answers it (a vertex and its description for the monograph), then the
+            // message that tells where it was saved.
+            string saved = null, output;
+            using (Timer timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += delegate
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form> ().Where (f => f.Visible && f.DialogResult == DialogResult.None).ToList ())
+                        if (form.GetType ().Name == "MessageBoxForm")
+                        {
+                            saved = TopoGraphSession.MessageText (form);
+                            form.DialogResult = DialogResult.OK;
+                        }
+                        else if (form is DlgVertexMonograph)
+                        {
+                            TopoGraphSession.Find<UIComboBox> (form, "comboVertices").SelectedIndex = 1;
+                            TopoGraphSession.Find<Control> (form, "editVertexDescription").Text = "Landmark";
+                            TopoGraphSession.Find<Button> (form, "btOk").PerformClick ();
+                        }
+                        else if (form is DlgRichText)
+                            form.DialogResult = DialogResult.OK;
+                };
+                timer.Start ();
+                output = TopoGraphSession.Keyins (keyin);
+            }
+            string[] written = Directory.GetFiles (folder, "*.rtf", SearchOption.AllDirectories);
+            Assert.True (1 == written.Length, saved + output);
+            Assert.Contains (Path.GetFileName (written[0]), saved);
+            Assert.Contains (expected, File.ReadAllText (written[0]));
         }
 
         [Fact]

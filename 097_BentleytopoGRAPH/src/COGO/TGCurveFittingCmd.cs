@@ -857,7 +857,7 @@ namespace Bentley.topoGRAPH.COGO
                 CPHAlignment hAlignment = new CPHAlignment();
                 CPPhiPoint phi1 = new CPPhiPoint(alignmentStartPoint, hAlignment);
                 CPPhiPoint phi2 = new CPPhiPoint(alignmentEndPoint, hAlignment);
-                CPPhiRoundedSpiral phiRoundSpiral = new CPPhiRoundedSpiral(PihType.CompoundRounded, intersecPoint.ToCPPoint3D(), hAlignment, "");
+                CPPhiRoundedSpiral phiRoundSpiral = new CPPhiRoundedSpiral(PihType.ECCE, intersecPoint.ToCPPoint3D(), hAlignment, "");
                 phiRoundSpiral.A = dlg.A1;
                 phiRoundSpiral.A2 = dlg.A2;
                 phiRoundSpiral.Length = dlg.L1;
@@ -887,7 +887,7 @@ namespace Bentley.topoGRAPH.COGO
                         foreach (CPCurveH curve in hAlignment.Curves)
                         {
                             //First
-                            if ((curve.CurveType == CurveHType.IncomingSpiral || curve.CurveType == CurveHType.MiddleSpiral || curve.CurveType == CurveHType.OutgoingSpiral))
+                            if (curve.CurveType == CurveHType.IncomingSpiral)
                             {
                                 spiralCurveInA = (CPCurveHSpiral)curve;
                             }
@@ -907,7 +907,7 @@ namespace Bentley.topoGRAPH.COGO
                             }
 
                             //This is the second spiral
-                            if (curve.CurveType == CurveHType.MiddleSpiral)
+                            if (curve.CurveType == CurveHType.OutgoingSpiral)
                             {
                                 spiralCurveOutB = (CPCurveHSpiral)curve;
                             }
@@ -985,12 +985,12 @@ namespace Bentley.topoGRAPH.COGO
                         foreach (CPCurveH curve in hAlignment.Curves)
                         {
                             //First
-                            if ((curve.CurveType == CurveHType.IncomingSpiral || curve.CurveType == CurveHType.MiddleSpiral || curve.CurveType == CurveHType.OutgoingSpiral))
+                            if (curve.CurveType == CurveHType.IncomingSpiral)
                             {
                                 spiralCurveInA = (CPCurveHSpiral)curve;
                             }
 
-                            if (curve.CurveType == CurveHType.IncomingSpiral &&
+                            if (curve.CurveType == CurveHType.MiddleSpiral &&
                                 ((CPCurveHSpiral)curve).L1 > 0)
                             {
                                 spiralCurveCenterA = (CPCurveHSpiral)curve;
@@ -1010,7 +1010,7 @@ namespace Bentley.topoGRAPH.COGO
                                 }
                             }
 
-                            if (curve.CurveType == CurveHType.MiddleSpiral)
+                            if (curve.CurveType == CurveHType.OutgoingSpiral)
                             {
                                 spiralCurveCenterB = (CPCurveHSpiral)curve;
                             }

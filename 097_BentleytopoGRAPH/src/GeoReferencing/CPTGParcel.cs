@@ -1778,7 +1778,7 @@ namespace Bentley.topoGRAPH.GeoReferencing
                 return;
             }
 
-            if (this.MBType == MetesAndBoundsModelType.AttachmentX) {
+            if (this.MBType == MetesAndBoundsModelType.AttachmentII) {
                 if (!File.Exists(this.Model2TemplatePath)) {
                     CPUserMessage.Show(ManagersStrings.TemplateFileNotFound, MessageType.Error);
                     return;
@@ -1805,7 +1805,7 @@ namespace Bentley.topoGRAPH.GeoReferencing
 
         private void CreateMB(string strTemplate)
         {
-            String strPath = "C:\\" + this.Parcel.Name + "\\01-Memoriais";
+            String strPath = Path.Combine(this.Parcel.FolderRoot, LandLotStrings.Memoriais);
 
             if (Directory.Exists(strPath)) {
                 string strFile = strPath + "\\" + this.Parcel.Name + ".rtf";
@@ -2161,7 +2161,7 @@ namespace Bentley.topoGRAPH.GeoReferencing
         {
             CPDatum datum = this.GetReferenceDatum();
 
-            String strPath = "C:\\" + Parcel.Name + "\\04-Relatorios_de_Calculos\\01-Calculo_de_Area";
+            String strPath = Path.Combine(Parcel.FolderRoot, LandLotStrings.Relatorios_de_Calculo, LandLotStrings.Calculo_de_Area);
 
             if (Directory.Exists(strPath)) {
                 string strFile = strPath + "\\" + this.Parcel.Name + ".rtf";
@@ -2674,7 +2674,7 @@ namespace Bentley.topoGRAPH.GeoReferencing
         {
             CPDatum datum = this.GetReferenceDatum();
 
-            String strPath = "C:\\" + Parcel.Name;
+            String strPath = Parcel.FolderRoot;
 
             if (!Directory.Exists(strPath)) {
                 try {
@@ -2724,7 +2724,7 @@ namespace Bentley.topoGRAPH.GeoReferencing
         {
             CPDatum datum = this.GetReferenceDatum();
 
-            String strPath = "C:\\" + Parcel.Name;
+            String strPath = Parcel.FolderRoot;
 
             if (!Directory.Exists(strPath)) {
                 try {

@@ -405,11 +405,11 @@ namespace Bentley.topoGRAPH.LotPlan
         return null;
       }
 
-      // Clockwise traverses are reversed so that every lot runs the same way. GetPointAtOutSideLot
-      // offsets to a fixed side of the first element, and the parallel copy relies on that side
-      // being the outside.
+      // Counter-clockwise traverses are reversed so that every lot runs clockwise, as lots are
+      // stored. GetPointAtOutSideLot offsets to the left of the first element, and the parallel
+      // copy relies on that side being the outside.
       ParcelSense sense = TGUtilities.GetTraverseSense(lotElements);
-      if (sense == ParcelSense.Clockwise)
+      if (sense == ParcelSense.CounterClockwise)
         TGUtilities.ReverseTraverseSense(ref lotElements);
 
       TGUtilities.FlattenListElement(lotElements);
@@ -641,9 +641,9 @@ namespace Bentley.topoGRAPH.LotPlan
     void PostProcessingSheetModel(List<Element> lotElements, ComplexShapeElement clipBounds, double drawingScale, double sheetModelScale,
         Point3d lotSelectSMPt, Point3d lotAcceptSMPt, Point3d refSelectSMPt, Point3d refAcceptSMPt, Point3d lotCenter, Point3d VPCenter)
     {
-      // The reference clip key-in expects the reference to be picked first (on its boundary, then
-      // outside), and then the clip shape (on it, then outside). All four points must already be
-      // in sheet-model coordinates.
+      // The reference clip key-in takes the clip shape first (on it, then outside), and then the
+      // reference to clip, on the lot it shows (on its side, then outside). All four points must
+      // already be in sheet-model coordinates.
       ComApp.CadInputQueue.SendKeyin("REFERENCE CLIP BOUNDARY");
       ComApp.CadInputQueue.SendDataPoint(refSelectSMPt);
       ComApp.CadInputQueue.SendDataPoint(refAcceptSMPt);

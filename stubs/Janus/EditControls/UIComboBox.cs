@@ -16,6 +16,50 @@ namespace Janus.Windows.EditControls
 
         public new UIComboBoxItemCollection Items { get; private set; }
 
+        private object dataSource;
+        private string displayMember = "", valueMember = "";
+
+        // Bound to a list: each of its objects is an item, its DisplayMember the item's text, its ValueMember the
+        // item's value and the object itself the item's DataRow; the first is selected, as a bound combo does.
+        public new object DataSource
+        {
+            get { return dataSource; }
+            set { dataSource = value; Bind (); }
+        }
+
+        public new string DisplayMember
+        {
+            get { return displayMember; }
+            set { displayMember = value ?? ""; Bind (); }
+        }
+
+        public new string ValueMember
+        {
+            get { return valueMember; }
+            set { valueMember = value ?? ""; Bind (); }
+        }
+
+        private void Bind ()
+        {
+            Items.Clear ();
+            System.Collections.IEnumerable rows = dataSource is System.ComponentModel.IListSource ? ((System.ComponentModel.IListSource) dataSource).GetList () : dataSource as System.Collections.IEnumerable;
+            if (null == rows)
+                return;
+            foreach (object row in rows)
+            {
+                object text = Member (row, displayMember);
+                Items.Add (new UIComboBoxItem (null == text ? null : text.ToString (), Member (row, valueMember)) { DataRow = row });
+            }
+            if (Items.Count > 0)
+                SelectedIndex = 0;
+        }
+
+        private static object Member (object row, string name)
+        {
+            System.ComponentModel.PropertyDescriptor property = string.IsNullOrEmpty (name) ? null : System.ComponentModel.TypeDescriptor.GetProperties (row).Find (name, true);
+            return null == property ? row : property.GetValue (row);
+        }
+
         public new UIComboBoxItem SelectedItem
         {
             get { return base.SelectedItem as UIComboBoxItem; }

@@ -4,6 +4,7 @@ namespace Janus.Windows.EditControls
     public class UIComboBoxItem
     {
         private UIFormatStyle formatStyle;
+        private object dataRow;
 
         public UIComboBoxItem ()
         {
@@ -20,21 +21,24 @@ namespace Janus.Windows.EditControls
             Value = value;
         }
 
-        public UIComboBoxItem (object text, object value)
+        // An item made from a value shows the value's text; the second argument is its image index. Callers pick
+        // it with an object first argument, apart from (string text, object value).
+        public UIComboBoxItem (object value, object imageIndex)
         {
-            Text = text == null ? null : text.ToString ();
             Value = value;
+            Text = value == null ? null : value.ToString ();
+            ImageIndex = System.Convert.ToInt32 (imageIndex);
         }
 
         public string Text { get; set; }
 
         public object Value { get; set; }
 
-        // The item's bound object: the value it was added with.
+        // The item's bound object: the row of a bound combo's list, else the value it was added with.
         public object DataRow
         {
-            get { return Value; }
-            set { Value = value; }
+            get { return dataRow ?? Value; }
+            set { dataRow = value; }
         }
 
         public UIFormatStyle FormatStyle

@@ -538,12 +538,12 @@ namespace TortaTix.Roads.HorizontalAlignment
                 return null;
             }
 
-            double TABP_AWZ = Math.Atan(((Y04 + dDeltaX) / Y01 - Math.Cos(this.DeflectionAngle.Radian)) / Math.Sin(this.DeflectionAngle.Radian));
+            double TABP_AWZ = Math.Atan(((Y02 + dDeltaX) / Y01 - Math.Cos(this.DeflectionAngle.Radian)) / Math.Sin(this.DeflectionAngle.Radian));
 
             double AWZ = this.DeflectionAngle.Radian - TABP_AWZ;
 
             this.IncomingTangent = Y01 * Math.Tan(TABP_AWZ) + X01;
-            this.OutgoingTangent = (Y04 + dDeltaX) * Math.Tan(AWZ) + X02 - dDeltaY;
+            this.OutgoingTangent = (Y02 + dDeltaX) * Math.Tan(AWZ) + X02 - dDeltaY;
 
             if (this.IncomingTangent <= 0 || this.OutgoingTangent <= 0)
             {

@@ -45,10 +45,25 @@ namespace Bentley.PrintPreparation
             string sheetName = separator >= 0 ? seed.Substring (separator + 1) : seed;
             if (sheetName.Length == 0)
                 sheetName = Path.GetFileNameWithoutExtension (file);
-            Bentley.Internal.MicroStation.ModelReference.Active = new Bentley.Internal.MicroStation.ModelReference (sheetName);
+            Bentley.Internal.MicroStation.ModelReference map = Bentley.Internal.MicroStation.ModelReference.Active;
+            Bentley.Internal.MicroStation.ModelReference sheet = new Bentley.Internal.MicroStation.ModelReference (sheetName);
+            Bentley.Internal.MicroStation.ModelReference.Active = sheet;
             Module1.Report ("Batch: sheet " + sheetName + " from " + (seed.Length > 0 ? seed : file));
             for (int i = 0; i < Module1.AreaCount; i++)
-                Module1.Report (Module1.FormatArea (Module1.GetFrameAreaAt (i)));
+                {
+                FrameArea* area = Module1.GetFrameAreaAt (i);
+                Module1.Report (Module1.FormatArea (area));
+                if (area->Scale <= 0 || null == map)
+                    continue;
+                // A viewport area shows the model that was active: its origin, a point of the model, at the area's
+                // centre, at the area's scale.
+                _dPoint3d center;
+                Module1.GetShapePoints (&area->Shape, &center, null, null);
+                var reference = (Bentley.Internal.MicroStation.ReferenceAttachment) sheet.AttachReference (map.Name);
+                reference.ScaleMasterUnits = 1 / area->Scale;
+                reference.ReferenceOrigin = new Bentley.Geometry.DPoint3d (area->Origin.x, area->Origin.y, area->Origin.z);
+                reference.MasterOrigin = new Bentley.Geometry.DPoint3d (center.x, center.y, center.z);
+                }
             }
 
         /// <summary>

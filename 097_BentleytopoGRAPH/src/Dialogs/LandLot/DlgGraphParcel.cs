@@ -958,8 +958,8 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot
         }
 
         /// <summary>
-        /// The item value is the position in statesOfBrazil. SetBrazilStatesComboBox depends on the
-        /// same enumeration order to turn a name back into an index.
+        /// The item value is the state's name (its position in statesOfBrazil is the image index).
+        /// SetBrazilStatesComboBox depends on the same enumeration order to turn a name back into an index.
         /// </summary>
         private void PopulateBrazilStatesComboBox(UIComboBox comboBox)
         {
@@ -1497,7 +1497,7 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot
 
             comboMetesBoundsTemplate.Enabled = true;
 
-            if (modeType == MetesAndBoundsModelType.AttachmentII)
+            if (modeType == MetesAndBoundsModelType.AttachmentX)
             {
                 comboMetesBoundsTemplate.Enabled = false;
                 comboMetesBoundsTemplate.Text = "";

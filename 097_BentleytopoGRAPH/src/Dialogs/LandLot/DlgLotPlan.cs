@@ -302,14 +302,14 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot
         }
 
         /// <summary>
-        /// Each item's value is its position in the state list, and its text is the state key.
+        /// Each item's value is the state key, which DialogToLotPlan reads back as the state's name.
         /// </summary>
         private void PopulateBrazilStatesComboBox(UIComboBox comboBox)
         {
             int i = 0;
             foreach (KeyValuePair<string, string> st in CPGraphic.GraphObject.LandLot.CPGraphParcel.statesOfBrazil)
             {
-                comboBox.Items.Add(new UIComboBoxItem(st.Key, i));
+                comboBox.Items.Add(new UIComboBoxItem((object)st.Key, i));
                 i++;
             }
         }
