@@ -10,7 +10,7 @@ using Bentley.Internal.MicroStation.Elements;
 
 namespace Bentley.Interop.MicroStationDGN
 {
-    public class CellElement : Element
+    public class CellElement : Element, ComplexElement
     {
         private class Part
         {

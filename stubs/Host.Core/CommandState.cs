@@ -1,6 +1,7 @@
 // Stand-in for the host program's COM-style object model: the command state. A primitive command started here is
 // the active placement command: each queued data point goes to its Dynamics and DataPoint; starting another command
 // cleans the previous one up.
+using System.Linq;
 using Bentley.Geometry;
 
 namespace Bentley.Interop.MicroStationDGN
@@ -83,16 +84,22 @@ namespace Bentley.Interop.MicroStationDGN
                 return true;
             Point3d p = ToPoint3d (point);
             View view = new View (Bentley.Internal.MicroStation.CadInputQueue.CadInput.LastDataPointView);
-            Element element = new CommandState ().LocateElement (ref p, view, true);
-            if (null == element)
+            Element[] elements = Candidates (Bentley.Internal.MicroStation.ModelReference.Active, p);
+            if (0 == elements.Length)
             {
                 locate.LocateFailed ();
                 return s_locate != locate;
             }
-            bool accepted = true;
-            locate.LocateFilter (element, ref p, ref accepted);
-            if (accepted && s_locate == locate)
-                locate.Accept (element, ref p, view);
+            // As the host does: an element the filter refuses gives way to the next one under the point.
+            foreach (Element element in elements)
+            {
+                bool accepted = true;
+                locate.LocateFilter (element, ref p, ref accepted);
+                if (accepted && s_locate == locate)
+                    locate.Accept (element, ref p, view);
+                if (accepted || s_locate != locate)
+                    break;
+            }
             return s_locate != locate;
         }
 
@@ -106,21 +113,17 @@ namespace Bentley.Interop.MicroStationDGN
         /// <summary>The element of the model nearest the point (the model's master units), within half a master unit.</summary>
         internal static Element LocateElement (Bentley.Internal.MicroStation.ModelReference model, Point3d point)
         {
+            return Candidates (model, point).FirstOrDefault ();
+        }
+
+        /// <summary>The elements of the model within half a master unit of the point, nearest (the last of equals) first.</summary>
+        private static Element[] Candidates (Bentley.Internal.MicroStation.ModelReference model, Point3d point)
+        {
             const double tolerance = 0.5;
-            Element nearest = null;
-            double best = double.MaxValue;
             ElementScanCriteria visible = new ElementScanCriteria ();
             visible.IncludeOnlyVisible ();
-            foreach (Element element in new ModelReference (model).Scan (visible).BuildArrayFromContents ())
-            {
-                double distance = Distance (element, point);
-                if (distance <= tolerance && distance <= best)
-                {
-                    best = distance;
-                    nearest = element;
-                }
-            }
-            return nearest;
+            Element[] elements = new ModelReference (model).Scan (visible).BuildArrayFromContents ();
+            return elements.Select ((e, i) => new { e, i, d = Distance (e, point) }).Where (c => c.d <= tolerance).OrderBy (c => c.d).ThenByDescending (c => c.i).Select (c => c.e).ToArray ();
         }
 
         public Element LocateElement (Point3d point, View view, bool readOnly = true)

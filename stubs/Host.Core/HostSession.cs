@@ -398,11 +398,17 @@ namespace Bentley.Internal.MicroStation
             }
             catch (Exception ex)
             {
-                Exception cause = Cause (ex);
-                AddIn.HostMessageCenter.ShowErrorMessage (cause.GetType ().Name + ": " + cause.Message, null, false);
-                Console.Error.WriteLine (cause);
+                ReportException (ex);
             }
             return true;
+        }
+
+        /// <summary>Shows the exception's cause in the message center and writes it to standard error.</summary>
+        internal static void ReportException (Exception ex)
+        {
+            Exception cause = Cause (ex);
+            AddIn.HostMessageCenter.ShowErrorMessage (cause.GetType ().Name + ": " + cause.Message, null, false);
+            Console.Error.WriteLine (cause);
         }
     }
 }

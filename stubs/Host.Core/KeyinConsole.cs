@@ -59,8 +59,16 @@ namespace Bentley.Internal.MicroStation
             string trimmed = keyin.Trim ();
             if (trimmed.Equals ("exit", StringComparison.OrdinalIgnoreCase) || trimmed.Equals ("quit", StringComparison.OrdinalIgnoreCase))
                 return false;
-            if (trimmed.Length > 0)
-                HostSession.ProcessKeyin (trimmed);
+            try
+            {
+                if (trimmed.Length > 0)
+                    HostSession.ProcessKeyin (trimmed);
+            }
+            catch (Exception ex)
+            {
+                // As the host does: an add-in's exception is reported and the session goes on.
+                HostSession.ReportException (ex);
+            }
             Console.Out.Flush ();
             return true;
         }

@@ -118,17 +118,53 @@ namespace Bentley.topoGRAPH.Tests
             CreateSquareLot ();
             string[][] divisions =
             {
-                new[] { "dividebypoint", "Select_a_point_of_selected_lot" }, new[] { "dividebypointazimuth", "Select_a_point_of_selected_lot" },
-                new[] { "dividebyparallel", "SelectLotSide" }, new[] { "dividebyparalleldistance", "SelectLotSide" },
-                new[] { "dividebydistancesazimuth", "SelectBase" }, new[] { "dividebydistancesparallel", "SelectParallelSide" },
-                new[] { "dividebydistancesperpendicular", "SelectBase" }, new[] { "dividebyareasazimuth", "SelectBase" },
-                new[] { "dividebyareasparallel", "SelectBase" }, new[] { "dividebyareasperpendicular", "SelectBase" },
+                new[] { "dividebydistancesperpendicular", "SelectBase" },
             };
             foreach (string[] division in divisions)
             {
                 Assert.Contains ("Prompt: " + division[1] + "\n", TopoGraphSession.Keyins ("tg " + division[0], "xy=30,60").Replace ("\r", ""));
             }
             TopoGraphSession.Answer ("DlgGetAzimuth", null, DialogResult.Cancel, () => TopoGraphSession.Keyins ("tg dividebyazimuth", "xy=30,60"));
+            DeletePlan ();
+        }
+
+        [Theory]
+        [InlineData ("dividebyparallel", "xy=50,0", "DlgDivideAzimuth", "xy=50,30", 3000, 7000)]
+        [InlineData ("dividebyparalleldistance", "xy=50,0", "DlgDivideByParallelDistance", "xy=50,30", 3000, 7000)]
+        [InlineData ("dividebypointazimuth", "xy=100,0", "DlgDivideByPointAndAzimuth", "xy=0,50", 7500, 2500)]
+        [InlineData ("dividebypoint", "xy=100,100", "DlgDivideByPoint", "xy=0,50", 2500, 7500)]
+        public void DivisionKeyinsSplitThePickedLotAtTheSideAndPointPicked (string keyin, string pick, string dialog, string position, double keptArea, double newArea)
+        {
+            CPLotPlan plan = CreateSquareLot ();
+            // The lot picked, then its south side or a corner point (the lot cell's own copy of the side is passed over for
+            // the line drawn); the division runs through the last point, its areas accepted: the picked lot keeps the first.
+            TopoGraphSession.Answer (dialog, f => TopoGraphSession.Find<Button> (f, "btOk").PerformClick (), DialogResult.None,
+                () => TopoGraphSession.Keyins ("tg " + keyin, "xy=30,60", pick, position));
+            Assert.Equal (new[] { keptArea, newArea }, plan.Blocks[0].Lots.Cast<CPLot> ().Select (l => System.Math.Round (l.Area, 3)));
+            DeletePlan ();
+        }
+
+        [Theory]
+        [InlineData ("dividebydistancesazimuth", "xy=50,0 reset", "DlgDivideLotByFrontDistanceAndAzimuth", "editFrontDistance", 30, true)]
+        [InlineData ("dividebydistancesparallel", "xy=100,50 xy=50,0 reset", "DlgDivideLotByFrontDistanceAndParallel", "editFrontDistance", 30, true)]
+        [InlineData ("dividebyareasazimuth", "xy=50,0 reset", "DlgDivideLotByAreaAzimuth", "editArea", 3000, false)]
+        [InlineData ("dividebyareasparallel", "xy=50,0 reset xy=100,50", "DlgDivideLotByArea", "editArea", 3000, false)]
+        [InlineData ("dividebyareasperpendicular", "xy=50,0 reset xy=50,100", "DlgDivideLotByArea", "editArea", 3000, false)]
+        public void DivisionKeyinsCutTheLotIntoPartsAlongTheBasePicked (string keyin, string inputs, string dialog, string field, double value, bool inverted)
+        {
+            CPLotPlan plan = CreateSquareLot ();
+            // The lot picked, its south side as base (the lot cell's own copy of it), the side the cuts run parallel or perpendicular
+            // to where asked; a frontage of 30 (azimuth north, the base inverted) or an area of 3000 asked: parts of 3000, the rest last.
+            TopoGraphSession.Answer (dialog, delegate (Form f)
+            {
+                TopoGraphSession.Find<CPControls.CPNumericEditBox> (f, field).RealValue = value;
+                foreach (CPControls.CPAngleEditBox azimuth in f.Controls.Find ("editAzimuth", true).OfType<CPControls.CPAngleEditBox> ())
+                    azimuth.SetValue (0.0);
+                foreach (CheckBox inverse in f.Controls.Find ("checkInverse", true).OfType<CheckBox> ())
+                    inverse.Checked = inverted;
+                TopoGraphSession.Find<Button> (f, "btOk").PerformClick ();
+            }, DialogResult.None, () => TopoGraphSession.Keyins (new[] { "tg " + keyin, "xy=30,60" }.Concat (inputs.Split (' ')).ToArray ()));
+            Assert.Equal (new double[] { 3000, 3000, 3000, 1000 }, plan.Blocks[0].Lots.Cast<CPLot> ().Select (l => System.Math.Round (l.Area, 3)));
             DeletePlan ();
         }
 

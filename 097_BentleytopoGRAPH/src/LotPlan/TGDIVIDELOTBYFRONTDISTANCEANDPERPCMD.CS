@@ -119,7 +119,7 @@ namespace Bentley.topoGRAPH.LotPlan
 
                 if (selectedElement.IsCellElement() &&
                     TGUtilities.GetTGObjectType(currentDrawingDoc, selectedElement) !=
-                    CPGraphic.GraphObject.GraphType.Block)
+                    CPGraphic.GraphObject.GraphType.Lot)
                 {
                     return;
                 }
@@ -290,6 +290,7 @@ namespace Bentley.topoGRAPH.LotPlan
                 if (invertBase == true)
                 {
                     theTGLot = new CPTGLot(newTGLot);
+                    theTGLot.Lot.Guid = newTGLot.Lot.Guid;
                     lotElement =
                         comApp.ActiveModelReference.GetElementByID((long)newTGLot.ElementId);
                 }

@@ -27,7 +27,7 @@ namespace Bentley.topoGRAPH.LotPlan
                 return null;
             }
             if (selectedElement.IsCellElement() &&
-                TGUtilities.GetTGObjectType(currentDrawingDoc, selectedElement) != CPGraphic.GraphObject.GraphType.Block)
+                TGUtilities.GetTGObjectType(currentDrawingDoc, selectedElement) != CPGraphic.GraphObject.GraphType.Lot)
             {
                 return null;
             }
