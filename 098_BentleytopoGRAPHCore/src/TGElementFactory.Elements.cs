@@ -137,15 +137,21 @@ namespace Bentley.topoGRAPH.Core
             const int steps = 32;
             CPPoint3D[] points = new CPPoint3D[steps + 1];
             double x = origin.X, y = origin.Y;
-            for (int i = 0; i <= 2 * steps; i++)
+            // One step of ds along the clothoid from the arc length s, taking its direction at the step's middle.
+            void Step(double s, double ds)
             {
-                if (i >= steps)
-                    points[i - steps] = new CPPoint3D(x, y, origin.Z);
-                double ds = (i < steps ? start : length - start) / steps;
-                double s = (i < steps ? i * ds : start + (i - steps) * ds) + ds / 2;
-                double angle = startAngle + k0 * s + (k1 - k0) * s * s / (2 * length);
+                double middle = s + ds / 2;
+                double angle = startAngle + k0 * middle + (k1 - k0) * middle * middle / (2 * length);
                 x += ds * Math.Cos(angle);
                 y += ds * Math.Sin(angle);
+            }
+            for (int i = 0; i < steps; i++)
+                Step(i * start / steps, start / steps);
+            points[0] = new CPPoint3D(x, y, origin.Z);
+            for (int i = 1; i <= steps; i++)
+            {
+                Step(start + (i - 1) * (length - start) / steps, (length - start) / steps);
+                points[i] = new CPPoint3D(x, y, origin.Z);
             }
             int id = AddElement(model, guid, HostElement.ElementType.BSplineCurve, null, points);
             if (id > 0)

@@ -70,8 +70,7 @@ namespace Bentley.Internal.MicroStation
             int step = 0;
             PlacementCommand.Start ("Clip Reference", "Identify element", point => false, point =>
             {
-                double uors = ModelReference.Active.UorPerMaster > 0 ? ModelReference.Active.UorPerMaster : 1;
-                DPoint3d master = new DPoint3d (point.X / uors, point.Y / uors, point.Z / uors);
+                DPoint3d master = InteropPoint.FromUors (point, ModelReference.Active).ToDPoint3d ();
                 if (0 == step)
                 {
                     outline = ClosedOutline (master);
