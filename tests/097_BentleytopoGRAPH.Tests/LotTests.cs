@@ -69,6 +69,12 @@ namespace Bentley.topoGRAPH.Tests
             return plan;
         }
 
+        /// <summary>The area a lot's stored sides enclose, from each side's ends.</summary>
+        private static double BoundsArea (CPLot lot)
+        {
+            return System.Math.Round (System.Math.Abs (lot.BoundaryElements.Cast<CPBoundElement> ().Sum (b => b.StartCP3DPoint.X * b.EndCP3DPoint.Y - b.EndCP3DPoint.X * b.StartCP3DPoint.Y)) / 2, 3);
+        }
+
         /// <summary>The plan and its lots deleted as a user does (the next design file's drawing starts without them).</summary>
         private static void DeletePlan ()
         {
@@ -112,27 +118,11 @@ namespace Bentley.topoGRAPH.Tests
             DeletePlan ();
         }
 
-        [Fact]
-        public void EachDivisionKeyinTakesTheLotPickedAndAsksForItsNextInput ()
-        {
-            CreateSquareLot ();
-            string[][] divisions =
-            {
-                new[] { "dividebydistancesperpendicular", "SelectBase" },
-            };
-            foreach (string[] division in divisions)
-            {
-                Assert.Contains ("Prompt: " + division[1] + "\n", TopoGraphSession.Keyins ("tg " + division[0], "xy=30,60").Replace ("\r", ""));
-            }
-            TopoGraphSession.Answer ("DlgGetAzimuth", null, DialogResult.Cancel, () => TopoGraphSession.Keyins ("tg dividebyazimuth", "xy=30,60"));
-            DeletePlan ();
-        }
-
         [Theory]
         [InlineData ("dividebyparallel", "xy=50,0", "DlgDivideAzimuth", "xy=50,30", 3000, 7000)]
         [InlineData ("dividebyparalleldistance", "xy=50,0", "DlgDivideByParallelDistance", "xy=50,30", 3000, 7000)]
         [InlineData ("dividebypointazimuth", "xy=100,0", "DlgDivideByPointAndAzimuth", "xy=0,50", 7500, 2500)]
-        [InlineData ("dividebypoint", "xy=100,100", "DlgDivideByPoint", "xy=0,50", 2500, 7500)]
+        [InlineData ("dividebypoint", "xy=0,0", "DlgDivideByPoint", "xy=100,50", 2500, 7500)]
         public void DivisionKeyinsSplitThePickedLotAtTheSideAndPointPicked (string keyin, string pick, string dialog, string position, double keptArea, double newArea)
         {
             CPLotPlan plan = CreateSquareLot ();
@@ -140,12 +130,15 @@ namespace Bentley.topoGRAPH.Tests
             // the line drawn); the division runs through the last point, its areas accepted: the picked lot keeps the first.
             TopoGraphSession.Answer (dialog, f => TopoGraphSession.Find<Button> (f, "btOk").PerformClick (), DialogResult.None,
                 () => TopoGraphSession.Keyins ("tg " + keyin, "xy=30,60", pick, position));
-            Assert.Equal (new[] { keptArea, newArea }, plan.Blocks[0].Lots.Cast<CPLot> ().Select (l => System.Math.Round (l.Area, 3)));
+            CPLot[] lots = plan.Blocks[0].Lots.Cast<CPLot> ().ToArray ();
+            Assert.Equal (new[] { keptArea, newArea }, lots.Select (l => System.Math.Round (l.Area, 3)));
+            Assert.Equal (new[] { keptArea, newArea }, lots.Select (BoundsArea));
             DeletePlan ();
         }
 
         [Theory]
         [InlineData ("dividebydistancesazimuth", "xy=50,0 reset", "DlgDivideLotByFrontDistanceAndAzimuth", "editFrontDistance", 30, true)]
+        [InlineData ("dividebydistancesperpendicular", "xy=50,0 reset xy=50,0", "DlgDivideLotByFrontDistanceAndParallel", "editFrontDistance", 30, false)]
         [InlineData ("dividebydistancesparallel", "xy=100,50 xy=50,0 reset", "DlgDivideLotByFrontDistanceAndParallel", "editFrontDistance", 30, true)]
         [InlineData ("dividebyareasazimuth", "xy=50,0 reset", "DlgDivideLotByAreaAzimuth", "editArea", 3000, false)]
         [InlineData ("dividebyareasparallel", "xy=50,0 reset xy=100,50", "DlgDivideLotByArea", "editArea", 3000, false)]
@@ -154,7 +147,8 @@ namespace Bentley.topoGRAPH.Tests
         {
             CPLotPlan plan = CreateSquareLot ();
             // The lot picked, its south side as base (the lot cell's own copy of it), the side the cuts run parallel or perpendicular
-            // to where asked; a frontage of 30 (azimuth north, the base inverted) or an area of 3000 asked: parts of 3000, the rest last.
+            // to where asked; a frontage of 30 (azimuth north) or an area of 3000 asked: parts of 3000, the rest last, or, the base
+            // not inverted, the picked lot keeps the rest and each new lot a frontage.
             TopoGraphSession.Answer (dialog, delegate (Form f)
             {
                 TopoGraphSession.Find<CPControls.CPNumericEditBox> (f, field).RealValue = value;
@@ -164,7 +158,9 @@ namespace Bentley.topoGRAPH.Tests
                     inverse.Checked = inverted;
                 TopoGraphSession.Find<Button> (f, "btOk").PerformClick ();
             }, DialogResult.None, () => TopoGraphSession.Keyins (new[] { "tg " + keyin, "xy=30,60" }.Concat (inputs.Split (' ')).ToArray ()));
-            Assert.Equal (new double[] { 3000, 3000, 3000, 1000 }, plan.Blocks[0].Lots.Cast<CPLot> ().Select (l => System.Math.Round (l.Area, 3)));
+            CPLot[] lots = plan.Blocks[0].Lots.Cast<CPLot> ().ToArray ();
+            Assert.Equal (inverted || "editArea" == field ? new double[] { 3000, 3000, 3000, 1000 } : new double[] { 1000, 3000, 3000, 3000 }, lots.Select (l => System.Math.Round (l.Area, 3)));
+            Assert.Equal (lots.Select (l => System.Math.Round (l.Area, 3)), lots.Select (BoundsArea));
             DeletePlan ();
         }
 

@@ -393,6 +393,15 @@ namespace Bentley.topoGRAPH.LotPlan
                 firstLotSequence = new List<BD.Element>(secondLotSequence);
                 secondLotSequence = new List<BD.Element>(lst);
             }
+            // UpdateLotDivision rebuilds the first sequence from firstElemA over the dividing line to secondElemB; where the
+            // first sequence holds the other piece of each cut element (a clockwise lot), the two ends trade their names.
+            if ((idxSecond < idxFirst) != (pointPosition == SysaNix.PointPosition.Left))
+            {
+                UInt64 id = firstId; firstId = secondId; secondId = id;
+                int idx = idxFirst; idxFirst = idxSecond; idxSecond = idx;
+                BD.Element piece = firstElemA; firstElemA = secondElemA; secondElemA = piece;
+                piece = firstElemB; firstElemB = secondElemB; secondElemB = piece;
+            }
             // This always returns true; a dividing line end not found on any boundary element
             // instead makes the index equal ListTraverse.Count and the indexing throws.
             return true;
@@ -668,12 +677,13 @@ namespace Bentley.topoGRAPH.LotPlan
             {
                 // Iteration code in chronological order
                 // Verify area sequence, according new value of r.
-                if (area < areaA)       // Needs greater
+                // The part right of the line from the point shrinks as the line turns right, toward radRight.
+                if (area > areaA)       // Needs lesser
                 {
                     rL = r;
                     swap = 1;
                 }
-                else                    // Needs lesser
+                else                    // Needs greater
                 {
                     rR = r;
                     swap = -1;
@@ -688,7 +698,8 @@ namespace Bentley.topoGRAPH.LotPlan
                 BD.Point3d[] pts = TGLotDivisionUtil.GetIntersectionPoints(ln, this.CseTraverse);
                 if (pts.Length == 2)
                 {
-                    BD.LineElement scanLine = comApp.CreateLineElement2(null, pts[0], pts[1]);
+                    // The line runs from the point, as the previewed line does, so sequence A is the part on its right.
+                    BD.LineElement scanLine = pts[0].IsCoincident(pt, precDist) ? comApp.CreateLineElement2(null, pts[0], pts[1]) : comApp.CreateLineElement2(null, pts[1], pts[0]);
                     DivideLot(scanLine, ref sequenceLotA, ref sequenceLotB,
                         ref firstId, ref idxFirst, ref firstElementA, ref firstElementB,
                         ref secondId, ref idxSecond, ref secondElementA, ref secondElementB);
