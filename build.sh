@@ -20,12 +20,15 @@ runner=$(ls "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.
 display=()
 [ -n "${DISPLAY:-}" ] || display=(xvfb-run -a)
 # Each test assembly runs in its own runner process: the parts keep process-wide state (the host session, native
-# stand-ins, GL contexts), and one runner for all of them trips Mono's type loader.
+# stand-ins, GL contexts), and one runner for all of them trips Mono's type loader. Its HOME is a new, empty folder,
+# as on a machine where nothing ran before: no test reads what an earlier run left there.
 status=0
 rm -rf tests/results && mkdir -p tests/results
 for dll in tests/*/bin/*.Tests.dll; do
   name=$(basename "$dll" .dll)
-  timeout 900 "${display[@]}" mono "$runner" "$dll" -noshadow -xml "tests/results/$name.xml" || status=1
+  home=$(mktemp -d)
+  HOME="$home" timeout 900 "${display[@]}" mono "$runner" "$dll" -noshadow -xml "tests/results/$name.xml" || status=1
+  rm -rf "$home"
 done
 count () { cat tests/results/*.xml 2>/dev/null | grep -o '<assembly [^>]*' | grep -o " $1=\"[0-9]*\"" | grep -o '[0-9]*' | awk '{ n += $1 } END { print n + 0 }'; }
 echo "$(count passed) passed, $(count failed) failed"

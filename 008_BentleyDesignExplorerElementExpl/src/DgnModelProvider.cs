@@ -207,6 +207,10 @@ namespace Bentley.DesignExplorer.ElementExplorer
 		/// </summary>
 		public override NavigatorNode CreateRoot()
 		{
+			// A provider that follows the active model shows the model active now.
+			if (m_respondsToActiveModelChange)
+				m_modelHandle = new ModelHandle(LightWeightModelReference.Active);
+
 			DgnNavigatorNodeCreatorManager dgnNavigatorNodeCreatorManager = DgnNavigatorNodeCreatorManager.Get();
 			// Returns null when no node creator manager is registered, leaving the tree without a
 			// root.

@@ -2,6 +2,7 @@ namespace Bentley.DGNECPlugin
     {
     using System;
     using System.Collections.Generic;
+    using System.Globalization;
     using System.IO;
     using Bentley.EC.Persistence;
     using Bentley.EC.Persistence.Query;
@@ -88,23 +89,58 @@ namespace Bentley.DGNECPlugin
             }
 
         /// <summary>
-        /// The instances of the query's classes, at most MaxResults of them; with paging on they are
-        /// loaded again by id as they are handed out.
+        /// The instances of the query's classes that meet its criteria, at most MaxResults of them; with
+        /// paging on they are loaded again by id as they are handed out.
         /// </summary>
         public override QueryResults ExecuteQuery (RepositoryConnection connection, ECQuery query, int pageSize, LoadModifiers loadModifiers, IExtendedParameters extendedParameters)
             {
             DgnRepositoryConnection dgnConnection = OpenConnectionOf (connection);
+            CheckCriteria (query.WhereClause);
             Dictionary<string, IECInstance> found = new Dictionary<string, IECInstance> ();
             foreach (IECInstance instance in dgnConnection.GetInstances (new SearchClassFilter (query), loadModifiers))
                 {
                 if (query.MaxResults >= 0 && found.Count >= query.MaxResults)
                     break;
+                if (!MeetsCriteria (query.WhereClause, instance))
+                    continue;
                 string key = string.IsNullOrEmpty (instance.InstanceId) ? "#" + found.Count : instance.InstanceId;
                 if (!found.ContainsKey (key))
                     found.Add (key, instance);
                 }
             QueryResultsDataSupplier supplier = new QueryResultsDataSupplier (connection, found, LoadSelectedRelatedInstances, LoadInstances, dgnConnection, loadModifiers, query.SelectClause, pageSize, extendedParameters);
             return new QueryResults (connection, supplier, query);
+            }
+
+        /// <summary>
+        /// Refuses the criteria the repository does not evaluate: it takes those its callers send, a
+        /// property's value greater than a value and instance ids in a set, joined by AND.
+        /// </summary>
+        private static void CheckCriteria (WhereCriteria criteria)
+            {
+            for (int i = 0; i < criteria.Count; i++)
+                {
+                PropertyExpression comparison = criteria[i] as PropertyExpression;
+                ECInstanceIdExpression ids = criteria[i] as ECInstanceIdExpression;
+                if ((i > 0 && LogicalOperator._AND_ != criteria.GetLogicalOperatorBefore (i))
+                    || !((null != comparison && RelationalOperator.GT == comparison.Operator) || (null != ids && RelationalOperator.IN == ids.Operator)))
+                    throw new NotSupportedException ("The DGN repository does not evaluate the query criterion " + criteria[i].GetType ().Name);
+                }
+            }
+
+        /// <summary>
+        /// Whether the instance meets every criterion; a null value meets no comparison.
+        /// </summary>
+        private static bool MeetsCriteria (WhereCriteria criteria, IECInstance instance)
+            {
+            for (int i = 0; i < criteria.Count; i++)
+                {
+                PropertyExpression comparison = criteria[i] as PropertyExpression;
+                IECPropertyValue value = null == comparison ? null : instance.GetPropertyValue (comparison.LeftSideProperty.Name);
+                if (null == comparison ? Array.IndexOf (((ECInstanceIdExpression) criteria[i]).InstanceIdSet, instance.InstanceId) < 0
+                    : null == value || value.IsNull || ((IComparable) value.NativeValue).CompareTo (Convert.ChangeType (comparison.RightSide, value.NativeValue.GetType (), CultureInfo.InvariantCulture)) <= 0)
+                    return false;
+                }
+            return true;
             }
 
         /// <summary>

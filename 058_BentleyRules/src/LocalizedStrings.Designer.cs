@@ -1177,7 +1177,7 @@ namespace Bentley.Rules {
         }
 
         /// <summary>
-        ///   Looks up a localized string similar to --{0}: {1}.
+        ///   Looks up a localized string similar to Workflow validation errors:.
         /// </summary>
         internal static string WorkflowValidationErrors {
             get {

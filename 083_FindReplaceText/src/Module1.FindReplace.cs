@@ -10,7 +10,7 @@ using FindReplaceText;
 // The add-in's native half: the find/replace manager, its search state and the host calls it makes.
 internal partial class Module1
 {
-    private static string s_searchString = "";
+    internal static string s_searchString = "";
     private static string s_replaceString = "";
 
     [DllImport ("ustation.dll", EntryPoint = "ustn_new", CallingConvention = CallingConvention.Cdecl)]
@@ -167,7 +167,7 @@ internal partial class Module1
     {
         IEnumerable<Element> elements;
         if (Mode.FENCE == mgr->m_mode)
-            elements = Enumerable.Empty<Element> ();
+            elements = Bentley.MicroStation.InteropServices.Utilities.ComApp.ActiveDesignFile.Fence.GetContents ().BuildArrayFromContents ().Select (e => Element.FromElementId (e.ID));
         else if (SelectionSet.Elements.Count > 0)
         {
             mgr->m_mode = Mode.ACTIVE_SELECTION;

@@ -270,8 +270,13 @@ namespace Bentley.topoGRAPH
 
         private void KeyIn_HighlightParcel(object sender, CommandEventArgs e)
         {
-            // Only the licensing feature is recorded here; no highlight command is started.
+            // Check licensing
             TGLicensingProxy.MarkFeature(TGFeatureIds.GEOREF_PARCEL_HIGHLIGHT);
+
+            // The parcel of the current view's document is marked in that view (its operation kept); a view
+            // exists only once a document is opened from the project tree.
+            if (CurrentGraphView != null)
+                new EngineViewer.Managers.GeoReference.CPGeoReferenceManager(CurrentGraphView, CurrentGraphView.MouseOp).HighlightParcel();
         }
 
         private void KeyIn_RenumberPoints(object sender, CommandEventArgs e)

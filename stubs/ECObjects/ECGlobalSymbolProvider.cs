@@ -1,5 +1,6 @@
 // Stand-in for the EC object framework's expressions: publishes the public static methods of the .NET types named
-// in the required symbol sets (e.g. "System.Math"), each by its own name and under the type's name (Math.Sqrt).
+// in the required symbol sets (e.g. "System.Math"), each by its own name, under the type's name (Math.Sqrt) and under
+// the set's name (System.Math.Sqrt); the set System.Path is the path functions (System.IO.Path).
 using System;
 using System.Collections.Specialized;
 using System.Reflection;
@@ -25,9 +26,10 @@ namespace Bentley.ECObjects.Expressions
         {
             if (null == requiredSymbolSets)
                 return;
+            ECContext system = new ECContext ();
             foreach (string typeName in requiredSymbolSets)
             {
-                Type type = Type.GetType (typeName);
+                Type type = "System.Path" == typeName ? typeof (System.IO.Path) : Type.GetType (typeName);
                 if (null == type)
                     continue;
                 ECContext typeContext = new ECContext ();
@@ -40,7 +42,9 @@ namespace Bentley.ECObjects.Expressions
                     context.AddSymbol (new StaticMethodSymbol (method.Name, identifier, method.Name));
                 }
                 context.AddSymbol (new NamespaceSymbol (type.Name, typeContext));
+                system.AddSymbol (new NamespaceSymbol (type.Name, typeContext));
             }
+            context.AddSymbol (new NamespaceSymbol ("System", system));
         }
 
         public void SymbolUsageComplete (StringCollection contextStrings)

@@ -41,10 +41,11 @@ namespace Bentley.ECObjects.Expressions
                 m_providers.RemoveAll (p => p.Name == providerName);
         }
 
-        /// <summary>A context holding every provider's symbols for this context object.</summary>
+        /// <summary>A context holding the required .NET symbol sets (ECGlobalSymbolProvider), then every provider's symbols for this context object.</summary>
         public ECContext PublishSymbols (object contextObject, StringCollection requiredSymbolSets)
         {
             ECContext context = new ECContext ();
+            new ECGlobalSymbolProvider ().PublishSymbols (ref context, contextObject, requiredSymbolSets);
             IECSymbolProvider[] providers;
             lock (m_providers)
                 providers = m_providers.ToArray ();

@@ -47,7 +47,8 @@ namespace Bentley.Interop.MicroStationDGN
         private static bool s_dynamics;
 
         /// <summary>Starts a locate command: each queued data point locates the element under it in the active model;
-        /// the command's filter accepts it or not, and an accepted one goes to Accept. None there: LocateFailed.</summary>
+        /// the command's filter accepts it or not, and an accepted one goes to Accept (with the next data point when
+        /// that snaps from this one). None there: LocateFailed.</summary>
         public void StartLocate (ILocateCommandEvents locate)
         {
             IPrimitiveCommandEvents previous = s_primitive;
@@ -56,7 +57,7 @@ namespace Bentley.Interop.MicroStationDGN
                 previous.Cleanup ();
             EndLocate ();
             s_locate = locate;
-            Bentley.Internal.MicroStation.PlacementCommand.Start (locate.GetType ().Name, "", OnLocateDynamics, OnLocateDataPoint, () => { if (null != s_locate) s_locate.LocateReset (); });
+            Bentley.Internal.MicroStation.PlacementCommand.Start (locate.GetType ().Name, "", OnLocateDynamics, OnLocateDataPoint, () => { s_identified = null; if (null != s_locate) s_locate.LocateReset (); });
             locate.Start ();
         }
 
@@ -65,6 +66,9 @@ namespace Bentley.Interop.MicroStationDGN
             ILocateCommandEvents previous = s_locate;
             s_locate = null;
             s_dynamics = false;
+            s_accuSnap = false;
+            s_identified = null;
+            s_previous = null;
             if (null != previous)
                 previous.Cleanup ();
         }
@@ -85,6 +89,16 @@ namespace Bentley.Interop.MicroStationDGN
             Point3d p = ToPoint3d (point);
             View view = new View (Bentley.Internal.MicroStation.CadInputQueue.CadInput.LastDataPointView);
             Element[] elements = Candidates (Bentley.Internal.MicroStation.ModelReference.Active, p);
+            if (null != s_identified)
+            {
+                // The accept data point of the element located before, on the snap point of the element under it.
+                Element identified = s_identified;
+                s_identified = null;
+                if (0 != elements.Length)
+                    p = Snap (elements[0], p);
+                locate.Accept (identified, ref p, view);
+                return s_locate != locate;
+            }
             if (0 == elements.Length)
             {
                 locate.LocateFailed ();
@@ -94,9 +108,17 @@ namespace Bentley.Interop.MicroStationDGN
             foreach (Element element in elements)
             {
                 bool accepted = true;
-                locate.LocateFilter (element, ref p, ref accepted);
-                if (accepted && s_locate == locate)
-                    locate.Accept (element, ref p, view);
+                Point3d snapped = Snap (element, p);
+                locate.LocateFilter (element, ref snapped, ref accepted);
+                // A snap from the previous data point (perpendicular, tangency) is made by the accept data point, as in
+                // the host: the located element waits for it.
+                if (accepted && s_locate == locate && s_accuSnap && ("PERPENDICULAR" == s_snapMode || "TANGENCY" == s_snapMode))
+                {
+                    s_identified = element;
+                    s_previous = snapped;
+                }
+                else if (accepted && s_locate == locate)
+                    locate.Accept (element, ref snapped, view);
                 if (accepted || s_locate != locate)
                     break;
             }
@@ -174,9 +196,62 @@ namespace Bentley.Interop.MicroStationDGN
             s_dynamics = false;
         }
 
-        /// <summary>Snapping, cursors: nothing to show without a drawing engine.</summary>
+        private static string s_snapMode;
+        private static bool s_accuSnap;
+        private static Element s_identified;
+        private static Point3d? s_previous;
+
+        /// <summary>The host's LOCK SNAP mode keyin: the snap of later data points (the stand-in snaps perpendicular,
+        /// tangency and midpoint; another mode, none).</summary>
+        internal static void LockSnap (string mode)
+        {
+            s_snapMode = mode.ToUpperInvariant ();
+        }
+
+        /// <summary>The active command's data points that locate an element snap to it by the locked snap mode.</summary>
         public void EnableAccuSnap ()
         {
+            s_accuSnap = true;
+        }
+
+        /// <summary>
+        /// The point the locked snap gives on the element under the point, when the command enabled AccuSnap:
+        /// perpendicular, the foot from the command's previous data point on the line of the segment nearest the point;
+        /// midpoint, that segment's middle; tangency, see Tangent. Else the point itself.
+        /// </summary>
+        private static Point3d Snap (Element element, Point3d point)
+        {
+            if (!s_accuSnap || element is CellElement)
+                return point;
+            if ("TANGENCY" == s_snapMode)
+                return null == s_previous ? point : Tangent (element, s_previous.Value, point);
+            TraversableElement traversable = element as TraversableElement;
+            if (null == traversable || element is ArcElement || element is EllipseElement || !("MIDPOINT" == s_snapMode || "PERPENDICULAR" == s_snapMode && null != s_previous))
+                return point;
+            Point3d[] v = traversable.GetVertices ();
+            if (v.Length < 2)
+                return point;
+            int i = Enumerable.Range (1, v.Length - 1).OrderBy (n => { Point3d f = InteropPolyline.Foot (v[n - 1], v[n], point); return Hypot (f.X - point.X, f.Y - point.Y); }).First ();
+            double dx = v[i].X - v[i - 1].X, dy = v[i].Y - v[i - 1].Y, length = dx * dx + dy * dy;
+            double t = "MIDPOINT" == s_snapMode ? 0.5 : 0 == length ? 0 : ((s_previous.Value.X - v[i - 1].X) * dx + (s_previous.Value.Y - v[i - 1].Y) * dy) / length;
+            return new Point3d { X = v[i - 1].X + t * dx, Y = v[i - 1].Y + t * dy, Z = v[i - 1].Z + t * (v[i].Z - v[i - 1].Z) };
+        }
+
+        /// <summary>The tangent point from a point outside a circle or circular arc, the one of the two nearer the data
+        /// point; else the data point.</summary>
+        private static Point3d Tangent (Element element, Point3d from, Point3d point)
+        {
+            ArcElement arc = element as ArcElement;
+            EllipseElement circle = element as EllipseElement;
+            if ((null == arc || !arc.IsCircular) && (null == circle || circle.PrimaryRadius != circle.SecondaryRadius))
+                return point;
+            Point3d center = null != arc ? arc.CenterPoint : circle.CenterPoint;
+            double radius = null != arc ? arc.PrimaryRadius : circle.PrimaryRadius, d = Hypot (from.X - center.X, from.Y - center.Y);
+            if (d <= radius)
+                return point;
+            double direction = System.Math.Atan2 (from.Y - center.Y, from.X - center.X), turn = System.Math.Acos (radius / d);
+            return new[] { direction + turn, direction - turn }.Select (a => new Point3d { X = center.X + radius * System.Math.Cos (a), Y = center.Y + radius * System.Math.Sin (a), Z = center.Z })
+                .OrderBy (p => Hypot (p.X - point.X, p.Y - point.Y)).First ();
         }
 
         public void SetLocateCursor ()

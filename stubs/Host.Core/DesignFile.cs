@@ -43,6 +43,11 @@ namespace Bentley.Interop.MicroStationDGN
             get { return new Views (); }
         }
 
+        public Fence Fence
+        {
+            get { return new Fence (); }
+        }
+
         /// <summary>Adds a level numbered after the highest the file holds.</summary>
         public Level AddNewLevel (string levelName)
         {

@@ -1,6 +1,6 @@
 // Stand-in for the host program: its own element keyins CHOOSE ALL (every element of the active model into the
-// selection set) and PLACE SHAPE (each data point a corner; a reset closes the shape, from three corners, and the
-// tool waits for the next shape, as the host's tools stay active).
+// selection set), PLACE SHAPE and PLACE FENCE (each data point a corner; a reset closes the shape or defines the fence,
+// from three corners, and the tool waits for the next one, as the host's tools stay active).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -22,16 +22,19 @@ namespace Bentley.Internal.MicroStation
                     SelectionSet.Add (element);
                 return true;
             }
-            if (!"PLACE".Equals (words[0], StringComparison.OrdinalIgnoreCase) || !"SHAPE".Equals (words[1], StringComparison.OrdinalIgnoreCase))
+            bool fence = "FENCE".Equals (words[1], StringComparison.OrdinalIgnoreCase);
+            if (!"PLACE".Equals (words[0], StringComparison.OrdinalIgnoreCase) || !fence && !"SHAPE".Equals (words[1], StringComparison.OrdinalIgnoreCase))
                 return false;
             List<DPoint3d> corners = new List<DPoint3d> ();
-            PlacementCommand.Start ("Place Shape", "Enter shape vertex", point => false, point =>
+            PlacementCommand.Start (fence ? "Place Fence" : "Place Shape", fence ? "Enter fence point" : "Enter shape vertex", point => false, point =>
             {
                 corners.Add (point);
                 return false;
             }, () =>
             {
-                if (corners.Count > 2)
+                if (fence)
+                    Bentley.Interop.MicroStationDGN.Fence.Define (corners);
+                else if (corners.Count > 2)
                 {
                     Element shape = new Element (ModelReference.Active, Element.ElementType.SHAPE);
                     foreach (DPoint3d corner in corners.Concat (new[] { corners[0] }))

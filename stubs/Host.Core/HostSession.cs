@@ -63,7 +63,16 @@ namespace Bentley.Internal.MicroStation
                 int equals = line.IndexOf ('=');
                 if (equals > 0)
                 {
-                    s_configVariables[line.Substring (0, equals).Trim ()] = line.Substring (equals + 1).Trim ();
+                    // A relative path (each of a ';' list) is beside this file, as an add-in's is, whatever folder the
+                    // host starts in: one written "./..." or one that is there.
+                    string[] values = line.Substring (equals + 1).Trim ().Split (';');
+                    for (int i = 0; i < values.Length; i++)
+                    {
+                        string path = Path.Combine (baseDir, values[i]);
+                        if (values[i].Length > 0 && !Path.IsPathRooted (values[i]) && (values[i].StartsWith ("./") || File.Exists (path) || Directory.Exists (path)))
+                            values[i] = Path.GetFullPath (path);
+                    }
+                    s_configVariables[line.Substring (0, equals).Trim ()] = string.Join (";", values);
                     continue;
                 }
                 try
@@ -75,7 +84,19 @@ namespace Bentley.Internal.MicroStation
                     Console.Out.WriteLine ("Error: cannot load add-in " + line + ": " + Cause (ex).Message);
                 }
             }
+            OpenStartDesignFile ();
             return true;
+        }
+
+        /// <summary>
+        /// As the host starts: its start-up design file (the session's active one) is open, and the add-ins hear of it
+        /// as of a file RD= opens.
+        /// </summary>
+        private static void OpenStartDesignFile ()
+        {
+            string path = Session.Instance.GetActiveFileName ();
+            Session.Instance.SetActiveFileName (path);
+            AddIn.RaiseNewDesignFile (path, AddIn.NewDesignFileEventArgs.When.AfterDesignFileOpen);
         }
 
         /// <summary>Unloads the add-ins, last loaded first.</summary>
@@ -214,9 +235,12 @@ namespace Bentley.Internal.MicroStation
             // The host's own RESET keyin: a reset (right click) to the active placement or locate command.
             if (1 == words.Length && "RESET".Equals (words[0], StringComparison.OrdinalIgnoreCase) && PlacementCommand.Reset ())
                 return true;
-            // The host's LOCK SNAP <mode> keyin (the snap mode of later data points): taken; the stand-in does not snap.
+            // The host's LOCK SNAP <mode> keyin: the snap mode of later data points.
             if (3 == words.Length && "LOCK".Equals (words[0], StringComparison.OrdinalIgnoreCase) && "SNAP".Equals (words[1], StringComparison.OrdinalIgnoreCase))
+            {
+                Bentley.Interop.MicroStationDGN.CommandState.LockSnap (words[2]);
                 return true;
+            }
             if (ElementKeyins.Process (words))
                 return true;
             if (ReferenceKeyins.Process (keyin, words))

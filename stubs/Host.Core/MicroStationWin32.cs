@@ -1,5 +1,5 @@
-// Stand-in for the host program: its main window as the owner of message boxes and dialogs. The host has no main
-// window here: the handle is empty, so the box has no owner.
+// Stand-in for the host program: its main window as the owner of message boxes and dialogs: the stand-in's
+// application window.
 using System;
 using System.Windows.Forms;
 
@@ -9,7 +9,7 @@ namespace Bentley.MicroStation.WinForms
     {
         public IntPtr Handle
         {
-            get { return IntPtr.Zero; }
+            get { return Bentley.Internal.MicroStation.ApplicationWindow.Ensure ().Handle; }
         }
     }
 }

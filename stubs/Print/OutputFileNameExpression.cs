@@ -16,17 +16,17 @@ namespace Bentley.MicroStation.Print
                 case StandardOutputFileNameExpression.DocumentAndModelEnvironment:
                     return "PrintDefinition.Name";
                 case StandardOutputFileNameExpression.DesignName:
-                    return "PrintDefinition.SourceFile";
+                    return "System.Path.GetFileNameWithoutExtension (PrintDefinition.SourceFile)";
                 case StandardOutputFileNameExpression.DesignName_Colon_ModelName:
-                    return "PrintDefinition.SourceFile & \"-\" & PrintDefinition.MasterModelName";
+                    return "System.Path.GetFileNameWithoutExtension (PrintDefinition.SourceFile) & \"-\" & PrintDefinition.MasterModelName";
                 case StandardOutputFileNameExpression.ModelName:
                     return "PrintDefinition.MasterModelName";
                 case StandardOutputFileNameExpression.SheetName:
                     return "PrintDefinition.SheetName";
                 case StandardOutputFileNameExpression.PrintCounter_Colon_DesignName:
-                    return "PrintDefinition.SetPrintDefNumber & \"-\" & PrintDefinition.SourceFile";
+                    return "PrintDefinition.SetPrintDefNumber & \"-\" & System.Path.GetFileNameWithoutExtension (PrintDefinition.SourceFile)";
                 case StandardOutputFileNameExpression.PrintCounter_Colon_DesignName_Colon_ModelName:
-                    return "PrintDefinition.SetPrintDefNumber & \"-\" & PrintDefinition.SourceFile & \"-\" & PrintDefinition.MasterModelName";
+                    return "PrintDefinition.SetPrintDefNumber & \"-\" & System.Path.GetFileNameWithoutExtension (PrintDefinition.SourceFile) & \"-\" & PrintDefinition.MasterModelName";
                 case StandardOutputFileNameExpression.PrintCounter_Colon_ModelName:
                     return "PrintDefinition.SetPrintDefNumber & \"-\" & PrintDefinition.MasterModelName";
                 case StandardOutputFileNameExpression.PrintCounter_Colon_SheetName:
@@ -34,9 +34,9 @@ namespace Bentley.MicroStation.Print
                 case StandardOutputFileNameExpression.PrintCounter_Colon_PrintSetName:
                     return "PrintDefinition.SetPrintDefNumber & \"-\" & PrintSet.Name";
                 case StandardOutputFileNameExpression.PrintCounter_Colon_PrintSetName_Colon_DesignName:
-                    return "PrintDefinition.SetPrintDefNumber & \"-\" & PrintSet.Name & \"-\" & PrintDefinition.SourceFile";
+                    return "PrintDefinition.SetPrintDefNumber & \"-\" & PrintSet.Name & \"-\" & System.Path.GetFileNameWithoutExtension (PrintDefinition.SourceFile)";
                 case StandardOutputFileNameExpression.PrintCounter_Colon_PrintSetName_Colon_DesignName_Colon_ModelName:
-                    return "PrintDefinition.SetPrintDefNumber & \"-\" & PrintSet.Name & \"-\" & PrintDefinition.SourceFile & \"-\" & PrintDefinition.MasterModelName";
+                    return "PrintDefinition.SetPrintDefNumber & \"-\" & PrintSet.Name & \"-\" & System.Path.GetFileNameWithoutExtension (PrintDefinition.SourceFile) & \"-\" & PrintDefinition.MasterModelName";
                 case StandardOutputFileNameExpression.PrintCounter_Colon_PrintSetName_Colon_ModelName:
                     return "PrintDefinition.SetPrintDefNumber & \"-\" & PrintSet.Name & \"-\" & PrintDefinition.MasterModelName";
                 case StandardOutputFileNameExpression.PrintCounter_Colon_PrintSetName_Colon_SheetName:
@@ -44,9 +44,9 @@ namespace Bentley.MicroStation.Print
                 case StandardOutputFileNameExpression.PrintDefinitionName:
                     return "PrintDefinition.Name";
                 case StandardOutputFileNameExpression.Sequence_Colon_DesignName:
-                    return "PrintDefinition.Sequence & \"-\" & PrintDefinition.SourceFile";
+                    return "PrintDefinition.Sequence & \"-\" & System.Path.GetFileNameWithoutExtension (PrintDefinition.SourceFile)";
                 case StandardOutputFileNameExpression.Sequence_Colon_DesignName_Colon_ModelName:
-                    return "PrintDefinition.Sequence & \"-\" & PrintDefinition.SourceFile & \"-\" & PrintDefinition.MasterModelName";
+                    return "PrintDefinition.Sequence & \"-\" & System.Path.GetFileNameWithoutExtension (PrintDefinition.SourceFile) & \"-\" & PrintDefinition.MasterModelName";
                 case StandardOutputFileNameExpression.Sequence_Colon_PrintSetName:
                     return "PrintDefinition.Sequence & \"-\" & PrintSet.Name";
                 case StandardOutputFileNameExpression.WorkspaceName:

@@ -24,11 +24,21 @@ namespace Bentley.MicroStation.Print
                 catch (System.Reflection.ReflectionTypeLoadException e) { types = e.Types.Where(t => null != t).ToArray(); }
                 catch (Exception) { continue; }
 
-                Type managerType = types.FirstOrDefault(t => t.IsClass && !t.IsAbstract && typeof(IPrintManager).IsAssignableFrom(t) && null != t.GetConstructor(Type.EmptyTypes));
+                Type managerType = types.FirstOrDefault(IsPrintManagerClass);
                 if (null != managerType)
                     return s_localPrintManager = (IPrintManager) Activator.CreateInstance(managerType);
             }
             return s_localPrintManager = GetPrintManagerSingleton();
+        }
+
+        /// <summary>
+        /// A class that implements IPrintManager and can be created without arguments; a class whose fields' types do
+        /// not load (WPF under Mono) is none.
+        /// </summary>
+        private static bool IsPrintManagerClass(Type t)
+        {
+            try { return t.IsClass && !t.IsAbstract && typeof(IPrintManager).IsAssignableFrom(t) && null != t.GetConstructor(Type.EmptyTypes); }
+            catch (TypeLoadException) { return false; }
         }
 
         /// <summary>

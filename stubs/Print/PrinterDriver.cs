@@ -10,7 +10,7 @@ namespace Bentley.MicroStation.Print
         Init = 4,
         Invalid = 5,
         LORIP = 6,
-        MultiSheetPublisher = 7,
+        MultiSheetPublisher = 8,
         PDF = 8,
         PDFPrinterDriver = 9,
         PcxFile = 10,

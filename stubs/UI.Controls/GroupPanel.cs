@@ -28,6 +28,13 @@ namespace Bentley.UI.Controls.WinForms.GroupPanel
             UpdateLook ();
         }
 
+        /// <summary>An AutoSize group is as wide as its content (Mono's layout counts only the height of docked controls).</summary>
+        public override Size GetPreferredSize (Size proposedSize)
+        {
+            Size size = base.GetPreferredSize (proposedSize);
+            return new Size (Math.Max (size.Width, m_contentPanel.PreferredSize.Width), size.Height);
+        }
+
         /// <summary>The header the group shows; override to give a header of its own.</summary>
         protected virtual GroupHeader CreateGroupHeader ()
         {
@@ -90,7 +97,8 @@ namespace Bentley.UI.Controls.WinForms.GroupPanel
 
         protected virtual void OnGroupDisplayStateChanged (GroupDisplayStateChangedEventArgs args)
         {
-            if (null != GroupDisplayStateChanged)
+            // Subscribers hear of changes to a group on screen, not of the state a form sets while it is built.
+            if (null != GroupDisplayStateChanged && Visible)
                 GroupDisplayStateChanged (this, args);
         }
 

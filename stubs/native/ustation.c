@@ -1525,7 +1525,12 @@ static RasterSaveAsSettings s_rasterSaveAsSettings = { .fileType = 0, .colorMode
     .tiled = 1, .resampledEnableState = 1, .reprojectedEnableState = 1, .maxColor = 256, .takeGCSFrom = 1,
     .takeGCSFromEnableState = 1, .fileTypes = { 7, { 0, 1, 2, 3, 4, 5, 6 } } };
 EXPORT void standin_setRasterSaveAsHook (RasterSaveAsHook hook) { s_rasterSaveAsHook = hook; }
-EXPORT void rimg_SetSaveAsFileSettings (int dummy) { if (s_rasterSaveAsHook != NULL) s_rasterSaveAsHook (&s_rasterSaveAsSettings); }
+/* As the host does: the dialog edits a copy, kept when it is left with OK (0) and dropped on Cancel. */
+EXPORT void rimg_SetSaveAsFileSettings (int dummy)
+{
+    RasterSaveAsSettings edited = s_rasterSaveAsSettings;
+    if (s_rasterSaveAsHook != NULL && 0 == s_rasterSaveAsHook (&edited)) s_rasterSaveAsSettings = edited;
+}
 
 /* The core critical section: one recursive lock of the host, entered by threads that call into the core.
    Released in full by a thread that holds it (the count of its entries comes back) and entered again as often. */
@@ -1717,6 +1722,12 @@ EXPORT int mdlFence_define (const double *points, int numPoints, int view, int d
     return SUCCESS;
 }
 EXPORT int mdlFence_getPointCount (void) { return s_fence[0] ? s_fencePointCount : 0; }
+/* The fence's vertices (x, y, z each) copied into points; their count, 0 with no fence (the object model's Fence). */
+EXPORT int standin_getFencePoints (double *points)
+{
+    if (points != NULL && s_fence[0]) memcpy (points, s_fencePoints, sizeof (double) * 3 * s_fencePointCount);
+    return mdlFence_getPointCount ();
+}
 
 /* Models (098): the models of a design file one by one (an iterator item holds the model handle), and making one
    active (the managed model table does it and tells the add-ins). */

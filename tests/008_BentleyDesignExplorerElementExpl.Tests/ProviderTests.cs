@@ -71,6 +71,21 @@ public class ProviderTests
     }
 
     [Fact]
+    public void ModelTreeWithNoModelHandleShowsTheActiveModel ()
+    {
+        Explorer.Get ();
+        App app = new App ();
+        new Element (ModelReference.Active, Element.ElementType.SHAPE);
+
+        // As 009's project explorer makes its Model tab: no handle, it follows the active model.
+        DgnModelProvider modelProvider = new DgnModelProvider (app, "Model", app, null);
+        modelProvider.OrganizeModelLevelsByHeader = false;
+        modelProvider.ShowElements = false;
+        modelProvider.ShowUsedModelLevelsOnly = true;
+        Assert.Contains ("NavLevel:Default", Names (modelProvider.CreateRoot ()));
+    }
+
+    [Fact]
     public void ListsHoldTheRowsOfTheFileAndToolActionsSendTheirKeyins ()
     {
         Explorer.Get ();

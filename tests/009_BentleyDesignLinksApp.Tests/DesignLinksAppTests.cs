@@ -325,7 +325,9 @@ namespace DesignLinksApp.Tests
         [Fact]
         public void OrganizerHandsTheSelectedFileLinksToThePrintOrganizersSet ()
         {
-            // As the host's config lists them: the expression evaluator (the set's definition names), then the organizer.
+            // As the host's config lists them: the expression evaluator (the set's definition names), then the organizer
+            // and the default printer configuration beside it.
+            HostSession.DefineConfigurationVariable ("MS_PLTCFG_DEFAULT", Path.Combine (Path.GetDirectoryName (s_part.Location), "printorganizer.pltcfg"));
             HostSession.LoadAddIn (Path.Combine (Path.GetDirectoryName (s_part.Location), "Bentley.Expressions.dll"));
             Assembly organizer = HostSession.LoadAddIn (Path.Combine (Path.GetDirectoryName (s_part.Location), "PrintOrganizer.dll")).GetType ().Assembly;
             ActiveLinkSet ("Plots");

@@ -147,6 +147,18 @@ namespace PrinterConfigurationEditor.Tests
             Assert.False (File.Exists (refused));
         }
 
+        // The print organizer's default configuration (shipped with 052) opens in place of the document before it.
+        [Fact]
+        public void OrganizersDefaultConfigurationOpens ()
+        {
+            string shipped = Path.Combine (Path.GetDirectoryName (typeof (PrinterCfgEditorTests).Assembly.Location), "printorganizer.pltcfg");
+            Assert.True (HostSession.ProcessKeyin ("printercfgeditor new postscript"));
+            Assert.True (HostSession.ProcessKeyin ("printercfgeditor open " + shipped));
+            Assert.Equal (shipped, Doc<string> ("FileHfs"));
+            Assert.Equal (PrinterDriver.PDF, Doc<PrinterDriver> ("PrinterDriver"));
+            Assert.Equal ("ISO A3", Doc<IECInstance> ("Instance")["Forms[2].FormName"].StringValue);
+        }
+
         [Fact]
         public void WriteSchemaWritesThePrinterConfigurationSchema ()
         {

@@ -487,6 +487,18 @@ namespace TortaTix.Tests
             Assert.Equal(-23.49, lat * 180 / Math.PI, 6);
             Assert.Equal(-46.59, lon * 180 / Math.PI, 6);
         }
+
+        [Fact]
+        public void CartesianAndGeodeticConvertBothWaysInEveryQuadrant()
+        {
+            // As the coordinate conversions call them: 10° N, 120° W (X and Y both negative) to X, Y, Z and back.
+            CPDatumClass datum = Wgs84(-117);
+            double x = 0, y = 0, z = 0, lat = 0, lon = 0, h = 0;
+            datum.GeodeticToCartesian(10 * Math.PI / 180, 120 * Math.PI / 180, 0, Hemisphere.Northern, TortaTix.Surveying.Configurations.EWHemisphere.West, ref x, ref y, ref z);
+            datum.CartesianToGeodetic(x, y, z, ref lat, ref lon, ref h);
+            Assert.Equal(10, lat, 6);
+            Assert.Equal(-120, lon, 6);
+        }
     }
 
     public class ParcelDeclinationSheetTests

@@ -102,6 +102,40 @@ public class RepositoryTests
     }
 
     [Fact]
+    public void QueryCriteriaSelectTheInstancesReturnedAndOthersAreRefused ()
+    {
+        ECSchema schema = new ECSchema ("Structure", 1, 0, "s");
+        ECClass slab = new ECClass ("Slab"), beam = new ECClass ("Beam");
+        slab.Add (new ECProperty ("Thickness", Bentley.ECObjects.ECObjects.DoubleType));
+        foreach (ECClass ecClass in new[] { slab, beam })
+        {
+            ecClass.Schema = schema;
+            schema.AddClass (ecClass);
+        }
+        ModelReference model = ModelReference.Active = new ModelReference ("Slabs");
+        foreach (double thickness in new[] { 0.25, 0.10 })
+        {
+            IECInstance instance = slab.CreateInstance ();
+            instance.InstanceId = thickness > 0.2 ? "thick" : "thin";
+            instance["Thickness"].DoubleValue = thickness;
+            model.ECInstances.Add (instance);
+        }
+        model.ECInstances.Add (beam.CreateInstance ());
+        RepositoryConnection connection = Open (new DgnECConnectionOptions ());
+        PersistenceService service = PersistenceServiceFactory.GetService ();
+
+        ECQuery query = new ECQuery (slab);
+        query.WhereClause.Add (new PropertyExpression (RelationalOperator.GT, slab["Thickness"], 0.2));
+        Assert.Equal (new[] { "thick" }, service.ExecuteQuery (connection, query).Select (i => i.InstanceId));
+        ECQuery byId = new ECQuery (slab, beam);
+        byId.WhereClause.Add (new ECInstanceIdExpression (new[] { "thin" }));
+        Assert.Equal (new[] { "thin" }, service.ExecuteQuery (connection, byId).Select (i => i.InstanceId));
+        query.WhereClause.Add (LogicalOperator._OR_, new PropertyExpression (RelationalOperator.LT, slab["Thickness"], 0.2));
+        Assert.Throws<NotSupportedException> (() => service.ExecuteQuery (connection, query));
+        RepositoryConnectionServiceFactory.GetService ().Close (connection, null);
+    }
+
+    [Fact]
     public void InstanceIdsLeadBackToElementsOfTheConnectionOnly ()
     {
         ModelReference model = new ModelReference ("Root");

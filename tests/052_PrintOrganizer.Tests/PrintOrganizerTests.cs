@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.IO.Packaging;
 using System.Linq;
@@ -31,7 +32,6 @@ namespace PrintOrganizer.Tests
                 s_loaded = true;
                 if (!HostSession.IsStarted)
                     HostSession.Start ();
-                HostSession.DefineConfigurationVariable ("MS_PLTCFG_DEFAULT", Path.Combine (bin, "printorganizer.pltcfg"));
                 ModelReference.Active = new ModelReference ("Default");
             }
             if (!HostSession.IsAddInLoaded ("PrintOrganizer"))
@@ -198,6 +198,36 @@ namespace PrintOrganizer.Tests
             Assert.Contains (first, File.ReadAllText (settings));
             Run ("printorganizer dialog", "printorganizer exit");
             Assert.Contains (first, File.ReadAllText (settings));
+        }
+
+        // A new session of the program (new HOME, started outside its folder, every add-in of host.cfg loaded): its
+        // first keyins add the files, and the set takes the printer configuration that host.cfg names beside it.
+        [Fact]
+        public void FirstKeyinsOfANewSessionSaveTheSet ()
+        {
+            string folder = System.IO.Directory.CreateDirectory (Path.Combine (Directory, "session")).FullName, pset = Path.Combine (folder, "s.pset");
+            string install = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists (Path.Combine (install, "Directory.Build.props")) || File.Exists (Path.Combine (install, "..", "Directory.Build.props")))
+                install = Path.GetDirectoryName (install.TrimEnd ('/'));
+            string keyins = string.Join (" ", new[] { "new", "addfile " + Design ("a.dgn"), "addfile " + Design ("b.dgn"), "saveas " + pset }.Select (k => "-k \"printorganizer " + k + "\""));
+            ProcessStartInfo start = new ProcessStartInfo ("mono", Path.Combine (install, "bin", "Host.exe") + " -n " + keyins)
+            {
+                WorkingDirectory = folder,
+                UseShellExecute = false,
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true,
+            };
+            start.EnvironmentVariables["HOME"] = start.EnvironmentVariables["XDG_DATA_HOME"] = folder;
+            using (Process host = Process.Start (start))
+            {
+                host.StandardInput.Close ();
+                host.BeginOutputReadLine ();
+                // A host left waiting on a dialog (the organizer asks for the printer configuration it does not find) is ended.
+                if (!host.WaitForExit (60000))
+                    host.Kill ();
+            }
+            Assert.Equal (2, Parts (pset, "CadPrintDefinition").Length);
+            Assert.Contains ("<Ufs>" + Path.Combine (install, "bin", "printorganizer.pltcfg") + "</Ufs>", Parts (pset, "PrintSet")[0]);
         }
 
         private static string Name (string part)

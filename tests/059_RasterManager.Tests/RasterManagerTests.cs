@@ -89,7 +89,12 @@ namespace RasterManagerTests
             {
                 Assert.Equal (2, Shown (f, "FileType").IntValue);
                 Assert.Equal (false, Shown (f, "Tiled").NativeValue);
+                Shown (f, "FileType").IntValue = 5;
             }, DialogResult.Cancel));
+            // (Read here, checked after: the keyin reports an exception thrown within the dialog.)
+            int fileTypeShown = -1;
+            Assert.True (Answer (() => HostSession.ProcessKeyin ("rastermanager saveasfilesettings"), "SaveAsSettingsForm", f => fileTypeShown = Shown (f, "FileType").IntValue, DialogResult.Cancel));
+            Assert.Equal (2, fileTypeShown);
         }
 
         static int Open (string entryPoint, IntPtr record, string formName, Action<Form> answer, DialogResult result)

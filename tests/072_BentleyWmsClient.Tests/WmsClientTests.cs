@@ -137,6 +137,25 @@ namespace WmsClient.Tests
             }
         }
         [Fact]
+        public void AMapFileThatCannotBeLoadedIsReportedInAMessageBox ()
+        {
+            lock (s_lock)
+            {
+                Load ();
+                string text = null;
+                Func<Form> box = () => Application.OpenForms.Cast<Form> ().FirstOrDefault (f => "MessageBoxForm" == f.GetType ().Name && f.Visible);
+                RunKeyin ("wmsclient editmap " + Path.Combine (s_folder, "nosuch.xwms"), Step (() => null != box (), () =>
+                {
+                    // Mono's message box keeps its text in a field of its own.
+                    text = (string)box ().GetType ().GetField ("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue (box ());
+                    box ().DialogResult = DialogResult.OK;
+                }));
+                Assert.StartsWith ("UnableToLoadMap: ", text);
+                Assert.Null (OpenForm ("WmsMapDialog"));
+            }
+        }
+
+        [Fact]
         public void MapEditorAddsALayerWithItsStyleChangesTheSystemPreviewsAndSavesTheMap ()
         {
             lock (s_lock)

@@ -92,6 +92,26 @@ namespace Bentley.ViewAttributesDialog.Tests
             }
         }
 
+        [Fact]
+        public void WithAPlugInGroupTheDialogShowsItsOwnGroupsAcrossItsWidth ()
+        {
+            HostSession.DefineConfigurationVariable ("MS_VIEWATTRIBUTES_PLUGINASSEMBLIES", typeof (PlugInGroup).Assembly.Location);
+            HostSession.ProcessKeyin ("VAD TOGGLEDIALOG 2");
+            try
+            {
+                Core.ViewAttributesDialog dialog = ViewAttributesDialogAddIn.Instance.Dialog;
+                Application.DoEvents ();
+                Assert.Contains (dialog.Groups, g => g is PlugInGroup);
+                Assert.Contains (dialog.Groups, g => "PresentationGroupPanel" == g.GetType ().Name);
+                Assert.All (dialog.Groups, g => Assert.True (g.Width >= g.ContentPanel.PreferredSize.Width && g.Width > 1));
+            }
+            finally
+            {
+                HostSession.ProcessKeyin ("VAD CLOSE");
+                HostSession.DefineConfigurationVariable ("MS_VIEWATTRIBUTES_PLUGINASSEMBLIES", "");
+            }
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> Descendants (Control control)
         {
             foreach (Control child in control.Controls)
@@ -100,6 +120,17 @@ namespace Bentley.ViewAttributesDialog.Tests
                 foreach (Control grandChild in Descendants (child))
                     yield return grandChild;
             }
+        }
+    }
+
+    /// <summary>A plug-in group as an add-in gives the dialog.</summary>
+    [ViewAttributesPlugin]
+    public class PlugInGroup : ViewAttributesGroupPanel
+    {
+        public PlugInGroup ()
+        {
+            Title = "Plug-in";
+            ContentPanel.Controls.Add (new Label { Text = "Plug-in setting", AutoSize = true });
         }
     }
 }

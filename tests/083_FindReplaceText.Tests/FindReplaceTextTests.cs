@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Bentley.Geometry;
 using Bentley.Internal.MicroStation;
 using Bentley.Internal.MicroStation.Elements;
 using FindReplaceText;
@@ -22,6 +23,14 @@ namespace FindReplaceText.Tests
         private static Element Text (string text)
         {
             return new Element (ModelReference.Active, Element.ElementType.TEXT) { Text = text };
+        }
+
+        /// <summary>A text at x, y (master units).</summary>
+        private static Element Text (string text, double x, double y)
+        {
+            Element element = Text (text);
+            element.Points.Add (new DPoint3d (x * ModelReference.Active.UorPerMaster, y * ModelReference.Active.UorPerMaster, 0));
+            return element;
         }
 
         /// <summary>Runs the keyins (after clearing the options a test may have left) and returns what the host printed.</summary>
@@ -64,8 +73,9 @@ namespace FindReplaceText.Tests
             Assert.Contains ("Info: Search complete: 2 of 2 replaced", output);
         }
 
+        // Without a fence the fence keyins refuse; with one, each changes the texts inside it only.
         [Fact]
-        public void FenceChangeNeedsAFenceAndBadOptionsAreRefused ()
+        public void FenceChangeNeedsAFenceChangesInsideItAndBadOptionsAreRefused ()
         {
             Element text = Text ("fenced word");
             string output = Keyins ("FIND DIALOG MATCHCASE maybe", "FIND DIALOG SEARCHSTRING [", "FIND DIALOG REGEX True", "CHANGE TEXT FIND",
@@ -74,6 +84,13 @@ namespace FindReplaceText.Tests
             Assert.Equal ("fenced word", text.Text);
             Assert.Contains ("Error: FormatException: String was not recognized as a valid Boolean.", output);
             Assert.Contains ("Error: Invalid regular expression: [", output);
+
+            Element[] texts = { Text ("fenced word", 102, 103), Text ("fenced word", 120, 105), Text ("fenced word", 108, 109), Text ("fenced word", 95, 100) };
+            Keyins ("PLACE FENCE", "XY=100,100", "XY=110,100", "XY=110,110", "XY=100,110", "RESET");
+            Assert.Contains ("Info: Search complete: 2 of 2 replaced", Keyins ("FIND DIALOG SEARCHSTRING fenced", "FIND DIALOG REPLACESTRING open", "FENCE CHANGE TEXT"));
+            Assert.Contains ("Info: Search complete: 2 of 2 replaced", Keyins ("FIND DIALOG SEARCHSTRING word", "FIND DIALOG REPLACESTRING text", "CHANGE TEXT FENCE"));
+            Assert.Equal (new[] { "open text", "fenced word", "open text", "fenced word" }, texts.Select (t => t.Text));
+            Assert.Equal ("fenced word", text.Text);
         }
 
         [Fact]
@@ -100,15 +117,19 @@ namespace FindReplaceText.Tests
             }
         }
 
+        // The dialog shows the search string keyed in before and while it is open, and sends its fields as keyins.
         [Fact]
-        public void TheDialogSendsItsFieldsAsKeyins ()
+        public void TheDialogShowsTheSearchStringAndSendsItsFieldsAsKeyins ()
         {
             Element text = Text ("typed needle");
-            Keyins ("DIALOG TEXT");
+            Keyins ("FIND DIALOG SEARCHSTRING typed", "DIALOG TEXT");
             Findreplacetextui dialog = FindReplaceTextApp.Application.ActiveDialog;
             Assert.True (dialog.Visible);
             TextBox find = (TextBox)dialog.Controls.Find ("findComboBox", true).Single ();
             TextBox replace = (TextBox)dialog.Controls.Find ("replaceComboBox", true).Single ();
+            Assert.Equal ("typed", find.Text);
+            Keyins ("FIND DIALOG SEARCHSTRING hello world");
+            Assert.Equal ("hello world", find.Text);
             find.Text = "needle";
             replace.Text = "pin";
             Keyins ("CHANGE TEXT SINGLE");

@@ -84,19 +84,30 @@ namespace PublishDgn.Tests
             }
         }
 
+        // An added panel's group is as wide as the panel, and closing it leaves room for the open groups.
         [Fact]
         public void PanelsOfOtherAddIns_AreShownUntilRemoved_AndTitlesAreUnique ()
         {
             lock (s_lock)
             {
                 Load ();
-                PublishDgnAddIn.Instance.AddGroupPanelToPublishDialog ("Raster Settings", new Panel { Name = "rasterPanel" });
+                PublishDgnAddIn.Instance.AddGroupPanelToPublishDialog ("Raster Settings", new Panel { Name = "rasterPanel", Width = 300 });
                 Assert.Throws<ApplicationException> (() => PublishDgnAddIn.Instance.AddGroupPanelToPublishDialog ("Raster Settings", new Panel ()));
                 bool shownWhileAdded = false, shownAfterRemoval = true;
-                AnswerDialog (form => shownWhileAdded = 1 == form.Controls.Find ("groupPanelForrasterPanel", true).Length);
+                bool openGroupsFit = false;
+                int width = 0;
+                AnswerDialog (form =>
+                {
+                    Control[] found = form.Controls.Find ("groupPanelForrasterPanel", true);
+                    shownWhileAdded = 1 == found.Length;
+                    width = shownWhileAdded ? found[0].Width : 0;
+                    openGroupsFit = Find<Control> (form, "groupPanelContainer").Height >= Find<Control> (form, "groupPanelPackageSettings").Height + Find<Control> (form, "groupPanelPublishSettings").Height;
+                });
                 PublishDgnAddIn.Instance.RemoveGroupPanelFromPublishDialog ("Raster Settings");
                 AnswerDialog (form => shownAfterRemoval = 0 != form.Controls.Find ("groupPanelForrasterPanel", true).Length);
                 Assert.True (shownWhileAdded);
+                Assert.True (width >= 300, "the group is as wide as its panel: " + width);
+                Assert.True (openGroupsFit, "the open groups fit in the dialog");
                 Assert.False (shownAfterRemoval);
             }
         }

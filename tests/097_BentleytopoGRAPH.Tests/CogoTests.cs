@@ -176,7 +176,7 @@ namespace Bentley.topoGRAPH.Tests
             // joins the picked point and the new one.
             AppCfg.Instance.JoinPoints = true;
             int before = ModelReference.Active.Elements.Count;
-            TopoGraphSession.AnswerDialog ("DlgLocatePointDeltas", Fill ("editName", "15", "editDeltaNX", 4.0, "editDeltaEY", 3.0), none, "tg locdxdy", "xy=0,0");
+            TopoGraphSession.AnswerDialog ("DlgLocatePointDeltas", Fill ("editName", "15", "editDeltaNX", 4.0, "editDeltaEY", 3.0), none, "tg locdxdy", "xy=0,0", "xy=0,0");
             AssertPoint ("15", 3, 4);
             HostElement join = ModelReference.Active.Elements.Skip (before).Last ();
             Assert.Equal (new[] { new[] { 0.0, 0 }, new[] { 3.0, 4 } }, Vertices (join));
@@ -188,12 +188,12 @@ namespace Bentley.topoGRAPH.Tests
             {
                 proposed = TopoGraphSession.Find<System.Windows.Forms.Control> (form, "editName").Text;
                 Fill ("editAngle", 90.0, "editDistance", 5.0) (form);
-            }, none, "tg locazimuth", "xy=10,0");
+            }, none, "tg locazimuth", "xy=10,0", "xy=10,0");
             Assert.Equal ("16", proposed);
             AssertPoint ("16", 15, 0);
             // A cancelled dialog places nothing.
             int count = Points.Count;
-            TopoGraphSession.AnswerDialog ("DlgLocatePoint", null, System.Windows.Forms.DialogResult.Cancel, "tg locazimuth", "xy=10,0");
+            TopoGraphSession.AnswerDialog ("DlgLocatePoint", null, System.Windows.Forms.DialogResult.Cancel, "tg locazimuth", "xy=10,0", "xy=10,0");
             Assert.Equal (count, Points.Count);
 
             // An angle turned from the picked line's end nearer the pick, looking along the line: from A1's end 90 degrees

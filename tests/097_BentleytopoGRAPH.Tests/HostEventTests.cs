@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using Bentley.Internal.MicroStation;
@@ -12,7 +13,8 @@ namespace Bentley.topoGRAPH.Tests
 {
     /// <summary>
     /// Host events on TG elements: a TG point's label changed through the host's own object model (edited, then
-    /// rewritten) and the point's data in the project following it.
+    /// rewritten) and the point's data in the project following it; the design file the host starts with; the host's
+    /// locked snap in the locate commands.
     /// </summary>
     public class HostEventTests
     {
@@ -80,6 +82,42 @@ namespace Bentley.topoGRAPH.Tests
             {
                 SelectionSet.Clear ();
             }
+        }
+
+        [Fact]
+        public void CommandsWorkInTheDesignFileTheHostStartsWith ()
+        {
+            // The program's start, no RD=: the add-in heard of the start-up design file, so its drawing takes the point.
+            string start = Path.GetFullPath (Path.Combine (Path.GetDirectoryName (typeof (TGApplication).Assembly.Location), "../../../start.sh"));
+            ProcessStartInfo info = new ProcessStartInfo ("bash", "\"" + start + "\" -n -k \"tg command ponto 100 200 P1\" -k \"tg command infopto P1\"")
+                { UseShellExecute = false, RedirectStandardOutput = true };
+            info.EnvironmentVariables["XDG_DATA_HOME"] = Path.Combine (Path.GetTempPath (), "tg-tests-" + Guid.NewGuid ().ToString ("N"));
+            using (Process process = Process.Start (info))
+            {
+                string output = process.StandardOutput.ReadToEnd ();
+                process.WaitForExit ();
+                Assert.Contains ("Loaded TG", output);
+                Assert.DoesNotContain ("Error:", output);
+                Assert.DoesNotContain ("Warning:", output);
+            }
+        }
+
+        [Fact]
+        public void LocatedPointsTakeTheLockedSnapPoint ()
+        {
+            TopoGraphSession.Load ();
+            TopoGraphSession.DefinePointCells ();
+            TopoGraphSession.OpenNewDesignFile ("snap.dgn");
+            AppCfg.Instance.FreeCreation = true;
+            TopoGraphSession.Keyins ("tg command ponto 50 30 S2", "tg command linec 0 0 12 0", "tg command circcrc 100 0 30");
+            // Perpendicular: S2 picked, then the line: the foot from S2 on the line's course, (50, 0).
+            TopoGraphSession.Keyins ("tg locperpendicular", "xy=50,30", "xy=6,0");
+            // Tangency: that point picked, then the circle (centre 100, 0, radius 30): from 50 units away the tangent is
+            // 40 long, its point at (100 - 30 * 30 / 50, 30 * 40 / 50) = (82, 24) on the side picked.
+            TopoGraphSession.Keyins ("tg loctangency", "xy=50,0", "xy=85,25.98", "reset");
+            double[][] origins = CPTGPoint.GetAllPoints (TGApplicationBase.Instance.ModelManager.GenerateFromModelReference (ModelReference.Active))
+                .Select (p => new[] { Math.Round (p.Origin.X, 6), Math.Round (p.Origin.Y, 6) }).OrderBy (o => o[0]).ThenByDescending (o => o[1]).ToArray ();
+            Assert.Equal (new[] { new[] { 50.0, 30 }, new[] { 50.0, 0 }, new[] { 82.0, 24 } }, origins);
         }
     }
 }

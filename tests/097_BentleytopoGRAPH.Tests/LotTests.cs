@@ -32,7 +32,7 @@ namespace Bentley.topoGRAPH.Tests
         /// made as a user makes it: TG points at the corners (unless cornerPoints is false), lines between them, tg createlot
         /// picking the sides.
         /// </summary>
-        private static CPLotPlan CreateSquareLot (string template = null, string folder = null, bool cornerPoints = true)
+        internal static CPLotPlan CreateSquareLot (string template = null, string folder = null, bool cornerPoints = true)
         {
             TopoGraphSession.Load ();
             TopoGraphSession.DefinePointCells ();
@@ -76,7 +76,7 @@ namespace Bentley.topoGRAPH.Tests
         }
 
         /// <summary>The plan and its lots deleted as a user does (the next design file's drawing starts without them).</summary>
-        private static void DeletePlan ()
+        internal static void DeletePlan ()
         {
             TopoGraphSession.Answer ("MessageBoxForm", null, DialogResult.Yes, () => TopoGraphSession.Keyins ("tg deletelotplan"));
             TopoGraphSession.Load ().ProjectControl.CurrentDrawingDoc.Changed = false;
@@ -188,7 +188,7 @@ namespace Bentley.topoGRAPH.Tests
             // With it: one file per lot, named after it, the template's side section once per side (its start vertex named, clockwise).
             File.WriteAllText (template, "{\\rtf1 Lot\n&:side &L&, &;\nend}\n");
             chooseLotAndAccept ();
-            Assert.Equal ("{\\rtf1 Lotside P1, side P4, side P3, side P2, end}", File.ReadAllText (Path.Combine (folder, "1.rtf")));
+            Assert.Equal ("{\\rtf1 Lotside P2, side P1, side P4, side P3, end}", File.ReadAllText (Path.Combine (folder, "1.rtf")));
             DeletePlan ();
 
             // A lot whose corners hold no TG points: its vertices are left unnamed (dots).
@@ -261,6 +261,25 @@ namespace Bentley.topoGRAPH.Tests
             Assert.Empty (drawing.LotPlans);
             Assert.Null (app.ActiveModelReference.GetElementByID (cell));
             drawing.Changed = false; // as saved: the next file opens without the save question
+        }
+
+        [Fact]
+        public void EditLotKeepsWhatItsDialogChangesOnOk ()
+        {
+            CPLotPlan plan = CreateSquareLot ();
+            // The fields the edit leaves open (the name, block and sizes are locked): the proprietor.
+            TopoGraphSession.Answer ("DlgTGLot", delegate (Form form)
+            {
+                TopoGraphSession.Find<Control> (form, "editProprietary").Text = "Silva";
+                TopoGraphSession.Find<Button> (form, "btOk").PerformClick ();
+            }, DialogResult.None, () => TopoGraphSession.Keyins ("tg editlot", "xy=30,60"));
+            // The plan holds it, and the lot edited again shows it (read from its cell).
+            Assert.Equal ("Silva", Assert.Single (plan.Blocks[0].Lots).Proprietary);
+            string shown = null;
+            TopoGraphSession.Answer ("DlgTGLot", f => shown = TopoGraphSession.Find<Control> (f, "editProprietary").Text, DialogResult.Cancel,
+                () => TopoGraphSession.Keyins ("tg editlot", "xy=30,60"));
+            Assert.Equal ("Silva", shown);
+            DeletePlan ();
         }
 
         [Fact]

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using CellElement = Bentley.Interop.MicroStationDGN.CellElement;
 using Bentley.topoGRAPH.Core;
 using Bentley.topoGRAPH.Dialogs.LandLot;
 using Bentley.topoGRAPH.GeoReferencing;
@@ -19,7 +18,7 @@ namespace Bentley.topoGRAPH.Tests
     public class ParcelTests
     {
         /// <summary>A 100 x 100 square at UTM-like coordinates: a surveyed point at each corner and a line along each side.</summary>
-        private static void DrawSquare ()
+        internal static void DrawSquare ()
         {
             TopoGraphSession.Load ();
             TopoGraphSession.DefinePointCells ();
@@ -40,7 +39,7 @@ namespace Bentley.topoGRAPH.Tests
         /// style and the folder structure made in folder; the state and each side's neighbour (owner, CNS code,
         /// registry typed in the boundaries grid) only when asked.
         /// </summary>
-        private static void FillGeoreferencedParcel (Form form, string folder, bool neighboursAndState = false)
+        internal static void FillGeoreferencedParcel (Form form, string folder, bool neighboursAndState = false)
         {
             if (neighboursAndState)
             {
@@ -75,7 +74,7 @@ namespace Bentley.topoGRAPH.Tests
         }
 
         /// <summary>Picks the four sides; the closed chain opens the parcel dialog, which fill answers.</summary>
-        private static string CreateParcel (Action<Form> fill)
+        internal static string CreateParcel (Action<Form> fill)
         {
             return TopoGraphSession.AnswerDialog ("DlgGraphParcel", fill, DialogResult.OK,
                 "tg createparcel", "xy=500050,7400000", "xy=500100,7400050", "xy=500050,7400100", "xy=500000,7400050");
@@ -125,17 +124,52 @@ namespace Bentley.topoGRAPH.Tests
         }
 
         [Fact]
-        public void DeleteParcelEmptiesTheParcelCellOnlyWhenConfirmed ()
+        public void DeleteParcelRemovesTheParcelOnlyWhenConfirmed ()
         {
             ITGModel model = TopoGraphSession.OpenNewModel ();
             DrawSquare ();
             CreateParcel ("Lot 1");
-            long cellId = (long)model.Elements.GetParcel ();
-            Func<int> sides = () => ((CellElement)ComUtilities.ComApp.ActiveModelReference.GetElementByID (ref cellId)).GetSubElements ().BuildArrayFromContents ().Length;
+            ulong cellId = model.Elements.GetParcel ();
             TopoGraphSession.AnswerDialog ("MessageBoxForm", null, DialogResult.No, "tg deleteparcel");
-            Assert.Equal (4, sides ());
+            Assert.Equal (cellId, model.Elements.GetParcel ());
+            // Yes: the cell and its stored parcel go, so no parcel command finds one.
             TopoGraphSession.AnswerDialog ("MessageBoxForm", null, DialogResult.Yes, "tg deleteparcel");
-            Assert.Equal (0, sides ());
+            Assert.Null (ComUtilities.ComApp.ActiveModelReference.GetElementByID ((long)cellId));
+            Assert.Equal (0UL, model.Elements.GetParcel ());
+        }
+
+        [Fact]
+        public void HighlightParcelMarksTheSidesOfTheCurrentViewsParcel ()
+        {
+            TopoGraphSession.OpenNewModel ();
+            CPGraphic.Document.CPGraphDoc drawing = TopoGraphSession.Load ().ProjectControl.CurrentDrawingDoc;
+            drawing.GraphParcel.TraverseObjects.Add (new CPGraphic.GraphObject.CPGraphPolyline (null, null, 0, 0, 100, 0, false));
+            // A view of the drawing, as a document view holds it (the project tree opens them).
+            EngineViewer.CPGraphView view = new EngineViewer.CPGraphView (CPEngineControl.CPEngineType.OpenGL, drawing,
+                new SysaNix.CPObjectFilter (SysaNix.ObjectTypeFilter.All, drawing, true), null, null);
+            int marks;
+            using (Form form = new Form ())
+            {
+                form.Controls.Add (view);
+                form.Show ();
+                AppCfg.Instance.CurrentGraphView = view;
+                try
+                {
+                    TopoGraphSession.Keyins ("tg highlightparcel");
+                    // The engine's markers (its own list: the engine draws them).
+                    object data = view.CurrentEngine.GetType ().GetProperty ("OpenGlData", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue (view.CurrentEngine);
+                    object blips = data.GetType ().GetProperty ("Blips").GetValue (data);
+                    marks = (int)blips.GetType ().GetProperty ("Count", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue (blips);
+                }
+                finally
+                {
+                    // As the document view closes it; the drawing left without the side.
+                    AppCfg.Instance.CurrentGraphView = null;
+                    view.RemoveIdleEvent ();
+                    drawing.GraphParcel.TraverseObjects.Clear ();
+                }
+            }
+            Assert.NotEqual (0, marks);
         }
 
         [Theory]

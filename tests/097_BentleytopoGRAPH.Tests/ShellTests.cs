@@ -148,6 +148,34 @@ namespace Bentley.topoGRAPH.Tests
             Assert.Equal (precision, AppCfg.Instance.AppSettings.LinearPrecision);
         }
 
+        [Theory]
+        [InlineData ("tg applicationsettings")]
+        [InlineData ("tg projectsettings")]
+        public void TheSettingsDialogShowsOkAndKeepsTheChangeItConfirms (string keyin)
+        {
+            OpenDesignFile (".dgn");
+            string company = null, shown = null, okBounds = null;
+            TopoGraphSession.AnswerDialog ("DlgSettings", delegate (Form f)
+            {
+                // OK within its panel, which spans the dialog: where a user sees it.
+                Button ok = f.Controls.Cast<Control> ().SelectMany (c => c.Controls.OfType<Button> ()).Single (b => b.Text == "OK");
+                if (!ok.Parent.ClientRectangle.Contains (ok.Bounds) || ok.Parent.Width != f.ClientSize.Width)
+                    okBounds = ok.Bounds + " in " + ok.Parent.Bounds;
+                Dialogs.DlgSettings dialog = (Dialogs.DlgSettings)f;
+                company = dialog.Settings.CompanyName;
+                dialog.Settings.CompanyName = "Changed";
+                ok.PerformClick ();
+            }, DialogResult.None, keyin);
+            Assert.Null (okBounds);
+            // Opened again it shows the change (then the name goes back, for the other tests).
+            TopoGraphSession.AnswerDialog ("DlgSettings", delegate (Form f)
+            {
+                shown = ((Dialogs.DlgSettings)f).Settings.CompanyName;
+                ((Dialogs.DlgSettings)f).Settings.CompanyName = company;
+            }, DialogResult.OK, keyin);
+            Assert.Equal ("Changed", shown);
+        }
+
         [Fact]
         public void TheTogglesFlipAndTheSettingsKeepTheirState ()
         {

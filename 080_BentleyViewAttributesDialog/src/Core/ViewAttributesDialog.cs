@@ -2,6 +2,7 @@ namespace Bentley.ViewAttributesDialog.Core
 {
     using System;
     using System.Collections.Generic;
+    using System.Drawing;
     using System.Runtime.InteropServices;
     using System.Windows.Forms;
 
@@ -24,7 +25,7 @@ namespace Bentley.ViewAttributesDialog.Core
 
         // Held in native memory: the groups and the add-in keep the pointer GetEditingContext returns.
         private readonly VADEditingContext* m_editingContext = (VADEditingContext*)Marshal.AllocHGlobal(sizeof(VADEditingContext));
-        private readonly FlowLayoutPanel m_groupContainer = new FlowLayoutPanel();
+        private readonly Panel m_groupContainer = new Panel();
         private readonly List<ViewAttributesGroupPanel> m_groups = new List<ViewAttributesGroupPanel>();
         private bool m_coreGroupsAdded;
 
@@ -33,13 +34,22 @@ namespace Bentley.ViewAttributesDialog.Core
             *m_editingContext = *editingContext;
             OpenMode = DialogOpenMode.Normal;
             m_groupContainer.Dock = DockStyle.Fill;
-            m_groupContainer.FlowDirection = FlowDirection.TopDown;
-            m_groupContainer.WrapContents = false;
             m_groupContainer.AutoScroll = true;
             Controls.Add(m_groupContainer);
         }
 
         public DialogOpenMode OpenMode { get; set; }
+
+        /// <summary>The dialog opens as large as its groups need, within the screen.</summary>
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            Size needed = Size.Empty;
+            foreach (ViewAttributesGroupPanel group in m_groups)
+                needed = new Size(Math.Max(needed.Width, group.ContentPanel.PreferredSize.Width), needed.Height + group.Height);
+            Rectangle screen = Screen.FromControl(this).WorkingArea;
+            ClientSize = new Size(Math.Min(needed.Width + SystemInformation.VerticalScrollBarWidth, screen.Width), Math.Min(needed.Height, screen.Height));
+        }
 
         /// <summary>True when the groups were populated for the selected model rather than a given context.</summary>
         public bool InitializedUsingSelectedModel { get; set; }
@@ -59,16 +69,19 @@ namespace Bentley.ViewAttributesDialog.Core
         {
             group.SetEditingContext(m_editingContext);
             m_groups.Add(group);
+            // Each group spans the dialog's width, below the groups added before it.
+            group.Dock = DockStyle.Top;
             m_groupContainer.Controls.Add(group);
+            group.BringToFront();
         }
 
         /// <summary>
-        /// Points the groups at the context's view when the dialog already has groups; false when there is nothing
-        /// to refresh and the groups have to be populated.
+        /// Points the groups at the context's view when the dialog already has its own groups; false when they have
+        /// to be populated (plug-in groups may already be there).
         /// </summary>
         public bool RefreshForEditingContext(VADEditingContext editingContext)
         {
-            if (0 == m_groups.Count)
+            if (!m_coreGroupsAdded)
                 return false;
             *m_editingContext = editingContext;
             SynchronizeGroups();

@@ -29,6 +29,7 @@ namespace FindReplaceText
         /// <summary>Shows the manager's current settings in the dialog.</summary>
         public void InitFromSettings ()
         {
+            UpdateSearchString ();
             UpdateRegularExpression ();
             UpdateMatchCase ();
             UpdateSearchWholeWords ();
@@ -38,6 +39,15 @@ namespace FindReplaceText
             UpdateZoomToView ();
             UpdateZoomFactor ();
         }
+
+        /// <summary>Shows the search string of the last keyin, unless the keyin came from typing in the box.</summary>
+        public void UpdateSearchString ()
+        {
+            if (!m_sendingText)
+                findComboBox.Text = Module1.s_searchString;
+        }
+
+        private bool m_sendingText;
 
         // The search and replace strings reach the manager through their keyins as they are typed.
         private void FindTextChanged (object sender, EventArgs ev)
@@ -54,7 +64,11 @@ namespace FindReplaceText
         {
             System.Windows.Forms.TextBox box = sender as System.Windows.Forms.TextBox;
             if (null != box)
+            {
+                m_sendingText = true;
                 SendKeyin ((box.Tag as string) + box.Text);
+                m_sendingText = false;
+            }
         }
     }
 }

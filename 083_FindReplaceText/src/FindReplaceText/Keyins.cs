@@ -6,6 +6,8 @@ namespace FindReplaceText
         {
             Module1.SetSearchString (unparsed);
             unsafe { Module1.ResetCache (FindReplaceTextApp.Application.State); }
+            if (null != FindReplaceTextApp.Application.ActiveDialog)
+                FindReplaceTextApp.Application.ActiveDialog.UpdateSearchString ();
         }
 
         static public void SetDialogReplaceString (string unparsed)

@@ -38,7 +38,8 @@ namespace Bentley.topoGRAPH.Dialogs
             this.grid = new System.Windows.Forms.PropertyGrid { Dock = DockStyle.Fill, SelectedObject = settings, ToolbarVisible = false };
             Button btRestore = new Button { Text = "Restore", Anchor = AnchorStyles.Bottom | AnchorStyles.Left };
             Button btOk = new Button { Text = "OK", DialogResult = DialogResult.OK, Anchor = AnchorStyles.Bottom | AnchorStyles.Right };
-            Panel bottom = new Panel { Dock = DockStyle.Bottom, Height = 36 };
+            // The panel as wide as the form before OK is placed at its right: docking keeps it there.
+            Panel bottom = new Panel { Dock = DockStyle.Bottom, Height = 36, Width = this.ClientSize.Width };
             btRestore.SetBounds(8, 6, 90, 24);
             btOk.SetBounds(this.ClientSize.Width - 98, 6, 90, 24);
             btRestore.Click += new EventHandler(this.btRestore_Click);

@@ -2337,7 +2337,7 @@ namespace Bentley.topoGRAPH.GeoReferencing
             longitude.Radian = Math.Abs(longitude.Radian);
 
             double mc = datumClass.CalculateConvergence(latitude.Radian, longitude.Radian);
-            double sf = datumClass.ScaleFactor(latitude.Radian, longitude.Radian);
+            double sf = datumClass.ScaleFactor(Parcel.GraphGeoReferencedPoint.Point.X, latitude.Radian);
 
             datumClass.ResetHemisphere();
             datumClass.ResetMeridian();
@@ -2877,7 +2877,7 @@ namespace Bentley.topoGRAPH.GeoReferencing
             string strFile = ParcelPath + "\\" + Parcel.Name + ".fods";
 
             try {
-                using (StreamWriter sw = new StreamWriter(strFile, false, Encoding.Default)) {// may raise IO
+                using (StreamWriter sw = new StreamWriter(strFile, false, Encoding.GetEncoding(1252))) {// may raise IO; ConvertToXML's texts are UTF-8 bytes as cp1252 letters
                     sw.Write(fileContent);
                 }
             }

@@ -97,16 +97,15 @@ namespace Bentley.topoGRAPH.GeoReferencing
                 ModelReference model = app.ActiveModelReference;
                 CellElement cell =  model.GetElementByID((long)tgParcel.ElementId) as CellElement;
 
-                // Every child of the cell is removed but the cell itself stays, then Rewrite
-                // commits the emptied cell.
+                // Every child of the cell is removed, Rewrite commits the emptied cell, then the
+                // cell goes from the model with its construction data, as the lots' cells do.
                 cell.ResetElementEnumeration();
                 while (cell.MoveToNextElement(false, 0))
                     cell.DeleteCurrentElement();
                 cell.Rewrite();
+                currentModel.Elements.Delete(tgParcel.ElementId);
                 tgParcel.DeleteGeoreferenceLevels();
 
-                // Only the in-memory parcel is cleared; the stored construction data is not
-                // rewritten here.
                 tgParcel.Parcel = new CPParcel();
             }
         }

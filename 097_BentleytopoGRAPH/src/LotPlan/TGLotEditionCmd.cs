@@ -162,8 +162,8 @@ namespace Bentley.topoGRAPH.LotPlan
             selectedTGLot.ReadFromMemory(data);
             DlgTGLot dlgLot = new DlgTGLot(selectedTGLot.Lot, CurrentDrawingDoc, true);
 
-            // The dialog's values are copied onto the lot only on OK. On cancel the lot is left
-            // unchanged.
+            // The dialog's values are copied onto the lot and stored only on OK. On cancel the lot
+            // is left unchanged.
             if (dlgLot.ShowDialog() == DialogResult.OK)
             {
                 selectedTGLot.Lot.Name = dlgLot.LotName;
@@ -176,6 +176,15 @@ namespace Bentley.topoGRAPH.LotPlan
                 selectedTGLot.Lot.PermanentPreservation = dlgLot.PermanentPreservation;
                 selectedTGLot.Lot.NetArea = dlgLot.NetArea;
 				selectedTGLot.Lot.Proprietary = dlgLot.Proprietary;
+
+                // The edited lot is written back on its cell and takes the drawing plan's entry of that cell.
+                byte[] bytes = selectedTGLot.SaveToMemory();
+                TGXAttribute.UpdateConstructionData(model, bytes, bytes.Length, (ulong)foundElement.ID, selectedTGLot.ConstructionDataType);
+                CPLotCollection lots = CurrentDrawingDoc.LotPlans[selectedTGLot.Lot.LotPlanIdx].Blocks[selectedTGLot.Lot.BlockIdx].Lots;
+                for (int i = 0; i < lots.Count; i++)
+                    if (lots[i].ElementId == (ulong)foundElement.ID)
+                        lots[i] = selectedTGLot.Lot;
+                CurrentDrawingDoc.Changed = true;
             }
         }
 

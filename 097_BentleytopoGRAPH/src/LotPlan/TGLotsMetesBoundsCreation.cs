@@ -167,6 +167,9 @@ namespace Bentley.topoGRAPH.LotPlan
                 {
                     LineElement lineElement = leftBoundElement as LineElement;
                     List<Point3d> allVertex = lineElement.GetVertices().ToList<Point3d>();
+                    // In the side's direction in the lot, which the element may run against.
+                    if (boundElement.StartCP3DPoint.GetDistance(allVertex[allVertex.Count - 1].ToCPPoint3D()) < boundElement.StartCP3DPoint.GetDistance(allVertex[0].ToCPPoint3D()))
+                        allVertex.Reverse();
                     //for line type segments, one boundary per segment will be created
                     for (int counterVertex = 1; counterVertex < allVertex.Count; counterVertex++)
                     {
@@ -192,14 +195,16 @@ namespace Bentley.topoGRAPH.LotPlan
                 else if (leftBoundElement is ArcElement)
                 {
                     ArcElement arcElement = leftBoundElement as ArcElement;
+                    bool reversed = boundElement.StartCP3DPoint.GetDistance(arcElement.EndPoint.ToCPPoint3D()) < boundElement.StartCP3DPoint.GetDistance(arcElement.StartPoint.ToCPPoint3D());
+                    Point3d arcStart = reversed ? arcElement.EndPoint : arcElement.StartPoint, arcEnd = reversed ? arcElement.StartPoint : arcElement.EndPoint;
                     CPBoundary bound = new CPBoundary("", "", BoundaryType.Azimuth, "", "", "", "", "", "", "");
                     string strRadius = TGUtilities.GetDimensionString(arcElement.PrimaryRadius, LotPlanSettings.LotPlanLinearPrecision);
                     string strLength = TGUtilities.GetDimensionString(arcElement.Length, LotPlanSettings.LotPlanLinearPrecision);
-                    bound.StartPoint = TGUtilities.GetPointName(arcElement.StartPoint);
-                    bound.Start = new CPPoint3D(arcElement.StartPoint.X, arcElement.StartPoint.Y, arcElement.StartPoint.Z);
-                    bound.EndPoint = TGUtilities.GetPointName(arcElement.EndPoint);
+                    bound.StartPoint = TGUtilities.GetPointName(arcStart);
+                    bound.Start = new CPPoint3D(arcStart.X, arcStart.Y, arcStart.Z);
+                    bound.EndPoint = TGUtilities.GetPointName(arcEnd);
                     bound.AuxText = strRadius;
-                    bound.End = new CPPoint3D(arcElement.EndPoint.X, arcElement.EndPoint.Y, arcElement.EndPoint.Z);
+                    bound.End = new CPPoint3D(arcEnd.X, arcEnd.Y, arcEnd.Z);
                     bound.DistanceText = strLength;
                     bound.BoundType = BoundaryType.Arc;
                     lot.Boundaries.Add(bound);
@@ -210,11 +215,14 @@ namespace Bentley.topoGRAPH.LotPlan
                     InterpolationCurve iCurve = bspElement.ExtractInterpolationCurve();
                     if (iCurve != null)
                     {
+                        List<Point3d> fitPoints = Enumerable.Range(0, iCurve.FitPointsCount).Select(iCurve.get_FitPoint).ToList();
+                        if (boundElement.StartCP3DPoint.GetDistance(fitPoints[fitPoints.Count - 1].ToCPPoint3D()) < boundElement.StartCP3DPoint.GetDistance(fitPoints[0].ToCPPoint3D()))
+                            fitPoints.Reverse();
                         for (int counterVertex = 1; counterVertex < iCurve.FitPointsCount; counterVertex++)
                         {
 
-                            Point3d p1 = iCurve.get_FitPoint(counterVertex - 1);
-                            Point3d p2 = iCurve.get_FitPoint(counterVertex);
+                            Point3d p1 = fitPoints[counterVertex - 1];
+                            Point3d p2 = fitPoints[counterVertex];
                             CPPoint3D P1 = new CPPoint3D(p1.X, p1.Y, p1.Z);
                             CPPoint3D P2 = new CPPoint3D(p2.X, p2.Y, p2.Z);
                             double distance = P1.GetDistance(P2);

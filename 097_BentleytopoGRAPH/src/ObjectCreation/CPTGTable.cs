@@ -336,6 +336,9 @@ namespace Bentley.topoGRAPH.ObjectCreation
                 // Columns are placed left to right, each one starting where the previous one ends.
                 x += width;
             }
+            // The top corner: the upper edge of the title row, or of the first data row without it.
+            TopX = ptOrigin.X;
+            TopY = ptOrigin.Y + (NumRows + (ShowColumnTitle && !IsCoordTable ? 2 : 1)) * (heightWorld + topMarginWorld + buttonMarginWorld);
 
             return graphObjectsCollection;
         }

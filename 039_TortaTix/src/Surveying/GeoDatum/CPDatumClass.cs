@@ -257,10 +257,9 @@ namespace TortaTix.Surveying.GeoDatum
 			Hemisphere auxHemisphere = hemisphere;
 			double longitudeDeg = longitudeRad / CPConstants.RADTODEGREE;
 			double signalAux = (longitudeDeg < 0.0 ? -1.0 : 1.0);
-			// Zone central meridian in degrees, 6° zones centred 3° in, for example longitude
-			// -45.5 gives (7 * 6 - 3) * -1 = -39. It is stored through Radian, and
-			// CalculateConvergence multiplies that value by deg2rad.
-			centralMeridian.Radian = (((int)(Math.Abs(longitudeDeg) / 6.0) + 1) * 6 - 3) * signalAux;
+			// Zone central meridian, 6° zones centred 3° in, for example longitude -45.5 gives
+			// (7 * 6 - 3) * -1 = -39 degrees, stored in radians.
+			centralMeridian.Radian = (((int)(Math.Abs(longitudeDeg) / 6.0) + 1) * 6 - 3) * signalAux * CPConstants.RADTODEGREE;
 			hemisphere = (latitudeRad < 0.0 ? Hemisphere.Southern : Hemisphere.Northern);
 			double meridConv = CalculateConvergence(latitudeRad, longitudeRad);
 			centralMeridian = aux;
@@ -274,7 +273,7 @@ namespace TortaTix.Surveying.GeoDatum
 		/// central meridian.
 		/// </summary>
 		public double CalculateConvergence(double latitudeRad, double longitudeRad) {
-			double L0 = Math.Abs(centralMeridian.Radian * CPConstants.RADTODEGREE);
+			double L0 = Math.Abs(centralMeridian.Radian);
 			double Phi = Math.Abs(latitudeRad);
 			double L = Math.Abs(longitudeRad);
 			double cxf = Math.Cos(Phi);
@@ -985,7 +984,7 @@ namespace TortaTix.Surveying.GeoDatum
 			double cospsi = Math.Cos(psi);
 			double cos3psi = cospsi * cospsi * cospsi;
 			double dF = Math.Atan((dH+ellipsoidVar.b*ellipsoidVar.el2*sen3psi)/(dl1-ellipsoidVar.a*ellipsoidVar.e2*cos3psi));
-			double dLb = Math.Atan(cartesianY / cartesianX);
+			double dLb = Math.Atan2(cartesianY, cartesianX);
 			double senL = Math.Sin(dF);
 			double aux0 = ellipsoidVar.a / Math.Sqrt(1.0 - ellipsoidVar.e2 * senL * senL);
 			// Height is the distance from the axis divided by cos(lat), minus N; it loses

@@ -1,0 +1,48 @@
+using System;
+using System.IO;
+using System.Linq;
+using Bentley.Internal.MicroStation;
+using Xunit;
+
+namespace PrintOrganizer.Tests
+{
+    /// <summary>The files a printed set writes, run from the organizer's keyins.</summary>
+    public class OutputNameTests : IDisposable
+    {
+        public void Dispose ()
+        {
+            PrintOrganizerTests.Run ("printorganizer exit");
+        }
+
+        /// <summary>
+        /// Prints a set of north.dgn and south.dgn to a file after the keyins, into a folder of its own (the destination,
+        /// and MS_PLTFILES for a single job's file); the names of the files written there.
+        /// </summary>
+        private static string[] Print (string name, params string[] keyins)
+        {
+            string output = Path.Combine (PrintOrganizerTests.Directory, name);
+            Directory.CreateDirectory (output);
+            HostSession.DefineConfigurationVariable ("MS_PLTFILES", output);
+            string north = PrintOrganizerTests.Design ("north.dgn"), south = PrintOrganizerTests.Design ("south.dgn");
+            Assert.True (HostSession.ProcessKeyin ("rd=" + north));
+            PrintOrganizerTests.Run (new[] { "printorganizer new", "printorganizer addfile " + north, "printorganizer addfile " + south, "printorganizer setprintto file",
+                                             "printorganizer setprintdestination " + output }.Concat (keyins).Concat (new[] { "printorganizer print all" }).ToArray ());
+            return Directory.GetFiles (output).Select (Path.GetFileName).OrderBy (f => f).ToArray ();
+        }
+
+        // A standard name that says "design name" names the design file, without its folder or extension.
+        [Fact]
+        public void DesignNameIsTheFileName ()
+        {
+            Assert.Equal (new[] { "1-north.pdf", "2-south.pdf" }, Print ("counter", "printorganizer setoutputfilename <print counter>-<design name>"));
+            Assert.Equal (new[] { "north-Default.pdf", "south-Default.pdf" }, Print ("model", "printorganizer setoutputfilename <design name>-<model name>"));
+        }
+
+        // Submitted as a single job, the default PDF printer writes the whole set into one file.
+        [Fact]
+        public void SingleJobMakesOneFile ()
+        {
+            Assert.Single (Print ("single", "printorganizer setsubmitas single"));
+        }
+    }
+}

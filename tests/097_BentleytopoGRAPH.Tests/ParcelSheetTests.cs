@@ -1,0 +1,96 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Bentley.Internal.MicroStation.Elements;
+using Xunit;
+using ModelReference = Bentley.Internal.MicroStation.ModelReference;
+
+namespace Bentley.topoGRAPH.Tests
+{
+    /// <summary>The parcel's sheet content and spreadsheet, and the divided lots' metes and bounds: the keyins through the host, checked by hand.</summary>
+    public class ParcelSheetTests
+    {
+        /// <summary>ParcelTests' 100 x 100 square (west side on E 500000) made a georeferenced parcel, central meridian 51° W; its folder.</summary>
+        private static string GeoreferencedParcel ()
+        {
+            TopoGraphSession.OpenNewModel ();
+            ParcelTests.DrawSquare ();
+            string folder = Path.Combine (Path.GetTempPath (), "tg-tests-" + Guid.NewGuid ().ToString ("N"));
+            ParcelTests.CreateParcel (f => ParcelTests.FillGeoreferencedParcel (f, folder));
+            return folder;
+        }
+
+        /// <summary>The parts of the one cell the keyins place at 500300, 7400300.</summary>
+        private static Element[] PlacedCell (string keyin)
+        {
+            int before = ModelReference.Active.Elements.Count;
+            TopoGraphSession.Keyins (keyin, "xy=500300,7400300");
+            return ModelReference.Active.Elements.Skip (before).OfType<Cell> ().Single ().Components.ToArray ();
+        }
+
+        [Fact]
+        public void AzimuthDistanceTableHeaderStandsOnItsRows ()
+        {
+            GeoreferencedParcel ();
+            Element[] parts = PlacedCell ("tg azdisttable");
+            Assert.All (parts.SelectMany (e => e.Points), p => Assert.False (double.IsInfinity (p.Y) || double.IsNaN (p.Y)));
+            // The header's texts above the four sides' rows.
+            string[] header = { "TableTitle", "Sides", "AzimuthGeodetic", "DistanceLocal", "LinearUnit", "CoordinatesLocal", "Vertices", "Emeters", "Nmeters" };
+            Text[] texts = parts.OfType<Text> ().ToArray ();
+            Assert.True (texts.Where (t => header.Contains (t.TextString)).Min (t => t.Points[0].Y) > texts.Where (t => !header.Contains (t.TextString)).Max (t => t.Points[0].Y));
+        }
+
+        [Fact]
+        public void OrientationFrameOnTheCentralMeridianHasNoConvergenceAndKIsK0 ()
+        {
+            GeoreferencedParcel ();
+            string[] texts = PlacedCell ("tg orientation").OfType<Text> ().Select (t => t.TextString).ToArray ();
+            // The parcel's reference vertex (its first, on the west side) is on the meridian: grid north is true north, and K is UTM's K0.
+            Assert.Contains ("NQ=NG", texts);
+            Assert.Contains ("CM 0°00'00.00\"", texts);
+            Assert.Contains ("K: 0.99960000", texts);
+        }
+
+        [Fact]
+        public void OdsSheetHoldsAccentedTextAsTyped ()
+        {
+            string folder = GeoreferencedParcel ();
+            using (Timer timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += delegate
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form> ().Where (f => f.Visible && f.GetType ().Name == "MessageBoxForm" && f.DialogResult == DialogResult.None).ToList ())
+                        box.DialogResult = DialogResult.OK;
+                };
+                timer.Start ();
+                TopoGraphSession.Keyins ("tg createodssheet");
+            }
+            // The municipality the parcel dialog offers first.
+            Assert.Contains ("<text:p>Abadia de Goiás-GO</text:p>", File.ReadAllText (Path.Combine (folder, "Lot1.fods")));
+        }
+
+        [Fact]
+        public void MetesAndBoundsOfEachPartOfADividedLotWalkItsOwnBoundary ()
+        {
+            TopoGraphSession.Load ();
+            File.WriteAllText (Path.Combine (AppCfg.Instance.ConfigPath.Replace ('\\', '/'), "Lots.rtf"), "{\\rtf1 &:from &L&, &;}\n");
+            string folder = Path.Combine (Path.GetTempPath (), "tg-tests-" + Guid.NewGuid ().ToString ("N"));
+            LotTests.CreateSquareLot ("Lots", folder);
+            // LotTests' 100 x 100 lot (P1 to P4) cut parallel to its south side at y = 30; then both lots' texts.
+            TopoGraphSession.Answer ("DlgDivideAzimuth", f => TopoGraphSession.Find<Button> (f, "btOk").PerformClick (), DialogResult.None,
+                () => TopoGraphSession.Keyins ("tg dividebyparallel", "xy=30,60", "xy=50,0", "xy=50,30"));
+            TopoGraphSession.Answer ("DlgLotSelection", delegate (Form form)
+            {
+                ListBox lots = TopoGraphSession.Find<ListBox> (form, "listBoxLots");
+                lots.SetSelected (0, true);
+                lots.SetSelected (1, true);
+                TopoGraphSession.Answer ("MessageBoxForm", null, DialogResult.OK, () => TopoGraphSession.Find<Button> (form, "btOk").PerformClick ());
+            }, DialogResult.OK, () => TopoGraphSession.Keyins ("tg createlotsmetesandbounds"));
+            // Clockwise, each vertex once: the south part from the cut's east end (2), the north part from its west end (1).
+            Assert.Equal ("{\\rtf1 from 2, from P2, from P1, from 1, }", File.ReadAllText (Path.Combine (folder, "1.rtf")));
+            Assert.Equal ("{\\rtf1 from 1, from P4, from P3, from 2, }", File.ReadAllText (Path.Combine (folder, "2.rtf")));
+            LotTests.DeletePlan ();
+        }
+    }
+}
