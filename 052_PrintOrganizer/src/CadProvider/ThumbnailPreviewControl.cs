@@ -611,6 +611,10 @@ namespace PrintOrganizer.CadProvider
 
         protected override void OnPaint(PaintEventArgs e)      // This expects to find the display list built by this.BuildDisplayList().
         {
+            // Before Initialize there is nothing to show: in the overrides-only context the main page, this
+            // control's page, is removed uninitialized, and Mono still delivers the paint it queued while shown.
+            if (null == m_qvView)
+                return;
             // Paint takes the same lock as the preview thread, so it waits until any stream being
             // parsed is finished.
             lock (m_qvView)
