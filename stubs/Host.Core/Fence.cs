@@ -21,11 +21,6 @@ namespace Bentley.Interop.MicroStationDGN
             mdlFence_define (points.SelectMany (p => new[] { p.X, p.Y, p.Z }).ToArray (), points.Count, 0, 1);
         }
 
-        public bool IsDefined
-        {
-            get { return standin_getFencePoints (null) > 0; }
-        }
-
         /// <summary>The elements of the active model whose range lies inside the fence's range.</summary>
         public ElementEnumerator GetContents ()
         {

@@ -46,7 +46,7 @@ namespace Bentley.ViewAttributesDialog.Core
             base.OnShown(e);
             Size needed = Size.Empty;
             foreach (ViewAttributesGroupPanel group in m_groups)
-                needed = new Size(Math.Max(needed.Width, group.ContentPanel.PreferredSize.Width), needed.Height + group.Height);
+                needed = new Size(Math.Max(needed.Width, group.PreferredSize.Width), needed.Height + group.Height);
             Rectangle screen = Screen.FromControl(this).WorkingArea;
             ClientSize = new Size(Math.Min(needed.Width + SystemInformation.VerticalScrollBarWidth, screen.Width), Math.Min(needed.Height, screen.Height));
         }
