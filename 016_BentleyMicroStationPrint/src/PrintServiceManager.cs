@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Net.NetworkInformation;
 using System.Runtime.InteropServices;
 using System.Threading;
 
@@ -28,6 +30,15 @@ namespace Bentley.MicroStation.Print
 
             if (null == host)
                 return;
+
+            // Mono's Close ends the sessions at once, though the answer to a call may still be on its way (CloseWorker's:
+            // its client then waits for it forever), where .NET waits for the calls in progress. So the clients'
+            // connections to the host are waited for first, up to its close timeout: a client drops its connection once
+            // it has its answer.
+            IPGlobalProperties properties = IPGlobalProperties.GetIPGlobalProperties();
+            for (DateTime end = DateTime.UtcNow + host.CloseTimeout; DateTime.UtcNow < end; Thread.Sleep(50))
+                if (!properties.GetActiveTcpConnections().Any(c => c.State == TcpState.Established && host.BaseAddresses.Any(a => a.Port == c.LocalEndPoint.Port)))
+                    break;
 
             try
             {

@@ -93,7 +93,8 @@ namespace Bentley.DGNECPlugin
             }
 
         /// <summary>
-        /// The schemas the strategies handle and those of the instances stored on the models.
+        /// The schemas the strategies handle, those of the instances stored on the models, then those
+        /// the design file stores (ImportSchema) that none of these names.
         /// </summary>
         public IList<IECSchema> GetSchemas ()
             {
@@ -106,6 +107,13 @@ namespace Bentley.DGNECPlugin
                 foreach (IECInstance instance in model.ECInstances)
                     if (null != instance.ClassDefinition.Schema && !schemas.Contains (instance.ClassDefinition.Schema))
                         schemas.Add (instance.ClassDefinition.Schema);
+            foreach (ModelReference model in GetModels ())
+                {
+                IList<string> errors;
+                foreach (IECSchema schema in Bentley.ECXAttributes.ECXAttributes.DiscoverStoredSchemas (model.Handle, 0, 0, out errors))
+                    if (!schemas.Exists (s => s.FullName == schema.FullName))
+                        schemas.Add (schema);
+                }
             return schemas;
             }
 
@@ -122,7 +130,7 @@ namespace Bentley.DGNECPlugin
 
         /// <summary>
         /// The instances the filter accepts: those stored on each model, then those the strategies
-        /// give for each of its elements.
+        /// give for each of its elements and those stored on it.
         /// </summary>
         internal IList<IECInstance> GetInstances (IECDeserializationFilter filter, LoadModifiers loadModifiers)
             {
@@ -139,8 +147,9 @@ namespace Bentley.DGNECPlugin
             }
 
         /// <summary>
-        /// The instances the strategies give for the element, each with its id: the element's partial
-        /// id and the instance's local key.
+        /// The instances the strategies give for the element, then those stored on it (as CommitChangeSet
+        /// stores them), each with its id: the element's partial id and, for a strategy's, the instance's
+        /// local key.
         /// </summary>
         internal unsafe IList<IECInstance> GetElementInstances (Element element, IECDeserializationFilter filter, LoadModifiers loadModifiers)
             {
@@ -167,6 +176,16 @@ namespace Bentley.DGNECPlugin
                 if (null == instanceArgs.Instance.ReferenceObject)
                     instanceArgs.Instance.ReferenceObject = element;
                 instances.Add (instanceArgs.Instance);
+                }
+            foreach (KeyValuePair<IECInstance, XAttribute> stored in Bentley.ECXAttributes.ECXAttributes.ReadInstances (element))
+                {
+                IECClass ecClass = stored.Key.ClassDefinition;
+                if (null != filter && !(filter.AcceptableSchema (ecClass.Schema) && filter.AcceptableClass (ecClass.Schema, ecClass.Name)))
+                    continue;
+                if (string.IsNullOrEmpty (stored.Key.InstanceId))
+                    stored.Key.InstanceId = partialId;
+                stored.Key.ReferenceObject = element;
+                instances.Add (stored.Key);
                 }
             return instances;
             }

@@ -21,15 +21,7 @@ namespace Bentley.DGNECPlugin
             DgnRepositoryConnection dgnConnection = Utils.GetDgnRepositoryConnection (connection);
             if (null == dgnConnection || null == element || !dgnConnection.GetModels ().Contains (element.GetModelReference ()))
                 return new List<IECInstance> ();
-            List<IECInstance> instances = new List<IECInstance> (dgnConnection.GetElementInstances (element, null, loadModifiers));
-            foreach (KeyValuePair<IECInstance, Bentley.Internal.MicroStation.Elements.XAttribute> stored in Bentley.ECXAttributes.ECXAttributes.ReadInstances (element))
-                {
-                if (string.IsNullOrEmpty (stored.Key.InstanceId))
-                    stored.Key.InstanceId = DgnECPersistence.CreatePartialInstanceId (connection, element.ModelRef, (ulong) element.ElementId);
-                stored.Key.ReferenceObject = element;
-                instances.Add (stored.Key);
-                }
-            return instances;
+            return new List<IECInstance> (dgnConnection.GetElementInstances (element, null, loadModifiers));
             }
         }
     }

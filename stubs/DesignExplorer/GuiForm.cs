@@ -23,14 +23,25 @@ namespace Bentley.UI.Controls.WinForms
             WinformsControl.Controls.Add (control.WinformsControl);
         }
 
-        /// <summary>Fills the form's window with the control (a control docked to one side stays there).</summary>
+        /// <summary>Tiles the form's controls down its window in the order they are added: the newest fills the room
+        /// below the others, which keep their own heights (a control docked to one side stays there).</summary>
         public void AddControl (Control control)
         {
             if (null == control || null == WinformsControl)
                 return;
             if (DockStyle.None == control.Dock)
+            {
+                foreach (Control previous in WinformsControl.Controls)
+                    if (DockStyle.Fill == previous.Dock)
+                    {
+                        previous.Dock = DockStyle.None; // back to its own size
+                        previous.Dock = DockStyle.Top;
+                    }
                 control.Dock = DockStyle.Fill;
+            }
             WinformsControl.Controls.Add (control);
+            // Docking lays out the last child first: the newest goes in front, below those added before it.
+            WinformsControl.Controls.SetChildIndex (control, 0);
         }
 
         public void RemoveAllControls ()

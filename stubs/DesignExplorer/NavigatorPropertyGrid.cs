@@ -34,8 +34,10 @@ namespace Bentley.DesignExplorer
             if (null == InstanceListSet || 0 == InstanceListSet.Count)
                 return;
             GroupPanel group = new GroupPanel ();
-            Control pane = m_propertyPane.CreatePane (InstanceListSet);
-            pane.Dock = DockStyle.Fill;
+            Bentley.ECObjects.UI.ECPropertyPane pane = m_propertyPane.CreatePane (InstanceListSet);
+            // The group's content panel takes the height of what it holds: the pane is as tall as its rows.
+            pane.Height = pane.NaturalHeight;
+            pane.Dock = DockStyle.Top;
             group.ContentPanel.Controls.Add (pane);
             m_container.Controls.Add (group);
         }

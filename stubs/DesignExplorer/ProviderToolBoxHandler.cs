@@ -1,5 +1,5 @@
 // Stand-in for the design-explorer framework: a provider's tool box, a ToolStrip of the handler's tool items and
-// its panel.
+// its panel (a list: under a drop-down button).
 using System;
 using System.Windows.Forms;
 using Bentley.MicroStation.General;
@@ -35,7 +35,22 @@ namespace Bentley.DesignExplorer
             foreach (ProviderToolItem item in m_toolItems)
                 toolStrip.Items.Add (item.ToolItem);
             Control panel = CreateProviderPanel (providerIn);
-            if (null != panel)
+            TreeView list = panel as TreeView;
+            if (null != list)
+            {
+                // A list (a drop-down handler's tree) opens at its own size under a drop-down button, which names the
+                // entry picked and closes.
+                ToolStripDropDownButton dropDownButton = new ToolStripDropDownButton ();
+                dropDownButton.DropDown = new ToolStripDropDown ();
+                dropDownButton.DropDownItems.Add (new ToolStripControlHost (list));
+                list.AfterSelect += delegate (object sender, TreeViewEventArgs e)
+                {
+                    dropDownButton.Text = e.Node.Text;
+                    dropDownButton.HideDropDown ();
+                };
+                toolStrip.Items.Add (dropDownButton);
+            }
+            else if (null != panel)
                 toolStrip.Items.Add (new ToolStripControlHost (panel));
             SetProviderToolItemsEnableStatus (providerIn);
             return toolStrip;

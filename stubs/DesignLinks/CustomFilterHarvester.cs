@@ -1,5 +1,5 @@
 // Stand-in for the design-links framework: gathers the links inside the bookmark trees that its filter lets it
-// explore, starting from a branch.
+// explore (a file link's: the design file's reference attachments), starting from a branch.
 using System.Collections.Generic;
 using Bentley.DesignLinks.Adapter;
 
@@ -32,7 +32,9 @@ namespace Bentley.DesignLinks
             {
                 ILinkTreeNode node = branch.GetChild (i);
                 ILinkTreeBranch subBranch = node as ILinkTreeBranch;
-                IBookmarkProvider provider = node.GetLink () as IBookmarkProvider;
+                // A file link's design file holds its reference attachments for the filter to explore.
+                FileLink fileLink = node.GetLink () as FileLink;
+                IBookmarkProvider provider = null != fileLink ? new DesignFileBookmarks (fileLink.GetPath ()) : node.GetLink () as IBookmarkProvider;
                 if (null != subBranch)
                     Walk (subBranch, found, inBookmarkTree, explored);
                 else if (null != provider)

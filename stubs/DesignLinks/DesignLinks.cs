@@ -5,6 +5,7 @@ namespace Bentley.DesignLinks
     {
         public const string LINK_TYPEKEY_File = "File";
         public const string LINK_TYPEKEY_Model = "Model";
+        public const string LINK_TYPEKEY_Reference = "Reference";
         public const string LINKSET_TYPEKEY_Folder = "Folder";
         public const string LINKSET_TYPEKEY_LinkFolder = "LinkFolder";
         public const string LINK_TYPEKEY_ConfigurationVariable = ConfigurationVariableLink.TypeKey;

@@ -29,6 +29,8 @@ namespace Bentley.DesignLinks
                 link = new LinkLinkSet ();
             else if (DesignLinks.LINK_TYPEKEY_Model == typeKey)
                 link = new ModelLink ();
+            else if (DesignLinks.LINK_TYPEKEY_Reference == typeKey)
+                link = new ReferenceLink ();
             else if (DesignLinks.LINK_TYPEKEY_ConfigurationVariable == typeKey)
                 link = new ConfigurationVariableLink ();
             else

@@ -1,5 +1,6 @@
-// Stand-in for the EC property pane: describes one property shown for one or more selected instances;
-// enumerating it gives the property's value in each instance.
+// Stand-in for the EC property pane: describes one property shown for one or more selected instances, typed by its
+// primitive type and converted by the pane's converter for it (a boolean by its display strings); enumerating it
+// gives the property's value in each instance.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -34,7 +35,16 @@ namespace Bentley.ECObjects.UI
 
         public override Type PropertyType
         {
-            get { return typeof (object); }
+            get { return (m_values.Count > 0 ? m_values[0].Property.Type as Bentley.ECObjects.Schema.IECPrimitiveType : null)?.NativeCLRType ?? typeof (object); }
+        }
+
+        public override TypeConverter Converter
+        {
+            get
+            {
+                Type converterType = (m_values.Count > 0 ? ECPropertyPane.GetTypeConverter (m_values[0].Property) : null) ?? (typeof (bool) == PropertyType ? typeof (ECBooleanDisplayTypeConverter) : null);
+                return null == converterType ? base.Converter : (TypeConverter)Activator.CreateInstance (converterType);
+            }
         }
 
         public override bool CanResetValue (object component)

@@ -4,7 +4,6 @@
 using System;
 using System.ComponentModel;
 using Bentley.ECObjects.Instance;
-using Bentley.ECObjects.Schema;
 
 namespace Bentley.ECObjects.UI.MultiPropertyGrid
 {
@@ -22,20 +21,6 @@ namespace Bentley.ECObjects.UI.MultiPropertyGrid
         public override bool IsReadOnly
         {
             get { return m_readOnly || Array.Exists (m_values, v => v.IsReadOnly); }
-        }
-
-        public override Type PropertyType
-        {
-            get { return (m_values[0].Property.Type as IECPrimitiveType)?.NativeCLRType ?? typeof (object); }
-        }
-
-        public override TypeConverter Converter
-        {
-            get
-            {
-                Type converterType = ECPropertyPane.GetTypeConverter (m_values[0].Property) ?? (typeof (bool) == PropertyType ? typeof (ECBooleanDisplayTypeConverter) : null);
-                return null == converterType ? base.Converter : (TypeConverter)Activator.CreateInstance (converterType);
-            }
         }
 
         public override object GetValue (object component)

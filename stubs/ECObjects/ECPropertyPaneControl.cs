@@ -112,14 +112,27 @@ namespace Bentley.ECObjects.UI
         {
         }
 
-        /// <summary>A row of the pane: setting its value calls the pane's before- and after-change handlers around it.</summary>
+        /// <summary>A row of the pane: setting its value calls the pane's before- and after-change handlers around it.
+        /// A struct's row shows its members' texts and opens into a row per member.</summary>
         private class PaneDescriptor : ECEnumerablePropertyDescriptor
         {
             private readonly ECPropertyPane m_pane;
+            private readonly IECPropertyValue m_value;
 
             public PaneDescriptor (ECPropertyPane pane, IECPropertyValue value) : base (value.AccessString, value)
             {
                 m_pane = pane;
+                m_value = value;
+            }
+
+            public override TypeConverter Converter
+            {
+                get { return m_value.IsStruct ? new StructConverter (m_pane) : base.Converter; }
+            }
+
+            public override object GetValue (object component)
+            {
+                return m_value.IsStruct ? m_value : base.GetValue (component);
             }
 
             public override void SetValue (object component, object value)
@@ -128,6 +141,38 @@ namespace Bentley.ECObjects.UI
                 m_pane?.BeforePropertyChangeEventHandler (m_pane, args);
                 base.SetValue (component, value);
                 m_pane?.AfterPropertyChangeEventHandler (m_pane, args);
+            }
+        }
+
+        /// <summary>A struct value: shown as its members' texts, opened into its members' rows.</summary>
+        private class StructConverter : ExpandableObjectConverter
+        {
+            private readonly ECPropertyPane m_pane;
+
+            public StructConverter (ECPropertyPane pane)
+            {
+                m_pane = pane;
+            }
+
+            private static List<IECPropertyValue> Members (IECPropertyValue structValue)
+            {
+                List<IECPropertyValue> members = new List<IECPropertyValue> ();
+                foreach (Bentley.ECObjects.Schema.IECProperty member in (Bentley.ECObjects.Schema.IECClass)structValue.Type)
+                    members.Add (structValue.Instance[structValue.AccessString + "." + member.Name]);
+                return members;
+            }
+
+            public override object ConvertTo (ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destinationType)
+            {
+                IECPropertyValue structValue = value as IECPropertyValue;
+                if (destinationType == typeof (string) && null != structValue)
+                    return string.Join (", ", Members (structValue).ConvertAll (PropertyValueUtility.GetDefaultDisplayString).FindAll (text => text.Length > 0));
+                return base.ConvertTo (context, culture, value, destinationType);
+            }
+
+            public override PropertyDescriptorCollection GetProperties (ITypeDescriptorContext context, object value, Attribute[] attributes)
+            {
+                return new PropertyDescriptorCollection (Members ((IECPropertyValue)value).ConvertAll (v => (PropertyDescriptor)new PaneDescriptor (m_pane, v)).ToArray ());
             }
         }
 

@@ -1,5 +1,6 @@
 // Stand-in for the EC property pane: the base of converters that offer a property's values as a list of standard
-// values (display text and integer value) that a subclass builds when asked.
+// values (display text and integer value) that a subclass builds when asked; shows a value as its display text and
+// reads a display text back as its value.
 using System.ComponentModel;
 using System.Globalization;
 using Bentley.ECObjects.Instance;
@@ -55,6 +56,24 @@ namespace Bentley.ECObjects.UI
                     return member.DisplayString;
             }
             return base.ConvertTo (context, culture, value, destinationType);
+        }
+
+        public override bool CanConvertFrom (ITypeDescriptorContext context, System.Type sourceType)
+        {
+            return sourceType == typeof (string) || base.CanConvertFrom (context, sourceType);
+        }
+
+        public override object ConvertFrom (ITypeDescriptorContext context, CultureInfo culture, object value)
+        {
+            ECEnumerablePropertyDescriptor descriptor = context?.PropertyDescriptor as ECEnumerablePropertyDescriptor;
+            string text = value as string;
+            if (null != descriptor && null != text)
+            {
+                ECStandardValueMember member = GetMembers (descriptor).Find (m => m.DisplayString == text.Trim ());
+                if (null != member)
+                    return member.Value;
+            }
+            return base.ConvertFrom (context, culture, value);
         }
     }
 }

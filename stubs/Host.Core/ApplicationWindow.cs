@@ -1,6 +1,7 @@
 // Stand-in for the host program: its application window, the form named "MsApplication" that dialogs place
-// themselves by (Application.OpenForms["MsApplication"]). The stand-in has no main window of its own, so it is made
-// and shown, small and without a frame, the first time a dialog needs it.
+// themselves by (Application.OpenForms["MsApplication"]) and that owns message boxes. The stand-in has no main window
+// of its own, so it is made, without a frame, the first time a dialog needs it, and hidden at once: shown once, it counts
+// among the open forms, its bounds still place the dialogs, and it covers nothing.
 using System.Windows.Forms;
 
 namespace Bentley.Internal.MicroStation
@@ -20,8 +21,8 @@ namespace Bentley.Internal.MicroStation
                 s_window.ShowInTaskbar = false;
                 s_window.StartPosition = FormStartPosition.Manual;
                 s_window.SetBounds (0, 0, 800, 600);
-                s_window.Opacity = 0;
                 s_window.Show ();
+                s_window.Hide ();
             }
             return s_window;
         }

@@ -99,10 +99,14 @@ namespace Bentley.Internal.MicroStation
             AddIn.RaiseNewDesignFile (path, AddIn.NewDesignFileEventArgs.When.AfterDesignFileOpen);
         }
 
-        /// <summary>Unloads the add-ins, last loaded first.</summary>
+        /// <summary>
+        /// As the host exits: the add-ins hear of the exit state, then of the active design file closing (as at RD=);
+        /// then it unloads the add-ins, last loaded first.
+        /// </summary>
         public static void Stop ()
         {
             AddIn.RaiseExitDesignFileState ();
+            AddIn.RaiseNewDesignFile (Session.Instance.GetActiveFileName (), AddIn.NewDesignFileEventArgs.When.BeforeDesignFileClose);
             for (int i = s_addIns.Count - 1; i >= 0; i--)
                 s_addIns[i].Instance.Unload ();
             s_addIns.Clear ();
@@ -267,12 +271,31 @@ namespace Bentley.Internal.MicroStation
         {
             string closed = Session.Instance.GetActiveFileName ();
             AddIn.RaiseNewDesignFile (closed, AddIn.NewDesignFileEventArgs.When.BeforeDesignFileClose);
+            s_closedFileModels[Path.GetFullPath (closed)] = ModelReference.Models;
             new Bentley.Interop.MicroStationDGN.CommandState ().StartDefaultCommand ();
             PlacementCommand.End ();
             SelectionSet.Clear ();
             ModelReference.DesignFileChanged (closed, path, moved);
             Session.Instance.SetActiveFileName (path);
             AddIn.RaiseNewDesignFile (path, AddIn.NewDesignFileEventArgs.When.AfterDesignFileOpen);
+        }
+
+        /// <summary>The models of each design file the session left, as it left them (the stand-in writes no file).</summary>
+        private static readonly Dictionary<string, IList<ModelReference>> s_closedFileModels = new Dictionary<string, IList<ModelReference>> (StringComparer.OrdinalIgnoreCase);
+
+        /// <summary>
+        /// The references attached to the models of a design file of the session, as the file holds them: the active
+        /// file's now, a file the session left as it was left; none for a file the session has not opened.
+        /// </summary>
+        public static IList<ReferenceAttachment> GetReferenceAttachments (string designFile)
+        {
+            string path = Path.GetFullPath (designFile);
+            IList<ModelReference> models;
+            if (string.Equals (path, Path.GetFullPath (Session.Instance.GetActiveFileName ()), StringComparison.OrdinalIgnoreCase))
+                models = ModelReference.Models;
+            else if (!s_closedFileModels.TryGetValue (path, out models))
+                return new ReferenceAttachment[0];
+            return models.Where (m => null == m.Parent).SelectMany (m => m.References).OfType<ReferenceAttachment> ().ToList ();
         }
 
         /// <summary>

@@ -28,11 +28,16 @@ namespace Bentley.UI.Controls.WinForms.GroupPanel
             UpdateLook ();
         }
 
-        /// <summary>An AutoSize group is as wide as its content (Mono's layout counts only the height of docked controls).</summary>
+        /// <summary>An AutoSize group is as wide as its content (Mono's layout counts only the height of docked controls),
+        /// and in a group panel container at least as wide as the container's column.</summary>
         public override Size GetPreferredSize (Size proposedSize)
         {
             Size size = base.GetPreferredSize (proposedSize);
-            return new Size (Math.Max (size.Width, m_contentPanel.PreferredSize.Width), size.Height);
+            int width = Math.Max (size.Width, m_contentPanel.PreferredSize.Width);
+            GroupPanelContainer container = Parent as GroupPanelContainer;
+            if (null != container)
+                width = Math.Max (width, container.ClientSize.Width - container.Padding.Horizontal - Margin.Horizontal);
+            return new Size (width, size.Height);
         }
 
         /// <summary>The header the group shows; override to give a header of its own.</summary>

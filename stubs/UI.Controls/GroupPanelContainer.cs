@@ -115,7 +115,7 @@ namespace Bentley.UI.Controls.WinForms.GroupPanel
         protected override void OnControlAdded (ControlEventArgs e)
         {
             base.OnControlAdded (e);
-            e.Control.Width = ClientSize.Width - Padding.Horizontal;
+            e.Control.Width = ClientSize.Width - Padding.Horizontal - e.Control.Margin.Horizontal;
             GroupPanel group = e.Control as GroupPanel;
             if (null == group)
                 return;
@@ -139,7 +139,7 @@ namespace Bentley.UI.Controls.WinForms.GroupPanel
         {
             base.OnSizeChanged (e);
             foreach (Control control in Controls)
-                control.Width = ClientSize.Width - Padding.Horizontal;
+                control.Width = ClientSize.Width - Padding.Horizontal - control.Margin.Horizontal;
         }
     }
 }

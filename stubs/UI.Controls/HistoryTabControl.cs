@@ -21,6 +21,14 @@ namespace Bentley.UI.Controls.WinForms.HistoryTab
             Dock = DockStyle.Top;
         }
 
+        /// <summary>Mono applies no AutoSize to a strip its parent places by hand: it takes its tabs' height here.</summary>
+        protected override void OnLayout (LayoutEventArgs levent)
+        {
+            base.OnLayout (levent);
+            if (AutoSize)
+                Height = PreferredSize.Height;
+        }
+
         public int TabMinimumWidth { get; set; }
 
         /// <summary>The entries, first tab first.</summary>

@@ -10,6 +10,8 @@
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
+#include <sys/file.h>
+#include <unistd.h>
 
 #define EXPORT __attribute__((visibility("default")))
 #define SUCCESS 0
@@ -202,7 +204,9 @@ EXPORT int plotEngine_beginPrint (void)
     return SUCCESS;
 }
 
-/* Ends the plot; a print writes it to the output file, a preview keeps it for the caller. */
+/* Ends the plot; a print writes it to the output file, a preview keeps it for the caller. The file of an open print
+   set (its plotter holds it locked, see PrintFoundation.c) gets the plot after the set's pages before it; any other
+   output file is written anew. */
 EXPORT int plotEngine_endPrint (void)
 {
     FILE *f;
@@ -215,8 +219,10 @@ EXPORT int plotEngine_endPrint (void)
     append (e, "ENDPLOT\n");
     if (e->preview)
         return SUCCESS;
-    if (!e->output[0] || !(f = fopen (e->output, "wb")))
+    if (!e->output[0] || !(f = fopen (e->output, "ab")))
         return ERROR;
+    if (!flock (fileno (f), LOCK_SH | LOCK_NB))
+        ftruncate (fileno (f), 0);
     fwrite (e->plot, 1, e->size, f);
     fclose (f);
     return SUCCESS;

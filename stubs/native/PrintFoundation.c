@@ -7,6 +7,7 @@
 #include <stdlib.h>
 #include <string.h>
 #include <strings.h>
+#include <sys/file.h>
 
 #define EXPORT __attribute__ ((visibility ("default")))
 #define SUCCESS 0
@@ -184,7 +185,8 @@ EXPORT int mdlPlot_plotterSetDeviceInfo (Plotter *p, unsigned char *devmode, uns
     return SUCCESS;
 }
 
-/* A print set writes one output file; a system printer prints to no file. */
+/* A print set writes one output file; a system printer prints to no file. The set holds its file locked while it is
+   open: the plot engine (PrintCadHandler.c, in this process or a print worker's) adds each definition's plot after it. */
 EXPORT int mdlPlot_beginPrintSet (Plotter *p, const wchar16 *outputHfs)
 {
     char hfs[1024];
@@ -192,13 +194,16 @@ EXPORT int mdlPlot_beginPrintSet (Plotter *p, const wchar16 *outputHfs)
     narrow (outputHfs, hfs, sizeof hfs);
     if (p->output != NULL) return ERROR;
     if ((p->output = fopen (hfs, "wb")) == NULL) return ERROR;
+    flock (fileno (p->output), LOCK_EX);
     fprintf (p->output, p->driver == 8 ? "%%PDF-1.4\n%% print set of %s\n" : "print set of %s\n", p->name);
+    fflush (p->output);
     return SUCCESS;
 }
 
 EXPORT int mdlPlot_endPrintSet (Plotter *p, int isSuccess)
 {
     if (p->output == NULL) return p->driver == 14 ? SUCCESS : ERROR;
+    fseek (p->output, 0, SEEK_END);
     if (p->driver == 8) fprintf (p->output, "%%%%EOF\n");
     fclose (p->output);
     p->output = NULL;

@@ -43,6 +43,8 @@ namespace Bentley.MicroStation.Print.Tests
             portFinder.Stop();
             ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Host.exe") + "\" -n -k \"printmanager printserver\"") { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardInput = true };
             start.EnvironmentVariables["PrintServerServiceAddress"] = address;
+            // The server prints into its temporary folder: this test's own.
+            start.EnvironmentVariables["TMPDIR"] = designs;
             using (Process server = Process.Start(start))
             {
                 server.OutputDataReceived += (s, e) => { };
@@ -58,9 +60,7 @@ namespace Bentley.MicroStation.Print.Tests
                     Assert.NotNull(client);
 
                     string status = Path.Combine(designs, "job.status"), accounting = Path.Combine(designs, "job.acct");
-                    string outputP = Path.Combine(Path.GetTempPath(), "site Sheet P.ps"), outputQ = Path.Combine(Path.GetTempPath(), "site Sheet Q.ps");
-                    File.Delete(outputP);
-                    File.Delete(outputQ);
+                    string outputP = Path.Combine(designs, "site Sheet P.ps"), outputQ = Path.Combine(designs, "site Sheet Q.ps");
                     PrintServerJobDefinition job = new PrintServerJobDefinition { Print = true, JobName = "Job 1", PsetFile = pset, Printer = Path.Combine(PrintSetFileTests.Directory, "pdf.pltcfg"), PrintAsSet = false, NumCopies = 1 };
                     Assert.True(client.PerformJob(job, status, accounting, null));
                     ((IClientChannel)client).Close();

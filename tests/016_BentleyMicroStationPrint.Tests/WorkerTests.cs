@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Threading.Tasks;
 using Bentley.Geometry;
 using Bentley.Internal.MicroStation;
 using Bentley.MicroStation.Print;
@@ -68,6 +71,25 @@ namespace Bentley.MicroStation.Print.Tests
             // values the worker was sent besides.
             foreach (string name in expected)
                 Assert.Subset(new HashSet<string>(File.ReadAllLines(Path.Combine(worker, name))), new HashSet<string>(File.ReadAllLines(Path.Combine(here, name))));
+        }
+
+        // Sets closed together (as the organizer's window closes its set) each end their worker and return: a worker
+        // answers CloseWorker before it closes its service.
+        [Fact]
+        public void ClosedSetsEndTheirWorkers()
+        {
+            string design = Path.Combine(Path.GetTempPath(), "psclose-" + Guid.NewGuid().ToString("N"), "site.dgn");
+            Directory.CreateDirectory(Path.GetDirectoryName(design));
+            File.WriteAllText(design, string.Empty);
+            IPrintSet[] printSets = Enumerable.Range(0, 4).Select(i => PrintSetFileTests.NewPrintSet(true)).ToArray();
+            Process[] workers = printSets.Select(printSet =>
+            {
+                WorkerMicroStationProxy worker = (WorkerMicroStationProxy)printSet.GetType().GetProperty("WorkerMicroStationProxy").GetValue(printSet);
+                Assert.True(worker.LoadDesignFile(new FileSpec(design)));
+                return (Process)typeof(MicroStationEngine).GetProperty("MicroStationProcess", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(worker);
+            }).ToArray();
+            Assert.True(Task.WaitAll(printSets.Select(printSet => Task.Run(() => ClosePrintSet(printSet))).ToArray(), 60000), "a set's close did not return");
+            Assert.All(workers, worker => Assert.True(worker.WaitForExit(10000)));
         }
 
         internal static void ClosePrintSet(IPrintSet printSet)

@@ -136,6 +136,39 @@ public class RepositoryTests
     }
 
     [Fact]
+    public void SchemasAndInstancesTheRepositoryStoresComeBackFromIt ()
+    {
+        ECSchema schema = new ECSchema ("Survey", 1, 0, "sv");
+        ECClass mark = new ECClass ("Mark");
+        mark.Add (new ECProperty ("Location", Bentley.ECObjects.ECObjects.StringType));
+        mark.Add (new ECProperty ("Height", Bentley.ECObjects.ECObjects.DoubleType));
+        mark.Schema = schema;
+        schema.AddClass (mark);
+        ModelReference.Active = new ModelReference ("Marks");
+        RepositoryConnection connection = Open (new DgnECConnectionOptions ());
+        PersistenceService service = PersistenceServiceFactory.GetService ();
+        service.ImportSchema (connection, Constants.PluginID, schema, null);
+        ChangeSet changeSet = new ChangeSet ();
+        foreach (double height in new[] { 5.0, 0.5 })
+        {
+            IECInstance instance = mark.CreateInstance ();
+            instance["Location"].StringValue = "POINT (" + height + " 1)";
+            instance["Height"].DoubleValue = height;
+            changeSet.Add (instance, ChangeSetElementState.New);
+        }
+        service.CommitChangeSet (connection, changeSet);
+
+        Assert.Contains ("Survey.01.00", service.GetSchemaFullNames (connection));
+        ECQuery query = new ECQuery (mark);
+        query.WhereClause.Add (new PropertyExpression (RelationalOperator.GT, mark["Height"], 1.0));
+        // Paged results are loaded again by id as they are handed out.
+        IECInstance found = Assert.Single (service.ExecuteQuery (connection, query, 10, LoadModifiers.None));
+        Assert.Equal (5.0, found["Height"].DoubleValue);
+        Assert.Equal ("POINT (5 1)", found["Location"].StringValue);
+        RepositoryConnectionServiceFactory.GetService ().Close (connection, null);
+    }
+
+    [Fact]
     public void InstanceIdsLeadBackToElementsOfTheConnectionOnly ()
     {
         ModelReference model = new ModelReference ("Root");

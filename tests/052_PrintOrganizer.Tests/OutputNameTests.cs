@@ -38,11 +38,14 @@ namespace PrintOrganizer.Tests
             Assert.Equal (new[] { "north-Default.pdf", "south-Default.pdf" }, Print ("model", "printorganizer setoutputfilename <design name>-<model name>"));
         }
 
-        // Submitted as a single job, the default PDF printer writes the whole set into one file.
+        // Submitted as a single job, the default PDF printer writes the whole set into one file: a page for each
+        // definition, in the set's order (the pages are printed by the print worker into the file the set holds open).
         [Fact]
         public void SingleJobMakesOneFile ()
         {
-            Assert.Single (Print ("single", "printorganizer setsubmitas single"));
+            string file = Path.Combine (PrintOrganizerTests.Directory, "single", Assert.Single (Print ("single", "printorganizer setsubmitas single")));
+            Assert.Equal (new[] { "north.dgn", "south.dgn" }.Select (d => "SourceFile=" + Path.Combine (PrintOrganizerTests.Directory, d)),
+                          File.ReadAllLines (file).Where (l => l.StartsWith ("SourceFile=")));
         }
     }
 }

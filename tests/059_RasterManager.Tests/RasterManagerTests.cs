@@ -97,6 +97,41 @@ namespace RasterManagerTests
             Assert.Equal (2, fileTypeShown);
         }
 
+        /// <summary>The grid's row of that label, anywhere under the grid's root.</summary>
+        static GridItem Row (GridItem item, string label)
+        {
+            if (item.Label == label)
+                return item;
+            foreach (GridItem child in item.GridItems)
+                if (null != Row (child, label))
+                    return Row (child, label);
+            return null;
+        }
+
+        [Fact]
+        public void SaveAsSettingsRowsShowTheConvertersNamesAndTakeThem ()
+        {
+            string fileTypeText = null, geocodingText = null;
+            int fileTypeSet = -1;
+            Assert.True (Answer (() => HostSession.ProcessKeyin ("rastermanager saveasfilesettings"), "SaveAsSettingsForm", f =>
+            {
+                GridItem root = AllControls (f).OfType<PropertyGrid> ().Single ().SelectedGridItem;
+                while (null != root.Parent)
+                    root = root.Parent;
+                // As the grid takes a name picked from the row's list (GridEntry.SetValue, internal to the grid).
+                GridItem fileType = Row (root, "FileType");
+                object[] args = { "GIF", null };
+                fileType.GetType ().GetMethod ("SetValue", new[] { typeof (object), typeof (string).MakeByRefType () }).Invoke (fileType, args);
+                fileTypeSet = Shown (f, "FileType").IntValue;
+                fileTypeText = (string)fileType.GetType ().GetProperty ("ValueText").GetValue (fileType);
+                GridItem geocoding = Row (root, "Geocoding");
+                geocodingText = (string)geocoding.GetType ().GetProperty ("ValueText").GetValue (geocoding);
+            }, DialogResult.Cancel));
+            Assert.Equal (4, fileTypeSet);
+            Assert.Equal ("GIF", fileTypeText);
+            Assert.Equal ("Current Model", geocodingText);
+        }
+
         static int Open (string entryPoint, IntPtr record, string formName, Action<Form> answer, DialogResult result)
         {
             int status = -1;

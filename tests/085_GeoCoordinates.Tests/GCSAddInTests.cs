@@ -82,7 +82,8 @@ namespace GeoCoordinates.Tests
             }
         }
 
-        /// <summary>Runs the keyin; when the form of that name shows, answer runs on it, then it closes with result.</summary>
+        /// <summary>Runs the keyin; when the form of that name shows, answer runs on it, then it closes with result (None: the
+        /// answer closes it).</summary>
         internal static void AnswerDialog (string keyin, string formName, Action<Form> answer, DialogResult result)
         {
             bool shown = false;
@@ -97,7 +98,8 @@ namespace GeoCoordinates.Tests
                     timer.Stop ();
                     shown = true;
                     answer (form);
-                    form.DialogResult = result;
+                    if (DialogResult.None != result)
+                        form.DialogResult = result;
                 };
                 timer.Start ();
                 Assert.True (HostSession.ProcessKeyin (keyin));
@@ -139,6 +141,27 @@ namespace GeoCoordinates.Tests
                     shown.OriginLatitude = 10.0;
                 }, DialogResult.OK);
                 Assert.Equal (10.0, ActiveGCS ().OriginLatitude);
+            }
+        }
+
+        [Fact]
+        public void ASystemChosenInTheDialogIsAssignedByItsOkButton ()
+        {
+            lock (s_lock)
+            {
+                Load ();
+                Assert.True (HostSession.ProcessKeyin ("geocoordinate assign noquery LL84"));
+                AnswerDialog ("geocoordinate dialog", "GCSDialog", form =>
+                {
+                    FindAll<TextBox> (form).Single ().Text = "32633";
+                    FindAll<ListView> (form).Single ().Items[0].Selected = true;
+                    Button ok = FindAll<Button> (form).FirstOrDefault (b => DialogResult.OK == b.DialogResult);
+                    if (null == ok)
+                        form.DialogResult = DialogResult.Cancel;
+                    else
+                        ok.PerformClick ();
+                }, DialogResult.None);
+                Assert.Equal ("UTM84-33N", ActiveGCS ().Name);
             }
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 
@@ -7,7 +8,8 @@ namespace Bentley.GeoCoordinates
     {
     /// <summary>
     /// Lets the user pick a coordinate system: the library's groups and the favorites in a tree, a search box whose
-    /// hits are listed with their EPSG codes, and a button that shows the chosen system's properties.
+    /// hits are listed with their EPSG codes, and a row of buttons: the chosen system's properties, and OK and Cancel
+    /// that close the host form with their result.
     /// </summary>
     public class GCSSelectionPanel : UserControl
         {
@@ -20,6 +22,8 @@ namespace Bentley.GeoCoordinates
         private readonly TextBox m_search;
         private readonly ListView m_results;
         private readonly Button m_properties;
+        private readonly Button m_ok;
+        private readonly Panel m_buttons;
         private readonly Label m_details;
         private readonly TreeNode m_favoritesNode;
         private readonly string m_favoritesFile;
@@ -92,17 +96,35 @@ namespace Bentley.GeoCoordinates
             m_details.Dock = DockStyle.Bottom;
             m_details.Height = 40;
 
+            m_buttons = new Panel ();
+            m_buttons.Dock = DockStyle.Bottom;
+            m_buttons.Height = 36;
+            m_buttons.Visible = showButtons;
             m_properties = new Button ();
             m_properties.Text = GeoCoordinateLocalization.GetLocalizedString ("Properties");
-            m_properties.Dock = DockStyle.Bottom;
-            m_properties.Visible = showButtons;
+            m_properties.Location = new Point (6, 6);
             m_properties.Click += delegate { ShowProperties (); };
+            m_ok = new Button ();
+            m_ok.Text = GeoCoordinateLocalization.GetLocalizedString ("Ok");
+            m_ok.DialogResult = DialogResult.OK;
+            m_ok.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            m_ok.Location = new Point (m_buttons.Width - 170, 6);
+            Button cancel = new Button ();
+            cancel.Text = GeoCoordinateLocalization.GetLocalizedString ("Cancel");
+            cancel.DialogResult = DialogResult.Cancel;
+            cancel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            cancel.Location = new Point (m_buttons.Width - 85, 6);
+            m_buttons.Controls.Add (m_properties);
+            m_buttons.Controls.Add (m_ok);
+            m_buttons.Controls.Add (cancel);
+            hostForm.AcceptButton = m_ok;
+            hostForm.CancelButton = cancel;
 
             Controls.Add (m_tree);
             Controls.Add (m_search);
             Controls.Add (m_results);
             Controls.Add (m_details);
-            Controls.Add (m_properties);
+            Controls.Add (m_buttons);
             ShowDetails ();
             }
 
@@ -167,6 +189,7 @@ namespace Bentley.GeoCoordinates
             {
             m_details.Text = null == m_selected ? "" : m_selected.Name + ": " + m_selected.Description + " (" + m_selected.Projection + ", " + m_selected.DatumName + ", " + m_selected.Units + ")";
             m_properties.Enabled = null != m_selected;
+            m_ok.Enabled = null != m_selected;
             }
 
         private void ShowProperties ()

@@ -40,7 +40,7 @@ namespace Bentley.ViewAttributesDialog.Core
 
         public DialogOpenMode OpenMode { get; set; }
 
-        /// <summary>The dialog opens as large as its groups need, within the screen.</summary>
+        /// <summary>The dialog opens as large as its groups need, within the screen, and moves up or left to stay on it.</summary>
         protected override void OnShown(EventArgs e)
         {
             base.OnShown(e);
@@ -48,7 +48,9 @@ namespace Bentley.ViewAttributesDialog.Core
             foreach (ViewAttributesGroupPanel group in m_groups)
                 needed = new Size(Math.Max(needed.Width, group.PreferredSize.Width), needed.Height + group.Height);
             Rectangle screen = Screen.FromControl(this).WorkingArea;
-            ClientSize = new Size(Math.Min(needed.Width + SystemInformation.VerticalScrollBarWidth, screen.Width), Math.Min(needed.Height, screen.Height));
+            Size frame = Size - ClientSize;
+            ClientSize = new Size(Math.Min(needed.Width + SystemInformation.VerticalScrollBarWidth, screen.Width - frame.Width), Math.Min(needed.Height, screen.Height - frame.Height));
+            Location = new Point(Math.Max(screen.Left, Math.Min(Left, screen.Right - Width)), Math.Max(screen.Top, Math.Min(Top, screen.Bottom - Height)));
         }
 
         /// <summary>True when the groups were populated for the selected model rather than a given context.</summary>

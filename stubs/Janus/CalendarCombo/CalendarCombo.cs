@@ -10,6 +10,13 @@ namespace Janus.Windows.CalendarCombo
         private bool readOnly;
         private DateTime? outOfRange;
 
+        // The combo shows the date in the short format by default (the picker's own default, the long one, does
+        // not fit the combo's width).
+        public CalendarCombo()
+        {
+            Format = DateTimePickerFormat.Short;
+        }
+
         // The combo takes any date (the default one clears it); the picker holds only those within its range.
         public new DateTime Value
         {

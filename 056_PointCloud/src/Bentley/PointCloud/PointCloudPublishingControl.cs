@@ -20,6 +20,7 @@ namespace Bentley.PointCloud
             m_publish.CheckedChanged += delegate { PointCloudApp.AppObject.SetPreference(PublishPreference, m_publish.Checked ? "1" : "0"); };
             Controls.Add(m_publish);
             AutoSize = true;
+            AutoSizeMode = AutoSizeMode.GrowAndShrink;
         }
 
         public bool PublishPointClouds

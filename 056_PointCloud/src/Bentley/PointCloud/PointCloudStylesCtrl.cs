@@ -157,11 +157,12 @@ namespace Bentley.PointCloud
 
       Bentley.UI.Controls.WinForms.ToolBoxToolStrip toolStrip = CreateToolStrip();
       toolStrip.Dock = DockStyle.Top;
-      m_stylePanel = new SplitGroupPanel("PointCloudStylePanel", 200, 300);
+      m_stylePanel = new SplitGroupPanel("PointCloudStylePanel", 200, 500);
       m_stylePanel.Title = Utilities.GetLocalizedString("Styles");
       m_stylePanel.AddControlToPanel1(m_navTree.TreeView);
       m_stylePanel.AddControlToPanel1(toolStrip);
       m_stylePanel.AddControlToPanel2(m_stylePropertyPane);
+      m_stylePanel.Dock = DockStyle.Fill;
       Controls.Add(m_stylePanel);
       }
 

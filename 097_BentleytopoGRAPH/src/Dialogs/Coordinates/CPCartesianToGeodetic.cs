@@ -61,7 +61,7 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
                         }
                         CPAngle latitude = new CPAngle(Math.Abs(dblLatitude) * Math.PI / 180.0);
                         CPAngle longitude = new CPAngle(Math.Abs(dblLongitude) * Math.PI / 180.0);
-                        DocDest.GeodeticPoints.Add(new CPGeodeticPoint(cP.Name, cP.Description, longitude, latitude, dblAltitude));
+                        DocDest.GeodeticPoints.Add(new CPGeodeticPoint(cP.Name, cP.Description, latitude, longitude, dblAltitude));
                     }
                     catch (InsufficientMemoryException ex)
                     {

@@ -63,20 +63,28 @@ namespace Bentley.MicroStation.Print
         [return: MarshalAs(UnmanagedType.U1)]
         unsafe bool IInternalPrinterDriver.BeginPrintSet(string outputHfs)
         {
-            return mdlPlot_beginPrintSet((IntPtr)this.m_plotter, outputHfs) == 0;
+            if (mdlPlot_beginPrintSet((IntPtr)this.m_plotter, outputHfs) != 0)
+                return false;
+            m_printSetOutputHfs = outputHfs;
+            return true;
         }
 
         string IInternalPrinterDriver.PrePrintSetDefinition(bool isPartOfPrintSet, string outputHfs)
         {
             // Inside a print set every definition writes to the set's file; alone, to its own.
-            return outputHfs;
+            return isPartOfPrintSet && null != m_printSetOutputHfs ? m_printSetOutputHfs : outputHfs;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         unsafe bool IInternalPrinterDriver.EndPrintSet(bool isSuccess)
         {
+            m_printSetOutputHfs = null;
             return mdlPlot_endPrintSet((IntPtr)this.m_plotter, isSuccess ? 1 : 0) == 0;
         }
+
+        /// <summary>The file of the print set this printer has begun (null when none is open).</summary>
+        [NonSerialized]
+        private string m_printSetOutputHfs;
 
         [DllImport("Bentley.MicroStation.PrintFoundation.dll", EntryPoint = "mdlPlot_plotterGetString", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
         private static extern int mdlPlot_plotterGetString(IntPtr plotter, int item, System.Text.StringBuilder value, int size);

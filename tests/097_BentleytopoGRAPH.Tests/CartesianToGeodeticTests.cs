@@ -1,0 +1,36 @@
+using System;
+using System.Linq;
+using Bentley.topoGRAPH.Dialogs.Coordinates;
+using CPGraphic.Document;
+using TortaTix.Surveying;
+using TortaTix.Surveying.Configurations;
+using TortaTix.Surveying.Coordinates;
+using TortaTix.Surveying.GeoDatum;
+using Xunit;
+
+namespace Bentley.topoGRAPH.Tests
+{
+    /// <summary>The conversion of a cartesian document into a geodetic one, as the project tree starts it (the tree
+    /// stays hidden behind the refused licence, so the conversion's class is called as the tree calls it).</summary>
+    public class CartesianToGeodeticTests
+    {
+        [Fact]
+        public void ConvertedPointsKeepLatitudeAsLatitude ()
+        {
+            TopoGraphSession.Load ();
+            // 10° N, 120° W on GRS80.
+            CPGraphDocCartesian cartesian = new CPGraphDocCartesian (null, "cartesian", "", null);
+            cartesian.Georreference.Datum = new CPDatum ("GRS80", "", 6378137.0, 298.257222101, 0, 0, 0);
+            cartesian.CoordinatePoints.Add (new CPCoordinate ("P1", "", -3140936.4148, -5440261.4538, 1100248.5477));
+            CPGraphDocGeodetic geodetic = new CPGraphDocGeodetic (null, "geodetic", "", null);
+
+            new CPCartesianToGeodetic (cartesian, geodetic);
+
+            CPGeodeticPoint point = geodetic.GeodeticPoints.Cast<CPGeodeticPoint> ().Single ();
+            Assert.Equal (10, point.Latitude.Radian * 180 / Math.PI, 6);
+            Assert.Equal (120, point.Longitude.Radian * 180 / Math.PI, 6);
+            Assert.Equal (Hemisphere.Northern, geodetic.Georreference.NSHemisphere);
+            Assert.Equal (EWHemisphere.West, geodetic.Georreference.EWHemisphere);
+        }
+    }
+}
