@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Bentley.Expressions;
 using Bentley.Internal.MicroStation;
@@ -23,7 +24,7 @@ namespace TaskNavigation.Tests
         }
 
         [Fact]
-        public void TheMainTaskGroupIsAsWideAsItsColumn ()
+        public void TheMainTaskGroupIsAsWideAsItsColumnBelowTheHistoryTabs ()
         {
             Assert.True (HostSession.ProcessKeyin ("tasktoolbox open"));
             try
@@ -33,6 +34,8 @@ namespace TaskNavigation.Tests
                 Control main = (Control)dialog.GetType ().GetProperty ("MainTaskGroup").GetValue (dialog);
                 Control column = main.Parent;
                 Assert.Equal (column.ClientSize.Width - column.Padding.Horizontal - main.Margin.Horizontal, main.Width);
+                Control history = (Control)dialog.GetType ().GetField ("m_historyTabs", BindingFlags.NonPublic | BindingFlags.Instance).GetValue (dialog);
+                Assert.Equal (history.PreferredSize.Height, history.Height);
             }
             finally
             {
