@@ -63,8 +63,8 @@ namespace PrintOrganizer.Tests
             return output.ToString ();
         }
 
-        /// <summary>Runs the keyin while a timer answers the dialog of that class with the result.</summary>
-        internal static string Answer (string keyin, string dialogClass, DialogResult result)
+        /// <summary>Runs the keyin while a timer answers the dialog of that class with the result (after a look at it).</summary>
+        internal static string Answer (string keyin, string dialogClass, DialogResult result, Action<Form> look = null)
         {
             bool shown = false;
             using (Timer timer = new Timer ())
@@ -77,6 +77,7 @@ namespace PrintOrganizer.Tests
                         return;
                     timer.Stop ();
                     shown = true;
+                    look?.Invoke (form);
                     form.DialogResult = result;
                 };
                 timer.Start ();
@@ -164,14 +165,25 @@ namespace PrintOrganizer.Tests
             filter.Close ();
         }
 
-        // Preview shows the definitions of the set; overrides edit the print dialog's definition of the active file.
+        // Preview shows the definitions of the set; overrides edit the print dialog's definition of the active file. Each
+        // shows every control inside its window, none over another: the icon toggles that stand for the preview's
+        // buttons take their icon and text beside the definition list; the overrides sheet, shrunk by its code, keeps
+        // its tab control and buttons inside.
         [Fact]
         public void PreviewAndOverridesShowTheirDialogs ()
         {
             Assert.True (HostSession.ProcessKeyin ("rd=" + Design ("active.dgn")));
             Run ("printorganizer new", "printorganizer addfile " + Design ("preview.dgn"));
-            Answer ("printorganizer preview all", "PreviewDialog", DialogResult.Cancel);
-            Answer ("printorganizer printoverrides", "SingleEditPropertySheet", DialogResult.Cancel);
+            string misplaced = "";
+            Action<Form> measure = form =>
+            {
+                Control[] shown = form.Controls.Cast<Control> ().Where (c => c.Visible).ToArray ();
+                misplaced += string.Join (" ", shown.Where (c => !form.ClientRectangle.Contains (c.Bounds)).Select (c => c.Name + ":out")
+                    .Concat (shown.Where (c => shown.Any (o => o != c && o.Bounds.IntersectsWith (c.Bounds))).Select (c => c.Name + ":over")));
+            };
+            Answer ("printorganizer preview all", "PreviewDialog", DialogResult.Cancel, measure);
+            Answer ("printorganizer printoverrides", "SingleEditPropertySheet", DialogResult.Cancel, measure);
+            Assert.Equal ("", misplaced);
         }
 
         // Printed to file, each definition's output lands in the destination folder named by the keyin.

@@ -96,29 +96,13 @@ namespace Bentley.GeoCoordinates
             m_details.Dock = DockStyle.Bottom;
             m_details.Height = 40;
 
-            m_buttons = new Panel ();
-            m_buttons.Dock = DockStyle.Bottom;
-            m_buttons.Height = 36;
+            m_buttons = PropertiesFormContents.CreateButtonRow (hostForm, out m_ok);
             m_buttons.Visible = showButtons;
             m_properties = new Button ();
             m_properties.Text = GeoCoordinateLocalization.GetLocalizedString ("Properties");
             m_properties.Location = new Point (6, 6);
             m_properties.Click += delegate { ShowProperties (); };
-            m_ok = new Button ();
-            m_ok.Text = GeoCoordinateLocalization.GetLocalizedString ("Ok");
-            m_ok.DialogResult = DialogResult.OK;
-            m_ok.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            m_ok.Location = new Point (m_buttons.Width - 170, 6);
-            Button cancel = new Button ();
-            cancel.Text = GeoCoordinateLocalization.GetLocalizedString ("Cancel");
-            cancel.DialogResult = DialogResult.Cancel;
-            cancel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            cancel.Location = new Point (m_buttons.Width - 85, 6);
             m_buttons.Controls.Add (m_properties);
-            m_buttons.Controls.Add (m_ok);
-            m_buttons.Controls.Add (cancel);
-            hostForm.AcceptButton = m_ok;
-            hostForm.CancelButton = cancel;
 
             Controls.Add (m_tree);
             Controls.Add (m_search);

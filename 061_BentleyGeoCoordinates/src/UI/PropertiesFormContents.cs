@@ -12,6 +12,29 @@ namespace Bentley.GeoCoordinates
         {
         private readonly PropertyGrid m_grid;
 
+        /// <summary>A row for the bottom of the form with its OK and Cancel buttons, which close it with their result.</summary>
+        internal static Panel CreateButtonRow (Form form, out Button ok)
+            {
+            Panel bottom = new Panel ();
+            bottom.Dock = DockStyle.Bottom;
+            bottom.Height = 36;
+            ok = new Button ();
+            ok.Text = GeoCoordinateLocalization.GetLocalizedString ("Ok");
+            ok.DialogResult = DialogResult.OK;
+            ok.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+            ok.Location = new Point (bottom.Width - 170, 6);
+            Button cancel = new Button ();
+            cancel.Text = GeoCoordinateLocalization.GetLocalizedString ("Cancel");
+            cancel.DialogResult = DialogResult.Cancel;
+            cancel.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+            cancel.Location = new Point (bottom.Width - 85, 6);
+            bottom.Controls.Add (ok);
+            bottom.Controls.Add (cancel);
+            form.AcceptButton = ok;
+            form.CancelButton = cancel;
+            return bottom;
+            }
+
         public PropertiesFormContents (Form form, BaseGeoCoordinateSystem gcs, bool editCSMapData, bool showButtons, bool editNonCSMapData)
             {
             m_grid = new PropertyGrid ();
@@ -25,24 +48,8 @@ namespace Bentley.GeoCoordinates
             form.Controls.Add (m_grid);
             if (showButtons)
                 {
-                Panel bottom = new Panel ();
-                bottom.Dock = DockStyle.Bottom;
-                bottom.Height = 36;
-                Button ok = new Button ();
-                ok.Text = GeoCoordinateLocalization.GetLocalizedString ("Ok");
-                ok.DialogResult = DialogResult.OK;
-                ok.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-                ok.Location = new Point (bottom.Width - 170, 6);
-                Button cancel = new Button ();
-                cancel.Text = GeoCoordinateLocalization.GetLocalizedString ("Cancel");
-                cancel.DialogResult = DialogResult.Cancel;
-                cancel.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-                cancel.Location = new Point (bottom.Width - 85, 6);
-                bottom.Controls.Add (ok);
-                bottom.Controls.Add (cancel);
-                form.Controls.Add (bottom);
-                form.AcceptButton = ok;
-                form.CancelButton = cancel;
+                Button ok;
+                form.Controls.Add (CreateButtonRow (form, out ok));
                 }
             form.Size = new Size (420, 560);
             form.ResumeLayout ();
