@@ -172,5 +172,19 @@ namespace TaskNavigation.Tests
             Assert.Contains ("TaskDialog.IsTaskDialogOpen(\"Drawing\") = True", m_output.ToString ());
             Assert.Contains ("TaskDialog.ActiveTaskGroup = Drawing", m_output.ToString ());
         }
+
+        // The main task group takes its column's width (an AutoSize group in a container), right below the history
+        // tabs, which are as high as their tabs.
+        [Fact]
+        public void TheMainTaskGroupIsAsWideAsItsColumnBelowTheHistoryTabs ()
+        {
+            Assert.True (HostSession.ProcessKeyin ("tasktoolbox open"));
+            object dialog = OpenTaskDialogs ().Single ();
+            Control main = (Control)Member (dialog, "MainTaskGroup");
+            Control column = main.Parent;
+            Assert.Equal (column.ClientSize.Width - column.Padding.Horizontal - main.Margin.Horizontal, main.Width);
+            Control history = (Control)Member (dialog, "m_historyTabs");
+            Assert.Equal (history.PreferredSize.Height, history.Height);
+        }
     }
 }
