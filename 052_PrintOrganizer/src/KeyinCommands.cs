@@ -385,7 +385,12 @@ namespace PrintOrganizer
                             // and if the document has a print set print style that is specified to return attributes evaluated from model,
                             // add specification to the print style so that it will be used for print definitions created by batch print.
                             if (true == createModelAttributesFromCurrentModel)
+                                {
+                                // A style with no CAD settings has no CAD section: it is added before the mode is set.
+                                if (null == cadPSTemp)
+                                    cadPSTemp = (ICadPrintStyleSection)psTemp.AddSection(PrintStyleSectionType.CadPrintStyle);
                                 cadPSTemp.PrintDefsCreationFromModelMode = (PrintDefsCreationFromModelMode)App.PrintManager.GetFoundationPreferences ().PrintDefsCreationFromModelMode;
+                                }
                             }
 
                         // The type is forced to model attributes whatever type the named style

@@ -60,7 +60,8 @@ namespace Bentley.MicroStation.Print {
 		}
 
 		/// <summary>
-		/// Keeps a print parameter on the definition and in its native print description.
+		/// Keeps a print parameter on the definition and in its native print description; as the other print
+		/// definitions' setters do, it raises the property's change event and marks the definition modified.
 		/// </summary>
 		private void SetDescriptionValue(string name, object value) {
 			if (null == value) {
@@ -72,6 +73,8 @@ namespace Bentley.MicroStation.Print {
 			if (null != m_printDesc) {
 				m_printDesc->SetValue(name, Convert.ToString(value, CultureInfo.InvariantCulture));
 			}
+			InvokePropertyValueChangedEvent(name);
+			IsModified = true;
 		}
 
 		private double GetDescriptionDouble(string name, double defaultValue) {
@@ -237,6 +240,18 @@ namespace Bentley.MicroStation.Print {
 			}
 			if (cadSection.IsSizeYDefined) {
 				SetDescriptionValue("SizeY", cadSection.SizeY);
+			}
+			if (cadSection.IsRasterQualityDefined) {
+				RasterQuality = cadSection.RasterQuality;
+			}
+			if (cadSection.IsRasterDPIDefined) {
+				RasterDPI = cadSection.RasterDPI;
+			}
+			if (cadSection.IsRasterBrightnessDefined) {
+				RasterBrightness = cadSection.RasterBrightness;
+			}
+			if (cadSection.IsRasterContrastDefined) {
+				RasterContrast = cadSection.RasterContrast;
 			}
 			if (cadSection.IsViewNameDefined && !string.IsNullOrEmpty(cadSection.ViewName)) {
 				ViewName = cadSection.ViewName;

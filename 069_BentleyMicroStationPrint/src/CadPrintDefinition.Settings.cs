@@ -251,23 +251,26 @@ namespace Bentley.MicroStation.Print
 			set { SetDescriptionValue("Rotation", value); }
 		}
 
+		/// <summary>Brightness and contrast run from 0 to 100; unset, they are the neutral 50.</summary>
 		public double RasterBrightness {
-			get { return GetDescriptionDouble("RasterBrightness", 0.0); }
+			get { return GetDescriptionDouble("RasterBrightness", 50.0); }
 			set { SetDescriptionValue("RasterBrightness", value); }
 		}
 
 		public double RasterContrast {
-			get { return GetDescriptionDouble("RasterContrast", 0.0); }
+			get { return GetDescriptionDouble("RasterContrast", 50.0); }
 			set { SetDescriptionValue("RasterContrast", value); }
 		}
 
+		/// <summary>Unset, the quality factor's share of the printer configuration's default resolution, 300 dots per inch.</summary>
 		public double RasterDPI {
-			get { return GetDescriptionDouble("RasterDPI", 0.0); }
+			get { return GetDescriptionDouble("RasterDPI", 300.0 * RasterQuality / 100.0); }
 			set { SetDescriptionValue("RasterDPI", value); }
 		}
 
+		/// <summary>The quality factor, a percentage of the printer's resolution: unset, all of it.</summary>
 		public double RasterQuality {
-			get { return GetDescriptionDouble("RasterQuality", 0.0); }
+			get { return GetDescriptionDouble("RasterQuality", 100.0); }
 			set { SetDescriptionValue("RasterQuality", value); }
 		}
 

@@ -5,7 +5,8 @@ namespace Bentley.MicroStation.Print
 	public sealed partial class CadPrintDefinitionFactory
 	{
 		public bool CanCreateFromSourceFspec(IPrintSet printSet, FileSpec sourceFspec) {
-			return IsValidSourceFile(printSet, sourceFspec);
+			// In variable definition mode the query factory takes the source files.
+			return !new PrintFoundationPreferences().EnableVariableDefinitionMode && IsValidSourceFile(printSet, sourceFspec);
 		}
 	}
 }

@@ -156,7 +156,8 @@ namespace Bentley.DesignExplorer
             m_children = null;
             if (null != TreeNode)
             {
-                bool expanded = TreeNode.IsExpanded;
+                // A node expanded while it had no children reads as collapsed, yet shows what is added to it.
+                bool expanded = TreeNode.IsExpanded || 0 == TreeNode.Nodes.Count;
                 TreeNode.Nodes.Clear ();
                 TreeNode.Nodes.Add (new System.Windows.Forms.TreeNode ());
                 if (expanded && null != NavigatorTree)

@@ -139,6 +139,9 @@ namespace Bentley.UI.Controls.WinForms
                 treeNode.ImageIndex = imageHandler.GetImageIndex (node, ImageType.Normal);
                 treeNode.SelectedImageIndex = imageHandler.GetImageIndex (node, ImageType.Selected);
             }
+            IItemCheckedHandler checkedHandler = node.DomainAdapter as IItemCheckedHandler;
+            if (null != checkedHandler)
+                treeNode.Checked = checkedHandler.IsChecked (node);
             if (NavigatorTreeViewType.Flat != ViewType && node.CanHaveChildren)
                 treeNode.Nodes.Add (new TreeNode ());
             return treeNode;

@@ -337,7 +337,7 @@ namespace Bentley.ECObjects.Expressions
                 Bentley.ECObjects.Instance.IECPropertyValue propertyValue = instance.GetPropertyValue (member);
                 return null == propertyValue || propertyValue.IsNull ? null : propertyValue.NativeValue;
             }
-            throw new InvalidOperationException ("Unknown symbol " + token + "." + member);
+            throw new KeyNotFoundException ("No value for " + token + "." + member);
         }
 
         /// <summary>The property path on the left of an assignment.</summary>

@@ -1,6 +1,7 @@
 // Stand-in for the EC object framework's expressions: publishes the public static methods of the .NET types named
 // in the required symbol sets (e.g. "System.Math"), each by its own name, under the type's name (Math.Sqrt) and under
-// the set's name (System.Math.Sqrt); the set System.Path is the path functions (System.IO.Path).
+// the set's name (System.Math.Sqrt); the set System.Path is the path functions (System.IO.Path). No required sets
+// (null) asks for every set: the standard ones below.
 using System;
 using System.Collections.Specialized;
 using System.Reflection;
@@ -10,6 +11,8 @@ namespace Bentley.ECObjects.Expressions
 {
     public class ECGlobalSymbolProvider : IECSymbolProvider
     {
+        private static readonly string[] s_standardSets = { "System.DateTime", "System.Environment", "System.Math", "System.Path", "System.String" };
+
         public string Name
         {
             get { return "Globals"; }
@@ -24,10 +27,8 @@ namespace Bentley.ECObjects.Expressions
 
         public void PublishSymbols (ref ECContext context, object contextObject, StringCollection requiredSymbolSets)
         {
-            if (null == requiredSymbolSets)
-                return;
             ECContext system = new ECContext ();
-            foreach (string typeName in requiredSymbolSets)
+            foreach (string typeName in (System.Collections.IEnumerable)requiredSymbolSets ?? s_standardSets)
             {
                 Type type = "System.Path" == typeName ? typeof (System.IO.Path) : Type.GetType (typeName);
                 if (null == type)

@@ -54,13 +54,20 @@ namespace Bentley.ECObjects.Expressions
             return context;
         }
 
-        /// <summary>Evaluates the expression on the context object; throws when it does not parse or a symbol is unknown.</summary>
+        /// <summary>
+        /// Evaluates the expression on the context object; throws when it does not parse or a symbol is unknown. An
+        /// instance list's property that its instances do not have gives no value: the expression is not evaluated (null).
+        /// </summary>
         public object EvaluateExpression (string expression, object contextObject, StringCollection requiredSymbolSets)
         {
             ECContext context = PublishSymbols (contextObject, requiredSymbolSets);
             try
             {
                 return new ECExpressionParser (expression, context).Evaluate ();
+            }
+            catch (KeyNotFoundException)
+            {
+                return null;
             }
             finally
             {

@@ -24,6 +24,7 @@ namespace Bentley.Internal.MicroStation
         }
 
         private static readonly List<LoadedAddIn> s_addIns = new List<LoadedAddIn> ();
+        private static readonly List<LoadedAddIn> s_unloadedAddIns = new List<LoadedAddIn> ();
         private static readonly Dictionary<string, string> s_configVariables = new Dictionary<string, string> (StringComparer.OrdinalIgnoreCase);
         private static bool s_started;
 
@@ -110,6 +111,7 @@ namespace Bentley.Internal.MicroStation
             for (int i = s_addIns.Count - 1; i >= 0; i--)
                 s_addIns[i].Instance.Unload ();
             s_addIns.Clear ();
+            s_unloadedAddIns.Clear ();
             s_configVariables.Clear ();
             s_started = false;
         }
@@ -143,6 +145,11 @@ namespace Bentley.Internal.MicroStation
         /// subclass through its descriptor constructor, calls Run and reads the keyin table its attribute names.
         /// </summary>
         public static AddIn LoadAddIn (string assemblyPath)
+        {
+            return LoadAddIn (assemblyPath, false);
+        }
+
+        private static AddIn LoadAddIn (string assemblyPath, bool silent)
         {
             Assembly assembly = Assembly.LoadFrom (assemblyPath);
             Type[] types;
@@ -178,7 +185,8 @@ namespace Bentley.Internal.MicroStation
             int status = addIn.InvokeRun (new[] { attribute.MdlTaskID });
             if (0 != status)
                 Console.Out.WriteLine ("Error: " + attribute.MdlTaskID + " returned " + status + " from Run");
-            Console.Out.WriteLine ("Loaded " + attribute.MdlTaskID);
+            if (!silent)
+                Console.Out.WriteLine ("Loaded " + attribute.MdlTaskID);
             return addIn;
         }
 
@@ -198,6 +206,9 @@ namespace Bentley.Internal.MicroStation
         /// <summary>Runs a typed keyin through the handler the loaded tables name; false when none takes it.</summary>
         public static bool ProcessKeyin (string keyin)
         {
+            // Keyins joined by ';' run in turn.
+            if (null != keyin && keyin.Contains (';'))
+                return keyin.Split (';').Where (k => k.Trim ().Length > 0).Select (ProcessKeyin).ToList ().All (done => done);
             string[] words = (keyin ?? "").Split ((char[])null, StringSplitOptions.RemoveEmptyEntries);
             if (words.Length > 0)
             {
@@ -284,18 +295,22 @@ namespace Bentley.Internal.MicroStation
         private static readonly Dictionary<string, IList<ModelReference>> s_closedFileModels = new Dictionary<string, IList<ModelReference>> (StringComparer.OrdinalIgnoreCase);
 
         /// <summary>
-        /// The references attached to the models of a design file of the session, as the file holds them: the active
-        /// file's now, a file the session left as it was left; none for a file the session has not opened.
+        /// The models of a design file of the session, as the file holds them: the active file's now, a file the
+        /// session left as it was left; none for a file the session has not opened.
         /// </summary>
-        public static IList<ReferenceAttachment> GetReferenceAttachments (string designFile)
+        internal static IList<ModelReference> GetModels (string designFile)
         {
             string path = Path.GetFullPath (designFile);
             IList<ModelReference> models;
             if (string.Equals (path, Path.GetFullPath (Session.Instance.GetActiveFileName ()), StringComparison.OrdinalIgnoreCase))
-                models = ModelReference.Models;
-            else if (!s_closedFileModels.TryGetValue (path, out models))
-                return new ReferenceAttachment[0];
-            return models.Where (m => null == m.Parent).SelectMany (m => m.References).OfType<ReferenceAttachment> ().ToList ();
+                return ModelReference.Models;
+            return s_closedFileModels.TryGetValue (path, out models) ? models : new ModelReference[0];
+        }
+
+        /// <summary>The references attached to the models of a design file of the session, as the file holds them (GetModels).</summary>
+        public static IList<ReferenceAttachment> GetReferenceAttachments (string designFile)
+        {
+            return GetModels (designFile).Where (m => null == m.Parent).SelectMany (m => m.References).OfType<ReferenceAttachment> ().ToList ();
         }
 
         /// <summary>
@@ -374,15 +389,36 @@ namespace Bentley.Internal.MicroStation
             return true;
         }
 
-        /// <summary>The host's own MDL keyins: MDL UNLOAD|SILENTUNLOAD task unloads the add-in of that task ID.</summary>
+        /// <summary>The host's own applications whose side the stand-in plays (detailing symbols: IDetailingSymbol, stubs/native/detailingsymbol.c).</summary>
+        private static readonly string[] s_hostApplications = { "DETAILINGSYMBOLS" };
+
+        /// <summary>
+        /// The host's own MDL keyins: MDL UNLOAD|SILENTUNLOAD task unloads the add-in of that task ID; MDL LOAD|SILENTLOAD
+        /// app (its task ID or assembly name, or "assembly,TASK,DOMAIN") loads an add-in unloaded before again, as at
+        /// start, and takes one loaded or a host application the stand-in plays as loaded.
+        /// </summary>
         private static bool ProcessMdlKeyin (string[] words)
         {
+            if ("LOAD".Equals (words[1], StringComparison.OrdinalIgnoreCase) || "SILENTLOAD".Equals (words[1], StringComparison.OrdinalIgnoreCase))
+            {
+                string name = words[2].Split (',')[0];
+                Func<LoadedAddIn, bool> named = a => new[] { a.Attribute.MdlTaskID, a.Instance.GetType ().Assembly.GetName ().Name, a.Instance.GetType ().Assembly.GetName ().Name + ".dll" }.Contains (name, StringComparer.OrdinalIgnoreCase);
+                if (s_addIns.Any (named) || s_hostApplications.Contains (name, StringComparer.OrdinalIgnoreCase))
+                    return true;
+                LoadedAddIn unloaded = s_unloadedAddIns.FirstOrDefault (named);
+                if (null == unloaded)
+                    return false;
+                s_unloadedAddIns.Remove (unloaded);
+                LoadAddIn (unloaded.Instance.GetType ().Assembly.Location, "SILENTLOAD".Equals (words[1], StringComparison.OrdinalIgnoreCase));
+                return true;
+            }
             if (!"UNLOAD".Equals (words[1], StringComparison.OrdinalIgnoreCase) && !"SILENTUNLOAD".Equals (words[1], StringComparison.OrdinalIgnoreCase))
                 return false;
             LoadedAddIn addIn = s_addIns.FirstOrDefault (a => string.Equals (a.Attribute.MdlTaskID, words[2], StringComparison.OrdinalIgnoreCase));
             if (null == addIn)
                 return false;
             s_addIns.Remove (addIn);
+            s_unloadedAddIns.Add (addIn);
             addIn.Instance.Unload ();
             Console.Out.WriteLine ("Unloaded " + addIn.Attribute.MdlTaskID);
             return true;

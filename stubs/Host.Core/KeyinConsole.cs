@@ -11,6 +11,9 @@ namespace Bentley.Internal.MicroStation
     {
         public void Run (string[] keyins, bool readInput)
         {
+            // As the host does: an add-in's exception in a window's event is reported and the session goes on (Mono,
+            // with no handler and no interactive user, ends every message loop and closes every window).
+            Application.ThreadException += (sender, e) => HostSession.ReportException (e.Exception);
             foreach (string keyin in keyins)
                 Process (keyin);
             if (!readInput)

@@ -1,5 +1,5 @@
 // Stand-in for the host program: a keyword that named expressions are filed under: its name, label, description and
-// icon name.
+// icon name; it reads as its label, or its name where it has no label.
 namespace Bentley.Internal.MicroStation
 {
     public class NamedExpressionKeyword
@@ -24,6 +24,11 @@ namespace Bentley.Internal.MicroStation
         public string Description { get; set; }
 
         public string IconName { get; set; }
+
+        public override string ToString ()
+        {
+            return string.IsNullOrEmpty (Label) ? Name : Label;
+        }
 
         internal NamedExpressionKeyword Copy ()
         {

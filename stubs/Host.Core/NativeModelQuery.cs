@@ -28,6 +28,7 @@ namespace Bentley.Internal.MicroStation
             Activate = 11,
             DescriptorVertices = 12,
             DescriptorFromVertices = 13,
+            ModelName = 14,
         }
 
         [UnmanagedFunctionPointer (CallingConvention.Cdecl)]
@@ -86,6 +87,8 @@ namespace Bentley.Internal.MicroStation
                     return DescriptorVertices (modelRef.ToInt32 ());
                 case Question.DescriptorFromVertices:
                     return DescriptorFromVertices (modelRef);
+                case Question.ModelName:
+                    return ModelName (modelRef);
             }
             ModelReference model = ModelReference.FromHandle (modelRef);
             if (null == model)
@@ -113,6 +116,21 @@ namespace Bentley.Internal.MicroStation
                     return model.Handle;
             }
             return IntPtr.Zero;
+        }
+
+        private static IntPtr s_modelName;
+
+        /// <summary>
+        /// The name of a design file's index'th model (a block: the file's UTF-16 name, then the index in 64 bits), as
+        /// the session holds the file's models, kept until the next answer; 0 past the last model.
+        /// </summary>
+        private static IntPtr ModelName (IntPtr block)
+        {
+            long index = Marshal.ReadInt64 (block, IntPtr.Size);
+            List<ModelReference> models = new List<ModelReference> (HostSession.GetModels (Marshal.PtrToStringUni (Marshal.ReadIntPtr (block)))).FindAll (m => null == m.Parent);
+            Marshal.FreeHGlobal (s_modelName);
+            s_modelName = index < models.Count ? Marshal.StringToHGlobalUni (models[(int)index].Name) : IntPtr.Zero;
+            return s_modelName;
         }
 
         /// <summary>

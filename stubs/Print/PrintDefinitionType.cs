@@ -5,6 +5,7 @@ namespace Bentley.MicroStation.Print
     {
         Undefined = 0,
         Unknown = 0,
+        FP = 0,
         Cad = 1,
         CAD = 1,
         CadD = 1,
@@ -15,11 +16,10 @@ namespace Bentley.MicroStation.Print
         QueryDefinition = 2,
         QueryPrintDefinition = 2,
         FPQ = 2,
-        Folder = 3,
-        KeyedViews = 4,
-        CadPlaceHolder = 5,
+        Folder = 2,
+        KeyedViews = 2,
         CadToClip = 1,
         DummyCad = 7,
-        FP = 8,
+        CadPlaceHolder = 7,
     }
 }

@@ -15,6 +15,6 @@ namespace Bentley.MicroStation.Print
         Query = 2,
         QuerySetting = 2,
         QueryConstrainedFilesSpecificInfo = 2,
-        KeyedViews = 3,
+        KeyedViews = 2,
     }
 }

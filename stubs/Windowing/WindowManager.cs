@@ -96,7 +96,9 @@ namespace Bentley.Windowing
                 floating.Close ();
             if (null != m_cadWindow)
                 m_cadWindow.NotifyChildDocked (wc.Zone, true);
-            m_mainForm.Show ();
+            // The host's print worker (057 starts it with MSPrintServer set) runs behind the scenes: its main window stays hidden.
+            if (null == System.Environment.GetEnvironmentVariable ("MSPrintServer"))
+                m_mainForm.Show ();
             wc.ShowContent ();
             if (null != listener)
                 listener.OnDocked (cadZone, style);

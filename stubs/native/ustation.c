@@ -1745,6 +1745,17 @@ EXPORT void *mdlModelIterator_getNext (ModelIterator *it)
 EXPORT void mdlModelIterator_free (ModelIterator *it) { free (it); }
 EXPORT intptr_t mdlModelItem_getModelRef (ModelItem *item) { return item == NULL ? 0 : item->modelRef; }
 EXPORT int mdlModelRef_activateAndDisplay (intptr_t m) { return m != 0 && modelQuery (MQ_ACTIVATE, m) ? SUCCESS : ERROR; }
+/* The name of a design file's index'th model (057's print glue), from the managed model table (asked with a block:
+   the file's name, then the index; it answers the name, kept until its next answer); ERROR past the last model. */
+enum { MQ_MODELNAME = 14 };
+EXPORT int mdlDgnFileObj_getModelName (const uint16_t *fileName, int index, uint16_t *name, int size)
+{
+    struct { const uint16_t *fileName; int64_t index; } question = { fileName, index };
+    const uint16_t *found = (const uint16_t *) modelQuery (MQ_MODELNAME, (intptr_t) &question);
+    if (found == NULL || name == NULL) return ERROR;
+    wcopy (name, found, size);
+    return SUCCESS;
+}
 
 /* Sheet definitions (098): a block of a sheet's forms, origin, sizes and scales, kept per model handle. */
 typedef struct { uint16_t formName[128], paperFormName[128]; double origin[2], paperSize[2], size[2], scales[4]; } SheetDef;

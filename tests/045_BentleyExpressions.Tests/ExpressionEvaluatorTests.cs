@@ -180,6 +180,14 @@ namespace Expressions.Tests
         }
 
         [Fact]
+        public void EditDialogListsEachKeywordByItsLabel ()
+        {
+            Run ("expression edit");
+            System.Windows.Forms.CheckedListBox keywords = System.Windows.Forms.Application.OpenForms.OfType<NamedExpressionDialog> ().Single ().Controls.Find ("m_KeywordCheckedListBox", true).OfType<System.Windows.Forms.CheckedListBox> ().Single ();
+            Assert.Contains ("LABEL_Annotation", keywords.Items.Cast<object> ().Select (keywords.GetItemText));
+        }
+
+        [Fact]
         public void LibraryEvaluatesWithPublishedAndAddedProviders ()
         {
             ExpressionEvaluator evaluator = ExpressionEvaluator.Instance;

@@ -5,6 +5,7 @@ using System.IO.Packaging;
 using System.Linq;
 using System.Windows.Forms;
 using Bentley.Internal.MicroStation;
+using Bentley.MicroStation.Print;
 using Xunit;
 
 // The organizer's form and its print set are one per process, and WinForms classes must not run side by side.
@@ -66,6 +67,14 @@ namespace PrintOrganizer.Tests
         /// <summary>Runs the keyin while a timer answers the dialog of that class with the result (after a look at it).</summary>
         internal static string Answer (string keyin, string dialogClass, DialogResult result, Action<Form> look = null)
         {
+            string output = null;
+            Answer (() => output = Run (keyin), dialogClass, result, look);
+            return output;
+        }
+
+        /// <summary>Does the action (a keyin, a click) while a timer answers the dialog of that class with the result (after a look at it).</summary>
+        internal static void Answer (Action action, string dialogClass, DialogResult result, Action<Form> look = null)
+        {
             bool shown = false;
             using (Timer timer = new Timer ())
             {
@@ -81,9 +90,8 @@ namespace PrintOrganizer.Tests
                     form.DialogResult = result;
                 };
                 timer.Start ();
-                string output = Run (keyin);
+                action ();
                 Assert.True (shown, dialogClass + " was not shown");
-                return output;
             }
         }
 
@@ -240,6 +248,95 @@ namespace PrintOrganizer.Tests
             }
             Assert.Equal (2, Parts (pset, "CadPrintDefinition").Length);
             Assert.Contains ("<Ufs>" + Path.Combine (install, "bin", "printorganizer.pltcfg") + "</Ufs>", Parts (pset, "PrintSet")[0]);
+        }
+
+        /// <summary>Saves an empty print style of that name in the active design file, as the print style editor's Save does.</summary>
+        private static void SaveStyle (string name)
+        {
+            IPrintStyleManager manager = PrintManager.Singleton.CreatePrintStyleManager ();
+            IPrintStyle style = manager.CreatePrintStyle ();
+            style.Name = name;
+            Assert.True (manager.SavePrintStyleInActiveDgnFile (style));
+            manager.Close ();
+        }
+
+        /// <summary>Runs the keyins with the preference "variable definition mode" on (as the preferences dialog sets it).</summary>
+        private static void RunInVariableDefinitionMode (params string[] keyins)
+        {
+            IFoundationPreferences preferences = PrintManager.Singleton.GetFoundationPreferences ();
+            preferences.EnableVariableDefinitionMode = true;
+            try
+            {
+                Run (keyins);
+            }
+            finally
+            {
+                preferences.EnableVariableDefinitionMode = false;
+            }
+        }
+
+        // A file added with a print style that has no CAD settings is added (the style gets the section it sets).
+        [Fact]
+        public void FileAddedWithStyleWithoutCadSettings ()
+        {
+            string plan = Design ("styled.dgn"), pset = Path.Combine (Directory, "styled.pset");
+            Assert.True (HostSession.ProcessKeyin ("rd=" + plan));
+            SaveStyle ("Plain");
+            Run ("printorganizer new", "printorganizer addfile " + plan + " Plain", "printorganizer saveas " + pset);
+            Assert.Single (Parts (pset, "CadPrintDefinition"));
+        }
+
+        // In variable definition mode a file added with a print style is a query definition: saved as one; printed to
+        // file, its CAD definition's file is written.
+        [Fact]
+        public void VariableDefinitionModeMakesQueryDefinitions ()
+        {
+            string plan = Design ("query.dgn"), output = System.IO.Directory.CreateDirectory (Path.Combine (Directory, "query")).FullName;
+            Assert.True (HostSession.ProcessKeyin ("rd=" + plan));
+            SaveStyle ("QStyle");
+            RunInVariableDefinitionMode ("printorganizer new", "printorganizer addfile " + plan + " QStyle", "printorganizer saveas " + Path.Combine (output, "q.pset"),
+                                         "printorganizer setprintto file", "printorganizer setprintdestination " + output, "printorganizer print all");
+            Assert.Contains ("<PrintStyleName>QStyle</PrintStyleName>", Assert.Single (Parts (Path.Combine (output, "q.pset"), "QueryPrintDefinition")));
+            Assert.True (File.Exists (Path.Combine (output, "query.pdf")));
+        }
+
+        // Edit > Properties on a query definition opens its sheet, which lists the models the host holds for the file
+        // and keeps the one chosen; on two definitions it opens the multi-edit sheet.
+        [Fact]
+        public void QuerySheetListsTheFilesModels ()
+        {
+            string plan = Design ("models.dgn"), pset = Path.Combine (Directory, "models.pset"), edited = Path.Combine (Directory, "edited.pset");
+            Assert.True (HostSession.ProcessKeyin ("rd=" + plan));
+            new ModelReference ("Sheet 1");
+            SaveStyle ("QStyle");
+            RunInVariableDefinitionMode ("printorganizer new", "printorganizer addfile " + plan + " QStyle", "printorganizer addfile " + plan + " QStyle", "printorganizer saveas " + pset, "printorganizer dialog");
+            Assert.Equal (2, Parts (pset, "QueryPrintDefinition").Length);
+            Form form = Application.OpenForms.Cast<Form> ().First (f => f.GetType ().Name == "AppForm");
+            ListView list = (ListView)form.Controls.Find ("m_listView", true).Single ();
+            ToolStripItem properties = ((ToolStripMenuItem)form.MainMenuStrip.Items["m_menuEdit"]).DropDownItems["m_menuItemEditProperties"];
+            string[] models = null;
+            try
+            {
+                list.Focus ();
+                list.Items[0].Selected = true;
+                Answer (properties.PerformClick, "QuerySingleEditPropertySheet", DialogResult.OK, sheet =>
+                {
+                    ComboBox combo = (ComboBox)sheet.Controls.Find ("m_comboBoxModelName", true).Single ();
+                    models = combo.Items.Cast<object> ().Select (m => m.ToString ()).ToArray ();
+                    combo.SelectedItem = "Sheet 1";
+                    ((Button)sheet.Controls.Find ("m_btnOK", true).Single ()).PerformClick ();
+                });
+                list.Items[1].Selected = true;
+                Answer (properties.PerformClick, "QueryMultiEditPropertySheet", DialogResult.Cancel);
+            }
+            finally
+            {
+                // Saved, the set closes without asking.
+                Run ("printorganizer saveas " + edited);
+            }
+            Assert.Contains ("Default", models);
+            Assert.Contains ("Sheet 1", models);
+            Assert.Contains ("<ModelName>Sheet 1</ModelName>", Parts (edited, "QueryPrintDefinition")[0]);
         }
 
         private static string Name (string part)

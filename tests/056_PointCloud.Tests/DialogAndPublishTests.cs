@@ -45,6 +45,47 @@ namespace Bentley.PointCloud.Tests
         }
 
         [Fact]
+        public void ACreatedStyleShowsUnderItsName ()
+        {
+            Bentley.Ustn.PointCloud.PointCloudDisplayStyleListManager.GetStyles (ModelReference.Active).ToList ().ForEach (Bentley.Ustn.PointCloud.PointCloudDisplayStyleListManager.Delete);
+            Assert.True (HostSession.ProcessKeyin ("pointcloud dialog open"));
+            TreeNode header = ImportExportTests.All (PointCloudApp.AppObject.TabForm).OfType<TreeView> ().Single ().Nodes[0];
+            header.Expand ();
+            header.TreeView.SelectedNode = header;
+            ImportExportTests.All (PointCloudApp.AppObject.TabForm).OfType<ToolStrip> ().Select (t => t.Items["createBtn"]).Single (b => null != b).PerformClick ();
+            Assert.Equal (Bentley.Ustn.PointCloud.PointCloudDisplayStyleListManager.GetStyles (ModelReference.Active).Select (s => s.Name), header.Nodes.Cast<TreeNode> ().Select (n => n.Text));
+            HostSession.ProcessKeyin ("POINTCLOUD DIALOG CLOSE");
+        }
+
+        [Fact]
+        public void AStyleCreatedWhileAClassIsSelectedShows ()
+        {
+            Bentley.Ustn.PointCloud.PointCloudDisplayStyleListManager.Create (ModelReference.Active, null);
+            Assert.True (HostSession.ProcessKeyin ("pointcloud dialog open"));
+            TreeNode header = ImportExportTests.All (PointCloudApp.AppObject.TabForm).OfType<TreeView> ().Single ().Nodes[0];
+            header.Expand ();
+            header.Nodes[0].Expand ();
+            header.TreeView.SelectedNode = header.Nodes[0].Nodes[0];
+            ImportExportTests.All (PointCloudApp.AppObject.TabForm).OfType<ToolStrip> ().Select (t => t.Items["createBtn"]).Single (b => null != b).PerformClick ();
+            Assert.Equal (Bentley.Ustn.PointCloud.PointCloudDisplayStyleListManager.GetStyles (ModelReference.Active).Count, header.Nodes.Count);
+            HostSession.ProcessKeyin ("POINTCLOUD DIALOG CLOSE");
+        }
+
+        [Fact]
+        public void EachClassBoxShowsItsClassChecked ()
+        {
+            Bentley.Ustn.PointCloud.PointCloudDisplayStyle style = Bentley.Ustn.PointCloud.PointCloudDisplayStyleListManager.Create (ModelReference.Active, null);
+            style.Classes[1].Checked = false;
+            Assert.True (HostSession.ProcessKeyin ("pointcloud dialog open"));
+            TreeNode header = ImportExportTests.All (PointCloudApp.AppObject.TabForm).OfType<TreeView> ().Single ().Nodes[0];
+            header.Expand ();
+            TreeNode styleNode = header.Nodes.Cast<TreeNode> ().Single (n => n.Text == style.Name);
+            styleNode.Expand ();
+            Assert.Equal (style.Classes.Select (c => c.Name + " " + c.Checked), styleNode.Nodes.Cast<TreeNode> ().Select (n => n.Text + " " + n.Checked));
+            HostSession.ProcessKeyin ("POINTCLOUD DIALOG CLOSE");
+        }
+
+        [Fact]
         public void RunAddsThePointCloudPanelToThePublishDialog ()
         {
             // The title is taken: the point cloud add-in's Run added its panel under it.

@@ -42,6 +42,25 @@ namespace Bentley.MicroStation.Print.Tests
             Assert.All(definitions, d => Assert.EndsWith("plan.dgn", d.SourceFspec.Hfs));
         }
 
+        // A new definition takes the raster settings its print style gives, the printer's otherwise, in the ranges of the
+        // organizer's property sheet (quality factor 1 to 100, brightness and contrast 0 to 100); the sheet keeps an edit
+        // only when the definition reports it.
+        [Fact]
+        public void CreateInitializedPrintDefinitions_RasterSettingsInSheetRanges_ChangeReported()
+        {
+            CadPrintDefinitionFactory factory = new CadPrintDefinitionFactory();
+            TestPrintStyle style = new TestPrintStyle();
+            ((CadPrintStyleSection)style.AddSection(PrintStyleSectionType.CadPrintSettings)).RasterQuality = 80;
+            CadPrintDefinition definition = (CadPrintDefinition)factory.CreateInitializedPrintDefinitions(factory.CreateUninitializedPrintDefinition(new TestPrintSet()), new FileSpec("plan.dgn"), style)[0];
+            Assert.Equal(new[] { 80.0, 240.0, 50.0, 50.0 }, new[] { definition.RasterQuality, definition.RasterDPI, definition.RasterBrightness, definition.RasterContrast });
+
+            string changed = null;
+            definition.EnablePropertyChangedEvent = true;
+            definition.OnPropertyValueChanged += (item, accessString) => changed = accessString;
+            definition.RasterQuality = 50;
+            Assert.Equal("RasterQuality", changed);
+        }
+
         [Fact]
         public void CreateInitializedPrintDefinitions_SourceNotOnSearchPath_NoneAndMessage()
         {

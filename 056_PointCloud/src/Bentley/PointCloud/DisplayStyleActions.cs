@@ -32,7 +32,9 @@ namespace Bentley.PointCloud
         {
             foreach (NavigatorNode node in nodes)
             {
-                NavigatorNode header = node.DomainAdapter is DisplayStyleNavHeader ? node : node.Parent;
+                NavigatorNode header = node;
+                while (null != header && !(header.DomainAdapter is DisplayStyleNavHeader))
+                    header = header.Parent;
                 if (null != header)
                 {
                     header.RefillChildren();

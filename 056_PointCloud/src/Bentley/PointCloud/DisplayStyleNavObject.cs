@@ -111,7 +111,7 @@ namespace Bentley.PointCloud
     }
 
     /// <summary>The domain object of a class's node under a display style: the class and the style's element.</summary>
-    public class ClassifNavObject : IGetNameHandler, IPropertyHandler
+    public class ClassifNavObject : IGetNameHandler, IPropertyHandler, IItemCheckedHandler
     {
         private readonly Element m_element;
 
@@ -131,6 +131,12 @@ namespace Bentley.PointCloud
         public string GetName(NavigatorNode nodeIn)
         {
             return Classification.Name;
+        }
+
+        /// <summary>The class's check box shows ClassChecked.</summary>
+        public bool IsChecked(NavigatorNode nodeIn)
+        {
+            return Classification.Checked;
         }
 
         public string GetPropertyString(NavigatorNode nodeIn, string propertyNameIn)
