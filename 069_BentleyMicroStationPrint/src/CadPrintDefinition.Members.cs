@@ -355,7 +355,9 @@ namespace Bentley.MicroStation.Print {
 				}
 			}
 			else if (Array.IndexOf(s_descriptionProperties, accessString) >= 0) {
+				// Raises the change event itself.
 				SetDescriptionValue(accessString, propertyValue);
+				return true;
 			}
 			else {
 				return false;

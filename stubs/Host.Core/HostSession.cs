@@ -295,22 +295,24 @@ namespace Bentley.Internal.MicroStation
         private static readonly Dictionary<string, IList<ModelReference>> s_closedFileModels = new Dictionary<string, IList<ModelReference>> (StringComparer.OrdinalIgnoreCase);
 
         /// <summary>
-        /// The models of a design file of the session, as the file holds them: the active file's now, a file the
-        /// session left as it was left; none for a file the session has not opened.
+        /// The models of a design file of the session (not its references' models), as the file holds them: the active
+        /// file's now, a file the session left as it was left; none for a file the session has not opened.
         /// </summary>
         internal static IList<ModelReference> GetModels (string designFile)
         {
             string path = Path.GetFullPath (designFile);
             IList<ModelReference> models;
             if (string.Equals (path, Path.GetFullPath (Session.Instance.GetActiveFileName ()), StringComparison.OrdinalIgnoreCase))
-                return ModelReference.Models;
-            return s_closedFileModels.TryGetValue (path, out models) ? models : new ModelReference[0];
+                models = ModelReference.Models;
+            else if (!s_closedFileModels.TryGetValue (path, out models))
+                return new ModelReference[0];
+            return models.Where (m => null == m.Parent).ToList ();
         }
 
         /// <summary>The references attached to the models of a design file of the session, as the file holds them (GetModels).</summary>
         public static IList<ReferenceAttachment> GetReferenceAttachments (string designFile)
         {
-            return GetModels (designFile).Where (m => null == m.Parent).SelectMany (m => m.References).OfType<ReferenceAttachment> ().ToList ();
+            return GetModels (designFile).SelectMany (m => m.References).OfType<ReferenceAttachment> ().ToList ();
         }
 
         /// <summary>
@@ -399,7 +401,8 @@ namespace Bentley.Internal.MicroStation
         /// </summary>
         private static bool ProcessMdlKeyin (string[] words)
         {
-            if ("LOAD".Equals (words[1], StringComparison.OrdinalIgnoreCase) || "SILENTLOAD".Equals (words[1], StringComparison.OrdinalIgnoreCase))
+            bool silent = "SILENTLOAD".Equals (words[1], StringComparison.OrdinalIgnoreCase);
+            if (silent || "LOAD".Equals (words[1], StringComparison.OrdinalIgnoreCase))
             {
                 string name = words[2].Split (',')[0];
                 Func<LoadedAddIn, bool> named = a => new[] { a.Attribute.MdlTaskID, a.Instance.GetType ().Assembly.GetName ().Name, a.Instance.GetType ().Assembly.GetName ().Name + ".dll" }.Contains (name, StringComparer.OrdinalIgnoreCase);
@@ -409,7 +412,7 @@ namespace Bentley.Internal.MicroStation
                 if (null == unloaded)
                     return false;
                 s_unloadedAddIns.Remove (unloaded);
-                LoadAddIn (unloaded.Instance.GetType ().Assembly.Location, "SILENTLOAD".Equals (words[1], StringComparison.OrdinalIgnoreCase));
+                LoadAddIn (unloaded.Instance.GetType ().Assembly.Location, silent);
                 return true;
             }
             if (!"UNLOAD".Equals (words[1], StringComparison.OrdinalIgnoreCase) && !"SILENTUNLOAD".Equals (words[1], StringComparison.OrdinalIgnoreCase))

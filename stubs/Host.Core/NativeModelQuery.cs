@@ -127,7 +127,7 @@ namespace Bentley.Internal.MicroStation
         private static IntPtr ModelName (IntPtr block)
         {
             long index = Marshal.ReadInt64 (block, IntPtr.Size);
-            List<ModelReference> models = new List<ModelReference> (HostSession.GetModels (Marshal.PtrToStringUni (Marshal.ReadIntPtr (block)))).FindAll (m => null == m.Parent);
+            IList<ModelReference> models = HostSession.GetModels (Marshal.PtrToStringUni (Marshal.ReadIntPtr (block)));
             Marshal.FreeHGlobal (s_modelName);
             s_modelName = index < models.Count ? Marshal.StringToHGlobalUni (models[(int)index].Name) : IntPtr.Zero;
             return s_modelName;

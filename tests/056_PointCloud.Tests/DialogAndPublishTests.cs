@@ -24,7 +24,7 @@ namespace Bentley.PointCloud.Tests
             Assert.Equal ("Styles", tabs.SelectedTab.Name);
             Assert.Single (ImportExportTests.All (tabs.SelectedTab).OfType<PointCloudStylesCtrl> ());
             int styles = Bentley.Ustn.PointCloud.PointCloudDisplayStyleListManager.GetStyles (ModelReference.Active).Count;
-            ImportExportTests.All (tabs.SelectedTab).OfType<ToolStrip> ().Select (t => t.Items["createBtn"]).Single (b => null != b).PerformClick ();
+            Create (tabs.SelectedTab);
             Assert.Equal (styles + 1, Bentley.Ustn.PointCloud.PointCloudDisplayStyleListManager.GetStyles (ModelReference.Active).Count);
 
             Assert.True (HostSession.ProcessKeyin ("POINTCLOUD DIALOG RELOAD"));
@@ -44,15 +44,28 @@ namespace Bentley.PointCloud.Tests
             Assert.True (again.IsDisposed);
         }
 
+        /// <summary>Opens the dialog; its style tree's Styles node, expanded.</summary>
+        private static TreeNode OpenStyles ()
+        {
+            Assert.True (HostSession.ProcessKeyin ("pointcloud dialog open"));
+            TreeNode header = ImportExportTests.All (PointCloudApp.AppObject.TabForm).OfType<TreeView> ().Single ().Nodes[0];
+            header.Expand ();
+            return header;
+        }
+
+        /// <summary>Clicks the Styles tab's create button.</summary>
+        private static void Create (Control page)
+        {
+            ImportExportTests.All (page).OfType<ToolStrip> ().Select (t => t.Items["createBtn"]).Single (b => null != b).PerformClick ();
+        }
+
         [Fact]
         public void ACreatedStyleShowsUnderItsName ()
         {
             Bentley.Ustn.PointCloud.PointCloudDisplayStyleListManager.GetStyles (ModelReference.Active).ToList ().ForEach (Bentley.Ustn.PointCloud.PointCloudDisplayStyleListManager.Delete);
-            Assert.True (HostSession.ProcessKeyin ("pointcloud dialog open"));
-            TreeNode header = ImportExportTests.All (PointCloudApp.AppObject.TabForm).OfType<TreeView> ().Single ().Nodes[0];
-            header.Expand ();
+            TreeNode header = OpenStyles ();
             header.TreeView.SelectedNode = header;
-            ImportExportTests.All (PointCloudApp.AppObject.TabForm).OfType<ToolStrip> ().Select (t => t.Items["createBtn"]).Single (b => null != b).PerformClick ();
+            Create (PointCloudApp.AppObject.TabForm);
             Assert.Equal (Bentley.Ustn.PointCloud.PointCloudDisplayStyleListManager.GetStyles (ModelReference.Active).Select (s => s.Name), header.Nodes.Cast<TreeNode> ().Select (n => n.Text));
             HostSession.ProcessKeyin ("POINTCLOUD DIALOG CLOSE");
         }
@@ -61,12 +74,10 @@ namespace Bentley.PointCloud.Tests
         public void AStyleCreatedWhileAClassIsSelectedShows ()
         {
             Bentley.Ustn.PointCloud.PointCloudDisplayStyleListManager.Create (ModelReference.Active, null);
-            Assert.True (HostSession.ProcessKeyin ("pointcloud dialog open"));
-            TreeNode header = ImportExportTests.All (PointCloudApp.AppObject.TabForm).OfType<TreeView> ().Single ().Nodes[0];
-            header.Expand ();
+            TreeNode header = OpenStyles ();
             header.Nodes[0].Expand ();
             header.TreeView.SelectedNode = header.Nodes[0].Nodes[0];
-            ImportExportTests.All (PointCloudApp.AppObject.TabForm).OfType<ToolStrip> ().Select (t => t.Items["createBtn"]).Single (b => null != b).PerformClick ();
+            Create (PointCloudApp.AppObject.TabForm);
             Assert.Equal (Bentley.Ustn.PointCloud.PointCloudDisplayStyleListManager.GetStyles (ModelReference.Active).Count, header.Nodes.Count);
             HostSession.ProcessKeyin ("POINTCLOUD DIALOG CLOSE");
         }
@@ -76,10 +87,7 @@ namespace Bentley.PointCloud.Tests
         {
             Bentley.Ustn.PointCloud.PointCloudDisplayStyle style = Bentley.Ustn.PointCloud.PointCloudDisplayStyleListManager.Create (ModelReference.Active, null);
             style.Classes[1].Checked = false;
-            Assert.True (HostSession.ProcessKeyin ("pointcloud dialog open"));
-            TreeNode header = ImportExportTests.All (PointCloudApp.AppObject.TabForm).OfType<TreeView> ().Single ().Nodes[0];
-            header.Expand ();
-            TreeNode styleNode = header.Nodes.Cast<TreeNode> ().Single (n => n.Text == style.Name);
+            TreeNode styleNode = OpenStyles ().Nodes.Cast<TreeNode> ().Single (n => n.Text == style.Name);
             styleNode.Expand ();
             Assert.Equal (style.Classes.Select (c => c.Name + " " + c.Checked), styleNode.Nodes.Cast<TreeNode> ().Select (n => n.Text + " " + n.Checked));
             HostSession.ProcessKeyin ("POINTCLOUD DIALOG CLOSE");
