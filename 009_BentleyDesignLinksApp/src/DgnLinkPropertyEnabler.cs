@@ -1009,6 +1009,10 @@ namespace Bentley.DesignLinksApp
                     {
                     IFileLink fileLink = GetFileLinkFromObject(instanceDataIn);
                     IModelLink modelLink = GetModelLinkFromObject(instanceDataIn);
+                    // FileName shows the file's name only: a bare name stays in the folder of the link's file.
+                    IFileDescriptor file = GetFileDescriptorFromObject(instanceDataIn);
+                    if (null != valueIn && valueIn == Path.GetFileName(valueIn) && null != file && null != file.GetPath())
+                        valueIn = Path.Combine(Path.GetDirectoryName(file.GetPath()), valueIn);
                     if (null != fileLink)
                         fileLink.SetMonikerString(valueIn);
                     else if (null != modelLink)

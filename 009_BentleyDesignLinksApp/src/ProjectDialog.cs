@@ -464,6 +464,8 @@ namespace Bentley.DesignLinksApp
 			this.m_toolTip.SetToolTip(boxProjectBrowse, toolTip);
 			sizeButton = new Size(180, 0x19);
 			pickerPanel.Size = sizeButton;
+			// The picker's list is bound (DataSource): the panel binds on its own, wherever the tool strip puts it.
+			pickerPanel.BindingContext = new BindingContext();
 			pickerPanel.Controls.Add(boxProjectPicker);
 			pickerPanel.Controls.Add(boxProjectBrowse);
 			this.m_projectPicker = boxProjectPicker;

@@ -69,11 +69,14 @@ namespace Bentley.DesignLinksApp
             return anyTree && sameSession;
         }
 
-        /// <summary>Once the panel shows: the link set picker is filled for the active project and the tools enabled by it.</summary>
+        /// <summary>
+        /// Once the panel shows: the link set picker is filled with the active project chosen, the active project's
+        /// links are shown and the tools enabled by it.
+        /// </summary>
         public void DoPostOpenInitialization()
         {
-            ReloadProjectPicker(true);
-            SetControlsEnabledStates();
+            ReloadProjectPicker(false);
+            ReloadLinkTree();
         }
     }
 }

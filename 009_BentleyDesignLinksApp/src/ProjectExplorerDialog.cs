@@ -524,6 +524,8 @@ namespace Bentley.DesignLinksApp
                 // The reload runs before layout and Show, so the trees are filled when the panel
                 // first becomes visible.
                 Reload();
+                if (null != m_projectLinkDialog && m_projectLinkDialog.LinkTreeProvider.IsEnabled)
+                    m_projectLinkDialog.DoPostOpenInitialization();
 
                 form.DoLayout();
                 form.Show();
@@ -638,8 +640,8 @@ namespace Bentley.DesignLinksApp
             return control;
         }
         /// <summary>
-        /// Runs post-open initialization each time the picker panel becomes visible, not just once.
-        /// It relies on the explorer singleton and its ProjectLinkDialog both being non-null.
+        /// Runs post-open initialization each time the picker panel becomes visible, not just once;
+        /// nothing once the explorer is gone (its panel shows as it is disposed).
         /// </summary>
         protected void ProviderVisibilityChanged(object sender, EventArgs args)
         {
@@ -649,9 +651,9 @@ namespace Bentley.DesignLinksApp
             {
                 if (isVisible == control.Visible)
                 {
-                    ProjectExplorerDialog projectExplorerDialog = ProjectExplorerDialog.Get();
-                    ProjectDialog projectDialog = projectExplorerDialog.ProjectLinkDialog;
-                    projectDialog.DoPostOpenInitialization();
+                    ProjectDialog projectDialog = ProjectDialog.Get();
+                    if (null != projectDialog)
+                        projectDialog.DoPostOpenInitialization();
                 }
             }
         }

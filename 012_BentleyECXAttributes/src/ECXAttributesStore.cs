@@ -26,7 +26,8 @@ namespace Bentley.ECXAttributes
 
         static bool s_initialized;
         static readonly ResourceManager s_strings = new ResourceManager ("Bentley.ECXAttributes.Strings", typeof (ECXAttributes).Assembly);
-        static readonly ConditionalWeakTable<IECInstance, Element> s_instanceOwners = new ConditionalWeakTable<IECInstance, Element>();
+        /// <summary>The element each instance was read from or written to, and the id of the XAttribute that holds it there.</summary>
+        static readonly ConditionalWeakTable<IECInstance, Tuple<Element, uint>> s_instanceOwners = new ConditionalWeakTable<IECInstance, Tuple<Element, uint>>();
 
         class StoredSchemaLocater : IECSchemaLocater
             {
@@ -160,18 +161,18 @@ namespace Bentley.ECXAttributes
             return (IECInstance) reader.Deserialize();
             }
 
-        /// <summary>Stores the instance as an XAttribute of the element; returns the XAttribute.</summary>
+        /// <summary>Stores the instance as an XAttribute of the element, replacing the one it was read from or written to there; returns the XAttribute.</summary>
         public static XAttribute WriteInstance (Element element, IECInstance instance)
             {
             byte[] data = SerializeInstance (instance);
             uint id = 1;
             int index = -1;
+            Tuple<Element, uint> owner;
+            bool stored = s_instanceOwners.TryGetValue (instance, out owner) && owner.Item1 == element;
             for (int i = 0; i < element.XAttributes.Count; i++)
                 {
                 id = Math.Max (id, element.XAttributes[i].ID + 1);
-                Element owner;
-                if (s_instanceOwners.TryGetValue (instance, out owner) && owner == element && element.XAttributes[i].HandlerId == InstanceHandlerId
-                    && ReadInstanceId (element.XAttributes[i]) == instance.InstanceId)
+                if (stored && element.XAttributes[i].HandlerId == InstanceHandlerId && element.XAttributes[i].ID == owner.Item2)
                     index = i;
                 }
             XAttribute xAttribute;
@@ -180,18 +181,12 @@ namespace Bentley.ECXAttributes
             else
                 element.XAttributes.Add (xAttribute = new XAttribute (InstanceHandlerId, id, data));
             s_instanceOwners.Remove (instance);
-            s_instanceOwners.Add (instance, element);
+            s_instanceOwners.Add (instance, Tuple.Create (element, xAttribute.ID));
             return xAttribute;
             }
 
-        static string ReadInstanceId (XAttribute xAttribute)
-            {
-            XmlDocument document = new XmlDocument();
-            document.LoadXml (Encoding.UTF8.GetString (xAttribute.ReadRawData()));
-            return document.DocumentElement.GetAttribute ("instanceID");
-            }
-
-        /// <summary>The instances stored on the element, each with the XAttribute that holds it; the schemas come from the file.</summary>
+        /// <summary>The instances stored on the element, each with the XAttribute that holds it; the schemas come from the file, and an
+        /// instance whose schema the file no longer stores is left out.</summary>
         public static IList<KeyValuePair<IECInstance, XAttribute>> ReadInstances (Element element)
             {
             IList<string> errors;
@@ -201,8 +196,16 @@ namespace Bentley.ECXAttributes
                 {
                 if (xAttribute.HandlerId != InstanceHandlerId)
                     continue;
-                IECInstance instance = DeserializeInstance (xAttribute, schemas);
-                s_instanceOwners.Add (instance, element);
+                IECInstance instance;
+                try
+                    {
+                    instance = DeserializeInstance (xAttribute, schemas);
+                    }
+                catch (ECObjectsException.SchemaNotFound)
+                    {
+                    continue;
+                    }
+                s_instanceOwners.Add (instance, Tuple.Create (element, xAttribute.ID));
                 instances.Add (new KeyValuePair<IECInstance, XAttribute> (instance, xAttribute));
                 }
             return instances;
@@ -211,8 +214,8 @@ namespace Bentley.ECXAttributes
         /// <summary>The element an instance was read from or written to; null for others.</summary>
         public static Element GetOwner (IECInstance instance)
             {
-            Element element;
-            return s_instanceOwners.TryGetValue (instance, out element) ? element : null;
+            Tuple<Element, uint> owner;
+            return s_instanceOwners.TryGetValue (instance, out owner) ? owner.Item1 : null;
             }
         }
 

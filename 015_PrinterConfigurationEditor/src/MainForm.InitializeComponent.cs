@@ -831,6 +831,12 @@ namespace PrinterConfigurationEditor
             this.Text = "MainForm";
             this.Closing += new System.ComponentModel.CancelEventHandler(this.MainForm_Closing);
             this.Closed += new System.EventHandler(this.MainForm_Closed);
+            DockListPage(this.tabPageForms, this.listViewForms, this.buttonEditForms, this.buttonAddForm, this.buttonRemoveForm, this.buttonMoveFormUp, this.buttonMoveFormDown);
+            DockListPage(this.tabPageColorMaps, this.listViewColorMaps, this.buttonEditColorMaps);
+            DockListPage(this.tabPageWeightMaps, this.listViewWeightMaps, this.buttonEditWeightMaps);
+            DockListPage(this.tabPageStyles, this.listViewStyles, this.buttonEditStyles);
+            DockListPage(this.tabPageFontMaps, this.listViewFontMaps, this.buttonAddFontMap, this.buttonEditFontMap, this.buttonRemoveFontMap, this.buttonMoveUpFontMap, this.buttonMoveDownFontMap);
+            DockListPage(this.tabPagePrograms, this.listViewPrograms, this.buttonAddProgram, this.buttonEditProgram, this.buttonRemoveProgram, this.buttonMoveUpProgram, this.buttonMoveDownProgram);
             this.tabControl.ResumeLayout(false);
             this.tabPageGeneral.ResumeLayout(false);
             this.tabPageBaseProperties.ResumeLayout(false);
@@ -844,5 +850,27 @@ namespace PrinterConfigurationEditor
 
         }
         #endregion
+
+        /// <summary>
+        /// Lays a list page out by docking: its buttons in a column at the right, its list filling the rest below the
+        /// define box. Docking places them from the page's size when the page is shown, so the buttons stay beside the
+        /// list and inside the window whatever size the window was given while the page was hidden.
+        /// </summary>
+        private static void DockListPage(TabPage page, ListView list, params Button[] buttons)
+        {
+            Panel column = new Panel();
+            column.Dock = DockStyle.Right;
+            column.Width = 96;
+            foreach (Button button in buttons)
+            {
+                button.Anchor = AnchorStyles.Top | AnchorStyles.Left;
+                button.Location = new System.Drawing.Point(8, button.Top - 32);
+                column.Controls.Add(button);
+            }
+            list.Anchor = AnchorStyles.Top | AnchorStyles.Left;
+            list.Dock = DockStyle.Fill;
+            page.Padding = new Padding(8, 32, 0, 8);
+            page.Controls.Add(column);
+        }
     }
 }

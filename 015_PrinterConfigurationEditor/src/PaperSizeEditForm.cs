@@ -1454,13 +1454,12 @@ namespace PrinterConfigurationEditor
             }
 
             // Size...
-            propname = basepropname + "Size";
-            // Size is written only when both sides are positive. It is stored as one point with Z
-            // set to 0, in the current m_selectedUnits.
+            // Size is written only when both sides are positive, as its X and Y in the current
+            // m_selectedUnits.
             if (checkBoxFormSize.CheckState == CheckState.Checked && m_selectedSizeX > 0.0 && m_selectedSizeY > 0.0)
             {
-                DPoint3d size = new DPoint3d(m_selectedSizeX, m_selectedSizeY, 0.0);
-                eci[propname].NativeValue = size;
+                eci[basepropname + "Size.X"].DoubleValue = m_selectedSizeX;
+                eci[basepropname + "Size.Y"].DoubleValue = m_selectedSizeY;
             }
 
             // Left unit margin...

@@ -54,7 +54,8 @@ namespace Bentley.MicroStation.Print
 
         /*-----------------------------------------------------------------------------**//**
         * Prints a job: the job's print set file is read, printed to its output file and the result
-        * written to the status file; the accounting file gets one line per print definition.
+        * written to the status file; the accounting file gets one line per print definition. A job whose
+        * print set or printer file can't be read fails and prints nothing.
         +---------------+---------------+---------------+---------------+-------------*/
         internal bool PerformJob (PrintServerJobDefinition jobDefinition, String msgStatusFile, String acctFile, String cancelEventName)
             {
@@ -77,9 +78,15 @@ namespace Bentley.MicroStation.Print
                 if (!String.IsNullOrEmpty (jobDefinition.Printer))
                     {
                     IPrinter printer = m_printManager.CreatePrinter ();
-                    if (printer.InitializeFromPrncfgFile (new FileSpec (jobDefinition.Printer)))
+                    bool isPrinterRead = printer.InitializeFromPrncfgFile (new FileSpec (jobDefinition.Printer));
+                    if (isPrinterRead)
                         printSet.Printer = printer;
                     printer.Release ();
+                    if (!isPrinterRead)
+                        {
+                        OnUserMessageHandler (PrintTools.BuildErrorMessage ("CantFindFile", jobDefinition.Printer));
+                        return false;
+                        }
                     }
                 PublishingParams publishingParams = new PublishingParams ();
                 publishingParams.PrintSetFspec = new FileSpec (jobDefinition.PsetFile);

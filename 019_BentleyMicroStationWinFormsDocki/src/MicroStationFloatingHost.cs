@@ -5,7 +5,8 @@ using Bentley.Windowing.Docking;
 namespace Bentley.MicroStation.WinForms.Docking
 {
     /// <summary>
-    /// The floating form of a zone that floats. It holds the zone and is placed from the proposed bounds.
+    /// The floating form of a zone that floats. It holds the zone, is placed from the proposed bounds and closes
+    /// when the content of the zone closes.
     /// </summary>
     public class MicroStationFloatingHost : Form
     {
@@ -36,6 +37,11 @@ namespace Bentley.MicroStation.WinForms.Docking
             }
             contentZone.Dock = DockStyle.Fill;
             Controls.Add (contentZone);
+            contentZone.ControlRemoved += (sender, args) =>
+            {
+                if (this == contentZone.Parent && 0 == contentZone.Controls.Count)
+                    Close ();
+            };
         }
 
         /// <summary>

@@ -14,12 +14,14 @@ namespace Bentley.TabBasedModels
 		const int ViewGroupTextSize = 512;
 
 		/// <summary>
-		/// Reads the view groups of the design file into the name list (tab order) and the table of their
+		/// Reads the view groups of the design file into the emptied name list (tab order) and table of their
 		/// parameters (id, description, model), then fills the grid unless an in-place edit already shows the
 		/// change, and the tabs unless a tab selection already does.
 		/// </summary>
 		public void ViewGroupsInitialization()
 		{
+			m_viewGroupList.Clear();
+			m_viewGroupListWithId.Clear();
 			int count = Module1.mdlViewGroup_getCount();
 			int activeIndex = Module1.mdlViewGroup_getActiveIndex();
 			StringBuilder name = new StringBuilder(ViewGroupTextSize);

@@ -143,9 +143,10 @@ namespace Bentley.MicroStation.XmlInstanceCore
 
         internal static bool ParseId(string instanceId, out long elementId, out uint xAttributeId)
             {
+            elementId = 0;
             xAttributeId = 0;
             var parts = (instanceId ?? string.Empty).Split(':');
-            return parts.Length == 2 & long.TryParse(parts[0], out elementId) & uint.TryParse(parts[1], out xAttributeId);
+            return parts.Length == 2 && long.TryParse(parts[0], out elementId) && uint.TryParse(parts[1], out xAttributeId);
             }
 
         internal static int FindIndex(IList<XAttribute> holder, uint handlerId, uint xAttributeId)

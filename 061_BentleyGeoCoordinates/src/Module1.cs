@@ -187,7 +187,29 @@ internal static unsafe class Module1
     internal static int cs_geocoord_wrap__BaseGCS_ProjectionCode_get(BaseGCS* p) { return Cs(p).ProjectionCode; }
     internal static void cs_geocoord_wrap__BaseGCS_ProjectionCode_set(BaseGCS* p, BaseGCS.ProjectionCodeValue value) { Edit(p, cs => cs.ProjectionCode = (int)value); }
     internal static int cs_geocoord_wrap__BaseGCS_cs_unit_get(BaseGCS* p) { return Cs(p).UnitCode; }
-    internal static void cs_geocoord_wrap__BaseGCS_cs_unit_set(BaseGCS* p, int value) { Edit(p, cs => cs.UnitCode = value); }
+    /// <summary>A new linear unit converts the values held in the system's unit (false origin, local offsets) into it; degrees are not converted.</summary>
+    internal static void cs_geocoord_wrap__BaseGCS_cs_unit_set(BaseGCS* p, int value)
+    {
+        Edit(p, cs =>
+        {
+            if (4 != cs.UnitCode && 4 != value)
+            {
+                double factor = CsDef.MetersPerUnit(cs.UnitCode) / CsDef.MetersPerUnit(value);
+                cs.FalseEasting *= factor;
+                cs.FalseNorthing *= factor;
+                cs.Affine[0] *= factor;
+                cs.Affine[3] *= factor;
+                if (cs.Local.HasValue)
+                {
+                    LocalTransformer t = cs.Local.Value;
+                    t.m_a0 *= factor;
+                    t.m_b0 *= factor;
+                    cs.Local = t;
+                }
+            }
+            cs.UnitCode = value;
+        });
+    }
     internal static int cs_geocoord_wrap__BaseGCS_DatumConvertMethod_get(BaseGCS* p) { DatumDef d = Cs(p).Datum; return null == d ? 0 : d.Method; }
     internal static int cs_geocoord_wrap__BaseGCS_datum_code_get(BaseGCS* p) { DatumDef d = Cs(p).Datum; return null == d ? 0 : d.Code; }
     internal static void cs_geocoord_wrap__BaseGCS_datum_code_set(BaseGCS* p, int value)

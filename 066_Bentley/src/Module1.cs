@@ -33,9 +33,9 @@ internal static unsafe class Module1
         IECInstance instance = ecLocator.CreateInstance();
         if (null == instance)
             return null;
-        instance["Translation"].NativeValue = new double[] { loc->m_origin.x, loc->m_origin.y, loc->m_origin.z };
-        instance["Angle"].NativeValue = new double[] { loc->m_angle.x, loc->m_angle.y, loc->m_angle.z };
-        instance["Scale"].NativeValue = new double[] { loc->m_scale.x, loc->m_scale.y, loc->m_scale.z };
+        instance["Translation"].NativeValue = new Bentley.Geometry.DPoint3d (loc->m_origin.x, loc->m_origin.y, loc->m_origin.z);
+        instance["Angle"].NativeValue = new Bentley.Geometry.DPoint3d (loc->m_angle.x, loc->m_angle.y, loc->m_angle.z);
+        instance["Scale"].NativeValue = new Bentley.Geometry.DPoint3d (loc->m_scale.x, loc->m_scale.y, loc->m_scale.z);
         instance["BaseCS"].StringValue = BaseCSName(loc->m_baseCS);
         return instance;
     }

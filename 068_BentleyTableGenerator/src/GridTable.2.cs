@@ -158,8 +158,8 @@ namespace Bentley.TableGenerator
 
     /// <summary>
     /// Lays the table out with its top left corner at the point: the title above the grid, the grid
-    /// lines, and each cell's text inside the padding. Elements are added to the active model only
-    /// when place is true (the data point); dynamics only lays it out.
+    /// lines, and each cell's text inside the padding as the justification places it. Elements are
+    /// added to the active model only when place is true (the data point); dynamics only lays it out.
     /// </summary>
     private unsafe bool CreateElements(_dPoint3d point, Bentley.Ustn.Element.EditElemHandle* elementHandle, bool place)
     {
@@ -216,11 +216,17 @@ namespace Bentley.TableGenerator
           double height, width;
           GetCharacterSize(row, column, out height, out width);
           List<string> lines = CellLines(row, column);
+          // Justification is MsdTextJustification: 0-2 left, 6-8 center, 12-14 right; within each, top, center, bottom
+          int horizontal = m_justification / 6, vertical = m_justification % 3;
+          double blockHeight = (1.5 * lines.Count - 0.5) * height;
+          double blockTop = 0 == vertical ? rowTop - m_cellPadding : 1 == vertical ? rowTop - (m_rowHeights[row] - blockHeight) / 2.0 : rowBottom + m_cellPadding + blockHeight;
           for (int line = 0; line < lines.Count; line++)
           {
             if (lines[line].Length > 0)
             {
-              AddText(model, lines[line], cellLeft + m_cellPadding, rowTop - m_cellPadding - height - 1.5 * line * height, point.z, uors);
+              double lineWidth = lines[line].Length * width;
+              double textLeft = 0 == horizontal ? cellLeft + m_cellPadding : 1 == horizontal ? cellLeft + (m_columnWidths[column] - lineWidth) / 2.0 : cellLeft + m_columnWidths[column] - m_cellPadding - lineWidth;
+              AddText(model, lines[line], textLeft, blockTop - height - 1.5 * line * height, point.z, uors);
             }
           }
           cellLeft += m_columnWidths[column];

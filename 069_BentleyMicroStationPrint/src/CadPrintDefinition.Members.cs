@@ -47,7 +47,8 @@ namespace Bentley.MicroStation.Print {
 		private static readonly string[] s_descriptionProperties = {
 			"MasterModelName", "ViewGroupName", "ViewName", "ViewIndex", "Units", "FormName", "ScaleMU", "ScalePU",
 			"SizeX", "SizeY", "OriginX", "OriginY", "Rotation", "IsMirrorAboutX", "IsMirrorAboutY", "IsFullSheet",
-			"ColorMode", "Orientation", "IsRasterized", "PenTableFile", "DesignScriptFile" };
+			"ColorMode", "Orientation", "IsRasterized", "PenTableFile", "DesignScriptFile", "RasterQuality", "RasterBrightness",
+			"RasterContrast", "PrintRaster", "PrintRasterAsGrayscale", "PrintBinaryRasterAsIs", "ApplyColorModeToRaster" };
 
 		[System.Runtime.InteropServices.DllImport("PrintCadHandler", EntryPoint = "printDesc_allocate")]
 		private static extern IntPtr mdlPrintDesc_allocatePrintDescription();
@@ -195,7 +196,8 @@ namespace Bentley.MicroStation.Print {
 		#region PrintDefinition Overrides
 
 		/// <summary>
-		/// Loads the source file and keeps its design state; the master model becomes the model printed.
+		/// Loads the source file and keeps its design state; the master model becomes the model printed, through view 1
+		/// on the printer's default form, its print area maximized on the form.
 		/// </summary>
 		public override bool InitializePrintDefinition(FileSpec sourceFspec, IPrintStyle settings) {
 			if (!base.InitializePrintDefinition(sourceFspec, settings)) {
@@ -209,6 +211,17 @@ namespace Bentley.MicroStation.Print {
 			if (string.IsNullOrEmpty(MasterModelName)) {
 				MasterModelName = m_dgnState.MasterModelName;
 			}
+			IPrinterForm defaultForm = GetPrinterDefaultForm();
+			if (null == GetDescriptionValue("FormName") && null != defaultForm) {
+				SetDescriptionValue("FormName", defaultForm.Name);
+			}
+			if (null == GetDescriptionValue("ViewIndex") && string.IsNullOrEmpty(ViewName)) {
+				ViewIndex = 0;
+			}
+			if (!PostPrintDescInitialize()) {
+				return false;
+			}
+			Maximize();
 			if (null != settings && !ApplyPrintStyle(settings)) {
 				return false;
 			}
@@ -329,6 +342,18 @@ namespace Bentley.MicroStation.Print {
 			}
 			if ("DgnState" == accessString) {
 				return null == m_dgnState ? null : m_dgnState.Serialize(MasterModelName);
+			}
+			// These are written as the definition reads them: an enum as its number, a value not set as its default.
+			switch (accessString) {
+				case "Units": return (int)Units;
+				case "ColorMode": return (int)ColorMode;
+				case "Orientation": return (int)Orientation;
+				case "ViewIndex": return ViewIndex;
+				case "ScaleMU": return ScaleMU;
+				case "ScalePU": return ScalePU;
+				case "RasterQuality": return RasterQuality;
+				case "RasterBrightness": return RasterBrightness;
+				case "RasterContrast": return RasterContrast;
 			}
 			m_properties.TryGetValue(accessString, out propertyValue);
 			return propertyValue;
@@ -457,11 +482,66 @@ namespace Bentley.MicroStation.Print {
 		}
 
 		/// <summary>
-		/// The printer form the description names; the print set's printer form size is not read here.
+		/// A copy of the print set printer's form the description names, with its sizes; a form the printer does not
+		/// have is known by its name only.
 		/// </summary>
 		private PrinterForm CreateCurrentFormFromPrintDescription() {
 			string formName = GetDescriptionValue("FormName");
+			IPrinter printer = GetPrintSetPrinter();
+			if (null != printer) {
+				foreach (IPrinterForm form in printer.Forms) {
+					if (form.Name == formName && form is PrinterForm) {
+						return new PrinterForm((PrinterForm)form);
+					}
+				}
+			}
 			return new PrinterForm(string.IsNullOrEmpty(formName) ? "Default" : formName);
+		}
+
+		/// <summary>The print set's printer once set and printer are initialized; else null.</summary>
+		private IPrinter GetPrintSetPrinter() {
+			try {
+				IPrinter printer = null == PrintSet ? null : PrintSet.Printer;
+				return null != printer && printer.IsInitialized ? printer : null;
+			} catch (Bentley.Exceptions.ObjectNotInitializedException) {
+				return null;
+			}
+		}
+
+		/// <summary>The print set printer's form marked default, else its first; null without a printer.</summary>
+		private IPrinterForm GetPrinterDefaultForm() {
+			IPrinter printer = GetPrintSetPrinter();
+			if (null == printer) {
+				return null;
+			}
+			IPrinterForm first = null;
+			foreach (IPrinterForm form in printer.Forms) {
+				if (form is PrinterForm && ((PrinterForm)form).IsDefault) {
+					return form;
+				}
+				first = first ?? form;
+			}
+			return first;
+		}
+
+		/// <summary>
+		/// The size of the print area in master units: the fit range of the master model's elements (zero without
+		/// elements).
+		/// </summary>
+		private Bentley.Geometry.DPoint2d GetPrintAreaSize() {
+			ModelReference model = ModelReference.Active;
+			foreach (ModelReference candidate in ModelReference.Models) {
+				if (candidate.Parent == null && candidate.Name == MasterModelName && model.Name != MasterModelName) {
+					model = candidate;
+				}
+			}
+			Bentley.Geometry.DPoint3d[] points = null == model ? new Bentley.Geometry.DPoint3d[0] : GetElementPoints(model);
+			if (points.Length == 0) {
+				return new Bentley.Geometry.DPoint2d(0, 0);
+			}
+			Bentley.Geometry.DRange3d range = Bentley.Geometry.DRange3d.FromPoints(points);
+			double uors = model.UORsPerMasterUnit > 0 ? model.UORsPerMasterUnit : 1.0;
+			return new Bentley.Geometry.DPoint2d((range.High.X - range.Low.X) / uors, (range.High.Y - range.Low.Y) / uors);
 		}
 
 		private void SetSchemaVersion() {

@@ -377,10 +377,19 @@ namespace Bentley.MicroStation.Print
 			}
 		}
 
-		/// <summary>The print fills the printable area of the form.</summary>
+		/// <summary>
+		/// The print fills the printable area of the form, keeping the proportions of the print area, at the scale
+		/// that maps the print area onto the print's size (one master unit to that many paper units).
+		/// </summary>
 		public void Maximize() {
 			DPoint2d offset = FormPrintableOffset;
 			DPoint2d size = FormPrintableSize;
+			DPoint2d area = GetPrintAreaSize();
+			if (area.X > 0 && area.Y > 0 && size.X > 0 && size.Y > 0) {
+				double paperPerMaster = Math.Min(size.X / area.X, size.Y / area.Y);
+				size = new DPoint2d(area.X * paperPerMaster, area.Y * paperPerMaster);
+				SetScale(1.0, paperPerMaster);
+			}
 			SetDescriptionValue("OriginX", offset.X);
 			SetDescriptionValue("OriginY", offset.Y);
 			SetDescriptionValue("SizeX", size.X);

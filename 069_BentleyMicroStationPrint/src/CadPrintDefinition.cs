@@ -209,7 +209,11 @@ namespace Bentley.MicroStation.Print {
 		public IPrinterForm PrinterForm {
 			get { return m_form; }
 			set {
-				m_form = value as PrinterForm;
+				// The definition keeps a copy: it closes its form, never the printer's.
+				if (null != m_form) {
+					m_form.Close();
+				}
+				m_form = value is PrinterForm ? new PrinterForm((PrinterForm)value) : null;
 				SetDescriptionValue("FormName", null == value ? null : value.Name);
 				IsModified = true;
 			}

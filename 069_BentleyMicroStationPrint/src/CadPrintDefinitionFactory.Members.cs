@@ -38,6 +38,8 @@ namespace Bentley.MicroStation.Print {
 			if (!string.IsNullOrEmpty(modelName)) {
 				printDefinition.MasterModelName = modelName;
 				printDefinition.Name = FUTools.GetUfsName(sourceFspec.Ufs) + " " + modelName;
+				// The print area is this model's.
+				printDefinition.Maximize();
 			}
 			if (null != settings && settings.SectionExists(PrintStyleSectionType.CadPrintSettings)) {
 				printDefinition.ApplyPrintStyle(settings);

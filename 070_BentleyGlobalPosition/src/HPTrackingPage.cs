@@ -149,7 +149,6 @@ namespace Bentley.GlobalPosition
                 ModelReference model = ModelReference.Active;
                 trail = new Element (model, Element.ElementType.LINE_STRING);
                 trail.Points.Add (point);
-                model.Elements.Add (trail);
                 page->trailElementId = trail.ElementId;
                 page->newTrail = 0;
                 return;

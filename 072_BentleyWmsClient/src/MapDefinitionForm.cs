@@ -202,7 +202,7 @@ namespace Bentley.WmsClient
 
         /// <summary>
         /// Shows the server's layers and formats once its capabilities are read, and gives the map the server's
-        /// first coordinate system and format when it has none.
+        /// GetMap URL and version, first coordinate system and format when it has none.
         /// </summary>
         private void ShowServer()
         {
@@ -218,6 +218,11 @@ namespace Bentley.WmsClient
                 node.Populate();
             }
             m_layerTree.ExpandAll();
+            if (null == m_map.GetMapRequestURL)
+            {
+                m_map.GetMapRequestURL = server.GetMapRequestURL;
+                m_map.Version = server.Capabilities.Version;
+            }
             m_formatCombo.Items.Clear();
             foreach (string format in server.GetFormatsArray())
                 m_formatCombo.Items.Add(format);

@@ -177,49 +177,45 @@ internal partial class Module1
                 if (slope <= Tolerance)
                     break;
                 int[] v = Triangles[t];
-                // The edge the ray leaves the triangle by: the nearest crossing ahead of the point, else the first
-                // such edge the point is on (the water goes on from there).
+                // The edge the ray leaves the triangle by: the nearest crossing of the edges it heads out of (0 when the
+                // point is on such an edge: the water goes on from there).
                 double best = double.MaxValue;
-                int edge = -1, onEdge = -1;
+                int edge = -1;
                 for (int k = 0; k < 3; k++)
                 {
                     DPoint3d a = Vertices[v[k]], b = Vertices[v[(k + 1) % 3]];
                     double denom = d.x * (b.y - a.y) - d.y * (b.x - a.x);
                     if (denom <= Tolerance * slope)
                         continue;
-                    double s = ((a.x - p.x) * (b.y - a.y) - (a.y - p.y) * (b.x - a.x)) / denom;
-                    if (s > Tolerance && s < best)
+                    double s = Math.Max(0, ((a.x - p.x) * (b.y - a.y) - (a.y - p.y) * (b.x - a.x)) / denom);
+                    if (s < best)
                     {
                         best = s;
                         edge = k;
                     }
-                    if (onEdge < 0 && Math.Abs(Cross(a, b, p)) <= 1e-9 * (Square(b.x - a.x) + Square(b.y - a.y)))
-                        onEdge = k;
                 }
                 if (edge < 0)
-                {
-                    if (onEdge < 0)
-                        break;
-                    best = 0;
-                    edge = onEdge;
-                }
+                    break;
                 int ea = v[edge], eb2 = v[(edge + 1) % 3];
                 DPoint3d q = new DPoint3d(p.x + d.x * best, p.y + d.y * best, 0);
                 q.z = Elevation(t, q.x, q.y);
                 vertex = AtVertex(q, ea, eb2);
                 if (vertex >= 0)
                 {
-                    path.Add(Vertices[vertex]);
+                    if (best > 0)
+                        path.Add(Vertices[vertex]);
                     continue;
                 }
                 if (best > 0)
                     path.Add(q);
                 int n = Neighbour(t, ea, eb2);
-                if (n < 0)
-                    break;
-                DPoint3d dn = Descent(n, out double slopeN);
-                // The next triangle drains back to the edge: the water runs along it to its lower end.
                 DPoint3d ra = Vertices[ea], rb = Vertices[eb2];
+                // On the hull a level edge ends the path; a sloping one carries the water on, as from a hull vertex.
+                if (n < 0 && Math.Abs(ra.z - rb.z) <= Tolerance * ra.DistanceXY(rb))
+                    break;
+                double slopeN = 0;
+                DPoint3d dn = n < 0 ? d : Descent(n, out slopeN);
+                // The next triangle drains back to the edge (or there is none): the water runs along it to its lower end.
                 if (slopeN <= Tolerance || dn.x * (rb.y - ra.y) - dn.y * (rb.x - ra.x) <= 0)
                 {
                     vertex = ra.z <= rb.z ? ea : eb2;
@@ -240,11 +236,6 @@ internal partial class Module1
             if (q.DistanceXY(Vertices[b]) <= 1e-7 * length)
                 return b;
             return -1;
-        }
-
-        private static double Square(double value)
-        {
-            return value * value;
         }
 
         /// <summary>

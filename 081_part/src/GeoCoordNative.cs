@@ -65,9 +65,9 @@ internal static unsafe class GeoCoordNative
     }
 
     /// <summary>
-    /// Stores a copy of the coordinate system with the model, replacing the one it had. The flags are kept for the
-    /// host: whether it is the model's primary system, whether to write history, whether to reproject the model's
-    /// data (the stand-in host has no element geometry to move). 0 on success.
+    /// Stores a copy of the coordinate system with the model, replacing the one it had. With reprojectData the
+    /// model's element points are taken from the system it had to the new one; the other flags are kept for the host
+    /// (whether it is the model's primary system, whether to write history). 0 on success.
     /// </summary>
     internal static int MstnGCS_Store(MstnGCS* gcs, DgnModelRef* modelRef, bool primaryCoordSys, bool writeHistory, bool reprojectData)
     {
@@ -75,10 +75,34 @@ internal static unsafe class GeoCoordNative
         if (null == gcs)
             return 1;
         MstnGCS* copy = MstnGCS.Copy(gcs);
-        if (IntPtr.Zero != model.GeoCoordinateSystem)
-            MstnGCS.Free((MstnGCS*)model.GeoCoordinateSystem);
+        MstnGCS* old = (MstnGCS*)model.GeoCoordinateSystem;
+        if (reprojectData && null != old)
+            Reproject(model, old, copy);
+        if (null != old)
+            MstnGCS.Free(old);
         model.GeoCoordinateSystem = (IntPtr)copy;
         return 0;
+    }
+
+    /// <summary>Moves each element point of the model from its place in one system to the same place in the other.</summary>
+    private static void Reproject(ModelReference model, MstnGCS* from, MstnGCS* to)
+    {
+        using (BaseGeoCoordinateSystem source = new BaseGeoCoordinateSystem((IntPtr)from), target = new BaseGeoCoordinateSystem((IntPtr)to))
+        {
+            foreach (Bentley.Internal.MicroStation.Elements.Element element in model.Elements)
+            {
+                for (int i = 0; i < element.Points.Count; i++)
+                {
+                    _dPoint3d uors = new _dPoint3d { x = element.Points[i].x, y = element.Points[i].y, z = element.Points[i].z };
+                    GeoPoint latLong, moved = new GeoPoint();
+                    // A status past 1 (or negative) is a point the systems cannot convert: it stays where it is.
+                    if ((uint)MstnGCS_LatLongFromUors(from, &uors, &latLong) > 1 || (uint)source.LatLongFromLatLong(ref moved, ref latLong, target) > 1
+                        || (uint)MstnGCS_UorsFromLatLong(to, &moved, &uors) > 1)
+                        continue;
+                    element.Points[i] = new Bentley.Geometry.DPoint3d(uors.x, uors.y, uors.z);
+                }
+            }
+        }
     }
 
     /// <summary>A copy of the model's coordinate system that the caller frees; null when the model has none.</summary>

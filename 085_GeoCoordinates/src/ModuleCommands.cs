@@ -69,20 +69,27 @@ internal static partial class Module1
         Error("NoPlacemark");
     }
 
+    /// <summary>Stores a copy of the source model's coordinate system as the active model's; false when it has none.</summary>
+    internal static unsafe bool TakeGCS(ModelReference source)
+    {
+        MstnGCS* gcs = MstnGCS_FromModel((DgnModelRef*)source.Handle, true);
+        if (null == gcs)
+            return false;
+        gcs->m_uorsPerUnit = ModelReference.Active.UorPerMaster;
+        MstnGCS_Store(gcs, ActiveModelRef, true, true, false);
+        using (BaseGeoCoordinateSystem taken = new BaseGeoCoordinateSystem(new IntPtr(gcs)))
+            Info("GCSAssigned", taken.Name, ModelReference.Active.Name);
+        MstnGCS.Free(gcs);
+        return true;
+    }
+
     /// <summary>Takes the coordinate system of the first reference attachment of the active model that has one.</summary>
-    internal static unsafe void referenceGCS_GCSFromRefCmd()
+    internal static void referenceGCS_GCSFromRefCmd()
     {
         foreach (ModelReference reference in ModelReference.Active.References)
         {
-            MstnGCS* gcs = MstnGCS_FromModel((DgnModelRef*)reference.Handle, true);
-            if (null == gcs)
-                continue;
-            gcs->m_uorsPerUnit = ModelReference.Active.UorPerMaster;
-            MstnGCS_Store(gcs, ActiveModelRef, true, true, false);
-            using (BaseGeoCoordinateSystem taken = new BaseGeoCoordinateSystem(new IntPtr(gcs)))
-                Info("GCSAssigned", taken.Name, ModelReference.Active.Name);
-            MstnGCS.Free(gcs);
-            return;
+            if (TakeGCS(reference))
+                return;
         }
         Error("NoReferenceGCS");
     }
@@ -107,10 +114,23 @@ internal static partial class Module1
         MstnGCS.Free(gcs);
     }
 
-    /// <summary>The host stand-in opens no design files: there is no file to take a coordinate system from.</summary>
+    /// <summary>Takes the coordinate system of a design file chosen in the host's file dialog (its first model's).</summary>
     internal static void fromFile_GCSFromCmd()
     {
-        Error("NoDesignFiles");
+        string fileName;
+        using (MSDocumentOpenDialogParams dialogParams = new MSDocumentOpenDialogParams())
+        {
+            dialogParams.SetFilterInfoString("*.dgn,Design Files");
+            using (MSDocument document = MSDocumentManager.GetInstance().OpenDocumentDialog(dialogParams, FileListAttr.DESIGN_FILES, MSDocumentOpenMode.ReadOnly))
+            {
+                if (null == document)
+                    return;
+                fileName = document.GetFileName();
+            }
+        }
+        ModelReference model = ModelReference.FromDesignFile(fileName);
+        if (null == model || !TakeGCS(model))
+            Error("NoDesignFiles");
     }
 
     internal static void EditSettings()

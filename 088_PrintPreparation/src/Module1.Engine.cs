@@ -643,14 +643,23 @@ internal unsafe partial class Module1
         *(int*)((byte*)statedataP + 420) = enabled;
     }
 
+    /// <summary>A data point as the host gives it (units of resolution) in the master units the areas are read in.</summary>
+    private static _dPoint3d ToMasterUnits(_dPoint3d* point)
+    {
+        double uors = Bentley.Internal.MicroStation.ModelReference.Active.UorPerMaster;
+        return new _dPoint3d { x = point->x / uors, y = point->y / uors, z = point->z / uors };
+    }
+
     /// <summary>
-    /// A data point of the placement: the template's areas are placed with their origin at the point; with draw mode
-    /// 0 the point is accepted and the areas, texts and arrows are reported as placed.
+    /// A data point of the placement: the template's areas are placed with their origin at the point (in master
+    /// units); with draw mode 0 the point is accepted and the areas, texts and arrows are reported as placed.
     /// </summary>
     internal static void PlacePoint(_dPoint3d* point, int view, int drawMode)
     {
         if (drawMode != 0)
             return;
+        _dPoint3d master = ToMasterUnits(point);
+        point = &master;
         s_placementPoints[0] = *point;
         placementPointCount++;
         // The frame's lowest corner over all its areas goes to the point.
@@ -682,7 +691,8 @@ internal unsafe partial class Module1
     {
         if (drawMode != 0)
             return;
-        FrameArea* area = GetFrameAreaPtr(GetFrameRuntimeInfo(), point);
+        _dPoint3d master = ToMasterUnits(point);
+        FrameArea* area = GetFrameAreaPtr(GetFrameRuntimeInfo(), &master);
         activeFrame = area;
         // The area's block stands for the frame element holding its texts.
         activeTextElement = (msElementDescr*)area;

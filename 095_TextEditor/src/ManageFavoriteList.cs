@@ -6,13 +6,13 @@ namespace TextEditor
     /// <summary>Lists the favourite characters; Delete removes the selected ones, OK keeps what is left.</summary>
     public class ManageFavoriteList : Form
     {
-        private readonly ListBox m_list = new ListBox { Dock = DockStyle.Fill, SelectionMode = SelectionMode.MultiExtended };
+        private readonly ListBox m_list = new ListBox { Dock = DockStyle.Fill, SelectionMode = SelectionMode.MultiExtended, FormattingEnabled = true };
 
         public ManageFavoriteList (List<FavoriteChar> favorites)
         {
             Text = "Manage favorites";
             ClientSize = new System.Drawing.Size (260, 240);
-            m_list.Format += (s, e) => e.Value = ((FavoriteChar)e.ListItem).Code + "  " + ((FavoriteChar)e.ListItem).Description;
+            m_list.Format += (s, e) => e.Value = (int)((FavoriteChar)e.ListItem).Code + " " + ((FavoriteChar)e.ListItem).Description;
             foreach (FavoriteChar favorite in favorites)
                 m_list.Items.Add (favorite);
             Button delete = new Button { Text = "Delete", Dock = DockStyle.Bottom };

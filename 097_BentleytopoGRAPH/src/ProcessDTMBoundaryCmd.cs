@@ -130,9 +130,9 @@ namespace Bentley.topoGRAPH
             Bentley.Civil.DTM.DTM dtm = _dtmElement.DTM;
             // The old hull is removed and the surface retriangulated before the new hull is added,
             // so only the picked shape bounds the result.
-            dtm.DeleteFeaturesByType(DTMFeatureType.Hull);
+            dtm.DeleteFeaturesByType(DTMFeatureType.DrapeHull);
             dtm.Triangulate();
-            dtm.AddLinearFeature(boundaryBoints, DTMFeatureType.Hull);
+            dtm.AddLinearFeature(boundaryBoints, DTMFeatureType.DrapeHull);
             dtm.Triangulate();
             // Commit writes the retriangulated surface back to its element; without it the new
             // boundary stays in memory only.

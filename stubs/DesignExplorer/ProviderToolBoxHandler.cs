@@ -51,7 +51,11 @@ namespace Bentley.DesignExplorer
                 toolStrip.Items.Add (dropDownButton);
             }
             else if (null != panel)
+            {
+                // The panel wraps to a row of its own where the tools leave it no room, not into the hidden overflow.
+                toolStrip.LayoutStyle = ToolStripLayoutStyle.Flow;
                 toolStrip.Items.Add (new ToolStripControlHost (panel));
+            }
             SetProviderToolItemsEnableStatus (providerIn);
             return toolStrip;
         }

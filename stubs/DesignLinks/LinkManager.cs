@@ -17,7 +17,7 @@ namespace Bentley.DesignLinks
                 link = new URLLink ();
             else if (DesignLinks.LINK_TYPEKEY_Folder == typeKey)
                 link = new FolderLink ();
-            else if (DesignLinks.LINK_TYPEKEY_Region == typeKey)
+            else if (DesignLinks.LINK_TYPEKEY_Region == typeKey || "Drawing" == typeKey)
                 link = new RegionLink ();
             else if (DesignLinks.LINK_TYPEKEY_WordRegion == typeKey || DesignLinks.LINK_TYPEKEY_WordHeading == typeKey)
                 link = new WordRegionLink ();

@@ -3,10 +3,10 @@ namespace Bentley.DesignLinks
 {
     public enum RegionType
     {
-        View = 0,
-        NamedView = 1,
+        View = 1,
+        NamedView = 2,
         RDSET_RT_SavedView = NamedView,
-        DRAWING = 2,
-        REFERENCE = 3,
+        DRAWING = 3,
+        REFERENCE = 4,
     }
 }

@@ -11,7 +11,7 @@ namespace Bentley.ECObjects
         public static readonly ECPrimitiveType IntegerType = new ECPrimitiveType ("int", typeof (int));
         public static readonly ECPrimitiveType BooleanType = new ECPrimitiveType ("boolean", typeof (bool));
         public static readonly ECPrimitiveType DoubleType = new ECPrimitiveType ("double", typeof (double));
-        public static readonly ECPrimitiveType PointType = new ECPrimitiveType ("point3d", typeof (double[]));
+        public static readonly ECPrimitiveType PointType = new ECPrimitiveType ("point3d", typeof (Bentley.Geometry.DPoint3d));
         public static readonly ECPrimitiveType BinaryType = new ECPrimitiveType ("binary", typeof (byte[]));
         public static readonly ECPrimitiveType LongType = new ECPrimitiveType ("long", typeof (long));
         public static readonly ECPrimitiveType DateTimeType = new ECPrimitiveType ("dateTime", typeof (DateTime));

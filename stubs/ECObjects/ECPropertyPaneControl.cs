@@ -75,6 +75,15 @@ namespace Bentley.ECObjects.UI
             m_grid.Refresh ();
         }
 
+        /// <summary>Rebuilds the rows once the grid has ended the edit (the filters may answer differently now).</summary>
+        private void ReloadAfterEdit ()
+        {
+            if (IsHandleCreated)
+                BeginInvoke ((MethodInvoker)ReloadInstanceLists);
+            else
+                ReloadInstanceLists ();
+        }
+
         private void OnSelectedGridItemChanged (object sender, SelectedGridItemChangedEventArgs e)
         {
             ECEnumerablePropertyDescriptor descriptor = e.NewSelection?.PropertyDescriptor as ECEnumerablePropertyDescriptor;
@@ -130,6 +139,16 @@ namespace Bentley.ECObjects.UI
                 get { return m_value.IsStruct ? new StructConverter (m_pane) : base.Converter; }
             }
 
+            /// <summary>The display label of the property's category; the grid's own when it has none.</summary>
+            public override string Category
+            {
+                get
+                {
+                    object category;
+                    return m_value.Property.Attributes.TryGetValue ("Category", out category) && category is IECInstance ? ((IECInstance)category)["DisplayLabel"].StringValue : base.Category;
+                }
+            }
+
             public override object GetValue (object component)
             {
                 return m_value.IsStruct ? m_value : base.GetValue (component);
@@ -141,6 +160,8 @@ namespace Bentley.ECObjects.UI
                 m_pane?.BeforePropertyChangeEventHandler (m_pane, args);
                 base.SetValue (component, value);
                 m_pane?.AfterPropertyChangeEventHandler (m_pane, args);
+                if (null != m_pane && m_value.Property.Attributes.ContainsKey ("RequiresReload"))
+                    m_pane.ReloadAfterEdit ();
             }
         }
 

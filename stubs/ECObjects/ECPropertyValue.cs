@@ -273,10 +273,11 @@ namespace Bentley.ECObjects.Instance
             ECPrimitiveType primitive = m_type as ECPrimitiveType;
             if (null == value || null == primitive || null == primitive.ValueType || primitive.ValueType.IsInstanceOfType (value))
                 return value;
-            if (primitive.ValueType == typeof (double[]))
+            if (primitive.ValueType == typeof (Bentley.Geometry.DPoint3d))
             {
-                string[] parts = System.Convert.ToString (value, CultureInfo.InvariantCulture).Split (',');
-                return Array.ConvertAll (parts, p => double.Parse (p.Trim (), CultureInfo.InvariantCulture));
+                Bentley.Geometry.DPoint3d point;
+                Bentley.ECObjects.ECObjects.StringToPoint (out point, System.Convert.ToString (value, CultureInfo.InvariantCulture));
+                return point;
             }
             if (primitive.ValueType == typeof (bool) && value is string)
             {

@@ -1,10 +1,12 @@
 // Stand-in for the EC object framework's UI: the expression editor control. A text box holds the expression, a list
 // shows the symbols its symbol manager documents (double-click inserts one), a button evaluates the expression on the
-// context object and shows the result (or EvaluationFailedString).
+// context object with the symbol sets it uses and shows the result (or EvaluationFailedString).
 using System;
+using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.IO;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml;
 using Bentley.ECObjects.Expressions;
@@ -18,6 +20,8 @@ namespace Bentley.ECObjects.UI
         private readonly Button m_evaluateButton = new Button ();
         private readonly Label m_resultLabel = new Label ();
         private readonly StringCollection m_requiredSymbolSets = new StringCollection ();
+        private readonly List<string> m_documentedSymbolSets = new List<string> ();
+        private ECSymbolProviderManager m_symbolManager;
         private bool m_dataIsReadOnly;
 
         public event EventHandler<EventArgs> ExpressionDataChanged;
@@ -27,7 +31,11 @@ namespace Bentley.ECObjects.UI
             m_expressionTextBox.Multiline = true;
             m_expressionTextBox.Dock = DockStyle.Top;
             m_expressionTextBox.Height = 60;
-            m_expressionTextBox.TextChanged += delegate { OnExpressionDataChanged (); };
+            m_expressionTextBox.TextChanged += delegate
+            {
+                RecordUsedSymbolSets ();
+                OnExpressionDataChanged ();
+            };
             m_evaluateButton.Text = "Evaluate";
             m_evaluateButton.Dock = DockStyle.Bottom;
             m_evaluateButton.Click += delegate { m_resultLabel.Text = EvaluateForDisplay (); };
@@ -44,7 +52,16 @@ namespace Bentley.ECObjects.UI
             Controls.Add (m_evaluateButton);
         }
 
-        public ECSymbolProviderManager SymbolManager { get; set; }
+        /// <summary>The manager whose symbols the list shows (filled when it is set) and the expression is evaluated with.</summary>
+        public ECSymbolProviderManager SymbolManager
+        {
+            get { return m_symbolManager; }
+            set
+            {
+                m_symbolManager = value;
+                RefreshAvailableSymbols ();
+            }
+        }
 
         public object ContextObject { get; set; }
 
@@ -84,6 +101,7 @@ namespace Bentley.ECObjects.UI
         public void RefreshAvailableSymbols ()
         {
             m_symbolListBox.Items.Clear ();
+            m_documentedSymbolSets.Clear ();
             if (null == SymbolManager)
                 return;
             StringWriter text = new StringWriter ();
@@ -99,14 +117,57 @@ namespace Bentley.ECObjects.UI
                 XmlNode set = symbol.SelectSingleNode ("Set"), name = symbol.SelectSingleNode ("Name");
                 if (null != name)
                     m_symbolListBox.Items.Add ((null == set || set.InnerText.Length == 0 ? "" : set.InnerText + ".") + name.InnerText);
+                if (null != set && set.InnerText.Length > 0 && !m_documentedSymbolSets.Contains (set.InnerText))
+                    m_documentedSymbolSets.Add (set.InnerText);
             }
+        }
+
+        /// <summary>The .NET symbol sets the framework publishes when none are required.</summary>
+        private static readonly string[] s_standardSymbolSets = { "System.DateTime", "System.Environment", "System.Math", "System.Path", "System.String" };
+
+        /// <summary>
+        /// Records each symbol set (documented, or a standard .NET one) whose symbols a name of the expression resolves to:
+        /// the name (or Name.Member) is found among the symbols that set publishes and not among those published without it.
+        /// </summary>
+        private void RecordUsedSymbolSets ()
+        {
+            if (null == SymbolManager)
+                return;
+            MatchCollection names = Regex.Matches (Regex.Replace (Expression, "\"[^\"]*\"", "\"\""), @"(?<![\w.])([A-Za-z_]\w*)(?:\s*\.\s*([A-Za-z_]\w*))?");
+            if (0 == names.Count)
+                return;
+            ECContext without = SymbolManager.PublishSymbols (ContextObject, new StringCollection ());
+            List<string> candidates = new List<string> (m_documentedSymbolSets);
+            candidates.AddRange (s_standardSymbolSets);
+            foreach (string set in candidates)
+            {
+                if (m_requiredSymbolSets.Contains (set))
+                    continue;
+                ECContext with = SymbolManager.PublishSymbols (ContextObject, new StringCollection { set });
+                foreach (Match name in names)
+                {
+                    if (Resolves (with, name) && !Resolves (without, name))
+                    {
+                        m_requiredSymbolSets.Add (set);
+                        break;
+                    }
+                }
+            }
+        }
+
+        private static bool Resolves (ECContext context, Match name)
+        {
+            Symbol symbol = context.FindSymbol (name.Groups[1].Value);
+            if (name.Groups[2].Success && symbol is NamespaceSymbol)
+                symbol = ((NamespaceSymbol)symbol).Context.FindSymbol (name.Groups[2].Value);
+            return null != symbol;
         }
 
         private string EvaluateForDisplay ()
         {
             try
             {
-                object result = SymbolManager.EvaluateExpression (Expression, ContextObject, m_requiredSymbolSets.Count > 0 ? m_requiredSymbolSets : null);
+                object result = SymbolManager.EvaluateExpression (Expression, ContextObject, m_requiredSymbolSets);
                 return null == result ? EvaluationFailedString : result.ToString ();
             }
             catch (Exception)

@@ -1,5 +1,5 @@
-// Stand-in for the EC object framework: after an update, keeps or releases the lock on a repository file; check-in
-// options travel in its extended data.
+// Stand-in for the EC object framework: after an update, keeps or releases the lock on a repository file (a check-in
+// whose first argument is false, or a free, the third, releases it); check-in options travel in its extended data.
 using Bentley.ECSystem.Operations;
 
 namespace Bentley.EC.Persistence.Operations
@@ -10,13 +10,10 @@ namespace Bentley.EC.Persistence.Operations
 
         public ManageLockOperation (bool keepLock, bool checkIn, bool discardChanges, bool failIfNotLocked)
         {
-            KeepLock = keepLock;
-            CheckIn = checkIn;
+            ReleasesLock = (checkIn && !keepLock) || discardChanges;
         }
 
-        public bool KeepLock { get; private set; }
-
-        public bool CheckIn { get; private set; }
+        public bool ReleasesLock { get; private set; }
 
         public Bentley.Collections.IReadAndRemoveNamedValues<object> ExtendedData
         {

@@ -1,10 +1,12 @@
 // Stand-in for the EC framework's document-library provider (plug-in "Bentley.ECOM.SharePointProvider"): the
 // repository is a local folder that the location names (a path or a file:// URL). Each file is a Document, each
 // folder a Folder, keyed by its path relative to the folder. A check-out is a lock file under ".locks" naming its
-// user; an update keeps the replaced file under ".versions" as "<name>.<n>".
+// user; an update keeps the replaced file under ".versions" as "<name>.<n>"; a document's edited columns are kept
+// under ".properties" as "<name>.xml".
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Xml.Linq;
 using Bentley.EC.Persistence.FileSystemResource;
 using Bentley.EC.Persistence.Operations;
 using Bentley.EC.Persistence.Query;
@@ -160,6 +162,9 @@ namespace Bentley.EC.Persistence
             document["Title"].StringValue = Path.GetFileNameWithoutExtension (relativePath);
             document["FileRef"].StringValue = GetMoniker (connection, relativePath);
             document["FileSizeDisplay"].StringValue = new FileInfo (GetRepositoryFile (connection, relativePath)).Length.ToString ();
+            if (File.Exists (GetPropertiesFile (connection, relativePath)))
+                foreach (XElement column in XElement.Load (GetPropertiesFile (connection, relativePath)).Elements ())
+                    document[column.Name.LocalName].StringValue = column.Value;
             FileBackedDescriptor.SetIn (document, new FileBackedDescriptor (relativePath));
             LockDescriptor.SetIn (document, GetLockDescriptor (connection, relativePath));
             LocationMonikerDescriptorAccessor.SetIn (document, new MonikerDescriptor (GetMoniker (connection, relativePath)));
@@ -218,13 +223,28 @@ namespace Bentley.EC.Persistence
             }
         }
 
-        /// <summary>Runs the post-commit operations on the changed instances (the library's columns are not kept).</summary>
+        private static string GetPropertiesFile (RepositoryConnection connection, string relativePath)
+        {
+            return Path.Combine (Path.Combine (GetRoot (connection), ".properties"), relativePath.Replace ('/', '_') + ".xml");
+        }
+
+        /// <summary>Keeps the changed documents' columns (all but those the file gives: Name, FileRef, FileSizeDisplay),
+        /// then runs the post-commit operations on them.</summary>
         public override void CommitChangeSet (RepositoryConnection connection, ChangeSet changeSet, string comments, WriteModifiers writeModifiers, IList<ECOperation> preCommitSequence, IList<ECOperation> postCommitSequence, BatchExecutionController<IECInstance> batchExecutionController, IExtendedParameters extendedParameters)
         {
             List<IECInstance> documents = new List<IECInstance> ();
             foreach (IECInstance instance in changeSet)
                 if (FileBackedDescriptor.IsContainedIn (instance.ExtendedData))
+                {
                     documents.Add (instance);
+                    XElement columns = new XElement ("Document");
+                    foreach (IECPropertyValue value in instance)
+                        if (!value.IsNull && Array.IndexOf (new string[] { "Name", "FileRef", "FileSizeDisplay" }, value.Property.Name) < 0)
+                            columns.Add (new XElement (value.Property.Name, value.StringValue));
+                    string propertiesFile = GetPropertiesFile (connection, FileBackedDescriptor.GetFrom (instance.ExtendedData).RelativePath);
+                    Directory.CreateDirectory (Path.GetDirectoryName (propertiesFile));
+                    columns.Save (propertiesFile);
+                }
             ExecuteOperations (connection, new PageableContainer<IECInstance> (documents), comments, postCommitSequence, LoadModifiers.None, writeModifiers, batchExecutionController, extendedParameters);
         }
 
@@ -263,7 +283,7 @@ namespace Bentley.EC.Persistence
                 File.Copy (repositoryFile, kept + "." + version);
                 File.Copy (workingFile, repositoryFile, true);
             }
-            else if (operation is ManageLockOperation && !((ManageLockOperation)operation).KeepLock)
+            else if (operation is ManageLockOperation && ((ManageLockOperation)operation).ReleasesLock)
                 ReleaseLock (connection, relativePath);
             LockDescriptor.SetIn (document, GetLockDescriptor (connection, relativePath));
         }

@@ -132,7 +132,14 @@ namespace Bentley.Internal.MicroStation
             string value;
             if (s_configVariables.TryGetValue (name, out value))
                 return value;
-            return Environment.GetEnvironmentVariable (name);
+            value = Environment.GetEnvironmentVariable (name);
+            if (null == value && string.Equals (name, "_USTN_HOMEPREFS", StringComparison.OrdinalIgnoreCase))
+            {
+                // As the host gives it: the user's preferences folder, under the user's own data folder, made when asked for.
+                value = Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.ApplicationData), "HostUserPrefs") + Path.DirectorySeparatorChar;
+                Directory.CreateDirectory (value);
+            }
+            return value;
         }
 
         public static void DefineConfigurationVariable (string name, string value)

@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using Bentley.Geometry;
 using Bentley.Internal.MicroStation.Elements;
 
@@ -19,7 +20,10 @@ namespace Bentley.Internal.MicroStation
         private readonly List<DisplayStyleHolder> m_displayStyles = new List<DisplayStyleHolder> ();
         private readonly List<ModelReference> m_references = new List<ModelReference> ();
         private readonly List<Bentley.ECObjects.Instance.IECInstance> m_ecInstances = new List<Bentley.ECObjects.Instance.IECInstance> ();
-        private readonly List<Element> m_elements = new List<Element> ();
+        private List<Element> m_elements = new List<Element> ();
+        /// <summary>On an attachment: the attached file's model as the session holds it; null: none.</summary>
+        private ModelReference m_attached;
+        private IntPtr m_geoCoordinateSystem;
         /// <summary>The design file the model belongs to (the active one when it was made).</summary>
         private string m_fileName = Session.Instance.GetActiveFileName ();
 
@@ -104,8 +108,19 @@ namespace Bentley.Internal.MicroStation
             get { return m_handle; }
         }
 
-        /// <summary>The native coordinate system stored with the model (IntPtr.Zero: none); the geo-coordinate code owns it.</summary>
-        public IntPtr GeoCoordinateSystem { get; set; }
+        /// <summary>The native coordinate system stored with the model (IntPtr.Zero: none); the geo-coordinate code owns it.
+        /// An attachment's is the attached model's.</summary>
+        public IntPtr GeoCoordinateSystem
+        {
+            get { return null != m_attached ? m_attached.GeoCoordinateSystem : m_geoCoordinateSystem; }
+            set
+            {
+                if (null != m_attached)
+                    m_attached.GeoCoordinateSystem = value;
+                else
+                    m_geoCoordinateSystem = value;
+            }
+        }
 
         /// <summary>The spatial reference (WKT) the model took from an attached GIS source; null: none.</summary>
         public string SpatialReference { get; set; }
@@ -131,15 +146,25 @@ namespace Bentley.Internal.MicroStation
         /// <summary>Raised on a model before a reference is detached from it, and after.</summary>
         public event Action<ModelReference> ReferenceDetaching, ReferenceDetached;
 
-        /// <summary>Attaches the model as a reference of this one.</summary>
+        /// <summary>Attaches the model as a reference of this one: a design file's first model as the session holds it
+        /// (its elements and coordinate system), else an empty model.</summary>
         public ModelReference AttachReference (string name)
         {
-            ModelReference reference = new ReferenceAttachment (name) { DisplayAttachName = name };
+            ModelReference attached = string.IsNullOrEmpty (name) ? null : FromDesignFile (name);
+            ModelReference reference = new ReferenceAttachment (name) { DisplayAttachName = name, m_attached = attached };
+            if (null != attached)
+                reference.m_elements = attached.m_elements;
             reference.Parent = this;
             m_references.Add (reference);
             if (null != ReferenceAttached)
                 ReferenceAttached (reference);
             return reference;
+        }
+
+        /// <summary>The first model of a design file as the session holds it; null for a file the session has not opened.</summary>
+        public static ModelReference FromDesignFile (string designFile)
+        {
+            return HostSession.GetModels (designFile).FirstOrDefault ();
         }
 
         /// <summary>Detaches a reference of this model; one that is not attached here is left alone.</summary>

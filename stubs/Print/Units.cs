@@ -1,4 +1,5 @@
-// Stand-in for the print API: the enum Units; it holds the spellings every version of the parts uses.
+// Stand-in for the print API: the enum Units; it holds the spellings every version of the parts uses,
+// each spelling of one unit with that unit's value (Enum.ToString gives Inches, Millimeters and Pixels).
 namespace Bentley.Print
 {
     public enum Units
@@ -8,19 +9,19 @@ namespace Bentley.Print
         DPOINTS = 2,
         DPOINTS_SQUARED = 3,
         Decimeters = 4,
-        Device = 5,
         Dots = 6,
         Feet = 7,
-        Inch = 8,
         Inches = 9,
-        MILLIMETERS = 10,
+        Inch = Inches,
         Master = 11,
         Meters = 12,
-        Millimeter = 13,
-        Millimeters = 14,
+        MILLIMETERS = 14,
+        Millimeters = MILLIMETERS,
+        Millimeter = MILLIMETERS,
         Mils = 15,
-        Pixel = 16,
         Pixels = 17,
+        Device = Pixels,
+        Pixel = Pixels,
         Points = 18,
         TenthsOfMillimeters = 19,
         WorkingUnits = 20,

@@ -170,9 +170,16 @@ namespace Bentley.Windowing
                     return;
             }
             m_closed = true;
-            Form floating = m_zone.Parent as Form;
-            if (null != m_zone.Parent)
-                m_zone.Parent.Controls.Remove (m_zone);
+            Control place = m_zone.Parent;
+            Form floating = place as Form;
+            if (null != place)
+            {
+                place.Controls.Remove (m_zone);
+                // The tab now in front of its place shows, when the closed one was the tab shown.
+                ZoneContent next = place.Controls.OfType<ZoneContent> ().FirstOrDefault (z => z.Dock == m_zone.Dock);
+                if (null != next && m_zone.Visible)
+                    next.ShowTab ();
+            }
             if (null != floating && floating != Content)
                 floating.Close ();
             Form form = Content as Form;
@@ -188,7 +195,7 @@ namespace Bentley.Windowing
             Form host = m_zone.FindForm ();
             if (null != host && host.Visible)
                 host.Activate ();
-            m_zone.BringToFront ();
+            m_zone.ShowTab ();
             m_zone.SetActiveStatus (true);
             Content.Focus ();
         }

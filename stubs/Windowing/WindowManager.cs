@@ -201,7 +201,7 @@ namespace Bentley.Windowing
         public void ReselectTabsFromLastSession ()
         {
             foreach (WindowContent wc in m_contents.Where (c => c.Tabbed && c.Selected))
-                wc.Zone.BringToFront ();
+                wc.Zone.ShowTab ();
         }
 
         public void Dispose ()

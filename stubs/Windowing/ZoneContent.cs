@@ -2,6 +2,7 @@
 // own or docks in a CAD zone; when it is unpinned it auto-hides, collapsing to nothing and expanding on demand, and
 // its content's IAutoHideListener hears of each change and may refuse to expand or collapse.
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace Bentley.Windowing.Docking
@@ -33,8 +34,20 @@ namespace Bentley.Windowing.Docking
             Control parent = null != Parent ? Parent : this;
             wc.Zone.Dock = Dock;
             parent.Controls.Add (wc.Zone);
-            wc.Zone.BringToFront ();
+            wc.Zone.ShowTab ();
             return wc;
+        }
+
+        /// <summary>Shows the zone as the tab in front of its place: the zones docked there alike are its tabs, hidden behind it.</summary>
+        internal void ShowTab ()
+        {
+            if (null != Parent)
+            {
+                foreach (ZoneContent tab in Parent.Controls.OfType<ZoneContent> ().Where (z => z.Dock == Dock))
+                    tab.Visible = tab == this;
+            }
+            BringToFront ();
+            WindowContent.ShowContent ();
         }
 
         public bool Resizable { get; set; }

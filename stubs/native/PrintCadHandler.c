@@ -285,7 +285,9 @@ EXPORT int64_t cadHandler_print (CadPrintHandler *h)
         return ABORTED;
     snprintf (line, sizeof line, "PAGE %d\n", ++e->pages);
     append (e, line);
-    for (i = 0; i < h->desc->count; i++)
+    /* A preview's plot is read as the preview stream (command letters, each with its packed operands), so a preview
+       page carries no parameter lines. */
+    for (i = 0; !e->preview && i < h->desc->count; i++)
         {
         snprintf (line, sizeof line, "%s=%s\n", h->desc->names[i], h->desc->values[i]);
         append (e, line);

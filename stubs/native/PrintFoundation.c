@@ -1,7 +1,7 @@
 /* Stand-in for the plot engine behind the print foundation's glue (Bentley.MicroStation.PrintFoundation.dll): a plotter
-   is read from a .pltcfg file (the printer configuration instance as XML: its Driver, DefaultExtension and the Name of
-   each form and paper source) or made for a driver type; print sets open and close the output file. Strings the
-   managed side marks Unicode arrive as UTF-16. */
+   is read from a .pltcfg file (the printer configuration instance as XML: its Driver, DefaultExtension, each form with
+   its Size, Margins, Units and IsDefault, and each paper source) or made for a driver type; print sets open and close
+   the output file. Strings the managed side marks Unicode arrive as UTF-16. */
 #include <stdint.h>
 #include <stdio.h>
 #include <stdlib.h>
@@ -21,6 +21,9 @@ typedef struct
     char name[1024];
     char extension[256];
     char forms[4096];        /* form names, one a line */
+    double formSizes[32][6]; /* each form's size, printable offset and printable size, in millimeters */
+    int formDefault[32];
+    int formCount;
     char sources[1024];      /* paper sources, one a line */
     char prncfgHfs[1024];
     int driver, destination, autoOpen;
@@ -87,6 +90,88 @@ static int collect (const char *xml, const char *tag, char *out, size_t size)
     return count;
 }
 
+/* The standard paper sizes, in millimeters. */
+static const struct { const char *name; double x, y; } s_paperSizes[] =
+{
+    { "ANSI A", 215.9, 279.4 }, { "Letter", 215.9, 279.4 }, { "ANSI B", 279.4, 431.8 },
+    { "ISO A4", 210, 297 }, { "A4", 210, 297 }, { "ISO A3", 297, 420 }, { "A3", 297, 420 },
+};
+
+/* The number in <tag> between from and end; the default when there is none. */
+static double number (const char *from, const char *end, const char *tag, double defaultValue)
+{
+    char open[64];
+    snprintf (open, sizeof open, "<%s>", tag);
+    const char *s = strstr (from, open);
+    return s != NULL && s < end ? atof (s + strlen (open)) : defaultValue;
+}
+
+/* Millimeters per form unit (Units of the print API: 0 cm, 4 dm, 7 ft, 9 in, 12 m, 15 mils, 18 points, 19 tenths of a
+   millimeter; millimeters otherwise). */
+static double millimetersPer (int units)
+{
+    switch (units)
+    {
+        case 0: return 10; case 4: return 100; case 7: return 304.8; case 9: return 25.4;
+        case 12: return 1000; case 15: return 0.0254; case 18: return 25.4 / 72; case 19: return 0.1;
+        default: return 1;
+    }
+}
+
+/* Adds a form of that size (millimeters; a standard size when none is given) less its margins (left, bottom, right,
+   top). */
+static void addForm (Plotter *p, const char *name, double x, double y, const double margins[4], int isDefault)
+{
+    if (p->formCount == 32) return;
+    for (size_t i = 0; x <= 0 && i < sizeof s_paperSizes / sizeof s_paperSizes[0]; i++)
+        if (strcasecmp (name, s_paperSizes[i].name) == 0) { x = s_paperSizes[i].x; y = s_paperSizes[i].y; }
+    double *size = p->formSizes[p->formCount];
+    size[0] = x > 0 ? x : 0; size[1] = y > 0 ? y : 0;
+    size[2] = margins[0]; size[3] = margins[1];
+    size[4] = size[0] - margins[0] - margins[2]; size[5] = size[1] - margins[1] - margins[3];
+    p->formDefault[p->formCount++] = isDefault;
+    size_t used = strlen (p->forms);
+    snprintf (p->forms + used, sizeof p->forms - used, "%s\n", name);
+}
+
+/* The forms of a driver type: standard sizes, no margins. */
+static void standardForms (Plotter *p, const char *names)
+{
+    static const double noMargins[4];
+    char name[256];
+    for (const char *s = names; *s != 0; s += strcspn (s, "\n") + 1)
+    {
+        snprintf (name, sizeof name, "%.*s", (int) strcspn (s, "\n"), s);
+        addForm (p, name, 0, 0, noMargins, 0);
+    }
+}
+
+/* Each <Form> of the configuration: its FormName, Size X and Y and Margins in its Units, IsDefault. A configuration that
+   names no forms has its driver's. */
+static void readForms (Plotter *p, const char *xml)
+{
+    char name[256];
+    for (const char *s = strstr (xml, "<Form>"); s != NULL; s = strstr (s, "<Form>"))
+    {
+        const char *e = strstr (s, "</Form>"), *n = strstr (s, "<FormName>");
+        if (e == NULL) break;
+        name[0] = 0;
+        if (n != NULL && n < e) snprintf (name, sizeof name, "%.*s", (int) strcspn (n + 10, "<"), n + 10);
+        const char *size = strstr (s, "<Size>"), *margins = strstr (s, "<Margins>"), *isDefault = strstr (s, "<IsDefault>");
+        double mm = millimetersPer ((int) number (s, e, "Units", 14));
+        double x = size != NULL && size < e ? number (size, e, "X", 0) * mm : 0, y = size != NULL && size < e ? number (size, e, "Y", 0) * mm : 0;
+        double m[4] = { 0, 0, 0, 0 };
+        if (margins != NULL && margins < e)
+        {
+            m[0] = number (margins, e, "Left", 0) * mm; m[1] = number (margins, e, "Bottom", 0) * mm;
+            m[2] = number (margins, e, "Right", 0) * mm; m[3] = number (margins, e, "Top", 0) * mm;
+        }
+        if (name[0] != 0) addForm (p, name, x, y, m, isDefault != NULL && isDefault < e && strncasecmp (isDefault + 11, "true", 4) == 0);
+        s = e;
+    }
+    if (p->formCount == 0) standardForms (p, "ANSI A\nANSI B\nISO A4\nISO A3\n");
+}
+
 static Plotter *newPlotter (void)
 {
     return calloc (1, sizeof (Plotter));
@@ -117,7 +202,7 @@ EXPORT Plotter *mdlPlot_createPlotterFromFile (const wchar16 *prncfgHfs, void *d
             value[strcspn (value, "\n")] = 0;
             snprintf (p->extension, sizeof p->extension, "%s", value);
         }
-        collect (xml, "FormName", p->forms, sizeof p->forms);
+        readForms (p, xml);
         collect (xml, "PaperSource", p->sources, sizeof p->sources);
     }
     free (xml);
@@ -133,7 +218,7 @@ EXPORT Plotter *mdlPlot_createPlotterFromType (int type, void *devmode, void *de
     int system = type == 0 || type == 5 || type == 10 || type == 11;
     setDriver (p, system ? "SystemPrinter" : "PDF");
     snprintf (p->name, sizeof p->name, "%s", system ? "Default system printer" : "Default print file");
-    snprintf (p->forms, sizeof p->forms, "%s", system ? "Letter\nA4\n" : "ANSI A\nANSI B\nISO A4\nISO A3\n");
+    standardForms (p, system ? "Letter\nA4\n" : "ANSI A\nANSI B\nISO A4\nISO A3\n");
     snprintf (p->sources, sizeof p->sources, "%s", system ? "Automatically Select\n" : "");
     p->destination = system ? 0 : 1;
     return p;
@@ -210,7 +295,8 @@ EXPORT int mdlPlot_endPrintSet (Plotter *p, int isSuccess)
     return isSuccess ? SUCCESS : ERROR;
 }
 
-/* Forms: the plotter form record holds its name. */
+/* Forms: the plotter form record holds, in millimeters, the form's size at 0, its printable offset at 16 and its
+   printable size at 32; at 48 whether it is the configuration's default form. */
 EXPORT void *mdlPlot_allocatePlotterForm (int flags)
 {
     return calloc (1, 256);
@@ -219,6 +305,15 @@ EXPORT void *mdlPlot_allocatePlotterForm (int flags)
 EXPORT void mdlPlot_freePlotterForm (void *form)
 {
     free (form);
+}
+
+/* Fills the form record with the plotter's form of that index. */
+EXPORT int mdlPlot_plotterGetForm (Plotter *p, int index, unsigned char *form)
+{
+    if (p == NULL || form == NULL || index < 0 || index >= p->formCount) return ERROR;
+    memcpy (form, p->formSizes[index], sizeof p->formSizes[index]);
+    memcpy (form + 48, &p->formDefault[index], sizeof (int));
+    return SUCCESS;
 }
 
 /* Forms are identical when their records (size, tiling, printable area) match. */

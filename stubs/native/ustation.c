@@ -1414,13 +1414,14 @@ EXPORT int mdlUnits_getConversionFactor (double *factor, const UnitInfo *a, cons
     *factor = (b->numerator / b->denominator) / (a->numerator / a->denominator);
     return SUCCESS;
 }
-/* Calls a primitive's data point or dynamics function (managed code cannot call a function pointer made from another
-   assembly's delegate under Mono). */
+/* Calls a primitive's data point, dynamics or reset function (managed code cannot call a function pointer made from
+   another assembly's delegate under Mono). */
 EXPORT void standin_callPointFunction (void (*function) (void *point, int view), void *point, int view) { if (function != NULL) function (point, view); }
 EXPORT void standin_callDynamicsFunction (void (*function) (void *point, int view, int drawMode), void *point, int view, int drawMode)
 {
     if (function != NULL) function (point, view, drawMode);
 }
+EXPORT void standin_callResetFunction (void (*function) (void)) { if (function != NULL) function (); }
 
 /* ---------------------------------------------------------------- undo groups and command restart (part 056) */
 /* An undo group gathers the changes between start and end into one undo step; the stand-in keeps no undo buffer,

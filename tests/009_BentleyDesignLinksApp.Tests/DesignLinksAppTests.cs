@@ -28,7 +28,10 @@ namespace DesignLinksApp.Tests
             get { return Bentley.DesignLinks.DesignLinks.GetManager (); }
         }
 
-        /// <summary>Runs the keyins as typed and gives back what the message center printed.</summary>
+        /// <summary>
+        /// Runs the keyins as typed, each followed by the work its windows posted (as the host's message loop runs it
+        /// between keyins), and gives back what the message center printed.
+        /// </summary>
         private static string[] Keyin (params string[] keyins)
         {
             TextWriter saved = Console.Out;
@@ -37,7 +40,10 @@ namespace DesignLinksApp.Tests
             try
             {
                 foreach (string keyin in keyins)
+                {
                     Assert.True (HostSession.ProcessKeyin (keyin), keyin);
+                    Application.DoEvents ();
+                }
             }
             finally
             {
@@ -146,6 +152,31 @@ namespace DesignLinksApp.Tests
         }
 
         [Fact]
+        public void CancelInAFileLinksPropertiesKeepsItsFile ()
+        {
+            ActiveLinkSet ("Kept");
+            string file = Path.GetTempFileName ();
+            Keyin ("PROJECT CREATE LINK FILE \"" + file + "\"", "PROJECT SELECTION CLEAR", "PROJECT SELECTION ADD \\" + Path.GetFileName (file));
+
+            AnswerPropertyForm ("PROJECT PROPERTIES", DialogResult.Cancel);
+            Assert.Equal (file, ((IFileDescriptor)((ILinkTreeLeaf)ProjectTree ().GetRoot ().GetChild (0)).GetLink ()).GetPath ());
+            Assert.Equal (new[] { "Info: 1 links validated, 0 invalid" }, Keyin ("PROJECT SELECTION CLEAR", "PROJECT VALIDATE"));
+        }
+
+        [Fact]
+        public void ViewAndDrawingTitleLinksAreMadeAndValidated ()
+        {
+            ActiveLinkSet ("Regions");
+            string file = Path.GetTempFileName ();
+            Assert.Empty (Keyin ("PROJECT CREATE LINK DGNVIEW " + file + " Default 1", "PROJECT CREATE LINK DRAWINGTITLE " + file + " Default T1"));
+
+            ILinkTreeBranch root = ProjectTree ().GetRoot ();
+            IRegionLink[] links = Enumerable.Range (0, root.GetChildCount ()).Select (i => (IRegionLink)((ILinkTreeLeaf)root.GetChild (i)).GetLink ()).ToArray ();
+            Assert.Equal (new[] { RegionType.View, RegionType.DRAWING }, links.Select (l => l.GetTargetType ()).OrderBy (t => t).ToArray ());
+            Assert.Equal (new[] { "Info: 2 links validated, 0 invalid" }, Keyin ("PROJECT SELECTION CLEAR", "PROJECT VALIDATE"));
+        }
+
+        [Fact]
         public void FollowOpensTheSelectedLinksFile ()
         {
             ActiveLinkSet ("Follow");
@@ -237,8 +268,7 @@ namespace DesignLinksApp.Tests
         [Fact]
         public void LinkCommandsNeedAnActiveLinkSetThatMayBeChanged ()
         {
-            Keyin ("DIALOG PROJECT OPEN", "PROJECT TREESOURCE ACTIVE");
-            Manager.SetActiveProject (null);
+            Keyin ("rd=" + Path.GetTempFileName (), "DIALOG PROJECT OPEN", "PROJECT TREESOURCE ACTIVE");
             Assert.Equal (new[] { "Error: ERROR_LinkSetNotActive" }, Keyin ("PROJECT CREATE LINK FILE /tmp"));
 
             ILinkTree library = ActiveLinkSet ("Library");

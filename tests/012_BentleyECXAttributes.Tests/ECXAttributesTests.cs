@@ -121,5 +121,44 @@ namespace ECXAttributes.Tests
             Assert.Equal ("DN150", again.Cast<IECInstance> ().Single (i => i.ClassDefinition.Name == "Pipe")["Size"].StringValue);
             Assert.Single (element.XAttributes);
         }
+
+        private static IECInstance ReadPipe (Element element)
+        {
+            return Bentley.Properties.PropertyManager.Instance.GetElementProperties (element, (Bentley.ECObjects.UI.ECPropertyPane.PropertyCategory)(-1), false)
+                .Cast<IECInstance> ().Single (i => i.ClassDefinition.Name == "Pipe");
+        }
+
+        [Fact]
+        public void AnInstanceWithoutIdEditedInThePaneReplacesTheStoredOne ()
+        {
+            ECSchema schema = MakeSchema ("Plant");
+            Bentley.ECXAttributes.ECXAttributes.ImportSchema (ModelReference.Active.Handle, schema, true);
+            Element element = new Element (ModelReference.Active, Element.ElementType.LINE);
+            IECInstance instance = schema["Pipe"].CreateInstance ();
+            instance["Size"].StringValue = "DN100";
+            Bentley.ECXAttributes.ECXAttributes.WriteInstance (element, instance);
+
+            ReadPipe (element)["Size"].StringValue = "DN150";
+            IECInstance read = ReadPipe (element);
+            Assert.Equal ("DN150", read["Size"].StringValue);
+            read["Size"].StringValue = "DN200";
+            Assert.Equal ("DN200", ReadPipe (element)["Size"].StringValue);
+            Assert.Single (element.XAttributes);
+        }
+
+        [Fact]
+        public void InstancesOfADeletedSchemaAreLeftOutOfTheElementsProperties ()
+        {
+            IntPtr cache = ModelReference.Active.Handle;
+            Element element = new Element (ModelReference.Active, Element.ElementType.LINE);
+            foreach (string name in new[] { "Plant", "Road" })
+            {
+                ECSchema schema = MakeSchema (name);
+                Bentley.ECXAttributes.ECXAttributes.ImportSchema (cache, schema, true);
+                Bentley.ECXAttributes.ECXAttributes.WriteInstance (element, schema["Pipe"].CreateInstance ());
+            }
+            Bentley.ECXAttributes.ECXAttributes.DeleteSchema (cache, "Road", 1, 0);
+            Assert.Equal ("Plant", ReadPipe (element).ClassDefinition.Schema.Name);
+        }
     }
 }

@@ -66,6 +66,88 @@ namespace PrinterConfigurationEditor.Tests
             }
         }
 
+        /// <summary>Presses a button of the window (or types into a box and leaves it) through the control's own handlers.</summary>
+        private static void Press (Form form, string name, string text = null)
+        {
+            Control control = form.Controls.Find (name, true)[0];
+            if (null != text)
+                control.Text = text;
+            typeof (Control).GetMethod (null == text ? "OnClick" : "OnLeave", BindingFlags.Instance | BindingFlags.NonPublic).Invoke (control, new object[] { EventArgs.Empty });
+        }
+
+        /// <summary>Saves the document under a new name and opens the file again.</summary>
+        private static IECInstance SaveAndReopen (string name)
+        {
+            string file = Path.Combine (s_dir, name);
+            Assert.True (HostSession.ProcessKeyin ("printercfgeditor saveas " + file));
+            Assert.True (HostSession.ProcessKeyin ("printercfgeditor open " + file));
+            return Doc<IECInstance> ("Instance");
+        }
+
+        // Pens 0 and 1 set to 0.35 mm in the weight map dialog show so in the list and read back so.
+        [Fact]
+        public void PenWidthInMillimetersReadsBackAsSaved ()
+        {
+            Assert.True (HostSession.ProcessKeyin ("printercfgeditor new TIFF"));
+            Assert.True (HostSession.ProcessKeyin ("printercfgeditor dialog"));
+            Form main = (Form)App ("Form");
+            try
+            {
+                ((CheckBox)main.Controls.Find ("checkBoxDefineWeightMaps", true)[0]).Checked = true;
+                ListView weights = (ListView)main.Controls.Find ("listViewWeightMaps", true)[0];
+                weights.Items[0].Selected = weights.Items[1].Selected = true;
+                Answering (() => Press (main, "buttonEditWeightMaps"), f =>
+                {
+                    ((CheckBox)f.Controls.Find ("checkBoxDefinePrintWidth", true)[0]).CheckState = CheckState.Checked;
+                    ((ComboBox)f.Controls.Find ("comboBoxPrintWidthUnits", true)[0]).SelectedIndex = 1;
+                    Press (f, "textBoxPrintWidth", "0.35");
+                    Press (f, "buttonOK");
+                    return true;
+                });
+                Assert.Equal ("0.35 mm", weights.Items[1].SubItems[1].Text);
+                IECInstance instance = SaveAndReopen ("pens.pltcfg");
+                Assert.Equal (0.35, instance["WeightMaps[1].Width"].DoubleValue, 6);
+                Assert.Equal ((int)Bentley.Print.Units.Millimeters, instance["WeightMaps[1].Units"].IntValue);
+            }
+            finally
+            {
+                // A failed check leaves the document unsaved: closing answers "no" to saving it.
+                Answering (main.Close, f => { f.DialogResult = DialogResult.No; return false; });
+            }
+        }
+
+        // A form added at 420 x 297 mm is saved with its size and reads back so.
+        [Fact]
+        public void AddedFormSizeReadsBackAsSaved ()
+        {
+            Assert.True (HostSession.ProcessKeyin ("printercfgeditor new TIFF"));
+            Assert.True (HostSession.ProcessKeyin ("printercfgeditor dialog"));
+            Form main = (Form)App ("Form");
+            try
+            {
+                ((CheckBox)main.Controls.Find ("checkBoxDefineForms", true)[0]).Checked = true;
+                Answering (() => Press (main, "buttonAddForm"), f =>
+                {
+                    ((ComboBox)f.Controls.Find ("comboBoxFormUnits", true)[0]).SelectedIndex = 0;
+                    Press (f, "textBoxDisplayName", "Strip 420");
+                    Press (f, "textBoxFormSizeX", "420");
+                    Press (f, "textBoxFormSizeY", "297");
+                    Press (f, "buttonOK");
+                    return true;
+                });
+                IECInstance instance = SaveAndReopen ("strip.pltcfg");
+                int index = ((IECArrayValue)instance["Forms"]).Count - 1;
+                Assert.Equal ("Strip 420", instance["Forms[" + index + "].DisplayName"].StringValue);
+                Assert.Equal (420, instance["Forms[" + index + "].Size.X"].DoubleValue, 6);
+                Assert.Equal (297, instance["Forms[" + index + "].Size.Y"].DoubleValue, 6);
+            }
+            finally
+            {
+                // A failed check leaves the document unsaved: closing answers "no" to saving it.
+                Answering (main.Close, f => { f.DialogResult = DialogResult.No; return false; });
+            }
+        }
+
         [Fact]
         public void NewMakesAnUntitledDocumentForTheNamedDriver ()
         {
@@ -200,9 +282,9 @@ namespace PrinterConfigurationEditor.Tests
                         colorMaps.SelectedIndices.Clear ();
                         colorMaps.Items[opened.Contains ("ColorMapEditForm") ? 255 : 3].Selected = true;
                     }
-                    TabPage page = tabs.TabPages.Cast<TabPage> ().Single (p => null != p.Controls[button]);
+                    TabPage page = tabs.TabPages.Cast<TabPage> ().Single (p => p.Controls.Find (button, true).Length > 0);
                     tabs.SelectedTab = page;
-                    Button edit = (Button)page.Controls[button];
+                    Button edit = (Button)page.Controls.Find (button, true)[0];
                     Answering (() => typeof (Control).GetMethod ("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke (edit, new object[] { EventArgs.Empty }), f => { opened = opened.Concat (new[] { f.GetType ().Name }).ToArray (); return true; });
                 }
                 Assert.Equal (new[] { "PaperSizeEditForm", "WeightMapEditForm", "StyleEditForm", "FontMapEditForm", "ProgramEditForm", "ColorMapEditForm", "BackgroundColorMapEditForm" }, opened);

@@ -15,7 +15,7 @@ namespace Bentley.MicroStation.Print.Tests
     {
         // A client's PerformJob prints the job's set (through a worker, the set's default) into the server's folder; the
         // status file gets the progress of each definition ("index.count.name") and the result, the accounting file a
-        // line per definition.
+        // line per definition. A job whose printer file can't be read fails.
         [Fact]
         public void PerformJobPrintsTheJob()
         {
@@ -71,6 +71,13 @@ namespace Bentley.MicroStation.Print.Tests
                     Assert.Contains(lines, l => l.StartsWith("Progress|<STATUS>|") && l.EndsWith("." + count + ".site Sheet Q|site Sheet Q"));
                     Assert.Equal("Information|<COMPLETE>|Job 1|Success", lines.Last());
                     Assert.Contains("Job 1\tpdf\tpdf.pltcfg\tsite Sheet P\tsite.dgn", File.ReadAllText(accounting));
+
+                    // A job whose printer file can't be read fails, as a missing print set does, and prints nothing.
+                    File.Delete(outputP);
+                    client = factory.CreateChannel();
+                    Assert.False(client.PerformJob(new PrintServerJobDefinition { Print = true, JobName = "Job 2", PsetFile = pset, Printer = Path.Combine(designs, "nosuch.pltcfg"), NumCopies = 1 }, status, accounting, null));
+                    Assert.EndsWith("|<COMPLETE>|Job 2|Failure", File.ReadAllLines(status).Last());
+                    Assert.False(File.Exists(outputP));
                 }
                 finally
                 {

@@ -28,6 +28,7 @@ namespace StartPoint.Tests
         {
             Console.SetOut(m_console);
             MSSession.DesignFilesList.Clear();
+            MSSession.SelectedFilesList = null;
             Directory.Delete(m_library, true);
         }
 
@@ -42,13 +43,47 @@ namespace StartPoint.Tests
         [Fact]
         public void OrganizerUpdatesTheServerCopyOfACheckedOutSessionDocument()
         {
+            SPManagedDocument document = CheckOutAndEdit();
+            Assert.Equal(new[] { document.ServerFilename }, Organize("updatesvrcpyBtn", "ApplyBtn"));
+            Assert.Equal("second", File.ReadAllText(Path.Combine(m_library, "Drawings", "plan.dgn")));
+            Assert.True(document.IsCheckedOutToCurrentUser());
+        }
+
+        [Fact]
+        public void OrganizerChecksInADocumentThatIsNotActive()
+        {
+            SPManagedDocument document = CheckOutAndEdit();
+            Organize("checkinBtn", "ApplyBtn");
+            Assert.Equal("second", File.ReadAllText(Path.Combine(m_library, "Drawings", "plan.dgn")));
+            Assert.False(document.IsCheckedOutToCurrentUser());
+        }
+
+        [Fact]
+        public void UndoCheckOutChosenWithOkIsDoneAsTheAddInUnloads()
+        {
+            SPManagedDocument document = CheckOutAndEdit();
+            Organize("undocheckoutBtn", "OKBtn");
+            Assert.True(HostSession.ProcessKeyin("mdl unload StartPoint"));
+            Assert.Equal("first", File.ReadAllText(Path.Combine(m_library, "Drawings", "plan.dgn")));
+            Assert.False(File.Exists(document.LocalFilename));
+            Assert.False(document.IsCheckedOutToCurrentUser());
+        }
+
+        private SPManagedDocument CheckOutAndEdit()
+        {
             StartPointUstationHooks.Login(m_library);
             SPManagedDocument document = new SPManagedDocument();
             document.ServerFilename = m_library + "/Drawings/plan.dgn";
             Assert.Equal(0, document.Fetch(Bentley.Internal.MicroStation.MSDocumentFetchMode.Open, 0));
             MSSession.AddSPManagedDocumentToList(document);
             File.WriteAllText(document.LocalFilename, "second");
+            return document;
+        }
 
+        /// <summary>Opens the organizer, picks the option, checks the library's first file and clicks the button
+        /// (Cancel closes it after Apply); the files listed.</summary>
+        private static string[] Organize(string option, string button)
+        {
             string[] listed = null;
             using (Timer timer = new Timer { Interval = 50 })
             {
@@ -58,22 +93,21 @@ namespace StartPoint.Tests
                     if (null == form)
                         return;
                     timer.Stop();
-                    // The library's node lists its checked-out files; the first is checked and applied.
                     TreeView tree = (TreeView)form.Controls.Find("treeView1", true)[0];
                     tree.SelectedNode = tree.Nodes[0].Nodes[0];
+                    ((RadioButton)form.Controls.Find(option, true)[0]).Checked = true;
                     ListView list = (ListView)form.Controls.Find("listView1", true)[0];
                     listed = list.Items.Cast<ListViewItem>().Select(i => ((SPManagedDocument)i.Tag).ServerFilename).ToArray();
                     list.Items[0].Checked = false;
                     list.Items[0].Checked = true;
-                    ((Button)form.Controls.Find("ApplyBtn", true)[0]).PerformClick();
-                    ((Button)form.Controls.Find("CancelBtn", true)[0]).PerformClick();
+                    ((Button)form.Controls.Find(button, true)[0]).PerformClick();
+                    if ("ApplyBtn" == button)
+                        ((Button)form.Controls.Find("CancelBtn", true)[0]).PerformClick();
                 };
                 timer.Start();
                 Assert.True(HostSession.ProcessKeyin("startpoint sessionfilemanager"));
             }
-
-            Assert.Equal(new[] { document.ServerFilename }, listed);
-            Assert.Equal("second", File.ReadAllText(Path.Combine(m_library, "Drawings", "plan.dgn")));
+            return listed;
         }
     }
 }

@@ -58,6 +58,27 @@ namespace StartPoint.Tests
             Assert.DoesNotContain("Exception", m_output.ToString());
         }
 
+        [Fact]
+        public void AnUpdatedTitleIsKeptByTheLibrary()
+        {
+            File.WriteAllText(Path.Combine(m_library, "Drawings", "road.dgn"), "road");
+            StartPointUstationHooks.Login(m_library);
+            HostSession.ProcessKeyin("startpoint integration");
+            Assert.True(HostSession.ProcessKeyin("rd=" + m_library + "/Drawings/plan.dgn"));
+            Assert.True(HostSession.ProcessKeyin("startpoint properties"));
+            Form panel = Application.OpenForms.Cast<Form>().Single(f => f.Visible && "FORM_NAME_Document_Properties" == f.Text);
+            PropertyGrid grid = Controls(panel).OfType<PropertyGrid>().Single();
+            System.ComponentModel.TypeDescriptor.GetProperties(grid.SelectedObject)["Title"].SetValue(grid.SelectedObject, "Plan-North");
+            Controls(panel).OfType<Button>().Single(b => "Update" == b.Text).PerformClick();
+
+            Assert.True(HostSession.ProcessKeyin("rd=" + m_library + "/Drawings/road.dgn"));
+            Assert.True(HostSession.ProcessKeyin("rd=" + m_library + "/Drawings/plan.dgn"));
+            Assert.True(HostSession.ProcessKeyin("startpoint properties"));
+            panel = Application.OpenForms.Cast<Form>().Single(f => f.Visible && "FORM_NAME_Document_Properties" == f.Text);
+            Bentley.ECObjects.UI.ECPropertyPane pane = Controls(panel).OfType<Bentley.ECObjects.UI.ECPropertyPane>().Single();
+            Assert.Equal("Plan-North", pane.ShownValues.Single(v => "Title" == v.Property.DisplayLabel).StringValue);
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> Controls(Control parent)
         {
             foreach (Control child in parent.Controls)

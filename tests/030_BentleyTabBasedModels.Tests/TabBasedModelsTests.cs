@@ -75,5 +75,20 @@ namespace TabBasedModels.Tests
             Assert.False (form.Controls.Contains (tabs));
             HostSession.ProcessKeyin ("tabbasedmodels close");
         }
+
+        [Fact]
+        public void OpeningTheDialogAgainListsEachViewGroupOnce ()
+        {
+            HostSession.ProcessKeyin ("tabbasedmodels open");
+            HostSession.ProcessKeyin ("tabbasedmodels create North");
+            HostSession.ProcessKeyin ("tabbasedmodels create South");
+            HostSession.ProcessKeyin ("tabbasedmodels open");
+            Form form = (Form)s_part.GetType ("Bentley.TabBasedModels.TabBasedModelsForm").GetMethod ("Get").Invoke (null, null);
+            string[] rows = Field<DataGridView> (form, "m_viewGroupDataGrid").Rows.Cast<DataGridViewRow> ().Select (r => (string)r.Cells[0].Value).ToArray ();
+            string[] tabs = Field<TabCtl> (form, "m_tabCollection").Tabs.Select (t => t.Text).ToArray ();
+            HostSession.ProcessKeyin ("tabbasedmodels close");
+            Assert.Equal (new[] { "North", "South" }, rows.Where (n => "North" == n || "South" == n));
+            Assert.Equal (new[] { "North", "South" }, tabs.Where (n => "North" == n || "South" == n));
+        }
     }
 }

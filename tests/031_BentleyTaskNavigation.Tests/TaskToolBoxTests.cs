@@ -186,5 +186,39 @@ namespace TaskNavigation.Tests
             Control history = (Control)Member (dialog, "m_historyTabs");
             Assert.Equal (history.PreferredSize.Height, history.Height);
         }
+
+        // A second panel docks beside the first as a tab and shows, the first kept behind it; setactive brings a tab
+        // forward as the active task dialog; close reaches both panels alike, so initialize reopens neither.
+        [Fact]
+        public void ASecondPanelShowsAsATabBesideTheFirstAndSetActiveBringsATabForward ()
+        {
+            string file = Path.Combine (Path.GetTempPath (), "tasks-" + Guid.NewGuid ().ToString ("N") + ".xml");
+            Func<string, string> task = name => "<Node name=\"" + name + "\"><Instances><BaseUIExtender><UIType>ToolContainer</UIType></BaseUIExtender></Instances></Node>";
+            File.WriteAllText (file, "<TemplateData><Tree name=\"Tasks\"><File name=\"Tasks.xml\" active=\"true\">" + task ("Drawing") + task ("Survey") + "</File></Tree></TemplateData>");
+            HostSession.DefineConfigurationVariable (TemplateExtensionManager.DataFileConfigVar, file);
+            TemplateExtensionManager.ReloadTrees ();
+            try
+            {
+                Assert.True (HostSession.ProcessKeyin ("tasktoolbox open \\Survey"));
+                Assert.True (HostSession.ProcessKeyin ("tasktoolbox open \\Drawing"));
+                Control[] dialogs = OpenTaskDialogs ().Cast<Control> ().OrderBy (d => (string)Member (d, "DialogRootPath")).ToArray ();
+                Assert.Equal (new[] { true, false }, dialogs.Select (d => d.Visible));
+                Assert.True (HostSession.ProcessKeyin ("tasktoolbox setactive \\Survey"));
+                Assert.Equal (new[] { false, true }, dialogs.Select (d => d.Visible));
+                Assert.True (HostSession.ProcessKeyin ("expression evaluate TaskDialog.ActiveTaskDialog"));
+                Assert.Contains ("TaskDialog.ActiveTaskDialog = Survey", m_output.ToString ());
+
+                Assert.True (HostSession.ProcessKeyin ("tasktoolbox close"));
+                Assert.True (HostSession.ProcessKeyin ("tasktoolbox initialize"));
+                Assert.DoesNotContain (OpenTaskDialogs (), d => ((string)Member (d, "DialogRootPath")).Length > 1);
+            }
+            finally
+            {
+                HostSession.ProcessKeyin ("tasktoolbox close");
+                HostSession.DefineConfigurationVariable (TemplateExtensionManager.DataFileConfigVar, "TemplateData.xml");
+                TemplateExtensionManager.ReloadTrees ();
+                File.Delete (file);
+            }
+        }
     }
 }

@@ -21,6 +21,12 @@ namespace CPControls.Tests
         public int Side { get; set; }
     }
 
+    /// <summary>A saved object as 097's codes grid binds them: the base's own properties are not browsable.</summary>
+    public class Coded : CPObject
+    {
+        public string Code { get; set; }
+    }
+
     /// <summary>A grid in a shown form, as 097's editors hold one; Press sends a key as the user types it.</summary>
     internal class TestGrid : CPGridEX
     {
@@ -201,6 +207,22 @@ namespace CPControls.Tests
                 grid.Press(Keys.Control | Keys.X);
                 Assert.Equal("ab", Clipboard.GetText());
                 Assert.Equal("", grid.Points[1].Code);
+            }
+        }
+
+        [Fact]
+        public void PropertiesNotBrowsableMakeNoColumnsAndAreNotCopied()
+        {
+            using (CPGridEX grid = new CPGridEX())
+            {
+                grid.SetDataBinding(new BindingList<Coded> { new Coded { Code = "A1" } }, null);
+                grid.RetrieveStructure();
+                grid.SetTextColumn("Code", "Code", 0, 60);
+                Assert.Equal(new[] { "Code" }, grid.RootTable.Columns.Cast<GridEXColumn>().Select(c => c.Key));
+                grid.SelectionMode = Janus.Windows.GridEX.SelectionMode.MultipleSelectionByRow;
+                grid.Rows[0].Selected = true;
+                grid.Copy();
+                Assert.Equal("A1", Clipboard.GetText());
             }
         }
 

@@ -165,6 +165,15 @@ public class RepositoryTests
         IECInstance found = Assert.Single (service.ExecuteQuery (connection, query, 10, LoadModifiers.None));
         Assert.Equal (5.0, found["Height"].DoubleValue);
         Assert.Equal ("POINT (5 1)", found["Location"].StringValue);
+
+        // A changed instance committed back replaces the one on its element.
+        found["Height"].DoubleValue = 0.7;
+        changeSet = new ChangeSet ();
+        changeSet.Add (found, ChangeSetElementState.Modified);
+        service.CommitChangeSet (connection, changeSet);
+        Assert.Empty (service.ExecuteQuery (connection, query));
+        Assert.Equal (new[] { 0.5, 0.7 }, service.ExecuteQuery (connection, new ECQuery (mark)).Select (i => i["Height"].DoubleValue).OrderBy (h => h));
+        Assert.All (ModelReference.Active.Elements, e => Assert.Single (e.XAttributes));
         RepositoryConnectionServiceFactory.GetService ().Close (connection, null);
     }
 

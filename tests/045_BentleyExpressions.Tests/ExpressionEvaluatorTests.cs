@@ -188,6 +188,22 @@ namespace Expressions.Tests
         }
 
         [Fact]
+        public void AnExpressionMadeInTheDialogEvaluatesByNameWithTheSymbolSetsItUses ()
+        {
+            Run ("expression edit");
+            NamedExpressionDialog dialog = System.Windows.Forms.Application.OpenForms.OfType<NamedExpressionDialog> ().Single ();
+            Bentley.ECObjects.UI.ExpressionBuilder builder = dialog.Controls.Find ("expressionBuilder", true).OfType<Bentley.ECObjects.UI.ExpressionBuilder> ().Single ();
+            Assert.NotEmpty (builder.Controls.OfType<System.Windows.Forms.ListBox> ().Single ().Items);
+            System.Windows.Forms.ToolStripItem[] buttons = dialog.Controls.Find ("m_FilterToolStrip", true).OfType<System.Windows.Forms.ToolStrip> ().SelectMany (t => t.Items.Cast<System.Windows.Forms.ToolStripItem> ()).ToArray ();
+            buttons.Single (b => b.Name == "m_NewExpressionToolStripButton").PerformClick ();
+            dialog.Controls.Find ("m_NameTextBox", true).Single ().Text = "SheetTitle";
+            builder.Controls.OfType<System.Windows.Forms.TextBox> ().Single ().Text = "\"Plan \" & Session.ActiveModelName";
+            buttons.Single (b => b.Name == "m_SaveExpressionToolStripButton").PerformClick ();
+            dialog.Close ();
+            Assert.Contains ("= Plan Default", Run ("expression evaluatenamedexpression SheetTitle"));
+        }
+
+        [Fact]
         public void LibraryEvaluatesWithPublishedAndAddedProviders ()
         {
             ExpressionEvaluator evaluator = ExpressionEvaluator.Instance;

@@ -311,23 +311,17 @@ namespace PrintOrganizer.Tests
             SaveStyle ("QStyle");
             RunInVariableDefinitionMode ("printorganizer new", "printorganizer addfile " + plan + " QStyle", "printorganizer addfile " + plan + " QStyle", "printorganizer saveas " + pset, "printorganizer dialog");
             Assert.Equal (2, Parts (pset, "QueryPrintDefinition").Length);
-            Form form = Application.OpenForms.Cast<Form> ().First (f => f.GetType ().Name == "AppForm");
-            ListView list = (ListView)form.Controls.Find ("m_listView", true).Single ();
-            ToolStripItem properties = ((ToolStripMenuItem)form.MainMenuStrip.Items["m_menuEdit"]).DropDownItems["m_menuItemEditProperties"];
             string[] models = null;
             try
             {
-                list.Focus ();
-                list.Items[0].Selected = true;
-                Answer (properties.PerformClick, "QuerySingleEditPropertySheet", DialogResult.OK, sheet =>
+                EditProperties (0, "QuerySingleEditPropertySheet", DialogResult.OK, sheet =>
                 {
                     ComboBox combo = (ComboBox)sheet.Controls.Find ("m_comboBoxModelName", true).Single ();
                     models = combo.Items.Cast<object> ().Select (m => m.ToString ()).ToArray ();
                     combo.SelectedItem = "Sheet 1";
                     ((Button)sheet.Controls.Find ("m_btnOK", true).Single ()).PerformClick ();
                 });
-                list.Items[1].Selected = true;
-                Answer (properties.PerformClick, "QueryMultiEditPropertySheet", DialogResult.Cancel);
+                EditProperties (1, "QueryMultiEditPropertySheet", DialogResult.Cancel);
             }
             finally
             {
@@ -337,6 +331,36 @@ namespace PrintOrganizer.Tests
             Assert.Contains ("Default", models);
             Assert.Contains ("Sheet 1", models);
             Assert.Contains ("<ModelName>Sheet 1</ModelName>", Parts (edited, "QueryPrintDefinition")[0]);
+        }
+
+        // A definition's raster quality, set on its sheet's General tab, comes back when its set is saved and opened again.
+        [Fact]
+        public void RasterQualityComesBackWithTheSet ()
+        {
+            string pset = Path.Combine (Directory, "raster.pset");
+            Run ("printorganizer new", "printorganizer addfile " + Design ("raster.dgn"), "printorganizer dialog");
+            EditProperties (0, "SingleEditPropertySheet", DialogResult.OK, sheet => RasterQuality (sheet).Value = 50);
+            Run ("printorganizer saveas " + pset, "printorganizer new", "printorganizer open " + pset, "printorganizer dialog");
+            decimal quality = 0;
+            EditProperties (0, "SingleEditPropertySheet", DialogResult.Cancel, sheet => quality = RasterQuality (sheet).Value);
+            Assert.Equal (50, quality);
+        }
+
+        /// <summary>The raster quality box of the sheet's General tab, the tab chosen.</summary>
+        private static NumericUpDown RasterQuality (Form sheet)
+        {
+            ((TabControl)sheet.Controls.Find ("m_tabControl", true).Single ()).SelectedTab = (TabPage)sheet.Controls.Find ("m_tabpageGeneral", true).Single ();
+            return (NumericUpDown)sheet.Controls.Find ("m_genSpinRasQualityFactor", true).Single ();
+        }
+
+        /// <summary>Edit > Properties on the definition listed at that index, its sheet answered with the result (after a look at it).</summary>
+        private static void EditProperties (int index, string sheetClass, DialogResult result, Action<Form> look = null)
+        {
+            Form form = Application.OpenForms.Cast<Form> ().First (f => f.GetType ().Name == "AppForm");
+            ListView list = (ListView)form.Controls.Find ("m_listView", true).Single ();
+            list.Focus ();
+            list.Items[index].Selected = true;
+            Answer (((ToolStripMenuItem)form.MainMenuStrip.Items["m_menuEdit"]).DropDownItems["m_menuItemEditProperties"].PerformClick, sheetClass, result, look);
         }
 
         private static string Name (string part)

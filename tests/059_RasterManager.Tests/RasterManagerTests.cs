@@ -54,13 +54,19 @@ namespace RasterManagerTests
             Assert.Throws<ApplicationException> (() => PublishDgnAddIn.Instance.AddGroupPanelToPublishDialog ("Raster Settings", new Panel ()));
         }
 
+        // The panel shows the Hilite rows; a transparency edited there is kept and shown when the panel opens again.
         [Fact]
-        public void AnnotationSettingsKeyinOpensItsDialog ()
+        public void AnnotationSettingsKeyinShowsTheHiliteRowsAndKeepsATransparency ()
         {
             Assert.True (HostSession.ProcessKeyin ("rastermanager annotationsettings"));
             Form form = Application.OpenForms.Cast<Form> ().FirstOrDefault (f => f is AnnotationsSettingsForm);
             Assert.NotNull (form);
             Assert.Equal ("Annotations Settings", form.Text);
+            Assert.Equal (new[] { "Dynamic", "Transparency" }, AllControls (form).OfType<ECPropertyPane> ().Single ().ShownValues.Select (v => v.AccessString));
+            Shown (form, "Transparency").NativeValue = 40.0;
+            form.Close ();
+            Assert.True (HostSession.ProcessKeyin ("rastermanager annotationsettings"));
+            Assert.Equal (40.0, Shown (Application.OpenForms.Cast<Form> ().Single (f => f is AnnotationsSettingsForm), "Transparency").NativeValue);
         }
 
         static IECPropertyValue Shown (Form form, string accessString)

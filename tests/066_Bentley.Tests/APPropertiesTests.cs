@@ -31,9 +31,9 @@ namespace APProperties.Tests
             IECInstance locator = enabler.GetInstance ("Locator", element);
             Assert.NotNull (locator);
             Assert.Equal ("Wcs", locator["BaseCS"].StringValue);
-            Assert.Equal (new double[] { 0, 0, 0 }, (double[])locator["Translation"].NativeValue);
-            Assert.Equal (new double[] { 0, 0, 0 }, (double[])locator["Angle"].NativeValue);
-            Assert.Equal (new double[] { 1, 1, 1 }, (double[])locator["Scale"].NativeValue);
+            Assert.Equal (new Bentley.Geometry.DPoint3d (0, 0, 0), locator["Translation"].NativeValue);
+            Assert.Equal (new Bentley.Geometry.DPoint3d (0, 0, 0), locator["Angle"].NativeValue);
+            Assert.Equal (new Bentley.Geometry.DPoint3d (1, 1, 1), locator["Scale"].NativeValue);
             Assert.Null (enabler.GetInstance ("Feature", element));
         }
 

@@ -89,6 +89,22 @@ namespace TableGenerator.Tests
         }
 
         [Fact]
+        public void CenterCenterJustificationCentresEachTextInItsCell ()
+        {
+            DgnTextStyle.Add ("Half", 0.5, 0.5);
+            GridTable table = new GridTable ("Codes") { Title = "", ColumnWidth = 4.0, RowHeight = 2.0, CellPadding = 0.2, DataTextStyle = "Half" };
+            table.Justification = (int)Bentley.Interop.MicroStationDGN.MsdTextJustification.msdTextJustificationCenterCenter;
+            table.AddHeader ("Code");
+            table.AddHeader ("Qty");
+            table.AddRow (new List<string> { "A1", "3" });
+            List<Element> texts = Place (table, new DPoint3d (0, 0, 0)).Where (e => e.Type == Element.ElementType.TEXT).ToList ();
+            // "A1" (1.0 wide, 0.5 high) in the 0..4 cell of the row from -2 to -4
+            double uors = ModelReference.Active.UORsPerMasterUnit;
+            Assert.Equal (new DPoint3d (1.5 * uors, -3.25 * uors, 0).ToString (), texts[2].Points[0].ToString ());
+            table.Dispose ();
+        }
+
+        [Fact]
         public void ConflictingOrMissingSizesAreRefusedAndNothingIsPlaced ()
         {
             GridTable wrapAndAdjust = NewTable (false);

@@ -61,6 +61,30 @@ namespace Bentley.MicroStation.Print.Tests
             Assert.Equal("RasterQuality", changed);
         }
 
+        // A new definition prints its model's fit range (a 12 x 7 shape) through view 1 on the printer's default form (a
+        // PDF printer's first, ANSI A), maximized on the form's printable area at the scale that maps the range onto it.
+        [Fact]
+        public void CreateInitializedPrintDefinitions_FitsTheModelOnTheDefaultForm()
+        {
+            Printer printer = new Printer();
+            Assert.True(printer.InitializeFromPrncfgType(PrinterDriverConfigurationType.kPrintFile));
+            Bentley.Internal.MicroStation.Elements.Element shape = new Bentley.Internal.MicroStation.Elements.Element(ModelReference.Active, Bentley.Internal.MicroStation.Elements.Element.ElementType.SHAPE);
+            shape.Points.Add(new Bentley.Geometry.DPoint3d(0, 0, 0));
+            shape.Points.Add(new Bentley.Geometry.DPoint3d(12000, 7000, 0));
+            CadPrintDefinitionFactory factory = new CadPrintDefinitionFactory();
+            try
+            {
+                CadPrintDefinition definition = (CadPrintDefinition)factory.CreateInitializedPrintDefinitions(factory.CreateUninitializedPrintDefinition(new TestPrintSet { Printer = printer }), new FileSpec("plan.dgn"), null)[0];
+                Assert.Equal("ANSI A", definition.PrinterForm.Name);
+                Assert.Equal(0, definition.ViewIndex);
+                Assert.Equal(new[] { 215.9, 125.941667, 17.991667 }, new[] { definition.SizeX, definition.SizeY, definition.ScalePU / definition.ScaleMU }.Select(v => Math.Round(v, 6)));
+            }
+            finally
+            {
+                ModelReference.Active.Elements.Remove(shape);
+            }
+        }
+
         [Fact]
         public void CreateInitializedPrintDefinitions_SourceNotOnSearchPath_NoneAndMessage()
         {

@@ -155,6 +155,43 @@ namespace WmsClient.Tests
             }
         }
 
+        // A server picked before its capabilities come in: the map takes its GetMap URL when they do.
+        [Fact]
+        public void ANewMapIsSavedWithTheServersGetMapUrlAndOpensAgain ()
+        {
+            lock (s_lock)
+            {
+                Load ();
+                string file = Path.Combine (s_folder, "new.xwms");
+                Func<Form> save = () => Application.OpenForms.Cast<Form> ().FirstOrDefault (f => "DialogForm" == f.GetType ().Name && f.Visible);
+                RunKeyin ("wmsclient editmap",
+                    Step (() => null != OpenForm ("WmsServersDialog"), () =>
+                    {
+                        Find<ListView> ("WmsServersDialog", "ServersList").Items[0].Selected = true;
+                        OpenForm ("WmsServersDialog").DialogResult = DialogResult.OK;
+                    }),
+                    Step (() => null != OpenForm ("WmsMapDialog") && 0 != Find<TreeView> ("WmsMapDialog", "LayerTree").Nodes.Count, () =>
+                    {
+                        Bentley.UI.Controls.WinForms.MultiSelectTreeView tree = Find<Bentley.UI.Controls.WinForms.MultiSelectTreeView> ("WmsMapDialog", "LayerTree");
+                        tree.SelectNode (tree.Nodes[0].Nodes[0], false);
+                        Find<Button> ("WmsMapDialog", "AddLayers").PerformClick ();
+                    }),
+                    Step (() => null != Find<PictureBox> ("WmsMapDialog", "Preview").Image, () => OpenForm ("WmsMapDialog").DialogResult = DialogResult.OK),
+                    Step (() => null != save (), () =>
+                    {
+                        // Mono's save dialog: its file name box and its Save button.
+                        object dialog = save ().GetType ().GetField ("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue (save ());
+                        ((ComboBox)typeof (FileDialog).GetField ("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue (dialog)).Text = file;
+                        ((Button)typeof (FileDialog).GetField ("openSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue (dialog)).PerformClick ();
+                    }));
+                XmlDocument saved = new XmlDocument ();
+                saved.Load (file);
+                Assert.Equal (s_server.BaseUrl + "wms?", saved.SelectSingleNode ("/BentleyWMSFile/URL").InnerText);
+                RunKeyin ("wmsclient editmap " + file, Step (() => null != OpenForm ("WmsMapDialog") && 1 == Find<ListView> ("WmsMapDialog", "MapLayers").Items.Count,
+                    () => OpenForm ("WmsMapDialog").DialogResult = DialogResult.Cancel));
+            }
+        }
+
         [Fact]
         public void MapEditorAddsALayerWithItsStyleChangesTheSystemPreviewsAndSavesTheMap ()
         {

@@ -49,6 +49,29 @@ namespace Bentley.DTM.Commands.Tests
                 Assert.True (path[i].z < path[i - 1].z, "the path only goes down");
         }
 
+        // Down a valley along x = 20 falling to (20, 0): from points on edges too, and its whole terrain drains there.
+        [Fact]
+        public void FromAPointOnAnEdgeTheTraceRunsDownTheValleyToItsOutlet ()
+        {
+            using (civildtm::Bentley.Civil.DTM.DTM dtm = new civildtm::Bentley.Civil.DTM.DTM ())
+            {
+                for (int x = 0; x <= 40; x += 10)
+                    for (int y = 0; y <= 40; y += 10)
+                        dtm.AddPoint (new DPoint3d (x, y, Math.Abs (x - 20) * 0.1 + 0.05 * y));
+                dtm.Triangulate ();
+                Module1.DrainageTin tin = new Module1.DrainageTin (dtm, true);
+                foreach (DPoint3d start in new[] { new DPoint3d (35, 30, 0), new DPoint3d (25, 30, 0), new DPoint3d (12, 20, 0) })
+                {
+                    List<DPoint3d> path = tin.Trace (start);
+                    Assert.Equal (new DPoint3d (20, 0, 0), path.Last ());
+                    for (int i = 1; i < path.Count; i++)
+                        Assert.True (path[i].z < path[i - 1].z, "the path only goes down");
+                }
+                tin.Catchment (new DPoint3d (20, 0, 0), out double area);
+                Assert.Equal (1600, area, 6);
+            }
+        }
+
         internal static double Bowl (double x, double y)
         {
             return (x - 5) * (x - 5) + (y - 5) * (y - 5);

@@ -63,6 +63,15 @@ namespace FindReplaceText.Tests
         }
 
         [Fact]
+        public void ChangeSingleReplacesTheMatchShownThenMovesOn ()
+        {
+            Element first = Text ("ROOM 1"), shown = Text ("ROOM 7"), next = Text ("hall room");
+            string output = Keyins ("FIND DIALOG SEARCHSTRING ROOM", "FIND DIALOG REPLACESTRING Suite", "CHANGE TEXT FIND", "CHANGE TEXT CHANGE", "CHANGE TEXT SINGLE");
+            Assert.Contains ("Info: Found \"ROOM\" in \"ROOM 7\"", output);
+            Assert.Equal (new[] { "Suite 1", "Suite 7", "hall room" }, new[] { first.Text, shown.Text, next.Text });
+        }
+
+        [Fact]
         public void ChangeAllFilteredReplacesEveryMatchOfTheOptions ()
         {
             Element first = Text ("cut cutter Cut"), second = Text ("cot");

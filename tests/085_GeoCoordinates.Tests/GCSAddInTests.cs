@@ -187,6 +187,53 @@ namespace GeoCoordinates.Tests
             }
         }
 
+        /// <summary>Opens a new design file (rd=) and assigns the system with the keyin's variant.</summary>
+        private static void AssignInNewFile (string assign)
+        {
+            Assert.True (HostSession.ProcessKeyin ("rd=" + Path.Combine (Path.GetTempPath (), Guid.NewGuid ().ToString ("N") + ".dgn")));
+            Assert.True (HostSession.ProcessKeyin ("geocoordinate assign " + assign));
+        }
+
+        private static unsafe GeoPoint LatLong (double x, double y)
+        {
+            double uors = ModelReference.Active.UorPerMaster;
+            _dPoint3d point = new _dPoint3d { x = x * uors, y = y * uors };
+            GeoPoint latLong;
+            MstnGCS* gcs = Module1.MstnGCS_FromModel ((DgnModelRef*)ModelReference.Active.Handle, true);
+            Module1.MstnGCS_LatLongFromUors (gcs, &point, &latLong);
+            return latLong;
+        }
+
+        [Fact]
+        public void MatchUnitsConvertsTheFalseOriginSoMetresReadTheSamePlace ()
+        {
+            lock (s_lock)
+            {
+                Load ();
+                AssignInNewFile ("matchunits NY83-LI");
+                GeoPoint latLong = LatLong (300000, 60960);
+                Assert.Equal (40.7156294, latLong.latitude, 6);
+                Assert.Equal (-74.0, latLong.longitude, 6);
+            }
+        }
+
+        [Fact]
+        public void ReprojectMovesTheModelsShapeToTheNewSystem ()
+        {
+            lock (s_lock)
+            {
+                Load ();
+                AssignInNewFile ("noquery UTM84-18N");
+                foreach (string keyin in new[] { "place shape", "xy=478816.525,4483284.746", "xy=478916.525,4483284.746", "xy=478916.525,4483384.746", "reset" })
+                    Assert.True (HostSession.ProcessKeyin (keyin));
+                Bentley.Internal.MicroStation.Elements.Element shape = ModelReference.Active.Elements.Last ();
+                Assert.True (HostSession.ProcessKeyin ("geocoordinate assign reproject LL84"));
+                double uors = ModelReference.Active.UorPerMaster;
+                Assert.Equal (-75.25, shape.Points[0].x / uors, 6);
+                Assert.Equal (40.5, shape.Points[0].y / uors, 6);
+            }
+        }
+
         private static System.Collections.Generic.IEnumerable<T> FindAll<T> (Control parent) where T : Control
         {
             foreach (Control child in parent.Controls)

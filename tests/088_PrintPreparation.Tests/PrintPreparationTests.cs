@@ -104,19 +104,29 @@ namespace PrintPreparation.Tests
             Run ("printpreparation panel reset", "printpreparation frame modify");
             Assert.Contains ("Frames rescanned: 2 areas", Point (0, 0));
 
-            Run ("printpreparation frame place");
-            Assert.Contains ("Frame placed at 1000, 2000: 2 areas, 2 texts, 1 arrows", Point (1000, 2000));
+            // Data points in master units, each taken once.
+            string output = Run ("printpreparation frame place", "xy=1000,2000");
+            Assert.Equal (1, output.Split ('\n').Count (l => l.Contains ("Frame placed at 1000, 2000: 2 areas, 2 texts, 1 arrows")));
 
-            Run ("printpreparation frame secondary");
-            Assert.Contains ("Area selected: Overview", Point (1350, 2050));
-            Assert.DoesNotContain ("Area selected", Point (0, 0));
+            output = Run ("printpreparation frame secondary", "xy=1350,2050");
+            Assert.Equal (1, output.Split ('\n').Count (l => l.Contains ("Area selected: Overview")));
+            Assert.DoesNotContain ("Area selected", Run ("xy=0,0"));
+        }
+
+        [Fact]
+        public void Frames_ResetRestartsThePlacementAndEndsTheSelection ()
+        {
+            Run ("printpreparation panel reset", "printpreparation frame place");
+            Assert.Contains ("Native command > Enter data point", Run ("reset"));
+
+            Run ("printpreparation frame secondary", "reset");
+            Assert.DoesNotContain ("Area selected", Run ("xy=350,50"));
         }
 
         [Fact]
         public void FrameTexts_DataPointStoresTheTextsInTheUserTextFile ()
         {
-            Run ("printpreparation panel reset", "printpreparation frame secondary");
-            Point (100, 100);
+            Run ("printpreparation panel reset", "printpreparation frame secondary", "xy=100,100");
             string textsFile = Path.ChangeExtension (FrameFile, ".texts.xml");
             File.Delete (textsFile);
 

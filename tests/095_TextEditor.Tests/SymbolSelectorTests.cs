@@ -74,5 +74,42 @@ namespace TextEditor.Tests
             Assert.True (HostSession.ProcessKeyin ("SYMBOLSELECTOR CLOSE"));
             Assert.Null (symbol.GetValue (null));
         }
+
+        /// <summary>Runs the action; when a visible form of type T shows, answer runs on it and it closes with OK.</summary>
+        private static void Answer<T> (Action action, Action<T> answer) where T : Form
+        {
+            using (Timer timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += delegate
+                {
+                    T form = Application.OpenForms.OfType<T> ().FirstOrDefault (f => f.Visible);
+                    if (null == form)
+                        return;
+                    timer.Stop ();
+                    answer (form);
+                    form.DialogResult = DialogResult.OK;
+                };
+                timer.Start ();
+                action ();
+            }
+        }
+
+        // With no setting the favourites are kept in the user's preferences folder; Manage favourites lists each as
+        // its code and description.
+        [Fact]
+        public void AFavoriteIsKeptInTheUsersPreferencesAndListedByCodeAndDescription ()
+        {
+            Assert.True (HostSession.ProcessKeyin ("SYMBOLSELECTOR OPEN DejaVu Sans"));
+            SymbolInsertor window = (SymbolInsertor)typeof (SymbolSelector).GetField ("m_symbol", BindingFlags.Static | BindingFlags.NonPublic).GetValue (null);
+            Answer<AddToFavoriteDialog> (() => window.AddToFavoriteList ('\u00A9'), f => f.Controls.OfType<TextBox> ().Single ().Text = "copyright sign");
+            string file = Bentley.Internal.MicroStation.Environment.ExpandVariable ("_USTN_HOMEPREFS") + "FavoriteSymbols.xml";
+            Assert.StartsWith (System.Environment.GetFolderPath (System.Environment.SpecialFolder.ApplicationData), file);
+            Assert.Contains ("<Code>169</Code>", File.ReadAllText (file));
+            string[] listed = null;
+            Answer<ManageFavoriteList> (() => window.Controls.Find ("m_manageFavList", false).OfType<Button> ().Single ().PerformClick (),
+                f => { ListBox list = f.Controls.OfType<ListBox> ().Single (); listed = list.Items.Cast<object> ().Select (list.GetItemText).ToArray (); });
+            Assert.Equal (new[] { "169 copyright sign" }, listed);
+            Assert.True (HostSession.ProcessKeyin ("SYMBOLSELECTOR CLOSE"));
+        }
     }
 }

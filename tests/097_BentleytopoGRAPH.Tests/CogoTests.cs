@@ -226,6 +226,28 @@ namespace Bentley.topoGRAPH.Tests
         }
 
         [Fact]
+        public void APointPlacedAfterADivisionTakesTheNextNumber ()
+        {
+            NewDesignFile ();
+            AppCfg.Instance.FreeCreation = true;
+            TopoGraphSession.Keyins ("tg command linec 0 0 10 0");
+            TopoGraphSession.AnswerDialog ("DlgDivideByParts", Fill ("editParts", 4, "editNumber", 100), System.Windows.Forms.DialogResult.None, "tg divideparts", "xy=2,0");
+            TopoGraphSession.Keyins ("reset", "tg point", "xy=20,5", "reset");
+            AssertPoint ("105", 20, 5);
+        }
+
+        [Fact]
+        public void DividingAClosedElementInPartsPlacesOnePointAPart ()
+        {
+            NewDesignFile ();
+            TopoGraphSession.PlaceShape (100, 0, 112, 0, 112, 7, 100, 7);
+            TopoGraphSession.AnswerDialog ("DlgDivideByParts", Fill ("editParts", 4, "editNumber", 300), System.Windows.Forms.DialogResult.None, "tg divideparts", "xy=106,0");
+            Assert.Equal (new[] { "300", "301", "302", "303" }, Points.Select (p => p.NameText).OrderBy (n => n));
+            AssertPoint ("301", 109.5, 0);
+            AssertPoint ("303", 102.5, 7);
+        }
+
+        [Fact]
         public void DimensionWritesTheLinesAzimuthAndDistanceAtThePick ()
         {
             NewDesignFile ();

@@ -239,9 +239,23 @@ namespace Bentley.topoGRAPH.Tests
             Assert.DoesNotContain ("Exception", output);
 
             DTMElement terrain = Terrains ().Single ();
-            Assert.Equal (new[] { 2.0, 2 }, Features (terrain, DTMFeatureType.Hull).Single ()[0].Take (2));
+            Assert.Equal (new[] { 2.0, 2 }, Features (terrain, DTMFeatureType.DrapeHull).Single ()[0].Take (2));
             Assert.True (double.IsNaN (Elevation (terrain, 1, 1)));
             Assert.False (double.IsNaN (Elevation (terrain, 5, 5)));
+        }
+
+        [Fact]
+        public void ProcessBoundaryKeepsTheTerrainsHeightsAlongTheShape ()
+        {
+            NewDesignFileWithCorners ();
+            SelectPoints ();
+            TopoGraphSession.Keyins ("tg triangulate");
+            // The shape is drawn at elevation 0, below the terrain.
+            PlaceShape (2, 2, 8, 2, 8, 8, 2, 8);
+            double[][] along = { new[] { 5.0, 2 }, new[] { 2.0, 2 }, new[] { 8.0, 8 }, new[] { 5.0, 8 } };
+            double[] before = along.Select (p => Elevation (Terrains ().Single (), p[0], p[1])).ToArray ();
+            TopoGraphSession.Keyins ("tg processboundary", At (5, 2), At (10, 10), At (10, 10));
+            Assert.Equal (before, along.Select (p => Elevation (Terrains ().Single (), p[0], p[1])));
         }
     }
 }

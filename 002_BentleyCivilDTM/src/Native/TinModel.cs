@@ -18,7 +18,7 @@ namespace Bentley.DTM
         internal const int StateTin = 3;
 
         internal const int Point = 0, PointFeature = 1, Breakline = 10, SoftBreakline = 11, GraphicBreak = 13, Contour = 14,
-                           Void = 20, Island = 21, Hole = 22, Hull = 23, Spot = 2, InsertPoint = 3, RandomSpots = 4, GroupSpots = 5;
+                           Void = 20, Island = 21, Hole = 22, Hull = 23, DrapeHull = 28, Spot = 2, InsertPoint = 3, RandomSpots = 4, GroupSpots = 5;
 
         internal sealed class Feature
         {
@@ -72,7 +72,7 @@ namespace Bentley.DTM
 
         internal static bool IsClosedType (int type)
         {
-            return type == Void || type == Island || type == Hole || type == Hull;
+            return type == Void || type == Island || type == Hole || type == Hull || type == DrapeHull;
         }
 
         internal IEnumerable<Feature> LiveFeatures { get { return Features.Where (f => !f.Deleted); } }
@@ -143,6 +143,16 @@ namespace Bentley.DTM
         /// </summary>
         internal int Triangulate ()
         {
+            // A drape hull takes its elevations from the surface without it: its vertices and its crossings of the triangles.
+            List<Feature> drapeHulls = LiveFeatures.Where (f => f.Type == DrapeHull).ToList ();
+            if (drapeHulls.Count > 0)
+            {
+                TinModel bare = Clone ();
+                bare.Features.RemoveAll (f => f.Type == DrapeHull);
+                if (bare.Triangulate () == 0)
+                    foreach (Feature f in drapeHulls)
+                        f.Points = bare.DrapeLine (f.Points.Concat (f.Points[0].DistanceXY (f.Points[f.Points.Length - 1]) == 0 ? new DPoint3d[0] : new[] { f.Points[0] }).ToArray ()).Select (r => r.point).ToArray ();
+            }
             GeometryFactory gf = new GeometryFactory ();
             List<Coordinate> sites = new List<Coordinate> ();
             foreach (DPoint3d p in RandomPoints)
@@ -215,7 +225,7 @@ namespace Bentley.DTM
             }
 
             // Trim by hull, voids, holes and islands: a triangle is kept by where its centroid lies.
-            List<DPoint3d[]> hulls = LiveFeatures.Where (f => f.Type == Hull).Select (f => f.Points).ToList ();
+            List<DPoint3d[]> hulls = LiveFeatures.Where (f => f.Type == Hull || f.Type == DrapeHull).Select (f => f.Points).ToList ();
             List<DPoint3d[]> voids = LiveFeatures.Where (f => f.Type == Void || f.Type == Hole).Select (f => f.Points).ToList ();
             List<DPoint3d[]> islands = LiveFeatures.Where (f => f.Type == Island).Select (f => f.Points).ToList ();
             tris = tris.Where (t =>

@@ -17,8 +17,11 @@ namespace FindReplaceText
 
         unsafe static public void ChangeSingle (string unparsed)
         {
-            Module1.UpdateForCommit (FindReplaceTextApp.Application.State);
-            Module1.ReplaceText (FindReplaceTextApp.Application.State);
+            FindReplaceMgr* mgr = FindReplaceTextApp.Application.State;
+            if (0 == mgr->m_state || 0 == ((TextModifyState*)mgr->m_state)->m_elementId)
+                Module1.UpdateForCommit (mgr);
+            Module1.ReplaceText (mgr);
+            Module1.UpdateForCommit (mgr);
         }
     }
 }

@@ -311,16 +311,18 @@ namespace Bentley.topoGRAPH.COGO
             }
             while (CPMath.Fix(distance, 3) <= CPMath.Fix(perimeter, 3));
 
-            // Raises the counter to one past the last number used, never lowering it.
-            if (initialPoint > this.CurrentGraphDoc.PointNumberCounter)
-                this.CurrentGraphDoc.PointNumberCounter = initialPoint;
+            // Raises the counter to the last number used, never lowering it.
+            if (initialPoint - 1 > this.CurrentGraphDoc.PointNumberCounter)
+                this.CurrentGraphDoc.PointNumberCounter = initialPoint - 1;
         }
 
         /// <summary>
-        /// Always measures from the element's own start, at distance 0.
+        /// Always measures from the element's own start, at distance 0; a closed element's end, being its
+        /// start, gets no second point.
         /// </summary>
         private void DivideElement(TraversableElement element, ITGModel model, double perimeter, double interval, int initialPoint)
         {
+            bool closed = this.selectedElement.IsClosedElement();
             double distance = 0;
             string pointNumber = "";
             do
@@ -332,11 +334,11 @@ namespace Bentley.topoGRAPH.COGO
 
                 distance += interval;
             }
-            while (CPMath.Fix(distance, 3)  <= CPMath.Fix(perimeter, 3));
+            while (CPMath.Fix(distance, 3) < CPMath.Fix(perimeter, 3) || (!closed && CPMath.Fix(distance, 3) == CPMath.Fix(perimeter, 3)));
 
-            // Raises the counter to one past the last number used, never lowering it.
-            if (initialPoint > CurrentGraphDoc.PointNumberCounter)
-                CurrentGraphDoc.PointNumberCounter = initialPoint;
+            // Raises the counter to the last number used, never lowering it.
+            if (initialPoint - 1 > CurrentGraphDoc.PointNumberCounter)
+                CurrentGraphDoc.PointNumberCounter = initialPoint - 1;
 
         }
 

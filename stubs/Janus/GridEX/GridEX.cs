@@ -145,7 +145,7 @@ namespace Janus.Windows.GridEX
             }
         }
 
-        /// <summary>Makes one column for each property of the data source's items.</summary>
+        /// <summary>Makes one column for each browsable property of the data source's items.</summary>
         public void RetrieveStructure ()
         {
             laying = true;
@@ -156,6 +156,8 @@ namespace Janus.Windows.GridEX
                 : TypeDescriptor.GetProperties (ListBindingHelper.GetListItemType (list));
             foreach (PropertyDescriptor property in properties)
             {
+                if (!property.IsBrowsable)
+                    continue;
                 GridEXColumn column = new GridEXColumn (property.Name);
                 column.Caption = property.DisplayName;
                 column.DataType = property.PropertyType;

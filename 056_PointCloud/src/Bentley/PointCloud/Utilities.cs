@@ -62,10 +62,11 @@ namespace Bentley.PointCloud
                 center.ShowInfoMessage(brief, detailed, 0 != openAlert);
         }
 
-        /// <summary>The file types a point cloud can be attached from: the native format, then all files.</summary>
+        /// <summary>The file types a point cloud can be attached from: the formats its reader reads, then all files.</summary>
         public static void FillAttachFilterForMSDialog(ref string filter)
         {
-            filter += GetLocalizedString("Point Cloud Files") + " (*.pod)|*.pod|" + GetLocalizedString("All Files") + " (*.*)|*.*";
+            string extensions = string.Join(";", PointCloudImporter.GetFormats().ConvertAll(format => format.Extensions).ToArray());
+            filter += GetLocalizedString("Point Cloud Files") + " (" + extensions + ")|" + extensions + "|" + GetLocalizedString("All Files") + " (*.*)|*.*";
         }
 
         /// <summary>

@@ -14,11 +14,37 @@ namespace Bentley.RasterManager
         /// <summary>
         /// Transparency values are doubles held between 0 and 100.
         /// </summary>
-        private LightweightDoubleType   m_doubleType = LightweightDoubleType.Create (typeof(double), "", "", 0, 0, 1, 100, null, null);
+        private LightweightDoubleType   m_doubleType = LightweightDoubleType.Create (typeof(double), "", "", 0, 0, 1, 100,
+                                            (instanceData, propertyData, arrayIndex, propVal) => ((AnnotationsSettings) instanceData).Transparency,
+                                            (instanceData, propertyData, arrayIndex, propVal, value) => ((AnnotationsSettings) instanceData).Transparency = value);
         private LightweightElementColorType
                                         m_colorType = new LightweightElementColorType (RasterManager.GetLocalizedString ("Hilite Color"), "", RasterManager.GetLocalizedString ("This color is partially transparent."));
 
         private ReadOnlyDelegate        m_propertyReadOnlyDelegate = null;
+        private AnnotationsSettings     m_settings = new AnnotationsSettings ();
+
+        /*--------------------------------------------------------------------------------------*
+        * Shows the one instance, over the raster user preferences, of the class FillProperties builds.
+        * @bsimethod
+        +---------------+---------------+---------------+---------------+---------------+------*/
+        public AnnotationsSettingsPane ()
+            {
+            m_ECClass = new LightweightClass ("AnnotationsSettings");
+            FillProperties (m_ECClass);
+
+            ECInstanceList list = new ECInstanceList ();
+            list.Add (m_ECClass.CreateInstance (m_settings));
+            ECInstanceListSet instanceListSet = new ECInstanceListSet ();
+            instanceListSet.Add (list);
+            SetInstanceListSet (instanceListSet);
+            }
+
+        protected override void Dispose ([MarshalAs(UnmanagedType.U1)] bool disposing)
+            {
+            if (disposing)
+                m_settings.Dispose ();
+            base.Dispose (disposing);
+            }
         /*--------------------------------------------------------------------------------------*
         * @bsimethod
         +---------------+---------------+---------------+---------------+---------------+------*/

@@ -1215,7 +1215,7 @@ namespace Bentley.MicroStation.StartPoint
 							bool bIsPostChanges_Public = m_isPostChangePublicSet;
 							string strComment = this.m_CheckInComment;
 
-							ECOMProvider.UpdateFile ( ECFileNode, FilePutMode.Put, strComment, types, bIsPostChanges_Public );
+							ECOMProvider.UpdateFile ( ECFileNode, FilePutMode.Put, strComment, types, !bIsPostChanges_Public );
 							errno = SUCCESS;
 
 							// Checkout mode stays set only when the commit posts changes as

@@ -360,7 +360,7 @@ namespace Bentley.MicroStation.StartPoint
                 {
                     case eCheckInOption.CheckIn:
                         msspDoc.CheckInType = this.CheckInType;
-                        status = msspDoc.CheckInSingleFile();
+                        status = msspDoc.Put(Bentley.Internal.MicroStation.MSDocumentPutMode.Commit);
                         break;
                     case eCheckInOption.UpdateServerCopy:
                         status = msspDoc.Put(Bentley.Internal.MicroStation.MSDocumentPutMode.UpdateTemp);

@@ -938,35 +938,51 @@ namespace Bentley.MicroStation.StartPoint
     }
 
     /// <summary>
-    /// Opens the organizer over the documents; the checked-out ones are offered for check-in.
+    /// Opens the organizer over the documents; the checked-out ones are offered for check-in, the
+    /// active design file's as the active document. The documents OK collects join the session's
+    /// selected files with the chosen option, type and comment.
     /// </summary>
     public static void ShowOrganizer(Dictionary<string, SPManagedDocument> documents, eOrganizerEventTrigger eventTrigger)
     {
       Dictionary<string, SPManagedDocument> checkedOutItems = new Dictionary<string, SPManagedDocument>();
+      Dictionary<string, SPManagedDocument> activeItems = new Dictionary<string, SPManagedDocument>();
+      SPManagedDocument activeDoc = CurrentMSSession.ActiveSPManagedDocument;
       if (null != documents)
       {
         foreach (KeyValuePair<string, SPManagedDocument> item in documents)
         {
           if (item.Value.IsCheckedOutToCurrentUser())
             checkedOutItems.Add(item.Key, item.Value);
+          if (item.Value == activeDoc)
+            activeItems.Add(item.Key, item.Value);
         }
       }
       SessionFileManagerDialog organizer = new SessionFileManagerDialog(Utilities.GetLocalizedString("Title_Organizer"), checkedOutItems,
-                                                                        documents ?? new Dictionary<string, SPManagedDocument>(),
-                                                                        new Dictionary<string, SPManagedDocument>(), eventTrigger);
+                                                                        activeItems, new Dictionary<string, SPManagedDocument>(), eventTrigger);
       MSSession.OrganizerDisplayed = true;
       try
       {
-        organizer.ShowDialog();
+        if (DialogResult.OK != organizer.ShowDialog())
+          return;
       }
       finally
       {
         MSSession.OrganizerDisplayed = false;
       }
+      if (null == MSSession.SelectedFilesList)
+        MSSession.SelectedFilesList = new Dictionary<string, SPManagedDocument>();
+      foreach (KeyValuePair<string, SPManagedDocument> item in organizer.SelectedItems)
+      {
+        item.Value.CheckInWhenClosed = organizer.CheckInOption;
+        item.Value.CheckInType = organizer.CheckInType;
+        item.Value.CheckInComment = organizer.CheckInComment;
+        MSSession.SelectedFilesList[item.Key] = item.Value;
+      }
     }
 
     /// <summary>
-    /// Checks in each of the documents with the session's check-in choice.
+    /// Acts on each of the documents with the option chosen for it in the organizer: check in,
+    /// update the server copy (also for leave checked out) or undo the check-out.
     /// </summary>
     private static void CommitCheckInAction(Dictionary<string, SPManagedDocument> documents)
     {
@@ -974,8 +990,19 @@ namespace Bentley.MicroStation.StartPoint
         return;
       foreach (SPManagedDocument spMgdDoc in documents.Values)
       {
-        spMgdDoc.CheckInType = MSSession.CheckinType_NOSFM;
-        spMgdDoc.PutEx(MSSession.PutMode_NOSFM);
+        switch (spMgdDoc.CheckInWhenClosed)
+        {
+          case eCheckInOption.CheckIn:
+            spMgdDoc.PutEx(MSDocumentPutMode.Commit);
+            break;
+          case eCheckInOption.LeaveCheckedOut:
+          case eCheckInOption.UpdateServerCopy:
+            spMgdDoc.PutEx(MSDocumentPutMode.UpdateTemp);
+            break;
+          case eCheckInOption.UndoCheckOut:
+            spMgdDoc.PutEx(MSDocumentPutMode.Discard);
+            break;
+        }
       }
     }
 

@@ -101,6 +101,9 @@ namespace Bentley.MicroStation.Print
         [DllImport("Bentley.MicroStation.PrintFoundation.dll", EntryPoint = "mdlPlot_plotterGetDeviceInfo", CallingConvention = CallingConvention.Cdecl)]
         private static extern int mdlPlot_plotterGetDeviceInfo(IntPtr plotter, int which, byte[] buffer, int size);
 
+        [DllImport("Bentley.MicroStation.PrintFoundation.dll", EntryPoint = "mdlPlot_plotterGetForm", CallingConvention = CallingConvention.Cdecl)]
+        private static extern int mdlPlot_plotterGetForm(IntPtr plotter, int index, IntPtr form);
+
         [DllImport("Bentley.MicroStation.PrintFoundation.dll", EntryPoint = "mdlPlot_plotterSetDeviceInfo", CallingConvention = CallingConvention.Cdecl)]
         private static extern int mdlPlot_plotterSetDeviceInfo(IntPtr plotter, IntPtr devmode, IntPtr devnames);
 
@@ -135,12 +138,12 @@ namespace Bentley.MicroStation.Print
         {
             switch (units)
             {
-                case Bentley.Print.Units.MILLIMETERS: case Bentley.Print.Units.Millimeter: case Bentley.Print.Units.Millimeters: return 1.0;
+                case Bentley.Print.Units.Millimeters: return 1.0;
                 case Bentley.Print.Units.TenthsOfMillimeters: return 0.1;
                 case Bentley.Print.Units.Centimeters: return 10.0;
                 case Bentley.Print.Units.Decimeters: return 100.0;
                 case Bentley.Print.Units.Meters: return 1000.0;
-                case Bentley.Print.Units.Inch: case Bentley.Print.Units.Inches: return 25.4;
+                case Bentley.Print.Units.Inches: return 25.4;
                 case Bentley.Print.Units.Feet: return 304.8;
                 case Bentley.Print.Units.Mils: return 0.0254;
                 case Bentley.Print.Units.Points: case Bentley.Print.Units.DPOINTS: return 25.4 / 72.0;
@@ -281,7 +284,7 @@ namespace Bentley.MicroStation.Print
         }
 
         /// <summary>
-        /// Reads the driver's forms and paper sources once the native plotter is set.
+        /// Reads the driver's forms, each with its sizes, and paper sources once the native plotter is set.
         /// </summary>
         [return: MarshalAs(UnmanagedType.U1)]
         private bool PostInitialize()
@@ -289,7 +292,11 @@ namespace Bentley.MicroStation.Print
             this.m_prncfgType = (PrinterDriverConfigurationType)this.m_prncfgType;
             this.m_forms = new System.Collections.Generic.List<IPrinterForm>();
             foreach (string formName in GetPlotterString(PlotterFormNames).Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries))
-                this.m_forms.Add(new PrinterForm(formName));
+            {
+                PrinterForm form = new PrinterForm(formName);
+                mdlPlot_plotterGetForm(this.CheckedPlotter, this.m_forms.Count, form.NativePlotterForm);
+                this.m_forms.Add(form);
+            }
             this.m_paperSources = new System.Collections.Generic.List<string>(GetPlotterString(PlotterPaperSources).Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries));
             return true;
         }

@@ -21,6 +21,15 @@ namespace Bentley.MicroStation.Print
             m_name = name;
             }
 
+        /// <summary>
+        /// A copy of the form with a native record of its own, so the copy can be closed without the original.
+        /// </summary>
+        public PrinterForm (PrinterForm source) : this(source.Name)
+            {
+            if (null != source.m_plotterForm)
+                *m_plotterForm = *source.m_plotterForm;
+            }
+
         #endregion PrinterForm Constructor
 
         #region PrinterForm Members and Properties
@@ -38,6 +47,14 @@ namespace Bentley.MicroStation.Print
         public bool OwnsPlotterForm
             {
             get { return m_ownsPlotterForm; }
+            }
+
+        /// <summary>
+        /// The printer configuration marks this form as its default (the native record's int at 48).
+        /// </summary>
+        public bool IsDefault
+            {
+            get { return null != m_plotterForm && 0 != *(int*) ((byte*) m_plotterForm + 48); }
             }
 
         /// <summary>
@@ -91,7 +108,6 @@ namespace Bentley.MicroStation.Print
                 case Bentley.Print.Units.Centimeters: perMillimeter = 0.1; break;
                 case Bentley.Print.Units.Decimeters: perMillimeter = 0.01; break;
                 case Bentley.Print.Units.Meters: perMillimeter = 0.001; break;
-                case Bentley.Print.Units.Inch:
                 case Bentley.Print.Units.Inches: perMillimeter = 1 / 25.4; break;
                 case Bentley.Print.Units.Feet: perMillimeter = 1 / 304.8; break;
                 case Bentley.Print.Units.Mils: perMillimeter = 1000 / 25.4; break;
