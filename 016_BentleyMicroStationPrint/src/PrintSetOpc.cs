@@ -195,10 +195,14 @@ namespace Bentley.MicroStation.Print
             try
             {
                 // A part that already exists is deleted first, because CreatePart throws when the
-                // URI is already in use. Deleting it also removes its relationships, which are
-                // then recreated by the caller.
+                // URI is already in use. Its relationship part is deleted with it (DeletePart under
+                // Mono leaves it behind, and the new part could not read its relationships); the
+                // caller recreates them.
                 if (m_isIncrementalSerialize && m_package.PartExists(partUri))
                 {
+                    Uri relationshipPartUri = PackUriHelper.GetRelationshipPartUri(partUri);
+                    if (m_package.PartExists(relationshipPartUri))
+                        m_package.DeletePart(relationshipPartUri);
                     m_package.DeletePart(partUri);
                 }
 

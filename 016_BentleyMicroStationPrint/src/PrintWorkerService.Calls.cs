@@ -15,13 +15,13 @@ namespace Bentley.MicroStation.Print
         {
         //
         // Pre service method processing
-        // This is called before each service method: it takes the caller's callback channel and the host
-        // of this call, and holds the unload timer while the call runs.
+        // This is called before each service method: it takes the host of this call and the callback channel of the
+        // first caller (a cancel comes over a session of its own), and holds the unload timer while the call runs.
         //
         public void PreServiceMethod ()
             {
             OperationContext context = OperationContext.Current;
-            if (null != context)
+            if (null != context && null == s_contractCallback)
                 {
                 if (null == s_host)
                     s_host = context.Host as ServiceHost<PrintWorkerService>;

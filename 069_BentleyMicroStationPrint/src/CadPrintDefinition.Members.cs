@@ -113,9 +113,10 @@ namespace Bentley.MicroStation.Print {
 			set { SetDescriptionValue("ViewName", value); }
 		}
 
+		/// <summary>Kept as the integer the set's schema holds; Millimeters when none is set.</summary>
 		public Units Units {
 			get { return GetDescriptionEnum("Units", Units.Millimeters); }
-			set { SetDescriptionValue("Units", value.ToString()); }
+			set { SetDescriptionValue("Units", (int)value); }
 		}
 
 		public double ScaleMU {
@@ -229,7 +230,8 @@ namespace Bentley.MicroStation.Print {
 		}
 
 		/// <summary>
-		/// Applies the print style's CAD section: only the settings the section defines change the definition.
+		/// Applies the print style's CAD section: each setting the section defines that the definition holds changes
+		/// the definition; what it leaves undefined stays as it was.
 		/// </summary>
 		public override bool ApplyPrintStyle(IPrintStyle printStyle) {
 			if (null == printStyle || !printStyle.SectionExists(PrintStyleSectionType.CadPrintSettings)) {
@@ -239,36 +241,80 @@ namespace Bentley.MicroStation.Print {
 			if (null == cadSection) {
 				return false;
 			}
-			if (cadSection.IsUnitsDefined) {
-				Units = cadSection.Units;
-			}
-			if (cadSection.IsScaleDefined) {
-				SetScale(cadSection.Scale.MasterUnits, cadSection.Scale.PaperUnits);
-			}
-			if (cadSection.IsRotationDefined) {
-				SetDescriptionValue("Rotation", cadSection.Rotation);
-			}
-			if (cadSection.IsSizeXDefined) {
-				SetDescriptionValue("SizeX", cadSection.SizeX);
-			}
-			if (cadSection.IsSizeYDefined) {
-				SetDescriptionValue("SizeY", cadSection.SizeY);
-			}
-			if (cadSection.IsRasterQualityDefined) {
-				RasterQuality = cadSection.RasterQuality;
-			}
-			if (cadSection.IsRasterDPIDefined) {
-				RasterDPI = cadSection.RasterDPI;
-			}
-			if (cadSection.IsRasterBrightnessDefined) {
-				RasterBrightness = cadSection.RasterBrightness;
-			}
-			if (cadSection.IsRasterContrastDefined) {
-				RasterContrast = cadSection.RasterContrast;
-			}
-			if (cadSection.IsViewNameDefined && !string.IsNullOrEmpty(cadSection.ViewName)) {
-				ViewName = cadSection.ViewName;
-			}
+			// The paper: units, form, orientation, then what sizes the print on it.
+			if (cadSection.IsUnitsDefined) { Units = cadSection.Units; }
+			if (cadSection.IsPrinterFormDefined) { SetDescriptionValue("FormName", cadSection.PrinterForm); PostPrintDescInitialize(); }
+			if (cadSection.IsPaperSourceDefined) { PaperSource = cadSection.PaperSource; }
+			if (cadSection.IsOrientationDefined) { Orientation = cadSection.Orientation; }
+			if (cadSection.IsFullSheetDefined) { IsFullSheet = cadSection.FullSheet; }
+			if (cadSection.IsMaximizeDefined) { Maximize(); }
+			if (cadSection.IsScaleDefined) { SetScale(cadSection.Scale.MasterUnits, cadSection.Scale.PaperUnits); }
+			if (cadSection.IsSizeXDefined) { SizeX = cadSection.SizeX; }
+			if (cadSection.IsSizeYDefined) { SizeY = cadSection.SizeY; }
+			if (cadSection.IsOriginXDefined) { OriginX = cadSection.OriginX; }
+			if (cadSection.IsOriginYDefined) { OriginY = cadSection.OriginY; }
+			if (cadSection.IsAutoCenterDefined) { IsAutoCenter = cadSection.AutoCenter; }
+			if (cadSection.IsRotationDefined) { Rotation = cadSection.Rotation; }
+			if (cadSection.IsMirrorAboutXDefined) { IsMirrorAboutX = cadSection.MirrorAboutX; }
+			if (cadSection.IsMirrorAboutYDefined) { IsMirrorAboutY = cadSection.MirrorAboutY; }
+			if (cadSection.IsRescaleDefined) { Rescale = cadSection.Rescale; }
+			if (cadSection.IsRescaleXDefined) { Rescale = new Bentley.Geometry.DPoint2d(cadSection.RescaleX, Rescale.Y); }
+			if (cadSection.IsRescaleYDefined) { Rescale = new Bentley.Geometry.DPoint2d(Rescale.X, cadSection.RescaleY); }
+			// The view and the design area.
+			if (cadSection.IsViewNumberDefined) { ViewIndex = cadSection.ViewNumber - 1; }
+			if (cadSection.IsViewNameDefined && !string.IsNullOrEmpty(cadSection.ViewName)) { ViewName = cadSection.ViewName; }
+			if (cadSection.IsViewGroupNameDefined) { ViewGroupName = cadSection.ViewGroupName; }
+			if (cadSection.IsDesignAreaModeDefined) { DesignAreaMode = cadSection.DesignAreaMode; }
+			if (cadSection.IsAutoFenceAlignModeDefined) { AutoFenceAlignMode = cadSection.AutoFenceAlignMode; }
+			// Colour, border, raster and pen table.
+			if (cadSection.IsColorModeDefined) { ColorMode = cadSection.ColorMode; }
+			if (cadSection.IsApplyColorModeToRasterDefined) { ApplyColorModeToRaster = cadSection.ApplyColorModeToRaster; }
+			if (cadSection.IsBorderCommentDefined) { BorderComment = cadSection.BorderComment; }
+			if (cadSection.IsRasterizedDefined) { IsRasterized = cadSection.Rasterized; }
+			if (cadSection.IsRasterQualityDefined) { RasterQuality = cadSection.RasterQuality; }
+			if (cadSection.IsRasterDPIDefined) { RasterDPI = cadSection.RasterDPI; }
+			if (cadSection.IsRasterBrightnessDefined) { RasterBrightness = cadSection.RasterBrightness; }
+			if (cadSection.IsRasterContrastDefined) { RasterContrast = cadSection.RasterContrast; }
+			if (cadSection.IsUseViewBackgroundColorForRenderDefined) { UseViewBackgroundColorForRender = cadSection.UseViewBackgroundColorForRender; }
+			if (cadSection.IsNoPenTableDefined && cadSection.NoPenTable) { PenTableFspec = null; }
+			if (cadSection.IsPenTableFilePathDefined) { PenTableFspec = new FileSpec(cadSection.PenTableFilePath); }
+			if (cadSection.IsNoDesignScriptDefined && cadSection.NoDesignScript) { DesignScriptFspec = null; }
+			if (cadSection.IsDesignScriptFilePathDefined) { DesignScriptFspec = new FileSpec(cadSection.DesignScriptFilePath); }
+			if (cadSection.IsNoLevelOverridesDefined && cadSection.NoLevelOverrides) { LevelOverrides = null; }
+			if (cadSection.IsLevelOverridesDefined) { LevelOverrides = cadSection.LevelOverrides; }
+			if (cadSection.IsNoReferenceOverridesDefined && cadSection.NoReferenceOverrides) { ReferenceOverrides = null; }
+			if (cadSection.IsReferenceOverridesDefined) { ReferenceOverrides = cadSection.ReferenceOverrides; }
+			if (cadSection.IsNoUserWorkspaceDefined && cadSection.NoUserWorkspace) { UserWorkspace = null; }
+			if (cadSection.IsUserWorkspaceDefined) { UserWorkspace = cadSection.UserWorkspace; }
+			if (cadSection.IsNoProjectWorkspaceDefined && cadSection.NoProjectWorkspace) { ProjectWorkspace = null; }
+			if (cadSection.IsProjectWorkspaceDefined) { ProjectWorkspace = cadSection.ProjectWorkspace; }
+			// The print flags.
+			if (cadSection.IsPrintTo3DDefined) { IsPrintTo3D = cadSection.PrintTo3D; }
+			if (cadSection.IsPrintBorderDefined) { PrintBorder = cadSection.PrintBorder; }
+			if (cadSection.IsPrintBrokenAssociationSymbologyDefined) { PrintBrokenAssociationSymbology = cadSection.PrintBrokenAssociationSymbology; }
+			if (cadSection.IsPrintConstructionsDefined) { PrintConstructions = cadSection.PrintConstructions; }
+			if (cadSection.IsPrintCustomLineStylesDefined) { PrintCustomLineStyles = cadSection.PrintCustomLineStyles; }
+			if (cadSection.IsPrintDimensionsDefined) { PrintDimensions = cadSection.PrintDimensions; }
+			if (cadSection.IsPrintDisplaySetDefined) { PrintDisplaySet = cadSection.PrintDisplaySet; }
+			if (cadSection.IsPrintEnterDataFieldsDefined) { PrintEnterDataFields = cadSection.PrintEnterDataFields; }
+			if (cadSection.IsPrintFastCellsDefined) { PrintFastCells = cadSection.PrintFastCells; }
+			if (cadSection.IsPrintFastCurvesDefined) { PrintFastCurves = cadSection.PrintFastCurves; }
+			if (cadSection.IsPrintFenceBoundaryDefined) { PrintFenceBoundary = cadSection.PrintFenceBoundary; }
+			if (cadSection.IsPrintFillDefined) { PrintFill = cadSection.PrintFill; }
+			if (cadSection.IsPrintClipBackDefined) { PrintClipBack = cadSection.PrintClipBack; }
+			if (cadSection.IsPrintClipFrontDefined) { PrintClipFront = cadSection.PrintClipFront; }
+			if (cadSection.IsPrintClipVolumeDefined) { PrintClipVolume = cadSection.PrintClipVolume; }
+			if (cadSection.IsPrintLevelSymbologyDefined) { PrintLevelSymbology = cadSection.PrintLevelSymbology; }
+			if (cadSection.IsPrintLineWeightsDefined) { PrintLineWeights = cadSection.PrintLineWeights; }
+			if (cadSection.IsPrintPatternsDefined) { PrintPatterns = cadSection.PrintPatterns; }
+			if (cadSection.IsPrintPointsDefined) { PrintPoints = cadSection.PrintPoints; }
+			if (cadSection.IsPrintRasterDefined) { PrintRaster = cadSection.PrintRaster; }
+			if (cadSection.IsPrintRasterAsGrayscaleDefined) { PrintRasterAsGrayscale = cadSection.PrintRasterAsGrayscale; }
+			if (cadSection.IsPrintBinaryRasterAsIsDefined) { PrintBinaryRasterAsIs = cadSection.PrintBinaryRasterAsIs; }
+			if (cadSection.IsPrintTextDefined) { PrintText = cadSection.PrintText; }
+			if (cadSection.IsPrintTextNodesDefined) { PrintTextNodes = cadSection.PrintTextNodes; }
+			if (cadSection.IsPrintTagsDefined) { PrintTags = cadSection.PrintTags; }
+			if (cadSection.IsPrintTransparencyDefined) { PrintTransparency = cadSection.PrintTransparency; }
 			IsModified = true;
 			return true;
 		}

@@ -216,6 +216,7 @@ namespace Bentley.MicroStation.Print
             m_referenceOverrides       = new List<ReferenceOverrideInfo> ();
             m_customProperties         = new List<SettingsCustomProperty> ();
             m_autoArea                 = null;
+            m_scale                    = new PrintScale (1, 1);
             // ClearData never resets this value, so 100 remains the stored value until it is
             // assigned. It still counts as unset, because ClearData clears its Defined flag.
             m_percentMaxSize           = 100;

@@ -15,9 +15,10 @@ namespace Bentley.Internal.MicroStation
             return m_monikerString;
         }
 
+        /// <summary>The name the host's callers take as the file's or folder's path: its full path.</summary>
         public string GetDisplayName()
         {
-            return System.IO.Path.GetFileName(m_monikerString);
+            return m_monikerString;
         }
 
         /// <summary>The name a list shows: the file or folder name.</summary>

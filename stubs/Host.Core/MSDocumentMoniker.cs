@@ -27,10 +27,10 @@ namespace Bentley.Internal.MicroStation
             return m_moniker;
         }
 
-        /// <summary>The name shown to the user: the file name of the path it resolves to.</summary>
+        /// <summary>The name the host's callers take as the document's path: the full path it resolves to.</summary>
         public string GetDisplayName ()
         {
-            return string.IsNullOrEmpty (m_fullPath) ? m_moniker : System.IO.Path.GetFileName (m_fullPath);
+            return string.IsNullOrEmpty (m_fullPath) ? m_moniker : m_fullPath;
         }
 
         /// <summary>The file the moniker names.</summary>

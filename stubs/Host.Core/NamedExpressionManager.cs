@@ -166,12 +166,22 @@ namespace Bentley.Internal.MicroStation
             return 0 < Keywords (ActiveFile).RemoveAll (k => string.Equals (k.Name, name, StringComparison.OrdinalIgnoreCase)) ? 0 : -1;
         }
 
-        /// <summary>Evaluates through the plugged-in evaluator, else through the global symbol provider manager.</summary>
+        /// <summary>
+        /// Evaluates through the plugged-in evaluator, else through the global symbol provider manager; null for an
+        /// expression that does not parse.
+        /// </summary>
         public static object EvaluateExpression (string expression, object contextObject, StringCollection requiredSymbolSets)
         {
-            if (null != ExpressionEvaluator)
-                return ExpressionEvaluator.EvaluateExpression (expression, contextObject, requiredSymbolSets);
-            return ECSymbolProviderManager.GlobalSymbolProviderManager.EvaluateExpression (expression, contextObject, requiredSymbolSets);
+            try
+            {
+                if (null != ExpressionEvaluator)
+                    return ExpressionEvaluator.EvaluateExpression (expression, contextObject, requiredSymbolSets);
+                return ECSymbolProviderManager.GlobalSymbolProviderManager.EvaluateExpression (expression, contextObject, requiredSymbolSets);
+            }
+            catch (FormatException)
+            {
+                return null;
+            }
         }
 
         public static object ProcessAssignmentExpression (string expression, object contextObject, StringCollection requiredSymbolSets)

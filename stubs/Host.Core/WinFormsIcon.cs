@@ -1,5 +1,6 @@
 // Stand-in for the host program's WinForms icons: an icon of the host's icon resources, by id or by name. The
-// resources are not here: the icon is a blank image of the asked size (16 x 16 when none is asked).
+// resources are not here: the icon is a placeholder (a plain outlined square) of the asked size (16 x 16 when none is
+// asked).
 using System;
 using System.Drawing;
 using System.IO;
@@ -48,7 +49,7 @@ namespace Bentley.MicroStation.WinForms
 
         public string Name { get; private set; }
 
-        /// <summary>A blank icon of the icon's size, read from a one-image icon file made in memory.</summary>
+        /// <summary>A placeholder icon of the icon's size (a plain outlined square), read from a one-image icon file made in memory.</summary>
         public System.Drawing.Icon GetIcon ()
         {
             int w = m_size.Width, h = m_size.Height, bits = w * h * 4, mask = ((w + 31) / 32) * 4 * h;
@@ -59,7 +60,10 @@ namespace Bentley.MicroStation.WinForms
             writer.Write (40 + bits + mask); writer.Write (22);
             writer.Write (40); writer.Write (w); writer.Write (h * 2); writer.Write ((short)1); writer.Write ((short)32);
             writer.Write (0); writer.Write (bits + mask); writer.Write (0); writer.Write (0); writer.Write (0); writer.Write (0);
-            writer.Write (new byte[bits + mask]);
+            for (int y = 0; y < h; y++)
+                for (int x = 0; x < w; x++)
+                    writer.Write (0 == x || 0 == y || w - 1 == x || h - 1 == y ? unchecked ((int)0xFF808080) : 0);
+            writer.Write (new byte[mask]);
             stream.Position = 0;
             return new System.Drawing.Icon (stream);
         }

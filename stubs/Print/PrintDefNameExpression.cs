@@ -8,25 +8,25 @@ namespace Bentley.MicroStation.Print
     {
         public StandardPrintDefNameExpression StandardExpression { get; set; }
 
-        /// <summary>The expression text of a standard print definition name: the source document's name and the model's.</summary>
+        /// <summary>The expression text of a standard print definition name: the design's name (its file's, without folder and extension) and the model's.</summary>
         public static string GetStandardExpression(StandardPrintDefNameExpression standardExpression)
         {
             switch (standardExpression)
             {
                 case StandardPrintDefNameExpression.DocumentAndModel:
-                    return "PrintDefinition.SourceFile & \"-\" & PrintDefinition.MasterModelName";
+                    return "System.Path.GetFileNameWithoutExtension (PrintDefinition.SourceFile) & \"-\" & PrintDefinition.MasterModelName";
                 case StandardPrintDefNameExpression.DesignName:
-                    return "PrintDefinition.SourceFile";
+                    return "System.Path.GetFileNameWithoutExtension (PrintDefinition.SourceFile)";
                 case StandardPrintDefNameExpression.DesignName_Colon_ModelName:
-                    return "PrintDefinition.SourceFile & \"-\" & PrintDefinition.MasterModelName";
+                    return "System.Path.GetFileNameWithoutExtension (PrintDefinition.SourceFile) & \"-\" & PrintDefinition.MasterModelName";
                 case StandardPrintDefNameExpression.ModelName:
                     return "PrintDefinition.MasterModelName";
                 case StandardPrintDefNameExpression.SheetName:
                     return "PrintDefinition.SheetName";
                 case StandardPrintDefNameExpression.PrintCounter_Colon_DesignName:
-                    return "PrintDefinition.SetPrintDefNumber & \"-\" & PrintDefinition.SourceFile";
+                    return "PrintDefinition.SetPrintDefNumber & \"-\" & System.Path.GetFileNameWithoutExtension (PrintDefinition.SourceFile)";
                 case StandardPrintDefNameExpression.PrintCounter_Colon_DesignName_Colon_ModelName:
-                    return "PrintDefinition.SetPrintDefNumber & \"-\" & PrintDefinition.SourceFile & \"-\" & PrintDefinition.MasterModelName";
+                    return "PrintDefinition.SetPrintDefNumber & \"-\" & System.Path.GetFileNameWithoutExtension (PrintDefinition.SourceFile) & \"-\" & PrintDefinition.MasterModelName";
                 case StandardPrintDefNameExpression.PrintCounter_Colon_ModelName:
                     return "PrintDefinition.SetPrintDefNumber & \"-\" & PrintDefinition.MasterModelName";
                 case StandardPrintDefNameExpression.PrintCounter_Colon_SheetName:

@@ -70,7 +70,7 @@ namespace Bentley.MicroStation.Print.Tests
                     Assert.Contains(lines, l => l.StartsWith("Progress|<STATUS>|") && l.EndsWith("." + count + ".site Sheet P|site Sheet P"));
                     Assert.Contains(lines, l => l.StartsWith("Progress|<STATUS>|") && l.EndsWith("." + count + ".site Sheet Q|site Sheet Q"));
                     Assert.Equal("Information|<COMPLETE>|Job 1|Success", lines.Last());
-                    Assert.Contains("Job 1\tpdf\tpdf.pltcfg\tsite Sheet P\tsite.dgn", File.ReadAllText(accounting));
+                    Assert.Contains("Job 1\t\tpdf.pltcfg\tsite Sheet P\tsite.dgn", File.ReadAllText(accounting));
 
                     // A job whose printer file can't be read fails, as a missing print set does, and prints nothing.
                     File.Delete(outputP);

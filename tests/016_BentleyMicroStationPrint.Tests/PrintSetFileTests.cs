@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Bentley.ECObjects.Instance;
 using Bentley.MicroStation.Print;
 using Bentley.Print;
@@ -43,6 +44,51 @@ namespace Bentley.MicroStation.Print.Tests
             Assert.Equal("saved", opened.Name);
             // The printer comes back from the configuration file the package names (a struct member).
             Assert.Equal(Path.Combine(Directory, "pdf.pltcfg"), ((Printer)opened.Printer).PrncfgFspec.Ufs);
+        }
+
+        /// <summary>Adds the CAD definitions of these design files (created empty in the set's folder) to the set.</summary>
+        private static ICadPrintDefinition[] AddDefinitions(IPrintSet printSet, params string[] designs)
+        {
+            return designs.SelectMany(design =>
+            {
+                File.WriteAllText(Path.Combine(Directory, design), string.Empty);
+                IPrintDefinition[] created = printSet.CreatePrintDefinitions(new FileSpec(Path.Combine(Directory, design)), null);
+                foreach (IPrintDefinition definition in created)
+                    printSet.Items.Add(definition);
+                return created.Cast<ICadPrintDefinition>();
+            }).ToArray();
+        }
+
+        // File > Save over the set's own file writes every definition; the set opens again with them.
+        [Fact]
+        public void SetSavedOverItsOwnFileKeepsEveryDefinition()
+        {
+            IPrintSet printSet = NewPrintSet(false);
+            AddDefinitions(printSet, "over-plan.dgn");
+            string pset = Path.Combine(Directory, "over.pset");
+            Assert.True(printSet.WritePrintSetFile(new FileSpec(pset), false));
+            AddDefinitions(printSet, "over-site.dgn");
+            Assert.True(printSet.WritePrintSetFile(new FileSpec(pset), true));
+
+            IPrintSet opened = PrintManager.Singleton.CreatePrintSet();
+            Assert.True(opened.ReadPrintSetFile(new FileSpec(pset)));
+            Assert.Equal(2, opened.GetPrintDefinitionCount(true));
+        }
+
+        // A definition's units are saved as the schema's integer: a new one reopens as Millimeters, one set to Inches as Inches.
+        [Fact]
+        public void DefinitionUnitsSavedAndReopened()
+        {
+            IPrintSet printSet = NewPrintSet(false);
+            ICadPrintDefinition[] definitions = AddDefinitions(printSet, "units-new.dgn", "units-inches.dgn");
+            definitions[1].Units = Bentley.Print.Units.Inches;
+            string pset = Path.Combine(Directory, "units.pset");
+            Assert.True(printSet.WritePrintSetFile(new FileSpec(pset), false));
+
+            IPrintSet opened = PrintManager.Singleton.CreatePrintSet();
+            Assert.True(opened.ReadPrintSetFile(new FileSpec(pset)));
+            var reopened = opened.GetPrintDefinitionList(new System.Collections.Generic.List<IPrintDefinition>(), true).Cast<ICadPrintDefinition>();
+            Assert.Equal(new[] { Bentley.Print.Units.Millimeters, Bentley.Print.Units.Inches }, reopened.Select(d => d.Units).ToArray());
         }
     }
 }

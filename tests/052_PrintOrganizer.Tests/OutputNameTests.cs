@@ -15,8 +15,8 @@ namespace PrintOrganizer.Tests
         }
 
         /// <summary>
-        /// Prints a set of north.dgn and south.dgn to a file after the keyins, into a folder of its own (the destination,
-        /// and MS_PLTFILES for a single job's file); the names of the files written there.
+        /// Prints a set of north.dgn and south.dgn after the keyins, a file for each definition unless they say otherwise,
+        /// into a folder of its own (the destination, and MS_PLTFILES for a single job's file); the names of the files written there.
         /// </summary>
         private static string[] Print (string name, params string[] keyins)
         {
@@ -25,7 +25,7 @@ namespace PrintOrganizer.Tests
             HostSession.DefineConfigurationVariable ("MS_PLTFILES", output);
             string north = PrintOrganizerTests.Design ("north.dgn"), south = PrintOrganizerTests.Design ("south.dgn");
             Assert.True (HostSession.ProcessKeyin ("rd=" + north));
-            PrintOrganizerTests.Run (new[] { "printorganizer new", "printorganizer addfile " + north, "printorganizer addfile " + south, "printorganizer setprintto file",
+            PrintOrganizerTests.Run (new[] { "printorganizer new", "printorganizer addfile " + north, "printorganizer addfile " + south, "printorganizer setsubmitas separate",
                                              "printorganizer setprintdestination " + output }.Concat (keyins).Concat (new[] { "printorganizer print all" }).ToArray ());
             return Directory.GetFiles (output).Select (Path.GetFileName).OrderBy (f => f).ToArray ();
         }

@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.IO.Packaging;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Bentley.Internal.MicroStation;
 using Bentley.MicroStation.Print;
@@ -130,8 +131,8 @@ namespace PrintOrganizer.Tests
             string plan = Design ("keep.dgn"), drop = Design ("drop.dgn");
             string pset = Path.Combine (Directory, "deleted.pset");
             Run ("printorganizer new", "printorganizer addfile " + plan, "printorganizer addfile " + drop, "printorganizer addfolder sheets",
-                 "printorganizer selectname " + drop + "-Default", "printorganizer deleteselection", "printorganizer saveas " + pset);
-            Assert.Equal (new[] { plan + "-Default" }, Parts (pset, "CadPrintDefinition").Select (Name));
+                 "printorganizer selectname drop-Default", "printorganizer deleteselection", "printorganizer saveas " + pset);
+            Assert.Equal (new[] { "keep-Default" }, Parts (pset, "CadPrintDefinition").Select (Name));
             Assert.Equal (new[] { "sheets" }, Parts (pset, "Folder").Select (Name));
             Assert.Contains ("MESSAGE_NameNotFound", Run ("printorganizer selectname nothing-Default"));
         }
@@ -160,6 +161,28 @@ namespace PrintOrganizer.Tests
             Run ("printorganizer renameprintdef all <model name>", "printorganizer findreplace all renamed.dgn found.dgn", "printorganizer saveas " + pset);
             Assert.Equal (new[] { "Default" }, Parts (pset, "CadPrintDefinition").Select (Name));
             Assert.Contains (found, Parts (pset, "CadPrintDefinition")[0]);
+        }
+
+        // A definition is named by its design's name (its file's, without folder and extension) and its model's; renamed
+        // by the standard name <design name>, by the design's name alone.
+        [Fact]
+        public void DefinitionIsNamedByTheDesignName ()
+        {
+            string pset = Path.Combine (Directory, "designname.pset");
+            Run ("printorganizer new", "printorganizer addfile " + Design ("a.dgn"), "printorganizer saveas " + pset);
+            Assert.Equal (new[] { "a-Default" }, Parts (pset, "CadPrintDefinition").Select (Name));
+            Run ("printorganizer renameprintdef all <design name>", "printorganizer saveas " + pset);
+            Assert.Equal (new[] { "a" }, Parts (pset, "CadPrintDefinition").Select (Name));
+        }
+
+        // The set's printer, read from its configuration file (a PDF driver's), is no system printer: a system printer's
+        // name and a file destination are refused.
+        [Fact]
+        public void ConfigurationFilePrinterRefusesNameAndFileDestination ()
+        {
+            string output = Run ("printorganizer new", "printorganizer setprinter name Null", "printorganizer setprintto file");
+            Assert.Contains ("MESSAGE_InvalidPrinterName", output);
+            Assert.Contains ("MESSAGE_InvalidPrintOption", output);
         }
 
         // The main window and the property filter open as windows of their own.
@@ -194,16 +217,17 @@ namespace PrintOrganizer.Tests
             Assert.Equal ("", misplaced);
         }
 
-        // Printed to file, each definition's output lands in the destination folder named by the keyin.
+        // Printed as separate jobs, each definition's output lands in the destination folder named by the keyin, named as
+        // the definition.
         [Fact]
         public void PrintAllWritesToTheDestination ()
         {
             string output = Path.Combine (Directory, "out");
             System.IO.Directory.CreateDirectory (output);
             Assert.True (HostSession.ProcessKeyin ("rd=" + Design ("printed.dgn")));
-            Run ("printorganizer new", "printorganizer addfile " + Path.Combine (Directory, "printed.dgn"), "printorganizer setprintto file",
+            Run ("printorganizer new", "printorganizer addfile " + Path.Combine (Directory, "printed.dgn"), "printorganizer setsubmitas separate",
                  "printorganizer setprintdestination " + output, "printorganizer print all");
-            Assert.True (File.Exists (Path.Combine (output, "printed.pdf")));
+            Assert.True (File.Exists (Path.Combine (output, "printed-Default.pdf")));
         }
 
         // A set opened in the main window is the first recent file, kept in the settings file from one session to the next.
@@ -250,12 +274,13 @@ namespace PrintOrganizer.Tests
             Assert.Contains ("<Ufs>" + Path.Combine (install, "bin", "printorganizer.pltcfg") + "</Ufs>", Parts (pset, "PrintSet")[0]);
         }
 
-        /// <summary>Saves an empty print style of that name in the active design file, as the print style editor's Save does.</summary>
-        private static void SaveStyle (string name)
+        /// <summary>Saves a print style of that name (its CAD section set by the action, if any) in the active design file, as the print style editor's Save does.</summary>
+        private static void SaveStyle (string name, Action<CadPrintStyleSection> cad = null)
         {
             IPrintStyleManager manager = PrintManager.Singleton.CreatePrintStyleManager ();
             IPrintStyle style = manager.CreatePrintStyle ();
             style.Name = name;
+            cad?.Invoke ((CadPrintStyleSection)style.AddSection (PrintStyleSectionType.CadPrintSettings));
             Assert.True (manager.SavePrintStyleInActiveDgnFile (style));
             manager.Close ();
         }
@@ -286,8 +311,22 @@ namespace PrintOrganizer.Tests
             Assert.Single (Parts (pset, "CadPrintDefinition"));
         }
 
-        // In variable definition mode a file added with a print style is a query definition: saved as one; printed to
-        // file, its CAD definition's file is written.
+        // A file added with a print style takes the settings its CAD section defines: border and comment, colour mode,
+        // fence boundary, scale; those it leaves undefined stay as they were.
+        [Fact]
+        public void FileAddedWithStyleTakesItsCadSettings ()
+        {
+            string plan = Design ("bordered.dgn"), pset = Path.Combine (Directory, "bordered.pset");
+            Assert.True (HostSession.ProcessKeyin ("rd=" + plan));
+            SaveStyle ("Bordered", cad => { cad.PrintBorder = true; cad.BorderComment = "note"; cad.ColorMode = ColorMode.WhiteOnBlack; cad.PrintFenceBoundary = true; cad.Scale = new PrintScale (2, 1); });
+            Run ("printorganizer new", "printorganizer addfile " + plan + " Bordered", "printorganizer saveas " + pset);
+            string definition = Assert.Single (Parts (pset, "CadPrintDefinition"));
+            foreach (string value in new[] { "<PrintBorder>True<", "<BorderComment>note<", "<ColorMode>" + (int)ColorMode.WhiteOnBlack + "<", "<PrintFenceBoundary>True<", "<ScaleMU>2<", "<ScalePU>1<", "<Rotation>0<" })
+                Assert.Contains (value, definition);
+        }
+
+        // In variable definition mode a file added with a print style is a query definition: saved as one; printed as a
+        // separate job, its CAD definition's file is written.
         [Fact]
         public void VariableDefinitionModeMakesQueryDefinitions ()
         {
@@ -295,7 +334,7 @@ namespace PrintOrganizer.Tests
             Assert.True (HostSession.ProcessKeyin ("rd=" + plan));
             SaveStyle ("QStyle");
             RunInVariableDefinitionMode ("printorganizer new", "printorganizer addfile " + plan + " QStyle", "printorganizer saveas " + Path.Combine (output, "q.pset"),
-                                         "printorganizer setprintto file", "printorganizer setprintdestination " + output, "printorganizer print all");
+                                         "printorganizer setsubmitas separate", "printorganizer setprintdestination " + output, "printorganizer print all");
             Assert.Contains ("<PrintStyleName>QStyle</PrintStyleName>", Assert.Single (Parts (Path.Combine (output, "q.pset"), "QueryPrintDefinition")));
             Assert.True (File.Exists (Path.Combine (output, "query.pdf")));
         }
@@ -344,6 +383,21 @@ namespace PrintOrganizer.Tests
             decimal quality = 0;
             EditProperties (0, "SingleEditPropertySheet", DialogResult.Cancel, sheet => quality = RasterQuality (sheet).Value);
             Assert.Equal (50, quality);
+        }
+
+        // Maximize, pressed on a drawing's sheet while its preview runs, stops the preview: the worker took the cancel for a
+        // callback's reply and never answered it, and nothing frees a sheet so hung (the run is ended instead).
+        [Fact]
+        public void MaximizeWhilePreviewRuns ()
+        {
+            string plan = Design ("shape.dgn");
+            foreach (string keyin in new[] { "rd=" + plan, "place shape", "xy=0,0", "xy=12,0", "xy=12,7", "reset" })
+                Assert.True (HostSession.ProcessKeyin (keyin), keyin);
+            Run ("printorganizer new", "printorganizer addfile " + plan, "printorganizer dialog");
+            using (new System.Threading.Timer (_ => { Console.Error.WriteLine ("MaximizeWhilePreviewRuns: the sheet hung"); System.Environment.Exit (1); }, null, 60000, -1))
+                EditProperties (0, "SingleEditPropertySheet", DialogResult.Cancel, sheet =>
+                    typeof (Control).GetMethod ("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke (sheet.Controls.Find ("m_btnMaximize", true).Single (), new object[] { EventArgs.Empty }));
+            Run ("printorganizer saveas " + Path.Combine (Directory, "shape.pset"));
         }
 
         /// <summary>The raster quality box of the sheet's General tab, the tab chosen.</summary>

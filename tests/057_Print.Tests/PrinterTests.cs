@@ -45,6 +45,19 @@ namespace Bentley.MicroStation.Print.Tests
             Assert.Equal(PrinterDriver.PDF, clone.Driver);
         }
 
+        // A printer read from a configuration file takes its type from the file's driver: the system printer's is a system
+        // printer; a PDF driver's, which writes files, is not.
+        [Fact]
+        public void PrinterFromPltcfgTakesItsTypeFromTheDriver()
+        {
+            Printer pdf = new Printer(), system = new Printer();
+            Assert.True(pdf.InitializeFromPrncfgFile(new FileSpec(WritePltcfg("PDF"))));
+            Assert.True(system.InitializeFromPrncfgFile(new FileSpec(WritePltcfg("SystemPrinter"))));
+            Assert.Equal(PrinterDriverConfigurationType.kPrintFile, pdf.PrncfgType);
+            Assert.False(pdf.IsSystemPrinter);
+            Assert.True(system.IsSystemPrinter);
+        }
+
         // No preferred file and none configured: the system printer; a file that is not a printer
         // configuration does not initialize.
         [Fact]

@@ -31,9 +31,11 @@ namespace Bentley.MicroStation.Print
             if (prncfgFspec == null)
                 throw ThrowingPolicy.Apply(new ArgumentNullException("prncfgFspec"));
             IntPtr plotter = mdlPlot_createPlotterFromFile(prncfgFspec.Hfs, devmode, devnames);
-            if (plotter == IntPtr.Zero)
+            if (plotter == IntPtr.Zero || !this.InitializeFromNativePlotter(plotter, true))
                 return false;
-            return this.InitializeFromNativePlotter(plotter, true);
+            // The file's driver gives its type: the system printer, else a driver that writes print files.
+            this.m_prncfgType = PrinterDriver.SystemPrinter == this.Driver ? PrinterDriverConfigurationType.SystemPrinter : PrinterDriverConfigurationType.kPrintFile;
+            return true;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
@@ -289,7 +291,6 @@ namespace Bentley.MicroStation.Print
         [return: MarshalAs(UnmanagedType.U1)]
         private bool PostInitialize()
         {
-            this.m_prncfgType = (PrinterDriverConfigurationType)this.m_prncfgType;
             this.m_forms = new System.Collections.Generic.List<IPrinterForm>();
             foreach (string formName in GetPlotterString(PlotterFormNames).Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries))
             {

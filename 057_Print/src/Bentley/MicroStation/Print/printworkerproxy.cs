@@ -197,9 +197,22 @@ internal partial class PrintWorkerContractClient : System.ServiceModel.DuplexCli
         return base.Channel.Preview(printDefinitionArray, printSetSurrogateArray, printDefinitionSurrogateArray, scaleRatio, offset, timeoutSec);
     }
 
+    /// <summary>
+    /// Sent over a session of its own: the worker's service answers a session's requests one at a time, and under Mono
+    /// its callbacks take the next message of their session as their reply, so a cancel sent beside the running print or
+    /// preview would be taken for a callback's reply and never answered.
+    /// </summary>
     public void Cancel()
     {
-        base.Channel.Cancel();
+        PrintWorkerContractClient canceller = new PrintWorkerContractClient(InnerDuplexChannel.CallbackInstance, Endpoint.Binding, Endpoint.Address);
+        try
+        {
+            canceller.Channel.Cancel();
+        }
+        finally
+        {
+            canceller.Abort();
+        }
     }
 
     public Bentley.MicroStation.Print.AutoAreaResult[] AutoAreaScan(byte[] printDefinitionArray, Bentley.MicroStation.Print.AutoAreaParams autoAreaParams)
