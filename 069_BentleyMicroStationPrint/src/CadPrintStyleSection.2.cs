@@ -606,11 +606,14 @@ namespace Bentley.MicroStation.Print
                         }
                     else if (String.Compare(node.Name, CadPrintStyleSectionXmlTag.ColorMode, true) == 0)
                         {
-                        // Any ColorMode name, as the section writes it (the editor's Monochrome,
-                        // Grayscale and TrueColor among them); other text keeps the current ColorMode.
-                        ColorMode colorMode;
-                        if (Enum.TryParse (node.InnerText, true, out colorMode) && Enum.IsDefined (typeof (ColorMode), colorMode))
-                            ColorMode = colorMode;
+                        // Only Bitmask, Color and WhiteOnBlack are recognized; other text keeps
+                        // the current ColorMode.
+                        if (String.Compare (node.InnerText, ColorMode.Bitmask.ToString(), true) == 0)
+                            ColorMode = ColorMode.Bitmask;
+                        else if (String.Compare (node.InnerText, ColorMode.Color.ToString(), true) == 0)
+                            ColorMode = ColorMode.Color;
+                        else if (String.Compare (node.InnerText, ColorMode.WhiteOnBlack.ToString(), true) == 0)
+                            ColorMode = ColorMode.WhiteOnBlack;
                         }
                     else if (String.Compare(node.Name, CadPrintStyleSectionXmlTag.CustomProperties, true) == 0)
                         {
