@@ -58,6 +58,12 @@ namespace Bentley.DesignLinksApp
 
         protected override void OnUnloaded(UnloadedEventArgs eventArgs)
             {
+            // The project panel closes with the add-in, on the window's thread: its tool strip's hosts are not
+            // left to the finalizer as the host exits.
+            ProjectExplorerDialog projectExplorer = ProjectExplorerDialog.Get();
+            if (null != projectExplorer)
+                projectExplorer.Dispose();
+
             // Removes the same handler object the constructor registered for node, project and
             // tree changes.
             ILinkManager linkMgr = Bentley.DesignLinks.DesignLinks.GetManager();

@@ -1,12 +1,14 @@
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
+using Bentley.Windowing;
 using Bentley.Windowing.Docking;
 
 namespace Bentley.MicroStation.WinForms.Docking
 {
     /// <summary>
     /// The floating form of a zone that floats. It holds the zone, is placed from the proposed bounds and closes
-    /// when the content of the zone closes.
+    /// when the content of the zone closes; closed while it holds panels (by its close button), it tells them first.
     /// </summary>
     public class MicroStationFloatingHost : Form
     {
@@ -42,6 +44,13 @@ namespace Bentley.MicroStation.WinForms.Docking
                 if (this == contentZone.Parent && 0 == contentZone.Controls.Count)
                     Close ();
             };
+        }
+
+        protected override void OnFormClosing (FormClosingEventArgs e)
+        {
+            foreach (ZonePanel panel in Controls.OfType<ZonePanel> ())
+                (panel.WindowContent.Content as IDockChangeListener)?.OnParentClosing (e);
+            base.OnFormClosing (e);
         }
 
         /// <summary>

@@ -124,14 +124,15 @@ namespace Bentley.MicroStation.XmlInstanceCore
             return model;
             }
 
-        /// <summary>The XAttributes that hold instances of the element (element id) or, for 0, of the model.</summary>
-        internal static IList<XAttribute> GetHolder(ModelReference model, long elementId)
+        /// <summary>The XAttributes that hold instances of the element (element id) or, for 0, of the model; for an element
+        /// the model doesn't have, none when orNone, else ArgumentException.</summary>
+        internal static IList<XAttribute> GetHolder(ModelReference model, long elementId, bool orNone = false)
             {
             if (0 == elementId)
                 return model.XAttributes;
             var element = Element.FromElementId(elementId);
             if (null == element || element.GetModelReference() != model)
-                throw ThrowingPolicy.Apply(new ArgumentException(string.Format(XmlInstanceCoreLogger.GetLocalizedString("ELEMENT_NOT_FOUND"), elementId)));
+                return orNone ? new XAttribute[0] : throw ThrowingPolicy.Apply(new ArgumentException(string.Format(XmlInstanceCoreLogger.GetLocalizedString("ELEMENT_NOT_FOUND"), elementId)));
             return element.XAttributes;
             }
 

@@ -108,7 +108,7 @@ namespace Bentley.MicroStation.XmlInstanceCore
             uint id;
             if (XmlInstanceECXAttributes.ParseId(instance.InstanceId, out elementId, out id))
                 {
-                var holder = XmlInstanceECXAttributes.GetHolder(model, elementId);
+                var holder = XmlInstanceECXAttributes.GetHolder(model, elementId, true);
                 var index = XmlInstanceECXAttributes.FindIndex(holder, ECXA.InstanceHandlerId, id);
                 if (index >= 0)
                     {
@@ -134,7 +134,7 @@ namespace Bentley.MicroStation.XmlInstanceCore
             uint id;
             if (!XmlInstanceECXAttributes.ParseId(instanceId, out elementId, out id))
                 return 0;
-            var holder = XmlInstanceECXAttributes.GetHolder(model, elementId);
+            var holder = XmlInstanceECXAttributes.GetHolder(model, elementId, true);
             var index = XmlInstanceECXAttributes.FindIndex(holder, ECXA.InstanceHandlerId, id);
             if (index < 0)
                 return 0;

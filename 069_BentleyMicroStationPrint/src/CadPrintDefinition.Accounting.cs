@@ -27,10 +27,14 @@ namespace Bentley.MicroStation.Print
 		/// elements (the host keeps no view frustum, so every view fits the same range); null without a design.
 		/// </summary>
 		public static DPoint3d[] GetFenceFromFitRange(int viewIndex, bool fitAll) {
-			Bentley.Internal.MicroStation.ModelReference active = Bentley.Internal.MicroStation.ModelReference.Active;
-			if (null == active)
+			return GetFenceFromFitRange(Bentley.Internal.MicroStation.ModelReference.Active);
+		}
+
+		/// <summary>The fence of a model's fit range: the corners of the range of its elements; null without a model or elements.</summary>
+		private static DPoint3d[] GetFenceFromFitRange(Bentley.Internal.MicroStation.ModelReference model) {
+			if (null == model)
 				return null;
-			DPoint3d[] points = GetElementPoints(active);
+			DPoint3d[] points = GetElementPoints(model);
 			if (points.Length == 0)
 				return null;
 			DRange3d range = DRange3d.FromPoints(points);

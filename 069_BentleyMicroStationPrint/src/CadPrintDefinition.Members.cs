@@ -208,7 +208,7 @@ namespace Bentley.MicroStation.Print {
 			if (!LoadDesignFile(InternalPrintSet, m_sourceFspec)) {
 				return false;
 			}
-			m_dgnState = CaptureDgnState(DgnStateStoreInactiveData);
+			m_dgnState = CaptureDgnState(DgnStateStoreInactiveData, GetSourceModels());
 			if (string.IsNullOrEmpty(MasterModelName)) {
 				MasterModelName = m_dgnState.MasterModelName;
 			}
@@ -326,7 +326,7 @@ namespace Bentley.MicroStation.Print {
 			if (null == m_sourceFspec || !LoadDesignFile(InternalPrintSet, m_sourceFspec)) {
 				return;
 			}
-			m_dgnState = CaptureDgnState(DgnStateStoreInactiveData);
+			m_dgnState = CaptureDgnState(DgnStateStoreInactiveData, GetSourceModels());
 			if (!m_dgnState.ModelNames.Contains(MasterModelName ?? string.Empty)) {
 				MasterModelName = m_dgnState.MasterModelName;
 			}
@@ -443,7 +443,7 @@ namespace Bentley.MicroStation.Print {
 		/// The design state of the active design file, serialized for a caller in another process.
 		/// </summary>
 		public static byte[] GetSerializedDgnStateFromActiveDgn(DesignStateOptions dgnStateOptions) {
-			DgnState state = CaptureDgnState(dgnStateOptions.InactiveData);
+			DgnState state = CaptureDgnState(dgnStateOptions.InactiveData, ModelReference.Models);
 			if (!dgnStateOptions.Levels && !dgnStateOptions.FullLevels) {
 				state.LevelNames.Clear();
 			}
@@ -457,20 +457,24 @@ namespace Bentley.MicroStation.Print {
 		}
 
 		/// <summary>
-		/// Reads the design state of the file the host has open: the active model is the master; the
-		/// other models count only when inactive data is kept.
+		/// Reads the design state of a design file from its models: the master is the model it opens on; the
+		/// other models count only when inactive data is kept. A file without models (one the host has not
+		/// opened) is an empty design on its default model.
 		/// </summary>
-		private static DgnState CaptureDgnState(bool storeInactiveData) {
+		private static DgnState CaptureDgnState(bool storeInactiveData, IList<ModelReference> models) {
 			DgnState state = new DgnState();
-			ModelReference active = ModelReference.Active;
-			state.MasterModelName = active.Name;
+			ModelReference active = GetMasterModel(models);
+			state.MasterModelName = null == active ? "Default" : active.Name;
 			state.HasInactiveData = storeInactiveData;
-			foreach (ModelReference model in ModelReference.Models) {
+			foreach (ModelReference model in models) {
 				if (model.Parent != null || (!storeInactiveData && model != active)) {
 					continue;
 				}
 				state.ModelNames.Add(model.Name);
 				state.ModelTypes.Add(model.ModelType);
+			}
+			if (null == active) {
+				return state;
 			}
 			foreach (Level level in active.Levels) {
 				state.LevelNames.Add(level.DisplayName);
@@ -479,6 +483,27 @@ namespace Bentley.MicroStation.Print {
 				state.ReferenceNames.Add(reference.Name);
 			}
 			return state;
+		}
+
+		/// <summary>The model a design file's models open on: the session's active model when it is one of them, else their first.</summary>
+		private static ModelReference GetMasterModel(IList<ModelReference> models) {
+			return models.Contains(ModelReference.Active) ? ModelReference.Active : models.Count > 0 ? models[0] : null;
+		}
+
+		/// <summary>The models of the definition's source file, as the host session holds them.</summary>
+		private IList<ModelReference> GetSourceModels() {
+			return null == m_sourceFspec || string.IsNullOrEmpty(m_sourceFspec.Hfs) ? new ModelReference[0] : HostSession.GetModels(m_sourceFspec.Hfs);
+		}
+
+		/// <summary>The source file's model the definition prints, else the model the file opens on; null for none.</summary>
+		private ModelReference GetPrintAreaModel() {
+			IList<ModelReference> models = GetSourceModels();
+			foreach (ModelReference candidate in models) {
+				if (candidate.Name == MasterModelName) {
+					return candidate;
+				}
+			}
+			return GetMasterModel(models);
 		}
 
 		private DgnModelType[] GetDgnStateMasterModelTypes() {
@@ -571,16 +596,11 @@ namespace Bentley.MicroStation.Print {
 		}
 
 		/// <summary>
-		/// The size of the print area in master units: the fit range of the master model's elements (zero without
-		/// elements).
+		/// The size of the print area in master units: the fit range of the printed model's elements in the source
+		/// file (zero without elements).
 		/// </summary>
 		private Bentley.Geometry.DPoint2d GetPrintAreaSize() {
-			ModelReference model = ModelReference.Active;
-			foreach (ModelReference candidate in ModelReference.Models) {
-				if (candidate.Parent == null && candidate.Name == MasterModelName && model.Name != MasterModelName) {
-					model = candidate;
-				}
-			}
+			ModelReference model = GetPrintAreaModel();
 			Bentley.Geometry.DPoint3d[] points = null == model ? new Bentley.Geometry.DPoint3d[0] : GetElementPoints(model);
 			if (points.Length == 0) {
 				return new Bentley.Geometry.DPoint2d(0, 0);

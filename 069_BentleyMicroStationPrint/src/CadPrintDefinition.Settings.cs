@@ -463,9 +463,9 @@ namespace Bentley.MicroStation.Print
 			return false;
 		}
 
-		/// <summary>The fence from the fit range of the definition's view in the active design.</summary>
+		/// <summary>The fence from the fit range of the definition's model in its source file.</summary>
 		public bool SetFenceFromFitRange(bool fitAll) {
-			return SetFencePoints(GetFenceFromFitRange(ViewIndex, fitAll));
+			return SetFencePoints(GetFenceFromFitRange(GetPrintAreaModel()));
 		}
 
 		/// <summary>The print area on the form: the corners of the origin and size.</summary>

@@ -42,6 +42,8 @@ namespace Bentley.DesignExplorer
                 // entry picked and closes.
                 ToolStripDropDownButton dropDownButton = new ToolStripDropDownButton ();
                 dropDownButton.DropDown = new ToolStripDropDown ();
+                // The drop-down, which the button leaves, goes with it: the list's host is not left to the finalizer.
+                dropDownButton.Disposed += delegate { dropDownButton.DropDown.Dispose (); };
                 dropDownButton.DropDownItems.Add (new ToolStripControlHost (list));
                 list.AfterSelect += delegate (object sender, TreeViewEventArgs e)
                 {

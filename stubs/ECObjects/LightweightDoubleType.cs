@@ -8,13 +8,13 @@ namespace Bentley.ECObjects.Lightweight
         }
 
         /// <summary>
-        /// A double type for the given range; without delegates each instance (its instance data) keeps its own value,
-        /// defaultValue until set, held within minimum and maximum.
+        /// A double type for the given range: a value set is held within minimum and maximum, then handed to the setter;
+        /// without delegates each instance (its instance data) keeps its own value, defaultValue until set.
         /// </summary>
         public static LightweightDoubleType Create (System.Type clrType, string displayLabel, string description, double defaultValue, double minimum, double increment, double maximum, ValueDelegate getter, SetDelegate setter)
         {
             if (null != getter)
-                return new LightweightDoubleType (getter, setter);
+                return new LightweightDoubleType (getter, null == setter ? null : (SetDelegate)((instanceData, propertyData, arrayIndex, propVal, value) => setter (instanceData, propertyData, arrayIndex, propVal, System.Math.Max (minimum, System.Math.Min (maximum, value)))));
             System.Collections.Generic.Dictionary<object, double> values = new System.Collections.Generic.Dictionary<object, double> ();
             return new LightweightDoubleType (
                 (instanceData, propertyData, arrayIndex, propVal) => values.TryGetValue (instanceData ?? propertyData, out double value) ? value : defaultValue,

@@ -305,7 +305,7 @@ namespace Bentley.Internal.MicroStation
         /// The models of a design file of the session (not its references' models), as the file holds them: the active
         /// file's now, a file the session left as it was left; none for a file the session has not opened.
         /// </summary>
-        internal static IList<ModelReference> GetModels (string designFile)
+        public static IList<ModelReference> GetModels (string designFile)
         {
             string path = Path.GetFullPath (designFile);
             IList<ModelReference> models;

@@ -121,7 +121,19 @@ namespace Bentley.Interop.MicroStationDGN
 
         public bool IsHidden { get; set; }
 
-        public bool IsHighlighted { get; set; }
+        /// <summary>Drawn highlighted; a model's element unhighlighted leaves the selection set.</summary>
+        public bool IsHighlighted
+        {
+            get { return m_highlighted; }
+            set
+            {
+                m_highlighted = value;
+                if (!value && null != m_element)
+                    Bentley.Internal.MicroStation.SelectionSet.Remove (m_element);
+            }
+        }
+
+        private bool m_highlighted;
 
         /// <summary>All but the non-graphic kinds draw.</summary>
         public bool IsGraphical

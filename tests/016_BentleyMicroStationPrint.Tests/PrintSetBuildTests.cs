@@ -23,6 +23,7 @@ namespace Bentley.MicroStation.Print.Tests
             File.WriteAllText(Path.Combine(designs, "plan.dgn"), string.Empty);
             Environment.SetEnvironmentVariable("MS_DEF", designs + Path.DirectorySeparatorChar);
             HostSession.DefineConfigurationVariable("MS_DEF", designs + Path.DirectorySeparatorChar);
+            HostSession.ProcessKeyin("rd=" + Path.Combine(designs, "plan.dgn"));
             ModelReference.Active = new ModelReference("Design");
             new ModelReference("Sheet A").ModelType = DgnModelType.Sheet;
             new ModelReference("Sheet B").ModelType = DgnModelType.Sheet;

@@ -21,6 +21,7 @@ namespace Bentley.MicroStation.Print.Tests
             File.WriteAllText(Path.Combine(designs, "site.dgn"), string.Empty);
             Environment.SetEnvironmentVariable("MS_DEF", designs + Path.DirectorySeparatorChar);
             HostSession.DefineConfigurationVariable("MS_DEF", designs + Path.DirectorySeparatorChar);
+            HostSession.ProcessKeyin("rd=" + Path.Combine(designs, "site.dgn"));
             ModelReference.Active = new ModelReference("Site");
             new ModelReference("Sheet P").ModelType = DgnModelType.Sheet;
             new ModelReference("Sheet Q").ModelType = DgnModelType.Sheet;

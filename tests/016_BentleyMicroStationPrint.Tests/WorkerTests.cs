@@ -23,6 +23,7 @@ namespace Bentley.MicroStation.Print.Tests
             File.WriteAllText(Path.Combine(folder, "site.dgn"), string.Empty);
             Environment.SetEnvironmentVariable("MS_DEF", folder + Path.DirectorySeparatorChar);
             HostSession.DefineConfigurationVariable("MS_DEF", folder + Path.DirectorySeparatorChar);
+            HostSession.ProcessKeyin("rd=" + Path.Combine(folder, "site.dgn"));
             ModelReference.Active = new ModelReference("Site");
             new ModelReference("Sheet P").ModelType = DgnModelType.Sheet;
             new ModelReference("Sheet Q").ModelType = DgnModelType.Sheet;

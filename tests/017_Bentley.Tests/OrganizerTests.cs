@@ -69,6 +69,21 @@ namespace StartPoint.Tests
             Assert.False(document.IsCheckedOutToCurrentUser());
         }
 
+        [Fact]
+        public void ApplyLeavesTheOpenDocumentCheckedOutThoughItsRowIsClicked()
+        {
+            SPManagedDocument road = CheckOutAndEdit();
+            MSSession.IntegratedMode = eIntegratedMode.LocalFileSystem;
+            HostSession.ProcessKeyin("startpoint integration");
+            File.WriteAllText(Path.Combine(m_library, "Drawings", "kerb.dgn"), "first");
+            Assert.True(HostSession.ProcessKeyin("rd=" + m_library + "/Drawings/kerb.dgn"));
+            SPManagedDocument open = StartPointUstationHooks.CurrentMSSession.ActiveSPManagedDocument;
+            Organize("checkinBtn", "ApplyBtn");
+            MSSession.ToggleIntegratedMode();
+            Assert.False(road.IsCheckedOutToCurrentUser());
+            Assert.True(open.IsCheckedOutToCurrentUser());
+        }
+
         private SPManagedDocument CheckOutAndEdit()
         {
             StartPointUstationHooks.Login(m_library);
@@ -80,7 +95,7 @@ namespace StartPoint.Tests
             return document;
         }
 
-        /// <summary>Opens the organizer, picks the option, checks the library's first file and clicks the button
+        /// <summary>Opens the organizer, picks the option, checks each of the library's files and clicks the button
         /// (Cancel closes it after Apply); the files listed.</summary>
         private static string[] Organize(string option, string button)
         {
@@ -98,8 +113,11 @@ namespace StartPoint.Tests
                     ((RadioButton)form.Controls.Find(option, true)[0]).Checked = true;
                     ListView list = (ListView)form.Controls.Find("listView1", true)[0];
                     listed = list.Items.Cast<ListViewItem>().Select(i => ((SPManagedDocument)i.Tag).ServerFilename).ToArray();
-                    list.Items[0].Checked = false;
-                    list.Items[0].Checked = true;
+                    foreach (ListViewItem item in list.Items)
+                    {
+                        item.Checked = false;
+                        item.Checked = true;
+                    }
                     ((Button)form.Controls.Find(button, true)[0]).PerformClick();
                     if ("ApplyBtn" == button)
                         ((Button)form.Controls.Find("CancelBtn", true)[0]).PerformClick();

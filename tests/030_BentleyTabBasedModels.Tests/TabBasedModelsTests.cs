@@ -90,5 +90,22 @@ namespace TabBasedModels.Tests
             Assert.Equal (new[] { "North", "South" }, rows.Where (n => "North" == n || "South" == n));
             Assert.Equal (new[] { "North", "South" }, tabs.Where (n => "North" == n || "South" == n));
         }
+
+        [Fact]
+        public void DialogClosedWithItsFloatingWindowOpensAgainWithItsGroups ()
+        {
+            HostSession.ProcessKeyin ("tabbasedmodels open");
+            HostSession.ProcessKeyin ("tabbasedmodels create East");
+            MethodInfo get = s_part.GetType ("Bentley.TabBasedModels.TabBasedModelsForm").GetMethod ("Get");
+            WindowManager.GetForMicroStation ().FindWindowContentFromControl ((Form)get.Invoke (null, null)).FloatingHostForm.Close ();
+            HostSession.ProcessKeyin ("tabbasedmodels open");
+            Form form = (Form)get.Invoke (null, null);
+            bool disposed = form.IsDisposed;
+            string[] rows = Field<DataGridView> (form, "m_viewGroupDataGrid").Rows.Cast<DataGridViewRow> ().Select (r => (string)r.Cells[0].Value).ToArray ();
+            HostSession.ProcessKeyin ("tabbasedmodels delete East");
+            HostSession.ProcessKeyin ("tabbasedmodels close");
+            Assert.False (disposed);
+            Assert.Contains ("East", rows);
+        }
     }
 }

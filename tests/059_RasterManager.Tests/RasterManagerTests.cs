@@ -69,6 +69,19 @@ namespace RasterManagerTests
             Assert.Equal (40.0, Shown (Application.OpenForms.Cast<Form> ().Single (f => f is AnnotationsSettingsForm), "Transparency").NativeValue);
         }
 
+        // A transparency typed outside 0..100 is stored held within it.
+        [Fact]
+        public void AnnotationSettingsHoldTheTransparencyWithinZeroToHundred ()
+        {
+            Assert.True (HostSession.ProcessKeyin ("rastermanager annotationsettings"));
+            Form form = Application.OpenForms.Cast<Form> ().Single (f => f is AnnotationsSettingsForm);
+            Shown (form, "Transparency").NativeValue = 150.0;
+            Assert.Equal (100.0, Shown (form, "Transparency").NativeValue);
+            Shown (form, "Transparency").NativeValue = -5.0;
+            Assert.Equal (0.0, Shown (form, "Transparency").NativeValue);
+            form.Close ();
+        }
+
         static IECPropertyValue Shown (Form form, string accessString)
         {
             ECPropertyPane pane = AllControls (form).OfType<ECPropertyPane> ().Single ();

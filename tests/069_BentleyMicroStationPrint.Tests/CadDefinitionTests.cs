@@ -22,6 +22,7 @@ namespace Bentley.MicroStation.Print.Tests
             File.WriteAllText(Path.Combine(s_designDirectory, "plan.dgn"), string.Empty);
             Environment.SetEnvironmentVariable("MS_DEF", s_designDirectory + Path.DirectorySeparatorChar);
             HostSession.DefineConfigurationVariable("MS_DEF", s_designDirectory + Path.DirectorySeparatorChar);
+            HostSession.ProcessKeyin("rd=" + Path.Combine(s_designDirectory, "plan.dgn"));
             ModelReference.Active = new ModelReference("Design");
             new ModelReference("Sheet A").ModelType = DgnModelType.Sheet;
             new ModelReference("Sheet B").ModelType = DgnModelType.Sheet;
@@ -83,6 +84,21 @@ namespace Bentley.MicroStation.Print.Tests
             {
                 ModelReference.Active.Elements.Remove(shape);
             }
+        }
+
+        // A definition of a design other than the open one fits its own file's model (a 120 x 70 shape), not the open one's.
+        [Fact]
+        public void CreateInitializedPrintDefinitions_OtherDesignFitsItsOwnModel()
+        {
+            string detail = Path.Combine(s_designDirectory, "detail.dgn");
+            File.WriteAllText(detail, string.Empty);
+            Printer printer = new Printer();
+            Assert.True(printer.InitializeFromPrncfgType(PrinterDriverConfigurationType.kPrintFile));
+            foreach (string keyin in new[] { "rd=" + detail, "place shape", "xy=0,0", "xy=120,0", "xy=120,70", "reset", "rd=" + Path.Combine(s_designDirectory, "plan.dgn") })
+                Assert.True(HostSession.ProcessKeyin(keyin), keyin);
+            CadPrintDefinitionFactory factory = new CadPrintDefinitionFactory();
+            CadPrintDefinition definition = (CadPrintDefinition)factory.CreateInitializedPrintDefinitions(factory.CreateUninitializedPrintDefinition(new TestPrintSet { Printer = printer }), new FileSpec("detail.dgn"), null)[0];
+            Assert.Equal(new[] { 215.9, 125.941667, 1.799167 }, new[] { definition.SizeX, definition.SizeY, definition.ScalePU / definition.ScaleMU }.Select(v => Math.Round(v, 6)));
         }
 
         [Fact]

@@ -24,6 +24,7 @@ namespace Bentley.MicroStation.Print.Tests
             File.WriteAllText(Path.Combine(s_directory, "site.dgn"), string.Empty);
             Environment.SetEnvironmentVariable("MS_DEF", s_directory + Path.DirectorySeparatorChar);
             HostSession.DefineConfigurationVariable("MS_DEF", s_directory + Path.DirectorySeparatorChar);
+            HostSession.ProcessKeyin("rd=" + Path.Combine(s_directory, "site.dgn"));
             ModelReference.Active = new ModelReference("Site");
         }
 

@@ -248,6 +248,52 @@ namespace Bentley.topoGRAPH.Tests
         }
 
         [Fact]
+        public void APreselectedElementIsDividedOnceAndThenAPickIsAwaited ()
+        {
+            NewDesignFile ();
+            TopoGraphSession.PlaceShape (100, 0, 112, 0, 112, 7, 100, 7);
+            int shown = 0;
+            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                // The first dialog is answered; one shown again is cancelled with the selection emptied, to end the loop.
+                timer.Tick += delegate
+                {
+                    System.Windows.Forms.Form form = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form> ().FirstOrDefault (f => f.Name == "DlgDivideByParts" && f.Visible);
+                    if (null == form)
+                        return;
+                    if (1 == ++shown)
+                        Fill ("editParts", 4, "editNumber", 300) (form);
+                    else
+                    {
+                        SelectionSet.Clear ();
+                        form.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+                    }
+                };
+                timer.Start ();
+                TopoGraphSession.Keyins ("choose all", "tg divideparts");
+            }
+            Assert.Equal (1, shown);
+            Assert.Equal (new[] { "300", "301", "302", "303" }, Points.Select (p => p.NameText).OrderBy (n => n));
+            TopoGraphSession.AnswerDialog ("DlgDivideByParts", null, System.Windows.Forms.DialogResult.Cancel, "xy=106,0");
+        }
+
+        [Fact]
+        public void DividingASequenceNumbersItsPointsInTurnAndKeepsItsEnd ()
+        {
+            NewDesignFile ();
+            System.Windows.Forms.DialogResult none = System.Windows.Forms.DialogResult.None;
+            TopoGraphSession.Keyins ("tg command linec 0 0 40 0", "tg command linec 40 0 70 0", "choose all");
+            TopoGraphSession.AnswerDialog ("DlgDivideByDistance", Fill ("editDistance", 10.0, "editNumber", 5), none, "tg dividedist");
+            AssertPoint ("12", 70, 0);
+            // From a number below the counter (now 12).
+            TopoGraphSession.AnswerDialog ("DlgDivideByParts", Fill ("editParts", 2, "editNumber", 2), none, "tg divideparts");
+            AssertPoint ("2", 0, 0);
+            AssertPoint ("3", 35, 0);
+            AssertPoint ("4", 70, 0);
+            Assert.Equal (11, Points.Count);
+        }
+
+        [Fact]
         public void DimensionWritesTheLinesAzimuthAndDistanceAtThePick ()
         {
             NewDesignFile ();

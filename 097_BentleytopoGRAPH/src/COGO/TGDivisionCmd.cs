@@ -230,9 +230,12 @@ namespace Bentley.topoGRAPH.COGO
         private void DivideSequence(double perimeter, double interval, int initialPoint)
         {
 
-            // Fractional counts are allowed, e.g. 100 / 30 = 3.33, so the loop runs for i = 0..3
-            // and places points at 0, 30, 60 and 90.
-            double nParts = perimeter / interval;
+            // Fractional counts are allowed, e.g. 100 / 30 = 3.33, so points go at 0, 30, 60 and 90;
+            // an open sequence's end gets a point too when the interval fits to 3 decimals, a closed
+            // one's end, being its start, gets none.
+            Point3d startPoint = elementSequence[0].AsChainableElement().StartPoint;
+            Point3d endPoint = elementSequence[elementSequence.Count - 1].AsChainableElement().EndPoint;
+            bool closed = Utilities.ComApp.Point3dEqualTolerance(ref startPoint, ref endPoint, 0.00001);
             double totalLength = 0;
             string pointNumber = string.Empty;
             int counter = 0;
@@ -243,10 +246,10 @@ namespace Bentley.topoGRAPH.COGO
 
             ITGModel model = elementSequence[counter].GetITGModel();
 
-            for (int i = 0; i < nParts; i++)
+            for (int i = 0; CPMath.Fix(i * interval, 3) < CPMath.Fix(perimeter, 3) || (!closed && CPMath.Fix(i * interval, 3) == CPMath.Fix(perimeter, 3)); i++)
             {
                 // Distances are cumulative from the start of the first element in the sequence.
-                totalLength = i * interval;
+                totalLength = Math.Min(i * interval, perimeter);
                                 
                 // Moves on through the elements until the running length covers the distance. If
                 // the elements run out, the check below skips the point.
@@ -262,10 +265,8 @@ namespace Bentley.topoGRAPH.COGO
 
                 if (totalLength <= intervalLength)
                 {
-                    pointNumber = initialPoint.ToString();
-                    if (initialPoint > CurrentGraphDoc.PointNumberCounter)
-                        CurrentGraphDoc.PointNumberCounter = initialPoint++;
-                    
+                    pointNumber = initialPoint++.ToString();
+
                     // Converts the cumulative distance into one along the current element, e.g.
                     // element length 40, running total 100, target 70 gives 40 - 30 = 10.
                     double distance = element.Length - (intervalLength - totalLength);
@@ -275,6 +276,10 @@ namespace Bentley.topoGRAPH.COGO
                 }
 
             }
+
+            // Raises the counter to the last number used, never lowering it.
+            if (initialPoint - 1 > CurrentGraphDoc.PointNumberCounter)
+                CurrentGraphDoc.PointNumberCounter = initialPoint - 1;
         }
 
         /// <summary>

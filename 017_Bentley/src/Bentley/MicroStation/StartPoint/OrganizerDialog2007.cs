@@ -62,6 +62,7 @@ namespace Bentley.MicroStation.StartPoint
          bool displayAllCheckedOutDocuments;
         bool selectAllCheckBoxFlag;
         bool enableVersioningGroup;        
+        ListViewItem refusedItem;
         private SFM_CheckInOption m_initialCheckInOption;
         #endregion
 
@@ -535,6 +536,7 @@ namespace Bentley.MicroStation.StartPoint
             this.listView1.UseCompatibleStateImageBehavior = false;
             this.listView1.View = System.Windows.Forms.View.Details;
             this.listView1.ItemCheck += new System.Windows.Forms.ItemCheckEventHandler(this.listView1_ItemCheck);
+            this.listView1.ItemChecked += new System.Windows.Forms.ItemCheckedEventHandler(this.listView1_ItemChecked);
             this.listView1.ColumnClick += new System.Windows.Forms.ColumnClickEventHandler(this.listView1_SelectAllClick);
             this.listView1.MouseMove += new System.Windows.Forms.MouseEventHandler(this.listView1_MouseMove);
             // 
@@ -1016,16 +1018,24 @@ namespace Bentley.MicroStation.StartPoint
                 {
                     ListViewItem lvlItem = listView1.Items[e.Index];
                     // The host can refuse a check. Writing Unchecked back into e.NewValue cancels
-                    // the user's click, so a refused file never appears in CheckedItems. Apply is
+                    // the user's click; where the list ignores it (Mono), listView1_ItemChecked
+                    // unchecks the refused row, so it never stays in CheckedItems. Apply is
                     // enabled only when the check is accepted.
                     raise_OnListViewItemCheck(lvlItem, out activeDoument);
                     CheckState newCheckState = (activeDoument) ? CheckState.Checked : CheckState.Unchecked;
                     e.NewValue = newCheckState;
+                    refusedItem = activeDoument ? null : lvlItem;
                     if ( activeDoument ){
                         ApplyBtn.Enabled = true;
                     }
                 }
             }
+        }
+
+        private void listView1_ItemChecked(object sender, ItemCheckedEventArgs e)
+        {
+            if (e.Item.Checked && e.Item == refusedItem)
+                e.Item.Checked = false;
         }
 
         private void ApplyBtn_Click(object sender, EventArgs e)
