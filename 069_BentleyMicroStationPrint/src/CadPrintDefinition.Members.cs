@@ -113,10 +113,21 @@ namespace Bentley.MicroStation.Print {
 			set { SetDescriptionValue("ViewName", value); }
 		}
 
-		/// <summary>Kept as the integer the set's schema holds; Millimeters when none is set.</summary>
+		/// <summary>
+		/// Kept as the integer the set's schema holds; Millimeters when none is set. A change keeps the print as it was:
+		/// its size, origin and the scale's paper units are taken into the new units.
+		/// </summary>
 		public Units Units {
 			get { return GetDescriptionEnum("Units", Units.Millimeters); }
-			set { SetDescriptionValue("Units", (int)value); }
+			set {
+				IPrinter printer = GetPrintSetPrinter();
+				double factor = null == printer ? 1.0 : printer.ConvertUnits(1.0, Units, value);
+				SetDescriptionValue("Units", (int)value);
+				if (1.0 != factor) {
+					SizeX *= factor; SizeY *= factor; OriginX *= factor; OriginY *= factor;
+					SetScale(ScaleMU, ScalePU * factor);
+				}
+			}
 		}
 
 		public double ScaleMU {

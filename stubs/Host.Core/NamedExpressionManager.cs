@@ -168,7 +168,7 @@ namespace Bentley.Internal.MicroStation
 
         /// <summary>
         /// Evaluates through the plugged-in evaluator, else through the global symbol provider manager; null for an
-        /// expression that does not parse.
+        /// expression it can't read (one that does not parse, or names a symbol or member there is none of).
         /// </summary>
         public static object EvaluateExpression (string expression, object contextObject, StringCollection requiredSymbolSets)
         {
@@ -178,7 +178,7 @@ namespace Bentley.Internal.MicroStation
                     return ExpressionEvaluator.EvaluateExpression (expression, contextObject, requiredSymbolSets);
                 return ECSymbolProviderManager.GlobalSymbolProviderManager.EvaluateExpression (expression, contextObject, requiredSymbolSets);
             }
-            catch (FormatException)
+            catch (Exception e) when (e is FormatException || e is InvalidOperationException)
             {
                 return null;
             }

@@ -146,17 +146,18 @@ static void standardForms (Plotter *p, const char *names)
     }
 }
 
-/* Each <Form> of the configuration: its FormName, Size X and Y and Margins in its Units, IsDefault. A configuration that
-   names no forms has its driver's. */
+/* Each <Form> of the configuration: its FormName (else its DisplayName), Size X and Y and Margins in its Units,
+   IsDefault. A configuration that names no forms has its driver's. */
 static void readForms (Plotter *p, const char *xml)
 {
     char name[256];
     for (const char *s = strstr (xml, "<Form>"); s != NULL; s = strstr (s, "<Form>"))
     {
-        const char *e = strstr (s, "</Form>"), *n = strstr (s, "<FormName>");
+        const char *e = strstr (s, "</Form>"), *n = strstr (s, "<FormName>"), *d = strstr (s, "<DisplayName>");
         if (e == NULL) break;
         name[0] = 0;
         if (n != NULL && n < e) snprintf (name, sizeof name, "%.*s", (int) strcspn (n + 10, "<"), n + 10);
+        else if (d != NULL && d < e) snprintf (name, sizeof name, "%.*s", (int) strcspn (d + 13, "<"), d + 13);
         const char *size = strstr (s, "<Size>"), *margins = strstr (s, "<Margins>"), *isDefault = strstr (s, "<IsDefault>");
         double mm = millimetersPer ((int) number (s, e, "Units", 14));
         double x = size != NULL && size < e ? number (size, e, "X", 0) * mm : 0, y = size != NULL && size < e ? number (size, e, "Y", 0) * mm : 0;

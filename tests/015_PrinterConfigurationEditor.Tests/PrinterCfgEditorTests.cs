@@ -148,6 +148,43 @@ namespace PrinterConfigurationEditor.Tests
             }
         }
 
+        // A form added with a display name only, 420 x 297 mm with margins 5, 6, 7, 8, is offered by a printer made from
+        // the saved file, under that name and with its printable size.
+        [Fact]
+        public void AddedFormIsOfferedByAPrinterFromTheSavedFile ()
+        {
+            Assert.True (HostSession.ProcessKeyin ("printercfgeditor new TIFF"));
+            Assert.True (HostSession.ProcessKeyin ("printercfgeditor dialog"));
+            Form main = (Form)App ("Form");
+            try
+            {
+                ((CheckBox)main.Controls.Find ("checkBoxDefineForms", true)[0]).Checked = true;
+                Answering (() => Press (main, "buttonAddForm"), f =>
+                {
+                    ((ComboBox)f.Controls.Find ("comboBoxFormUnits", true)[0]).SelectedIndex = 0;
+                    ((CheckBox)f.Controls.Find ("checkBoxFormMarginsLeftBottom", true)[0]).Checked = true;
+                    ((CheckBox)f.Controls.Find ("checkBoxFormMarginsRightTop", true)[0]).Checked = true;
+                    foreach (string[] box in new[] { new[] { "DisplayName", "Strip 420" }, new[] { "FormSizeX", "420" }, new[] { "FormSizeY", "297" },
+                        new[] { "FormMarginsLeft", "5" }, new[] { "FormMarginsBottom", "6" }, new[] { "FormMarginsRight", "7" }, new[] { "FormMarginsTop", "8" } })
+                        Press (f, "textBox" + box[0], box[1]);
+                    Press (f, "buttonOK");
+                    return true;
+                });
+                SaveAndReopen ("strip-printer.pltcfg");
+                Printer printer = new Printer ();
+                Assert.True (printer.InitializeFromPrncfgFile (new Bentley.Print.FileSpec (Path.Combine (s_dir, "strip-printer.pltcfg"))));
+                IPrinterForm form = printer.FindFormByName ("Strip 420");
+                Assert.NotNull (form);
+                Assert.Equal (408, form.GetPrintableSize (Bentley.Print.Units.Millimeters).X, 6);
+                Assert.Equal (283, form.GetPrintableSize (Bentley.Print.Units.Millimeters).Y, 6);
+            }
+            finally
+            {
+                // A failed check leaves the document unsaved: closing answers "no" to saving it.
+                Answering (main.Close, f => { f.DialogResult = DialogResult.No; return false; });
+            }
+        }
+
         [Fact]
         public void NewMakesAnUntitledDocumentForTheNamedDriver ()
         {

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Bentley.Internal.MicroStation;
 using Xunit;
 
@@ -36,6 +37,27 @@ namespace PrintOrganizer.Tests
         {
             Assert.Equal (new[] { "1-north.pdf", "2-south.pdf" }, Print ("counter", "printorganizer setoutputfilename <print counter>-<design name>"));
             Assert.Equal (new[] { "north-Default.pdf", "south-Default.pdf" }, Print ("model", "printorganizer setoutputfilename <design name>-<model name>"));
+        }
+
+        // An expression the evaluator can't read (an unknown name, the text of a standard name after it) previews as invalid in each row.
+        [Fact]
+        public void UnreadableExpressionPreviewsInvalid ()
+        {
+            PrintOrganizerTests.Run ("printorganizer dialog", "printorganizer new", "printorganizer addfile " + PrintOrganizerTests.Design ("north.dgn"), "printorganizer addfile " + PrintOrganizerTests.Design ("south.dgn"),
+                                     "printorganizer saveas " + Path.Combine (PrintOrganizerTests.Directory, "preview.pset"));
+            Form form = Application.OpenForms.Cast<Form> ().First (f => f.GetType ().Name == "AppForm");
+            string[] names = null;
+            Exception error = null;
+            PrintOrganizerTests.Answer (((ToolStripMenuItem)form.MainMenuStrip.Items["m_menuFile"]).DropDownItems["m_menuItemOutputFileNames"].PerformClick, "NameExpressionDialog", DialogResult.Cancel, dialog => error = Record.Exception (() =>
+            {
+                dialog.Controls.Find ("m_textboxExpression", true).Single ().Text = "Sheet_<print counter>";
+                ((Button)dialog.Controls.Find ("m_btnPreviewNames", true).Single ()).PerformClick ();
+                Form preview = dialog.OwnedForms.Single ();
+                names = ((ListView)preview.Controls.Find ("m_listViewNames", true).Single ()).Items.Cast<ListViewItem> ().Select (i => i.SubItems[1].Text).ToArray ();
+                preview.Dispose ();
+            }));
+            Assert.Null (error);
+            Assert.Equal (new[] { "LABEL_InvalidExpression", "LABEL_InvalidExpression" }, names);
         }
 
         // Submitted as a single job, the default PDF printer writes the whole set into one file: a page for each

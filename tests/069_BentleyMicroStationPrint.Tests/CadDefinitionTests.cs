@@ -101,6 +101,22 @@ namespace Bentley.MicroStation.Print.Tests
             Assert.Equal(new[] { 215.9, 125.941667, 1.799167 }, new[] { definition.SizeX, definition.SizeY, definition.ScalePU / definition.ScaleMU }.Select(v => Math.Round(v, 6)));
         }
 
+        // Switched to inches, a definition prints as it did in millimetres: its size and the scale's paper units converted.
+        [Fact]
+        public void Units_ChangedToInches_PrintKeepsItsSizeAndScale()
+        {
+            string detail = Path.Combine(s_designDirectory, "units.dgn");
+            File.WriteAllText(detail, string.Empty);
+            Printer printer = new Printer();
+            Assert.True(printer.InitializeFromPrncfgType(PrinterDriverConfigurationType.kPrintFile));
+            foreach (string keyin in new[] { "rd=" + detail, "place shape", "xy=0,0", "xy=12,0", "xy=12,7", "reset", "rd=" + Path.Combine(s_designDirectory, "plan.dgn") })
+                Assert.True(HostSession.ProcessKeyin(keyin), keyin);
+            CadPrintDefinitionFactory factory = new CadPrintDefinitionFactory();
+            CadPrintDefinition definition = (CadPrintDefinition)factory.CreateInitializedPrintDefinitions(factory.CreateUninitializedPrintDefinition(new TestPrintSet { Printer = printer }), new FileSpec("units.dgn"), null)[0];
+            definition.Units = Bentley.Print.Units.Inches;
+            Assert.Equal(new[] { 8.5, 4.958333, 0.708333 }, new[] { definition.SizeX, definition.SizeY, definition.ScalePU / definition.ScaleMU }.Select(v => Math.Round(v, 6)));
+        }
+
         [Fact]
         public void CreateInitializedPrintDefinitions_SourceNotOnSearchPath_NoneAndMessage()
         {
