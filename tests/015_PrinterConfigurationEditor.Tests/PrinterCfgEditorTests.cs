@@ -116,40 +116,8 @@ namespace PrinterConfigurationEditor.Tests
             }
         }
 
-        // A form added at 420 x 297 mm is saved with its size and reads back so.
-        [Fact]
-        public void AddedFormSizeReadsBackAsSaved ()
-        {
-            Assert.True (HostSession.ProcessKeyin ("printercfgeditor new TIFF"));
-            Assert.True (HostSession.ProcessKeyin ("printercfgeditor dialog"));
-            Form main = (Form)App ("Form");
-            try
-            {
-                ((CheckBox)main.Controls.Find ("checkBoxDefineForms", true)[0]).Checked = true;
-                Answering (() => Press (main, "buttonAddForm"), f =>
-                {
-                    ((ComboBox)f.Controls.Find ("comboBoxFormUnits", true)[0]).SelectedIndex = 0;
-                    Press (f, "textBoxDisplayName", "Strip 420");
-                    Press (f, "textBoxFormSizeX", "420");
-                    Press (f, "textBoxFormSizeY", "297");
-                    Press (f, "buttonOK");
-                    return true;
-                });
-                IECInstance instance = SaveAndReopen ("strip.pltcfg");
-                int index = ((IECArrayValue)instance["Forms"]).Count - 1;
-                Assert.Equal ("Strip 420", instance["Forms[" + index + "].DisplayName"].StringValue);
-                Assert.Equal (420, instance["Forms[" + index + "].Size.X"].DoubleValue, 6);
-                Assert.Equal (297, instance["Forms[" + index + "].Size.Y"].DoubleValue, 6);
-            }
-            finally
-            {
-                // A failed check leaves the document unsaved: closing answers "no" to saving it.
-                Answering (main.Close, f => { f.DialogResult = DialogResult.No; return false; });
-            }
-        }
-
-        // A form added with a display name only, 420 x 297 mm with margins 5, 6, 7, 8, is offered by a printer made from
-        // the saved file, under that name and with its printable size.
+        // A form added with a display name only, 420 x 297 mm with margins 5, 6, 7, 8, is saved with its size, reads back
+        // so, and is offered by a printer made from the saved file, under that name and with its printable size.
         [Fact]
         public void AddedFormIsOfferedByAPrinterFromTheSavedFile ()
         {
@@ -170,7 +138,11 @@ namespace PrinterConfigurationEditor.Tests
                     Press (f, "buttonOK");
                     return true;
                 });
-                SaveAndReopen ("strip-printer.pltcfg");
+                IECInstance instance = SaveAndReopen ("strip-printer.pltcfg");
+                int index = ((IECArrayValue)instance["Forms"]).Count - 1;
+                Assert.Equal ("Strip 420", instance["Forms[" + index + "].DisplayName"].StringValue);
+                Assert.Equal (420, instance["Forms[" + index + "].Size.X"].DoubleValue, 6);
+                Assert.Equal (297, instance["Forms[" + index + "].Size.Y"].DoubleValue, 6);
                 Printer printer = new Printer ();
                 Assert.True (printer.InitializeFromPrncfgFile (new Bentley.Print.FileSpec (Path.Combine (s_dir, "strip-printer.pltcfg"))));
                 IPrinterForm form = printer.FindFormByName ("Strip 420");

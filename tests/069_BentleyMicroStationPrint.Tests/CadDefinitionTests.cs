@@ -90,14 +90,7 @@ namespace Bentley.MicroStation.Print.Tests
         [Fact]
         public void CreateInitializedPrintDefinitions_OtherDesignFitsItsOwnModel()
         {
-            string detail = Path.Combine(s_designDirectory, "detail.dgn");
-            File.WriteAllText(detail, string.Empty);
-            Printer printer = new Printer();
-            Assert.True(printer.InitializeFromPrncfgType(PrinterDriverConfigurationType.kPrintFile));
-            foreach (string keyin in new[] { "rd=" + detail, "place shape", "xy=0,0", "xy=120,0", "xy=120,70", "reset", "rd=" + Path.Combine(s_designDirectory, "plan.dgn") })
-                Assert.True(HostSession.ProcessKeyin(keyin), keyin);
-            CadPrintDefinitionFactory factory = new CadPrintDefinitionFactory();
-            CadPrintDefinition definition = (CadPrintDefinition)factory.CreateInitializedPrintDefinitions(factory.CreateUninitializedPrintDefinition(new TestPrintSet { Printer = printer }), new FileSpec("detail.dgn"), null)[0];
+            CadPrintDefinition definition = DefinitionOfShape("detail.dgn", 120, 70);
             Assert.Equal(new[] { 215.9, 125.941667, 1.799167 }, new[] { definition.SizeX, definition.SizeY, definition.ScalePU / definition.ScaleMU }.Select(v => Math.Round(v, 6)));
         }
 
@@ -105,16 +98,23 @@ namespace Bentley.MicroStation.Print.Tests
         [Fact]
         public void Units_ChangedToInches_PrintKeepsItsSizeAndScale()
         {
-            string detail = Path.Combine(s_designDirectory, "units.dgn");
-            File.WriteAllText(detail, string.Empty);
-            Printer printer = new Printer();
-            Assert.True(printer.InitializeFromPrncfgType(PrinterDriverConfigurationType.kPrintFile));
-            foreach (string keyin in new[] { "rd=" + detail, "place shape", "xy=0,0", "xy=12,0", "xy=12,7", "reset", "rd=" + Path.Combine(s_designDirectory, "plan.dgn") })
-                Assert.True(HostSession.ProcessKeyin(keyin), keyin);
-            CadPrintDefinitionFactory factory = new CadPrintDefinitionFactory();
-            CadPrintDefinition definition = (CadPrintDefinition)factory.CreateInitializedPrintDefinitions(factory.CreateUninitializedPrintDefinition(new TestPrintSet { Printer = printer }), new FileSpec("units.dgn"), null)[0];
+            CadPrintDefinition definition = DefinitionOfShape("units.dgn", 12, 7);
             definition.Units = Bentley.Print.Units.Inches;
             Assert.Equal(new[] { 8.5, 4.958333, 0.708333 }, new[] { definition.SizeX, definition.SizeY, definition.ScalePU / definition.ScaleMU }.Select(v => Math.Round(v, 6)));
+        }
+
+        // The definition, on a file printer, of a design of that name holding a shape of that width and height, made
+        // while plan.dgn is the open design.
+        private static CadPrintDefinition DefinitionOfShape(string name, int width, int height)
+        {
+            string design = Path.Combine(s_designDirectory, name);
+            File.WriteAllText(design, string.Empty);
+            Printer printer = new Printer();
+            Assert.True(printer.InitializeFromPrncfgType(PrinterDriverConfigurationType.kPrintFile));
+            foreach (string keyin in new[] { "rd=" + design, "place shape", "xy=0,0", "xy=" + width + ",0", "xy=" + width + "," + height, "reset", "rd=" + Path.Combine(s_designDirectory, "plan.dgn") })
+                Assert.True(HostSession.ProcessKeyin(keyin), keyin);
+            CadPrintDefinitionFactory factory = new CadPrintDefinitionFactory();
+            return (CadPrintDefinition)factory.CreateInitializedPrintDefinitions(factory.CreateUninitializedPrintDefinition(new TestPrintSet { Printer = printer }), new FileSpec(name), null)[0];
         }
 
         [Fact]
