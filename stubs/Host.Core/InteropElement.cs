@@ -23,8 +23,8 @@ namespace Bentley.Interop.MicroStationDGN
                 Points.Add (Point3d.FromUors (point, element.GetModelReference ()).ToDPoint3d ());
             Text = element.Text;
             IsHidden = !element.IsVisible;
-            // A selected element is drawn highlighted.
-            IsHighlighted = element.IsHilited || Bentley.Internal.MicroStation.SelectionSet.Elements.Contains (element);
+            // A selected element is drawn highlighted (read as it is: the setter's unselecting is for a caller's change).
+            m_highlighted = element.IsHilited || Bentley.Internal.MicroStation.SelectionSet.Elements.Contains (element);
         }
 
         /// <summary>The COM element of a model's element, of the kind its type is (line, arc, shape, cell ...).</summary>
