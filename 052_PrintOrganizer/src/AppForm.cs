@@ -2739,6 +2739,7 @@ namespace PrintOrganizer
                     ((AppListView)activeView).OnItemRenameByExpression(nameExpression);
                 }
             }
+            expressiondialog.Dispose();
         }
 
 

@@ -831,6 +831,7 @@ namespace PrintOrganizer
                 // The as-cast yields null if the returned expression is of another type.
                 m_outputFileNameExpr = dlg.NameExpression as OutputFileNameExpression;
             }
+            dlg.Dispose();
         }
 
         private void textboxDestination_TextChanged(object sender, EventArgs e)

@@ -1677,6 +1677,7 @@ namespace PrintOrganizer
                 if (null != nameExpression)
                     m_psPrintSet.PrintDefNameExpression = nameExpression as PrintDefNameExpression;
             }
+            dialog.Dispose ();
             return true;
         }
 
@@ -1701,6 +1702,7 @@ namespace PrintOrganizer
                 if (null != nameExpression)
                     m_psPrintSet.OutputFileNameExpression = nameExpression as OutputFileNameExpression;
             }
+            dialog.Dispose ();
             return true;
         }
 

@@ -423,6 +423,17 @@ namespace PrintOrganizer
                 m_btnPreviewNames.Enabled = true;
             }
         }           
+
+        /// <summary>
+        /// Closes an open preview with this dialog, however it ends.
+        /// </summary>
+        protected override void OnFormClosed (FormClosedEventArgs e)
+        {
+            if (m_previewNamesDialog != null)
+                m_previewNamesDialog.Close ();
+            base.OnFormClosed (e);
+        }
+
         private void btnPreviewNames_Click(object sender, EventArgs e)
         {
             // What definitions are we previewing output names for ?

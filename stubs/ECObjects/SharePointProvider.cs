@@ -218,8 +218,16 @@ namespace Bentley.EC.Persistence
                         throw;
                     error = ex;
                 }
+                // A listener that throws stops the batch: its exception comes out inside BatchExecutionTerminatedException.
                 if (null != batchExecutionController)
-                    batchExecutionController.ReportResult (instance, error);
+                    try
+                    {
+                        batchExecutionController.ReportResult (instance, error);
+                    }
+                    catch (Exception ex)
+                    {
+                        throw new BatchExecutionTerminatedException (ex.Message, ex);
+                    }
             }
         }
 
@@ -258,10 +266,18 @@ namespace Bentley.EC.Persistence
             {
                 if (!File.Exists (repositoryFile))
                     throw new ResourceNotExistException (relativePath);
-                Directory.CreateDirectory (Path.GetDirectoryName (workingFile));
-                if (File.Exists (workingFile))
-                    File.SetAttributes (workingFile, FileAttributes.Normal);
-                File.Copy (repositoryFile, workingFile, true);
+                // A working copy that differs from the repository's file is kept, replaced, or (none chosen) refused.
+                bool differs = File.Exists (workingFile) && !new FileResourceManager (connection).IsLocalFileSameAsRepository (document);
+                ResourceConflictHandling handling = ((RetrieveBackingFileOperation)operation).ConflictHandling;
+                if (differs && ResourceConflictHandling.Prompt == handling)
+                    throw new FileRetrievalConflictException ("The local copy of " + relativePath + " differs from the library's");
+                if (!differs || ResourceConflictHandling.Overwrite == handling)
+                {
+                    Directory.CreateDirectory (Path.GetDirectoryName (workingFile));
+                    if (File.Exists (workingFile))
+                        File.SetAttributes (workingFile, FileAttributes.Normal);
+                    File.Copy (repositoryFile, workingFile, true);
+                }
             }
             else if (operation is ObtainLockOperation)
             {

@@ -87,6 +87,40 @@ namespace StartPoint.Tests
         }
 
         [Fact]
+        public void ReopeningADocumentWhoseLocalCopyChangedAsksAndKeepsTheLocalCopy()
+        {
+            StartPointUstationHooks.Login(m_library);
+            HostSession.ProcessKeyin("startpoint integration");
+            File.WriteAllText(Path.Combine(m_library, "Drawings", "road.dgn"), "road");
+            Assert.True(HostSession.ProcessKeyin("rd=" + m_library + "/Drawings/plan.dgn"));
+            string localFile = StartPointUstationHooks.CurrentMSSession.ActiveSPManagedDocument.LocalFilename;
+            File.WriteAllText(localFile, "edited");
+            Assert.True(HostSession.ProcessKeyin("rd=" + m_library + "/Drawings/road.dgn"));
+
+            // The conflict dialog's default answer keeps the local copy.
+            int asked = 0;
+            using (Timer timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += delegate
+                {
+                    Form form = Application.OpenForms.OfType<Bentley.EC.Controls.ConflictHandlingForm>().FirstOrDefault(f => f.Visible);
+                    if (null == form)
+                        return;
+                    asked++;
+                    form.AcceptButton.PerformClick();
+                };
+                timer.Start();
+                Assert.True(HostSession.ProcessKeyin("rd=" + m_library + "/Drawings/plan.dgn"));
+            }
+
+            Assert.Equal(1, asked);
+            SPManagedDocument document = StartPointUstationHooks.CurrentMSSession.ActiveSPManagedDocument;
+            Assert.Equal(localFile, Session.Instance.GetActiveFileName(), StringComparer.OrdinalIgnoreCase);
+            Assert.Equal("edited", File.ReadAllText(localFile));
+            Assert.True(document.IsCheckedOutToCurrentUser());
+        }
+
+        [Fact]
         public void ReferenceAttachFetchesALibraryDocumentsCopyWithoutCheckingItOutAndTellsTheHook()
         {
             StartPointUstationHooks.Login(m_library);

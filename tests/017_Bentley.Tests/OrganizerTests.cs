@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Bentley.Internal.MicroStation;
 using Bentley.MicroStation.StartPoint;
@@ -84,6 +85,24 @@ namespace StartPoint.Tests
             Assert.True(open.IsCheckedOutToCurrentUser());
         }
 
+        [Fact]
+        public void SelectAllTicksEveryRowButTheOpenDocumentListedFirst()
+        {
+            StartPointUstationHooks.Login(m_library);
+            MSSession.IntegratedMode = eIntegratedMode.LocalFileSystem;
+            HostSession.ProcessKeyin("startpoint integration");
+            File.WriteAllText(Path.Combine(m_library, "Drawings", "kerb.dgn"), "first");
+            Assert.True(HostSession.ProcessKeyin("rd=" + m_library + "/Drawings/plan.dgn"));
+            Assert.True(HostSession.ProcessKeyin("rd=" + m_library + "/Drawings/kerb.dgn"));
+            SPManagedDocument kerb = StartPointUstationHooks.CurrentMSSession.ActiveSPManagedDocument;
+            Assert.True(HostSession.ProcessKeyin("rd=" + m_library + "/Drawings/plan.dgn"));
+            SPManagedDocument open = StartPointUstationHooks.CurrentMSSession.ActiveSPManagedDocument;
+            Assert.Equal(open.ServerFilename, Organize("checkinBtn", "ApplyBtn", true)[0]);
+            MSSession.ToggleIntegratedMode();
+            Assert.False(kerb.IsCheckedOutToCurrentUser());
+            Assert.True(open.IsCheckedOutToCurrentUser());
+        }
+
         private SPManagedDocument CheckOutAndEdit()
         {
             StartPointUstationHooks.Login(m_library);
@@ -96,8 +115,8 @@ namespace StartPoint.Tests
         }
 
         /// <summary>Opens the organizer, picks the option, checks each of the library's files and clicks the button
-        /// (Cancel closes it after Apply); the files listed.</summary>
-        private static string[] Organize(string option, string button)
+        /// (Cancel closes it after Apply); with selectAll, unchecks them and clicks the list header instead; the files listed.</summary>
+        private static string[] Organize(string option, string button, bool selectAll = false)
         {
             string[] listed = null;
             using (Timer timer = new Timer { Interval = 50 })
@@ -116,8 +135,10 @@ namespace StartPoint.Tests
                     foreach (ListViewItem item in list.Items)
                     {
                         item.Checked = false;
-                        item.Checked = true;
+                        item.Checked = !selectAll;
                     }
+                    if (selectAll)
+                        typeof(ListView).GetMethod("OnColumnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { new ColumnClickEventArgs(0) });
                     ((Button)form.Controls.Find(button, true)[0]).PerformClick();
                     if ("ApplyBtn" == button)
                         ((Button)form.Controls.Find("CancelBtn", true)[0]).PerformClick();

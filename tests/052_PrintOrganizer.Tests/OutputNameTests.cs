@@ -60,6 +60,22 @@ namespace PrintOrganizer.Tests
             Assert.Equal (new[] { "LABEL_InvalidExpression", "LABEL_InvalidExpression" }, names);
         }
 
+        // The names preview closes (and goes) with its expression dialog.
+        [Fact]
+        public void PreviewClosesWithItsDialog ()
+        {
+            PrintOrganizerTests.Run ("printorganizer dialog", "printorganizer new", "printorganizer addfile " + PrintOrganizerTests.Design ("plan.dgn"),
+                                     "printorganizer saveas " + Path.Combine (PrintOrganizerTests.Directory, "closes.pset"));
+            Form form = Application.OpenForms.Cast<Form> ().First (f => f.GetType ().Name == "AppForm");
+            Form preview = null;
+            PrintOrganizerTests.Answer (((ToolStripMenuItem)form.MainMenuStrip.Items["m_menuFile"]).DropDownItems["m_menuItemOutputFileNames"].PerformClick, "NameExpressionDialog", DialogResult.Cancel, dialog =>
+            {
+                ((Button)dialog.Controls.Find ("m_btnPreviewNames", true).Single ()).PerformClick ();
+                preview = dialog.OwnedForms.Single ();
+            });
+            Assert.True (preview.IsDisposed);
+        }
+
         // Submitted as a single job, the default PDF printer writes the whole set into one file: a page for each
         // definition, in the set's order (the pages are printed by the print worker into the file the set holds open).
         [Fact]

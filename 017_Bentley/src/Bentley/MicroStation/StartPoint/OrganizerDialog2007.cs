@@ -1003,7 +1003,7 @@ namespace Bentley.MicroStation.StartPoint
             
             bool activeDoument = false;
 
-            if (e.NewValue == CheckState.Unchecked) 
+            if (e.NewValue == CheckState.Unchecked && listView1.Items[e.Index] != refusedItem) 
             {
                 selectAllCheckBoxFlag = false;
                 SetCheckAllIcon(false);
