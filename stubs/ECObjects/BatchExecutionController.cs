@@ -17,11 +17,19 @@ namespace Bentley.ECSystem
         /// <summary>Raised once for each item the batch has done.</summary>
         public event System.EventHandler<Bentley.EC.Persistence.Operations.ExecutionResultAvailableEventArgs<T>> ExecutionResultAvailable;
 
-        /// <summary>Reports one item's outcome to the listeners.</summary>
+        /// <summary>Reports one item's outcome to the listeners; a listener that throws stops the batch, its exception
+        /// coming out inside BatchExecutionTerminatedException.</summary>
         public void ReportResult (T item, System.Exception error)
         {
-            if (null != ExecutionResultAvailable)
-                ExecutionResultAvailable (this, new Bentley.EC.Persistence.Operations.ExecutionResultAvailableEventArgs<T> (item, error));
+            try
+            {
+                if (null != ExecutionResultAvailable)
+                    ExecutionResultAvailable (this, new Bentley.EC.Persistence.Operations.ExecutionResultAvailableEventArgs<T> (item, error));
+            }
+            catch (System.Exception ex)
+            {
+                throw new Bentley.EC.Persistence.Operations.BatchExecutionTerminatedException (ex.Message, ex);
+            }
         }
     }
 }

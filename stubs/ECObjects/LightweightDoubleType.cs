@@ -13,12 +13,13 @@ namespace Bentley.ECObjects.Lightweight
         /// </summary>
         public static LightweightDoubleType Create (System.Type clrType, string displayLabel, string description, double defaultValue, double minimum, double increment, double maximum, ValueDelegate getter, SetDelegate setter)
         {
-            if (null != getter)
-                return new LightweightDoubleType (getter, null == setter ? null : (SetDelegate)((instanceData, propertyData, arrayIndex, propVal, value) => setter (instanceData, propertyData, arrayIndex, propVal, System.Math.Max (minimum, System.Math.Min (maximum, value)))));
-            System.Collections.Generic.Dictionary<object, double> values = new System.Collections.Generic.Dictionary<object, double> ();
-            return new LightweightDoubleType (
-                (instanceData, propertyData, arrayIndex, propVal) => values.TryGetValue (instanceData ?? propertyData, out double value) ? value : defaultValue,
-                (instanceData, propertyData, arrayIndex, propVal, value) => values[instanceData ?? propertyData] = System.Math.Max (minimum, System.Math.Min (maximum, value)));
+            if (null == getter)
+            {
+                System.Collections.Generic.Dictionary<object, double> values = new System.Collections.Generic.Dictionary<object, double> ();
+                getter = (instanceData, propertyData, arrayIndex, propVal) => values.TryGetValue (instanceData ?? propertyData, out double value) ? value : defaultValue;
+                setter = (instanceData, propertyData, arrayIndex, propVal, value) => values[instanceData ?? propertyData] = value;
+            }
+            return new LightweightDoubleType (getter, null == setter ? null : (SetDelegate)((instanceData, propertyData, arrayIndex, propVal, value) => setter (instanceData, propertyData, arrayIndex, propVal, System.Math.Max (minimum, System.Math.Min (maximum, value)))));
         }
     }
 }

@@ -218,16 +218,8 @@ namespace Bentley.EC.Persistence
                         throw;
                     error = ex;
                 }
-                // A listener that throws stops the batch: its exception comes out inside BatchExecutionTerminatedException.
                 if (null != batchExecutionController)
-                    try
-                    {
-                        batchExecutionController.ReportResult (instance, error);
-                    }
-                    catch (Exception ex)
-                    {
-                        throw new BatchExecutionTerminatedException (ex.Message, ex);
-                    }
+                    batchExecutionController.ReportResult (instance, error);
             }
         }
 
