@@ -396,12 +396,18 @@ namespace Bentley.Civil.DTM
                 {
                     pData[k] = featureIds[k].ID;
                 }
-                // If this throws, the free below is skipped and the native buffer is kept.
-                DTMException.CheckForErrorStatus(Bentley.DTM.unsafeNative.bcdtmObject_deleteFeaturesByArrayDTMObject(BcDTM, pData, count));
-                CheckMemoryPressure();
-                // The buffer is freed with the matching native free call, after the delete and the
-                // memory pressure check.
-                Bentley.DTM.unsafeNative.bccivildtm_freeMemoryForArraySt((void*)pData);
+                // The native buffer is freed in the finally block even if the delete throws.
+                try
+                {
+                    DTMException.CheckForErrorStatus(Bentley.DTM.unsafeNative.bcdtmObject_deleteFeaturesByArrayDTMObject(BcDTM, pData, count));
+                    CheckMemoryPressure();
+                }
+                finally
+                {
+                    // The buffer is freed with the matching native free call, after the delete and the
+                    // memory pressure check.
+                    Bentley.DTM.unsafeNative.bccivildtm_freeMemoryForArraySt((void*)pData);
+                }
             }
         }
 
