@@ -30,7 +30,7 @@ internal static partial class Module1
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe void delete(void* memory);
 
-    [DllImport("hrdmodeling.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "??2@YAPAXI@Z", SetLastError = true)]
+    [DllImport("hrdmodeling.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "??3@YAXPAX@Z", SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern unsafe void FreeNative(void* memory);
