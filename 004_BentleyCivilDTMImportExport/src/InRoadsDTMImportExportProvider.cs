@@ -123,17 +123,24 @@ namespace Bentley.Civil.DTM.ImportExport
             IntPtr p = GetModuleHandle("cnapi.3.0.dll");
             int bStandAlone = 0;
             bStandAlone = CNAPIIsRoadwayDesignerStandAlone();
-            // Standalone mode is on only for the import call. If the import throws, the flag is
-            // not restored and the callback is not released.
+            // Standalone mode is on only for the import call. The flag is restored and the
+            // callback is released even if the import throws.
             CNAPISetRoadwayDesignerStandAlone(1);
-            DTM dtm = DTM.ImportFromInroadsDtmFile(description.Filename);
-            CNAPISetRoadwayDesignerStandAlone(bStandAlone);
-            if (FeatureCallback != null)
+            DTM dtm;
+            try
                 {
-                ReleaseFeatureNameCallbackFunction();
-                // Clears the stored delegate together with the native registration so the two stay
-                // in step.
-                SetFeatureCallback(null);
+                dtm = DTM.ImportFromInroadsDtmFile(description.Filename);
+                }
+            finally
+                {
+                CNAPISetRoadwayDesignerStandAlone(bStandAlone);
+                if (FeatureCallback != null)
+                    {
+                    ReleaseFeatureNameCallbackFunction();
+                    // Clears the stored delegate together with the native registration so the two stay
+                    // in step.
+                    SetFeatureCallback(null);
+                    }
                 }
             return dtm;
 
@@ -147,10 +154,16 @@ namespace Bentley.Civil.DTM.ImportExport
             CNAPISetRoadwayDesignerStandAlone(1);
             // The feature names set earlier are used by this write and then cleared, so each
             // export must set its names again.
-            CivilDTM.ExportToInroadsDtmFile(exportedDtm, fileName, surfaceName, StringLocalizer.Instance.GetLocalizedString("CreatedFromTerrainModel"));
-            // Clear feature names on export
-            ClearFeatureNames();
-            CNAPISetRoadwayDesignerStandAlone(bStandAlone);
+            try
+                {
+                CivilDTM.ExportToInroadsDtmFile(exportedDtm, fileName, surfaceName, StringLocalizer.Instance.GetLocalizedString("CreatedFromTerrainModel"));
+                }
+            finally
+                {
+                // Clear feature names on export
+                ClearFeatureNames();
+                CNAPISetRoadwayDesignerStandAlone(bStandAlone);
+                }
 
             }
         }
