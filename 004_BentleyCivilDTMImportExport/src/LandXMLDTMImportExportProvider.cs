@@ -158,7 +158,7 @@ namespace Bentley.Civil.DTM.ImportExport
             // fileName is not read here. The unit comes from the last Initialize call, so
             // IsFileSupported or GetDTMNames must have run on this file first. Matching ignores
             // case, so "USSurveyFoot" maps to SurveyFeet.
-            switch (m_subUnit.ToLower())
+            switch ((m_subUnit ?? String.Empty).ToLower())
             {
                 case "centimeter":
                     return FileUnits.Centimeters;
@@ -223,6 +223,7 @@ namespace Bentley.Civil.DTM.ImportExport
             m_fileTime = File.GetCreationTime(filename);
             m_filename = filename;
             m_descriptions = new List<DTMImportExportDescription>();
+            m_subUnit = String.Empty;
 
             if (!File.Exists(filename))
                 return false;
@@ -315,14 +316,20 @@ namespace Bentley.Civil.DTM.ImportExport
             }
 
             // Exactly one name is requested, so at most one DTM is expected back.
-            DTM[] dtms = landXml.ImportNamedSurfaces(description.Filename, new string[] { description.Name });
-
-            // The callback is cleared after use, so a later import runs without it unless it is
-            // set again.
-            if (this.FeatureCallback != null)
+            DTM[] dtms;
+            try
             {
-                releaseFeatureNameCallbackFunction();
-                SetFeatureCallback(null);
+                dtms = landXml.ImportNamedSurfaces(description.Filename, new string[] { description.Name });
+            }
+            finally
+            {
+                // The callback is cleared after use, even if the import throws, so a later import
+                // runs without it unless it is set again.
+                if (this.FeatureCallback != null)
+                {
+                    releaseFeatureNameCallbackFunction();
+                    SetFeatureCallback(null);
+                }
             }
 
             // Returns null when the named surface was not found or the import produced nothing.
@@ -483,10 +490,16 @@ namespace Bentley.Civil.DTM.ImportExport
             }
 
             LandXml landXml = LandXml.GetInstance();
-            landXml.ExportDTM(exportedDtm, surfaceName, fileName, projectName, description, version, isMetric, projectUnits);
-            // Feature names set through SetExportFeatureNames are cleared after each export, so
-            // they apply to one export only.
-            clearFeatureNamesFunction();
+            try
+            {
+                landXml.ExportDTM(exportedDtm, surfaceName, fileName, projectName, description, version, isMetric, projectUnits);
+            }
+            finally
+            {
+                // Feature names set through SetExportFeatureNames are cleared after each export,
+                // even a failed one, so they apply to one export only.
+                clearFeatureNamesFunction();
+            }
         }
 
         /// <summary>
