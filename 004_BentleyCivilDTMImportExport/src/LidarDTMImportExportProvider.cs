@@ -51,22 +51,21 @@ namespace Bentley.Civil.DTM.ImportExport
 
             try
                 {
-                // The header is read as text through the reader's default decoding, so the version
-                // bytes are checked as chars.
-                using (StreamReader sr = new StreamReader(filename))
+                // The header is read as raw bytes, so the version bytes are checked as bytes.
+                using (BinaryReader sr = new BinaryReader(File.OpenRead(filename)))
                     {
 
 
-                    char[] buffer = new char[26];
+                    byte[] buffer = sr.ReadBytes(26);
 
-                    int ret = sr.Read(buffer, 0, 26);
+                    int ret = buffer.Length;
 
-                    // A file shorter than 26 characters is rejected. Only the "LASF" signature at
+                    // A file shorter than 26 bytes is rejected. Only the "LASF" signature at
                     // the start and major version 1, minor 0 or 1 at offsets 24 and 25 are
                     // accepted.
                     if (ret == 26)
                         {
-                        string str = "" + buffer[0] + buffer[1] + buffer[2] + buffer[3];
+                        string str = "" + (char)buffer[0] + (char)buffer[1] + (char)buffer[2] + (char)buffer[3];
                         if (str == "LASF" && buffer[24] == 1 && buffer[25] <= 1)
                             {
                             return true;
