@@ -345,9 +345,9 @@ namespace Bentley.Civil.UI.Controls
                 }
 
             CheckSizeOfGroupPannels();
-            // This indexes the first list, so an empty list set throws here while m_reloading is
-            // still true.
-            AddChangeListeners(m_listSet[0]);
+            // Listeners are added to the first list only, and only when the set is not empty.
+            if (m_listSet.Count > 0)
+                AddChangeListeners(m_listSet[0]);
             m_reloading = false;
             }
 
@@ -683,8 +683,8 @@ namespace Bentley.Civil.UI.Controls
                 container.Controls.Add (label, 1, propertyCount);
 
                 Control control2;
-                // pV is dereferenced here even when the adapter returned null for this descriptor.
-                IECPrimitiveType primType = pV.Type as IECPrimitiveType;
+                // With no property value from the adapter, the descriptor gets a type editor.
+                IECPrimitiveType primType = (null != pV) ? pV.Type as IECPrimitiveType : null;
                 if ((null != primType) &&
                     ((primType.NativeCLRType == typeof(Boolean)) || (primType.NativeCLRType == typeof(Bentley.Civil.Objects.BoolEntry))))
                     {
