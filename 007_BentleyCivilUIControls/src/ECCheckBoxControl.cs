@@ -75,15 +75,15 @@ namespace Bentley.Civil.UI.Controls
             // The text is cleared and the box centered so only the check mark shows, for use
             // inside a property cell.
             this.Text = "";
-            if ((null != m_ecPropertyValue) && (!m_ecPropertyValue.IsReadOnly))
+            if (null != m_ecPropertyValue)
             {
-                // A read-only value is never read here, so the box keeps its current state instead
-                // of showing the stored value.
+                // The stored value is read, read-only or not, so the box shows the stored value.
                 Checked = GetPropertyValueBoolValue();
             }
 
             // Attach to changed events from the data source
-            m_ecPropertyValue.Instance.ECPropertyValueChanged += new ECPropertyValueChangedHandler(ECPropertyValueChanged);
+            if (null != m_ecPropertyValue)
+                m_ecPropertyValue.Instance.ECPropertyValueChanged += new ECPropertyValueChangedHandler(ECPropertyValueChanged);
         }
 
         /// <summary>
