@@ -408,6 +408,7 @@ namespace Bentley.Civil.UI.Controls
 
             if (m_observer != null)
                 m_observer.Dispose();
+            m_observer = null;
             m_adapter = null;
 
             if (m_ecGrid != null)
@@ -652,10 +653,12 @@ namespace Bentley.Civil.UI.Controls
 
         void OnGridCellEndEdit(object sender, DataGridViewCellEventArgs e)
             {
-            // The grid row index is used directly as the index into the dirty flags, which assumes
-            // row order matches the order parents were added; after sorting or filtering the two
-            // orders may differ, and a row index past the list end throws.
-            m_instanceData.ParentInstanceIsDirty[e.RowIndex] = true;
+            // The row's instance is looked up among the parents, so the dirty flag follows the
+            // instance whatever the grid's sort or filter order.
+            LightweightInstance lightweightInstance = m_observer.GetHeavyweightInstanceFromRowIndex(e.RowIndex) as LightweightInstance;
+            int index = m_instanceData.ParentInstances.IndexOf(lightweightInstance);
+            if (index > -1)
+                m_instanceData.ParentInstanceIsDirty[index] = true;
             }
 
         void OnGridCellClick(object sender, DataGridViewCellEventArgs e)
@@ -1172,6 +1175,7 @@ namespace Bentley.Civil.UI.Controls
 
                     if (m_observer != null)
                         m_observer.Dispose();
+                    m_observer = null;
                     m_adapter = null;
 
                     if (m_ecGrid != null)
