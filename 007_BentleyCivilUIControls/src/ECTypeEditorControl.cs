@@ -353,10 +353,10 @@ namespace Bentley.Civil.UI.Controls
                     {
                     ICollection collection = converter.GetStandardValues();
 
-                    // Standard values must be strings; any other item type makes this loop throw
-                    // InvalidCastException.
-                    foreach (string str in collection)
+                    // Each standard value is measured by its text from the converter.
+                    foreach (object item in collection)
                         {
+                        string str = converter.ConvertToString(item);
                         SizeF strSize = g.MeasureString(str, font);
                         min = Math.Max(min, strSize.Width);
                         }
@@ -484,9 +484,9 @@ namespace Bentley.Civil.UI.Controls
 
             for (int i = 0; i < values.Length; i++)
                 {
-                // Matches only presets whose Equals accepts the displayed string, such as string
-                // presets; any other preset type never matches and falls to the default index.
-                if (values[i].Equals(this.Text))
+                // Each preset is matched by its text from the converter, so enum and other
+                // non-string presets match too.
+                if (string.Equals(ConvertToString(values[i]), this.Text))
                     {
                     if (next)
                         {
