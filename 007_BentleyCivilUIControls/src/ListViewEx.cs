@@ -296,7 +296,7 @@ namespace Bentley.Civil.UI.Controls
 			/// Only code is read, in WndProc, from the NMHDR that a WM_NOTIFY lParam points to.
 			/// </summary>
 			public IntPtr hwndFrom; 
-			public int    idFrom; 
+			public IntPtr idFrom; 
 			public int    code; 
 		} 
         #endregion
