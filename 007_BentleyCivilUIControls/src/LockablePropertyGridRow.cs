@@ -812,8 +812,8 @@ namespace Bentley.Civil.UI.Controls
                     if (this.m_lockProperty.IntValue == 1)
                     {
                         m_lock.Image = m_parentGrid.LockImage;
-                        m_typeEditor.ReadOnly = false;
-                        m_typeEditor.TabStop = true;
+                        m_typeEditor.ReadOnly = m_propertyValue.IsReadOnly;
+                        m_typeEditor.TabStop = !m_propertyValue.IsReadOnly;
                     }
                     else if (this.m_lockProperty.IntValue == 2)
                     {
@@ -839,8 +839,8 @@ namespace Bentley.Civil.UI.Controls
                         {
                             m_lock.Image = null;
                         }
-                        m_typeEditor.ReadOnly = false;
-                        m_typeEditor.TabStop = true;
+                        m_typeEditor.ReadOnly = m_propertyValue.IsReadOnly;
+                        m_typeEditor.TabStop = !m_propertyValue.IsReadOnly;
                     }
                 }
                 finally
