@@ -36,8 +36,11 @@ namespace Bentley.Civil.UI.Controls
 
         protected override void OnMouseUp(MouseEventArgs e)
         {
+            if (m_down)
+            {
+                BackColor = m_prevBackColor;
+            }
             m_down = false;
-            BackColor = m_prevBackColor;
             base.OnMouseUp(e);
         }
 
