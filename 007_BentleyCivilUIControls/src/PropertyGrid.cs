@@ -162,8 +162,7 @@ namespace Bentley.Civil.UI.Controls
         /// </summary>
         public void AddPresentationFilter(IECPresentationFilter filter)
         {
-            // Filters added after construction only reach the pane if the list already held a
-            // filter, since an empty list is passed to the pane as null.
+            // The pane holds this same list, so filters added after construction reach it.
             m_filters.Add(filter);
         }
         #endregion
@@ -274,14 +273,9 @@ namespace Bentley.Civil.UI.Controls
         {
             if (this.DesignMode == false)
             {
-                // Pass the filter only if we have one.
+                // Pass the filter list even when empty, so filters added later are seen.
 
-                ECFilterList propertyFilters = null;
-                // An empty filter list is passed as null so the pane gets no filter list at all.
-                if (m_filters.Count > 0)
-                {
-                    propertyFilters = m_filters;
-                }
+                ECFilterList propertyFilters = m_filters;
 
                 m_propertyPane = new ResizingPropertyPane(propertyFilters, m_menuProviders);
                 // The pane is parented to the panel that InitializeComponent creates, so that call
@@ -311,7 +305,11 @@ namespace Bentley.Civil.UI.Controls
         {
             // A selection change retargets the tracked instance to the selected property's
             // instance before outside handlers run.
+            if (null != m_ecInstance)
+                m_ecInstance.ECPropertyValueChanged -= new ECPropertyValueChangedHandler(m_ecInstance_ECPropertyValueChanged);
             m_ecInstance = args.PropertyValue.Instance;
+            if (null != m_ecInstance)
+                m_ecInstance.ECPropertyValueChanged += new ECPropertyValueChangedHandler(m_ecInstance_ECPropertyValueChanged);
 
             if (m_propertySelectedChanged != null)
             {
