@@ -674,6 +674,7 @@ namespace Bentley.Civil.UI.Controls
                     e.Graphics.DrawImage (image,new Rectangle(iimageXpos + iborderLrt, iimageYpos + iborderLrt,image.Width,image.Height),
                         0, 0, image.Width, image.Height, GraphicsUnit.Pixel, DisabledImageAttribs);
                 }
+                image.Dispose();
             }
 
             if(m_text.Length > 0)
