@@ -160,10 +160,10 @@ namespace Bentley.Civil.UI.Controls
                 m_listSet = listSet;
 
                 // Rows are rebuilt only when the visible property names or their read-only state
-                // differ from the last build. Otherwise nothing below runs, so the existing rows,
-                // the subscribed instance and the size all stay as they were. m_listSet is still
-                // replaced.
-                if (PropertySetChanged (listSet))
+                // differ from the last build, or another instance is to be shown. Otherwise nothing
+                // below runs, so the existing rows, the subscribed instance and the size all stay as
+                // they were. m_listSet is still replaced.
+                if (PropertySetChanged (listSet) || ((null != listSet) && (0 != listSet.Count) && (0 != listSet[0].Count) && !Object.ReferenceEquals (listSet[0][0], m_ecInstance)))
                     {
 
                     PresentationFilterReturnValue propFilterValue;
@@ -411,6 +411,7 @@ namespace Bentley.Civil.UI.Controls
         public override void ReleaseInstances()
             {
             // Unhooks every instance in the stored set, not just the one displayed.
+            if (null != this.m_listSet)
             foreach (ECInstanceList ecInstanceList in this.m_listSet)
                 {
                 foreach (IECInstance ecInstance in ecInstanceList)
