@@ -433,7 +433,7 @@ namespace Bentley.Civil.UI.Controls
 
 
 		/// <summary>
-		/// Matching uses Equals against Text, so only values equal to the text string are found.
+		/// Matching compares each value's converted text with Text.
 		/// With A, B, C, next from B gives C and from C wraps to A. With no match, next gives C and
 		/// previous gives A. The result goes through Value, so the property is written too.
 		/// </summary>
@@ -458,7 +458,7 @@ namespace Bentley.Civil.UI.Controls
 
 			for ( int i = 0 ; i < values.Length ; i++ )
 			{
-				if ( values[i].Equals( this.Text ) )
+				if ( string.Equals( ConvertToString( values[i] ), this.Text ) )
 				{
 					if ( next )
 					{
