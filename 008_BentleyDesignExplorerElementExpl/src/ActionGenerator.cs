@@ -234,6 +234,10 @@ namespace Bentley.DesignExplorer.ElementExplorer
             {
                 return Bentley.Properties.PropertyStatus.SourceObjectNotSupported;
             }
+            if (null == m_provider)
+            {
+                SetSourceObject (provider);
+            }
             // identify provider, show ECInstance
             propertyListOut.Add (ProviderPropertiesClass.CreateInstance (provider));
             return Bentley.Properties.PropertyStatus.Success;
