@@ -293,7 +293,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
                             if (null != leaf)
                             {
                                 IBookmarkProvider bp = null;
-                                ILink link = leaf.TreeLeaf.GetLink();
+                                ILink link = (null != (object)leaf.TreeLeaf) ? leaf.TreeLeaf.GetLink() : null;
                                 if (null != (object)link)
                                 {
                                     // Only links that implement IBookmarkProvider get a proxy
