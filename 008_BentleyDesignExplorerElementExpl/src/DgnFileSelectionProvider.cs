@@ -44,10 +44,21 @@ namespace Bentley.DesignExplorer.ElementExplorer
             ScheduleReload ();
         }
 
+        private void DetachSource ()
+        {
+            if (null == m_sourceDgnFileProvider)
+                return;
+            m_sourceDgnFileProvider.NavigatorTree.SelectChanged -= new NavigatorTreeEventHandler (SourceSelectionChanged);
+            m_sourceDgnFileProvider.NavigatorTree.SelectClear -= new NavigatorTreeEventHandler (SourceSelectionChanged);
+            m_sourceDgnFileProvider.NavigatorTree.SelectRemove -= new NavigatorTreeEventHandler (SourceSelectionChanged);
+            m_sourceDgnFileProvider.NavigatorTree.RefreshTreeNode -= new NavigatorTreeEventHandler (SourceSelectionChanged);
+        }
+
         protected override void Unload ()
         {
             this.NavigatorTree.Unload();
             // After Unload, CreateRoot builds a header with a null tree instead of failing.
+            DetachSource ();
             m_sourceDgnFileProvider = null;
         }
 
@@ -63,6 +74,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
             {
                 try
                 {
+                    DetachSource ();
                 }
                 finally
                 {
