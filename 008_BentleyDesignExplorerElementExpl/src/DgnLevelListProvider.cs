@@ -372,7 +372,8 @@ namespace Bentley.DesignExplorer.ElementExplorer
 
 				m_controllerProvider = value;
 
-				EnableControllerProviderTracking ();
+				if (m_eventTrackingEnabled)
+					EnableControllerProviderTracking ();
 				}
 			}
 
