@@ -131,9 +131,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
             {
                 return false;
             }
-            // The result of IsProxyNode is discarded, so any link node is reported as a proxy.
-            dgnLinkNode.IsProxyNode();
-            return true;
+            return dgnLinkNode.IsProxyNode();
         }
 
         //--------------------------------------------------------------------------------------------
