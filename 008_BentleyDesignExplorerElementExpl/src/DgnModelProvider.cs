@@ -191,6 +191,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
 			// Handlers are removed by delegate equality, so each removal must name the same method
 			// and target that was added.
 			AddIn.NewDesignFileEvent -= new AddIn.NewDesignFileEventHandler(FileChangeCallback);
+			AddIn.ModelChangedEvent -= new AddIn.ModelChangedEventHandler(ModelChangedCallback);
 
 			if (RespondsToSelectedViewChange)
 			{
