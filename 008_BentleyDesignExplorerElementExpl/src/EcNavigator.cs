@@ -59,7 +59,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
             // read.
             if ((null == m_dgnFileObject))
             {
-                DgnFileObject.LoadFile(m_fileName, 1, false);
+                m_dgnFileObject = DgnFileObject.LoadFile(m_fileName, 1, false);
             }
         }
         internal bool ShowActiveFileModels
