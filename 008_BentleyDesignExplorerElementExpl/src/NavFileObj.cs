@@ -68,7 +68,7 @@ namespace Bentley.DesignExplorer.ElementExplorer {
         /// </summary>
         void InitFileObj () {
             if (null == m_dgnFileObject) {
-                DgnFileObject.LoadFile (m_fileName, 1, false);
+                m_dgnFileObject = DgnFileObject.LoadFile (m_fileName, 1, false);
             }
         }
 
