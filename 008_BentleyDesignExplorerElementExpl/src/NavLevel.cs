@@ -355,7 +355,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
                 if (-1 == mdlModelRefList_find (modelRefListIn, modelRef))
                     mdlModelRefList_add (modelRefListIn, modelRef);
                 
-            return SetLevelTransparency (someWorkDoneOut, modelRef, levelNum, transparencyIn);
+            return status;
             }
 
         internal Bentley.Internal.MicroStation.Level Level
