@@ -171,7 +171,8 @@ namespace Bentley.DesignExplorer.ElementExplorer
             {            
             string  imageName   = "DesignModel";
             
-            int     extendedType = ModelHandle.LightWeightModelReference.ExtendedType;
+            ModelReference  baseModelRef = ModelHandle.LightWeightModelReference;
+            int     extendedType = (null == baseModelRef) ? 0 : baseModelRef.ExtendedType;
             if (1 == extendedType)
                 imageName = "SheetModel";
             else if (3 == extendedType)
