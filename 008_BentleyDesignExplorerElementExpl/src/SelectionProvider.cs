@@ -376,9 +376,12 @@ namespace Bentley.DesignExplorer.ElementExplorer
 							tree.ClearSelection ();
 
 							// The root is never selected; it is replaced by its first child. If
-							// that child is null, the next lines throw.
+							// that child is null, nothing is selected.
 							while (firstNavigatorNodeToSelect == tree.RootNavigatorNode)
 								firstNavigatorNodeToSelect = firstNavigatorNodeToSelect.FirstChild;
+
+							if (null == firstNavigatorNodeToSelect)
+								return;
 							
 							parentNode = firstNavigatorNodeToSelect;
 							
