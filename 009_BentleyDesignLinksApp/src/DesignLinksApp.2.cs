@@ -199,7 +199,8 @@ namespace Bentley.DesignLinksApp
         private List<ECPropertyValueChangedEventArgs> m_ecInstanceChangedSet = null;
         private void ECInstanceChanged(object parent, ECPropertyValueChangedEventArgs eCPropertyValueChangedEventArgs)
             {
-            this.m_ecInstanceChangedSet.Add(eCPropertyValueChangedEventArgs);
+            if (null != this.m_ecInstanceChangedSet)
+                this.m_ecInstanceChangedSet.Add(eCPropertyValueChangedEventArgs);
             }
 
         unsafe private void DeRegisterViewDropHandler()
@@ -411,7 +412,10 @@ namespace Bentley.DesignLinksApp
                                 Debug.Assert(source != null);
                                 // parse as SharedSettings user supplied context
                                 source.ParseUserSuppliedContext(activeProject.GetFilePath());
-                                this.SetActiveTreeListSource(source, true);
+                                if (source == this.ActiveTreeListSource)
+                                    this.TreeListSourceChanged(true);
+                                else
+                                    this.SetActiveTreeListSource(source, true);
                                 }
                             }
                     }
