@@ -620,7 +620,7 @@ namespace Bentley.DesignLinksApp
 
         private void MouseUpCallback(object sender, MouseEventArgs e)
         {
-            var target = ProjectDialog.Get().ProcessDesignLinksTargetPicker();
+            var target = ProjectDialog.ProcessDesignLinksTargetPicker();
             if (null != target)
             {
                 int nCount = target.Count;

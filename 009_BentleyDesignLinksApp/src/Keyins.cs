@@ -655,8 +655,7 @@ namespace Bentley.DesignLinksApp
                 return;
             }
             
-            ProjectDialog dialog = ProjectDialog.Get();
-            ArrayList nodeList = dialog.ProcessDesignLinksTargetPicker();
+            ArrayList nodeList = ProjectDialog.ProcessDesignLinksTargetPicker();
             if (null != nodeList) 
                 copyNodeListIntoLinkTree(linkTree, nodeList);
         }
@@ -943,8 +942,8 @@ namespace Bentley.DesignLinksApp
 			string linkType = DesignLinks.LINK_TYPEKEY_URLLink;
             urlLink = UtilCreateLink2(parent, linkType, urlAddress, false) as IURLLink;
 
-            // This dereference assumes link creation succeeded.
-            if (null != urlAddress && !urlLink.SetAddress(urlAddress))
+            // A failed link creation leaves urlLink null, and null is returned.
+            if (null != urlAddress && null != urlLink && !urlLink.SetAddress(urlAddress))
             {
                 if (null != parent)
                 {
@@ -1070,7 +1069,7 @@ namespace Bentley.DesignLinksApp
 
 		/// <summary>
 		/// Rename is carried out as delete plus write under the new name. The old set is already
-		/// deleted before the write, so a write failure leaves neither name in place.
+		/// deleted before the write, so on a write failure the set is written back under its old name.
 		/// </summary>
 		public static void command_ProjectTreeRename(string stringIn)
 		{
@@ -1145,6 +1144,13 @@ namespace Bentley.DesignLinksApp
 					manageDialog.SelectLinkTree(linkTree.GetName(), false);
 				}
 				return;
+			}
+			else
+			{
+				// Put the link set back under its original name.
+				linkTree.SetProjectTreeSpec(foundSpec.GetTreeName(), null);
+				if (0 == manager.WriteLinkTree(linkTree) && makeActive)
+					manager.SetActiveProject(linkTree.GetTreeSpec());
 			}
 		}
 
@@ -2059,7 +2065,12 @@ namespace Bentley.DesignLinksApp
                 if (0 != source.ParseUserSuppliedContext(stringIn))
                     return;
             }
-            DesignLinksApp.Get().SetActiveTreeListSource(source, false);
+            // The same source given another file raises no change of source, so its change is
+            // passed on directly.
+            if (source == DesignLinksApp.Get().ActiveTreeListSource)
+                DesignLinksApp.Get().TreeListSourceChanged(false);
+            else
+                DesignLinksApp.Get().SetActiveTreeListSource(source, false);
         }
 
 

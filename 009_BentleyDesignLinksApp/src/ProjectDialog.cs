@@ -533,7 +533,7 @@ namespace Bentley.DesignLinksApp
 			}
 		}
 
-		public unsafe ArrayList ProcessDesignLinksTargetPicker()
+		public static unsafe ArrayList ProcessDesignLinksTargetPicker()
 		{
 			// Relative targets are based on the master file's directory.
 			string strDefBasePath = Path.GetDirectoryName(new string(c.Module1.dgnFileObj_wGetName(c.Module1.mdlDgnFileObj_getMasterFile())));
