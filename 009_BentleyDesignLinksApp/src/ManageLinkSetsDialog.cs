@@ -182,8 +182,10 @@ namespace Bentley.DesignLinksApp
     private void ActiveSourceComboChangedAsync()
     {
       ITreeListSource source = m_treeListSourceCombo.SelectedItem as ITreeListSource;
-      // SelectedItem is null when the combo has no selection, and source is then dereferenced
-      // without a check. Keep this path reached only after an item is chosen.
+      // SelectedItem is null when the combo has no selection, and there is then nothing to
+      // activate.
+      if (null == source)
+        return;
       if (source.NeedsUserSuppliedContext())
       {
         if (0 != source.QueryUserSuppliedContext())
@@ -237,8 +239,11 @@ namespace Bentley.DesignLinksApp
         if ((null != source) && (0 == source.QueryUserSuppliedContext()))
         {
           // When the file source is already selected, SelectedIndexChanged is not raised, so the
-          // list is not reloaded by this assignment.
-          m_treeListSourceCombo.SelectedItem = source; // setting this will cause the list to refresh
+          // source's change is passed on directly.
+          if (source == m_treeListSourceCombo.SelectedItem)
+            DesignLinksApp.Get().TreeListSourceChanged(false);
+          else
+            m_treeListSourceCombo.SelectedItem = source; // setting this will cause the list to refresh
         }
       }
     }
