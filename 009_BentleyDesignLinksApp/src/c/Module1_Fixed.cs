@@ -2110,16 +2110,24 @@ namespace c
 
         /// <summary>
         /// Copies every field of a scoped string. The GC root is reassigned to the same managed
-        /// string, but the ANSI and Unicode cache pointers are copied as they are. After this call,
-        /// both scoped strings refer to the same global blocks at offsets 12 and 16.
+        /// string. The target's own ANSI and Unicode caches are released and cleared, so they are
+        /// rebuilt on next use and each scoped string owns its own blocks at offsets 12 and 16.
         /// </summary>
         internal unsafe static Bentley.Interop.ScopedString* ScopedStringAssign(Bentley.Interop.ScopedString* b, Bentley.Interop.ScopedString* e)
         {
             *((byte*) b + 4) = *((byte*) e + 4);
             // The root is assigned by value, so each scoped string keeps its own handle.
             GcRootAssign((ah*) ((byte*) b + 8), (ah*) ((byte*) e + 8));
-            *(int*) ((byte*) b + 12) = *(int*) ((byte*) e + 12);
-            *(int*) ((byte*) b + 16) = *(int*) ((byte*) e + 16);
+            if (0 != *(int*) ((byte*) b + 12))
+            {
+                Marshal.FreeHGlobal((IntPtr) (*(int*) ((byte*) b + 12)));
+            }
+            *(int*) ((byte*) b + 12) = 0;
+            if (0 != *(int*) ((byte*) b + 16))
+            {
+                Marshal.FreeHGlobal((IntPtr) (*(int*) ((byte*) b + 16)));
+            }
+            *(int*) ((byte*) b + 16) = 0;
             return b;
         }
 
