@@ -155,8 +155,8 @@ namespace DialogManager
 			return ctrl;
 		}
 		/// <summary>
-		/// Tries the window handle at offset 12 first and falls back to the .NET host control. The
-		/// caller must make sure m_windowManager is not null.
+		/// Tries the window handle at offset 12 first and falls back to the .NET host control.
+		/// Returns null when m_windowManager is null.
 		/// </summary>
 		private unsafe WindowContent GetWindowContentFromGdP(IntPtr gdPPtr)
 		{
@@ -168,7 +168,7 @@ namespace DialogManager
 				System.Windows.Forms.Control ctrl = System.Windows.Forms.Control.FromHandle(hwnd);
 				if (null == ctrl && (*(ushort*)((byte*)msw + 508) & 0x0800) != 0)
 					ctrl = System.Windows.Forms.Control.FromHandle(new IntPtr (*(int*)( (byte*)msw + 464)));
-				if (null != ctrl)
+				if (null != ctrl && null != m_windowManager)
 					wc = m_windowManager.FindWindowContentFromControl(ctrl);
 			}
 			return wc;
@@ -303,8 +303,8 @@ namespace DialogManager
 		}
 
 		/// <summary>
-		/// Callers such as this one check m_windowManager first because GetWindowContentFromGdP
-		/// uses it without a null test.
+		/// Callers such as this one check m_windowManager first and return false when it is
+		/// null.
 		/// </summary>
 		public bool IsFormTabbed (IntPtr gdPPtr)
 		{
