@@ -149,10 +149,17 @@ namespace Bentley.EC.SQLAdapter
                     // ignored.
                     if (false == _constructors.ContainsKey(t.FullName))
                         {
-                        _constructors.Add(t.FullName, constructorInfo);
                         // Loads the assembly into the normal context so that the stored
                         // constructor can later be invoked.
-                        Assembly.Load(asm.GetName());
+                        if (asm.ReflectionOnly)
+                            {
+                            constructorInfo = Assembly.LoadFrom(asm.Location).GetType(t.FullName, true).GetConstructor(new Type[] { });
+                            }
+                        if (null == constructorInfo)
+                            {
+                            continue;
+                            }
+                        _constructors.Add(t.FullName, constructorInfo);
                         }
                     }
                 catch
