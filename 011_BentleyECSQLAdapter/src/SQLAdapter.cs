@@ -337,9 +337,12 @@ namespace Bentley.EC.SQLAdapter
 
                 // Queries only the column metadata of the target table. SchemaOnly returns no
                 // rows, and the column names are compared upper-cased.
-                DbCommand dbCommand = CreateCommand("SELECT * FROM " + outTableName, null);
-                DbDataReader dataReader = dbCommand.ExecuteReader(CommandBehavior.SchemaOnly);
-                var schemaTable = dataReader.GetSchemaTable();
+                DataTable schemaTable;
+                using (DbCommand dbCommand = CreateCommand("SELECT * FROM " + outTableName, null))
+                using (DbDataReader dataReader = dbCommand.ExecuteReader(CommandBehavior.SchemaOnly))
+                {
+                    schemaTable = dataReader.GetSchemaTable();
+                }
                 Dictionary<string, DataRow> dataTypes = new Dictionary<string, DataRow>();
                 foreach (DataRow row in schemaTable.Rows)
                 {
