@@ -668,6 +668,15 @@ namespace PrinterConfigurationEditor
         /// </summary>
         void buttonOK_Click (object sender, EventArgs e)
         {
+            // Enter accepts the dialog without moving focus, so the focused text box's Leave
+            // handler is run here to take in the value just typed.
+            if (textBoxPrintTransparency.Focused)
+                textBoxPrintTransparency_Leave (textBoxPrintTransparency, EventArgs.Empty);
+            else if (textBoxPrintScreening.Focused)
+                textBoxPrintScreening_Leave (textBoxPrintScreening, EventArgs.Empty);
+            else if (textBoxPrintWidth.Focused)
+                textBoxPrintWidth_Leave (textBoxPrintWidth, EventArgs.Empty);
+
             Bentley.ECObjects.Instance.IECInstance ecInstance = MyApp.Doc.Instance;
             Bentley.ECObjects.Instance.IECPropertyValue propertyValue;
 
