@@ -292,7 +292,7 @@ namespace PrinterConfigurationEditor
         /// <summary>
         /// Asks only for a loaded, modified, writable document. Answering No clears the dirty flag
         /// so the same changes are not offered again. Answering Yes saves in place, or through Save
-        /// As for an untitled document, and then clears the flag as well.
+        /// As for an untitled document; only a save that succeeds clears the flag.
         /// </summary>
         private void PromptForSaveIfDirty()
         {
@@ -315,7 +315,6 @@ namespace PrinterConfigurationEditor
                 menuItemFileSave_Click(this, myEventArgs);
             else
                 menuItemFileSaveAs_Click(this, myEventArgs);
-            MyApp.Doc.ClearDirtyFlag();
         }
 
         private void MainForm_Closing(object sender, CancelEventArgs e)
