@@ -213,7 +213,7 @@ namespace PrinterConfigurationEditor
             // When the file cannot be found, instance stays null, so the failure path below
             // reports it.
             if (null != fileHfs)
-                instance = PrinterConfigurationUtil.ReadInstanceFromFile(fileLfs, true, out errMsg);
+                instance = PrinterConfigurationUtil.ReadInstanceFromFile(fileHfs, true, out errMsg);
 
             if (null == instance)
             {
