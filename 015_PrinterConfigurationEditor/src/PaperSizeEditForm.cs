@@ -1419,8 +1419,8 @@ namespace PrinterConfigurationEditor
         private void UpdateDocumentForm(int instanceArrayIndex)
         {
             // Writes the dialog state to one Forms entry. Checked writes the value, Unchecked
-            // clears it, and Indeterminate leaves the stored value alone, except for margins and
-            // IsDefault as noted below. Caller passes the document array index, not the list
+            // clears it, and Indeterminate leaves the stored value alone, except for IsDefault
+            // as noted below. Caller passes the document array index, not the list
             // position.
             IECInstance eci = MyApp.Doc.Instance;
 
@@ -1468,7 +1468,7 @@ namespace PrinterConfigurationEditor
                 propname = basepropname + "Margins.Left";
                 eci[propname].DoubleValue = m_selectedMarginLeft;
             }
-            else
+            else if (checkBoxFormMarginsLeftBottom.CheckState != CheckState.Indeterminate)
             {
                 propname = basepropname + "Margins.Left";
                 pv = eci.GetPropertyValue(propname);
@@ -1484,7 +1484,7 @@ namespace PrinterConfigurationEditor
                 propname = basepropname + "Margins.Bottom";
                 eci[propname].DoubleValue = m_selectedMarginBottom;
             }
-            else
+            else if (checkBoxFormMarginsLeftBottom.CheckState != CheckState.Indeterminate)
             {
                 propname = basepropname + "Margins.Bottom";
                 pv = eci.GetPropertyValue(propname);
@@ -1500,7 +1500,7 @@ namespace PrinterConfigurationEditor
                 propname = basepropname + "Margins.Right";
                 eci[propname].DoubleValue = m_selectedMarginRight;
             }
-            else
+            else if (checkBoxFormMarginsRightTop.CheckState != CheckState.Indeterminate)
             {
                 propname = basepropname + "Margins.Right";
                 pv = eci.GetPropertyValue(propname);
@@ -1516,7 +1516,7 @@ namespace PrinterConfigurationEditor
                 propname = basepropname + "Margins.Top";
                 eci[propname].DoubleValue = m_selectedMarginTop;
             }
-            else
+            else if (checkBoxFormMarginsRightTop.CheckState != CheckState.Indeterminate)
             {
                 propname = basepropname + "Margins.Top";
                 pv = eci.GetPropertyValue(propname);
@@ -1532,6 +1532,27 @@ namespace PrinterConfigurationEditor
             // and they are editable only in that same state.
             if (checkBoxFormUnits.CheckState == CheckState.Checked)
             {
+                // Lengths kept from this entry are converted from its old units to the new ones.
+                pv = eci.GetPropertyValue(propname);
+                if (pv != null && false == pv.IsNull && (Units)pv.IntValue != m_selectedUnits)
+                {
+                    Units oldUnits = (Units)pv.IntValue;
+                    if (!(checkBoxFormSize.CheckState == CheckState.Checked && m_selectedSizeX > 0.0 && m_selectedSizeY > 0.0))
+                    {
+                        ConvertStoredLength(eci, basepropname + "Size.X", oldUnits, m_selectedUnits);
+                        ConvertStoredLength(eci, basepropname + "Size.Y", oldUnits, m_selectedUnits);
+                    }
+                    if (checkBoxFormMarginsLeftBottom.CheckState == CheckState.Indeterminate)
+                    {
+                        ConvertStoredLength(eci, basepropname + "Margins.Left", oldUnits, m_selectedUnits);
+                        ConvertStoredLength(eci, basepropname + "Margins.Bottom", oldUnits, m_selectedUnits);
+                    }
+                    if (checkBoxFormMarginsRightTop.CheckState == CheckState.Indeterminate)
+                    {
+                        ConvertStoredLength(eci, basepropname + "Margins.Right", oldUnits, m_selectedUnits);
+                        ConvertStoredLength(eci, basepropname + "Margins.Top", oldUnits, m_selectedUnits);
+                    }
+                }
                 eci[propname].IntValue = (int)m_selectedUnits;
             }
 
@@ -1700,6 +1721,17 @@ namespace PrinterConfigurationEditor
                 }
             }
         }
+        /// <summary>
+        /// Converts one stored length property between units when it holds a value.
+        /// </summary>
+        private static void ConvertStoredLength(IECInstance eci, string propname, Units fromUnits, Units toUnits)
+        {
+            IECPropertyValue pv = eci.GetPropertyValue(propname);
+            if (pv != null && false == pv.IsNull)
+            {
+                eci[propname].DoubleValue = MyApp.Doc.ConvertUnits(pv.DoubleValue, fromUnits, toUnits);
+            }
+        }
         #endregion PrivateMethods
 
         #region Form Open/Close Button Event Code
@@ -1712,6 +1744,21 @@ namespace PrinterConfigurationEditor
         /// </summary>
         private void buttonOK_Click(object sender, System.EventArgs e)
         {
+            // Enter accepts the dialog without moving focus, so the focused text box's Leave
+            // handler is run here to take in the value just typed.
+            if (textBoxFormSizeX.Focused)
+                textBoxFormSizeX_Leave(textBoxFormSizeX, EventArgs.Empty);
+            else if (textBoxFormSizeY.Focused)
+                textBoxFormSizeY_Leave(textBoxFormSizeY, EventArgs.Empty);
+            else if (textBoxFormMarginsLeft.Focused)
+                textBoxFormMarginsLeft_Leave(textBoxFormMarginsLeft, EventArgs.Empty);
+            else if (textBoxFormMarginsBottom.Focused)
+                textBoxFormMarginsBottom_Leave(textBoxFormMarginsBottom, EventArgs.Empty);
+            else if (textBoxFormMarginsRight.Focused)
+                textBoxFormMarginsRight_Leave(textBoxFormMarginsRight, EventArgs.Empty);
+            else if (textBoxFormMarginsTop.Focused)
+                textBoxFormMarginsTop_Leave(textBoxFormMarginsTop, EventArgs.Empty);
+
             // In add mode the existing selections are cleared first, so afterwards only the new
             // row is selected.
             if (m_isAddMode)
