@@ -979,8 +979,8 @@ namespace Bentley.MicroStation.Print
                 }
 
                 // folder can be null here, after the CantFindFile message above, and then this
-                // line dereferences it.
-                if (folderUfs == null)
+                // line is skipped.
+                if (folderUfs == null && folder != null)
                     folderUfs = folder.GetFolderName();
 
                 folderMkr.Dispose();
