@@ -745,9 +745,9 @@ namespace Bentley.MicroStation.Print
 
             // if user specified a print style, search for it
             IPrintStyle printStyle = null;
-            // The comparison is ordinal and case-sensitive. A query with no print style name, or a
-            // name not found in printStyles, ends at the check below with an error message and a
-            // null result.
+            // The comparison is ordinal and case-sensitive. A name not found in printStyles ends at
+            // the check below with an error message and a null result; a query with no print
+            // style name continues without a named style.
             if (false == string.IsNullOrEmpty (queryDefinition.PrintStyleName))
                 {
                 foreach (IPrintStyle searchStyle in printStyles)
@@ -760,7 +760,7 @@ namespace Bentley.MicroStation.Print
                     }
                 }
 
-            if (null == printStyle)
+            if ((null == printStyle) && (false == string.IsNullOrEmpty (queryDefinition.PrintStyleName)))
                 {
                 object[] args = new object[2] {queryDefinition.PrintStyleName, queryDefinition.Name};
                 IUserMessage userMessage = PrintFoundation.BuildErrorMessage ("PrintDefinitionPrintStyleNotFound", args);
