@@ -303,6 +303,10 @@ namespace Bentley.MicroStation.Print
 
             //Make a copy of the PrintSetItems.
             copiedFolder.m_items = new PrintSetItems (m_items, copiedFolder, generateUniqueKey);
+            copiedFolder.m_items.OnInsertItem -= new PrintSetItems.OnInsertItemDelegate (OnInsertItemHandler);
+            copiedFolder.m_items.OnRemoveItem -= new PrintSetItems.OnRemoveItemDelegate (OnRemoveItemHandler);
+            copiedFolder.m_items.OnInsertItem += new PrintSetItems.OnInsertItemDelegate (copiedFolder.OnInsertItemHandler);
+            copiedFolder.m_items.OnRemoveItem += new PrintSetItems.OnRemoveItemDelegate (copiedFolder.OnRemoveItemHandler);
 
             return copiedFolder;
             }
