@@ -25,10 +25,19 @@ namespace Bentley.MicroStation.Print
         /// <returns>True of success, false otherwise</returns>
         public bool Serialize(PrintSet printSet, Bentley.Print.FileSpec psetFspec, bool incremental)
         {
+            string backupPath = null;
+            bool saved = false;
             try
             {
                 m_printSet = printSet;
                 m_isIncrementalSerialize = incremental;
+                // Keep a copy of any existing file so that a failed save can put it back.
+                if (File.Exists(psetFspec.Hfs))
+                {
+                    string backup = Path.GetTempFileName();
+                    File.Copy(psetFspec.Hfs, backup, true);
+                    backupPath = backup;
+                }
                 // An incremental save opens the existing package so that unchanged parts survive.
                 // Save as uses Create, which truncates the file and starts from an empty package.
                 FileMode fileMode = incremental ? FileMode.OpenOrCreate : FileMode.Create;
@@ -59,6 +68,7 @@ namespace Bentley.MicroStation.Print
                     
                     m_package = null;
                 }
+                saved = true;
             }
             catch (Exception e)
             {
@@ -68,6 +78,25 @@ namespace Bentley.MicroStation.Print
                 msg.Details = e.Message;
                 printSet.InvokeUserMessageEvent(msg);
                 return (false);
+            }
+            finally
+            {
+                // The package is already disposed here, so the copy can replace what it wrote.
+                if (backupPath != null)
+                {
+                    try
+                    {
+                        if (!saved)
+                            File.Copy(backupPath, psetFspec.Hfs, true);
+                        File.Delete(backupPath);
+                    }
+                    catch (Exception e)
+                    {
+                        IUserMessage msg = PrintTools.BuildErrorMessage("Exception", "PrintSetOpc.Serialize");
+                        msg.Details = e.Message;
+                        printSet.InvokeUserMessageEvent(msg);
+                    }
+                }
             }
 
             return (true);
