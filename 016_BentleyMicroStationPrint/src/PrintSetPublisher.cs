@@ -365,6 +365,7 @@ namespace Bentley.MicroStation.Print
       m_printSet.InvokeStatusEvent(m_printSet.PublishingStatus);
 
       m_abortPrintingLoop = false;
+      m_lastIndexProcessed = -1;
       m_abortPrepareForPrintingThread = false;
             
       m_printDefinitionsToPublishAreClones = false; 
@@ -700,7 +701,10 @@ namespace Bentley.MicroStation.Print
               pdi.IsError = true;
               atLeastOneErrorOccurred = true;
               if (m_publishingParams.StopOnError)
+              {
+                m_definitionProcessedEvent.Set();
                 break;
+              }
             }
 
             // Set after IsReady or IsError has been written, so the publishing loop never wakes up
@@ -807,6 +811,7 @@ namespace Bentley.MicroStation.Print
           if (PrintDefinitionType.Folder == pd.PrintDefinitionType)
           {
             bool prepareThreadDied = false;
+            bool enteredMstnCriticalSection = false;
             try
             {
               // safely wait until the PrintDefinition is ready or there was a print definition that
@@ -832,6 +837,7 @@ namespace Bentley.MicroStation.Print
               }
 
               EnterMstnCriticalSection();
+              enteredMstnCriticalSection = true;
                                 
               // Remove items from IPrintDefinitionCollection that represent query
               // PrintDefinitions. They will be replaced by the collected definitions.
@@ -927,7 +933,8 @@ namespace Bentley.MicroStation.Print
               // The finally block always re-runs preparation for the entries after the expansion,
               // even when expansion failed. The exception is when worker data could not be
               // regenerated, in which case the loop's exit condition stops publishing anyway.
-              LeaveMstnCriticalSection();
+              if (enteredMstnCriticalSection)
+                LeaveMstnCriticalSection();
 
               // Prepare the remaining print definitions again, unless the PrintSet data
               // needed by the worker could not be regenerated.
