@@ -133,6 +133,7 @@ namespace Bentley.MicroStation.Print
             m_currentSchema.AddClass (m_customPropertyLwClass);
             // The public schema leaves out the file spec class, so m_fileSpecLwClass stays null
             // and that null is passed into the print set and print definition classes.
+            m_fileSpecLwClass = null;
             if (!isPublicSchema)
                 {
                 m_fileSpecLwClass = FileSpecLwClass.CreateFileSpecLwClass (isPublicSchema);
