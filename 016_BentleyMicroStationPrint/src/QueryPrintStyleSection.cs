@@ -347,10 +347,13 @@ namespace Bentley.MicroStation.Print
 
             if (null != sectionElem)
                 {
-                // The cast assumes that every child is an element. A comment or text child would
-                // make the foreach throw InvalidCastException.
-                foreach (XmlElement elem in sectionElem.ChildNodes)
+                // Only element children are read. Comment, whitespace and text children are skipped.
+                foreach (XmlNode childNode in sectionElem.ChildNodes)
                     {
+                    XmlElement elem = childNode as XmlElement;
+                    if (null == elem)
+                        continue;
+
                     // Tag names are compared ignoring case. A repeated ModelName or PrintStyleName
                     // tag is overwritten by the last one read, while repeated CustomProperties
                     // blocks add to the list.
@@ -400,9 +403,12 @@ namespace Bentley.MicroStation.Print
 
             settingsSectionElem = xmlDoc.CreateElement("Section");
             settingsSectionElem.SetAttribute("Name", "Query");
-            // The Section is appended directly to the document, so xmlDoc must not already have a
-            // root element, or AppendChild throws.
-            xmlDoc.AppendChild(settingsSectionElem);
+            // The Section is appended to the root element if the document has one, otherwise it
+            // becomes the root.
+            if (null != xmlDoc.DocumentElement)
+                xmlDoc.DocumentElement.AppendChild(settingsSectionElem);
+            else
+                xmlDoc.AppendChild(settingsSectionElem);
 
             if (IsModelNameDefined)
                 {
