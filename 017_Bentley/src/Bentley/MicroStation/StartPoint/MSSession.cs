@@ -340,11 +340,10 @@ namespace Bentley.MicroStation.StartPoint
                 {
                     do
                     {
-                        // Convert.ToInt32 throws on a non-numeric entry, and an empty entry from a
-                        // trailing ";" also throws, after the flag is already set; zero entries
-                        // are skipped.
-                        int nValue = Convert.ToInt32(envVars.Current);
-                        if (nValue != 0)
+                        // Non-numeric entries, empty entries such as one from a trailing ";",
+                        // and zero entries are skipped.
+                        int nValue;
+                        if (int.TryParse((string)envVars.Current, out nValue) && nValue != 0)
                             m_integratedDefaultIds.Add(nValue);
                     }
                     while (envVars.MoveNext());
