@@ -299,7 +299,7 @@ namespace Bentley.MicroStation.StartPoint
 
 			try
 			{ 
-				m_localFilename = ECOMProvider.GetFileLocation ( m_ecFileNode );
+				m_localFilename = ECOMProvider.GetFileLocation ( ECFileNode );
 				errno = SUCCESS;
 			}
 			catch ( Exception exc )
@@ -1105,7 +1105,7 @@ namespace Bentley.MicroStation.StartPoint
 							// When the user accepts read-only, the file is fetched again through
 							// the ReferenceFile branch, which copies it out without checking it
 							// out.
-							FetchByOptions(MSDocumentFetchOptions.ReferenceFile);
+							errno = FetchByOptions(MSDocumentFetchOptions.ReferenceFile);
 						}
 						else
 						{
@@ -1890,7 +1890,7 @@ namespace Bentley.MicroStation.StartPoint
 		{
 			NavNode defRedECNode = ECOMProvider.GetNodeByMoniker ( Utilities.GetFullPath(this.ServerFilename, false, Utilities.GetDefaultRedFilename(this.LocalFilename)) );
 
-			if ( null == defRedECNode )
+			if ( null != defRedECNode )
 			{
 				ECOMProvider.PurgeLocalCopies ( defRedECNode, false );
 			}
