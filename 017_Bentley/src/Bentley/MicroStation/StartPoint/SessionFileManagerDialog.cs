@@ -575,7 +575,8 @@ namespace Bentley.MicroStation.StartPoint
                 }
 
                 // Only apply applicable only on active file
-                if (MSSession.WorkOnOnlyActiveFile())
+                if (MSSession.WorkOnOnlyActiveFile()
+                    && ((null == activeItemList) || !activeItemList.ContainsValue(msspDoc)))
                 {
                     CanBeChecked = false;
                     lvItem.ToolTipText = Utilities.GetLocalizedString("Message_OnlyActiveDocCanBeSelected");
