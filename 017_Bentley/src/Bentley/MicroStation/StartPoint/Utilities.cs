@@ -375,7 +375,7 @@ namespace Bentley.MicroStation.StartPoint
                 basename = masterBasename;
             }
             //Do the actual check
-            if ((null != basename) && (redlineBasename.Length >= basename.Length) &&
+            if ((null != basename) && (redlineBasename.Length == basename.Length) &&
                 (redlineBasename.IndexOf(basename) == 0))
                 return true;
             else
@@ -558,16 +558,16 @@ namespace Bentley.MicroStation.StartPoint
                 }
                 else // find terminating space and keep quotes
                 {
-                    arg_start = i + 1;
+                    arg_start = i;
                     end_mark = cmdline.IndexOf(' ', arg_start);
                     if (end_mark == -1)
                         end_mark = cmdline.Length;
                     next_i = end_mark - 1;
                 }
 
-                // end_mark - i - 1 is the distance from arg_start to the terminator. Two spaces in
+                // end_mark - arg_start is the distance from arg_start to the terminator. Two spaces in
                 // a row add an empty argument.
-                argv.Add(cmdline.Substring(arg_start, end_mark - i - 1));
+                argv.Add(cmdline.Substring(arg_start, end_mark - arg_start));
                 // The loop's increment then moves past the closing quote, or lands on the
                 // terminating space.
                 i = next_i;
