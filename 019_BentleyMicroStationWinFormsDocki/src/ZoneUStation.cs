@@ -358,6 +358,8 @@ namespace Bentley.MicroStation.WinForms.Docking
 
         protected override void OnHandleCreated (EventArgs args)
         {
+            base.OnHandleCreated (args);
+
             // SystemEvents holds this zone through a static event, so the handler has to come off
             // when the handle is destroyed.
             SystemEvents.UserPreferenceChanged += UserPreferencesChanged;
@@ -366,6 +368,7 @@ namespace Bentley.MicroStation.WinForms.Docking
         protected override void OnHandleDestroyed (EventArgs args)
         {
             SystemEvents.UserPreferenceChanged -= UserPreferencesChanged;
+            base.OnHandleDestroyed (args);
         }
 
         #endregion SystemColors
