@@ -181,7 +181,12 @@ namespace Bentley.MicroStation.WinForms.ECPropertyPane
                 m_edSvc = (IWindowsFormsEditorService)provider.GetService(typeof(IWindowsFormsEditorService));
                 if (null != m_edSvc)
                     {
-                    ElementColor ec = (ElementColor)propertyValue.NativeValue;
+                    ElementColor ec = propertyValue.NativeValue as ElementColor;
+
+                    if (null == ec)
+                        {
+                        return value;
+                        }
 
                     ModelReference modelRef = GetModelRefFromInstance( propertyValue.Instance );
 
