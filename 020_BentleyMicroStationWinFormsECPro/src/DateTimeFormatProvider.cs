@@ -155,11 +155,11 @@ namespace Bentley.MicroStation.WinForms.ECPropertyPane
             if (null == formatControl)
                 return dateTime.ToString();
 
-            // The choice index is used directly into s_formats, so an index past the loaded
-            // formats throws.
+            // The choice index is used directly into s_formats; an index past the loaded
+            // formats falls back to the general date time format.
             int format = (int)GetOptionalPropertyValue(formatControl, "DateTimeFormat", 0);
 
-            string formatString = s_formats[format];
+            string formatString = (null != s_formats && format >= 0 && format < s_formats.Length) ? s_formats[format] : null;
 
             // The "u" and "U" patterns print universal time, so the value is converted first to
             // give the right clock time.
