@@ -160,7 +160,7 @@ namespace Bentley.MicroStation.WinForms.ECPropertyPane
                         if (!ls.IsCustom)
                         {
                             // Add an image to our list.
-                            IconId iid = GetIconIdByLineStyle(ls.Name);
+                            IconId iid = GetIconIdByLineStyle(ls.Name ?? ((int)ls.GetNumber(false)).ToString());
                             Bentley.MicroStation.Icon icon = new Bentley.MicroStation.Icon(Bentley.MicroStation.IconType.CompressedResource,
                                 iid, null, Bentley.MicroStation.IconStyle.IMAGE_STYLE,
                                 Bentley.MicroStation.ColorIndex.Background, Bentley.MicroStation.ColorIndex.White);
@@ -225,7 +225,7 @@ namespace Bentley.MicroStation.WinForms.ECPropertyPane
         {
             object item = listBox.SelectedItem;
             // Separator items do not close the list, so clicking one leaves it open.
-            if (typeof(ImageListBoxItem) == item.GetType())
+            if (null != item && typeof(ImageListBoxItem) == item.GetType())
             {
                 // Set the value from the item
                 ImageListBoxItem imageItem = (ImageListBoxItem)item;
