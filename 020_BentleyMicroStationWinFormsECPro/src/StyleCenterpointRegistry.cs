@@ -261,11 +261,13 @@ namespace Bentley.MicroStation.WinForms.ECPropertyPane
         /// <param name="propertyDescriptor"></param>
         public override void PaintValue (System.Drawing.Design.PaintValueEventArgs args, IECPropertyValue propertyValue, ECEnumerablePropertyDescriptor propertyDescriptor)
             {
-            // Builds the lists on first paint. If there is no instance, they stay null and the
-            // loop below fails.
+            // Builds the lists on first paint. If there is no instance, they stay null and
+            // nothing is painted.
             if ((null == m_styleList) || (null == m_iconList))
                 {
                 BuildDisplayStyleAndIconList (propertyValue);
+                if ((null == m_styleList) || (null == m_iconList))
+                    return;
                 }
 
             string value = propertyValue.StringValue;
