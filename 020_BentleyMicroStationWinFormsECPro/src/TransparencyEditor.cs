@@ -58,7 +58,7 @@ namespace Bentley.MicroStation.WinForms.ECPropertyPane
                 rtnValue = 100;
 
             // MVV-1366, don't present UI when value is in an array
-            if (null != propertyValue.Instance)
+            if (null != propertyValue && null != propertyValue.Instance)
                 {
                 // Attempt to get an WindowsFormsEditorService so we can
                 // display a UI in drop-down fashion.
