@@ -67,8 +67,8 @@ namespace Bentley.OgrUtility
         }
 
         /// <summary>
-        /// One shared instance is used. HashAlgorithm.ComputeHash is not thread safe, so concurrent
-        /// GetHash calls can corrupt results.
+        /// One shared instance is used. HashAlgorithm.ComputeHash is not thread safe, so calls to it
+        /// are serialized with a lock.
         /// </summary>
         static private HashAlgorithm hash = new SHA1CryptoServiceProvider();
 
@@ -279,7 +279,11 @@ namespace Bentley.OgrUtility
         {
             // StringWriter reports UTF-16 (Encoding.Unicode), so the hash is over UTF-16 bytes.
             // Changing the encoding changes every hash.
-            byte[] Hash = hash.ComputeHash(sw.Encoding.GetBytes(sw.ToString()));
+            byte[] Hash;
+            lock (hash)
+            {
+                Hash = hash.ComputeHash(sw.Encoding.GetBytes(sw.ToString()));
+            }
             // Gives 40 uppercase hex characters, since the 20 SHA-1 bytes appear as "AB-CD-..."
             // with the dashes removed.
             return BitConverter.ToString(Hash).Replace("-", "");
