@@ -299,10 +299,10 @@ namespace Bentley.OgrUtility.Geospatial
 					if(result is XPathNodeIterator)
 					{
                         XPathNodeIterator i = (XPathNodeIterator)result;
-						// If the iterator matches nothing, MoveNext returns false and Current sits
-						// before the first node. Whether Value is then empty or throws depends on
-						// the XPath implementation.
-						i.MoveNext(); 
+						// If the iterator matches nothing, MoveNext returns false and null is
+						// returned.
+						if(!i.MoveNext())
+							return null;
 						return i.Current.Value;
 					}
 					// Numbers and booleans go through ToString, so for example count() gives "3"
@@ -509,7 +509,9 @@ namespace Bentley.OgrUtility.Geospatial
 				// Falls back to the directories of the entry, executing and calling assemblies, in
 				// that order. Only the bare file name is used there, and any directory part in
 				// fileName is dropped.
-				result = FindFile(fileName, Assembly.GetEntryAssembly());
+				Assembly entry = Assembly.GetEntryAssembly();
+				if(entry != null)
+					result = FindFile(fileName, entry);
 				if(result != null)
 					return result;
 				result = FindFile(fileName,Assembly.GetExecutingAssembly());
