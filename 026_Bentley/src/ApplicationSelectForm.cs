@@ -979,6 +979,8 @@ namespace Bentley
                                 DisplayParam = DisplayLevel.RECOMMENDED;
                             else if (!AppFound && !this.m_displayOnlyRecommendedFlag)
                                 DisplayParam = DisplayLevel.DISPLAY;
+                            else
+                                DisplayParam = DisplayLevel.NODISPLAY;
 
                             ApplicationStartInfo fromReg = new ApplicationStartInfo(nameParam, DisplayNameParam, ExecutablePathParam, CommandLineArgumentsParam,
                                                                                  GroupParam, AppPriority, DisplayParam);
