@@ -17,7 +17,9 @@ namespace Bentley
 			public IntPtr hIcon;
 			public Int32 lIcon;
 			public Int32 lAttributes ;
+			[MarshalAs(UnmanagedType.ByValTStr, SizeConst = 260)]
 			public string sDisplayName;
+			[MarshalAs(UnmanagedType.ByValTStr, SizeConst = 80)]
 			public string sTypeName;
 		};
 
@@ -50,13 +52,16 @@ namespace Bentley
 		[ DllImport( "Kernel32.dll" ) ]
 		private static extern Int32 GetModuleHandle( string lpModuleName );
 
+		[ DllImport( "user32" ) ]
+		private static extern bool DestroyIcon( IntPtr hIcon );
+
 		#endregion
 
 		#region Public methods
 
 		/// <summary>
-		/// Returns null for an empty path or when the shell call fails. The icon wraps a native
-		/// handle that Icon.FromHandle does not take ownership of.
+		/// Returns null for an empty path or when the shell call fails. The icon owns a copy of
+		/// the native handle; the handle returned by the shell is released here.
 		/// </summary>
 		public static System.Drawing.Icon GetIcon(string sFile)
 		{
@@ -65,7 +70,8 @@ namespace Bentley
 			SHELLFILEINFO oSFI = new SHELLFILEINFO();
 
 			if (sFile != "" && SHGetFileInfo(sFile, 0, ref oSFI, Marshal.SizeOf(oSFI), SMALLICON) != 0) { 
-				oIcon = System.Drawing.Icon.FromHandle(oSFI.hIcon);
+				oIcon = (System.Drawing.Icon)System.Drawing.Icon.FromHandle(oSFI.hIcon).Clone();
+				DestroyIcon(oSFI.hIcon);
 			}		
 			return oIcon;
 		}
@@ -78,7 +84,9 @@ namespace Bentley
 		{
 			Int32 lInst = GetModuleHandle(String.Empty);	
 			IntPtr ptr = ExtractIcon(lInst, "Shell32.dll", sIndex);
-			return System.Drawing.Icon.FromHandle(ptr);
+			System.Drawing.Icon oIcon = (System.Drawing.Icon)System.Drawing.Icon.FromHandle(ptr).Clone();
+			DestroyIcon(ptr);
+			return oIcon;
 		}
 		#endregion
 

@@ -289,3 +289,13 @@ int WaitMessage (void)
         heldPending = Take (1);
     return 1;
 }
+
+/* ---------------------------------------------------------------- icons */
+/* An icon handle here is a GDI+ bitmap (see shell32.c): destroying it disposes that image. */
+int DestroyIcon (void *icon)
+{
+    typedef int (*DisposeImage) (void *);
+    void *gdiplus = dlopen ("libgdiplus.so.0", RTLD_LAZY);
+    DisposeImage dispose = gdiplus != NULL ? (DisposeImage) dlsym (gdiplus, "GdipDisposeImage") : NULL;
+    return icon != NULL && dispose != NULL && 0 == dispose (icon);
+}
