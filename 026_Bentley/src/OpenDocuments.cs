@@ -537,6 +537,11 @@ namespace Bentley
                     catch (FrontPageRPCException serverException)
                     {
                         wex = serverException.InnerException as WebException;
+                        if (wex == null)
+                        {
+                            this.logger.error("An error occurred access the SharePoint site from the open documents control: " + serverException.ToString());
+                            break;
+                        }
                     }
                     catch (WebException sharepointExceptionArgs)
                     {
