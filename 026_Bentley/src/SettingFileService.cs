@@ -114,8 +114,8 @@ namespace Bentley
 
 			bool bSucceeded = false;
 
-			// Loops until the file loads. Only a missing file or a parse error ends the loop
-			// another way. Any other failure, such as the file being locked by another process,
+			// Loops until the file loads. Only a missing file, a parse error or denied access ends
+			// the loop another way. Any other failure, such as the file being locked by another process,
 			// retries every 10 ms and pumps the Windows message queue so the UI stays responsive
 			// while waiting.
 			while(!bSucceeded)
@@ -155,6 +155,10 @@ namespace Bentley
 				{	
 					MessageBox.Show("Xml parse error in no-nag setting");
 					throw new Exception("Xml parse error in no-nag setting");
+				}
+				catch (UnauthorizedAccessException)
+				{
+					throw;
 				}
 				catch (System.Exception )
 				{
@@ -203,7 +207,7 @@ namespace Bentley
 
 					try
 					{
-						// Saving retries every 10 ms until it succeeds, for the same reason as the
+						// Saving retries every 10 ms while the file is busy, for the same reason as the
 						// load loop in GetXmlDoc.
 						bool bSucceeded = false;
 						while(!bSucceeded)
@@ -212,6 +216,10 @@ namespace Bentley
 							{
 								doc.Save(this.xmlFile);
 								bSucceeded = true;
+							}
+							catch(UnauthorizedAccessException)
+							{
+								throw;
 							}
 							catch(System.Exception )
 							{
@@ -275,6 +283,10 @@ namespace Bentley
 					{
 						doc.Save(this.xmlFile);
 						bSucceeded = true;
+					}
+					catch(UnauthorizedAccessException)
+					{
+						throw;
 					}
 					catch(System.Exception )
 					{
@@ -506,8 +518,8 @@ namespace Bentley
 
 		public List<ApplicationStartInfo> GetCustomAppsInfo(Action action)
 		{
-			// These locals live outside the loop. When a Product lacks an attribute, it keeps the
-			// value read from the previous Product instead of an empty string. applicationKey and
+			// These locals live outside the loop and are reset for each Product, so a missing
+			// attribute gives an empty string. applicationKey and
 			// displayLevel are never read from the file.
 			string applicationKey ="";
 			string displayName = "";
@@ -534,6 +546,10 @@ namespace Bentley
 					// Priority is reset for each Product, defaulting to 9999 when the attribute is
 					// absent or unparsable.
 					int priority = 9999;
+					displayName = "";
+					commandLine = "";
+					group = "";
+					executablePath = "";
 					if (ndApplKey.Attributes["displayName"] != null)
 						displayName = ndApplKey.Attributes["displayName"].Value;
 
