@@ -135,7 +135,8 @@ namespace Bentley.Properties.Raster
 						// Returns "" because the GCS has already been applied to the rasters here.
 						value = "";
 					}
-					((IDisposable)rasterMstnGCSP).Dispose ();
+					if (null != rasterMstnGCSP)
+						((IDisposable)rasterMstnGCSP).Dispose ();
 				}
             }
 
@@ -320,7 +321,8 @@ namespace Bentley.Properties.Raster
 			protected virtual void DetailButton_Click(object sender, System.EventArgs e)
 			{
 				// Only shows details. m_wasChanged stays false, so EditValue writes nothing.
-				m_rasterMstnGCSP.DisplayMstnGCSDetail ();
+				if (null != m_rasterMstnGCSP)
+					m_rasterMstnGCSP.DisplayMstnGCSDetail ();
 				m_edSvc.CloseDropDown();
 			}
 		
@@ -328,6 +330,9 @@ namespace Bentley.Properties.Raster
 			{
 				// The dialog result counts as a change only when its GCS pointer differs from the
 				// current one; otherwise the current GCS is kept. The drop-down closes either way.
+				// With no raster GCS for the first element, the dialog starts from none.
+				if (null == m_rasterMstnGCSP)
+					m_rasterMstnGCSP = new MRasterMstnGCS ();
 				MRasterMstnGCS rasterGCS =  m_rasterMstnGCSP.SetMstnGCSFromCoordinateDialog (m_isOnlyDisplayGeotiffSupportedGCS, 0);
 
 				// Check if there is a GCS selected from the dialog.
