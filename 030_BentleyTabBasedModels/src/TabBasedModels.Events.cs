@@ -338,7 +338,7 @@ namespace Bentley.TabBasedModels
 					fmt = TabBasedModels.GetResourceString("MSGID_VIEWGROUP_ApplyFailed");
 				}
               
-                IntPtr fmtPtr = Marshal.StringToHGlobalAnsi(fmt);
+                IntPtr fmtPtr = Marshal.StringToHGlobalAnsi(fmt.Replace("%", "%%"));
                 Module1.mdlOutput_printf((int)Constants.ERROR, (sbyte*)fmtPtr.ToPointer());
 			}
 		}

@@ -208,10 +208,18 @@ EXPORT int mdlDialog_isPopupAllowedToClose (void *db) { return s_inputFocus != d
 EXPORT void mdlDialog_dialogManagerUnloading (void *mdlDesc) { }
 
 /* ---------------------------------------------------------------- message center */
-/* Prints the text as the message center does: level 1 is an error, any other an information. */
+/* Prints the text as the message center does: level 1 is an error, any other an information. The text is a
+   printf format given no arguments, so "%%" prints one "%". */
 EXPORT void mdlOutput_printf (int level, const char *text)
 {
-    printf ("%s: %s\n", level == 1 ? "Error" : "Info", text ? text : "");
+    printf ("%s: ", level == 1 ? "Error" : "Info");
+    for (const char *c = text ? text : ""; *c; ++c)
+    {
+        if ('%' == c[0] && '%' == c[1])
+            ++c;
+        putchar (*c);
+    }
+    putchar ('\n');
     fflush (stdout);
 }
 
