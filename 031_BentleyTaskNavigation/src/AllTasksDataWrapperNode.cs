@@ -6,8 +6,8 @@ namespace Bentley.TaskNavigation
     {
     /// <summary>
     /// This class is the only method for us to generate generic<Task> Tags in
-    /// our output XML.  The key to this is overriding the Path property to return an
-    /// empty string.
+    /// our output XML.  The key to this is overriding the Path property to return the
+    /// bare root path, and RawPath to return an empty string.
     /// 
     /// The result is that adding this makes sure that <Task> is always the outermost
     /// tag in the Task Navigation config XML.
