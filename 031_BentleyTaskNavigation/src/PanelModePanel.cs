@@ -85,9 +85,8 @@ namespace Bentley.TaskNavigation
                 int top = (0 == controlIndex) ? Padding.Top : bounds [controlIndex - 1].Bottom + Controls [controlIndex - 1].Margin.Bottom;
                 top += Controls [controlIndex].Margin.Top;
                 Size preferred = Controls [controlIndex].GetPreferredSize (new Size (workingWidth, 0));
-                // Every rectangle starts at Padding.Left and takes the full client width, not
-                // workingWidth.
-                bounds.Add (new Rectangle (Padding.Left, top, this.ClientSize.Width, preferred.Height));
+                // Every rectangle starts at Padding.Left and takes workingWidth.
+                bounds.Add (new Rectangle (Padding.Left, top, workingWidth, preferred.Height));
                 }
 
             return bounds;
