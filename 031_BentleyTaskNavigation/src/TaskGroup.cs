@@ -474,7 +474,7 @@ namespace Bentley.TaskNavigation
             if (0x0100 <= message.Msg && 0x0109 >= message.Msg)
             {
                 // The scan code is stored in bits 16-23 of the lparam. Get that value and store it off.
-                ScanCode = (((int)message.LParam) & 0x00FF0000) >> 16;
+                ScanCode = (int)((message.LParam.ToInt64() & 0x00FF0000) >> 16);
             }
 
             // Let default message handling occur.
