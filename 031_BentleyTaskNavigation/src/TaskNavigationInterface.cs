@@ -162,6 +162,7 @@ namespace Bentley.TaskNavigation
                 TaskToolBox taskToolbox = content.Content as TaskToolBox;
                 if((null != taskToolbox)
                         && (false == taskToolbox.IsDisposed)
+                        && (null != taskToolbox.DialogRootPath)
                         && (taskToolbox.DialogRootPath.Equals(taskDialogPath,  StringComparison.CurrentCultureIgnoreCase)))
                 {
                     content.Focus();
@@ -532,9 +533,10 @@ namespace Bentley.TaskNavigation
             }
             else
             {
-                // TaskGroupContainer is dereferenced without a null check here, even though
-                // ApplyTaskNavigationKeyCodes and RefreshDialog guard it.
-                taskGroup = taskToolbox.TaskGroupContainer.GetSelectedTaskGroup ();
+                // TaskGroupContainer is checked for null here, as ApplyTaskNavigationKeyCodes and
+                // RefreshDialog also guard it.
+                if (null != taskToolbox.TaskGroupContainer)
+                    taskGroup = taskToolbox.TaskGroupContainer.GetSelectedTaskGroup ();
             }
 
             if (null == taskGroup)
