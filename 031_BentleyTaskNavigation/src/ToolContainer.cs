@@ -421,6 +421,11 @@ namespace Bentley.TaskNavigation
                 return; // Early Out - We can't find any valid first children
                 }
                 
+            if (Children.Count > 0 && Children[0].Equals(firstValidChild))
+                {
+                return; // Early Out - Already Done
+                }
+
             // Found the first valid child, add it to our Children collection
             firstValidChild.Parent = this;
             Children.Insert(0, firstValidChild);
