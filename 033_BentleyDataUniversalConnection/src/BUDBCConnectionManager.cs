@@ -15,8 +15,15 @@ namespace Bentley.Data.UniversalConnection
     {
         private static BUDBCConnections currentConnections = new BUDBCConnections();
         private static int connectionCount = 0;
+        private static Hashtable connectionCounts = new Hashtable();
         public BUDBCConnectionManager()
         {
+        }
+
+        private static int GetCount(int connectionId)
+        {
+            object count = connectionCounts[connectionId];
+            return (null == count) ? 0 : (int)count;
         }
 
         public int SetBUDBCConnection(IBUDBCConnection conn)
@@ -30,6 +37,7 @@ namespace Bentley.Data.UniversalConnection
             if(true == currentConnections.ConnectionExists(connectionId))
             {
                 ++connectionCount;
+                connectionCounts[connectionId] = GetCount(connectionId) + 1;
                 return ((IBUDBCConnection)currentConnections.GetConnection(connectionId));
             }
             ArgumentOutOfRangeException testConnId = new ArgumentOutOfRangeException("connectionId");
@@ -37,12 +45,17 @@ namespace Bentley.Data.UniversalConnection
         }
         public void CloseBUDBCConnection(int connectionId)
         {
-            if( 1 >= connectionCount )
+            if( 1 >= GetCount(connectionId) )
             {
                 IBUDBCConnection closeConnection = GetBUDBCConnection(connectionId);
                 --connectionCount;
                 currentConnections.RemoveConnection(connectionId);
+                connectionCounts.Remove(connectionId);
                 closeConnection.CloseConnection();
+            }
+            else
+            {
+                connectionCounts[connectionId] = GetCount(connectionId) - 1;
             }
             --connectionCount;
         }
@@ -271,7 +284,7 @@ namespace Bentley.Data.UniversalConnection
                 m_cmd = new System.Data.OleDb.OleDbCommand(sqlString, m_conn, m_trans);
                 m_adapter = new System.Data.OleDb.OleDbDataAdapter(sqlString, m_conn);
 
-                switch (sqlString.Substring(0, 6))
+                switch (sqlString.TrimStart().Length >= 6 ? sqlString.TrimStart().Substring(0, 6).ToUpperInvariant() : "")
                 {
                     case "select":
                     case "SELECT":
@@ -661,7 +674,7 @@ namespace Bentley.Data.UniversalConnection
             if(true == oledbCursor.cursorExists(cursorId))
             {
                 getCursorXML = oledbCursor.getCursor(cursorId);
-                registryDataSet.Tables.Add(getCursorXML.cursorTable);
+                registryDataSet.Tables.Add(getCursorXML.cursorTable.Copy());
                 return (registryDataSet.GetXml());
             }
 
