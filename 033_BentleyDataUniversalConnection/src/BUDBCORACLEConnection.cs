@@ -67,6 +67,31 @@ namespace Bentley.Data.UniversalConnection
         }
 
         /// <summary>
+        /// Removes leading white space and leading -- or /* */ comments from a statement.
+        /// </summary>
+        private static string StripLeadingComments(string sql)
+        {
+            string s = sql.TrimStart();
+            while (true)
+            {
+                if (s.StartsWith("--"))
+                {
+                    int nl = s.IndexOf('\n');
+                    s = nl < 0 ? "" : s.Substring(nl + 1).TrimStart();
+                }
+                else if (s.StartsWith("/*"))
+                {
+                    int end = s.IndexOf("*/", 2);
+                    s = end < 0 ? "" : s.Substring(end + 2).TrimStart();
+                }
+                else
+                {
+                    return s;
+                }
+            }
+        }
+
+        /// <summary>
         /// Upper-cases the name and quotes each dot-separated part, doubling any embedded double
         /// quote. For example, "scott.emp" becomes "SCOTT"."EMP".
         /// </summary>
@@ -222,10 +247,14 @@ namespace Bentley.Data.UniversalConnection
                 m_adapter = new ORA.OracleDataAdapter(sqlString, m_conn);
 
                 // Only the first six characters pick the branch, so a statement shorter than six
-                // characters makes Substring throw before anything runs. A SELECT that starts with
-                // spaces, a comment or a WITH clause falls to the default branch and runs as a
-                // non-query, so no cursor is made.
-                string cmd = sqlString.Substring(0, 6).ToUpper();
+                // characters runs as a non-query. Leading spaces and comments are skipped, and a
+                // query starting with a WITH clause is treated as a SELECT.
+                string head = StripLeadingComments(sqlString);
+                string cmd = (head + "      ").Substring(0, 6).ToUpper();
+                if (cmd.StartsWith("WITH") && char.IsWhiteSpace(cmd[4]))
+                {
+                    cmd = "SELECT";
+                }
                 switch (cmd)
                 {
                     case "UPDATE":
@@ -739,9 +768,9 @@ namespace Bentley.Data.UniversalConnection
                 // get the cursor
                 curCursor = oracleCursor.getCursor(cursorId);
 
-                // A DataTable can belong to only one DataSet, so a second call for the same cursor
-                // throws ArgumentException once the table is already attached.
-                ds.Tables.Add(curCursor.cursorTable);
+                // A DataTable can belong to only one DataSet, so a copy of the cursor table is
+                // added instead of the table itself.
+                ds.Tables.Add(curCursor.cursorTable.Copy());
                 return ds.GetXml();
             }
             else
@@ -1013,12 +1042,13 @@ namespace Bentley.Data.UniversalConnection
 
             //create the cursor to access the data in this column
             retCursor = ExecuteQuery(sqlString);
-            // Only the first row is read. On an empty table GetString hits Rows[0] and throws
-            // before the cursor is closed.
-            this.MoveNext(retCursor);
-
-            // get the string from the column
-            string gotString = this.GetString(0, retCursor);
+            // Only the first row is read. On an empty table the string stays empty.
+            string gotString = "";
+            if (this.MoveNext(retCursor) == BUDBCDBReturnCodes.QueryNotFinished)
+            {
+                // get the string from the column
+                gotString = this.GetString(0, retCursor);
+            }
 
             // close the query
             CloseQuery(retCursor);
