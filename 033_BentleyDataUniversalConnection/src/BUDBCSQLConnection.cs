@@ -175,10 +175,9 @@ namespace Bentley.Data.UniversalConnection
                 m_cmd = new SqlCommand(SqlString, m_conn, m_trans);
 
                 m_adapter = new SqlDataAdapter(SqlString, m_conn);
-                // Only the first six characters decide the branch, so the text must be at least
-                // six long and a SELECT must start exactly with "select" or "SELECT"; leading
-                // spaces or mixed case such as "Select" run as a non-query and return -1.
-                switch (SqlString.Substring(0, 6))
+                // Only the first six characters after leading spaces decide the branch, in any
+                // case; a shorter text runs as a non-query and returns -1.
+                switch (SqlString.TrimStart().Length >= 6 ? SqlString.TrimStart().Substring(0, 6).ToUpperInvariant() : "")
                 {
 
                     case "select":
@@ -401,8 +400,8 @@ namespace Bentley.Data.UniversalConnection
                     DataColumn tmpColumn;
                     tmpColumn = column;
                     // DataType.Name gives CLR names such as "Int32" or "Boolean"; the upper-case
-                    // SQL names never match here, so types like Double, Decimal and DateTime fall
-                    // to StringType.
+                    // SQL names never match here, and CLR types not listed below fall to
+                    // StringType.
                     switch (tmpColumn.DataType.Name)
                     {
 
@@ -415,6 +414,7 @@ namespace Bentley.Data.UniversalConnection
                             retValue = BUDBCDBDataTypes.IntegerType;
                             break;
                         case "SMALLINT":
+                        case "Int16":
                             retValue = BUDBCDBDataTypes.ShortType;
                             break;
                         case "BYTE":
@@ -426,15 +426,18 @@ namespace Bentley.Data.UniversalConnection
                             retValue = BUDBCDBDataTypes.BitType;
                             break;
                         case "DOUBLE":
+                        case "Double":
                             retValue = BUDBCDBDataTypes.DoubleType;
                             break;
                         case "REAL":
                             retValue = BUDBCDBDataTypes.RealType;
                             break;
                         case "DECIMAL":
+                        case "Decimal":
                             retValue = BUDBCDBDataTypes.DecimalType;
                             break;
                         case "DATETIME":
+                        case "DateTime":
                             retValue = BUDBCDBDataTypes.DateType;
                             break;
                         default:
@@ -896,11 +899,13 @@ namespace Bentley.Data.UniversalConnection
             // quoted as one identifier here, so a dotted name is not split.
             tmpString = "select " + QuoteIdentifier(colname.ToUpper().Trim()) + " from " + QuoteIdentifier(tabname.ToUpper());
             cursorIndex = ExecuteQuery(tmpString);
-            MoveNext(cursorIndex);
-            tmpString = GetString(0, cursorIndex);
+            if (BUDBCDBReturnCodes.QueryNotFinished == MoveNext(cursorIndex))
+                tmpString = GetString(0, cursorIndex);
+            else
+                tmpString = "";
             CloseQuery(cursorIndex);
 
-            // With no rows GetString returns an empty string and the declared length stands.
+            // With no rows the value is an empty string and the declared length stands.
             if (length < tmpString.Length)
                 length = tmpString.Length;
 
