@@ -116,9 +116,9 @@ namespace SysaNix
         public static Dictionary<AreaNotation, string> FillAreaNotationList()
         {
             Dictionary<AreaNotation, string> dict = new Dictionary<AreaNotation, string>();
-            // Two area keys map to the same display text, so a lookup by text with
-            // CPEnumHelper.GetKey always returns the first matching key.
-            dict.Add(AreaNotation.SquareMeters, SysaNixStrings.SquareKm);
+            // Each area key has its own display text, so a lookup by text with
+            // CPEnumHelper.GetKey finds it.
+            dict.Add(AreaNotation.SquareMeters, SysaNixStrings.SquareM);
             dict.Add(AreaNotation.SquareKms, SysaNixStrings.SquareKm);
             dict.Add(AreaNotation.Acres, SysaNixStrings.Acre);
 

@@ -57,7 +57,7 @@ namespace SysaNix.Tests
             Assert.Throws<IndexOutOfRangeException> (() => CPEnumHelper<StakingNotation>.GetKey (stakes, "km 9,9+99"));
 
             Dictionary<AreaNotation, string> areas = CPConfigEnum.FillAreaNotationList ();
-            Assert.Equal (AreaNotation.SquareMeters, CPEnumHelper<AreaNotation>.GetKey (areas, "SquareKm"));
+            Assert.Equal (AreaNotation.SquareKms, CPEnumHelper<AreaNotation>.GetKey (areas, "SquareKm"));
             Assert.Equal (new object[] { AxisNotation.NEC, "NorthEastElevation", AxisNotation.XYZ, "X/Y/Z" },
                           CPEnumHelper<AxisNotation>.DictionaryToObjects (CPConfigEnum.FillAxisNotationList ()));
 
