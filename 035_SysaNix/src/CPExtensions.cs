@@ -24,11 +24,11 @@ namespace SysaNix
             // of its children.
             if (root is T) yield return (T)root; // return also the control it self
 
-            // Only ContainerControl roots are descended into; children of a plain Panel or
-            // GroupBox are never visited by this method.
-            if (root is ContainerControl)
+            // Every control with children is descended into, including a plain Panel or
+            // GroupBox.
+            if (root.HasChildren)
             {
-                foreach (var control in (root as ContainerControl).Controls) // search in all children
+                foreach (var control in root.Controls) // search in all children
                     foreach (var child in (control as Control).GetControlsOfType<T>()) // recursively
                         yield return child;
             }
@@ -57,7 +57,7 @@ namespace SysaNix
             for (int i = 0; i < Props.Count; i++)
             {
                 PropertyDescriptor prop = Props[i];
-                table.Columns.Add(prop.Name, prop.PropertyType);
+                table.Columns.Add(prop.Name, Nullable.GetUnderlyingType(prop.PropertyType) ?? prop.PropertyType);
             }
             // One buffer is reused for every row; DataTable.Rows.Add copies the values, so
             // overwriting it on the next pass leaves earlier rows intact.
@@ -82,7 +82,7 @@ namespace SysaNix
                 if (allString)
                     table.Columns.Add(prop.Name);
                 else
-                    table.Columns.Add(prop.Name, prop.PropertyType);
+                    table.Columns.Add(prop.Name, Nullable.GetUnderlyingType(prop.PropertyType) ?? prop.PropertyType);
             }
             object[] values = new object[Props.Count];
             foreach (T item in data)
