@@ -18,7 +18,7 @@ namespace SysaNix
             {
                 // An assignment is made only when the value differs, and a null value is never
                 // stored once a name is set; compared with CompareTo, which follows the culture.
-                if (name != null && name.CompareTo(value) != 0 ||
+                if (name != null && value != null && name.CompareTo(value) != 0 ||
                     (name == null && value != null))
                     name = value;
             }
@@ -28,7 +28,7 @@ namespace SysaNix
             get { return description; }
             set
             {
-                if (description != null && description.CompareTo(value) != 0 ||
+                if (description != null && value != null && description.CompareTo(value) != 0 ||
                     (description == null && value != null))
                     description = value;
             }
