@@ -253,7 +253,12 @@ namespace CPControls
         {
             e.Effect = DragDropEffects.Move;
             // The drag payload must carry a TextContent.
-            TextContent txt = (TextContent)e.Data.GetData(typeof(TextContent));
+            TextContent txt = e.Data.GetData(typeof(TextContent)) as TextContent;
+            if (txt == null)
+            {
+                e.Effect = DragDropEffects.None;
+                return;
+            }
             // Drag coordinates are in screen space and must be converted to panel client space.
             Point coord = ((CPDragPanel)sender).PointToClient(new Point(e.X, e.Y));
 
@@ -319,7 +324,8 @@ namespace CPControls
         private void CPDragPanel_DragLeave(object sender, EventArgs e)
         {            
             // Leaving the panel mid-drag discards the control created in DragEnter.
-            this.Controls.Remove(CurrentControl);            
+            if (Dragging)
+                this.Controls.Remove(CurrentControl);            
             EndDragging();
         }
 
