@@ -262,9 +262,9 @@ namespace CPControls.UndoRedo
         }
         private void TreeView_UpdateTreeView(CPUndoTreeView action, ActionType type)
         {
-            // With no parent recorded, the first root node is used; Nodes[0] throws on an empty
-            // tree before the null check below runs.
-            TreeNode parentNode = (action.ParentNode == null) ? action.TreeView.Nodes[0] : action.ParentNode;
+            // With no parent recorded, the first root node is used; an empty tree leaves it null
+            // and the null check below returns.
+            TreeNode parentNode = (action.ParentNode == null) ? (action.TreeView.Nodes.Count > 0 ? action.TreeView.Nodes[0] : null) : action.ParentNode;
 
             if (parentNode == null)
             {
