@@ -165,9 +165,10 @@ namespace Bentley.topoGRAPH.Tg98Converter
 
         /// <summary>
         /// Treats the source value as bit flags. The exact values 0, 2 and 6 are the top row. Bit 8
-        /// selects the middle row, where (value &amp; 6) == 6 gives centre, a clear bit 2 gives
+        /// without bit 16 selects the middle row, where (value &amp; 6) == 6 gives centre, a clear bit 2 gives
         /// left, and otherwise right. Examples: 8 gives MiddleLeft, 10 gives MiddleRight, 14 gives
-        /// MiddleCenter. Any other value becomes TopLeft, e.g. 4.
+        /// MiddleCenter. Bits 8 and 16 together select the bottom row in the same way. Any other
+        /// value becomes TopLeft, e.g. 4.
         /// </summary>
         private TextAlignment ConvertTextAlignment(int textAlignment)
         {
@@ -183,7 +184,7 @@ namespace Bentley.topoGRAPH.Tg98Converter
             {
                 return TextAlignment.TopCenter;
             }
-            else if ((textAlignment & 8) != 0)
+            else if ((textAlignment & 24) == 8)
             {
                 if ((textAlignment & 6) == 6)
                 {
@@ -286,8 +287,7 @@ namespace Bentley.topoGRAPH.Tg98Converter
                             cpObject = this.ConvertRectangle((CTgRetangulo*)objetoGrafico, graphDoc, addToLayer);
                             break;
                         case 6:
-                            this.ConvertBlock((CTgBloco*)objetoGrafico, graphDoc, true);
-                            cpObject = null;
+                            cpObject = this.ConvertBlock((CTgBloco*)objetoGrafico, graphDoc, addToLayer);
                             break;
                         case 7:
                             cpObject = this.ConvertSheet((CTgFolha*)objetoGrafico, graphDoc, addToLayer);
