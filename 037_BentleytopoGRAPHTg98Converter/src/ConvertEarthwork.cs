@@ -57,8 +57,12 @@ namespace Bentley.topoGRAPH.Tg98Converter
                         {
                             var graphdoc = (CPGraphDocEarthworks)conversion.GraphDoc;
                             // Only the first stakeout and its first vertical alignment are used;
-                            // an earthwork document with none of either throws here.
+                            // an earthwork document with none of either is skipped.
+                            if (graphdoc.HAlignment.Stakeouts.Count == 0)
+                                continue;
                             var stakeoutFile = graphdoc.HAlignment.Stakeouts[0];
+                            if (stakeoutFile.VerticalAlignCollection.Count == 0)
+                                continue;
                             var vAlignment = stakeoutFile.VerticalAlignCollection[0];
                             // The link between files is by name, ignoring case: the horizontal
                             // file named inside the section file must equal the stakeout name.
