@@ -77,7 +77,7 @@ namespace CPEngineControl
 
                 p.X = x * c + y * -s + ReferencePoint.X;
                 p.Y = x * s + y * c + ReferencePoint.Y;
-                p.Z = 0;
+                p.Z = z;
             }
         }
 
@@ -125,7 +125,7 @@ namespace CPEngineControl
 
                 p.X = x * c + y * -s + referencePoint.X;
                 p.Y = x * s + y * c + referencePoint.Y;
-                p.Z = 0;
+                p.Z = z;
             }
         }
 
