@@ -55,12 +55,14 @@ namespace CPEngineControl.OpenGL
     {
       if (newObjectGL.GraphicObject == null)
         throw new Exception("GraphicObject must have a value");
-      // An unknown object is appended here without being added to the point cloud list, unlike
-      // Add.
+      // An unknown object is appended here and, like Add, also to the point cloud list when it
+      // has a point cloud.
       if (!this.glObjectDictionary.ContainsKey(newObjectGL.GraphicObject.GuidStr))
       {
         this.glObjectDictionary.Add(newObjectGL.GraphicObject.GuidStr, newObjectGL);
         this.glObjectList.Add(newObjectGL);
+        if (newObjectGL.PointCloud != null)
+          this.glPointCloudList.Add(newObjectGL);
         return;
       }
       CPObjectGL removedObject = this.glObjectDictionary[newObjectGL.GraphicObject.GuidStr];
@@ -68,8 +70,16 @@ namespace CPEngineControl.OpenGL
       // Replacing in place keeps the object's position in draw order and therefore its selection
       // name from SetNames.
       this.glObjectList[this.glObjectList.IndexOf(removedObject)] = newObjectGL;
+      int pointCloudIndex = this.glPointCloudList.IndexOf(removedObject);
       if (newObjectGL.PointCloud != null)
-        this.glPointCloudList[this.glPointCloudList.IndexOf(removedObject)] = newObjectGL;
+      {
+        if (pointCloudIndex >= 0)
+          this.glPointCloudList[pointCloudIndex] = newObjectGL;
+        else
+          this.glPointCloudList.Add(newObjectGL);
+      }
+      else if (pointCloudIndex >= 0)
+        this.glPointCloudList.RemoveAt(pointCloudIndex);
     }
 
     public CPObjectGL Find(IGraphicObject graphicObject)
