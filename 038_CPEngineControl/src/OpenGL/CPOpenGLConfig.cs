@@ -55,15 +55,15 @@ namespace CPEngineControl.OpenGL
       if (this.ScaleY <= 0)
         this.ScaleY = 1000.0;
       // The smaller axis gets a factor of larger over smaller: ScaleX 2000 with ScaleY 1000 gives
-      // ScaleFactorY 2. The ratio uses the arguments as passed, before the fallback above.
+      // ScaleFactorY 2. The ratio uses the scales after the fallback above.
       if (this.ScaleX > this.ScaleY)
       {
         this.ScaleFactorX = 1.0;
-        this.ScaleFactorY = scalex / scaley;
+        this.ScaleFactorY = this.ScaleX / this.ScaleY;
       }
       else if (this.ScaleX < this.ScaleY)
       {
-        this.ScaleFactorX = scaley / scalex;
+        this.ScaleFactorX = this.ScaleY / this.ScaleX;
         this.ScaleFactorY = 1.0;
       }
       else
