@@ -227,7 +227,7 @@ namespace CPEngineControl.OpenGL
                 // colour is unchanged; otherwise the whole set is rebuilt.
                 int selCount = selectionColors.Count / 4;
                 int vertCount = Vertices.Count / 3;
-                if (selCount == vertCount)
+                if (selCount == vertCount && selCount > 0)
                 {
                     byte r = selectionColors[0];
                     byte g = selectionColors[1];
@@ -242,10 +242,9 @@ namespace CPEngineControl.OpenGL
                         b = selectionColors[lastIndex + 2];
                         a = selectionColors[lastIndex + 3];
                         uint lastColor = ColorFromRGBA(r, g, b, a);
-                        // The reuse path returns the last colour actually used, while the rebuild
-                        // path returns one past it; callers see a value one lower when the cache
-                        // is hit.
-                        return lastColor;
+                        // Like the rebuild path, the reuse path returns one past the last colour
+                        // actually used.
+                        return lastColor + 1;
                     }
                 }
             }
@@ -386,7 +385,7 @@ namespace CPEngineControl.OpenGL
         public void GetEdgeByName(int name, out uint v1, out uint v2)
         {
             v2 = v1 = 0;
-            if (edgeList == null || name - firstEdgeName >= edgeList.Count / 2) { return; }
+            if (edgeList == null || name < firstEdgeName || name - firstEdgeName >= edgeList.Count / 2) { return; }
             // Names map to pairs, so with firstEdgeName 100, name 103 reads entries 6 and 7.
             v1 = edgeList[2 * (name - firstEdgeName)];
             v2 = edgeList[2 * (name - firstEdgeName) + 1];
