@@ -134,8 +134,8 @@ namespace CPEngineControl.OpenGL
             BitmapData BitmapData = TextBitmap.LockBits(new Rectangle(0, 0, TextBitmap.Width,
                 TextBitmap.Height),
                 ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
-            // Updates the texture bound to Texture2D at that moment, which is expected to be this
-            // one.
+            // Binds this object's texture to Texture2D and updates it.
+            GL.BindTexture(TextureTarget.Texture2D, TextureId);
             GL.TexSubImage2D(TextureTarget.Texture2D, 0, 0, 0, TextBitmap.Width,
                 TextBitmap.Height, OpenTK.Graphics.OpenGL.PixelFormat.Bgra,
                 PixelType.UnsignedByte, BitmapData.Scan0);
