@@ -2566,6 +2566,7 @@ namespace CPEngineControl.OpenGL
                     Matrix4 mat2 = this.Camera.GetModelMatrix((float)this.ScaleFactorX, 1.0f, (float)this.ScaleFactorY);
                     GL.MatrixMode(MatrixMode.Modelview);
                     GL.LoadMatrix(ref mat2);
+                    GL.Scale(this.ScaleFactorX, 1.0, this.ScaleFactorY);
                 }
             }
             catch(Exception ex)
@@ -2648,8 +2649,8 @@ namespace CPEngineControl.OpenGL
             Matrix4 mat2 = this.Camera.GetModelMatrix((float)this.ScaleFactorX, 1.0f, (float)this.ScaleFactorY);
 
             GL.LoadMatrix(ref mat2);
-            // This scales X and Z on top of a model matrix that has already been built with the
-            // same factors.
+            // The model matrix only places the camera at the scaled position; this scales the
+            // geometry's X and Z by the same factors.
             GL.Scale(this.ScaleFactorX, 1.0, this.ScaleFactorY);
 
             GL.ClearColor(OpenGlData.BackgroundColor);
@@ -3518,7 +3519,8 @@ namespace CPEngineControl.OpenGL
             GL.End();
             GL.PopMatrix();
             GL.MatrixMode(MatrixMode.Projection);
-            GL.LoadMatrix(ref projectionMatrix);
+            GL.LoadMatrix(ref mat);
+            GL.MatrixMode(MatrixMode.Modelview);
         }
 
         /// <summary>
