@@ -398,7 +398,7 @@ namespace TortaTix.BasicObjects
                 }
                 this.Center = new CPPoint3D(center, distanceCenterExternPoint.Radian, dRadius);
 
-                // The extreme angles are swapped for the clockwise sense.
+                // The extreme angles are taken from the start and end points in either sense.
                 if (sense == ArcSense.CounterClockwise)
                 {
                     this.StartAngle = new CPAngle(start.X - Center.X, start.Y - Center.Y);
@@ -406,8 +406,8 @@ namespace TortaTix.BasicObjects
                 }
                 else
                 {
-                    this.EndAngle = new CPAngle(start.X - Center.X, start.Y - Center.Y);
-                    this.StartAngle = new CPAngle(end.X - Center.X, end.Y - Center.Y);
+                    this.StartAngle = new CPAngle(start.X - Center.X, start.Y - Center.Y);
+                    this.EndAngle = new CPAngle(end.X - Center.X, end.Y - Center.Y);
                 }
                 // The center lies at half-chord distance h from the midpoint, so the radius is
                 // hypot(h, h) = h*sqrt(2). Example: a chord of 10 gives h = 5 and R of about
@@ -637,12 +637,12 @@ namespace TortaTix.BasicObjects
                 }
 
                 // When the counterclockwise span wraps past zero, the end is shifted by 2*pi.
-                // Candidate angles below pi are shifted as well so they can be compared in the
+                // Candidate angles below the start are shifted as well so they can be compared in the
                 // same range.
                 if (dEnd < dStart)
                 {
                     dEnd = dEnd + (2 * Math.PI);
-                    if (dNearAngle < Math.PI)
+                    if (dNearAngle < dStart)
                         dNearAngle = dNearAngle + (2 * Math.PI);
                 }
                 if (dNearAngle >= dStart && dNearAngle <= dEnd)
@@ -880,6 +880,8 @@ namespace TortaTix.BasicObjects
         {
             // find the cursor coordinate on the arc
             ptCursor = this.PointProjection(ptCursor, true);
+            if (ptCursor == null)
+                return false;
 
             // Heap-type structure defined by the point of the arc and azimuth angle or distance from the center
             // (it is created to easily define what we have to fix and what we have to do to break the circle)
@@ -1734,9 +1736,9 @@ namespace TortaTix.BasicObjects
                 double endAng = EndAngle.Radian;
 
                 double startAng = StartAngle.Radian;
-                // For counterclockwise arcs start and end are swapped, so the band removed here
+                // For clockwise arcs start and end are swapped, so the band removed here
                 // runs from EndAngle round to StartAngle.
-                if (Sense == ArcSense.CounterClockwise)
+                if (Sense == ArcSense.Clockwise)
                 {
                     startAng = EndAngle.Radian;
                     endAng = StartAngle.Radian;
@@ -1744,10 +1746,10 @@ namespace TortaTix.BasicObjects
                     
                     
 
-                if (endAng < startAng)    // if it ends before the start, add 2.0*pi to the end and to the angles below pi
+                if (endAng < startAng)    // if it ends before the start, add 2.0*pi to the end and to the angles below the start
                 {
                     endAng = endAng + (2.0 * Math.PI);
-                    if (angle.Radian < Math.PI)
+                    if (angle.Radian < startAng)
                         angle.Radian = angle.Radian + (2.0 * Math.PI);
                 }
 
@@ -1798,7 +1800,7 @@ namespace TortaTix.BasicObjects
                 // degrees, not 340.
                 if (angle.Radian < Math.PI / 2.0 && angle2.Radian > (3.0 * Math.PI) / 2.0)
                     diff = Math.Abs(angle.Radian + 2.0 * Math.PI - angle2.Radian);
-                else if (angle2.Radian > Math.PI / 2.0 && angle.Radian > (3.0 * Math.PI) / 2.0)
+                else if (angle2.Radian < Math.PI / 2.0 && angle.Radian > (3.0 * Math.PI) / 2.0)
                     diff = Math.Abs(angle2.Radian + 2.0 * Math.PI - angle.Radian);
                 else
                     diff = Math.Abs(angle2.Radian - angle.Radian);
