@@ -65,9 +65,9 @@ namespace TortaTix.BasicObjects
         /// </summary>
         public override CPGeomObject Copy()
         {
-            // The copy built here shares its point collection with this object rather than holding
-            // its own list.
+            // The copy built here holds its own point list, separate from this object's list.
             CPCrosshatch crosshatch = new CPCrosshatch(this);
+            crosshatch.PointsCollection = this.PointsCollection == null ? null : new Collection<CPPoint3D>(this.PointsCollection.ToList());
             return crosshatch;
         }
 
