@@ -118,10 +118,9 @@ namespace TortaTix.BasicObjects
         {
             this.a = ellipse.a;
             this.b = ellipse.b;
-            this.ptOrigin = ellipse.ptOrigin;
-            // The CPAngle and origin instances are shared with the source ellipse rather than
-            // copied.
-            this.angle = ellipse.Angle;
+            this.ptOrigin = new CPPoint3D(ellipse.ptOrigin);
+            // The CPAngle and origin instances are copied so the source ellipse is not shared.
+            this.angle = new CPAngle(ellipse.Angle);
             this.Points = new CPPoint3D[steps + 1];
 
             this.CalculatePoints();
