@@ -710,9 +710,9 @@ namespace TortaTix.BasicObjects
 
             double x = 0, y = 0;
 
-            // Measured back from EndPoint toward StartPoint, so the result moves toward the start
-            // by length.
-            this.LocateEnd(length, ref x, ref y);
+            // Measured from StartPoint toward EndPoint, so the line ends up with the given
+            // length.
+            this.LocateStart(length, ref x, ref y);
 
             pt.X = x;
             pt.Y = y;
@@ -1055,6 +1055,11 @@ namespace TortaTix.BasicObjects
 
             // The cursor is projected onto the segment; a cursor off the segment becomes null.
             ptCursor = this.PointProjection(ptCursor, true);
+            if (ptCursor == null)
+            {
+                return false;
+            }
+
             var listPoints = new List<TrimmingPoint>();
             listPoints.Add(new TrimmingPoint(this.StartPoint, 0, 1));
             listPoints.Add(new TrimmingPoint(this.EndPoint, 0, 1));
@@ -1151,6 +1156,11 @@ namespace TortaTix.BasicObjects
         public bool BreakObject(Collection<CPPoint3D> listPi, ref CPGeomObject newGeomObject1, ref CPGeomObject newGeomObject2, CPPoint3D ptCursor)
         {
             ptCursor = this.PointProjection(ptCursor, true);
+            if (ptCursor == null)
+            {
+                return false;
+            }
+
             var listPoints = new List<TrimmingPoint>();
 
             listPoints.Add(new TrimmingPoint(this.StartPoint, 0, 1));
