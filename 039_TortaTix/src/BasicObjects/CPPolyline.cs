@@ -92,7 +92,7 @@ namespace TortaTix.BasicObjects
                     // i past the odd point skips the gap segment, so for points 0..3 only 0-1 and
                     // 2-3 are counted.
                     if (PolylineType == PolylineType.Multiline)
-                        prevPoint = Points[++i];
+                        prevPoint = (++i < Points.Count) ? Points[i] : null;
                     else
                         prevPoint = curPoint;
                     }
@@ -232,7 +232,7 @@ namespace TortaTix.BasicObjects
                 vertex2 = (i + vertices.Count - 1) % vertices.Count;
 
                 if (vertex1 >= vertex2)
-                    vertex2 += vertex1 + 1;
+                    vertex2 += vertices.Count;
 
                 int vertexIndex = vertex1;
                 OpenTK.Vector2d edgeToVertex = vertices[vertexIndex] - vertices[i];
@@ -515,7 +515,7 @@ namespace TortaTix.BasicObjects
             // change.
             if (this.PolylineType == PolylineType.Multiline)
                 {
-                int segIndex = -1;
+                int segIndex = 0;
                 CPLine line = GetNearestSegment(ptCursor, ref segIndex);
                 CPGeomObject newLine = null;
 
