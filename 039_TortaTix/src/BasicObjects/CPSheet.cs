@@ -31,8 +31,8 @@ namespace TortaTix.BasicObjects
     public CPSheet(CPSheet obj)
       : base(GeometricType.Undefined, 1)
     {
-      // The origin is assigned as the same instance, so the copy and the source share one point.
-      PtOrigin = obj.PtOrigin;
+      // The origin is copied into a new instance, so the copy and the source do not share one point.
+      PtOrigin = new CPPoint3D(obj.PtOrigin);
     }
 
     /// <summary>
