@@ -488,9 +488,9 @@ namespace TortaTix.General
             if (GetGMS(radian, out deg, out min, out sec, -1))
             {
                 // Packed DMS: 30°15'20.5" gives 30 + 0.15 + 0.00205 = 30.15205. For a negative
-                // angle only deg carries the sign, so the minutes and seconds parts are added with
-                // the wrong sign.
-                return deg + min/100.0 + sec/10000.0;
+                // angle the sign is applied to the whole packed value.
+                double s = (radian < 0) ? -1 : 1;
+                return s * (Math.Abs(deg) + min/100.0 + sec/10000.0);
             }
             else
             {
@@ -742,7 +742,7 @@ namespace TortaTix.General
             if (GetGMS(radian, out deg, out min, out sec, decimals))
             {
                 // Get the value in simple degree view
-                double degree = deg + min / 100.0 + sec / 10000.0;
+                double degree = ((radian < 0) ? -1 : 1) * (Math.Abs(deg) + min / 100.0 + sec / 10000.0);
                 // Convert it into string
                 string format = "{0:f" + (decimals+4).ToString() + "}";
                 return string.Format(format, degree);
@@ -837,6 +837,11 @@ namespace TortaTix.General
                     {
                         Index3 = i;
                     }
+                }
+                // Decimal separator in seconds
+                else if (Text[i] == dp && Index2 > -1)
+                {
+                    Index4 = i;
                 }
                 // Decimal digits
                 else if ((Text[i] >= '0') && (Text[i] <= '9'))
