@@ -90,8 +90,8 @@ namespace TortaTix.General
             }
             catch (Exception)
             {
-                // On a parse failure the input string itself is returned instead of a CPAngle.
-                return value;
+                // On a parse failure the base converter reports that the value cannot be converted.
+                return base.ConvertFrom(context, culture, value);
             }
         }
 
