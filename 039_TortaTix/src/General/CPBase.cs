@@ -107,9 +107,12 @@ namespace TortaTix.General
         {
             try
             {
-                // Inserts rather than replaces, shifting later elements up one place; an index
-                // beyond Count is turned into Fail.
-                Insert(elemPos, inputObject);
+                // Replaces the element at an existing position; a position equal to Count appends,
+                // and an index beyond Count is turned into Fail.
+                if (elemPos == this.Count)
+                    Insert(elemPos, inputObject);
+                else
+                    this[elemPos] = inputObject;
             }
             catch 
             {
