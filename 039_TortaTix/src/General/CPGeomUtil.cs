@@ -293,10 +293,9 @@ namespace TortaTix.General
 			{
 				pt1 = polygon[i];
 				pt2 = polygon[i+1];
-				// Crossings exactly at a vertex can be counted once for each adjacent edge, and
-				// the 1.0001 tolerance widens this, which affects the odd or even count when the
-				// ray passes through a vertex.
-				if(Intersec2D(pt1, pt2, point, testPoint, ref outPoint))
+				// An edge is tested only when its end points lie on opposite sides of the ray, a
+				// vertex on the ray counting as below it, so a crossing at a vertex is counted once.
+				if(((pt1.Y > point.Y) != (pt2.Y > point.Y)) && Intersec2D(pt1, pt2, point, testPoint, ref outPoint))
 				{
 					counter++;
 				}
@@ -370,10 +369,10 @@ namespace TortaTix.General
 				corAngle = est3dTmp.Radian;
 		    }
 		 
-		    // Only a positive sum near 2*PI is Inside; a sum near -2*PI, a clockwise wind, falls
-		    // through to Border, as does any other total.
+		    // A sum near 2*PI or -2*PI, a wind in either direction, is Inside; any other total
+		    // falls through to Border.
 		    if( Math.Abs(sumAng) < 0.001 ) return PointPolygonPosition.Outside;
-		    if( Math.Abs(sumAng - 2*Math.PI) < 0.001 ) return PointPolygonPosition.Inside;
+		    if( Math.Abs(Math.Abs(sumAng) - 2*Math.PI) < 0.001 ) return PointPolygonPosition.Inside;
 		    return PointPolygonPosition.Border;
 		}
 		
