@@ -293,8 +293,8 @@ namespace TortaTix.GeoReferencing
                 errorMsg.Append(GeoRefValidationStrings.GeoRefEditFolderNotInformed + "\n\r");
             
 
-            // The found flags are never reset, so after the first neighbour with a CNS code, later
-            // neighbours pass that check.
+            // The found flags are reset for each neighbour with an owner, so every such neighbour
+            // is checked on its own data.
             bool foundOwner = false;
             bool foundRegistry = false;
             bool foundDescritionInfo = false;
@@ -307,6 +307,9 @@ namespace TortaTix.GeoReferencing
                 if (boundary.Owner.Trim().Length > 0)
                 {
                     foundOwner = true;
+                    foundCodeCNS = false;
+                    foundRegistry = false;
+                    foundDescritionInfo = false;
                     if (boundary.CodeCNS.Trim().Length > 0)
                     {
                         foundCodeCNS = true;
@@ -446,8 +449,9 @@ namespace TortaTix.GeoReferencing
             binStream.Write(this.SNCRCode);
             binStream.Write(this.RegisteringNumber);
             binStream.Write(this.DatumName);
-            // The absolute value is written, so the -1 sentinel is read back as 1.
-            binStream.Write(Math.Abs(this.CentralMeridian));
+            // The magnitude is written (the hemisphere is kept apart), but the -1 sentinel is kept
+            // as is, so an unset meridian is read back as unset.
+            binStream.Write(this.CentralMeridian == -1 ? -1 : Math.Abs(this.CentralMeridian));
             binStream.Write((Int32)this.NSHemisphere);
             binStream.Write((Int32)this.EWHemisphere);
 
