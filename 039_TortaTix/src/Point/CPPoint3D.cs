@@ -248,15 +248,15 @@ namespace TortaTix.Point
         {
             X += vector.X;
             Y += vector.Y;
-            Z = (vector.Z != Double.PositiveInfinity && Z != Double.PositiveInfinity) ? vector.Z : 0;
+            Z = (vector.Z != Double.PositiveInfinity && Z != Double.PositiveInfinity) ? Z + vector.Z : Z;
         }
 
 
         public CPPoint3D Scale(double scale, CPPoint3D refPoint)
         {
-            double dx = X + (X - refPoint.X) * scale;
-            double dy = Y + (Y - refPoint.Y) * scale;
-            double dz = Z + (Z - refPoint.Z) * scale;
+            double dx = refPoint.X + (X - refPoint.X) * scale;
+            double dy = refPoint.Y + (Y - refPoint.Y) * scale;
+            double dz = refPoint.Z + (Z - refPoint.Z) * scale;
             return new CPPoint3D(dx, dy, dz);
         }
 
@@ -281,18 +281,18 @@ namespace TortaTix.Point
             {
                 dx_ = (dx * cA) + (dy * (-sA)) + refPoint.X;
                 dy_ = (dx * sA) + (dy * cA) + refPoint.Y;
-                dz_ = refPoint.Z;
+                dz_ = this.Z;
             }
             else if (axis == SysaNix.AxisId.xAxis)
             {
-                dx_ = refPoint.X;
+                dx_ = this.X;
                 dy_ = (dy * cA) + (dz * (-sA)) + refPoint.Y;
                 dz_ = (dy * sA) + (dz * cA) + refPoint.Z;
             }
             else
             {
                 dx_ = (dx * cA) + (dz * sA) + refPoint.X;
-                dy_ = refPoint.Y;
+                dy_ = this.Y;
                 dz_ = (dx * (-sA)) + (dz * cA) + refPoint.Z;
             }                        
 
