@@ -973,8 +973,9 @@ namespace TortaTix.PointCloud
                 return tempCloud;
             }
 
-            // These lines change the caller's rectangle: the origin is translated and rotated, and
-            // the angle is set to zero.
+            // These lines change a copy of the caller's rectangle: the origin is translated and
+            // rotated, and the angle is set to zero.
+            rectangle = new CPRectangle(rectangle);
             rectangle.Origin.X -= PtTranslation.X;
             rectangle.Origin.Y -= PtTranslation.Y;
             rectangle.Origin.Z -= PtTranslation.Z;
