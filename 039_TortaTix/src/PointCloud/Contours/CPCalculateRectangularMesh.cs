@@ -276,7 +276,7 @@ namespace TortaTix.PointCloud.Contours {
                 // triangle is accumulated with its sign flipped toward positive z, and the slope
                 // is taken as minus the normal x and y components over the summed z component.
                 // Larger triangles therefore weigh more.
-                for (uint j = num5; j < startIndex - 1u; j++) {
+                for (uint j = num5; j + 1u < startIndex; j++) {
                     uint num7 = listIvz[(int)j];
                     CPPoint3D triangleVertice = triangleVertices[(int)num7];
                     double num8 = triangleVertice.X - point3D.X;
@@ -327,7 +327,7 @@ namespace TortaTix.PointCloud.Contours {
                 uint num24 = startIndex;
                 uint num25 = listNvz[@as];
                 startIndex += num25;
-                for (uint num26 = num24; num26 < startIndex - 1u; num26++) {
+                for (uint num26 = num24; num26 + 1u < startIndex; num26++) {
                     uint num7 = listIvz[(int)num26];
                     CPPoint3D point3D = triangleVertices[(int)num7];
                     double num8 = point3D.X - triangleVertice.X;
@@ -384,9 +384,9 @@ namespace TortaTix.PointCloud.Contours {
                 int num2 = 0;
                 int num3 = 0;
                 List<uint> triangleVertices = rectangularMesh.PointsCloud.TriangularMesh.GetTriangleVertices(i);
-                CPPoint3D point = rectangularMesh.PointsCloud[(int)triangleVertices[0]];
-                CPPoint3D point2 = rectangularMesh.PointsCloud[(int)triangleVertices[1]];
-                CPPoint3D point3 = rectangularMesh.PointsCloud[(int)triangleVertices[2]];
+                CPPoint3D point = this.triangleVertices[(int)triangleVertices[0]];
+                CPPoint3D point2 = this.triangleVertices[(int)triangleVertices[1]];
+                CPPoint3D point3 = this.triangleVertices[(int)triangleVertices[2]];
                 verticesX[0] = point.X;
                 verticesY[0] = point.Y;
                 verticesX[1] = point2.X;
@@ -601,9 +601,9 @@ namespace TortaTix.PointCloud.Contours {
                 // Recupera os indices dos vertices do triangulo. 
                 List<uint> tris = rectangularMesh.PointsCloud.TriangularMesh.GetTriangleVertices(i);
 
-                CPPoint3D point = rectangularMesh.PointsCloud[(int)tris[0]];
-                CPPoint3D point2 = rectangularMesh.PointsCloud[(int)tris[1]];
-                CPPoint3D point3 = rectangularMesh.PointsCloud[(int)tris[2]];
+                CPPoint3D point = triangleVertices[(int)tris[0]];
+                CPPoint3D point2 = triangleVertices[(int)tris[1]];
+                CPPoint3D point3 = triangleVertices[(int)tris[2]];
 
                 verticesX[0] = point.X;
                 verticesY[0] = point.Y;
@@ -722,9 +722,9 @@ namespace TortaTix.PointCloud.Contours {
             List<uint> tris = rectangularMesh.PointsCloud.TriangularMesh.GetTriangleVertices(nItt);
 
             // Recupera os vertices do triângulo. 
-            CPPoint3D point = rectangularMesh.PointsCloud[(int)tris[0]];
-            CPPoint3D point2 = rectangularMesh.PointsCloud[(int)tris[1]];
-            CPPoint3D point3 = rectangularMesh.PointsCloud[(int)tris[2]];
+            CPPoint3D point = triangleVertices[(int)tris[0]];
+            CPPoint3D point2 = triangleVertices[(int)tris[1]];
+            CPPoint3D point3 = triangleVertices[(int)tris[2]];
 
             // Armazena as coordenadas X, Y e Z de cada um dos vertices. 
             verticesX[0] = point.X;
