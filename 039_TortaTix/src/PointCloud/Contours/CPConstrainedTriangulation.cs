@@ -79,7 +79,7 @@ namespace TortaTix.PointCloud.Contours
 		/// </summary>
 		private void GetInsideTriangles(CClassConstrainedTri cdt, List<uint> border, List<CPPoint3D> borderPoints, List<uint> trianglesToAdd)
 		{
-			uint borderPointsCount = (uint)borderPoints.Count;
+			uint borderPointsCount = (uint)(borderPoints.Count - 1);
 			uint v1;
 			uint v2;
 			uint v3;								
