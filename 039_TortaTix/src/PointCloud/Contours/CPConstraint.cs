@@ -92,7 +92,7 @@ namespace TortaTix.PointCloud.Contours
 		}
 		
 		/// <summary>
-		/// Closed constraints must have at least three entries with the last equal to the first.
+		/// Closed constraints must have at least four entries with the last equal to the first.
 		/// Coordinates are rounded to 4 decimals in place, which changes the caller's points.
 		/// </summary>
 		private bool IsValid()
@@ -103,7 +103,7 @@ namespace TortaTix.PointCloud.Contours
 				}
 			}
 			else {
-				if (vertexIndexes.Count < 3) {
+				if (vertexIndexes.Count < 4) {
 					return false;
 				}
 				
@@ -185,10 +185,9 @@ namespace TortaTix.PointCloud.Contours
 			for (uint i = 0; i < triangularMesh.PointCloud.Count; i++) {
 				if (i != idx1 && i != idx2) {
 					CPPoint3D vertex = triangularMesh.PointCloud[(int)i];
-					// Strict comparisons exclude any vertex with the same X or Y as an endpoint.
-					// Because of this, points on an exactly horizontal or vertical segment are
-					// never found.
-					if (vertex.X < xMax && vertex.X > xMin && vertex.Y < yMax && vertex.Y > yMin) {
+					// Inclusive comparisons keep vertices with the same X or Y as an endpoint,
+					// so points on an exactly horizontal or vertical segment are found.
+					if (vertex.X <= xMax && vertex.X >= xMin && vertex.Y <= yMax && vertex.Y >= yMin) {
 						CPAngle currentAngle = new CPAngle(endpoint1, vertex);
 						// Collinearity is tested by direction from endpoint1 with a tolerance of
 						// 0.003 rad. Distances keep the list sorted from endpoint1.
@@ -363,11 +362,9 @@ namespace TortaTix.PointCloud.Contours
 				if (CPMath.Fix(deltaSlope, 3) == 0) {
 					return null;
 				}
-				// The point is recomputed from the line equations, y = m·x + c.
-				double endpointConstant = endpoint1Y - endpointSlope * endpoint1X;
-			    double sideConstant = sideEndpoint1Y - sideSlope * sideEndpoint1X;
-			    firstDistance = (sideConstant - endpointConstant) / deltaSlope;
-			    secondDistance = (sideConstant * endpointSlope - endpointConstant * sideSlope) / deltaSlope;
+				// The point is taken along the constraint segment at the parameter found above.
+			    secondDistance = endpoint1Y + firstDistance * endpointDeltaY;
+			    firstDistance = endpoint1X + firstDistance * endpointDeltaX;
 			    CPPoint3D intersection = new CPPoint3D(firstDistance, secondDistance);
 			    return intersection;
 			}
