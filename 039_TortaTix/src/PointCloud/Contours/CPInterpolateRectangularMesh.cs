@@ -213,9 +213,8 @@ namespace TortaTix.PointCloud.Contours
             for(int i = 0; i < contourPointsCollection.Count; i++)
             {
                 currentContourPoints = contourPointsCollection[i];
-                // Levels with two or fewer crossing points never produce a line, and the loop
-                // needs at least one point left to start from.
-                while(currentContourPoints.Count > 2)
+                // The loop needs at least one point left to start from.
+                while(currentContourPoints.Count > 0)
                 {
                     CPContourLine line = new CPContourLine((int)currentContourPoints.Elevation,
                         CPContourLineCollection.IsMasterContour(currentContourPoints.Elevation, interval), ContoursInterpolationMethod.Normal);
