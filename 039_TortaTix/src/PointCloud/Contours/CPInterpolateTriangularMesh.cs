@@ -399,7 +399,7 @@ namespace TortaTix.PointCloud.Contours
                 else
                     p2 = Linear(zi, pMid0, pMin);
 
-                if((object)p2 != null)
+                if((object)p1 != null && (object)p2 != null)
                 {
                     if(CPContourLineCollection.IsMasterContour(zi, contourCollection.Interval))
                     {
