@@ -68,8 +68,8 @@ namespace TortaTix.PointCloud.Contours
 
 
         /// <summary>
-        /// The cached sine, cosine, origin and interval are not copied here, so GetPointAtLineCol
-        /// on the copy uses their default values.
+        /// The cached sine, cosine, origin and interval are copied here, so GetPointAtLineCol
+        /// on the copy matches the source.
         /// </summary>
         public CPRectangularMesh(CPRectangularMesh terrain)
             : base(terrain)
@@ -81,6 +81,14 @@ namespace TortaTix.PointCloud.Contours
             }
             Columns = terrain.Columns;
             Rows = terrain.Rows;
+            InterpolationMethod = terrain.InterpolationMethod;
+            Interval = terrain.Interval;
+            OriginX = terrain.OriginX;
+            OriginY = terrain.OriginY;
+            MinimumElevation = terrain.MinimumElevation;
+            MaximumElevation = terrain.MaximumElevation;
+            sinAzimuth = terrain.sinAzimuth;
+            cosAzimuth = terrain.cosAzimuth;
             Azimuth = new CPAzimuth(terrain.Azimuth);
             GraphRectangularMesh = null; //copy of object not allowed
         }
