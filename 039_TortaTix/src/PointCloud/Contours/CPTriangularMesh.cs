@@ -147,9 +147,9 @@ namespace TortaTix.PointCloud.Contours
             TriangleSides.Remove(v0, v2, triangle);
             TriangleSides.Remove(v1, v2, triangle);
 
-            RemoveNeighbors(v0, v1);
-            RemoveNeighbors(v0, v2);
-            RemoveNeighbors(v1, v2);
+            if (!SharesEdge(v0, v1)) RemoveNeighbors(v0, v1);
+            if (!SharesEdge(v0, v2)) RemoveNeighbors(v0, v2);
+            if (!SharesEdge(v1, v2)) RemoveNeighbors(v1, v2);
         }
 
         public int GetVertexIndex(CPPoint3D vertex)
@@ -214,6 +214,7 @@ namespace TortaTix.PointCloud.Contours
         {
             Triangles = new CPMultiList<uint>();
             TriangleSides = new CPTriangleSideCollection();
+            neighbors.Clear();
             if (PointCloud.RectangularMesh.Calculated)
                 PointCloud.RectangularMesh.Clear();
             if (PointCloud.ContourLines.Count > 0)
@@ -275,16 +276,25 @@ namespace TortaTix.PointCloud.Contours
                 if (neighbors[vertex2].Contains(vertex1)) neighbors[vertex2].Remove(vertex1);
         }
 
+        /// <summary>
+        /// True while a triangle still has the side a-b, which TriangleSides drops with its last
+        /// triangle.
+        /// </summary>
+        private bool SharesEdge(uint a, uint b)
+        {
+            return TriangleSides.Find(a, b) != null;
+        }
+
         public double InterpolateZWithDelegate(double x, double y, CPPointsCloud.InterpolateElevationDelegate interpolateDelegate)
         {
             double z = double.PositiveInfinity;
             if (PointCloud.HasDTMReferences)
             {
 
-                // The handler is added on every call and never removed, so repeated calls attach
-                // the delegate again.
+                // The handler is attached for this call only and removed afterwards.
                 PointCloud.InterpolateElevationHandler += interpolateDelegate;
                 PointCloud.InterpolateZ(x, y, out z);
+                PointCloud.InterpolateElevationHandler -= interpolateDelegate;
                 return z;
             }
             return z;
@@ -379,9 +389,10 @@ namespace TortaTix.PointCloud.Contours
             MeshType = (CPCGALTriMethod)binStream.ReadInt32();
             int num = binStream.ReadInt32();
 
-            // The neighbor map is not cleared before reading, so loading into a mesh that already
-            // has neighbors throws on duplicate keys.
+            // The neighbor map is cleared before reading, so loading replaces any existing
+            // neighbors.
             Triangles.Clear();
+            neighbors.Clear();
             for (int i = 0; i < num; i++)
                 Triangles.Add(binStream.ReadUInt32());
 
