@@ -638,7 +638,7 @@ namespace TortaTix.Roads.Exchange.DocBuilder.LX
             {
                 schemeLocation = $"{"http://www.landxml.org/schema/LandXML-1.0"} {"http://www.landxml.org/schema/LandXML-1.0/LandXML-1.0.xsd"}";
             }
-            SetAttr(element, "xsi:schemeLocation", schemeLocation);
+            SetAttr(element, "xsi:schemaLocation", schemeLocation);
             SetAttr(element, "version", version);
             SetAttr(element, "date", dateTime.ToString("yyyy-MM-dd"));
             SetAttr(element, "time", dateTime.ToString("HH:mm:ss"));
