@@ -90,10 +90,10 @@ namespace TortaTix.Roads.Exchange.DocParser.LX
             var point2D = new CPPoint2D();
             if (element != null)
             {
-                // Only numbers with a decimal point match, so an integer token such as "5" is
-                // skipped. The first two matches become X and Y, and any further values are
+                // Numbers match with or without a decimal point, so an integer token such as "5"
+                // is read too. The first two matches become X and Y, and any further values are
                 // ignored.
-                var regex = new Regex(@"(\-?\d+\.\d+)\s*");
+                var regex = new Regex(@"(\-?\d+(\.\d+)?)\s*");
                 var innerText = element.InnerText.Trim(new[] {' ', '\t'});
                 var matches = regex.Matches(innerText);
                 if (matches.Count >= 1)
