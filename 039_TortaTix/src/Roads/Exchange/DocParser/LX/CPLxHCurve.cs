@@ -18,24 +18,26 @@ namespace TortaTix.Roads.Exchange.DocParser.LX
         {
             var centreStart = new CPAngle(CentrePoint, StartPoint);
             var centreEnd = new CPAngle(CentrePoint, EndPoint);
-            // The central angle is the start direction minus the end direction seen from the
-            // centre. Length is the arc length r·θ, so a radius of 100 with 0.5 rad gives 50. An
-            // absent radius stays infinite.
-            CentreAngle = centreStart - centreEnd;
+            // The central angle is the turn from the start direction to the end direction seen
+            // from the centre, counter-clockwise for a Left curve. Length is the arc length r·θ, so
+            // a radius of 100 with 0.5 rad gives 50. An absent radius stays infinite.
+            CentreAngle = CurveSense == CurveHSense.Left ? centreEnd - centreStart : centreStart - centreEnd;
             Length = CentreAngle.Radian*Radius;
             CPAngle azIn, azOut;
-            // The tangent is perpendicular to the radius. Here the direction from the centre to
-            // the point is turned by π with the sign chosen by the sense. Anything that is not
+            var radialStart = new CPAzimuth(CentrePoint, StartPoint);
+            var radialEnd = new CPAzimuth(CentrePoint, EndPoint);
+            // The tangent is perpendicular to the radius. Here the azimuth from the centre to
+            // the point is turned by π/2 with the sign chosen by the sense. Anything that is not
             // Left, including Aligned, takes the right-hand branch.
             if (CurveSense == CurveHSense.Left)
             {
-                azIn = centreStart - System.Math.PI;
-                azOut = centreEnd + System.Math.PI;
+                azIn = radialStart - System.Math.PI / 2;
+                azOut = radialEnd - System.Math.PI / 2;
             }
             else
             {
-                azIn = centreStart + System.Math.PI;
-                azOut = centreEnd - System.Math.PI;
+                azIn = radialStart + System.Math.PI / 2;
+                azOut = radialEnd + System.Math.PI / 2;
             }
             AzimuthIn = new CPAzimuth(azIn.Radian);
             AzimuthOut = new CPAzimuth(azOut.Radian);
