@@ -34,9 +34,9 @@ namespace TortaTix.Roads.Exchange.DocParser.LX
             RadiusStart = GetDoubleValue(Element, "radiusStart");
             SpiralSense = GetClockwiseValue(Element);
             // The enum value is taken from the position in this list. It must match the
-            // CPLxSpiralType order used by ToString, which is 1-based, while idx here starts at 0.
+            // CPLxSpiralType order used by ToString, which is 1-based, so idx here starts at 1.
             // With no match, SpiralType stays Undefined.
-            int idx = 0;
+            int idx = 1;
             var spiType = Element.GetAttribute("spiType");
             string[] options =
             {
