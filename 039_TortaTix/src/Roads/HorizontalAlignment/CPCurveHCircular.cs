@@ -195,6 +195,7 @@ namespace TortaTix.Roads.HorizontalAlignment
             // returns with the default Arc and IncomingAzimuth left in place.
             if (Math.Abs(temp2) > 1)
             {
+                Arc = new CPArc();
                 return;
             }
 
