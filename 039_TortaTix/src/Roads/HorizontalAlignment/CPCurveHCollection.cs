@@ -297,7 +297,7 @@ namespace TortaTix.Roads.HorizontalAlignment
                         // tangent 0.10 rad and chord 0.30 rad give 0.40 rad.
                         angleInters = Math.Abs(azimuth1.Radian - azimuth.Radian) * 2;
                     }
-                    else
+                    else if (azimuth2 != null)
                     {
                         angleInters = Math.Abs(azimuth.Radian - azimuth2.Radian) * 2;
                     }
@@ -310,9 +310,9 @@ namespace TortaTix.Roads.HorizontalAlignment
                         angleInters = 2 * Math.PI - angleInters;
                     }
 
-                    // A zero deflection leaves the radius at PositiveInfinity, and the check below
-                    // then reports it as missing.
-                    if (Math.Abs(angleInters) > 0)
+                    // A zero or unknown deflection leaves the radius at PositiveInfinity, and the
+                    // check below then reports it as missing.
+                    if (Math.Abs(angleInters) > 0 && !double.IsInfinity(angleInters))
                     {
                         // This is R = L / Δ. Example: a length of 100 between progressives and Δ =
                         // 0.5 rad give R = 200.
@@ -989,8 +989,8 @@ namespace TortaTix.Roads.HorizontalAlignment
                     CPCurveHSpiral nextSpiral = (CPCurveHSpiral)nextCurve;
 
                     // An arc followed by an outgoing spiral is grouped as a transition only when
-                    // the spiral's R differs from the arc radius at 4 decimals.
-                    if (CPMath.Fix(thisCurve.Radius, 4) != CPMath.Fix(nextSpiral.R, 4))
+                    // the spiral's R matches the arc radius at 4 decimals.
+                    if (CPMath.Fix(thisCurve.Radius, 4) == CPMath.Fix(nextSpiral.R, 4))
                     {
                         index++;
                         return new CPPhiTransition(null, thisCurve as CPCurveHCircular, nextSpiral, HAlignment);
