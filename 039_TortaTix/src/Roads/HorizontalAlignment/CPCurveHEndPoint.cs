@@ -110,7 +110,7 @@ namespace TortaTix.Roads.HorizontalAlignment
             _x = StartPoint.X;
             _y = StartPoint.Y;
 
-            sectionAzi = IncomingAzimuth + double.PositiveInfinity;
+            sectionAzi = IncomingAzimuth.Radian - System.Math.PI / 2.0;
 
             return CPStatus.OK;
         }
