@@ -79,17 +79,17 @@ namespace TortaTix.Roads.HorizontalAlignment
         }
 
         /// <summary>
-        /// The central angles start from the default CPAngle, not PositiveInfinity. CalculateValues
+        /// The central angles start at PositiveInfinity, like the other values. CalculateValues
         /// and IsValid test them against PositiveInfinity and IsValid() respectively.
         /// </summary>
         private void InitializeProperties()
         {
             Radius = Double.PositiveInfinity;
             Tangent = Double.PositiveInfinity;
-            CentralAngle = new CPAngle();
+            CentralAngle = new CPAngle(Double.PositiveInfinity);
             Radius2 = Double.PositiveInfinity;
             Tangent2 = Double.PositiveInfinity;
-            CentralAngle2 = new CPAngle();
+            CentralAngle2 = new CPAngle(Double.PositiveInfinity);
         }
 
         /// <summary>
