@@ -53,11 +53,11 @@ namespace TortaTix.Roads.HorizontalAlignment
             else if ((object)nextPhi != null)
             {
 				// This is the first point. The tangent runs from here to a point offset from the
-				// next point by its OutgoingTangent. With no neighbours, the collection returned
+				// next point by its IncomingTangent. With no neighbours, the collection returned
 				// is empty.
 				CPAzimuth angle = new CPAzimuth(nextPhi.Position, Position);
                 CPPoint3D tangentPoint = new CPPoint3D(
-					nextPhi.Position, (double)angle, nextPhi.OutgoingTangent);
+					nextPhi.Position, (double)angle, nextPhi.IncomingTangent);
                 
                 CPCurveHTangent tangent = new CPCurveHTangent(X, Y, tangentPoint.X, tangentPoint.Y, HAlignment);
                 tangent.Pih = this;
