@@ -400,18 +400,18 @@ namespace TortaTix.Roads.HorizontalAlignment
             a[0] = (A == double.PositiveInfinity || A == 0) ? double.PositiveInfinity : A;
             a[1] = (A2 == double.PositiveInfinity || A2 == 0) ? double.PositiveInfinity : A2;
 
-            if (R == double.PositiveInfinity || (A == double.PositiveInfinity && A2 == double.PositiveInfinity))
+            if (radius == double.PositiveInfinity || (a[0] == double.PositiveInfinity && a[1] == double.PositiveInfinity))
             {
                 message = string.Format(TortaTixStringTable.MissingCurveValues, Name);
                 return false;
             }
 
-            // This branch also catches both parameters being infinite when R was given, because
-            // infinity equals infinity.
+            // Both parameters missing is rejected above, so equal values here mean two equal
+            // spirals.
             if (a[0] == a[1])
             {
                 CPClothoid clotoide = new CPClothoid(a[0], radius);
-                if (clotoide.Theta >= (DeflectionAngle).Radian)
+                if (2 * clotoide.Theta >= (DeflectionAngle).Radian)
                 {
                     message = string.Format(TortaTixStringTable.InvalidDeflection, Name);
                     return false;
