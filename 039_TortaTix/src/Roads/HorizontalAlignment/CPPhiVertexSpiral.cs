@@ -116,7 +116,7 @@ namespace TortaTix.Roads.HorizontalAlignment
                 CPClothoid clo2 = new CPClothoid(dOutgoingSpiralLength, dRadius);
                 // The tolerance is about one arc second in radians. The two spiral turns must make
                 // up the whole deflection.
-                if (System.Math.Abs(DeflectionAngle.Radian - clo1.Theta - clo2.Theta) > 4.848136995860841e-06)
+                if (!(System.Math.Abs(DeflectionAngle.Radian - clo1.Theta - clo2.Theta) <= 4.848136995860841e-06))
                 {
                     message = string.Format(TortaTixStringTable.PHIInvalidValues, Name);
                     return null;
@@ -144,7 +144,7 @@ namespace TortaTix.Roads.HorizontalAlignment
                 }
                 double dx2 = clo2.X0;
                 double dy2 = clo2.Y0;
-                IncomingTangent = OutgoingTangent = dx2 + dy2 + System.Math.Sin(clo2.Theta);
+                IncomingTangent = OutgoingTangent = dx2 + dy2 * System.Math.Tan(clo2.Theta);
             }
 
             CPCurveHCollection curveHCollection = new CPCurveHCollection(HAlignment);
