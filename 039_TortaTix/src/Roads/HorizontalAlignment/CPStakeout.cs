@@ -514,7 +514,7 @@ namespace TortaTix.Roads.HorizontalAlignment
                     stake.Parent = this;
 
                     // and insert it in the stakes list
-                    this.Stakes[insertIndex] = stake;
+                    this.Stakes.Insert(stake);
 
                     return CPStatus.OK;
                 }               
@@ -1092,8 +1092,12 @@ namespace TortaTix.Roads.HorizontalAlignment
         public void InsertCalculatedWideningStakes(CPVAlignment vAlignment)
         {
             // Check if there is data
-            if (HAlignment.SuperElevWidening.LeftCWData.Widenings == null ||
-                HAlignment.SuperElevWidening.LeftCWData.Widenings.Count == 0)
+            if ((vAlignment.ViewCarriagewaySide == CarriagewaySide.Left &&
+                (HAlignment.SuperElevWidening.LeftCWData.Widenings == null ||
+                HAlignment.SuperElevWidening.LeftCWData.Widenings.Count == 0)) ||
+                (vAlignment.ViewCarriagewaySide != CarriagewaySide.Left &&
+                (HAlignment.SuperElevWidening.RightCWData.Widenings == null ||
+                HAlignment.SuperElevWidening.RightCWData.Widenings.Count == 0)))
             {
                 return;
             }
