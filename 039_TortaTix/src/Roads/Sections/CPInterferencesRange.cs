@@ -40,12 +40,13 @@ namespace TortaTix.Roads.Sections
             }
             set
             {
-                // The setter only stores into a private field; the getter reads StartStake, so
-                // setting this does not change the value read back.
+                // The setter stores into a private field and puts the value on a new StartStake,
+                // which is what the getter reads back.
                 if (value == null)
                     progStart = double.PositiveInfinity;
                 else
                     progStart = value.Value;
+                StartStake = new CPStake((CPStakeout)null) { Progressive = progStart };
             }
         }
         /// <summary>
@@ -83,6 +84,7 @@ namespace TortaTix.Roads.Sections
                     progEnd = double.PositiveInfinity;
                 else
                     progEnd = value.Value;
+                EndStake = new CPStake((CPStakeout)null) { Progressive = progEnd };
             }
         }
         /// <summary>
