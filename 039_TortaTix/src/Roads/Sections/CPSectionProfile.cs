@@ -215,8 +215,8 @@ namespace TortaTix.Roads.Sections
         AddPoint(projection, dist, (i + 1).ToString());
       }
 
-      // The thinning step assumes the points are in order of distance, but no sort happens before
-      // it here.
+      // The thinning step assumes the points are in order of distance, so they are sorted first.
+      SortPoints();
       ClearPoints(pointsDistance);
 
       return strip;
