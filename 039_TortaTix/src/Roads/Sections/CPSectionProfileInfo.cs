@@ -21,24 +21,27 @@ namespace TortaTix.Roads.Sections
     public Color Color { get; set; }
 
     public CPSectionProfileInfo(ProfileType type = ProfileType.NaturalTerrain, string name = "", string desc = "")
-        : base(name, desc)
+        : base(DefaultName(type, name), desc)
     {
       Type = type;
-
-      // The default name is picked after the base constructor has already received the empty name,
-      // and it is only assigned to the local parameter, so it never reaches the object.
-      if (name.Length == 0)
-      {
-        if (type == ProfileType.NaturalTerrain) name = TortaTixStringTable.NaturalTerrain;
-        else if (type == ProfileType.Project) name = TortaTixStringTable.Project;
-        else if (type == ProfileType.Generic) name = TortaTixStringTable.Generic;
-      }
 
       Date = DateTime.Today;
       MeasurementNumber = -1;
       Category = GeologicalCategory.Second;
       Visible = true;
       Color = Color.White;
+    }
+
+    // An empty name takes the default name of the type before it reaches the base constructor.
+    private static string DefaultName(ProfileType type, string name)
+    {
+      if (name.Length == 0)
+      {
+        if (type == ProfileType.NaturalTerrain) return TortaTixStringTable.NaturalTerrain;
+        if (type == ProfileType.Project) return TortaTixStringTable.Project;
+        if (type == ProfileType.Generic) return TortaTixStringTable.Generic;
+      }
+      return name;
     }
 
     public CPSectionProfileInfo(DateTime date, int measurementNumber, string name = "Measurement", string desc = "")
