@@ -555,6 +555,8 @@ namespace TortaTix.Roads.Sections
                 }
              }
 
+             if (info == null)
+                continue;
              CPSectionProfileProject sectionProfile = s.GetProfile(info.Guid) as CPSectionProfileProject;
              if (sectionProfile == null)
              {
