@@ -20,8 +20,8 @@ namespace TortaTix.Roads.Sections
         {
             get
             {
-                // Reads go through Stake, never the prog field; the setter writes only prog, so a
-                // value set here is not what the getter returns.
+                // Reads go through Stake, never the prog field; the setter puts the value on a new
+                // Stake, so a value set here is what the getter returns.
                 if (Stake == null) return null;
                 // Positive infinity is the "no station" marker, both in memory and in the file,
                 // and is reported as null.
@@ -33,9 +33,11 @@ namespace TortaTix.Roads.Sections
                 if (!value.HasValue)
                 {
                     prog = double.PositiveInfinity;
+                    Stake = new CPStake((CPStakeout)null) { Progressive = prog };
                     return;
                 }
                 prog = value.Value; 
+                Stake = new CPStake((CPStakeout)null) { Progressive = prog };
             }
         }
 
