@@ -144,7 +144,7 @@ namespace TortaTix.Roads.Sections.Template
                 int pointNumber = data.BankNumber;
                 // Without a terrain profile, two bank-and-bench pairs are drawn as a fixed
                 // preview.
-                if (profile == null)
+                if (profile == null  ||  edgePoint == null)
                 {
                     for (int ix = 0; ix < 2; ix++)
                     {
@@ -224,7 +224,7 @@ namespace TortaTix.Roads.Sections.Template
             //========================================================================================
             else
             {
-                if (profile == null)
+                if (profile == null  ||  edgePoint == null)
                 {
                     // Without a profile, a fixed rise of 5 gives a preview slope, for example 7.5
                     // sideways when Hfactor is 1.5.
@@ -240,7 +240,7 @@ namespace TortaTix.Roads.Sections.Template
                     // crossing within the profile is found.
                     CPPoint2D toCheck = new CPPoint2D(edgePoint.X, startPoint.Y + dx / Hfactor * signalHeight);
                     CPLine line = new CPLine(startPoint.X, startPoint.Y, toCheck.X, toCheck.Y);
-                    CPPoint2D intersec = CheckIntersection(profile, line);
+                    CPPoint2D intersec = CheckIntersection(profile, line, startPoint);
                     if (intersec != null)
                     {
                         startPoint = new CPPoint2D(intersec.X, intersec.Y);
@@ -277,6 +277,25 @@ namespace TortaTix.Roads.Sections.Template
                     return intersection;
             }
             return null;
+        }
+
+        /// <summary>
+        /// Calculates the intersection between a terrain profile and a line that lies nearest to a given point.
+        /// </summary>
+        private CPPoint2D CheckIntersection(CPSectionProfile profile, CPLine line1, CPPoint2D from)
+        {
+            CPPoint2D nearest = null;
+            for (int ix = 0; ix < profile.Points.Count - 1; ix++)
+            {
+                CPSectionProfilePoint point1 = profile.Points[ix];
+                CPSectionProfilePoint point2 = profile.Points[ix + 1];
+
+                CPLine line = new CPLine((double)point1.Distance, (double)point1.Elevation, (double)point2.Distance, (double)point2.Elevation);
+                CPPoint2D intersection = line1.Intersection(line);
+                if (intersection != null  &&  (nearest == null  ||  Math.Abs(intersection.X - from.X) < Math.Abs(nearest.X - from.X)))
+                    nearest = intersection;
+            }
+            return nearest;
         }
 
         private CodeError CalculateNewPlatformPoint(CPTemplateObject element, CPPlatform platform, ref CPPoint2D firstOrLastPoint, 
