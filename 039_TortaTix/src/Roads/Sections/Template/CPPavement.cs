@@ -333,7 +333,7 @@ namespace TortaTix.Roads.Sections.Template {
 					ProjectPoints.Add(new TortaTix.Point.CPPoint2D(firstPoint, TortaTix.General.GeometricType.Point2D));
 					if (pavLayer.FollowShoulder != FollowShoulder.Never && breakRightPoint != null) {
 						if (pavLayer.FollowShoulder == FollowShoulder.Always ||
-							platform.SurfacePoints[1].Y >= platform.SurfacePoints[0].Y) {
+							platform.SurfacePoints[2].Y >= platform.SurfacePoints[1].Y) {
 							pavLayer.Points.Add(breakRightPoint);
 							ProjectPoints.Add(new TortaTix.Point.CPPoint2D(breakRightPoint, TortaTix.General.GeometricType.Point2D));
 						}
