@@ -402,7 +402,7 @@ namespace TortaTix.Roads.Sections.Template
                         if (obj.TemplateObjectType == TemplateObject.Platform)
                         {
                             // reseta o marcador
-                            medianIndex = ConnectedObjects.Count - 1;
+                            medianIndex = ConnectedObjects.Count;
                             // sai do laço ao encontrar outra plataforma
                             break;
                         }
