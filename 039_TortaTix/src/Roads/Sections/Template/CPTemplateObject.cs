@@ -63,8 +63,7 @@ namespace TortaTix.Roads.Sections.Template
             TemplateObjectType = TemplateObject.Generic;
             Use = ObjectUse.CutAndFill;
             Max = new CPPoint2D(double.NegativeInfinity, double.NegativeInfinity);
-            // Min starts at the default point, not positive infinity, so MaxMin never reports a
-            // minimum above that start.
+            // Min starts at the default point; MaxMin resets it before computing the bounds.
             Min = new CPPoint2D();
             Points = new BindingList<CPSectionProfilePoint>();
         }
@@ -97,7 +96,7 @@ namespace TortaTix.Roads.Sections.Template
         {
             // Bounds are rebuilt from scratch; with no points Max stays at negative infinity.
             Max = new CPPoint2D(double.NegativeInfinity, double.NegativeInfinity);
-            Min = new CPPoint2D();
+            Min = new CPPoint2D(double.PositiveInfinity, double.PositiveInfinity);
             foreach (CPSectionProfilePoint pt in Points)
             {
                 // Distance and elevation are cast from nullable values, so a point missing either
