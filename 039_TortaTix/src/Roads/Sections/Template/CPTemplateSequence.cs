@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 
@@ -49,7 +50,7 @@ namespace TortaTix.Roads.Sections.Template
 		{
 			// Copies the existing steps into a new list, so adding or removing steps later does
 			// not affect the source sequence. The step objects themselves are shared.
-			this.Steps = new BindingList<CPTemplateStep>(templateSequence.Steps);
+			this.Steps = new BindingList<CPTemplateStep>(new List<CPTemplateStep>(templateSequence.Steps));
 			this.Updated = false;
 		}
 
