@@ -251,8 +251,8 @@ namespace TortaTix.Roads.Super
                                     phiSuper.SetRadius1(circ1.Radius);
                                     phiSuper.CurveLengths.Add(circ1.Length);
                                     circ1 = (CPCurveHCircular)curve[2];
-                                    // Both arcs write Radius1; Radius2 is never set here.
-                                    phiSuper.SetRadius1(circ1.Radius);
+                                    // The second arc writes Radius2.
+                                    phiSuper.SetRadius2(circ1.Radius);
                                     phiSuper.CurveLengths.Add(circ1.Length);
                                     spiral1 = (CPCurveHSpiral)curve[3];
                                     phiSuper.CurveLengths.Add(spiral1.Length);
@@ -529,8 +529,8 @@ namespace TortaTix.Roads.Super
             return result;
         }
         /// <summary>
-        /// Same stake walk as DistributeSuperElevation. It uses the Widenings table and does not
-        /// check for an empty one.
+        /// Same stake walk as DistributeSuperElevation. It uses the Widenings table and returns
+        /// NotDefined when it is empty.
         /// </summary>
         private StatusSEWDistribution DistributeWidening(TortaTix.Roads.VerticalAlignment.CPVAlignment vAlignment,
             TortaTix.Roads.HorizontalAlignment.CPStakeout stakeout, CPTemplateStep firstTemplateStep, 
@@ -542,8 +542,9 @@ namespace TortaTix.Roads.Super
             CPTemplate nexttemplate = nextTemplateStep.Template;
 
             CPPlatform[] platforms = template.GetPlatforms(template, ref status);
-            // Unlike superelevation, a step with no template is not handled here.
-            CPPlatform[] nextPlatforms = nexttemplate.GetPlatforms(nexttemplate, ref status);
+            // A step may have no template. Its platforms are then taken from the current template.
+            CPPlatform[] nextPlatforms = (nexttemplate != null) ?
+                nexttemplate.GetPlatforms(nexttemplate, ref status) : template.GetPlatforms(template, ref status);
 
             if (status != SysaNix.CPStatus.OK)
                 return StatusSEWDistribution.NoPlatforms;
@@ -556,6 +557,8 @@ namespace TortaTix.Roads.Super
 
             CPSuperElevWideningData cwSuperElevData = cwSide == Side.Left ? this.LeftCWData :
                 this.RightCWData;
+            if (cwSuperElevData.Widenings == null || cwSuperElevData.Widenings.Count == 0)
+                return StatusSEWDistribution.NotDefined;
 
             TortaTix.Roads.HorizontalAlignment.CPStakeCollection stakes = stakeout.GetStakes();
             for (Int32 i = 0; i < stakes.Count; i++)
@@ -616,7 +619,7 @@ namespace TortaTix.Roads.Super
         /// <summary>
         /// Blends the rate changes around each table point with a parabola of length
         /// ParabolaLength, so the slope changes smoothly instead of breaking at the point. Uses
-        /// three table points in a row. Needs at least three entries.
+        /// three table points in a row. With fewer than three entries it interpolates linearly.
         /// </summary>
         private void ParabolicSuperElevation(TortaTix.Roads.HorizontalAlignment.CPStake stake,
             CPSuperElevWideningData superElevData, ref Double? stakeElevLeft, ref Double? stakeElevRight)
@@ -626,6 +629,11 @@ namespace TortaTix.Roads.Super
             stakeElevRight = 0;
 
             Int32 count = superElevData.Superelevations.Count;
+            if (count < 3)
+            {
+                this.LinearSuperElevation(stake, superElevData, ref stakeElevLeft, ref stakeElevRight);
+                return;
+            }
             CPSuper superAnt = null;
             CPSuper superCur = null;
             CPSuper superProx = null;
