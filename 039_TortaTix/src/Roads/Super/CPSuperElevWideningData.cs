@@ -44,6 +44,8 @@ namespace TortaTix.Roads.Super
             ParabolaLength = data.ParabolaLength;
             TransversalSlope = data.TransversalSlope;
             TraveledWidth = data.TraveledWidth;
+            LeftTransversalSlope = data.LeftTransversalSlope;
+            RightTransversalSlope = data.RightTransversalSlope;
             Camber = data.Camber;
             WithTransition = data.WithTransition;
             WithoutTransition = data.WithoutTransition;
