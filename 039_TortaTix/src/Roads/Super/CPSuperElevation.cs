@@ -33,10 +33,10 @@ namespace TortaTix.Roads.Super
             Version = 1;
 
             LeftCW = new CPCarriageway(super.LeftCW);
-            // The right-side copies are made even when the source's right side is null.
-            RightCW = new CPCarriageway(super.RightCW);
+            // The right-side copies are made only when the source has a right side.
+            RightCW = super.RightCW != null ? new CPCarriageway(super.RightCW) : null;
             LeftCWSuperPlatform = new CPSuperPlatform(super.LeftCWSuperPlatform);
-            RightCWSuperPlatform = new CPSuperPlatform(super.RightCWSuperPlatform);
+            RightCWSuperPlatform = super.RightCWSuperPlatform != null ? new CPSuperPlatform(super.RightCWSuperPlatform) : null;
         }
 
         #region CPObject
