@@ -292,6 +292,8 @@ namespace TortaTix.Roads.VerticalAlignment
             CPAngle angle = new CPAngle(arc.Center, p3);
             Arc = new CPArc(arc.Center, arc.StartPoint, p3, arc.Radius, arc.Sense, false);
             newCurve.Arc = new CPArc(arc.Center, p3, arc.EndPoint, arc.Radius, arc.Sense, false);
+            newCurve.PcvPoint = newCurve.Arc.StartPoint;
+            newCurve.IncomingGradient = OutgoingGradient;
             return newCurve;
         }
 
