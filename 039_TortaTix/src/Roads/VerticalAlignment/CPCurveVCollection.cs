@@ -98,16 +98,16 @@ namespace TortaTix.Roads.VerticalAlignment
         /// <summary>
         /// Returns the elevation from the first curve whose end station is not before the
         /// progressive, so a station shared by two curves is taken from the earlier one. Returns
-        /// null when the progressive is beyond every curve.
+        /// null when the progressive is beyond every curve or before the first curve's start.
         /// </summary>
         public double? GetElevationAt(double progressive)
         {
             for (int i = 0; i < this.Count; i++)
             {
-                // A progressive before the first curve's start still lands on the first curve,
-                // which then returns positive infinity instead of null.
+                // A progressive before the first curve's start is outside the profile.
                 if (!(this[i].EndStation < progressive))
                 {
+                    if (i == 0 && progressive < this[i].StartStation) return null;
                     double elevation = this[i].GetElevationAt(progressive);
                     return elevation;
                 }
