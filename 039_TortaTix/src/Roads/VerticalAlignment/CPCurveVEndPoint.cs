@@ -86,10 +86,8 @@ namespace TortaTix.Roads.VerticalAlignment
             : base(CurveVType.EndPoint, vAlignment)
         {
             startPoint = new CPPoint3D(station, elevation);
-            // The incoming ramp is turned into an azimuth and normalised through CPAzimuth before
-            // storing, so it is not kept as the raw ramp passed in.
-            this.IncomingGradient = (double)new TortaTix.General.CPAzimuth(
-                TortaTix.General.CPGeomUtil.RampToAzimuth(incomingGradient));
+            // The incoming ramp is stored as passed in.
+            this.IncomingGradient = incomingGradient;
         }
 
         public CPCurveVEndPoint(CPCurveVEndPoint endPoint)
