@@ -100,7 +100,7 @@ namespace TortaTix.Surveying
         /// <summary>
         /// Name, serial number and type are compared ignoring case and surrounding spaces. Which
         /// other fields are compared depends on the type: DistanceMeter compares only telescope
-        /// height, other types compare angle units and angle accuracy figures, and Theodolite also
+        /// height, other types compare angle units and angle accuracy figures, and TotalStation also
         /// compares distance accuracy figures.
         /// </summary>
         public bool IsEqual( CPEquipment eqp )
@@ -128,7 +128,7 @@ namespace TortaTix.Surveying
             if( res == false )
                 return res;
 
-            if( EquipmentType == EquipmentType.Theodolite )
+            if( EquipmentType == EquipmentType.TotalStation )
             {
                 res = ( DistanceSDMm == eqp.DistanceSDMm ) ? true : false;
                 res = ( DistanceSDPpm == eqp.DistanceSDPpm ) ? res : false;
