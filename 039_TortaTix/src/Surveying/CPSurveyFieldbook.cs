@@ -1011,9 +1011,9 @@ namespace TortaTix.Surveying
                                 }
                                 // Something was added this pass, so another pass is needed.
                                 bAllUsed = false;
-                                // Flags the informed station matching the new point's backsight as
-                                // Used. It is then not chosen later as a fresh start.
-                                var stationBackSight = informedStations.FindStation(pTopoStationNew.BackSightName);
+                                // Flags the informed station matching the new point as Used. It is
+                                // then not chosen later as a fresh start.
+                                var stationBackSight = informedStations.FindStation(pTopoStationNew.Name);
 
                                 if (stationBackSight != null)
                                 {
@@ -1075,9 +1075,9 @@ namespace TortaTix.Surveying
                                     {
                                         infoStation.Name = surveyStation.Name;
                                         infoStation.BackSightName = sightedPoint.Name;
-                                        // The reference point is copied, so that later edits to
+                                        // The station's own point is copied, so that later edits to
                                         // the sketch do not move the informed station.
-                                        infoStation.Point = new CPPoint3D(point);
+                                        infoStation.Point = new CPPoint3D(station.Point);
                                         // The azimuth runs from the station's own point toward the
                                         // sighted informed station.
                                         infoStation.BackAzimuth = new CPAzimuth(station.Point, point);
@@ -1565,6 +1565,10 @@ namespace TortaTix.Surveying
             }
             CPPoint3D pt1 = GetIntersectionStationCoordinates(bwdIntersecs[0].ForeSightPoint.Name, stationPoints);
             CPPoint3D pt2 = GetIntersectionStationCoordinates(bwdIntersecs[1].ForeSightPoint.Name, stationPoints);
+            if (pt1 == null || pt2 == null)
+            {
+                return;
+            }
             double dHD1 = pt1.GetDistance(pt2);
             double dHD1Sqr = dHD1 * dHD1;
             double dHD2Sqr = dHD2 * dHD2;
@@ -1703,6 +1707,10 @@ namespace TortaTix.Surveying
             CPPoint3D point2 = GetIntersectionStationCoordinates(bwdIntersecs[0].ForeSightPoint.Name, stationPoints);
             CPPoint3D point3 = GetIntersectionStationCoordinates(bwdIntersecs[1].ForeSightPoint.Name, stationPoints);
             CPPoint3D point4 = GetIntersectionStationCoordinates(bwdIntersecs[2].ForeSightPoint.Name, stationPoints);
+            if (point2 == null || point3 == null || point4 == null)
+            {
+                return null;
+            }
             
             CPAzimuth H23 = new CPAzimuth(point3,
                                            point2);
