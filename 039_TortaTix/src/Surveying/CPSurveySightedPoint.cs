@@ -705,9 +705,8 @@ namespace TortaTix.Surveying {
             // angle is valid. Otherwise the horizontal distance is used with a 90° angle.
             if (SlopeDistance == Double.PositiveInfinity) {
                 if (DirectVerticalAngle.IsValid()) {
-                    // This uses this.Equipment and not the equipment parameter, so Equipment must
-                    // be set.
-                    SlopeDistance = this.CalculateSlopeDistance(this.Equipment.IsZenithal);
+                    // This uses this.Equipment when set, and the equipment parameter otherwise.
+                    SlopeDistance = this.CalculateSlopeDistance((this.Equipment ?? equipment).IsZenithal);
                 } else {
                     SlopeDistance = horizDistance;
                     ang = Math.PI / 2.0; // 90 graus
@@ -722,7 +721,7 @@ namespace TortaTix.Surveying {
             double dsd = 1.0;
 
             // Jacobean
-            double dits = -Math.Sin(ang) * SlopeDistance;
+            double dits = -Math.Sin(ang) * SlopeDistance * 1000.0;
 
             Matrix G = new Matrix(1, 2);
             G.SetElement(0, 0, dsd);
@@ -735,7 +734,7 @@ namespace TortaTix.Surveying {
             Sv.SetElement(1, 1, dang * dang);
 
             // The variance is G·Sv·Gᵀ with independent distance and angle terms: SD² +
-            // (sin(ang)·slope)²·σang².
+            // (sin(ang)·slope in mm)²·σang².
             double dhdd = (G * Sv * Matrix.Transpose(G)).GetElement(0, 0);
 
             // The division by 1000 converts the result from millimetres to metres.
@@ -798,9 +797,9 @@ namespace TortaTix.Surveying {
             double dhaz = -1.0;
 
             // The derivative of the height difference with respect to the angle is the horizontal
-            // distance × sec². This grows without bound as the angle nears π/2.
+            // distance in mm × sec². This grows without bound as the angle nears π/2.
             double dani = 1.0 / Math.Cos(ang);
-            double dani2 = horizDistance * dani * dani;
+            double dani2 = horizDistance * 1000.0 * dani * dani;
 
             // The distance partial is tan(ang). It pairs with the distance variance dsd².
             double dhd = Math.Tan(ang);
