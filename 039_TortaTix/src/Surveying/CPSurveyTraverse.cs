@@ -120,7 +120,7 @@ namespace TortaTix.Surveying
 
         /// <summary>
         /// Deep copy. The date keeps only its year, month and day. The four matrices get the same
-        /// dimensions as the source, built with new Matrix(rows, cols).
+        /// dimensions and values as the source, built with new Matrix(rows, cols).
         /// </summary>
         public CPSurveyTraverse(CPSurveyTraverse trv) : base(trv)
         {
@@ -159,11 +159,25 @@ namespace TortaTix.Surveying
             AltimetricalReferenceVariance = trv.AltimetricalReferenceVariance;
             PlanimetricChiSquared = trv.PlanimetricChiSquared;
             AltimetricalChiSquared = trv.AltimetricalChiSquared;
-            AltimetricalResiduals = new Matrix(trv.AltimetricalResiduals.NoRows, trv.AltimetricalResiduals.NoCols);
-            PlanimetricResiduals = new Matrix(trv.PlanimetricResiduals.NoRows, trv.PlanimetricResiduals.NoCols);
-            PlanimetricMVCMatrix = new Matrix(trv.PlanimetricMVCMatrix.NoRows, trv.PlanimetricMVCMatrix.NoCols);
-            AltimetricalMVCMatrix = new Matrix(trv.AltimetricalMVCMatrix.NoRows, trv.AltimetricalMVCMatrix.NoCols);
+            AltimetricalResiduals = CopyMatrix(trv.AltimetricalResiduals);
+            PlanimetricResiduals = CopyMatrix(trv.PlanimetricResiduals);
+            PlanimetricMVCMatrix = CopyMatrix(trv.PlanimetricMVCMatrix);
+            AltimetricalMVCMatrix = CopyMatrix(trv.AltimetricalMVCMatrix);
             TraverseCalculated = trv.TraverseCalculated;
+        }
+
+        private static Matrix CopyMatrix(Matrix source)
+        {
+            var copy = new Matrix(source.NoRows, source.NoCols);
+            using (var ms = new MemoryStream())
+            {
+                var writer = new BinaryWriter(ms);
+                source.SerializeOut(writer);
+                writer.Flush();
+                ms.Position = 0;
+                copy.SerializeIn(new BinaryReader(ms));
+            }
+            return copy;
         }
         #endregion Fold
 
