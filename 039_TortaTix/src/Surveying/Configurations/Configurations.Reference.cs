@@ -44,12 +44,12 @@ namespace TortaTix.Surveying.Configurations
 		}
 
 		/// <summary>
-		/// If no datum in the collection matches datumName, Datum stays null and later
-		/// serialization of this frame will fail.
+		/// If no datum in the collection matches datumName, Datum keeps a default datum.
 		/// </summary>
 		public CPGeoReferenceFrame(CPDatumCollection datums, string datumName, double centralMeridian, Hemisphere nsHemisphere, EWHemisphere ewHemisphere)
 			: base ()
 		{
+			Datum = new CPDatum();
 			for(int j=0;j<datums.Count;j++)
 				if(datums[j].Name == datumName)
 				{
