@@ -58,7 +58,7 @@ namespace TortaTix.Surveying.Coordinates
             // the very end.
             if(  lastIndexOf != -1 && replacedDescription[replacedDescription.Length-1] == ']')
             {
-                erase = replacedDescription.Substring( lastIndexOf + 1, replacedDescription.Length - lastIndexOf -1 );
+                erase = replacedDescription.Substring( lastIndexOf + 1, replacedDescription.Length - lastIndexOf -2 );
                 erase = erase.Trim();
                 replacedDescription = replacedDescription.Substring( 0 , lastIndexOf  );
                 replacedDescription = replacedDescription.Trim();
@@ -102,8 +102,8 @@ namespace TortaTix.Surveying.Coordinates
 
             if( erase.Length > 0 )
             {
-                // The bracket text is joined with '-' only when the expanded text has no dash yet.
-                if( isValidCode && replacedDescription.Length > 0 && replacedDescription.IndexOf('-') == -1 )
+                // The bracket text is joined with '-' unless the expanded text already ends with one.
+                if( isValidCode && replacedDescription.Length > 0 && replacedDescription[replacedDescription.Length - 1] != '-' )
                 {
                     replacedDescription += "-";
                 }
