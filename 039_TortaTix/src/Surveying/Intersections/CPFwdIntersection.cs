@@ -27,13 +27,14 @@ namespace TortaTix.Surveying.Intersections
         }
 
         /// <summary>
-        /// Copy constructor; Equipment is not carried over and stays null.
+        /// Copy constructor; Equipment is carried over by reference.
         /// </summary>
         public CPFwdIntersection(CPFwdIntersection fwd) : base(GeometricType.Undefined)
         {
             Station = new CPSurveyStation(fwd.Station);
             BackSightPoint = new CPSurveySightedPointTS(fwd.BackSightPoint);
             ForeSightPoint = new CPSurveySightedPointTS(fwd.ForeSightPoint);
+            Equipment = fwd.Equipment;
         }
         #endregion
 
