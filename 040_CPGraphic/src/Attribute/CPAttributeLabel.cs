@@ -385,7 +385,7 @@ namespace CPGraphic.Attribute
 			       + this.Miplevels.GetHashCode() + this.Italic.GetHashCode() + this.Bold.GetHashCode()
 			       + this.Underline.GetHashCode() + this.Striked.GetHashCode() + this.CharSet.GetHashCode()
 			       + this.Output.GetHashCode() + this.Quality.GetHashCode() + this.Pitch.GetHashCode()
-			       + this.FontName.GetHashCode() + this.FontType.GetHashCode() + this.Alignment.GetHashCode();
+			       + this.FontName.ToUpper().GetHashCode() + this.FontType.GetHashCode() + this.Alignment.GetHashCode();
 		}
 
 		/// <summary>
