@@ -85,7 +85,7 @@ namespace CPGraphic.Tests
         [Theory]
         [InlineData(",IL,S3-WALL", "WALL")]
         [InlineData(",IL,S3", "")]
-        [InlineData("WALL [A1-P]", "")]
+        [InlineData("WALL [A1-P]", "WALL")]
         [InlineData("FENCE", "FENCE")]
         public void ExtractDescriptionKeepsTheTextAfterTheCodes(string description, string expected)
         {

@@ -116,9 +116,9 @@ namespace CPGraphic.Document
             {
                 return description;
             }
-            // Text before '[' is dropped here, while ParseCodes keeps the text before the tag. For
-            // "WALL [A1-P]" this returns an empty string.
-            description = description.Remove(0, end + 1);
+            // Only the tag itself is removed, so the text before it is kept as in ParseCodes. For
+            // "WALL [A1-P]" this returns "WALL".
+            description = description.Remove(start, end - start + 1);
             return description.Trim();
         }
         #endregion
