@@ -390,11 +390,10 @@ namespace CPGraphic.Document
             {
                 foreach (CPSheetInfo sheetInfo in listSheetInfo)
                 {
-                    // A sheet covers the range after InitialProgressive up to and including
+                    // A sheet covers the range from InitialProgressive up to and including
                     // FinalProgressive. A point exactly on a shared boundary goes to the earlier
-                    // sheet. A point in no sheet, including one exactly at the first sheet's
-                    // initial progressive, keeps its X.
-                    if (pos.X > sheetInfo.InitialProgressive && pos.X <= sheetInfo.FinalProgressive)
+                    // sheet, which is checked first. A point in no sheet keeps its X.
+                    if (pos.X >= sheetInfo.InitialProgressive && pos.X <= sheetInfo.FinalProgressive)
                     {
                         // Example: initial progressive 1000 and graduation origin X 200 move X
                         // 1250 to 450.
