@@ -1013,31 +1013,30 @@ namespace CPGraphic.Document {
 
                         foreach(var graphObject in layer.ObjectCollection) {
                             graphObject.CalculateMaxMin();
-                            if(graphObject.PtMax.X > PtMax.X) {
-                                // Linked extents are compared in the linked document's own
-                                // coordinates, but the value stored has that document's
+                            if(graphObject.PtMax.X - link.GraphDoc.PtTranslation.X > PtMax.X) {
+                                // Linked extents are compared and stored with that document's
                                 // translation subtracted. Example: a linked X maximum of 500100
                                 // with translation 500000 is stored as 100.
                                 PtMax.X = graphObject.PtMax.X - link.GraphDoc.PtTranslation.X;
                             }
 
-                            if(graphObject.PtMax.Y > PtMax.Y) {
+                            if(graphObject.PtMax.Y - link.GraphDoc.PtTranslation.Y > PtMax.Y) {
                                 PtMax.Y = graphObject.PtMax.Y - link.GraphDoc.PtTranslation.Y;
                             }
 
-                            if((graphObject.PtMax.Z > PtMax.Z)) {
+                            if(graphObject.PtMax.Z != double.PositiveInfinity && (graphObject.PtMax.Z - link.GraphDoc.PtTranslation.Z > PtMax.Z)) {
                                 PtMax.Z = graphObject.PtMax.Z - link.GraphDoc.PtTranslation.Z;
                             }
 
-                            if(graphObject.PtMin.X < PtMin.X) {
+                            if(graphObject.PtMin.X - link.GraphDoc.PtTranslation.X < PtMin.X) {
                                 PtMin.X = graphObject.PtMin.X - link.GraphDoc.PtTranslation.X;
                             }
 
-                            if(graphObject.PtMin.Y < PtMin.Y) {
+                            if(graphObject.PtMin.Y - link.GraphDoc.PtTranslation.Y < PtMin.Y) {
                                 PtMin.Y = graphObject.PtMin.Y - link.GraphDoc.PtTranslation.Y;
                             }
 
-                            if((graphObject.PtMin.Z < PtMin.Z)) {
+                            if(graphObject.PtMin.Z != double.PositiveInfinity && (graphObject.PtMin.Z - link.GraphDoc.PtTranslation.Z < PtMin.Z)) {
                                 PtMin.Z = graphObject.PtMin.Z - link.GraphDoc.PtTranslation.Z;
                             }
                         }
@@ -1373,6 +1372,7 @@ namespace CPGraphic.Document {
                     PosSerializeIn(binStream);
                 } catch(Exception exc) {
                     Console.WriteLine(exc.Message, "CPGraphDoc.cs - SerializeIn()");
+                    throw;
                 }
             }
         }
