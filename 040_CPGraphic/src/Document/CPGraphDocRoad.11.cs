@@ -295,8 +295,8 @@ namespace CPGraphic.Document
                     if (bLastSheeet)
                     {
                         // On the last sheet, an end progressive inside this segment, or within
-                        // 0.0001 of its end, adds a cut point. The elevation comes from the end
-                        // progressive, but the station is set to the sheet's final progressive.
+                        // 0.0001 of its end, adds a cut point. Both the elevation and the station
+                        // come from the end progressive.
                         if ((_endProgressive > pivI.Station && _endProgressive < pivAux.Station) ||
                             (Math.Abs( _endProgressive - pivAux.Station) < 0.0001))
                         {
@@ -304,7 +304,7 @@ namespace CPGraphic.Document
                                 (_endProgressive - pivI.Station)+ pivI.Elevation;
                             pivAux2 = CPPiv.Copy(pivOriginal);
                             pivAux2.Name = "";
-                            pivAux2.Station = sheet.FinalProgressive;
+                            pivAux2.Station = _endProgressive;
                             pivAux2.Elevation = elevation;
                             AddPivToList(ref pivsToDraw, pivAux2);
                         }
