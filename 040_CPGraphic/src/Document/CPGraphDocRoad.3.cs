@@ -301,15 +301,15 @@ namespace CPGraphic.Document
                             CPPoint3D pt2 = new CPPoint3D();
 
                             arc.Intersection(endLine, ref pt1, ref pt2);
-                            // Unlike the start end, these checks do not test whether the point
-                            // lies on the end offset segment; only the arc-limit test applies.
-                            if (pt1.IsValid() && arc.CheckPointInArcLimit(pt1, 15))
+                            // As at the start end, the point must be near the arc and lie on the
+                            // end offset segment.
+                            if (pt1.IsValid() && arc.CheckPointInArcLimit(pt1, 15) && endLine.CheckPointIsOverSegment(pt1))
                             {
                                 arc.EndAngle = new CPAngle(arc.Center, pt1);
                             }
                             else
                             {
-                                if (pt2.IsValid() && arc.CheckPointInArcLimit(pt2, 15))
+                                if (pt2.IsValid() && arc.CheckPointInArcLimit(pt2, 15) && endLine.CheckPointIsOverSegment(pt2))
                                 {
                                     arc.EndAngle = new CPAngle(arc.Center, pt2);
                                 }
