@@ -333,10 +333,8 @@ namespace CPGraphic.Document
                 CPStake stake = stakes[pointIndex];
                 double? z = stake.GetTerrainZ(side);
 
-                // The station checks sit inside the z test. A stake with no terrain Z therefore
-                // does not advance currentProgressive, and the next unstationed stake measures
-                // only its chord from the stake just before it.
-                if (z != null)
+                // The station checks run for every stake, so a stake with no terrain Z still
+                // advances currentProgressive. Only stakes with a terrain Z get a vertical line.
                 {
                     if (stake.Progressive != double.PositiveInfinity)
                     {
@@ -360,6 +358,11 @@ namespace CPGraphic.Document
                             stake.X.Value, stake.Y.Value);
                         double distance = line.Length2D;
                         currentProgressive += distance;
+                    }
+
+                    if (z == null)
+                    {
+                        continue;
                     }
 
                     double distanceDiff = currentProgressive - sheetInfo.InitialProgressive;
@@ -457,10 +460,10 @@ namespace CPGraphic.Document
                 return null;
             }
 
-            // Math.Min is applied to the maxima and Math.Max to the minima, so a finite value
+            // Math.Min is applied to the maxima and to the minima, so a finite value
             // always wins over a PositiveInfinity.
             double localMaxElevation = Math.Min(maxGradeElevation, maxElevation);
-            double localMinElevation = Math.Max(minGradeElevation, minElevation);
+            double localMinElevation = Math.Min(minGradeElevation, minElevation);
 
             double maxZ = localMaxElevation - VerticalSettings.VSeparator * vAlignment.PaperToWorldZ;
             maxZ = Math.Floor(maxZ);
@@ -514,10 +517,10 @@ namespace CPGraphic.Document
             if (VerticalSettings.DrawSheet && sheetAttribute != null)
             {
                 double sheetRotation = sheetAttribute.Rotation;
-                // The sheet width is scaled with VerticalScale and the height with
-                // HorizontalScale. A quarter-turn rotation, exactly PI/2, swaps the two.
-                double sheetWidth = sheetAttribute.Width * Settings.RoadSettings.VerticalSettings.VerticalScale;
-                double sheetHeight = sheetAttribute.Height * Settings.RoadSettings.VerticalSettings.HorizontalScale;
+                // The sheet width is scaled with HorizontalScale and the height with
+                // VerticalScale. A quarter-turn rotation, exactly PI/2, swaps the two.
+                double sheetWidth = sheetAttribute.Width * Settings.RoadSettings.VerticalSettings.HorizontalScale;
+                double sheetHeight = sheetAttribute.Height * Settings.RoadSettings.VerticalSettings.VerticalScale;
 
                 if (sheetRotation == (Math.PI / 2))
                 {
