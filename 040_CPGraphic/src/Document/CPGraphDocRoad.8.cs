@@ -143,7 +143,7 @@ namespace CPGraphic.Document {
                                 graphPol.Add3DPoint(position);
                                 // The reference is set inside the loop. If no point has both
                                 // values, the polyline keeps a null Reference and no points. The
-                                // label loop further down then fails on that null cast.
+                                // label loop further down then skips it.
                                 graphPol.Reference = profileInfo;
                                 yMin = Math.Min(position.Y, yMin);
                                 xMin = Math.Min(position.X, xMin);                           
@@ -236,6 +236,8 @@ namespace CPGraphic.Document {
 
 			foreach (CPGraphPolyline pol in graphPolylines) {
 				CPSectionProfileInfo profileInfo = ((CPSectionProfileInfo)pol.Reference);
+				if (profileInfo == null)
+					continue;
 				ProfileType type = profileInfo.Type;
 				if (type == ProfileType.Measurement && Settings.RoadSettings.SectionSettings.DrawMeasurementProfile
 					&& Settings.RoadSettings.SectionSettings.DrawMeasurementNumber) {
