@@ -60,10 +60,10 @@ namespace TortaTix.BasicObjects
     public CPTable(CPTable oTable)
       : base(GeometricType.Undefined, 1)
     {
-      // The dataset and origin are shared with the source, not copied; only the rotation gets a
-      // new instance.
+      // The dataset is shared with the source, not copied; the origin and the rotation get new
+      // instances.
       DataSet = oTable.DataSet;
-      PtOrigin = oTable.PtOrigin;
+      PtOrigin = oTable.PtOrigin == null ? null : new CPPoint3D(oTable.PtOrigin);
       NumRows = oTable.NumRows;
       NumColumns = oTable.NumColumns;
       Rotation = new CPAngle(oTable.Rotation.Radian);
