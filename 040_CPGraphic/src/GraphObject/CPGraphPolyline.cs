@@ -438,8 +438,8 @@ namespace CPGraphic.GraphObject
         {
             if (GraphType == GraphType.Line)
             {
-                // The end point moves along the current direction, so the start point stays fixed.
-                return Line.ExtendEnd(length);
+                // The end point moves along the current direction, so the line gets the given length.
+                return Line.SetEndPointForLength(length);
             }
             return CPStatus.Invalid_parameter;
         }
