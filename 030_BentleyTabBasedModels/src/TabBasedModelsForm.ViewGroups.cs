@@ -159,7 +159,7 @@ namespace Bentley.TabBasedModels
 
 		unsafe void PrintError(string text)
 		{
-			IntPtr textPtr = Marshal.StringToHGlobalAnsi(text);
+			IntPtr textPtr = Marshal.StringToHGlobalAnsi(text.Replace("%", "%%"));
 			Module1.mdlOutput_printf((int)Constants.ERROR, (sbyte*)textPtr.ToPointer());
 			Marshal.FreeHGlobal(textPtr);
 		}
