@@ -224,6 +224,19 @@ namespace TerrainFiles.Tests
         }
 
         [Fact]
+        public void LasHeaderIsCheckedByteForByte ()
+        {
+            // A project GUID whose bytes read as one multi-byte character must not move the version bytes.
+            string las = WriteLas ("guid.las", 1);
+            using (FileStream f = File.OpenWrite (las))
+            {
+                f.Position = 8;
+                f.Write (new byte[] { 0xE2, 0x82, 0xAC }, 0, 3);
+            }
+            Assert.Equal ("Lidar11", Assert.Single (Manager.GetSurfaceNames (las)).Provider.Name);
+        }
+
+        [Fact]
         public void DtmFilesCarryFeatureNames ()
         {
             DTMImportExportProvider inRoads = Manager.GetProviders ()["InRoadsDTM"];
@@ -284,6 +297,25 @@ namespace TerrainFiles.Tests
             Assert.Null (landXml.FeatureCallback);
             Assert.Equal ("Design", Assert.Single (landXml.GetDTMNames (outFile)).Name);
             Assert.Equal (FileUnits.Kilometers, landXml.GetFileUnits (outFile));
+        }
+
+        [Fact]
+        public void LandXmlUnitsAreThoseOfTheFileReadLast ()
+        {
+            DTMImportExportProvider landXml = Manager.GetProviders ()["LandXML"];
+            string feet = WriteLandXml ("feet2.xml");
+            string text = File.ReadAllText (feet);
+            string noLinear = Path.Combine (m_dir, "nolinear.xml");
+            File.WriteAllText (noLinear, text.Replace ("linearUnit=\"USSurveyFoot\"", ""));
+            string noUnits = Path.Combine (m_dir, "nounits.xml");
+            File.WriteAllText (noUnits, text.Remove (text.IndexOf ("<Units>"), text.IndexOf ("</Units>") + "</Units>".Length - text.IndexOf ("<Units>")));
+
+            Assert.True (landXml.IsFileSupported (noLinear));
+            Assert.Equal (FileUnits.Unknown, landXml.GetFileUnits (noLinear));
+            Assert.True (landXml.IsFileSupported (feet));
+            Assert.Equal (FileUnits.SurveyFeet, landXml.GetFileUnits (feet));
+            Assert.True (landXml.IsFileSupported (noUnits));
+            Assert.Equal (FileUnits.Unknown, landXml.GetFileUnits (noUnits));
         }
 
         [Fact]

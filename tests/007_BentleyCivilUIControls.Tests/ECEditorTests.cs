@@ -132,6 +132,34 @@ namespace CivilControls.Tests
         }
 
         [Fact]
+        public void EditorsFollowTheInstanceShownAndTheFiltersAdded ()
+        {
+            IECInstance first = Segment (3.5, false), second = Segment (7, false);
+            using (Form form = new Form ())
+            {
+                TypeEditorCollection editors = new TypeEditorCollection (new HideFilter { Hidden = "Superelevated" });
+                Bentley.Civil.UI.Controls.PropertyGrid grid = new Bentley.Civil.UI.Controls.PropertyGrid ();
+                form.Controls.Add (editors);
+                form.Controls.Add (grid);
+                form.Show ();
+
+                // Another instance with the same properties is shown and edited, not the first.
+                editors.ShowECInstance (first);
+                editors.ShowECInstance (second);
+                ECTypeEditorControl width = All<ECTypeEditorControl> (editors).Single ();
+                Assert.Equal ("7", width.Text);
+                width.StringValue = "8";
+                Assert.Equal (8.0, second["Width"].DoubleValue);
+                Assert.Equal (3.5, first["Width"].DoubleValue);
+
+                // A filter added to a grid made without one hides its property.
+                grid.AddPresentationFilter (new HideFilter { Hidden = "WidthLock" });
+                grid.ShowECInstance (first);
+                Assert.Equal (new[] { "Width", "Superelevated" }, All<ECPropertyPane> (grid).Single ().ShownValues.Select (v => v.AccessString));
+            }
+        }
+
+        [Fact]
         public void CategorisedCollectionGroupsByCategoryAndWritesEdits ()
         {
             IECInstance segment = Segment (3, false);

@@ -215,6 +215,17 @@ namespace DesignLinksApp.Tests
         }
 
         [Fact]
+        public void LinksFromPickedFilesAreMadeWithThePanelClosed ()
+        {
+            ActiveLinkSet ("Picked");
+            Keyin ("DIALOG PROJECT CLOSE");
+            string file = Path.GetTempFileName ();
+            MSDocumentManager.AnswerFileName = file;
+            Assert.Empty (Keyin ("PROJECT CREATE LINK FROMFILE"));
+            Assert.Equal (file, ((IFileDescriptor)((ILinkTreeLeaf)ProjectTree ().GetRoot ().GetChild (0)).GetLink ()).GetPath ());
+        }
+
+        [Fact]
         public void LinkSetsAreCreatedRenamedAndDeletedByName ()
         {
             ActiveLinkSet ("Survey");
@@ -293,6 +304,24 @@ namespace DesignLinksApp.Tests
             Assert.NotNull (dialog ());
             Keyin ("DIALOG PROJECT MANAGE CLOSE");
             Assert.Null (dialog ());
+        }
+
+        [Fact]
+        public void SelectingAnotherFileListsThatFilesLinkSets ()
+        {
+            Type dialogType = s_part.GetType ("Bentley.DesignLinksApp.ManageLinkSetsDialog");
+            string first = Path.GetTempFileName ();
+            string second = Path.GetTempFileName ();
+            Keyin ("DIALOG PROJECT OPEN", "PROJECT TREESOURCE ACTIVE", "DIALOG PROJECT MANAGE OPEN", "PROJECT TREESOURCE SELECT \"" + first + "\"", "PROJECT TREE CREATE Bridges");
+            try
+            {
+                Keyin ("PROJECT TREESOURCE SELECT \"" + second + "\"");
+                Assert.Null (dialogType.GetMethod ("GetTrees").Invoke (dialogType.GetMethod ("Get").Invoke (null, null), null));
+            }
+            finally
+            {
+                Keyin ("DIALOG PROJECT MANAGE CLOSE", "PROJECT TREESOURCE ACTIVE");
+            }
         }
 
         [Fact]

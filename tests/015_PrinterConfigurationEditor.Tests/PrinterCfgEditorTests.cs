@@ -157,6 +157,41 @@ namespace PrinterConfigurationEditor.Tests
             }
         }
 
+        // Two forms of different sizes and margins, edited together and switched to inches: each keeps its own
+        // size and margins, converted (25.4 mm is 1 in), none cleared.
+        [Fact]
+        public void FormsEditedTogetherKeepTheirOwnSizesAndMarginsInNewUnits ()
+        {
+            string margins = "<Margins><Left>{0}</Left><Bottom>{0}</Bottom><Right>{0}</Right><Top>{0}</Top></Margins></Form>";
+            Assert.True (HostSession.ProcessKeyin ("printercfgeditor open " + Write ("mixed.pltcfg", "1", "PostScript",
+                Form ("A", 254, 127, Bentley.Print.Units.Millimeters).Replace ("</Form>", string.Format (margins, 25.4)) +
+                Form ("B", 508, 254, Bentley.Print.Units.Millimeters).Replace ("</Form>", string.Format (margins, 12.7)))));
+            Assert.True (HostSession.ProcessKeyin ("printercfgeditor dialog"));
+            Form main = (Form)App ("Form");
+            try
+            {
+                ListView forms = (ListView)main.Controls.Find ("listViewForms", true)[0];
+                forms.Items[0].Selected = forms.Items[1].Selected = true;
+                Answering (() => Press (main, "buttonEditForms"), f =>
+                {
+                    ((ComboBox)f.Controls.Find ("comboBoxFormUnits", true)[0]).SelectedIndex = 1;
+                    Press (f, "buttonOK");
+                    return true;
+                });
+                IECInstance instance = SaveAndReopen ("mixed-inches.pltcfg");
+                Assert.Equal ((int)Bentley.Print.Units.Inches, instance["Forms[1].Units"].IntValue);
+                Assert.Equal (10, instance["Forms[0].Size.X"].DoubleValue, 6);
+                Assert.Equal (10, instance["Forms[1].Size.Y"].DoubleValue, 6);
+                Assert.Equal (1, instance["Forms[0].Margins.Left"].DoubleValue, 6);
+                Assert.Equal (0.5, instance["Forms[1].Margins.Top"].DoubleValue, 6);
+            }
+            finally
+            {
+                // A failed check leaves the document unsaved: closing answers "no" to saving it.
+                Answering (main.Close, f => { f.DialogResult = DialogResult.No; return false; });
+            }
+        }
+
         [Fact]
         public void NewMakesAnUntitledDocumentForTheNamedDriver ()
         {

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Bentley.Internal.MicroStation;
@@ -53,6 +54,41 @@ namespace Bentley.MicroStation.Print.Tests
             Assert.Equal(folder.Items.Select(i => i.Name), openedFolder.Items.Select(i => i.Name));
             PrintSetItem openedDefinition = (PrintSetItem)openedFolder.Items.Single(i => i.Name == definitions[0].Name);
             Assert.Equal("B", Assert.Single(openedDefinition.CustomProperties, p => p.Key == "Revision").Value);
+        }
+
+        // In variable definition mode a design file gives a query definition; one that names a model and no print style
+        // gives that sheet's definition, as the organizer's conversion to static definitions asks for.
+        [Fact]
+        public void QueryDefinitionWithoutPrintStyleGivesTheSheetDefinitions()
+        {
+            string designs = Path.Combine(Path.GetTempPath(), "psquery-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(designs);
+            File.WriteAllText(Path.Combine(designs, "query.dgn"), string.Empty);
+            Environment.SetEnvironmentVariable("MS_DEF", designs + Path.DirectorySeparatorChar);
+            HostSession.DefineConfigurationVariable("MS_DEF", designs + Path.DirectorySeparatorChar);
+            HostSession.ProcessKeyin("rd=" + Path.Combine(designs, "query.dgn"));
+            ModelReference.Active = new ModelReference("Design");
+            new ModelReference("Sheet Q").ModelType = DgnModelType.Sheet;
+
+            IPrintSet printSet = PrintSetFileTests.NewPrintSet(false);
+            IPrintStyle style = PrintManager.Singleton.CreatePrintStyle();
+            ((IQueryPrintStyleSection)style.AddSection(PrintStyleSectionType.Query)).ModelName = "Sheet Q";
+            IFoundationPreferences preferences = PrintManager.Singleton.GetFoundationPreferences();
+            bool mode = preferences.EnableVariableDefinitionMode;
+            preferences.EnableVariableDefinitionMode = true;
+            try
+            {
+                IPrintDefinition[] definitions = (IPrintDefinition[])printSet.GetType().GetMethod("CreatePrintDefinitions", new[] { typeof(FileSpec), typeof(IPrintStyle) }).Invoke(printSet, new object[] { new FileSpec("query.dgn"), style });
+                IQueryPrintDefinition query = Assert.IsAssignableFrom<IQueryPrintDefinition>(Assert.Single(definitions));
+                Assert.True(string.IsNullOrEmpty(query.PrintStyleName));
+                IList<IPrintDefinition> sheets = printSet.CreateCadDefinitionsFromQueryDefinition(query, null);
+                Assert.NotNull(sheets);
+                Assert.Contains(sheets, d => d.Name.EndsWith("Sheet Q"));
+            }
+            finally
+            {
+                preferences.EnableVariableDefinitionMode = mode;
+            }
         }
     }
 }

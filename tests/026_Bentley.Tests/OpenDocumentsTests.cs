@@ -20,6 +20,7 @@ namespace OpenDocumentsTests
         private readonly HttpListener listener = new HttpListener();
         public readonly string Root;
         public bool Unauthorized;
+        public bool NoWeb;
         public int Requests;
 
         public RpcServer()
@@ -42,6 +43,8 @@ namespace OpenDocumentsTests
                 string body = "";
                 if (Unauthorized)
                     context.Response.StatusCode = 401;
+                else if (NoWeb)
+                    body = "";
                 else if (path.EndsWith("/_vti_rpc"))
                     body = "<html><head><title>vermeer RPC packet</title></head><body><p>method=url to web url:6.0.2.5523<p>webUrl=/sites/proj<p>fileUrl=Docs/plan.dgn</body></html>";
                 else if (path == "/sites/proj/_vti_bin/_vti_aut/author.dll")
@@ -121,6 +124,20 @@ namespace OpenDocumentsTests
         }
 
         [Fact]
+        public void EditDocument2_ForADocumentInNoWebAsksTheServerOnce()
+        {
+            using (RpcServer server = new RpcServer { NoWeb = true })
+            {
+                RegisterRecorder();
+                Assert.True(new OpenDocuments().EditDocument2("", server.Root + "sites/proj/Docs/plan.dgn", ""));
+
+                WaitFor(() => server.Requests > 0 ? "asked" : null);
+                Thread.Sleep(1000);
+                Assert.Equal(1, server.Requests);
+            }
+        }
+
+        [Fact]
         public void EditDocument2_OnUnauthorizedAsksForALogin()
         {
             using (RpcServer server = new RpcServer { Unauthorized = true })
@@ -152,6 +169,21 @@ namespace OpenDocumentsTests
             Assert.Equal("/bin/first", info.ExecutablePath);
             Assert.Equal(9999, info.Priority);
             Assert.Null(service.RetrieveSettings("http://h/other.dgn", SettingFileService.FilePath));
+        }
+
+        [Fact]
+        public void GetCustomAppsInfo_AProductWithoutAnAttributeTakesNoneFromTheOneBefore()
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(SettingFileService.FilePath));
+            File.WriteAllText(SettingFileService.FilePath,
+                "<OpenDocumentsConfig><Products>" +
+                "<Product displayName=\"Viewer\" executablePath=\"/bin/viewer\" />" +
+                "<Product displayName=\"Notes\" />" +
+                "</Products></OpenDocumentsConfig>");
+
+            var apps = new SettingFileService().GetCustomAppsInfo(Bentley.Action.Edit);
+
+            Assert.Equal(new[] { "/bin/viewer", "" }, apps.Select(a => a.ExecutablePath));
         }
     }
 }

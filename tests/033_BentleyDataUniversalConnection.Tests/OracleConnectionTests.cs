@@ -55,6 +55,35 @@ namespace UniversalConnection.Tests
         }
 
         [Fact]
+        public void ClosingOneOfTwoFetchedConnectionsFreesItsId ()
+        {
+            int second = new BUDBCORACLELogin ().Connect (ConnectString);
+            m_manager.GetBUDBCConnection (second);
+            m_manager.CloseBUDBCConnection (second);
+            Assert.Equal (second, new BUDBCORACLELogin ().Connect (ConnectString));
+            m_manager.CloseBUDBCConnection (second);
+        }
+
+        [Fact]
+        public void SelectAfterSpacesACommentOrAWithClauseGivesACursorWhoseXmlReadsTwice ()
+        {
+            MakeParcels ();
+            int cursor = m_conn.ExecuteQuery ("  -- named parcels\nWITH P AS (SELECT \"NAME\" FROM \"PARCEL\" WHERE \"MSLINK\" = 1) SELECT * FROM P");
+            Assert.NotEqual (-1, cursor);
+            Assert.Contains ("<NAME>North  </NAME>", m_conn.GetCursorXML (cursor));
+            Assert.Contains ("<NAME>North  </NAME>", m_conn.GetCursorXML (cursor));
+            m_conn.CloseQuery (cursor);
+        }
+
+        [Fact]
+        public void ColumnLengthOfAnEmptyTableIsTheDeclaredOne ()
+        {
+            MakeParcels ();
+            m_conn.ExecuteQuery ("DELETE FROM \"PARCEL\"");
+            Assert.Equal (40, m_conn.GetColumnLength ("parcel", "name"));
+        }
+
+        [Fact]
         public void SelectGivesACursorOtherSqlJustRuns ()
         {
             MakeParcels ();

@@ -82,5 +82,15 @@ namespace SysaNix.Tests
             Assert.Equal ("first point", read.Description);
             Assert.Equal (saved.Version, read.Version);
         }
+
+        [Fact]
+        public void NameAndDescriptionSetToNullKeepTheirTextAndStillSave ()
+        {
+            Named saved = new Named { Name = null, Description = null };
+            Named read = new Named ();
+            read.ReadFromMemory (saved.SaveToMemory ());
+            Assert.Equal ("P1", read.Name);
+            Assert.Equal ("first point", read.Description);
+        }
     }
 }

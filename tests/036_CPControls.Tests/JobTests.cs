@@ -160,6 +160,29 @@ namespace CPControls.Tests
         }
 
         [Fact]
+        public void AFileDraggedOverAReportPanelIsRefusedAndLeavesItsControls()
+        {
+            CPDragPanelHeader header = new CPDragPanelHeader { Location = new Point(0, 0), Size = new Size(400, 80) };
+            using (Show(header))
+            {
+                header.SetFont(new Font(FontFamily.GenericSansSerif, 9));
+                Point screen = header.PointToScreen(new Point(30, 10));
+                DragEventArgs text = new DragEventArgs(new DataObject(new TextContent(ControlReportContent.ProjectName, ControlReportType.Text, "Project", true, "Project: ")),
+                    0, screen.X, screen.Y, DragDropEffects.Move, DragDropEffects.Move);
+                On(header, "OnDragEnter", text);
+                On(header, "OnDragDrop", text);
+                CPLabelReport label = header.GetControls().OfType<CPLabelReport>().Single();
+
+                DragEventArgs file = new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { "/tmp/report.txt" }),
+                    0, screen.X, screen.Y, DragDropEffects.Copy, DragDropEffects.Copy);
+                On(header, "OnDragEnter", file);
+                Assert.Equal(DragDropEffects.None, file.Effect);
+                On(header, "OnDragLeave", EventArgs.Empty);
+                Assert.Same(label, header.GetControls().OfType<CPLabelReport>().Single());
+            }
+        }
+
+        [Fact]
         public void PointNamesRunOnFromTheCounter()
         {
             EditVariousPoints points = new EditVariousPoints();

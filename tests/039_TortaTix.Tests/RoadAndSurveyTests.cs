@@ -11,6 +11,7 @@ using TortaTix.General;
 using TortaTix.GeoReferencing;
 using TortaTix.Point;
 using TortaTix.Roads.Exchange.DocBuilder.LX;
+using TortaTix.Roads.Exchange.DocParser.LX;
 using TortaTix.Roads.Exchange.DocParser.PI;
 using TortaTix.Roads.Exchange.DocParser.TG;
 using TortaTix.Roads.Exchange.Document;
@@ -22,6 +23,7 @@ using TortaTix.Roads.Sections.Volumes;
 using TortaTix.Roads.Super;
 using TortaTix.Roads.VerticalAlignment;
 using TortaTix.Surveying;
+using TortaTix.Surveying.Configurations;
 using TortaTix.Surveying.Coordinates;
 using TortaTix.Surveying.GeoDatum;
 using TortaTix.Surveying.Leveling;
@@ -146,6 +148,26 @@ namespace TortaTix.Tests
             Assert.False(h.Phis.CalculateCurves(0, ref err));
             Assert.NotEqual("", err);
         }
+
+        [Fact]
+        public void GradeStartingAfterTheFirstStakeLeavesEarlierStakesWithoutGrade()
+        {
+            // The profile starts at station 40, so the stakes at 0 and 20 lie outside it.
+            var so = new CPStakeout(Road.Horizontal());
+            so.HAlignment.Stakeouts.Add(so);
+            string err = "";
+            Assert.True(so.CalculateStakes(double.PositiveInfinity, double.PositiveInfinity, 20, ref err), err);
+            var v = new CPVAlignment(so, "V", "");
+            so.VerticalAlignCollection.Add(v);
+            v.LeftOrSinglePivs.Add(new CPPivPoint(40, 100, v));
+            v.LeftOrSinglePivs.Add(new CPPivPoint(so.GetLastStakeProgressive(), 110, v));
+            Assert.True(v.LeftOrSinglePivs.Calculate(v.LeftOrSingleCurves, ref err), err);
+
+            Assert.True(v.LeftOrSingleCurves.CalculateGrade(ref err, CarriagewaySide.Left), err);
+            Assert.Null(so.GetStake(20).GetGrade(v.Guid, CarriagewaySide.Left));
+            Assert.Null(v.GetGradeElevationAt(20, CarriagewaySide.Left));
+            Assert.Equal(100, so.GetStake(40).GetGrade(v.Guid, CarriagewaySide.Left).Value, 6);
+        }
     }
 
     public class SectionsAndVolumesTests
@@ -159,11 +181,17 @@ namespace TortaTix.Tests
         private static CPSections FlatTerrainSections(CPVAlignment v, string templateName)
         {
             // Terrain at 101 across 60 m at every stake.
+            return TerrainSections(v, templateName, -30, 101, 30, 101);
+        }
+
+        /// <summary>Terrain of the given distance, elevation pairs at every stake; the template from the first stake to the last.</summary>
+        private static CPSections TerrainSections(CPVAlignment v, string templateName, params double[] terrainPoints)
+        {
             foreach (CPStake s in v.Stakeout.GetStakes())
             {
                 var terrain = new CPSectionProfile(ProfileType.NaturalTerrain);
-                terrain.Points.Add(new CPSectionProfilePoint(-30, 101, TemplateCode.None));
-                terrain.Points.Add(new CPSectionProfilePoint(30, 101, TemplateCode.None));
+                for (int i = 0; i < terrainPoints.Length; i += 2)
+                    terrain.Points.Add(new CPSectionProfilePoint(terrainPoints[i], terrainPoints[i + 1], TemplateCode.None));
                 s.ProfileCollection.AddProfile(terrain);
             }
             var sections = new CPSections(v, "", "", DateTime.Now, "");
@@ -209,6 +237,35 @@ namespace TortaTix.Tests
         }
 
         [Fact]
+        public void FillSlopeEndsAtTheTerrainCrossingNearestThePlatform()
+        {
+            // Left of the road the terrain is flat at 101 from -10 on and drops to 80 at -30, so the
+            // fill slope line crosses it twice: near the platform at 101, and again far out.
+            CPVAlignment v = Road.Vertical();
+            CPSections sections = TerrainSections(v, "st 1", -30, 80, -10, 101, 30, 101);
+            string missing = "";
+            Assert.Equal(CPTemplateObject.CodeError.Success, sections.CalculateProject(LibraryPath(), ref missing));
+
+            // Station 100: grade about 102.8, a 7 m platform at -2 %, fill slopes 1.5:1.
+            CPSectionProfile fill = v.Stakeout.GetStake(100).GetProfile(sections.GetProfileGuid(ProfileType.Project));
+            double grade = v.GetGradeElevationAt(100, CarriagewaySide.Left).Value;
+            Assert.Equal(-3.5 - 1.5 * (grade + 0.07 - 101), fill.Points[0].Distance.Value, 6);
+            Assert.Equal(101, fill.Points[0].Elevation.Value, 6);
+        }
+
+        [Fact]
+        public void ProjectWithoutItsProfileGroupCalculatesNoSections()
+        {
+            // The project profile group deleted, as the sections dialog does with the terrain group.
+            CPVAlignment v = Road.Vertical();
+            CPSections sections = FlatTerrainSections(v, "st 1");
+            sections.InfoCollection.Infos.Remove(sections.InfoCollection.GetProfileInfo(ProfileType.Project));
+            string missing = "";
+            Assert.Equal(CPTemplateObject.CodeError.Success, sections.CalculateProject(LibraryPath(), ref missing));
+            Assert.Null(v.Stakeout.GetStake(100).ProfileCollection.GetProfile(ProfileType.Project));
+        }
+
+        [Fact]
         public void VolumesTravelWithTheirSections()
         {
             CPVAlignment v = Road.Vertical();
@@ -236,6 +293,28 @@ namespace TortaTix.Tests
             Assert.Equal(12.5, back.StakeAreas[0].AreaCut);
             Assert.Equal(250, back.StakeAreas[0].VolumeFill);
             Assert.Equal("0+20.000", back.StakeAreas[0].StakeName);
+        }
+
+        [Fact]
+        public void ParabolicSuperelevationWithATwoPointTableIsDistributed()
+        {
+            // A one-platform template over the whole road and a table from +2 % at 0 to -2 % at 200.
+            CPVAlignment v = Road.Vertical();
+            var template = new CPTemplate { Name = "T" };
+            template.Objects.Add(new CPPlatform());
+            foreach (CPStake s in new[] { v.Stakeout.GetStakes()[0], v.Stakeout.GetStake(v.Stakeout.GetLastStakeProgressive()) })
+                v.TemplateSequence.Steps.Add(new CPTemplateStep { Stake = s, Template = template });
+            CPSuperElevWidening sew = v.Stakeout.HAlignment.SuperElevWidening;
+            sew.LeftCWData.Distribution = DistributionType.Parabolic;
+            sew.LeftCWData.ParabolaLength = 40;
+            sew.LeftCWData.Superelevations = new CPSuperCollection();
+            sew.LeftCWData.Superelevations.Add(new CPSuper(0, 2, 2));
+            sew.LeftCWData.Superelevations.Add(new CPSuper(200, -2, -2));
+
+            Assert.Equal(StatusSEWDistribution.OK, sew.CalculateSuperElevationDistribution(v));
+            CPCarriageway cw = v.Stakeout.GetStake(100).GetSuperelevation(v.Guid).LeftCW;
+            Assert.Equal(0, cw.Left.Value, 6);
+            Assert.Equal(0, cw.Right.Value, 6);
         }
     }
 
@@ -305,6 +384,22 @@ namespace TortaTix.Tests
             Assert.Equal("100.000000 100.000000", geom.ChildNodes[1]["Center"].InnerText);
             Assert.Equal("meter", xml.SelectSingleNode("/LandXML/Units/Metric/@linearUnit").Value);
             Assert.Null(xml.SelectSingleNode("/LandXML/Alignments/Alignment/Profile"));
+        }
+
+        [Fact]
+        public void LandXmlArcIsReadOnItsCircle()
+        {
+            // The road's left curve, its points written as whole numbers: it leaves (100, 0) heading east.
+            string path = Road.TestFile("<LandXML><Alignments><Alignment name=\"road\"><CoordGeom>" +
+                "<Line><Start>0 0</Start><End>100 0</End></Line>" +
+                "<Curve rot=\"ccw\" radius=\"100\" crvType=\"arc\"><Start>100 0</Start><Center>100 100</Center><End>200 100</End></Curve>" +
+                "</CoordGeom></Alignment></Alignments></LandXML>");
+            CPCurveHCollection curves = new CPLxParser(new CPXmlDocument(path)).ParseHorizontalAlign();
+            var arc = Assert.IsType<CPCurveHCircular>(curves[1]);
+            Assert.Equal(Math.PI / 2, arc.IncomingAzimuth.Radian, 6);
+            Assert.Equal(100 * Math.PI / 2, arc.Length, 6);
+            Assert.Equal(200, arc.EndPoint.X, 4);
+            Assert.Equal(100, arc.EndPoint.Y, 4);
         }
     }
 
@@ -431,6 +526,52 @@ namespace TortaTix.Tests
             singular[0, 0] = 1; singular[0, 1] = 2; singular[1, 0] = 2; singular[1, 1] = 4;
             Assert.ThrowsAny<ApplicationException>(() => Matrix.Inverse(singular));
             Assert.ThrowsAny<ApplicationException>(() => j * j);
+        }
+
+        [Fact]
+        public void SketchPlacesEachInformedStationAtItsOwnPoint()
+        {
+            // E1 and E2 are informed stations 100 m apart, each sighting the other as backsight.
+            var e1 = new CPSurveyStation("E1", "", 1.5) { Point = new CPPoint3D(1000, 1000, 100), BackAzimuth = new CPAzimuth(0.0) };
+            e1.AddSightedPoint(Sight("E2", SightType.BackSight, 0, 100));
+            e1.AddSightedPoint(Sight("P1", SightType.ForeSight, 90, 100));
+            var e2 = new CPSurveyStation("E2", "", 1.5) { Point = new CPPoint3D(1100, 1000, 100), BackAzimuth = new CPAzimuth(0.0) };
+            e2.AddSightedPoint(Sight("E1", SightType.BackSight, 0, 100));
+            CPSurveyFieldbook book = Book(e1, e2);
+
+            var coordinates = new List<CPCoordinate>();
+            book.CalculateGraphViewCordinates(coordinates, new List<CPTopographicPoint>(), false);
+
+            CPCoordinate c1 = coordinates.Find(c => c.Name == "E1");
+            Assert.Equal(1000, c1.Point.X, 6);
+            Assert.Equal(1000, c1.Point.Y, 6);
+            CPCoordinate c2 = coordinates.Find(c => c.Name == "E2");
+            Assert.Equal(1100, c2.Point.X, 6);
+            Assert.Equal(1000, c2.Point.Y, 6);
+            // E1 looks east to E2; 90° to the right of that is south.
+            CPCoordinate p1 = coordinates.Find(c => c.Name == "P1");
+            Assert.Equal(1000, p1.Point.X, 6);
+            Assert.Equal(900, p1.Point.Y, 6);
+        }
+
+        [Fact]
+        public void StandardErrorsCountTheVerticalAngleErrorInMillimetres()
+        {
+            // 100 m slope distance, 60° zenith angle, σ 2 mm + 2 ppm and 10″ on the vertical angle.
+            var sight = new CPSurveySightedPointTS { SlopeDistance = 100, DirectVerticalAngle = new CPAngle(Math.PI / 3) };
+            var lsm = new CPParametersLSM { UseEquipmentSD = false, VerticalAngleSD = 10, DistanceSDMm = 2, DistanceSDPpm = 2 };
+            double sigmaAngle = 10 * 4.84813681109536e-06;
+            double sigmaDistance = 2 * 100 / 1000.0 + 2;
+
+            double angleTerm = Math.Sin(Math.PI / 3) * 100000 * sigmaAngle;
+            Assert.Equal(Math.Sqrt(sigmaDistance * sigmaDistance + angleTerm * angleTerm) / 1000,
+                sight.DistanceStandardError(50, null, lsm), 9);
+
+            // Δh = 50·tan(30°): the angle term is 50 m in mm × sec²(30°) × σ.
+            angleTerm = 50000 / Math.Pow(Math.Cos(Math.PI / 6), 2) * sigmaAngle;
+            double distanceTerm = Math.Tan(Math.PI / 6) * sigmaDistance;
+            Assert.Equal(Math.Sqrt(2 + angleTerm * angleTerm + distanceTerm * distanceTerm) / 1000,
+                sight.DeltaElevationStandardError(50, true, null, lsm), 9);
         }
     }
 

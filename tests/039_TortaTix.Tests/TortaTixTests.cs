@@ -59,6 +59,22 @@ namespace TortaTix.Tests
         }
 
         [Fact]
+        public void PointsScaleAndTurnAboutTheirReference()
+        {
+            // As a drawing's scale and rotate commands move each point: about (10, 10, 0).
+            var reference = new CPPoint3D(10, 10, 0);
+            CPPoint3D scaled = new CPPoint3D(12, 13, 4).Scale(2, reference);
+            Assert.Equal(14, scaled.X, 6);
+            Assert.Equal(16, scaled.Y, 6);
+            Assert.Equal(8, scaled.Z, 6);
+
+            CPPoint3D turned = new CPPoint3D(12, 10, 4).Rotate(Math.PI / 2, reference);
+            Assert.Equal(10, turned.X, 6);
+            Assert.Equal(12, turned.Y, 6);
+            Assert.Equal(4, turned.Z, 6);
+        }
+
+        [Fact]
         public void ParabolaWithoutLengthIsRefused()
         {
             Assert.ThrowsAny<Exception>(() => new CPParabola(null, 0.02, 0.02, ParabolaParamType.Radius, 1000));
@@ -93,6 +109,29 @@ namespace TortaTix.Tests
                 foreach (CPPoint3D pt in line.Points)
                     Assert.Equal(line.Elevation, pt.X + pt.Y + cloud.PtTranslation.X + cloud.PtTranslation.Y, 3);
                 Assert.Equal(line.Elevation % 5 == 0, line.IsMainLine);
+            }
+        }
+
+        [Fact]
+        public void RotatedRectangularMeshFollowsThePlane()
+        {
+            // z = (x - 1000) + (y - 2000) on an 11 × 11 grid of 1 m.
+            var cloud = new CPPointsCloud();
+            for (int i = 0; i <= 10; i++)
+                for (int j = 0; j <= 10; j++)
+                    cloud.AddPoint(1000 + i, 2000 + j, i + j);
+
+            Assert.Equal(CPStatus.OK, cloud.CreateTriangularMesh(CPCGALTriMethod.CPCGALTRI_2D, 0, new CPTriangularMeshVertexFilter(), 0, 0));
+            // A grid turned to a 60 degree azimuth, inside the cloud: every node lies on the plane.
+            foreach (var method in new[] { RectangularMeshInterpolationMethod.Linear, RectangularMeshInterpolationMethod.Bivariate })
+            {
+                Assert.Equal(CPStatus.OK, cloud.CreateRectangularMesh(method, 1003, 2002, 1, Math.PI / 3, 4, 4));
+                for (int row = 0; row < cloud.RectangularMesh.Rows; row++)
+                    for (int col = 0; col < cloud.RectangularMesh.Columns; col++)
+                    {
+                        CPPoint3D node = cloud.RectangularMesh.GetPointAtLineCol(row, col);
+                        Assert.Equal(node.X - 1000 + node.Y - 2000, node.Z, 3);
+                    }
             }
         }
 

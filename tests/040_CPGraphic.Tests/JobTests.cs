@@ -170,11 +170,9 @@ namespace CPGraphic.Tests
             AssertEveryFormatInsideAnObject(road.GetDrawableCollection(profile, true));
         }
 
-        [Fact]
-        public void CrossSectionOfTheCurrentStakeIsDrawn()
+        /// <summary>A 200 m straight road staked every 20 m, with an empty vertical alignment.</summary>
+        private static CPVAlignment StraightRoadProfile(CPGraphDocRoad road)
         {
-            CPProjectDoc project = new CPProjectDoc("Road", "survey");
-            CPGraphDocRoad road = new CPGraphDocRoad(project, project.Settings, "R1", "");
             CPHAlignment h = road.HAlignment;
             h.Phis.Add(new CPPhiPoint(new CPPoint3D(0, 0, 0), h));
             h.Phis.Add(new CPPhiPoint(new CPPoint3D(200, 0, 0), h));
@@ -185,6 +183,17 @@ namespace CPGraphic.Tests
             Assert.True(stakeout.CalculateStakes(double.PositiveInfinity, double.PositiveInfinity, 20, ref err), err);
             CPVAlignment v = new CPVAlignment(stakeout, "V", "");
             stakeout.VerticalAlignCollection.Add(v);
+            return v;
+        }
+
+        [Fact]
+        public void CrossSectionOfTheCurrentStakeIsDrawn()
+        {
+            CPProjectDoc project = new CPProjectDoc("Road", "survey");
+            CPGraphDocRoad road = new CPGraphDocRoad(project, project.Settings, "R1", "");
+            CPVAlignment v = StraightRoadProfile(road);
+            CPStakeout stakeout = v.Stakeout;
+            string err = "";
             v.LeftOrSinglePivs.Add(new CPPivPoint(0, 100, v));
             v.LeftOrSinglePivs.Add(new CPPivPoint(stakeout.GetLastStakeProgressive(), 110, v));
             Assert.True(v.LeftOrSinglePivs.Calculate(v.LeftOrSingleCurves, ref err), err);
@@ -209,6 +218,32 @@ namespace CPGraphic.Tests
             CPDrawableCollection drawables = road.GetDrawableCollection(filter, true);
             Assert.Contains(drawables.Cast<CPDrawable>(), d => d.DrawableType == DrawableType.Begin);
             AssertEveryFormatInsideAnObject(drawables);
+        }
+
+        [Fact]
+        public void CrossSectionSkipsAProfileWhosePointsHaveNoElevation()
+        {
+            CPProjectDoc project = new CPProjectDoc("Road", "survey");
+            CPGraphDocRoad road = new CPGraphDocRoad(project, project.Settings, "R1", "");
+            CPVAlignment v = StraightRoadProfile(road);
+            CPStakeout stakeout = v.Stakeout;
+            var sections = new CPSections(v, "S", "", DateTime.Now, "");
+            sections.AddInfo(new CPSectionProfileInfo(ProfileType.NaturalTerrain));
+            var generic = new CPSectionProfileInfo(ProfileType.Generic, "Fence");
+            sections.AddInfo(generic);
+            CPStake stake = stakeout.GetStake(0);
+            var terrain = new CPSectionProfile(ProfileType.NaturalTerrain);
+            terrain.Points.Add(new CPSectionProfilePoint(-30, 101, TemplateCode.None));
+            terrain.Points.Add(new CPSectionProfilePoint(30, 101, TemplateCode.None));
+            stake.ProfileCollection.AddProfile(terrain);
+            var fence = new CPSectionProfile(generic.Guid, ProfileType.Generic, "Fence", 0, GeologicalCategory.Second);
+            fence.Points.Add(new CPSectionProfilePoint { Distance = -10 });
+            fence.Points.Add(new CPSectionProfilePoint { Distance = 10 });
+            stake.ProfileCollection.AddProfile(fence);
+
+            sections.CurrentStake = stake;
+            CPDrawableCollection drawables = road.GetDrawableCollection(new CPObjectFilter(ObjectTypeFilter.SectionStakeout, sections, false), true);
+            Assert.Contains(drawables.Cast<CPDrawable>(), d => d.DrawableType == DrawableType.Begin);
         }
     }
 
