@@ -14,7 +14,6 @@ namespace Bentley.Data.UniversalConnection
     public class BUDBCConnectionManager : IBUDBCConnectionManager
     {
         private static BUDBCConnections currentConnections = new BUDBCConnections();
-        private static int connectionCount = 0;
         private static Hashtable connectionCounts = new Hashtable();
         public BUDBCConnectionManager()
         {
@@ -36,7 +35,6 @@ namespace Bentley.Data.UniversalConnection
         {
             if(true == currentConnections.ConnectionExists(connectionId))
             {
-                ++connectionCount;
                 connectionCounts[connectionId] = GetCount(connectionId) + 1;
                 return ((IBUDBCConnection)currentConnections.GetConnection(connectionId));
             }
@@ -48,7 +46,6 @@ namespace Bentley.Data.UniversalConnection
             if( 1 >= GetCount(connectionId) )
             {
                 IBUDBCConnection closeConnection = GetBUDBCConnection(connectionId);
-                --connectionCount;
                 currentConnections.RemoveConnection(connectionId);
                 connectionCounts.Remove(connectionId);
                 closeConnection.CloseConnection();
@@ -57,7 +54,6 @@ namespace Bentley.Data.UniversalConnection
             {
                 connectionCounts[connectionId] = GetCount(connectionId) - 1;
             }
-            --connectionCount;
         }
     }
     /// <summary>

@@ -169,14 +169,9 @@ namespace TortaTix.Surveying
         private static Matrix CopyMatrix(Matrix source)
         {
             var copy = new Matrix(source.NoRows, source.NoCols);
-            using (var ms = new MemoryStream())
-            {
-                var writer = new BinaryWriter(ms);
-                source.SerializeOut(writer);
-                writer.Flush();
-                ms.Position = 0;
-                copy.SerializeIn(new BinaryReader(ms));
-            }
+            for (int i = 0; i < source.NoRows; i++)
+                for (int j = 0; j < source.NoCols; j++)
+                    copy[i, j] = source[i, j];
             return copy;
         }
         #endregion Fold
