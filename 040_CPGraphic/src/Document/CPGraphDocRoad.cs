@@ -382,16 +382,22 @@ namespace CPGraphic.Document
                             if ((double) startProgressive > curveSpiral.StartProgressive)
                             {
                                 // A clothoid is trimmed by adding to L1 or L2, not by moving
-                                // points. The trimmed length is added at the start, and the
-                                // clothoid recomputes its own geometry.
-                                clothoid.L1 += (double) startProgressive - curveSpiral.StartProgressive;
+                                // points. The trimmed length is added at the start, which is L1
+                                // for an incoming clothoid and L2 for an outgoing one, stored
+                                // reversed; the clothoid recomputes its own geometry.
+                                if (clothoid.ClothoidType == ClothoidType.Incoming)
+                                    clothoid.L1 += (double) startProgressive - curveSpiral.StartProgressive;
+                                else clothoid.L2 += (double) startProgressive - curveSpiral.StartProgressive;
                                 initialTrim = true;
                             }
                             if ((double) endProgressive < curveSpiral.StartProgressive + curveSpiral.Length)
                             {
-                                // The length beyond endProgressive is added to L2, which shortens
-                                // the drawn clothoid from its far end.
-                                clothoid.L2 += curveSpiral.StartProgressive + curveSpiral.Length - (double) endProgressive;
+                                // The length beyond endProgressive is added to L2 for an incoming
+                                // clothoid and to L1 otherwise, which shortens the drawn clothoid
+                                // from its far end.
+                                if (clothoid.ClothoidType == ClothoidType.Incoming)
+                                    clothoid.L2 += curveSpiral.StartProgressive + curveSpiral.Length - (double) endProgressive;
+                                else clothoid.L1 += curveSpiral.StartProgressive + curveSpiral.Length - (double) endProgressive;
                                 finalTrim = true;
                             }
                             CPGraphClothoid
@@ -587,8 +593,8 @@ namespace CPGraphic.Document
             // and the right axis by the right displacement.
             CreateParallelObjects(layerBasicPlatform, styleBasic, graphObjects, -HAlignment.LeftAxisDisplacement);
             CreateParallelObjects(layerBasicPlatform, styleBasic, graphObjects, HAlignment.RightAxisDisplacement);
-            CreateParallelObjects(layerBasicPlatformBorders, styleBasicBorders, graphObjects, HAlignment.LeftAxisDisplacement - Settings.RoadSettings.SectionSettings.BasicBorderWidth);
-            CreateParallelObjects(layerBasicPlatformBorders, styleBasicBorders, graphObjects, HAlignment.LeftAxisDisplacement + Settings.RoadSettings.SectionSettings.BasicBorderWidth);
+            CreateParallelObjects(layerBasicPlatformBorders, styleBasicBorders, graphObjects, -HAlignment.LeftAxisDisplacement - Settings.RoadSettings.SectionSettings.BasicBorderWidth);
+            CreateParallelObjects(layerBasicPlatformBorders, styleBasicBorders, graphObjects, -HAlignment.LeftAxisDisplacement + Settings.RoadSettings.SectionSettings.BasicBorderWidth);
             CreateParallelObjects(layerBasicPlatformBorders, styleBasicBorders, graphObjects, HAlignment.RightAxisDisplacement - Settings.RoadSettings.SectionSettings.BasicBorderWidth);
             CreateParallelObjects(layerBasicPlatformBorders, styleBasicBorders, graphObjects, HAlignment.RightAxisDisplacement + Settings.RoadSettings.SectionSettings.BasicBorderWidth);
         }
