@@ -33,8 +33,9 @@ namespace CPGraphic.Document
         {
             CPSuperCollection superElevCollection = null;
 
-            if (side == CarriagewaySide.Left) { superElevCollection = HAlignment.SuperElevWidening.LeftCWData.Superelevations; }
-            else { superElevCollection = HAlignment.SuperElevWidening.RightCWData.Superelevations; }
+            // A copy is drawn from, as the stakes at the sheet edges are moved and interpolated below.
+            if (side == CarriagewaySide.Left) { superElevCollection = new CPSuperCollection(HAlignment.SuperElevWidening.LeftCWData.Superelevations); }
+            else { superElevCollection = new CPSuperCollection(HAlignment.SuperElevWidening.RightCWData.Superelevations); }
 
             CPFrameProperties fp = VerticalSettings.FramesSettings[VerticalFrameType.SuperElevation];
             // Necessary to update before doing any return
@@ -96,7 +97,7 @@ namespace CPGraphic.Document
                     // Moves this stake back to the sheet start and linearly interpolates both
                     // values, so the line begins exactly at the left edge. Example: previous stake
                     // at 80 with 2%, this stake at 120 with 6%, sheet start 100: iteDif 40,
-                    // initialDif 20, giving 2 + (4/40)*20 = 4%. This writes into the collection's
+                    // initialDif 20, giving 2 + (4/40)*20 = 4%. This writes into the copy's
                     // own object.
                     curSE.Progressive = sheetInfo.InitialProgressive;
                     curSE.Left = beforeSE.Left + ((curSE.Left - beforeSE.Left) / iteDif) * initialDif;
@@ -126,7 +127,7 @@ namespace CPGraphic.Document
                     double finalDif = sheetInfo.FinalProgressive - beforeSE.Progressive;
                     // Same interpolation toward the sheet end. Previous stake at 480 with 2%, this
                     // one at 520 with -2%, sheet end 500: -2/40*... gives 2 + (-4/40)*20 = 0%. The
-                    // stake object in the collection is overwritten.
+                    // stake object in the copy is overwritten.
                     curSE.Progressive = sheetInfo.FinalProgressive;
                     curSE.Left = beforeSE.Left + ((curSE.Left - beforeSE.Left) / iteDif) * finalDif;
                     curSE.Right = beforeSE.Right + ((curSE.Right - beforeSE.Right) / iteDif) * finalDif;
@@ -178,10 +179,9 @@ namespace CPGraphic.Document
                     labelText.Add(string.Format("{0:0.0}%", curSE.Right));
                 }
 
-                // The stake moved to the final progressive now equals it, so it is drawn and the
-                // loop goes on. Only a stake still beyond the end (reached with ind 0, which is
-                // not clipped) stops the loop after being drawn.
-                if (curSE.Progressive > sheetInfo.FinalProgressive)
+                // A stake at the final progressive (including one moved to it) or still beyond
+                // the end (reached with ind 0, which is not clipped) stops the loop after being drawn.
+                if (curSE.Progressive >= sheetInfo.FinalProgressive)
                 {break;}
                 // Clearing curSE makes the top of the loop fetch the next stake by index.
                 ind++;curSE = null;
@@ -221,9 +221,9 @@ namespace CPGraphic.Document
         {
             CPPoint3D[] vetPoints = new CPPoint3D[3];
             for (int temp = 0; temp < 3; temp++) { vetPoints[temp] = new CPPoint3D(0, 0, 0); }
-            // X is the raw progressive plus the origin, with no subtraction of the initial
-            // progressive. The kilometre frame does subtract it.
-            vetPoints[1].X = sheetInfo.GraduationOrigin.X + super.Progressive;
+            // X is the offset of the progressive from the initial progressive plus the origin,
+            // as in the kilometre frame.
+            vetPoints[1].X = sheetInfo.GraduationOrigin.X + super.Progressive - sheetInfo.InitialProgressive;
             vetPoints[1].Z = yMiddle;
             if (fp.SuperElevationType == FrameSuperElevationType.Longitudinal)
             {
@@ -280,9 +280,9 @@ namespace CPGraphic.Document
                 if (side == CarriagewaySide.Left)
                 {
                     // PositiveInfinity marks an unset cut or fill height. Both must be set for the
-                    // stake to count. The left platform is read without a null check, while the
-                    // right one is checked.
-                    if (stakeSuperelevation.LeftCWSuperPlatform.SuperelevatedHeightCut != double.PositiveInfinity &&
+                    // stake to count. Both the left and the right platform are checked for null.
+                    if (stakeSuperelevation.LeftCWSuperPlatform != null &&
+                        stakeSuperelevation.LeftCWSuperPlatform.SuperelevatedHeightCut != double.PositiveInfinity &&
                         stakeSuperelevation.LeftCWSuperPlatform.SuperelevatedHeightFill != double.PositiveInfinity) { continue; }
                     value = false;
                     break;
