@@ -121,15 +121,15 @@ namespace CPGraphic.Document
             {
                 if (coordinate.Point.IsValid())
                 {
-                    // Rotation is about origin, but the result is not shifted back, so points end
-                    // up relative to origin. Z is untouched.
+                    // Rotation is about origin, and the result is shifted back by origin. Z is
+                    // untouched.
                     double X = coordinate.Point.X - origin.X;
                     double Y = coordinate.Point.Y - origin.Y;
 
                     // Counter-clockwise for a positive angle: (1, 0) rotated 90 degrees about (0,
                     // 0) gives (0, 1).
-                    coordinate.Point.X = (X * cos) - (Y * sen);
-                    coordinate.Point.Y = (X * sen) + (Y * cos);
+                    coordinate.Point.X = (X * cos) - (Y * sen) + origin.X;
+                    coordinate.Point.Y = (X * sen) + (Y * cos) + origin.Y;
 
                     if (coordinate.Reference != null)
                     {
