@@ -109,7 +109,6 @@ namespace CPGraphic.Document.Settings {
                 this.TextOrientation = fProperties.TextOrientation;
                 this.Interval = fProperties.Interval;
                 this.Precision = fProperties.Precision;
-                this.Precision = 3;
                 this.DrawHorizontalNotables = fProperties.DrawHorizontalNotables;
                 this.HorizontaNotablesColor = fProperties.HorizontaNotablesColor;
                 this.SuperElevationType = fProperties.SuperElevationType;
