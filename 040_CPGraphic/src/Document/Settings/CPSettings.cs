@@ -97,11 +97,15 @@ namespace CPGraphic.Document.Settings
 
             byte iVersion = 1;
             // Only a stream stamped with base version 100 carries an explicit version byte.
-            // Anything older is read as layout 1, so VolumePrecision and CreateLevel keep their
-            // constructor values.
+            // Older streams use their stamped version (1 to 3) as the layout, so fields added
+            // after that layout keep their constructor values.
             if (this.Version == 100)
             {
                 iVersion = binStream.ReadByte();
+            }
+            else if (this.Version >= 2 && this.Version <= 3)
+            {
+                iVersion = (byte)this.Version;
             }
 
             // Always true. The field order below must match SerializeOut exactly, because the
