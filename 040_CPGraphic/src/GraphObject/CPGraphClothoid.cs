@@ -222,11 +222,11 @@ namespace CPGraphic.GraphObject
 
             if (Clothoid.ClothoidType == ClothoidType.Incoming)
             {
-                // Sampling starts just past L1 and walks forward in steps of 1 up to L; the last
-                // step is clamped so the final point lands exactly on L. With L1 = 0 and L = 3.4
-                // the distances are 0.001, 1.001, 2.001, 3.001, then 3.4.
+                // Sampling starts just past L1 and walks forward in steps of 1 up to L - L2; the
+                // last step is clamped so the final point lands exactly there. With L1 = L2 = 0 and
+                // L = 3.4 the distances are 0.001, 1.001, 2.001, 3.001, then 3.4.
                 double dist = Clothoid.L1 + 0.001;
-                double distance = Clothoid.L;
+                double distance = Clothoid.L - Clothoid.L2;
 
                 while (dist <= distance)
                 {
@@ -242,9 +242,9 @@ namespace CPGraphic.GraphObject
             }
             else
             {
-                // Mirror of the start case: walks backward from just below L down to L1, clamping
-                // the last step onto L1.
-                double dist = Clothoid.L - 0.001;
+                // Mirror of the start case: walks backward from just below L - L2 down to L1,
+                // clamping the last step onto L1.
+                double dist = Clothoid.L - Clothoid.L2 - 0.001;
                 double distance = Clothoid.L1;
 
                 while (dist >= distance)
@@ -275,8 +275,8 @@ namespace CPGraphic.GraphObject
         }
 
         /// <summary>
-        /// Always samples forward from L1 to L, whatever the clothoid type, so the order can differ
-        /// from the drawn direction.
+        /// Always samples forward from L1 to L - L2, whatever the clothoid type, so the order can
+        /// differ from the drawn direction.
         /// </summary>
         public override Collection<CPPoint3D> GetPoints()
         {
@@ -286,7 +286,7 @@ namespace CPGraphic.GraphObject
             double stepDelta = 1;
 
             double dist = Clothoid.L1 + 0.001;
-            double distance = Clothoid.L;
+            double distance = Clothoid.L - Clothoid.L2;
 
             while (dist <= distance)
             {
@@ -412,8 +412,8 @@ namespace CPGraphic.GraphObject
                     return distStart < distEnd ? new CPPoint3D(Clothoid.StartPoint) : new CPPoint3D(Clothoid.EndPoint);
 
                 case SnapType.Middle:
-                    // The evaluation distance is L plus half of the used length.
-                    double interDelta = Clothoid.L + ((Clothoid.L - Clothoid.L1 - Clothoid.L2) / 2);
+                    // The evaluation distance is L1 plus half of the used length.
+                    double interDelta = Clothoid.L1 + ((Clothoid.L - Clothoid.L1 - Clothoid.L2) / 2);
                     return Clothoid.GetPointAt(interDelta);
 
                 case SnapType.Center:
@@ -525,9 +525,10 @@ namespace CPGraphic.GraphObject
             {
                 // Only a finite result is copied back; an infinite L or L1 leaves the curve as it
                 // was.
-                if (atEnd && targetClothoid.L != double.PositiveInfinity)
+                if (atEnd)
                 {
-                    clothoid.L = targetClothoid.L;
+                    if (targetClothoid.L != double.PositiveInfinity)
+                        clothoid.L = targetClothoid.L;
                 }
                 else if (targetClothoid.L1 != double.PositiveInfinity)
                 {
