@@ -81,10 +81,31 @@ namespace CPGraphic.GraphObject
             // skipped.
             if (contourLine.Points.Count > 0 && LabelStyle != null)
             {
-                CPPoint3D ptCenter = contourLine.Points[0];
+                // The direction is taken from the segment nearest to the label's position.
+                var ptLabel = contourLine.GetQuotaLabelPointAt(index);
+                int segIndex = 0;
+                double bestDist = double.MaxValue;
+                for (int i = 0; i + 1 < contourLine.Points.Count; i++)
+                {
+                    CPPoint3D ptA = contourLine.Points[i];
+                    CPPoint3D ptB = contourLine.Points[i + 1];
+                    double dx = ptB.X - ptA.X;
+                    double dy = ptB.Y - ptA.Y;
+                    double len2 = dx * dx + dy * dy;
+                    double t = len2 > 0 ? Math.Max(0, Math.Min(1, ((ptLabel.X - ptA.X) * dx + (ptLabel.Y - ptA.Y) * dy) / len2)) : 0;
+                    double ex = ptLabel.X - (ptA.X + t * dx);
+                    double ey = ptLabel.Y - (ptA.Y + t * dy);
+                    double dist = ex * ex + ey * ey;
+                    if (dist < bestDist)
+                    {
+                        bestDist = dist;
+                        segIndex = i;
+                    }
+                }
+                CPPoint3D ptCenter = contourLine.Points[segIndex];
                 // A single-point line reuses its only point, giving a zero-length direction for
                 // the angle.
-                CPPoint3D ptBack = contourLine.Points.Count > 1 ? contourLine.Points[1] : contourLine.Points[0];
+                CPPoint3D ptBack = contourLine.Points.Count > 1 ? contourLine.Points[segIndex + 1] : contourLine.Points[0];
                 CPAngle azCenter = new CPAngle(ptCenter, ptBack);
 
                 // The label is not added to the layer; it exists only to produce drawables.
