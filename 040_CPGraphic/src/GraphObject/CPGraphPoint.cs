@@ -145,8 +145,8 @@ namespace CPGraphic.GraphObject
         }
 
         /// <summary>
-        /// The labels are copied so the two points can be edited separately. PtOrigin is assigned,
-        /// not cloned here.
+        /// The labels are copied so the two points can be edited separately. PtOrigin is cloned
+        /// here.
         /// </summary>
         public CPGraphPoint(CPGraphPoint point)
             : base(point)
@@ -158,7 +158,7 @@ namespace CPGraphic.GraphObject
             LabelElevation = new CPGraphLabel(point.LabelElevation);
             LabelElevation.Parent = this;
 
-            this.PtOrigin = point.PtOrigin;
+            this.PtOrigin = point.PtOrigin != null ? new CPPoint3D(point.PtOrigin) { GeometricType = point.PtOrigin.GeometricType } : null;
         }
 
         /// <summary>
