@@ -1036,11 +1036,11 @@ namespace CPGraphic.GraphObject
                     if (startLine.StartPoint.GetDistance(ptExtensible) < startLine.EndPoint.GetDistance(ptExtensible))
                     {
                         extensibleLine = new CPLine(startLine.EndPoint, startLine.StartPoint);
-                        last = true;
                     }
                     else
                     {
                         extensibleLine = startLine;
+                        last = true;
                     }
                 }
                 else
@@ -1071,9 +1071,9 @@ namespace CPGraphic.GraphObject
         public CPGraphPolyline Parallel(double distance)
         {
             CPGraphPolyline gparallelLine = null;
-            // Only the Polyline type is handled as a point list here. Every other type, Polygon
-            // included, takes the Line branch.
-            if (PolylineType == PolylineType.Polyline)
+            // The Polyline and Polygon types are handled as a point list here. Every other type
+            // takes the Line branch.
+            if (PolylineType == PolylineType.Polyline || PolylineType == PolylineType.Polygon)
             {
                 CPPolyline polyline = new CPPolyline(Polyline);
                 gparallelLine = new CPGraphPolyline(Layer, Style, polyline, PolylineType.Polyline, false);
@@ -1087,7 +1087,7 @@ namespace CPGraphic.GraphObject
             // azimuth + π/2, and a negative one to the opposite side.
             if (distance != 0)
             {
-                if (PolylineType == PolylineType.Polyline)
+                if (PolylineType == PolylineType.Polyline || PolylineType == PolylineType.Polygon)
                 {
                     // The output is rebuilt from scratch: the copied points were only the starting
                     // content and are discarded before the offset points are added.
