@@ -407,9 +407,9 @@ namespace CPGraphic.GraphObject
                 //check if one or both point are outside the ghoust line - to not create a line  we will just ignore it
                 if (ghostLine1 != null && ghostLine2 != null)
                 {
-                    // This tests newSegment, which is the last intersection found, not necessarily
-                    // the kept closest one. A stroke that crosses either side line falls outside
-                    // the ramp and is dropped.
+                    // This tests the stroke to the kept closest intersection. A stroke that crosses
+                    // either side line falls outside the ramp and is dropped.
+                    newSegment = new CPLine(StartPoint, firstIntersectionTest);
                     if (CPGeomUtil.Intersec2D(newSegment.StartPoint, newSegment.EndPoint, ghostLine1.StartPoint, ghostLine1.EndPoint, ref intersectionTest,1e-9,true) == true || CPGeomUtil.Intersec2D(newSegment.StartPoint, newSegment.EndPoint, ghostLine2.StartPoint, ghostLine2.EndPoint, ref intersectionTest,1e-9,true) == true)
                     {
                         return false;
@@ -701,7 +701,7 @@ namespace CPGraphic.GraphObject
                 do
                 {
                     //we change the start point to get the exact size
-                    existingLine.StartPoint = interceptTest;
+                    existingLine = new CPLine(interceptTest, existingLine.EndPoint);
 
                     firstAzimuth = new CPAzimuth(existingLine.StartPoint, existingLine.EndPoint);
                     secondAzimuth = new CPAzimuth(existingLine.StartPoint, secondPoint);
@@ -719,6 +719,12 @@ namespace CPGraphic.GraphObject
                     lengthBetweenPoints += existingLine.Length2D;
 
                     existingLine = segmentManager.GetNextSegment();
+
+                    //initialize new interception point
+                    if (existingLine != null)
+                    {
+                        interceptTest = new CPPoint3D(existingLine.StartPoint);
+                    }
 
                 } while (existingLine != null);
             }
@@ -991,7 +997,7 @@ namespace CPGraphic.GraphObject
 
                             // Two lines are skipped after a fix, so the lines just moved are not
                             // tested again.
-                            i += 2;
+                            i -= 2;
                         }
                         else
                         {
@@ -1024,6 +1030,12 @@ namespace CPGraphic.GraphObject
                             i += 2;
                         }
                     }
+                }
+
+                // The mirrored index is turned back so the loop counter keeps its own order.
+                if (InvertFooter == true)
+                {
+                    i = LinesTraced.Count - 1 - i;
                 }
             }
 
