@@ -235,7 +235,12 @@ namespace CPGraphic.GraphObject
                 // The snap and parallel code relies on the centre, first-side azimuth and winding
                 // side being refreshed here on every redraw.
                 CalculateMaxMin();
-                CalculateCenterPointAndFirstSideAzimuth(polyVertices);
+                CPPoint3DCollection corners = new CPPoint3DCollection();
+                corners.Add(A);
+                corners.Add(B);
+                corners.Add(C);
+                corners.Add(D);
+                CalculateCenterPointAndFirstSideAzimuth(corners);
             }
             return DrawableCollection;
         }
