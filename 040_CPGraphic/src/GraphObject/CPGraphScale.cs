@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 
 using SysaNix;
@@ -79,8 +80,8 @@ namespace CPGraphic.GraphObject
         {
             get { return String.Format(".cm {0:0.00}", Width); }
             // The setter drops the first four characters (the ".cm " prefix written by the getter)
-            // and parses the rest, turning '.' into ',' before parsing.
-            set { Width = Double.Parse(value.Substring(4).Replace(".", ",")); }
+            // and parses the rest, turning ',' into '.' before parsing.
+            set { Width = Double.Parse(value.Substring(4).Replace(",", "."), CultureInfo.InvariantCulture); }
         }
 
         /// <summary>
@@ -370,6 +371,8 @@ namespace CPGraphic.GraphObject
                                                  bool isLink)
         {
             double angle = Rotation.Radian;
+            Color drawColor = LineColor;
+            GetFollowColor(ref drawColor);
 
             drawPoint.X = PtOrigin.X + actualScalePosition;
             double newPointX = drawPoint.X;
@@ -427,7 +430,7 @@ namespace CPGraphic.GraphObject
             polyline.Add3DPoint(new3);
             polyline.Add3DPoint(new0);
 
-            polyline.LineColor = LineColor;
+            polyline.LineColor = drawColor;
             polyline.LineThickness = LineThickness;
             polyline.Owner = this;
 
@@ -484,7 +487,7 @@ namespace CPGraphic.GraphObject
             polyline.Add3DPoint(new3);
             polyline.Add3DPoint(new0);
 
-            polyline.LineColor = LineColor;
+            polyline.LineColor = drawColor;
             polyline.LineThickness = LineThickness;
             polyline.Owner = this;
 
@@ -513,7 +516,9 @@ namespace CPGraphic.GraphObject
             CPLine tickLine = new CPLine(drawPoint, new CPPoint3D(newPointX, newPointY, newPointZ));
             CPGraphPolyline tickPolyline = new CPGraphPolyline(GraphDoc.LayerCollection.CurrentLayer,
                 GraphDoc.CurrentStyleCollection[StyleType.Line], tickLine, false);
-            tickPolyline.LineColor = LineColor;
+            Color drawColor = LineColor;
+            GetFollowColor(ref drawColor);
+            tickPolyline.LineColor = drawColor;
             tickPolyline.LineThickness = LineThickness;
             tickPolyline.Owner = this;
 
