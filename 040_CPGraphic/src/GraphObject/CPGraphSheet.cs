@@ -1345,9 +1345,8 @@ namespace CPGraphic.GraphObject
 		{
 			Quadrant Quad;
 
-			// Both equalities cannot hold at once, so this branch never selects N; a rotation of
-			// exactly 0 falls through every test below and ends as NW.
-			if (Rotation.Radian == 0d && Rotation.Radian == 2 * Math.PI)
+			// A rotation of exactly 0 or of a full turn selects N.
+			if (Rotation.Radian == 0d || Rotation.Radian == 2 * Math.PI)
 				Quad = Quadrant.N;
 			else if (Rotation.Radian == 90 * Math.PI / 180)
 				Quad = Quadrant.E;
@@ -1357,9 +1356,9 @@ namespace CPGraphic.GraphObject
 				Quad = Quadrant.W;
 			else if (Rotation.Radian > 0 * Math.PI / 180 && Rotation.Radian < 90 * Math.PI / 180)
 				Quad = Quadrant.NE;
-			else if (Rotation.Radian > 90 * Math.PI / 180 && Rotation.Radian < 2 * Math.PI)
+			else if (Rotation.Radian > 90 * Math.PI / 180 && Rotation.Radian < 180 * Math.PI / 180)
 				Quad = Quadrant.SE;
-			else if (Rotation.Radian > 2 * Math.PI && Rotation.Radian < 270 * Math.PI / 180)
+			else if (Rotation.Radian > 180 * Math.PI / 180 && Rotation.Radian < 270 * Math.PI / 180)
 				Quad = Quadrant.SW;
 			else
 				Quad = Quadrant.NW;
