@@ -404,7 +404,7 @@ namespace CPGraphic.GraphObject {
 						double dMinDistance = Double.PositiveInfinity;
 						CPPoint3D axePoint = null;
 						// This is a linear search over the calculated curve points. If there are
-						// none, axePoint stays null when it reaches the copy constructor.
+						// none, axePoint stays null and no snap point is returned.
 						foreach (CPPoint3D point in Spline.SplinePoints) {
 							double dDistance = cursorPosition.GetDistance(point);
 							if (dDistance < dMinDistance) {
@@ -413,7 +413,7 @@ namespace CPGraphic.GraphObject {
 							}
 						}
 
-						return new CPPoint3D(axePoint);
+						return (axePoint != null) ? new CPPoint3D(axePoint) : null;
 					}
 			}
 
