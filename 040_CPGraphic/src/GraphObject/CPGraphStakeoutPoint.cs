@@ -117,6 +117,7 @@ namespace CPGraphic.GraphObject {
 			CPGraphStakeoutPoint point
 		)
 			: base (point.Layer, point.Style, GraphType.StakeoutPoint, false) {
+			StakeoutPoint = point.StakeoutPoint;
 		}
 
 		#endregion
