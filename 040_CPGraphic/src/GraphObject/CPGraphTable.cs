@@ -311,6 +311,7 @@ namespace CPGraphic.GraphObject
             int x, y; // count rows and columns
             x = y = 0;
             double columnX = 0; // position of column origin
+            int rowCount = DataSet.Tables["MainTable"].Rows.Count; // actual number of data rows
 
             tableWidth = tableHeight = 0;
             // cicle on all columns
@@ -341,11 +342,11 @@ namespace CPGraphic.GraphObject
                 // Coordinate tables never get a title row, even when ShowColumnTitle is set.
                 if (ShowColumnTitle && !IsCoordTable)
                 {
-                    // The title sits NumRows + 1 row heights above the origin. The row height is
-                    // label height plus top and bottom margin. Vertical placement uses NumRows,
-                    // not the actual number of DataSet rows.
+                    // The title sits rowCount + 1 row heights above the origin. The row height is
+                    // label height plus top and bottom margin. Vertical placement uses the actual
+                    // number of DataSet rows.
                     CPPoint3D columnTitleOrigin = new CPPoint3D(originPoint.X + columnX,
-                        originPoint.Y + (NumRows + 1) * (AttributeLabel.HeightWorld + AttributeTable.TopMarginWorld +
+                        originPoint.Y + (rowCount + 1) * (AttributeLabel.HeightWorld + AttributeTable.TopMarginWorld +
                         AttributeTable.ButtonMarginWorld), 0);
                     DrawCell(originPoint, columnTitleOrigin, AttributeLabel, columnTitle, columnWidth, 
                              columnAlignment, filter, selected, isLink);
@@ -354,8 +355,8 @@ namespace CPGraphic.GraphObject
                     tableHeight += rowHeight;
                 }
 
-                // Data rows start at y = 1, so the first row sits NumRows row heights above the
-                // origin. For example, with NumRows 2 the title is at 3 heights, row 1 at 2 and
+                // Data rows start at y = 1, so the first row sits rowCount row heights above the
+                // origin. For example, with rowCount 2 the title is at 3 heights, row 1 at 2 and
                 // row 2 at 1, and the origin marks the bottom of the table.
                 y++;
                 // create rows
@@ -363,7 +364,7 @@ namespace CPGraphic.GraphObject
                 {
                     // draw one cell
                     CPPoint3D rowOrigin = new CPPoint3D(originPoint.X + columnX,
-                        originPoint.Y + (NumRows - y + 1) * (AttributeLabel.HeightWorld + AttributeTable.TopMarginWorld +
+                        originPoint.Y + (rowCount - y + 1) * (AttributeLabel.HeightWorld + AttributeTable.TopMarginWorld +
                         AttributeTable.ButtonMarginWorld), 0);
                     DrawCell(originPoint, rowOrigin, AttributeLabel, row[column].ToString(), columnWidth, 
                              columnAlignment, filter, selected, isLink);
