@@ -137,11 +137,19 @@ namespace CPGraphic.GraphObject.CurveV
             Double distort = 1;
             Double referenceZ = 0;
             // A null filter leaves the blips unexaggerated, and a non-null one must hold a
-            // CPVAlignment.
+            // CPVAlignment or a CPStakeout.
             if (filter != null)
             {
-                distort = ((CPVAlignment)filter.MainObject).DistortFactor;
-                referenceZ = ((CPVAlignment)filter.MainObject).ReferenceZ;
+                if (filter.MainObject is CPVAlignment)
+                {
+                    distort = ((CPVAlignment)filter.MainObject).DistortFactor;
+                    referenceZ = ((CPVAlignment)filter.MainObject).ReferenceZ;
+                }
+                else
+                {
+                    distort = ((CPStakeout)filter.MainObject).DistortFactor;
+                    referenceZ = ((CPStakeout)filter.MainObject).ReferenceZ;
+                }
             }
 
             return new List<CPBlip>()
