@@ -92,11 +92,11 @@ namespace CPGraphic.GraphObject.CurveV
             }
             set
             {
-                // The setter reads elevation from value.Y, not Z as the getter writes it, so
-                // setting an origin back from the getter loses the elevation.
+                // The setter reads elevation from value.Z, as the getter writes it, so
+                // setting an origin back from the getter keeps the elevation.
                 if (Piv == null) return;
                 Piv.Station = value.X;
-                Piv.Elevation = value.Y;
+                Piv.Elevation = value.Z;
             }
         }
 
