@@ -181,7 +181,7 @@ namespace CPGraphic.GraphObject.LandLot
             {
                 // Reading this property has a side effect: it writes the result into Parcel.Area,
                 // which StrAreaM2 and StrAreaAH prefer over recomputing.
-                Parcel.Area = GetExactArea();
+                Parcel.Area = Math.Abs(GetExactArea());
                 return Parcel.Area;
             }
         }
@@ -1358,13 +1358,13 @@ namespace CPGraphic.GraphObject.LandLot
                 datumClass.Datum = datum;
 
                 // The central meridian is stored unsigned with a separate E/W flag; west is turned
-                // negative here. For example, 45 with West becomes -45. The value is assigned to
-                // Radian as it stands, with no unit conversion.
+                // negative here. For example, 45 with West becomes -45. The value is converted from
+                // degrees to radians before it is assigned.
                 double dblValue = Parcel.EWHemisphere == EWHemisphere.West ? Math.Abs(Parcel.CentralMeridian) * -1 : Math.Abs(Parcel.CentralMeridian);
                 CPAngle cpa = new CPAngle();
                 // AcceptSign is set before Radian so that the negative western value is kept.
                 cpa.AcceptSign = true;
-                cpa.Radian = dblValue;
+                cpa.Radian = dblValue * Math.PI / 180.0;
                 datumClass.SetMeridian(cpa);
                 datumClass.SetHemisphere(Parcel.NSHemisphere);
             }
@@ -1700,10 +1700,9 @@ namespace CPGraphic.GraphObject.LandLot
                     }
                     if (boundInfo.DescritiveText.Trim().Length > 0)
                     {
-                        // This sets the flag to false even when descriptive text exists, so a
-                        // neighbour with only descriptive text still fails the registry check
+                        // Descriptive text counts in place of a registry number for the check
                         // below.
-                        bDescriptiveText = false;
+                        bDescriptiveText = true;
                     }
                     if (!bCode)
                     {
