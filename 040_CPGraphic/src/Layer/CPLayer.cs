@@ -597,8 +597,8 @@ namespace CPGraphic.Layer
         }
 
         /// <summary>
-        /// Each write step swallows its own exceptions, so a failure in one part still lets later
-        /// parts write; the stream can then be out of step with what SerializeIn expects.
+        /// A failure in any write step is passed on to the caller, so an incomplete stream is not
+        /// reported as written.
         /// </summary>
         public override void SerializeOut(System.IO.BinaryWriter binStream)
         {
@@ -608,7 +608,7 @@ namespace CPGraphic.Layer
             }
             catch (Exception ex)
             {
-               
+                throw;
             }
 
             try 
@@ -618,7 +618,7 @@ namespace CPGraphic.Layer
             }
             catch (Exception ex)
             {
-               
+                throw;
             }
 
             for (int i = 0; i < Layers.Count; i++)
@@ -630,21 +630,21 @@ namespace CPGraphic.Layer
                 }
                 catch (Exception ex1)
                 {
-                   
+                    throw;
                 }
                 
             }
 
             try 
             {
-                // Throws and is swallowed when CurrentLayer is null, leaving the stream without
-                // the trailing guid.
-                binStream.Write(this.CurrentLayer.Guid.ToString());
+                // An empty guid is written when CurrentLayer is null, so the stream still ends
+                // with the trailing guid.
+                binStream.Write((this.CurrentLayer != null ? this.CurrentLayer.Guid : Guid.Empty).ToString());
 
             }
             catch (Exception ex)
             {
-
+                throw;
             }
             
             
