@@ -145,10 +145,11 @@ namespace CPGraphic.Pattern
             // height and gives a zero sine.
             if (SecondPoint.Z != Double.PositiveInfinity && FirstPoint.Z != Double.PositiveInfinity)
             {
-                angle = Math.Atan2(SecondPoint.Z - FirstPoint.Z, SecondPoint.X - FirstPoint.X);
+                angle = Math.Atan2(SecondPoint.Z - FirstPoint.Z, line.Length2D);
                 sinus = Math.Sin(angle);
             }
-            if (Items.Count > 0)
+            bool advances = Items.Exists(item => item.PatternLineObjectType != PatternLineObjectType.Point);
+            if (Items.Count > 0 && advances)
             {
                 while (delta < line.Length2D)
                 {
@@ -205,7 +206,7 @@ namespace CPGraphic.Pattern
                             double half_width = Items[currentPattern].LengthWorld / 2;
                             double locateLength = delta + half_width;
                             point = line.LocateStart(-locateLength);
-                            point.Z = (delta + half_width) * sinus;
+                            point.Z = (FirstPoint.Z != Double.PositiveInfinity ? FirstPoint.Z : 0) + (delta + half_width) * sinus;
 
                             if (rest == 0.0)
                             {
@@ -231,7 +232,7 @@ namespace CPGraphic.Pattern
 
                     // The next item starts only when the current one finished in this segment; a
                     // pending rest resumes it on the next segment. Point items do not advance
-                    // delta, so a pattern of only points would loop forever.
+                    // delta, so a pattern of only points is not expanded.
                     if (rest == 0.0)
                     {
                         currentPattern++;
@@ -353,17 +354,18 @@ namespace CPGraphic.Pattern
 
         #region Equals&GetHashCode, ToString
         /// <summary>
-        /// Equality compares names only and assumes the argument is a CPPatternLine, while the hash
-        /// code uses the guid.
+        /// Equality compares names only, and anything that is not a CPPatternLine is not equal;
+        /// the hash code uses the name as well.
         /// </summary>
         public override bool Equals(object external)
         {
-            return (this.Name == ((CPPatternLine)external).Name);
+            CPPatternLine other = external as CPPatternLine;
+            return other != null && this.Name == other.Name;
         }
 
         public override int GetHashCode()
         {
-            return Guid.GetHashCode();
+            return Name == null ? 0 : Name.GetHashCode();
         }
 
         public override string ToString()
