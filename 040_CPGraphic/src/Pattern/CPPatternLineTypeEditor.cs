@@ -29,13 +29,11 @@ namespace CPGraphic.Pattern
         {
             _editorService = (IWindowsFormsEditorService)provider.GetService(typeof(IWindowsFormsEditorService));
 
-            // The pattern list is fetched once from the first edited value and reused on later
-            // edits of this editor instance.
-            if (patterns == null)
+            // The pattern list is fetched from the edited value's drawing on every edit.
             {
                 CPPatternLine pattern = (CPPatternLine)context.PropertyDescriptor.GetValue(context.Instance);
 
-                patterns = pattern.DrawingSettings.PatternCollection.GetPatternList();
+                patterns = pattern != null ? pattern.DrawingSettings.PatternCollection.GetPatternList() : new List<CPPatternLine>();
             }
 
             ListBox listBox = new ListBox();
