@@ -44,15 +44,15 @@ namespace CPGraphic.Style
         }
         /// <summary>
         /// Text form of the width, with a ".cm " prefix and two decimals. The setter skips four
-        /// characters, swaps "." for ",", and parses with the current culture. For example, ".cm
-        /// 3.00" becomes "3,00" before parsing.
+        /// characters, swaps "." for the current culture's decimal separator, and parses with the
+        /// current culture. For example, with a comma separator ".cm 3.00" becomes "3,00" before parsing.
         /// </summary>
         public string WidthStr
         {
             get { return String.Format(".cm {0:0.00}", this.GetGraphicScaleAttribute((int)StyleGraphicScaleOrder.ScaleBar).Width); }
             set
             {
-                double v = Double.Parse(value.Substring(4).Replace(".", ","));
+                double v = Double.Parse(value.Substring(4).Replace(".", System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator));
                 CPAttributeGraphicScale currAttr = this.GetGraphicScaleAttribute((int)StyleGraphicScaleOrder.ScaleBar), attr = new CPAttributeGraphicScale(currAttr, this.DrawingSettings);
                 attr.Width = v;
                 this.SetAttribute(attr, (int)StyleGraphicScaleOrder.ScaleBar);
