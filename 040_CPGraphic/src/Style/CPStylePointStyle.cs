@@ -472,7 +472,7 @@ namespace CPGraphic.Style
             // The source's point attribute is read straight from its slot through
             // GetPointStyleAttribute.
             CPAttributePointStyle attrPointStyle = new CPAttributePointStyle(style.GetPointStyleAttribute((int)StylePointStyleOrder.Point), drawingSettings);
-            attrPointStyle.Symbol = CPStyleStrings.Cross;
+            attrPointStyle.Symbol = style.Symbol;
             attrPointStyle = (CPAttributePointStyle)drawingSettings.AttributeContainer.Add(attrPointStyle);
 
             CPAttributeLabelStyle attrLabelStyleName = new CPAttributeLabelStyle(style.GetLabelStyleAttribute((int)StylePointStyleOrder.LabelName), drawingSettings);
