@@ -154,12 +154,11 @@ namespace CPGraphic.Symbol
         #region Overrides
 
         /// <summary>
-        /// The hash comes from Guid while Equals compares Name, so two equal symbols can have
-        /// different hash codes.
+        /// The hash comes from Name, the same value that Equals compares.
         /// </summary>
         public override Int32 GetHashCode()
         {
-            return Guid.GetHashCode();
+            return Name == null ? 0 : Name.GetHashCode();
         }
         public override String ToString()
         {
@@ -167,8 +166,9 @@ namespace CPGraphic.Symbol
         }
         public override Boolean Equals(Object external)
         {
-            // The cast throws when the argument is not a CPSymbol.
-            return this.Name == ((CPSymbol)external).Name;
+            // Anything that is not a CPSymbol is not equal.
+            CPSymbol other = external as CPSymbol;
+            return other != null && this.Name == other.Name;
         }
 
         /// <summary>
