@@ -34,14 +34,14 @@ namespace CPGraphic.Symbol
 			// stored service.
 			_editorService = (IWindowsFormsEditorService)provider.GetService(typeof(IWindowsFormsEditorService));
 
-			// The list is cached on first edit and reused, so symbols added to the collection
-			// later do not appear while this editor instance lives.
-			if ( symbols == null )
+			// The list is reloaded from the current value's drawing settings on each edit; the
+			// last list is reused only when the property has no value.
+			if ( symbols == null || context.PropertyDescriptor.GetValue(context.Instance) != null )
 			{
-				// The current value supplies the drawing settings, so it must be non-null the
-				// first time the editor opens.
+				// The current value supplies the drawing settings; with no value the list is
+				// empty.
 				CPSymbol tmpSymbol = (CPSymbol)(context.PropertyDescriptor.GetValue(context.Instance));
-				symbols = tmpSymbol.DrawingSettings.SymbolCollection.GetSymbolList();
+				symbols = tmpSymbol != null ? tmpSymbol.DrawingSettings.SymbolCollection.GetSymbolList() : new List<CPSymbol>();
 			}
 
 			// Ceates a new instance of the ListBox
