@@ -90,10 +90,10 @@ namespace Bentley.Expressions
                 if (String.IsNullOrEmpty(m_NameTextBox.Text))
                 { // reset the field to the previous value
                     m_ignoreChanges = true;
-                    // An empty name is not accepted. The box and the keyword name both go back to
-                    // the name kept in the edit data, and m_ignoreChanges stops that assignment
+                    // An empty name is not accepted. The box and the edit data name both go back to
+                    // the committed keyword name, and m_ignoreChanges stops that assignment
                     // from marking the entry dirty again.
-                    m_NameTextBox.Text = editData.Keyword.Name = editData.Name;
+                    m_NameTextBox.Text = editData.Name = editData.Keyword.Name;
                     m_ignoreChanges = false;
                 }
                 else
@@ -439,10 +439,10 @@ namespace Bentley.Expressions
                 // nothing is written for it.
                 if (editData.IsDeleted && !editData.IsNew)
                 {
-                    // Deletion goes by editData.Name. Renames update that field as the user types,
-                    // so an entry that was renamed and then deleted is looked up under its new
+                    // Deletion goes by editData.OriginalName, the name the keyword was loaded with,
+                    // so an entry that was renamed and then deleted is looked up under its stored
                     // name.
-                    NamedExpressionManager.DeleteKeywordByName(editData.Name);
+                    NamedExpressionManager.DeleteKeywordByName(editData.OriginalName);
                     undo.Modified = true;
                 }
                 else if (editData.IsDirty || editData.IsNew)
@@ -734,6 +734,7 @@ namespace Bentley.Expressions
         internal bool IsReadonly;
         internal bool IsDeleted;
         internal string Name;
+        internal string OriginalName;
         private Internal.MicroStation.NamedExpressionKeyword m_Keyword;
 
         /// <summary>
@@ -770,6 +771,7 @@ namespace Bentley.Expressions
             // Make sure these are set to their default values.
             IsDirty = IsNew = IsDeleted = IsReadonly = false;
             Name = name;
+            OriginalName = name;
         }
 
         internal static KeywordEditData CreateNew(string name)
