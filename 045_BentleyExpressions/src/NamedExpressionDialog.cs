@@ -250,7 +250,7 @@ namespace Bentley.Expressions
 
             // The builder follows the same editability as the text fields, so read-only items
             // cannot be changed through it either.
-            expressionBuilder.DataIsReadOnly = !expressionIsEditable;
+            expressionBuilder.DataIsReadOnly = !expressionAndFileAreWriteable;
             expressionBuilder.SynchButtons ();
             }
     
@@ -1277,10 +1277,16 @@ namespace Bentley.Expressions
                 editData.IsDirty        = true;
                 }
 
-            // The symbol sets are replaced only when their count differs from the builder's.
-            if (editData.Expression.RequiredSymbolSets.Count != expressionBuilder.RequiredSymbolSets.Count)
+            // The symbol sets are replaced only when they differ from the builder's.
+            string[]    currentSymbolSets = new string[editData.Expression.RequiredSymbolSets.Count];
+            editData.Expression.RequiredSymbolSets.CopyTo (currentSymbolSets, 0);
+            string[]    builderSymbolSets = new string[expressionBuilder.RequiredSymbolSets.Count];
+            expressionBuilder.RequiredSymbolSets.CopyTo (builderSymbolSets, 0);
+
+            if (!SameSymbolSets (currentSymbolSets, builderSymbolSets))
                 {
                 editData.Expression.RequiredSymbolSets.Clear ();
+                editData.IsDirty = true;
 
                 if (expressionBuilder.RequiredSymbolSets.Count > 0)
                     {
@@ -1289,11 +1295,24 @@ namespace Bentley.Expressions
                     expressionBuilder.RequiredSymbolSets.CopyTo (requiredSymbolSetsArray, 0);
 
                     editData.Expression.RequiredSymbolSets.AddRange (requiredSymbolSetsArray);
-                    editData.IsDirty = true;
                     }
                 }
 
             SynchButtons (editData);
+            }
+
+        private static bool SameSymbolSets (string[] first, string[] second)
+            {
+            if (first.Length != second.Length)
+                return false;
+
+            for (int i = 0; i < first.Length; i++)
+                {
+                if (!string.Equals (first[i], second[i]))
+                    return false;
+                }
+
+            return true;
             }
 
         #endregion
