@@ -146,8 +146,8 @@ namespace Bentley.ECAttach.ECFileIO
             m_pluginIdentifier = DataExchangeUtility.FindECPluginIdByNameInPublicServices(UstnECSession, this.PluginName);
 
             // Private means the plugin name was not resolved in the public session.
-            // m_pluginIdentifier is then null, and OpenFile's use of it lands in its catch and
-            // returns false.
+            // m_pluginIdentifier is then null, and OpenFile looks the plugin up in the private
+            // services.
             m_isPrivate = (null == m_pluginIdentifier);
 
             m_description = servicedType.FileOpenDescription;
@@ -262,7 +262,8 @@ namespace Bentley.ECAttach.ECFileIO
 
                 // The source is opened read-only, so isCreatable is false and no creation info is
                 // built.
-                m_sourceReposConnInfo = BuildRepositoryConnectionInfo(m_pluginIdentifier.ECPluginID, fileInfo.FileName, "ECAttach Source", "ECRepository to be reference file attached", null, false);
+                string pluginId = (m_pluginIdentifier ?? DataExchangeUtility.FindECPluginIdByNameInPrivateServices(this.PluginName)).ECPluginID;
+                m_sourceReposConnInfo = BuildRepositoryConnectionInfo(pluginId, fileInfo.FileName, "ECAttach Source", "ECRepository to be reference file attached", null, false);
 
                 s_logger.info("Opening connection to source repository - file name = " + fileInfo.FileName);
                 m_sourceConnection = ConnectToRepository(UstnECSession, m_sourceReposConnInfo, null, true);
