@@ -93,7 +93,7 @@ namespace Bentley.APModeling.Info
             {
                 return Element.GetHashCode();
             }
-            return base.GetHashCode();
+            return Type.GetHashCode() ^ (Text != null ? Text.GetHashCode() : 0);
         }
 
         #region Private Class Methods
