@@ -136,12 +136,14 @@ namespace Bentley.ECPlugin.Common
         /// </param>
         public static void RemoveNextRelationshipInstance (IECRelationshipInstance relationshipInstance, OrderEnd orderEnd)
             {
+            IECRelationshipInstance formerNextInstance = GetNextRelationshipInstance (relationshipInstance, orderEnd);
             if (OrderEnd.Source == orderEnd)
                 {
-                // Only this instance's own next and previous links and cached list data are
-                // cleared. The neighbours' entries are left as they are.
+                // This instance's next link and cached list data are cleared, together with the
+                // former next instance's back-link to it. Other entries are left as they are.
                 NextSourceRelationshipInstanceAccessor.RemoveFrom (relationshipInstance);
-                PreviousSourceRelationshipInstanceAccessor.RemoveFrom (relationshipInstance);
+                if (null != formerNextInstance)
+                    PreviousSourceRelationshipInstanceAccessor.RemoveFrom (formerNextInstance);
                 // Dropping the cached list and key makes the next GetRelationshipNextOrderId call
                 // rescan from the links instead of reusing a stale list.
                 RelationshipInstanceSourceNextOrderListAccessor.RemoveFrom (relationshipInstance);
@@ -150,7 +152,8 @@ namespace Bentley.ECPlugin.Common
             else
                 {
                 NextTargetRelationshipInstanceAccessor.RemoveFrom (relationshipInstance);
-                PreviousTargetRelationshipInstanceAccessor.RemoveFrom (relationshipInstance);
+                if (null != formerNextInstance)
+                    PreviousTargetRelationshipInstanceAccessor.RemoveFrom (formerNextInstance);
                 RelationshipInstanceTargetNextOrderListAccessor.RemoveFrom (relationshipInstance);
                 RelationshipInstanceTargetNextOrderListKeyAccessor.RemoveFrom (relationshipInstance);
                 }
