@@ -65,7 +65,8 @@ namespace Bentley.ECPlugin.Common
             m_connection = connection;
             m_extendedParameters = extendedParameters;
 
-            // Instances are reloaded one by one only when paging is on and an evaluator was given.
+            // Instances are reloaded one by one only when paging is on, an evaluator was given and a
+            // load delegate is set.
             // Otherwise the stored instances are returned unchanged.
             m_loadECInstanceAsIs = true;
             if (UsePaging (pageSize) && null != m_dgnECQueryEvaluator)
@@ -145,7 +146,7 @@ namespace Bentley.ECPlugin.Common
                 {
 
                 IECInstance instance = null;
-                if (!m_loadECInstanceAsIs)
+                if (!m_loadECInstanceAsIs && null != m_loadInstanceDelegate)
                     {
                     List<IECInstance> list = new List<IECInstance>();
                     // Reloads by the id of the cached instance. Only the first result is used.
