@@ -194,7 +194,7 @@ namespace PrintOrganizer
     /// or resized.
     /// </summary>
     public IntPtr hwndFrom;
-    public Int32 idFrom;
+    public IntPtr idFrom;
     public Int32 code;
   }
 
