@@ -1021,6 +1021,11 @@ namespace PrintOrganizer
                 ArrayList groupItemList = new ArrayList();
                 groupNode = (TreeNode)Groups[groupIndex].Tag;
 
+                if ( treeNodeHashTable.Contains(groupNode) )
+                {
+                    continue;
+                }
+
                 if ( !treeNodeHashTable.Contains(groupNode) )
                 {
                     foreach ( ListViewItem item in this.Groups[groupIndex].Items )
