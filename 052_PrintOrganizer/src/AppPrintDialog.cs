@@ -557,6 +557,7 @@ namespace PrintOrganizer
             // Publishing is turned off on every refresh, and the checkbox is shown again only when
             // the conditions below still hold.
             m_checkboxPublishToConnect.Visible = false;
+            m_checkboxPublishToConnect.Checked = false;
             m_publishToConnect = false;
 
             bool useSrcDest = false;
