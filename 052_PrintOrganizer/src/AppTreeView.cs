@@ -1938,7 +1938,7 @@ namespace PrintOrganizer
                     }
                 }
                     // right after?
-                else if (m_draggedNode.Parent.Equals(dropNode) &&
+                else if (null != m_draggedNode.Parent && m_draggedNode.Parent.Equals(dropNode) &&
                     m_draggedNode.Parent.FirstNode.Equals(m_draggedNode))
                 {
                     bIgnore = true;
