@@ -49,6 +49,7 @@ namespace PrintOrganizer
             InitializeComponent();
 
             HelpRequested += new HelpEventHandler(ApplyPrintStyleDialog_HelpRequested);
+            FormClosed += new FormClosedEventHandler(ApplyPrintStyleDialog_FormClosed);
 			// Create an instance of a ListViewItem comparer.
 			m_itemsComparer = new ListViewItemsComparer(m_listViewNames);
 
@@ -198,6 +199,11 @@ namespace PrintOrganizer
             OnClose ();
             }
 
+        private void ApplyPrintStyleDialog_FormClosed (object sender, FormClosedEventArgs e)
+            {
+            OnClose ();
+            }
+
         private void btnCancel_Click (object sender, EventArgs e)
             {
             // Cancel leaves SelectedPrintStyle null.
@@ -227,7 +233,10 @@ namespace PrintOrganizer
             m_listViewNames.Items.Clear ();
             m_printStyleNames.Clear ();
             if (m_printStyleManager != null)    // print style manager is opened upon entering, and closed when exiting
+                {
                  m_printStyleManager.Close();
+                 m_printStyleManager = null;
+                }
             }
 
         /// <summary>
