@@ -36,6 +36,7 @@ namespace PrintOrganizer
         private Thread m_operationThread = null;
         private StatusCancelForm m_statusCancelForm = null;
         private bool m_isModalForm = false;
+        private volatile bool m_operationEnded = false;
         private int m_coreCritialSectionCalls = 0;
         private static String s_coreSectionCaller = "PrintOrganizer";
 
@@ -121,14 +122,18 @@ namespace PrintOrganizer
                 // call the spooling run in a separate thread to avoid blocking MicroStation for more than a few seconds
                 StartOperationThread(isPrintOrganzierThread);
 
-                if (null != m_statusCancelForm)
+                StatusCancelForm statusCancelForm = m_statusCancelForm;
+                if (null != statusCancelForm)
                 {
                     if (FormStartupDelayMs > 0)
                         Thread.Sleep(this.FormStartupDelayMs);
 
+                    // If the operation ended before the dialog appeared, it is closed as soon as it is shown.
+                    statusCancelForm.Shown += delegate { if (m_operationEnded) statusCancelForm.Close(); };
+
                     // If the operation ended during the startup delay, the dialog is never shown.
-                    if (m_operationThread.IsAlive)
-                        m_statusCancelForm.ShowDialog();  // waits here until OperationCompleteEvent is signalled or the user presses Cancel.
+                    if (m_operationThread.IsAlive && !m_operationEnded)
+                        statusCancelForm.ShowDialog();  // waits here until OperationCompleteEvent is signalled or the user presses Cancel.
 
                     m_statusCancelForm = null;
                 }
@@ -209,6 +214,7 @@ namespace PrintOrganizer
             App.Logger.trace("BackgroundOperation.StartOperationThread, waitForCompletion={0}", waitForCompletion);
 
             this.WasOperationSuccessful = false;
+            m_operationEnded = false;
 
             try
             {
@@ -250,6 +256,7 @@ namespace PrintOrganizer
             App.Logger.trace("BackgroundOperation.End, wasSuccessful={0}", wasSuccessful);
 
             this.WasOperationSuccessful = wasSuccessful;
+            m_operationEnded = true;
 
             // Only the modal path closes the form here. A modeless form needs an explicit
             // CloseForm call.
