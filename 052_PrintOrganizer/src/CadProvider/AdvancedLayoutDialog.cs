@@ -276,6 +276,11 @@ namespace PrintOrganizer.CadProvider
 
             DPoint2d origRescale = m_psCadPrintDef.Rescale;
             double origSize = m_psCadPrintDef.SizeX;
+            if (origSize == 0.0)
+            {
+                m_textboxSizeX.Text = GetFormattedSizeX();
+                return;
+            }
 
             // Validated runs only when Validating did not cancel, so the text has already passed
             // Utilities.IsDouble and is not negative.
@@ -309,6 +314,11 @@ namespace PrintOrganizer.CadProvider
 
             DPoint2d origRescale = m_psCadPrintDef.Rescale;
             double origSize = m_psCadPrintDef.SizeY;
+            if (origSize == 0.0)
+            {
+                m_textboxSizeY.Text = GetFormattedSizeY();
+                return;
+            }
 
             double newSize = double.Parse(m_textboxSizeY.Text, System.Globalization.NumberFormatInfo.InvariantInfo);
 
