@@ -1294,7 +1294,7 @@ namespace PrintOrganizer.CadProvider
       // Scale is shown with four decimals on each side, as in "1.0000:2.0000". SetColumnValue
       // compares its input against this text, so the same scale typed as "1:2" still counts as a
       // change.
-      return string.Format("{0:0.0000}:{1:0.0000}", masterUnits, plotUnits);
+      return string.Format(CultureInfo.InvariantCulture, "{0:0.0000}:{1:0.0000}", masterUnits, plotUnits);
     }
 
     /// <summary>
@@ -1315,7 +1315,7 @@ namespace PrintOrganizer.CadProvider
     static public string GetFormattedDouble(double dbl)
     {
       // Sizes and origins show three decimals, so a stored 1.2345 displays as 1.235.
-      return string.Format("{0:0.000}", dbl);
+      return string.Format(CultureInfo.InvariantCulture, "{0:0.000}", dbl);
     }
 
     /// <summary>
@@ -1335,7 +1335,7 @@ namespace PrintOrganizer.CadProvider
         rotationDegs = rotationDegs + 360;
       }
 
-      return string.Format("{0:0.000}", rotationDegs);
+      return string.Format(CultureInfo.InvariantCulture, "{0:0.000}", rotationDegs);
     }
 
     /// <summary>
