@@ -290,7 +290,7 @@ namespace PrintOrganizer.CadProvider
         {
             // Up to four decimals with no trailing zeros: 1.23456 shows as 1.2346 and 2.5 as 2.5.
             // The colon form matches what TryParse reads back.
-            return string.Format("{0:0.####}:{1:0.####}:{2:0.####}", Mu, Su, Pu);
+            return string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:0.####}:{1:0.####}:{2:0.####}", Mu, Su, Pu);
         }
 
         /// <summary>
