@@ -1125,7 +1125,7 @@ namespace PrintOrganizer.CadProvider
                     return newName;
 
                 // Try a unique suffixed name next time.
-                newName = string.Format (baseName + "({0})", uniqueSuffix);
+                newName = baseName + string.Format ("({0})", uniqueSuffix);
                 uniqueSuffix++;
             }
         }
