@@ -498,14 +498,14 @@ namespace PrintOrganizer.CadProvider
         { 
             if (cadSection.IsDesignAreaModeDefined)
             {
-                // These indices follow the order PopulatePrintAreaList adds items: null line,
-                // View, Sheet, Fence.
+                // View always sits at index 1. Sheet and Fence may be absent, so they are
+                // looked up by their labels.
                 if (cadSection.DesignAreaMode == DesignAreaMode.View)
                     m_comboboxPrintArea.SelectedIndex = 1;
                 if (cadSection.DesignAreaMode == DesignAreaMode.Sheet)
-                    m_comboboxPrintArea.SelectedIndex = 2;
+                    m_comboboxPrintArea.SelectedIndex = m_comboboxPrintArea.FindStringExact(LocalizableStrings.LABEL_PrintAreaSheet);
                 if (cadSection.DesignAreaMode == DesignAreaMode.Fence)
-                    m_comboboxPrintArea.SelectedIndex = 3;
+                    m_comboboxPrintArea.SelectedIndex = m_comboboxPrintArea.FindStringExact(LocalizableStrings.LABEL_PrintAreaFence);
             }
 
             if (cadSection.IsModelNamesDefined && cadSection.ModelNames.Count > 0)
@@ -533,9 +533,9 @@ namespace PrintOrganizer.CadProvider
 
             if (cadSection.IsViewNumberDefined)
             {
-                // The stored view number is used directly as the item index. The null line at
-                // index 0 puts "View 1" at index 1.
-                m_comboboxView.SelectedIndex = cadSection.ViewNumber;
+                // The stored view number is looked up in the list kept in Tag, which holds the
+                // view number shown at each item index.
+                m_comboboxView.SelectedIndex = ((List<int>)m_comboboxView.Tag).IndexOf(cadSection.ViewNumber);
             }
             else //use text for this one
             { 
@@ -599,25 +599,25 @@ namespace PrintOrganizer.CadProvider
             else if (cadSection.IsSizeXDefined)
             {
                 m_comboBoxSizeScale.SelectedIndex = 2;
-                m_textboxSizeScale.Text = cadSection.SizeX.ToString();
+                m_textboxSizeScale.Text = cadSection.SizeX.ToString(System.Globalization.CultureInfo.InvariantCulture);
             }
             else if (cadSection.IsSizeYDefined)
             {
                 m_comboBoxSizeScale.SelectedIndex = 3;
-                m_textboxSizeScale.Text = cadSection.SizeY.ToString();
+                m_textboxSizeScale.Text = cadSection.SizeY.ToString(System.Globalization.CultureInfo.InvariantCulture);
             }
             else if (cadSection.IsScaleDefined)
             {
                 m_comboBoxSizeScale.SelectedIndex = 4;
                 // The scale is shown as master units, then paper units, joined by a colon. For
                 // example 100 master units to 1 paper unit shows as "100:1".
-                m_textboxSizeScale.Text = string.Format("{0}:{1}", cadSection.Scale.MasterUnits, cadSection.Scale.PaperUnits);
+                m_textboxSizeScale.Text = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}:{1}", cadSection.Scale.MasterUnits, cadSection.Scale.PaperUnits);
             }
             else if (cadSection.IsRescaleDefined)
             { 
                 m_comboBoxSizeScale.SelectedIndex = 5;
-                m_textboxSizeScaleX.Text = cadSection.Rescale.X.ToString();
-                m_textboxSizeScaleY.Text = cadSection.Rescale.Y.ToString();
+                m_textboxSizeScaleX.Text = cadSection.Rescale.X.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                m_textboxSizeScaleY.Text = cadSection.Rescale.Y.ToString(System.Globalization.CultureInfo.InvariantCulture);
             }
             else if (cadSection.IsRescaleXDefined || cadSection.IsRescaleYDefined)
             {
@@ -625,9 +625,9 @@ namespace PrintOrganizer.CadProvider
                 // are defined. Only the defined text boxes are filled.
                 m_comboBoxSizeScale.SelectedIndex = 6;
                 if (cadSection.IsRescaleXDefined)
-                    m_textboxSizeScaleX.Text = cadSection.RescaleX.ToString();
+                    m_textboxSizeScaleX.Text = cadSection.RescaleX.ToString(System.Globalization.CultureInfo.InvariantCulture);
                 if (cadSection.IsRescaleYDefined)
-                    m_textboxSizeScaleY.Text = cadSection.RescaleY.ToString();                
+                    m_textboxSizeScaleY.Text = cadSection.RescaleY.ToString(System.Globalization.CultureInfo.InvariantCulture);                
             }
 
             // Index 0 (the null line) means no mirror setting is defined at all. Index 1 means the
@@ -666,7 +666,7 @@ namespace PrintOrganizer.CadProvider
 
             if (cadSection.IsRotationDefined)
             {
-                m_textboxRotation.Text = cadSection.Rotation.ToString(); 
+                m_textboxRotation.Text = cadSection.Rotation.ToString(System.Globalization.CultureInfo.InvariantCulture); 
             }
 
             // Auto-centering takes precedence. The origin text boxes are filled only when it is
@@ -679,9 +679,9 @@ namespace PrintOrganizer.CadProvider
                 {
                     m_originSpecifyRadioButton.Checked = true;
                     if (cadSection.IsOriginXDefined)
-                        m_textboxOriginX.Text = cadSection.OriginX.ToString();
+                        m_textboxOriginX.Text = cadSection.OriginX.ToString(System.Globalization.CultureInfo.InvariantCulture);
                     if (cadSection.IsOriginYDefined)
-                        m_textboxOriginY.Text = cadSection.OriginY.ToString();
+                        m_textboxOriginY.Text = cadSection.OriginY.ToString(System.Globalization.CultureInfo.InvariantCulture);
                 }
             }
             
