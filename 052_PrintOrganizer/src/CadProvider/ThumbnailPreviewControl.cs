@@ -728,7 +728,7 @@ namespace PrintOrganizer.CadProvider
                                             // The color is ignored because it is set before EVERY 
                                             // data element and determined by elemPaletteIndex + colorPalette.
                                             _ = *(int*)(data + i);
-                                            ++i;
+                                            i += 4;
 
                                             int vertCount = *(int*)(data + i);
                                             i += 4;
@@ -857,7 +857,14 @@ namespace PrintOrganizer.CadProvider
                                             QvView.DPoint2d* points = (QvView.DPoint2d*)(data + i);
                                             i += pointCount * sizeof(QvView.DPoint2d);
 
-                                            m_qvView.AddShape(pointCount, points, 1 == vertCount);
+                                            if (vertCount > 1)
+                                            {
+                                                m_qvView.AddShape(element, pointCount, points, false);
+                                            }
+                                            else
+                                            {
+                                                m_qvView.AddShape(pointCount, points, true);
+                                            }
                                         }
 
                                         if (vertCount > 1)
@@ -1005,10 +1012,10 @@ namespace PrintOrganizer.CadProvider
 
                                         byte* woData = data + i;             // Workaround for unsafe pointer error.
                                         // The pointer is taken before i advances, so it addresses
-                                        // the start of the pixel data. The advance always assumes
-                                        // 4 bytes per pixel, even when isRGBA is false. For
-                                        // example, a 10 x 5 raster skips 200 bytes.
-                                        i += 4 * width * height;                         // Each element is 1 or 4 bytes.
+                                        // the start of the pixel data. The advance uses 4 bytes
+                                        // per pixel when isRGBA is true and 1 byte otherwise. For
+                                        // example, a 10 x 5 RGBA raster skips 200 bytes.
+                                        i += (isRGBA ? 4 : 1) * width * height;          // Each element is 1 or 4 bytes.
 
                                         // Add raster to the OpenGL context.
                                         m_qvView.AddRgbaRaster(isRGBA, width, height, lowerLeft, upperRight, woData);
