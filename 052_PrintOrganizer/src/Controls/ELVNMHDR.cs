@@ -13,7 +13,7 @@ namespace PrintOrganizer.Controls
     /// Sequential layout keeps the field order matching the native notification header.
     /// </summary>
     public IntPtr hwndFrom;
-    public Int32 idFrom;
+    public IntPtr idFrom;
     public Int32 code;
   }
 }
