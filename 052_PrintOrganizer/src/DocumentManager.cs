@@ -556,10 +556,15 @@ namespace PrintOrganizer
                 m_psPrintSet.EnableUserMessageEvent = false;
 
             filespec.AccessMode = openAsReadOnly ? FileGetMode.ReadOnly : FileGetMode.Update;
-            // A failed search for the host file returns without closing psPrintSet or turning user
-            // messages back on for the old set.
+            // A failed search for the host file closes psPrintSet and turns user messages back on
+            // for the old set.
             if (false == psPrintSet.FileManager.SearchForHfs(filespec))
+            {
+                if (null != m_psPrintSet)
+                    m_psPrintSet.EnableUserMessageEvent = true;
+                psPrintSet.Close ();
                 return false;
+            }
 
             DocumentFileType docFileType = GetDocumentFileType(filespec);
             bool openSucceeded = true;
@@ -609,8 +614,11 @@ namespace PrintOrganizer
                       }
                       else
                       {
-                          // If the user declines, the method returns without closing psPrintSet or
-                          // turning user messages back on for the old set.
+                          // If the user declines, psPrintSet is closed and user messages are turned
+                          // back on for the old set.
+                          if (null != m_psPrintSet)
+                              m_psPrintSet.EnableUserMessageEvent = true;
+                          psPrintSet.Close ();
                           return false;
                       }
                 }
@@ -626,6 +634,9 @@ namespace PrintOrganizer
                     }
                     else
                     {
+                        if (null != m_psPrintSet)
+                            m_psPrintSet.EnableUserMessageEvent = true;
+                        psPrintSet.Close ();
                         return false;
                     }
                 }
@@ -1561,6 +1572,7 @@ namespace PrintOrganizer
                     {
                         // Not a valid pltcfg.  Allow us to requery
                         pdfPrinter.Release();
+                        pdfPrinter = null;
                         mustPickPrintFile = true;
                     }
                 }
@@ -1986,6 +1998,7 @@ namespace PrintOrganizer
 
             if (!succeeded || null == qdefToStatics)
             {
+                MessageHandler.GetInstance ().FlushQueue ();
                 if (null != qdefToStatics)
                 {    
                     foreach (KeyValuePair<TreeNode, IList<IPrintDefinition>> agPair in qdefToStatics)
