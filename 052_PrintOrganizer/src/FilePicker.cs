@@ -609,10 +609,16 @@ namespace PrintOrganizer
             }
 
             // Unlike the open pickers, this method has no catch block. If any call below throws,
-            // the window is not re-enabled and the dialog parameters are not disposed.
+            // the finally block still re-enables the window and disposes the dialog parameters
+            // and document before the exception propagates.
             App.EnablePrintOrganizerGui(parent, false);
 
-            MSDocumentOpenDialogParams dialogParams = new MSDocumentOpenDialogParams();
+            MSDocumentOpenDialogParams dialogParams = null;
+            Bentley.Internal.MicroStation.MSDocument document = null;
+
+            try
+            {
+            dialogParams = new MSDocumentOpenDialogParams();
 
             if (dialogParams != null)
             {
@@ -641,7 +647,7 @@ namespace PrintOrganizer
                 dialogParams.SetOpenCreate(fileAttrs);
 
                 MSDocumentManager fileOpenMgr = MSDocumentManager.GetInstance();
-                Bentley.Internal.MicroStation.MSDocument document = fileOpenMgr.CreateNewDocumentDialog(
+                document = fileOpenMgr.CreateNewDocumentDialog(
                     dialogParams, Bentley.Internal.MicroStation.MSDocumentCreateOptions.CREATE_EMPTY_FILE);
 
                 if (document != null)
@@ -694,13 +700,15 @@ namespace PrintOrganizer
                         }
                     }
 
-                    document.Dispose();
                 }
-
-                dialogParams.Dispose();
             }
-
-            App.EnablePrintOrganizerGui(parent, true);
+            }
+            finally
+            {
+                if (document != null) document.Dispose();
+                if (dialogParams != null) dialogParams.Dispose();
+                App.EnablePrintOrganizerGui(parent, true);
+            }
 
             return result;
         }
