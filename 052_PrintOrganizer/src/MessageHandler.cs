@@ -231,6 +231,8 @@ namespace PrintOrganizer
                 DisplayMessage(message);
             }
 
+            m_messageQueue.Clear();
+
             this.m_flushingQueue = false;
             
             this.m_messageQueueRefCount--;
