@@ -349,7 +349,8 @@ namespace PrintOrganizer
             // An empty box saves the default of 10 seconds instead of being parsed.
             if (m_txtThumbnailPreviewTimeout.Text != "")
                 {
-                previewTimeoutSeconds = int.Parse(m_txtThumbnailPreviewTimeout.Text);
+                if (!int.TryParse(m_txtThumbnailPreviewTimeout.Text, out previewTimeoutSeconds))
+                    previewTimeoutSeconds = defaultTimeOut;
                 }
 
             // save the settings
