@@ -315,7 +315,15 @@ namespace PrintOrganizer.PropertyPublishingEditor
                 string labelDisplayed = !string.IsNullOrEmpty(schemaClass.DisplayLabel) ? schemaClass.DisplayLabel : schemaClass.Name;
                 // Matches by visible text, so when two classes share a label only the first
                 // matching item is updated.
-                ListViewItem item = m_listView.FindItemWithText(labelDisplayed);
+                ListViewItem item = null;
+                foreach (ListViewItem candidate in m_listView.Items)
+                {
+                    if (string.Equals(candidate.Text, labelDisplayed, StringComparison.Ordinal))
+                    {
+                        item = candidate;
+                        break;
+                    }
+                }
                 if (item != null)
                     item.Checked = schemaClass.IsSelected;
             }
