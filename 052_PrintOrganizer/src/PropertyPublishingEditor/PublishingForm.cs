@@ -546,7 +546,7 @@ namespace PrintOrganizer.PropertyPublishingEditor
 
         public bool SaveDocument(Bentley.Print.FileSpec filespec)
         {
-            bool success = true;
+            bool success = false;
             if (filespec == null || !filespec.IsDefinedUfs)
                 return false;
             // Refuses to write over a file opened read-only. This is a fallback for callers that
@@ -563,8 +563,8 @@ namespace PrintOrganizer.PropertyPublishingEditor
                 Bentley.Print.FileLock.UnlockFile(this.m_fileLock);
             if (this.m_internalPrintSet != null)
                 this.m_internalPrintSet.FileManager.BuildAndCreateHfs(filespec);
-            // With no Hfs resolved, nothing is written and success stays true. The caller still
-            // treats that as a successful save.
+            // With no Hfs resolved, nothing is written and success stays false, so the caller does
+            // not treat it as a successful save.
             if (!string.IsNullOrEmpty(filespec.Hfs))
             {
                 success = this.m_document.WriteToFile(filespec);
@@ -585,23 +585,20 @@ namespace PrintOrganizer.PropertyPublishingEditor
 
         public bool CloseDocument()
         {
-            // The lock is released even when the user later cancels the save prompt. The document
-            // then stays open without its lock.
-            if (this.m_fileLocking && !Bentley.Print.FileLock.IsNullOrInvalid(this.m_fileLock))
-            {
-                Bentley.Print.FileLock.UnlockFile(this.m_fileLock);
-                this.m_fileLock = (Bentley.Print.FileLock)null;
-            }
             // With no document open there is nothing to save or close, so true lets callers carry
             // on.
             if (this.m_document == null)
                 return true;
             if (!this.SaveIfModified())
                 return false;
+            // The lock is released only once the save prompt has not been cancelled, so a
+            // document that stays open keeps its lock.
+            if (this.m_fileLocking && !Bentley.Print.FileLock.IsNullOrInvalid(this.m_fileLock))
+            {
+                Bentley.Print.FileLock.UnlockFile(this.m_fileLock);
+                this.m_fileLock = (Bentley.Print.FileLock)null;
+            }
             this.CheckInDocument();
-            // The internal print set is closed together with the document. Later opens and saves
-            // then skip the host file lookup because m_internalPrintSet is null.
-            this.CloseInternalPrintSet();
             this.m_document.Close();
             this.m_document = (PublishingDocument)null;
             return true;
@@ -892,6 +889,8 @@ namespace PrintOrganizer.PropertyPublishingEditor
         private void PublishingForm_FormClosed(object sender, FormClosedEventArgs e)
         {
             this.DetachFormFromMicroStation();
+            // The internal print set stays open across documents and is closed with the form.
+            this.CloseInternalPrintSet();
             PublishingForm.s_pubForm = (PublishingForm)null;
             App.GetInstance().ShutdownApplication();
         }
