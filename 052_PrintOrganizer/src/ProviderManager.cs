@@ -242,9 +242,9 @@ namespace PrintOrganizer
 			}
 
 			// Drops the trailing separators; with no file types at all the builders are empty and
-			// Remove throws.
-			sbFilter.Remove(sbFilter.Length-1, 1);
-			sbFilesFilter.Remove(sbFilesFilter.Length-1, 1);
+			// nothing is dropped.
+			if (sbFilter.Length > 0) sbFilter.Remove(sbFilter.Length-1, 1);
+			if (sbFilesFilter.Length > 0) sbFilesFilter.Remove(sbFilesFilter.Length-1, 1);
 
 			m_addFilesFilter = Utilities.FormatString("FPFILTER_AddDocuments", sbFilter, sbFilesFilter);
 		}
