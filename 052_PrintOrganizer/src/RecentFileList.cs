@@ -83,7 +83,7 @@ namespace PrintOrganizer
                 // Trims until Count is below m_size, so the insert never takes the list past
                 // m_size. With size 4 and four entries, the oldest is dropped and the new file
                 // becomes entry 0.
-                Remove(m_fspecList.Count - 1);
+                m_fspecList.RemoveAt(m_fspecList.Count - 1);
             }
 
             // Add it into the list
