@@ -131,7 +131,8 @@ namespace Bentley.Civil.BCSystem.Base
         /// <param name="increment">The increment.</param>
         /// <param name="method">Indicates the result value when the value is on the boundary between the down limit value and the up limit value.Default value is the down limit value.</param>
         /// <param name="resultP">the rounded result.</param>
-        [DllImport("bcivilcorewrapper.3.0.dll", EntryPoint = "__bcConversion_roundDouble")]
+        [DllImport("bcivilcorewrapper.3.0.dll", EntryPoint = "__bcConversion_roundDouble",
+            CallingConvention = CallingConvention.Cdecl)]
         private static extern void __bcConversion_roundDouble(ref double roundedValue, ref double value, ref double increment, int method, out double resultP);
 
         /// <summary>
