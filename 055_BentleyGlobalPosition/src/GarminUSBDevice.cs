@@ -755,8 +755,8 @@ namespace Bentley.GlobalPosition
                 return PresentationFilterReturnValue.Unknown;
             if ((object)propertyValue.Instance.ClassDefinition != (object)m_settingsClass)
                 return PresentationFilterReturnValue.Unknown;
-            // Playback file and speed are shown only while Source is 0; with Source 1 every
-            // property gets eSHOW_NONE.
+            // Playback file and speed are shown only while Source is 1; with Source 0 both
+            // get eSHOW_NONE.
             if (0 == m_ecSettings["Source"].IntValue)
                 {
                 // USB device selected: filter the file playback properties
@@ -1073,9 +1073,13 @@ namespace Bentley.GlobalPosition
             catch (Exception) { }
             // This runs on every exit, including the end of the file, so the reader ends with no
             // stream and no thread.
-            m_binaryReader.Close ();
+            BinaryReader binaryReader = m_binaryReader;
+            if (null != binaryReader)
+                binaryReader.Close ();
             m_binaryReader = null;
-            m_fileStream.Close ();
+            FileStream fileStream = m_fileStream;
+            if (null != fileStream)
+                fileStream.Close ();
             m_fileStream = null;
             m_playbackThread = null;
             }
