@@ -1,13 +1,14 @@
 internal partial class Module1 {
     /// <summary>
-    /// Comparison delegate ordering pages by ascending sort priority. Equal priorities return 1
-    /// rather than 0, so a pair that ties compares as greater in both directions and the relative
-    /// order of equal pages is not fixed.
+    /// Comparison delegate ordering pages by ascending sort priority. Equal priorities return 0,
+    /// and the relative order of equal pages is not fixed.
     /// </summary>
     internal static int CompareTabPagesBySortPriority(Bentley.PointCloud.PointCloudTabPage lhs, Bentley.PointCloud.PointCloudTabPage rhs) {
         int result = -1;
-        if (lhs.GetSortPriority() >= rhs.GetSortPriority()) {
+        if (lhs.GetSortPriority() > rhs.GetSortPriority()) {
             result = -result;
+        } else if (lhs.GetSortPriority() == rhs.GetSortPriority()) {
+            result = 0;
         }
         return result;
     }
