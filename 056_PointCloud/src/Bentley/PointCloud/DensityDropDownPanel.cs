@@ -66,6 +66,9 @@ namespace Bentley.PointCloud
                 catch (FormatException)
                 {
                 }
+                catch (OverflowException)
+                {
+                }
 
                 return result;
             }
