@@ -12,13 +12,12 @@ namespace Bentley.PointCloud
         {
             // In full-row mode, Home and End move to the first or last row and select whole rows
             // instead of a single cell.
-            if (this.SelectionMode == DataGridViewSelectionMode.FullRowSelect)
+            if (this.SelectionMode == DataGridViewSelectionMode.FullRowSelect && Rows.Count > 0)
             {
                 if (keyData == Keys.Home)
                 {
                     ClearSelection();
-                    // Assumes at least one row and one column; on an empty grid this indexer
-                    // throws.
+                    // Only reached when the grid has at least one row.
                     CurrentCell = this[0, 0];
                     CurrentCell.Selected = true;
                     return true;
