@@ -574,6 +574,9 @@ namespace Bentley.PointCloud
 				catch (FormatException)
 				{
 				}
+				catch (OverflowException)
+				{
+				}
 				return num;
 			}
 			set
