@@ -214,6 +214,12 @@ namespace Bentley.PointCloud
             base.OnMouseUp(e);
         }
 
+        protected override void OnKeyUp(KeyEventArgs e)
+        {
+            startTime = 0;
+            base.OnKeyUp(e);
+        }
+
         protected override void OnTextBoxKeyPress(Object source, KeyPressEventArgs e)
         {
 			// Filtering applies only when no modifier other than Shift is held, which leaves
@@ -298,8 +304,8 @@ namespace Bentley.PointCloud
         /// </summary>
         private double GetCurrentIncrement()
         {
-            // Timing starts at the first step and is reset by OnMouseUp, so each press and hold is
-            // timed from its start.
+            // Timing starts at the first step and is reset by OnMouseUp and OnKeyUp, so each press
+            // and hold is timed from its start.
             if (startTime == 0)
             {
                 startTime = Module1.clock();
