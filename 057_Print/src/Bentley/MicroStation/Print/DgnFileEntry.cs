@@ -157,14 +157,20 @@ namespace Bentley.MicroStation.Print
             }
 
         /// <summary>
-        /// Each entry's holder list is emptied first, but native file references are not released
-        /// here.
+        /// Each entry's holder list is emptied first, and reference-counted native files are
+        /// released as in Remove.
         /// </summary>
-        public override void Clear ()
+        public unsafe override void Clear ()
             {
             foreach (DgnFileEntry dgnFileEntry in this)
                 {
                 dgnFileEntry.PrintStyleHolderList.Clear ();
+
+                if ( (null != dgnFileEntry.DgnFilePtr) && dgnFileEntry.IsRefCounted)
+                    {
+                    dgnFileEntry.IsRefCounted = false;
+                    Module1.msDgnFile_release (dgnFileEntry.DgnFilePtr);
+                    }
                 }
 
             base.Clear ();
