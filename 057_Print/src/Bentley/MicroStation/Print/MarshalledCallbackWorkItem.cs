@@ -34,10 +34,16 @@ namespace Bentley.MicroStation.Print
         /// </summary>
         public void InvokeCallback()
             {
-            // If the invoke throws, Set is never reached and a thread waiting on the handle stays
-            // blocked.
-            m_callback.Method.Invoke(m_callback);
-            m_waitHandle.Set();
+            // Set runs even if the invoke throws, so a thread waiting on the handle is always
+            // released.
+            try
+                {
+                m_callback.Method.Invoke(m_callback);
+                }
+            finally
+                {
+                m_waitHandle.Set();
+                }
             }
 
         private MarshalledCallback m_callback;
