@@ -606,7 +606,7 @@ public static unsafe nint GetHglobalPtrFromArray(byte[] byteArray)
         if (ptr3 != null)
         {
             ptr = new global::System.IntPtr((void*)ptr3);
-            ptr4 = ptr;
+            ptr4 = new global::System.IntPtr(voidp);
             // The whole array is copied; for example a 220-byte buffer yields a 220-byte global
             // block with the same bytes.
             Marshal.Copy(byteArray, 0, ptr, length);
