@@ -198,6 +198,8 @@ namespace Bentley.MicroStation.Print
             base.OnLoad(e);
             // CloseForm checks this flag before it closes the form.
             IsLoaded = true;
+            if (closePending)
+                BeginInvoke(new CloseFormDelegate(CloseForm));
         }
         #endregion
         protected override void Dispose(bool disposing)
@@ -258,8 +260,11 @@ namespace Bentley.MicroStation.Print
                 BeginInvoke(new CloseFormDelegate(CloseForm));
                 return;
             }
-            while (!IsLoaded)
-                System.Threading.Thread.Sleep(100);
+            if (!IsLoaded)
+            {
+                closePending = true;
+                return;
+            }
 
             Close();
         }
@@ -268,6 +273,7 @@ namespace Bentley.MicroStation.Print
 
         #region Private data
         private delegate void CloseFormDelegate();
+        private volatile bool closePending = false;
         private delegate void SetStringValueDelegate(string value);
         #endregion
 
