@@ -767,11 +767,11 @@ namespace Bentley.MicroStation.Print
         public void InvokePropertyValueChangedEvent (IPrintSetItem printSetItem, string accessString)
             {
             // When the event is disabled, the change is forwarded to the print set instead. The
-            // item != this check keeps the print set from forwarding its own changes to itself.
+            // print set != this check keeps the print set from forwarding changes to itself.
             if (! m_enablePropertyChangedEvent)
                 {
                 // Propagate this event upward
-                if (null != m_printSet && printSetItem != (IPrintSetItem)this)
+                if (null != m_printSet && m_printSet != this)
                     m_printSet.InvokePropertyValueChangedEvent (printSetItem, accessString);
                 return;
                 }
