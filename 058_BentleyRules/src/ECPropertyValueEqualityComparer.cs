@@ -177,7 +177,7 @@ namespace Bentley.Rules
 
             object obj = null;
             if (propertyValue.TryGetNativeValue(out obj))
-                return     obj.GetHashCode();
+                return (obj is string) ? StringComparer.OrdinalIgnoreCase.GetHashCode((string)obj) : obj.GetHashCode();
 
             return propertyValue.GetHashCode();
             }
