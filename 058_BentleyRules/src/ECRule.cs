@@ -887,6 +887,8 @@ namespace Bentley.Rules
                 }
 
             InsertConditionInList (index, conditionSnippet);
+            if (0 == index)
+                SetCombinationOperators (m_conditions);
             }
         
         /// <summary>
@@ -1003,16 +1005,20 @@ namespace Bentley.Rules
             // All replacements from the three lists are registered first, each at the lowest free
             // id. The statements are then rewritten with the old→new map and added with remapping
             // off, so their embedded ids already point at the final keys.
-            IList<IECNamedValueContainer> uniqueReplacements = GetUniqueReplacements (conditions, thenActions, elseActions);
+            SortedList<int, IECNamedValueContainer> uniqueReplacementsById = new SortedList<int, IECNamedValueContainer> ();
+            AddUniqueReplacementsFromList (conditions, ref uniqueReplacementsById);
+            AddUniqueReplacementsFromList (thenActions, ref uniqueReplacementsById);
+            AddUniqueReplacementsFromList (elseActions, ref uniqueReplacementsById);
+            IList<IECNamedValueContainer> uniqueReplacements = uniqueReplacementsById.Values;
             Dictionary<int, int> remappedParameterIds = new Dictionary<int, int> ();
 
             // First, add the replacement parameters to the parameter list.
             for (int i = 0; i < uniqueReplacements.Count; i++)
                 {
                 IECNamedValueContainer parameter = uniqueReplacements [i];
-                int originalParameterId = 0, replacementId;
+                int originalParameterId = uniqueReplacementsById.Keys [i], replacementId;
 
-                // Add the code replacement; but this ensures that we pass to AddCodeReplacements an object with no <see cref="originalParameterId"/> set.
+                // Add the code replacement under the id it was collected with; a stored replacement takes its own ReplacementId.
                 AddCodeReplacement (true, ref parameter, ref originalParameterId, out replacementId);
                 if (originalParameterId != replacementId)
                     remappedParameterIds.Add (originalParameterId, replacementId);
@@ -1046,15 +1052,6 @@ namespace Bentley.Rules
                     AddElseAction (elseAction, false);
                     }
                 }
-            }
-
-        private IList<IECNamedValueContainer> GetUniqueReplacements (IEnumerable<SnippetStatement> conditions, IEnumerable<SnippetStatement> thenActions, IEnumerable<SnippetStatement> elseActions)
-            {
-            SortedList<int, IECNamedValueContainer> uniqueReplacements = new SortedList<int, IECNamedValueContainer> ();
-            AddUniqueReplacementsFromList (conditions, ref uniqueReplacements);
-            AddUniqueReplacementsFromList (thenActions, ref uniqueReplacements);
-            AddUniqueReplacementsFromList (elseActions, ref uniqueReplacements);
-            return uniqueReplacements.Values;
             }
 
         /// <summary>
