@@ -307,6 +307,7 @@ namespace Bentley.Rules
             ruleSetInstance.SetAsString("Name", this.Name);
             ruleSetInstance.SetAsString("Description", this.Description);
             ruleSetInstance["ReadOnly"].NativeValue = this.ReadOnly;
+            ruleSetInstance["Chaining"].IntValue = RuleFactory.ConvertChainingBehaviorToInt(this.ChainingBehavior);
 
             if (null != this.BaseQuery)
             {
