@@ -284,7 +284,7 @@ namespace Bentley.Rules
                 {
                 // Non-primitive values, such as arrays or structs, never match, even when the list
                 // holds an equal object.
-                if (!propertyValue.IsPrimitive)
+                if (!propertyValue.IsPrimitive || expectedValues == null)
                     {
                     return false;
                     }
