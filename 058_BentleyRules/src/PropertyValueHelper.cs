@@ -342,9 +342,9 @@ namespace Bentley.Rules
             if (null == targetSchemaContext)
                 targetSchemaContext = ECPersistenceContext.Current.RuleExecution.SchemaContext;
  
-            // No class is passed, so a bare property name leaves Property null, and the type check
-            // in the next method would then dereference null.
-            PropertyContainer targetPropertyContainer = PropertyAccessHelper.Current.GetOrCreatePropertyContainer (targetInstance.ClassDefinition.Schema, targetPropertyAccessor, targetSchemaContext);
+            // The instance's class is passed so that a bare property name resolves against that
+            // class, and the type check in the next method has a property to examine.
+            PropertyContainer targetPropertyContainer = PropertyAccessHelper.Current.GetOrCreatePropertyContainer (targetInstance.ClassDefinition.Schema, targetPropertyAccessor, targetSchemaContext, targetInstance.ClassDefinition);
             SetPrimitivePropertyValue (targetInstance, targetPropertyContainer, expectedPropertyType, value);
             }
 
