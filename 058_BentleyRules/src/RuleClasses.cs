@@ -266,12 +266,11 @@ using static Bentley.ECObjects.Instance.ECObjectsException;
 
         /// <summary>
         /// Inflates the stream into a growing array. Each read asks for 1000 bytes at the current
-        /// offset. The array starts at 10000 bytes and doubles whenever the offset reaches its end,
-        /// so 10 full reads fill it, the size goes to 20000, and the next read still fits. Reading
-        /// stops at the first read that returns fewer than 1000 bytes, and that read's bytes are
-        /// still counted. The result wraps the array without copying it, limited to the total bytes
-        /// read. The DeflateStream is not disposed here; the caller's using block closes the source
-        /// stream.
+        /// offset. The array starts at 10000 bytes and doubles whenever fewer than 1000 bytes remain
+        /// after the offset, so the next read always fits. Reading stops at the first read that
+        /// returns no bytes, which marks the end of the data. The result wraps the array without
+        /// copying it, limited to the total bytes read. The DeflateStream is not disposed here; the
+        /// caller's using block closes the source stream.
         /// </summary>
         static internal MemoryStream DecompressStream(Stream stream)
         {
@@ -284,16 +283,16 @@ using static Bentley.ECObjects.Instance.ECObjectsException;
             {
                 int read = deflateStream.Read(buffer, offset, BUFFERED_READ_SIZE);
                 totalRead += read;
-                if (read < BUFFERED_READ_SIZE)
+                if (read == 0)
                 {
                     break;
                 }
                 offset += read;
-                if (offset >= size)
+                if (offset + BUFFERED_READ_SIZE > size)
                 {
                     byte[] newBuffer = new byte[size * 2];
-                    // Copies the whole old array, which is full at this point because the offset
-                    // has reached its length.
+                    // Copies the whole old array, which holds every byte read so far before the
+                    // offset.
                     System.Array.Copy(buffer, newBuffer, buffer.Length);
                     buffer = newBuffer;
                     size *= 2;
