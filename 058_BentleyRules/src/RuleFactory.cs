@@ -52,7 +52,7 @@ namespace Bentley.Rules
                 TypeName = typePropertyValue.StringValue;
                 // The type is registered here, so a rule's placeholders are known to the parser
                 // before any condition or action snippet is parsed.
-                RuleFactory.AddTypeReference(parser, parameter["ReplacementType"] as IECStructValue);
+                RuleFactory.AddTypeReference(parser, typePropertyValue);
             }
 
             public int Order;
