@@ -336,6 +336,10 @@ namespace Bentley.Rules
                 // if rules aren't saved to disk, snippets/statements may point to the same instance
                 return true;
                 }
+            else if ((null == this.Statement) || (null == otherStatement.Statement))
+                {
+                return false;
+                }
             else if (false == this.Statement.ClassDefinition.AreEqual (otherStatement.Statement.ClassDefinition))
                 {
                 // if not the same class then false
