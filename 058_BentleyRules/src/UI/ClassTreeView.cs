@@ -533,9 +533,14 @@ namespace Bentley.Rules.UI
                     LocalizedStrings.FilteringError, MessageBoxButtons.OK,
                     MessageBoxIcon.Hand);
 
-                // Resetting raises the filter-change event, which rebuilds the list while this
-                // rebuild is still running.
-                ClassFilterString = "";
+                // The filter is reset without a nested rebuild, as this rebuild carries on with the
+                // empty filter; other listeners still hear of the change.
+                this.m_classFilterString = "";
+                EventHandler otherListeners = this.m_ClassFilterStringChangedEvent - new EventHandler(ClassTreeView_ClassFilterStringChangedEvent);
+                if (otherListeners != null)
+                    {
+                    otherListeners(this, new EventArgs());
+                    }
 
                 // The class is shown, and so is every later one, since the reset filter is empty.
                 return true;
