@@ -261,11 +261,11 @@ namespace Bentley.Rules.UI
                 {
                 string propertyValueToUse = propertyValue;
                 // For string properties one pair of surrounding quotes is removed, so "abc" is set
-                // as abc. A single quote character on its own is longer than one only at length 1,
-                // where Substring(1, -1) would throw.
+                // as abc. A single quote character on its own is kept as it is, where Substring(1, -1)
+                // would throw.
                 if ("ECStringType" == ecInstance[propName].Type.GetType().Name)
                     {
-                    if (propertyValue.StartsWith("\"", StringComparison.Ordinal) && propertyValue.EndsWith("\"", StringComparison.Ordinal))
+                    if (propertyValue.Length > 1 && propertyValue.StartsWith("\"", StringComparison.Ordinal) && propertyValue.EndsWith("\"", StringComparison.Ordinal))
                         {
                         propertyValueToUse = propertyValue.Substring(1, propertyValue.Length - 2);
                         }
@@ -396,15 +396,15 @@ namespace Bentley.Rules.UI
 
             // The data type label prefers the type's display label, then the CLR type name for
             // primitives, then the type's string form.
-            if (!String.IsNullOrEmpty(ecProp.Type.DisplayLabel))
+            if (null != ecProp && !String.IsNullOrEmpty(ecProp.Type.DisplayLabel))
                 {
                 this.m_dataType.Text = ecProp.Type.DisplayLabel;
                 }
-            else if (ecProp.Type is IECPrimitiveType)
+            else if (null != ecProp && ecProp.Type is IECPrimitiveType)
                 {
                 this.m_dataType.Text = ((IECPrimitiveType)ecProp.Type).NativeCLRType.Name;
                 }
-            else
+            else if (null != ecProp)
                 {
                 this.m_dataType.Text = ecProp.Type.ToString();
                 }                 
@@ -412,7 +412,8 @@ namespace Bentley.Rules.UI
             bool isCalculated = ECObjects.Standards.EncapsulatedECCustomAttribute<IECProperty, ECObjects.Standards.CalculatedECPropertySpecification>.ExistsOn(ecProp);
             // With no stored value, the editor is initialised from the property definition alone.
             // With a stored value, it is initialised from a fresh instance carrying that value.
-            if (String.IsNullOrEmpty(propVal) == false)
+            // A property missing from the class initialises neither.
+            if (String.IsNullOrEmpty(propVal) == false && null != ecProp)
             {
                 IECInstance ecInstance = ecClass.CreateInstance();
                 string propertyValueToUse = propVal;
@@ -420,7 +421,7 @@ namespace Bentley.Rules.UI
                 {
                 if ("ECStringType" == ecInstance[propName].Type.GetType().Name)
                     {
-                    if (propVal.StartsWith("\"", StringComparison.Ordinal) && propVal.EndsWith("\"", StringComparison.Ordinal))
+                    if (propVal.Length > 1 && propVal.StartsWith("\"", StringComparison.Ordinal) && propVal.EndsWith("\"", StringComparison.Ordinal))
                         {
                         propertyValueToUse = propVal.Substring(1, propVal.Length - 2);
                         }
