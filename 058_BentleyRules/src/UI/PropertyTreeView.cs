@@ -650,13 +650,14 @@ namespace Bentley.Rules.UI
             // they are.
             if ((null != this.m_class))
                 {
-                // The tree is always cleared first, but ClearTree also drops the
+                // We preserve the state of the checked items across schema changes
+                IList<PropertyContainer> checkedPropertyContainers = this.CheckedPropertyContainer;
+                // The tree is cleared after the checked items are collected; ClearTree also drops the
                 // related-properties group reference, so AddProperties can create a fresh one.
                 ClearTree ();
                 
                 List<IECProperty> commonProperties;
                 IECSchema schema;
-                IList<PropertyContainer> checkedPropertyContainers;
 
                 // Show common properties
                 if (this.CommonPropertiesMode)
@@ -676,8 +677,6 @@ namespace Bentley.Rules.UI
                 // Show class properties
                 else
                     {
-                    // We preserve the state of the checked items across schema changes
-                    checkedPropertyContainers = this.CheckedPropertyContainer;
                     AddProperties(m_class);
                     PropertyContainer newPropContainer;
                     // Check the ones that were checked before.
@@ -966,7 +965,12 @@ namespace Bentley.Rules.UI
                 catch
                     {
                     System.Windows.Forms.MessageBox.Show(string.Format(CultureInfo.CurrentCulture, LocalizedStrings.ErrorFilteringMessage, this.PropertyFilterString), LocalizedStrings.FilteringError, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    this.PropertyFilterString = "";
+                    // The filter is reset without a nested rebuild, as this rebuild carries on with
+                    // the empty filter; other listeners still hear of the change.
+                    this.m_propertyFilterString = "";
+                    EventHandler otherListeners = this.PropertyFilterStringChanged - new EventHandler(PropertyTreeView_PropertyFilterStringChangedEvent);
+                    if (null != otherListeners)
+                        otherListeners(this, new EventArgs());
                     return true;
                     }
                 }
