@@ -113,7 +113,7 @@ namespace Bentley.Rules.UI
             }
             if (!m_settingDescription)
             {
-                m_lastEnteredRuleDescription = m_rule.Description;
+                m_lastEnteredRuleDescription = m_linkByRegexTextBox.Text;
                 SetDescriptionButtons (false);
             }
         }
