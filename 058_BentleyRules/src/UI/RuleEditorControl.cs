@@ -51,8 +51,7 @@ namespace Bentley.Rules.UI
         public RuleEditorControl()
         {
             InitializeComponent();
-            // Only the parameterless constructor adds the default set and the edit entry to the
-            // combobox.
+            // The default set and the edit entry are added to the combobox.
             InitRuleSets();
         }
 
@@ -81,8 +80,9 @@ namespace Bentley.Rules.UI
         /// <param name="typeForValidation">The System.Type against which to validate the rules, used for parameter values and property names. Also used to manipulate the xml view of the rules.</param>
         public RuleEditorControl(ECRuleSet ruleSet, Type typeForValidation)
         {
-            // This constructor does not call InitializeComponent before InitRuleEditorControl, so
-            // AddRulesFromRuleSet runs against controls that have not been created.
+            // InitializeComponent runs before InitRuleEditorControl, so AddRulesFromRuleSet runs
+            // against controls that have been created.
+            InitializeComponent();
             InitRuleEditorControl(ruleSet, typeForValidation);
         }
 
@@ -93,6 +93,7 @@ namespace Bentley.Rules.UI
         /// <param name="typeForValidation">The System.Type against which to validate the rules, used for parameter values and property names. Also used to manipulate the xml view of the rules.</param>
         public RuleEditorControl(IECNamedValueContainer ruleSet, Type typeForValidation)
         {
+            InitializeComponent();
             ECRuleSet rSet = new ECRuleSet(ruleSet);
             InitRuleEditorControl(rSet, typeForValidation);
         }
@@ -114,11 +115,12 @@ namespace Bentley.Rules.UI
             }
             m_ruleSet = ruleSet;
             m_ruleValidation = new RuleValidation(typeForValidation, null);
+            InitRuleSets();
             AddRulesFromRuleSet(m_ruleSet);
         }
 
         /// <summary>
-        /// Common inits from the parameterless constructor.
+        /// Common inits from the constructors: the rule set given, or a default one, is added to the combobox.
         /// </summary>
         private void InitRuleSets()
         {
