@@ -172,7 +172,7 @@ namespace Bentley.Rules.UI
                 m_parameterSelectorContextTextBox.Text = param.Context;
 
                 // Type.GetType resolves the stored type name. When it returns null, the type label
-                // and selector list are not updated here.
+                // and selector list are cleared and the selector list is disabled.
                 Type paramType = Type.GetType(param.Type);
                 if (paramType != null)
                 {
@@ -198,6 +198,12 @@ namespace Bentley.Rules.UI
                     {
                         m_parameterSelectorComboBox.SelectedItem = selectedInfo;
                     }
+                }
+                else
+                {
+                    m_parameterTypeLabel.Text = string.Empty;
+                    m_parameterSelectorComboBox.Items.Clear();
+                    m_parameterSelectorComboBox.Enabled = false;
                 }
                 
                 m_relatedParametersTextBox.Enabled = true;
@@ -600,7 +606,7 @@ namespace Bentley.Rules.UI
 
             sb.AppendFormat(CultureInfo.CurrentCulture, 
                 LocalizedStrings.ParameterItemFormatString, 
-                ParameterId, paramName, info.SelectorDisplayLabel);
+                ParameterId, paramName, info == null ? string.Empty : info.SelectorDisplayLabel);
 
             return sb.ToString();
         }
