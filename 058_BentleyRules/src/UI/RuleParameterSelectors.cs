@@ -195,7 +195,7 @@ namespace Bentley.Rules.UI
             {
             // Any text other than the localized true string counts as false. The list holds only
             // the two items, so this covers both cases.
-            if (m_booleanComboBox.Text == LocalizedStrings.TrueString)
+            if ((string)m_booleanComboBox.SelectedItem == LocalizedStrings.TrueString)
                 {
                 m_validatedBooleanValue = true;
                 }
