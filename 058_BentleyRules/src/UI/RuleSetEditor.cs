@@ -21,6 +21,8 @@ namespace Bentley.Rules.UI
         {
             InitializeComponent();
             InitChainingComboBox();
+            m_ruleSets = new List<ECRuleSet>();
+            m_changedRuleSets = new List<ECRuleSet>();
         }
 
         public RuleSetEditor(IList<ECRuleSet> ruleSets)
@@ -90,6 +92,8 @@ namespace Bentley.Rules.UI
             if (!m_changingRuleSet)
             {
                 ECRuleSet ruleSet = m_ruleSetListBox.SelectedItem as ECRuleSet;
+                if (ruleSet == null)
+                    return;
                 // Edits go straight into the selected ECRuleSet object. Cancel only empties the
                 // changed list and does not undo them.
                 ruleSet.Name = m_ruleSetNameTextBox.Text;
@@ -102,6 +106,8 @@ namespace Bentley.Rules.UI
             if (!m_changingRuleSet)
             {
                 ECRuleSet ruleSet = m_ruleSetListBox.SelectedItem as ECRuleSet;
+                if (ruleSet == null)
+                    return;
                 ruleSet.Description = m_ruleSetDescriptionTextBox.Text;
                 AddRuleSetToChangedList(ruleSet);
             }
@@ -116,6 +122,8 @@ namespace Bentley.Rules.UI
             if (!m_changingRuleSet)
             {
                 ECRuleSet ruleSet = m_ruleSetListBox.SelectedItem as ECRuleSet;
+                if (ruleSet == null)
+                    return;
                 ruleSet.ChainingBehavior = RuleFactory.ConvertToChainingBehavior(ruleSet.Name, m_ruleSetChainingBehaviorComboBox.SelectedIndex);
                 AddRuleSetToChangedList(ruleSet);
             }            
@@ -196,6 +204,8 @@ namespace Bentley.Rules.UI
                 return;
 
             ECRuleSet ruleSet = m_ruleSetListBox.SelectedItem as ECRuleSet;
+            if (ruleSet == null)
+                return;
 
             using (QueryForm queryForm = new QueryForm(ECPersistenceContext.Current.RuleEditing.Connection, ruleSet.BaseQuery))
             {
@@ -204,6 +214,7 @@ namespace Bentley.Rules.UI
                 {
                     // The base query is replaced only when the query dialog returns OK.
                     ruleSet.BaseQuery = queryForm.Query;
+                    AddRuleSetToChangedList(ruleSet);
                 }
             }
         }
