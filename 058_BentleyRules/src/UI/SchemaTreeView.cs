@@ -463,9 +463,14 @@ namespace Bentley.Rules.UI
                     LocalizedStrings.FilteringError, MessageBoxButtons.OK,
                     MessageBoxIcon.Hand);
 
-                // Setting the property rebuilds the list while this rebuild is still running, and
+                // Clears the filter without rebuilding the list, which is still being built, and
                 // raises the change event.
-                SchemaFilterString = "";
+                this.m_schemaFilterString = "";
+
+                if (this.m_schemaFilterStringChangedEvent != null)
+                    {
+                    this.m_schemaFilterStringChangedEvent(this, new EventArgs());
+                    }
 
                 // After an invalid pattern the schema is shown, as are all others once the filter
                 // is empty.
