@@ -354,13 +354,15 @@ namespace Bentley.RasterManager
 
                                 // Only page nodes carry real agenda indices. The group's own
                                 // sentinel index must never reach RemoveNodes (ArrayList).
-                                indexList.Add (nestedRasterTag.Index);
+                                if (!indexList.Contains (nestedRasterTag.Index))
+                                    indexList.Add (nestedRasterTag.Index);
                                 }
                             }
                         }
                     else
                         {
-                        indexList.Add (rasterTag.Index);   
+                        if (!indexList.Contains (rasterTag.Index))
+                            indexList.Add (rasterTag.Index);   
                         }
                     }
                 }
@@ -578,7 +580,7 @@ namespace Bentley.RasterManager
                     RasterTag protectedItem = (RasterTag) treeNode.Tag;
                     // Group nodes are skipped because their Tag holds only the sentinel index.
                     // Only one password entry is added, for the first protected item found.
-                    if (protectedItem.Index != 9999999 && (protectedItem.Item.FileStatus & FileStatusPasswordError) != 0)
+                    if (null != protectedItem && protectedItem.Index != 9999999 && (protectedItem.Item.FileStatus & FileStatusPasswordError) != 0)
                         {
                         //  Add the "Enter Password" menu item to the context menu
                         menuItem = new MenuItem (RasterManager.GetLocalizedString ("Enter Password dot-dot-dot"));
