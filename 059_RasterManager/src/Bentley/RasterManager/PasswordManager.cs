@@ -123,11 +123,11 @@ namespace Bentley.RasterManager
                             if ((m_securityState == SecurityState.SecureMultiplePassword) && (null == m_multipleLogin))
                                 {
                                 PasswordEntry   newEntry = new PasswordEntry ();
-                                m_multiplePassword = newEntry;
+                                m_multipleLogin = newEntry;
 
                                 newEntry.Filename = filename;
-                                m_multiplePassword.OpenPassword = password;
-                                m_multiplePassword.UserName = username;
+                                m_multipleLogin.OpenPassword = password;
+                                m_multipleLogin.UserName = username;
                                 }
 
                             }
