@@ -882,8 +882,7 @@ namespace Bentley.MicroStation.XmlInstanceApi
         /// <returns>False if nothing changed. Othewise true.</returns>
         private bool ReplaceIdsInRelationshipInstance(IECRelationshipInstance ecRelationshipInstance, XmlInstanceIdCache instanceIdCache)
             {
-            // The result is true only when both source and target ids were replaced. A change to
-            // the source alone still returns false.
+            // The result is true when the source id, the target id, or both were replaced.
             bool relationshipIsUpdated = false;
 
             try
@@ -897,22 +896,24 @@ namespace Bentley.MicroStation.XmlInstanceApi
                         {
                         throw ThrowingPolicy.Apply(new Exception(LocalizableStrings.INSTANCEID_NOT_FOUND_FROM_CACHE));
                         }
-                    // The endpoint id is overwritten in place on the passed instance. Callers see
-                    // the change even when this method returns false.
+                    // The endpoint id is overwritten in place on the passed instance, so callers
+                    // see the change directly.
                     ecRelationshipInstance.Source.InstanceId = instanceIdCache.FindDgnInstanceId(ecRelationshipInstance.Source.InstanceId);
 
-                    // Get DGN instance ID from the cache for the target endpoint instance
-                    if (!instanceIdCache.ContainsDgnInstanceId(ecRelationshipInstance.Target.InstanceId))
-                        {
-                        idInCache = instanceIdCache.FindDgnInstanceId(ecRelationshipInstance.Target.InstanceId);
-                        if (string.IsNullOrEmpty(idInCache))
-                            {
-                            throw ThrowingPolicy.Apply(new Exception(LocalizableStrings.INSTANCEID_NOT_FOUND_FROM_CACHE));
-                            }
-                        ecRelationshipInstance.Target.InstanceId = instanceIdCache.FindDgnInstanceId(ecRelationshipInstance.Target.InstanceId);
+                    relationshipIsUpdated = true;
+                    }
 
-                        relationshipIsUpdated = true;
+                // Get DGN instance ID from the cache for the target endpoint instance
+                if (!instanceIdCache.ContainsDgnInstanceId(ecRelationshipInstance.Target.InstanceId))
+                    {
+                    idInCache = instanceIdCache.FindDgnInstanceId(ecRelationshipInstance.Target.InstanceId);
+                    if (string.IsNullOrEmpty(idInCache))
+                        {
+                        throw ThrowingPolicy.Apply(new Exception(LocalizableStrings.INSTANCEID_NOT_FOUND_FROM_CACHE));
                         }
+                    ecRelationshipInstance.Target.InstanceId = instanceIdCache.FindDgnInstanceId(ecRelationshipInstance.Target.InstanceId);
+
+                    relationshipIsUpdated = true;
                     }
                 }
             catch (Exception e)
