@@ -75,9 +75,8 @@ namespace Bentley.SQLECPlugin
             }
             if (0 == result)
             {
-                // The final tie-break uses the difference of hash codes. Equal hashes give 0, and
-                // a large difference can overflow and flip the sign.
-                result = other.TokenSequence.GetHashCode() - TokenSequence.GetHashCode();
+                // The final tie-break compares hash codes. Equal hashes give 0.
+                result = other.TokenSequence.GetHashCode().CompareTo(TokenSequence.GetHashCode());
             }
             return result;
         }
