@@ -141,9 +141,11 @@ namespace Bentley.GlobalPosition
       catch (Exception)
         {
         }
-      // Runs after normal end and after swallowed errors; it throws if the reader was already
-      // disposed and set to null.
-      m_streamReader.Close();
+      // Runs after normal end and after swallowed errors; it skips the close if the reader was
+      // already disposed and set to null.
+      StreamReader reader = m_streamReader;
+      if (reader != null)
+        reader.Close();
       m_streamReader = null;
       m_playbackThread = null;
       }
