@@ -157,15 +157,15 @@ namespace Bentley.GlobalPosition
                 {
                 try
                     {
-                    // Lines arriving before StartTracking sets m_tracking end the loop at the
-                    // check below, so StartTracking should be called soon after construction.
+                    // Lines arriving before StartTracking sets m_tracking are skipped at the
+                    // check below, and reading goes on.
                     string readString = m_comPort.ReadLine ();
 
                     // the above Read should have blocked for a while, but this could have
                     // happened as a result of the communication port closing after StopTracking.
                     if (!m_tracking)
                         {
-                        break;
+                        continue;
                         }
 
                     InterpretNMEASentence (readString);
@@ -947,9 +947,9 @@ namespace Bentley.GlobalPosition
             // heading win over VTG.
             if (PositionDataAvailable.Unknown == (m_currentGPSPosition.DataAvailable & PositionDataAvailable.Velocity))
                 {
-                // Field 5 is the speed in knots in standard VTG; it is stored unconverted, unlike
+                // Field 5 is the speed in knots in standard VTG; it is converted to m/s, like
                 // the RMC speed.
-                m_currentGPSPosition.Velocity = components[5].Length > 0 ? double.Parse (components[5], NumberFormatInfo.InvariantInfo) : 0.0;              // Already in m/s
+                m_currentGPSPosition.Velocity = components[5].Length > 0 ? double.Parse (components[5], NumberFormatInfo.InvariantInfo) * KnotsToMetersPerSecond : 0.0;
 
                 double headingReal = components[1].Length > 0 ? double.Parse (components[1], NumberFormatInfo.InvariantInfo) : 0.0;
                 // A missing magnetic heading defaults to true heading, giving a correction of 0.
