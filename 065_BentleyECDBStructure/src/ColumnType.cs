@@ -85,18 +85,18 @@ namespace Bentley.EC.DBStructure
                                                 {
                                                     // With scale 0 the narrowest integral type that can
                                                     // hold the digits is chosen. For example, precision
-                                                    // 1 gives bool, 3 gives byte, 5 gives short, 10
-                                                    // gives int and 20 gives long. Anything wider gives
+                                                    // 1 gives bool, 2 gives byte, 4 gives short, 9
+                                                    // gives int and 18 gives long. Anything wider gives
                                                     // decimal.
                                                     if (Precision == 1)
                                                         return typeof(bool);
-                                                    else if (Precision <= 3)
+                                                    else if (Precision <= 2)
                                                         return typeof(byte);
-                                                    else if (Precision <= 5)
+                                                    else if (Precision <= 4)
                                                         return typeof(short);
-                                                    else if (Precision <= 10)
+                                                    else if (Precision <= 9)
                                                         return typeof(int);
-                                                    else if (Precision <= 20)
+                                                    else if (Precision <= 18)
                                                         return typeof(long);
                                                     else
                                                         return typeof(decimal);
