@@ -60,7 +60,9 @@ namespace Bentley.EC.DBStructure
             m_propertyDescriptors.Clear();
             foreach (string prop in m_browseableProperties)
             {
-                m_propertyDescriptors.Add(props[prop]);
+                PropertyDescriptor descriptor = props[prop];
+                if (descriptor != null)
+                    m_propertyDescriptors.Add(descriptor);
             }
         }
         [Browsable(false)]
