@@ -111,12 +111,12 @@ namespace Bentley.ECObjects.Lightweight
 
         public override int GetHashCode()
         {
-            // The hash comes from the element when present. Without one it falls back to the
-            // object's identity hash.
+            // The hash comes from the element when present. Without one it combines the type and
+            // text.
             if (null != m_element)
                 return m_element.GetHashCode();
 
-            return base.GetHashCode();
+            return m_type.GetHashCode() ^ (null == m_text ? 0 : m_text.GetHashCode());
         }
 
         public enum CSType
