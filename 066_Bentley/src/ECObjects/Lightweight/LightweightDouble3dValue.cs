@@ -140,13 +140,13 @@ namespace Bentley.ECObjects.Lightweight
             {
             get
                 {
-                // The getter and setter only act for indexes 0 to 2; any other index reads as an
+                // The getter and setter only act for indexes 1 to 3; any other index reads as an
                 // empty DoubleEx, and a write is silently dropped.
-                System.Diagnostics.Debug.Assert(m_subIndex >= 0 && m_subIndex <= 2);
-                if (m_subIndex >= 0 && m_subIndex <= 2)
+                System.Diagnostics.Debug.Assert(m_subIndex >= 1 && m_subIndex <= 3);
+                if (m_subIndex >= 1 && m_subIndex <= 3)
                     {
                     Double3d val = (Double3d)m_propValue.NativeValue;
-                    return val[m_subIndex];
+                    return val[m_subIndex - 1];
                     }
                 else
                     {
@@ -155,8 +155,8 @@ namespace Bentley.ECObjects.Lightweight
                 }
             set
                 {
-                System.Diagnostics.Debug.Assert(m_subIndex >= 0 && m_subIndex <= 2);
-                if (m_subIndex >= 0 && m_subIndex <= 2)
+                System.Diagnostics.Debug.Assert(m_subIndex >= 1 && m_subIndex <= 3);
+                if (m_subIndex >= 1 && m_subIndex <= 3)
                     {
                     DoubleEx newValue;
                     // Only an exact double or DoubleEx is accepted; any other type, including a
@@ -176,7 +176,7 @@ namespace Bentley.ECObjects.Lightweight
                     // The whole triple is read, one slot changed and the whole triple written
                     // back, because the wrapped value can only be set as a unit.
                     Double3d val = (Double3d)m_propValue.NativeValue;
-                    val[m_subIndex] = newValue;
+                    val[m_subIndex - 1] = newValue;
                     m_propValue.NativeValue = val;
                     }
                 }
@@ -242,8 +242,8 @@ namespace Bentley.ECObjects.Lightweight
         /// </summary>
         public virtual void Validate(object value)
             {
-            System.Diagnostics.Debug.Assert(m_subIndex >= 0 && m_subIndex <= 2);
-            if (m_subIndex >= 0 && m_subIndex <= 2)
+            System.Diagnostics.Debug.Assert(m_subIndex >= 1 && m_subIndex <= 3);
+            if (m_subIndex >= 1 && m_subIndex <= 3)
                 {
                 DoubleEx newValue;
                 if (value.GetType() == typeof(double))
@@ -259,7 +259,7 @@ namespace Bentley.ECObjects.Lightweight
                     return;
                     }
                 Double3d val = (Double3d)m_propValue.NativeValue;
-                val[m_subIndex] = newValue;
+                val[m_subIndex - 1] = newValue;
                 m_propValue.Validate((object)val);
                 }
             }
