@@ -288,7 +288,7 @@ namespace Bentley.ECObjects.Lightweight
             DPoint3d value = new DPoint3d();
             m_getDelegate(ref value, instanceData, propData, arrayIndex, propValue);
             // Round-trip formatting keeps full precision for XML.
-            return String.Format("{0:r},{1:r},{2:r}", value.x, value.y, value.z);
+            return String.Format(System.Globalization.NumberFormatInfo.InvariantInfo, "{0:r},{1:r},{2:r}", value.x, value.y, value.z);
             }
 
         public override object GetNativeValue(object instanceData, object propData, int arrayIndex, Bentley.ECObjects.Instance.IECPropertyValue propValue)
