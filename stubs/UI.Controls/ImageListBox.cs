@@ -5,6 +5,6 @@ namespace Bentley.UI.Controls.WinForms
 {
     public class ImageListBox : ListBox
     {
-        public ImageList ImageList { get; set; }
+        public ImageList ImageList { get; set; } = new ImageList ();
     }
 }

@@ -53,7 +53,8 @@ namespace Bentley.Properties.APProperties
         /// </summary>
         private void InitListValues ()
             {
-            ImageListBoxItem item = null!;
+            ImageListBoxItem item = new ImageListBoxItem (global::Module1.BaseCSName ((int) BaseCS.CSType.Wcs));
+            m_listBox!.Items.Add (item);
 
             // Always provide an entry for WCS.
             item.UserData = new BaseCS (BaseCS.CSType.Wcs, item.Text, null);
@@ -82,6 +83,8 @@ namespace Bentley.Properties.APProperties
 
             // This section is reserved for expression support since the APPROPERTIES spec doesn't seem to have one.
             m_listBox.Items.Add (new SeparatorListBoxItem ());
+            item = new ImageListBoxItem (global::Module1.BaseCSName ((int) BaseCS.CSType.Element));
+            m_listBox.Items.Add (item);
             item.UserData = new BaseCS (BaseCS.CSType.Element, item.Text, null);
             item.Indent = false;
             imgIndex = m_listBox.ImageList.Images.IndexOfKey ("APM");
@@ -180,6 +183,7 @@ namespace Bentley.Properties.APProperties
                                 item.UserData = new BaseCS (BaseCS.CSType.Element, elemName, value.Element);
                                 item.Indent = false;
                                 ChangeSize ();
+                                m_listBox.SelectedItem = item;
                                 }
                             }
                         
