@@ -25,8 +25,10 @@ namespace Bentley.Properties.APProperties
             if (null == Element || null == instances) return;
             Mstn.Elements.Element e = Element.Element;
 
-            // The properties collected here are not merged into the instances that were passed in.
+            // The properties collected here are merged into the instances that were passed in.
             ECInstanceList instanceList = PropertyManager.Instance.GetElementProperties(e, (ECPropertyPane.PropertyCategory) (-1), false);
+            if (null != instanceList)
+                foreach (IECInstance instance in instanceList) instances.Add(instance);
             }
         #endregion
 
