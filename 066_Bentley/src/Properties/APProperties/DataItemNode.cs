@@ -159,7 +159,7 @@ namespace Bentley.Properties.APProperties
             {     
                 // The item is writable only when the dimension is editable and the owner is
                 // unlocked; either condition alone makes it read-only.
-                return (!NativeMethods.dim_getEditable(Dimension) && !IsLocked) ? false : true;
+                return (NativeMethods.dim_getEditable(Dimension) && !IsLocked) ? false : true;
             }
         }
 
