@@ -126,9 +126,9 @@ namespace Bentley.Properties.APProperties
 
         internal static void HandleRepositoryConnectionClosing (DgnRepositoryConnection repositoryConnection)
         {
-            // This assumes a strategy was already registered; if no connection ever got one, the
-            // map is still null and this throws.
-            if (s_mapConnectionsToStrategies.ContainsKey (repositoryConnection))
+            // If no connection ever got a strategy, the map is still null and there is nothing
+            // to remove.
+            if (null != s_mapConnectionsToStrategies && s_mapConnectionsToStrategies.ContainsKey (repositoryConnection))
                 s_mapConnectionsToStrategies.Remove (repositoryConnection);
         }
     }
