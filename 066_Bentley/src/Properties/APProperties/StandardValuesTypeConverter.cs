@@ -23,10 +23,10 @@ namespace Bentley.Properties.APProperties
             IECPropertyValue mustBeFromList = instance["MustBeFromList"];
             if (null == mustBeFromList)
                 return false;
-            // A MustBeFromList entry that is present but null counts as exclusive, so only listed
-            // values can be chosen.
+            // A MustBeFromList entry that is present but null leaves the list open, so free text
+            // is allowed.
             if (mustBeFromList.IsNull)
-                return true;
+                return false;
 
             return (bool)mustBeFromList.NativeValue;
             }
