@@ -156,7 +156,7 @@ namespace Bentley.Properties.APProperties
 		[DllImport("APProperties_Native.2X", CallingConvention = CallingConvention.ThisCall)]
 		public static extern MSVariant* AssignVariant(MSVariant* target, MSVariant* source);
 
-		[DllImport("APProperties_Native.2X")]
+		[DllImport("APProperties_Native.2X", CallingConvention = CallingConvention.ThisCall)]
 		public static extern WString* AssignString(WString* target, WString* source);
 	}
 }
