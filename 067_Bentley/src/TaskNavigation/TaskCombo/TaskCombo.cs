@@ -106,9 +106,9 @@ namespace Bentley.TaskNavigation.TaskCombo
                         {
                             return null;
                         }
-                        // The cache holds the siblings of the found node, that is, its parent's
-                        // Nodes, and not the node's own children.
-                        m_rawNodeCollection = node.Parent.Nodes; 
+                        // The cache holds the immediate children of the found node, that is, its
+                        // own Nodes.
+                        m_rawNodeCollection = node.Nodes; 
                     }
                     else
                     {
