@@ -142,9 +142,8 @@ namespace Bentley.TaskNavigation.TaskCombo
                     // ECXDataTreeNode, so the refresh still runs without a prior selection to
                     // reselect.
                     string fullPath = string.Empty;
-                    // SelectedNode is dereferenced without a null check, so this line needs the
-                    // picker to have a selected node whenever attached data changes.
-                    ECXDataTreeNode node = TaskComboDialog.Dialog.TaskSelectorCombo.SelectedNode.Tag as ECXDataTreeNode;
+                    // When the picker has no selected node, the empty path is passed as well.
+                    ECXDataTreeNode node = TaskComboDialog.Dialog.TaskSelectorCombo.SelectedNode != null ? TaskComboDialog.Dialog.TaskSelectorCombo.SelectedNode.Tag as ECXDataTreeNode : null;
                     if (node != null)
                         fullPath = node.FullPath;
 
