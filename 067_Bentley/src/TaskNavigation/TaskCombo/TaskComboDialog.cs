@@ -714,7 +714,7 @@ namespace Bentley.TaskNavigation.TaskCombo
             if (!m_underConstruction)
                 {
                 SendActiveTaskKeyin(dataTreeNode.FullPath);
-                dataTreeNode = ToolBoxComboBox.SelectedNode.Tag as ECXDataTreeNode;
+                dataTreeNode = (ToolBoxComboBox.Nodes.Count > 0 && null != ToolBoxComboBox.SelectedNode) ? ToolBoxComboBox.SelectedNode.Tag as ECXDataTreeNode : null;
                 if (null != dataTreeNode)
                     {
                     StartSelectedTool(dataTreeNode);
