@@ -355,6 +355,10 @@ namespace Bentley.UI.Controls.WinForms
             if (preferredDropDownHeight > height - Border)
                 preferredDropDownHeight = height - Border;
 
+            // An upward popup is limited to the space above the control.
+            if (height - y < y && preferredDropDownHeight > y)
+                preferredDropDownHeight = y;
+
             // Reposition the floating window
             m_treeViewForm.Size = new Size(m_treeViewForm.Width, preferredDropDownHeight);
             m_treePanel.Size = m_treeViewForm.Size;
@@ -639,7 +643,12 @@ namespace Bentley.UI.Controls.WinForms
         /// </summary>
         private void TreeViewLayoutCallback(object senderIn, System.Windows.Forms.LayoutEventArgs eventArgsIn)
             {
-            this.UpdateDropDownWidth();
+            // While the grip is being dragged, the user sets the size.
+            if (m_dropDownGrip.Capture)
+                return;
+
+            if (AutoUpdateDropDownWidth)
+                this.UpdateDropDownWidth();
 
             this.UpdateDropDownLocation();
             }
@@ -649,7 +658,8 @@ namespace Bentley.UI.Controls.WinForms
         /// </summary>
         private void TreeViewNodeAfterCollapseCallback (object senderIn, System.Windows.Forms.TreeViewEventArgs eventArgsIn)
             {
-            this.UpdateDropDownWidth();
+            if (AutoUpdateDropDownWidth)
+                this.UpdateDropDownWidth();
 
             this.UpdateDropDownLocation();
             }
