@@ -153,15 +153,15 @@ namespace Bentley.TableGenerator
         RunPropertiesSettings defaultSettings = RunPropertiesSettings.FromDefaultFile();
 
         // convert the header, title and data text styles to run time properties using the default settings
-        if (null != *(DgnTextStyle**)m_titleTextStyle)
+        if (null != m_titleTextStyle && null != *(DgnTextStyle**)m_titleTextStyle)
         {
           m_titleTextProperties = RunProperties.FromDgnTextStyle(*(DgnTextStyle**)m_titleTextStyle, defaultSettings);
         }
-        if (null != *(DgnTextStyle**)m_headerTextStyle)
+        if (null != m_headerTextStyle && null != *(DgnTextStyle**)m_headerTextStyle)
         {
           m_headerTextProperties = RunProperties.FromDgnTextStyle(*(DgnTextStyle**)m_headerTextStyle, defaultSettings);
         }
-        if (null != *(DgnTextStyle**)m_dataTextStyle)
+        if (null != m_dataTextStyle && null != *(DgnTextStyle**)m_dataTextStyle)
         {
           m_dataTextProperties = RunProperties.FromDgnTextStyle(*(DgnTextStyle**)m_dataTextStyle, defaultSettings);
         }
