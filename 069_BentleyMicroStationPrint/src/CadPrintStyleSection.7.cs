@@ -201,23 +201,23 @@ namespace Bentley.MicroStation.Print    {
             //  Add the MU data
             XmlDocumentFragment muXmlFragment;
             double doubleMu                 = coordMuSuPu.MU;            
-            // "G6" keeps only six significant digits, so values do not round-trip exactly. For
-            // example, 1234.56789 is written as "1234.57", and that is the value read back.
+            // "G17" writes enough significant digits for values to round-trip exactly. For
+            // example, 1234.56789 is read back as 1234.56789.
             // InvariantCulture keeps the decimal point as "." on every machine, which matches the
             // invariant parse in GetCoordinateFromXmlNode.
-            muXmlFragment                   = CreateTextXmlFragment (xmlDoc,CadPrintStyleSectionXmlTag.MU,doubleMu.ToString("G6",CultureInfo.InvariantCulture));            
+            muXmlFragment                   = CreateTextXmlFragment (xmlDoc,CadPrintStyleSectionXmlTag.MU,doubleMu.ToString("G17",CultureInfo.InvariantCulture));            
             coordinateMuSuPuNameXml.AppendChild (muXmlFragment);
 
             //  Add the SU data
             XmlDocumentFragment suXmlFragment;
             double doubleSu                 = coordMuSuPu.SU;
-            suXmlFragment                   = CreateTextXmlFragment (xmlDoc,CadPrintStyleSectionXmlTag.SU,doubleSu.ToString("G6",CultureInfo.InvariantCulture));            
+            suXmlFragment                   = CreateTextXmlFragment (xmlDoc,CadPrintStyleSectionXmlTag.SU,doubleSu.ToString("G17",CultureInfo.InvariantCulture));            
             coordinateMuSuPuNameXml.AppendChild (suXmlFragment);            
 
             //  Add the PU data            
             XmlDocumentFragment puXmlFragment;
             double doublePu                 = coordMuSuPu.PU;
-            puXmlFragment                   = CreateTextXmlFragment (xmlDoc,CadPrintStyleSectionXmlTag.PU,doublePu.ToString("G6",CultureInfo.InvariantCulture));
+            puXmlFragment                   = CreateTextXmlFragment (xmlDoc,CadPrintStyleSectionXmlTag.PU,doublePu.ToString("G17",CultureInfo.InvariantCulture));
             coordinateMuSuPuNameXml.AppendChild (puXmlFragment);
 
             xmlFragment.AppendChild (coordinateMuSuPuNameXml);                    
@@ -593,7 +593,7 @@ namespace Bentley.MicroStation.Print    {
                 if (String.Compare (node.Name,CadPrintStyleSectionXmlTag.MU,true) == 0)   {
                     // A value that fails to parse is skipped silently and the coordinate keeps
                     // whatever value it had before. Reading with NumberStyles.Float accepts the
-                    // exponent form that "G6" can produce, such as "1.5E+07".
+                    // exponent form that "G17" can produce, such as "1.5E+20".
                     if (Double.TryParse (node.InnerText,NumberStyles.Float,CultureInfo.InvariantCulture,out outDouble) == true)   {
                         coord.MU = outDouble;
                     }
