@@ -203,6 +203,13 @@ namespace Bentley.GlobalPosition
             get { return m_formatter; }
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                GPSManager.Instance.PositionReportAvailable -= new PositionReportHandler(GPSPositionReport);
+            base.Dispose(disposing);
+        }
+
     } // End GPSPanel.
 
 //
@@ -275,6 +282,13 @@ namespace Bentley.GlobalPosition
             settingsSet.Add(AllSettings);
             // The pane is given a fresh set rather than rebuilt, so its place on the tab is kept.
             m_propertyPane.SetInstanceListSet(settingsSet);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                GPSManager.Instance.GPSTypeChanged -= ReloadSettings;
+            base.Dispose(disposing);
         }
 
         ECO.Instance.ECInstanceList AllSettings
@@ -800,6 +814,17 @@ namespace Bentley.GlobalPosition
                     }
                 }
             }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                NMEAGPSDevice nmea = GPSManager.Instance.ActiveGPS as NMEAGPSDevice;
+                if (null != nmea)
+                    nmea.RawGPSDataAvailable -= new RawGPSDataHandler(ShowRawGPSData);
+            }
+            base.Dispose(disposing);
         }
 
         ////    <summary> ShowRaw GPSData: accept data updates. </summary>
