@@ -1015,11 +1015,11 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The root link is read from offset 8 of the header node, which the container points to at its
+    /// The root link is read from offset 4 of the header node, which the container points to at its
     /// own offset 4.
     /// </summary>
     internal static unsafe std.ContainerNodes._Node** GetNodeTreeRootLink(std.Container* p)
     {
-        return (std.ContainerNodes._Node**)((byte*)*(int*)((byte*)p + 4) + 8);
+        return (std.ContainerNodes._Node**)((byte*)*(int*)((byte*)p + 4) + 4);
     }
 }
