@@ -228,9 +228,9 @@ namespace Bentley.WmsClient
 
     private void InitializeSrsViewList (FormLayout layout)
         {
-        // Dock Fill overrides the Top, Left, Width, Height and Anchor values that DoLayout sets
-        // later on the list.
-        m_listView.Dock                 = DockStyle.Fill;
+        // The list is not docked, so the Top, Left, Width, Height and Anchor values that DoLayout
+        // sets later on the list take effect.
+        m_listView.Dock                 = DockStyle.None;
         m_listView.View                 = System.Windows.Forms.View.Details;
         m_listView.HideSelection        = false;
         m_listView.MultiSelect          = false;
