@@ -39,7 +39,7 @@ namespace Bentley.WmsClient
 
         void initializeParams(string queryString)
         {
-            m_queryParameters = new System.Collections.Hashtable();
+            m_queryParameters = new System.Collections.Hashtable(StringComparer.OrdinalIgnoreCase);
 
             ExtractOriginalQuery(queryString);
         }
