@@ -444,7 +444,7 @@ namespace Bentley.WmsClient
             {
                 // Disposing the BufferedStream also closes the stream passed in.
                 using (System.IO.BufferedStream bufStream = new BufferedStream(stream))
-                using (System.IO.FileStream fileStream = File.OpenWrite(destination))
+                using (System.IO.FileStream fileStream = File.Create(destination))
                 {
                     pBuffer = new byte[8192];
                     // Copies in 8192-byte blocks until Read returns 0 at end of stream.
