@@ -56,7 +56,15 @@ public class ClientApp : Bentley.MicroStation.AddIn
 
         foreach (string fullpath in pathArray)
             {
-            string[]          fileEntries = Directory.GetFileSystemEntries(fullpath, extension);
+            string[]          fileEntries;
+            try
+                {
+                fileEntries = Directory.GetFileSystemEntries(fullpath, extension);
+                }
+            catch (System.Exception)
+                {
+                continue;
+                }
 
             foreach(string file2load in fileEntries)
                 {
