@@ -21,9 +21,9 @@ namespace Bentley.DTM.Commands
         {
         // The value is read before and after the base click, so the event fires only when the
         // click actually changed it.
-        bool editedValue = (bool)(this.EditedFormattedValue);
+        object editedValue = this.EditedFormattedValue;
         base.OnContentClick(e);
-        if ((bool)(this.EditedFormattedValue) != editedValue)
+        if (!object.Equals(this.EditedFormattedValue, editedValue))
           {
           EditedFormattedValueChangedEventHandler handler = EditedFormattedValueChangedEvent;
           if (handler != null)
