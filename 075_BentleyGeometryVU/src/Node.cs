@@ -60,9 +60,9 @@ public override bool Equals (object ob)
 /** Hash based on memory address */
 public override int GetHashCode ()
     {
-    // On 64-bit processes the explicit IntPtr-to-int conversion can throw OverflowException for
-    // addresses beyond the int range.
-    return (int)pNode;
+    // IntPtr.GetHashCode folds the full address, so addresses beyond the int range are hashed
+    // safely on 64-bit processes.
+    return pNode.GetHashCode ();
     }
 #endregion
 #region Properties
