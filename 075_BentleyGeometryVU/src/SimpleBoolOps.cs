@@ -156,6 +156,7 @@ public static void RegularizeNullFaces (Graph graph, Mask boundaryMask, Mask ext
             }
         }
     }
+    graph.DropMask (mask);
     }
 
 /**
