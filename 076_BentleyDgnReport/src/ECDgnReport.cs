@@ -47,7 +47,7 @@ namespace Bentley.DgnReport
         {
             get
             {
-                if (m_dgnReportTemplate == null)
+                if (m_dgnReportTemplate == null && TemplateId != null)
                     m_dgnReportTemplate = ECReportServer.Instance.GetTemplateById(TemplateId) as IECDgnReportTemplate;
                 return m_dgnReportTemplate;
             }
@@ -58,7 +58,7 @@ namespace Bentley.DgnReport
         {
             get
             {
-                if (m_report == null)
+                if (m_report == null && ReportId != null)
                     m_report = ECReportServer.Instance.GetReportById(ReportId);
                 return m_report;
             }
@@ -69,7 +69,7 @@ namespace Bentley.DgnReport
         {
             get
             {
-                return Report.Instance.InstanceId;
+                return m_report == null ? null : m_report.Instance.InstanceId;
             }
             set
             {
@@ -81,7 +81,7 @@ namespace Bentley.DgnReport
         {
             get
             {
-                return m_dgnReportTemplate.Instance.InstanceId;
+                return m_dgnReportTemplate == null ? null : m_dgnReportTemplate.Instance.InstanceId;
             }
             set
             {
