@@ -418,7 +418,7 @@ internal partial class Module1 {
         if (0u < _Count) {
             // Shifts the tail of the string left over the erased range. remaining - _Count is the
             // number of characters after the gap.
-            CopyWideBuffers((char*)((int)(_Off * 2u) + (nint)GetNativeWStringData(str)), (uint)(*(int*)((nint)str + 24)) - _Off, (char*)((int)((_Off + _Count) * 2u) + (nint)GetNativeWStringData(str)), remaining - _Count);
+            MoveWideBuffers((char*)((int)(_Off * 2u) + (nint)GetNativeWStringData(str)), (uint)(*(int*)((nint)str + 24)) - _Off, (char*)((int)((_Off + _Count) * 2u) + (nint)GetNativeWStringData(str)), remaining - _Count);
             SetNativeWStringLength(str, (uint)(*(int*)((nint)str + 20)) - _Count);
         }
         return str;
