@@ -195,6 +195,7 @@ namespace Bentley.DTM.Element
             DTMFeatureStatisticsInfo* featureInfo = m_featureInfo;
             if (featureInfo != null)
                 { Module1.delete(featureInfo); };
+            m_featureInfo = null;
         }
 
         public int EdgeMethod
@@ -268,10 +269,11 @@ namespace Bentley.DTM.Element
 
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-           if (disposing == false)
+           if (disposing)
            {
-                NativeObjectCleanup();
+                ManagedObjectCleanup();
             }
+           NativeObjectCleanup();
         }
 
         #region IDisposable Members
