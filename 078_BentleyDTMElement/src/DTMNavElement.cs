@@ -238,6 +238,10 @@ namespace Bentley.DTM.Element
                 }
             }
 
+            if (baseECList == null)
+            {
+                baseECList = new ECInstanceList();
+            }
             rootElementP = mRootElement;
             if (rootElementP != null)
             {
