@@ -600,8 +600,8 @@ namespace Bentley.DTM.Element
                 AddProperty(m_DTMPointCellStruct, "Criteria", DTMSortProperty.PointCellCriteria, null, DTMPropertySelector.PointCellCriteria, false, criteriaType, "__Criteria__");
             }
 
-            // Uses PointCellValue for both the priority and the selector.
-            LightweightProperty wantNamedCellsProp = AddProperty(ecClass, name, DTMSortProperty.PointCellValue, category, DTMPropertySelector.PointCellValue, false, m_DTMPointCellStruct, displayLabel);
+            // Uses the caller's priority and selector.
+            LightweightProperty wantNamedCellsProp = AddProperty(ecClass, name, sortPriority, category, index, false, m_DTMPointCellStruct, displayLabel);
             // Each call creates a new extended type and attaches the editor and converter to that
             // one property.
             IECInstance ext = ECPropertyPane.CreateExtendedType("DTMCellDefExtType");
