@@ -225,7 +225,7 @@ namespace Bentley.ViewAttributesDialog.Core
                 // If the item was there before, reselect it when it is was added to the list of combobox items again.
                 foreach (var item in m_detailingSymbolStylePicker.Items)
                     {
-                    if (previousDetailingSymbolStyleName.Equals (item))
+                    if (previousDetailingSymbolStyleName != null && previousDetailingSymbolStyleName.Equals (item))
                         {
                         m_detailingSymbolStylePicker.SelectedItem = item;
                         break;
