@@ -58,7 +58,7 @@ namespace Bentley.ViewAttributesDialog.Core
             if ((0x84 /*WM_NCHITTEST*/) == m.Msg)
             {
                 // Determine if the point is within the grip.
-                Point pt = new Point(m.LParam.ToInt32());
+                Point pt = new Point(unchecked((int)m.LParam.ToInt64()));
                 Point relativePt = PointToClient(pt);
                 Rectangle gripRect = ComputeSizeGripRect();
                 if (gripRect.Contains(relativePt))
