@@ -67,9 +67,8 @@ namespace Bentley.ViewAttributesDialog.Core
             if ((null != obj) && this.GetType().IsInstanceOfType(obj))
             {
                 ListItem<ValueDataType> val = (ListItem<ValueDataType>)obj;
-                // Throws if either Text is null, or if this item's Data is null while obj's is
-                // not.
-                return (val.m_text.Equals(m_text) && val.m_data.Equals(m_data));
+                // Null Text or Data values compare equal only to null.
+                return (string.Equals(val.m_text, m_text) && object.Equals(val.m_data, m_data));
             }
             return false;
         }
