@@ -230,6 +230,7 @@ namespace Bentley.ViewAttributesDialog.Core
             {
                 NativeMethods.DestructDisplayStyleEventHandlerProxy(proxy);
                 NativeMethods.Free(proxy);
+                this.m_displayStyleEventHandlerProxy = null;
             }
         }
 
@@ -370,7 +371,7 @@ namespace Bentley.ViewAttributesDialog.Core
                         int maximumToggleWidth = 0;
                         foreach (IconToggle current in this.AllToggles)
                         {
-                            if (current.PreferredSize.Width > maximumToggleWidth)
+                            if (null != current && current.PreferredSize.Width > maximumToggleWidth)
                             {
                                 maximumToggleWidth = current.PreferredSize.Width;
                             }
@@ -407,7 +408,7 @@ namespace Bentley.ViewAttributesDialog.Core
                         // flow row holds 6 toggles in PowerView contexts and 10 otherwise, and the
                         // constants add the divider and margin space. Example: 24 wide toggles
                         // give 24 * 10 + 68 = 308.
-                        var iconToggleWidth = this.m_tbtnFill.Width;
+                        var iconToggleWidth = this.m_tbtnFill != null ? this.m_tbtnFill.Width : 0;
                         var viewRepresentationTogglesWidth = Utils.IsPowerViewContext((VADEditingContext*)GetEditingContext()) ? iconToggleWidth * 6 + 43 : iconToggleWidth * 10 + 68;
 
                         int globalBrightnessControlGroupWidth = 0;
