@@ -122,7 +122,7 @@ namespace Bentley.ViewAttributesDialog.DynamicViewSettings
                 Size minimumSize = new Size(0, 0);
                 this.ContentPanel.MinimumSize = minimumSize;
             }
-            else
+            else if (m_wereControlsCreated)
             {
                 // Once the data is set, we can compute the minimum size.
                 Size minimumSize = ComputeMinimumSize();
