@@ -22,8 +22,8 @@ namespace Bentley.ViewAttributesDialog.DynamicViewSettings
             Match match = regex.Match(keyin);
             if (match.Success)
             {
-                // IgnoreCase lets the regex accept "infer", but the comparison below is
-                // case-sensitive, so only "INFER" skips the index check.
+                // IgnoreCase lets the regex accept "infer", and the comparison below also
+                // ignores case, so any casing of "INFER" skips the index check.
                 string viewIdenStr = match.Groups[1].Value;
 
                 ClipVolumeDirection sectionDirection;
@@ -52,7 +52,7 @@ namespace Bentley.ViewAttributesDialog.DynamicViewSettings
                 int windowIdentifier = -1;
 
                 // If valid, update and then send along.
-                if (("INFER" == viewIdenStr) || (int.TryParse(viewIdenStr, out windowIdentifier)
+                if (string.Equals("INFER", viewIdenStr, StringComparison.OrdinalIgnoreCase) || (int.TryParse(viewIdenStr, out windowIdentifier)
                                                  && (0 != Bentley.Ustn.Native.mdlView_isValidIndex(windowIdentifier))))
                 {
                     try
