@@ -300,7 +300,8 @@ internal static partial class Module1
 			{
 				// Copy-constructs from the cached defaults so the caller never holds the cached
 				// object, which GetDefaultReferenceSettings may delete on a later refresh.
-				result = ReprojectionSettings_Construct(pReprojectionSettings, (ReprojectionSettings*)GetDefaultReferenceSettings(t));
+				ReprojectionSettings* pDefaults = (ReprojectionSettings*)GetDefaultReferenceSettings(t);
+				result = (pDefaults != null) ? ReprojectionSettings_Construct(pReprojectionSettings, pDefaults) : ReprojectionSettings_Construct(pReprojectionSettings);
 			}
 			else
 			{
