@@ -89,6 +89,18 @@ namespace FindReplaceText
                 Module1.FinishFindReplace(appMgr, false);
 
             Cleanup ();
+
+            // A fresh manager is created so the next design file has state for the keyins.
+            FindReplaceMgr* mgr = (FindReplaceMgr*)Module1.@new(96);
+            try
+            {
+                m_appMgr = (mgr != null) ? Module1.ConstructFindReplaceMgr(mgr) : null;
+            }
+            catch
+            {
+                Module1.delete(mgr);
+                throw;
+            }
         }
 
         // when an element changes we need to expire our cache...
@@ -360,7 +372,7 @@ namespace FindReplaceText
             // in step, so ResotreView reports the final state.
             revertViewCheckBox.Checked = m_restoreView;
 
-            ((IDisposable)resources).Dispose();
+            resources.ReleaseAllResources();
         }
         #endregion
 
