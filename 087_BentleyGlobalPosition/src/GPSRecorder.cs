@@ -153,9 +153,9 @@ namespace Bentley.GlobalPosition
             // The state and the counter are reset before tracking starts, so the first callback is
             // already recorded and counted from 1.
             device.StartTracking(1000, GPSManager.Instance);
-            // Each successful start adds another handler, and none is removed on stop. Repeated
-            // start/stop cycles on the same device would therefore deliver each record once per
-            // subscription.
+            // Any handler left from an earlier start is removed first, so repeated start/stop
+            // cycles on the same device deliver each record once.
+            device.RawGPSDataAvailable -= new RawGPSDataHandler(this.CaptureRawGPSData);
             device.RawGPSDataAvailable += new RawGPSDataHandler(this.CaptureRawGPSData);
             return true;
         }
