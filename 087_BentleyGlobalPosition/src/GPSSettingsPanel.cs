@@ -50,8 +50,7 @@ namespace Bentley.GlobalPosition
             // The instance list must be filled before the property pane is built below. The
             // type-change handler later rebuilds the same list.
             GetSettingsInstances ();
-            // This subscription to the GPSManager singleton is never removed, so the singleton
-            // keeps this panel reachable.
+            // This subscription to the GPSManager singleton is removed when the panel is disposed.
             GPSManager.Instance.GPSTypeChanged += new EventHandler (ReloadSettings);
 
             if (null != hostFilters)
@@ -110,6 +109,19 @@ namespace Bentley.GlobalPosition
             // The existing pane is kept and only its data is replaced, so its place in the tab
             // page is unchanged.
             m_propertyPane.SetInstanceListSet (instanceSets);
+        }
+
+        /// <summary>
+        /// Detach from the GPSManager singleton before the panel goes away
+        /// </summary>
+        /// <param name="disposing">True when called from Dispose</param>
+        protected override void Dispose (bool disposing)
+        {
+            if (disposing)
+            {
+                GPSManager.Instance.GPSTypeChanged -= new EventHandler (ReloadSettings);
+            }
+            base.Dispose (disposing);
         }
 
         /// <summary>
