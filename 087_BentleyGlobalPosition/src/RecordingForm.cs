@@ -114,7 +114,7 @@ namespace Bentley.GlobalPosition
                 m_gpsHeartbeatTimer.Start ();
 
                 // Subscribing to the shared manager's event keeps this form referenced until the
-                // handler is removed, which the finalizer does.
+                // handler is removed, which happens when the form closes.
                 gpsManager.PositionReportAvailable += this.GotGPSPositionReport;
 
                 m_UIInitialized = true;
@@ -149,7 +149,25 @@ namespace Bentley.GlobalPosition
             timer.Tick += this.StartGPSAfterShow;
             timer.Start ();
 
+            // Heartbeat and position reports are stopped on close, so start them again when shown.
+            if (null != m_gpsHeartbeatTimer)
+                m_gpsHeartbeatTimer.Start ();
+            if (m_UIInitialized)
+                {
+                GPSManager.Instance.PositionReportAvailable -= this.GotGPSPositionReport;
+                GPSManager.Instance.PositionReportAvailable += this.GotGPSPositionReport;
+                }
+
             base.OnShown(args);
+            }
+
+        protected override void OnFormClosed (FormClosedEventArgs args)
+            {
+            if (null != m_gpsHeartbeatTimer)
+                m_gpsHeartbeatTimer.Stop ();
+            GPSManager.Instance.PositionReportAvailable -= this.GotGPSPositionReport;
+
+            base.OnFormClosed (args);
             }
 
         delegate void ShowStatusDelegate (string status);
