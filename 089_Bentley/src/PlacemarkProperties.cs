@@ -198,10 +198,10 @@ namespace Bentley
                 {
                     m_gcsClass = new Bentley.ECObjects.Schema.ECClass("GCSPlacemark", BaseClass);
                     m_gcsClass.Add (CreateProperty ("GCSName", 16, ECObjects.ECObjects.StringType, 3000, null));
-                    // Easting and northing are built as angle properties here, so they display
-                    // through the same angle converter as latitude and longitude.
-                    m_gcsClass.Add (CreateLatLongProperty ("InputEasting", 17, 2900));
-                    m_gcsClass.Add (CreateLatLongProperty ("InputNorthing", 18, 2800));
+                    // Easting and northing are linear values, so they are built as plain double
+                    // properties rather than through the angle converter.
+                    m_gcsClass.Add (CreateProperty ("InputEasting", 17, ECObjects.ECObjects.DoubleType, 2900, null));
+                    m_gcsClass.Add (CreateProperty ("InputNorthing", 18, ECObjects.ECObjects.DoubleType, 2800, null));
                     // Reuses label string 15 from DatumClass, so both classes show the same
                     // InputElevation label.
                     m_gcsClass.Add (CreateProperty ("InputElevation", 15, ECObjects.ECObjects.DoubleType, 2700, null));
