@@ -35,9 +35,12 @@ namespace Bentley.MicroStation.PublishDgn
                 return;
             if (groupPanelTransformSettings.DisplayState != GroupPanel.GroupDisplayState.OPENED)
                 return;
-            // The panel's display-state handler is already attached at this point. Any change to
-            // the resize logic must keep the net shrink to a single content height.
+            // The panel's display-state handler is already attached at this point, so it is detached
+            // around the close. Any change to the resize logic must keep the net shrink to a single
+            // content height.
+            groupPanelTransformSettings.GroupDisplayStateChanged -= new Bentley.UI.Controls.WinForms.GroupPanel.GroupDisplayStateChangedDelegate(this.groupPanel_DisplayStateChanged);
             groupPanelTransformSettings.DisplayState = GroupPanel.GroupDisplayState.CLOSED;
+            groupPanelTransformSettings.GroupDisplayStateChanged += new Bentley.UI.Controls.WinForms.GroupPanel.GroupDisplayStateChangedDelegate(this.groupPanel_DisplayStateChanged);
             // Controls[0] is the transform control, the only child added to this content panel.
             // The dialog was sized with this panel open, so the dialog shrinks by the content
             // height plus the 10 px padding. For example, content of 180 gives a shrink of 190.
@@ -127,11 +130,11 @@ namespace Bentley.MicroStation.PublishDgn
             controlLocation.Y = 0;
             control.Location = controlLocation;
             newGroupPanel.ContentPanel.Controls.Add(control);
-            newGroupPanel.GroupDisplayStateChanged += new Bentley.UI.Controls.WinForms.GroupPanel.GroupDisplayStateChangedDelegate(this.groupPanel_DisplayStateChanged);
 
-            // The panel is closed after its control and handler are in place. The height added
-            // below is only its header, which matches the closed state.
+            // The panel is closed after its control is in place and before its handler is attached.
+            // The height added below is only its header, which matches the closed state.
             newGroupPanel.DisplayState = GroupPanel.GroupDisplayState.CLOSED;
+            newGroupPanel.GroupDisplayStateChanged += new Bentley.UI.Controls.WinForms.GroupPanel.GroupDisplayStateChangedDelegate(this.groupPanel_DisplayStateChanged);
 
             int totalDialogHeight = groupPanelContainer.Size.Height;
             // For example, a header of 25 on a 300 px container gives 335 px.
