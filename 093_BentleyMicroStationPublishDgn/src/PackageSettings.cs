@@ -161,7 +161,7 @@ namespace Bentley.MicroStation.PublishDgn
             {
             byte[] buffer;
             ICryptoTransform encryptor = GetSymmetricAlgorithm().CreateEncryptor();
-            ASCIIEncoding encoder = new ASCIIEncoding();
+            Encoding encoder = new UTF8Encoding();
             buffer = encoder.GetBytes(inputString);
             return System.Convert.ToBase64String(encryptor.TransformFinalBlock(buffer, 0, buffer.Length));
             }
@@ -174,7 +174,7 @@ namespace Bentley.MicroStation.PublishDgn
             {
             byte[] buffer;
             ICryptoTransform decryptor = GetSymmetricAlgorithm().CreateDecryptor();
-            ASCIIEncoding encoder = new ASCIIEncoding();
+            Encoding encoder = new UTF8Encoding();
             buffer = System.Convert.FromBase64String(InputText);
             return encoder.GetString(decryptor.TransformFinalBlock(buffer, 0, buffer.Length));
             }
