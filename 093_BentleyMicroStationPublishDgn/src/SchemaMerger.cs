@@ -52,12 +52,12 @@ namespace Bentley.MicroStation.PublishDgn
             {
             if (null != constraintToCopyFrom && 0 != constraintToCopyFrom.GetClassCount())
                 {
+                if (!CopyCustomAttributes(constraintToCopyFrom, constraintToCopyTo, clearExistingCustomAttributes))
+                    {
+                    throw new System.Exception("Couldn't copy custom attributes");
+                    }
                 foreach (IECRelationshipConstraintClass fromClass in constraintToCopyFrom.GetClasses())
                     {
-                    if (!CopyCustomAttributes(fromClass.Class, constraintToCopyTo, clearExistingCustomAttributes))
-                        {
-                        throw new System.Exception("Couldn't copy custom attributes");
-                        }
                     IECClass toClass;
                     if (null != _mergedSchema[fromClass.Class.Name])
                         toClass = _mergedSchema[fromClass.Class.Name];
