@@ -204,6 +204,7 @@ namespace Bentley.MicroStation.PublishDgn
                 }
             else
                 {
+                chkHideItemTypesWithNoItems.Enabled = true;
                 chkHideItemTypesWithNoItems.Checked = _settingsManager.CurrentTransformSettings.HideItemTypesWithNoItems;
                 }
             #endregion
