@@ -588,9 +588,8 @@ namespace TextEditor
                     count += len / m_maxDescLength;
                     if (count > index)
                     {
-                        // Counts whole buffers, so the last partial read is counted as full and
-                        // m_counts can exceed the records actually held.
-                        m_counts = tmpArr.Length * LoopIterations / m_maxDescLength;
+                        // Counts the complete records actually held in the memory stream.
+                        m_counts = (int)(m_memStream.Length / m_maxDescLength);
 
                         decompressedStream.Close();
                         infile.Close();
