@@ -36,8 +36,8 @@ namespace CPGraphic.Document
             }
             else
             {
-                CreateParallelObjects(layer, style, graphObjects, HAlignment.LeftAxisDisplacement - Settings.RoadSettings.SectionSettings.BasicBorderWidth);
-                CreateParallelObjects(layer, style, graphObjects, HAlignment.LeftAxisDisplacement + Settings.RoadSettings.SectionSettings.BasicBorderWidth);
+                CreateParallelObjects(layer, style, graphObjects, -HAlignment.LeftAxisDisplacement - Settings.RoadSettings.SectionSettings.BasicBorderWidth);
+                CreateParallelObjects(layer, style, graphObjects, -HAlignment.LeftAxisDisplacement + Settings.RoadSettings.SectionSettings.BasicBorderWidth);
 
                 CreateParallelObjects(layer, style, graphObjects, HAlignment.RightAxisDisplacement - Settings.RoadSettings.SectionSettings.BasicBorderWidth);
                 CreateParallelObjects(layer, style, graphObjects, HAlignment.RightAxisDisplacement + Settings.RoadSettings.SectionSettings.BasicBorderWidth);
