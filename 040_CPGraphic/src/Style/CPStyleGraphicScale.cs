@@ -74,10 +74,10 @@ namespace CPGraphic.Style
             {
                 // The setter drops the first four characters, whatever they are, so input shorter
                 // than four characters makes Substring throw. The remainder has "." swapped for
-                // "," and is parsed with the current culture. For example, ".cm 12.50" becomes
-                // "12,50" before parsing. Text that does not parse throws, and the attribute is
-                // left unchanged.
-                double v = Double.Parse(value.Substring(4).Replace(".", ","));
+                // the current culture's decimal separator and is parsed with that culture. For
+                // example, with a comma separator ".cm 12.50" becomes "12,50" before parsing. Text
+                // that does not parse throws, and the attribute is left unchanged.
+                double v = Double.Parse(value.Substring(4).Replace(".", System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator));
                 CPAttributeGraphicScale currAttr = this.GetGraphicScaleAttribute((int)StyleGraphicScaleOrder.ScaleBar), attr = new CPAttributeGraphicScale(currAttr, this.DrawingSettings);
                 attr.Width = v;
                 this.SetAttribute(attr, (int)StyleGraphicScaleOrder.ScaleBar);
