@@ -53,10 +53,9 @@ namespace Bentley.topoGRAPH.ObjectCreation
         public string WidthString 
         { 
             // Format and parse must stay in step. The setter skips the four-character prefix ".cm
-            // " and swaps dots for commas before Double.Parse, which only works where the decimal
-            // separator is a comma.
+            // " and swaps dots for the current culture's decimal separator before Double.Parse.
             get { return String.Format(".cm {0:0.00}", Width); }
-            set { Width = Double.Parse(value.Substring(4).Replace(".", ",")); } 
+            set { Width = Double.Parse(value.Substring(4).Replace(".", System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator)); } 
         }
         public CPAngle Rotation { get { return GeomGrScale.Rotation; } }
         public string LineTemplateName { get; set; }
