@@ -117,7 +117,7 @@ namespace Bentley.APModeling.Info
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return NativeValue.GetHashCode() ^ (String.IsNullOrEmpty(StringValue) ? 0 : StringValue.GetHashCode());
         }
 
         //Implicit conversion
