@@ -305,7 +305,7 @@ namespace Bentley.ViewAttributesDialog.Core
             {
                 int viewNumber = -1;
                 // "INFER" leaves viewNumber at -1, which is passed on as the view.
-                if (("INFER" == tokens[0]) ||
+                if (string.Equals("INFER", tokens[0], StringComparison.OrdinalIgnoreCase) ||
                     (int.TryParse(tokens[0], out viewNumber) &&
                      (0 != mdlView_isValidIndex(viewNumber))))
                 {
