@@ -125,6 +125,19 @@ namespace Bentley.GlobalPosition
         }
 
         /// <summary>
+        /// Stop listening to the GPSManager singleton before the panel goes away
+        /// </summary>
+        /// <param name="disposing">True when called from Dispose</param>
+        protected override void Dispose (bool disposing)
+        {
+            if (disposing)
+            {
+                GPSManager.Instance.PositionReportAvailable -= new PositionReportHandler (GPSPositionReport);
+            }
+            base.Dispose (disposing);
+        }
+
+        /// <summary>
         /// This is a delegate that can be used to ensure that the GPSPositionReport procedure runs in the context
         /// of the top-level form's thread (required for the synchronized invoke call).
         /// </summary>
