@@ -102,4 +102,30 @@ namespace CPGraphic.Tests
             Assert.Equal(TextAlignment.TopLeft, converter.ConvertFrom(null, null, ""));
         }
     }
+
+    public class StyleTests
+    {
+        [Fact]
+        public void TheWidthTextReadsBackAsTheSameWidth()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.GetCultureInfo("en-US");
+            try
+            {
+                CPProjectDoc project = new CPProjectDoc("Road", "survey");
+                CPStyleGraphicScaleStyle scale = new CPStyleGraphicScaleStyle("S", "", project.Settings.DrawingSettings);
+                scale.Width = 2.5;
+                scale.WidthStr = scale.WidthStr;
+                Assert.Equal(2.5, scale.Width);
+                CPStyleGraphicScale bar = new CPStyleGraphicScale("B", "", project.Settings.DrawingSettings);
+                bar.Width = 2.5;
+                bar.WidthStr = bar.WidthStr;
+                Assert.Equal(2.5, bar.Width);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+    }
 }

@@ -176,6 +176,22 @@ namespace CPGraphic.Tests
             Assert.Equal(new[] { GraphType.Line, GraphType.Point, GraphType.Label }, read.Cast<CPGraphObject>().Select(g => g.GraphType).ToArray());
             Assert.Equal("P1", ((CPGraphPoint)read.Find(new CPPoint3D(3, 4, 5))).Name);
         }
+
+        [Fact]
+        public void LayersWithNoCurrentLayerReadBackWholeFromTheStream()
+        {
+            CPGraphDoc drawing = new CPGraphDoc(null, "Plan");
+            drawing.LayerCollection.CurrentLayer = null;
+
+            MemoryStream stream = new MemoryStream();
+            drawing.LayerCollection.SerializeOut(new BinaryWriter(stream));
+            stream.Position = 0;
+            CPLayerCollection read = new CPLayerCollection(drawing);
+            read.SerializeIn(new BinaryReader(stream));
+            Assert.Equal(stream.Length, stream.Position);
+            Assert.Equal(drawing.LayerCollection.Layers.Count, read.Layers.Count);
+            Assert.Null(read.CurrentLayer);
+        }
     }
 
     public class RoadProfileTests

@@ -114,6 +114,20 @@ namespace CPGraphic.Tests
             List<CPGraphPoint> points = topo.ExportPoints(drawing);
             Assert.Equal(new[] { "100", "110" }, points.Select(p => p.Name).ToArray());
         }
+
+        [Fact]
+        public void CoordinatesRotateAboutTheGivenOrigin()
+        {
+            CPProjectDoc project = new CPProjectDoc("Road", "survey");
+            CPGraphDocTopographic topo = new CPGraphDocTopographic(project, "Topo", "", project.Settings);
+            topo.CoordinatePoints.Add(new CPCoordinate("A", "", new CPPoint3D(11, 10, 5)));
+
+            topo.Rotate(new CPPoint3D(10, 10, 0), new TortaTix.General.CPAngle(0));
+            Assert.Equal(new[] { 11.0, 10, 5 }, new[] { topo.CoordinatePoints[0].Point.X, topo.CoordinatePoints[0].Point.Y, topo.CoordinatePoints[0].Point.Z });
+            topo.Rotate(new CPPoint3D(10, 10, 0), new TortaTix.General.CPAngle(Math.PI / 2));
+            Assert.Equal(10, topo.CoordinatePoints[0].Point.X, 9);
+            Assert.Equal(11, topo.CoordinatePoints[0].Point.Y, 9);
+        }
     }
 
     public class RoadTests
@@ -244,6 +258,55 @@ namespace CPGraphic.Tests
             sections.CurrentStake = stake;
             CPDrawableCollection drawables = road.GetDrawableCollection(new CPObjectFilter(ObjectTypeFilter.SectionStakeout, sections, false), true);
             Assert.Contains(drawables.Cast<CPDrawable>(), d => d.DrawableType == DrawableType.Begin);
+        }
+
+        [Fact]
+        public void PlanViewBetweenTwoChainagesDrawsEachSpiralBetweenThem()
+        {
+            CPProjectDoc project = new CPProjectDoc("Road", "survey");
+            CPGraphDocRoad road = new CPGraphDocRoad(project, project.Settings, "R1", "");
+            CPHAlignment h = road.HAlignment;
+            h.Phis.Add(new CPPhiPoint(new CPPoint3D(0, 0, 0), h));
+            h.Phis.Add(new CPPhiTransition(PihType.ECE, new CPPoint3D(300, 0, 0), h) { R = 100, L = 40, L2 = 40 });
+            h.Phis.Add(new CPPhiPoint(new CPPoint3D(300, 300, 0), h));
+            string err = "";
+            Assert.True(h.Phis.CalculateCurves(0, ref err), err);
+
+            foreach (CPCurveH spiral in h.Curves.Cast<CPCurveH>().Where(c => c.CurveType == CurveHType.IncomingSpiral || c.CurveType == CurveHType.OutgoingSpiral))
+            {
+                double start = spiral.StartProgressive + 5, end = spiral.StartProgressive + 30;
+                road.GenerateHAlignmentObjects(new CPObjectFilter(ObjectTypeFilter.HorizontalAlignment, road, false), start, end);
+                CPGraphClothoid drawn = road.LayerCollection.Layers.Cast<CPLayer>().SelectMany(l => l.ObjectCollection.Cast<CPGraphObject>()).OfType<CPGraphClothoid>().Single();
+                List<CPDrawablePoint> points = drawn.PopulateDrawableCollection(null, false).OfType<CPDrawablePoint>().ToList();
+                CPPoint3D first = h.Curves.CalculateStake(start).Position, last = h.Curves.CalculateStake(end).Position;
+                Assert.True(Math.Abs(points[0].X - first.X) < 0.01 && Math.Abs(points[0].Y - first.Y) < 0.01, spiral.CurveType + " starts at " + points[0]);
+                Assert.True(Math.Abs(points.Last().X - last.X) < 0.01 && Math.Abs(points.Last().Y - last.Y) < 0.01, spiral.CurveType + " ends at " + points.Last());
+            }
+        }
+
+        [Fact]
+        public void DualCarriagewayBordersFlankBothAxes()
+        {
+            CPProjectDoc project = new CPProjectDoc("Road", "survey");
+            CPGraphDocRoad road = new CPGraphDocRoad(project, project.Settings, "R1", "");
+            CPVAlignment v = StraightRoadProfile(road);
+            road.HAlignment.DualCarriageway = true;
+            road.HAlignment.LeftAxisDisplacement = 3;
+            road.HAlignment.RightAxisDisplacement = 5;
+            var sections = new CPSections(v, "S", "", DateTime.Now, "");
+
+            foreach (ShowPlatform platform in new[] { ShowPlatform.Basic, ShowPlatform.Design })
+            {
+                road.Settings.RoadSettings.SectionSettings.Platform = platform;
+                road.GenerateHAlignmentObjects(new CPObjectFilter(ObjectTypeFilter.HorizontalAlignment, road, false), 0, 200, sections);
+                double width = road.Settings.RoadSettings.SectionSettings.BasicBorderWidth;
+                double[] axes = road.LayerCollection.GetLayer("Axis", road.Guid).ObjectCollection.Cast<CPGraphPolyline>().Select(l => l.Polyline.Points[0].Y).ToArray();
+                double[] borders = road.LayerCollection.GetLayer("Border", road.Guid).ObjectCollection.Cast<CPGraphPolyline>().Select(l => l.Polyline.Points[0].Y).ToArray();
+                Assert.Equal(2, axes.Length);
+                Assert.Equal(4, borders.Length);
+                foreach (double y in borders)
+                    Assert.Contains(axes, a => Math.Abs(Math.Abs(y - a) - width) < 1e-6);
+            }
         }
     }
 

@@ -188,6 +188,38 @@ namespace Expressions.Tests
         }
 
         [Fact]
+        public void AKeywordRenamedAndThenDeletedInTheKeywordDialogLeavesTheFile ()
+        {
+            NamedExpressionManager.SaveToMasterFile (new NamedExpressionKeyword ("Kerb", "Kerb", "", ""));
+            Run ("expression edit");
+            NamedExpressionDialog dialog = System.Windows.Forms.Application.OpenForms.OfType<NamedExpressionDialog> ().Single ();
+            System.Windows.Forms.ToolStrip[] strips = dialog.Controls.Find ("m_FilterToolStrip", true).OfType<System.Windows.Forms.ToolStrip> ().ToArray ();
+            strips.SelectMany (t => t.Items.Cast<System.Windows.Forms.ToolStripItem> ()).Single (b => b.Name == "m_NewExpressionToolStripButton").PerformClick ();
+            EventHandler drive = null;
+            drive = delegate
+            {
+                KeywordDialog keywordDialog = System.Windows.Forms.Application.OpenForms.OfType<KeywordDialog> ().SingleOrDefault ();
+                if (null == keywordDialog)
+                    return;
+                System.Windows.Forms.Application.Idle -= drive;
+                System.Windows.Forms.ListBox list = keywordDialog.Controls.Find ("m_KeyWordListBox", true).OfType<System.Windows.Forms.ListBox> ().Single ();
+                list.SelectedIndex = list.Items.Cast<object> ().Select (list.GetItemText).ToList ().IndexOf ("Kerb");
+                keywordDialog.Controls.Find ("m_NameTextBox", true).Single ().Text = "Curb";
+                keywordDialog.Controls.Find ("m_KeyWordToolStrip", true).OfType<System.Windows.Forms.ToolStrip> ().Single ().Items["m_DeleteKeyTSButton"].PerformClick ();
+                System.Windows.Forms.Button ok = keywordDialog.Controls.Find ("m_OKButton", true).OfType<System.Windows.Forms.Button> ().Single ();
+                if (ok.Enabled)
+                    ok.PerformClick ();
+                else
+                    keywordDialog.Close ();
+            };
+            System.Windows.Forms.Application.Idle += drive;
+            System.Windows.Forms.ToolStrip menu = dialog.Controls.Find ("m_MainMenuStrip", true).OfType<System.Windows.Forms.ToolStrip> ().Single ();
+            menu.Items.OfType<System.Windows.Forms.ToolStripMenuItem> ().SelectMany (m => m.DropDownItems.Cast<System.Windows.Forms.ToolStripItem> ()).Single (m => m.Name == "m_EditKeywordsMenuItem").PerformClick ();
+            dialog.Close ();
+            Assert.Null (NamedExpressionManager.GetKeywordByName ("Kerb"));
+        }
+
+        [Fact]
         public void AnExpressionMadeInTheDialogEvaluatesByNameWithTheSymbolSetsItUses ()
         {
             Run ("expression edit");

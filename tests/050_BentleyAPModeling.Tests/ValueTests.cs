@@ -33,6 +33,14 @@ public class ValueTests
     }
 
     [Fact]
+    public void EqualValuesAreOneKeyInAHashSet ()
+    {
+        Assert.Single (new System.Collections.Generic.HashSet<DoubleEx> { new DoubleEx ("1.5"), new DoubleEx ("1.5") });
+        Assert.Single (new System.Collections.Generic.HashSet<Int32Ex> { new Int32Ex ("5/2"), new Int32Ex ("5/2") });
+        Assert.Single (new System.Collections.Generic.HashSet<BaseCS> { new BaseCS (BaseCS.CSType.Acs, "Acs1", null), new BaseCS (BaseCS.CSType.Acs, "Acs1", null) });
+    }
+
+    [Fact]
     public void BadTextIsKeptWithValueZeroAndWrongInputIsRefused ()
     {
         DoubleEx bad = new DoubleEx (" 2* ");

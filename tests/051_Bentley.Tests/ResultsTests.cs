@@ -48,6 +48,17 @@ public class ResultsTests
     }
 
     [Fact]
+    public void PagedSupplierWithoutALoadDelegateYieldsTheStoredInstances ()
+    {
+        RepositoryConnection connection = new RepositoryConnection (new RepositoryIdentifier ("Bentley.DGNECPlugin", "_ACTIVE_"));
+        Dictionary<string, IECInstance> instances = Instances ("a", "b");
+        LoadSelectedRelatedInstancesDelegate loadRelated = (c, inst, select, mods, dict, evaluator, p) => { };
+
+        QueryResultsDataSupplier supplier = new QueryResultsDataSupplier (connection, instances, loadRelated, "evaluator", LoadModifiers.None, null, 2, null);
+        Assert.Equal (new[] { "a", "b" }, supplier.Items.Select (i => i.InstanceId));
+    }
+
+    [Fact]
     public void NextOrderIdIsTheOneClosingTheChainSegment ()
     {
         ECRelationshipClass holds = new ECRelationshipClass ("Holds");
@@ -63,5 +74,19 @@ public class ResultsTests
         // Giving b an order id splits the segment: a's next ordered relationship is now b.
         OrderedRelationshipHelper.SetRelationshipOrderId (b, 5, OrderedRelationshipHelper.OrderEnd.Source);
         Assert.Equal (5, OrderedRelationshipHelper.GetRelationshipNextOrderId (a, OrderedRelationshipHelper.OrderEnd.Source));
+    }
+
+    [Fact]
+    public void UnlinkedNextInstanceStartsItsOwnChain ()
+    {
+        ECRelationshipClass holds = new ECRelationshipClass ("Holds");
+        IECRelationshipInstance a = new ECRelationshipInstance (holds), b = new ECRelationshipInstance (holds), c = new ECRelationshipInstance (holds);
+        OrderedRelationshipHelper.SetNextRelationshipInstance (a, b, OrderedRelationshipHelper.OrderEnd.Source);
+        OrderedRelationshipHelper.SetNextRelationshipInstance (b, c, OrderedRelationshipHelper.OrderEnd.Source);
+        OrderedRelationshipHelper.SetRelationshipOrderId (c, 7, OrderedRelationshipHelper.OrderEnd.Source);
+
+        OrderedRelationshipHelper.RemoveNextRelationshipInstance (a, OrderedRelationshipHelper.OrderEnd.Source);
+        Assert.Null (OrderedRelationshipHelper.GetNextRelationshipInstance (a, OrderedRelationshipHelper.OrderEnd.Source));
+        Assert.Equal (7, OrderedRelationshipHelper.GetRelationshipNextOrderId (b, OrderedRelationshipHelper.OrderEnd.Source));
     }
 }

@@ -339,6 +339,32 @@ namespace PrintOrganizer.Tests
             Assert.True (File.Exists (Path.Combine (output, "query.pdf")));
         }
 
+        // With View > View All Files on, a click on the name column sorts each folder's definitions among its children, also
+        // in a folder whose definitions lie between two subfolders (so listed in three groups): the subfolders keep their places.
+        [Fact]
+        public void ViewAllSortsAFolderSplitBySubfolders ()
+        {
+            Run ("printorganizer new", "printorganizer addfile " + Design ("sortc.dgn"), "printorganizer addfolder X", "printorganizer activefolder X",
+                 "printorganizer addfile " + Design ("sortx.dgn"), "printorganizer rootfolder", "printorganizer addfile " + Design ("sortb.dgn"),
+                 "printorganizer addfolder Y", "printorganizer activefolder Y", "printorganizer addfile " + Design ("sorty.dgn"), "printorganizer rootfolder",
+                 "printorganizer addfile " + Design ("sorta.dgn"), "printorganizer dialog");
+            Form form = Application.OpenForms.Cast<Form> ().First (f => f.GetType ().Name == "AppForm");
+            ListView list = (ListView)form.Controls.Find ("m_listView", true).Single ();
+            ToolStripItem viewAll = ((ToolStripMenuItem)form.MainMenuStrip.Items["m_menuView"]).DropDownItems["m_menuItemViewViewAllFiles"];
+            viewAll.PerformClick ();
+            try
+            {
+                typeof (ListView).GetMethod ("OnColumnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke (list, new object[] { new ColumnClickEventArgs (0) });
+                Assert.Equal (new[] { "sorta-Default", "sortx-Default", "sortb-Default", "sorty-Default", "sortc-Default" }, list.Items.Cast<ListViewItem> ().Select (i => i.Text));
+            }
+            finally
+            {
+                // The choice is kept in the settings; the other tests list a folder's children. Saved, the set closes without asking.
+                viewAll.PerformClick ();
+                Run ("printorganizer saveas " + Path.Combine (Directory, "sorted.pset"));
+            }
+        }
+
         // Edit > Properties on a query definition opens its sheet, which lists the models the host holds for the file
         // and keeps the one chosen; on two definitions it opens the multi-edit sheet.
         [Fact]
@@ -383,6 +409,33 @@ namespace PrintOrganizer.Tests
             decimal quality = 0;
             EditProperties (0, "SingleEditPropertySheet", DialogResult.Cancel, sheet => quality = RasterQuality (sheet).Value);
             Assert.Equal (50, quality);
+        }
+
+        // In a locale whose decimal separator is a comma, the scale shown on a definition's sheet, edited there (its first
+        // digit made 7) and the sheet closed with OK, is the definition's new scale.
+        [Fact]
+        public void ScaleEditedInACommaLocaleIsKept ()
+        {
+            string pset = Path.Combine (Directory, "comma.pset");
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo ("de-DE");
+            try
+            {
+                Run ("printorganizer new", "printorganizer addfile " + Design ("comma.dgn"), "printorganizer dialog");
+                EditProperties (0, "SingleEditPropertySheet", DialogResult.OK, sheet =>
+                {
+                    TextBox scale = (TextBox)sheet.Controls.Find ("m_textboxScale", true).Single ();
+                    scale.Text = "7" + scale.Text.Substring (1);
+                    sheet.ValidateChildren ();
+                    ((Button)sheet.Controls.Find ("m_btnOK", true).Single ()).PerformClick ();
+                });
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+            Run ("printorganizer saveas " + pset);
+            Assert.Contains ("<ScaleMU>7<", Assert.Single (Parts (pset, "CadPrintDefinition")));
         }
 
         // Maximize, pressed on a drawing's sheet while its preview runs, stops the preview: the worker took the cancel for a

@@ -43,6 +43,18 @@ namespace Bentley.PointCloud.Tests
             Assert.Equal (new[] { false, true, false, false, true, false, false, false }, cloud.Views);
         }
 
+        // The density drop-down of the attach properties: digits past the integer range read as no value, as
+        // other text does, rather than throwing out of the editor.
+        [Fact]
+        public void DensityTypedPastTheIntegerRangeReadsAsNoValue ()
+        {
+            using (GenericSliderDropDownPanel panel = new GenericSliderDropDownPanel (null, null, null, "Density"))
+            {
+                panel.DesiredActiveControl.Text = "99999999999";
+                Assert.Equal (0, panel.SelectedValue);
+            }
+        }
+
         [Fact]
         public void IntensitySettingsOfAStyleAreReadOnlyUntilIntensityIsOn ()
         {

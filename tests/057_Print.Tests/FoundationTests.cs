@@ -160,5 +160,15 @@ namespace Bentley.MicroStation.Print.Tests
             PrintProgressAndCancel.EndPrint();
             Assert.False(cancelled);
         }
+
+        // A call marshalled to the main thread as 016's print service runs it: a call that throws still releases
+        // the client thread waiting on its work item.
+        [Fact]
+        public void MarshalledCallThatThrowsStillReleasesTheWaitingThread()
+        {
+            MarshalledCallbackWorkItem work = new MarshalledCallbackWorkItem(new MarshalledCallback(state => { throw new InvalidOperationException(); }));
+            Assert.Throws<InvalidOperationException>(() => work.InvokeCallback());
+            Assert.True(work.WaitHandle.WaitOne(0));
+        }
     }
 }

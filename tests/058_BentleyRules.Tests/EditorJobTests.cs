@@ -55,6 +55,20 @@ namespace Bentley.Rules.Tests
             Assert.Contains("7", form.EditorControl.ECRules[0].ToString());
         }
 
+        [Fact]
+        public void EditorBuiltFromARuleSetListsItsRules()
+        {
+            ECRuleSet set = new ECRuleSet("Set", "", System.Workflow.Activities.Rules.RuleChainingBehavior.None,
+                new List<IECInstance> { RuleJobTests.CreateRuleInstance("{_1_} > 2", "this.Count") });
+            using (RuleEditorControl editor = new RuleEditorControl(set, typeof(RuleTarget)))
+            {
+                Assert.Same(set, editor.SelectedECRuleSet);
+                Assert.Equal("CountRule", editor.ECRules[0].Name);
+            }
+            using (RuleEditorControl editor = new RuleEditorControl("Named", new List<IECInstance> { RuleJobTests.CreateRuleInstance("{_1_} > 2", "this.Count") }, typeof(RuleTarget)))
+                Assert.Equal("CountRule", editor.ECRules[0].Name);
+        }
+
         private static T FindControl<T>(Control parent, string name = null) where T : Control
         {
             foreach (Control child in parent.Controls)

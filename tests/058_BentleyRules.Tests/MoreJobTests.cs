@@ -33,6 +33,13 @@ namespace Bentley.Rules.Tests
         }
 
         [Fact]
+        public void RuleSetChainingSurvivesItsInstance()
+        {
+            ECRuleSet set = new ECRuleSet("Set", "", RuleChainingBehavior.Full, new List<ECRule> { Rule("A", 5) });
+            Assert.Equal(RuleChainingBehavior.Full, new ECRuleSet(set.ConstructRuleSetInstance()).ChainingBehavior);
+        }
+
+        [Fact]
         public void ParametersContextReadWrittenAndValueSetOnStatement()
         {
             string context = ParameterSelectorContextHelper.SetSchemaName("", "ECRules.01.00");
@@ -65,6 +72,16 @@ namespace Bentley.Rules.Tests
             Assert.False(InstanceHelper.PropertyValuesAreEqual(a["Width"], b["Width"], 0.01, false));
             Assert.Equal(2.05, PropertyValueHelper.GetValue(b, "Width", null, -1.0));
             Assert.Equal(-1.0, PropertyValueHelper.GetValue(b, "Height", null, -1.0));
+        }
+
+        [Fact]
+        public void RuleCodeSetsAValueByItsBarePropertyName()
+        {
+            ECClass pier = new ECClass("Pier");
+            pier.Add(new ECProperty("Depth", Bentley.ECObjects.ECObjects.DoubleType));
+            IECInstance instance = pier.CreateInstance();
+            PropertyValueHelper.SetPropertyValue(instance, "Depth", null, 3.5);
+            Assert.Equal(3.5, instance["Depth"].DoubleValue);
         }
     }
 }

@@ -55,6 +55,28 @@ namespace Bentley.Rules.Tests
             Assert.False(copy.IsEqualTo(rule));
         }
 
+        // A condition put first joins the old first one with And; a group's parameters used only in its text are
+        // renumbered to the rule's free ids (its own parameter is 0 once loaded), and its text follows them.
+        [Fact]
+        public void ConditionsInsertedFirstOrAsAGroupStayJoinedAndNumbered()
+        {
+            ECRule rule = new ECRule(CreateRuleInstance("{_1_} > 2", "this.Count"));
+            IECInstance first = RuleClasses.RuleConditionStatement.CreateInstance();
+            first["Name"].StringValue = "Positive";
+            first["CodeSnippet"].StringValue = "this.Count > 0";
+            rule.InsertCondition(0, new SnippetStatement(first), true);
+            SnippetStatement condition;
+            Assert.True(rule.TryGetCondition(1, out condition));
+            Assert.Equal(CombinationOperator.And, condition.Operator);
+
+            IECInstance grouped = RuleClasses.RuleConditionStatement.CreateInstance();
+            grouped["Name"].StringValue = "Between";
+            grouped["CodeSnippet"].StringValue = "{_5_} < {_6_}";
+            rule.AddStatementsAsGroup(new[] { new SnippetStatement(grouped) }, null, null);
+            Assert.True(rule.TryGetCondition(2, out condition));
+            Assert.Equal("{_1_} < {_2_}", condition.Statement["CodeSnippet"].StringValue);
+        }
+
         [Fact]
         public void CompileFillsPlaceholdersAndBuildsCodeDom()
         {

@@ -75,6 +75,23 @@ namespace XmlInstanceApi.Tests
             Assert.Throws<Exception> (() => api.CreateInstance ("<Valve xmlns=\"Other.01.00\" />"));
         }
 
+        // A relationship naming one end by its design-file id and the other by its imported id: the imported one is
+        // mapped all the same.
+        [Fact]
+        public void RelationshipFromADesignFileIdToAnImportedIdMapsTheTarget ()
+        {
+            XmlInstanceSchemaManager schemas = new XmlInstanceSchemaManager ();
+            schemas.AddSchema (m_schemaFile, 1, 0);
+            Bentley.MicroStation.XmlInstanceApi.XmlInstanceApi api = Bentley.MicroStation.XmlInstanceApi.XmlInstanceApi.CreateApi (schemas, new XmlInstanceIdCache ());
+            string a = api.CreateInstance (Pipe ("user-a", "DN100"));
+            string b = api.CreateInstance (Pipe ("user-b", "DN50"));
+
+            api.CreateRelationshipInstance ("<PipeToPipe xmlns=\"Plant.01.00\" sourceInstanceID=\"" + a + "\" sourceClass=\"Pipe\" targetInstanceID=\"user-b\" targetClass=\"Pipe\" />");
+            string source, target;
+            Assert.True (Bentley.MicroStation.XmlInstanceApi.XmlInstanceApi.GetInstanceIdsFromXmlRelationshipInstance (api.ReadRelationshipInstances (b).Single (), out source, out target));
+            Assert.Equal (new[] { a, b }, new[] { source, target });
+        }
+
         [Fact]
         public void SchemasAreImportedOnceListedAndWritten ()
         {

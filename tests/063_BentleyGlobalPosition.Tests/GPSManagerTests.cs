@@ -110,6 +110,34 @@ namespace GlobalPosition.Tests
             Assert.DoesNotContain (raw, r => r.EndsWith ("*00"));
         }
 
+        // An RMC without speed leaves it to the VTG, whose speed is in knots: the report has it in m/s.
+        [Fact]
+        public void NMEAPlaybackTakesTheVTGSpeedInKnots ()
+        {
+            string file = Path.GetTempFileName ();
+            File.WriteAllLines (file, Epoch ("123519.00", "4807.038").Concat (Epoch ("123520.00", "4807.098")).Concat (Epoch ("123521.00", "4807.158"))
+                .Select (l => l.StartsWith ("$GPRMC") ? Sentence (l.Substring (0, l.IndexOf ('*')).Replace (",E,022.4,", ",E,,")) : l));
+
+            List<IGPSPosition> reports = new List<IGPSPosition> ();
+            PositionReportHandler handler = (s, a) => { if (!a.Position.Synthesized) lock (reports) reports.Add (a.Position); };
+            GPSManager.Instance.PositionReportAvailable += handler;
+            try
+            {
+                IGPSDevice device = GPSManager.Instance.FindGPS (new[] { "NMEA", "FILE:" + file, "4" });
+                device.StartTracking (1000, GPSManager.Instance);
+                ((IGPSPlaybackDevice)device).Start ();
+                for (int i = 0; i < 100 && reports.Count < 1; i++)
+                    Thread.Sleep (50);
+            }
+            finally
+            {
+                GPSManager.Instance.PositionReportAvailable -= handler;
+            }
+
+            Assert.NotEmpty (reports);
+            Assert.Equal (22.4 * 0.5144444444444445, reports[0].Velocity, 6);
+        }
+
         [Fact]
         public void SettingsAreWrittenToTheUserDataFolderAndReadBack ()
         {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using System.IO;
+using System.Linq;
 using System.Xml.Serialization;
 using Bentley.EC.DBStructure;
 using Xunit;
@@ -70,8 +71,8 @@ namespace DBStructure.Tests
             type.Precision = 1;
             Assert.Equal (typeof (bool), type.Type);
             type.Precision = 10;
-            Assert.Equal (typeof (int), type.Type);
-            Assert.Equal (42, type.ConvertValue ("42"));
+            Assert.Equal (typeof (long), type.Type);
+            Assert.Equal (9999999999L, type.ConvertValue ("9999999999"));
             type.Scale = 2;
             Assert.Equal (typeof (decimal), type.Type);
 
@@ -153,6 +154,21 @@ namespace DBStructure.Tests
                 // The grid reads and writes through the owner the wrapper names: the wrapped builder.
                 Assert.Same (builder, ((System.ComponentModel.ICustomTypeDescriptor)wrapper).GetPropertyOwner (properties["DataSource"]));
             }
+        }
+
+        [Fact]
+        public void WrappedBuilderDropsAKeyRemovedFromTheConnectionString ()
+        {
+            DbProviderManager manager = DbProviderManager.Instance;
+            const string odbc = "Generic ODBC Provider";
+            DbConnectionStringBuilder builder = manager.CreateConnectionStringBuilder (odbc);
+            builder.ConnectionString = "Driver=x;Server=y";
+            object wrapper = typeof (DbProviderManager).GetMethod ("WrapConnectionStringBuilder", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke (manager, new object[] { builder, odbc });
+            builder.Remove ("Server");
+            System.ComponentModel.PropertyDescriptorCollection properties = System.ComponentModel.TypeDescriptor.GetProperties (wrapper);
+            Assert.DoesNotContain (null, properties.Cast<System.ComponentModel.PropertyDescriptor> ());
+            Assert.Null (properties["Server"]);
         }
 
         [Fact]

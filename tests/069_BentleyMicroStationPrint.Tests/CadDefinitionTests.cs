@@ -117,6 +117,23 @@ namespace Bentley.MicroStation.Print.Tests
             return (CadPrintDefinition)factory.CreateInitializedPrintDefinitions(factory.CreateUninitializedPrintDefinition(new TestPrintSet { Printer = printer }), new FileSpec(name), null)[0];
         }
 
+        // A print style's fence points, written to its XML and read back, keep their coordinates.
+        [Fact]
+        public void FencePoints_WrittenToXml_ReadBackUnchanged()
+        {
+            CadPrintStyleSection section = (CadPrintStyleSection)new TestPrintStyle().AddSection(PrintStyleSectionType.CadPrintSettings);
+            section.FencePoints.Add(new PointMuSuPu(new CoordinateMuSuPu(1234.56789, 0, 0), new CoordinateMuSuPu(7654321.5, 0, 0), new CoordinateMuSuPu(0, 0, 0)));
+            section.SetFencePointsModified();
+            System.Xml.XmlDocument xml = new System.Xml.XmlDocument();
+            xml.LoadXml("<PrintStyle/>");
+            Assert.True(section.WriteToXmlDocument(xml));
+
+            CadPrintStyleSection read = (CadPrintStyleSection)new TestPrintStyle().AddSection(PrintStyleSectionType.CadPrintSettings);
+            read.InitializeFromXmlDocument(xml);
+            PointMuSuPu point = Assert.Single(read.FencePoints);
+            Assert.Equal(new[] { 1234.56789, 7654321.5 }, new[] { point.X.MU, point.Y.MU });
+        }
+
         [Fact]
         public void CreateInitializedPrintDefinitions_SourceNotOnSearchPath_NoneAndMessage()
         {

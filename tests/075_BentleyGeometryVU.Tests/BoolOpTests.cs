@@ -58,6 +58,28 @@ namespace GeometryVU.Tests
         }
 
         [Fact]
+        public void RepeatedCleanedUpOperationsOnOneGraphKeepTheirResult ()
+        {
+            Graph graph = Graph.CreateGraph ();
+            for (int i = 0; i < 20; i++)
+                SimpleBoolOps.BinaryBoolOp (graph, Square (0, 0, 4), Square (2, 2, 4), BoolOp.Union, true);
+            Assert.Equal (new[] { 28.0 }, ResultFaces (graph).Single ().Select (a => System.Math.Round (a, 9)));
+            Graph.Free (graph);
+        }
+
+        [Fact]
+        public void AChainOfDanglingEdgesIsRemovedWhole ()
+        {
+            Graph graph = Graph.CreateGraph ();
+            Builder.CreateRectangle (graph, new DPoint3d (0, 0), new DPoint3d (4, 2), Mask.BOUNDARY_EDGE, Mask.EXTERIOR_EDGE);
+            Builder.CreateLineString (graph, new List<DPoint3d> { new DPoint3d (4, 2), new DPoint3d (6, 4), new DPoint3d (8, 6) }, Mask.BOUNDARY_EDGE, Mask.BOUNDARY_EDGE);
+            graph.Merge ();
+            graph.RemoveDanglingEdges ();
+            Assert.Equal (8, graph.CountTotalNodes ());
+            Graph.Free (graph);
+        }
+
+        [Fact]
         public void BuilderRectangleIsDumpedFaceByFace ()
         {
             Graph graph = Graph.CreateGraph ();

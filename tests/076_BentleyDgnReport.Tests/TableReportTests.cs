@@ -84,6 +84,16 @@ namespace DgnReport.Tests
             Assert.Throws<Bentley.Exceptions.ProgrammerException> (() => factory.GetReportTemplateFromInstance (new ECClass ("Other").CreateInstance ()));
         }
 
+        /// <summary>Without a report nothing is drawn and the call returns.</summary>
+        [Fact]
+        public void GeneratingWithoutAReportDrawsNothing ()
+        {
+            DgnReportTemplateFactory factory = new DgnReportTemplateFactory ();
+            ModelReference model = ModelReference.Active = new ModelReference ("Empty");
+            factory.GenerateReport (null, null, null, factory.GetReportTemplateFromInstance (factory.ReportTemplateClass.CreateInstance ()), null);
+            Assert.Empty (model.Elements);
+        }
+
         /// <summary>A template edited in its form (OK pressed) keeps the values; the cell picker lists a library's cells
         /// and draws one to a file, and the attached library is put back afterwards.</summary>
         [Fact]

@@ -59,6 +59,17 @@ namespace Bentley.ViewAttributesDialog.Tests
         }
 
         [Fact]
+        public void InferInLowerCaseActsOnTheSelectedView ()
+        {
+            Assert.True (HostSession.ProcessKeyin ("VAD SETCLIPVOLUMEATTRIBUTE infer Cut Snap Enabled"));
+            Assert.Equal (1, mdlView_getClipVolumeAttribute (0, 2, 1));
+            HostSession.ProcessKeyin ("VAD SETCLIPVOLUMEATTRIBUTE INFER Cut Snap Disabled");
+            Assert.True (HostSession.ProcessKeyin ("VAD SETATTRIBUTE Infer fill true"));
+            Assert.NotEqual (0u, FlagBits (0) & (1u << 13));
+            HostSession.ProcessKeyin ("VAD SETATTRIBUTE INFER fill false");
+        }
+
+        [Fact]
         public unsafe void ToggleDialogOpensClosesAndMovesToAnotherView ()
         {
             ViewAttributesDialogAddIn addIn = ViewAttributesDialogAddIn.Instance;

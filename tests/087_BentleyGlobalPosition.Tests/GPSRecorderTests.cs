@@ -60,5 +60,33 @@ namespace GlobalPosition.Tests
                 Assert.Equal (new[] { 114, 51, 51, 0x50, 0x52 }, ids);
             }
         }
+
+        [Fact]
+        public void RecordingAgainAfterStopWritesEachPacketOnce ()
+        {
+            string track = Path.GetTempFileName ();
+            GarminUSBTests.WriteTrack (track);
+            new GarminUSBGPSFactory ();
+            string first = Path.GetTempFileName (), second = Path.GetTempFileName ();
+            GPSRecorder recorder = new GPSRecorder (new[] { first, "GarminUSB", "FILE:" + track, "8" });
+            RecordingForm form = new RecordingForm (recorder);
+            Assert.True (recorder.StartRecordingFromUI (first, form));
+            recorder.StopRecordingFromUI ();
+            Assert.True (recorder.StartRecordingFromUI (second, form));
+            ((IGPSPlaybackDevice)GPSManager.Instance.ActiveGPS).Start ();
+            Thread.Sleep (1500);
+            recorder.StopRecordingFromUI ();
+
+            using (BinaryReader reader = new BinaryReader (File.OpenRead (second)))
+            {
+                int count = 0;
+                while (reader.BaseStream.Position < reader.BaseStream.Length)
+                {
+                    reader.ReadBytes (reader.ReadInt32 ());
+                    count++;
+                }
+                Assert.Equal (3, count);
+            }
+        }
     }
 }

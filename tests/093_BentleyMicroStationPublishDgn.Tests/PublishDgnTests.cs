@@ -204,6 +204,26 @@ namespace PublishDgn.Tests
             Assert.Null (reader.SettingsFileName);
             Directory.Delete (dir, true);
         }
+
+        [Fact]
+        public void APasswordWithAccentedLettersLoadsBackUnchanged ()
+        {
+            string dir = Path.Combine (Path.GetTempPath (), "publishdgn-tests-" + Guid.NewGuid ().ToString ("N"));
+            Directory.CreateDirectory (dir);
+            string file = Path.Combine (dir, "settings.xml");
+            File.WriteAllText (file, "<PublishDgnSettings />");
+
+            SettingsManager manager = new SettingsManager (dir, null, false);
+            manager.LoadSettings (file);
+            manager.CurrentPackageSettings.SetPassword ("Gr\u00FC\u00DFe-caf\u00E9");
+            manager.IsDirty = true;
+            manager.SaveSettings (false);
+
+            SettingsManager reader = new SettingsManager (dir, null, false);
+            reader.LoadSettings (file);
+            Assert.Equal ("Gr\u00FC\u00DFe-caf\u00E9", reader.CurrentPackageSettings.Password);
+            Directory.Delete (dir, true);
+        }
     }
 
     public class SchemaDiscoveryTests
