@@ -284,7 +284,7 @@ namespace Bentley.ECObjects.UI
             if (!property.Attributes.TryGetValue ("ExtendedType", out extendedType) || null == extendedType)
                 return null;
             IECInstance instance = extendedType as IECInstance;
-            return null != instance ? instance.ClassDefinition.Name : extendedType.ToString ();
+            return null != instance ? instance["Name"].StringValue : extendedType.ToString ();
         }
 
         /// <summary>The value formatter set on the property's own type; null when there is none.</summary>
