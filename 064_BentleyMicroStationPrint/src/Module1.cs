@@ -60,17 +60,21 @@ namespace Bentley.MicroStation.Print
         {
             System.Object[] s = new System.Object[0];
             Bentley.Print.PrintLogger.Trace("CadPrintHandler.Cancel",s);
-            if (m_cadPrintHandler != null)
-                Bentley.Ustn.Plot.CadPrintHandler.Cancel(m_cadPrintHandler);
+            // A cancel from another thread takes the lock that closing takes, so it never reaches a
+            // handler that is being deleted.
+            lock (this)
+                if (m_cadPrintHandler != null)
+                    Bentley.Ustn.Plot.CadPrintHandler.Cancel(m_cadPrintHandler);
         }
 
         public unsafe void ClosePrintHandler()
         {
-            if (m_cadPrintHandler != null)
-            {
-                Bentley.Ustn.Plot.CadPrintHandler.Delete(m_cadPrintHandler);
-                m_cadPrintHandler = null;
-            }
+            lock (this)
+                if (m_cadPrintHandler != null)
+                {
+                    Bentley.Ustn.Plot.CadPrintHandler.Delete(m_cadPrintHandler);
+                    m_cadPrintHandler = null;
+                }
             m_cadPrintDefinition = null;
         }
 
