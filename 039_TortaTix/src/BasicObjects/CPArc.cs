@@ -399,16 +399,8 @@ namespace TortaTix.BasicObjects
                 this.Center = new CPPoint3D(center, distanceCenterExternPoint.Radian, dRadius);
 
                 // The extreme angles are taken from the start and end points in either sense.
-                if (sense == ArcSense.CounterClockwise)
-                {
-                    this.StartAngle = new CPAngle(start.X - Center.X, start.Y - Center.Y);
-                    this.EndAngle = new CPAngle(end.X - Center.X, end.Y - Center.Y);
-                }
-                else
-                {
-                    this.StartAngle = new CPAngle(start.X - Center.X, start.Y - Center.Y);
-                    this.EndAngle = new CPAngle(end.X - Center.X, end.Y - Center.Y);
-                }
+                this.StartAngle = new CPAngle(start.X - Center.X, start.Y - Center.Y);
+                this.EndAngle = new CPAngle(end.X - Center.X, end.Y - Center.Y);
                 // The center lies at half-chord distance h from the midpoint, so the radius is
                 // hypot(h, h) = h*sqrt(2). Example: a chord of 10 gives h = 5 and R of about
                 // 7.071.
