@@ -261,29 +261,12 @@ namespace TortaTix.Roads.Sections.Template
         /// </summary>
         /// <param name="profile">Terrain Profile</param>
         /// <param name="line1">Line to intersect</param>
+        /// <param name="from">Point whose nearest crossing is wanted; null for the first one</param>
         /// <returns>Intersection point.</returns>
-        private CPPoint2D CheckIntersection(CPSectionProfile profile, CPLine line1)
+        private CPPoint2D CheckIntersection(CPSectionProfile profile, CPLine line1, CPPoint2D from = null)
         {
-            // Segments are tested in profile order, so the crossing with the lowest distance along
-            // the profile is returned, not the nearest to the slope start.
-            for (int ix = 0; ix < profile.Points.Count - 1; ix++)
-            {
-                CPSectionProfilePoint point1 = profile.Points[ix];
-                CPSectionProfilePoint point2 = profile.Points[ix + 1];
-
-                CPLine line = new CPLine((double)point1.Distance, (double)point1.Elevation, (double)point2.Distance, (double)point2.Elevation);
-                CPPoint2D intersection = line1.Intersection(line);
-                if (intersection != null)
-                    return intersection;
-            }
-            return null;
-        }
-
-        /// <summary>
-        /// Calculates the intersection between a terrain profile and a line that lies nearest to a given point.
-        /// </summary>
-        private CPPoint2D CheckIntersection(CPSectionProfile profile, CPLine line1, CPPoint2D from)
-        {
+            // Segments are tested in profile order, so without a point the crossing with the lowest
+            // distance along the profile is returned; with one, the crossing nearest to it.
             CPPoint2D nearest = null;
             for (int ix = 0; ix < profile.Points.Count - 1; ix++)
             {
@@ -292,6 +275,8 @@ namespace TortaTix.Roads.Sections.Template
 
                 CPLine line = new CPLine((double)point1.Distance, (double)point1.Elevation, (double)point2.Distance, (double)point2.Elevation);
                 CPPoint2D intersection = line1.Intersection(line);
+                if (intersection != null && from == null)
+                    return intersection;
                 if (intersection != null  &&  (nearest == null  ||  Math.Abs(intersection.X - from.X) < Math.Abs(nearest.X - from.X)))
                     nearest = intersection;
             }
