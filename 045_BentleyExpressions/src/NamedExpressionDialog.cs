@@ -3,6 +3,7 @@ using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 
 using Bentley.Interop.MicroStationDGN;
@@ -1278,12 +1279,7 @@ namespace Bentley.Expressions
                 }
 
             // The symbol sets are replaced only when they differ from the builder's.
-            string[]    currentSymbolSets = new string[editData.Expression.RequiredSymbolSets.Count];
-            editData.Expression.RequiredSymbolSets.CopyTo (currentSymbolSets, 0);
-            string[]    builderSymbolSets = new string[expressionBuilder.RequiredSymbolSets.Count];
-            expressionBuilder.RequiredSymbolSets.CopyTo (builderSymbolSets, 0);
-
-            if (!SameSymbolSets (currentSymbolSets, builderSymbolSets))
+            if (!editData.Expression.RequiredSymbolSets.Cast<string> ().SequenceEqual (expressionBuilder.RequiredSymbolSets.Cast<string> ()))
                 {
                 editData.Expression.RequiredSymbolSets.Clear ();
                 editData.IsDirty = true;
@@ -1299,20 +1295,6 @@ namespace Bentley.Expressions
                 }
 
             SynchButtons (editData);
-            }
-
-        private static bool SameSymbolSets (string[] first, string[] second)
-            {
-            if (first.Length != second.Length)
-                return false;
-
-            for (int i = 0; i < first.Length; i++)
-                {
-                if (!string.Equals (first[i], second[i]))
-                    return false;
-                }
-
-            return true;
             }
 
         #endregion
