@@ -157,43 +157,37 @@ namespace Bentley.MicroStation.Print
             }
 
         /// <summary>
-        /// Each entry's holder list is emptied first, and reference-counted native files are
-        /// released as in Remove.
+        /// Each entry is released as in Remove before the list is emptied.
         /// </summary>
-        public unsafe override void Clear ()
+        public override void Clear ()
             {
             foreach (DgnFileEntry dgnFileEntry in this)
-                {
-                dgnFileEntry.PrintStyleHolderList.Clear ();
-
-                if ( (null != dgnFileEntry.DgnFilePtr) && dgnFileEntry.IsRefCounted)
-                    {
-                    dgnFileEntry.IsRefCounted = false;
-                    Module1.msDgnFile_release (dgnFileEntry.DgnFilePtr);
-                    }
-                }
+                ReleaseEntry (dgnFileEntry);
 
             base.Clear ();
             }
 
-        /// <summary>
-        /// Releases the native file only when the entry is reference-counted; the flag is reset
-        /// first so the file is released only once.
-        /// </summary>
-        public unsafe override void Remove (object obj)
+        public override void Remove (object obj)
             {
             if ( obj.GetType () == typeof (DgnFileEntry) )
                 {
                 base.Remove (obj);
+                ReleaseEntry ((DgnFileEntry)obj);
+                }
+            }
 
-                DgnFileEntry dgnFileEntry = (DgnFileEntry)obj;
-                dgnFileEntry.PrintStyleHolderList.Clear ();
+        /// <summary>
+        /// Empties the entry's holder list, and releases the native file only when the entry is
+        /// reference-counted; the flag is reset first so the file is released only once.
+        /// </summary>
+        private static unsafe void ReleaseEntry (DgnFileEntry dgnFileEntry)
+            {
+            dgnFileEntry.PrintStyleHolderList.Clear ();
 
-                if ( (null != dgnFileEntry.DgnFilePtr) && dgnFileEntry.IsRefCounted)
-                    {
-                    dgnFileEntry.IsRefCounted = false;
-                    Module1.msDgnFile_release (dgnFileEntry.DgnFilePtr);
-                    }
+            if ( (null != dgnFileEntry.DgnFilePtr) && dgnFileEntry.IsRefCounted)
+                {
+                dgnFileEntry.IsRefCounted = false;
+                Module1.msDgnFile_release (dgnFileEntry.DgnFilePtr);
                 }
             }
 
