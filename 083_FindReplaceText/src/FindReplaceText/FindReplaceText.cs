@@ -32,6 +32,11 @@ namespace FindReplaceText
             this.NewDesignFileEvent += new Bentley.MicroStation.AddIn.NewDesignFileEventHandler(NewDesignFile);
             this.DgnCacheUnloadingEvent += new Bentley.MicroStation.AddIn.DgnCacheUnloadingEventHandler(CacheUnloaded);
 
+            CreateManager();
+        }
+
+        unsafe private void CreateManager()
+        {
             // The native manager is allocated with a raw size; the 96 bytes must match the size
             // FindReplaceMgr has on the native side, or construction writes past the block.
             FindReplaceMgr* mgr = (FindReplaceMgr*)Module1.@new(96);
@@ -44,7 +49,7 @@ namespace FindReplaceText
             catch
             {
                 // If the native constructor throws, the raw block is freed here so it does not
-                // leak, and the exception still propagates out of the add-in constructor.
+                // leak, and the exception still propagates to the caller.
                 Module1.delete(mgr);
                 throw;
             }
@@ -91,16 +96,7 @@ namespace FindReplaceText
             Cleanup ();
 
             // A fresh manager is created so the next design file has state for the keyins.
-            FindReplaceMgr* mgr = (FindReplaceMgr*)Module1.@new(96);
-            try
-            {
-                m_appMgr = (mgr != null) ? Module1.ConstructFindReplaceMgr(mgr) : null;
-            }
-            catch
-            {
-                Module1.delete(mgr);
-                throw;
-            }
+            CreateManager ();
         }
 
         // when an element changes we need to expire our cache...
