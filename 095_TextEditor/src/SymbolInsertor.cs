@@ -93,7 +93,7 @@ namespace TextEditor
 			try
 			{
 				XmlSerializer reader = new XmlSerializer(typeof(List<FavoriteChar>));
-				using (FileStream tempFileStrm = new FileStream(m_FavoriteListFile, FileMode.Open))
+				using (FileStream tempFileStrm = new FileStream(m_FavoriteListFile, FileMode.Open, FileAccess.Read))
 				{
 					List<FavoriteChar> wList = (List<FavoriteChar>)reader.Deserialize(tempFileStrm);
 					// An empty or null result from the file leaves the list in memory unchanged.
