@@ -314,9 +314,9 @@ namespace TextEditor
 				SymbolSelector.App.UpdatePrivateFonts();
 				FontFamily ff = SymbolSelector.GetFontFamily(unparsed); // some of the private ones are not accessible
 
-				// The font is converted only when the name is neither a known family nor in the
+				// The font is converted only when the name is not a known family but is in the
 				// resource font list.
-				if (ff == null && !SymbolSelector.GetRSCFontIndex(unparsed))
+				if (ff == null && SymbolSelector.GetRSCFontIndex(unparsed))
 				{
 					ff = SymbolSelector.App.ConvertRSCFont(unparsed);
 				}
