@@ -45,11 +45,10 @@ namespace Teigha.DatabaseServices
       OdDbSubentId* ptr = (OdDbSubentId*)unmanagedPointer.ToPointer();
       if (ptr != null)
       {
-        // Only two 32-bit fields are read from the native id. The class pointer is not read and is
-        // left as 0.
+        // The 32-bit type, the pointer-sized index and the class pointer are read from the native id.
         this.data1 = *((int*)ptr);
-        this.data2 = *((int*)((byte*)ptr + 4));
-        this.data3 = (long)0;
+        this.data2 = (long)*((IntPtr*)((byte*)ptr + IntPtr.Size));
+        this.data3 = (long)*((IntPtr*)((byte*)ptr + 2 * IntPtr.Size));
       }
       else
       {
