@@ -49,7 +49,7 @@ namespace Teigha.DatabaseServices
 
     /// <summary>
     /// Formats the list as "((code,value)(code,value))"; a buffer with no items gives "()". A null
-    /// item value throws here, since ToString is called on it.
+    /// item value is shown as empty text.
     /// </summary>
     public string ToString(string format, System.IFormatProvider provider) {
       System.Text.StringBuilder sb = new System.Text.StringBuilder();
@@ -61,7 +61,7 @@ namespace Teigha.DatabaseServices
         System.IFormattable formattable = data as System.IFormattable;
         // Values that implement IFormattable get the format and provider; all others fall back to
         // their plain ToString.
-        string text = (formattable != null) ? formattable.ToString(format, provider) : data.ToString();
+        string text = (formattable != null) ? formattable.ToString(format, provider) : (data != null ? data.ToString() : string.Empty);
         sb.AppendFormat("({0},{1})", value.m_typeCode.ToString(format, provider), text);
       }
       sb.Append(")");
