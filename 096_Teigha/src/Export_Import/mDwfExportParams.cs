@@ -194,7 +194,7 @@ namespace Teigha.Export_Import
           do
           {
             IntPtr res = (IntPtr)element;
-            collection.Add(new DWFPageData(res, true));
+            collection.Add(new DWFPageData(res, false));
             element = (DwfPageData *)((byte *)element + 76);
           }
           while (element != PageDataEnd((DwfPageDataArray *)((byte *)GetImpObj() + 64 /* 0x00000040 */)));
