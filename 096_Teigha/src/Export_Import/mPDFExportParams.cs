@@ -142,7 +142,7 @@ namespace Teigha.Export_Import
           do
           {
             IntPtr res = (IntPtr)element;
-            collection.Add(new PageParams(res, true));
+            collection.Add(new PageParams(res, false));
             element = (OdGsPageParams *)((byte *)element + 48);
           }
           while (element != PageParamsEnd((PageParamsArray *)((byte *)GetImpObj() + 16 /* 0x00000010 */)));
