@@ -169,10 +169,11 @@ namespace Teigha.Geometry
 		{
 			set
 			{
-				// Both orientation arguments take orientation2d, so orientation3d from the data is
-				// never used.
-				bool orienation3d = value.orientation2d;
-				Set(value.numElements, value.curve3ds, value.curve2ds, orienation3d, orienation3d);
+				// The orientations are passed in the same order as the curve arrays: 3D first, then
+				// 2D.
+				bool orienation3d = value.orientation3d;
+				bool orientation2d = value.orientation2d;
+				Set(value.numElements, value.curve3ds, value.curve2ds, orienation3d, orientation2d);
 			}
 		}
 
