@@ -251,9 +251,8 @@ namespace Teigha.Geometry
 				{
 					IntPtr ptr_Curve3d;
 					OdGeCurve3d** ppCurve1 = Module1.hyd(this.m_col.GetImpObj(), (uint)this.m_i);
-					// The element pointer is read as a 32-bit int, so this matches only a 32-bit
-					// native layout.
-					ptr_Curve3d = new System.IntPtr(*(int*)ppCurve1);
+					// The element pointer is read at native pointer width.
+					ptr_Curve3d = new System.IntPtr((void*)*ppCurve1);
 					// The wrapper is created without autoDelete, so the native curve still belongs
 					// to the collection.
 					return Curve3d.Create(ptr_Curve3d, false);
