@@ -102,11 +102,11 @@ namespace Teigha.Geometry
             this.m_imp = tmpImp;
         }
         /// <summary>
-        /// This copies the whole store including unused slots past Count, unlike the typed CopyTo.
+        /// This copies only the first Count elements, like the typed CopyTo.
         /// </summary>
         void System.Collections.ICollection.CopyTo(System.Array array, int index)
         {
-            m_imp.CopyTo(array, index);
+            Array.Copy(m_imp, 0, array, index, m_count);
         }
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
         {
