@@ -353,9 +353,9 @@ namespace Teigha.Geometry
 				{
 					IntPtr ptr_Curve2d;
 					OdGeCurve2d** ppCurve1 = Module1.hxi(this.m_col.GetImpObj(), (uint)this.m_i);
-					// The slot is read as a 32-bit int, which assumes 32-bit native pointers; the
+					// The slot is read at native pointer width; the
 					// address is copied rather than the curve.
-					ptr_Curve2d = new System.IntPtr(*(int*)ppCurve1);
+					ptr_Curve2d = new System.IntPtr((void*)*ppCurve1);
 					// autoDelete is false because the collection still owns the native curve;
 					// disposing the returned wrapper leaves the element alone.
 					return Curve2d.Create(ptr_Curve2d, false);
