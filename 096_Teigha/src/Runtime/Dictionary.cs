@@ -26,9 +26,8 @@ namespace Teigha.Runtime
         throw new System.ArgumentNullException();
       if (index<0)
         throw new System.ArgumentOutOfRangeException();
-      // The index < array.Length test also rejects copying an empty dictionary into an empty
-      // array.
-      if (array.Rank == 1 && index < array.Length && this.Count + index <= array.Length) {
+      // index may equal the array length, so an empty dictionary copies into an empty array.
+      if (array.Rank == 1 && index <= array.Length && this.Count + index <= array.Length) {
         DictionaryIterator diter = (DictionaryIterator)this.GetEnumerator();
         if (diter.MoveNext()) {
           int nIndex = index;
@@ -63,7 +62,7 @@ namespace Teigha.Runtime
         throw new System.ArgumentOutOfRangeException();
       // Same checks as the typed CopyTo; an element type that does not fit DictionaryEntry fails
       // inside SetValue.
-      if (array.Rank == 1 && index < array.Length && index + this.Count <= array.Length) {
+      if (array.Rank == 1 && index <= array.Length && index + this.Count <= array.Length) {
         DictionaryIterator diter = (DictionaryIterator)this.GetEnumerator();
         if (diter.MoveNext()) {
           int nIndex = index;
