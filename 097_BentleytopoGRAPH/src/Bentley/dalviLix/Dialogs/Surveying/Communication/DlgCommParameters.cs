@@ -39,9 +39,13 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 
                 if (CommParam != null)
                 {
-                    // The port list is sorted, so this selects the lowest port number rather than
-                    // the stored PortNumber.
-                    comboSerialPortNumber.SelectedIndex = 0;
+                    // Selects the stored PortNumber; if it is not available, the lowest port
+                    // number in the sorted list is selected.
+                    var portIndex = 0;
+                    for (var i = 0; i < comboSerialPortNumber.Items.Count; i++)
+                        if (Convert.ToInt32(comboSerialPortNumber.Items[i].Value) == CommParam.PortNumber)
+                            portIndex = i;
+                    comboSerialPortNumber.SelectedIndex = portIndex;
                     comboBaudRates.Text = CommParam.BaudRate.ToString();
                     comboDataBits.SelectedValue = CommParam.DataBits == 7 ? 0 : 1;
                     comboParity.SelectedValue = (int) CommParam.Parity;
