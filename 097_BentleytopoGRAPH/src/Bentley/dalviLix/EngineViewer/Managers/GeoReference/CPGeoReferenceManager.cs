@@ -313,6 +313,7 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers.GeoReference
             // Azimuths past a half turn are swapped for their counter azimuth so the label
             // rotation stays within one half-plane. Both labels then read in the same direction
             // whichever way the side was digitised.
+            var sideAzimuth = azimuth;
             if (azimuth > Math.PI) azimuth = azimuth.CounterAzimuth();
 
             // Offsets are drawing sizes times CurrentScale. At scale 1000, 0.0005 × 1000 = 0.5
@@ -321,7 +322,7 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers.GeoReference
 
             var labelAzimuthText = GraphDoc.Settings.DrawingSettings.DistanceDimensionPrompt;
             var labelDistanceText = GraphDoc.Settings.DrawingSettings.AzimuthDimensionPrompt +
-                                    azimuth.ToString(GraphDoc.Settings.AngularPrecision,
+                                    sideAzimuth.ToString(GraphDoc.Settings.AngularPrecision,
                                         GraphDoc.Settings.AngularUnits);
 
             var labelDevelopmentText = labelAzimuthText +
@@ -895,15 +896,16 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers.GeoReference
                 {
                     try
                     {
-                        // Overwrites any earlier file of the same name. A failed write returns
-                        // without any message, so the saved-at notice appears only on success.
+                        // Overwrites any earlier file of the same name. A failed write shows the
+                        // error and returns, so the saved-at notice appears only on success.
                         using (var sw = new StreamWriter(memorialPath, false, Encoding.Default))
                         {
                             sw.Write(frm.RtfText);
                         }
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        CPUserMessage.Show(ex.Message, MessageType.Error);
                         return;
                     }
 
@@ -962,8 +964,9 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers.GeoReference
                             sw.Write(frm.RtfText);
                         }
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        CPUserMessage.Show(ex.Message, MessageType.Error);
                         return;
                     }
 
@@ -1064,9 +1067,10 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers.GeoReference
                     sw.Write(sText);
                 }
             }
-            catch
+            catch (Exception ex)
             {
-                // A failed write ends silently, and the saved-at message is skipped.
+                // A failed write shows the error, and the saved-at message is skipped.
+                CPUserMessage.Show(ex.Message, MessageType.Error);
                 return;
             }
 
