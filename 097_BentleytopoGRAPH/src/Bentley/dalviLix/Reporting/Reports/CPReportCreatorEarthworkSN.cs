@@ -826,12 +826,12 @@ namespace Bentley.topoGRAPH.Reporting.Reports
             {
                 // Crossfall is the height difference over the distance in percent. For example,
                 // (100.50 - 100.30) / 5.00 * 100 = 4.00. If the grade is null, the result is null
-                // and the cast on the next line throws. A zero distance gives an infinite or NaN
+                // and the cell is left empty. A zero distance gives an infinite or NaN
                 // value, not an exception.
                 double? difference = theoreticalElevationLeftSide - borderLeftElevation;
                 percent = (difference / borderLeftDistance) * 100;
 
-                data.Add(((double)percent).ToString(percentFormat));
+                data.Add(percent != null ? ((double)percent).ToString(percentFormat) : string.Empty);
             }
             else
             {
@@ -871,7 +871,7 @@ namespace Bentley.topoGRAPH.Reporting.Reports
                     double? difference = theoreticalElevationLeftSide - borderLeftElevation;
                     percent = (difference / borderLeftDistance) * 100;
 
-                    data.Add(((double)percent).ToString(percentFormat));
+                    data.Add(percent != null ? ((double)percent).ToString(percentFormat) : string.Empty);
                 }
                 else
                 {
@@ -896,7 +896,7 @@ namespace Bentley.topoGRAPH.Reporting.Reports
                     double? difference = theoreticalElevationLeftSide - borderLeftElevation;
                     percent = (difference / borderLeftDistance) * 100;
 
-                    data.Add(((double)percent).ToString(percentFormat));
+                    data.Add(percent != null ? ((double)percent).ToString(percentFormat) : string.Empty);
                 }
                 else
                 {
