@@ -38,7 +38,7 @@ namespace Bentley.topoGRAPH.COGO
 
             var point = new CPPoint(pointDestiny);
 
-            // new Guid() yields the all-zero Guid, so every point created here gets the same Guid
+            // Guid.NewGuid() yields a fresh Guid, so every point created here gets its own Guid
             // value.
             var pointData = new PointElementData
                 {
@@ -47,7 +47,7 @@ namespace Bentley.topoGRAPH.COGO
                     Z = point.Origin.Z,
                     Name = name,
                     Description = description,
-                    Guid = new Guid()
+                    Guid = Guid.NewGuid()
                 };
 
             var tgPoint = new CPTGPoint(AppCfg.Instance.CurrentProjectDoc.GetDrawing(model.GetModelReference().ID),
