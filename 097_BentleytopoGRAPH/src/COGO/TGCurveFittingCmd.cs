@@ -353,7 +353,7 @@ namespace Bentley.topoGRAPH.COGO
                                               intersecPoint.Y - clickPoint2.Y);
 
                 //Determino som primera linea tiene que ser del principio o del final...
-                if (Math.Abs(az1.Radian - lineAz1.Radian) < (Math.PI / 2.0))
+                if (Math.Cos(az1.Radian - lineAz1.Radian) > 0.0)
                 {
                     firstLine = m_App.CreateLineElement2(null, firstSelectedLine.StartPoint, intersecPoint);
                 }
@@ -364,7 +364,7 @@ namespace Bentley.topoGRAPH.COGO
 
                 // Same choice for the second line. Here the kept endpoint becomes the far end, so
                 // secondLine always runs away from the intersection.
-                if (Math.Abs(az2.Radian - lineAz2.Radian) < (Math.PI / 2.0))
+                if (Math.Cos(az2.Radian - lineAz2.Radian) > 0.0)
                 {
                     secondLine = m_App.CreateLineElement2(null, intersecPoint, secondSelectedLine.StartPoint);
                 }
