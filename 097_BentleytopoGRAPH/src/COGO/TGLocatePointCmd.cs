@@ -382,7 +382,7 @@ namespace Bentley.topoGRAPH.COGO
             primitiveData.Z = pPoint.Origin.Z;
             primitiveData.Name = pNewPoint.Name;
             primitiveData.Description = pNewPoint.Description;
-            primitiveData.Guid = new Guid();
+            primitiveData.Guid = Guid.NewGuid();
             this.CreatePoint(pPoint, primitiveData, style);
 
             // The highlight moves from the reference element to the element hit by the accepting
