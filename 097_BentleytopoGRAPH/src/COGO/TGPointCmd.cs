@@ -82,7 +82,7 @@ namespace Bentley.topoGRAPH.COGO
         protected bool GetPointData(CPPoint geomPoint, ref PointElementData pointData)
         {
             string pointName = (CurrentGraphDoc.PointNumberCounter + 1).ToString();
-            pointData.Guid = new Guid();
+            pointData.Guid = Guid.NewGuid();
             // In free creation mode no dialog is shown and the picked coordinates are used as they
             // stand.
             if (!AppCfg.Instance.FreeCreation)
