@@ -562,6 +562,7 @@ namespace Bentley.topoGRAPH
 
             foreach (CPDocumentInfo drawing in drawings)
             {
+                if (drawing.MainObject == null) continue;
                 var graphDoc = (CPGraphDoc)drawing.MainObject;
               
                 SaveDocument(graphDoc);
