@@ -273,6 +273,18 @@ namespace Bentley.topoGRAPH
             if (CPUserMessage.ShowQuestion(string.Format(CPTG3DStrings.StringDeleteItem, treeViewProject.SelectedNode.Text),
               CPTG3DStrings.StringDelete, null) == DialogResult.No) return;
 
+            if (tag.TagType == TreeViewTagType.Drawing)
+            {
+                // The MicroStation model is deleted by name before the project entry is removed.
+                // If that fails, the project and the tree are left as they were.
+                bool deleted = TGApplicationBase.GetInstanceAs<TGApplication>().ModelManager.DeleteModelByName(tag.DocInfo.Name);
+                if (!deleted)
+                {
+                    System.Windows.Forms.MessageBox.Show("Drawing cannot be deleted.");
+                    return;
+                }
+            }
+
             // After the delete, selection moves to the root node. Terrain models are the
             // exception: they move selection to their owning document's node.
             var parentNode = treeViewProject.Nodes[0];
@@ -360,17 +372,6 @@ namespace Bentley.topoGRAPH
                 // selection moves to the parent.
                 var parentGraphDoc = treeViewProject.GetGraphDocFromNode(treeViewProject.SelectedNode, false);
                 parentGraphDoc.Changed = true;
-            }
-            if (tag.TagType == TreeViewTagType.Drawing)
-            {
-                // The MicroStation model is deleted by name before the project entry is removed.
-                // If that fails, the project and the tree are left as they were.
-                bool deleted = TGApplicationBase.GetInstanceAs<TGApplication>().ModelManager.DeleteModelByName(tag.DocInfo.Name);
-                if (!deleted)
-                {
-                    System.Windows.Forms.MessageBox.Show("Drawing cannot be deleted.");
-                    return;
-                }
             }
             CurrentProjectDoc.Remove(tag.DocInfo.Guid, false);
             treeViewProject.SelectedNode = parentNode;
@@ -492,7 +493,7 @@ namespace Bentley.topoGRAPH
                             // and the window caption untouched.
                             if ((int)GraphDocType.GrDrawingFile == (int)graphDoc.GraphDocType)
                             {
-                                var model = TGApplicationBase.GetInstanceAs<TGApplication>().ModelManager.FindModel(CurrentDrawingDoc.ModelID);
+                                var model = TGApplicationBase.GetInstanceAs<TGApplication>().ModelManager.FindModel(graphDoc.ModelID);
                                 result = model.SetName(graphDoc.Name);
                             }
                             if (result == 0)
