@@ -383,7 +383,7 @@ namespace Bentley.topoGRAPH
         /// </summary>
         public bool LoadProject(Core.ITGModel model, string projectName, bool setCurrentViewToModel)
         {
-            // Returns false when any step throws, and the exception is dropped. CurrentProjectDoc
+            // Returns false when any step throws, after showing the exception's message. CurrentProjectDoc
             // may then be left set to a project that is only partly loaded.
             var tgApp = Core.TGApplicationBase.GetInstanceAs<TGApplication>();
 
@@ -492,8 +492,9 @@ namespace Bentley.topoGRAPH
 
                 return true;
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                MessageBox.Show(ex.Message, AppCfg.Instance.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
         }
