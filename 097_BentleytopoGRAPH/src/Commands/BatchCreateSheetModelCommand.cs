@@ -237,6 +237,9 @@ namespace Bentley.topoGRAPH.Commands {
             double drawingScale = CPMath.Fix(GetDrawingScale(), 3);
             IEnumerable<int> sheetNumbersToProcess = GetSheetNumbersToProcess();
             foreach (int sheetNumber in sheetNumbersToProcess) {
+                if (sheetNumber < 0 || sheetNumber >= AllSheetElements.Count) {
+                    continue;
+                }
                 Element sheetBorder = AllSheetElements[sheetNumber];
                 CPTGSheet tgSheet = TGXAttribute.ReadConstructionDataIntoObject<CPTGSheet>(Model, (ulong)sheetBorder.ID);
                 TGApplicationBase.Instance.ModelManager.SetActive(Model);
@@ -520,7 +523,7 @@ namespace Bentley.topoGRAPH.Commands {
 
                 case BatchCreateSheetModelUserControl.SheetSelectionMode.BySheetNumber:
                     // The control's numbers are passed as they are. CreateSheetModelsFromSheets
-                    // indexes AllSheetElements with them without a range check.
+                    // skips any that are out of range for AllSheetElements.
                     return ToolSettingsAdapter.InnerControl.CurrentSheetNumbers;
 
                 case BatchCreateSheetModelUserControl.SheetSelectionMode.CurrentSelection:
