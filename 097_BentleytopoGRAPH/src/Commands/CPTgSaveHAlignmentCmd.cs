@@ -202,9 +202,14 @@ namespace Bentley.topoGRAPH.Commands
             }
 
             hAlignment.Curves.RenameStartPoints();
+            errorMsg = string.Empty;
             hAlignment.Phis.CalculateCurves(0, ref errorMsg);
 
-            if (this.CreateNewRaodsItem != null)
+            if (!string.IsNullOrEmpty(errorMsg))
+            {
+              CPUserMessage.ShowError(errorMsg, string.Empty);
+            }
+            else if (this.CreateNewRaodsItem != null)
             {
               this.CreateNewRaodsItem(newRoadDoc);
             }
@@ -513,6 +518,11 @@ namespace Bentley.topoGRAPH.Commands
       {
         if (!this.CheckAcceptableDimensions(curveH, ref errorMsg))
         {
+          if (curveH != null)
+          {
+            collection.RemoveAt(collection.Count - 1);
+          }
+
           return false;
         }
 
