@@ -267,10 +267,14 @@ namespace Bentley.topoGRAPH.Conversion
             // LINESTYLE name not found, search in the old Microstation Database, if it contains solid line pattern
             foreach (LineStyle ls in lineStyles)
             {
-                if (ls.Number == 0 || ls.Number == number)
+                if (ls.Number == number)
                 {
                     lineStyle = ls;
                     break;
+                }
+                if (ls.Number == 0 && lineStyle == null)
+                {
+                    lineStyle = ls;
                 }
             }
 
@@ -756,6 +760,8 @@ namespace Bentley.topoGRAPH.Conversion
             }
             catch (System.Exception)
             {
+                TGApplication.GetInstanceAs<TGApplication>().AddInEvents.IsCreatingPoints = false;
+                throw;
             }
 
             // Indicate that points are not being created right now
