@@ -104,8 +104,8 @@ namespace Bentley.topoGRAPH
             if (pc == null)
                 return false;
 
-            // The contour elevation is read from the Z of contourDirection.
-            double elevation = ConvertToMeter(contourDirection.Z);
+            // The contour elevation is read from the Z of the first contour point.
+            double elevation = ConvertToMeter(tPoint[0].Z);
 
             CPContourLine contour = new CPContourLine(elevation,
                 CPContourLineCollection.IsMasterContour(elevation, pc.ContourLines.Interval),
