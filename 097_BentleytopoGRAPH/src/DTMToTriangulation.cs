@@ -225,14 +225,26 @@ namespace Bentley.topoGRAPH
             CPTriangularMesh pTriangularMesh = (CPTriangularMesh)oArg;
             
             // tPoint will have 3 elements, not necessarily sorted by index order
-            int index0 = GetVertexIndex(tPoint[0]);
-            int index1 = GetVertexIndex(tPoint[1]);
-            int index2 = GetVertexIndex(tPoint[2]);
+            int index0 = GetOrAddVertexIndex(pTriangularMesh, tPoint[0]);
+            int index1 = GetOrAddVertexIndex(pTriangularMesh, tPoint[1]);
+            int index2 = GetOrAddVertexIndex(pTriangularMesh, tPoint[2]);
 
-            // A corner that was not found gives -1, which becomes uint.MaxValue when cast.
+            // A corner that was not found is added to the cloud and the lookup first.
             pTriangularMesh.AddTriangle((uint)index0, (uint)index1, (uint)index2);
 
             return true;
+        }
+
+        private int GetOrAddVertexIndex(CPTriangularMesh pTriangularMesh, DPoint3d vertice)
+        {
+            int index = GetVertexIndex(vertice);
+            if (index >= 0)
+                return index;
+
+            pTriangularMesh.PointCloud.AddPoint(ConvertToMeter(vertice.X),
+                ConvertToMeter(vertice.Y), ConvertToMeter(vertice.Z));
+            AddVertex(vertice);
+            return verticeIndex - 1;
         }
 
         private double ConvertToMeter(double value)
