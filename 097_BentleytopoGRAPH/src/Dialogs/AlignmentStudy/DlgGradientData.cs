@@ -23,14 +23,14 @@ namespace Bentley.topoGRAPH.Dialogs.AlignmentStudy
 
         /// <summary>
         /// A length of positive infinity means "no value": the incoming grade is kept only when a
-        /// length was supplied, otherwise IncomingGrade stays 0.
+        /// length was supplied or the grade is fixed, otherwise IncomingGrade stays 0.
         /// </summary>
         public DlgGradientData(double grade, double len, CPSettings settings, bool fixedGrade, double maxL)
         {
             InitializeComponent();
 
             this.settings = settings;
-            if (len != double.PositiveInfinity)
+            if (len != double.PositiveInfinity || fixedGrade)
                 IncomingGrade = grade;
             this.fixedGrade = fixedGrade;
 
