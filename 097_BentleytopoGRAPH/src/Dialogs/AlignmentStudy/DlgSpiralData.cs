@@ -178,8 +178,14 @@ namespace Bentley.topoGRAPH.Dialogs.AlignmentStudy
             // Nothing is updated until both boxes hold text.
             if (this.editRadius.Text.Trim().Length > 0 && this.editLength.Text.Trim().Length > 0)
             {
-                double auxRadius = Convert.ToDouble(this.editRadius.Text.Trim());
-                double auxLength = Convert.ToDouble(this.editLength.Text.Trim());
+                // Text the box formatted with its unit, such as "400.000 m", gives the box's value.
+                double auxRadius, auxLength;
+                if (!double.TryParse(this.editRadius.Text.Trim(), out auxRadius))
+                    auxRadius = this.editRadius.RealValue;
+                if (!double.TryParse(this.editLength.Text.Trim(), out auxLength))
+                    auxLength = this.editLength.RealValue;
+                if (double.IsInfinity(auxRadius) || double.IsInfinity(auxLength))
+                    return;
                 // The parameter is sqrt(R * L). The speeds are cube roots of 0.3 and 0.6 times R *
                 // L * 46.656, cut down to whole numbers. Example: R = 400 and L = 100 give a
                 // parameter of 200 and speeds from 82 to 103.
