@@ -38,10 +38,11 @@ namespace Bentley.topoGRAPH.Dialogs.AlignmentStudy
       InitializeComponent();
       _settings = settings;
       this._triangularMesh = mesh;
-      // The handler is attached to the mesh's point cloud for as long as that cloud lives; it is
-      // never detached here.
+      // The handler is attached to the mesh's point cloud; it is detached when the dialog is
+      // disposed.
       if (_triangularMesh != null && _triangularMesh.PointCloud != null)
         _triangularMesh.PointCloud.InterpolateElevationHandler += new TortaTix.PointCloud.CPPointsCloud.InterpolateElevationDelegate(pointsCloud_InterpolateElevationHandler);
+      this.Disposed += new System.EventHandler(DlgTangentData_Disposed);
 			if (init != null)
 			{
 				// A copy is taken so that overwriting Z with the surface elevation leaves the
@@ -55,6 +56,12 @@ namespace Bentley.topoGRAPH.Dialogs.AlignmentStudy
 			this._fixedAzimuth= fixedAzi;
 			this.Length = dist;
 		}
+
+    private void DlgTangentData_Disposed(object sender, System.EventArgs e)
+    {
+      if (_triangularMesh != null && _triangularMesh.PointCloud != null)
+        _triangularMesh.PointCloud.InterpolateElevationHandler -= new TortaTix.PointCloud.CPPointsCloud.InterpolateElevationDelegate(pointsCloud_InterpolateElevationHandler);
+    }
 
     void pointsCloud_InterpolateElevationHandler(object sender, TortaTix.PointCloud.CPPointsCloud.InterpolateElevationEventArgs e)
     {

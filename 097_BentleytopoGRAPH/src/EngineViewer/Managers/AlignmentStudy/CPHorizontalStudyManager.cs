@@ -444,6 +444,7 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers.AlignmentStudy
                     {
                         this.lastPoint = new CPPoint3D(tPTo);
                     }
+                    dlgTangent.Dispose();
                     break;
                 case CurveHType.Circular: //Circular
                     CPLine cordLine = new CPLine(this.startPoint, this.lastPoint);
