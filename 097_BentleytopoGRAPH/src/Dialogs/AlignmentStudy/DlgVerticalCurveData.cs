@@ -83,9 +83,9 @@ namespace Bentley.topoGRAPH.Dialogs.AlignmentStudy
 					double newY = 0;
 					CPAzimuth newAzimuth = null;
 					
-					// A falling incoming grade takes the end point below the centre; otherwise it
-					// takes the point above.
-					if (this.IncomingGrade < 0)
+					// A sag (outgoing grade above incoming) takes the end point below the centre;
+					// a crest takes the point above.
+					if (this.OutgoingGrade > this.IncomingGrade)
 					{
 						newY = arc.Center.Y - hL;
 						CPAzimuth oldAzim = new CPAzimuth(newX - arc.Center.X,
