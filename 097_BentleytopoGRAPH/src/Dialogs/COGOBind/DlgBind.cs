@@ -44,9 +44,9 @@ namespace Bentley.topoGRAPH.Dialogs.COGOBind
 
         private void buttonOk_Click(object sender, EventArgs e)
         {
-            // An empty box gives a null Value (AllowDBNull), so the error is shown and the dialog
+            // An empty box gives a DB-null Value (AllowDBNull), so the error is shown and the dialog
             // stays open.
-            if (this.editInitial.Value == null)
+            if (this.editInitial.Value == null || Convert.IsDBNull(this.editInitial.Value))
             {
 
                 SysaNix.CPUserMessage.ShowError(DlgBindStrings.String1, "", null, MessageBoxButtons.OK);
