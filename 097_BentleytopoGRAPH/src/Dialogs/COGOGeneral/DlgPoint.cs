@@ -160,17 +160,18 @@ namespace Bentley.topoGRAPH.Dialogs.COGOGeneral
             }
 
             PointName = editName.Text;
+            int parsedName;
             // Keeping the suggestion takes the counter's number, so the counter moves on by one:
             // 57 becomes 58.
             if (PointName.CompareTo(suggestedName) == 0)
             {
                 graphDoc.PointNumberCounter += 1;
             }
-            else if (CPUtils.IsNumeric(PointName.Trim(), "."))
+            else if (CPUtils.IsNumeric(PointName.Trim(), ".") && int.TryParse(PointName.Trim(), out parsedName))
             {
                 // The counter only moves forward. With a counter of 57, the name "120" sets it to
                 // 121, and "10" leaves it at 57.
-                int newCounter = Convert.ToInt32(PointName) + 1;
+                int newCounter = parsedName + 1;
                 if (newCounter > graphDoc.PointNumberCounter)
                 {
                     graphDoc.PointNumberCounter = newCounter;
