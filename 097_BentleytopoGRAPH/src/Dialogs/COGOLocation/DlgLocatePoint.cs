@@ -115,6 +115,13 @@ namespace Bentley.topoGRAPH.Dialogs.COGOLocation
                 return;
             }
 
+            // Verifica o preenchimento da distância
+            if (editDistance.Value == null || Convert.IsDBNull(editDistance.Value))
+            {
+                editDistance.Focus();
+                return;
+            }
+
             // Verifica o preenchimento do nome
             if (PointName.Length == 0)
             {
