@@ -71,11 +71,19 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
                     double dblAltitude = Double.PositiveInfinity;
                     double dblNorthing = Double.PositiveInfinity;
                     double dblEasting = Double.PositiveInfinity;
+                    todosOk = true;
 
                     // transform cartesianities
                     try
                     {
                         datumClass.CartesianToGeodetic(cP.Point.X, cP.Point.Y, cP.Point.Z, ref dblLatitude, ref dblLongitude, ref dblAltitude);
+
+                        // The first converted point sets the reference hemispheres.
+                        if (MeridianOrigin == Double.PositiveInfinity)
+                        {
+                            correctNSHemisphere = dblLatitude < 0 ? Hemisphere.Southern : Hemisphere.Northern;
+                            correctEWHemisphere = dblLongitude < 0 ? EWHemisphere.West : EWHemisphere.East;
+                        }
 
                         Hemisphere currentNSHemisphere = dblLatitude < 0 ? Hemisphere.Southern : Hemisphere.Northern;
                         if (currentNSHemisphere != correctNSHemisphere)
