@@ -69,13 +69,13 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
             double angle2 = (double)DocOrigin.UtmxTopogTransfParameter.Rotation.Radian;
             try
             {
-                // If this fails, the reference angles stay as newly created and every point is
-                // still converted from them.
+                // If this fails, no point is converted.
                 datumClass.UTMToGeodetic(ref latUtmRef, ref longUtmRef, (double)DocOrigin.UtmxTopogTransfParameter.UtmReferencePoint.X, (double)DocOrigin.UtmxTopogTransfParameter.UtmReferencePoint.Y);
             }
             catch (System.Exception er)
             {
                 CPUserMessage.Show(CoordinatesStrings.String5 + er.Message);
+                return;
             }
 
             // Extern points from topographics to UTM
