@@ -65,12 +65,13 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
                     CPAngle longitudeDec = new CPAngle();
                     try
                     {
-                        // If this fails, the point still continues with the newly created angles.
+                        // If this fails, the point is skipped.
                         datumClass.UTMToGeodetic(ref latitudeDec, ref longitudeDec, cP.Point.X, cP.Point.Y);
                     }
                     catch (System.Exception er)
                     {
                         CPUserMessage.Show(CoordinatesStrings.String5 + er.Message);
+                        continue;
                     }
                     try
                     {
