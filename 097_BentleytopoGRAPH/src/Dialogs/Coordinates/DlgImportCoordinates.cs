@@ -587,12 +587,12 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
                         {
                             lastRead = (int)fileSize;
                         }
-                        line = completeFile.Substring(fileBytesRead, lastRead - fileBytesRead).Replace("\r", "");
+                        line = completeFile.Substring(fileBytesRead, lastRead - fileBytesRead).Replace("\r", "").Trim();
                         fileBytesRead = lastRead + 1;
 
-                        // Unlike the preview, lines are not trimmed here and ';' comment lines are
-                        // not skipped, so a leading space or ';' line is parsed as data.
-                        if (line == string.Empty || line[0] == '#')
+                        // As in the preview, lines are trimmed and '#' or ';' comment lines are
+                        // skipped.
+                        if (line == string.Empty || line[0] == '#' || line[0] == ';')
                         {
                             continue; //ignore empty lines and comments
                         }
@@ -671,10 +671,14 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
                         if (checkRenumber.Checked)
                         {
                             pointName = string.Format("{0}", newPointNumber++);
+                            if (newPointNumber > GraphDoc.PointNumberCounter)
+                                GraphDoc.PointNumberCounter = newPointNumber;
                         }
                         if (GraphDoc.GraphDocType == GraphDocType.Geodetic)
                         {
                             CPGeodeticPoint gp = CreateGeodeticPoint(pointName, pointDescription, latitude, longitude, z);
+                            if (gp == null)
+                                return false;
                             (GraphDoc as CPGraphDocGeodetic).GeodeticPoints.Add(gp);
                         }
                         else
@@ -910,11 +914,18 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
                     {
                         coord.Name = string.Format("{0}", i++);
                     }
+                    if (i > GraphDoc.PointNumberCounter)
+                        GraphDoc.PointNumberCounter = i;
                 }
             }
             catch (System.FormatException e)
             {
                 CPUserMessage.ShowError(DlgImportCoordinatesStrings.String13 + " " + loadedCount + ": " + line + "\n" + e.Message);
+                return false;
+            }
+            catch (Exception e)
+            {
+                CPUserMessage.Show(e.Message, MessageType.Error);
                 return false;
             }
             return true;
@@ -997,8 +1008,8 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
             if (error.Length > 0)
             {
                 CPUserMessage.Show(error, MessageType.Error);
-                // On a format error null is returned after the message, and the caller adds it to
-                // the point list as is.
+                // On a format error null is returned after the message, and the caller stops the
+                // import.
                 return null;
             }
             return new CPGeodeticPoint(name, description, latitude, longitude, elevation);
