@@ -96,7 +96,7 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
                     }
                 }
             }
-            else
+            else if (this.geodeticDoc.Georreference != null)
             {
                 foreach (Janus.Windows.EditControls.UIComboBoxItem comboItem in this.comboDatum.Items)
                 {
@@ -124,7 +124,8 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
             this.commandUndo.Enabled = Janus.Windows.UI.InheritableBoolean.False;
             this.commandRedo.Enabled = Janus.Windows.UI.InheritableBoolean.False;
 
-            this.SetControlValues();
+            if (this.geodeticDoc.Georreference != null)
+                this.SetControlValues();
             this.loading = false;
         }
 
