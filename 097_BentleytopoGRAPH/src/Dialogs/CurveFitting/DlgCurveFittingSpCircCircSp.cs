@@ -122,8 +122,8 @@ namespace Bentley.topoGRAPH.Dialogs.CurveFitting
                         break;
                     case 7: //A and R and L inputs
                         // With all three values given, nothing is derived. A² must equal R·L
-                        // exactly, or the data is reported as incompatible.
-                        if (A1 * A1 != R1 * L1)
+                        // within rounding, or the data is reported as incompatible.
+                        if (Math.Abs(A1 * A1 - R1 * L1) > 1e-9 * Math.Abs(R1 * L1))
                         {
                             errorMsg = DialogsStringTable.IncompatibleData;
                         }
@@ -153,7 +153,7 @@ namespace Bentley.topoGRAPH.Dialogs.CurveFitting
                         A2 = Math.Sqrt(R2 * L2);
                         break;
                     case 7: //A and R and L inputs
-                        if (A2 * A2 != R2 * L2)
+                        if (Math.Abs(A2 * A2 - R2 * L2) > 1e-9 * Math.Abs(R2 * L2))
                         {
                             errorMsg = DialogsStringTable.IncompatibleData;
                         }
