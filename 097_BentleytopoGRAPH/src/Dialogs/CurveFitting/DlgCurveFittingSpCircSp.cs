@@ -37,6 +37,12 @@ namespace Bentley.topoGRAPH.Dialogs.CurveFitting
 
         private void buttonOk_Click(object sender, EventArgs e)
         {
+            this.A1 = Double.PositiveInfinity;
+            this.L1 = Double.PositiveInfinity;
+            this.A2 = Double.PositiveInfinity;
+            this.L2 = Double.PositiveInfinity;
+            this.Radius = Double.PositiveInfinity;
+
             // Empty or whitespace-only text counts as blank and leaves the property at
             // PositiveInfinity.
             if (this.editInA.Text.Trim().Length > 0)
