@@ -220,7 +220,7 @@ namespace Bentley.topoGRAPH.Dialogs.CurveFitting
 						break;
 					case 7:
 						// With all three given, they must satisfy A² = R·L.
-						if (A1 * A1 != R1 * L1)
+						if (System.Math.Abs(A1 * A1 - R1 * L1) > 1e-9 * System.Math.Abs(R1 * L1))
 						{
 							Msg = DialogsStringTable.IncompatibleData;
 						}
@@ -261,7 +261,7 @@ namespace Bentley.topoGRAPH.Dialogs.CurveFitting
 						A2 = System.Math.Sqrt(R2 * L2);
 						break;
 					case 7:
-						if (A2 * A2 != R2 * L2)
+						if (System.Math.Abs(A2 * A2 - R2 * L2) > 1e-9 * System.Math.Abs(R2 * L2))
 						{
 							Msg = DialogsStringTable.IncompatibleData;
 						}
@@ -286,9 +286,9 @@ namespace Bentley.topoGRAPH.Dialogs.CurveFitting
 				{
 					Data -= 2;
 				}
-				// This runs after both outer spirals so R1 and R2 are already derived. The smaller
-				// radius is used, e.g. R1 300 and R2 200 give Ri 200.
-				Ri = System.Math.Min(R1, R2);
+				// This runs after both outer spirals so R1 and R2 are already derived. The intermediate
+				// spiral's radius is R1·R2/|R1−R2|, e.g. R1 300 and R2 200 give Ri 600.
+				Ri = R1 * R2 / System.Math.Abs(R1 - R2);
 				//	 determine the data
 				switch (Data)
 				{
@@ -299,7 +299,7 @@ namespace Bentley.topoGRAPH.Dialogs.CurveFitting
 						Ai = System.Math.Sqrt(Li * Ri);
 						break;
 					case 3:
-						if (Ai * Ai != Ri * Li)
+						if (System.Math.Abs(Ai * Ai - Ri * Li) > 1e-9 * System.Math.Abs(Ri * Li))
 						{
 							Msg = DialogsStringTable.IncompatibleData;
 						}
