@@ -113,6 +113,7 @@ namespace Bentley.topoGRAPH.Dialogs
 				tabPages.TabPages.Remove( pageDrawing );
 			}
 
+			pageGeoreferencing.Controls.Clear();
 			if( GeoRefSettings != null )
 			{
 				geoRefSettings = new PGGeoReferenceSettings( AppCfg.Instance.AppSettings, GeoRefSettings, graphView, DefaultSettings.GeoRefSettings );
@@ -158,8 +159,8 @@ namespace Bentley.topoGRAPH.Dialogs
 			// The view's document takes the current objects, so it follows a restore at once.
 			if( graphView != null )
 			{
-				graphView.GraphDoc.Settings.DrawingSettings = DrawingSettings;
-				graphView.GraphDoc.Settings.GeoRefSettings = GeoRefSettings;
+				graphView.GraphDoc.Settings.DrawingSettings = DrawingSettings ?? graphView.GraphDoc.Settings.DrawingSettings;
+				graphView.GraphDoc.Settings.GeoRefSettings = GeoRefSettings ?? graphView.GraphDoc.Settings.GeoRefSettings;
 				graphView.SetOptions( graphView.GraphDoc.Settings, true );
 			}
 
