@@ -150,8 +150,8 @@ namespace Bentley.topoGRAPH.Dialogs
             {
                 this.gridSightedPoints.AllowEdit = Janus.Windows.GridEX.InheritableBoolean.False;
                 this.gridStation.AllowEdit = Janus.Windows.GridEX.InheritableBoolean.False;
-                this.pgSession.Enabled = false;
-                this.pgStation.Enabled = false;
+                foreach (PropertyGrids.CPMetaPropertyGrid pg in this.propertyGrids.Values)
+                    pg.Enabled = false;
             }
         }
 
@@ -362,8 +362,7 @@ namespace Bentley.topoGRAPH.Dialogs
         /// <param name="session">Sessão.</param>
         private void CreateSessionPropertyGrid(CPSurveySession session)
         {
-            // pgSession and pgStation always hold the grid created last, so AllowEdit disables
-            // only the most recently created session and station grids.
+            // pgSession and pgStation always hold the grid created last.
             this.pgSession = new Surveying.PGSurveySession(this.fieldbookDoc.Settings, session, this.equipmentList);
             this.pgSession.PropertyChanged += pgSession_PropertyChanged;
             this.pgSession.PropertyChanging += pgSession_PropertyChanging;
@@ -917,13 +916,13 @@ namespace Bentley.topoGRAPH.Dialogs
         }
 
         /// <summary>
-        /// A declined confirmation cancels the grid's own delete. Otherwise DeleteStation has
-        /// already removed the station, so the grid row is gone with it.
+        /// The grid's own delete is always cancelled. DeleteStation removes the station from
+        /// the bound collection itself when the user confirms.
         /// </summary>
         void gridStation_DeletingRecord(object sender, RowActionCancelEventArgs e)
         {
-            if (this.DeleteStation() == false)
-                e.Cancel = true;
+            this.DeleteStation();
+            e.Cancel = true;
         }
 
         private void gridStation_RowDoubleClick(object sender, RowActionEventArgs e)
