@@ -371,8 +371,7 @@ namespace Bentley.topoGRAPH.Dialogs.Interpolation
       progress.Maximum = toSectionIndex;
 
       // The profile methods below get their elevations by raising this event on the cloud, so the
-      // handler has to be attached before the loop starts. Each call to this method attaches it
-      // once more.
+      // handler has to be attached before the loop starts. It is detached again after the loop.
       pointsCloud.InterpolateElevationHandler +=
         new CPPointsCloud.InterpolateElevationDelegate(pointsCloud_InterpolateElevationHandler);
 
@@ -437,6 +436,9 @@ namespace Bentley.topoGRAPH.Dialogs.Interpolation
           }
         }
       }
+
+      pointsCloud.InterpolateElevationHandler -=
+        new CPPointsCloud.InterpolateElevationDelegate(pointsCloud_InterpolateElevationHandler);
 
       return true;
     }
