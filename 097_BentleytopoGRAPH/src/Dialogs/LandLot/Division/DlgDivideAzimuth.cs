@@ -30,8 +30,8 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot.Division
             // bearing loses its configured precision.
             editAzimuth.Decimals = AngAzimuthPrecision;
             editAzimuth.SetValue((CPAngle)azi);
-            this.editFirst.Text = drawDoc.PointNumberCounter.ToString() + 1;
-            this.editSecond.Text = drawDoc.PointNumberCounter.ToString() + 2;
+            this.editFirst.Text = (drawDoc.PointNumberCounter + 1).ToString();
+            this.editSecond.Text = (drawDoc.PointNumberCounter + 2).ToString();
             // Advances the drawing's counter by two, so the two proposed numbers stay reserved
             // even if the dialog is cancelled.
             drawDoc.PointNumberCounter +=2;
