@@ -48,9 +48,9 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot.Division
             // The first field's label is reused for the new point's number.
             labelFirst.Text			= LandLotStrings.Point;
             editPointNumber.Text	= point.Name;
-            // The counter is joined to the text "1", not added to it, so a counter of 12 proposes
-            // "121".
-            editFirst.Text          = drawDoc.PointNumberCounter + "1";
+            // The counter is added to 1, so a counter of 12 proposes
+            // "13".
+            editFirst.Text          = (drawDoc.PointNumberCounter + 1).ToString();
 
             // The counter advances when the dialog is built, before the user confirms or cancels,
             // so the next dialog proposes a number built from the next counter value.
