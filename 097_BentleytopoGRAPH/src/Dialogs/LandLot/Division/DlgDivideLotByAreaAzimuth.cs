@@ -155,7 +155,7 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot.Division
 
             if (editFirst.Text.Length == 0)
             {
-                this.FirstPointNumber = 1;
+                this.FirstPointNumber = drawingDoc.PointNumberCounter + 1;
             }
             else if (editFirst.Text.Length > 0)
             {
