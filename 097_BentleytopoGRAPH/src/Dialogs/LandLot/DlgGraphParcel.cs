@@ -1562,7 +1562,7 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot
             }
 
             //ESTRUTURA DE DIRETORIOS            
-            if (Directory.Exists(TheParcel.FolderRoot))
+            if (Directory.Exists(Path.Combine(Path.Combine(TheParcel.FolderRoot, LandLotStrings.Arquivos_GPS), LandLotStrings.Arquivos_Estacao_Total)))
             {
                 return;
             }
