@@ -82,7 +82,8 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot
                 PopulateBlocksList();
                 // Selecting the first block raises SelectedIndexChanged, which fills the lot list
                 // for it.
-                this.listBoxBlocks.SetSelected(0, true);
+                if (this.listBoxBlocks.Items.Count > 0)
+                    this.listBoxBlocks.SetSelected(0, true);
             }
         }
 
