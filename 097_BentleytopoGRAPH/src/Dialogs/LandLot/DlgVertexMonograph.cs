@@ -69,7 +69,7 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot
         double radAng = (this.TheParcel.EWHemisphere == EWHemisphere.East) ? Math.Abs(this.TheParcel.CentralMeridian) * (-1) : Math.Abs(this.TheParcel.CentralMeridian);
         CPAngle longAng = new CPAngle();
         longAng.AcceptSign = true;
-        longAng.Radian = radAng;
+        longAng.Radian = CPAngle.DegreeToRadian(radAng);
 
         datumClass.SetMeridian(longAng);
         datumClass.SetHemisphere(this.TheParcel.NSHemisphere);
@@ -150,8 +150,8 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot
         }
       }
 
-      // Here CentralMeridian is converted from degrees. The constructor uses the same property
-      // directly as radians.
+      // Here CentralMeridian is converted from degrees. The constructor converts the same property
+      // from degrees too.
       var centralMeridian = new CPAngle(CPAngle.DegreeToRadian(this.TheParcel.CentralMeridian));
 
       editMC.SetValue(centralMeridian);
@@ -208,14 +208,14 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot
       // overwritten.
       if (selVertex != null && selVertex.Name != verticePoint.Name)
       {
-        // Coordinate and parcel fields are editable only when the chosen point is invalid, so the
-        // user can type values the point lacks.
-        EnableDisableControls(!(selVertex.Point).IsValid());
-
         verticePoint = (CPTopographicPoint)comboVertices.SelectedValue;
         FillEllipsoidCoordinates(verticePoint);
         FillUTMCoordinates(verticePoint);
         FillParcelData();
+
+        // Coordinate and parcel fields are editable only when the chosen point is invalid, so the
+        // user can type values the point lacks.
+        EnableDisableControls(!(selVertex.Point).IsValid());
       }
     }
     bool ValidateData()
