@@ -25,13 +25,14 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
         }
 
         /// <summary>
-        /// The base result is ignored, so failing base checks do not stop this method. Returns
+        /// A failing base check stops this method. Returns
         /// false to keep the dialog open.
         /// </summary>
         protected override bool OnOK()
         {
             //Name
-            base.OnOK();
+            if (!base.OnOK())
+                return false;
 
             // The offsets for the unused mode stay 0, so the stored values never mix both modes.
             double singleRoadDisplacement = 0;
