@@ -132,6 +132,23 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
                 return false;
             }
 
+            // An empty initial station box falls back to the From value. The initial station must
+            // lie within the chosen From/To range.
+            if (this.StakeoutInitalProgressive == Double.PositiveInfinity)
+            {
+                this.StakeoutInitalProgressive = this.InitialProgressiveInterval;
+            }
+            else if (this.StakeoutInitalProgressive < this.InitialProgressiveInterval)
+            {
+                MessageBox.Show(DlgNewStakeoutStrings.String2 + " ", CPFormatter.FormatValue(this.InitialProgressiveInterval, 3));
+                return false;
+            }
+            else if (this.StakeoutInitalProgressive > this.EndProgressiveInterval)
+            {
+                MessageBox.Show(DlgNewStakeoutStrings.String3 + " ", CPFormatter.FormatValue(this.EndProgressiveInterval, 3));
+                return false;
+            }
+
             // Reverse is set only when every check has passed.
             this.Reverse = checkReverseStakeout.Checked;
 
