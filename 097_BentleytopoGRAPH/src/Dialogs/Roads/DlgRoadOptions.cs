@@ -139,10 +139,19 @@ namespace Bentley.topoGRAPH.Dialogs.Roads {
             // old one in settings and in the local field, keeping the original ParentSettings.
             if (roadSettings != null && tabPages.SelectedTab == pageRoad) {
                 // Replacing RoadSettings puts a new object in settings.RoadSettings; the other
-                // local fields do not follow it and still point to what they held before.
+                // shown local fields are moved to its sub-settings.
                 roadSettings = new CPRoadSettings(roadSettings.ParentSettings, defaultSettings.RoadSettings);
                 settings.RoadSettings = roadSettings;
                 pgRoadSettings.DefaultObject = roadSettings;
+                if (stakeoutSettings != null) {
+                    stakeoutSettings = roadSettings.StakeoutSettings;
+                }
+                if (verticalSettings != null) {
+                    verticalSettings = roadSettings.VerticalSettings;
+                }
+                if (sectionSettings != null) {
+                    sectionSettings = roadSettings.SectionSettings;
+                }
             }
             if (stakeoutSettings != null && tabPages.SelectedTab == pageStakeout) {
                 stakeoutSettings = new CPStakeoutSettings(stakeoutSettings.ParentSettings, defaultSettings.RoadSettings.StakeoutSettings);
