@@ -102,6 +102,8 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
                 if (!stakeout.Subdivide(Subdivision, ref error))
                 {
                     CPUserMessage.Show(error);
+                    stakeout.SubDivisions.Remove(Subdivision);
+                    Subdivision = null;
                     return;
                 }
             }
