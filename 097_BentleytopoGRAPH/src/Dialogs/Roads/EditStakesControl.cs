@@ -130,11 +130,10 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
 
             int index = 0;
             this.gridStakes.RetrieveStructure();
-            // Name, X, Y and azimuth are editable only in Constructions documents. Every other
-            // document type sees them read-only here, even though Earthworks later allows add,
-            // edit and delete on the grid.
+            // Name, X, Y and azimuth are editable only in Constructions and Earthworks documents.
+            // Every other document type sees them read-only here.
             Janus.Windows.GridEX.EditType editionType =
-                this.GraphDocRoad.GraphDocType != CPGraphic.Document.GraphDocType.Constructions ? Janus.Windows.GridEX.EditType.NoEdit : Janus.Windows.GridEX.EditType.Default;
+                this.GraphDocRoad.GraphDocType != CPGraphic.Document.GraphDocType.Constructions && !this.IsEarthWorks ? Janus.Windows.GridEX.EditType.NoEdit : Janus.Windows.GridEX.EditType.Default;
 
             if (this.IsEarthWorks)
             {
@@ -724,6 +723,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
                     stakeTypes = new CPStakeTypeCollection(stake.Stake.StakeTypes);
                 }
 
+                CPStake oldStake = stake.Stake;
                 stake.Stake = new CPStake(this.Stakeout);
 
                 if (stakeTypes.Count > 0)
@@ -788,7 +788,14 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
 
                 stake.Stake.Position = new CPPoint3D(stake.X.Value, stake.Y.Value, Z);
 
-                stake.SingleAxisZ = Z;
+                if (oldStake != null)
+                {
+                    stake.Stake.SingleAxisZ = oldStake.SingleAxisZ;
+                    stake.Stake.LeftAxisZ = oldStake.LeftAxisZ;
+                    stake.Stake.RightAxisZ = oldStake.RightAxisZ;
+                }
+
+                stake.SingleAxisZ = stake.Stake.SingleAxisZ;
                 
                 stakes.Add(stake.Stake);
             }
