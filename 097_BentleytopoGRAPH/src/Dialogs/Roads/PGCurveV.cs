@@ -174,7 +174,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
                 {
                     // The value is stored first, then divided in place. For example, an entry of
                     // 2.5 becomes 0.025. An infinite value is left unscaled.
-                    currentCurve.IncomingGradient = value.Value;
+                    currentCurve.IncomingGradient = value ?? double.PositiveInfinity;
                     if (currentCurve.IncomingGradient != double.PositiveInfinity)
                         currentCurve.IncomingGradient = currentCurve.IncomingGradient / 100;
                 }
