@@ -350,7 +350,10 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
                 // An empty design speed is asked for here. PositiveInfinity means no speed was
                 // given, and Apply stops without saving anything.
                 if ((SuperElevWidening.DesignSpeed = GetDesignSpeed()) == Double.PositiveInfinity)
+                {
+                    SuperElevWidening.DesignSpeed = null;
                     return;
+                }
             }
 
             System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
@@ -388,8 +391,8 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
             // edit flags so that a later Apply reflects what changed there.
             EditSuperelevationControl dlgParameters = new EditSuperelevationControl(HAlignment, LeftPlatform, RightPlatform);
             dlgParameters.ShowDialog();
-            bParametersEdited = dlgParameters.bParametersEdited;
-            bGridEdited = dlgParameters.bGridEdited;          
+            bParametersEdited |= dlgParameters.bParametersEdited;
+            bGridEdited |= dlgParameters.bGridEdited;          
         }
 
         private void SaveSuperelevationData()
@@ -731,9 +734,9 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
         /// </summary>
         private void ShowHideControls() 
         {
-            // The warning labels are shown, and the tabs hidden, while the left carriageway's
+            // The warning labels are shown, and the tabs hidden, while the viewed carriageway's
             // collection is null.
-            if (SuperElevWidening.LeftCWData.Superelevations != null)
+            if ((VAlignment.ViewCarriagewaySide == CarriagewaySide.Left ? SuperElevWidening.LeftCWData.Superelevations : SuperElevWidening.RightCWData.Superelevations) != null)
             {
                 labelWarning1.Visible = false;
                 labelWarning2.Visible = false;
