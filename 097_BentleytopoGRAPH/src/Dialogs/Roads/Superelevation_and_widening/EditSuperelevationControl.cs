@@ -349,6 +349,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
             // buttonCancel
             // 
             resources.ApplyResources(this.buttonCancel, "buttonCancel");
+            this.buttonCancel.Click += new System.EventHandler(this.buttonCancel_Click);
             // 
             // buttonApply
             // 
