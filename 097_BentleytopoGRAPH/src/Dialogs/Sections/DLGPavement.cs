@@ -164,7 +164,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                                 // created, so discarding it means removing it from the list again.
                                 if (isNewPavement)
                                 {
-                                    templateLib.Pavements.Remove(currentPavement);
+                                    templateLib.Pavements.Remove(comboName.SelectedValue as CPPavement);
                                 }
                             }
                         }
@@ -589,7 +589,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
 
         /// <summary>
         /// Copy takes its data from the saved working copy. The new pavement is given a fresh name
-        /// but keeps the source's Guid through CopyPavement.
+        /// and a new Guid after CopyPavement.
         /// </summary>
         private void commandCopy_Click(object sender, Janus.Windows.UI.CommandBars.CommandEventArgs e)
         {
@@ -617,6 +617,8 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                 CPPavement pavement = new CPPavement();
 
                 CopyPavement(currentPavement, pavement);
+
+                pavement.Guid = Guid.NewGuid();
 
                 pavement.Name = dlg.TemplateName;
                 pavement.Description = dlg.Description;
@@ -888,6 +890,11 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
 
             FillGridLayers();
 
+            // The radio handlers must not read the previous pavement's controls into this
+            // working copy, so GetValues is held off while the radios change.
+            bool wasLoading = loading;
+            loading = true;
+
             if (!currentPavement.IsParallelToPlatform)
             {
                 radioParallel.Checked = false;
@@ -898,6 +905,8 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                 radioParallel.Checked = true;
                 radioFormula.Checked = false;
             }
+
+            loading = wasLoading;
 
             SetEditValue(editFormulaPlataform0, currentPavement.FormulaData[0]);
             SetEditValue(editFormulaPlataform1, currentPavement.FormulaData[1]);
@@ -1474,6 +1483,8 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                 editFormulaPlataform1.Enabled = true;
                 editFormulaSubgrade.Enabled = true;
             }
+
+            if (CheckValues() != "") return;
 
             editFormulaPlataform1.Value = editFormulaPlataform0.Value;
 
