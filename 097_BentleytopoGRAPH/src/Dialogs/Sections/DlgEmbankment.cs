@@ -971,7 +971,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
 						}
 					}
 				}
-				else if (checkFill.Checked)
+				if (string.IsNullOrEmpty(strError) && checkFill.Checked)
 				{
 					if (editFillDx.Value == null)
 					{
