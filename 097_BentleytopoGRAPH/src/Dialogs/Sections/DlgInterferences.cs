@@ -176,6 +176,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             {
                 this.Ranges.Clear();
                 this.gridInterference.Refetch();
+                this.bChanged = true;
             }
         }
         private void buttonClose_Click(object sender, EventArgs e)
