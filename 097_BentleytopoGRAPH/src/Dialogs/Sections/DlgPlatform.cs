@@ -294,13 +294,18 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
         /// </summary>
         private void commandEdit_Click(object sender, CommandEventArgs e)
         {
+            if (!CheckValues())
+            {
+                return;
+            }
+            GetValues();
             DlgTemplateName dlg = new DlgTemplateName(TemplateObject.Platform, DlgTemplateName.Operation.Edit, currentPlatform.Name, currentPlatform.Description, GetExistingNames());
             if (dlg.ShowDialog() == DialogResult.OK)
             {
                 currentPlatform.Name = dlg.TemplateName;
                 currentPlatform.Description = dlg.Description;
-                // Clearing the selection raises SelectedIndexChanged, which saves the form and
-                // sets currentPlatform to null. The reference is kept here so the renamed platform
+                // Clearing the selection raises SelectedIndexChanged, which sets currentPlatform
+                // to null. The reference is kept here so the renamed platform
                 // can be selected again.
                 CPPlatform temp = currentPlatform;
                 comboName.SelectedValue = null;
