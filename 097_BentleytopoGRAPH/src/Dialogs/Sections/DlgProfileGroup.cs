@@ -255,9 +255,9 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                 }
                 else if (Operation == ProfileOperation.Coordinates)
                 {
-                    // The result of CalculateCoordinates is ignored, so the dialog closes with OK
-                    // even when the export was cancelled or failed.
-                    CalculateCoordinates();
+                    // The dialog stays open when the export was cancelled or failed.
+                    if (!CalculateCoordinates())
+                        return;
                 }
 
                 DialogResult = System.Windows.Forms.DialogResult.OK;
@@ -810,7 +810,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                 return false;
             }
 
-            if (this.editOffset.Value == null)
+            if (this.editOffset.Value == null || this.editOffset.Value is DBNull)
             {
                 CPUserMessage.Show(DlgProfileGroupStrings.String14, MessageType.Error);
                 return false;
@@ -1005,7 +1005,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             }
 
             //Atualiza a coordenada de translacao
-            if(translateData)
+            if(translateData && interiorPoints.Count > 0)
             {
                 List<CPPoint3D> lstPoints = new List<CPPoint3D>();
 
