@@ -869,8 +869,8 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
         }
         /// <summary>
         /// Reordering works only on exactly one selected row. Row 0 can only move down and the last
-        /// row can only move up. In a single-row grid, row 0 takes the first branch, so Down is
-        /// enabled.
+        /// row can only move up. In a single-row grid, row 0 takes the first branch, and Down stays
+        /// disabled.
         /// </summary>
         private void EnableUpDownCommands()
         {
@@ -880,7 +880,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                     {
                         if (gridTemplate.SelectedItems[0].Position == 0)
                         {
-                            buttonDown.Enabled = true;
+                            buttonDown.Enabled = gridTemplate.GetRows().Length > 1;
                             buttonUp.Enabled = false;
                         }
                         else if (gridTemplate.SelectedItems[0].Position == gridTemplate.GetRows().Length - 1)
