@@ -187,7 +187,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             }
             else
             {
-                Steps = new BindingList<CPTemplateStep>(VAlignment.TemplateSequence.Steps);
+                Steps = new BindingList<CPTemplateStep>();
             }            
 
             Templates = ReadTemplateLib();
@@ -209,7 +209,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             }
 
             // The window title shows whether the stored sequence is up to date or outdated.
-            if (!VAlignment.TemplateSequence.Updated)
+            if (VAlignment.TemplateSequence == null || !VAlignment.TemplateSequence.Updated)
                 Text = Text + " - " + DlgTemplateSequenceStrings.Outdated;
             else
                 Text = Text + " - " + DlgTemplateSequenceStrings.Updated;
@@ -227,6 +227,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             {
                 e.Cancel = false;
                 buttonCancel_Click(sender, e);
+                e.Cancel = !bClosing;
             }
         }
 
