@@ -388,14 +388,15 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                 // are written back to the column that was being edited, which is located by the
                 // previous line and column values, not the new ones. Without this step, edits made
                 // before switching lines would be lost.
-                CPUserDefSNColumn prevCol = this.UserDefinedServNote.ColumnsList[prevIndexLine][prevIndexCol];
+                CPUserDefSNColumn prevCol = (prevIndexLine < this.UserDefinedServNote.ColumnsList.Count)
+                    ? this.UserDefinedServNote.ColumnsList[prevIndexLine][prevIndexCol] : null;
                 // An empty title box leaves the stored title unchanged rather than clearing it.
-                if (this.editColumnTitle.Text.Length > 0)
+                if (prevCol != null && this.editColumnTitle.Text.Length > 0)
                 {
                     prevCol.TitleText = this.editColumnTitle.Text.Trim();
                 }
 
-                if (this.numEditColumnWidth.Value != null)
+                if (prevCol != null && this.numEditColumnWidth.Value != null)
                 {
                     prevCol.Width = Convert.ToInt32(this.numEditColumnWidth.Value);
                 }
@@ -456,7 +457,10 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                 // removed), nothing is saved and the edit boxes are not reloaded. The previous
                 // value is still updated below.
                 if (indexLine >= this.UserDefinedServNote.ColumnsList.Count || prevCol >= this.UserDefinedServNote.ColumnsList[indexLine].Count)
+                {
+                    NumberOfColumn_prevValue = (int)nudChangeNumberOfColumn.Value;
                     return;
+                }
 
                 CPUserDefSNColumn col = this.UserDefinedServNote.ColumnsList[indexLine][prevCol];
                 col.TitleText = this.editColumnTitle.Text.Trim();
@@ -489,13 +493,16 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                 // The data column requested is limited to the last existing column of the data
                 // line. For a data line of 4 columns and a spinner value of 6, indexNewCol starts
                 // as 5 and becomes 3.
-                if (this.UserDefinedServNote.ColumnsList[lastLine].Count < indexNewCol)
+                if (this.UserDefinedServNote.ColumnsList[lastLine].Count <= indexNewCol)
                     indexNewCol = this.UserDefinedServNote.ColumnsList[lastLine].Count-1;
 
                 // When the previous data column no longer exists the handler returns early, and
                 // nothing is stored into a removed column.
                 if (prevCol > this.UserDefinedServNote.ColumnsList[lastLine].Count - 1)
+                {
+                    NumberOfDataCol_prevValue = (int)nudNumberOfDataColumn.Value;
                     return;
+                }
 
                 editDataColumnWidth.Value = this.UserDefinedServNote.ColumnsList[lastLine][indexNewCol].Width;
                 
@@ -605,9 +612,9 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
 
         private void FillControlsContentFixedText(CPUserDefSNColumn column)
         {
-            // The fixed-text box is filled from TitleText, whereas SaveDataColumnsData stores that
-            // box into FixedText.
-            editFixedText.Text = column.TitleText;
+            // The fixed-text box is filled from FixedText, the same field SaveDataColumnsData
+            // stores that box into.
+            editFixedText.Text = column.FixedText;
             comboHorizAlignment.SelectedValue = column.Align;
         }
 
@@ -695,6 +702,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                     // collection, so the added entry is replaced by the rebuild.
                     userDefSNCollection.Add(UserDefinedServNote);    
                     this.listBoxUseDefSN.Items.Add(UserDefinedServNote);
+                    this.bNewUserDefinedSN = false;
                 }
 
                 FillUserDefSNListControl();
