@@ -103,7 +103,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             // Validation runs on every close, including the title-bar close. If it fails, the
             // close is cancelled and the user stays in the dialog with the offending row reported
             // by its 1-based line number.
-            if (ReadGrid() == false)
+            if (Ranges != null && ReadGrid() == false)
             {
                 e.Cancel = true;
                 return;
@@ -111,7 +111,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
 
             // Only an edited list is written back. It is copied into a new BindingList, so later
             // edits to Ranges do not reach the sections. DocChanged tells the caller to mark the
-            // document modified. Deletions made through the Clear button do not set changed.
+            // document modified. Deletions made through the Clear button also set changed.
             if (changed)
             {
                 changed = false;
@@ -203,6 +203,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             {
                 Ranges.Clear();
                 gridVegetalLayer.Refetch();
+                changed = true;
             }
         }
 
@@ -417,6 +418,9 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
         {
             BindingList<CPVegetalLayerRange> ranges =
                 (BindingList<CPVegetalLayerRange>)gridVegetalLayer.DataSource;
+
+            if (gridVegetalLayer.CurrentRow.RowType != Janus.Windows.GridEX.RowType.Record)
+                return;
 
             int position = gridVegetalLayer.CurrentRow.Position;
             // Removes the row at the grid's current index, which matches the list index because
