@@ -1236,7 +1236,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                     return false;
                 }
 
-                isFirstStake = false;
+                isFirstStake = previousStakeAreas == null;
             }
 
             if (warnMsg.Length > 0)
@@ -1395,7 +1395,8 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                     verifyNaturalTerrain = true;
                     verifyProject = true;
                 }
-                else if (firstProfile == TortaTix.Roads.Sections.ProfileType.NaturalTerrain && secondProfile == TortaTix.Roads.Sections.ProfileType.Measurement)
+                else if ((firstProfile == TortaTix.Roads.Sections.ProfileType.NaturalTerrain && secondProfile == TortaTix.Roads.Sections.ProfileType.Measurement) ||
+                    (firstProfile == TortaTix.Roads.Sections.ProfileType.NaturalTerrain && secondProfile == TortaTix.Roads.Sections.ProfileType.Generic))
                 {
                     verifyNaturalTerrain = true;
                     verifyProject = false;
