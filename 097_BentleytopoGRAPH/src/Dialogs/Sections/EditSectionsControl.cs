@@ -216,6 +216,13 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                 var newX = 0.0;
                 var newDist = 0.0;
 
+                if (this.cpGridStakes.RowCount < 2)
+                {
+                    CPUserMessage.ShowError(EditSectionsControlStrings.TgPointsToCrossSectionConversionErrorMessage,
+                                            EditSectionsControlStrings.TgPointsToCrossSectionConversionErrorMessageTitle);
+                    return;
+                }
+
                 if (currentRow == 0)
                 {
                     stakePointNext = this.cpGridStakes.GetRow(currentRow + 1).Cells["Tag"].Value as CPStake;
@@ -497,7 +504,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                     this.comboStake.SelectedIndex = this.cpGridStakes.SelectedItems[0].Position;
                     this.editAzimuth.Text = this.CurrentStakeoutPoint.Azimuth.ToString(
                         this.Settings.AngularPrecision, this.Settings.AngularUnits);
-                    this.editProgressive.Text = CPFormatter.FormatValue(
+                    this.editProgressive.Text = this.CurrentStakeoutPoint.Progressive == null ? string.Empty : CPFormatter.FormatValue(
                         this.CurrentStakeoutPoint.Progressive.Value, this.Settings.LinearPrecision);
                     this.RefreshGridPoints(true);
                 }
@@ -527,7 +534,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                 this.cpGridStakes.SelectedItems.Add(this.comboStake.SelectedIndex);
                 this.cpGridStakes.EnsureVisible(this.comboStake.SelectedIndex);
                 this.editAzimuth.Text = this.CurrentStakeoutPoint.Azimuth.ToString(this.Settings.AngularPrecision, this.Settings.AngularUnits);
-                this.editProgressive.Text = CPFormatter.FormatValue(this.CurrentStakeoutPoint.Progressive.Value, this.Settings.LinearPrecision);
+                this.editProgressive.Text = this.CurrentStakeoutPoint.Progressive == null ? string.Empty : CPFormatter.FormatValue(this.CurrentStakeoutPoint.Progressive.Value, this.Settings.LinearPrecision);
                 this.RefreshGridPoints(true);
             }
         }
