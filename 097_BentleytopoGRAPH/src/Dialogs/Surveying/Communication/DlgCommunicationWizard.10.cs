@@ -93,7 +93,12 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                             bool reading = !CheckAnguloVerticalGSI(true);
                             String anguloDir = "", anguloInv = "", distancia = "", distanciaHorizontal = "", alturaSinal = "";
 
-                            LeCampo(21, ref anguloDir, false, true);
+                            if (!LeCampo(21, ref anguloDir, false, true))
+                            {
+                                Cursor.Current = Cursors.Default;
+                                CPUserMessage.Show(CommunicationStringTable.DataFileFormatInvalid);
+                                return false;
+                            }
                             // Keeps the last 8 digits and marks three whole degrees, so
                             // "...12345678" becomes "123.45678" before conversion.
                             anguloDir = anguloDir.Substring(anguloDir.Length - 8);
@@ -255,8 +260,9 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                 if (val.Length == 0)
                     return false;
 
-                // Only the last 8 characters are kept, so "27012345" becomes 2701.2345 here and
-                // counts as above 180.
+                // The 16 characters start at the sign, so the last 8 kept here end one digit before
+                // the field's end: 270 degrees, "+0000000027000000", gives "02700000", 270 here,
+                // and counts as above 180.
                 double ang = Convert.ToDouble(val, doubleFormatProvider) / 10000;
                 return ang > 180;
             }
