@@ -173,7 +173,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 
 				// Reached only when a '/' or 'U' line is not in COORDINATES mode; such lines add
 				// no sight.
-				if((c == '/'|| c == 'U') && dataType== ReceivingDataType.COORDINATES)
+				if((c == '/'|| c == 'U') && dataType!= ReceivingDataType.COORDINATES)
 					return;
 
 				// Sight lines before any station setup are dropped, because there is no station to
