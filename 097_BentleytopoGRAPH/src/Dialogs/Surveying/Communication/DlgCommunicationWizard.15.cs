@@ -392,7 +392,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
         /// <summary>
         /// Converts a distance string to whole or tenth millimetres; an empty string is returned
         /// unchanged. For metres, 12.3456 gives "12345.6". Both foot branches apply the same
-        /// formula: 1.0 gives 1/0.3048*1000, formatted as "3280.8".
+        /// formula: 1.0 gives 0.3048*1000, formatted as "304.8".
         /// </summary>
         private string TraduzDistNikon(string oszIn, RawDistanceUnit distUnit)
         {
@@ -406,12 +406,12 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
             double num = Convert.ToDouble(result, this.doubleFormatProvider);
             if (distUnit == RawDistanceUnit.Us_Fts)
             {
-                result = $"{num / 0.3048 * 1000.0:0.#}";
+                result = $"{num * 0.3048 * 1000.0:0.#}";
                 return result;
             }
             if (distUnit == RawDistanceUnit.I_Fts)
             {
-                result = $"{num / 0.3048 * 1000.0:0.#}";
+                result = $"{num * 0.3048 * 1000.0:0.#}";
                 return result;
             }
             result = $"{num * 1000.0:0.#}";
@@ -469,7 +469,9 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 
         /// <summary>
         /// Returns the vertical angle scaled like the horizontal one. A horizontal zero is moved to
-        /// a zenith zero by adding a quarter circle: 10 degrees becomes 100, written as "1000000".
+        /// a zenith zero by subtracting the angle from a quarter circle: 10 degrees becomes 80,
+        /// written as "0800000". Degrees are packed DDD.MMSS, so they are subtracted in seconds:
+        /// 10.3015 becomes 79.2945.
         /// </summary>
         private string TraduzAVNikon(string oszIn, RawAngleUnit nAngleUnits, RawVertAngZero nZeroVA)
         {
@@ -479,10 +481,10 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
             {
                 if (nZeroVA == RawVertAngZero.Horizontal)
                 {
-                    num += 100.0;
-                    if (num > 400.0)
+                    num = 100.0 - num;
+                    if (num < 0.0)
                     {
-                        num -= 400.0;
+                        num += 400.0;
                     }
                 }
                 result = $"{num * 10000.0:0000000.#}";
@@ -491,11 +493,12 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
             {
                 if (nZeroVA == RawVertAngZero.Horizontal)
                 {
-                    num += 90.0;
-                    if (num > 360.0)
+                    double sec = 90.0 * 3600.0 - Math.Round(CPAngle.GmsToDecimal(num) * 3600.0, 1);
+                    if (sec < 0.0)
                     {
-                        num -= 360.0;
+                        sec += 360.0 * 3600.0;
                     }
+                    num = Math.Floor(sec / 3600.0) + Math.Floor(sec % 3600.0 / 60.0) / 100.0 + sec % 60.0 / 10000.0;
                 }
                 result = $"{num * 10000.0:0000000.#}";
             }
@@ -562,7 +565,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
             {
                 Console.WriteLine(string.Format("{0} in GetNikon_DTM330_510_RUIDE825JobData", ex.Message));
                 this.ma_oszBuffer = new StringBuilder();
-                streamReader.Close();
+                streamReader?.Close();
                 return;
             }
             streamReader.Close();
@@ -665,8 +668,8 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                                 string str2 = "";
                                 str = ((num != 33) ? this.LeCampoSdr(text, 5, 8) : this.LeCampoSdr(text, 5, 20));
                                 // Leading zeros are stripped from point names. An all-zero name
-                                // empties the string and then throws on str[0].
-                                while (str[0] == '0')
+                                // keeps a single zero.
+                                while (str.Length > 1 && str[0] == '0')
                                 {
                                     str = str.Remove(0, 1);
                                 }
@@ -702,7 +705,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                                 ((CPSurveySightedPoint)this.ma_poVisTot).TypeOfSight = (SightType)1;
                                 string str3 = "";
                                 str3 = ((num != 33) ? this.LeCampoSdr(text, 9, 12) : this.LeCampoSdr(text, 21, 36));
-                                while (str3[0] == '0')
+                                while (str3.Length > 1 && str3[0] == '0')
                                 {
                                     str3 = str3.Remove(0, 1);
                                 }
@@ -769,7 +772,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                                 ((CPGeomNameableObject)this.ma_poVisTot).Description = stringBuilder.ToString();
                             }
                             text3 = ((num != 33) ? this.LeCampoSdr(text, 9, 12) : this.LeCampoSdr(text, 21, 36));
-                            while (text3[0] == '0')
+                            while (text3.Length > 1 && text3[0] == '0')
                             {
                                 text3 = text3.Remove(0, 1);
                             }
