@@ -71,7 +71,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 								break;
 							}
 						}
-						if (!bLinhaPV)
+						if (!bLinhaPV && MedArraySplit[0].TrimStart((char)0x05).IndexOfAny(new char[] { '§', '^' }) != 0)
 							continue;
 
 						// Only the first field loses the leading 0x05, so the marker character
@@ -209,7 +209,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 								}
 								else
 								{
-									if (ActualTachPoint == null)
+									if (ms_poOldVisTachy == null)
 										ActualTachPoint = new CPSurveySightedPointTach();
 									else
 										ActualTachPoint = new CPSurveySightedPointTach(ms_poOldVisTachy);
@@ -309,7 +309,8 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 								this.ActualTachPoint.FioInferior = (strVal.Length == 0) ? double.PositiveInfinity : Convert.ToDouble(strVal, doubleFormatProvider) / 1000.0;
 							}
 
-							this.ma_poVisTot.Equipment = ma_oEquipPrinc;
+							if (this.EquipmentType != EquipmentType.Theodolite)
+								this.ma_poVisTot.Equipment = ma_oEquipPrinc;
 						}
 						else
 						{
@@ -912,9 +913,9 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 					strLine += oszHS;			//HS
 					strLine += '|';
 
-					strLine += oszAH;			//Ângulo Horizontal
+					strLine += oszAHI;			//Ângulo Horizontal
 					strLine += '|';
-					strLine += oszAV;			//Ângulo Vertical
+					strLine += oszAVI;			//Ângulo Vertical
 					strLine += '|';
 
 					strLine += oszDI;			//Distância inclinada
@@ -973,9 +974,9 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 					strLine += oszHS;			//HS
 					strLine += '|';
 
-					strLine += oszAH;			//Ângulo Horizontal
+					strLine += oszAHI;			//Ângulo Horizontal
 					strLine += '|';
-					strLine += oszAV;			//Ângulo Vertical
+					strLine += oszAVI;			//Ângulo Vertical
 					strLine += '|';
 
 					strLine += oszDI;			//Distância inclinada
