@@ -540,12 +540,13 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                             }
                             else if (sDate.IndexOf('/') != -1)
                             {
-                                // The slash form is read with day first, positions 0-1 then 3-4.
-                                rawDate = rawDate + sDate[0];
-                                rawDate = rawDate + sDate[1];
-                                rawDate = rawDate + "-";
+                                // The slash form is read with month first, so the day is taken
+                                // from positions 3-4, then the month from 0-1.
                                 rawDate = rawDate + sDate[3];
                                 rawDate = rawDate + sDate[4];
+                                rawDate = rawDate + "-";
+                                rawDate = rawDate + sDate[0];
+                                rawDate = rawDate + sDate[1];
                                 rawDate = rawDate + "-";
                                 rawDate = rawDate + sDate[6];
                                 rawDate = rawDate + sDate[7];
@@ -563,14 +564,14 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                             }
                             else
                             {
-                                rawDate = rawDate + sDate[7];
-                                rawDate = rawDate + sDate[8];
+                                rawDate = rawDate + sDate[0];
+                                rawDate = rawDate + sDate[1];
                                 rawDate = rawDate + "-";
-                                rawDate = rawDate + sDate[5];
-                                rawDate = rawDate + sDate[6];
-                                rawDate = rawDate + "-";
-                                rawDate = rawDate + sDate[2];
                                 rawDate = rawDate + sDate[3];
+                                rawDate = rawDate + sDate[4];
+                                rawDate = rawDate + "-";
+                                rawDate = rawDate + sDate[6];
+                                rawDate = rawDate + sDate[7];
                             }
                         }
 
