@@ -530,7 +530,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                                         TortaTix.General.CPAngle ang = new TortaTix.General.CPAngle();
                                         ang.Radian = fResult;
                                         double fGrd = ang.Degree;
-                                        oszZen = string.Format("{0:0000000.}",
+                                        oszResult = string.Format("{0:0000000.}",
                                             fGrd * 10000);
                                     }
                                     else
@@ -556,7 +556,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                                         : Math.PI / 2 - fResult;
                                     TortaTix.General.CPAngle ang =
                                         new TortaTix.General.CPAngle(fResult);
-                                    double fGrd = ang.Degree * 10000; //Graus decimais
+                                    double fGrd = ang.Degree; //Graus decimais
                                     oszResult = string.Format("{0:0000000.}",
                                         fGrd * 10000);  //segundo
                                     oszResult = oszResult.Replace(',', '.');
@@ -576,8 +576,8 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                                 /********************
                                  * Mudanca de Estacao*
                                  ********************/
-                                if (string.Compare(oszEstacao, oszNomeDaEstacao) > 0 ||
-                                    string.Compare(oszEstacaoHA, oszHA) > 0)
+                                if (string.Compare(oszEstacao, oszNomeDaEstacao) != 0 ||
+                                    string.Compare(oszEstacaoHA, oszHA) != 0)
                                 {
                                     oszEstacao = oszNomeDaEstacao;
                                     oszEstacaoHA = oszHA;
