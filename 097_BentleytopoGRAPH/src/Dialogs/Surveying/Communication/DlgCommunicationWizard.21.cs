@@ -375,8 +375,9 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                     }
 
                     // The frame is cut to 132 characters so BCC can verify it. A frame shorter
-                    // than 132 characters throws here, because Substring needs at least that many.
-                    ma_oszBuffTemp = new StringBuilder(ma_oszBuffTemp.ToString().Substring(0, 132));
+                    // than 132 characters is kept as it is, and BCC rejects it.
+                    if (ma_oszBuffTemp.Length > 132)
+                        ma_oszBuffTemp = new StringBuilder(ma_oszBuffTemp.ToString().Substring(0, 132));
 
                     if (!BCC())
                     {
@@ -746,7 +747,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
         private void ProtocoloCST205(char ch)
         {
             // inicio de recepção
-            if (ch == (char)6 || ch == (char)168)
+            if (ma_oszBufferCST205.Length == 0 && (ch == (char)6 || ch == (char)168))
             {
                 ma_bIniciou = true;
                 char[] arEoT = { (char)187 };
@@ -755,16 +756,15 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                 return;
             }
             CST_FIM_ESPERA_DADOS_TIMER.Enabled = false;
-            if (ch == (char)238)
+            if (ma_oszBufferCST205.Length == 0 && ch == (char)238)
             {
                 string oszMessage = String.Format(CommunicationStringTable.EndOfReception, ma_oszBuffer.Length);
                 MudaBotaoReceber(oszMessage, true);
                 return;
             }
             ma_oszBufferCST205.Append(ch);
-            // Blocks are a fixed 43 bytes. An invalid block only sends NAK and does not clear
-            // ma_oszBufferCST205, so later bytes keep growing it past 43 and this test is never
-            // true again.
+            // Blocks are a fixed 43 bytes. An invalid block sends NAK and clears
+            // ma_oszBufferCST205, so the next block is collected from the start.
             if (ma_oszBufferCST205.Length == 43)
             {
                 if (BlocoCST205Valido())
@@ -782,6 +782,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                 }
                 char[] arEoT2 = { (char)1 };
                 commManager.commPort.Write(arEoT2, 0, 1); // envia NACK
+                ma_oszBufferCST205 = new StringBuilder();
             }
 
         }
@@ -978,9 +979,8 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
         /// <returns></returns>
         private string LeDadosBufferCST205(int inIdxIni, int inIdxFim, bool bBigEndian = false)
         {
-            // The result is always built from the full 43-character array, so positions past the
-            // field are NUL characters. The Trim calls on the results discard their return value,
-            // so that padding stays in the text written out.
+            // The result holds only the field's characters. The Trim calls on the results discard
+            // their return value, so any padding inside the field stays in the text written out.
             char[] arCst = new char[43];
             int nTam = (inIdxFim - inIdxIni) + 1;
             string s = ma_oszBufferCST205.ToString().Substring(inIdxIni, nTam);
@@ -1004,7 +1004,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                 string oszBE = new string(arAux);
                 return oszBE;
             }
-            string osz = new string(arCst);
+            string osz = new string(arCst, 0, nTam);
             return osz;
         }
 
@@ -1021,7 +1021,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
             var rad = (nSegundos / 3600.0) * 0.017453292519943295;
             var a = new CPAngle(rad);
             string oszAux = a.ToString("d");
-            oszAux.Replace(',', '.');
+            oszAux = oszAux.Replace(',', '.');
             return oszAux;
         }
 
@@ -1032,9 +1032,9 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
         /// <returns></returns>
         private float ConvertToFloat(string valor)
         {
-            // The characters are re-encoded as UTF-8 before binary reading. Characters above 127
-            // become two bytes, so the bytes read can differ from the bytes the instrument sent.
-            byte[] myByteArray = StrToByteArray(valor);
+            // The characters go back to bytes through the port's encoding, the one that made them,
+            // so the bytes read match the bytes the instrument sent.
+            byte[] myByteArray = CharsToBytes(valor);
 
             //create the stream
             MemoryStream myStream = new MemoryStream(myByteArray);
@@ -1055,7 +1055,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
         /// <returns></returns>
         private int ConvertToInt(string valor)
         {
-            byte[] myByteArray = StrToByteArray(valor);
+            byte[] myByteArray = CharsToBytes(valor);
 
             //create the stream
             MemoryStream myStream = new MemoryStream(myByteArray);
@@ -1076,7 +1076,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
         /// <returns></returns>
         private short ConvertToShort(string valor)
         {
-            byte[] myByteArray = StrToByteArray(valor);
+            byte[] myByteArray = CharsToBytes(valor);
 
             //create the stream
             MemoryStream myStream = new MemoryStream(myByteArray);
@@ -1099,6 +1099,11 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
         {
             UTF8Encoding textConverter = new UTF8Encoding();
             return textConverter.GetBytes(str);
+        }
+
+        private byte[] CharsToBytes(string str)
+        {
+            return commManager.commPort.Encoding.GetBytes(str);
         }
         #endregion Útil: PROTOCOLO CST NIKON (series DTM, COLET)
         #endregion Arquiteturas que tratam recepção de mensagens
