@@ -176,9 +176,9 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 				{
 					if (selectedModel == DataColectorModel.PSION)
 					{
-						// The PSION handler gets the full received string once for each character
-						// in it, so a chunk of n characters is handed over n times.
+						// The PSION handler gets the full received string once, and the loop ends.
 						ProtocoloPsion(received);
+						break;
 					}
 					else if (selectedModel == DataColectorModel.S600 || selectedModel == DataColectorModel.S500 || selectedModel == DataColectorModel.C100)
 					{
@@ -267,10 +267,9 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 								}
 								else
 								{
-									// XON/XOFF models other than T3305DR and Sokkia restart a
-									// generic end-of-flow timer here rather than the generic send
-									// timer that was stopped on XOFF.
-									SetGENERICA_FLUXO_FIM_TIMER(10);
+									// XON/XOFF models other than T3305DR and Sokkia restart the
+									// generic send timer that was stopped on XOFF.
+									SetGENERICA_XONXOFF_SEND_TIMER(10);
 								}
 							}
 						}
