@@ -535,7 +535,8 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
         /// </summary>
         private void StartTransmissionGeodimeter()
         {
-            operatorName = CommunicationStringTable.Unknown;
+            if (string.IsNullOrEmpty(operatorName))
+                operatorName = CommunicationStringTable.Unknown;
             TransmissionDate = DateTime.Today;
 
             MontaBufferParaGeodimetro();
@@ -854,6 +855,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
         /// <param name="ch">Char received</param>
         private void TransmissionProtocolGts220(char ch)
         {
+            bool bResendOn = GTS220_SEND_TIMER.Enabled;
             GTS220_SEND_TIMER.Enabled = false;
 
             if (ch == 0x06)
@@ -878,7 +880,8 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
             }
             else
             {
-                // Other characters are ignored, and the resend timer stays off.
+                // Other characters are ignored, and the resend timer goes on as it was.
+                GTS220_SEND_TIMER.Enabled = bResendOn;
                 return;
             }
 
