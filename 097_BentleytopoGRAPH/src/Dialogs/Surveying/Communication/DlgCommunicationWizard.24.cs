@@ -5,6 +5,7 @@ using System.Drawing;
 using System.IO;
 using System.IO.Ports;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
 using Janus.Windows.EditControls;
@@ -112,7 +113,6 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
         {
             string oszFormat = "";
             string oszFormat2 = "";
-            string oszXYZFormat = "";
 
             int nCampoPONTO = 16;
             int nCampoOBS = 16;
@@ -169,9 +169,8 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                 }
                 if (c.Point.Z != double.PositiveInfinity)
                 {
-                    // oszXYZFormat is empty here, so Z goes through an empty format string rather
-                    // than the three-decimal format used for X and Y.
-                    oszZ = string.Format(System.Globalization.CultureInfo.InvariantCulture.NumberFormat, oszXYZFormat, c.Point.Z);
+                    // Z uses the same three-decimal format as X and Y.
+                    oszZ = string.Format(System.Globalization.CultureInfo.InvariantCulture.NumberFormat, oszFormat, c.Point.Z);
                 }
                 string oszBuff = "";
 
@@ -669,7 +668,8 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                     // The reply is expected as "name,..." and the part before the first comma must
                     // match the selected job, ignoring case, or the transfer is aborted.
                     int nPos = oszJobName.IndexOf(',');
-                    oszJobName = oszJobName.Substring(0, nPos);
+                    if (nPos >= 0)
+                        oszJobName = oszJobName.Substring(0, nPos);
                     oszJobName = oszJobName.Trim();
                     if (string.Compare(ma_oszNomeObraSelecao, oszJobName, true) != 0)
                     {
@@ -784,7 +784,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
             }
 
             // Grava um arquivo temporário com o conteúdo da variale ma_oszBuffer
-            using (StreamWriter writer = new StreamWriter(oszTempCorrente, true))
+            using (StreamWriter writer = new StreamWriter(oszTempCorrente, false))
             {
                 writer.Write(ma_oszBuffer.ToString());
             }
@@ -797,15 +797,16 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
             // 
             // Faz chamada da função na DLL da Nikon
             //
-            IntPtr pNikonFlag = new IntPtr(0);
+            IntPtr pNikonFlag = Marshal.AllocHGlobal(sizeof(int));
+            Marshal.WriteInt32(pNikonFlag, 0);
 
             // Carreg blocks until it returns. The character counter is passed by ref so the
             // progress timer can show it while the call runs.
             int nErroNikon = Carreg(cFileWithPath, nPortNumber, nDataSize, nParity, nBaudRate, nStopBits, nAparelho, nContType, ref ma_nCounterCharNikon, pNikonFlag);
 
-            // The flag pointer is made from 0 and read back here, so this value is nonzero only if
-            // the call changed the local pointer itself.
-            ma_nNikonFlag = pNikonFlag.ToInt32();
+            // The flag is read back from the memory the call writes to.
+            ma_nNikonFlag = Marshal.ReadInt32(pNikonFlag);
+            Marshal.FreeHGlobal(pNikonFlag);
 
             //
             // Testa se aconteceu algum erro
