@@ -279,7 +279,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 
             prsz_fmt_name = prsz_fmt_desc = "{0,15}";
             // Coordinates always carry a sign and zero padding, e.g. 1234.5 gives "+0001234.500".
-            // No culture is passed here, so the decimal separator follows the current culture.
+            // The invariant culture is passed, so the decimal separator is always a period.
             prsz_fmt_coord = "{0:+0000000.000;-0000000.000}";
 
             this.ma_oszBuffer = new StringBuilder();
@@ -313,15 +313,15 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 
                 if (coordinate.Point.X != Double.PositiveInfinity)
                 {
-                    prsz_coord_x = String.Format(prsz_fmt_coord, coordinate.Point.X);
+                    prsz_coord_x = String.Format(CultureInfo.InvariantCulture.NumberFormat, prsz_fmt_coord, coordinate.Point.X);
                 }
                 if (coordinate.Point.Y != Double.PositiveInfinity)
                 {
-                    prsz_coord_y = String.Format(prsz_fmt_coord, coordinate.Point.Y);
+                    prsz_coord_y = String.Format(CultureInfo.InvariantCulture.NumberFormat, prsz_fmt_coord, coordinate.Point.Y);
                 }
                 if (coordinate.Point.Z != Double.PositiveInfinity)
                 {
-                    prsz_coord_z = String.Format(prsz_fmt_coord, coordinate.Point.Z);
+                    prsz_coord_z = String.Format(CultureInfo.InvariantCulture.NumberFormat, prsz_fmt_coord, coordinate.Point.Z);
                 }
 
                 string prsz_buffer = "";
@@ -930,7 +930,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 				Console.WriteLine(string.Format("{0} em ParseAngle - CPImportMedFile", ex.Message));
 			}
 			// When parsing fails the result is null, so callers must check for it.
-			// VerticalAngleIsReverse does not check and would throw.
+			// VerticalAngleIsReverse treats a null result as not reverse.
 			return null;
 		}
 
@@ -946,7 +946,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 			{
 				CPAngle verticalAngle = ParseAngle(strVA);
 				// A vertical angle above 180 degrees counts as reverse, meaning face two.
-				return (verticalAngle.Radian > Math.PI) ? true : false;
+				return (verticalAngle != null && verticalAngle.Radian > Math.PI) ? true : false;
 			}
 			else
 			{
