@@ -39,7 +39,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                     }
                     // After the removal the text has shifted left, so the scan resumes three
                     // characters before the old ETX position.
-                    init = delimiter - 3;
+                    init = (delimiter < end) ? delimiter - 3 : delimiter + 1;
                     delimiter = originalBuffer.IndexOf((char)0x03, init);
                 }
             }
@@ -61,7 +61,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                         end += 2;
                     }
                 }
-                init = delimiter + 3;
+                init = Math.Min(delimiter + 3, originalBuffer.Length);
                 delimiter = originalBuffer.IndexOf((char)0x5f, init);
             }
             return isRW5RawData;
@@ -138,7 +138,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                 // After an insert the '_' sits at delimiter + 2, so resuming at delimiter + 3
                 // steps past it and it is not found again. Without an insert, the character after
                 // '_' is skipped too.
-                init = delimiter + 3;
+                init = Math.Min(delimiter + 3, buf.Length);
                 delimiter = buf.IndexOf((char)0x5f, init);
             }
 
@@ -629,117 +629,117 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
         }
 
         /// <summary>
-        /// Creates the timer on first use. Every call attaches OnT3305DR_FIM_TIMER to Elapsed
-        /// again, so after n calls one elapse runs the handler n times.
+        /// Creates the timer on first use. OnT3305DR_FIM_TIMER is attached to Elapsed only
+        /// when the timer is created.
         /// </summary>
         private void SetT3305DR_FIM_TIMER(int miliSec)
         {
             if (T3305DR_FIM_TIMER == null)
             {
                 T3305DR_FIM_TIMER = new media.Timer();
+                T3305DR_FIM_TIMER.Elapsed += new media.ElapsedEventHandler(OnT3305DR_FIM_TIMER);
             }
             T3305DR_FIM_TIMER.Interval = miliSec;
             T3305DR_FIM_TIMER.Enabled = true;
-            T3305DR_FIM_TIMER.Elapsed += new media.ElapsedEventHandler(OnT3305DR_FIM_TIMER);
         }
 
         /// <summary>
-        /// Created on first use. Each call adds another Elapsed subscription.
+        /// Created on first use. The Elapsed handler is attached once, at creation.
         /// </summary>
         private void Set_3TA5_FIM_TIMER(int miliSec)
         {
             if (_3TA5_FIM_TIMER == null)
             {
                 _3TA5_FIM_TIMER = new media.Timer();
+                _3TA5_FIM_TIMER.Elapsed += new media.ElapsedEventHandler(On_3TA5_FIM_TIMER);
             }
             _3TA5_FIM_TIMER.Interval = miliSec;
             _3TA5_FIM_TIMER.Enabled = true;
-            _3TA5_FIM_TIMER.Elapsed += new media.ElapsedEventHandler(On_3TA5_FIM_TIMER);
         }
 
         /// <summary>
-        /// Created on first use. Each call adds another Elapsed subscription.
+        /// Created on first use. The Elapsed handler is attached once, at creation.
         /// </summary>
         private void SetSOKKIA_FIM_TIMER(int miliSec)
         {
             if (SOKKIA_FIM_TIMER == null)
             {
                 SOKKIA_FIM_TIMER = new media.Timer();
+                SOKKIA_FIM_TIMER.Elapsed += new media.ElapsedEventHandler(OnSOKKIA_FIM_TIMER);
             }
             SOKKIA_FIM_TIMER.Interval = miliSec;
             SOKKIA_FIM_TIMER.Enabled = true;
-            SOKKIA_FIM_TIMER.Elapsed += new media.ElapsedEventHandler(OnSOKKIA_FIM_TIMER);
         }
 
         /// <summary>
-        /// Created on first use. Each call adds another Elapsed subscription.
+        /// Created on first use. The Elapsed handler is attached once, at creation.
         /// </summary>
         private void SetCST_FIM_TIMER(int miliSec)
         {
             if (CST_FIM_TIMER == null)
             {
                 CST_FIM_TIMER = new media.Timer();
+                CST_FIM_TIMER.Elapsed += new media.ElapsedEventHandler(OnCST_FIM_TIMER);
             }
             CST_FIM_TIMER.Interval = miliSec;
             CST_FIM_TIMER.Enabled = true;
-            CST_FIM_TIMER.Elapsed += new media.ElapsedEventHandler(OnCST_FIM_TIMER);
         }
 
         /// <summary>
-        /// Created on first use. Each call adds another Elapsed subscription.
+        /// Created on first use. The Elapsed handler is attached once, at creation.
         /// </summary>
         private void SetGENERICA_FLUXO_FIM_TIMER(int miliSec)
         {
             if (GENERICA_FLUXO_FIM_TIMER == null)
             {
                 GENERICA_FLUXO_FIM_TIMER = new media.Timer();
+                GENERICA_FLUXO_FIM_TIMER.Elapsed += new media.ElapsedEventHandler(OnGENERICA_FLUXO_FIM_TIMER);
             }
             GENERICA_FLUXO_FIM_TIMER.Interval = miliSec;
             GENERICA_FLUXO_FIM_TIMER.Enabled = true;
-            GENERICA_FLUXO_FIM_TIMER.Elapsed += new media.ElapsedEventHandler(OnGENERICA_FLUXO_FIM_TIMER);
         }
 
         /// <summary>
-        /// Created on first use. Each call adds another Elapsed subscription.
+        /// Created on first use. The Elapsed handler is attached once, at creation.
         /// </summary>
         private void SetFIM_DADOS_PENTAX_COORDS_TIMER(int miliSec)
         {
             if (FIM_DADOS_PENTAX_COORDS_TIMER == null)
             {
                 FIM_DADOS_PENTAX_COORDS_TIMER = new media.Timer();
+                FIM_DADOS_PENTAX_COORDS_TIMER.Elapsed += new media.ElapsedEventHandler(OnFIM_DADOS_PENTAX_COORDS_TIMER);
             }
             FIM_DADOS_PENTAX_COORDS_TIMER.Interval = miliSec;
             FIM_DADOS_PENTAX_COORDS_TIMER.Enabled = true;
-            FIM_DADOS_PENTAX_COORDS_TIMER.Elapsed += new media.ElapsedEventHandler(OnFIM_DADOS_PENTAX_COORDS_TIMER);
         }
 
         /// <summary>
         /// Created on first use. CreateReceptionTimers already creates it for ALCANCE_ATS602R, so
-        /// that model ends up with one more subscription after each call.
+        /// the handler is attached here only when the timer is created here.
         /// </summary>
         private void SetFIM_DADOS_ALCANCE_TIMER(int miliSec)
         {
             if (FIM_DADOS_ALCANCE_TIMER == null)
             {
                 FIM_DADOS_ALCANCE_TIMER = new media.Timer();
+                FIM_DADOS_ALCANCE_TIMER.Elapsed += new media.ElapsedEventHandler(OnFIM_DADOS_ALCANCE_TIMER);
             }
             FIM_DADOS_ALCANCE_TIMER.Interval = miliSec;
             FIM_DADOS_ALCANCE_TIMER.Enabled = true;
-            FIM_DADOS_ALCANCE_TIMER.Elapsed += new media.ElapsedEventHandler(OnFIM_DADOS_ALCANCE_TIMER);
         }
 
         /// <summary>
-        /// Created on first use. Each call adds another Elapsed subscription.
+        /// Created on first use. The Elapsed handler is attached once, at creation.
         /// </summary>
         private void SetCST_FIM_ESPERA_DADOS_TIMER(int miliSec)
         {
             if (CST_FIM_ESPERA_DADOS_TIMER == null)
             {
                 CST_FIM_ESPERA_DADOS_TIMER = new media.Timer();
+                CST_FIM_ESPERA_DADOS_TIMER.Elapsed += new media.ElapsedEventHandler(OnCST_FIM_ESPERA_DADOS_TIMER);
             }
             CST_FIM_ESPERA_DADOS_TIMER.Interval = miliSec;
             CST_FIM_ESPERA_DADOS_TIMER.Enabled = true;
-            CST_FIM_ESPERA_DADOS_TIMER.Elapsed += new media.ElapsedEventHandler(OnCST_FIM_ESPERA_DADOS_TIMER);
         }
 
         /// <summary>
