@@ -110,12 +110,12 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication {
 									field = field.Replace(",",".");
                 					// Only the instrument height is scaled to metres; the target
                 					// height (i == 7) is copied as it stands.
-                					oszAltInst = string.Format("{0:0.###}", Convert.ToDouble(field) * dFator);
+                					oszAltInst = string.Format("{0:0.###}", Convert.ToDouble(field, System.Globalization.CultureInfo.InvariantCulture) * dFator);
 								} else if(i==5) {
                                     //le H Azimute
                                     oszAzim = field.Replace(",", ".");
 									if( chTipoMedida == 'N' ) {
-											double dblCalculo = Convert.ToDouble(oszAzim);
+											double dblCalculo = Convert.ToDouble(oszAzim, System.Globalization.CultureInfo.InvariantCulture);
 											// Divides by 16 to get grades, then goes to radians.
 											// For example, 1600 gives 100 grades, which is π/2.
 											double azimRad = CPAngle.GradeToRadian( dblCalculo/16);
@@ -128,7 +128,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication {
 								} else if(i==6) { //le V Zenith
 									oszZenit = field.Replace(',','.');
 									if(chTipoMedida=='N') {
-										double dblCalculo = Convert.ToDouble(oszZenit);
+										double dblCalculo = Convert.ToDouble(oszZenit, System.Globalization.CultureInfo.InvariantCulture);
 										double azimRad = CPAngle.GradeToRadian( dblCalculo/16);
 										CPAngle azim = new CPAngle(azimRad);
 										oszZenit = azim.ToString("d");
@@ -226,12 +226,10 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication {
 				}
 			}
 			if( bEndLineFound ) {
-				// When the LF is found, the character before it is overwritten with CR and a new
-				// LF is added. That replaces the last data character instead of inserting a CR, so
-				// "ab\n" gives "a\r\n". A line that is just "\n" (i == 0) is left as it is.
+				// When the LF is found without a CR before it, a CR is inserted before the LF, so
+				// "ab\n" gives "ab\r\n". A line that is just "\n" (i == 0) is left as it is.
 				if (i > 0 && result[i - 1] != '\r') {
-					result[i - 1] = '\r';
-					result.Append('\n');
+					result.Insert(i, '\r');
 				}
 			} else {
 				result.Append('\r');
@@ -239,7 +237,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication {
 			}
 			// Removes the line and its LF. When no LF was found, i equals the length, so the whole
 			// buffer is removed.
-			ma_oszBuffer.Remove(0, i + 1);
+			ma_oszBuffer.Remove(0, Math.Min(i + 1, iTam));
 			return result.ToString();
 		}
 
@@ -291,8 +289,9 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication {
 			string oszNomomento = ma_oszBuffer.ToString();
 			ma_oszBuffer = new StringBuilder();
 
-			// An empty result (no ETX past index 4) makes oszNomomento[0] throw
-			// IndexOutOfRangeException.
+			// An empty result (no ETX past index 4) leaves the buffer empty and returns false.
+			if (oszNomomento.Length == 0)
+				return false;
 			char ch = oszNomomento[0];
             int iStrLen = oszNomomento.Length;
             for (int i = 1; i < iStrLen; i++) {
@@ -667,7 +666,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication {
                 selectedModel == DataColectorModel.SOUTH_NTS352R) {
                 ma_oszBuffer.Replace('\0' , ' ');
 			} else if (selectedModel != DataColectorModel.LEICA ||
-                selectedModel == DataColectorModel.LEICA && oszExt != "TXT" ||
+                selectedModel == DataColectorModel.LEICA && oszExt != ".TXT" ||
                 selectedModel == DataColectorModel.GEOMAX_ZT20 ||
                 selectedModel == DataColectorModel.GEOMAX_ZOOM2030) {
                 if (selectedModel != DataColectorModel.COLET48 ||
@@ -694,7 +693,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication {
                     }
                 }
 			}
-			return false;
+			return true;
 		}
 
         /// <summary>
