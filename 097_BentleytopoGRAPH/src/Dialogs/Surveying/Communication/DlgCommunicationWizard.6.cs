@@ -24,9 +24,9 @@ public partial class DlgCommunicationWizard : DlgBasic.DlgParent
 			// Every document is checked before anything is written, so one incomplete document
 			// stops the whole save.
 			foreach (CPGraphDocSurveyFieldBook fieldBookDoc in fieldBookDocArray) {
-				if (fieldbookDoc == null ||
-				    fieldbookDoc.SurveySessions == null ||
-				    fieldbookDoc.SurveySessions.Count == 0) {
+				if (fieldBookDoc == null ||
+				    fieldBookDoc.SurveySessions == null ||
+				    fieldBookDoc.SurveySessions.Count == 0) {
 					CPUserMessage.Show(string.Format(CommunicationStringTable.FieldBookDataNotComplete, fieldBookDoc.Name), MessageType.Warning);
 					return false;
 				}
@@ -588,7 +588,8 @@ public partial class DlgCommunicationWizard : DlgBasic.DlgParent
 		// The first space separates the record code from its data, so it is turned into a comma
 		// before splitting. For example "HV 100,200" gives "HV", "100", "200".
 		int nPosDelim = oszLinhaDado.IndexOf(' ', 0);
-		strBuilder[nPosDelim] = ',';
+		if (nPosDelim >= 0)
+			strBuilder[nPosDelim] = ',';
 		string[] str = strBuilder.ToString().Split(','); ;
 		for (int i = 0; i < str.Length; i++) {
 			aoszDados.Add(str[i].Trim());
@@ -831,7 +832,7 @@ public partial class DlgCommunicationWizard : DlgBasic.DlgParent
 		for (int i = 0; i < arrayLinhas.Count; i++) {
 			List<string> aoszDados = new List<string>();
 			ParseLinhaCSV(arrayLinhas[i], ref aoszDados, ',');
-			if (aoszDados[0].Substring(0, 5) == "UNIT:") {
+			if (aoszDados[0].StartsWith("UNIT:", StringComparison.Ordinal)) {
 				string oszTemp = aoszDados[0];
 				oszTemp = oszTemp.Remove(0, 5);
 				oszTemp = oszTemp.Trim();
