@@ -58,8 +58,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 				if (!ParseRegistroCoordenadasCST205(str, ref oszNome, ref oszDesc, ref oszN, ref oszE, ref oszZ))
 					continue;
 
-				// Both N and E are required here, while the FOIF 670/680 reader skips a point only
-				// when both are empty.
+				// Both N and E are required here, as in the FOIF 670/680 reader.
 				if (oszE.Length <= 0 || oszN.Length <= 0)
 					continue;
 
@@ -524,10 +523,10 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 
 			if (chCodigo != 'C' && chCodigo != 'D' && chCodigo != 'E')
 				return false;
-			// The third clause also covers D, so in practice both C and D records need 7 fields.
+			// C and E records need 7 fields, and D records need 6.
 			if ((chCodigo == 'C' && numArgs < 7) ||
 				(chCodigo == 'D' && numArgs < 6) ||
-				(chCodigo != 'E' && numArgs < 7))
+				(chCodigo == 'E' && numArgs < 7))
 				return false;
 
 			oszNome = aDados[1].Trim();
@@ -654,9 +653,8 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 				string z;
 				if (ParseRegistroCoordenadasFOIF670680(str, ref chCodigo, ref oszID, ref oszDesc, ref oszN, ref oszE, ref oszZ))
 				{
-					// A point is skipped only when both N and E are empty. If only one is present,
-					// conversion of the empty one is attempted.
-					if (oszE.Length <= 0 && oszN.Length <= 0)
+					// A point is skipped when N or E is empty.
+					if (oszE.Length <= 0 || oszN.Length <= 0)
 						continue;
 
 					x = string.Format("{0,4:0.}", Convert.ToDouble(oszE, doubleFormatProvider) * 10000d);
