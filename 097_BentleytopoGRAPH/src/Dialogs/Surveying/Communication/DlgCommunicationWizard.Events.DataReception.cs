@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using SysaNix;
 using System.Text;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
@@ -85,15 +86,13 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                 return;
 
             // ReadExisting can return several characters at once. The handlers that take a single
-            // char see only the first character of the chunk.
-            char chReceived = oszReceived[0];
-
+            // char are called once for each character of the chunk.
             if (selectedModel == DataColectorModel.GTS210 || selectedModel == DataColectorModel.GTS310 || selectedModel == DataColectorModel.NTS300R)
                 Protocolo210(oszReceived);
             else if (selectedModel == DataColectorModel.GTS220 || selectedModel == DataColectorModel.NTS325 || selectedModel == DataColectorModel.NTS355R || selectedModel == DataColectorModel.CTS3000 || selectedModel == DataColectorModel.GEODETIC_G2)
                 Protocolo220(oszReceived);
             else if (selectedModel == DataColectorModel.GTS600)
-                ProtocoloGTS600(chReceived);
+                foreach (char ch in oszReceived) ProtocoloGTS600(ch);
             else if (selectedModel == DataColectorModel.PSION)
                 ProtocoloPsion(oszReceived);
             else if (selectedModel == DataColectorModel.S600 || selectedModel == DataColectorModel.S500 || selectedModel == DataColectorModel.C100)
@@ -101,27 +100,30 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                 // While the "M" command is in progress, any incoming character counts as a reply
                 // and switches the keyboard to on. A '>' prompt ends the command, and later
                 // characters then go to the protocol handler.
-                if (ma_nOperacao == ColectorOperation.COMANDO_M)
+                foreach (char ch in oszReceived)
                 {
-                    ma_bReceived = true;
-                    ma_bIniciou = true;
-                    ma_bLigou = true;
-                    if (chReceived == '>')
-                        ma_nOperacao = ColectorOperation.NADA;
+                    if (ma_nOperacao == ColectorOperation.COMANDO_M)
+                    {
+                        ma_bReceived = true;
+                        ma_bIniciou = true;
+                        ma_bLigou = true;
+                        if (ch == '>')
+                            ma_nOperacao = ColectorOperation.NADA;
+                    }
+                    else
+                        ProtocoloGeodimetro(ch);
                 }
-                else
-                    ProtocoloGeodimetro(chReceived);
             }
             else if (selectedModel == DataColectorModel.DTM330 || selectedModel == DataColectorModel.DTM510)
-                ProtocoloNikonRawV200(chReceived);
+                foreach (char ch in oszReceived) ProtocoloNikonRawV200(ch);
             else if (selectedModel == DataColectorModel.LEICA || selectedModel == DataColectorModel.GEOMAX_ZOOM2030)
                 ProtocoloLeica(oszReceived);
             else if (selectedModel == DataColectorModel.T3305DR)
-                ProtocoloTrimbleT3305DR(chReceived);
+                foreach (char ch in oszReceived) ProtocoloTrimbleT3305DR(ch);
             else if (selectedModel == DataColectorModel._3TA5)
-                ProtocoloYom3_3TA5(chReceived);
+                foreach (char ch in oszReceived) ProtocoloYom3_3TA5(ch);
             else if (selectedModel == DataColectorModel.SOKKIA || selectedModel == DataColectorModel.KOLIDA445)
-                ProtocoloSokkia(chReceived);
+                foreach (char ch in oszReceived) ProtocoloSokkia(ch);
             else if (selectedModel == DataColectorModel.R300 ||
                 selectedModel == DataColectorModel.R400 ||
                 selectedModel == DataColectorModel.R100 ||
@@ -139,7 +141,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                 selectedModel == DataColectorModel.ALCANCE_ATS602R)
                 ProtocoloFluxoGenerica(oszReceived);
             else if (selectedModel == DataColectorModel.CST205)
-                ProtocoloCST205(chReceived);
+                foreach (char ch in oszReceived) ProtocoloCST205(ch);
         }
 
         private void OnReceptionFECHAR_SERIAL_TIMER(object o, EventArgs e)
@@ -657,12 +659,21 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
             for (int i = 0; i < oszDocFichier.Length; i++)
                 chDoc[i] = oszDocFichier[i];
 
-            IntPtr pBool = new IntPtr(0);
+            IntPtr pBool = Marshal.AllocHGlobal(sizeof(int));
+            Marshal.WriteInt32(pBool, 0);
 
             // Descar blocks until the download ends. ma_nCounterCharNikon is passed by ref so
             // NIKON_TIMER can show progress while the call runs.
-            int nRet = Descar(chDoc, nCom, nData, nParidade, nTaxa, nStopBit, nAparelho, nFormato, ref ma_nCounterCharNikon, pBool);
-            ma_nNikonFlag = pBool.ToInt32();
+            int nRet;
+            try
+            {
+                nRet = Descar(chDoc, nCom, nData, nParidade, nTaxa, nStopBit, nAparelho, nFormato, ref ma_nCounterCharNikon, pBool);
+                ma_nNikonFlag = Marshal.ReadInt32(pBool);
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(pBool);
+            }
 
             // A non-zero flag ends the reception with a message and returns false. Nothing is
             // saved in that case.
