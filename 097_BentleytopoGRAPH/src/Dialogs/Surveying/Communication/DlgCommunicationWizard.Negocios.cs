@@ -100,7 +100,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                 selectedModel == DataColectorModel.PCS300)
             {
               bSTCfound = true;
-              while (value[0] == '0')
+              while (value.Length > 0 && value[0] == '0')
               {
                 value = value.Remove(0, 1);
               }
@@ -142,7 +142,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
               // On R100/PCS300 the PPT value, with leading zeros dropped, is kept here as the
               // target point for radiated shots.
               oszPressao = value;
-              while (oszPressao[0] == '0')
+              while (oszPressao.Length > 0 && oszPressao[0] == '0')
               {
                 oszPressao = oszPressao.Remove(0, 1);
               }
@@ -187,7 +187,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
             bPPDfound = false;
             oszREcalada = value;
             string oszAux1 = value;
-            oszAux1.ToUpper();
+            oszAux1 = oszAux1.ToUpper();
             bInverted = false;
             if (oszAux1 == CommunicationStringTable.IDS_CHARREINVERTIDA ||
                 oszAux1 == CommunicationStringTable.IDS_CHARVANTEINVERTIDA ||
@@ -726,7 +726,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                   while(selectedModel == DataColectorModel.R100 ||
                         selectedModel == DataColectorModel.PCS300)
                   {
-                    if (oszNum[0] != '0') break;
+                    if (oszNum.Length == 0 || oszNum[0] != '0') break;
                     oszNum = oszNum.Remove(0, 1);
                   }
                   oszPonto = oszNum;
