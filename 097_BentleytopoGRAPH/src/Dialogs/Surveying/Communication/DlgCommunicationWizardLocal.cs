@@ -482,8 +482,11 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                 date = LeDataSdr(oszLinha, 25, 40);
             
             //Ler a segunda linha que pegará o nome do job e nome do levantamento.
-            oszLinha = ma_aoszLinha[1];
-            jobName = LeCampoSdr(oszLinha, 5, 20);
+            if (ma_aoszLinha.Count > 1)
+            {
+                oszLinha = ma_aoszLinha[1];
+                jobName = LeCampoSdr(oszLinha, 5, 20);
+            }
             equipmentType = 0;
             operatorName = "";
 
@@ -538,7 +541,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
             // Throws when the date text is shorter than three characters.
             string oszPalavraMes = oszData.Substring(0, 3); //Abreviação do mês se houver
             string[] aszMeses = { "Nada", "Jan", "Fev", "Mar", "Apr", "May", "Jun",
-                                             "Jul", "Aut", "Sep", "Oct", "Nov", "Dec"};
+                                             "Jul", "Aug", "Sep", "Oct", "Nov", "Dec"};
             int nMes = 0;
 
             //Le abreviação do mês.
@@ -546,7 +549,8 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
             {
                 string oszMesSdr = aszMeses[i];
 
-                if (oszPalavraMes.ToUpper().CompareTo(oszMesSdr.ToUpper()) == 0)
+                if (oszPalavraMes.ToUpper().CompareTo(oszMesSdr.ToUpper()) == 0 ||
+                    (i == 2 && oszPalavraMes.ToUpper().CompareTo("FEB") == 0))
                     {
                         nMes = i;
                         break;
@@ -617,16 +621,16 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                     if (oszMes.ToUpper().CompareTo("JAN") == 0)
                         nMes = 1;
                     else
-                        if (oszMes.ToUpper().CompareTo("FEV") == 0)
+                        if (oszMes.ToUpper().CompareTo("FEV") == 0 || oszMes.ToUpper().CompareTo("FEB") == 0)
                             nMes = 2;
                         else
                             if (oszMes.ToUpper().CompareTo("MAR") == 0)
                                 nMes = 3;
                             else
-                                if (oszMes.ToUpper().CompareTo("ABR") == 0)
+                                if (oszMes.ToUpper().CompareTo("ABR") == 0 || oszMes.ToUpper().CompareTo("APR") == 0)
                                     nMes = 4;
                                 else
-                                    if (oszMes.ToUpper().CompareTo("MAI") == 0)
+                                    if (oszMes.ToUpper().CompareTo("MAI") == 0 || oszMes.ToUpper().CompareTo("MAY") == 0)
                                         nMes = 5;
                                     else
                                         if (oszMes.ToUpper().CompareTo("JUN") == 0)
@@ -635,19 +639,19 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                                             if (oszMes.ToUpper().CompareTo("JUL") == 0)
                                                 nMes = 7;
                                             else
-                                                if (oszMes.ToUpper().CompareTo("AGO") == 0)
+                                                if (oszMes.ToUpper().CompareTo("AGO") == 0 || oszMes.ToUpper().CompareTo("AUG") == 0)
                                                     nMes = 8;
                                                 else
-                                                    if (oszMes.ToUpper().CompareTo("SET") == 0)
+                                                    if (oszMes.ToUpper().CompareTo("SET") == 0 || oszMes.ToUpper().CompareTo("SEP") == 0)
                                                         nMes = 9;
                                                     else
-                                                        if (oszMes.ToUpper().CompareTo("OUT") == 0)
+                                                        if (oszMes.ToUpper().CompareTo("OUT") == 0 || oszMes.ToUpper().CompareTo("OCT") == 0)
                                                             nMes = 10;
                                                         else
                                                             if (oszMes.ToUpper().CompareTo("NOV") == 0)
                                                                 nMes = 11;
                                                             else
-                                                                if (oszMes.ToUpper().CompareTo("DEZ") == 0)
+                                                                if (oszMes.ToUpper().CompareTo("DEZ") == 0 || oszMes.ToUpper().CompareTo("DEC") == 0)
                                                                     nMes = 12;
             }
 
@@ -772,11 +776,14 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                 return oszCodigo;
 
             // Looks up "code=" in the code buffer and returns the text up to the end of that line.
-            // With no match or an empty value, the trimmed code is returned. The code is also
-            // matched as the end of a longer key.
+            // With no match or an empty value, the trimmed code is returned. The code is only
+            // matched at the start of a line.
             string oszCodAux = oszCodigo + "=";
 
             int nPos = ma_oszBuffCod.IndexOf(oszCodAux, 0);
+
+            while (nPos > 0 && ma_oszBuffCod[nPos - 1] != '\n' && ma_oszBuffCod[nPos - 1] != '\r')
+                nPos = ma_oszBuffCod.IndexOf(oszCodAux, nPos + 1);
 
             if (nPos == -1)
                 return oszCodigo;
