@@ -90,9 +90,9 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                     // The description is read 14 characters past the end of the third value.
                     nPos = this.PegaDado(ref oszDescricao, oszLinhaDeDados, nPos + 14, 15);
 
-                    oszAngH.Replace(",", ".");
-                    oszHv.Replace(",", ".");
-                    oszAngV.Replace(",", ".");
+                    oszAngH = oszAngH.Replace(",", ".");
+                    oszHv = oszHv.Replace(",", ".");
+                    oszAngV = oszAngV.Replace(",", ".");
 
                     // An empty field becomes PositiveInfinity rather than zero. A missing
                     // coordinate then stays apart from a real zero. Present values are divided by
