@@ -127,7 +127,10 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 								strRest += oszBufferLocal[i];
 						}
 						else
+						{
+							oszBufferLocal = "";
 							continue;
+						}
 					}
 
 					GEO_CODE CurrCode = (GEO_CODE)nCode;
@@ -404,7 +407,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 							// A zero or blank line code leaves strCode unchanged. Otherwise the
 							// code is bracketed and its first '.' becomes '-', so "12.3" becomes
 							// "[12-3]".
-							if(strRest.Trim().Length > 0 && Convert.ToInt32(strRest) != 0)	
+							if(strRest.Trim().Length > 0 && Convert.ToDouble(strRest, doubleFormatProvider) != 0)	
 							{	strCode = string.Format("[{0}]", strRest) ;
 								int i;
 								if( (i = strCode.IndexOf('.')) != -1)
@@ -622,7 +625,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 		}
 		
 		/// <summary>
-		/// Searches from the last line back and fills the first line where replacing leaves no
+		/// Searches from the last line back and fills the first line that holds the
 		/// placeholder. It returns false when no such line exists.
 		/// </summary>
 		private bool SubstituiAltura(ref List<string> aArquivo, string oszHI)
@@ -634,7 +637,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 				string strLine = aArquivo[_i];
 				string strSubstLinha = strLine.Replace("HH.HHH", oszHI);
 
-				if(strSubstLinha.IndexOf("HH.HHH") == -1)
+				if(strLine.IndexOf("HH.HHH") != -1 && strSubstLinha.IndexOf("HH.HHH") == -1)
 				{
 					aArquivo[_i] = strSubstLinha;
 					return true;
