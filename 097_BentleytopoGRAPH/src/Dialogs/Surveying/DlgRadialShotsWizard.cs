@@ -459,6 +459,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
             this.radialShotsObj.Description = this.editDescription.Text;
 
             //save all selected items
+            this.selectedStationsTagList.Clear();
             foreach (ListViewItem item in this.listViewStations.SelectedItems)
             {
                 foreach (TagCoordinateType tct in this.tagList)
@@ -563,7 +564,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
             }
 
             // The set is added to the field book only when at least one shot was attempted.
-            if (this.radialShotsCounter > 0)
+            if (this.radialShotsCounter > 0 && this.isNewRadialShots)
             {
                 this.FieldBookDoc.RadialShots.Add(this.radialShotsObj);
             }
@@ -586,6 +587,9 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
         {
             try
             {
+                // Stations of an earlier Finish that computed nothing are dropped first.
+                this.stationPoints.Clear();
+
                 //fill the collection of stations
                 foreach (TagCoordinateType tct in this.selectedStationsTagList)
                 {
@@ -766,7 +770,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
                     bUTM = true;
                 }
 
-                if (bUTM)
+                if (bUTM && tct.isUtm)
                 {
                     // first verification
                     if (geoData.Datum.Name.Length == 0)
