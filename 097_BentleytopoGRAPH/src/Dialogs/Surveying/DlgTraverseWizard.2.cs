@@ -423,7 +423,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
         /// </summary>
         public void CalculateLongitudinalTransversalMisclosure()
         {
-            if(traverseType == Traverse_Type.Closed && CalculateCoordinates())
+            if(traverseType == Traverse_Type.Closed && CalculateCoordinates(collectedToleranceData.CoordinateSystem != CoordinateSystem.UTM))
             {
                 CPPoint3D startPoint = collectedRefData.StartFinish.FinishPoint;
                 CPPoint3D finishPoint = traverseObj.Points[traverseObj.Points.Count-1].Point;
