@@ -158,9 +158,8 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
         }
 
         /// <summary>
-        /// Fills the finish reference. If a start reference is selected, values are taken from it
-        /// only when it is the same station; otherwise the fields stay empty. The field book is
-        /// read only when no start reference is selected.
+        /// Fills the finish reference. If a start reference is selected and it is the same station,
+        /// values are taken from it. Otherwise the field book is read.
         /// </summary>
         private void comboFinishReference_SelectedIndexChanged(object sender, EventArgs e)
         {
@@ -199,7 +198,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
                         }
                     }
                 }
-                else
+                if (itemFinishRef == null || ((CPStationInfo)itemFinishRef.DataRow).Occupied != stationInfoFinishRef.Occupied)
                 {
                     // Unlike the other fills, these values are assigned without the
                     // PositiveInfinity check.
