@@ -154,8 +154,9 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
 			if (checkDistributeAltimetrical.Checked && AltimetricalSystemSolved)
 			{
 				AltimetricalStatistics();
-				// Unlike the planimetric control, this is not reset first, so if it already reads
-				// 5 the handler does not run and the tails and verdict are not refreshed.
+				// As with the planimetric control, this is reset first so the handler always runs
+				// and the tails and verdict are refreshed.
+				nUpDownAltAlpha.Value = 0;
 				nUpDownAltAlpha.Value = 5;
 			}
 
