@@ -20,9 +20,9 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
 
         private void gridSequence_SelectionChanged(object sender, EventArgs e)
         {
-            // Rows that are not records, such as the new-row line, are ignored, and so are changes
-            // made while a station is being deleted.
-            if ((this.gridSequence.CurrentRow.RowType == RowType.Record)
+            // Only the new-row line is handled; changes made while a station is being deleted
+            // are ignored.
+            if ((this.gridSequence.CurrentRow.RowType == RowType.NewRecord)
                 && !this.deletingStation)
             {
                 BindingList<TagGridTraverseSequence> bindingTGTS = (BindingList<TagGridTraverseSequence>)this.gridSequence.DataSource; ;
