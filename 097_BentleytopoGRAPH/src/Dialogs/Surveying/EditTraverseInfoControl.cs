@@ -245,7 +245,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
                 {
                     row.Cells["Tolerances"].Value = "1:" + CPMath.Fix(Traverse.Tolerances.RelativeLinearTolerance, 0).ToString();
                 }
-                if (Traverse.Errors.RelativeLinearError != Double.PositiveInfinity)
+                if (Traverse.Errors.RelativeLinearError != Double.PositiveInfinity && Traverse.Tolerances.RelativeLinearTolerance != Double.PositiveInfinity)
                 {
                     // A larger denominator is better, so the row is out when the error ratio is
                     // below the tolerance. For example, 1:3000 against a tolerance of 1:5000 is
