@@ -188,11 +188,10 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Import
             {
                 for (i = 0; i < MedArray.Count(); i++)
                 {
-                    // Only the first character of each line is tested, so a line whose text is
-                    // empty here throws IndexOutOfRangeException and the whole import ends as
-                    // Error.Unknown. Data is only processed when some line starts with character
+                    // Only the first character of each non-empty line is tested. Data is only
+                    // processed when some line starts with character
                     // 5.
-                    if (MedArray[i][0] == (char)5)
+                    if (MedArray[i].Length > 0 && MedArray[i][0] == (char)5)
                     {
                         dataStart = true;
                         break;
@@ -391,10 +390,10 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Import
                                     }
                                     else
                                     {
-                                        // The test uses ActualTachPoint while the copy is made
-                                        // from preTachPoint, so the two can differ. Tacheometer
-                                        // points are never added to the station here.
-                                        if (ActualTachPoint == null)
+                                        // The new point is copied from preTachPoint when one
+                                        // exists. A station holds total-station sightings only,
+                                        // so tacheometer points are not added to it.
+                                        if (preTachPoint == null)
                                         {
                                             ActualTachPoint = new CPSurveySightedPointTach();
                                         }
@@ -494,10 +493,10 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Import
                                     ActualTachPoint.FioInferior = (szAux.Length == 0) ? Double.PositiveInfinity : Convert.ToDouble(szAux, doubleFormatProvider) / 1000;
                                 }
 
-                                // ActualTSPoint is set here even on the tacheometer path. If no TS
-                                // point has been created, this throws and the import ends with
-                                // Error.Unknown.
-                                ActualTSPoint.Equipment = Equipment;
+                                // The equipment is set on the TS point only; tacheometer points
+                                // are left as they are.
+                                if (EquipmentType != EquipmentType.Theodolite)
+                                    ActualTSPoint.Equipment = Equipment;
                             }
                             // MedFileRecordCodHead.ElementoRetorno
                             else
@@ -721,13 +720,13 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Import
                 short nMonth = Convert.ToInt16(iMonth);
                 int nYear = Convert.ToInt16(iYear);
 
-                // Two-digit years below 80 are placed in the 2000s and the rest in the 1900s. A
-                // four-digit year would also get 1900 added. Day and month values outside their
+                // Two-digit years below 80 are placed in the 2000s and the rest in the 1900s.
+                // Four-digit years are kept as they are. Day and month values outside their
                 // range fall back to 1. A day such as 31 in a 30-day month still throws in the
                 // DateTime constructor.
                 if (nYear < 80)
                     nYear = nYear + 2000;
-                else
+                else if (nYear < 100)
                     nYear = nYear + 1900;
 
                 if ((nDay < 1) || (nDay > 31)) nDay = 1;
