@@ -441,9 +441,9 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Leveling
                         line = s.Substring(first, next - first).Replace("\r", "");
                         first = next + 1;
 
-                        // Only empty lines and lines starting with '#' are skipped here. Lines are
+                        // Only empty lines and lines starting with '#' or ';' are skipped here. Lines are
                         // not trimmed, so the fields are split exactly as written.
-                        if (line != string.Empty && line[0] != '#')
+                        if (line != string.Empty && line[0] != '#' && line[0] != ';')
                         {
                             string _station = "", _sightedPoint = "";
                             CPLevelingPoint.LevelingPointType _pointType = CPLevelingPoint.LevelingPointType.Foresight;
