@@ -12,15 +12,17 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Options
     {
         /// <summary>
         /// Starts as the settings' own collection, so grid edits go straight into the settings;
-        /// after a load it points at a separate collection that the settings never see.
+        /// after a load it points at a separate collection that replaces the settings' collection on OK.
         /// </summary>
         CPDescriptionCodeCollection codes;
+        CPSurveyingSettings settings;
 
         public DlgDescriptionCodes(CPSurveyingSettings settings) 
             : base()
         {
             InitializeComponent();
 
+            this.settings = settings;
             codes = settings.DescriptionCodes;
         }
 
@@ -109,6 +111,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Options
 
         private void buttonClose_Click(object sender, EventArgs e)
         {
+            settings.DescriptionCodes = codes;
             DialogResult = DialogResult.OK;
         }
 
