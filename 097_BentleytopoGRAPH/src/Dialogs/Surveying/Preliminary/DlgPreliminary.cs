@@ -100,6 +100,8 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Preliminary
                     minimumObsToSD = NoMinimumObsToSD;
                 }
 
+                paramLSM = null;
+
                 if (useEquipmentSD)
                 {
                     // create CPParametersLSM with informations about standard errors of all equipments
@@ -499,6 +501,8 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Preliminary
                         if (readingCount == 2)
                         {
                             readingCount = 0;
+                            linearDiffs = new CPPreCalcDistanceCollection();
+                            levelDiffs = new CPPreCalcElevationCollection();
                         }
                         #endregion
                     }
