@@ -102,12 +102,13 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Preliminary
             this.gridAngles.SetDataBinding(this.calcAngles, null);
             this.gridAngles.RetrieveStructure();
 
-            // Every angle column, including the station and sight columns, is formatted with the
-            // project's angular units and precision taken from the settings passed to the
-            // constructor. The numbers 0 to 6 set column order and 90 sets each column's width.
-            this.gridAngles.SetAngleColumn("AngleBackSight", PreliminaryCalcStrings.Backsight, 0, 90, this.fbSettings.AngularUnits, this.fbSettings.AngularPrecision, true, false, EditType.NoEdit);
-            this.gridAngles.SetAngleColumn("AngleStation", PreliminaryCalcStrings.Station, 1, 90, this.fbSettings.AngularUnits, this.fbSettings.AngularPrecision, true, false, EditType.NoEdit);
-            this.gridAngles.SetAngleColumn("AngleForeSight", PreliminaryCalcStrings.ForeSight, 2, 90, this.fbSettings.AngularUnits, this.fbSettings.AngularPrecision, true, false, EditType.NoEdit);
+            // The station and sight columns are plain text columns; every other angle column is
+            // formatted with the project's angular units and precision taken from the settings
+            // passed to the constructor. The numbers 0 to 6 set column order and 90 sets each
+            // column's width.
+            this.gridAngles.SetTextColumn("AngleBackSight", PreliminaryCalcStrings.Backsight, 0, 90, true, false, EditType.NoEdit);
+            this.gridAngles.SetTextColumn("AngleStation", PreliminaryCalcStrings.Station, 1, 90, true, false, EditType.NoEdit);
+            this.gridAngles.SetTextColumn("AngleForeSight", PreliminaryCalcStrings.ForeSight, 2, 90, true, false, EditType.NoEdit);
             this.gridAngles.SetAngleColumn("ReadAngle", PreliminaryCalcStrings.HorAngle, 3, 90, this.fbSettings.AngularUnits, this.fbSettings.AngularPrecision, true, false, EditType.NoEdit);
             this.gridAngles.SetAngleColumn("MeanAngle", PreliminaryCalcStrings.MeanHorAngle, 4, 90, this.fbSettings.AngularUnits, this.fbSettings.AngularPrecision, true, false, EditType.NoEdit);
             this.gridAngles.SetAngleColumn("DiffAngle", PreliminaryCalcStrings.Difference, 5, 90, this.fbSettings.AngularUnits, this.fbSettings.AngularPrecision, true, false, EditType.NoEdit);
