@@ -60,6 +60,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Registration
             {
                 // Cancelling keeps the dialog open so the user can correct the listed errors.
                 e.Cancel = true;
+                return;
             }
 
             SaveDatum();
@@ -229,6 +230,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Registration
         /// </summary>
         private void buttonDelete_Click(object sender, EventArgs e)
         {
+            if (this.gridDatum.CurrentRow == null || this.gridDatum.CurrentRow.DataRow == null) return;
             CPDatum currentDatum = (CPDatum)this.gridDatum.CurrentRow.DataRow;
             
             // Check if it is a reserved datum, cannot be deleted
