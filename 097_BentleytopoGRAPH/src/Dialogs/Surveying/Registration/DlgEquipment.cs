@@ -100,7 +100,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Registration
 
         private void gridEquipment_SelectionChanged( object sender, EventArgs e )
         {
-            buttonDelete.Enabled = true;
+            buttonDelete.Enabled = gridEquipment.CurrentRow != null;
 
             if ( gridEquipment.CurrentRow != null )
             {
@@ -122,7 +122,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Registration
                 CPEquipment cpEquipment = (CPEquipment)gridEquipment.CurrentRow.DataRow;
                 if ( cpEquipment != null )
                 {
-                    // The button is enabled at the top and turned off here only for reserved
+                    // The button is enabled at the top when a row is current and turned off here only for reserved
                     // equipment, which must never be deleted.
                     buttonDelete.Enabled = !cpEquipment.Reserved;
                 }
