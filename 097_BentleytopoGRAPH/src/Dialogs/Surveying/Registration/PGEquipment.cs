@@ -59,12 +59,14 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Registration
         #region Methods
 
         /// <summary>
-        /// Replaces the edited object and takes a fresh backup of all four deviations, so restores
-        /// never bring in values from the previous equipment.
+        /// Replaces the edited object, rebuilds the rows bound to it and takes a fresh backup of all
+        /// four deviations, so restores never bring in values from the previous equipment.
         /// </summary>
         public void SetEquipment(CPEquipment eqp)
         {
             DefaultObject = eqp;
+            Clear();
+            Initialize();
             BackupValues(true, true);
         }
 
