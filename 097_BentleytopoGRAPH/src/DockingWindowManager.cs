@@ -30,10 +30,12 @@ namespace Bentley.topoGRAPH
         {
             switch(unparsed)
             {
-                // A new project control replaces any earlier one each time. The panel is then
+                // A new project control replaces any earlier one whenever the panel has no live
+                // window. The panel is then
                 // locked against user closing, and only CloseProjectWindows lifts that lock.
                 case "Project":
-                    TGApplication.GetInstanceAs<TGApplication>().ProjectControl = new CPProjectControl();
+                    if (IsWindowDestroyed(PROJECT_WINDOW_ID))
+                        TGApplication.GetInstanceAs<TGApplication>().ProjectControl = new CPProjectControl();
                     ShowDockingWindow(PROJECT_WINDOW_ID, unparsed, TGApplication.GetInstanceAs<TGApplication>().ProjectControl, DockLocation.Top);
                     WinFormInfo wf;
                     if (_winFormMap.TryGetValue(PROJECT_WINDOW_ID, out wf))
@@ -403,6 +405,8 @@ namespace Bentley.topoGRAPH
         {
             // find out which WinFormInfo this window is holding. Mark it as destroyed. 
             WinFormInfo wfi = _winFormMap.Values.FirstOrDefault(i => sender == i.HostWindow);
+            if (wfi == null)
+                return;
             wfi.IsDestroyed = true;
             wfi.HostWindow = null;
             wfi.Control = null;
