@@ -1677,7 +1677,7 @@ namespace Bentley.topoGRAPH.EngineViewer
         case Keys.D3:
           if (this.CurrentEngine.Filter.AllowMultipleViews) {
             ShowEngineControls(3, false);
-            currentEngineIdx = 2;
+            currentEngineIdx = 3;
             GraphDoc.Changed = true;
           }
           break;
