@@ -234,7 +234,7 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers.AlignmentStudy
             CPPoint3D lastPointAdded = new CPPoint3D(lastPoint);
 
             //Novo ponto escolhido 
-            if (pto == null)
+            if (pto != null)
                 lastPoint = new CPPoint3D(pto);
             else
                 lastPoint = GetLastObjectEndPoint(true);
@@ -478,7 +478,7 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers.AlignmentStudy
                 return;
 
             // Primeiro ponto do alinhamento vertival herda a declividade do alinhamento horizontal no início do estudo
-            if (this.incomingGrade == double.PositiveInfinity && this.lastPoint != null)
+            if (this.incomingGrade == double.PositiveInfinity && this.lastPoint != null && e.Button == System.Windows.Forms.MouseButtons.Left)
             {
                 this.incomingGrade = (point.Y - this.lastPoint.Y) / (point.X - this.lastPoint.X);
                 this.gradeOfBegining = this.incomingGrade;
