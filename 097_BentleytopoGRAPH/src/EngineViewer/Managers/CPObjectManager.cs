@@ -306,10 +306,15 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers
                             }
                             else if (this.SelectedObjectType == GraphType.Point)
                             {
-                                // The foreach casts every selected object to CPGraphPoint; the
-                                // type is decided from the first item only.
-                                foreach (CPGraphPoint gPoint in this.OriginalSelecteds)
+                                // Only the point items are copied; the type is decided from the
+                                // first item only.
+                                foreach (CPGraphObject gObj in this.OriginalSelecteds)
                                 {
+                                    CPGraphPoint gPoint = gObj as CPGraphPoint;
+                                    if (gPoint == null)
+                                    {
+                                        continue;
+                                    }
                                     this.SelectedObjects.Add(new CPGraphPoint(gPoint));
                                 }
                             }
@@ -438,8 +443,13 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers
                                 // copies; the original points are not changed here and the handler
                                 // decides what to do with the moved copies.
                                 CPPoint3D realDistance = this.GraphView.CalculateDeltas(worldPt2.X - this.OriginPoint.X, worldPt2.Y - this.OriginPoint.Y, false);
-                                foreach (CPGraphPoint gPoint in this.OriginalSelecteds)
+                                foreach (CPGraphObject gObj in this.OriginalSelecteds)
                                 {
+                                    CPGraphPoint gPoint = gObj as CPGraphPoint;
+                                    if (gPoint == null)
+                                    {
+                                        continue;
+                                    }
                                     CPGraphPoint ngPoint = new CPGraphPoint(gPoint);
                                     // Each copy is first brought into distorted view space so the
                                     // offset, measured in that space, lines up with the preview.
