@@ -191,6 +191,10 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers
         {
             // Engine blips are cleared and rebuilt so markers match only the newly selected
             // objects.
+            foreach (CPGraphObject graphObject in SelectedObjects)
+            {
+                graphObject.Selected = false;
+            }
             SelectedObjects.Clear();
             SelectedSequence.Clear();
             GraphView.CurrentEngine.ClearBlips();
