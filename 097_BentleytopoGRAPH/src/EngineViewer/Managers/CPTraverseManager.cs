@@ -205,6 +205,11 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers
             if (stationList.Count > 0)
             {
                 sights.Clear();
+                foreach (var polyline in lines)
+                {
+                    GraphDoc.LayerCollection.CurrentLayer.RemoveGraphObject(polyline);
+                    GraphView.CurrentEngine.DeleteObject(polyline);
+                }
                 lines.Clear();
                 GraphView.RefreshScreen(false);
             }
