@@ -430,6 +430,8 @@ namespace Bentley.topoGRAPH.EngineViewer.ObjectCreation.Dialogs
             {
                 if (CPUserMessage.ShowQuestion(ObjectCreationDialogsStrings.ExistingDataWillBeLost, "", null) == System.Windows.Forms.DialogResult.Yes)
                     deleteContent = true;
+                else
+                    dataSetTable.Tables["ParametersTable"].Rows[colIndex]["ColumnType"] = (int)oldType;
             }
 
             if (deleteContent)
@@ -471,9 +473,9 @@ namespace Bentley.topoGRAPH.EngineViewer.ObjectCreation.Dialogs
                        
                         // set the angle
                         if (newUnit == ColumnAngleUnit.Degrees)
-                            angle = new CPAngle(CPAngle.GmsToRadian(double.Parse(val)));
+                            angle = new CPAngle(CPAngle.GmsToRadian(double.Parse(val, doubleFormatProvider)));
                         else
-                            angle = new CPAngle(CPAngle.GradeToRadian(double.Parse(val)));
+                            angle = new CPAngle(CPAngle.GradeToRadian(double.Parse(val, doubleFormatProvider)));
                     }
                     else
                     {
@@ -642,10 +644,10 @@ namespace Bentley.topoGRAPH.EngineViewer.ObjectCreation.Dialogs
                 {
                     columnName = col;
                     DataColumn dtCol = dataSetTable.Tables["MainTable"].Columns.Add();
-                    // An empty header cell becomes a single space because a DataTable column
-                    // cannot share the default name assigned by Columns.Add.
+                    // An empty header cell becomes blank spaces, their count set by the column
+                    // position, because DataTable column names must be unique.
                     if (columnName == "")
-                        columnName = " ";
+                        columnName = new String(' ', o + 1);
                     dtCol.ColumnName = columnName;
                     maxlength[o++] = dtCol.ColumnName.Length;
                 }
@@ -670,7 +672,7 @@ namespace Bentley.topoGRAPH.EngineViewer.ObjectCreation.Dialogs
                 string[] row = new string[NumColumns];
                 for (i = 0; i < NumColumns; i++)
 
-                    row[i] = fields[i];
+                    row[i] = i < fields.Length ? fields[i] : "";
                 o = 0;
 
                 foreach (string col in row)
