@@ -84,6 +84,7 @@ namespace Bentley.topoGRAPH.Commands {
             ComApp.CommandState.StartLocate(this);
             ToolSettingsAdapter.InnerControl.CurrentSheetSelectionModeChanged += ToolSettings_CurrentSheetSelectionModeChanged;
             ToolSettingsAdapter.InnerControl.CurrentSheetNumbersChanged += ToolSettings_CurrentSheetNumbersChanged;
+            ToolSettingsAdapter.InnerControl.SheetCount = AllSheetElements.Count;
             ToolSettingsAdapter.Attach();
             Mode = ToolSettingsAdapter.InnerControl.CurrentSheetSelectionMode;
             // The handler is called once directly so that the initial mode's selection is applied

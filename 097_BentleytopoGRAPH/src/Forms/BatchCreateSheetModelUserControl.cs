@@ -63,6 +63,11 @@ namespace Bentley.topoGRAPH.Forms
 
 		private HashSet<int> ExistingSheetNumbers { get; set; }
 
+		/// <summary>
+		/// How many sheets there are; a typed range stops at the last of them.
+		/// </summary>
+		public int SheetCount { get; set; } = int.MaxValue;
+
 		private HashSet<int> InternalCurrentSheetNumbers
 		{
 			get { return _currentSheetNumbers; }
@@ -178,7 +183,7 @@ namespace Bentley.topoGRAPH.Forms
 					{
 						if (retNum0 <= retNum1)
 						{
-							for (int i = retNum0; i <= retNum1; i++)
+							for (int i = retNum0; i <= Math.Min(retNum1, SheetCount); i++)
 							{
 								sheetNumbers.Add(i);
 							}
@@ -187,7 +192,7 @@ namespace Bentley.topoGRAPH.Forms
 						{
 							// A descending range is accepted, so "10-7" gives the same sheets as
 							// "7-10".
-							for (int i = retNum0; i >= retNum1; i--)
+							for (int i = Math.Min(retNum0, SheetCount); i >= retNum1; i--)
 							{
 								sheetNumbers.Add(i);
 							}
