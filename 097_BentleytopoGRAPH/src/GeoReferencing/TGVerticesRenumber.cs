@@ -51,8 +51,8 @@ namespace Bentley.topoGRAPH.GeoReferencing
         Application comApp = Utilities.ComApp;
 
         /// <summary>
-        /// Collects sub-elements across clicks; it is never cleared, so a second flood appends to
-        /// the first.
+        /// Collects the sub-elements of the latest flood; it is cleared before each flood is
+        /// collected.
         /// </summary>
         private List<Element> ParcelSequence = new List<Element>();
 
@@ -95,6 +95,7 @@ namespace Bentley.topoGRAPH.GeoReferencing
                 Element poly = comApp.GetFloodBoundary(ref exInners, null, ref Point, iViewNo, false);
                 if (poly != null)
                 {
+                    ParcelSequence.Clear();
                     // Only complex boundaries add segments; a simple closed shape adds none and
                     // CreateTemporaryParcel then returns false.
                     if (poly.IsComplexElement())
