@@ -1694,11 +1694,13 @@ namespace Bentley.topoGRAPH
                 if (!double.TryParse(pointsNames[1], out z))
                 {
                     TGApplicationBase.Instance.MessageCenter.StatusWarning = string.Format(CPTG3DStrings.InvalidCoordinate, pointsNames[1]);
+                    ClearElementStylesOverrides();
                     return;
                 }
                 if (!double.TryParse(pointsNames[2], out delta))
                 {
                     TGApplicationBase.Instance.MessageCenter.StatusWarning = string.Format(CPTG3DStrings.InvalidCoordinate, pointsNames[2]);
+                    ClearElementStylesOverrides();
                     return;
                 }
                 if (pointsNames.Count > 3)
@@ -1731,6 +1733,7 @@ namespace Bentley.topoGRAPH
 
                 }
             }
+            ClearElementStylesOverrides();
         }
 
         public static void InfoPtoCommand(String unparsed)
