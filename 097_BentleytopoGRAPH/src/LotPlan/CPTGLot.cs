@@ -532,7 +532,7 @@ namespace Bentley.topoGRAPH.LotPlan
             // blnOutside is true when the direction toward the boundary differs from divAzimuth by
             // more than a quarter turn; it flips which end of the span is kept, since sequenceLotA
             // then grows in the opposite sense along the base line.
-            blnOutside = Math.Abs(divAzimuth.Radian - azimDivisionToSquareLine.Radian) > Math.PI / 2.0;
+            blnOutside = Math.Abs(Math.IEEERemainder(divAzimuth.Radian - azimDivisionToSquareLine.Radian, 2.0 * Math.PI)) > Math.PI / 2.0;
 
             //0 Build divLine
             BD.Point3d nDest = orgPoint.TGLocateFromAzimuthDistance((TortaTix.General.CPAzimuth)returnedDivLength, estLength);
@@ -565,7 +565,7 @@ namespace Bentley.topoGRAPH.LotPlan
                     newDivLine = null;
                     // The chord is oriented to follow divAzimuth so that DivideLot and the later
                     // side test see every candidate line pointing the same way.
-                    if (Math.Abs(intersectionAzimuth.Radian - divAzimuth.Radian) > Math.PI / 2.0)
+                    if (Math.Abs(Math.IEEERemainder(intersectionAzimuth.Radian - divAzimuth.Radian, 2.0 * Math.PI)) > Math.PI / 2.0)
                     {
                         newDivLine = CreateLineElement(null, origList[1], origList[0]);
                     }
@@ -689,6 +689,7 @@ namespace Bentley.topoGRAPH.LotPlan
                     swap = -1;
                 }
                 r = (rR + rL) / 2.0;
+                if (r == rL || r == rR) break;
 
                 // The ray from the vertex is MaxLength * 2 long so it reaches past the far side of
                 // the lot in any direction.
