@@ -51,16 +51,16 @@ public class CPTGLotPlan
 
     private void CreateNewLotPlan(CPGraphDoc currentGraphDoc)
     {
-        // A drawing keeps a single plan, so any existing plan is dropped before the new one is
-        // built, even if the dialog is later cancelled.
-        currentGraphDoc.LotPlans.Clear();
+        // A drawing keeps a single plan, so any existing plan is replaced only when the new one
+        // is accepted.
         CPLotPlan cPLotPlan = new CPLotPlan(currentGraphDoc, "", "");
         CPLotBlock item = new CPLotBlock(LotPlanStrings.DefaultBlockName, "");
         cPLotPlan.Blocks.Add(item);
-        // The plan is attached to the drawing only on OK; on cancel the drawing is left with no
-        // plan.
+        // The plan is attached to the drawing only on OK; on cancel the drawing keeps its
+        // existing plan.
         if (CallDlgLotPlan(CurrentDrawingDoc, cPLotPlan))
         {
+            currentGraphDoc.LotPlans.Clear();
             currentGraphDoc.LotPlans.Add(cPLotPlan);
             currentGraphDoc.Changed = true;
         }
@@ -95,6 +95,10 @@ public class CPTGLotPlan
     private void DeleteLotPlan(CPGraphDoc currentDrawingDoc, int selectedLotPlan)
     {
         if (CPUserMessage.ShowQuestion(LotPlanStrings.WantEraseLotPlan, "", null) != DialogResult.Yes)
+        {
+            return;
+        }
+        if (currentDrawingDoc.LotPlans.Count <= selectedLotPlan)
         {
             return;
         }
