@@ -212,7 +212,7 @@ namespace Bentley.topoGRAPH.LotPlan
 
                     // Point numbers are reset only after both lots exist, so the new boundary
                     // points are numbered once over the final geometry.
-                    currentDrawingDoc.LotPlans[0].ResetLotPointNumbers();
+                    currentDrawingDoc.LotPlans[theTGLot.SelectedLotPlanIdx].ResetLotPointNumbers();
                     currentDrawingDoc.Changed = true;
                 }
                 else
