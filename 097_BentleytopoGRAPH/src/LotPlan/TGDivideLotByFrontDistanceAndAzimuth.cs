@@ -204,9 +204,9 @@ namespace Bentley.topoGRAPH.LotPlan
 
             int SecondPointNumber = firstPointNumber + 1;
 
-            // A cut is made at each multiple of the frontage up to the full base length; for
+            // A cut is made at each multiple of the frontage short of the full base length; for
             // example, length 50, start 12 and frontage 12 give cuts at 12, 24, 36 and 48.
-            for (double distance = startDistance; distance <= complexTotalLength; distance += frontDistance)
+            for (double distance = startDistance; distance < complexTotalLength; distance += frontDistance)
             {
                 Point3d divisionPoint = complexElem.PointAtDistance(distance);
                 // The ray is extended by the lot's maximum length so that it crosses the boundary
