@@ -34,7 +34,7 @@ namespace Bentley.topoGRAPH.LotPlan
       m_AddIn = pAddIn;
       CurrentDrawingDoc = currentDrawingDoc;
       SelectedLotPlanIdx = selectedLotPlan;
-      SelectedBlockIdx = selectedLotPlan;
+      SelectedBlockIdx = selectedBlock;
 
       // The first lot plan always has at least one block, the default one, before any lot is
       // placed.
@@ -115,7 +115,7 @@ namespace Bentley.topoGRAPH.LotPlan
             if (type == CPGraphic.GraphObject.GraphType.Parcel)
               IsValid = false;
           }
-          else if (!(pel.IsArcElement() || pel.IsLineElement() || pel.IsCurveElement()))
+          if (!(pel.IsArcElement() || pel.IsLineElement() || pel.IsCurveElement()))
           {
             IsValid = false;
           }
