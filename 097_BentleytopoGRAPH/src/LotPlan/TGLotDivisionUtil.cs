@@ -122,12 +122,12 @@ namespace Bentley.topoGRAPH.LotPlan
             int idxSecondElem,
             ref UInt64 lineDivID)
         {
-            // The shape is built from the flattened list, but only seqActual.Count entries are
-            // filled; if flattening adds elements, the rest of the array stays null.
+            // The shape is built from the flattened list, with one array entry per flattened
+            // element.
             List<MicroStationDGN.Element> elementsComplexShape = TGUtilities.FlattenListElement(seqActual);
             MicroStationDGN.ChainableElement[] chnElements = new MicroStationDGN.ChainableElement[elementsComplexShape.Count];
 
-            for (int i = 0; i < seqActual.Count; i++)
+            for (int i = 0; i < elementsComplexShape.Count; i++)
             {
                 chnElements[i] = elementsComplexShape[i].AsChainableElement();
             }
@@ -529,9 +529,14 @@ namespace Bentley.topoGRAPH.LotPlan
             }
             else
             {
-                // IsNumeric accepts "." as a separator, but Convert.ToInt32 throws on a name such
-                // as "7.1".
-                int newLotNum = Convert.ToInt32(sLastLot) + 1;
+                // IsNumeric accepts "." as a separator, so only the part before it is used; a
+                // name such as "7.1" gives "8".
+                int lastLotNum;
+                if (!int.TryParse(sLastLot.Split('.')[0], out lastLotNum))
+                {
+                    return "1";
+                }
+                int newLotNum = lastLotNum + 1;
                 return newLotNum.ToString();
             }
         }
