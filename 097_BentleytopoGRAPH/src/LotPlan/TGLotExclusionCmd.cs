@@ -134,6 +134,10 @@ namespace Bentley.topoGRAPH.LotPlan
                         return;
                     }
                 }
+                else
+                {
+                    return;
+                }
             }
             else
             {
