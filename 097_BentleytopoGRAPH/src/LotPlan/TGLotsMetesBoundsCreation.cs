@@ -103,8 +103,9 @@ namespace Bentley.topoGRAPH.LotPlan
                             newMetesAndBoundsFile.Write(newMBContent);
                         }
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        CPUserMessage.Show(ex.Message, MessageType.Error);
                         return;
                     }
                     //Updating the progressBar
