@@ -919,6 +919,10 @@ namespace Bentley.topoGRAPH.LotPlan
           if (pt == null || i > 3)
             break;
         }
+        else
+        {
+          break;
+        }
       }
 
       // Averages the midpoints of the two diagonals. For corners (0,0), (0.4,0), (0.4,0.3) and
@@ -1466,7 +1470,7 @@ namespace Bentley.topoGRAPH.LotPlan
 
             // Partial overlap. newLine becomes the shared stretch, so its midpoint is used for the
             // label.
-            if (lotP_aux1.Y > topPoint3.Y && lotP_aux1.Y < lotTopPoint2.Y)
+            if ((lotP_aux1.Y > topPoint3.Y && lotP_aux1.Y < downPoint3.Y) || (lotP_aux2.Y > topPoint3.Y && lotP_aux2.Y < downPoint3.Y))
             {
               Point3d pStart;
               Point3d pEnd;
@@ -1615,9 +1619,10 @@ namespace Bentley.topoGRAPH.LotPlan
         double absSweepNArc = Math.Abs(arcN.SweepAngle);
         double absSweepNSelected = Math.Abs(selected.SweepAngle);
 
-        // Equal sweeps are accepted at once, without checking that the arcs cover the same
-        // stretch.
-        if (Math.Abs(absSweepNArc - absSweepNSelected) < 4.84813699586084E-06)
+        // Equal sweeps are accepted at once when the arcs also share both ends.
+        if (Math.Abs(absSweepNArc - absSweepNSelected) < 4.84813699586084E-06 &&
+            ((EqualWithinTolerance(selected.StartPoint, arcN.StartPoint) && EqualWithinTolerance(selected.EndPoint, arcN.EndPoint)) ||
+             (EqualWithinTolerance(selected.StartPoint, arcN.EndPoint) && EqualWithinTolerance(selected.EndPoint, arcN.StartPoint))))
           return true;
 
         var lrS = CPMath.Side(selected.StartPoint.X, selected.StartPoint.Y, selected.EndPoint.X, selected.EndPoint.Y, selected.CenterPoint.X, selected.CenterPoint.Y);
