@@ -46,8 +46,8 @@ namespace  Bentley.topoGRAPH.ObjectCreation
         protected CPAttributes(CPDrawingSettings drawingSettings)
             : base(ObjectType.Attribute, 1)
         {
-            // This constructor leaves AttributeActive null, so GetHashCode, Equals and Complete
-            // throw on an instance built this way.
+            // This constructor leaves AttributeActive null, so Complete
+            // throws on an instance built this way.
             DrawingSettings = drawingSettings;
             AttributeType = AttributeType.ColorOnly;
         }
@@ -114,9 +114,10 @@ namespace  Bentley.topoGRAPH.ObjectCreation
             // The hash is the type value plus the number of active flags, e.g. type 2 with flags
             // {true,false,true} gives 4; instances that are equal always produce the same hash.
             int code = (int)AttributeType;
-            foreach(bool active in AttributeActive)            
-                if (active)
-                    code++;
+            if (AttributeActive != null)
+                foreach(bool active in AttributeActive)            
+                    if (active)
+                        code++;
             return code;
         }
 
@@ -135,8 +136,20 @@ namespace  Bentley.topoGRAPH.ObjectCreation
             CPAttributes otherAttributes = (CPAttributes)other;
 
             //if any object attribute is different from the compare object attribute or if this object and the compare object are not same class
-            if (AttributeType != otherAttributes.AttributeType || !AttributeActive.Equals(otherAttributes.AttributeActive))
+            if (AttributeType != otherAttributes.AttributeType || !SameFlags(AttributeActive, otherAttributes.AttributeActive))
                 return false;
+            return true;
+        }
+
+        private static bool SameFlags(BitArray a, BitArray b)
+        {
+            if (a == null || b == null)
+                return a == b;
+            if (a.Length != b.Length)
+                return false;
+            for (int i = 0; i < a.Length; i++)
+                if (a[i] != b[i])
+                    return false;
             return true;
         }
         
