@@ -138,7 +138,7 @@ namespace  Bentley.topoGRAPH.ObjectCreation
         {
             // A fresh preview is rebuilt on every cursor move; the elements are redrawn only and
             // never added to the model.
-            if (operationID == TgOperationId.SheetCreation)
+            if (operationID == TgOperationId.SheetCreation && CurrentDrawingDoc != null)
             {
                 LineElement le = CreateSheetForDynamics(pPoint);               
                 le.Redraw(drawMode);
@@ -151,7 +151,7 @@ namespace  Bentley.topoGRAPH.ObjectCreation
                     el.Redraw(drawMode);
                 }
             }
-            else if (operationID == TgOperationId.GraphicScaleCreation)
+            else if (operationID == TgOperationId.GraphicScaleCreation && CurrentDrawingDoc != null)
             {
                 CPPoint3D pCPPt = new CPPoint3D(pPoint.X, pPoint.Y, pPoint.Z);
                 CPGrScale geomGrScale = new CPGrScale(pCPPt);
@@ -185,7 +185,7 @@ namespace  Bentley.topoGRAPH.ObjectCreation
             // branches use it.
             Element foundElement = CmdState.LocateElement(Point, View, true);
 
-            if (operationID == TgOperationId.RampCreation && foundElement != null)
+            if (operationID == TgOperationId.RampCreation && foundElement != null && foundElement.IsChainableElement())
             {
                 // Mudar a linha para a cor de highlight
                 foundElement.IsHighlighted = true;
