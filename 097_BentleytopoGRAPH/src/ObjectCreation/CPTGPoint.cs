@@ -387,6 +387,7 @@ namespace Bentley.topoGRAPH.ObjectCreation
             {
                 _symbol.IsAnnotation = isAnnotation;
                 _symbol.AnnotationScale = scale;
+                _symbol.CommitDocumentChanges();
             }
 
             Bentley.Internal.MicroStation.Elements.Text _name =
@@ -432,6 +433,7 @@ namespace Bentley.topoGRAPH.ObjectCreation
                 // The cell is forced to a graphic cell before its visibility is set.
                 _symbol.CellType = Bentley.Internal.MicroStation.Elements.Cell.CellDisplayType.GraphicCell;
                 _symbol.IsVisible = ShowSymbol;
+                _symbol.CommitDocumentChanges();
             }
 
             Bentley.Internal.MicroStation.Elements.Text _name =
