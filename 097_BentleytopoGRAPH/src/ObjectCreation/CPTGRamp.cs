@@ -413,7 +413,7 @@ namespace Bentley.topoGRAPH.ObjectCreation
           // Keeps the nearest footer crossing to the start point, so a perpendicular that crosses
           // several footer segments ends at the first one. Ties go to the later segment because of
           // the <= test.
-          if (line2.Length <= shortestLength)
+          if (Math.Sqrt(Math.Pow((line2.EndPoint.X - line2.StartPoint.X), 2) + Math.Pow((line2.EndPoint.Y - line2.StartPoint.Y), 2)) <= shortestLength)
           {
             interceptionPoint = tempInterceptionPoint;
             shortestLength = Math.Sqrt(Math.Pow((line2.EndPoint.X - line2.StartPoint.X), 2) + Math.Pow((line2.EndPoint.Y - line2.StartPoint.Y), 2));
