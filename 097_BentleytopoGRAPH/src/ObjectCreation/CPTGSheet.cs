@@ -1175,7 +1175,7 @@ namespace Bentley.topoGRAPH.ObjectCreation
                     textInitPositionP1.Y = textInitPositionP1.Y + verticalDist1Internal;
 
                     textInitPositionP2.X = textInitPositionP2.X - horizontalDist2Internal;
-                    textInitPositionP2.Y = textInitPositionP2.Y + (verticalDist2Internal + text2NecessarySpaceT);
+                    textInitPositionP2.Y = textInitPositionP2.Y - (verticalDist2Internal + text2NecessarySpaceT);
 
                     textAngle = Math.PI / 2.0;
                 }
