@@ -159,19 +159,31 @@ namespace Bentley.topoGRAPH.ObjectCreation
         #region PUBLICS
 
         /// <summary>
-        /// Non-zero integers count as true for the flag properties.
+        /// The flag properties are read as ReadFlag reads them.
         /// </summary>
         public void SetFromECInstance(IECInstance instance)
         {
             StyleName = instance.GetPropertyValue("Style").StringValue;
-            ShowGrid = !(instance.GetPropertyValue("ShowGrid").IntValue == 0);
-            ShowColumnTitle = !(instance.GetPropertyValue("ShowColumnTitle").IntValue == 0);
+            ShowGrid = ReadFlag(instance, "ShowGrid");
+            ShowColumnTitle = ReadFlag(instance, "ShowColumnTitle");
             TopMargin = instance.GetPropertyValue("TopMargin").DoubleValue;
             BottomMargin = instance.GetPropertyValue("BottomMargin").DoubleValue;
             LeftMargin = instance.GetPropertyValue("LeftMargin").DoubleValue;
             RightMargin = instance.GetPropertyValue("RightMargin").DoubleValue;
             LineTemplateName = instance.GetPropertyValue("LineTemplate").StringValue;
             TextStyleName = instance.GetPropertyValue("TextStyle").StringValue;
+            topMarginWorld = double.PositiveInfinity;
+            heightWorld = 0;
+        }
+        /// <summary>
+        /// A flag property as it is stored ("True" or "False", as the element factory and
+        /// UpdateFromStyle write it); a number counts as true when it is not zero.
+        /// </summary>
+        internal static bool ReadFlag(IECInstance instance, string accessString)
+        {
+            string text = instance.GetPropertyValue(accessString).StringValue;
+            int number;
+            return int.TryParse(text, out number) ? number != 0 : string.Equals(text, bool.TrueString, StringComparison.OrdinalIgnoreCase);
         }
         /// <summary>
         /// Style names are compared without regard to case, so "Std" and "STD" count as the same
@@ -202,6 +214,8 @@ namespace Bentley.topoGRAPH.ObjectCreation
             Rotation.Radian = TableStyle.Rotation.Radian;
             LineTemplateName = TableStyle.LineElementTemplate;
             TextStyleName = TableStyle.LabelTextStyleName;
+            topMarginWorld = double.PositiveInfinity;
+            heightWorld = 0;
             instance.SetAsString("ShowGrid", ShowGrid.ToString());
             instance.SetAsString("ShowColumnTitle", ShowColumnTitle.ToString());
             // Margins are written with the invariant culture, so the stored text always uses "."
@@ -276,8 +290,8 @@ namespace Bentley.topoGRAPH.ObjectCreation
             int i = 0, j = 0;
             double x = 0;
 
-            // This covers objects made by the parameterless constructor, whose margins were never
-            // scaled.
+            // This covers objects whose margins were never scaled, or were reset after their
+            // settings changed.
             if (topMarginWorld == double.PositiveInfinity ||
                 buttonMarginWorld == double.PositiveInfinity ||
                 leftMarginWorld == double.PositiveInfinity ||
