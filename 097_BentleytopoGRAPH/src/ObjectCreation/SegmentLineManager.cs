@@ -55,7 +55,8 @@ namespace Bentley.topoGRAPH.ObjectCreation
             collectionIndex = 0;
             actualGraphObject = GraphObjectCollection[collectionIndex++];
             GetActualPoints();
-            return ActualPoints[pointsIndex++];
+            pointsIndex = 0;
+            return GetNextPoint();
         }
  
         private Point3d GetNextPoint()
@@ -66,7 +67,7 @@ namespace Bentley.topoGRAPH.ObjectCreation
             }
             else if (GetNextGraphObject())
             {
-                return ActualPoints[pointsIndex++];
+                return GetNextPoint();
             }
             // A point at positive infinity marks the end of all points. The callers then return
             // null.
