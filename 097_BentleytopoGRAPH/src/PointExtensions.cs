@@ -195,7 +195,7 @@ namespace Bentley.topoGRAPH
             // The walk only follows the chain forward from the end point of the starting element,
             // and the ID passed in keeps the element just reached from being found again.
             firstEle = COGOUtil.GetFirstNearestChainElement(nextChainElement.EndPoint, SSTol, nextEle.ID);
-            while (firstEle != null)
+            while (firstEle != null && firstEle.ID != element.ID)
             {
                 if (!firstEle.IsChainableElement())
                     break;
