@@ -82,7 +82,7 @@ namespace Bentley.topoGRAPH.Reporting
             this.PageSettings.Margins.Top = Unit.Mm(this.Settings.TopMargin);
 
             //Preinstalled Page Sizes
-            this.PageSettings.PaperSize = new SizeU(Unit.Mm(this.Settings.PageHeight), Unit.Mm(this.Settings.PageWidth));
+            this.PageSettings.PaperSize = new SizeU(Unit.Mm(this.Settings.PageWidth), Unit.Mm(this.Settings.PageHeight));
             this.PageSettings.Landscape = this.Settings.IsLandscape;
 
             //Set the size for the page
