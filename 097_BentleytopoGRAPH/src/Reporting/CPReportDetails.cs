@@ -183,6 +183,7 @@ namespace Bentley.topoGRAPH.Reporting
             table.Body.Columns.Clear();
             table.Body.Rows.Clear();
             table.ColumnHeadersPrintOnEveryPage = true;
+            int bodyColumn = 0;
             for (int i = 0; i <= ReportColumns.Count - 1; i++)
             {
                 if (!ReportColumns[i].CellStyle.Visible && !ReportColumns[i].CaptionStyle.Visible)
@@ -190,9 +191,9 @@ namespace Bentley.topoGRAPH.Reporting
                 TableGroup tableGroup3 = new TableGroup();
                 table.ColumnGroups.Add(tableGroup3);
                 tableGroup3.ReportItem = this.ReportColumns[i].Caption;
-                // The cell goes into body column i, so a skipped column leaves a gap between the
-                // cell index and the count of column groups.
-                table.Body.SetCellContent(0, i, (ReportItem)ReportColumns[i].Cell);
+                // The cell goes into the next body column, so skipped columns leave no gap between
+                // the cell index and the count of column groups.
+                table.Body.SetCellContent(0, bodyColumn++, (ReportItem)ReportColumns[i].Cell);
                 table.Items.AddRange(new ReportItemBase[] { this.ReportColumns[i].Cell, this.ReportColumns[i].Caption });
             }
             TableGroup tableGroup1 = new TableGroup();
