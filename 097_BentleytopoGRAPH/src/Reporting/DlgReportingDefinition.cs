@@ -215,9 +215,9 @@ namespace Bentley.topoGRAPH.Reporting
             // The chosen point size is scaled to the on-screen page so the preview text keeps its
             // proportion to the paper. The size is treated as pixels at 96 per inch and converted
             // to millimetres with 25.4/96, then to preview pixels. For example, 10 pt gives about
-            // 2.65 mm, which is about 5 px on a 600 px high A4 page. A very small page can make
-            // this zero, and a Font cannot be created with size zero.
-            return new Font(this.LocalReportSettings.ReportFont.FontFamily, (float)this.PaperToPixelHeight(originalFontSize*25.4/96.0), this.LocalReportSettings.ReportFont.Style);
+            // 2.65 mm, which is about 5 px on a 600 px high A4 page. A very small page is kept
+            // at one pixel, since a Font cannot be created with size zero.
+            return new Font(this.LocalReportSettings.ReportFont.FontFamily, (float)Math.Max(1, this.PaperToPixelHeight(originalFontSize*25.4/96.0)), this.LocalReportSettings.ReportFont.Style);
         }
 
         private void DlgReportingDefinition_Click(object sender, EventArgs e)
@@ -303,9 +303,9 @@ namespace Bentley.topoGRAPH.Reporting
         {
             this.LocalReportSettings.HeaderControls = this.pnlHeader.GetControls();
             this.LocalReportSettings.FooterControls = this.pnlFooter.GetControls();
-            // The saved font is rebuilt from the family and the real size only, so any style
-            // chosen in the font dialog is not stored here.
-            this.LocalReportSettings.ReportFont = new Font(this.ReportFont.FontFamily, originalFontSize);
+            // The saved font is rebuilt from the family, the real size and the style chosen in
+            // the font dialog.
+            this.LocalReportSettings.ReportFont = new Font(this.ReportFont.FontFamily, originalFontSize, this.ReportFont.Style);
             this.LocalReportSettings.HeaderHeight = ConvertEditControl(this.editHeaderHeight);
             this.LocalReportSettings.FooterHeight = ConvertEditControl(this.editFooterHeight);
             // Pixel positions on screen are converted back to millimetres before being stored,
