@@ -261,7 +261,7 @@ namespace Bentley.topoGRAPH.Reporting
 
             // The timer starts before the first build, so its first tick can already pick up the
             // page count from the initial render.
-            auxTimer = new Timer();
+            auxTimer = new Timer(this.components);
             auxTimer.Interval = 100;
             auxTimer.Tick += new EventHandler(auxTimer_Tick);
             auxTimer.Start();
@@ -293,9 +293,10 @@ namespace Bentley.topoGRAPH.Reporting
             }
 
             // This flag keeps zoom changes made while the form loads from reaching the viewer.
-            // ReportCreator clears it at the end of a build.
+            // It is cleared again once loading ends.
             initializing = true;
             TranslateControls();
+            initializing = false;
         }
 
         private void auxTimer_Tick(object sender, EventArgs e)
@@ -668,9 +669,8 @@ namespace Bentley.topoGRAPH.Reporting
             reportViewer.RefreshReport();
             numericPageNumber.Value = 1;
             EnableCommands();
-            // Setting the zoom index here can raise SelectedIndexChanged. Because initializing is
-            // still true, that handler returns early, and the flag is cleared only after this
-            // line.
+            // Setting the zoom index here can raise SelectedIndexChanged, which applies that zoom
+            // to the viewer.
             comboZoom.SelectedIndex = 0;
             // Setting the known page count to 1 makes the next timer tick see a difference from
             // the real count and update the "of N" label once rendering finishes.
