@@ -66,12 +66,14 @@ namespace Bentley.topoGRAPH.Reporting.Filters
                 // 2 and 4.
                 DataRow drInfo = dataSource.Rows[i];
 
-                // Columns 5 to 8 are read here. Positive infinity marks an absent value, which
-                // becomes null or a default CPAzimuth.
-                double sx = Convert.ToDouble(drInfo.ItemArray[5]);
-                double sz = Convert.ToDouble(drInfo.ItemArray[6]);
-                double ha = Convert.ToDouble(drInfo.ItemArray[7]);
-                double sa = Convert.ToDouble(drInfo.ItemArray[8]);
+                // Columns 1, 2, 5 and 6 are read here, as in LoadObjects. Positive infinity marks
+                // an absent value, which becomes null or a default CPAzimuth.
+                double sx = (string)drInfo.ItemArray[1] != ""
+                                ? Convert.ToDouble(drInfo.ItemArray[1]) : Double.PositiveInfinity;
+                double sz = (string)drInfo.ItemArray[2] != ""
+                                ? Convert.ToDouble(drInfo.ItemArray[2]) : Double.PositiveInfinity;
+                double ha = Convert.ToDouble(drInfo.ItemArray[5]);
+                double sa = Convert.ToDouble(drInfo.ItemArray[6]);
 
                 double? xc = null;
                 double? zc = null;
