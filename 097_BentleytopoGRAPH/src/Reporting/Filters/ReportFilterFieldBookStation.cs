@@ -74,7 +74,7 @@ namespace Bentley.topoGRAPH.Reporting.Filters
             // Both combos list the same names in station order. Validation and Filtering both rely
             // on that order.
             cboFrom2.DataSource = _pns;
-            cboTo2.DataSource = _pns;
+            cboTo2.DataSource = new List<string>(_pns);
             // ocultando combos não utilizados
             cboFrom1.Visible = false;
             cboTo1.Visible = false;
