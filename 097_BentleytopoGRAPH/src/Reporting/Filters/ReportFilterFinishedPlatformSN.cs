@@ -31,12 +31,12 @@ namespace Bentley.topoGRAPH.Reporting.Filters
                 // One stake per report detail, read from the first box above its first column, in
                 // report order.
                 string _estaca = item.ReportColumns[0].AditionalBoxesAbove[0].Value.ToString();
-                // Keeps one character, two positions after the first ':'. Example: "X: 7" gives
-                // "7". With no ':', IndexOf gives -1, so the character at index 1 is read.
-                estacas.Add(_estaca.Substring(_estaca.IndexOf(':') + 2, 1));
+                // Keeps the text from two positions after the first ':'. Example: "X: 7" gives
+                // "7". With no ':', IndexOf gives -1, so the text from index 1 is read.
+                estacas.Add(_estaca.Substring(_estaca.IndexOf(':') + 2));
             }
             cboFrom2.DataSource = estacas;
-            cboTo2.DataSource = estacas;
+            cboTo2.DataSource = new List<string>(estacas);
         }
 
         /// <summary>
