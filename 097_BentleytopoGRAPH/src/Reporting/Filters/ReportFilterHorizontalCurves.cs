@@ -53,9 +53,9 @@ namespace Bentley.topoGRAPH.Reporting.Filters
                 stakes.Add(curveH.StartPointName);
 
             cboFrom2.DataSource = stakes;
-            // Both combos share one list instance, so both offer the same names in alignment
+            // Each combo gets its own copy of the list, so both offer the same names in alignment
             // order.
-            cboTo2.DataSource = stakes;
+            cboTo2.DataSource = new List<string>(stakes);
         }
 
         protected override void ChangeFilter()
