@@ -81,7 +81,7 @@ namespace Bentley.topoGRAPH.Reporting.Filters
             }
 
             cboFrom2.DataSource = obj;
-            cboTo2.DataSource = obj;
+            cboTo2.DataSource = new List<string>(obj);
 
             // Only the second pair of combos is used by this filter.
             cboFrom1.Visible = false;
@@ -89,7 +89,7 @@ namespace Bentley.topoGRAPH.Reporting.Filters
         }
 
         /// <summary>
-        /// Both combos share one list, which also gives the order. From equal to To passes and
+        /// Both combos hold the same names, which also give the order. From equal to To passes and
         /// yields a single point. To before From fails.
         /// </summary>
         protected override bool Validation()
