@@ -139,17 +139,23 @@ namespace Bentley.topoGRAPH.Reporting.Filters
             double from = (CPStakeFormatter.Parse(cboFrom2.Text, StakingNotation.Km3, this.Interval));
             double to = (CPStakeFormatter.Parse(cboTo2.Text, StakingNotation.Km3, this.Interval));
 
-            // Drops leading stakes until the first one equals From. With progressives 0,20,40,60
+            // Drops leading stakes until the first one is the stake closest to From. With progressives 0,20,40,60
             // and From=20, this leaves 20,40,60.
-            while (stakes[0].Progressive != from)
+            int first = 0;
+            for (int k = 1; k < stakes.Count; k++)
+            {
+                if (Math.Abs(stakes[k].Progressive.Value - from) < Math.Abs(stakes[first].Progressive.Value - from)) first = k;
+            }
+            while (first > 0)
             {
                 stakes.RemoveAt(0);
+                first--;
             }
 
             int i = 0;
-            while (stakes[i].Progressive != to)
+            for (int k = 1; k < stakes.Count; k++)
             {
-                i++;
+                if (Math.Abs(stakes[k].Progressive.Value - to) < Math.Abs(stakes[i].Progressive.Value - to)) i = k;
             }
 
             // Step past To, then drop everything after it. With To=40, only 20,40 remain.
