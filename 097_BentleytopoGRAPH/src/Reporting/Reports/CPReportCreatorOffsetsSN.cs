@@ -11,6 +11,7 @@ using System.Collections.Generic;
 using System.Data;
 using Telerik.Reporting;
 using Telerik.Reporting.Drawing;
+using Bentley.topoGRAPH.Dialogs.Surveying;
 
 namespace Bentley.topoGRAPH.Reporting.Reports
 {
@@ -91,7 +92,7 @@ namespace Bentley.topoGRAPH.Reporting.Reports
                     //Northing
                     this.reportDetail.ReportColumns.Add(new CPReportColumn("LeftNorthing", CPReportCreatorStrings.Northing, style, size));
                     //Easting
-                    this.reportDetail.ReportColumns.Add(new CPReportColumn("LeftEasting", CPReportCreatorStrings.Northing, style, size));
+                    this.reportDetail.ReportColumns.Add(new CPReportColumn("LeftEasting", SurveyStringTable.Easting, style, size));
                 }
                 else
                 {
@@ -107,7 +108,7 @@ namespace Bentley.topoGRAPH.Reporting.Reports
                 //Northing
                 this.reportDetail.ReportColumns.Add(new CPReportColumn("AxisNorthing", CPReportCreatorStrings.Northing, style, size));
                 //Easting
-                this.reportDetail.ReportColumns.Add(new CPReportColumn("AxisEasting", CPReportCreatorStrings.Northing, style, size));
+                this.reportDetail.ReportColumns.Add(new CPReportColumn("AxisEasting", SurveyStringTable.Easting, style, size));
             }
             else
             {
@@ -122,7 +123,7 @@ namespace Bentley.topoGRAPH.Reporting.Reports
                     //Northing
                     this.reportDetail.ReportColumns.Add(new CPReportColumn("RightNorthing", CPReportCreatorStrings.Northing, style, size));
                     //Easting
-                    this.reportDetail.ReportColumns.Add(new CPReportColumn("RightEasting", CPReportCreatorStrings.Northing, style, size));
+                    this.reportDetail.ReportColumns.Add(new CPReportColumn("RightEasting", SurveyStringTable.Easting, style, size));
                 }
                 else
                 {
