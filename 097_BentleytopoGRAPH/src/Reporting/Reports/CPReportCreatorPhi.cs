@@ -39,8 +39,7 @@ namespace Bentley.topoGRAPH.Reporting.Reports
             CPGraphDocRoad doc = (CPGraphDocRoad)this.Reference;
 
             CPPhiCollection phis = doc.HAlignment.Phis;
-            // One-based sequence number of the point, used in the "Reg" column and to locate the
-            // next point.
+            // One-based sequence number of the point, used in the "Reg" column.
             int i = 1;
 
             if (this.Delegatefilter != null)
@@ -153,12 +152,18 @@ namespace Bentley.topoGRAPH.Reporting.Reports
             // The indexer throws if the cached dictionary has no entry for this point type.
             dr["Type"] = PihTypeList[phi.PihType];
 
-            // reg is one-based, so Phis[reg - 1] is this point and Phis[reg] is the next one. When
-            // reg equals the count, there is no next point.
-            if (reg != phi.HAlignment.Phis.Count)
+            // Phis[index] is this point in the full alignment and Phis[index + 1] is the next one.
+            // When this is the last point, there is no next point.
+            int index = 0;
+            while (index < phi.HAlignment.Phis.Count && !object.ReferenceEquals(phi.HAlignment.Phis[index], phi))
             {
-                CPPoint2D firstPoint = phi.HAlignment.Phis[reg - 1].Position;
-                CPPoint2D secondPoint = phi.HAlignment.Phis[reg].Position;
+                index++;
+            }
+
+            if (index < phi.HAlignment.Phis.Count - 1)
+            {
+                CPPoint2D firstPoint = phi.HAlignment.Phis[index].Position;
+                CPPoint2D secondPoint = phi.HAlignment.Phis[index + 1].Position;
 
                 CPAzimuth azimuth = new CPAzimuth(firstPoint, secondPoint);
 
