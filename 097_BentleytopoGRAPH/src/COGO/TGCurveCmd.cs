@@ -90,7 +90,7 @@ namespace Bentley.topoGRAPH.COGO
         /// </summary>
         protected bool GetPointData(TortaTix.Surveying.CPTopographicPoint tpPoint, ref Bentley.topoGRAPH.Support.PointElementData pointData)
         {
-            pointData.Guid = new Guid();
+            pointData.Guid = Guid.NewGuid();
             pointData.X = tpPoint.Point.X;
             pointData.Y = tpPoint.Point.Y;
             pointData.Z = tpPoint.Point.Z;
