@@ -42,8 +42,11 @@ namespace Bentley.topoGRAPH.Dialogs.CurveFitting
 
         private void buttonOk_Click(object sender, EventArgs e)
         {
-            // A blank box leaves the property at its previous value, so an untouched box stays
-            // infinite and fails validation.
+            // A blank box leaves the property infinite, so it fails validation.
+            A1 = double.PositiveInfinity;
+            A2 = double.PositiveInfinity;
+            MinimumRadius = double.PositiveInfinity;
+
             if (editInA.Text.Trim().Length > 0)
                 A1 = editInA.RealValue;
 
