@@ -45,6 +45,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Registration
             if ( !CurrentEquipmentOK() )
             {
                 e.Cancel = true;
+                return;
             }			
             SaveEquipment();
         }
