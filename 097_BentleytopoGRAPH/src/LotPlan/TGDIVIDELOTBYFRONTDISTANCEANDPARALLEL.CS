@@ -258,7 +258,7 @@ namespace Bentley.topoGRAPH.LotPlan
                 parallelAzimuth = parallelAzimuth.CounterAzimuth();
             }
             int nextPointNumber = firstPointNumber + 1;
-            for (double distanceStep = startDistance; distanceStep <= baseLength; distanceStep += frontDistance)
+            for (double distanceStep = startDistance; distanceStep < baseLength; distanceStep += frontDistance)
             {
                 pointAtDistance = baseComplexString.PointAtDistance(distanceStep);
 

@@ -243,7 +243,7 @@ namespace Bentley.topoGRAPH.LotPlan
                 TGUtilities.CreateComplexStringElement(theTGLot.Lot.BoundaryElements);
 
             int nextPointNumber = firstPointNumber + 1;
-            for (double distanceStep = startDistance; distanceStep <= baseLength; distanceStep += frontDistance)
+            for (double distanceStep = startDistance; distanceStep < baseLength; distanceStep += frontDistance)
             {
                 Point3d pointAtDistance = baseComplexString.PointAtDistance(distanceStep);
                 Point3d end = pointAtDistance.TGLocateFromAzimuthDistance(parallelAzimuth, maxLength);
