@@ -130,8 +130,7 @@ namespace Bentley.topoGRAPH.LotPlan
 
             if (foundElement != null)
             {
-                // Only a cell whose object type is LotPlanLot is accepted. A located element that
-                // is not a cell passes through unchecked.
+                // Only a cell whose object type is LotPlanLot is accepted.
                 if (foundElement.IsCellElement())
                 {
                     CPGraphic.GraphObject.GraphType type = TGUtilities.GetTGObjectType(CurrentDrawingDoc, foundElement);
@@ -140,6 +139,10 @@ namespace Bentley.topoGRAPH.LotPlan
                     {
                         return;
                     }
+                }
+                else
+                {
+                    return;
                 }
             }
             else
