@@ -207,7 +207,7 @@ namespace Bentley.topoGRAPH.ObjectCreation
         }//StyleHasChanged
 
         /// <summary>
-        /// Integer flags are read as booleans, where any non-zero value means true. SheetRotation
+        /// Flags are read as CPTGTable.ReadFlag reads them ("True"/"False" as stored). SheetRotation
         /// is updated in place, so it must already exist, either from the constructor or from
         /// SerializeIn.
         /// </summary>
@@ -217,11 +217,11 @@ namespace Bentley.topoGRAPH.ObjectCreation
             StyleName = instance.GetPropertyValue("Style").StringValue;
             MeshType = TGApplicationBase.Instance.ElementFactory.GetMeshType(instance.GetPropertyValue("MeshType").StringValue);
             MeshCrossSize = instance.GetPropertyValue("MeshCrossSize").DoubleValue;
-            ShowMesh = (instance.GetPropertyValue("ShowMesh").IntValue != 0);
-            ShowTop = instance.GetPropertyValue("ShowTop").IntValue != 0;
-            ShowBottom = instance.GetPropertyValue("ShowBottom").IntValue != 0;
-            ShowLeft = instance.GetPropertyValue("ShowLeft").IntValue != 0;
-            ShowRight = instance.GetPropertyValue("ShowRight").IntValue != 0;
+            ShowMesh = CPTGTable.ReadFlag(instance, "ShowMesh");
+            ShowTop = CPTGTable.ReadFlag(instance, "ShowTop");
+            ShowBottom = CPTGTable.ReadFlag(instance, "ShowBottom");
+            ShowLeft = CPTGTable.ReadFlag(instance, "ShowLeft");
+            ShowRight = CPTGTable.ReadFlag(instance, "ShowRight");
             SheetRotation.Radian = instance.GetPropertyValue("Rotation").DoubleValue;
             VerticalLabel = instance.GetPropertyValue("VerticalLabel").StringValue;
             HorizontalLabel = instance.GetPropertyValue("HorizontalLabel").StringValue;
