@@ -85,7 +85,7 @@ namespace Bentley.topoGRAPH.PropertyGrids.Settings
         }
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return Frame.GetHashCode();
         }
     }
 }
