@@ -144,7 +144,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 						// as the second face of the current sighting.
 						if (tipo_linha != 'E')
 						{
-							direit_reverso_psion = VerticalAngleIsReverse(MedArraySplit[5].Trim());
+							direit_reverso_psion = VerticalAngleIsReverse(MedArraySplit[5].Trim(), bAngGrados);
 							if (direit_reverso_psion)
 							{
 								if (tipo_linha == 'R')

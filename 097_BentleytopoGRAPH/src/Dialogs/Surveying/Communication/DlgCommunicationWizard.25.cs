@@ -940,11 +940,11 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 		/// </summary>
 		/// <param name="strVA">String com o valor do ângulo vertical</param>
 		/// <returns>true - se o ângulo vertical estiver reverso, caso contrário - false.</returns>
-		public bool VerticalAngleIsReverse(string strVA)
+		public bool VerticalAngleIsReverse(string strVA, bool bDecimal = false)
 		{
 			if (strVA.Length > 0)
 			{
-				CPAngle verticalAngle = ParseAngle(strVA);
+				CPAngle verticalAngle = ParseAngle(strVA, bDecimal);
 				// A vertical angle above 180 degrees counts as reverse, meaning face two.
 				return (verticalAngle != null && verticalAngle.Radian > Math.PI) ? true : false;
 			}
