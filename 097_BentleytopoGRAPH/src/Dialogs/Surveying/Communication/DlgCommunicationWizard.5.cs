@@ -718,7 +718,7 @@ public partial class DlgCommunicationWizard : DlgParent
             case DataColectorModel.LEICA:
             case DataColectorModel.GEOMAX_ZOOM2030:
                 string fileExt = Path.GetExtension(currentDataFileName);
-                if (String.Equals(fileExt, "Txt", StringComparison.OrdinalIgnoreCase))
+                if (String.Equals(fileExt, ".Txt", StringComparison.OrdinalIgnoreCase))
                     bNoError = FormataLeicaTxt(currentDataFileName);
                 else if (dataType == ReceivingDataType.FIELDBOOK)
                 {
