@@ -387,6 +387,9 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
         {
             BindingList<CPInsertion> data = (BindingList<CPInsertion>)gridInsertion.DataSource;
 
+            if (gridInsertion.CurrentRow.RowType != Janus.Windows.GridEX.RowType.Record)
+                return;
+
             // The grid row index is used as the list index. This holds because AutomaticSort is
             // off and the group-by box is hidden.
             CPInsertion stake = data[gridInsertion.Row];

@@ -292,6 +292,9 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             CPInterferencesRange section;
             int pos;
 
+            if (gridInterference.CurrentRow.RowType != Janus.Windows.GridEX.RowType.Record)
+                return;
+
             // The row index is used directly as the list index. This relies on AutomaticSort being
             // off, so grid order matches list order.
             section = sections[gridInterference.Row];

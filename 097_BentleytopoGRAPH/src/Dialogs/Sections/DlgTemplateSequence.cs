@@ -711,6 +711,9 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
         {
             BindingList<CPTemplateStep> steps = (BindingList<CPTemplateStep>)gridTemplate.DataSource;
 
+            if (gridTemplate.CurrentRow.RowType != Janus.Windows.GridEX.RowType.Record)
+                return;
+
             // The row is removed by grid index, which matches the list index because automatic
             // sorting is turned off on the grid.
             steps.RemoveAt(gridTemplate.Row);
