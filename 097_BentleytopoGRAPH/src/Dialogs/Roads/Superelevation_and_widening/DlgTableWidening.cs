@@ -752,11 +752,12 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
                 return false;
             }
 
-            // Gets design speed
-            this.DesignSpeed = this.GetDesignSpeed();
+            // Gets design speed; none chosen (PositiveInfinity) stops here with nothing stored
+            double designSpeed = this.GetDesignSpeed();
 
-            if (!this.CheckDesignSpeed())
+            if (designSpeed == Double.PositiveInfinity || !this.CheckDesignSpeed())
                 return false;
+            this.DesignSpeed = designSpeed;
 
             // Gets the transition data
             this.GetTransitionData();

@@ -271,13 +271,12 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
         private void buttonApply_Click(object sender, EventArgs e)
         {
             double? designSpeed = this.GetDesignSpeed();
-            SuperElevWidening.DesignSpeed = designSpeed;
 
-            // A PositiveInfinity speed leaves the dialog open with no cross-slope or run-out
-            // copied, but the speed itself is already stored in SuperElevWidening.DesignSpeed by
-            // the line above.
+            // A PositiveInfinity speed leaves the dialog open with nothing stored, neither the
+            // speed nor any cross-slope or run-out.
             if (designSpeed == Double.PositiveInfinity)
                 return;
+            SuperElevWidening.DesignSpeed = designSpeed;
 
             // Tags and SuperElevWidening.PHIInfos are matched by index, so Tags must keep the
             // order and count in which FillParametersGrid built them from PHIInfos; sorting is off

@@ -66,11 +66,11 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
         private void buttonApply_Click(object sender, EventArgs e)
         {
             double designSpeed = GetDesignSpeed();
-            SuperElevWidening.DesignSpeed = designSpeed;
 
-            // An infinite speed means none was chosen; the dialog then stays open and the other
-            // fields are not stored, though the speed itself has already been written.
+            // An infinite speed means none was chosen; the dialog then stays open and nothing is
+            // stored, the speed included.
             if (designSpeed == Double.PositiveInfinity) return;
+            SuperElevWidening.DesignSpeed = designSpeed;
 
             // An empty box keeps the previous wheel spacing rather than overwriting it.
             if (editWheelSpace.Text.Length > 0) SuperElevWidening.VehicleWheelSpace = (double)editWheelSpace.Value;
