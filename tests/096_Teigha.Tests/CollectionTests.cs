@@ -35,6 +35,18 @@ namespace Teigha.Tests
         }
 
         [Fact]
+        public void AnArrayListMadeFromACollectionHoldsJustItsItems ()
+        {
+            var c = new Int32Collection ();
+            c.Add (1);
+            c.Add (2);                               // the store keeps 8 spare slots
+            Assert.Equal (new object[] { 1, 2 }, new ArrayList (c).ToArray ());
+            var u = new UInt32Collection ();
+            u.Add (5u);
+            Assert.Equal (new object[] { 5u }, new ArrayList (u).ToArray ());
+        }
+
+        [Fact]
         public void UInt32AndVector3dCollectionsThroughIList ()
         {
             IList u = new UInt32Collection (new uint[] { 5, 6 });

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Windows.Forms;
 using Bentley.topoGRAPH.Dialogs.Coordinates;
 using CPGraphic.Document;
 using TortaTix.Surveying;
@@ -10,7 +11,7 @@ using Xunit;
 
 namespace Bentley.topoGRAPH.Tests
 {
-    /// <summary>The conversion of a cartesian document into a geodetic one, as the project tree starts it (the tree
+    /// <summary>The conversion of a cartesian document into a geodetic or a UTM one, as the project tree starts it (the tree
     /// stays hidden behind the refused licence, so the conversion's class is called as the tree calls it).</summary>
     public class CartesianToGeodeticTests
     {
@@ -31,6 +32,34 @@ namespace Bentley.topoGRAPH.Tests
             Assert.Equal (120, point.Longitude.Radian * 180 / Math.PI, 6);
             Assert.Equal (Hemisphere.Northern, geodetic.Georreference.NSHemisphere);
             Assert.Equal (EWHemisphere.West, geodetic.Georreference.EWHemisphere);
+        }
+
+        [Fact]
+        public void PointsNorthOfTheEquatorAreConvertedToUtm ()
+        {
+            TopoGraphSession.Load ();
+            // 10° N, 123° W on GRS80: on the central meridian of zone 10.
+            CPGraphDocCartesian cartesian = new CPGraphDocCartesian (null, "cartesian", "", null);
+            cartesian.Georreference.Datum = new CPDatum ("GRS80", "", 6378137.0, 298.257222101, 0, 0, 0);
+            cartesian.CoordinatePoints.Add (new CPCoordinate ("P1", "", -3421353.1560, -5268421.8538, 1100248.5477));
+            CPGraphDocUTM utm = new CPGraphDocUTM (null, "utm", "", null);
+
+            // A warning the conversion shows is answered as a user does.
+            using (Timer timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += delegate
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form> ().Where (f => f.Visible && f.GetType ().Name == "MessageBoxForm" && f.DialogResult == DialogResult.None).ToList ())
+                        box.DialogResult = DialogResult.OK;
+                };
+                timer.Start ();
+                new CPCartesianToUTM (cartesian, utm);
+            }
+
+            CPCoordinate point = utm.CoordinatePoints.Cast<CPCoordinate> ().Single ();
+            Assert.Equal (500000, point.Point.X, 2);
+            Assert.Equal (Hemisphere.Northern, utm.Georreference.NSHemisphere);
+            Assert.Equal (EWHemisphere.West, utm.Georreference.EWHemisphere);
         }
     }
 }

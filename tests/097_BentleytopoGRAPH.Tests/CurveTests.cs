@@ -144,6 +144,24 @@ namespace Bentley.topoGRAPH.Tests
             Assert.Equal (30.835, Distance (st, 100, 0), 3);
         }
 
+        [Fact]
+        public void SpiralCircleSpiralFitsAfterALineRunningDueNorthPickedJustEastOfIt ()
+        {
+            NewDesignFile ();
+            // South-north, then north-east from (0, 100); the first pick's way to the meeting is just west of north.
+            Added ("tg command linec 0 0 0 100", "tg command linec 0 100 100 200");
+            TopoGraphSession.Answer ("DlgCurveFittingSpCircSp", form =>
+            {
+                TopoGraphSession.Find<Janus.Windows.GridEX.EditControls.NumericEditBox> (form, "editInL").Value = 20.0;
+                TopoGraphSession.Find<Janus.Windows.GridEX.EditControls.NumericEditBox> (form, "editOutL").Value = 20.0;
+                TopoGraphSession.Find<Janus.Windows.GridEX.EditControls.NumericEditBox> (form, "editRadius").Value = 50.0;
+                TopoGraphSession.Find<Button> (form, "buttonOk").PerformClick ();
+            }, DialogResult.None, () => Added ("tg curvefitttingspcircsp", "xy=0.01,50", "xy=50,150"));
+            CPTGPoint ts = Point ("StrIdTS");
+            Assert.Equal (0, ts.Origin.X, 6);
+            Assert.Equal (30.835, 100 - ts.Origin.Y, 3);
+        }
+
         [Theory]
         [InlineData ("tg curvefitttingsp", "DlgCurveFittingSp")]
         [InlineData ("tg curvefitttingspsp", "DlgCurveFittingSpSp")]

@@ -136,6 +136,20 @@ namespace Bentley.topoGRAPH.Tests
             DeletePlan ();
         }
 
+        [Fact]
+        public void DivideByPointTellsWhenTheAreaAskedCannotBeReached ()
+        {
+            CPLotPlan plan = CreateSquareLot ();
+            // From the corner picked, an area larger than the lot is asked: the user is told, and the lot is left whole.
+            TopoGraphSession.Answer ("MessageBoxForm", null, DialogResult.OK, () => TopoGraphSession.Answer ("DlgDivideByPoint", delegate (Form f)
+            {
+                TopoGraphSession.Find<CPControls.CPNumericEditBox> (f, "editAreaA").RealValue = 12000;
+                TopoGraphSession.Find<Button> (f, "btOk").PerformClick ();
+            }, DialogResult.None, () => TopoGraphSession.Keyins ("tg dividebypoint", "xy=30,60", "xy=0,0", "xy=100,50")));
+            Assert.Equal (10000, Assert.Single (plan.Blocks[0].Lots).Area, 3);
+            DeletePlan ();
+        }
+
         [Theory]
         [InlineData ("dividebydistancesazimuth", "xy=50,0 reset", "DlgDivideLotByFrontDistanceAndAzimuth", "editFrontDistance", 30, true)]
         [InlineData ("dividebydistancesperpendicular", "xy=50,0 reset xy=50,0", "DlgDivideLotByFrontDistanceAndParallel", "editFrontDistance", 30, false)]
@@ -279,6 +293,19 @@ namespace Bentley.topoGRAPH.Tests
             TopoGraphSession.Answer ("DlgTGLot", f => shown = TopoGraphSession.Find<Control> (f, "editProprietary").Text, DialogResult.Cancel,
                 () => TopoGraphSession.Keyins ("tg editlot", "xy=30,60"));
             Assert.Equal ("Silva", shown);
+            DeletePlan ();
+        }
+
+        [Fact]
+        public void DeleteLotPassesOverAnElementThatIsNoLot ()
+        {
+            CPLotPlan plan = CreateSquareLot ();
+            Application app = ComUtilities.ComApp;
+            Point3d start = app.Point3dFromXY (200, 0), end = app.Point3dFromXY (300, 0);
+            app.ActiveModelReference.AddElement (app.CreateLineElement2 (null, ref start, ref end));
+            // A line outside the lot picked: nothing is asked and the command waits; the lot picked next is deleted on Yes.
+            TopoGraphSession.Answer ("MessageBoxForm", null, DialogResult.Yes, () => TopoGraphSession.Keyins ("tg deletelot", "xy=250,0", "xy=50,50"));
+            Assert.Empty (plan.Blocks[0].Lots);
             DeletePlan ();
         }
 

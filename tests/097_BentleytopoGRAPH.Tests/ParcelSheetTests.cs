@@ -3,12 +3,14 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Bentley.Internal.MicroStation.Elements;
+using Bentley.topoGRAPH.Core;
+using CPGraphic.Style;
 using Xunit;
 using ModelReference = Bentley.Internal.MicroStation.ModelReference;
 
 namespace Bentley.topoGRAPH.Tests
 {
-    /// <summary>The parcel's sheet content and spreadsheet, and the divided lots' metes and bounds: the keyins through the host, checked by hand.</summary>
+    /// <summary>The parcel's sheet content and spreadsheet, the divided lots' metes and bounds, and the drawing's sheet and ramp: the keyins through the host, checked by hand.</summary>
     public class ParcelSheetTests
     {
         /// <summary>ParcelTests' 100 x 100 square (west side on E 500000) made a georeferenced parcel, central meridian 51° W; its folder.</summary>
@@ -91,6 +93,32 @@ namespace Bentley.topoGRAPH.Tests
             Assert.Equal ("{\\rtf1 from 2, from P2, from P1, from 1, }", File.ReadAllText (Path.Combine (folder, "1.rtf")));
             Assert.Equal ("{\\rtf1 from 1, from P4, from P3, from 2, }", File.ReadAllText (Path.Combine (folder, "2.rtf")));
             LotTests.DeletePlan ();
+        }
+
+        [Fact]
+        public void SheetLabelsAtTheTopStandInsideTheSheet ()
+        {
+            ITGModel model = TopoGraphSession.OpenNewModel ();
+            CPStyleSheetStyle style = (CPStyleSheetStyle)AppCfg.Instance.CurrentProjectDoc.GetDrawing (model.GetModelReference ().ID).Settings.DrawingSettings.StyleCollection.GetCurrentStyle (StyleType.SheetStyle);
+            style.ShowTop = true;
+            // The sheet from its corner at (1000, 1000), turned by a second point west of it: its border, then its grid and labels.
+            int before = ModelReference.Active.Elements.Count;
+            TopoGraphSession.Keyins ("tg sheet", "xy=1000,1000", "xy=500,1000", "reset");
+            style.ShowTop = false;
+            Element[] parts = ModelReference.Active.Elements.Skip (before).OfType<Cell> ().Single ().Components.ToArray ();
+            double bottom = parts[0].Points.Min (p => p.Y), top = parts[0].Points.Max (p => p.Y);
+            // The vertical lines' labels at the top read upward from below the border: inside the sheet, as every label is.
+            Assert.Contains (parts.OfType<Text> (), t => t.TextString.StartsWith ("E=") && t.Points[0].Y > (bottom + top) / 2);
+            Assert.All (parts.OfType<Text> (), t => Assert.InRange (t.Points[0].Y, bottom, top));
+        }
+
+        [Fact]
+        public void RampIgnoresAShapePickedForItsCrest ()
+        {
+            TopoGraphSession.OpenNewModel ();
+            TopoGraphSession.PlaceShape (0, 0, 100, 0, 100, 100);
+            // A shape does not chain: the pick takes nothing, and the reset with no crest ends the command.
+            Assert.DoesNotContain ("Exception", TopoGraphSession.Keyins ("tg ramp", "xy=50,0", "reset"));
         }
     }
 }

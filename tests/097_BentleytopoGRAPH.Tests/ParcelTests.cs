@@ -222,6 +222,17 @@ namespace Bentley.topoGRAPH.Tests
             Assert.Contains ("Owner", sheet);
         }
 
+        [Fact]
+        public void CreateParcelMakesTheFolderStructureInAFolderThatAlreadyExists ()
+        {
+            TopoGraphSession.OpenNewModel ();
+            DrawSquare ();
+            // A folder picked with the folder browser is one that exists.
+            string folder = Directory.CreateDirectory (Path.Combine (Path.GetTempPath (), "tg-tests-" + Guid.NewGuid ().ToString ("N"))).FullName;
+            CreateParcel (f => FillGeoreferencedParcel (f, folder));
+            Assert.True (Directory.Exists (Path.Combine (folder, "Memoriais")));
+        }
+
         [Theory]
         [InlineData ("tg createmetesandbounds", "Owner1")]
         [InlineData ("tg createdatasheet", "Owner1")]

@@ -124,6 +124,35 @@ namespace Bentley.topoGRAPH.Tests
         }
 
         [Fact]
+        public void DescriptionCodesLoadedFromAFileReplaceTheSettingsCodesOnClose ()
+        {
+            TopoGraphSession.OpenNewModel ();
+            CPGraphic.Document.Settings.CPSurveyingSettings settings = AppCfg.Instance.AppSettings.SurveyingSettings;
+            TortaTix.Surveying.Coordinates.CPDescriptionCodeCollection before = settings.DescriptionCodes;
+            string file = Path.Combine (Path.GetTempPath (), "tg-tests-" + Guid.NewGuid ().ToString ("N") + ".cod");
+            TortaTix.Surveying.Coordinates.CPDescriptionCodeCollection codes = new TortaTix.Surveying.Coordinates.CPDescriptionCodeCollection ();
+            codes.Add (new TortaTix.Surveying.Coordinates.CPDescriptionCode ("FENCE", "FN", null));
+            Assert.True (codes.Save (file));
+            try
+            {
+                List<string> seen = Answer (new[]
+                {
+                    // Load: the host's open dialog takes the file, the overwrite is confirmed; Close keeps the codes.
+                    Step (f => { Bentley.Internal.MicroStation.MSDocumentManager.AnswerFileName = file; Click (f, "buttonLoad"); }, null),
+                    Step (null, DialogResult.Yes),
+                    Step (f => Click (f, "buttonClose"), null),
+                }, "tg codes");
+                Assert.Equal (new[] { "DlgDescriptionCodes", "Message: Confirm_overwrite", "DlgDescriptionCodes" }, seen);
+                Assert.Equal (new[] { "FN" }, AppCfg.Instance.AppSettings.SurveyingSettings.DescriptionCodes.Select (c => c.Code));
+            }
+            finally
+            {
+                settings.DescriptionCodes = before;
+                File.Delete (file);
+            }
+        }
+
+        [Fact]
         public void BatchSheetCreationWithoutSheetsStartsNothing ()
         {
             TopoGraphSession.OpenNewModel ();
