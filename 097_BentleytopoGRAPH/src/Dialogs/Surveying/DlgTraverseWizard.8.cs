@@ -116,8 +116,10 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
                 NumberOfIteration += 1;
                 if (BuildPlanimetricConstantsMatrix() && BuildJacobianMatrix() && SolvePlanimetricSystem())
                 {
-                    // ApplyCorrections returns true when another pass is needed. Only a converged
-                    // result (false) reaches the covariance step and returns success.
+                    // ApplyCorrections returns true when another pass is needed. It returns false
+                    // once a termination criterion is met (corrections within the minimum, or the
+                    // maximum iteration reached); that result reaches the covariance step and
+                    // returns success.
                     repeatCondition = ApplyCorrections();
                     if (!repeatCondition)
                     {
