@@ -23,11 +23,6 @@ namespace Bentley.Internal.MicroStation.Elements
 
         public Scale AnnotationScale { get; set; }
 
-        /// <summary>Writes the changes to the file: the stand-in's elements live in the file already.</summary>
-        public void CommitDocumentChanges ()
-        {
-        }
-
         /// <summary>The cell's origin: its first point (units of resolution).</summary>
         public Bentley.Geometry.DPoint3d Origin
         {

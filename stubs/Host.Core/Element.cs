@@ -36,6 +36,11 @@ namespace Bentley.Internal.MicroStation.Elements
 
         private List<Tag> m_tags;
 
+        /// <summary>Writes the changes to the file: the stand-in's elements live in the file already.</summary>
+        public void CommitDocumentChanges ()
+        {
+        }
+
         internal void AddTag (Tag tag)
         {
             if (null == m_tags)

@@ -18,11 +18,6 @@ namespace Bentley.Internal.MicroStation.Elements
 
         public Scale AnnotationScale { get; set; }
 
-        /// <summary>Writes the changes to the file: the stand-in's elements live in the file already.</summary>
-        public void CommitDocumentChanges ()
-        {
-        }
-
         /// <summary>The text's string (098's TGXAttribute reads it).</summary>
         public string TextString
         {
