@@ -1034,7 +1034,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
         {
             // The characters go back to bytes through the port's encoding, the one that made them,
             // so the bytes read match the bytes the instrument sent.
-            byte[] myByteArray = CharsToBytes(valor);
+            byte[] myByteArray = StrToByteArray(valor);
 
             //create the stream
             MemoryStream myStream = new MemoryStream(myByteArray);
@@ -1055,7 +1055,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
         /// <returns></returns>
         private int ConvertToInt(string valor)
         {
-            byte[] myByteArray = CharsToBytes(valor);
+            byte[] myByteArray = StrToByteArray(valor);
 
             //create the stream
             MemoryStream myStream = new MemoryStream(myByteArray);
@@ -1076,7 +1076,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
         /// <returns></returns>
         private short ConvertToShort(string valor)
         {
-            byte[] myByteArray = CharsToBytes(valor);
+            byte[] myByteArray = StrToByteArray(valor);
 
             //create the stream
             MemoryStream myStream = new MemoryStream(myByteArray);
@@ -1095,13 +1095,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
         /// </summary>
         /// <param name="str"></param>
         /// <returns></returns>
-        public static byte[] StrToByteArray(string str)
-        {
-            UTF8Encoding textConverter = new UTF8Encoding();
-            return textConverter.GetBytes(str);
-        }
-
-        private byte[] CharsToBytes(string str)
+        public byte[] StrToByteArray(string str)
         {
             return commManager.commPort.Encoding.GetBytes(str);
         }
