@@ -87,6 +87,15 @@ namespace Bentley.topoGRAPH.Dialogs.CurveFitting
             }
         }
 
+        /// <summary>
+        /// A spiral's parameter, radius and length are incompatible when A² differs from R·L by
+        /// more than rounding.
+        /// </summary>
+        internal static bool IncompatibleSpiralData(double a, double r, double l)
+        {
+            return Math.Abs(a * a - r * l) > 1e-9 * Math.Abs(r * l);
+        }
+
         private bool ValidateData()
         {
             String errorMsg = "";
@@ -123,7 +132,7 @@ namespace Bentley.topoGRAPH.Dialogs.CurveFitting
                     case 7: //A and R and L inputs
                         // With all three values given, nothing is derived. A² must equal R·L
                         // within rounding, or the data is reported as incompatible.
-                        if (Math.Abs(A1 * A1 - R1 * L1) > 1e-9 * Math.Abs(R1 * L1))
+                        if (IncompatibleSpiralData(A1, R1, L1))
                         {
                             errorMsg = DialogsStringTable.IncompatibleData;
                         }
@@ -153,7 +162,7 @@ namespace Bentley.topoGRAPH.Dialogs.CurveFitting
                         A2 = Math.Sqrt(R2 * L2);
                         break;
                     case 7: //A and R and L inputs
-                        if (Math.Abs(A2 * A2 - R2 * L2) > 1e-9 * Math.Abs(R2 * L2))
+                        if (IncompatibleSpiralData(A2, R2, L2))
                         {
                             errorMsg = DialogsStringTable.IncompatibleData;
                         }

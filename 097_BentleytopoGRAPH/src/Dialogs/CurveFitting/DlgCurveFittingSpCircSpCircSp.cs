@@ -220,7 +220,7 @@ namespace Bentley.topoGRAPH.Dialogs.CurveFitting
 						break;
 					case 7:
 						// With all three given, they must satisfy A² = R·L.
-						if (System.Math.Abs(A1 * A1 - R1 * L1) > 1e-9 * System.Math.Abs(R1 * L1))
+						if (DlgCurveFittingSpCircCircSp.IncompatibleSpiralData(A1, R1, L1))
 						{
 							Msg = DialogsStringTable.IncompatibleData;
 						}
@@ -261,7 +261,7 @@ namespace Bentley.topoGRAPH.Dialogs.CurveFitting
 						A2 = System.Math.Sqrt(R2 * L2);
 						break;
 					case 7:
-						if (System.Math.Abs(A2 * A2 - R2 * L2) > 1e-9 * System.Math.Abs(R2 * L2))
+						if (DlgCurveFittingSpCircCircSp.IncompatibleSpiralData(A2, R2, L2))
 						{
 							Msg = DialogsStringTable.IncompatibleData;
 						}
@@ -299,7 +299,7 @@ namespace Bentley.topoGRAPH.Dialogs.CurveFitting
 						Ai = System.Math.Sqrt(Li * Ri);
 						break;
 					case 3:
-						if (System.Math.Abs(Ai * Ai - Ri * Li) > 1e-9 * System.Math.Abs(Ri * Li))
+						if (DlgCurveFittingSpCircCircSp.IncompatibleSpiralData(Ai, Ri, Li))
 						{
 							Msg = DialogsStringTable.IncompatibleData;
 						}
