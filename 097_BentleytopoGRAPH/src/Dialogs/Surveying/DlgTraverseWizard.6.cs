@@ -171,34 +171,30 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
             {
                 CPStationInfo stationInfoFinishRef = (CPStationInfo)itemFinishRef.DataRow;
                 itemFinishRef = comboStartReference.SelectedItem;
-                if (itemFinishRef != null)
+                if (itemFinishRef != null && stationInfoFinishRef.Occupied == ((CPStationInfo)itemFinishRef.DataRow).Occupied)
                 {
-                    CPStationInfo stationInfoStartRef = (CPStationInfo)itemFinishRef.DataRow;
-                    if (stationInfoFinishRef.Occupied == stationInfoStartRef.Occupied)
+                    editNXFinishReference.Value = editNXStartReference.Value;
+                    editEYFinishReference.Value = editEYStartReference.Value;
+                    editElevationFinishReference.Value = editElevationStartReference.Value;
+                    // The back azimuth stored in the field book takes priority. It is computed
+                    // from the finish and finish reference coordinates only when none is
+                    // stored and both points are valid.
+                    CPAzimuth azimuthFinishRef = fieldbookDoc.Fieldbook.GetStationBackAzimuth(comboFinish.Text, comboFinishReference.Text);
+                    if (azimuthFinishRef == null)
                     {
-                        editNXFinishReference.Value = editNXStartReference.Value;
-                        editEYFinishReference.Value = editEYStartReference.Value;
-                        editElevationFinishReference.Value = editElevationStartReference.Value;
-                        // The back azimuth stored in the field book takes priority. It is computed
-                        // from the finish and finish reference coordinates only when none is
-                        // stored and both points are valid.
-                        CPAzimuth azimuthFinishRef = fieldbookDoc.Fieldbook.GetStationBackAzimuth(comboFinish.Text, comboFinishReference.Text);
-                        if (azimuthFinishRef == null)
+                        CPPoint3D ptFinish = new CPPoint3D(editNXFinish.RealValue, editEYFinish.RealValue, editElevationFinish.RealValue);
+                        CPPoint3D ptFinishRef = new CPPoint3D(editNXFinishReference.RealValue, editEYFinishReference.RealValue, editElevationFinishReference.RealValue);
+                        if (ptFinish.IsValid() && ptFinishRef.IsValid())
                         {
-                            CPPoint3D ptFinish = new CPPoint3D(editNXFinish.RealValue, editEYFinish.RealValue, editElevationFinish.RealValue);
-                            CPPoint3D ptFinishRef = new CPPoint3D(editNXFinishReference.RealValue, editEYFinishReference.RealValue, editElevationFinishReference.RealValue);
-                            if (ptFinish.IsValid() && ptFinishRef.IsValid())
-                            {
-                                azimuthFinishRef = new CPAzimuth(ptFinish, ptFinishRef);
-                            }
-                        }
-                        if (azimuthFinishRef != null)
-                        {
-                            editAzimFinishReference.SetValue(new CPAngle(azimuthFinishRef.Radian));
+                            azimuthFinishRef = new CPAzimuth(ptFinish, ptFinishRef);
                         }
                     }
+                    if (azimuthFinishRef != null)
+                    {
+                        editAzimFinishReference.SetValue(new CPAngle(azimuthFinishRef.Radian));
+                    }
                 }
-                if (itemFinishRef == null || ((CPStationInfo)itemFinishRef.DataRow).Occupied != stationInfoFinishRef.Occupied)
+                else
                 {
                     // Unlike the other fills, these values are assigned without the
                     // PositiveInfinity check.
