@@ -413,10 +413,11 @@ namespace Bentley.topoGRAPH.ObjectCreation
           // Keeps the nearest footer crossing to the start point, so a perpendicular that crosses
           // several footer segments ends at the first one. Ties go to the later segment because of
           // the <= test.
-          if (Math.Sqrt(Math.Pow((line2.EndPoint.X - line2.StartPoint.X), 2) + Math.Pow((line2.EndPoint.Y - line2.StartPoint.Y), 2)) <= shortestLength)
+          double length2D = CPMath.Hypot(line2.EndPoint.X - line2.StartPoint.X, line2.EndPoint.Y - line2.StartPoint.Y);
+          if (length2D <= shortestLength)
           {
             interceptionPoint = tempInterceptionPoint;
-            shortestLength = Math.Sqrt(Math.Pow((line2.EndPoint.X - line2.StartPoint.X), 2) + Math.Pow((line2.EndPoint.Y - line2.StartPoint.Y), 2));
+            shortestLength = length2D;
           }
         }
         lineFooter = FootSegmentManager.GetNextSegment();
