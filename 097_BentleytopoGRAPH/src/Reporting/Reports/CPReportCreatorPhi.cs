@@ -154,13 +154,8 @@ namespace Bentley.topoGRAPH.Reporting.Reports
 
             // Phis[index] is this point in the full alignment and Phis[index + 1] is the next one.
             // When this is the last point, there is no next point.
-            int index = 0;
-            while (index < phi.HAlignment.Phis.Count && !object.ReferenceEquals(phi.HAlignment.Phis[index], phi))
-            {
-                index++;
-            }
-
-            if (index < phi.HAlignment.Phis.Count - 1)
+            int index = phi.HAlignment.Phis.IndexOf(phi);
+            if (index >= 0 && index < phi.HAlignment.Phis.Count - 1)
             {
                 CPPoint2D firstPoint = phi.HAlignment.Phis[index].Position;
                 CPPoint2D secondPoint = phi.HAlignment.Phis[index + 1].Position;
