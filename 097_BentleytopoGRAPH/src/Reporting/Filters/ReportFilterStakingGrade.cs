@@ -141,22 +141,14 @@ namespace Bentley.topoGRAPH.Reporting.Filters
 
             // Drops leading stakes until the first one is the stake closest to From. With progressives 0,20,40,60
             // and From=20, this leaves 20,40,60.
-            int first = 0;
-            for (int k = 1; k < stakes.Count; k++)
-            {
-                if (Math.Abs(stakes[k].Progressive.Value - from) < Math.Abs(stakes[first].Progressive.Value - from)) first = k;
-            }
+            int first = IndexOfNearest(stakes, from);
             while (first > 0)
             {
                 stakes.RemoveAt(0);
                 first--;
             }
 
-            int i = 0;
-            for (int k = 1; k < stakes.Count; k++)
-            {
-                if (Math.Abs(stakes[k].Progressive.Value - to) < Math.Abs(stakes[i].Progressive.Value - to)) i = k;
-            }
+            int i = IndexOfNearest(stakes, to);
 
             // Step past To, then drop everything after it. With To=40, only 20,40 remain.
             i++;
@@ -166,6 +158,19 @@ namespace Bentley.topoGRAPH.Reporting.Filters
             }
 
             return stakes;
+        }
+
+        /// <summary>
+        /// The index of the first stake whose progressive is closest to the one given.
+        /// </summary>
+        private static int IndexOfNearest(CPStakeCollection stakes, double progressive)
+        {
+            int nearest = 0;
+            for (int k = 1; k < stakes.Count; k++)
+            {
+                if (Math.Abs(stakes[k].Progressive.Value - progressive) < Math.Abs(stakes[nearest].Progressive.Value - progressive)) nearest = k;
+            }
+            return nearest;
         }
 
         private bool ValidateByStake()
