@@ -1395,8 +1395,8 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                     verifyNaturalTerrain = true;
                     verifyProject = true;
                 }
-                else if ((firstProfile == TortaTix.Roads.Sections.ProfileType.NaturalTerrain && secondProfile == TortaTix.Roads.Sections.ProfileType.Measurement) ||
-                    (firstProfile == TortaTix.Roads.Sections.ProfileType.NaturalTerrain && secondProfile == TortaTix.Roads.Sections.ProfileType.Generic))
+                else if (firstProfile == TortaTix.Roads.Sections.ProfileType.NaturalTerrain &&
+                    (secondProfile == TortaTix.Roads.Sections.ProfileType.Measurement || secondProfile == TortaTix.Roads.Sections.ProfileType.Generic))
                 {
                     verifyNaturalTerrain = true;
                     verifyProject = false;
