@@ -50,6 +50,10 @@ namespace Bentley.topoGRAPH.Reporting.Reports
             if (Delegatefilter != null)
                 pivCollection = (CPPivCollection)Delegatefilter(pivCollection);
 
+            // A filter that keeps no point gives an empty report.
+            if (pivCollection.Count == 0)
+                return results;
+
             // Only the first section carries the road-side header text and line.
             CPReportSource crdPIV = CreateDetailPIV(pivCollection[0], 1);
             crdPIV.HeaderGroupType = HeaderGroupType.TextAndLine;
@@ -201,7 +205,7 @@ namespace Bentley.topoGRAPH.Reporting.Reports
             {
                 var par = curve as CPCurveVParabola;
                 var horizontalLength = double.IsNaN(par.HorizontalLength) ? string.Empty : par.HorizontalLength.ToString(linearFormat);
-                AddCurveRow(dt, CPReportCreatorStrings.VerticalRadius, horizontalLength);
+                AddCurveRow(dt, CPReportCreatorStrings.VerticalL, horizontalLength);
             }
             else
             {
