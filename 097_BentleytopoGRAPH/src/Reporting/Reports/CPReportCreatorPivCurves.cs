@@ -251,8 +251,8 @@ namespace Bentley.topoGRAPH.Reporting.Reports
             this.AddRowCurveDetails(dt2, CPReportCreatorStrings.ExternalDistance, curve.Arc.ExternalDistance.ToString(this.linearFormat));
             d2.SetDataSource(dt2);
 
-            this.AddRowCurveDetails(dt3, CPReportCreatorStrings.Development, curve.Arc.Center.X.ToString(this.linearFormat));
-            this.AddRowCurveDetails(dt3, CPReportCreatorStrings.ExternalDistance, curve.Arc.Center.Y.ToString(this.linearFormat));
+            this.AddRowCurveDetails(dt3, CPReportCreatorStrings.X, curve.Arc.Center.X.ToString(this.linearFormat));
+            this.AddRowCurveDetails(dt3, CPReportCreatorStrings.Y, curve.Arc.Center.Y.ToString(this.linearFormat));
             d3.SetDataSource(dt3);
 
             return parent;
