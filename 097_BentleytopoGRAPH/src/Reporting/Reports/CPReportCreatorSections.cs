@@ -92,12 +92,30 @@ namespace Bentley.topoGRAPH.Reporting.Reports
                 this.currentProfile = stake.GetProfile(this.currentProfileInfo.Guid);
 
                 // Changes the descriptions on the profile's own points, not on a copy, so the
-                // edited text stays on the stake after the report is built.
+                // original text is kept and put back once the report table is built.
+                List<string> originalDescriptions = new List<string>();
+                foreach (CPSectionProfilePoint point in this.currentProfile.Points)
+                {
+                    originalDescriptions.Add(point.Description);
+                }
                 this.ReplaceIllegalCharacters(ref currentProfile);
 
-                // CreateFromSectionPoints returns null when memory runs out, so the list can then
-                // hold a null entry after a stake header.
-                result.Add(this.CreateFromSectionPoints(this.currentProfile.Points));
+                try
+                {
+                    // CreateFromSectionPoints returns null when memory runs out, so the list can then
+                    // hold a null entry after a stake header.
+                    result.Add(this.CreateFromSectionPoints(this.currentProfile.Points));
+                }
+                finally
+                {
+                    for (int i = 0; i < originalDescriptions.Count; i++)
+                    {
+                        if (this.currentProfile.Points[i].Description != originalDescriptions[i])
+                        {
+                            this.currentProfile.Points[i].Description = originalDescriptions[i];
+                        }
+                    }
+                }
             }
 
             return result;
