@@ -339,17 +339,17 @@ namespace Bentley.topoGRAPH.Reporting.Reports {
       pl.Intersection(lineNorth, xIntersections);
 
       // The first intersection is taken. If the probe misses the terrain, the collection is empty
-      // and this index throws.
-      intersectionPoints[0] = xIntersections[0].Y;
+      // and the slot stays PositiveInfinity.
+      if (xIntersections.Count > 0) intersectionPoints[0] = xIntersections[0].Y;
 
-      if (vAlignmet.Stakeout.HAlignment.DualCarriageway) {
+      if (vAlignmet.Stakeout.HAlignment.DualCarriageway && profileRightDefaultPosition != null) {
         CPLine lineCellar = new CPLine(new CPPoint3D(profileRightDefaultPosition.Distance.Value, 0.0), new CPPoint3D(profileRightDefaultPosition.Distance.Value, 5000.0));
         Collection<CPPoint3D> xIntersections2 = new Collection<CPPoint3D>();
         pl.Intersection(lineCellar, xIntersections2);
 
-        // The right side reads the second intersection. This requires the probe to cross the
-        // terrain at least twice.
-        intersectionPoints[1] = xIntersections2[1].Y;
+        // The right side reads the first intersection. If the probe misses the terrain, the slot
+        // stays PositiveInfinity.
+        if (xIntersections2.Count > 0) intersectionPoints[1] = xIntersections2[0].Y;
       }
 
       return intersectionPoints;
@@ -363,7 +363,8 @@ namespace Bentley.topoGRAPH.Reporting.Reports {
     private CPSectionProfilePoint GetProfilePointByNumber(CPSectionProfile projProfile, int pointNumber, ref TemplateCode pointCode, ref PointPosition pos) {
       List<CPSectionProfilePoint> points = new List<CPSectionProfilePoint>();
       foreach (CPSectionProfilePoint p in projProfile.Points) {
-        if (CPUtils.IsNumeric(p.Name, ".") && int.Parse(p.Name) == pointNumber) {
+        int parsedNumber;
+        if (CPUtils.IsNumeric(p.Name, ".") && int.TryParse(p.Name, out parsedNumber) && parsedNumber == pointNumber) {
           points.Add(p);
         }
       }
