@@ -231,9 +231,9 @@ namespace Bentley.topoGRAPH.Reporting.Reports
             this.AddRowCurveDetails(dt2, CPReportCreatorStrings.ExternalDistance, curve.Arc.ExternalDistance.ToString(this.linearFormat));
             detail2.SetDataSource(dt2);
 
-            // The centre coordinates reuse the Development and ExternalDistance captions.
-            this.AddRowCurveDetails(dt3, CPReportCreatorStrings.Development, curve.Arc.Center.X.ToString(this.linearFormat));
-            this.AddRowCurveDetails(dt3, CPReportCreatorStrings.ExternalDistance, curve.Arc.Center.Y.ToString(this.linearFormat));
+            // The centre coordinates are captioned X and Y.
+            this.AddRowCurveDetails(dt3, CPReportCreatorStrings.X, curve.Arc.Center.X.ToString(this.linearFormat));
+            this.AddRowCurveDetails(dt3, CPReportCreatorStrings.Y, curve.Arc.Center.Y.ToString(this.linearFormat));
             detail3.SetDataSource(dt3);
 
             return detailGroup;
