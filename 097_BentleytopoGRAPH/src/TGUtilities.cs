@@ -641,9 +641,9 @@ namespace Bentley.topoGRAPH
             List<Point3d> traverseVertices = new List<Point3d>();
 
 
-            // A single element is read as a shape or line string directly. Any other single type
-            // leaves the vertex list empty, and indexing it below throws.
-            if (elementList.Count == 1)
+            // A single shape or line string is read directly. Any other single element is sampled
+            // as a chainable element below.
+            if (elementList.Count == 1 && (elementList[0] is ShapeElement || elementList[0] is LineElement))
             {
                 Element element = elementList[0];
                 if (element is ShapeElement)
@@ -828,6 +828,30 @@ namespace Bentley.topoGRAPH
         }
 
         /// <summary>
+        /// Add the elements held back because they did not touch the tail of the sequence, each
+        /// once the chain has grown to meet it. Those that never do are left in the pending list.
+        /// </summary>
+        /// <param name="sequence"></param>
+        /// <param name="pending"></param>
+        public static void AddPendingToSequence(List<Element> sequence, List<Element> pending)
+        {
+            bool added = true;
+            while (added && pending.Count > 0)
+            {
+                added = false;
+                for (int i = 0; i < pending.Count; ++i)
+                {
+                    if (TGUtilities.AddElementToSequence(sequence, pending[i]))
+                    {
+                        pending.RemoveAt(i);
+                        added = true;
+                        break;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
         /// Create a complex string element with all the element in the bounds collection
         /// But ordered as a chain
         /// If an element is not chainable, returns null.
@@ -840,15 +864,17 @@ namespace Bentley.topoGRAPH
             List<ChainableElement> chainList = new List<ChainableElement>();
             bool canComplete = false;
             List<Element> sequenceList = new List<Element>() { };
+            List<Element> pendingList = new List<Element>();
 
             foreach (CPBoundElement bound in bounds)
             {
                 Element ele = comApp.ActiveModelReference.GetElementByID((long)bound.ElementID);
                 if (ele.IsChainableElement())
                 {
-                    // The bool result is ignored, so an element that does not touch the current
-                    // tail is silently left out of the chain.
-                    TGUtilities.AddElementToSequence(sequenceList, ele);
+                    // An element that does not touch the current tail is held back and retried
+                    // once the chain has grown.
+                    if (!TGUtilities.AddElementToSequence(sequenceList, ele))
+                        pendingList.Add(ele);
                 }
                 else
                 {
@@ -861,6 +887,8 @@ namespace Bentley.topoGRAPH
 
             if (!canComplete)
             {
+                TGUtilities.AddPendingToSequence(sequenceList, pendingList);
+
                 foreach (Element el in sequenceList)
                 {
                     chainList.Add(el.AsChainableElement());
