@@ -214,14 +214,14 @@ namespace Bentley.topoGRAPH.Tg98Converter
 
                 var vDoc = vStakeouts.GraphDoc as CPGraphic.Document.CPGraphDocEarthworks;
 
-                if (vDoc == null)
+                if (!IsValidGraphDoc(vDoc))
                 {
                     continue;
                 }
 
-                // This reads only the first stakeout and its first vertical alignment, with no
-                // count check. IsValidGraphDoc guards these same indexes only when processing, not
-                // here.
+                // This reads only the first stakeout and its first vertical alignment. Documents
+                // without them were skipped just above by IsValidGraphDoc, which also guards these
+                // same indexes when processing.
                 var vStakeout = vDoc.HAlignment.Stakeouts[0];
                 var vAlign = vStakeout.VerticalAlignCollection[0];
 
@@ -438,7 +438,8 @@ namespace Bentley.topoGRAPH.Tg98Converter
                     var sectionItem = item.Tag as SectionItem;
 
                     // Checks if the stakeout is selected in the handled stakeout document.
-                    if (sectionItem != null && graphSection != null)
+                    if (sectionItem != null && graphSection != null &&
+                        ReferenceEquals(sectionItem.Stakeout, graphDoc.HAlignment.Stakeouts[0]))
                     {
                         // Check the name of the section because it could be empty...
                         if (string.Compare(sectionItem.Sections.Name, graphSection.Name, true) == 0)
