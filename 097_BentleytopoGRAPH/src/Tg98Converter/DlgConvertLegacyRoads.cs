@@ -425,9 +425,9 @@ namespace Bentley.topoGRAPH.Tg98Converter
                         foreach (ListViewItem _item in listViewVAlign.CheckedItems)
                         {
                             CPVAlignment checkItem = _item.SubItems[0].Tag as CPVAlignment;
-                            // Matching is by name rather than by reference, so two roads that
-                            // share a vertical alignment name are matched by the same checked row.
-                            if (checkItem.Name == stk[i].Name)
+                            // Matching is by reference, so a checked row only matches the
+                            // vertical alignment of the road that added it.
+                            if (checkItem == stk[i])
                             {
                                 found = true;
 
