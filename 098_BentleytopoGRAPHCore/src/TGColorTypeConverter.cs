@@ -35,10 +35,11 @@ namespace Bentley.topoGRAPH.Core
 
                 if (match != null && match.Success && match.Groups.Count == 4)
                 {
-                    if (int.TryParse(match.Groups[1].ToString(), out int red) && int.TryParse(match.Groups[2].ToString(), out int green) && int.TryParse(match.Groups[3].ToString(), out int blue))
+                    if (int.TryParse(match.Groups[1].ToString(), out int red) && int.TryParse(match.Groups[2].ToString(), out int green) && int.TryParse(match.Groups[3].ToString(), out int blue)
+                        && red <= 255 && green <= 255 && blue <= 255)
                     {
-                        // Color.FromArgb throws ArgumentException for any component above 255, so
-                        // "[300, 0, 0]" does not fall back to the stored value.
+                        // Components above 255 are rejected above, so "[300, 0, 0]" falls back to the
+                        // stored value.
                         return Color.FromArgb(red, green, blue);
                     }
                 }
