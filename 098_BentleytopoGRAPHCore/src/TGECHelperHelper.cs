@@ -193,7 +193,6 @@ namespace Bentley.topoGRAPH.Core
             PersistenceService persistenceService = PersistenceServiceFactory.GetService();
             
             ChangeSet changeSet = new ChangeSet();
-            changeSet.Add(ecInstance, ChangeSetElementState.Modified_BeginOnly);
 
             SetECProperties( ecInstance, ecConnection, properties, changeSet );
 
