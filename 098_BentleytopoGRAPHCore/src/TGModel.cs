@@ -285,9 +285,19 @@ namespace Bentley.topoGRAPH.Core
                 return true;
 
             openEcConnection();
-            // Success needs both an open connection and an applied schema. Once a connection is
-            // cached, later calls return true straight away without checking the schema again.
-            return ((ECConnection != null) && applyEcSchema(PersistenceServiceFactory.GetService(), ECSchemaName));
+            // Success needs both an open connection and an applied schema. A failure closes the
+            // connection again, so only a connection with its schema stays cached.
+            bool applied = false;
+            try
+            {
+                applied = ((ECConnection != null) && applyEcSchema(PersistenceServiceFactory.GetService(), ECSchemaName));
+            }
+            finally
+            {
+                if (!applied)
+                    closeEcConnection();
+            }
+            return applied;
         }
 
         /// <summary>
