@@ -22,18 +22,18 @@ namespace Bentley.topoGRAPH.Core
         /// <returns>wchar_t pointer.</returns>
         public unsafe static char*  WCharFromString(string input)
         {
-            // Fixed 1024-wchar buffer allocated with malloc; the caller owns it and must release
-            // it with the matching free.
-            var str = (char*) malloc(1024 * sizeof (char));
+            // Buffer sized to the input plus terminator, allocated with malloc; the caller owns it
+            // and must release it with the matching free.
+            var str = (char*) malloc((uint)(input.Length + 1) * sizeof (char));
 
             // Marshal the string to unmanaged memory, then copy it into the buffer.
-            IntPtr ip = Marshal.StringToCoTaskMemAuto(input);
+            IntPtr ip = Marshal.StringToCoTaskMemUni(input);
 
             try
             {
-                // Copies at most 1024 characters. The terminator below is written at input.Length,
-                // so input must be shorter than 1024 characters to stay inside the buffer.
-                wcsncpy_s(str, 1024, (char*)ip.ToPointer(), 1024);
+                // Copies input.Length characters. The terminator below is written at input.Length,
+                // the last slot of the buffer.
+                wcsncpy_s(str, (uint)input.Length + 1, (char*)ip.ToPointer(), (uint)input.Length);
                 *(str + input.Length) = '\0'; // ALWAYS null terminate the string!
             }
             finally
