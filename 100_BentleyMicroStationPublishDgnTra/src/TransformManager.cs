@@ -860,6 +860,13 @@ namespace Bentley.MicroStation.PublishDgn.TransformationControls
                 if (ecNode.Nodes.Count == 0)
                 {
                     ChangeNodeProperties(ecNode, actionType);
+                    ECNode ecParentNode = ecNode.Parent as ECNode;
+                    while (ecParentNode != null)
+                    {
+                        ecParentNode.Checked = true;
+                        ChangeNodeProperties(ecParentNode, ActionType.Filter);
+                        ecParentNode = ecParentNode.Parent as ECNode;
+                    }
                 }
                 else
                 {
