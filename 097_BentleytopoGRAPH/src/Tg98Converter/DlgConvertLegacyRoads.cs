@@ -164,9 +164,12 @@ namespace Bentley.topoGRAPH.Tg98Converter
             {
                 selectedHAlignments.Add(currentFile);
 
-                // Vertical alignments are read only from the first stakeout; this line assumes the
-                // road has at least one stakeout, and any later stakeouts are never listed.
-                CPVAlignmentCollection aligns = ((CPGraphDocRoad)currentFile.GraphDoc).HAlignment.Stakeouts[0].VerticalAlignCollection;
+                // Vertical alignments are read only from the first stakeout; a road with no stakeout
+                // lists none, and any later stakeouts are never listed.
+                CPStakeoutCollection stakeouts = ((CPGraphDocRoad)currentFile.GraphDoc).HAlignment.Stakeouts;
+                if (stakeouts.Count == 0)
+                    return;
+                CPVAlignmentCollection aligns = stakeouts[0].VerticalAlignCollection;
 
                 foreach (CPVAlignment vertAlign in aligns)
                 {
@@ -416,7 +419,7 @@ namespace Bentley.topoGRAPH.Tg98Converter
                 }
 
 
-                CPVAlignmentCollection stk = graph.HAlignment.Stakeouts[0].VerticalAlignCollection;
+                CPVAlignmentCollection stk = graph.HAlignment.Stakeouts.Count > 0 ? graph.HAlignment.Stakeouts[0].VerticalAlignCollection : null;
                 if (stk != null)
                 {
                     for (int i = 0; i < stk.Count; i++)
