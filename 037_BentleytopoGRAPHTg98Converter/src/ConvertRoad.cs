@@ -75,6 +75,8 @@ namespace Bentley.topoGRAPH.Tg98Converter
                 if(ret[i].Succeed)
                 {
                     CPGraphDocRoad doc = (CPGraphDocRoad)ret[i].GraphDoc;
+                    if (doc.HAlignment.Stakeouts.Count == 0)
+                        continue;
                     // Only the first stakeout of each horizontal alignment is used. Its name is
                     // the key for matching section files.
                     CPVAlignmentCollection valignCol = doc.HAlignment.Stakeouts[0].VerticalAlignCollection;
