@@ -210,11 +210,14 @@ namespace Bentley.topoGRAPH.LotPlan
       CPLot lot = CurrentDrawingDoc.LotPlans[LotPlanIdx].Blocks[blockIdx].Lots[lotList[idxLot]];
 
       List<Element> lotElements = new List<Element>();
+      List<Element> pending = new List<Element>();
       foreach (CPBoundElement bounds in lot.BoundaryElements)
       {
         Element element = ComApp.ActiveModelReference.GetElementByID((long)bounds.ElementID);
-        TGUtilities.AddElementToSequence(lotElements, element);
+        if (!TGUtilities.AddElementToSequence(lotElements, element))
+          pending.Add(element);
       }
+      TGUtilities.AddPendingToSequence(lotElements, pending);
 
       GetLotMaxMin(lotElements, ref lotXMin, ref lotYMin, ref lotXMax, ref lotYMax);
 
@@ -1174,11 +1177,14 @@ namespace Bentley.topoGRAPH.LotPlan
     Point3d GetLotCentroid(Lot lot)
     {
       List<Element> lotElements = new List<Element>();
+      List<Element> pending = new List<Element>();
       foreach (CPBoundElement bounds in lot.BoundaryElements)
       {
         Element element = ComApp.ActiveModelReference.GetElementByID((long)bounds.ElementID);
-        TGUtilities.AddElementToSequence(lotElements, element);
+        if (!TGUtilities.AddElementToSequence(lotElements, element))
+          pending.Add(element);
       }
+      TGUtilities.AddPendingToSequence(lotElements, pending);
 
       TGUtilities.FlattenListElement(lotElements);
 
@@ -1243,11 +1249,14 @@ namespace Bentley.topoGRAPH.LotPlan
           {
             CPLot lot = lots[i];
             List<Element> lotElements = new List<Element>();
+            List<Element> pending = new List<Element>();
             foreach (CPBoundElement bounds in lot.BoundaryElements)
             {
               Element element = ComApp.ActiveModelReference.GetElementByID((long)bounds.ElementID);
-              TGUtilities.AddElementToSequence(lotElements, element);
+              if (!TGUtilities.AddElementToSequence(lotElements, element))
+                pending.Add(element);
             }
+            TGUtilities.AddPendingToSequence(lotElements, pending);
 
             foreach (Element neiEle in lotElements)
             {
