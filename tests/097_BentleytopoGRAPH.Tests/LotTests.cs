@@ -297,6 +297,31 @@ namespace Bentley.topoGRAPH.Tests
         }
 
         [Fact]
+        public void ALotWhoseSidesAreListedOutOfOrderIsTraversedAlongAllOfThem ()
+        {
+            OpenNewDrawing ();
+            Application app = ComUtilities.ComApp;
+            double[][] corners = { new double[] { 0, 0 }, new double[] { 100, 0 }, new double[] { 100, 100 }, new double[] { 0, 100 } };
+            long[] sides = new long[4];
+            for (int i = 0; i < 4; i++)
+            {
+                Point3d start = app.Point3dFromXY (corners[i][0], corners[i][1]);
+                Point3d end = app.Point3dFromXY (corners[(i + 1) % 4][0], corners[(i + 1) % 4][1]);
+                LineElement side = app.CreateLineElement2 (null, ref start, ref end);
+                app.ActiveModelReference.AddElement (side);
+                sides[i] = side.ID64;
+            }
+            // The lot's sides listed south, north, east, west: the north side meets no side listed before it.
+            CPTGLot lot = new CPTGLot () { Lot = new CPLot () };
+            foreach (int i in new[] { 0, 2, 1, 3 })
+                lot.Lot.BoundaryElements.Add (new CPBoundElement () { ElementID = (ulong)sides[i] });
+            // The traverse a division works on holds every side, chained into the closed 400 m outline.
+            CPTGLot copy = new CPTGLot (lot);
+            Assert.Equal (4, copy.ListTraverse.Count);
+            Assert.Equal (400, copy.CseTraverse.Length, 3);
+        }
+
+        [Fact]
         public void DeleteLotPassesOverAnElementThatIsNoLot ()
         {
             CPLotPlan plan = CreateSquareLot ();

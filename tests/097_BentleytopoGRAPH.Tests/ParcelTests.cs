@@ -295,6 +295,22 @@ namespace Bentley.topoGRAPH.Tests
             Assert.Equal (2, Count (output, "Prompt: SelectElementsOrArea"));
         }
 
+        [Fact]
+        public void TheSenseOfAParcelOfOneClosedArcIsTheWayTheArcTurns ()
+        {
+            TopoGraphSession.OpenNewModel ();
+            Bentley.Interop.MicroStationDGN.Application app = ComUtilities.ComApp;
+            Bentley.Interop.MicroStationDGN.Point3d centre = app.Point3dFromXY (50, 50);
+            Bentley.Interop.MicroStationDGN.Matrix3d rotation = app.Matrix3dIdentity ();
+            Bentley.Interop.MicroStationDGN.ArcElement circle = app.CreateArcElement2 (null, ref centre, 10, 10, ref rotation, 0, 2 * Math.PI);
+            CPTGParcel parcel = new CPTGParcel (TopoGraphSession.Load ().ProjectControl.CurrentDrawingDoc,
+                new System.Collections.Generic.List<Bentley.Interop.MicroStationDGN.Element> { circle }, true);
+            // A whole circle drawn counter-clockwise, then turned round.
+            Assert.Equal (TortaTix.ParcelSense.CounterClockwise, parcel.GetParcelSense ());
+            circle.Reverse ();
+            Assert.Equal (TortaTix.ParcelSense.Clockwise, parcel.GetParcelSense ());
+        }
+
         [Theory]
         [InlineData ("tg azdisttable", "SelectTableLocation")]
         [InlineData ("tg orientation", "SelectOrientationFrameLocation")]

@@ -6,6 +6,7 @@ using System.Linq;
 using Bentley.EC.Persistence;
 using Bentley.ECObjects.Instance;
 using Bentley.ECObjects.UI;
+using Bentley.Internal.MicroStation;
 using Bentley.topoGRAPH.Core;
 using CoreElementTests;
 using TortaTix.Point;
@@ -76,6 +77,38 @@ namespace CoreECTests
             Assert.Equal (new[] { "Pé", "Crista" }, ramps.GetStandardValues (null).Cast<string> ());
             Assert.Equal ("Pé", ramps.ConvertFromString (type, null, 0, CultureInfo.InvariantCulture, "Pé"));
             Assert.Throws<ECObjectsException.Validation> (() => ramps.ConvertFromString (type, null, 0, CultureInfo.InvariantCulture, "crista"));
+        }
+
+        [Fact]
+        public void AColourComponentAbove255KeepsTheStoredColour ()
+        {
+            TGModel model = SurveyModel.New ("Colour range");
+            Assert.True (model.InitECConnection ());
+            IECPropertyValue color = model.ECSchema[TGECHelper.ECPOINT_CLASS].CreateInstance ()[TGECHelper.ECPOINT_PROP_SYMBOLCOLOR];
+            color.IntValue = Color.FromArgb (1, 2, 3).ToArgb ();
+
+            Assert.Equal (color.IntValue, Converter (color).ConvertFromString (color, null, 0, CultureInfo.InvariantCulture, "[300, 0, 0]"));
+        }
+
+        /// <summary>A design model whose schema version has no schema file beside the core.</summary>
+        private class UnshippedSchemaModel : TGDesignModel
+        {
+            public UnshippedSchemaModel (string name) : base (name)
+            {
+                ECSchemaName = "topoGRAPH.09.00";
+            }
+        }
+
+        [Fact]
+        public unsafe void AConnectionWhoseSchemaCannotBeAppliedIsNotKeptAsReady ()
+        {
+            ModelReference host = new ModelReference ("No schema") { Is3D = true };
+            TGModel model = new UnshippedSchemaModel ("No schema");
+            model.CacheModelRef ((Bentley.Ustn.DgnModelRef*)host.DgnModelRefPtr);
+
+            Assert.Throws<System.IO.FileNotFoundException> (() => model.InitECConnection ());
+            Assert.Null (model.ECConnection);
+            Assert.Throws<System.IO.FileNotFoundException> (() => model.InitECConnection ());
         }
 
         private static ECCustomFormatTypeConverter Converter (IECPropertyValue value)

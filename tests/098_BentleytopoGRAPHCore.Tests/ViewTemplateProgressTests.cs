@@ -46,6 +46,16 @@ namespace TopographCoreTests
         }
 
         [Fact]
+        public void ANamedViewWithALongNameIsSaved ()
+        {
+            ITGViewManager views = TestApplication.Load ().ViewManager;
+            ModelReference.Active = new ModelReference ("Long view " + Guid.NewGuid ());
+
+            Assert.True (views.TurnOn (5));
+            Assert.True (views.CreateNamedView (5, new string ('P', 2100), "Plan view", "", 0, 0));
+        }
+
+        [Fact]
         public void TemplatesApplyToElementsByTheirTopographNameAndCanBeRemoved ()
         {
             TestApplication.Load ();

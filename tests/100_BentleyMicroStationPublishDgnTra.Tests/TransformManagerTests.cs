@@ -178,6 +178,38 @@ public class TransformManagerTests
     }
 
     [Fact]
+    public void RevertingTheOnlyHiddenPropertyOfARenamedClass_BringsBackTheClassWithItsNewLabel ()
+    {
+        List<IECSchema> schemas = Schemas ();
+        List<MapSchemaSettings> mappings = new List<MapSchemaSettings> ();
+        using (TreeView tree = new TreeView { CheckBoxes = true })
+        using (MessageBoxAnswer answer = new MessageBoxAnswer ())
+        {
+            TransformManager manager = Load (tree, schemas);
+            ECNode valve = Node (tree, "Plant", "Valve");
+            valve.Text = "Gate Valve";
+            manager.ApplyNodeChanges (valve, valve.Text, ActionType.Rename);
+            ECNode size = Node (tree, "Plant", "Valve", "Size");
+            size.Checked = false;
+            manager.ApplyNodeChanges (size, null, ActionType.Filter);
+            Assert.False (valve.Checked);
+
+            manager.RevertNodeChanges (size, ActionType.Revert);
+            Assert.True (size.Checked);
+            Assert.True (valve.Checked);
+            Assert.False (valve.IsFiltered);
+            Assert.Equal ("Gate Valve", valve.Text);
+
+            manager.GenerateTransformedSchemas (tree);
+            manager.PopulateMapSchemaSettingsList (tree, mappings);
+        }
+        IECClass evolvedValve = mappings.Single (m => m.SourceSchema.Name == "Plant").EvolvedSchema["Valve"];
+        Assert.NotNull (evolvedValve);
+        Assert.Equal ("Gate Valve", evolvedValve.DisplayLabel);
+        Assert.NotNull (evolvedValve["Size"]);
+    }
+
+    [Fact]
     public void TwoVersionsOfASchema_DisableTheManager_AndMappingsWithoutChangesAreStillListedWithAMessage ()
     {
         List<IECSchema> schemas = Schemas ();

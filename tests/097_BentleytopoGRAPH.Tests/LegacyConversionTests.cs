@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
+using Bentley.topoGRAPH.Tg98Converter;
+using Xunit;
+
+namespace Bentley.topoGRAPH.Tests
+{
+    /// <summary>The legacy-import dialogs as the project panel's Convert opens them (the legacy engine here converts no file).</summary>
+    public class LegacyConversionTests
+    {
+        [Fact]
+        public void ARoadWithNoStakeoutIsCheckedAndImported ()
+        {
+            TopoGraphSession.Load ();
+            string folder = Path.Combine (Path.GetTempPath (), "tg98-" + Guid.NewGuid ().ToString ("N"));
+            Directory.CreateDirectory (folder);
+            File.WriteAllText (Path.Combine (folder, "road1.pol"), "legacy");
+            AppCfg.Instance.Tg98Path = folder;
+            DlgConvertLegacyRoads dialog = new DlgConvertLegacyRoads (new List<string> ());
+            DialogResult result = DialogResult.None;
+            TopoGraphSession.Answer ("DlgConvertLegacyRoads", f =>
+            {
+                // The road is listed though it holds no stakeout: checking it threw (index out of range).
+                TopoGraphSession.Find<ListView> (f, "listViewHAlign").Items[0].Checked = true;
+                TopoGraphSession.Answer ("MessageBoxForm", null, DialogResult.OK, () => TopoGraphSession.Find<Button> (f, "buttonFinish").PerformClick ());
+            }, DialogResult.None, () => result = dialog.ShowDialog ());
+            Directory.Delete (folder, true);
+            Assert.Equal (DialogResult.OK, result);
+            Assert.Equal ("road1", Assert.IsType<CPGraphic.Document.CPGraphDocRoad> (Assert.Single (dialog.CreatedObjects)).Name);
+        }
+    }
+}
