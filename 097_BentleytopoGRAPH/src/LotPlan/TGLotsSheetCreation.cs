@@ -209,15 +209,7 @@ namespace Bentley.topoGRAPH.LotPlan
     {
       CPLot lot = CurrentDrawingDoc.LotPlans[LotPlanIdx].Blocks[blockIdx].Lots[lotList[idxLot]];
 
-      List<Element> lotElements = new List<Element>();
-      List<Element> pending = new List<Element>();
-      foreach (CPBoundElement bounds in lot.BoundaryElements)
-      {
-        Element element = ComApp.ActiveModelReference.GetElementByID((long)bounds.ElementID);
-        if (!TGUtilities.AddElementToSequence(lotElements, element))
-          pending.Add(element);
-      }
-      TGUtilities.AddPendingToSequence(lotElements, pending);
+      List<Element> lotElements = GetLotElements(lot);
 
       GetLotMaxMin(lotElements, ref lotXMin, ref lotYMin, ref lotXMax, ref lotYMax);
 
@@ -1174,7 +1166,11 @@ namespace Bentley.topoGRAPH.LotPlan
       var d2 = textStyle.Width;
     }
 
-    Point3d GetLotCentroid(Lot lot)
+    /// <summary>
+    /// The lot's sides, chained: a side that does not touch the chain yet is held back and added
+    /// once the chain has grown to meet it.
+    /// </summary>
+    List<Element> GetLotElements(Lot lot)
     {
       List<Element> lotElements = new List<Element>();
       List<Element> pending = new List<Element>();
@@ -1185,6 +1181,12 @@ namespace Bentley.topoGRAPH.LotPlan
           pending.Add(element);
       }
       TGUtilities.AddPendingToSequence(lotElements, pending);
+      return lotElements;
+    }
+
+    Point3d GetLotCentroid(Lot lot)
+    {
+      List<Element> lotElements = GetLotElements(lot);
 
       TGUtilities.FlattenListElement(lotElements);
 
@@ -1248,15 +1250,7 @@ namespace Bentley.topoGRAPH.LotPlan
           if (i != lotList[idxSelectedLot])
           {
             CPLot lot = lots[i];
-            List<Element> lotElements = new List<Element>();
-            List<Element> pending = new List<Element>();
-            foreach (CPBoundElement bounds in lot.BoundaryElements)
-            {
-              Element element = ComApp.ActiveModelReference.GetElementByID((long)bounds.ElementID);
-              if (!TGUtilities.AddElementToSequence(lotElements, element))
-                pending.Add(element);
-            }
-            TGUtilities.AddPendingToSequence(lotElements, pending);
+            List<Element> lotElements = GetLotElements(lot);
 
             foreach (Element neiEle in lotElements)
             {
