@@ -91,31 +91,9 @@ namespace Bentley.topoGRAPH.Reporting.Reports
                 result.Add(this.CreateFromStake(stake));
                 this.currentProfile = stake.GetProfile(this.currentProfileInfo.Guid);
 
-                // Changes the descriptions on the profile's own points, not on a copy, so the
-                // original text is kept and put back once the report table is built.
-                List<string> originalDescriptions = new List<string>();
-                foreach (CPSectionProfilePoint point in this.currentProfile.Points)
-                {
-                    originalDescriptions.Add(point.Description);
-                }
-                this.ReplaceIllegalCharacters(ref currentProfile);
-
-                try
-                {
-                    // CreateFromSectionPoints returns null when memory runs out, so the list can then
-                    // hold a null entry after a stake header.
-                    result.Add(this.CreateFromSectionPoints(this.currentProfile.Points));
-                }
-                finally
-                {
-                    for (int i = 0; i < originalDescriptions.Count; i++)
-                    {
-                        if (this.currentProfile.Points[i].Description != originalDescriptions[i])
-                        {
-                            this.currentProfile.Points[i].Description = originalDescriptions[i];
-                        }
-                    }
-                }
+                // CreateFromSectionPoints returns null when memory runs out, so the list can then
+                // hold a null entry after a stake header.
+                result.Add(this.CreateFromSectionPoints(this.currentProfile.Points));
             }
 
             return result;
@@ -217,6 +195,7 @@ namespace Bentley.topoGRAPH.Reporting.Reports
                     // Rows are matched to points by index, which relies on ToDataTable keeping the
                     // order of the list.
                     row["Side"] = this.GetSide((double)points[i].Distance);
+                    row["Description"] = this.ReplaceIllegalCharacters(points[i].Description);
 
                     // The sign is already shown in Side, so the distance prints without it: -4.5
                     // becomes Left with 4.5.
@@ -258,17 +237,11 @@ namespace Bentley.topoGRAPH.Reporting.Reports
         /// <summary>
         /// Every "&amp;" in a point description is replaced by a space before the text reaches the
         /// report.
+        /// The point keeps its own text.
         /// </summary>
-        private void ReplaceIllegalCharacters(ref CPSectionProfile currentProfile)
+        private string ReplaceIllegalCharacters(string description)
         {
-
-            foreach (CPSectionProfilePoint point in currentProfile.Points)
-            {
-                if (point.Description.IndexOf("&") >= 0)
-                {
-                    point.Description = point.Description.Replace("&", " ");
-                }
-            }
+            return description.Replace("&", " ");
         }
 
         #endregion
