@@ -48,8 +48,7 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot.Division
             // The first field's label is reused for the new point's number.
             labelFirst.Text			= LandLotStrings.Point;
             editPointNumber.Text	= point.Name;
-            // The counter is added to 1, so a counter of 12 proposes
-            // "13".
+            // The counter is added to 1, so a counter of 12 proposes "13".
             editFirst.Text          = (drawDoc.PointNumberCounter + 1).ToString();
 
             // The counter advances when the dialog is built, before the user confirms or cancels,
