@@ -233,12 +233,11 @@ namespace TortaTix.Surveying.GeoDatum
 			double aux2 = aux1 * aux1;
 			double aux3 = aux2 * aux1;
 			double vpow2 = V * V;
-			// Named vpow3, but this value is V^4, which is the power the B4 term uses.
-			double vpow3 = vpow2 * vpow2;
-			double vpow5 = vpow3 * vpow2;
+			double vpow4 = vpow2 * vpow2;
+			double vpow6 = vpow4 * vpow2;
 			double B2 = tgDelta * (1.0 + Niaux2) / (2.0 * vpow2 * aux1);
-			double B4 = tgDelta * (5.0 + 3.0 * tgDelt2 + 6.0 * Niaux2 - 6.0 * Niaux2 * tgDelt2 - 3.0 * Niaux4 - 9.0 * Niaux4 * tgDelt2) / (24.0 * vpow3 * aux2);
-			double B6 = tgDelta * (61.0 + 90.0 * tgDelt2 + 45.0 * tgDelt4 + 107.0 * Niaux2 - 162.0 * Niaux2 * tgDelt2 - 45.0 * tgDelt4 * Niaux2) / (720.0 * vpow5 * aux3);
+			double B4 = tgDelta * (5.0 + 3.0 * tgDelt2 + 6.0 * Niaux2 - 6.0 * Niaux2 * tgDelt2 - 3.0 * Niaux4 - 9.0 * Niaux4 * tgDelt2) / (24.0 * vpow4 * aux2);
+			double B6 = tgDelta * (61.0 + 90.0 * tgDelt2 + 45.0 * tgDelt4 + 107.0 * Niaux2 - 162.0 * Niaux2 * tgDelt2 - 45.0 * tgDelt4 * Niaux2) / (720.0 * vpow6 * aux3);
 			double DeltaF = Delta - B2 * Yc2 + B4 * Yc4 - B6 * Yc6;
 			return DeltaF;
 		}
@@ -523,37 +522,36 @@ namespace TortaTix.Surveying.GeoDatum
 			double tgDelta = Math.Tan(fialt);
 			double Niaux = Math.Sqrt(ellipsoidVar.el2) * Math.Cos(fialt);
 			double Yc = EastingUTM - 500000.0;
-			double tgDeltaCub = tgDelta * tgDelta;
-			double GrPQuart = tgDeltaCub * tgDeltaCub;
+			double tgDelta2 = tgDelta * tgDelta;
+			double tgDelta4 = tgDelta2 * tgDelta2;
 			double NiAuxDois = Niaux * Niaux;
 			double NiAuxQuart = NiAuxDois * NiAuxDois;
 			double Yc2 = Yc * Yc;
 			double Yc4 = Yc2 * Yc2;
-			// Named Yc5, but this value is Yc^6, which is what the bi6 latitude term needs.
-			double Yc5 = Yc4 * Yc2;
+			double Yc6 = Yc4 * Yc2;
 			double aux1 = ellipsoidVar.K0 * ellipsoidVar.K0;
 			double aux2 = aux1 * aux1;
 			double aux3 = aux2 * aux1;
 			double bi2 = tgDelta * (1.0 + NiAuxDois) / (2.0 * deltaVar * deltaVar * aux1);
-			double bi4 = tgDelta * (5.0 + 3.0 * tgDeltaCub + 6.0 * NiAuxDois - 6.0 * NiAuxDois * tgDeltaCub - 3.0 * NiAuxQuart - 9.0 * NiAuxQuart * tgDeltaCub) / (24.0 * deltaVar * deltaVar * deltaVar * deltaVar * aux2);
-			double bi6 = tgDelta * (61.0 + 90.0 * tgDeltaCub + 45.0 * GrPQuart + 107.0 * NiAuxDois - 162.0 * NiAuxDois * tgDeltaCub - 45.0 * GrPQuart * NiAuxDois) / (720.0 * deltaVar * deltaVar * deltaVar * deltaVar * deltaVar * deltaVar * aux3);
-			double dLatitud = fialt - bi2 * Yc2 + bi4 * Yc4 - bi6 * Yc5;
+			double bi4 = tgDelta * (5.0 + 3.0 * tgDelta2 + 6.0 * NiAuxDois - 6.0 * NiAuxDois * tgDelta2 - 3.0 * NiAuxQuart - 9.0 * NiAuxQuart * tgDelta2) / (24.0 * deltaVar * deltaVar * deltaVar * deltaVar * aux2);
+			double bi6 = tgDelta * (61.0 + 90.0 * tgDelta2 + 45.0 * tgDelta4 + 107.0 * NiAuxDois - 162.0 * NiAuxDois * tgDelta2 - 45.0 * tgDelta4 * NiAuxDois) / (720.0 * deltaVar * deltaVar * deltaVar * deltaVar * deltaVar * deltaVar * aux3);
+			double dLatitud = fialt - bi2 * Yc2 + bi4 * Yc4 - bi6 * Yc6;
 			latitudeDecimalDegree = dLatitud / CPConstants.RADTODEGREE;
 			double aux = aux1 * ellipsoidVar.K0;
 			double au5 = aux1 * aux;
 			double Yc3 = Yc2 * Yc;
-			double Yc5D = Yc3 * Yc2;
+			double Yc5 = Yc3 * Yc2;
 			
-			double sendlta3 = deltaVar * deltaVar * deltaVar;
-			double sendlta5 = sendlta3 * deltaVar * deltaVar;
+			double deltaVar3 = deltaVar * deltaVar * deltaVar;
+			double deltaVar5 = deltaVar3 * deltaVar * deltaVar;
 			double cosvar = Math.Cos(fialt);
 			
 			// bi2, bi4 and bi6 are reused here for the longitude series, whose odd powers of the
 			// easting offset replace the latitude terms above.
 			bi2 = 1.0 / (deltaVar * cosvar * ellipsoidVar.K0);
-			bi4 = (1.0 + 2.0 * tgDeltaCub + NiAuxDois) / (6.0 * sendlta3 * cosvar * aux);
-			bi6 = (5.0 + 28.0 * tgDeltaCub + 24.0 * GrPQuart + 6.0 * NiAuxDois + 8.0 * NiAuxDois * tgDeltaCub) / (120.0 * sendlta5 * cosvar * au5);
-			double dLongaux = bi2 * Yc - bi4 * Yc3 + bi6 * Yc5D;
+			bi4 = (1.0 + 2.0 * tgDelta2 + NiAuxDois) / (6.0 * deltaVar3 * cosvar * aux);
+			bi6 = (5.0 + 28.0 * tgDelta2 + 24.0 * tgDelta4 + 6.0 * NiAuxDois + 8.0 * NiAuxDois * tgDelta2) / (120.0 * deltaVar5 * cosvar * au5);
+			double dLongaux = bi2 * Yc - bi4 * Yc3 + bi6 * Yc5;
 			dLongaux = dLongaux / CPConstants.RADTODEGREE;
 			if (Yc < 500000)
 				longitudDecimalDegree = centralMeridian.DecimalDegree + dLongaux;
