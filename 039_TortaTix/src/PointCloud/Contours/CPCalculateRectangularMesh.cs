@@ -197,7 +197,7 @@ namespace TortaTix.PointCloud.Contours {
             int countPoints = rectangularMesh.PointsCloud.Count;
 
             for (int k = 0; k < countPoints; k++) {
-                uint num4 = 0u;
+                uint neighbourCount = 0u;
                 beforeStartIndex = startIndex;
                 List<uint> listVerts = new List<uint>();
                 uint PtA = 0u;
@@ -227,31 +227,31 @@ namespace TortaTix.PointCloud.Contours {
                             PtB = listVerts[1];
                         }
                     }
-                    bool flag4 = false;
-                    bool flag5 = false;
+                    bool hasPtA = false;
+                    bool hasPtB = false;
                     // Only one flag is set per existing entry, so when PtA equals PtB the second
                     // one is still appended.
                     for (int l = beforeStartIndex; l < startIndex; l++) {
-                        uint num6 = listIvz[l];
-                        if (num6 == PtA) {
-                            flag4 = true;
+                        uint neighbour = listIvz[l];
+                        if (neighbour == PtA) {
+                            hasPtA = true;
                         }
-                        else if (num6 == PtB) {
-                            flag5 = true;
+                        else if (neighbour == PtB) {
+                            hasPtB = true;
                         }
                     }
-                    if (!flag4) {
+                    if (!hasPtA) {
                         startIndex++;
                         listIvz.Add(PtA);
-                        num4++;
+                        neighbourCount++;
                     }
-                    if (!flag5) {
+                    if (!hasPtB) {
                         startIndex++;
                         listIvz.Add(PtB);
-                        num4++;
+                        neighbourCount++;
                     }
                 }
-                listNvz.Add(num4);
+                listNvz.Add(neighbourCount);
             }
         }
 
@@ -266,108 +266,108 @@ namespace TortaTix.PointCloud.Contours {
             uint startIndex = 0u;
             for (int i = 0; i < countPoints; i++) {
                 CPPoint3D point3D = triangleVertices[i];
-                double num2 = 0d;
-                double num3 = 0d;
-                double num4 = 0d;
-                uint num5 = startIndex;
-                uint num6 = listNvz[i];
-                startIndex += num6;
+                double sumNormalX = 0d;
+                double sumNormalY = 0d;
+                double sumNormalZ = 0d;
+                uint blockStart = startIndex;
+                uint neighbourCount = listNvz[i];
+                startIndex += neighbourCount;
                 // Every pair of neighbours forms a triangle with point i. The normal of each
                 // triangle is accumulated with its sign flipped toward positive z, and the slope
                 // is taken as minus the normal x and y components over the summed z component.
                 // Larger triangles therefore weigh more.
-                for (uint j = num5; j + 1u < startIndex; j++) {
-                    uint num7 = listIvz[(int)j];
-                    CPPoint3D triangleVertice = triangleVertices[(int)num7];
-                    double num8 = triangleVertice.X - point3D.X;
-                    double num9 = triangleVertice.Y - point3D.Y;
-                    double num10 = triangleVertice.Z - point3D.Z;
+                for (uint j = blockStart; j + 1u < startIndex; j++) {
+                    uint neighbour = listIvz[(int)j];
+                    CPPoint3D triangleVertice = triangleVertices[(int)neighbour];
+                    double dx1 = triangleVertice.X - point3D.X;
+                    double dy1 = triangleVertice.Y - point3D.Y;
+                    double dz1 = triangleVertice.Z - point3D.Z;
                     for (uint k = j + 1u; k < startIndex; k++) {
-                        num7 = listIvz[(int)k];
-                        triangleVertice = triangleVertices[(int)num7];
-                        double num11 = triangleVertice.X - point3D.X;
-                        double num12 = triangleVertice.Y - point3D.Y;
-                        double num13 = num8 * num12 - num9 * num11;
-                        if (num13 != 0d) {
-                            double num14 = triangleVertice.Z - point3D.Z;
-                            double num15 = num9 * num14 - num12 * num10;
-                            double num16 = num10 * num11 - num14 * num8;
-                            if (num13 < 0d) {
-                                num15 = -num15;
-                                num16 = -num16;
-                                num13 = -num13;
+                        neighbour = listIvz[(int)k];
+                        triangleVertice = triangleVertices[(int)neighbour];
+                        double dx2 = triangleVertice.X - point3D.X;
+                        double dy2 = triangleVertice.Y - point3D.Y;
+                        double normalZ = dx1 * dy2 - dy1 * dx2;
+                        if (normalZ != 0d) {
+                            double dz2 = triangleVertice.Z - point3D.Z;
+                            double normalX = dy1 * dz2 - dy2 * dz1;
+                            double normalY = dz1 * dx2 - dz2 * dx1;
+                            if (normalZ < 0d) {
+                                normalX = -normalX;
+                                normalY = -normalY;
+                                normalZ = -normalZ;
                             }
-                            num2 += num15;
-                            num3 += num16;
-                            num4 += num13;
+                            sumNormalX += normalX;
+                            sumNormalY += normalY;
+                            sumNormalZ += normalZ;
                         }
                     }
                 }
                 // Guards against division by zero when all neighbour pairs are collinear or fewer
                 // than two neighbours exist. The gradient then becomes 0/1E-138, which is 0 when
                 // the sums are zero.
-                if (num4 == 0d) {
-                    num4 = 1E-138;
+                if (sumNormalZ == 0d) {
+                    sumNormalZ = 1E-138;
                 }
-                listPd[5 * i] = -num2 / num4;
-                listPd[5 * i + 1] = -num3 / num4;
+                listPd[5 * i] = -sumNormalX / sumNormalZ;
+                listPd[5 * i + 1] = -sumNormalY / sumNormalZ;
             }
             startIndex = 0u;
             // The same estimator is applied to the fields p and q to get the second derivatives. r
             // = d(p)/dx, t = d(q)/dy, and s averages d(p)/dy with d(q)/dx.
-            for (int @as = 0; @as < countPoints; @as++) {
-                CPPoint3D triangleVertice = triangleVertices[@as];
-                double num17 = listPd[5 * @as];
-                double num18 = listPd[5 * @as + 1];
-                double num19 = 0d;
-                double num20 = 0d;
-                double num21 = 0d;
-                double num22 = 0d;
-                double num23 = 0d;
-                uint num24 = startIndex;
-                uint num25 = listNvz[@as];
-                startIndex += num25;
-                for (uint num26 = num24; num26 + 1u < startIndex; num26++) {
-                    uint num7 = listIvz[(int)num26];
-                    CPPoint3D point3D = triangleVertices[(int)num7];
-                    double num8 = point3D.X - triangleVertice.X;
-                    double num9 = point3D.Y - triangleVertice.Y;
-                    double num27 = listPd[5u * num7] - num17;
-                    double num28 = listPd[5u * num7 + 1u] - num18;
-                    for (uint num29 = num26 + 1u; num29 < startIndex; num29++) {
-                        num7 = listIvz[(int)num29];
-                        point3D = triangleVertices[(int)num7];
-                        double num10 = point3D.X - triangleVertice.X;
-                        double num11 = point3D.Y - triangleVertice.Y;
-                        double num30 = num8 * num11 - num10 * num9;
-                        if (num30 != 0d) {
-                            double num31 = listPd[5u * num7] - num17;
-                            double num32 = listPd[5u * num7 + 1u] - num18;
-                            double num33 = num9 * num31 - num27 * num11;
-                            double num34 = num27 * num10 - num8 * num31;
-                            double num35 = num9 * num32 - num28 * num11;
-                            double num36 = num28 * num10 - num8 * num32;
-                            if (num30 < 0d) {
-                                num33 = -num33;
-                                num34 = -num34;
-                                num35 = -num35;
-                                num36 = -num36;
-                                num30 = -num30;
+            for (int i = 0; i < countPoints; i++) {
+                CPPoint3D point3D = triangleVertices[i];
+                double pointP = listPd[5 * i];
+                double pointQ = listPd[5 * i + 1];
+                double sumPNormalX = 0d;
+                double sumPNormalY = 0d;
+                double sumQNormalX = 0d;
+                double sumQNormalY = 0d;
+                double sumNormalZ = 0d;
+                uint blockStart = startIndex;
+                uint neighbourCount = listNvz[i];
+                startIndex += neighbourCount;
+                for (uint j = blockStart; j + 1u < startIndex; j++) {
+                    uint neighbour = listIvz[(int)j];
+                    CPPoint3D triangleVertice = triangleVertices[(int)neighbour];
+                    double dx1 = triangleVertice.X - point3D.X;
+                    double dy1 = triangleVertice.Y - point3D.Y;
+                    double dp1 = listPd[5u * neighbour] - pointP;
+                    double dq1 = listPd[5u * neighbour + 1u] - pointQ;
+                    for (uint k = j + 1u; k < startIndex; k++) {
+                        neighbour = listIvz[(int)k];
+                        triangleVertice = triangleVertices[(int)neighbour];
+                        double dx2 = triangleVertice.X - point3D.X;
+                        double dy2 = triangleVertice.Y - point3D.Y;
+                        double normalZ = dx1 * dy2 - dx2 * dy1;
+                        if (normalZ != 0d) {
+                            double dp2 = listPd[5u * neighbour] - pointP;
+                            double dq2 = listPd[5u * neighbour + 1u] - pointQ;
+                            double pNormalX = dy1 * dp2 - dp1 * dy2;
+                            double pNormalY = dp1 * dx2 - dx1 * dp2;
+                            double qNormalX = dy1 * dq2 - dq1 * dy2;
+                            double qNormalY = dq1 * dx2 - dx1 * dq2;
+                            if (normalZ < 0d) {
+                                pNormalX = -pNormalX;
+                                pNormalY = -pNormalY;
+                                qNormalX = -qNormalX;
+                                qNormalY = -qNormalY;
+                                normalZ = -normalZ;
                             }
-                            num19 += num33;
-                            num20 += num34;
-                            num21 += num35;
-                            num22 += num36;
-                            num23 += num30;
+                            sumPNormalX += pNormalX;
+                            sumPNormalY += pNormalY;
+                            sumQNormalX += qNormalX;
+                            sumQNormalY += qNormalY;
+                            sumNormalZ += normalZ;
                         }
                     }
                 }
-                if (num23 == 0d) {
-                    num23 = 1E-138;
+                if (sumNormalZ == 0d) {
+                    sumNormalZ = 1E-138;
                 }
-                listPd[5 * @as + 2] = -num19 / num23;
-                listPd[5 * @as + 3] = -(num20 + num21) / (2d * num23);
-                listPd[5 * @as + 4] = -num22 / num23;
+                listPd[5 * i + 2] = -sumPNormalX / sumNormalZ;
+                listPd[5 * i + 3] = -(sumPNormalY + sumQNormalX) / (2d * sumNormalZ);
+                listPd[5 * i + 4] = -sumQNormalY / sumNormalZ;
             }
             // The adjacency is released because only listPd is needed from here on.
             listIvz = null;
@@ -378,45 +378,45 @@ namespace TortaTix.PointCloud.Contours {
         /// Identifies the position of the sample grip. 
         /// </summary>
         private void Idgrid() {
-            int num = 0;
+            int edgeNodeCount = 0;
             int triangleCount = rectangularMesh.PointsCloud.TriangularMesh.TriangleCount;
             for (int i = 0; i < triangleCount; i++) {
-                int num2 = 0;
-                int num3 = 0;
-                List<uint> triangleVertices = rectangularMesh.PointsCloud.TriangularMesh.GetTriangleVertices(i);
-                CPPoint3D point = this.triangleVertices[(int)triangleVertices[0]];
-                CPPoint3D point2 = this.triangleVertices[(int)triangleVertices[1]];
-                CPPoint3D point3 = this.triangleVertices[(int)triangleVertices[2]];
-                verticesX[0] = point.X;
-                verticesY[0] = point.Y;
-                verticesX[1] = point2.X;
-                verticesY[1] = point2.Y;
-                verticesX[2] = point3.X;
-                verticesY[2] = point3.Y;
+                int interiorCount = 0;
+                int edgeCount = 0;
+                List<uint> vertexIndices = rectangularMesh.PointsCloud.TriangularMesh.GetTriangleVertices(i);
+                CPPoint3D vertex0 = triangleVertices[(int)vertexIndices[0]];
+                CPPoint3D vertex1 = triangleVertices[(int)vertexIndices[1]];
+                CPPoint3D vertex2 = triangleVertices[(int)vertexIndices[2]];
+                verticesX[0] = vertex0.X;
+                verticesY[0] = vertex0.Y;
+                verticesX[1] = vertex1.X;
+                verticesY[1] = vertex1.Y;
+                verticesX[2] = vertex2.X;
+                verticesY[2] = vertex2.Y;
                 // The triangle's x and y bounds are rounded to six places so that nodes lying on
                 // the boundary are not lost to floating-point noise.
-                double num4 = CPMath.Fix((((verticesX[0] < ((verticesX[1] < verticesX[2]) ? verticesX[1] : verticesX[2])) ? verticesX[0] : ((verticesX[1] < verticesX[2]) ? verticesX[1] : verticesX[2]))), 6);
-                double num5 = CPMath.Fix((((verticesX[0] > ((verticesX[1] > verticesX[2]) ? verticesX[1] : verticesX[2])) ? verticesX[0] : ((verticesX[1] > verticesX[2]) ? verticesX[1] : verticesX[2]))), 6);
-                double num6 = CPMath.Fix((((verticesY[0] < ((verticesY[1] < verticesY[2]) ? verticesY[1] : verticesY[2])) ? verticesY[0] : ((verticesY[1] < verticesY[2]) ? verticesY[1] : verticesY[2]))), 6);
-                double num7 = CPMath.Fix((((verticesY[0] > ((verticesY[1] > verticesY[2]) ? verticesY[1] : verticesY[2])) ? verticesY[0] : ((verticesY[1] > verticesY[2]) ? verticesY[1] : verticesY[2]))), 6);
-                int num8 = 0;
-                int num9 = rectangularMesh.Columns - 1;
-                int num10 = 0;
+                double minX = CPMath.Fix((((verticesX[0] < ((verticesX[1] < verticesX[2]) ? verticesX[1] : verticesX[2])) ? verticesX[0] : ((verticesX[1] < verticesX[2]) ? verticesX[1] : verticesX[2]))), 6);
+                double maxX = CPMath.Fix((((verticesX[0] > ((verticesX[1] > verticesX[2]) ? verticesX[1] : verticesX[2])) ? verticesX[0] : ((verticesX[1] > verticesX[2]) ? verticesX[1] : verticesX[2]))), 6);
+                double minY = CPMath.Fix((((verticesY[0] < ((verticesY[1] < verticesY[2]) ? verticesY[1] : verticesY[2])) ? verticesY[0] : ((verticesY[1] < verticesY[2]) ? verticesY[1] : verticesY[2]))), 6);
+                double maxY = CPMath.Fix((((verticesY[0] > ((verticesY[1] > verticesY[2]) ? verticesY[1] : verticesY[2])) ? verticesY[0] : ((verticesY[1] > verticesY[2]) ? verticesY[1] : verticesY[2]))), 6);
+                int firstColumn = 0;
+                int lastColumn = rectangularMesh.Columns - 1;
+                int columnFound = 0;
                 for (int j = 0; j < rectangularMesh.Columns; j++) {
-                    double num11 = CXi(j);
+                    double columnX = CXi(j);
                     // Grid columns increase in x, so once a column falls past the span the
-                    // remaining ones cannot be inside. num8..num9 becomes the contiguous run of
-                    // candidate columns.
-                    if (num11 < num4 || num11 > num5) {
-                        if (num10 == 0) {
+                    // remaining ones cannot be inside. firstColumn..lastColumn becomes the
+                    // contiguous run of candidate columns.
+                    if (columnX < minX || columnX > maxX) {
+                        if (columnFound == 0) {
                             continue;
                         }
-                        num9 = j - 1;
+                        lastColumn = j - 1;
                         break;
                     }
-                    if (num10 == 0) {
-                        num10 = 1;
-                        num8 = j;
+                    if (columnFound == 0) {
+                        columnFound = 1;
+                        firstColumn = j;
                     }
                 }
                 // The vertices are rounded to three places to match the rounding of the node
@@ -427,45 +427,45 @@ namespace TortaTix.PointCloud.Contours {
                 verticesY[1] = CPMath.Fix(verticesY[1], 3);
                 verticesX[2] = CPMath.Fix(verticesX[2], 3);
                 verticesY[2] = CPMath.Fix(verticesY[2], 3);
-                if (num10 != 0) {
+                if (columnFound != 0) {
                     for (int k = 0; k < rectangularMesh.Rows; k++) {
-                        double num12 = CYi(k);
-                        if (num12 < num6 || num12 > num7) {
+                        double rowY = CYi(k);
+                        if (rowY < minY || rowY > maxY) {
                             continue;
                         }
-                        for (int l = num8; l <= num9; l++) {
-                            double num13 = CXi(l);
-                            int num14 = TrianglePos(CPMath.Fix(num13, 3), CPMath.Fix(num12, 3));
-                            if (num14 < 0) {
+                        for (int l = firstColumn; l <= lastColumn; l++) {
+                            double nodeX = CXi(l);
+                            int position = TrianglePos(CPMath.Fix(nodeX, 3), CPMath.Fix(rowY, 3));
+                            if (position < 0) {
                                 continue;
                             }
-                            int num15 = rectangularMesh.Columns * k + l;
+                            int gridIndex = rectangularMesh.Columns * k + l;
                             // Interior nodes belong to exactly one triangle. Only edge nodes,
                             // which can be shared, need the duplicate search below.
-                            if (num14 == 0) {
-                                num2++;
-                                listIgp0.Add(num15);
+                            if (position == 0) {
+                                interiorCount++;
+                                listIgp0.Add(gridIndex);
                                 continue;
                             }
                             bool flag = false;
                             // This is a linear search over all edge nodes collected so far, which
                             // makes edge-node collection quadratic.
-                            for (int m = 0; m < num; m++) {
-                                if (listIgp1[m] == num15) {
+                            for (int m = 0; m < edgeNodeCount; m++) {
+                                if (listIgp1[m] == gridIndex) {
                                     flag = true;
                                     break;
                                 }
                             }
                             if (!flag) {
-                                num3++;
-                                listIgp1.Add(num15);
-                                num++;
+                                edgeCount++;
+                                listIgp1.Add(gridIndex);
+                                edgeNodeCount++;
                             }
                         }
                     }
                 }
-                listNgp.Add(num2);
-                listNgp.Add(num3);
+                listNgp.Add(interiorCount);
+                listNgp.Add(edgeCount);
             }
         }
 
@@ -478,29 +478,29 @@ namespace TortaTix.PointCloud.Contours {
         private int TrianglePos(double dXii, double dYii) {
             // Returns -1 when the point is outside, 0 when it is strictly inside, and 1 when it
             // lies on any edge. An Outside result from any edge ends the test early.
-            int num = 0;
+            int result = 0;
             PointPosition pointPosition = CPMath.Side(verticesX[0], verticesY[0], verticesX[1], verticesY[1], dXii, dYii);
             if (pointPosition == PointPosition.Right) {
                 return -1;
             }
             if (pointPosition == PointPosition.Aligned) {
-                num = 1;
+                result = 1;
             }
             pointPosition = CPMath.Side(verticesX[1], verticesY[1], verticesX[2], verticesY[2], dXii, dYii);
             if (pointPosition == PointPosition.Right) {
                 return -1;
             }
             if (pointPosition == PointPosition.Aligned) {
-                num = 1;
+                result = 1;
             }
             pointPosition = CPMath.Side(verticesX[2], verticesY[2], verticesX[0], verticesY[0], dXii, dYii);
             if (pointPosition == PointPosition.Right) {
                 return -1;
             }
             if (pointPosition == PointPosition.Aligned) {
-                num = 1;
+                result = 1;
             }
-            return num;
+            return result;
         }
 
         /// <summary>
@@ -512,17 +512,17 @@ namespace TortaTix.PointCloud.Contours {
             rectangularMesh.MinimumElevation = double.PositiveInfinity;
             itpv = -1;
             int triangleCount = rectangularMesh.PointsCloud.TriangularMesh.TriangleCount;
-            int num = 0;
-            int num2 = 0;
-            // num and num2 are running cursors into listIgp0 and listIgp1. They only stay aligned
-            // if triangles are visited in the same order as in Idgrid.
+            int interiorCursor = 0;
+            int edgeCursor = 0;
+            // interiorCursor and edgeCursor are running cursors into listIgp0 and listIgp1. They
+            // only stay aligned if triangles are visited in the same order as in Idgrid.
             for (int i = 0; i < triangleCount; i++) {
-                int num3 = listNgp[2 * i];
-                if (num3 != 0) {
-                    for (int j = 0; j < num3; j++) {
+                int interiorCount = listNgp[2 * i];
+                if (interiorCount != 0) {
+                    for (int j = 0; j < interiorCount; j++) {
 
                         // Pega o indice da grid. 
-                        int idxGrid = listIgp0[num++];
+                        int idxGrid = listIgp0[interiorCursor++];
 
                         // Calcula os indices i e j.
                         int ii = idxGrid / rectangularMesh.Columns;
@@ -550,12 +550,12 @@ namespace TortaTix.PointCloud.Contours {
                         rectangularMesh.PointElevations[idxGrid] = z;
                     }
                 }
-                int num4 = listNgp[2 * i + 1];
-                if (num4 != 0) {
-                    for (int k = 0; k < num4; k++) {
+                int edgeCount = listNgp[2 * i + 1];
+                if (edgeCount != 0) {
+                    for (int k = 0; k < edgeCount; k++) {
 
                         // Pega o indice da grid. 
-                        int idxGrid = listIgp1[num2++];
+                        int idxGrid = listIgp1[edgeCursor++];
 
                         // Calcula os indices i e j.
                         int ii = idxGrid / rectangularMesh.Columns;
@@ -592,8 +592,8 @@ namespace TortaTix.PointCloud.Contours {
         private void Idlinr() {
             rectangularMesh.MinimumElevation = double.PositiveInfinity;
             rectangularMesh.MaximumElevation = double.NegativeInfinity;
-            int num = 0;
-            int num2 = 0;
+            int interiorCursor = 0;
+            int edgeCursor = 0;
             int triangleCount = rectangularMesh.PointsCloud.TriangularMesh.TriangleCount;
 
             for (int i = 0; i < triangleCount; i++) {
@@ -601,39 +601,39 @@ namespace TortaTix.PointCloud.Contours {
                 // Recupera os indices dos vertices do triangulo. 
                 List<uint> tris = rectangularMesh.PointsCloud.TriangularMesh.GetTriangleVertices(i);
 
-                CPPoint3D point = triangleVertices[(int)tris[0]];
-                CPPoint3D point2 = triangleVertices[(int)tris[1]];
-                CPPoint3D point3 = triangleVertices[(int)tris[2]];
+                CPPoint3D vertex0 = triangleVertices[(int)tris[0]];
+                CPPoint3D vertex1 = triangleVertices[(int)tris[1]];
+                CPPoint3D vertex2 = triangleVertices[(int)tris[2]];
 
-                verticesX[0] = point.X;
-                verticesY[0] = point.Y;
-                verticesZ[0] = point.Z;
-                verticesX[1] = point2.X;
-                verticesY[1] = point2.Y;
-                verticesZ[1] = point2.Z;
-                verticesX[2] = point3.X;
-                verticesY[2] = point3.Y;
-                verticesZ[2] = point3.Z;
+                verticesX[0] = vertex0.X;
+                verticesY[0] = vertex0.Y;
+                verticesZ[0] = vertex0.Z;
+                verticesX[1] = vertex1.X;
+                verticesY[1] = vertex1.Y;
+                verticesZ[1] = vertex1.Z;
+                verticesX[2] = vertex2.X;
+                verticesY[2] = vertex2.Y;
+                verticesZ[2] = vertex2.Z;
 
-                int num3 = listNgp[2 * i];
+                int nodeCount = listNgp[2 * i];
 
-                for (int j = 0; j < num3; j++) {
-                    int num4 = listIgp0[num++];
-                    int num5 = num4 / rectangularMesh.Columns;
-                    int num6 = num4 - rectangularMesh.Columns * num5;
-                    double num7 = CXi(num6);
-                    double num8 = CYi(num5);
+                for (int j = 0; j < nodeCount; j++) {
+                    int gridIndex = listIgp0[interiorCursor++];
+                    int row = gridIndex / rectangularMesh.Columns;
+                    int column = gridIndex - rectangularMesh.Columns * row;
+                    double x = CXi(column);
+                    double y = CYi(row);
                     // Planar interpolation through the three vertices, written as z0 minus a ratio
                     // of determinants. The denominator is zero for a degenerate triangle.
-                    double num9 = verticesZ[0] - ((verticesZ[0] - verticesZ[1]) * ((verticesX[0] - verticesX[2]) * (num8 - verticesY[0]) - (num7 - verticesX[0]) * (verticesY[0] - verticesY[2])) + (verticesZ[0] - verticesZ[2]) * ((num7 - verticesX[0]) * (verticesY[0] - verticesY[1]) - (verticesX[0] - verticesX[1]) * (num8 - verticesY[0]))) / ((verticesX[0] - verticesX[1]) * (verticesY[0] - verticesY[2]) - (verticesX[0] - verticesX[2]) * (verticesY[0] - verticesY[1]));
+                    double z = verticesZ[0] - ((verticesZ[0] - verticesZ[1]) * ((verticesX[0] - verticesX[2]) * (y - verticesY[0]) - (x - verticesX[0]) * (verticesY[0] - verticesY[2])) + (verticesZ[0] - verticesZ[2]) * ((x - verticesX[0]) * (verticesY[0] - verticesY[1]) - (verticesX[0] - verticesX[1]) * (y - verticesY[0]))) / ((verticesX[0] - verticesX[1]) * (verticesY[0] - verticesY[2]) - (verticesX[0] - verticesX[2]) * (verticesY[0] - verticesY[1]));
 
-                    if (num9 > rectangularMesh.MaximumElevation)
-                        rectangularMesh.MaximumElevation = num9;
+                    if (z > rectangularMesh.MaximumElevation)
+                        rectangularMesh.MaximumElevation = z;
 
-                    if (num9 < rectangularMesh.MinimumElevation)
-                        rectangularMesh.MinimumElevation = num9;
+                    if (z < rectangularMesh.MinimumElevation)
+                        rectangularMesh.MinimumElevation = z;
 
-                    rectangularMesh.PointElevations[num4] = num9;
+                    rectangularMesh.PointElevations[gridIndex] = z;
                 }
                 // Rounded to three places so that the Side tests below agree with how Idgrid
                 // classified these edge nodes.
@@ -643,36 +643,36 @@ namespace TortaTix.PointCloud.Contours {
                 verticesY[1] = CPMath.Fix(verticesY[1], 3);
                 verticesX[2] = CPMath.Fix(verticesX[2], 3);
                 verticesY[2] = CPMath.Fix(verticesY[2], 3);
-                num3 = listNgp[2 * i + 1];
-                for (int k = 0; k < num3; k++) {
-                    int num10 = listIgp1[num2++];
-                    int num11 = num10 / rectangularMesh.Columns;
-                    int num12 = num10 - rectangularMesh.Columns * num11;
-                    double xs = CPMath.Fix(CXi(num12), 3);
-                    double ys = CPMath.Fix(CYi(num11), 3);
-                    double z, num13, verticesDistance, num14;
+                nodeCount = listNgp[2 * i + 1];
+                for (int k = 0; k < nodeCount; k++) {
+                    int gridIndex = listIgp1[edgeCursor++];
+                    int row = gridIndex / rectangularMesh.Columns;
+                    int column = gridIndex - rectangularMesh.Columns * row;
+                    double xs = CPMath.Fix(CXi(column), 3);
+                    double ys = CPMath.Fix(CYi(row), 3);
+                    double z, deltaZ, verticesDistance, distanceAlongEdge;
                     // An edge node is interpolated along the edge it lies on, as a fraction of
                     // that edge's length. For example, z0 = 10, z1 = 20, an edge length of 4 and a
                     // distance of 1 from vertex 0 give 12.5.
                     if (CPMath.Side(verticesX[0], verticesY[0], verticesX[1], verticesY[1], xs, ys) == PointPosition.Aligned) {
                         z = verticesZ[0];
-                        num13 = verticesZ[1] - verticesZ[0];
+                        deltaZ = verticesZ[1] - verticesZ[0];
                         verticesDistance = CPMath.Hypot(verticesX[0] - verticesX[1], verticesY[0] - verticesY[1]);
-                        num14 = CPMath.Hypot(verticesX[0] - xs, verticesY[0] - ys);
+                        distanceAlongEdge = CPMath.Hypot(verticesX[0] - xs, verticesY[0] - ys);
                     }
                     else if (CPMath.Side(verticesX[1], verticesY[1], verticesX[2], verticesY[2], xs, ys) == PointPosition.Aligned) {
                         z = verticesZ[1];
-                        num13 = verticesZ[2] - verticesZ[1];
+                        deltaZ = verticesZ[2] - verticesZ[1];
                         verticesDistance = CPMath.Hypot(verticesX[1] - verticesX[2], verticesY[1] - verticesY[2]);
-                        num14 = CPMath.Hypot(verticesX[1] - xs, verticesY[1] - ys);
+                        distanceAlongEdge = CPMath.Hypot(verticesX[1] - xs, verticesY[1] - ys);
                     }
                     else {
                         z = verticesZ[2];
-                        num13 = verticesZ[0] - verticesZ[2];
+                        deltaZ = verticesZ[0] - verticesZ[2];
                         verticesDistance = CPMath.Hypot(verticesX[2] - verticesX[0], verticesY[2] - verticesY[0]);
-                        num14 = CPMath.Hypot(verticesX[2] - xs, verticesY[2] - ys);
+                        distanceAlongEdge = CPMath.Hypot(verticesX[2] - xs, verticesY[2] - ys);
                     }
-                    z += num13 * num14 / verticesDistance;
+                    z += deltaZ * distanceAlongEdge / verticesDistance;
 
                     if (z > rectangularMesh.MaximumElevation)
                         rectangularMesh.MaximumElevation = z;
@@ -680,7 +680,7 @@ namespace TortaTix.PointCloud.Contours {
                     if (z < rectangularMesh.MinimumElevation)
                         rectangularMesh.MinimumElevation = z;
 
-                    rectangularMesh.PointElevations[num10] = z;
+                    rectangularMesh.PointElevations[gridIndex] = z;
                 }
             }
         }
@@ -700,16 +700,16 @@ namespace TortaTix.PointCloud.Contours {
 
             // The offset is taken from vertex 0 and mapped to (u, v). The quintic is then
             // evaluated by Horner's scheme, first in v for each power of u and then in u.
-            double num = dXxii - verticesX[0];
-            double num2 = dYyii - verticesY[0];
-            double num3 = ap * num + bp * num2;
-            double num4 = cp * num + dp * num2;
-            double num5 = p00 + num4 * (p01 + num4 * (p02 + num4 * (p03 + num4 * (p04 + num4 * p05))));
-            double num6 = p10 + num4 * (p11 + num4 * (p12 + num4 * (p13 + num4 * p14)));
-            double num7 = p20 + num4 * (p21 + num4 * (p22 + num4 * p23));
-            double num8 = p30 + num4 * (p31 + num4 * p32);
-            double num9 = p40 + num4 * p41;
-            dZzii = num5 + num3 * (num6 + num3 * (num7 + num3 * (num8 + num3 * (num9 + num3 * p50))));
+            double dx = dXxii - verticesX[0];
+            double dy = dYyii - verticesY[0];
+            double u = ap * dx + bp * dy;
+            double v = cp * dx + dp * dy;
+            double c0 = p00 + v * (p01 + v * (p02 + v * (p03 + v * (p04 + v * p05))));
+            double c1 = p10 + v * (p11 + v * (p12 + v * (p13 + v * p14)));
+            double c2 = p20 + v * (p21 + v * (p22 + v * p23));
+            double c3 = p30 + v * (p31 + v * p32);
+            double c4 = p40 + v * p41;
+            dZzii = c0 + u * (c1 + u * (c2 + u * (c3 + u * (c4 + u * p50))));
         }
 
         /// <summary>
@@ -722,117 +722,117 @@ namespace TortaTix.PointCloud.Contours {
             List<uint> tris = rectangularMesh.PointsCloud.TriangularMesh.GetTriangleVertices(nItt);
 
             // Recupera os vertices do triângulo. 
-            CPPoint3D point = triangleVertices[(int)tris[0]];
-            CPPoint3D point2 = triangleVertices[(int)tris[1]];
-            CPPoint3D point3 = triangleVertices[(int)tris[2]];
+            CPPoint3D vertex0 = triangleVertices[(int)tris[0]];
+            CPPoint3D vertex1 = triangleVertices[(int)tris[1]];
+            CPPoint3D vertex2 = triangleVertices[(int)tris[2]];
 
             // Armazena as coordenadas X, Y e Z de cada um dos vertices. 
-            verticesX[0] = point.X;
-            verticesY[0] = point.Y;
-            verticesZ[0] = point.Z;
-            verticesX[1] = point2.X;
-            verticesY[1] = point2.Y;
-            verticesZ[1] = point2.Z;
-            verticesX[2] = point3.X;
-            verticesY[2] = point3.Y;
-            verticesZ[2] = point3.Z;
+            verticesX[0] = vertex0.X;
+            verticesY[0] = vertex0.Y;
+            verticesZ[0] = vertex0.Z;
+            verticesX[1] = vertex1.X;
+            verticesY[1] = vertex1.Y;
+            verticesZ[1] = vertex1.Z;
+            verticesX[2] = vertex2.X;
+            verticesY[2] = vertex2.Y;
+            verticesZ[2] = vertex2.Z;
 
             // recupera as derivadas parciais em cada um dos vertices do triangulo. 
             double[] p = CopyPD(tris);
 
-            // num7 is twice the signed area of the triangle. A zero value makes ap..dp infinite or
-            // NaN.
-            double num = verticesX[1] - verticesX[0];
-            double num2 = verticesX[2] - verticesX[0];
-            double num3 = verticesY[1] - verticesY[0];
-            double num4 = verticesY[2] - verticesY[0];
-            double num5 = num * num4;
-            double num6 = num2 * num3;
-            double num7 = num5 - num6;
-            ap = num4 / num7;
-            bp = -num2 / num7;
-            cp = -num3 / num7;
-            dp = num / num7;
-            double num8 = num * num;
-            double num9 = 2d * num * num3;
-            double num10 = num3 * num3;
-            double num11 = num * num2;
+            // twiceArea is twice the signed area of the triangle. A zero value makes ap..dp
+            // infinite or NaN.
+            double edgeUX = verticesX[1] - verticesX[0];
+            double edgeVX = verticesX[2] - verticesX[0];
+            double edgeUY = verticesY[1] - verticesY[0];
+            double edgeVY = verticesY[2] - verticesY[0];
+            double num5 = edgeUX * edgeVY;
+            double num6 = edgeVX * edgeUY;
+            double twiceArea = num5 - num6;
+            ap = edgeVY / twiceArea;
+            bp = -edgeVX / twiceArea;
+            cp = -edgeUY / twiceArea;
+            dp = edgeUX / twiceArea;
+            double num8 = edgeUX * edgeUX;
+            double num9 = 2d * edgeUX * edgeUY;
+            double num10 = edgeUY * edgeUY;
+            double num11 = edgeUX * edgeVX;
             double num12 = num5 + num6;
-            double num13 = num3 * num4;
-            double num14 = num2 * num2;
-            double num15 = 2d * num2 * num4;
-            double num16 = num4 * num4;
-            double[] array = new double[3];
-            double[] array2 = new double[3];
-            double[] array3 = new double[3];
-            double[] array4 = new double[3];
-            double[] array5 = new double[3];
+            double num13 = edgeUY * edgeVY;
+            double num14 = edgeVX * edgeVX;
+            double num15 = 2d * edgeVX * edgeVY;
+            double num16 = edgeVY * edgeVY;
+            double[] zu = new double[3];
+            double[] zv = new double[3];
+            double[] zuu = new double[3];
+            double[] zuv = new double[3];
+            double[] zvv = new double[3];
             for (int k = 0; k < 3; k++) {
-                int num17 = 5 * k;
-                // The vertex gradients and Hessians are projected onto the edge directions. array
-                // and array2 are the first derivatives along edges 0-1 and 0-2, and array3, array4
-                // and array5 are the corresponding second derivatives.
-                array[k] = num * p[num17] + num3 * p[num17 + 1];
-                array2[k] = num2 * p[num17] + num4 * p[num17 + 1];
-                array3[k] = num8 * p[num17 + 2] + num9 * p[num17 + 3] + num10 * p[num17 + 4];
-                array4[k] = num11 * p[num17 + 2] + num12 * p[num17 + 3] + num13 * p[num17 + 4];
-                array5[k] = num14 * p[num17 + 2] + num15 * p[num17 + 3] + num16 * p[num17 + 4];
+                int pdIndex = 5 * k;
+                // The vertex gradients and Hessians are projected onto the edge directions. zu
+                // and zv are the first derivatives along edges 0-1 and 0-2, and zuu, zuv and zvv
+                // are the corresponding second derivatives.
+                zu[k] = edgeUX * p[pdIndex] + edgeUY * p[pdIndex + 1];
+                zv[k] = edgeVX * p[pdIndex] + edgeVY * p[pdIndex + 1];
+                zuu[k] = num8 * p[pdIndex + 2] + num9 * p[pdIndex + 3] + num10 * p[pdIndex + 4];
+                zuv[k] = num11 * p[pdIndex + 2] + num12 * p[pdIndex + 3] + num13 * p[pdIndex + 4];
+                zvv[k] = num14 * p[pdIndex + 2] + num15 * p[pdIndex + 3] + num16 * p[pdIndex + 4];
             }
             p00 = verticesZ[0];
-            p10 = array[0];
-            p01 = array2[0];
-            p20 = 0.5 * array3[0];
-            p11 = array4[0];
-            p02 = 0.5 * array5[0];
+            p10 = zu[0];
+            p01 = zv[0];
+            p20 = 0.5 * zuu[0];
+            p11 = zuv[0];
+            p02 = 0.5 * zvv[0];
             // The coefficients along v = 0 are solved so that the quintic meets vertex 1's value
             // and its first and second derivatives along that edge. The v coefficients below do
             // the same for vertex 2.
             double num18 = verticesZ[1] - p00 - p10 - p20;
-            double num19 = array[1] - p10 - array3[0];
-            double num20 = array3[1] - array3[0];
+            double num19 = zu[1] - p10 - zuu[0];
+            double num20 = zuu[1] - zuu[0];
             p30 = 10d * num18 - 4d * num19 + 0.5 * num20;
             p40 = -15d * num18 + 7d * num19 - num20;
             p50 = 6d * num18 - 3d * num19 + 0.5 * num20;
             num18 = verticesZ[2] - p00 - p01 - p02;
-            num19 = array2[2] - p01 - array5[0];
-            num20 = array5[2] - array5[0];
+            num19 = zv[2] - p01 - zvv[0];
+            num20 = zvv[2] - zvv[0];
             p03 = 10d * num18 - 4d * num19 + 0.5 * num20;
             p04 = -15d * num18 + 7d * num19 - num20;
             p05 = 6d * num18 - 3d * num19 + 0.5 * num20;
-            double num21 = Math.Sqrt(num8 + num10);
-            double num22 = Math.Sqrt(num14 + num16);
-            double num23 = Math.Atan2(num3, num);
-            double num24 = Math.Atan2(num4, num2) - num23;
-            double num25 = Math.Cos(num24);
+            double lengthU = Math.Sqrt(num8 + num10);
+            double lengthV = Math.Sqrt(num14 + num16);
+            double angleU = Math.Atan2(edgeUY, edgeUX);
+            double angleUV = Math.Atan2(edgeVY, edgeVX) - angleU;
+            double cosUV = Math.Cos(angleUV);
             // p41 and p14 are tied to p50 and p05 through the edge lengths and the angle between
             // the edges, which holds the cross-boundary derivative along edges 0-1 and 0-2 to a
             // lower degree.
-            p41 = 5d * num22 * num25 / num21 * p50;
-            p14 = 5d * num21 * num25 / num22 * p05;
-            num18 = array2[1] - p01 - p11 - p41;
-            num19 = array4[1] - p11 - 4d * p41;
+            p41 = 5d * lengthV * cosUV / lengthU * p50;
+            p14 = 5d * lengthU * cosUV / lengthV * p05;
+            num18 = zv[1] - p01 - p11 - p41;
+            num19 = zuv[1] - p11 - 4d * p41;
             p21 = 3d * num18 - num19;
             p31 = -2d * num18 + num19;
-            num18 = array[2] - p10 - p11 - p14;
-            num19 = array4[2] - p11 - 4d * p14;
+            num18 = zu[2] - p10 - p11 - p14;
+            num19 = zuv[2] - p11 - 4d * p14;
             p12 = 3d * num18 - num19;
             p13 = -2d * num18 + num19;
             // num26 and num27 are angles at the third edge, used to set p22 so that the
             // cross-boundary derivative on edge 1-2 also stays of lower degree.
-            double num26 = Math.Atan2(num4 - num3, num2 - num) - num23;
-            double num27 = num24 - num26;
-            num8 = Math.Sin(num27) / num21;
-            num14 = -Math.Cos(num27) / num21;
-            num10 = Math.Sin(num26) / num22;
-            num16 = Math.Cos(num26) / num22;
+            double num26 = Math.Atan2(edgeVY - edgeUY, edgeVX - edgeUX) - angleU;
+            double num27 = angleUV - num26;
+            num8 = Math.Sin(num27) / lengthU;
+            num14 = -Math.Cos(num27) / lengthU;
+            num10 = Math.Sin(num26) / lengthV;
+            num16 = Math.Cos(num26) / lengthV;
             double num28 = num8 * num10;
             num5 = num8 * num16;
             num6 = num14 * num10;
             double num29 = num8 * num28 * (3d * num6 + 2d * num5);
             double num30 = num10 * num28 * (3d * num5 + 2d * num6);
             num18 = -num8 * num8 * num8 * (5d * num8 * num14 * p50 + (4d * num6 + num5) * p41) - num10 * num10 * num10 * (5d * num10 * num16 * p05 + (4d * num5 + num6) * p14);
-            num19 = 0.5 * array5[1] - p02 - p12;
-            num20 = 0.5 * array3[2] - p20 - p21;
+            num19 = 0.5 * zvv[1] - p02 - p12;
+            num20 = 0.5 * zuu[2] - p20 - p21;
             p22 = (num29 * num19 + num30 * num20 - num18) / (num29 + num30);
             p32 = num19 - p22;
             p23 = num20 - p22;
@@ -847,25 +847,25 @@ namespace TortaTix.PointCloud.Contours {
         /// <param name="triIndexes"></param>
         /// <returns></returns>
         private double[] CopyPD(List<uint> triIndexes) {
-            double[] array = new double[15];
+            double[] derivatives = new double[15];
             // Each vertex's five derivatives are laid out as 15 values in triangle vertex order,
             // which is the layout CalcCoefInt reads with stride 5.
-            int num = 5 * (int)triIndexes[0];
+            int offset = 5 * (int)triIndexes[0];
 
             for (int i = 0; i < 5; i++) {
-                array[i] = listPd[num + i];
+                derivatives[i] = listPd[offset + i];
             }
-            num = 5 * (int)triIndexes[1];
+            offset = 5 * (int)triIndexes[1];
 
             for (int j = 0; j < 5; j++) {
-                array[5 + j] = listPd[num + j];
+                derivatives[5 + j] = listPd[offset + j];
             }
-            num = 5 * (int)triIndexes[2];
+            offset = 5 * (int)triIndexes[2];
 
             for (int k = 0; k < 5; k++) {
-                array[10 + k] = listPd[num + k];
+                derivatives[10 + k] = listPd[offset + k];
             }
-            return array;
+            return derivatives;
         }
 
         /// <summary>

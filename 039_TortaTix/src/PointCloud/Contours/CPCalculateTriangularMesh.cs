@@ -140,14 +140,14 @@ namespace TortaTix.PointCloud.Contours {
         private bool PopulateTriangleCollection() {
             try {
                 int count = (int)triangulation.TrianglesCount;
-                uint num;
-                uint num2;
-                uint num3;
+                uint idx1;
+                uint idx2;
+                uint idx3;
                 // Iterates until the native iterator returns any status other than CP_OK.
-                CPGDSt triangle = triangulation.GetFirstTriangleFromIterator(out num, out num2, out num3);
-                while (triangle == CPGDSt.OK) {
-                    AddTriangle(num, num2, num3);
-                    triangle = triangulation.GetNextTriangleFromIterator(out num, out num2, out num3);
+                CPGDSt status = triangulation.GetFirstTriangleFromIterator(out idx1, out idx2, out idx3);
+                while (status == CPGDSt.OK) {
+                    AddTriangle(idx1, idx2, idx3);
+                    status = triangulation.GetNextTriangleFromIterator(out idx1, out idx2, out idx3);
                 }
                 return true;
             }

@@ -45,13 +45,13 @@ namespace TortaTix.PointCloud.Contours
             {
                 foreach (DictionaryEntry entry in collection)
                 {
-                    var list = (Dictionary<string, CPTriangleSide>)(entry.Value);
-                    var list2 = new Dictionary<string, CPTriangleSide>();
-                    foreach (var entry2 in list)
+                    var sourceSides = (Dictionary<string, CPTriangleSide>)(entry.Value);
+                    var sideCopies = new Dictionary<string, CPTriangleSide>();
+                    foreach (var entry2 in sourceSides)
                     {
-                        list2.Add(entry2.Key, new CPTriangleSide(entry2.Value));
+                        sideCopies.Add(entry2.Key, new CPTriangleSide(entry2.Value));
                     }
-                    this.Add(entry.Key, list2);
+                    this.Add(entry.Key, sideCopies);
                 }
             }
         }

@@ -387,26 +387,26 @@ namespace TortaTix.PointCloud.Contours
         {
             base.SerializeIn(binStream);
             MeshType = (CPCGALTriMethod)binStream.ReadInt32();
-            int num = binStream.ReadInt32();
+            int count = binStream.ReadInt32();
 
             // The neighbor map is cleared before reading, so loading replaces any existing
             // neighbors.
             Triangles.Clear();
             neighbors.Clear();
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < count; i++)
                 Triangles.Add(binStream.ReadUInt32());
 
             TriangleSides.SerializeIn(binStream);
 
-            num=binStream.ReadInt32();
-            for (int i = 0; i < num; i++)
+            count=binStream.ReadInt32();
+            for (int i = 0; i < count; i++)
             {
-                uint v1 = binStream.ReadUInt32();
-                List<uint> v2 = new List<uint>();
-                int num2 = binStream.ReadInt32();
-                for (int j = 0; j < num2; ++j)
-                    v2.Add(binStream.ReadUInt32());
-                neighbors.Add(v1, v2);
+                uint vertex = binStream.ReadUInt32();
+                List<uint> vertexNeighbors = new List<uint>();
+                int neighborCount = binStream.ReadInt32();
+                for (int j = 0; j < neighborCount; ++j)
+                    vertexNeighbors.Add(binStream.ReadUInt32());
+                neighbors.Add(vertex, vertexNeighbors);
             }
         }
 
