@@ -727,8 +727,7 @@ namespace TortaTix.General
                     str_deg = "-" + str_deg;
                 }
 
-                string str1 = str_deg + '°' + str_min + "'" + str_sec + Convert.ToChar(34);
-                return str1;
+                return str_deg + '°' + str_min + "'" + str_sec + Convert.ToChar(34);
             }
             else
             {

@@ -38,8 +38,8 @@ namespace TortaTix.General
                 try
                 {
                     NumberFormatInfo localInfo = Thread.CurrentThread.CurrentCulture.NumberFormat;
-                    string value1 = value.ToString().Replace(localInfo.NumberGroupSeparator.ToString(), "");
-                    if (value1.Length == 0 || !CPUtils.IsNumeric(value1, localInfo.NumberDecimalSeparator))
+                    string ungroupedValue = value.ToString().Replace(localInfo.NumberGroupSeparator.ToString(), "");
+                    if (ungroupedValue.Length == 0 || !CPUtils.IsNumeric(ungroupedValue, localInfo.NumberDecimalSeparator))
                         return false;
                     return true;
                 }

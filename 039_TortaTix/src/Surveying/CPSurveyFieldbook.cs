@@ -626,7 +626,7 @@ namespace TortaTix.Surveying
                             // The telescope height is optional on the equipment. When it is
                             // absent, positive infinity is passed on as "unknown".
                             var telescopeZenitOrientation = session.Equipment.IsZenithal;
-                            double telescopeLevelHeight = session.Equipment.TelescopeHeight == null?double.PositiveInfinity : (double)session.Equipment.TelescopeHeight.Value;
+                            double telescopeLevelHeight = session.Equipment.TelescopeHeight == null?double.PositiveInfinity : session.Equipment.TelescopeHeight.Value;
                             double tripodHeight = station.InstrumentHeight;
 
                             linearReading.HorizontalDistance = sightedPoint.GetHorizontalDistance(telescopeZenitOrientation, telescopeLevelHeight);
@@ -1762,13 +1762,13 @@ namespace TortaTix.Surveying
             }
             // Points 1000 units along each direction stand in as second points for the line–line
             // intersection.
-            CPPoint3D H = new CPPoint3D(point2, dH12, 1000);
-            CPPoint3D point42 = new CPPoint3D(point4, dH14, 1000);
+            CPPoint3D lineEnd2 = new CPPoint3D(point2, dH12, 1000);
+            CPPoint3D lineEnd4 = new CPPoint3D(point4, dH14, 1000);
             double x = double.PositiveInfinity;
             double y = double.PositiveInfinity;
             CPCoordinate result = null;
-            if (CPIntersections.LinexLineIntersection(point2.X, point2.Y, H.X, H.Y,
-                                                          point4.X, point4.Y, point42.X, point42.Y,
+            if (CPIntersections.LinexLineIntersection(point2.X, point2.Y, lineEnd2.X, lineEnd2.Y,
+                                                          point4.X, point4.Y, lineEnd4.X, lineEnd4.Y,
                                                           ref x, ref y))
             {
                 // The result is in plan only. The constructor without Z decides its height.

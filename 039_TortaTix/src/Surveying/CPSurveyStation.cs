@@ -27,7 +27,7 @@ namespace TortaTix.Surveying
           InstrumentHeight = Double.PositiveInfinity;
           return;
         }
-        InstrumentHeight = (double)value.Value;
+        InstrumentHeight = value.Value;
       }
     }
     

@@ -129,7 +129,7 @@ namespace TortaTix.Surveying
 
             foreach (double aValue in HorizontalDistances)
             {
-                double add = (double)aValue;
+                double add = aValue;
                 if (add != double.PositiveInfinity)
                 {
                     sum = sum + add;
@@ -146,25 +146,25 @@ namespace TortaTix.Surveying
                 DistanceStandardError = double.PositiveInfinity;
                 if (LsmParam == null || count >= LsmParam.MinimumReadingForSD)
                 {
-                    double sum2 = 0.0;
-                    double sum3 = 0.0;
+                    double doubledSum = 0.0;
+                    double sumOfSquares = 0.0;
                     foreach (double aValue in HorizontalDistances)
                     {
-                        double dist = (double)aValue;
+                        double dist = aValue;
                         if (dist != double.PositiveInfinity)
                         {
-                            sum2 = sum2 + (dist * 2);
-                            sum3 = sum3 + (dist * dist);
+                            doubledSum = doubledSum + (dist * 2);
+                            sumOfSquares = sumOfSquares + (dist * dist);
                         }
 
                     }
-                    double num = ((count * HorizontalDistance * HorizontalDistance) -
-                                                    (HorizontalDistance * sum2) +
-                                                    sum3) / (count - 1);
+                    double variance = ((count * HorizontalDistance * HorizontalDistance) -
+                                                    (HorizontalDistance * doubledSum) +
+                                                    sumOfSquares) / (count - 1);
                     // Rounding in the expanded formula can push the variance slightly below zero
                     // for nearly equal readings. That case is treated as unavailable rather than
                     // passed to Sqrt.
-                    DistanceStandardError = num < 0 ? double.PositiveInfinity : System.Math.Sqrt(num);
+                    DistanceStandardError = variance < 0 ? double.PositiveInfinity : System.Math.Sqrt(variance);
                 }
                 // The fallback needs parameters and a nonzero weighted sum. It replaces the
                 // arithmetic mean with the weighted mean. Weights 4 and 1 with values 10 and 12
@@ -191,7 +191,7 @@ namespace TortaTix.Surveying
 
             foreach (double aValue in DeltaElevations)
             {
-                double add = (double)aValue;
+                double add = aValue;
                 if (add != double.PositiveInfinity)
                 {
                     sum = sum + add;
@@ -206,21 +206,21 @@ namespace TortaTix.Surveying
                 DeltaElevStandardError = double.PositiveInfinity;
                 if ( LsmParam == null || count >= LsmParam.MinimumReadingForSD)
                 {
-                    double sum2 = 0.0;
-                    double sum3 = 0.0;
+                    double doubledSum = 0.0;
+                    double sumOfSquares = 0.0;
                     foreach (double aValue in DeltaElevations)
                     {
-                        double delta = (double)aValue;
+                        double delta = aValue;
                         if (delta != double.PositiveInfinity)
                         {
-                            sum2 = sum2 + (delta * 2);
-                            sum3 = sum3 + (delta * delta);
+                            doubledSum = doubledSum + (delta * 2);
+                            sumOfSquares = sumOfSquares + (delta * delta);
                         }
                     }
-                    double num2= ((count * DeltaElevation * DeltaElevation) -
-                                                    (DeltaElevation * sum2) +
-                                                    sum3) / (count - 1);
-                    DeltaElevStandardError = num2 < 0 ? double.PositiveInfinity : System.Math.Sqrt(num2);
+                    double variance= ((count * DeltaElevation * DeltaElevation) -
+                                                    (DeltaElevation * doubledSum) +
+                                                    sumOfSquares) / (count - 1);
+                    DeltaElevStandardError = variance < 0 ? double.PositiveInfinity : System.Math.Sqrt(variance);
                 }
 
                 if (DeltaElevStandardError == double.PositiveInfinity && LsmParam != null &&

@@ -112,10 +112,10 @@ namespace TortaTix.Roads.HorizontalAlignment
                 CPAzimuth azim = new CPAzimuth((CPPoint2D)ph1.Position, (CPPoint2D)ph2.Position);
                 // The connecting tangent runs from the end of ph1's curve to the start of ph2's
                 // curve.
-                CPPoint3D point1 = new CPPoint3D(ph1.Position, (double)azim, ph1.OutgoingTangent);
-                CPPoint3D point2 = new CPPoint3D(ph2.Position, (double)azim.CounterAzimuth(), ph2.IncomingTangent);
+                CPPoint3D tangentStart = new CPPoint3D(ph1.Position, (double)azim, ph1.OutgoingTangent);
+                CPPoint3D tangentEnd = new CPPoint3D(ph2.Position, (double)azim.CounterAzimuth(), ph2.IncomingTangent);
 
-                CPCurveHTangent tangent = new CPCurveHTangent(point1.X, point1.Y, point2.X, point2.Y, this.HAlignment);
+                CPCurveHTangent tangent = new CPCurveHTangent(tangentStart.X, tangentStart.Y, tangentEnd.X, tangentEnd.Y, this.HAlignment);
                 tangent.StartProgressive = currentProg;
                 // Tangents shorter than 0.00015 are not added, yet their length still counts
                 // toward chainage.

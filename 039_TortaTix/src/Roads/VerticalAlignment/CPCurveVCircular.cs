@@ -187,8 +187,8 @@ namespace TortaTix.Roads.VerticalAlignment
                 // A point 200 units along the incoming tangent is used only to tell which side of
                 // the tangent the center lies on.
                 CPPoint3D inPoint = new CPPoint3D(StartPoint, incomingAzimuth, 200);
-                CPPoint3D point3 = new CPPoint3D(Arc.Center);
-                PointPosition position = CPMath.Side(StartPoint.X, StartPoint.Y, inPoint.X, inPoint.Y, point3.X, point3.Y);
+                CPPoint3D center = new CPPoint3D(Arc.Center);
+                PointPosition position = CPMath.Side(StartPoint.X, StartPoint.Y, inPoint.X, inPoint.Y, center.X, center.Y);
                 // If the center is on the right, the outgoing azimuth is the incoming one plus the
                 // central angle; otherwise the angle is subtracted.
                 double outAzimuth = position == PointPosition.Right ? incomingAzimuth + centralAngle.Radian : incomingAzimuth
