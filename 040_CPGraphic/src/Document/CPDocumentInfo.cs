@@ -270,9 +270,9 @@ namespace CPGraphic.Document
             // enumeration order.
             list.Add(this);
 
-            foreach (KeyValuePair<DocInfoType, Dictionary<Guid, CPDocumentInfo>> list1 in this.Items)
+            foreach (KeyValuePair<DocInfoType, Dictionary<Guid, CPDocumentInfo>> itemsOfType in this.Items)
             {
-                foreach (KeyValuePair<Guid, CPDocumentInfo> item in list1.Value)
+                foreach (KeyValuePair<Guid, CPDocumentInfo> item in itemsOfType.Value)
                 {
                     list.AddRange(item.Value.ToList());
                 }
@@ -297,9 +297,9 @@ namespace CPGraphic.Document
                 list.Add(this);
             }
 
-            foreach (KeyValuePair<DocInfoType, Dictionary<Guid, CPDocumentInfo>> list1 in this.Items)
+            foreach (KeyValuePair<DocInfoType, Dictionary<Guid, CPDocumentInfo>> itemsOfType in this.Items)
             {
-                foreach (KeyValuePair<Guid, CPDocumentInfo> item in list1.Value)
+                foreach (KeyValuePair<Guid, CPDocumentInfo> item in itemsOfType.Value)
                 {
                     list.AddRange(item.Value.Get(docInfoType));
                 }

@@ -103,15 +103,15 @@ namespace CPGraphic.Document
 							sections.ScaleFactorZ, false));
 
 					// Elevation text
-					string pointDistStr = CPFormatter.FormatValue (profPoint.Elevation.Value, fp.Precision);
-					var graphLabel = CreateGraphLabel (sectionBlock.Layer, textStyle, new CPPoint3D (distStartX, 0, lineTextPos), pointDistStr,
+					string elevationText = CPFormatter.FormatValue (profPoint.Elevation.Value, fp.Precision);
+					var graphLabel = CreateGraphLabel (sectionBlock.Layer, textStyle, new CPPoint3D (distStartX, 0, lineTextPos), elevationText,
 						Math.PI / 2, null, false, sections.ScaleFactorX, sections.ScaleFactorZ, sections.DistortionFactor,
 						TextAlignment.TopLeft, true);
 					if (graphLabel != null)
 						sectionBlock.AddGraphObj (graphLabel);
 
-					var dist = CPFormatter.FormatValue (profPoint.Distance.Value, fp.Precision);
-					graphLabel = CreateGraphLabel (sectionBlock.Layer, textStyle, new CPPoint3D (distEndX, 0, lineTextPos), dist,
+					var distanceText = CPFormatter.FormatValue (profPoint.Distance.Value, fp.Precision);
+					graphLabel = CreateGraphLabel (sectionBlock.Layer, textStyle, new CPPoint3D (distEndX, 0, lineTextPos), distanceText,
 						Math.PI / 2, null, false, sections.ScaleFactorX, sections.ScaleFactorZ, sections.DistortionFactor,
 						TextAlignment.BottomLeft, true);
 					if (graphLabel != null)
@@ -171,15 +171,15 @@ namespace CPGraphic.Document
 							sections.ScaleFactorZ, false));
 
 					// Elevation text
-					string pointDistStr = CPFormatter.FormatValue ((double)profPoint.Elevation.Value, fp.Precision);
+					string elevationText = CPFormatter.FormatValue (profPoint.Elevation.Value, fp.Precision);
 					var graphLabel = CreateGraphLabel(sectionBlock.Layer, textStyle, new CPPoint3D (distStartX, 0, lineTextPos),
-						pointDistStr, Math.PI / 2, null, false, sections.ScaleFactorX, sections.ScaleFactorZ, sections.DistortionFactor,
+						elevationText, Math.PI / 2, null, false, sections.ScaleFactorX, sections.ScaleFactorZ, sections.DistortionFactor,
 						TextAlignment.TopLeft, true);
 					if (graphLabel != null)
 						sectionBlock.AddGraphObj (graphLabel);
 
-					string dist = CPFormatter.FormatValue ((double)profPoint.Distance.Value, fp.Precision);
-					graphLabel = CreateGraphLabel(sectionBlock.Layer, textStyle, new CPPoint3D (distEndX, 0, lineTextPos), dist,
+					string distanceText = CPFormatter.FormatValue (profPoint.Distance.Value, fp.Precision);
+					graphLabel = CreateGraphLabel(sectionBlock.Layer, textStyle, new CPPoint3D (distEndX, 0, lineTextPos), distanceText,
 						Math.PI / 2, null, false, sections.ScaleFactorX, sections.ScaleFactorZ, sections.DistortionFactor,
 						TextAlignment.BottomLeft, true);
 					if (graphLabel != null)

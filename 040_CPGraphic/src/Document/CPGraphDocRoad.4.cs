@@ -123,13 +123,13 @@ namespace CPGraphic.Document
                 if (incomingAzimuthAngle >= 0 && incomingAzimuthAngle < Math.PI / 2 ||
                     incomingAzimuthAngle > (3 * Math.PI) / 2 && incomingAzimuthAngle <= 2 * Math.PI)
                 {
-                    CPPoint3D tmpLabelPoint = new CPPoint3D(curve.StartPoint, (double)az.Radian, 2);
-                    stakeLabelPoint = new CPPoint3D(tmpLabelPoint, (double)az.Radian - Math.PI / 2, 2);
+                    CPPoint3D tmpLabelPoint = new CPPoint3D(curve.StartPoint, az.Radian, 2);
+                    stakeLabelPoint = new CPPoint3D(tmpLabelPoint, az.Radian - Math.PI / 2, 2);
                 }
                 else
                 {
-                    CPPoint3D tmpLabelPoint = new CPPoint3D(curve.StartPoint, (double)az.Radian, 2);
-                    stakeLabelPoint = new CPPoint3D(tmpLabelPoint, (double)az.Radian + Math.PI / 2, 2);
+                    CPPoint3D tmpLabelPoint = new CPPoint3D(curve.StartPoint, az.Radian, 2);
+                    stakeLabelPoint = new CPPoint3D(tmpLabelPoint, az.Radian + Math.PI / 2, 2);
                 }
                 stakeLabelPoint.Z = 0;
 
@@ -250,24 +250,24 @@ namespace CPGraphic.Document
                     
                     linePoint = new CPPoint3D(linePoint, pointToCenterAzimuth, distOffSet + size);
                     double newDistOffset = offset + size;
-                    CPGraphLabel text1 = this.CreateLabel(layer, labelStyle, linePoint, GraphDocStrings.Circular, lineAngle.Radian, curve, true, TextAlignment.BottomCenter);
-                    text1.IsSelectable = false;
+                    CPGraphLabel label = this.CreateLabel(layer, labelStyle, linePoint, GraphDocStrings.Circular, lineAngle.Radian, curve, true, TextAlignment.BottomCenter);
+                    label.IsSelectable = false;
                     linePoint = new CPPoint3D(linePoint, pointToCenterAzimuth, newDistOffset);
                     string caText = GraphDocStrings.CA + new CPAngle(circularCurve.CentralAngle).ToString(this.Settings.AngularPrecision , this.Settings.AngularUnits);
-                    text1 = this.CreateLabel(layer, labelStyle, linePoint, caText, lineAngle.Radian, curve, true, TextAlignment.BottomCenter);
-                    text1.IsSelectable = false;
+                    label = this.CreateLabel(layer, labelStyle, linePoint, caText, lineAngle.Radian, curve, true, TextAlignment.BottomCenter);
+                    label.IsSelectable = false;
                     linePoint = new CPPoint3D(linePoint, pointToCenterAzimuth, newDistOffset);
                     string tgText = GraphDocStrings.Tg + CPFormatter.FormatValue(circularCurve.Arc.Tangent, this.Settings.LinearPrecision);
-                    text1 = this.CreateLabel(layer, labelStyle, linePoint, tgText, lineAngle.Radian, curve, true, TextAlignment.BottomCenter);
-                    text1.IsSelectable = false;
+                    label = this.CreateLabel(layer, labelStyle, linePoint, tgText, lineAngle.Radian, curve, true, TextAlignment.BottomCenter);
+                    label.IsSelectable = false;
                     linePoint = new CPPoint3D(linePoint, pointToCenterAzimuth, newDistOffset);
                     string rText = GraphDocStrings.Radius  + CPFormatter.FormatValue(circularCurve.Radius, this.Settings.LinearPrecision);
-                    text1 = this.CreateLabel(layer, labelStyle, linePoint, rText, lineAngle.Radian, curve, true, TextAlignment.BottomCenter);
-                    text1.IsSelectable = false;
+                    label = this.CreateLabel(layer, labelStyle, linePoint, rText, lineAngle.Radian, curve, true, TextAlignment.BottomCenter);
+                    label.IsSelectable = false;
                     linePoint = new CPPoint3D(linePoint, pointToCenterAzimuth, newDistOffset);
                     string lText = GraphDocStrings.D+ CPFormatter.FormatValue(circularCurve.Length, this.Settings.LinearPrecision);
-                    text1 = this.CreateLabel(layer, labelStyle, linePoint, lText, lineAngle.Radian, curve, true, TextAlignment.BottomCenter);
-                    text1.IsSelectable = false;
+                    label = this.CreateLabel(layer, labelStyle, linePoint, lText, lineAngle.Radian, curve, true, TextAlignment.BottomCenter);
+                    label.IsSelectable = false;
                 }
                 else if (curve.CurveType == CurveHType.IncomingSpiral || curve.CurveType == CurveHType.OutgoingSpiral || curve.CurveType == CurveHType.MiddleSpiral)
                 {
@@ -287,13 +287,13 @@ namespace CPGraphic.Document
                     double newDistOffset = offset + size;
                     linePoint = new CPPoint3D(linePoint, pointToCenterAzimuth, distOffSet + size);
                     linePoint.Z = 0;
-                    CPGraphLabel text1 = this.CreateLabel(layer, labelStyle, linePoint, GraphDocStrings.Spiral, lineAngle.Radian, curve, true, TextAlignment.BottomCenter);
-                    text1.IsSelectable = false;
+                    CPGraphLabel label = this.CreateLabel(layer, labelStyle, linePoint, GraphDocStrings.Spiral, lineAngle.Radian, curve, true, TextAlignment.BottomCenter);
+                    label.IsSelectable = false;
                     linePoint = new CPPoint3D(linePoint, pointToCenterAzimuth, newDistOffset);
                     linePoint.Z = 0;
                     string aText = GraphDocStrings.A + CPFormatter.FormatValue(spiralCurve.A, this.Settings.LinearPrecision);
-                    text1 = this.CreateLabel(layer, labelStyle, linePoint, aText, lineAngle.Radian, curve, true, TextAlignment.BottomCenter);
-                    text1.IsSelectable = false;
+                    label = this.CreateLabel(layer, labelStyle, linePoint, aText, lineAngle.Radian, curve, true, TextAlignment.BottomCenter);
+                    label.IsSelectable = false;
                     linePoint = new CPPoint3D(linePoint, pointToCenterAzimuth, newDistOffset);
                     linePoint.Z = 0;
                     // Reversed spirals get no radius line, so the length line moves up into its
@@ -311,14 +311,14 @@ namespace CPGraphic.Document
                             rText = GraphDocStrings.Radius + CPFormatter.FormatValue(spiralCurve.StartRadius, this.Settings.LinearPrecision);
                         }
 
-                        text1 = this.CreateLabel(layer, labelStyle, linePoint, rText, lineAngle.Radian, curve, true, TextAlignment.BottomCenter);
-                        text1.IsSelectable = false;
+                        label = this.CreateLabel(layer, labelStyle, linePoint, rText, lineAngle.Radian, curve, true, TextAlignment.BottomCenter);
+                        label.IsSelectable = false;
                         linePoint = new CPPoint3D(linePoint, pointToCenterAzimuth, newDistOffset);
                     }
 
                     string lText = GraphDocStrings.L + CPFormatter.FormatValue(spiralCurve.Length, this.Settings.LinearPrecision);
-                    text1 = this.CreateLabel(layer, labelStyle, linePoint, lText, lineAngle.Radian, curve, true, TextAlignment.BottomCenter);
-                    text1.IsSelectable = false;
+                    label = this.CreateLabel(layer, labelStyle, linePoint, lText, lineAngle.Radian, curve, true, TextAlignment.BottomCenter);
+                    label.IsSelectable = false;
                 }
                 else if (curve.CurveType == CurveHType.Tangent)
                 {
@@ -341,18 +341,18 @@ namespace CPGraphic.Document
                     // overlap the line or each other.
                     linePoint = new CPPoint3D(linePoint, azimuth - Math.PI / 2, offset);
                     linePoint.Z = 0;
-                    string s = GraphDocStrings.Azimuth + curve.IncomingAzimuth.ToString(this.Settings.AngularPrecision, this.Settings.AngularUnits);
-                    CPGraphLabel text1 = this.CreateLabel(layer, labelStyle, linePoint, s, horizontalAngle.Radian, curve, true, TextAlignment.BottomCenter);
-                    text1.IsSelectable = false;
+                    string azimuthText = GraphDocStrings.Azimuth + curve.IncomingAzimuth.ToString(this.Settings.AngularPrecision, this.Settings.AngularUnits);
+                    CPGraphLabel label = this.CreateLabel(layer, labelStyle, linePoint, azimuthText, horizontalAngle.Radian, curve, true, TextAlignment.BottomCenter);
+                    label.IsSelectable = false;
 
                     //Distancia
                     linePoint = new CPPoint3D(curve.StartPoint, azimuth, length / 2);
-                    linePoint = new CPPoint3D(linePoint, (double)azimuth + Math.PI / 2, offset + size);
+                    linePoint = new CPPoint3D(linePoint, azimuth + Math.PI / 2, offset + size);
                     linePoint.Z = 0;
-                    string s1 = GraphDocStrings.Distance + CPFormatter.FormatValue(length, this.Settings.LinearPrecision);
+                    string distanceText = GraphDocStrings.Distance + CPFormatter.FormatValue(length, this.Settings.LinearPrecision);
 
-                    text1 = this.CreateLabel(layer, labelStyle, linePoint, s1, horizontalAngle.Radian, curve, true, TextAlignment.BottomCenter);
-                    text1.IsSelectable = false;
+                    label = this.CreateLabel(layer, labelStyle, linePoint, distanceText, horizontalAngle.Radian, curve, true, TextAlignment.BottomCenter);
+                    label.IsSelectable = false;
                 }
             }
         }
@@ -372,7 +372,7 @@ namespace CPGraphic.Document
                 //Pih before range
                 if (startProgressive != null && phi.EndProgressive != Double.PositiveInfinity)
                 {
-                    if (phi.EndProgressive < (double)startProgressive.Value) continue;
+                    if (phi.EndProgressive < startProgressive.Value) continue;
                 }
 
                 //Pih after range
@@ -380,7 +380,7 @@ namespace CPGraphic.Document
                 {
                     // The same applies at the end: an infinite start chainage never stops the
                     // loop.
-                    if (phi .StartProgressive != Double.PositiveInfinity && phi.StartProgressive > (double)endProgressive.Value) break;
+                    if (phi .StartProgressive != Double.PositiveInfinity && phi.StartProgressive > endProgressive.Value) break;
                 }
                 // This sets Z on the alignment's own PI position, not on a copy.
                 phi.Position.Z = 0;
@@ -394,11 +394,11 @@ namespace CPGraphic.Document
                 // The helper points start as null for every PI. AddGraphPhi fills only the sides
                 // where a neighbour exists, and the label code depends on which stay null.
                 CPAzimuth azimuth1 = new CPAzimuth(0.0);
-                CPPoint3D pt1_1 = null;
+                CPPoint3D previousMidPoint = null;
                 CPPhi previousPhi = null;
 
                 CPAzimuth azimuth2 = new CPAzimuth(0.0);
-                CPPoint3D pt2_2 = null;
+                CPPoint3D nextMidPoint = null;
                 CPPhi nextPhi = null;
 
                 if (i > 0)
@@ -414,7 +414,7 @@ namespace CPGraphic.Document
                     graphPhi.NextPih = nextPhi;
                 }
 
-                this.AddGraphPhi(graphPhi, previousPhi, nextPhi, azimuth1, azimuth2, ref pt1_1, ref pt2_2, HAlignPihLayer, lineStyle, i);
+                this.AddGraphPhi(graphPhi, previousPhi, nextPhi, azimuth1, azimuth2, ref previousMidPoint, ref nextMidPoint, HAlignPihLayer, lineStyle, i);
             }
             // With no curves computed, the PIs in range are joined by a plain open polyline, so
             // the tangent polygon is still visible.
@@ -433,13 +433,13 @@ namespace CPGraphic.Document
         }
         /// <summary>
         /// Draws the helper line through the PI, reaching halfway toward each valid neighbour, plus
-        /// a circle and a name label. point1 and point2 are set only when the matching neighbour is
-        /// usable.
+        /// a circle and a name label. previousMidPoint and nextMidPoint are set only when the matching
+        /// neighbour is usable.
         /// </summary>
         private void AddGraphPhi(CPGraphPhi graphPhi, 
                                  CPPhi previousPhi, CPPhi nextPhi,
                                  CPAzimuth azimuth1, CPAzimuth azimuth2,
-                                 ref CPPoint3D point1, ref CPPoint3D point2,
+                                 ref CPPoint3D previousMidPoint, ref CPPoint3D nextMidPoint,
                                  CPLayer HAlignPihLayer, 
                                  CPStyleLine lineStyle, int index)
         {
@@ -450,16 +450,16 @@ namespace CPGraphic.Document
             CPGraphPolyline mirrorLine = new CPGraphPolyline(HAlignPihLayer, lineStyle, (CPPolyline)null, PolylineType.Polyline, false);
             if (previousPhi != null && azimuth1.IsValid() && graphPhi.Pih.Position.IsValid() && previousPhi.Position.IsValid())
             {
-                point1 = new CPPoint3D(graphPhi.Pih.Position, (double)azimuth1, graphPhi.Pih.Position.GetDistance(previousPhi.Position) / 2);
-                point1.Z = 0;
-                mirrorLine.Add3DPoint(point1);
+                previousMidPoint = new CPPoint3D(graphPhi.Pih.Position, (double)azimuth1, graphPhi.Pih.Position.GetDistance(previousPhi.Position) / 2);
+                previousMidPoint.Z = 0;
+                mirrorLine.Add3DPoint(previousMidPoint);
             }
             mirrorLine.Add3DPoint(phiPoint);
             if (nextPhi != null && azimuth2.IsValid() && graphPhi.Pih.Position.IsValid() && nextPhi.Position.IsValid())
             {
-                point2 = new CPPoint3D(graphPhi.Pih.Position, (double)azimuth2, graphPhi.Pih.Position.GetDistance(nextPhi.Position) / 2);
-                point2.Z = 0;
-                mirrorLine.Add3DPoint(point2);
+                nextMidPoint = new CPPoint3D(graphPhi.Pih.Position, (double)azimuth2, graphPhi.Pih.Position.GetDistance(nextPhi.Position) / 2);
+                nextMidPoint.Z = 0;
+                mirrorLine.Add3DPoint(nextMidPoint);
             }
             // A lone PI with no valid neighbour gives a single point, which is not added as a
             // line.
@@ -501,61 +501,61 @@ namespace CPGraphic.Document
                 // exists, and at the last only the reversed incoming side; inner PIs use the chord
                 // between the two helper points.
                 CPAngle auxAngle = null;
-                if(point1 == null)
+                if(previousMidPoint == null)
                 {
                     auxAngle = azimuth2.ToAngle();
                 }
-                else if(point2 == null)
+                else if(nextMidPoint == null)
                 {
                     auxAngle = azimuth1.CounterAzimuth().ToAngle();
                 }
                 else
                 {
-                    auxAngle = new CPAngle(point1, point2);
+                    auxAngle = new CPAngle(previousMidPoint, nextMidPoint);
                 }
 
                 string namePihString = graphPhi.Pih.Name;
-                CPPoint3D point3 = null;
+                CPPoint3D labelPoint = null;
                 if (previousPhi != null && nextPhi != null)
                 {
-                    if(point1 != null && point1.IsValid() && point2 != null &&  point2.IsValid())
+                    if(previousMidPoint != null && previousMidPoint.IsValid() && nextMidPoint != null &&  nextMidPoint.IsValid())
                     {
                         // The side of the PI relative to the chord between the helper points
                         // decides which way the name is shifted, so it stays on a consistent side
                         // of the corner.
-                        PointPosition position = CPMath.Side(point1.X, point1.Y, point2.X, point2.Y, phiPoint.X, phiPoint.Y);
-                        CPAzimuth az = new CPAzimuth(point1, point2);
+                        PointPosition position = CPMath.Side(previousMidPoint.X, previousMidPoint.Y, nextMidPoint.X, nextMidPoint.Y, phiPoint.X, phiPoint.Y);
+                        CPAzimuth az = new CPAzimuth(previousMidPoint, nextMidPoint);
                         if (position == PointPosition.Left)
                         {
-                            point3 = new CPPoint3D(phiPoint, (double)(az  - Math.PI / 2), offset);
+                            labelPoint = new CPPoint3D(phiPoint, (double)(az  - Math.PI / 2), offset);
                         }
                         else
                         {
-                            point3 = new CPPoint3D(phiPoint, (double)(az  + Math.PI / 2), offset);
+                            labelPoint = new CPPoint3D(phiPoint, (double)(az  + Math.PI / 2), offset);
                         }
                     }
                 }
                 else if (previousPhi == null)
                 {
-                    point3 = new CPPoint3D(phiPoint, (double)(azimuth2 - Math.PI / 2), offset);
+                    labelPoint = new CPPoint3D(phiPoint, (double)(azimuth2 - Math.PI / 2), offset);
                 }
                 else if (nextPhi == null)
                 {
-                    point3 = new CPPoint3D(phiPoint, (double)(azimuth1.CounterAzimuth() - Math.PI / 2), offset);
+                    labelPoint = new CPPoint3D(phiPoint, (double)(azimuth1.CounterAzimuth() - Math.PI / 2), offset);
                 }
                 // An inner PI whose helper points could not be built gets no label.
-                if (point3 != null)
+                if (labelPoint != null)
                 {
-                    point3.Z = 0;
-                    CPGraphLabel newPointLabel1 = this.CreateLabel(
+                    labelPoint.Z = 0;
+                    CPGraphLabel nameLabel = this.CreateLabel(
                                 HAlignPihLayer, labelStyle,
-                                point3, namePihString,
+                                labelPoint, namePihString,
                                 auxAngle.Radian,
                                 graphPhi.Pih, true, TextAlignment.BottomCenter);
-                    if (newPointLabel1 != null)
+                    if (nameLabel != null)
                     {
-                        newPointLabel1.Construction = true;
-                        newPointLabel1.IsSelectable = false;
+                        nameLabel.Construction = true;
+                        nameLabel.IsSelectable = false;
                     }
                 }
             }

@@ -89,26 +89,26 @@ namespace CPGraphic.Document
                         // example, 5 mm at scale 500 gives 2.5.
                         double distance = Settings.RoadSettings.StakeoutSettings.StakeLineSize / 1000 * CurrentScale;
 
-                        CPPoint3D point1 = new CPPoint3D(stake.Position);
+                        CPPoint3D stakePoint = new CPPoint3D(stake.Position);
 
                         // An unknown elevation is flattened to zero so that the offset endpoint is
                         // computed from a finite point.
-                        if (point1.Z == double.PositiveInfinity)
+                        if (stakePoint.Z == double.PositiveInfinity)
                         {
-                            point1.Z = 0.0;
+                            stakePoint.Z = 0.0;
                         }
 
-                        CPPoint3D point2 = new CPPoint3D(point1, (double)azimuth, distance);
+                        CPPoint3D tickEnd = new CPPoint3D(stakePoint, (double)azimuth, distance);
 
                         CPGraphPolyline graphPolyline =
-                            new CPGraphPolyline(Layer, stakeStyle, point1, point2, true);
+                            new CPGraphPolyline(Layer, stakeStyle, stakePoint, tickEnd, true);
 
                         graphPolyline.IsSelectable = true;
                         graphPolyline.Reference = stake;
 
                         if (Settings.RoadSettings.StakeoutSettings.ShowLabel)
                         {
-                            CPPoint3D labelPoint = new CPPoint3D(point1);
+                            CPPoint3D labelPoint = new CPPoint3D(stakePoint);
                             // The label sits 1 paper mm from the stake, 45 degrees before the tick
                             // direction, and is rotated along the tick.
                             labelPoint = labelPoint.Locate(new CPAzimuth(azimuth.Radian - Math.PI / 4), 1.0 / 1000 * CurrentScale);
@@ -283,11 +283,9 @@ namespace CPGraphic.Document
 
                     if (z != null)
                     {
-                        CPPoint3D point1 =
+                        terrainPoints.Add(
                           new CPPoint3D(sheetInfo.GraduationOrigin.X +
-                          (currentProgressive - sheetInfo.InitialProgressive), 0, z.Value);
-
-                        terrainPoints.Add(point1);
+                          (currentProgressive - sheetInfo.InitialProgressive), 0, z.Value));
                     }
                 }
 
@@ -367,13 +365,13 @@ namespace CPGraphic.Document
 
                     double distanceDiff = currentProgressive - sheetInfo.InitialProgressive;
 
-                    CPPoint3D point1 =
+                    CPPoint3D terrainPoint =
                       new CPPoint3D(sheetInfo.GraduationOrigin.X +
                                   distanceDiff, 0, z.Value);
                     // Each vertical line runs from the terrain point down to the reference level
                     // passed in as minZ, which is the floored maxZ.
-                    CPPoint3D point2 = new CPPoint3D(point1.X, point1.Y, minZ);
-                    CreateProfileGraphLine(ProfileLayer, lineStyle, point1, point2, true, distortFactor, isStakeout, stake, true);
+                    CPPoint3D basePoint = new CPPoint3D(terrainPoint.X, terrainPoint.Y, minZ);
+                    CreateProfileGraphLine(ProfileLayer, lineStyle, terrainPoint, basePoint, true, distortFactor, isStakeout, stake, true);
                 }
             }
         }

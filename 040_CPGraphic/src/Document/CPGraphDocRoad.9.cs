@@ -49,9 +49,9 @@ namespace CPGraphic.Document
                 if (profileElevation.HasValue && this.Settings.RoadSettings.SectionSettings.DrawProjectElevation)
                 {
                     string text = string.Format("{0}: {1}", GraphDocStrings.ProjectElevation, CPFormatter.FormatValue(profileElevation.Value, this.Settings.ElevationPrecision));
-                    CPGraphLabel gl = CreateGraphLabel(layer, textStyle, new CPPoint3D(0, 0, zPosition), text, 0, null, false, sections.ScaleFactorX, sections.ScaleFactorZ, sections.DistortionFactor, TextAlignment.BottomCenter, true);
-                    if (gl != null)
-                        sectionBlock.AddGraphObj(gl);
+                    CPGraphLabel projectLabel = CreateGraphLabel(layer, textStyle, new CPPoint3D(0, 0, zPosition), text, 0, null, false, sections.ScaleFactorX, sections.ScaleFactorZ, sections.DistortionFactor, TextAlignment.BottomCenter, true);
+                    if (projectLabel != null)
+                        sectionBlock.AddGraphObj(projectLabel);
 
                     // One label line is (text height + 1) / 1000 * VerticalScale. For height 2.5
                     // and VerticalScale 100 that is 0.35. The +1 leaves a gap between lines.
@@ -65,30 +65,30 @@ namespace CPGraphic.Document
             if (terrainElevation.HasValue)
             {
                 string text = string.Format("{0}: {1}", GraphDocStrings.TerrainElevation, CPFormatter.FormatValue(terrainElevation.Value, this.Settings.ElevationPrecision));
-                CPGraphLabel gl = CreateGraphLabel(layer, textStyle, new CPPoint3D(0, 0, zPosition), text, 0, null, false, sections.ScaleFactorX, sections.ScaleFactorZ, sections.DistortionFactor, TextAlignment.BottomCenter, true);
-                if (gl != null)
-                    sectionBlock.AddGraphObj(gl);
+                CPGraphLabel terrainLabel = CreateGraphLabel(layer, textStyle, new CPPoint3D(0, 0, zPosition), text, 0, null, false, sections.ScaleFactorX, sections.ScaleFactorZ, sections.DistortionFactor, TextAlignment.BottomCenter, true);
+                if (terrainLabel != null)
+                    sectionBlock.AddGraphObj(terrainLabel);
 
                 zPosition += ((this.Settings.RoadSettings.SectionSettings.AxisText.Height + 1) / 1000) * this.Settings.RoadSettings.SectionSettings.VerticalScale;
             }
 
 
-			string text2 = "";
+			string stakeText = "";
 			if (this.Settings.RoadSettings.StakingNotation == StakingNotation.Stake)
-				text2 = GraphDocStrings.Stake + ": ";
+				stakeText = GraphDocStrings.Stake + ": ";
 			else
-				text2 = GraphDocStrings.Km + ": ";
+				stakeText = GraphDocStrings.Km + ": ";
 
             // A null or infinite Progressive means the stake has no usable chainage, so its Name
             // is shown instead of a formatted station.
             if (stake.Progressive == null || stake.Progressive == double.PositiveInfinity)
-                text2 += stake.Name;
+                stakeText += stake.Name;
             else
-                text2 += CPStakeFormatter.ToString((double)stake.Progressive, this.Settings.RoadSettings.StakingNotation, stake.Stakeout.StakeoutInterval);
+                stakeText += CPStakeFormatter.ToString((double)stake.Progressive, this.Settings.RoadSettings.StakingNotation, stake.Stakeout.StakeoutInterval);
 
-            CPGraphLabel gl2 = CreateGraphLabel(layer, textStyle, new CPPoint3D(0, 0, zPosition), text2, 0, null, false, sections.ScaleFactorX, sections.ScaleFactorZ, sections.DistortionFactor, TextAlignment.BottomCenter, true);
-            if (gl2 != null)
-				sectionBlock.AddGraphObj(gl2);
+            CPGraphLabel stakeLabel = CreateGraphLabel(layer, textStyle, new CPPoint3D(0, 0, zPosition), stakeText, 0, null, false, sections.ScaleFactorX, sections.ScaleFactorZ, sections.DistortionFactor, TextAlignment.BottomCenter, true);
+            if (stakeLabel != null)
+				sectionBlock.AddGraphObj(stakeLabel);
 
 			// The height is computed once per document, on the first drawn stake, while the field
 			// is still 0. It always reserves two lines, for terrain and stake, plus a third when

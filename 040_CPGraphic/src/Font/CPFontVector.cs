@@ -368,14 +368,14 @@ namespace CPGraphic.Font
 				int position = this.position[c0];
 				
 				if (position >= 0) {
-					double num = 0d;
+					double penX = 0d;
 
-		            double num2 = 0d;
-		            double num3 = 0d;
-		            double num4 = 0d;
-		            double[] numArray = new double[] { 0d, 0d, 0d, 0d };
+		            double penY = 0d;
+		            double maxX = 0d;
+		            double maxY = 0d;
+		            double[] segment = new double[] { 0d, 0d, 0d, 0d };
 		            
-					int num5 = 1;
+					int penDown = 1;
 					vfpart2 vectors = this.vectors.part2[position];
 		
 					for (int c = 0; c < vectors.triples; c++) {
@@ -387,10 +387,10 @@ namespace CPGraphic.Font
 						    case 'W':
 							    continue;
 						    case 'B':
-						    // 'B' and 'U' move the pen without drawing; num5 is reset after that
+						    // 'B' and 'U' move the pen without drawing; penDown is reset after that
 						    // one move so later moves draw again.
 						    case 'U':
-							    num5 = 0;
+							    penDown = 0;
 							    break;
 						    case 'V':
 							    break;
@@ -398,39 +398,39 @@ namespace CPGraphic.Font
 							    break;
 						}
 
-						num += part.x;
+						penX += part.x;
 						
-						num2 += part.y;
+						penY += part.y;
                         
-                        numArray[2] = num;
-                        numArray[3] = num2;
+                        segment[2] = penX;
+                        segment[3] = penY;
 
 
 						// Extents start at zero, so negative coordinates never lower largura or
 						// altura.
-						if (numArray[2] > num3) {
-		                    num3 = numArray[2];
+						if (segment[2] > maxX) {
+		                    maxX = segment[2];
 		                }
-                        if (numArray[3] > num4) {
-		                    num4 = numArray[3];
+                        if (segment[3] > maxY) {
+		                    maxY = segment[3];
 						}
-						if (num5 == 1)
+						if (penDown == 1)
 						{
-		                    vectors.letra.Add(numArray[0]);
-		                    vectors.letra.Add(numArray[1]);
-		                    vectors.letra.Add(numArray[2]);
-		                    vectors.letra.Add(numArray[3]);
+		                    vectors.letra.Add(segment[0]);
+		                    vectors.letra.Add(segment[1]);
+		                    vectors.letra.Add(segment[2]);
+		                    vectors.letra.Add(segment[3]);
 						}
 						else
 						{
-		                    num5 = 1;
+		                    penDown = 1;
 						}
-						numArray[0] = numArray[2];
-		                numArray[1] = numArray[3];
+						segment[0] = segment[2];
+		                segment[1] = segment[3];
 					}
 						
-						vectors.largura = num3;
-		                vectors.altura = num4;
+						vectors.largura = maxX;
+		                vectors.altura = maxY;
 	
 						// vfpart2 is a struct, so the changed copy must be written back or largura
 						// and altura are lost; letra is a list and is shared either way.
@@ -498,31 +498,31 @@ namespace CPGraphic.Font
 			// For empty text or text with no drawable glyph, max.Y stays negative infinity.
 			max.Y = Double.NegativeInfinity;
 			List<double> points = new List<double>();
-		    double num3 = 0d;
+		    double advanceX = 0d;
 			vfpart2 part2 = this.vectors.part2[0];
-		    int num5 = 0;
+		    int i = 0;
 			foreach(char ch in text)
 			{
 				// Only the low byte of each char is looked up, so chars above 255 reuse a lower
 				// code's glyph.
-				int num5e = this.position[ch & 0xff];
-				if (num5e >= 0)
+				int glyphPosition = this.position[ch & 0xff];
+				if (glyphPosition >= 0)
 				{
-					part2 = this.vectors.part2[num5e];
-					for (num5 = 0; num5 < part2.letra.Count; num5 += 2)
+					part2 = this.vectors.part2[glyphPosition];
+					for (i = 0; i < part2.letra.Count; i += 2)
 					{
-			            double x = (part2.letra[num5] + num3) * vectors.scaleX;
-			            double y = part2.letra[num5+1] * vectors.scaleY;
+			            double x = (part2.letra[i] + advanceX) * vectors.scaleX;
+			            double y = part2.letra[i+1] * vectors.scaleY;
 			            max.Y = Math.Max(max.Y,y);
 			            
 			            points.Add(x);
 						points.Add(y);
 					}
 		            
-					num3 += part2.largura;
+					advanceX += part2.largura;
 				}
 			}
-			max.X = num3 * vectors.scaleX;
+			max.X = advanceX * vectors.scaleX;
 			return points;
 		}
 		
@@ -533,17 +533,15 @@ namespace CPGraphic.Font
 			height = 0;
 			width = 0;
 			
-			char ch;
-			int num;
+			int glyphPosition;
 			vfpart2 part2;
 			
-			foreach(char ch2 in text)
+			foreach(char ch in text)
 			{
-				ch = ch2;
-				num = this.position[ch & 0xff];
-				if (num >= 0)
+				glyphPosition = this.position[ch & 0xff];
+				if (glyphPosition >= 0)
 				{
-					part2 = this.vectors.part2[num];
+					part2 = this.vectors.part2[glyphPosition];
 					height = Math.Max(height, part2.altura);
 					width = width + part2.largura;
 				}
@@ -558,36 +556,36 @@ namespace CPGraphic.Font
 		/// </summary>
 		private CPPoint3D TranslateToLocalReferencePoint(CPPoint3D max, TextAlignment alignment, List<double> pairs)
 		{
-			CPPoint3D point2 = new CPPoint3D(0, 0,0);
+			CPPoint3D referencePoint = new CPPoint3D(0, 0,0);
 			
 			if (alignment == TextAlignment.BottomLeft) {
-				return point2;
+				return referencePoint;
 			}
 			// x axis
 			if ((alignment & TextAlignment.Right) != 0) {				
-				point2.X = max.X;
+				referencePoint.X = max.X;
 			} else if ((alignment & TextAlignment.Center) != 0) {
-				point2.X = max.X / 2;
+				referencePoint.X = max.X / 2;
 			} else {
-				point2.X = 0;
+				referencePoint.X = 0;
 			}
 			
 			//y axis
 			
 			if ((alignment & TextAlignment.Top) != 0) {
-				point2.Y = max.Y;
+				referencePoint.Y = max.Y;
 			} else if ((alignment & TextAlignment.Middle) != 0) {
-				point2.Y = max.Y / 2;
+				referencePoint.Y = max.Y / 2;
 			} else {
-				point2.Y = 0;
+				referencePoint.Y = 0;
 			}
 			
 			//now translate all pairs
 			for (int i = 0; i < pairs.Count / 2; i++) {
-				pairs[2 * i] = pairs[2 * i] -point2.X;
-				pairs[2 * i + 1] = pairs[2 * i + 1] - point2.Y;	
+				pairs[2 * i] = pairs[2 * i] -referencePoint.X;
+				pairs[2 * i + 1] = pairs[2 * i + 1] - referencePoint.Y;	
 			}
-			return point2;
+			return referencePoint;
 		}
 		
 		

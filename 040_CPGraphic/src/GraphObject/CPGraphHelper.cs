@@ -16,8 +16,8 @@ namespace CPGraphic.GraphObject
         /// </summary>
         public static bool Inside(CPPoint3D point, Collection<CPPoint3D> pointsCollection)
         {
-            CPPoint3D point2 = new CPPoint3D(point);
-            point2.X = Int32.MaxValue;
+            CPPoint3D rayEnd = new CPPoint3D(point);
+            rayEnd.X = Int32.MaxValue;
 
             int intersecCounter = 0;
 
@@ -28,7 +28,7 @@ namespace CPGraphic.GraphObject
 
                 CPPoint3D pt = new CPPoint3D();
 
-                if (CPGeomUtil.Intersec2D(pt1, pt2, point, point2, ref pt))
+                if (CPGeomUtil.Intersec2D(pt1, pt2, point, rayEnd, ref pt))
                 {
                     intersecCounter++;
                 }

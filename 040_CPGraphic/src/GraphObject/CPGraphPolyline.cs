@@ -771,12 +771,12 @@ namespace CPGraphic.GraphObject
                 for (int i = 0; i < Polyline.Points.Count - 1; i++)
                 {
                     CPPoint3D point = Polyline.Points[i];
-                    CPPoint3D point2 = Polyline.Points[i + 1];
-                    CPLine line = new CPLine(point, point2);
+                    CPPoint3D nextPoint = Polyline.Points[i + 1];
+                    CPLine line = new CPLine(point, nextPoint);
                     // Punto di estremità 1.
                     listBlips.Add(new CPBlip(this, point.X, point.Y, point.Z, CPBlipType.None));
                     // Purnto di estremità 2.
-                    listBlips.Add(new CPBlip(this, point2.X, point2.Y, point2.Z, CPBlipType.None));
+                    listBlips.Add(new CPBlip(this, nextPoint.X, nextPoint.Y, nextPoint.Z, CPBlipType.None));
                     // Punto di mezzeria.
                     listBlips.Add(new CPBlip(this, line.MiddlePoint.X, line.MiddlePoint.Y, line.MiddlePoint.Z, CPBlipType.MiddlePoint));
                 }

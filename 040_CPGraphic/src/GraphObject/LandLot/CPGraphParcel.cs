@@ -469,9 +469,9 @@ namespace CPGraphic.GraphObject.LandLot
                 return false;
             }
 
-            CPExtendedGraphObject obj0 = (CPExtendedGraphObject)this.TraverseObjects[0];
-            CPExtendedGraphObject obj1 = (CPExtendedGraphObject)this.TraverseObjects[this.TraverseObjects.Count - 1];
-            if (!Connected(obj0, obj1))
+            CPExtendedGraphObject firstObject = (CPExtendedGraphObject)this.TraverseObjects[0];
+            CPExtendedGraphObject lastObject = (CPExtendedGraphObject)this.TraverseObjects[this.TraverseObjects.Count - 1];
+            if (!Connected(firstObject, lastObject))
             {
                 return false;
             }
