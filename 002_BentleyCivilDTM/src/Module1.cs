@@ -1154,17 +1154,17 @@ internal static partial class Module1
     /// </summary>
     internal static unsafe uint PointVectorSize(std.ad* vector)
     {
-        uint num = (uint)(*(int*)((byte*)vector + 4));
+        uint first = (uint)(*(int*)((byte*)vector + 4));
         uint result;
         // An unallocated vector has a zero first pointer, so it reports 0 without reading the last
         // pointer.
-        if (num == 0u)
+        if (first == 0u)
         {
             result = 0u;
         }
         else
         {
-            result = (uint)((*(int*)((byte*)vector + 8) - (int)num) / 24);
+            result = (uint)((*(int*)((byte*)vector + 8) - (int)first) / 24);
         }
         return result;
     }
@@ -1631,15 +1631,15 @@ internal static partial class Module1
     /// </summary>
     internal static unsafe uint StringVectorSize(std.aa* vector)
     {
-        uint num = (uint)(*(int*)((byte*)vector + 4));
+        uint first = (uint)(*(int*)((byte*)vector + 4));
         uint result;
-        if (num == 0u)
+        if (first == 0u)
         {
             result = 0u;
         }
         else
         {
-            result = (uint)((*(int*)((byte*)vector + 8) - (int)num) >> 3);
+            result = (uint)((*(int*)((byte*)vector + 8) - (int)first) >> 3);
         }
         return result;
     }
@@ -1685,10 +1685,10 @@ internal static partial class Module1
     /// </summary>
     internal static unsafe void TidyStringVector(std.aa* vector)
     {
-        uint num = (uint)(*(int*)((byte*)vector + 4));
-        if (num != 0u)
+        uint first = (uint)(*(int*)((byte*)vector + 4));
+        if (first != 0u)
         {
-            DestroyStrings((DtmString*)num, (DtmString*)*(int*)((byte*)vector + 8), (std.av*)vector);
+            DestroyStrings((DtmString*)first, (DtmString*)*(int*)((byte*)vector + 8), (std.av*)vector);
             delete((void*)*(int*)((byte*)vector + 4));
         }
         *(int*)((byte*)vector + 4) = 0;
@@ -1702,15 +1702,15 @@ internal static partial class Module1
     /// </summary>
     internal static unsafe uint PointVectorCapacity(std.ad* vector)
     {
-        uint num = (uint)(*(int*)((byte*)vector + 4));
+        uint first = (uint)(*(int*)((byte*)vector + 4));
         uint result;
-        if (num == 0u)
+        if (first == 0u)
         {
             result = 0u;
         }
         else
         {
-            result = (uint)((*(int*)((byte*)vector + 12) - (int)num) / 24);
+            result = (uint)((*(int*)((byte*)vector + 12) - (int)first) / 24);
         }
         return result;
     }
@@ -1753,10 +1753,10 @@ internal static partial class Module1
     /// </summary>
     internal static unsafe void TidyPointVector(std.ad* vector)
     {
-        uint num = (uint)(*(int*)((byte*)vector + 4));
-        if (num != 0u)
+        uint first = (uint)(*(int*)((byte*)vector + 4));
+        if (first != 0u)
         {
-            delete((void*)num);
+            delete((void*)first);
         }
         *(int*)((byte*)vector + 4) = 0;
         *(int*)((byte*)vector + 8) = 0;
@@ -1811,10 +1811,10 @@ internal static partial class Module1
     /// </summary>
     internal static unsafe void* DestroyDtmString(DtmString* str, uint flags)
     {
-        uint num = (uint)(*(int*)str);
-        if (num != 0u)
+        uint buffer = (uint)(*(int*)str);
+        if (buffer != 0u)
         {
-            FreeNative((void*)num);
+            FreeNative((void*)buffer);
         }
         if ((flags & 1u) != 0u)
         {
@@ -1872,15 +1872,15 @@ internal static partial class Module1
     /// </summary>
     internal static unsafe uint FeatureVectorSize(std.h* vector)
     {
-        uint num = (uint)(*(int*)((byte*)vector + 4));
+        uint first = (uint)(*(int*)((byte*)vector + 4));
         uint result;
-        if (num == 0u)
+        if (first == 0u)
         {
             result = 0u;
         }
         else
         {
-            result = (uint)((*(int*)((byte*)vector + 8) - (int)num) >> 5);
+            result = (uint)((*(int*)((byte*)vector + 8) - (int)first) >> 5);
         }
         return result;
     }

@@ -144,23 +144,23 @@ internal unsafe partial class Module1
 	{
 		// Null item pointers leave the menu item untouched. When not connected, the item is
 		// disabled and its mark is left unchanged.
-		int num = 0;
+		int enabled = 0;
 		if (textPDMInfo != null && mbarItemP != null)
 		{
 			if (isConnected)
 			{
-				num = 1;
+				enabled = 1;
 			}
-			mdlDialog_textPDMItemSetEnabled(mbarItemP, num);
-			if (num == 1)
+			mdlDialog_textPDMItemSetEnabled(mbarItemP, enabled);
+			if (enabled == 1)
 			{
 				// Mark 2 is used only in SharePoint integrated mode; every other mode gets mark 1.
-				int num2 = 2;
+				int mark = 2;
 				if (global::Bentley.MicroStation.StartPoint.MSSession.IntegratedMode != eIntegratedMode.SharePoint)
 				{
-					num2 = 1;
+					mark = 1;
 				}
-				mdlDialog_textPDMItemSetMark(mbarItemP, num2);
+				mdlDialog_textPDMItemSetMark(mbarItemP, mark);
 			}
 		}
 	}
@@ -181,28 +181,28 @@ internal unsafe partial class Module1
 
 	internal static void SetConnectedMenuItemState(ditem_pulldownmenuitem* mbarItemP, textpdm_item* textPDMInfo, [MarshalAs(UnmanagedType.U1)] bool isConnected)
 	{
-		int num = 0;
+		int enabled = 0;
 		if (textPDMInfo != null && mbarItemP != null)
 		{
 			// It stays disabled during active reference mode even when connected.
 			if (!global::Bentley.MicroStation.StartPoint.MSSession.CheckForActiveReferenceMode(true) && isConnected)
 			{
-				num = 1;
+				enabled = 1;
 			}
-			mdlDialog_textPDMItemSetEnabled(mbarItemP, num);
+			mdlDialog_textPDMItemSetEnabled(mbarItemP, enabled);
 		}
 	}
 
 	internal static void SetIntegratedMenuItemState(ditem_pulldownmenuitem* mbarItemP, textpdm_item* textPDMInfo, [MarshalAs(UnmanagedType.U1)] bool isConnected)
 	{
-		int num = 0;
+		int enabled = 0;
 		if (textPDMInfo != null && mbarItemP != null)
 		{
 			if (!global::Bentley.MicroStation.StartPoint.MSSession.CheckForActiveReferenceMode(true) && isConnected && global::Bentley.MicroStation.StartPoint.MSSession.InIntegratedMode())
 			{
-				num = 1;
+				enabled = 1;
 			}
-			mdlDialog_textPDMItemSetEnabled(mbarItemP, num);
+			mdlDialog_textPDMItemSetEnabled(mbarItemP, enabled);
 		}
 	}
 
@@ -276,10 +276,10 @@ internal unsafe partial class Module1
 		{
 			return aah((MSDocument*)document);
 		}
-		int num = StartPointUstationHooks.MSFileSaveAsPost(document);
+		int status = StartPointUstationHooks.MSFileSaveAsPost(document);
 		*(sbyte*)(bytes + 68) = 0;
 		*(sbyte*)(bytes + 69) = 0;
-		return num;
+		return status;
 	}
 
 	internal static void OnFileSaved(SPDocument* document, DgnSaveReasons saveReason)
@@ -435,18 +435,17 @@ internal unsafe partial class Module1
 	internal static bool IsDmsDocument(SPDocument* document)
 	{
 		Log.BeginFunction("SPDocument::_IsDmsDocument");
-		int num;
+		int isDms;
 		// The byte at offset 60 is the flag read here; any non-zero value means true.
 		if (*((byte*)document + 60) == 0)
 		{
-			num = 0;
+			isDms = 0;
 		}
 		else
 		{
-			num = 1;
+			isDms = 1;
 		}
-		bool result = num != 0;
-		return result;
+		return isDms != 0;
 	}
 
 	internal static int FetchByOptions(SPDocument* document, MSDocumentFetchOptions fetchOptions)
@@ -552,18 +551,17 @@ internal unsafe partial class Module1
 	internal static bool FolderIsDmsDocument(SPFolder* folder)
 	{
 		Log.BeginFunction("SPFolder::_IsDmsDocument");
-		int num;
+		int isDms;
 		// The folder keeps its flag at offset 44 rather than 60.
 		if (*((byte*)folder + 44) == 0)
 		{
-			num = 0;
+			isDms = 0;
 		}
 		else
 		{
-			num = 1;
+			isDms = 1;
 		}
-		bool result = num != 0;
-		return result;
+		return isDms != 0;
 	}
 
 	internal static MSDocumentWatchList* CreateWatchList(SPDocumentManager* manager)
@@ -590,19 +588,19 @@ internal unsafe partial class Module1
 	{
 		// The flag is set only after te returns. If te throws, the finally block frees the
 		// 216-byte block; a normal return keeps it.
-		SPDocumentMoniker* ptr = (SPDocumentMoniker*)@new(216u);
+		SPDocumentMoniker* block = (SPDocumentMoniker*)@new(216u);
 		bool flag = false;
-		SPDocumentMoniker* ptr2;
+		SPDocumentMoniker* moniker;
 		try
 		{
-			if (ptr != null)
+			if (block != null)
 			{
-				ptr2 = te(ptr, monikerString, basePath, envvar, fullPathFirst);
+				moniker = te(block, monikerString, basePath, envvar, fullPathFirst);
 				flag = true;
 			}
 			else
 			{
-				ptr2 = null;
+				moniker = null;
 				flag = true;
 			}
 		}
@@ -610,16 +608,15 @@ internal unsafe partial class Module1
 		{
 			if (!flag)
 			{
-				delete((void*)ptr);
+				delete((void*)block);
 			}
 		}
-		SPDocumentMoniker* ptr3 = ptr2;
 		// A non-zero result from tn discards this moniker in favour of abb.
-		if (0 != tn(ptr3))
+		if (0 != tn(moniker))
 		{
 			return abb((MSDocumentManager*)manager, monikerString, basePath, envvar, fullPathFirst);
 		}
-		return (MSDocumentMoniker*)ptr3;
+		return (MSDocumentMoniker*)moniker;
 	}
 
 	internal static MSDocument* GetActiveDocument()
@@ -684,19 +681,19 @@ internal unsafe partial class Module1
 	{
 		// Same allocation and cleanup rule as CreateMonikerFromString: the block is freed only if
 		// tp throws.
-		SPFolderMoniker* ptr = (SPFolderMoniker*)@new(216u);
+		SPFolderMoniker* block = (SPFolderMoniker*)@new(216u);
 		bool flag = false;
-		SPFolderMoniker* ptr2;
+		SPFolderMoniker* moniker;
 		try
 		{
-			if (ptr != null)
+			if (block != null)
 			{
-				ptr2 = tp(ptr, monikerString, basePath, envvar, fullPathFirst);
+				moniker = tp(block, monikerString, basePath, envvar, fullPathFirst);
 				flag = true;
 			}
 			else
 			{
-				ptr2 = null;
+				moniker = null;
 				flag = true;
 			}
 		}
@@ -704,15 +701,14 @@ internal unsafe partial class Module1
 		{
 			if (!flag)
 			{
-				delete((void*)ptr);
+				delete((void*)block);
 			}
 		}
-		SPFolderMoniker* ptr3 = ptr2;
-		if (0 != ty(ptr3))
+		if (0 != ty(moniker))
 		{
 			return abc((MSDocumentManager*)manager, monikerString, basePath, envvar, fullPathFirst);
 		}
-		return (MSFolderMoniker*)ptr3;
+		return (MSFolderMoniker*)moniker;
 	}
 
 	internal static int PutDocumentsByOptions(SPDocumentManager* manager, Dictionary<string, SPManagedDocument> spMgdDocList, MSDocumentPutOptions putOptions, char* comment)

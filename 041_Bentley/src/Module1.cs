@@ -84,18 +84,18 @@ internal partial class Module1
 			FreeSeedList(seedList);
 			delete((void*)p);
 		}
-		DetailingSymbolDrawingSeedList* ptr = (DetailingSymbolDrawingSeedList*)@new(16u);
+		DetailingSymbolDrawingSeedList* block = (DetailingSymbolDrawingSeedList*)@new(16u);
 		bool flag = false;
-		DetailingSymbolDrawingSeedList* value;
+		DetailingSymbolDrawingSeedList* newSeedList;
 		try
 		{
-			if (ptr != null)
+			if (block != null)
 			{
-				value = InitSeedList(ptr, viewType, seedDim);
+				newSeedList = InitSeedList(block, viewType, seedDim);
 			}
 			else
 			{
-				value = null;
+				newSeedList = null;
 			}
 			// The flag is set only once initialization returns normally. The finally block
 			// therefore deletes the raw block only when InitSeedList throws.
@@ -105,11 +105,11 @@ internal partial class Module1
 		{
 			if (!flag)
 			{
-				delete((void*)ptr);
+				delete((void*)block);
 			}
 		}
 		// When allocation fails, seedList becomes null, not the old list.
-		seedList = value;
+		seedList = newSeedList;
 	}
 
 	internal unsafe static void FreeSeedList(DetailingSymbolDrawingSeedList* p)
@@ -147,18 +147,18 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static int FindSeedIndex(DetailingSymbolDrawingSeedList* p, listModel* listModel)
 	{
-		char* ptr = GetSeedName(p);
-		if (ptr != null)
+		char* seedName = GetSeedName(p);
+		if (seedName != null)
 		{
-			char* ptr2 = ptr;
-			while (*ptr2 != '\0')
+			char* nameEnd = seedName;
+			while (*nameEnd != '\0')
 			{
-				ptr2++;
+				nameEnd++;
 			}
-			uint value = (uint)(ptr2 - ptr);
-			if (0u != value)
+			uint nameLength = (uint)(nameEnd - seedName);
+			if (0u != nameLength)
 			{
-				return FindDrawingSeed((DrawingSeedList*)p, listModel, ptr);
+				return FindDrawingSeed((DrawingSeedList*)p, listModel, seedName);
 			}
 		}
 		return -1;
@@ -169,23 +169,23 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static DrawingSeedDescriptor* FindSeedDescriptor(DetailingSymbolDrawingSeedList* p)
 	{
-		char* ptr = GetSeedName(p);
-		if (ptr != null)
+		char* seedName = GetSeedName(p);
+		if (seedName != null)
 		{
-			char* ptr2 = ptr;
-			while (*ptr2 != '\0')
+			char* nameEnd = seedName;
+			while (*nameEnd != '\0')
 			{
-				ptr2++;
+				nameEnd++;
 			}
-			uint value = (uint)(ptr2 - ptr);
-			if (0u != value)
+			uint nameLength = (uint)(nameEnd - seedName);
+			if (0u != nameLength)
 			{
-				listModel* ptr3 = GetSeedListModel();
-				if (ptr3 == null)
+				listModel* seedListModel = GetSeedListModel();
+				if (seedListModel == null)
 				{
 					return null;
 				}
-				return CreateDrawingSeedDescriptor((DrawingSeedList*)p, ptr, ptr3);
+				return CreateDrawingSeedDescriptor((DrawingSeedList*)p, seedName, seedListModel);
 			}
 		}
 		return null;
@@ -237,35 +237,35 @@ internal partial class Module1
 	internal unsafe static void synchToolSettingForDrawingSeed(int rowIndex)
 	{
 		guidialog* toolSettings = mdlDialog_getToolSettings();
-		dialogitem* itemPtr = mdlDialog_itemGetByTypeAndId(toolSettings, 1668104824, 1, 0);
-		dialogitem* ptr = mdlDialog_itemGetByTypeAndId(toolSettings, 1683257460, 6, 0);
-		dialogitem* ptr2 = mdlDialog_itemGetByTypeAndId(toolSettings, 1950512238, 2, 0);
+		dialogitem* comboBoxItem = mdlDialog_itemGetByTypeAndId(toolSettings, 1668104824, 1, 0);
+		dialogitem* textItem = mdlDialog_itemGetByTypeAndId(toolSettings, 1683257460, 6, 0);
+		dialogitem* toggleButtonItem = mdlDialog_itemGetByTypeAndId(toolSettings, 1950512238, 2, 0);
 		if (rowIndex <= 0)
 		{
-			mdlDialog_rItemHide(*(int*)((IntPtr)ptr + 52), 0);
-			mdlDialog_rItemShow(*(int*)((IntPtr)itemPtr + 52));
+			mdlDialog_rItemHide(*(int*)((IntPtr)textItem + 52), 0);
+			mdlDialog_rItemShow(*(int*)((IntPtr)comboBoxItem + 52));
 			if (!IsCacheAvailable())
 			{
-				SetToggleState(*(int*)((IntPtr)ptr2 + 4), false);
-				mdlDialog_rItemEnabledStateSet(*(int*)((IntPtr)ptr2 + 52), 0, 0);
+				SetToggleState(*(int*)((IntPtr)toggleButtonItem + 4), false);
+				mdlDialog_rItemEnabledStateSet(*(int*)((IntPtr)toggleButtonItem + 52), 0, 0);
 			}
 		}
 		else
 		{
-			mdlDialog_rItemHide(*(int*)((IntPtr)itemPtr + 52), 0);
-			mdlDialog_rItemShow(*(int*)((IntPtr)ptr + 52));
+			mdlDialog_rItemHide(*(int*)((IntPtr)comboBoxItem + 52), 0);
+			mdlDialog_rItemShow(*(int*)((IntPtr)textItem + 52));
 			DgnFile* dgnFileObj = mdlModelRef_getDgnFile(mdlModelRef_getActive());
 			// On an overlay file the toggle is forced off and disabled; on any other file it is
 			// turned on and enabled.
 			if (1 == dgnFileObj_isOverlay(dgnFileObj))
 			{
-				SetToggleState(*(int*)((IntPtr)ptr2 + 4), false);
-				mdlDialog_rItemEnabledStateSet(*(int*)((IntPtr)ptr2 + 52), 0, 0);
+				SetToggleState(*(int*)((IntPtr)toggleButtonItem + 4), false);
+				mdlDialog_rItemEnabledStateSet(*(int*)((IntPtr)toggleButtonItem + 52), 0, 0);
 			}
 			else
 			{
-				SetToggleState(*(int*)((IntPtr)ptr2 + 4), true);
-				mdlDialog_rItemEnabledStateSet(*(int*)((IntPtr)ptr2 + 52), 1, 0);
+				SetToggleState(*(int*)((IntPtr)toggleButtonItem + 4), true);
+				mdlDialog_rItemEnabledStateSet(*(int*)((IntPtr)toggleButtonItem + 52), 1, 0);
 			}
 		}
 	}
@@ -350,10 +350,10 @@ internal partial class Module1
 		{
 			ClearNativeState();
 		}
-		uint num = (uint)(*(int*)((IntPtr)_Right + 20)) - _Roff;
-		if (num < _Count)
+		uint charCount = (uint)(*(int*)((IntPtr)_Right + 20)) - _Roff;
+		if (charCount < _Count)
 		{
-			_Count = num;
+			_Count = charCount;
 		}
 		uint size = (uint)(*(int*)((IntPtr)p + 20));
 		// The second test catches unsigned wraparound of size + _Count when the first test did
@@ -365,14 +365,14 @@ internal partial class Module1
 		// Appending zero characters leaves p unchanged and does no allocation.
 		if (0u < _Count)
 		{
-			num = (uint)(*(int*)((IntPtr)p + 20)) + _Count;
-			if (Reserve(p, num, false))
+			charCount = (uint)(*(int*)((IntPtr)p + 20)) + _Count;
+			if (Reserve(p, charCount, false))
 			{
-				uint num2 = (uint)(*(int*)((IntPtr)p + 20));
+				uint currentSize = (uint)(*(int*)((IntPtr)p + 20));
 				// The destination room passed is capacity minus current size, which is the space
 				// left after the existing characters.
-				MoveRangeChars(GetBufferPointer(p) + num2, (uint)(*(int*)((IntPtr)p + 24)) - num2, GetBuffer(_Right) + _Roff, _Count);
-				SetSize(p, num);
+				MoveRangeChars(GetBufferPointer(p) + currentSize, (uint)(*(int*)((IntPtr)p + 24)) - currentSize, GetBuffer(_Right) + _Roff, _Count);
+				SetSize(p, charCount);
 			}
 		}
 		return p;
@@ -388,23 +388,23 @@ internal partial class Module1
 		{
 			ClearNativeState();
 		}
-		uint num = (uint)(*(int*)((IntPtr)_Right + 20)) - _Roff;
-		if (_Count < num)
+		uint copyCount = (uint)(*(int*)((IntPtr)_Right + 20)) - _Roff;
+		if (_Count < copyCount)
 		{
-			num = _Count;
+			copyCount = _Count;
 		}
 		// When source and target are the same string, no copy is made. The tail past the kept
 		// range is erased first, then the head before _Roff, so the first erase does not shift the
 		// offsets the second one uses.
 		if (p == _Right)
 		{
-			EraseRange(p, num + _Roff, uint.MaxValue);
+			EraseRange(p, copyCount + _Roff, uint.MaxValue);
 			EraseRange(p, 0u, _Roff);
 		}
-		else if (Reserve(p, num, false))
+		else if (Reserve(p, copyCount, false))
 		{
-			MoveRangeChars(GetBufferPointer(p), (uint)(*(int*)((IntPtr)p + 24)), GetBuffer(_Right) + _Roff, num);
-			SetSize(p, num);
+			MoveRangeChars(GetBufferPointer(p), (uint)(*(int*)((IntPtr)p + 24)), GetBuffer(_Right) + _Roff, copyCount);
+			SetSize(p, copyCount);
 		}
 		return p;
 	}
@@ -488,14 +488,14 @@ internal partial class Module1
 		{
 			ClearNativeState();
 		}
-		uint num = (uint)(*(int*)((IntPtr)p + 20)) - _Off;
-		if (num < _Count)
+		uint remaining = (uint)(*(int*)((IntPtr)p + 20)) - _Off;
+		if (remaining < _Count)
 		{
-			_Count = num;
+			_Count = remaining;
 		}
 		if (0u < _Count)
 		{
-			MoveRange(GetBufferPointer(p) + _Off, (uint)(*(int*)((IntPtr)p + 24)) - _Off, GetBufferPointer(p) + (_Off + _Count), num - _Count);
+			MoveRange(GetBufferPointer(p) + _Off, (uint)(*(int*)((IntPtr)p + 24)) - _Off, GetBufferPointer(p) + (_Off + _Count), remaining - _Count);
 			SetSize(p, (uint)(*(int*)((IntPtr)p + 20)) - _Count);
 		}
 		return p;
@@ -795,9 +795,9 @@ internal partial class Module1
 		// The point count and start pointer are read before the symbol is released and reset, and
 		// all points from index 0 are used as its origin.
 		int count = jmdlEmbeddedDPoint3dArray_getCount((EmbeddedDPoint3dArray*)(*(int*)((IntPtr)p + 340)));
-		_dPoint3d* ptr = jmdlEmbeddedDPoint3dArray_getPtr((EmbeddedDPoint3dArray*)(*(int*)((IntPtr)p + 340)), 0);
+		_dPoint3d* points = jmdlEmbeddedDPoint3dArray_getPtr((EmbeddedDPoint3dArray*)(*(int*)((IntPtr)p + 340)), 0);
 		ReleaseDetailingSymbol((IDetailingSymbol*)(*(int*)((IntPtr)p + 416)));
-		SetDetailingSymbolOrigin((IDetailingSymbol*)(*(int*)((IntPtr)p + 416)), ptr, 0, count);
+		SetDetailingSymbolOrigin((IDetailingSymbol*)(*(int*)((IntPtr)p + 416)), points, 0, count);
 		return AttachDetailingSymbol((IDetailingSymbol*)(*(int*)((IntPtr)p + 416)), newEH, oldEH, modelRef);
 	}
 

@@ -601,10 +601,10 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe int regenerateElement(EditElemHandle* newEEH, DetailCalloutDef* detailDef, ElemHandle* oldEH, bool withParent, _embeddedDPoint3dArray* allPoints, rotMatrix* rMatrix, double topHeight, double bottomHeight)
 	{
-		int num = jmdlEmbeddedDPoint3dArray_getCount(allPoints);
-		_dPoint3d* ptr = jmdlEmbeddedDPoint3dArray_getPtr(allPoints, 0);
+		int pointCount = jmdlEmbeddedDPoint3dArray_getCount(allPoints);
+		_dPoint3d* points = jmdlEmbeddedDPoint3dArray_getPtr(allPoints, 0);
 		chl((IDetailingSymbol*)detailDef);
-		chk((IDetailingSymbol*)detailDef, ptr, 0, num);
+		chk((IDetailingSymbol*)detailDef, points, 0, pointCount);
 		chm((IDetailingSymbol*)detailDef, rMatrix);
 		chc(detailDef, topHeight);
 		che(detailDef, bottomHeight);

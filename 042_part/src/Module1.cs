@@ -129,8 +129,8 @@ internal partial class Module1
             cfk(p);
         *(int*)p = (int)elRef;
         *(int*)((nint)p + 8) = (int)modelRef;
-        sbyte num = (sbyte)(0 != (nint)elRef ? 1 : 0);
-        *(sbyte*)((nint)p + 20) = num;
+        sbyte hasElementRef = (sbyte)(0 != (nint)elRef ? 1 : 0);
+        *(sbyte*)((nint)p + 20) = hasElementRef;
     }
     /// <summary>
     /// Layout: +0 element ref, +4 extra slot, +8 model ref, +12 descriptor, +16 zeroed word, +20
@@ -143,8 +143,8 @@ internal partial class Module1
         *(int*)((nint)p + 4) = 0;
         *(int*)((nint)p + 8) = (int)modelRef;
         *(int*)((nint)p + 12) = 0;
-        sbyte num = (sbyte)(0 != (nint)elRef ? 1 : 0);
-        *(sbyte*)((nint)p + 20) = num;
+        sbyte hasElementRef = (sbyte)(0 != (nint)elRef ? 1 : 0);
+        *(sbyte*)((nint)p + 20) = hasElementRef;
         *(sbyte*)((nint)p + 21) = 0;
         *(int*)((nint)p + 16) = 0;
     }
@@ -277,20 +277,20 @@ internal partial class Module1
     {
         if ((uint)(*(int*)((nint)_Right + 20)) < _Roff)
             cfw();
-        uint num1 = (uint)(*(int*)((nint)_Right + 20)) - _Roff;
-        if (_Count < num1)
-            num1 = _Count;
+        uint copyCount = (uint)(*(int*)((nint)_Right + 20)) - _Roff;
+        if (_Count < copyCount)
+            copyCount = _Count;
         // Assigning from itself cannot copy into its own buffer. It trims the tail first, then the
         // head, so offsets stay valid: the tail erase runs before the head erase.
         if (p == _Right)
         {
-            WStringBuffer_Erase(p, num1 + _Roff, uint.MaxValue);
+            WStringBuffer_Erase(p, copyCount + _Roff, uint.MaxValue);
             WStringBuffer_Erase(p, 0U, _Roff);
         }
-        else if (WStringBuffer_Grow(p, num1, false))
+        else if (WStringBuffer_Grow(p, copyCount, false))
         {
-            cez(WStringBuffer_Data(p), (uint)(*(int*)((nint)p + 24)), WStringBuffer_ConstData(_Right) + _Roff, num1);
-            boc(p, num1);
+            cez(WStringBuffer_Data(p), (uint)(*(int*)((nint)p + 24)), WStringBuffer_ConstData(_Right) + _Roff, copyCount);
+            boc(p, copyCount);
         }
         return p;
     }
@@ -351,17 +351,17 @@ internal partial class Module1
         // 268435455 is the largest count whose byte size, count times 16, fits in 32 bits.
         if (268435455U < _Capacity)
             bov();
-        SectionCalloutGapIntervalParam* numPtr = bph(_Capacity, 0);
-        *(int*)((nint)p + 4) = (int)numPtr;
-        *(int*)((nint)p + 8) = (int)numPtr;
-        *(int*)((nint)p + 12) = (int)((int)_Capacity * 16 + (nint)numPtr);
+        SectionCalloutGapIntervalParam* buffer = bph(_Capacity, 0);
+        *(int*)((nint)p + 4) = (int)buffer;
+        *(int*)((nint)p + 8) = (int)buffer;
+        *(int*)((nint)p + 12) = (int)((int)_Capacity * 16 + (nint)buffer);
         return true;
     }
     internal static unsafe void IntVector_Tidy(std.ff* p)
     {
-        uint num = (uint)(*(int*)((nint)p + 4));
-        if (0U != num)
-            delete((void*)num);
+        uint first = (uint)(*(int*)((nint)p + 4));
+        if (0U != first)
+            delete((void*)first);
         *(int*)((nint)p + 4) = 0;
         *(int*)((nint)p + 8) = 0;
         *(int*)((nint)p + 12) = 0;
@@ -410,9 +410,9 @@ internal partial class Module1
     }
     internal static unsafe void PointVector_Tidy(std.fj* p)
     {
-        uint num = (uint)(*(int*)((nint)p + 4));
-        if (0U != num)
-            delete((void*)num);
+        uint first = (uint)(*(int*)((nint)p + 4));
+        if (0U != first)
+            delete((void*)first);
         *(int*)((nint)p + 4) = 0;
         *(int*)((nint)p + 8) = 0;
         *(int*)((nint)p + 12) = 0;
@@ -428,14 +428,14 @@ internal partial class Module1
         // length 10, offset 8 and count 5 erase 2.
         if ((uint)(*(int*)((nint)p + 20)) < _Off)
             cfw();
-        uint num1 = (uint)(*(int*)((nint)p + 20)) - _Off;
-        if (num1 < _Count)
-            _Count = num1;
+        uint remaining = (uint)(*(int*)((nint)p + 20)) - _Off;
+        if (remaining < _Count)
+            _Count = remaining;
         if (0U < _Count)
         {
             // Moves the tail left over the erased span, terminator included, then stores the
             // shorter length.
-            CharTraits_Move(WStringBuffer_Data(p) + _Off, (uint)(*(int*)((nint)p + 24)) - _Off, WStringBuffer_Data(p) + _Off + _Count, num1 - _Count);
+            CharTraits_Move(WStringBuffer_Data(p) + _Off, (uint)(*(int*)((nint)p + 24)) - _Off, WStringBuffer_Data(p) + _Off + _Count, remaining - _Count);
             boc(p, (uint)(*(int*)((nint)p + 20)) - _Count);
         }
         return p;
@@ -471,15 +471,15 @@ internal partial class Module1
     }
     internal static unsafe void FillHandles(DetailingHandleBase** _First, DetailingHandleBase** _Last, DetailingHandleBase** _Val)
     {
-        DetailingHandleBase** numPtr = _First;
-        if (numPtr != _Last)
+        DetailingHandleBase** dest = _First;
+        if (dest != _Last)
         {
             do
             {
-                *numPtr = *_Val;
-                ++numPtr;
+                *dest = *_Val;
+                ++dest;
             }
-            while (numPtr != _Last);
+            while (dest != _Last);
         }
     }
     internal static unsafe _dPoint3d* PointVector_UninitializedCopy(std.fj* p, _dPoint3d* _First, _dPoint3d* _Last, _dPoint3d* _Ptr)
@@ -492,21 +492,21 @@ internal partial class Module1
     /// </summary>
     internal static unsafe DetailingHandleBase** CopyHandles(DetailingHandleBase** _First, DetailingHandleBase** _Last, DetailingHandleBase** _Dest, std.random_access_iterator_tag _Unnamed_21, std._Scalar_ptr_iterator_tag _Unnamed_22, std._Range_checked_iterator_tag _Unnamed_23)
     {
-        int num1;
-        int num2 = (int)((nint)_Last - (nint)_First >> 2);
-        num1 = num2 * 4;
-        DetailingHandleBase** numPtr = (DetailingHandleBase**)((nint)_Dest + num1);
-        if (num2 > 0)
-            memmove_s(_Dest, (uint)num1, _First, (uint)num1);
-        return numPtr;
+        int byteCount;
+        int count = (int)((nint)_Last - (nint)_First >> 2);
+        byteCount = count * 4;
+        DetailingHandleBase** destEnd = (DetailingHandleBase**)((nint)_Dest + byteCount);
+        if (count > 0)
+            memmove_s(_Dest, (uint)byteCount, _First, (uint)byteCount);
+        return destEnd;
     }
     internal static unsafe void FillHandlesN(DetailingHandleBase** _First, uint _Count, DetailingHandleBase** _Val)
     {
-        DetailingHandleBase** numPtr = _First;
+        DetailingHandleBase** dest = _First;
         for (uint _Count1 = _Count; 0U < _Count1; --_Count1)
         {
-            *numPtr = *_Val;
-            ++numPtr;
+            *dest = *_Val;
+            ++dest;
         }
     }
     /// <summary>
@@ -515,23 +515,23 @@ internal partial class Module1
     /// </summary>
     internal static unsafe DetailingHandleBase** CopyHandlesBackward(DetailingHandleBase** _First, DetailingHandleBase** _Last, DetailingHandleBase** _Dest, std.random_access_iterator_tag _Unnamed_21, std._Scalar_ptr_iterator_tag _Unnamed_22, std._Range_checked_iterator_tag _Unnamed_23)
     {
-        int num1;
-        int num2 = (int)((nint)_Last - (nint)_First >> 2);
-        num1 = num2 * 4;
-        DetailingHandleBase** numPtr = (DetailingHandleBase**)((nint)_Dest - num1);
-        if (num2 > 0)
-            memmove_s(numPtr, (uint)num1, _First, (uint)num1);
-        return numPtr;
+        int byteCount;
+        int count = (int)((nint)_Last - (nint)_First >> 2);
+        byteCount = count * 4;
+        DetailingHandleBase** destStart = (DetailingHandleBase**)((nint)_Dest - byteCount);
+        if (count > 0)
+            memmove_s(destStart, (uint)byteCount, _First, (uint)byteCount);
+        return destStart;
     }
     internal static unsafe DetailingHandleBase** UninitializedCopyHandles(DetailingHandleBase** _First, DetailingHandleBase** _Last, DetailingHandleBase** _Dest, std.fl* _Unnamed_21, std._Scalar_ptr_iterator_tag _Unnamed_22, std._Range_checked_iterator_tag _Unnamed_23)
     {
-        int num1;
-        uint num2 = (uint)(int)((nint)_Last - (nint)_First >> 2);
-        num1 = (int)num2 * 4;
-        DetailingHandleBase** numPtr = (DetailingHandleBase**)((nint)_Dest + num1);
-        if (num2 > 0U)
-            memmove_s(_Dest, (uint)num1, _First, (uint)num1);
-        return numPtr;
+        int byteCount;
+        uint count = (uint)(int)((nint)_Last - (nint)_First >> 2);
+        byteCount = (int)count * 4;
+        DetailingHandleBase** destEnd = (DetailingHandleBase**)((nint)_Dest + byteCount);
+        if (count > 0U)
+            memmove_s(_Dest, (uint)byteCount, _First, (uint)byteCount);
+        return destEnd;
     }
     internal static unsafe uint GetTempFileName(sbyte* lpPathName, sbyte* lpPrefixString, uint uUnique, sbyte* lpTempFileName)
     {
@@ -561,46 +561,46 @@ internal partial class Module1
                 MSDocumentManager instance = MSDocumentManager.GetInstance();
                 // Each moniker is resolved relative to the file that owns its link tree. A
                 // relative moniker only means the same file when it is read from the same base.
-                string owningFile = ((ILinkTreeNode)sourceDrawing.GetTreeNode()).GetTree().GetOwningFile();
-                string monikerString1 = sourceDrawing.GetMonikerString();
-                MSDocumentMoniker documentMoniker1 = instance.CreateDocumentMoniker(monikerString1, owningFile, "MS_RFDIR", false);
-                string fileName2 = ((ILinkTreeNode)destDrawing.GetTreeNode()).GetTree().GetOwningFile();
-                string monikerString2 = destDrawing.GetMonikerString();
+                string sourceOwningFile = ((ILinkTreeNode)sourceDrawing.GetTreeNode()).GetTree().GetOwningFile();
+                string sourceMonikerString = sourceDrawing.GetMonikerString();
+                MSDocumentMoniker sourceMoniker = instance.CreateDocumentMoniker(sourceMonikerString, sourceOwningFile, "MS_RFDIR", false);
+                string destOwningFile = ((ILinkTreeNode)destDrawing.GetTreeNode()).GetTree().GetOwningFile();
+                string destMonikerString = destDrawing.GetMonikerString();
                 // Only the source moniker's embedded state picks the branch. An embedded source is
                 // compared moniker to moniker, because its string cannot be rebased as a path.
-                if (documentMoniker1.IsEmbedded())
+                if (sourceMoniker.IsEmbedded())
                 {
-                    MSDocumentMoniker documentMoniker2 = instance.CreateDocumentMoniker(monikerString2, fileName2, "MS_RFDIR", false);
+                    MSDocumentMoniker destMoniker = instance.CreateDocumentMoniker(destMonikerString, destOwningFile, "MS_RFDIR", false);
                     // Read the comparison result before disposing, since both monikers are
                     // released before it is tested.
-                    int num1 = instance.CompareMonikers(documentMoniker1, documentMoniker2);
-                    if (documentMoniker1 != null)
-                        documentMoniker1.Dispose();
-                    if (documentMoniker2 != null)
-                        documentMoniker2.Dispose();
-                    if (0 == num1)
+                    int compareResult = instance.CompareMonikers(sourceMoniker, destMoniker);
+                    if (sourceMoniker != null)
+                        sourceMoniker.Dispose();
+                    if (destMoniker != null)
+                        destMoniker.Dispose();
+                    if (0 == compareResult)
                         return false;
                     return true;
                 }
                 // The non-embedded path needs only the strings, so the source moniker is released
                 // here.
-                if (documentMoniker1 != null)
-                    documentMoniker1.Dispose();
-                string str;
+                if (sourceMoniker != null)
+                    sourceMoniker.Dispose();
+                string rebasedSourceMonikerString;
                 // When both links live in the same file, the source string is already relative to
                 // the right base. Otherwise it is rewritten against the destination's owning file
                 // before comparing.
-                if (0 == string.Compare(owningFile, fileName2, true))
+                if (0 == string.Compare(sourceOwningFile, destOwningFile, true))
                 {
-                    str = monikerString1;
+                    rebasedSourceMonikerString = sourceMonikerString;
                 }
                 else
                 {
-                    str = instance.MonikerToNewBasePath(monikerString1, owningFile, fileName2);
+                    rebasedSourceMonikerString = instance.MonikerToNewBasePath(sourceMonikerString, sourceOwningFile, destOwningFile);
                 }
                 // This is a plain case-insensitive string match. Two spellings that resolve to the
                 // same file still count as different.
-                if (0 == string.Compare(str, monikerString2, true))
+                if (0 == string.Compare(rebasedSourceMonikerString, destMonikerString, true))
                     return false;
                 return true;
             }
@@ -614,9 +614,8 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int getPartIdOnLink(ILinkTreeNode linkLeaf)
     {
-        var str = getPartIdStringOnLink(linkLeaf);
-        var partId = (null == str) ? -1 : int.Parse(str);
-        return partId;
+        var partIdString = getPartIdStringOnLink(linkLeaf);
+        return (null == partIdString) ? -1 : int.Parse(partIdString);
     }
 
     internal static unsafe void delete(void* p, void* t)
@@ -704,33 +703,33 @@ internal partial class Module1
             brv((std.ap*)p);
         else
         {
-            sbyte* numPtr = @in;
-            if ((int)*numPtr != 0)
+            sbyte* ansiEnd = @in;
+            if ((int)*ansiEnd != 0)
             {
                 do
                 {
-                    ++numPtr;
+                    ++ansiEnd;
                 }
-                while ((int)*numPtr != 0);
+                while ((int)*ansiEnd != 0);
             }
             // The count includes the terminator: "abc" gives 4.
-            uint _Count = (uint)((nint)numPtr - (nint)@in + 1);
+            uint _Count = (uint)((nint)ansiEnd - (nint)@in + 1);
             brx((std.ap*)p, _Count);
             CharToMSWChar(WStringBuffer_ConstData((std.ap*)p), @in, _Count);
-            char* numPtr1 = WStringBuffer_ConstData((std.ap*)p);
-            char* numPtr2 = numPtr1;
+            char* wideStart = WStringBuffer_ConstData((std.ap*)p);
+            char* wideEnd = wideStart;
             // The length is recounted from the converted text, because the wide result may hold
             // fewer chars than the byte count.
-            if (0 != *numPtr1)
+            if (0 != *wideStart)
             {
                 do
                 {
-                    ++numPtr2;
+                    ++wideEnd;
                 }
-                while (0 != *numPtr2);
+                while (0 != *wideEnd);
             }
-            uint num = (uint)(((nint)numPtr2 - (nint)numPtr1) >> 1);
-            *(int*)((nint)p + 20) = (int)num;
+            uint length = (uint)(((nint)wideEnd - (nint)wideStart) >> 1);
+            *(int*)((nint)p + 20) = (int)length;
         }
     }
     internal static unsafe void WString_Destruct(WString* p)

@@ -21,9 +21,9 @@ namespace Bentley.Civil.DTM.Extension
                 throw Bentley.Exceptions.ThrowingPolicy.Apply (new System.ArgumentNullException ("dtm"));
             if (null == hdl)
                 throw Bentley.Exceptions.ThrowingPolicy.Apply (new System.ArgumentNullException ("hdl"));
-            IBcDTM* ptr0 = (IBcDTM*)dtm.ExternalHandle;
-            List<TinModel.Feature> features = NativeHandle.Model (ptr0).Features.Where (f => includeDeleted || !f.Deleted).ToList ();
-            DTMSourceFeatureInfo info = new DTMSourceFeatureInfo (ptr0);
+            IBcDTM* dtmP = (IBcDTM*)dtm.ExternalHandle;
+            List<TinModel.Feature> features = NativeHandle.Model (dtmP).Features.Where (f => includeDeleted || !f.Deleted).ToList ();
+            DTMSourceFeatureInfo info = new DTMSourceFeatureInfo (dtmP);
             for (int i = 0; i < features.Count; i++)
                 {
                 info.InitSourceFeatureInfo (i, (DTMFeatureType)features[i].Type, DTMLibraryMethods.FeatureId (features[i].Id), features[i].UserTag);

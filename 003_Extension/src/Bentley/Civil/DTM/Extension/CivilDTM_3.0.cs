@@ -105,50 +105,50 @@ namespace Bentley.Civil.DTM.Extension
             if (null == bndyDtm)
                 throw Bentley.Exceptions.ThrowingPolicy.Apply(new System.ArgumentNullException("bndyDtm"));
 
-            IBcDTM* ptr0 = (IBcDTM*)dtm.ExternalHandle;
-            IBcDTM* ptr1 = (IBcDTM*)bndyDtm.ExternalHandle;
+            IBcDTM* dtmP = (IBcDTM*)dtm.ExternalHandle;
+            IBcDTM* bndyDtmP = (IBcDTM*)bndyDtm.ExternalHandle;
 
             // A nonzero status from the engine becomes an exception, so a failed clip never
             // returns silently.
-            DTMException.CheckForErrorStatus (DTMLibraryMethods.bcdtmVoidIslandClip_DTM(ptr0, ptr1));
+            DTMException.CheckForErrorStatus (DTMLibraryMethods.bcdtmVoidIslandClip_DTM(dtmP, bndyDtmP));
             }
 
         unsafe public static void SetUserTagForAllFeatures (DTM dtm, long userTag)
             {
-            IBcDTM* ptr0 = (IBcDTM*)dtm.ExternalHandle;
-            DTMException.CheckForErrorStatus (DTMLibraryMethods.dtmModifyUserTagAllFeatures ((IBcDTM*)ptr0, userTag));
+            IBcDTM* dtmP = (IBcDTM*)dtm.ExternalHandle;
+            DTMException.CheckForErrorStatus (DTMLibraryMethods.dtmModifyUserTagAllFeatures (dtmP, userTag));
             }
 
         unsafe public static void Append (DTM dtm, DTM dtmToAppend)
             {
-            IBcDTM* ptr0 = (IBcDTM*)dtm.ExternalHandle;
-            IBcDTM* ptr1 = (IBcDTM*)dtmToAppend.ExternalHandle;
-            DTMException.CheckForErrorStatus (DTMLibraryMethods.dtmAppend (ptr0, ptr1));
+            IBcDTM* dtmP = (IBcDTM*)dtm.ExternalHandle;
+            IBcDTM* dtmToAppendP = (IBcDTM*)dtmToAppend.ExternalHandle;
+            DTMException.CheckForErrorStatus (DTMLibraryMethods.dtmAppend (dtmP, dtmToAppendP));
             }
 
         unsafe public static void Merge (DTM dtm, DTM dtmToMerge)
             {
-            IBcDTM* ptr0 = (IBcDTM*)dtm.ExternalHandle;
-            IBcDTM* ptr1 = (IBcDTM*)dtmToMerge.ExternalHandle;
-            DTMException.CheckForErrorStatus (DTMLibraryMethods.dtmMerge (ptr0, ptr1));
+            IBcDTM* dtmP = (IBcDTM*)dtm.ExternalHandle;
+            IBcDTM* dtmToMergeP = (IBcDTM*)dtmToMerge.ExternalHandle;
+            DTMException.CheckForErrorStatus (DTMLibraryMethods.dtmMerge (dtmP, dtmToMergeP));
             }
 
         unsafe public static void ConvertPointsToPointFeatures (DTM dtm, long userTag, int maxNumPerFeature)
             {
-            IBcDTM* ptr0 = (IBcDTM*)dtm.ExternalHandle;
-            DTMException.CheckForErrorStatus (DTMLibraryMethods.dtmPointFeatureFromPoints (ptr0, userTag, maxNumPerFeature));
+            IBcDTM* dtmP = (IBcDTM*)dtm.ExternalHandle;
+            DTMException.CheckForErrorStatus (DTMLibraryMethods.dtmPointFeatureFromPoints (dtmP, userTag, maxNumPerFeature));
             }
 
         unsafe public static void ResolveVoidsAndIslands (DTM dtm)
             {
-            IBcDTM* ptr0 = (IBcDTM*)dtm.ExternalHandle;
-            DTMException.CheckForErrorStatus (DTMLibraryMethods.dtmResolveVoidsAndIslands (ptr0));
+            IBcDTM* dtmP = (IBcDTM*)dtm.ExternalHandle;
+            DTMException.CheckForErrorStatus (DTMLibraryMethods.dtmResolveVoidsAndIslands (dtmP));
             }
 
         unsafe public static void Clean (DTM dtm)
             {
-            IBcDTM* ptr0 = (IBcDTM*)dtm.ExternalHandle;
-            DTMException.CheckForErrorStatus (DTMLibraryMethods.dtmDtm_clean (ptr0));
+            IBcDTM* dtmP = (IBcDTM*)dtm.ExternalHandle;
+            DTMException.CheckForErrorStatus (DTMLibraryMethods.dtmDtm_clean (dtmP));
             }
 
         public static void BrowseAllSourceFeatures (DTM dtm, DTMBrowseSourceFeatureDelegate hdl, object userP)
@@ -160,34 +160,34 @@ namespace Bentley.Civil.DTM.Extension
 
         unsafe public static void DeleteAllDtmFeatureTypeOccurrences (DTM dtm, DTMFeatureType dtmFeatureType)
             {
-            IBcDTM* ptr0 = (IBcDTM*)dtm.ExternalHandle;
-            DTMException.CheckForErrorStatus (DTMLibraryMethods.bcdtmFeatureType_DeleteAllOccurrencesOfDtmFeatureType ((IBcDTM*)ptr0, (int)dtmFeatureType));
+            IBcDTM* dtmP = (IBcDTM*)dtm.ExternalHandle;
+            DTMException.CheckForErrorStatus (DTMLibraryMethods.bcdtmFeatureType_DeleteAllOccurrencesOfDtmFeatureType (dtmP, (int)dtmFeatureType));
             }
 
         unsafe public static void AssignFeatureIdForFeatures (DTM dtm)
             {
-            IBcDTM* ptr0 = (IBcDTM*)dtm.ExternalHandle;
-            DTMException.CheckForErrorStatus (DTMLibraryMethods.bcdtmFeature_assignFeatureIdsSourceFeatures ((IBcDTM*)ptr0));
+            IBcDTM* dtmP = (IBcDTM*)dtm.ExternalHandle;
+            DTMException.CheckForErrorStatus (DTMLibraryMethods.bcdtmFeature_assignFeatureIdsSourceFeatures (dtmP));
             }
 
         unsafe public static void DeleteFeaturesByUserTag (DTM dtm, long userTag)
             {
-            IBcDTM* ptr0 = (IBcDTM*)dtm.ExternalHandle;
-            DTMException.CheckForErrorStatus (DTMLibraryMethods.bcdtmModify_deleteFeaturesWithUserTag ((IBcDTM*)ptr0, userTag));
+            IBcDTM* dtmP = (IBcDTM*)dtm.ExternalHandle;
+            DTMException.CheckForErrorStatus (DTMLibraryMethods.bcdtmModify_deleteFeaturesWithUserTag (dtmP, userTag));
             }
 
         unsafe public static void JoinFeatures (DTM dtm, DTMFeatureType dtmFeatureType, double tol)
             {
-            IBcDTM* ptr0 = (IBcDTM*)dtm.ExternalHandle;
+            IBcDTM* dtmP = (IBcDTM*)dtm.ExternalHandle;
             // The two zeros fixed here are passed unchanged for every call; only the feature type
             // and join tolerance vary.
-            DTMException.CheckForErrorStatus (DTMLibraryMethods.dtmFeature_joinNewFeatures ((IBcDTM*)ptr0, (int)dtmFeatureType, 0, 0, tol));
+            DTMException.CheckForErrorStatus (DTMLibraryMethods.dtmFeature_joinNewFeatures (dtmP, (int)dtmFeatureType, 0, 0, tol));
             }
 
         unsafe public static void OffsetDeltaElevation (DTM dtm, double offset)
             {
-            IBcDTM* ptr0 = (IBcDTM*)dtm.ExternalHandle;
-            DTMException.CheckForErrorStatus (DTMLibraryMethods.dtmModify_OffsetDeltaElevation ((IBcDTM*)ptr0, offset));
+            IBcDTM* dtmP = (IBcDTM*)dtm.ExternalHandle;
+            DTMException.CheckForErrorStatus (DTMLibraryMethods.dtmModify_OffsetDeltaElevation (dtmP, offset));
             }
 
         }
@@ -419,7 +419,7 @@ namespace Bentley.Civil.DTM.Extension
         /// </summary>
         unsafe public DTM_SLOPE_TABLE *  CreateSlopeTable ()
             {
-            int                 nRange = (int)this.InnerList.Count;
+            int                 nRange = this.InnerList.Count;
             // Like the side-slope table, this memory is owned by the caller once returned and must
             // be freed through the engine, since it was allocated there. The row count equals the
             // number of ranges added, in insertion order.
@@ -446,7 +446,7 @@ namespace Bentley.Civil.DTM.Extension
 
         public int GetSlopeTableSize ()
             {
-            return (int)this.InnerList.Count;
+            return this.InnerList.Count;
             }
         }
 
@@ -652,7 +652,7 @@ namespace Bentley.Civil.DTM.Extension
 
         unsafe private DTM_SIDE_SLOPE_TABLE * CreateSideSlopeInputTable ()
             {
-            int                     nPnt = (int)this.InnerList.Count;
+            int                     nPnt = this.InnerList.Count;
             // The buffer comes from the engine's own allocator, not the managed heap, so its owner
             // must release it with the engine's matching free routine; the collector never
             // reclaims it. With zero points the count passed is 0, and the null check below then
