@@ -308,7 +308,7 @@ namespace Bentley.DesignLinksApp
             nameIn = nameIn.Trim();
             if (string.IsNullOrEmpty(nameIn))
                 {
-                DesignLinksApp.ShowMessage(10, "ERROR_EmptyName");
+                DesignLinksApp.ShowMessage(mdlMessageBoxIcon.Error, "ERROR_EmptyName");
                 return 32768;
                 }
             if (0 == String.Compare(nameIn, linkNode.GetName()))
@@ -319,9 +319,9 @@ namespace Bentley.DesignLinksApp
             if (0 != linkaStatus)
                 {
                 if (-2202 == linkaStatus)
-                    DesignLinksApp.ShowMessage(10, "ERROR_DuplicateName", nameIn);
+                    DesignLinksApp.ShowMessage(mdlMessageBoxIcon.Error, "ERROR_DuplicateName", nameIn);
                 else
-                    DesignLinksApp.ShowMessage(10, "ERROR_LinkRenameFailed");
+                    DesignLinksApp.ShowMessage(mdlMessageBoxIcon.Error, "ERROR_LinkRenameFailed");
                 }
             return linkaStatus;
             }
@@ -498,7 +498,7 @@ namespace Bentley.DesignLinksApp
                 if (location == source.GetProjectLocation())
                     return source;
                 }
-            return (ITreeListSource)null;
+            return null;
             }
         public void TreeListSourceChanged()
             {
@@ -540,10 +540,7 @@ namespace Bentley.DesignLinksApp
             if ( null == navTree )
                 return null;
 
-            List<NavigatorNode> nodes = navTree.GetSelectedNavigatorNodes();
-            {
-                return nodes;
-            }
+            return navTree.GetSelectedNavigatorNodes();
         }
         /// <summary>
         /// Returns null for no selection as well as for more than one selected node.

@@ -63,7 +63,7 @@ namespace Bentley.DesignLinksApp
 		/// </summary>
 		private void ComboBoxDrawItemCallback(object sender, DrawItemEventArgs e)
 		{
-			int num2;
+			int imageWidth;
 			Rectangle recordBounds = e.Bounds;
 			int iRecord = e.Index;
 			if (iRecord >= 0)
@@ -77,21 +77,21 @@ namespace Bentley.DesignLinksApp
 					ImageList iml = DesignLinksApp.Get().GetImageList();
 					if (iml != null)
 					{
-						num2 = iml.ImageSize.Width;
+						imageWidth = iml.ImageSize.Width;
 					}
 					else
 					{
-						num2 = 0;
+						imageWidth = 0;
 					}
 					// Subtracting a negative quarter moves the start right by a quarter image
 					// width; a 16-pixel image shifts it 4 pixels, then the text starts 18 pixels
 					// past that.
-					recordBounds.X -= (int)(((float)num2) * -0.25);
+					recordBounds.X -= (int)(((float)imageWidth) * -0.25);
 					e.DrawBackground();
 					if (iml != null)
 					{
 						iml.Draw(g, recordBounds.X, recordBounds.Y, 1);
-						recordBounds.X += num2 + 2;
+						recordBounds.X += imageWidth + 2;
 					}
 					RectangleF layoutRectangle = recordBounds;
 					Color foreColor = e.ForeColor;

@@ -56,21 +56,21 @@ namespace Bentley.MicroStation.WinForms.ECPropertyPane
 
                 while (ie.MoveNext())
                     {
-                    IECPropertyValue propVal2 = ie.Current as IECPropertyValue;
+                    IECPropertyValue currentPropVal = ie.Current as IECPropertyValue;
 
-                    if (null != propVal2)
+                    if (null != currentPropVal)
                         {
                         // Values whose reference object is not an Element are skipped and do not
                         // affect the level match.
-                        Element element2 = propVal2.Instance.ReferenceObject as Element;
+                        Element currentElement = currentPropVal.Instance.ReferenceObject as Element;
 
-                        if (null != element2)
+                        if (null != currentElement)
                             {
                             if (null == element)
                                 {
-                                element = element2;
+                                element = currentElement;
                                 }
-                            else if (element.LevelID != element2.LevelID)
+                            else if (element.LevelID != currentElement.LevelID)
                                 {
                                 matchedLevels = false;
                                 }

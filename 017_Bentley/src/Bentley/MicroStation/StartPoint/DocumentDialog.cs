@@ -354,14 +354,14 @@ namespace Bentley.MicroStation.StartPoint
                 {
                     // We need to append the specified default filter to the .NET filter list
                     // Filter is usually in the form of "*.ext;"
-                    int index1 = this.defaultFilter.IndexOf(';');
+                    int extEnd = this.defaultFilter.IndexOf(';');
                     // A filter with no ';' is used up to its end: "*.dgn;" and "*.dgn" both give
-                    // "dgn". With no '.', index2 is -1 and the whole text before ';' becomes the
+                    // "dgn". With no '.', dotIndex is -1 and the whole text before ';' becomes the
                     // extension.
-                    if (index1 == -1) index1 = this.defaultFilter.Length;
-                    int index2 = this.defaultFilter.IndexOf('.');
+                    if (extEnd == -1) extEnd = this.defaultFilter.Length;
+                    int dotIndex = this.defaultFilter.IndexOf('.');
 
-                    string ext = this.defaultFilter.Substring(index2 + 1, index1 - index2 - 1);
+                    string ext = this.defaultFilter.Substring(dotIndex + 1, extEnd - dotIndex - 1);
                     // Wildcard extensions such as "*.*" are skipped, because no specific file type
                     // can be named for them.
                     if (-1 == ext.IndexOf("*"))

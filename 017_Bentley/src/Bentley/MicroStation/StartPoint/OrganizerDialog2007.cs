@@ -85,14 +85,14 @@ namespace Bentley.MicroStation.StartPoint
         /// </summary>
         protected void raise_OnApplyButtonClick(ListView.CheckedListViewItemCollection value0, out bool value1)
         {
-            bool temp_value1 = false;
+            bool allApply = false;
 
             if ((OnApplyButtonClick != null))
             {
-                OnApplyButtonClick(value0, out temp_value1);
+                OnApplyButtonClick(value0, out allApply);
             }
 
-            value1 = temp_value1;
+            value1 = allApply;
         }
 
         public delegate void PopulateTreeViewHandler(TreeView treeView);
@@ -112,14 +112,14 @@ namespace Bentley.MicroStation.StartPoint
         /// </summary>
         protected void raise_OnPopulateListView(TreeNode value0, ListView value1, out bool value2)
         {
-            bool temp_value2 = false;
+            bool enableVersioning = false;
 
             if ((OnPopulateListView != null))
             {
-                OnPopulateListView(value0, value1, out temp_value2);
+                OnPopulateListView(value0, value1, out enableVersioning);
             }
 
-            value2 = temp_value2;
+            value2 = enableVersioning;
         }
 
         public delegate void ListViewItemCheckHandler(ListViewItem listViewItem, out bool @checked);
@@ -129,14 +129,14 @@ namespace Bentley.MicroStation.StartPoint
         /// </summary>
         protected void raise_OnListViewItemCheck(ListViewItem value0, out bool value1)
         {
-            bool temp_value1 = false;
+            bool isChecked = false;
 
             if ((OnListViewItemCheck != null))
             {
-                OnListViewItemCheck(value0, out temp_value1);
+                OnListViewItemCheck(value0, out isChecked);
             }
 
-            value1 = temp_value1;
+            value1 = isChecked;
         }
 
         public delegate void VersionBtnCheckedHandler(ListView listView);
@@ -166,14 +166,14 @@ namespace Bentley.MicroStation.StartPoint
         /// </summary>
         protected void raise_AdjustVersioningGroupDisplay(TreeNode value0, out bool value1)
         {
-            bool temp_value1 = false;
+            bool enableVersioning = false;
 
             if ((AdjustVersioningGroupDisplay != null))
             {
-                AdjustVersioningGroupDisplay(value0, out temp_value1);
+                AdjustVersioningGroupDisplay(value0, out enableVersioning);
             }
 
-            value1 = temp_value1;
+            value1 = enableVersioning;
         }
 
         public delegate void PopulateTreeViewForAllFilesHandler(TreeView treeView);

@@ -217,32 +217,32 @@ namespace Bentley.MicroStation.StartPoint
                 return toPath;
 
             // Add relative directories
-            int index2 = lastCommonRoot + 1;
-            if (index2 < fromVector.Length)
+            int fromIndex = lastCommonRoot + 1;
+            if (fromIndex < fromVector.Length)
             {
                 do
                 {
                     // Empty segments from doubled separators add no "..".
-                    if (fromVector[index2].Length > 0)
+                    if (fromVector[fromIndex].Length > 0)
                         relativePath.Add("..");
-                    index2 = index2 + 1;
+                    fromIndex = fromIndex + 1;
                 }
-                while (index2 < fromVector.Length);
+                while (fromIndex < fromVector.Length);
             }
 
             // Add destination directories
-            int index3 = lastCommonRoot + 1;
+            int toIndex = lastCommonRoot + 1;
             // Example: from "C:\a\b" to "C:\a\c\x.dgn", the last common index is 1, which adds one
             // ".." and then "c" and "x.dgn", giving "..\c\x.dgn". Equal paths give an empty
             // string.
-            if (index3 < toVector.Length)
+            if (toIndex < toVector.Length)
             {
                 do
                 {
-                    relativePath.Add(toVector[index3]);
-                    index3 = index3 + 1;
+                    relativePath.Add(toVector[toIndex]);
+                    toIndex = toIndex + 1;
                 }
-                while (index3 < toVector.Length);
+                while (toIndex < toVector.Length);
             }
 
             // relative path string vector
