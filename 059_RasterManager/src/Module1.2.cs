@@ -16,7 +16,7 @@ public struct RasterUserprefs
 internal partial class Module1
 {
     /// <summary>Set once the property manager add-in has been asked to load.</summary>
-    private static bool au;
+    private static bool s_propertyManagerLoadRequested;
 
     /// <summary>The default attachment options dialog on the host's saved options; 0 when left with OK.</summary>
     internal static unsafe int df (Bentley.Ustn.Raster.defaultAttachOptions* savedOptions)

@@ -33,11 +33,11 @@ internal partial class Module1 {
     }
 
     internal static void EnsurePropertyManagerLoaded() {
-        // The add-in is loaded at most once per session; au records that the load has already been
-        // requested.
-        if (!au) {
+        // The add-in is loaded at most once per session; s_propertyManagerLoadRequested records
+        // that the load has already been requested.
+        if (!s_propertyManagerLoadRequested) {
             Bentley.MicroStation.AddIn.LoadLibraryAddIn("Bentley.PropertyManager", "PropertyManager", "DefaultDomain", "");
-            au = true;
+            s_propertyManagerLoadRequested = true;
         }
     }
 

@@ -229,8 +229,8 @@ internal partial class Module1
 		}
 		if (0 == *(int *)((byte *)p + 16))
 		{
-			IntPtr intPtr = Marshal.StringToHGlobalUni(Module1.GetHandleTarget((fb *)((byte *)p + 8)));
-			*(int *)((byte *)p + 16) = intPtr.ToInt32();
+			IntPtr buffer = Marshal.StringToHGlobalUni(Module1.GetHandleTarget((fb *)((byte *)p + 8)));
+			*(int *)((byte *)p + 16) = buffer.ToInt32();
 		}
 		return (char *)*(int *)((byte *)p + 16);
 	}
@@ -239,26 +239,26 @@ internal partial class Module1
 	internal unsafe static bool MatchesExpandedConfigVar(sbyte* name, sbyte* value)
 	{
 		// The expanded buffer is freed on every path, including when there is no match.
-		sbyte* ptr = mdlSystem_getExpandedCfgVar(name);
+		sbyte* expanded = mdlSystem_getExpandedCfgVar(name);
 		bool result = false;
-		if (ptr != null)
+		if (expanded != null)
 		{
-			sbyte* ptr1 = ptr;
-			sbyte* ptr2 = value;
+			sbyte* expandedChar = expanded;
+			sbyte* valueChar = value;
 			// Exact byte comparison, true only when both strings end at the same position. A
 			// prefix such as "ab" against "abc" gives false.
-			while (*ptr1 == *ptr2)
+			while (*expandedChar == *valueChar)
 			{
-				if (*ptr1 == 0)
+				if (*expandedChar == 0)
 				{
 					result = true;
 					break;
 				}
-				ptr1++;
-				ptr2++;
+				expandedChar++;
+				valueChar++;
 			}
 		}
-		mdlSystem_freeCfgVarBuffer(ptr);
+		mdlSystem_freeCfgVarBuffer(expanded);
 		return result;
 	}
 
@@ -334,12 +334,12 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static int dgnPersistence_processModel(DgnModelRef *currentModelRefP, Bentley.DgnFile *dgnFileObjP)
 	{
-		string text = new string(dgnFileObj_wGetName(dgnFileObjP));
-		int num = 0;
+		string fileName = new string(dgnFileObj_wGetName(dgnFileObjP));
+		int status = 0;
 		try
 		{
 			byte b;
-			if (DgnPersistence.ModelPreProcessOperations(currentModelRefP, text) && (num = Module1.ake(currentModelRefP, text)) != 0)
+			if (DgnPersistence.ModelPreProcessOperations(currentModelRefP, fileName) && (status = Module1.ake(currentModelRefP, fileName)) != 0)
 			{
 				b = 1;
 			}
@@ -349,16 +349,16 @@ internal partial class Module1
 			}
 			if (!DgnPersistence.ModelPostProcessOperations(currentModelRefP, b != 0))
 			{
-				num = 32768;
+				status = 32768;
 			}
 		}
 		catch (Exception ex)
 		{
 			PublishDgnUtils.Log.error(ex.Message);
 			PublishDgnUtils.Log.error(ex.StackTrace);
-			num = 32768;
+			status = 32768;
 		}
-		return num;
+		return status;
 	}
 
 	/// <summary>
@@ -413,8 +413,8 @@ internal partial class Module1
 	{
 		// The handle is allocated empty. Its target is set later through SetHandleTarget, and
 		// FreeHandle must be called to avoid a leak.
-		IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
-		*(int*)p = intPtr.ToInt32();
+		IntPtr handle = (IntPtr)GCHandle.Alloc(null);
+		*(int*)p = handle.ToInt32();
 		return p;
 	}
 
@@ -566,9 +566,9 @@ internal partial class Module1
 		// only when RetryCount is non-zero. alk runs when the tr counter reaches zero.
 		if (Module1.RetryCount != 0 && Interlocked.Exchange(ref Module1.InitState, 1) == 0)
 		{
-			bool flag = Interlocked.Decrement(ref Module1.tr) == 0;
+			bool wasLastReference = Interlocked.Decrement(ref Module1.tr) == 0;
 			Module1._app_exit_callback();
-			if (flag)
+			if (wasLastReference)
 			{
 				Module1.alk();
 			}
@@ -583,9 +583,9 @@ internal partial class Module1
 		{
 			// Undoes the tr increment made in StartNativeModule. Any exception here is chained
 			// onto the original one rather than replacing it.
-			bool flag = Interlocked.Decrement(ref Module1.tr) == 0;
+			bool wasLastReference = Interlocked.Decrement(ref Module1.tr) == 0;
 			Module1.InvokeAppExitCallback();
-			if (flag)
+			if (wasLastReference)
 			{
 				Module1.alk();
 			}
@@ -604,9 +604,9 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal unsafe static void StartNativeModule(LanguageSupport *p)
 	{
-		bool flag = false;
+		bool incremented = false;
 		// The increment sits in a finally block of a constrained region, so it cannot be
-		// interrupted half done. flag then tells the catch blocks whether it must be undone.
+		// interrupted half done. incremented then tells the catch blocks whether it must be undone.
 		RuntimeHelpers.PrepareConstrainedRegions();
 		try
 		{
@@ -619,13 +619,13 @@ internal partial class Module1
 			finally
 			{
 				Interlocked.Increment(ref Module1.tr);
-				flag = true;
+				incremented = true;
 			}
 			Module1.alh(p);
 		}
 		catch (Exception innerException)
 		{
-			if (flag)
+			if (incremented)
 			{
 				Module1.CleanupFailedRegistration(p, innerException);
 			}
@@ -634,7 +634,7 @@ internal partial class Module1
 		}
 		catch
 		{
-			if (flag)
+			if (incremented)
 			{
 				Module1.CleanupFailedRegistration(p, null);
 			}
@@ -680,9 +680,9 @@ internal partial class Module1
 	{
 		if (!Module1.HasLockObject())
 		{
-			object obj = new object();
+			object lockObject = new object();
 			Module1.StoredPointer = null;
-			Module1.als(obj);
+			Module1.als(lockObject);
 			Module1.StoredCount = 0;
 		}
 		Module1.StoredCount = Module1.StoredCount + 1;
@@ -741,8 +741,8 @@ internal partial class Module1
 		{
 			// 128 bytes hold 32 four-byte entries, matching ty. Begin and end start equal, so the
 			// list is empty.
-			IntPtr intPtr = Marshal.AllocHGlobal(128);
-			Module1.tz = (delegate*<void>*)Module1._encode_pointer(intPtr.ToPointer());
+			IntPtr exitList = Marshal.AllocHGlobal(128);
+			Module1.tz = (delegate*<void>*)Module1._encode_pointer(exitList.ToPointer());
 			Module1.ua = Module1.tz;
 			Module1.ty = 32U;
 			result = 1;
@@ -756,8 +756,8 @@ internal partial class Module1
 		bool b = true;
 		if (Module1.EnsureLockObjectAvailable() == b)
 		{
-			IntPtr intPtr = Marshal.AllocHGlobal(128);
-			Module1.__onexitbegin_app_domain = (delegate*<void>*)Module1._encode_pointer(intPtr.ToPointer());
+			IntPtr exitList = Marshal.AllocHGlobal(128);
+			Module1.__onexitbegin_app_domain = (delegate*<void>*)Module1._encode_pointer(exitList.ToPointer());
 			Module1.__onexitend_app_domain = Module1.__onexitbegin_app_domain;
 			Module1.__exit_list_size_app_domain = 32U;
 		}

@@ -21,8 +21,8 @@ internal class Module1
     /// </summary>
     internal static unsafe char* GetProductNameUni()
     {
-        IntPtr intPtr = Marshal.StringToHGlobalUni(Bentley.PowerPlatform.Resx.ProductNames_ProductName);
-        return (char*)intPtr.ToPointer();
+        IntPtr buffer = Marshal.StringToHGlobalUni(Bentley.PowerPlatform.Resx.ProductNames_ProductName);
+        return (char*)buffer.ToPointer();
     }
 
     /// <summary>
@@ -31,128 +31,128 @@ internal class Module1
     /// </summary>
     internal static unsafe sbyte* GetProductNameAnsi()
     {
-        IntPtr intPtr = Marshal.StringToHGlobalAnsi(Bentley.PowerPlatform.Resx.ProductNames_ProductName);
-        return (sbyte*)intPtr.ToPointer();
+        IntPtr buffer = Marshal.StringToHGlobalAnsi(Bentley.PowerPlatform.Resx.ProductNames_ProductName);
+        return (sbyte*)buffer.ToPointer();
     }
 
     internal static unsafe char* GetProductShortNameUni()
     {
-        IntPtr intPtr = Marshal.StringToHGlobalUni(Bentley.PowerPlatform.Resx.ProductNames_ProductShortName);
-        return (char*)intPtr.ToPointer();
+        IntPtr buffer = Marshal.StringToHGlobalUni(Bentley.PowerPlatform.Resx.ProductNames_ProductShortName);
+        return (char*)buffer.ToPointer();
     }
 
     internal static unsafe sbyte* GetProductShortNameAnsi()
     {
-        IntPtr intPtr = Marshal.StringToHGlobalAnsi(Bentley.PowerPlatform.Resx.ProductNames_ProductShortName);
-        return (sbyte*)intPtr.ToPointer();
+        IntPtr buffer = Marshal.StringToHGlobalAnsi(Bentley.PowerPlatform.Resx.ProductNames_ProductShortName);
+        return (sbyte*)buffer.ToPointer();
     }
 
     internal static unsafe char* GetShortMarketingNameUni()
     {
-        IntPtr intPtr = Marshal.StringToHGlobalUni(Bentley.PowerPlatform.Resx.ProductNames_ShortMarketingName);
-        return (char*)intPtr.ToPointer();
+        IntPtr buffer = Marshal.StringToHGlobalUni(Bentley.PowerPlatform.Resx.ProductNames_ShortMarketingName);
+        return (char*)buffer.ToPointer();
     }
 
     internal static unsafe sbyte* GetShortMarketingNameAnsi()
     {
-        IntPtr intPtr = Marshal.StringToHGlobalAnsi(Bentley.PowerPlatform.Resx.ProductNames_ShortMarketingName);
-        return (sbyte*)intPtr.ToPointer();
+        IntPtr buffer = Marshal.StringToHGlobalAnsi(Bentley.PowerPlatform.Resx.ProductNames_ShortMarketingName);
+        return (sbyte*)buffer.ToPointer();
     }
 
     internal static unsafe char* GetFullMarketingNameUni()
     {
-        IntPtr intPtr = Marshal.StringToHGlobalUni(Bentley.PowerPlatform.Resx.ProductNames_FullMarketingName);
-        return (char*)intPtr.ToPointer();
+        IntPtr buffer = Marshal.StringToHGlobalUni(Bentley.PowerPlatform.Resx.ProductNames_FullMarketingName);
+        return (char*)buffer.ToPointer();
     }
 
     internal static unsafe sbyte* GetFullMarketingNameAnsi()
     {
-        IntPtr intPtr = Marshal.StringToHGlobalAnsi(Bentley.PowerPlatform.Resx.ProductNames_FullMarketingName);
-        return (sbyte*)intPtr.ToPointer();
+        IntPtr buffer = Marshal.StringToHGlobalAnsi(Bentley.PowerPlatform.Resx.ProductNames_FullMarketingName);
+        return (sbyte*)buffer.ToPointer();
     }
 
     internal static unsafe char* GetTitleBarNameUni()
     {
-        IntPtr intPtr = Marshal.StringToHGlobalUni(Bentley.PowerPlatform.Resx.ProductNames_TitleBarName);
-        return (char*)intPtr.ToPointer();
+        IntPtr buffer = Marshal.StringToHGlobalUni(Bentley.PowerPlatform.Resx.ProductNames_TitleBarName);
+        return (char*)buffer.ToPointer();
     }
 
     internal static unsafe sbyte* GetTitleBarNameAnsi()
     {
-        IntPtr intPtr = Marshal.StringToHGlobalAnsi(Bentley.PowerPlatform.Resx.ProductNames_TitleBarName);
-        return (sbyte*)intPtr.ToPointer();
+        IntPtr buffer = Marshal.StringToHGlobalAnsi(Bentley.PowerPlatform.Resx.ProductNames_TitleBarName);
+        return (sbyte*)buffer.ToPointer();
     }
 
     internal static unsafe char* GetFileBaseNameUni()
     {
-        IntPtr intPtr = Marshal.StringToHGlobalUni(Bentley.PowerPlatform.Resx.ProductNames_FileBaseName);
-        return (char*)intPtr.ToPointer();
+        IntPtr buffer = Marshal.StringToHGlobalUni(Bentley.PowerPlatform.Resx.ProductNames_FileBaseName);
+        return (char*)buffer.ToPointer();
     }
 
     internal static unsafe sbyte* GetFileBaseNameAnsi()
     {
-        IntPtr intPtr = Marshal.StringToHGlobalAnsi(Bentley.PowerPlatform.Resx.ProductNames_FileBaseName);
-        return (sbyte*)intPtr.ToPointer();
+        IntPtr buffer = Marshal.StringToHGlobalAnsi(Bentley.PowerPlatform.Resx.ProductNames_FileBaseName);
+        return (sbyte*)buffer.ToPointer();
     }
 
     internal static unsafe char* GetDgnlibBaseNameUni()
     {
-        IntPtr intPtr = Marshal.StringToHGlobalUni(Bentley.PowerPlatform.Resx.ProductNames_DgnlibBaseName);
-        return (char*)intPtr.ToPointer();
+        IntPtr buffer = Marshal.StringToHGlobalUni(Bentley.PowerPlatform.Resx.ProductNames_DgnlibBaseName);
+        return (char*)buffer.ToPointer();
     }
 
     internal static unsafe sbyte* GetDgnlibBaseNameAnsi()
     {
-        IntPtr intPtr = Marshal.StringToHGlobalAnsi(Bentley.PowerPlatform.Resx.ProductNames_DgnlibBaseName);
-        return (sbyte*)intPtr.ToPointer();
+        IntPtr buffer = Marshal.StringToHGlobalAnsi(Bentley.PowerPlatform.Resx.ProductNames_DgnlibBaseName);
+        return (sbyte*)buffer.ToPointer();
     }
 
     internal static unsafe char* GetConfigVarNameUni()
     {
-        IntPtr intPtr = Marshal.StringToHGlobalUni(Bentley.PowerPlatform.Resx.ProductNames_ConfigVarName);
-        return (char*)intPtr.ToPointer();
+        IntPtr buffer = Marshal.StringToHGlobalUni(Bentley.PowerPlatform.Resx.ProductNames_ConfigVarName);
+        return (char*)buffer.ToPointer();
     }
 
     internal static unsafe sbyte* GetConfigVarNameAnsi()
     {
-        IntPtr intPtr = Marshal.StringToHGlobalAnsi(Bentley.PowerPlatform.Resx.ProductNames_ConfigVarName);
-        return (sbyte*)intPtr.ToPointer();
+        IntPtr buffer = Marshal.StringToHGlobalAnsi(Bentley.PowerPlatform.Resx.ProductNames_ConfigVarName);
+        return (sbyte*)buffer.ToPointer();
     }
 
     internal static unsafe char* GetDirectoryNameUni()
     {
-        IntPtr intPtr = Marshal.StringToHGlobalUni(Bentley.PowerPlatform.Resx.ProductNames_DirectoryName);
-        return (char*)intPtr.ToPointer();
+        IntPtr buffer = Marshal.StringToHGlobalUni(Bentley.PowerPlatform.Resx.ProductNames_DirectoryName);
+        return (char*)buffer.ToPointer();
     }
 
     internal static unsafe sbyte* GetDirectoryNameAnsi()
     {
-        IntPtr intPtr = Marshal.StringToHGlobalAnsi(Bentley.PowerPlatform.Resx.ProductNames_DirectoryName);
-        return (sbyte*)intPtr.ToPointer();
+        IntPtr buffer = Marshal.StringToHGlobalAnsi(Bentley.PowerPlatform.Resx.ProductNames_DirectoryName);
+        return (sbyte*)buffer.ToPointer();
     }
 
     internal static unsafe char* GetFileTypeNameUni()
     {
-        IntPtr intPtr = Marshal.StringToHGlobalUni(Bentley.PowerPlatform.Resx.ProductNames_FileTypeName);
-        return (char*)intPtr.ToPointer();
+        IntPtr buffer = Marshal.StringToHGlobalUni(Bentley.PowerPlatform.Resx.ProductNames_FileTypeName);
+        return (char*)buffer.ToPointer();
     }
 
     internal static unsafe sbyte* GetFileTypeNameAnsi()
     {
-        IntPtr intPtr = Marshal.StringToHGlobalAnsi(Bentley.PowerPlatform.Resx.ProductNames_FileTypeName);
-        return (sbyte*)intPtr.ToPointer();
+        IntPtr buffer = Marshal.StringToHGlobalAnsi(Bentley.PowerPlatform.Resx.ProductNames_FileTypeName);
+        return (sbyte*)buffer.ToPointer();
     }
 
     internal static unsafe char* GetCopyrightYearsUni()
     {
-        IntPtr intPtr = Marshal.StringToHGlobalUni(Bentley.PowerPlatform.Resx.CopyrightYears);
-        return (char*)intPtr.ToPointer();
+        IntPtr buffer = Marshal.StringToHGlobalUni(Bentley.PowerPlatform.Resx.CopyrightYears);
+        return (char*)buffer.ToPointer();
     }
 
     internal static unsafe sbyte* GetCopyrightYearsAnsi()
     {
-        IntPtr intPtr = Marshal.StringToHGlobalAnsi(Bentley.PowerPlatform.Resx.CopyrightYears);
-        return (sbyte*)intPtr.ToPointer();
+        IntPtr buffer = Marshal.StringToHGlobalAnsi(Bentley.PowerPlatform.Resx.CopyrightYears);
+        return (sbyte*)buffer.ToPointer();
     }
 
     /// <summary>
@@ -165,98 +165,98 @@ internal class Module1
 
     internal static unsafe char* GetExeLogoUni()
     {
-        IntPtr intPtr = Marshal.StringToHGlobalUni(Bentley.PowerPlatform.Resx.ProductIcons_ExeLogo);
-        return (char*)intPtr.ToPointer();
+        IntPtr buffer = Marshal.StringToHGlobalUni(Bentley.PowerPlatform.Resx.ProductIcons_ExeLogo);
+        return (char*)buffer.ToPointer();
     }
 
     internal static unsafe sbyte* GetExeLogoAnsi()
     {
-        IntPtr intPtr = Marshal.StringToHGlobalAnsi(Bentley.PowerPlatform.Resx.ProductIcons_ExeLogo);
-        return (sbyte*)intPtr.ToPointer();
+        IntPtr buffer = Marshal.StringToHGlobalAnsi(Bentley.PowerPlatform.Resx.ProductIcons_ExeLogo);
+        return (sbyte*)buffer.ToPointer();
     }
 
     internal static unsafe char* GetDialogIconUni()
     {
-        IntPtr intPtr = Marshal.StringToHGlobalUni(Bentley.PowerPlatform.Resx.ProductIcons_Dialog);
-        return (char*)intPtr.ToPointer();
+        IntPtr buffer = Marshal.StringToHGlobalUni(Bentley.PowerPlatform.Resx.ProductIcons_Dialog);
+        return (char*)buffer.ToPointer();
     }
 
     internal static unsafe sbyte* GetDialogIconAnsi()
     {
-        IntPtr intPtr = Marshal.StringToHGlobalAnsi(Bentley.PowerPlatform.Resx.ProductIcons_Dialog);
-        return (sbyte*)intPtr.ToPointer();
+        IntPtr buffer = Marshal.StringToHGlobalAnsi(Bentley.PowerPlatform.Resx.ProductIcons_Dialog);
+        return (sbyte*)buffer.ToPointer();
     }
 
     internal static unsafe char* GetTextWindowIconUni()
     {
-        IntPtr intPtr = Marshal.StringToHGlobalUni(Bentley.PowerPlatform.Resx.ProductIcons_TextWindow);
-        return (char*)intPtr.ToPointer();
+        IntPtr buffer = Marshal.StringToHGlobalUni(Bentley.PowerPlatform.Resx.ProductIcons_TextWindow);
+        return (char*)buffer.ToPointer();
     }
 
     internal static unsafe sbyte* GetTextWindowIconAnsi()
     {
-        IntPtr intPtr = Marshal.StringToHGlobalAnsi(Bentley.PowerPlatform.Resx.ProductIcons_TextWindow);
-        return (sbyte*)intPtr.ToPointer();
+        IntPtr buffer = Marshal.StringToHGlobalAnsi(Bentley.PowerPlatform.Resx.ProductIcons_TextWindow);
+        return (sbyte*)buffer.ToPointer();
     }
 
     internal static unsafe char* GetSplashScreenBitmapUni()
     {
-        IntPtr intPtr = Marshal.StringToHGlobalUni(Bentley.PowerPlatform.Resx.SplashScreen_Bitmap);
-        return (char*)intPtr.ToPointer();
+        IntPtr buffer = Marshal.StringToHGlobalUni(Bentley.PowerPlatform.Resx.SplashScreen_Bitmap);
+        return (char*)buffer.ToPointer();
     }
 
     internal static unsafe sbyte* GetSplashScreenBitmapAnsi()
     {
-        IntPtr intPtr = Marshal.StringToHGlobalAnsi(Bentley.PowerPlatform.Resx.SplashScreen_Bitmap);
-        return (sbyte*)intPtr.ToPointer();
+        IntPtr buffer = Marshal.StringToHGlobalAnsi(Bentley.PowerPlatform.Resx.SplashScreen_Bitmap);
+        return (sbyte*)buffer.ToPointer();
     }
 
     internal static unsafe char* GetSplashScreenOpacityUni()
     {
-        IntPtr intPtr = Marshal.StringToHGlobalUni(Bentley.PowerPlatform.Resx.SplashScreen_Opacity);
-        return (char*)intPtr.ToPointer();
+        IntPtr buffer = Marshal.StringToHGlobalUni(Bentley.PowerPlatform.Resx.SplashScreen_Opacity);
+        return (char*)buffer.ToPointer();
     }
 
     internal static unsafe sbyte* GetSplashScreenOpacityAnsi()
     {
-        IntPtr intPtr = Marshal.StringToHGlobalAnsi(Bentley.PowerPlatform.Resx.SplashScreen_Opacity);
-        return (sbyte*)intPtr.ToPointer();
+        IntPtr buffer = Marshal.StringToHGlobalAnsi(Bentley.PowerPlatform.Resx.SplashScreen_Opacity);
+        return (sbyte*)buffer.ToPointer();
     }
 
     internal static unsafe char* GetSplashScreenTransparentColorUni()
     {
-        IntPtr intPtr = Marshal.StringToHGlobalUni(Bentley.PowerPlatform.Resx.SplashScreen_TransparentColor);
-        return (char*)intPtr.ToPointer();
+        IntPtr buffer = Marshal.StringToHGlobalUni(Bentley.PowerPlatform.Resx.SplashScreen_TransparentColor);
+        return (char*)buffer.ToPointer();
     }
 
     internal static unsafe sbyte* GetSplashScreenTransparentColorAnsi()
     {
-        IntPtr intPtr = Marshal.StringToHGlobalAnsi(Bentley.PowerPlatform.Resx.SplashScreen_TransparentColor);
-        return (sbyte*)intPtr.ToPointer();
+        IntPtr buffer = Marshal.StringToHGlobalAnsi(Bentley.PowerPlatform.Resx.SplashScreen_TransparentColor);
+        return (sbyte*)buffer.ToPointer();
     }
 
     internal static unsafe char* GetProductFeatureStringUni()
     {
-        IntPtr intPtr = Marshal.StringToHGlobalUni(Bentley.PowerPlatform.Resx.ProductFeatureString);
-        return (char*)intPtr.ToPointer();
+        IntPtr buffer = Marshal.StringToHGlobalUni(Bentley.PowerPlatform.Resx.ProductFeatureString);
+        return (char*)buffer.ToPointer();
     }
 
     internal static unsafe sbyte* GetProductFeatureStringAnsi()
     {
-        IntPtr intPtr = Marshal.StringToHGlobalAnsi(Bentley.PowerPlatform.Resx.ProductFeatureString);
-        return (sbyte*)intPtr.ToPointer();
+        IntPtr buffer = Marshal.StringToHGlobalAnsi(Bentley.PowerPlatform.Resx.ProductFeatureString);
+        return (sbyte*)buffer.ToPointer();
     }
 
     internal static unsafe char* GetProductVersionUni()
     {
-        IntPtr intPtr = Marshal.StringToHGlobalUni(Bentley.PowerPlatform.Resx.ProductVersion);
-        return (char*)intPtr.ToPointer();
+        IntPtr buffer = Marshal.StringToHGlobalUni(Bentley.PowerPlatform.Resx.ProductVersion);
+        return (char*)buffer.ToPointer();
     }
 
     internal static unsafe sbyte* GetProductVersionAnsi()
     {
-        IntPtr intPtr = Marshal.StringToHGlobalAnsi(Bentley.PowerPlatform.Resx.ProductVersion);
-        return (sbyte*)intPtr.ToPointer();
+        IntPtr buffer = Marshal.StringToHGlobalAnsi(Bentley.PowerPlatform.Resx.ProductVersion);
+        return (sbyte*)buffer.ToPointer();
     }
 
     /// <summary>
@@ -535,20 +535,20 @@ namespace PowerPlatform
         /// </summary>
         public int CompareTo(MdlCommand other)
         {
-            int num = string.Compare(taskID, other.taskID, StringComparison.OrdinalIgnoreCase);
-            if (0 != num)
-                return num;
-            int i = this.cmdNumber;
-            if (i != 0)
+            int taskOrder = string.Compare(taskID, other.taskID, StringComparison.OrdinalIgnoreCase);
+            if (0 != taskOrder)
+                return taskOrder;
+            int thisNumber = this.cmdNumber;
+            if (thisNumber != 0)
             {
-                int cmdNumber = other.cmdNumber;
-                if (cmdNumber != i)
+                int otherNumber = other.cmdNumber;
+                if (otherNumber != thisNumber)
                 {
                     // Gives only -1 or 1 rather than subtracting the numbers, so large or negative
                     // command numbers cannot overflow. For example 5 against 9 gives -1, and 9
                     // against 5 gives 1.
                     int result = -1;
-                    if (i >= cmdNumber)
+                    if (thisNumber >= otherNumber)
                         result = -result;
                     return result;
                 }

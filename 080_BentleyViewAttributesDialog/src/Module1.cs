@@ -1274,8 +1274,8 @@ internal static unsafe partial class Module1
 		// The wide copy is made on first use and cached at offset 16, so repeated calls return the
 		// same buffer. The ANSI copy lives separately at offset 12.
 		if (0 == *(int*)((long)scopedString + 16)) {
-			IntPtr intPtr = Marshal.StringToHGlobalUni(StringRootGet((StringRoot*)((long)scopedString + 8)));
-			*(int*)((long)scopedString + 16) = (int)intPtr;
+			IntPtr buffer = Marshal.StringToHGlobalUni(StringRootGet((StringRoot*)((long)scopedString + 8)));
+			*(int*)((long)scopedString + 16) = (int)buffer;
 		}
 		return (char*)(*(int*)((long)scopedString + 16));
 	}
@@ -1375,8 +1375,8 @@ internal static unsafe partial class Module1
 		if (*(byte*)((long)scopedString + 4) != 0) {
 			return null;
 		}
-		IntPtr intPtr = ScopedStringGetAnsiPointer(scopedString);
-		return (sbyte*)(void*)intPtr;
+		IntPtr buffer = ScopedStringGetAnsiPointer(scopedString);
+		return (sbyte*)(void*)buffer;
 	}
 
 	internal unsafe static IntPtr ScopedStringGetAnsiPointer(ScopedString* scopedString) {
@@ -1386,19 +1386,19 @@ internal static unsafe partial class Module1
 		// The ANSI copy is made on first use and cached at offset 12. Characters that have no ANSI
 		// form are converted by the marshaller's default rules.
 		if (0 == *(int*)((long)scopedString + 12)) {
-			IntPtr intPtr = Marshal.StringToHGlobalAnsi(StringRootGet((StringRoot*)((long)scopedString + 8)));
-			*(int*)((long)scopedString + 12) = (int)intPtr;
+			IntPtr buffer = Marshal.StringToHGlobalAnsi(StringRootGet((StringRoot*)((long)scopedString + 8)));
+			*(int*)((long)scopedString + 12) = (int)buffer;
 		}
 		return (IntPtr)(*(int*)((long)scopedString + 12));
 	}
 
 	internal unsafe static SavedViewsPanels.NamedViewListItem FindNamedViewListItem(WString* namedViewName, List<SavedViewsPanels.NamedViewListItem> list) {
 		// The native wide string is copied into a managed string for comparison.
-		string text = new string(WideStringGetChars((std.WideString*)namedViewName));
+		string name = new string(WideStringGetChars((std.WideString*)namedViewName));
 		foreach (SavedViewsPanels.NamedViewListItem item in list) {
 			// Matching is exact and case-sensitive, and the first match in list order wins. Null
 			// means no item has that name.
-			if (item.NamedViewName == text) {
+			if (item.NamedViewName == name) {
 				return item;
 			}
 		}
@@ -1515,11 +1515,11 @@ internal static unsafe partial class Module1
 			// The last domain to unload is the one that drops the count to zero, and only that
 			// domain runs the process-wide shutdown. The value is read before the per-domain
 			// callbacks run.
-			bool flag = Interlocked.Decrement(ref allDomainsCount) == 0;
+			bool wasLastReference = Interlocked.Decrement(ref allDomainsCount) == 0;
 			// Per-domain exit callbacks run before the process-wide ones, so domain-level objects
 			// are gone before shared native state is torn down.
 			_app_exit_callback();
-			if (flag) {
+			if (wasLastReference) {
 				UninitializeDefaultDomainCallback();
 			}
 		}
@@ -1531,9 +1531,9 @@ internal static unsafe partial class Module1
 		try {
 			// Same rule as DomainUnload: only the call that brings the count to zero also shuts
 			// down the process-wide state.
-			bool flag = Interlocked.Decrement(ref allDomainsCount) == 0;
+			bool wasLastReference = Interlocked.Decrement(ref allDomainsCount) == 0;
 			UninitializeAppDomain();
-			if (flag) {
+			if (wasLastReference) {
 				UninitializeDefaultDomainCallback();
 			}
 		} catch (Exception ex) {
@@ -1546,7 +1546,7 @@ internal static unsafe partial class Module1
 	[DebuggerStepThrough]
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
 	internal unsafe static void Initialize(LanguageSupport* __that_this) {
-		bool flag = false;
+		bool incremented = false;
 		RuntimeHelpers.PrepareConstrainedRegions();
 		try {
 			// Each later stage overwrites this text with its own, so by the time an exception is
@@ -1559,20 +1559,20 @@ internal static unsafe partial class Module1
 			try {
 			} finally {
 				Interlocked.Increment(ref allDomainsCount);
-				flag = true;
+				incremented = true;
 			}
 			InitializeCore(__that_this);
 		} catch (Exception ex) {
 			// The domain count is undone only if it was raised. Otherwise a failure before the
 			// increment would push the count below the number of live domains.
-			if (flag) {
+			if (incremented) {
 				Cleanup(__that_this, ex);
 			}
 			// The message is whatever text the failing step stored last, so the exception names
 			// the stage that failed.
 			ThrowModuleLoadException(StringRootGet((StringRoot*)__that_this), ex);
 		} catch {
-			if (flag) {
+			if (incremented) {
 				Cleanup(__that_this, null);
 			}
 			ThrowModuleLoadException(StringRootGet((StringRoot*)__that_this), null);
@@ -1609,9 +1609,9 @@ internal static unsafe partial class Module1
 		// The first acquire creates a fresh domain object and restarts the count at 0, so the
 		// increment below leaves it at 1.
 		if (!HasDomain()) {
-			object obj = new object();
+			object domainObject = new object();
 			domainHandle = null;
-			SetDomainObject(obj);
+			SetDomainObject(domainObject);
 			domainRefCount = 0;
 		}
 		domainRefCount++;

@@ -211,8 +211,8 @@ internal static partial class Module1
 		{
 			return null;
 		}
-		IntPtr intPtr = GetScopedStringHGlobal(pHandle);
-		return (sbyte*)(void*)intPtr;
+		IntPtr buffer = GetScopedStringHGlobal(pHandle);
+		return (sbyte*)(void*)buffer;
 	}
 
 	internal unsafe static sbyte* GetLocalizedStringAnsi(sbyte* outString, sbyte* inString, int outSize)
@@ -228,8 +228,8 @@ internal static partial class Module1
 	[DebuggerStepThrough]
 	internal unsafe static void* CreateRootedString(void* t)
 	{
-		IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
-		*(int*)t = (int)intPtr;
+		IntPtr handle = (IntPtr)GCHandle.Alloc(null);
+		*(int*)t = (int)handle;
 		return t;
 	}
 
@@ -461,17 +461,17 @@ internal static partial class Module1
 		DateTime now = DateTime.Now;
 		// Age is measured from the last rebuild, not the last read, so steady use still forces a
 		// refresh.
-		TimeSpan timeSpan = new TimeSpan(now.Ticks - *(long*)t);
+		TimeSpan age = new TimeSpan(now.Ticks - *(long*)t);
 		// 20000 ms is 20 s. With 10,000,000 ticks per second, a gap of 250,000,000 ticks is 25 s
 		// and drops the cache, while 150,000,000 ticks is 15 s and keeps it.
-		if (timeSpan.TotalMilliseconds > 20000.0)
+		if (age.TotalMilliseconds > 20000.0)
 		{
-			uint num = (uint)(*((int*)t + 2));
-			if (0 != num)
+			uint cachedDefaults = (uint)(*((int*)t + 2));
+			if (0 != cachedDefaults)
 			{
 				// Frees the old defaults before the slot is cleared. Any pointer handed out
 				// earlier becomes invalid here, which is why GetReprojectionSettings copies.
-				delete((void*)num);
+				delete((void*)cachedDefaults);
 			}
 			*((int*)t + 2) = 0;
 		}

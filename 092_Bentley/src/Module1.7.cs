@@ -21,28 +21,29 @@ internal partial class Module1
     // Test whether one wide string is ordered before (-1), equal to (0) or after (1) another.
     internal static unsafe int CompareWString(Bentley.WString* e, Bentley.WString* other)
         {
-        short* pInt2 = (short*) GetNativeWStringBuffer((std.NativeWString*) other);
-        short* pInt1 = (short*) GetNativeWStringBuffer((std.NativeWString*) e);
-        short num = *pInt1;
-        short num2 = *pInt2;
+        short* second = (short*) GetNativeWStringBuffer((std.NativeWString*) other);
+        short* first = (short*) GetNativeWStringBuffer((std.NativeWString*) e);
+        short firstUnit = *first;
+        short secondUnit = *second;
         // Both buffers must be zero-terminated; the loop stops at the first differing unit or at a
         // shared terminator. Units are compared as signed shorts, so a unit of 0x8000 or above
         // sorts before a plain ASCII one.
-        while (num >= num2)
+        while (firstUnit >= secondUnit)
             {
-            if (num > num2)
+            if (firstUnit > secondUnit)
                 {
                 return 1;
                 }
-            // Here num equals num2, so a zero means both strings ended together and are equal.
-            if (num == 0)
+            // Here firstUnit equals secondUnit, so a zero means both strings ended together and are
+            // equal.
+            if (firstUnit == 0)
                 {
                 return 0;
                 }
-            pInt1++;
-            pInt2++;
-            num = *pInt1;
-            num2 = *pInt2;
+            first++;
+            second++;
+            firstUnit = *first;
+            secondUnit = *second;
             }
         // The loop leaves only when the first string's unit is smaller, which includes the first
         // string ending before the second.
@@ -81,68 +82,67 @@ internal partial class Module1
         GetUserTextInfo(&e->SendToImageInfoList)[key] = newValue;
         }
 
-    internal static unsafe msclr.UserTextHandle* AllocUserTextHandle(msclr.UserTextHandle* _Ptr)
+    internal static unsafe msclr.UserTextHandle* AllocUserTextHandle(msclr.UserTextHandle* slot)
         {
         // The handle starts with a null target and stays that way until SetUserTextTarget fills it
         // in.
-        GCHandle hPtr = GCHandle.Alloc(null);
-        _Ptr->gcHandle = (nint)(IntPtr) hPtr;
-        return _Ptr;
+        GCHandle handle = GCHandle.Alloc(null);
+        slot->gcHandle = (IntPtr) handle;
+        return slot;
         }
 
-    internal static unsafe void FreeUserTextHandle(msclr.UserTextHandle* _Ptr)
+    internal static unsafe void FreeUserTextHandle(msclr.UserTextHandle* slot)
         {
-        nint handle = _Ptr->gcHandle;
-        GCHandle hPtr = (GCHandle)(IntPtr) handle;
+        nint handleValue = slot->gcHandle;
+        GCHandle handle = (GCHandle) handleValue;
         // Every handle must be freed exactly once; zeroing the field afterwards marks the slot as
         // empty.
-        hPtr.Free();
-        _Ptr->gcHandle = 0;
+        handle.Free();
+        slot->gcHandle = 0;
         }
 
-    internal static unsafe msclr.UserTextHandle* SetUserTextTarget(msclr.UserTextHandle* _Ptr, UserTextInfo userText)
+    internal static unsafe msclr.UserTextHandle* SetUserTextTarget(msclr.UserTextHandle* slot, UserTextInfo userText)
         {
-        nint handle = _Ptr->gcHandle;
-        GCHandle hPtr = (GCHandle)(IntPtr) handle;
+        nint handleValue = slot->gcHandle;
+        GCHandle handle = (GCHandle) handleValue;
         
         // Retargeting keeps the same handle, so native code holding this slot sees the new object
         // without being updated.
-        hPtr.Target = userText;
+        handle.Target = userText;
             
-        return _Ptr;
+        return slot;
         }
 
     // Convert a handle into the managed object it holds.
-    internal static unsafe UserTextInfo GetUserTextInfo(msclr.UserTextHandle* _Ptr)
+    internal static unsafe UserTextInfo GetUserTextInfo(msclr.UserTextHandle* slot)
         {
-        nint handle = _Ptr->gcHandle;
-        GCHandle hPtr = (GCHandle)(IntPtr)handle;
-        return (UserTextInfo) hPtr.Target; 
+        nint handleValue = slot->gcHandle;
+        GCHandle handle = (GCHandle) handleValue;
+        return (UserTextInfo) handle.Target; 
         }   
 
     // Convert a handle into the managed object it holds.
-    internal static unsafe UserTextInfo GetUserTextInfoCopy(msclr.UserTextHandle* _Ptr)
+    internal static unsafe UserTextInfo GetUserTextInfoCopy(msclr.UserTextHandle* slot)
         {
-        nint handle = _Ptr->gcHandle;
+        nint handleValue = slot->gcHandle;
 
-        GCHandle hPtr = (GCHandle)(IntPtr)handle;
-        UserTextInfo userText = (UserTextInfo) hPtr.Target;
-        return userText;
+        GCHandle handle = (GCHandle) handleValue;
+        return (UserTextInfo) handle.Target;
         }
 
-    internal static unsafe msclr.GcBoxHandle* AllocGcBoxHandle(msclr.GcBoxHandle* _Ptr)
+    internal static unsafe msclr.GcBoxHandle* AllocGcBoxHandle(msclr.GcBoxHandle* slot)
         {
-        GCHandle hPtr = GCHandle.Alloc(null);
-        _Ptr->gcHandle = (nint)(IntPtr) hPtr;
-        return _Ptr;
+        GCHandle handle = GCHandle.Alloc(null);
+        slot->gcHandle = (IntPtr) handle;
+        return slot;
         }
 
-    internal static unsafe void FreeGcBoxHandle(msclr.GcBoxHandle* _Ptr)
+    internal static unsafe void FreeGcBoxHandle(msclr.GcBoxHandle* slot)
         {
-        nint handle = _Ptr->gcHandle;
-        GCHandle hPtr = (GCHandle)(IntPtr) handle;
-        hPtr.Free();
-        _Ptr->gcHandle = 0;
+        nint handleValue = slot->gcHandle;
+        GCHandle handle = (GCHandle) handleValue;
+        handle.Free();
+        slot->gcHandle = 0;
         }
 
     // Frame Error Handling Functions
@@ -164,8 +164,7 @@ internal partial class Module1
     // Get the frame output model.
     internal static unsafe Bentley.Ustn.DgnModelRef* GetOutputModelRef(FrameOutput* pOutput)
         {
-        Bentley.Ustn.DgnModelRef* handle = pOutput->OutputModel;
-        return handle;
+        return pOutput->OutputModel;
         }
     
 

@@ -494,38 +494,37 @@ namespace FindReplaceText
                 return false;
             }
             sbyte* psKeyin;
-            string str3 = box.Text;
+            string boxText = box.Text;
             // strOut is set before journaling, so the caller records exactly the text that was
             // sent.
-            strOut = str3;
+            strOut = boxText;
             // The keyin is the control's Tag followed by its text. Each Tag ends with a space, so
             // for example "FIND DIALOG SEARCHSTRING " plus "abc" becomes "FIND DIALOG SEARCHSTRING
             // abc". The string is ANSI-encoded, so characters outside the code page may be
             // changed.
-            IntPtr ptr = Marshal.StringToHGlobalAnsi((box.Tag as string) + str3);
-            psKeyin = (sbyte*)ptr.ToPointer();
+            IntPtr keyinBuffer = Marshal.StringToHGlobalAnsi((box.Tag as string) + boxText);
+            psKeyin = (sbyte*)keyinBuffer.ToPointer();
             Module1.mdlSystem_journalKeyin(psKeyin);
-            IntPtr ptr2 = new IntPtr((void*)psKeyin);
+            IntPtr bufferToFree = new IntPtr((void*)psKeyin);
             // The unmanaged copy is freed right after the call. If the journal call throws, the
             // FreeHGlobal call is skipped.
-            Marshal.FreeHGlobal(ptr2);
+            Marshal.FreeHGlobal(bufferToFree);
             return true;
         }
 
         private ToolStripMenuItem GetRegexMenuItem(string name, string regexVal)
         {
-            ToolStripMenuItem item1 = new ToolStripMenuItem(name);
-            item1.Tag = regexVal;
-            item1.Click += new EventHandler(RegexItemClick);
-            return item1;
+            ToolStripMenuItem item = new ToolStripMenuItem(name);
+            item.Tag = regexVal;
+            item.Click += new EventHandler(RegexItemClick);
+            return item;
         }
 
         // add entry if enter has been pressed or on loss of focus and create journal
         private void TextBoxValidated(object sender, EventArgs ev)
         {
-            string str = null;
-            str = string.Empty;
-            if (JournalKeyInAndGetStringFromComboBox(ref str, sender))
+            string enteredText = string.Empty;
+            if (JournalKeyInAndGetStringFromComboBox(ref enteredText, sender))
             {
                 Dictionary<string, DateTime> newData;
                 TextBox box = sender as TextBox;
@@ -542,13 +541,13 @@ namespace FindReplaceText
 
                     // New strings are added to the autocomplete source only once. Repeating a
                     // string just refreshes its timestamp, which moves it up in the saved history.
-                    if (!newData.ContainsKey(str))
+                    if (!newData.ContainsKey(enteredText))
                     {
-                        box.AutoCompleteCustomSource.Add(str);
+                        box.AutoCompleteCustomSource.Add(enteredText);
                     }
                     DateTime now = DateTime.Now;
                     // This runs on every loss of focus, even when the text is empty or unchanged.
-                    newData[str] = now;
+                    newData[enteredText] = now;
                 }
             }
         }
@@ -633,13 +632,13 @@ namespace FindReplaceText
         private unsafe void SendKeyin(string keyIn)
         {
             sbyte* psKeyin;
-            IntPtr ptr = Marshal.StringToHGlobalAnsi(keyIn);
-            psKeyin = (sbyte*)ptr.ToPointer();
+            IntPtr keyinBuffer = Marshal.StringToHGlobalAnsi(keyIn);
+            psKeyin = (sbyte*)keyinBuffer.ToPointer();
             // The same buffer-freeing rule as in JournalKeyInAndGetStringFromComboBox applies: if
             // the send call throws, the memory is not freed.
             Module1.mdlInput_sendKeyinExtended(psKeyin, 1, 0, 0, 403, 0, 1);
-            IntPtr ptr2 = new IntPtr((void*)psKeyin);
-            Marshal.FreeHGlobal(ptr2);
+            IntPtr bufferToFree = new IntPtr((void*)psKeyin);
+            Marshal.FreeHGlobal(bufferToFree);
         }
 
         private void FindRegexButtonClick(object sender, EventArgs ev)
@@ -779,10 +778,10 @@ namespace FindReplaceText
             Bentley.Ustn.IFenceManager* pManager;
             if (!enable)
             {
-                FindReplaceMgr* ptr = FindReplaceTextApp.Application.State;
+                FindReplaceMgr* state = FindReplaceTextApp.Application.State;
                 // When the fence is unavailable, the check box shows the stored flag rather than
                 // being cleared. Setting Checked raises FenceCheckBoxClick, which sends a keyin.
-                fenceCheckBox.Checked = *((byte*)ptr + 0x4f) != 0;
+                fenceCheckBox.Checked = *((byte*)state + 0x4f) != 0;
             }
             // The combo box is usable only while the fence is available and its check box is
             // ticked. FenceCheckBoxClick applies the same rule.

@@ -39,20 +39,20 @@ internal sealed class MPTools : AddIn
 	{
 		s_argc = argc;
 		s_argv = argv;
-		string[] argv2 = new string[argc];
-		int num = 0;
+		string[] args = new string[argc];
+		int i = 0;
 		// When argc is zero the loop is skipped and Load receives an empty array.
 		if (0 < argc)
 		{
 			do
 			{
-				nint ptr = (nint)argv[num];
-				argv2[num] = Marshal.PtrToStringAnsi(ptr);
-				num++;
+				nint argument = (nint)argv[i];
+				args[i] = Marshal.PtrToStringAnsi(argument);
+				i++;
 			}
-			while (num < argc);
+			while (i < argc);
 		}
 		nint mdlDesc = (nint)Module1.mdlSystem_getCurrMdlDesc();
-		return Load(argv2, mdlDesc);
+		return Load(args, mdlDesc);
 	}
 }
