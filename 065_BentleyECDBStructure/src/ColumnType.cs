@@ -323,18 +323,18 @@ namespace Bentley.EC.DBStructure
                 /// </summary>
                 public static bool Compare(ColumnType t1, ColumnType t2)
                     {
-                        string str1, str2;
+                        string xml1, xml2;
                         System.IO.StringWriter stringWriter1 = new System.IO.StringWriter();
                         System.Xml.XmlTextWriter writer1 = new System.Xml.XmlTextWriter(stringWriter1);
                         t1.WriteXml(writer1);
-                        str1 = stringWriter1.ToString();
+                        xml1 = stringWriter1.ToString();
 
                         System.IO.StringWriter stringWriter2 = new System.IO.StringWriter();
                         System.Xml.XmlTextWriter writer2 = new System.Xml.XmlTextWriter(stringWriter2);
                         t2.WriteXml(writer2);
-                        str2 = stringWriter2.ToString();
+                        xml2 = stringWriter2.ToString();
 
-                        return str1.Equals(str2);
+                        return xml1.Equals(xml2);
                     }
 
                 /// <summary>

@@ -147,10 +147,10 @@ namespace Bentley.WmsClient
                 return true;
             if (obj.GetType() != GetType())
                 return false;
-            LayerStyleGroup obj2 = obj as LayerStyleGroup;
-            if (Layer != obj2.Layer)
+            LayerStyleGroup other = obj as LayerStyleGroup;
+            if (Layer != other.Layer)
                 return false;
-            return StyleName.Equals(obj2.StyleName);
+            return StyleName.Equals(other.StyleName);
         }
         /// <summary>
         /// Consistent with Equals: the layer hash is added to the style-name hash, and a null layer

@@ -156,7 +156,7 @@ namespace Bentley.WmsClient
             // bad version exception below.
             if (fileVersion.Equals ("1.1") || fileVersion.Equals ("1.2") || fileVersion.Equals ("1.3")) 
                 {
-                String str1;
+                String url;
                 String useRange = null;
                 String rangeMethod = null;
                 String useCSRange = null;
@@ -165,7 +165,7 @@ namespace Bentley.WmsClient
                 String maxWidth = null;
                 String maxHeight = null;
                 String requiresLogin = null;
-                String sreTranspValue = null;
+                String transparentValue = null;
                 String srs = null;
 
                 Server srv = ExtractServerDefinition (ht, path);
@@ -181,16 +181,16 @@ namespace Bentley.WmsClient
                 map.LayersRangeMethod = LayersRangeMethodValues.NotUsed;
                                                 
                 map.Version = (String)ht["MAPREQUESTVERSION"];
-                str1 = (String)ht["URL"];
-                if (str1 == null)
+                url = (String)ht["URL"];
+                if (url == null)
                     throw new InvalidWmsFileException(WmsClientLocalization.GetLocalizedString("noURL"));
-                map.GetMapRequestURL = str1;            
+                map.GetMapRequestURL = url;            
                 // The same URL is set on the server returned from the shared set, not only on this
                 // map.
-                srv.GetMapRequestURL = str1 ;
-                sreTranspValue = (String)ht["MAPREQUESTTRANSPARENT"];
-                if (null != sreTranspValue)
-                    map.Transparent = sreTranspValue.Equals("TRUE");           
+                srv.GetMapRequestURL = url ;
+                transparentValue = (String)ht["MAPREQUESTTRANSPARENT"];
+                if (null != transparentValue)
+                    map.Transparent = transparentValue.Equals("TRUE");           
                 map.LayersString = (String)ht["MAPREQUESTLAYERS"];
                 map.StylesString = (String)ht["MAPREQUESTSTYLES"];
                 map.Format = (String)ht["MAPREQUESTFORMAT"];

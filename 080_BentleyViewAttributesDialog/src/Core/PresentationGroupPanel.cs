@@ -1398,28 +1398,28 @@ namespace Bentley.ViewAttributesDialog.Core
             }
 
             // Position the host window.
-            Point point1 = new Point(0, this.m_hudMarkersPopup.Height + 1);
-            Point clientPoint = this.m_hudMarkersPopup.PointToScreen(point1);
+            Point belowButton = new Point(0, this.m_hudMarkersPopup.Height + 1);
+            Point location = this.m_hudMarkersPopup.PointToScreen(belowButton);
             Screen screen = Screen.FromControl(m_hudMarkersPopup);
 
             // The picker is pulled left so its right edge stays on the working area. For example,
             // with the area's right edge at 1920 and a 300 wide form, X is clamped to 1620.
-            if (clientPoint.X + this.m_hudMarkersPopupHostForm.Width > screen.WorkingArea.Right)
+            if (location.X + this.m_hudMarkersPopupHostForm.Width > screen.WorkingArea.Right)
             {
-                clientPoint.X = (screen.WorkingArea.Right - this.m_hudMarkersPopupHostForm.Width);
+                location.X = (screen.WorkingArea.Right - this.m_hudMarkersPopupHostForm.Width);
             }
 
             // If the picker would run past the bottom of the working area below the button, it is
             // flipped to sit above the button instead. Its bottom edge then lands one pixel above
             // the button's top.
-            if (clientPoint.Y + this.m_hudMarkersPopupHostForm.Height > screen.WorkingArea.Bottom)
+            if (location.Y + this.m_hudMarkersPopupHostForm.Height > screen.WorkingArea.Bottom)
             {
-                Point point2 = new Point(0, -1);
-                Point screen2 = this.m_hudMarkersPopup.PointToScreen(point2);
-                clientPoint.Y = screen2.Y - this.m_hudMarkersPopupHostForm.Height;
+                Point aboveButton = new Point(0, -1);
+                Point aboveButtonOnScreen = this.m_hudMarkersPopup.PointToScreen(aboveButton);
+                location.Y = aboveButtonOnScreen.Y - this.m_hudMarkersPopupHostForm.Height;
             }
 
-            this.m_hudMarkersPopupHostForm.DesktopLocation = clientPoint;
+            this.m_hudMarkersPopupHostForm.DesktopLocation = location;
             this.m_hudMarkersPopup.IsPopupOpen = true;
             // Show and bring up the host window.
             this.m_hudMarkersPopupHostForm.Show();
@@ -1435,13 +1435,13 @@ namespace Bentley.ViewAttributesDialog.Core
         {
             if (IsDisposed == false)
             {
-                Point point1 = Control.MousePosition;
-                Point point2 = this.m_hudMarkersPopup.PointToClient(point1);
-                Rectangle rectangle1 = this.m_hudMarkersPopup.ClientRectangle;
+                Point mousePosition = Control.MousePosition;
+                Point mouseInButton = this.m_hudMarkersPopup.PointToClient(mousePosition);
+                Rectangle buttonRectangle = this.m_hudMarkersPopup.ClientRectangle;
                 // The flag is only armed when the mouse is over the drop-down button itself.
                 // Deactivation caused by clicking anywhere else lets the next request open
                 // normally.
-                if (rectangle1.Contains(point2) == true)
+                if (buttonRectangle.Contains(mouseInButton) == true)
                 {
                     this.m_ignoreNextHudMarkersPopupRequest = true;
                     this.m_lastIgnoreRequestTick = Environment.TickCount;

@@ -224,8 +224,8 @@ namespace Teigha.Geometry
         {
             if (!(obj is ClipBoundary2dData))
                 return false;
-            ClipBoundary2dData obj1 = (ClipBoundary2dData)obj;
-            return IsEqualTo(obj1);
+            ClipBoundary2dData other = (ClipBoundary2dData)obj;
+            return IsEqualTo(other);
         }
 
         /// <summary>
@@ -882,8 +882,8 @@ namespace Teigha.Geometry
         {
             if (!(obj is NurbCurve2dFitData))
                 return false;
-            NurbCurve2dFitData obj1 = (NurbCurve2dFitData)obj;
-            return IsEqualTo(obj1);
+            NurbCurve2dFitData other = (NurbCurve2dFitData)obj;
+            return IsEqualTo(other);
         }
 
         /// <summary>

@@ -114,13 +114,13 @@ namespace Teigha.Geometry
           if (range == null)
             throw new ArgumentNullException("range");
           // New count after the append; e.g. 7 stored plus 5 added gives 12.
-          int num1 = range.Length + m_count;
+          int newCount = range.Length + m_count;
           // Grow takes the larger of double capacity and the needed size, e.g. capacity 10 needing
           // 12 grows to 20.
-          if (Capacity < num1)
-            Grow(num1);
+          if (Capacity < newCount)
+            Grow(newCount);
           range.CopyTo(m_imp, m_count);
-          m_count = num1;
+          m_count = newCount;
         }
     
         public void Clear()
@@ -131,8 +131,7 @@ namespace Teigha.Geometry
         public bool Contains(Teigha.Geometry.Vector3d value)
         {
           // A linear search using Vector3d ==, so exact equality with no tolerance.
-          int flag = this.IndexOf(value) >= 0 ? 1 : 0;
-          return flag != 0;
+          return this.IndexOf(value) >= 0;
         }
     
         private void Copy(Teigha.Geometry.Vector3d[] source, int sourceIndex, Teigha.Geometry.Vector3d[] destination, int destinationIndex, int length)
@@ -165,8 +164,8 @@ namespace Teigha.Geometry
         /// </summary>
         internal void Grow(int hint)
         {
-          int num1 = Capacity << 1;
-          int length = (num1 > hint) ? num1 : hint;
+          int doubledCapacity = Capacity << 1;
+          int length = (doubledCapacity > hint) ? doubledCapacity : hint;
           Vector3d[] val = new Vector3d[length];
           CopyTo(val, 0);
           m_imp = val;
@@ -349,11 +348,11 @@ namespace Teigha.Geometry
     
           set
           {
-            int num1 = m_count;
-            if (value != num1)
+            int count = m_count;
+            if (value != count)
             {
               // Capacity below Count throws, so stored items are never truncated.
-              if (value < num1)
+              if (value < count)
                 throw new System.ArgumentOutOfRangeException("value");
               Vector3d[] val = new Vector3d[value];
               CopyTo(val, 0);

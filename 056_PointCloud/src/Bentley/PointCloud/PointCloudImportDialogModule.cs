@@ -330,11 +330,11 @@ namespace Bentley.PointCloud
 			}
 			set
 			{
-				float num = (float)value;
+				float spacing = (float)value;
 				// Setting a spacing also turns filtering on, because it replaces the -1 marker in
 				// the importer.
-				IPointCloudImporter.SetSpatialFiltering(m_pImporter, num);
-				m_defaultSpatialFiltering = num;
+				IPointCloudImporter.SetSpatialFiltering(m_pImporter, spacing);
+				m_defaultSpatialFiltering = spacing;
 			}
 		}
 
@@ -554,21 +554,21 @@ namespace Bentley.PointCloud
 		{
 			get
 			{
-				int num = 0;
+				int selectedValue = 0;
 				try
 				{
-					num = int.Parse(m_text.Text);
-					if (num < m_minimumValue || num > m_maximumValue)
+					selectedValue = int.Parse(m_text.Text);
+					if (selectedValue < m_minimumValue || selectedValue > m_maximumValue)
 					{
 						// Out-of-range text is reported as -500 when below the minimum and +500
 						// when above it, so callers can tell the direction without the text being
 						// changed.
-						int num2 = -500;
-						if (num >= m_minimumValue)
+						int outOfRangeValue = -500;
+						if (selectedValue >= m_minimumValue)
 						{
-							num2 = -num2;
+							outOfRangeValue = -outOfRangeValue;
 						}
-						num = num2;
+						selectedValue = outOfRangeValue;
 					}
 				}
 				catch (FormatException)
@@ -577,7 +577,7 @@ namespace Bentley.PointCloud
 				catch (OverflowException)
 				{
 				}
-				return num;
+				return selectedValue;
 			}
 			set
 			{
@@ -595,15 +595,12 @@ namespace Bentley.PointCloud
 					}
 				}
 
-                int valueint = value;
                 // The controls are only updated and the change event only raised when the text
                 // actually differs, which prevents repeated notifications when the same value is
                 // set again.
-                if (valueint.ToString() != m_text.Text)
+                if (value.ToString() != m_text.Text)
 				{
-                    int inting;
-                    inting = value;
-                    m_text.Text = inting.ToString();
+                    m_text.Text = value.ToString();
 					TrySetListValue(value);
 					// Setting the slider raises m_slider_ValueChanged, which writes the text and
 					// fires OnSelectedValueChanged itself, so one assignment can notify twice.
@@ -815,11 +812,10 @@ namespace Bentley.PointCloud
 			{
 				// List entries are always numeric strings from 10 to 100, so this parse cannot
 				// fail and the slider assignment stays within its range.
-				int num = int.Parse(m_list.SelectedItem.ToString());
-				int valueint = num;
-				m_text.Text = valueint.ToString();
-				m_slider.Value = num;
-				m_previousValidValue = num;
+				int selectedValue = int.Parse(m_list.SelectedItem.ToString());
+				m_text.Text = selectedValue.ToString();
+				m_slider.Value = selectedValue;
+				m_previousValidValue = selectedValue;
 				OnSelectedValueChanged(EventArgs.Empty);
 			}
 		}

@@ -201,8 +201,8 @@ namespace Bentley.RasterManager
       set
       {
         // Only 4 sets the bit; any other value, not just 1, clears it and reads back as 1.
-        uint num = value == 4 ? 1U : 0U;
-        this.m_pOpt->state = this.m_pOpt->state ^ ((int) num ^ this.m_pOpt->state) & 1;
+        uint stateBit = value == 4 ? 1U : 0U;
+        this.m_pOpt->state = this.m_pOpt->state ^ ((int) stateBit ^ this.m_pOpt->state) & 1;
       }
     }
 
@@ -249,8 +249,8 @@ namespace Bentley.RasterManager
       {
         double p = RasterManager.rlUtilUnits_getPercentFromSignedRange (this.m_pOpt->contrast);
         // Rounds half away from zero, e.g. 49.5 gives 50 and -49.5 gives -50.
-        double num = p >= 0.0 ? p + 0.5 : p - 0.5;
-        return (int) num;
+        double rounded = p >= 0.0 ? p + 0.5 : p - 0.5;
+        return (int) rounded;
       }
       set
       {
@@ -263,8 +263,8 @@ namespace Bentley.RasterManager
       get
       {
         double p = RasterManager.rlUtilUnits_getPercentFromSignedRange (this.m_pOpt->brightness);
-        double num = p >= 0.0 ? p + 0.5 : p - 0.5;
-        return (int) num;
+        double rounded = p >= 0.0 ? p + 0.5 : p - 0.5;
+        return (int) rounded;
       }
       set
       {

@@ -193,23 +193,23 @@ namespace Bentley.Properties.APProperties
             if (null == m_relatedElementsList)
                 return 1;
 
-            int index1 = 0;
+            int pathIndex = 0;
             if (0 < Module1.mdlDisplayPath_getCount (path))
             {
                 do
                 {
-                    IElementRef* elementRef = Module1.mdlDisplayPath_getElem (path, index1);
+                    IElementRef* elementRef = Module1.mdlDisplayPath_getElem (path, pathIndex);
                     DgnModelRef* modelRef = Module1.mdlDisplayPath_getPathRoot (path);
                     // Each handle is allocated in unmanaged memory and never released here. The
                     // Contains check compares pointers, and a new allocation never matches one
                     // already in the list.
                     ElemHandle* elemHandle = (ElemHandle*) Marshal.AllocHGlobal (sizeof (ElemHandle));
                     *elemHandle = new ElemHandle (elementRef, modelRef);
-                    IntPtr intPtr = (IntPtr) elemHandle;
-                    if ((IntPtr.Zero != intPtr) && !m_relatedElementsList.Contains (intPtr))
-                        m_relatedElementsList.Add (intPtr);
-                    index1++;
-                } while (index1 < Module1.mdlDisplayPath_getCount (path));
+                    IntPtr handle = (IntPtr) elemHandle;
+                    if ((IntPtr.Zero != handle) && !m_relatedElementsList.Contains (handle))
+                        m_relatedElementsList.Add (handle);
+                    pathIndex++;
+                } while (pathIndex < Module1.mdlDisplayPath_getCount (path));
             }
             return 0;
         }
