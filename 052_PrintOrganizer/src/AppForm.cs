@@ -2618,16 +2618,16 @@ namespace PrintOrganizer
             headerContextMenuStrip.Items.Add(separator);
 
             // Show all columns
-            ToolStripMenuItem menuItem = new ToolStripMenuItem();
-            menuItem.Text = LocalizableStrings.LABEL_HeaderContextMenuItemShowAll;
-            menuItem.Click += new EventHandler(HeaderContextMenuItemShowAll_Click);
-            headerContextMenuStrip.Items.Add(menuItem);
+            ToolStripMenuItem showAllItem = new ToolStripMenuItem();
+            showAllItem.Text = LocalizableStrings.LABEL_HeaderContextMenuItemShowAll;
+            showAllItem.Click += new EventHandler(HeaderContextMenuItemShowAll_Click);
+            headerContextMenuStrip.Items.Add(showAllItem);
 
             // More ... invoke dialog
-            ToolStripMenuItem menuItem2 = new ToolStripMenuItem();
-            menuItem2.Text = LocalizableStrings.LABEL_HeaderContextMenuItemMore;
-            menuItem2.Click += new EventHandler(HeaderContextMenuItemList_Click);
-            headerContextMenuStrip.Items.Add(menuItem2);
+            ToolStripMenuItem moreItem = new ToolStripMenuItem();
+            moreItem.Text = LocalizableStrings.LABEL_HeaderContextMenuItemMore;
+            moreItem.Click += new EventHandler(HeaderContextMenuItemList_Click);
+            headerContextMenuStrip.Items.Add(moreItem);
         }
 
         /// <summary>

@@ -1428,11 +1428,11 @@ namespace PrintOrganizer
                     {
                         ColumnHeader column = Columns[subItemIndex];
                         ColumnInfo columnInfo = (ColumnInfo)column.Tag;
-                        // A double click on the name column, or on the folder column (Id 2) in
+                        // A double click on the name column, or on the folder column in
                         // View All mode, opens properties instead of editing the cell.
                         // EditableSubItemFoundAt excludes the same cells.
                         if ( ( subItemIndex == 0 ) ||
-                               ( m_viewAll && ( columnInfo.Id == 2  ) ) )
+                               ( m_viewAll && ( columnInfo.Id == ColumnId.Folder ) ) )
                         {
                             OnItemProperties( PrintDefinitionType.Unknown );
                             return;
@@ -1467,12 +1467,12 @@ namespace PrintOrganizer
             // These column ids hold numbers and are compared by value. As text, "10" would sort
             // before "9". Values are parsed with the invariant culture, so they must use '.' as
             // the decimal separator.
-            if ( columnInfo.Id == 110 ||       /* LowerLeftX */
-                 columnInfo.Id == 120 ||       /* LowerLeftY */
-                 columnInfo.Id == 130 ||       /* Margin */
-                 columnInfo.Id == 80  ||       /* Scale */
-                 columnInfo.Id == 90  ||       /* Paper Width */
-                 columnInfo.Id == 100 )        /* Paper Height */
+            if ( columnInfo.Id == ColumnId.OriginX ||
+                 columnInfo.Id == ColumnId.OriginY ||
+                 columnInfo.Id == ColumnId.Rotation ||
+                 columnInfo.Id == ColumnId.Scale ||
+                 columnInfo.Id == ColumnId.SizeX ||
+                 columnInfo.Id == ColumnId.SizeY )
             {
                 TreeNode node1 = GetAttachedNode(e.Item1);
                 TreeNode node2 = GetAttachedNode(e.Item2);
@@ -1483,7 +1483,7 @@ namespace PrintOrganizer
                 Double doubleValue1 = 0.0, doubleValue2 = 0.0;
                 // Scale text is turned into a number by CadProvider.IsScale. The second output
                 // parameter is not used.
-                if ( columnInfo.Id == 80 )       /* Scale */
+                if ( columnInfo.Id == ColumnId.Scale )
                 {
                     Double valueInDouble;
                     CadProvider.CadProvider.IsScale(value1, out doubleValue1, out valueInDouble);
@@ -1677,7 +1677,7 @@ namespace PrintOrganizer
                 // the item menu.
                 if (GetItemAt(e.X, e.Y) == null)
                 {
-                    this.ContextMenuStrip = (ContextMenuStrip)null;
+                    this.ContextMenuStrip = null;
                     return;
                 }
                 this.ContextMenuStrip = m_contextMenuStrip;
@@ -1996,10 +1996,10 @@ namespace PrintOrganizer
                 // Make the coordinates relative to the top-left corner of the client rect.
                 subItemRect.Offset( Left, Top );
                 
-                Point point1 = new Point(0, 0);
-                Point point2 = Parent.PointToScreen(point1);
-                Point point3 = editor.Parent.PointToScreen(point1);
-                subItemRect.Offset(point2.X - point3.X, point2.Y - point3.Y);
+                Point origin = new Point(0, 0);
+                Point parentOrigin = Parent.PointToScreen(origin);
+                Point editorParentOrigin = editor.Parent.PointToScreen(origin);
+                subItemRect.Offset(parentOrigin.X - editorParentOrigin.X, parentOrigin.Y - editorParentOrigin.Y);
 
                 editor.Bounds = subItemRect;
                 // Text is assigned before the editor becomes visible. For the drop-down list
@@ -2832,11 +2832,11 @@ namespace PrintOrganizer
 
             for ( int ii = 0; ii < nColumns; ii++ )
             {
-                ColumnInfo columnInfo1 = providerManager.GetColumnInfo(ii);
+                ColumnInfo providerColumnInfo = providerManager.GetColumnInfo(ii);
 
-                ColumnInfo columnInfo = (ColumnInfo)columnInfo1.Clone();
+                ColumnInfo columnInfo = (ColumnInfo)providerColumnInfo.Clone();
 
-                string key = string.Format( "Column{0}Position", columnInfo1.Id );
+                string key = string.Format( "Column{0}Position", providerColumnInfo.Id );
                 int position = app.PersistentSettings.GetIntValue(key, -1);
                 if ( -1 == position )
                 {
@@ -2918,9 +2918,9 @@ namespace PrintOrganizer
                 ColumnInfo columnInfo = m_displayedColumnList[ii];
 
                 int width = columnInfo.Width;
-                // Column Id 2 starts hidden unless View All is on. A saved width still overrides
+                // The folder column starts hidden unless View All is on. A saved width still overrides
                 // this default.
-                if ( columnInfo.Id == 2 && (!m_viewAll) )
+                if ( columnInfo.Id == ColumnId.Folder && (!m_viewAll) )
                 {
                     width = COLUMN_HIDE_WIDTH; // Shoud be hidden
                 }
@@ -3142,15 +3142,15 @@ namespace PrintOrganizer
             {
                 IPrintSetItem item = appTreeView.GetNodeData(node).PrintSetItem;
 
-	            // Column 1 of a folder shows the folder's name. Column 2 shows the parent folder
+	            // The name column of a folder shows the folder's name. The folder column shows the parent folder
 	            // path without its first segment. For a parent path "Set\A\B" it shows "A\B", and
 	            // for a node directly under the root it shows an empty string.
-	            if ( ( columnId == 1 ) && (item.ItemType == PrintSetItemType.Folder) )
+	            if ( ( columnId == ColumnId.Name ) && (item.ItemType == PrintSetItemType.Folder) )
 		        {
                     IFolder folder = item as IFolder;
                     valueStr = folder.Name;
 	            }
-                else if ( 2 == columnId )
+                else if ( ColumnId.Folder == columnId )
                 {
                     string fullPath = null;
 
@@ -3298,8 +3298,8 @@ namespace PrintOrganizer
         
         public ListViewItem FindNearestItemAt(int clientX, int clientY)
         {
-            ListViewItem nearestItem = (ListViewItem)null;
-            ListViewItem item, item1, item2;
+            ListViewItem nearestItem = null;
+            ListViewItem item, itemBelow, itemAbove;
             
             item = GetItemAt(clientX, clientY);
             if ( item != null )
@@ -3307,39 +3307,39 @@ namespace PrintOrganizer
                 return item;
             }
 
-            item1 = FindNearestItemAt(clientX, clientY, true);
-            item2 = FindNearestItemAt(clientX, clientY, false);
-            if ( ( item1 == null ) && ( item2 == null ) )
+            itemBelow = FindNearestItemAt(clientX, clientY, true);
+            itemAbove = FindNearestItemAt(clientX, clientY, false);
+            if ( ( itemBelow == null ) && ( itemAbove == null ) )
             {
-                nearestItem = (ListViewItem)null;
+                nearestItem = null;
             }
-            else if ( ( item1 != null ) && ( item2 == null ) )
+            else if ( ( itemBelow != null ) && ( itemAbove == null ) )
             {
-                nearestItem = item1;
+                nearestItem = itemBelow;
             }
-            else if ( ( item1 == null ) && ( item2 != null ) )
+            else if ( ( itemBelow == null ) && ( itemAbove != null ) )
             {
-                nearestItem = item2;
+                nearestItem = itemAbove;
             }
             else
             {
-                Rectangle itemRect1 = GetItemRect(item1.Index, ItemBoundsPortion.Label);
-                Rectangle itemRect2 = GetItemRect(item2.Index, ItemBoundsPortion.Label);
+                Rectangle itemBelowRect = GetItemRect(itemBelow.Index, ItemBoundsPortion.Label);
+                Rectangle itemAboveRect = GetItemRect(itemAbove.Index, ItemBoundsPortion.Label);
 
                 // The item above and the item below are compared by their top edges. On a tie, the
                 // item found searching downward wins.
-                int cyTItem1 = itemRect1.Top;
-                int cyBItem2 = itemRect2.Top;
+                int cyTItem1 = itemBelowRect.Top;
+                int cyBItem2 = itemAboveRect.Top;
 
                 int ddT = cyTItem1 - clientY;
                 int ddB = clientY - cyBItem2;
                 if ( ddT <= ddB )
                 {
-                    nearestItem = item1;
+                    nearestItem = itemBelow;
                 }
                 else
                 {
-                    nearestItem = item2;
+                    nearestItem = itemAbove;
                 }
             }
 

@@ -1494,7 +1494,7 @@ namespace PrintOrganizer
                 case DragDropType.PrintSetDrop:
                 case DragDropType.ListViewItemsDrop:
                 case DragDropType.MicroStationModelsDialogDrop:
-                    m_previousSelectedNode = (TreeNode)null;
+                    m_previousSelectedNode = null;
 
                     if (DragDropType.ListViewItemsDrop == dropType)
                     {
@@ -1524,7 +1524,7 @@ namespace PrintOrganizer
 
                     DragDropInitialize((TreeNode)null);
 
-                    SelectedNode = (TreeNode)null;
+                    SelectedNode = null;
 
                     break;
                 case DragDropType.TreeNodeDrop:
@@ -1748,7 +1748,7 @@ namespace PrintOrganizer
             {
                 HighlightNode(m_draggedNode);
 
-                SelectedNode = (TreeNode)null;
+                SelectedNode = null;
             }
 
             // The scroll timer is started here and stopped in DragDropUninitialize.
@@ -1758,8 +1758,8 @@ namespace PrintOrganizer
         // Restores normal operation.
         private void DragDropUninitialize()
         {
-            m_previousSelectedNode = (TreeNode)null;
-            m_previousDropNode = (TreeNode)null;
+            m_previousSelectedNode = null;
+            m_previousDropNode = null;
 
             m_scrollTimer.Enabled = false;
             m_folderTimer.Enabled = false;

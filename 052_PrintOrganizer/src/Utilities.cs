@@ -780,7 +780,7 @@ namespace PrintOrganizer
                   "LABEL_DialogTitleSelectDriverFile",
                   "FPFILTER_PrinterConfigFile",
                   null,
-                  -108,
+                  MstnDefaultFileInfoRscIds.DEFPLTCFGFILE_ID,
                   App.PrintManager.GetMsPltcfgPathFirstDir(),
                   LocalizableStrings.FPEXT_PrinterConfigFile, out retFspec, out docAccess);
               if (ret == DialogResult.OK)

@@ -168,10 +168,10 @@ namespace PrintOrganizer.CadProvider
                 {
                     foreach (ListViewItem item in m_elementTypesListView.Items)
                     {
-                        MSElemListViewItem item1 = item as MSElemListViewItem;
+                        MSElemListViewItem elementTypeItem = item as MSElemListViewItem;
                         // Types is indexed by item id minus one, so ids start at 1: id 1 reads
                         // Types[0].
-                        item1.Checked = settings.Types[item1.m_id - 1];
+                        elementTypeItem.Checked = settings.Types[elementTypeItem.m_id - 1];
                     }
                 }
 

@@ -699,13 +699,13 @@ namespace PrintOrganizer.CadProvider
                     break;
                 case 4:
                     // Scale = textbox
-                    double value1, value2;
-                    if (CadProvider.IsScale(m_textboxSizeScale.Text, out value1, out value2))
+                    double masterUnits, paperUnits;
+                    if (CadProvider.IsScale(m_textboxSizeScale.Text, out masterUnits, out paperUnits))
                     {
                         // Zero is accepted, but a negative part drops the whole scale.
-                        if (value1 >= 0 && value2 >= 0) // negative scales are not allowed
+                        if (masterUnits >= 0 && paperUnits >= 0) // negative scales are not allowed
                         {
-                            cadSection.Scale = new PrintScale(value1, value2);
+                            cadSection.Scale = new PrintScale(masterUnits, paperUnits);
                         }
                     }
                     break;

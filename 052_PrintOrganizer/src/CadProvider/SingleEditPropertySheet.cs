@@ -2095,7 +2095,7 @@ namespace PrintOrganizer.CadProvider
             Bentley.Internal.MicroStation.MSDocumentAccess docAccessor;
 
             string initDir = App.PrintManager.GetMsDefFirstDir();
-            DialogResult dr = FilePicker.PickSingleFile(this, "LABEL_DialogTitleSelectCadFile", "FPFILTER_CadFile", "FPDEFFILTER_CadFile", -101,
+            DialogResult dr = FilePicker.PickSingleFile(this, "LABEL_DialogTitleSelectCadFile", "FPFILTER_CadFile", "FPDEFFILTER_CadFile", MstnDefaultFileInfoRscIds.DEFDGNFILE_ID,
                 initDir, LocalizableStrings.FPEXT_DgnFile, out newFileSpec, out docAccessor);
             if (DialogResult.OK == dr)
             {
@@ -2619,7 +2619,7 @@ namespace PrintOrganizer.CadProvider
                 initDir = FilePicker.GetInitialDirectory(Bentley.Internal.MicroStation.Environment.ExpandVariable("MS_PENTABLE"));
             }
 
-            DialogResult dr = FilePicker.PickSingleFile(this, "LABEL_DialogTitleSelectDesignScriptFile", "FPFILTER_DesignScriptFile", null, -308,
+            DialogResult dr = FilePicker.PickSingleFile(this, "LABEL_DialogTitleSelectDesignScriptFile", "FPFILTER_DesignScriptFile", null, MstnDefaultFileInfoRscIds.DEFDESIGNSCRIPT_ID,
                 initDir, LocalizableStrings.FPEXT_DesignScriptFile, out newFileSpec, out docAccessor);
             if (DialogResult.OK == dr)
             {
@@ -2686,7 +2686,7 @@ namespace PrintOrganizer.CadProvider
             Bentley.Internal.MicroStation.MSDocumentAccess docAccessor;
             string initDir = FilePicker.GetInitialDirectory(Bentley.Internal.MicroStation.Environment.ExpandVariable("MS_PENTABLE"));
 
-            DialogResult dr = FilePicker.PickSingleFile(this, "LABEL_DialogTitleSelectPenTableFile", "FPFILTER_PenTableFile", null, -153,
+            DialogResult dr = FilePicker.PickSingleFile(this, "LABEL_DialogTitleSelectPenTableFile", "FPFILTER_PenTableFile", null, MstnDefaultFileInfoRscIds.DEFPENTABLE_ID,
                 initDir, LocalizableStrings.FPEXT_PenTableFile, out newFileSpec, out docAccessor);
             if (DialogResult.OK == dr)
             {

@@ -129,7 +129,7 @@ namespace PrintOrganizer.PropertyPublishingEditor
             // Unsubscribes before closing so the print set holds no reference to the handler.
             this.m_internalPrintSet.OnUserMessage -= new UserMessageDelegate(App.OnUserMessageHandler);
             this.m_internalPrintSet.Close();
-            this.m_internalPrintSet = (Bentley.MicroStation.Print.IPrintSet)null;
+            this.m_internalPrintSet = null;
         }
 
         public PublishingDocument GetDocument()
@@ -156,26 +156,26 @@ namespace PrintOrganizer.PropertyPublishingEditor
             int preferredIconHeight = instance.PreferredIconHeight;
             // Both dimensions use the preferred height, so toolbar images are square; the
             // preferred width is read but not used.
-            Size size1 = new Size(preferredIconHeight, preferredIconHeight);
-            this.m_mainToolbarStrip.ImageScalingSize = size1;
+            Size toolbarIconSize = new Size(preferredIconHeight, preferredIconHeight);
+            this.m_mainToolbarStrip.ImageScalingSize = toolbarIconSize;
             int width = this.m_mainToolbarStrip.Size.Width;
             ToolStrip mainToolbarStrip = this.m_mainToolbarStrip;
-            Size size2 = new Size(width, preferredIconHeight);
-            mainToolbarStrip.Size = size2;
+            Size toolbarSize = new Size(width, preferredIconHeight);
+            mainToolbarStrip.Size = toolbarSize;
             
             // Menu items use fixed 16x16 images whatever the host's icon size is.
-            Size size3 = new Size(16, 16);
+            Size menuIconSize = new Size(16, 16);
             new Size(32, 32);
-            this.m_mainToolStripItemNew.Image = (Image)Utilities.GetNamedImage("New", size1);
-            this.m_mainToolStripItemOpen.Image = (Image)Utilities.GetNamedImage("FileOpen", size1);
-            this.m_mainToolStripItemSave.Image = (Image)Utilities.GetNamedImage("Save", size1);
-            this.m_propertyToolStripBtnMoveUp.Image = (Image)Utilities.GetNamedImage("UpItem", size1);
-            this.m_propertyToolStripBtnMoveToTop.Image = (Image)Utilities.GetNamedImage("FirstItem", size1);
-            this.m_propertyToolStripBtnMoveDown.Image = (Image)Utilities.GetNamedImage("DownItem", size1);
-            this.m_propertyToolStripBtnMoveToBottom.Image = (Image)Utilities.GetNamedImage("LastItem", size1);
-            this.m_menuItemFileNew.Image = (Image)Utilities.GetNamedImage("New", size3);
-            this.m_menuItemFileOpen.Image = (Image)Utilities.GetNamedImage("FileOpen", size3);
-            this.m_menuItemFileSave.Image = (Image)Utilities.GetNamedImage("Save", size3);
+            this.m_mainToolStripItemNew.Image = Utilities.GetNamedImage("New", toolbarIconSize);
+            this.m_mainToolStripItemOpen.Image = Utilities.GetNamedImage("FileOpen", toolbarIconSize);
+            this.m_mainToolStripItemSave.Image = Utilities.GetNamedImage("Save", toolbarIconSize);
+            this.m_propertyToolStripBtnMoveUp.Image = Utilities.GetNamedImage("UpItem", toolbarIconSize);
+            this.m_propertyToolStripBtnMoveToTop.Image = Utilities.GetNamedImage("FirstItem", toolbarIconSize);
+            this.m_propertyToolStripBtnMoveDown.Image = Utilities.GetNamedImage("DownItem", toolbarIconSize);
+            this.m_propertyToolStripBtnMoveToBottom.Image = Utilities.GetNamedImage("LastItem", toolbarIconSize);
+            this.m_menuItemFileNew.Image = Utilities.GetNamedImage("New", menuIconSize);
+            this.m_menuItemFileOpen.Image = Utilities.GetNamedImage("FileOpen", menuIconSize);
+            this.m_menuItemFileSave.Image = Utilities.GetNamedImage("Save", menuIconSize);
         }
 
         private void UpdateControlStates()
@@ -299,7 +299,7 @@ namespace PrintOrganizer.PropertyPublishingEditor
             this.m_readOnly = false;
             // The reference is dropped without unlocking, because CloseDocument above has already
             // released any lock.
-            this.m_fileLock = (Bentley.Print.FileLock)null;
+            this.m_fileLock = null;
             return true;
         }
 
@@ -367,8 +367,8 @@ namespace PrintOrganizer.PropertyPublishingEditor
             if (string.IsNullOrEmpty(fspec.Ufs))
                 return;
             PersistentSettings persistentSettings = App.GetInstance().PersistentSettings;
-            string str = Bentley.Print.FUTools.GetUfsDevDir(fspec.Ufs);
-            persistentSettings.SetStringValue("ProppubFilePickerMruDir", str);
+            string mruDirectory = Bentley.Print.FUTools.GetUfsDevDir(fspec.Ufs);
+            persistentSettings.SetStringValue("ProppubFilePickerMruDir", mruDirectory);
         }
 
         public bool OnFileOpen()
@@ -376,7 +376,7 @@ namespace PrintOrganizer.PropertyPublishingEditor
             bool flag = false;
             Bentley.Print.FileSpec fspec;
             Bentley.Internal.MicroStation.MSDocumentAccess access;
-            if (FilePicker.PickSingleFile((Form)null, "LABEL_DialogTitleOpen", "FPFILTER_PropPub", (string)null, -208, this.GetInitialDirectory(), LocalizableStrings.LABEL_DefaultPropPubExt, out fspec, out access) == DialogResult.OK)
+            if (FilePicker.PickSingleFile((Form)null, "LABEL_DialogTitleOpen", "FPFILTER_PropPub", (string)null, MstnDefaultFileInfoRscIds.DEFPRINTDEFFILE_ID, this.GetInitialDirectory(), LocalizableStrings.LABEL_DefaultPropPubExt, out fspec, out access) == DialogResult.OK)
             {
                 App.BeginWaitCursor();
                 bool openAsReadOnly = access == Bentley.Internal.MicroStation.MSDocumentAccess.ReadOnly;
@@ -399,9 +399,9 @@ namespace PrintOrganizer.PropertyPublishingEditor
             if (sameDocument && this.m_fileLocking && !Bentley.Print.FileLock.IsNullOrInvalid(this.m_fileLock))
             {
                 Bentley.Print.FileLock.UnlockFile(this.m_fileLock);
-                this.m_fileLock = (Bentley.Print.FileLock)null;
+                this.m_fileLock = null;
             }
-            bool flag2 = false;
+            bool readOnly = false;
             // A Cancel in the save prompt aborts the open before any new document is built, so the
             // current document stays untouched.
             if (this.m_document != null && !this.SaveIfModified())
@@ -420,52 +420,51 @@ namespace PrintOrganizer.PropertyPublishingEditor
             // is read as given.
             if (this.m_internalPrintSet != null && !this.m_internalPrintSet.FileManager.SearchForHfs(filespec))
                 return false;
-            // flag2 ends up true whenever the file must be treated as read-only: asked for by the
+            // readOnly ends up true whenever the file must be treated as read-only: asked for by the
             // picker, read-only on disk, or locked by someone else.
             if (openAsReadOnly)
             {
-                flag2 = true;
+                readOnly = true;
             }
             else
             {
-                bool flag3 = Utilities.IsFileReadOnly(filespec);
-                if (flag3)
+                if (Utilities.IsFileReadOnly(filespec))
                 {
                     // A read-only copy of the document already shown is reopened without asking
                     // again.
                     if (sameDocument)
                     {
-                        flag2 = true;
+                        readOnly = true;
                     }
                     else
                     {
                         if (!Utilities.CanOpenReadOnlyFile(filespec))
                             return false;
-                        flag2 = true;
+                        readOnly = true;
                     }
                 }
                 else if (this.m_fileLocking && Utilities.IsFileInUse(filespec))
                 {
                     if (sameDocument)
                     {
-                        flag2 = true;
+                        readOnly = true;
                     }
                     else
                     {
                         if (!Utilities.CanOpenInUseFile(filespec))
                             return false;
-                        flag2 = true;
+                        readOnly = true;
                     }
                 }
             }
             // Read errors are shown as alert boxes only for the duration of this read, and the
             // flag is reset straight after.
             MessageHandler.GetInstance().DisplayErrorMessagesInAlertBox = true;
-            bool flag4 = publishingDocument.ReadFromFile(filespec);
+            bool readSucceeded = publishingDocument.ReadFromFile(filespec);
             MessageHandler.GetInstance().DisplayErrorMessagesInAlertBox = false;
             // On a failed read the new document is discarded and the current one stays open and
             // unchanged.
-            if (!flag4)
+            if (!readSucceeded)
             {
                 publishingDocument.Close();
                 return false;
@@ -477,7 +476,7 @@ namespace PrintOrganizer.PropertyPublishingEditor
             this.m_document = publishingDocument;
             // A lock is taken only for a read-write open. A null or invalid lock is not stored,
             // which leaves m_fileLock as before.
-            if (!flag2 && this.m_fileLocking)
+            if (!readOnly && this.m_fileLocking)
             {
                 Bentley.Print.FileLock fileLock = Bentley.Print.FileLock.LockFile(filespec);
                 if (!Bentley.Print.FileLock.IsNullOrInvalid(fileLock))
@@ -486,11 +485,11 @@ namespace PrintOrganizer.PropertyPublishingEditor
             this.PopulateClassListView();
             // m_readOnly must be set before SetDocumentFspec, because that method reads it to
             // choose the read-only window title.
-            this.m_readOnly = flag2;
+            this.m_readOnly = readOnly;
             this.SetDocumentFspec(filespec, true);
             // Loading marks the document dirty as it is populated, so the flag is cleared last.
             this.m_document.IsDirty = false;
-            return flag4;
+            return readSucceeded;
         }
 
         private void FileMenuItemSave_Click(object sender, EventArgs e)
@@ -527,7 +526,7 @@ namespace PrintOrganizer.PropertyPublishingEditor
             // cancelling returns false.
             if (inputFspec == null || string.IsNullOrEmpty(inputFspec.Ufs))
             {
-                if (FilePicker.CreateSingleFile((Form)this, "LABEL_DialogTitleSave", "FPFILTER_PropPub", (string)null, -226, this.GetInitialDirectory(), LocalizableStrings.LABEL_DefaultPropPubExt, this.GetDocumentFileName(), out fileSpec, out IDictionary<string, object> _) != DialogResult.OK)
+                if (FilePicker.CreateSingleFile((Form)this, "LABEL_DialogTitleSave", "FPFILTER_PropPub", (string)null, MstnDefaultFileInfoRscIds.DEFALLFILES_ID, this.GetInitialDirectory(), LocalizableStrings.LABEL_DefaultPropPubExt, this.GetDocumentFileName(), out fileSpec, out IDictionary<string, object> _) != DialogResult.OK)
                     return false;
             }
             else
@@ -596,11 +595,11 @@ namespace PrintOrganizer.PropertyPublishingEditor
             if (this.m_fileLocking && !Bentley.Print.FileLock.IsNullOrInvalid(this.m_fileLock))
             {
                 Bentley.Print.FileLock.UnlockFile(this.m_fileLock);
-                this.m_fileLock = (Bentley.Print.FileLock)null;
+                this.m_fileLock = null;
             }
             this.CheckInDocument();
             this.m_document.Close();
-            this.m_document = (PublishingDocument)null;
+            this.m_document = null;
             return true;
         }
 
@@ -613,8 +612,8 @@ namespace PrintOrganizer.PropertyPublishingEditor
             if (this.m_readOnly)
                 return;
             MSDocumentManager instance = MSDocumentManager.GetInstance();
-            MSDocumentMoniker documentMoniker = (MSDocumentMoniker)null;
-            MSDocument document = (MSDocument)null;
+            MSDocumentMoniker documentMoniker = null;
+            MSDocument document = null;
             try
             {
                 // Each step in the chain runs only when the one before it produced a non-null
@@ -642,12 +641,12 @@ namespace PrintOrganizer.PropertyPublishingEditor
         {
             // Returns null, not an empty string, when no file is attached; callers compare it
             // case-insensitively against picked paths.
-            return this.m_fspec == null || !this.m_fspec.IsDefinedUfs ? (string)null : this.m_fspec.Ufs;
+            return this.m_fspec == null || !this.m_fspec.IsDefinedUfs ? null : this.m_fspec.Ufs;
         }
 
         internal string GetDocumentHfs()
         {
-            return this.m_fspec == null || !this.m_fspec.IsDefinedHfs ? (string)null : this.m_fspec.Hfs;
+            return this.m_fspec == null || !this.m_fspec.IsDefinedHfs ? null : this.m_fspec.Hfs;
         }
 
         internal string GetDocumentFileName()
@@ -656,8 +655,8 @@ namespace PrintOrganizer.PropertyPublishingEditor
                 return this.GetDefaultDocumentFileName();
             // The host path is preferred for display when it is defined, because it names the
             // actual file found.
-            string str = this.m_fspec.IsDefinedHfs ? this.m_fspec.Hfs : this.m_fspec.Ufs;
-            return Bentley.Print.FUTools.GetUfsNameExt(str);
+            string path = this.m_fspec.IsDefinedHfs ? this.m_fspec.Hfs : this.m_fspec.Ufs;
+            return Bentley.Print.FUTools.GetUfsNameExt(path);
         }
 
         internal string GetDefaultDocumentFileName()
@@ -677,14 +676,14 @@ namespace PrintOrganizer.PropertyPublishingEditor
             // name in the title.
             if (fspec == null || !fspec.IsDefinedUfs)
             {
-                this.m_fspec = (Bentley.Print.FileSpec)null;
+                this.m_fspec = null;
                 this.Title = Utilities.FormatStringForWindowTitle("LABEL_AppTitle", this.GetDefaultDocumentFileName(), LocalizableStrings.LABEL_AppNamePropPub);
             }
             else
             {
                 this.m_fspec = fspec;
-                string str = fspec.IsDefinedHfs ? fspec.Hfs : fspec.Ufs;
-                string ufsNameExt = Bentley.Print.FUTools.GetUfsNameExt(str);
+                string path = fspec.IsDefinedHfs ? fspec.Hfs : fspec.Ufs;
+                string ufsNameExt = Bentley.Print.FUTools.GetUfsNameExt(path);
                 if (this.m_readOnly)
                     this.Title = Utilities.FormatStringForWindowTitle("LABEL_AppTitleReadOnly", ufsNameExt, LocalizableStrings.LABEL_AppNamePropPub);
                 else
@@ -891,7 +890,7 @@ namespace PrintOrganizer.PropertyPublishingEditor
             this.DetachFormFromMicroStation();
             // The internal print set stays open across documents and is closed with the form.
             this.CloseInternalPrintSet();
-            PublishingForm.s_pubForm = (PublishingForm)null;
+            PublishingForm.s_pubForm = null;
             App.GetInstance().ShutdownApplication();
         }
 
@@ -968,10 +967,10 @@ namespace PrintOrganizer.PropertyPublishingEditor
         {
             int recentFileIndex = this.m_menuFile.DropDownItems.IndexOf(this.m_menuItemFileRecentFile);
             int separatorIndex = this.m_menuFile.DropDownItems.IndexOf(this.m_menuItemFileRecentFileSeparator);
-            int num = recentFileIndex + 1;
-            int index2 = 0;
-            for (int index3 = separatorIndex - num; index2 < index3; ++index2)
-                this.m_menuFile.DropDownItems.RemoveAt(num);
+            int firstItemIndex = recentFileIndex + 1;
+            int removed = 0;
+            for (int itemCount = separatorIndex - firstItemIndex; removed < itemCount; ++removed)
+                this.m_menuFile.DropDownItems.RemoveAt(firstItemIndex);
         }
 
         /// <summary>
@@ -981,25 +980,25 @@ namespace PrintOrganizer.PropertyPublishingEditor
         private void UpdateFileMenuWithRecentFileList()
         {
             this.RemoveRecentFileMenuItems();
-            int index1 = this.m_menuFile.DropDownItems.IndexOf(this.m_menuItemFileRecentFile);
-            int index2 = this.m_menuFile.DropDownItems.IndexOf(this.m_menuItemFileRecentFileSeparator);
+            int recentFileIndex = this.m_menuFile.DropDownItems.IndexOf(this.m_menuItemFileRecentFile);
+            int separatorIndex = this.m_menuFile.DropDownItems.IndexOf(this.m_menuItemFileRecentFileSeparator);
             if (this.m_recentFileList.FileSpecList.Count == 0)
             {
-                this.m_menuFile.DropDownItems[index2].Visible = false;
+                this.m_menuFile.DropDownItems[separatorIndex].Visible = false;
             }
             else
             {
-                this.m_menuFile.DropDownItems[index2].Visible = true;
-                int index3 = index1 + 1;
-                for (int index4 = 0; index4 < this.m_recentFileList.FileSpecList.Count; ++index4)
+                this.m_menuFile.DropDownItems[separatorIndex].Visible = true;
+                int insertIndex = recentFileIndex + 1;
+                for (int i = 0; i < this.m_recentFileList.FileSpecList.Count; ++i)
                 {
-                    Bentley.Print.FileSpec fileSpec = this.m_recentFileList.FileSpecList[index4];
-                    ToolStripMenuItem toolStripMenuItem = new ToolStripMenuItem(this.m_recentFileList.GetDisplayName(index4), (Image)null, new EventHandler(this.FileMenuItemRecentFile_Click))
+                    Bentley.Print.FileSpec fileSpec = this.m_recentFileList.FileSpecList[i];
+                    ToolStripMenuItem toolStripMenuItem = new ToolStripMenuItem(this.m_recentFileList.GetDisplayName(i), (Image)null, new EventHandler(this.FileMenuItemRecentFile_Click))
                     {
                         Tag = (object)new Bentley.Print.FileSpec(fileSpec)
                     };
-                    this.m_menuFile.DropDownItems.Insert(index3, (ToolStripItem)toolStripMenuItem);
-                    ++index3;
+                    this.m_menuFile.DropDownItems.Insert(insertIndex, (ToolStripItem)toolStripMenuItem);
+                    ++insertIndex;
                 }
             }
         }
