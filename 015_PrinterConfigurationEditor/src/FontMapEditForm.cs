@@ -421,11 +421,11 @@ namespace PrinterConfigurationEditor
                 UpdateDocumentFontMap (instanceArrayIndex);
                 string[] rowStrings = MyApp.Form.GetFontMapRowStringsFromDocument (instanceArrayIndex);
                 ListViewItem listViewItem = new ListViewItem (rowStrings);
-                ListViewItem listViewItem2 = MyApp.Form.listViewFontMaps.Items.Add (listViewItem);
-                listViewItem2.Tag = instanceArrayIndex;
+                ListViewItem addedItem = MyApp.Form.listViewFontMaps.Items.Add (listViewItem);
+                addedItem.Tag = instanceArrayIndex;
                 // The new row is selected so that a later edit, which reads SelectedIndices[0],
                 // targets it.
-                listViewItem2.Selected = true;
+                addedItem.Selected = true;
                 }
             else
                 {

@@ -834,19 +834,19 @@ namespace PrinterConfigurationEditor
             if (0 == moveUp)
                 return;
 
-            int dummy = moveUp - 1;
-            int tempVal = (int)MyApp.Form.listViewForms.Items[moveUp].Tag;
-            int tempVal2 = (int)MyApp.Form.listViewForms.Items[dummy].Tag;
-            MyApp.Form.listViewForms.Items[moveUp].Tag = tempVal2;
-            MyApp.Form.listViewForms.Items[dummy].Tag = tempVal;
+            int destinationIndex = moveUp - 1;
+            int sourceTag = (int)MyApp.Form.listViewForms.Items[moveUp].Tag;
+            int destinationTag = (int)MyApp.Form.listViewForms.Items[destinationIndex].Tag;
+            MyApp.Form.listViewForms.Items[moveUp].Tag = destinationTag;
+            MyApp.Form.listViewForms.Items[destinationIndex].Tag = sourceTag;
             // Both rows are redrawn after the Tag swap, so each shows the data for its new array
             // index.
             this.SetFormListIndexFromDocument(moveUp);
-            this.SetFormListIndexFromDocument(dummy);
+            this.SetFormListIndexFromDocument(destinationIndex);
             // Moving the selection follows the item to its new row. The selection change also
             // reruns the enabled-state logic, for example to disable Up once row 0 is reached.
             MyApp.Form.listViewForms.Items[moveUp].Selected = false;
-            MyApp.Form.listViewForms.Items[dummy].Selected = true;
+            MyApp.Form.listViewForms.Items[destinationIndex].Selected = true;
         }
 
         private void buttonMoveFormDown_Click(object sender, EventArgs e)
@@ -855,15 +855,15 @@ namespace PrinterConfigurationEditor
             if (moveDown == MyApp.Form.listViewForms.Items.Count - 1)
                 return;
 
-            int dummy = moveDown + 1;
-            int tempVal = (int)MyApp.Form.listViewForms.Items[moveDown].Tag;
-            int tempVal2 = (int)MyApp.Form.listViewForms.Items[dummy].Tag;
-            MyApp.Form.listViewForms.Items[moveDown].Tag = tempVal2;
-            MyApp.Form.listViewForms.Items[dummy].Tag = tempVal;
+            int destinationIndex = moveDown + 1;
+            int sourceTag = (int)MyApp.Form.listViewForms.Items[moveDown].Tag;
+            int destinationTag = (int)MyApp.Form.listViewForms.Items[destinationIndex].Tag;
+            MyApp.Form.listViewForms.Items[moveDown].Tag = destinationTag;
+            MyApp.Form.listViewForms.Items[destinationIndex].Tag = sourceTag;
             this.SetFormListIndexFromDocument(moveDown);
-            this.SetFormListIndexFromDocument(dummy);
+            this.SetFormListIndexFromDocument(destinationIndex);
             MyApp.Form.listViewForms.Items[moveDown].Selected = false;
-            MyApp.Form.listViewForms.Items[dummy].Selected = true;
+            MyApp.Form.listViewForms.Items[destinationIndex].Selected = true;
         }
 
         private void listViewForms_DoubleClick(object sender, EventArgs e)
@@ -1027,15 +1027,15 @@ namespace PrinterConfigurationEditor
             if (0 == moveUp)
                 return;
 
-            int dummy = moveUp - 1;
-            int tempVal = (int)MyApp.Form.listViewFontMaps.Items[moveUp].Tag;
-            int tempVal2 = (int)MyApp.Form.listViewFontMaps.Items[dummy].Tag;
-            MyApp.Form.listViewFontMaps.Items[moveUp].Tag = tempVal2;
-            MyApp.Form.listViewFontMaps.Items[dummy].Tag = tempVal;
+            int destinationIndex = moveUp - 1;
+            int sourceTag = (int)MyApp.Form.listViewFontMaps.Items[moveUp].Tag;
+            int destinationTag = (int)MyApp.Form.listViewFontMaps.Items[destinationIndex].Tag;
+            MyApp.Form.listViewFontMaps.Items[moveUp].Tag = destinationTag;
+            MyApp.Form.listViewFontMaps.Items[destinationIndex].Tag = sourceTag;
             this.SetFontMapListIndexFromDocument(moveUp);
-            this.SetFontMapListIndexFromDocument(dummy);
+            this.SetFontMapListIndexFromDocument(destinationIndex);
             MyApp.Form.listViewFontMaps.Items[moveUp].Selected = false;
-            MyApp.Form.listViewFontMaps.Items[dummy].Selected = true;
+            MyApp.Form.listViewFontMaps.Items[destinationIndex].Selected = true;
         }
     }
 }

@@ -21,18 +21,18 @@ namespace PrinterConfigurationEditor
         {
             // SelectedIndices[0] throws when nothing is selected, so the caller must enable this
             // button only when exactly one font map is selected.
-            int     selectedProgramIndex = MyApp.Form.listViewFontMaps.SelectedIndices[0];
-            int     numberOfPrograms = MyApp.Form.listViewFontMaps.Items.Count;
+            int     selectedFontMapIndex = MyApp.Form.listViewFontMaps.SelectedIndices[0];
+            int     numberOfFontMaps = MyApp.Form.listViewFontMaps.Items.Count;
             int     sourceIndex, destinationIndex;
             int     temp;
 
             // Do not performing anything if we're already at the bottom.
 
-            if (selectedProgramIndex == (numberOfPrograms-1))
+            if (selectedFontMapIndex == (numberOfFontMaps-1))
             {
                 return;
             }
-            sourceIndex = selectedProgramIndex;
+            sourceIndex = selectedFontMapIndex;
             destinationIndex = sourceIndex + 1;
 
             // Only the Tag values trade places; the items stay where they are and each Tag is an

@@ -448,13 +448,13 @@ namespace Bentley.MicroStation.Print
                 fileSpec.Hfs = FUTools.FindFullHfs(fileSpec.Hfs);
 
                 // Remove the leading \\ if the hfs is not a UNC path, but a full hfs e.g. D:\....
-                int index = fileSpec.Hfs.IndexOf(':');
-                int index2 = fileSpec.Hfs.IndexOf(@"\\");
+                int colonIndex = fileSpec.Hfs.IndexOf(':');
+                int doubleBackslashIndex = fileSpec.Hfs.IndexOf(@"\\");
                 // Collapses a doubled backslash that appears after a drive colon, e.g.
                 // "D:\\dir\\a.dgn" with dirUfs "\\\\dir\\" becomes "\\dir\\". Paths without a
-                // colon, such as UNC paths "\\\\server\\share", are left alone because index is
+                // colon, such as UNC paths "\\\\server\\share", are left alone because colonIndex is
                 // -1.
-                if (index2 >= 0 && index >= 0 && index2 > index)
+                if (doubleBackslashIndex >= 0 && colonIndex >= 0 && doubleBackslashIndex > colonIndex)
                 {
                     // DMS document names are left as they are, since their backslash layout is not
                     // a local drive path.

@@ -877,30 +877,30 @@ namespace Bentley.MicroStation.Print
                   else
                   {
                     //replace by the new definitions in the parent folder and track those for later removal
-                    foreach (IPrintDefinition pd2 in collectedPrintDefinitions)
+                    foreach (IPrintDefinition collectedPd in collectedPrintDefinitions)
                     {
                       // Add this PrintDefinition to the collection of PrintDefinitions to publish
-                      pd.ParentFolder.Items.Insert(printDefinitionIndex++, (IPrintSetItem)pd2);
+                      pd.ParentFolder.Items.Insert(printDefinitionIndex++, (IPrintSetItem)collectedPd);
                                 
-                      PrintDefinitionPublishInfo pdi2 = new PrintDefinitionPublishInfo();
-                      pdi2.PrintDefinition = (IInternalPrintDefinition)pd2;
-                      pdi2.OutputFspec = pdi.OutputFspec; //inherit the output spec of the query definition
-                      pdi2.IsReady = false;
-                      pdi2.IsError = false;
+                      PrintDefinitionPublishInfo collectedPdi = new PrintDefinitionPublishInfo();
+                      collectedPdi.PrintDefinition = (IInternalPrintDefinition)collectedPd;
+                      collectedPdi.OutputFspec = pdi.OutputFspec; //inherit the output spec of the query definition
+                      collectedPdi.IsReady = false;
+                      collectedPdi.IsError = false;
                       if (m_publishingParams.UseReverseOrder)
                       {
                         // In reverse order every collected definition is inserted at the same
                         // slot, so later ones push earlier ones forward. For example, collected A,
                         // B, C end up as C, B, A, which matches the list reversed in
                         // PrepareForPrinting.
-                        m_printDefinitionsToPublish.Insert(tmpIndex, pdi2);
+                        m_printDefinitionsToPublish.Insert(tmpIndex, collectedPdi);
                       }
                       else
                       {
-                        m_printDefinitionsToPublish.Insert(tmpIndex++, pdi2);
+                        m_printDefinitionsToPublish.Insert(tmpIndex++, collectedPdi);
                       }
                   
-                      expandedFolderItemsToRemove.Add(pd2);
+                      expandedFolderItemsToRemove.Add(collectedPd);
                     }
                                 
                     // Re-collect PrintSet information that changes as result of query.

@@ -13,8 +13,8 @@ internal partial class Module1
   [return: MarshalAs(UnmanagedType.U1)]
   internal static unsafe bool AreIntsDifferent(std.IntCell* left, std.IntCell* _Right)
   {
-    byte flag = (byte) ((int) *(uint *) left == (int) *(uint *) _Right ? 1 : 0);
-    if (((int) flag == 0 ? 1 : 0) == 0)
+    byte equal = (byte) ((int) *(uint *) left == (int) *(uint *) _Right ? 1 : 0);
+    if (((int) equal == 0 ? 1 : 0) == 0)
       return false;
     else
       return true;
@@ -214,22 +214,22 @@ internal partial class Module1
   {
     PrinterConfigurationCustomProperty* target = _Ptr;
     void* voidPtr = (void*) _Ptr;
-    bool flag = false;
+    bool constructed = false;
     try
     {
       if (_Ptr == null)
       {
-        flag = true;
+        constructed = true;
       }
       else
       {
         Module1.AssignCustomPropertyFields(_Ptr, _Val);
-        flag = true;
+        constructed = true;
       }
     }
     finally
     {
-      if (!flag)
+      if (!constructed)
         Module1.delete((void*) target, voidPtr);
     }
   }
@@ -238,22 +238,22 @@ internal partial class Module1
   {
     PrinterConfigurationCommand* target = _Ptr;
     void* voidPtr = (void*) _Ptr;
-    bool flag = false;
+    bool constructed = false;
     try
     {
       if (_Ptr == null)
       {
-        flag = true;
+        constructed = true;
       }
       else
       {
         Module1.AssignCommandFields(_Ptr, _Val);
-        flag = true;
+        constructed = true;
       }
     }
     finally
     {
-      if (!flag)
+      if (!constructed)
         Module1.delete((void*) target, voidPtr);
     }
   }
@@ -262,22 +262,22 @@ internal partial class Module1
   {
     PrinterConfigurationProgram* target = _Ptr;
     void* voidPtr = (void*) _Ptr;
-    bool flag = false;
+    bool constructed = false;
     try
     {
       if (_Ptr == null)
       {
-        flag = true;
+        constructed = true;
       }
       else
       {
         Module1.AssignProgramFields(_Ptr, _Val);
-        flag = true;
+        constructed = true;
       }
     }
     finally
     {
-      if (!flag)
+      if (!constructed)
         Module1.delete((void*) target, voidPtr);
     }
   }
@@ -286,22 +286,22 @@ internal partial class Module1
   {
     PrinterConfigurationFontMap* target = _Ptr;
     void* voidPtr = (void*) _Ptr;
-    bool flag = false;
+    bool constructed = false;
     try
     {
       if (_Ptr == null)
       {
-        flag = true;
+        constructed = true;
       }
       else
       {
         Module1.AssignFontMapFields(_Ptr, _Val);
-        flag = true;
+        constructed = true;
       }
     }
     finally
     {
-      if (!flag)
+      if (!constructed)
         Module1.delete((void*) target, voidPtr);
     }
   }
@@ -310,22 +310,22 @@ internal partial class Module1
   {
     PrinterConfigurationForm* target = _Ptr;
     void* voidPtr = (void*) _Ptr;
-    bool flag = false;
+    bool constructed = false;
     try
     {
       if (_Ptr == null)
       {
-        flag = true;
+        constructed = true;
       }
       else
       {
         Module1.AssignFormFields(_Ptr, _Val);
-        flag = true;
+        constructed = true;
       }
     }
     finally
     {
-      if (!flag)
+      if (!constructed)
         Module1.delete((void*) target, voidPtr);
     }
   }
@@ -334,22 +334,22 @@ internal partial class Module1
   {
     PrinterConfigurationPenMap* target = _Ptr;
     void* voidPtr = (void*) _Ptr;
-    bool flag = false;
+    bool constructed = false;
     try
     {
       if (_Ptr == null)
       {
-        flag = true;
+        constructed = true;
       }
       else
       {
         Module1.AssignPenMapFields(_Ptr, _Val);
-        flag = true;
+        constructed = true;
       }
     }
     finally
     {
-      if (!flag)
+      if (!constructed)
         Module1.delete((void*) target, voidPtr);
     }
   }
@@ -358,22 +358,22 @@ internal partial class Module1
   {
     PrinterConfigurationSymbolAssign* target = _Ptr;
     void* voidPtr = (void*) _Ptr;
-    bool flag = false;
+    bool constructed = false;
     try
     {
       if (_Ptr == null)
       {
-        flag = true;
+        constructed = true;
       }
       else
       {
         Module1.AssignSymbolAssignFields(_Ptr, _Val);
-        flag = true;
+        constructed = true;
       }
     }
     finally
     {
-      if (!flag)
+      if (!constructed)
         Module1.delete((void*) target, voidPtr);
     }
   }
@@ -510,11 +510,11 @@ internal partial class Module1
     // 6 is non-zero.
     if ((int) *((byte*) penMap + 6) == 0)
       return;
-    string name1 = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "ColorMaps[{0}].PrintWidthUnits", new object[1]
+    string printWidthUnitsAccess = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "ColorMaps[{0}].PrintWidthUnits", new object[1]
     {
       (object) colorMapIndex
     });
-    prnCfgInstance[name1].IntValue = *(int*) ((byte*) penMap + 56);
+    prnCfgInstance[printWidthUnitsAccess].IntValue = *(int*) ((byte*) penMap + 56);
   }
 
   /// <summary>
@@ -528,13 +528,13 @@ internal partial class Module1
     PrinterConfigurationForm* form,
     double defaultScale)
   {
-    string name1 = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Forms[{0}].DisplayName", new object[1]
+    string displayNameAccess = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Forms[{0}].DisplayName", new object[1]
     {
       (object) instanceArrayIndex
     });
-    prnCfgInstance[name1].StringValue = new string(Module1.GetWideStringChars((std.StringBuffer*) ((byte*) form + 8)));
+    prnCfgInstance[displayNameAccess].StringValue = new string(Module1.GetWideStringChars((std.StringBuffer*) ((byte*) form + 8)));
 
-    string name2 = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Forms[{0}].ActualName", new object[1]
+    string actualNameAccess = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Forms[{0}].ActualName", new object[1]
     {
       (object) instanceArrayIndex
     });
@@ -542,140 +542,140 @@ internal partial class Module1
     // An empty actual name clears the property rather than storing an empty string.
     if (!Module1.IsWideStringEmpty((std.StringBuffer*) ((byte*) form + 36)))
     {
-      actualNameValue = prnCfgInstance[name2];
+      actualNameValue = prnCfgInstance[actualNameAccess];
       actualNameValue.StringValue = new string(Module1.GetWideStringChars((std.StringBuffer*) ((byte*) form + 36)));
     }
     else
     {
       // GetPropertyValue is used on the clearing path so that a property that does not yet exist
       // is not created only to be nulled; the null check covers that case.
-      actualNameValue = prnCfgInstance.GetPropertyValue(name2);
+      actualNameValue = prnCfgInstance.GetPropertyValue(actualNameAccess);
       if (actualNameValue != null && !actualNameValue.IsNull)
         actualNameValue.SetToNull();
     }
 
-    string name3 = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Forms[{0}].IsDefault", new object[1]
+    string isDefaultAccess = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Forms[{0}].IsDefault", new object[1]
     {
       (object) instanceArrayIndex
     });
     IECPropertyValue isDefaultValue;
     if ((int) *(byte*) form != 0)
     {
-      isDefaultValue = prnCfgInstance[name3];
+      isDefaultValue = prnCfgInstance[isDefaultAccess];
       isDefaultValue.NativeValue = (object) ((int) *((byte*) form + 64) != 0);
     }
     else
     {
-      isDefaultValue = prnCfgInstance.GetPropertyValue(name3);
+      isDefaultValue = prnCfgInstance.GetPropertyValue(isDefaultAccess);
       if (isDefaultValue != null && !isDefaultValue.IsNull)
         isDefaultValue.SetToNull();
     }
 
-    string name4 = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Forms[{0}].Units", new object[1]
+    string unitsAccess = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Forms[{0}].Units", new object[1]
     {
       (object) instanceArrayIndex
     });
     IECPropertyValue unitsValue;
     if ((int) *((byte*) form + 1) != 0)
     {
-      unitsValue = prnCfgInstance[name4];
+      unitsValue = prnCfgInstance[unitsAccess];
       unitsValue.IntValue = *(int*) ((byte*) form + 68);
     }
     else
     {
-      unitsValue = prnCfgInstance.GetPropertyValue(name4);
+      unitsValue = prnCfgInstance.GetPropertyValue(unitsAccess);
       if (unitsValue != null && !unitsValue.IsNull)
         unitsValue.SetToNull();
     }
-    string name5 = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Forms[{0}].Size", new object[1]
+    string sizeAccess = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Forms[{0}].Size", new object[1]
     {
       (object) instanceArrayIndex
     });
     // Size carries width and height in X and Y; Z is always 0.
     DPoint3d dpoint3d = new DPoint3d(*(double*) ((byte*) form + 72), *(double*) ((byte*) form + 80), 0.0);
-    prnCfgInstance[name5].NativeValue = (object) dpoint3d;
+    prnCfgInstance[sizeAccess].NativeValue = (object) dpoint3d;
 
-    string name6 = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Forms[{0}].Margins.Left", new object[1]
+    string marginLeftAccess = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Forms[{0}].Margins.Left", new object[1]
     {
       (object) instanceArrayIndex
     });
     IECPropertyValue marginLeftValue;
     if ((int) *((byte*) form + 88) != 0)
     {
-      marginLeftValue = prnCfgInstance[name6];
+      marginLeftValue = prnCfgInstance[marginLeftAccess];
       marginLeftValue.DoubleValue = *(double*) ((byte*) form + 96);
     }
     else
     {
-      marginLeftValue = prnCfgInstance.GetPropertyValue(name6);
+      marginLeftValue = prnCfgInstance.GetPropertyValue(marginLeftAccess);
       if (marginLeftValue != null && !marginLeftValue.IsNull)
         marginLeftValue.SetToNull();
     }
-    string name7 = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Forms[{0}].Margins.Bottom", new object[1]
+    string marginBottomAccess = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Forms[{0}].Margins.Bottom", new object[1]
     {
       (object) instanceArrayIndex
     });
     IECPropertyValue marginBottomValue;
     if ((int) *((byte*) form + 89) != 0)
     {
-      marginBottomValue = prnCfgInstance[name7];
+      marginBottomValue = prnCfgInstance[marginBottomAccess];
       marginBottomValue.DoubleValue = *(double*) ((byte*) form + 104);
     }
     else
     {
-      marginBottomValue = prnCfgInstance.GetPropertyValue(name7);
+      marginBottomValue = prnCfgInstance.GetPropertyValue(marginBottomAccess);
       if (marginBottomValue != null && !marginBottomValue.IsNull)
         marginBottomValue.SetToNull();
     }
-    string name8 = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Forms[{0}].Margins.Right", new object[1]
+    string marginRightAccess = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Forms[{0}].Margins.Right", new object[1]
     {
       (object) instanceArrayIndex
     });
     IECPropertyValue marginRightValue;
     if ((int) *((byte*) form + 90) != 0)
     {
-      marginRightValue = prnCfgInstance[name8];
+      marginRightValue = prnCfgInstance[marginRightAccess];
       marginRightValue.DoubleValue = *(double*) ((byte*) form + 112);
     }
     else
     {
-      marginRightValue = prnCfgInstance.GetPropertyValue(name8);
+      marginRightValue = prnCfgInstance.GetPropertyValue(marginRightAccess);
       if (marginRightValue != null && !marginRightValue.IsNull)
         marginRightValue.SetToNull();
     }
-    string name9 = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Forms[{0}].Margins.Top", new object[1]
+    string marginTopAccess = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Forms[{0}].Margins.Top", new object[1]
     {
       (object) instanceArrayIndex
     });
     IECPropertyValue marginTopValue;
     if ((int) *((byte*) form + 91) != 0)
     {
-      marginTopValue = prnCfgInstance[name9];
+      marginTopValue = prnCfgInstance[marginTopAccess];
       marginTopValue.DoubleValue = *(double*) ((byte*) form + 120);
     }
     else
     {
-      marginTopValue = prnCfgInstance.GetPropertyValue(name9);
+      marginTopValue = prnCfgInstance.GetPropertyValue(marginTopAccess);
       if (marginTopValue != null && !marginTopValue.IsNull)
         marginTopValue.SetToNull();
     }
-    string name10 = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Forms[{0}].FormNumber", new object[1]
+    string formNumberAccess = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Forms[{0}].FormNumber", new object[1]
     {
       (object) instanceArrayIndex
     });
     IECPropertyValue formNumberValue;
     if ((int) *((byte*) form + 3) != 0)
     {
-      formNumberValue = prnCfgInstance[name10];
+      formNumberValue = prnCfgInstance[formNumberAccess];
       formNumberValue.IntValue = *(int*) ((byte*) form + 128);
     }
     else
     {
-      formNumberValue = prnCfgInstance.GetPropertyValue(name10);
+      formNumberValue = prnCfgInstance.GetPropertyValue(formNumberAccess);
       if (formNumberValue != null && !formNumberValue.IsNull)
         formNumberValue.SetToNull();
     }
-    string name11 = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Forms[{0}].DefaultFormScale", new object[1]
+    string defaultFormScaleAccess = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Forms[{0}].DefaultFormScale", new object[1]
     {
       (object) instanceArrayIndex
     });
@@ -685,21 +685,21 @@ internal partial class Module1
     IECPropertyValue defaultScaleValue;
     if ((int) *((byte*) form + 4) != 0)
     {
-      defaultScaleValue = prnCfgInstance[name11];
+      defaultScaleValue = prnCfgInstance[defaultFormScaleAccess];
       defaultScaleValue.DoubleValue = *(double*) ((byte*) form + 136);
     }
     else if (defaultScale > 0.0)
     {
-      defaultScaleValue = prnCfgInstance[name11];
+      defaultScaleValue = prnCfgInstance[defaultFormScaleAccess];
       defaultScaleValue.DoubleValue = defaultScale;
     }
     else
     {
-      defaultScaleValue = prnCfgInstance.GetPropertyValue(name11);
+      defaultScaleValue = prnCfgInstance.GetPropertyValue(defaultFormScaleAccess);
       if (defaultScaleValue != null && !defaultScaleValue.IsNull)
         defaultScaleValue.SetToNull();
     }
-    string name12 = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Forms[{0}].LineWeightScale", new object[1]
+    string lineWeightScaleAccess = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Forms[{0}].LineWeightScale", new object[1]
     {
       (object) instanceArrayIndex
     });
@@ -709,44 +709,44 @@ internal partial class Module1
     // follow the flag order.
     if ((int) *((byte*) form + 6) != 0)
     {
-      lineWeightScaleValue = prnCfgInstance[name12];
+      lineWeightScaleValue = prnCfgInstance[lineWeightScaleAccess];
       lineWeightScaleValue.DoubleValue = *(double*) ((byte*) form + 152);
     }
     else
     {
-      lineWeightScaleValue = prnCfgInstance.GetPropertyValue(name12);
+      lineWeightScaleValue = prnCfgInstance.GetPropertyValue(lineWeightScaleAccess);
       if (lineWeightScaleValue != null && !lineWeightScaleValue.IsNull)
         lineWeightScaleValue.SetToNull();
     }
-    string name13 = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Forms[{0}].LineStyleScale", new object[1]
+    string lineStyleScaleAccess = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Forms[{0}].LineStyleScale", new object[1]
     {
       (object) instanceArrayIndex
     });
     IECPropertyValue lineStyleScaleValue;
     if ((int) *((byte*) form + 5) != 0)
     {
-      lineStyleScaleValue = prnCfgInstance[name13];
+      lineStyleScaleValue = prnCfgInstance[lineStyleScaleAccess];
       lineStyleScaleValue.DoubleValue = *(double*) ((byte*) form + 144);
     }
     else
     {
-      lineStyleScaleValue = prnCfgInstance.GetPropertyValue(name13);
+      lineStyleScaleValue = prnCfgInstance.GetPropertyValue(lineStyleScaleAccess);
       if (lineStyleScaleValue != null && !lineStyleScaleValue.IsNull)
         lineStyleScaleValue.SetToNull();
     }
-    string name14 = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Forms[{0}].AutoRotateDir", new object[1]
+    string autoRotateDirAccess = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Forms[{0}].AutoRotateDir", new object[1]
     {
       (object) instanceArrayIndex
     });
     IECPropertyValue autoRotateValue;
     if ((int) *((byte*) form + 7) != 0)
     {
-      autoRotateValue = prnCfgInstance[name14];
+      autoRotateValue = prnCfgInstance[autoRotateDirAccess];
       autoRotateValue.IntValue = *(int*) ((byte*) form + 160);
     }
     else
     {
-      autoRotateValue = prnCfgInstance.GetPropertyValue(name14);
+      autoRotateValue = prnCfgInstance.GetPropertyValue(autoRotateDirAccess);
       if (autoRotateValue != null && !autoRotateValue.IsNull)
         autoRotateValue.SetToNull();
     }
@@ -763,83 +763,83 @@ internal partial class Module1
     int instanceArrayIndex,
     PrinterConfigurationFontMap* fontMap)
   {
-    string str1 = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "FontMaps[{0}].HwFontName", new object[1]
+    string hwFontNameAccess = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "FontMaps[{0}].HwFontName", new object[1]
     {
       (object) instanceArrayIndex
     });
     IECPropertyValue hwFontNameValue;
     if (!Module1.IsWideStringEmpty((std.StringBuffer*) ((byte*) fontMap + 4)))
     {
-      hwFontNameValue = prnCfgInstance[str1];
+      hwFontNameValue = prnCfgInstance[hwFontNameAccess];
       hwFontNameValue.StringValue = new string(Module1.GetWideStringChars((std.StringBuffer*) ((byte*) fontMap + 4)));
     }
     else
     {
-      hwFontNameValue = prnCfgInstance.GetPropertyValue(str1);
+      hwFontNameValue = prnCfgInstance.GetPropertyValue(hwFontNameAccess);
       if (hwFontNameValue != null && !hwFontNameValue.IsNull)
         hwFontNameValue.SetToNull();
     }
-    string str2 = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "FontMaps[{0}].MsFontName", new object[1]
+    string msFontNameAccess = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "FontMaps[{0}].MsFontName", new object[1]
     {
       (object) instanceArrayIndex
     });
     IECPropertyValue msFontNameValue;
     if (!Module1.IsWideStringEmpty((std.StringBuffer*) ((byte*) fontMap + 32)))
     {
-      msFontNameValue = prnCfgInstance[str2];
+      msFontNameValue = prnCfgInstance[msFontNameAccess];
       msFontNameValue.StringValue = new string(Module1.GetWideStringChars((std.StringBuffer*) ((byte*) fontMap + 32)));
     }
     else
     {
-      msFontNameValue = prnCfgInstance.GetPropertyValue(str2);
+      msFontNameValue = prnCfgInstance.GetPropertyValue(msFontNameAccess);
       if (msFontNameValue != null && !msFontNameValue.IsNull)
         msFontNameValue.SetToNull();
     }
-    string str3 = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "FontMaps[{0}].MsFontNumbers", new object[1]
+    string msFontNumbersAccess = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "FontMaps[{0}].MsFontNumbers", new object[1]
     {
       (object) instanceArrayIndex
     });
     IECPropertyValue msFontNumbersValue;
     if (!Module1.IsWideStringEmpty((std.StringBuffer*) ((byte*) fontMap + 60)))
     {
-      msFontNumbersValue = prnCfgInstance[str3];
+      msFontNumbersValue = prnCfgInstance[msFontNumbersAccess];
       msFontNumbersValue.StringValue = new string(Module1.GetWideStringChars((std.StringBuffer*) ((byte*) fontMap + 60)));
     }
     else
     {
-      msFontNumbersValue = prnCfgInstance.GetPropertyValue(str3);
+      msFontNumbersValue = prnCfgInstance.GetPropertyValue(msFontNumbersAccess);
       if (msFontNumbersValue != null && !msFontNumbersValue.IsNull)
         msFontNumbersValue.SetToNull();
     }
-    string str4 = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "FontMaps[{0}].HwKern", new object[1]
+    string hwKernAccess = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "FontMaps[{0}].HwKern", new object[1]
     {
       (object) instanceArrayIndex
     });
     IECPropertyValue hwKernValue;
     if ((int) *(byte*) fontMap != 0)
     {
-      hwKernValue = prnCfgInstance[str4];
+      hwKernValue = prnCfgInstance[hwKernAccess];
       hwKernValue.IntValue = *(int*) ((byte*) fontMap + 88);
     }
     else
     {
-      hwKernValue = prnCfgInstance.GetPropertyValue(str4);
+      hwKernValue = prnCfgInstance.GetPropertyValue(hwKernAccess);
       if (hwKernValue != null && !hwKernValue.IsNull)
         hwKernValue.SetToNull();
     }
-    string str5 = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "FontMaps[{0}].HwSizeRatio", new object[1]
+    string hwSizeRatioAccess = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "FontMaps[{0}].HwSizeRatio", new object[1]
     {
       (object) instanceArrayIndex
     });
     IECPropertyValue hwSizeRatioValue;
     if ((int) *((byte*) fontMap + 1) != 0)
     {
-      hwSizeRatioValue = prnCfgInstance[str5];
+      hwSizeRatioValue = prnCfgInstance[hwSizeRatioAccess];
       hwSizeRatioValue.DoubleValue = *(double*) ((byte*) fontMap + 96);
     }
     else
     {
-      hwSizeRatioValue = prnCfgInstance.GetPropertyValue(str5);
+      hwSizeRatioValue = prnCfgInstance.GetPropertyValue(hwSizeRatioAccess);
       if (hwSizeRatioValue != null && !hwSizeRatioValue.IsNull)
         hwSizeRatioValue.SetToNull();
     }
@@ -854,7 +854,7 @@ internal partial class Module1
     int instanceArrayIndex,
     PrinterConfigurationProgram* program)
   {
-    string name1 = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Programs[{0}].Command", new object[1]
+    string commandAccess = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Programs[{0}].Command", new object[1]
     {
       (object) instanceArrayIndex
     });
@@ -863,65 +863,65 @@ internal partial class Module1
     // only Command is cleared, so an ExecuteWhen value written earlier stays in the record.
     if (!Module1.IsWideStringEmpty((std.StringBuffer*) ((byte*) program + 16)))
     {
-      prnCfgInstance[name1].StringValue = new string(Module1.GetWideStringChars((std.StringBuffer*) ((byte*) program + 16)));
-      string name2 = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Programs[{0}].ExecuteWhen", new object[1]
+      prnCfgInstance[commandAccess].StringValue = new string(Module1.GetWideStringChars((std.StringBuffer*) ((byte*) program + 16)));
+      string executeWhenAccess = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Programs[{0}].ExecuteWhen", new object[1]
       {
         (object) instanceArrayIndex
       });
-      commandValue = prnCfgInstance[name2];
+      commandValue = prnCfgInstance[executeWhenAccess];
       commandValue.IntValue = *(int*) ((byte*) program + 12);
     }
     else
     {
-      commandValue = prnCfgInstance.GetPropertyValue(name1);
+      commandValue = prnCfgInstance.GetPropertyValue(commandAccess);
       if (commandValue != null && !commandValue.IsNull)
         commandValue.SetToNull();
     }
-    string name3 = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Programs[{0}].WaitForCompletion", new object[1]
+    string waitForCompletionAccess = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Programs[{0}].WaitForCompletion", new object[1]
     {
       (object) instanceArrayIndex
     });
     IECPropertyValue waitValue;
     if ((int) *(byte*) program != 0)
     {
-      waitValue = prnCfgInstance[name3];
+      waitValue = prnCfgInstance[waitForCompletionAccess];
       waitValue.NativeValue = (object) ((int) *((byte*) program + 4) != 0);
     }
     else
     {
-      waitValue = prnCfgInstance.GetPropertyValue(name3);
+      waitValue = prnCfgInstance.GetPropertyValue(waitForCompletionAccess);
       if (waitValue != null && !waitValue.IsNull)
         waitValue.SetToNull();
     }
-    string name4 = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Programs[{0}].DisplayAlert", new object[1]
+    string displayAlertAccess = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Programs[{0}].DisplayAlert", new object[1]
     {
       (object) instanceArrayIndex
     });
     IECPropertyValue alertValue;
     if ((int) *((byte*) program + 1) != 0)
     {
-      alertValue = prnCfgInstance[name4];
+      alertValue = prnCfgInstance[displayAlertAccess];
       alertValue.NativeValue = (object) ((int) *((byte*) program + 5) != 0);
     }
     else
     {
-      alertValue = prnCfgInstance.GetPropertyValue(name4);
+      alertValue = prnCfgInstance.GetPropertyValue(displayAlertAccess);
       if (alertValue != null && !alertValue.IsNull)
         alertValue.SetToNull();
     }
-    string name5 = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Programs[{0}].TimeoutSec", new object[1]
+    string timeoutSecAccess = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Programs[{0}].TimeoutSec", new object[1]
     {
       (object) instanceArrayIndex
     });
     IECPropertyValue timeoutValue;
     if ((int) *((byte*) program + 2) != 0)
     {
-      timeoutValue = prnCfgInstance[name5];
+      timeoutValue = prnCfgInstance[timeoutSecAccess];
       timeoutValue.IntValue = *(int*) ((byte*) program + 8);
     }
     else
     {
-      timeoutValue = prnCfgInstance.GetPropertyValue(name5);
+      timeoutValue = prnCfgInstance.GetPropertyValue(timeoutSecAccess);
       if (timeoutValue != null && !timeoutValue.IsNull)
         timeoutValue.SetToNull();
     }

@@ -534,9 +534,9 @@ internal partial class Module1
 			// text must not be null on this path. Null details or key become empty strings rather
 			// than null.
 			string message = new string(text);
-			string details2 = (details != null) ? new string(details) : string.Empty;
-			string key2 = (key != null) ? new string(key) : string.Empty;
-			PrintFoundation.OutputMessage(new UserMessage(severity, message, details2, key2));
+			string detailsText = (details != null) ? new string(details) : string.Empty;
+			string keyText = (key != null) ? new string(key) : string.Empty;
+			PrintFoundation.OutputMessage(new UserMessage(severity, message, detailsText, keyText));
 		}
 	}
 
@@ -554,8 +554,8 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal unsafe static void SelectFileHandleFree(SelectFileHandle* self)
 	{
-		IntPtr intPtr = new IntPtr(*(int*)self);
-		GCHandle handle = (GCHandle)intPtr;
+		IntPtr handleValue = new IntPtr(*(int*)self);
+		GCHandle handle = (GCHandle)handleValue;
 		handle.Free();
 		*(int*)self = 0;
 	}
@@ -563,16 +563,16 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal unsafe static SelectFileHandle* SelectFileHandleSetTarget(SelectFileHandle* self, SelectFileDelegate t)
 	{
-		IntPtr intPtr = new IntPtr(*(int*)self);
-		GCHandle handle = (GCHandle)intPtr;
+		IntPtr handleValue = new IntPtr(*(int*)self);
+		GCHandle handle = (GCHandle)handleValue;
 		handle.Target = t;
 		return self;
 	}
 
 	internal unsafe static SelectFileDelegate SelectFileHandleGetTarget(SelectFileHandle* self)
 	{
-		IntPtr intPtr = new IntPtr(*(int*)self);
-		GCHandle handle = (GCHandle)intPtr;
+		IntPtr handleValue = new IntPtr(*(int*)self);
+		GCHandle handle = (GCHandle)handleValue;
 		return (SelectFileDelegate)handle.Target;
 	}
 
@@ -590,8 +590,8 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal unsafe static void ObjectHandleFree(ObjectHandle* self)
 	{
-		IntPtr intPtr = new IntPtr(*(int*)self);
-		GCHandle handle = (GCHandle)intPtr;
+		IntPtr handleValue = new IntPtr(*(int*)self);
+		GCHandle handle = (GCHandle)handleValue;
 		handle.Free();
 		*(int*)self = 0;
 	}
@@ -599,8 +599,8 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal unsafe static ObjectHandle* ObjectHandleSetTarget(ObjectHandle* self, object t)
 	{
-		IntPtr intPtr = new IntPtr(*(int*)self);
-		GCHandle handle = (GCHandle)intPtr;
+		IntPtr handleValue = new IntPtr(*(int*)self);
+		GCHandle handle = (GCHandle)handleValue;
 		handle.Target = t;
 		return self;
 	}
@@ -808,8 +808,8 @@ internal partial class Module1
 		}
 		if (0 == *(int*)((nint)self + 12))
 		{
-			IntPtr intPtr = Marshal.StringToHGlobalAnsi(StringHandleGetTarget((NativeMessageSink*)((nint)self + 8)));
-			*(int*)((nint)self + 12) = intPtr.ToInt32();
+			IntPtr ansiText = Marshal.StringToHGlobalAnsi(StringHandleGetTarget((NativeMessageSink*)((nint)self + 8)));
+			*(int*)((nint)self + 12) = ansiText.ToInt32();
 		}
 		return new IntPtr(*(int*)((nint)self + 12));
 	}
@@ -859,8 +859,8 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal unsafe static void StringHandleFree(NativeMessageSink* self)
 	{
-		IntPtr intPtr = new IntPtr(*(int*)self);
-		GCHandle handle = (GCHandle)intPtr;
+		IntPtr handleValue = new IntPtr(*(int*)self);
+		GCHandle handle = (GCHandle)handleValue;
 		handle.Free();
 		*(int*)self = 0;
 	}
@@ -868,16 +868,16 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal unsafe static NativeMessageSink* StringHandleSetTarget(NativeMessageSink* self, string t)
 	{
-		IntPtr intPtr = new IntPtr(*(int*)self);
-		GCHandle handle = (GCHandle)intPtr;
+		IntPtr handleValue = new IntPtr(*(int*)self);
+		GCHandle handle = (GCHandle)handleValue;
 		handle.Target = t;
 		return self;
 	}
 
 	internal unsafe static string StringHandleGetTarget(NativeMessageSink* self)
 	{
-		IntPtr intPtr = new IntPtr(*(int*)self);
-		GCHandle handle = (GCHandle)intPtr;
+		IntPtr handleValue = new IntPtr(*(int*)self);
+		GCHandle handle = (GCHandle)handleValue;
 		return (string)handle.Target;
 	}
 
@@ -909,25 +909,25 @@ internal partial class Module1
 		{
 			iECPropertyValueFormatter = ECPropertyPane.GetPropertyValueFormatter(typeName) as IECPropertyValueFormatter;
 		}
-		string text2;
+		string displayString;
 		// The formatter found by type name wins. Only when there is none is a formatter looked up
 		// from the property itself, and when that is also missing the default display string is
 		// used.
 		if ((iECPropertyValueFormatter != null) ? false : ((iECPropertyValueFormatter = ECPropertyPane.GetPropertyValueFormatter(property)) == null))
 		{
-			text2 = ECMultiInstancePropertyAdapter.GetDefaultDisplayString(iecPropertyValue);
+			displayString = ECMultiInstancePropertyAdapter.GetDefaultDisplayString(iecPropertyValue);
 		}
 		else
 		{
 			IECInstance formatControl = iECPropertyValueFormatter.GetFormatControl(mdlSystem_getWorkmode(), false);
-			text2 = iECPropertyValueFormatter.GetFormattedString(iecPropertyValue, formatControl);
+			displayString = iECPropertyValueFormatter.GetFormattedString(iecPropertyValue, formatControl);
 		}
 		// If every route yields null, the raw string value is shown.
-		if (null == text2)
+		if (null == displayString)
 		{
-			text2 = iecPropertyValue.StringValue;
+			displayString = iecPropertyValue.StringValue;
 		}
-		return text2;
+		return displayString;
 	}
 
 	/// <summary>
@@ -943,8 +943,8 @@ internal partial class Module1
 		dgnECConnectionOptions.ReferenceModelScope = default(ReferenceModelScopeOptions);
 		dgnECConnectionOptions.AllowEditing = false;
 		dgnECConnectionOptions.ChangeNotifications = false;
-		string text = "DGN Model Repository";
-		RepositoryIdentifier repositoryIdentifier = new RepositoryIdentifier(Constants.PluginID, ECRepositoryConnectionHelper.BuildLocation(empty, empty), text, text, "");
+		string repositoryLabel = "DGN Model Repository";
+		RepositoryIdentifier repositoryIdentifier = new RepositoryIdentifier(Constants.PluginID, ECRepositoryConnectionHelper.BuildLocation(empty, empty), repositoryLabel, repositoryLabel, "");
 		return service.Open(ecSession, repositoryIdentifier, dgnECConnectionOptions.ConnectionInfoObject, null);
 	}
 

@@ -218,12 +218,12 @@ internal partial class Module1
         string elementRefs = "ELEREFS=";
         bool isFirst = true;
         IExtendedParameters parameters = null;
-        IList<IntPtr> list = ElementLocatorManager.GetElement(connection, instance, parameters);
-        if (list.Count > 0)
+        IList<IntPtr> elementHandles = ElementLocatorManager.GetElement(connection, instance, parameters);
+        if (elementHandles.Count > 0)
         {
-            foreach (IntPtr ptr in list)
+            foreach (IntPtr handlePtr in elementHandles)
             {
-                ElemHandle* handle = (ElemHandle*) ptr.ToPointer();
+                ElemHandle* handle = (ElemHandle*) handlePtr.ToPointer();
                 // The first field of the element handle holds the element reference pointer.
                 IElementRef* elementRef = *(IElementRef**) handle;
                 if (isFirst)
@@ -241,7 +241,7 @@ internal partial class Module1
                 // used after that.
                 ReleaseElementHandle(handle, 1u);
             }
-            list.Clear();
+            elementHandles.Clear();
         }
         return elementRefs;
     }

@@ -672,32 +672,32 @@ internal partial class Module1
         // The source exceeds d's size but fits its capacity. The first size(d) elements are
         // overwritten in place, and the remainder is copied into the uninitialized slots after d's
         // current end.
-        int* num1 = (int*) *(int*) ((byte*) _Right + 4);
+        int* sourceBegin = (int*) *(int*) ((byte*) _Right + 4);
         // last marks the split point in the source: begin plus the old size of d in bytes. For
         // example, an old size of 2 puts it 8 bytes past the source begin.
-        int* last = (int*) ((byte*) num1 + (int) (GetIntVectorSize(d) * 4U));
-        bps(num1, last, (int*) *(int*) ((byte*) d + 4));
+        int* last = (int*) ((byte*) sourceBegin + (int) (GetIntVectorSize(d) * 4U));
+        bps(sourceBegin, last, (int*) *(int*) ((byte*) d + 4));
         // The end pointers are read before the tail copy. The value returned by the copy becomes
         // d's new end.
-        int* ptr1 = (int*) *(int*) ((byte*) d + 8);
-        int* ptr2 = (int*) *(int*) ((byte*) _Right + 8);
-        *(int*) ((byte*) d + 8) = (int) bqb(last, ptr2, ptr1, (NativeValueA*) d);
+        int* destEnd = (int*) *(int*) ((byte*) d + 8);
+        int* sourceEnd = (int*) *(int*) ((byte*) _Right + 8);
+        *(int*) ((byte*) d + 8) = (int) bqb(last, sourceEnd, destEnd, (NativeValueA*) d);
       }
       else
       {
         // The source is larger than d's capacity, so d's block is released before a block sized
         // exactly to the source is requested.
-        int num2 = *(int*) ((byte*) d + 4);
-        if (num2 != 0)
-          delete((void*) num2);
+        int oldBlock = *(int*) ((byte*) d + 4);
+        if (oldBlock != 0)
+          delete((void*) oldBlock);
         // AllocateIntVector returns false only for a zero count. That case cannot reach this
         // branch, because an empty source is handled above.
         if (AllocateIntVector(d, GetIntVectorSize(_Right)))
         {
-          int* ptr3 = (int*) *(int*) ((byte*) d + 4);
-          int* ptr4 = (int*) *(int*) ((byte*) _Right + 8);
-          int* ptr5 = (int*) *(int*) ((byte*) _Right + 4);
-          *(int*) ((byte*) d + 8) = (int) bqb(ptr5, ptr4, ptr3, (NativeValueA*) d);
+          int* destBegin = (int*) *(int*) ((byte*) d + 4);
+          int* sourceEnd = (int*) *(int*) ((byte*) _Right + 8);
+          int* sourceBegin = (int*) *(int*) ((byte*) _Right + 4);
+          *(int*) ((byte*) d + 8) = (int) bqb(sourceBegin, sourceEnd, destBegin, (NativeValueA*) d);
         }
       }
     }

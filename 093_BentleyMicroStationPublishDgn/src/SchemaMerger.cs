@@ -151,13 +151,13 @@ namespace Bentley.MicroStation.PublishDgn
                     }
                 }
 
-            using (IEnumerator<string> nameEnumerator2 = customAttributeNamesToRemove.GetEnumerator())
+            using (IEnumerator<string> nameEnumerator = customAttributeNamesToRemove.GetEnumerator())
                 {
                 string customAttributeName;
 
-                while (nameEnumerator2.MoveNext())
+                while (nameEnumerator.MoveNext())
                     {
-                    customAttributeName = nameEnumerator2.Current;
+                    customAttributeName = nameEnumerator.Current;
                     container.RemoveCustomAttribute(customAttributeName);
                     }
                 }

@@ -805,18 +805,18 @@ namespace Bentley.MicroStation.PublishDgn.TransformationControls
             }
 
         // Cloning treeView
-        private void CloneTreeView(TreeView treeView1, TreeView treeView2)
+        private void CloneTreeView(TreeView sourceTreeView, TreeView targetTreeView)
             {
             TreeNode newNode;
-            ECNode nodeFrmTreeView1;
+            ECNode originalNode;
 
-            foreach (TreeNode node in treeView1.Nodes)
+            foreach (TreeNode node in sourceTreeView.Nodes)
                 {
-                nodeFrmTreeView1 = (ECNode)node;
-                newNode = new ECNode(nodeFrmTreeView1.Text);
-                CloneNodeProperties((ECNode)newNode, nodeFrmTreeView1);
-                treeView2.Nodes.Add(newNode);
-                IterateTreeNodes(nodeFrmTreeView1, newNode, treeView2);
+                originalNode = (ECNode)node;
+                newNode = new ECNode(originalNode.Text);
+                CloneNodeProperties((ECNode)newNode, originalNode);
+                targetTreeView.Nodes.Add(newNode);
+                IterateTreeNodes(originalNode, newNode, targetTreeView);
                 }
             }
 
@@ -842,7 +842,7 @@ namespace Bentley.MicroStation.PublishDgn.TransformationControls
             newNode.RedoStack = originalNode.RedoStack;
             }
 
-        private void IterateTreeNodes(TreeNode originalNode, TreeNode rootNode, TreeView treeView2)
+        private void IterateTreeNodes(TreeNode originalNode, TreeNode rootNode, TreeView targetTreeView)
             {
             TreeNode childNode;
             ECNode currentNode;
@@ -853,7 +853,7 @@ namespace Bentley.MicroStation.PublishDgn.TransformationControls
                 childNode = new ECNode(currentNode.Text);
                 CloneNodeProperties((ECNode)childNode, currentNode);
                 rootNode.Nodes.Add(childNode);
-                IterateTreeNodes(currentNode, childNode, treeView2);
+                IterateTreeNodes(currentNode, childNode, targetTreeView);
                 }
             }
 

@@ -587,32 +587,32 @@ namespace Bentley.MicroStation.Print
 /// </returns>
 public static unsafe nint GetHglobalPtrFromArray(byte[] byteArray)
     {
-        void* voidp;
-        nint ptr;
+        void* hGlobal;
+        nint lockedPtr;
         // An empty array returns a zero pointer without allocating.
         int length = byteArray.GetLength(0);
         if (length <= 0)
         {
             return global::System.IntPtr.Zero;
         }
-        voidp = Module1.GlobalAlloc(66u, (uint)length);
+        hGlobal = Module1.GlobalAlloc(66u, (uint)length);
         // A failed allocation returns a zero pointer, so callers must treat zero as "no buffer".
-        if (voidp == null)
+        if (hGlobal == null)
         {
             return global::System.IntPtr.Zero;
         }
-        nint ptr4 = global::System.IntPtr.Zero;
-        byte* ptr3 = (byte*)Module1.GlobalLock(voidp);
-        if (ptr3 != null)
+        nint result = global::System.IntPtr.Zero;
+        byte* lockedBytes = (byte*)Module1.GlobalLock(hGlobal);
+        if (lockedBytes != null)
         {
-            ptr = new global::System.IntPtr((void*)ptr3);
-            ptr4 = new global::System.IntPtr(voidp);
+            lockedPtr = new global::System.IntPtr((void*)lockedBytes);
+            result = new global::System.IntPtr(hGlobal);
             // The whole array is copied; for example a 220-byte buffer yields a 220-byte global
             // block with the same bytes.
-            Marshal.Copy(byteArray, 0, ptr, length);
+            Marshal.Copy(byteArray, 0, lockedPtr, length);
         }
-        Module1.GlobalUnlock(voidp);
-        return ptr4;
+        Module1.GlobalUnlock(hGlobal);
+        return result;
     }
     }
 }

@@ -286,7 +286,7 @@ namespace Bentley.MicroStation.Print
             bool onlyFirst = true; // only first library where printstyle name appers is choosen
 
             List<PrintStyleName> list = new List<PrintStyleName>();
-            List<PrintStyleName> list2 = new List<PrintStyleName>();
+            List<PrintStyleName> fileNames = new List<PrintStyleName>();
 
             foreach (DgnFileEntry entry in m_fileList)
             {
@@ -304,7 +304,7 @@ namespace Bentley.MicroStation.Print
                         if ((null == env) || (0 == string.Compare(env, "0")))
                         {
                             // Checks only against names from earlier files already moved into
-                            // list, not names pending in list2 for this same file.
+                            // list, not names pending in fileNames for this same file.
                             goodToAdd = (onlyFirst) && (!FindName(holder.PrintStyle.Name, list));
 
                             if (!goodToAdd)
@@ -314,19 +314,19 @@ namespace Bentley.MicroStation.Print
                         }
 
                         PrintStyleName item = new PrintStyleName(fileName, holder.PrintStyle.Name);
-                        list2.Add(item);
+                        fileNames.Add(item);
                     }
-                    if (list2.Count > 0)
+                    if (fileNames.Count > 0)
                     {
                         // Sorting happens per file, so the result is grouped by file in list order
                         // and sorted only within each group.
-                        list2.Sort(new Comparison<PrintStyleName>(NativeMethods.PrintStyleNameCompare));
+                        fileNames.Sort(new Comparison<PrintStyleName>(NativeMethods.PrintStyleNameCompare));
 
-                        foreach (PrintStyleName name2 in list2)
+                        foreach (PrintStyleName name in fileNames)
                         {
-                            list.Add(name2);
+                            list.Add(name);
                         }
-                        list2.Clear();
+                        fileNames.Clear();
                     }
                 }
             }
