@@ -580,10 +580,10 @@ namespace Bentley.topoGRAPH
                                                shape.get_Vertex(i).Y));
                         }
 
-                        double minZ = baseDtmElement.DTM.Range3d.High.Z / this.UORConvert;
-                        double maxZ = baseDtmElement.DTM.Range3d.Low.Z / this.UORConvert;
+                        double maxZ = baseDtmElement.DTM.Range3d.High.Z / this.UORConvert;
+                        double minZ = baseDtmElement.DTM.Range3d.Low.Z / this.UORConvert;
 
-                        Bentley.topoGRAPH.Dialogs.DTM.DlgDTMVolume dlg = new Dialogs.DTM.DlgDTMVolume(minZ, maxZ, 
+                        Bentley.topoGRAPH.Dialogs.DTM.DlgDTMVolume dlg = new Dialogs.DTM.DlgDTMVolume(maxZ, minZ, 
                             this.volumeType == VolumeType.Plane_X_Plane);
 
                         if (dlg.ShowDialog() != DialogResult.OK)

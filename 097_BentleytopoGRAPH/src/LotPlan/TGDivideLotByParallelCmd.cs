@@ -81,9 +81,8 @@ public class TGDivideLotByParallelCmd : ILocateCommandEvents, IPrimitiveCommandE
 	/// </summary>
 	internal static void StartCommand(TGDivLotSelectionCmd.DivisionTypeId divId, AddIn pAddIn, CPGraphDoc currentDrawingDoc, Element lotElement, CPTGLot tgLot)
 	{
-		AddIn pAddIn2 = pAddIn;
 		Application comApp = Utilities.ComApp;
-		divideCommand = new TGDivideLotByParallelCmd(divId, pAddIn2, currentDrawingDoc, lotElement, tgLot);
+		divideCommand = new TGDivideLotByParallelCmd(divId, pAddIn, currentDrawingDoc, lotElement, tgLot);
 		comApp.CommandState.StartLocate(divideCommand);
 	}
 
@@ -145,30 +144,30 @@ public class TGDivideLotByParallelCmd : ILocateCommandEvents, IPrimitiveCommandE
 		{
 			return;
 		}
-		LineElement lineElement2 = selectedElement.AsLineElement();
+		LineElement sideLine = selectedElement.AsLineElement();
 		Point3d cursorPoint = pPoint;
 		Matrix3d origin = comApp.Matrix3dIdentity();
 		// Projecting the cursor onto the perpendicular of the chosen side gives the foot point, so
 		// the XY distance to the cursor is the offset of the parallel line, e.g. a side on y = 0
 		// and a cursor at (3, 4) give 4.
-		Point3d point3d = lineElement2.ProjectPointOnPerpendicular(ref cursorPoint, ref origin);
+		Point3d footPoint = sideLine.ProjectPointOnPerpendicular(ref cursorPoint, ref origin);
 		// Kept in a field because DataPoint passes this last preview distance to the distance
 		// dialog.
-		parallelDistance = comApp.Point3dDistanceXY(ref point3d, ref pPoint);
+		parallelDistance = comApp.Point3dDistanceXY(ref footPoint, ref pPoint);
 		List<Element> IdLotA = new List<Element>();
 		List<Element> IdLotB = new List<Element>();
 		ulong IdFirst = 0uL;
 		int IdxFirst = -1;
 		Element FirstElementA = null;
-		Element SecondElementB = null;
+		Element FirstElementB = null;
 		ulong IdSecond = 0uL;
 		int IdxSecond = -1;
-		Element FirstElementB = null;
 		Element SecondElementA = null;
-		theTGLot.DivideLot(lineElement, ref IdLotA, ref IdLotB, ref IdFirst, ref IdxFirst, ref FirstElementA, ref SecondElementB, ref IdSecond, ref IdxSecond, ref FirstElementB, ref SecondElementA);
-		double elementSequenceArea = TGUtilities.GetElementSequenceArea(IdLotA);
-		double elementSequenceArea2 = TGUtilities.GetElementSequenceArea(IdLotB);
-		comApp.ShowPrompt(string.Format(DivideLotStrings.DistanceLotALotB, parallelDistance, elementSequenceArea, elementSequenceArea2));
+		Element SecondElementB = null;
+		theTGLot.DivideLot(lineElement, ref IdLotA, ref IdLotB, ref IdFirst, ref IdxFirst, ref FirstElementA, ref FirstElementB, ref IdSecond, ref IdxSecond, ref SecondElementA, ref SecondElementB);
+		double areaA = TGUtilities.GetElementSequenceArea(IdLotA);
+		double areaB = TGUtilities.GetElementSequenceArea(IdLotB);
+		comApp.ShowPrompt(string.Format(DivideLotStrings.DistanceLotALotB, parallelDistance, areaA, areaB));
 		lineElement.Redraw(drawMode);
 	}
 
@@ -239,36 +238,35 @@ public class TGDivideLotByParallelCmd : ILocateCommandEvents, IPrimitiveCommandE
 		ulong IdFirst = 0uL;
 		int IdxFirst = -1;
 		Element FirstElementA = null;
-		Element SecondElementB = null;
+		Element FirstElementB = null;
 		ulong IdSecond = 0uL;
 		int IdxSecond = -1;
-		Element FirstElementB = null;
 		Element SecondElementA = null;
-		theTGLot.DivideLot(lineElement, ref IdLotA, ref IdLotB, ref IdFirst, ref IdxFirst, ref FirstElementA, ref SecondElementB, ref IdSecond, ref IdxSecond, ref FirstElementB, ref SecondElementA);
-		double elementSequenceArea = TGUtilities.GetElementSequenceArea(IdLotA);
-		double elementSequenceArea2 = TGUtilities.GetElementSequenceArea(IdLotB);
+		Element SecondElementB = null;
+		theTGLot.DivideLot(lineElement, ref IdLotA, ref IdLotB, ref IdFirst, ref IdxFirst, ref FirstElementA, ref FirstElementB, ref IdSecond, ref IdxSecond, ref SecondElementA, ref SecondElementB);
+		double areaA = TGUtilities.GetElementSequenceArea(IdLotA);
+		double areaB = TGUtilities.GetElementSequenceArea(IdLotB);
 		if (divTypeId == TGDivLotSelectionCmd.DivisionTypeId.BYPARALLEL)
 		{
-			DlgDivideAzimuth dlgDivideAzimuth = new DlgDivideAzimuth(currentDrawingDoc, TGDivLotSelectionCmd.DivisionTypeId.BYPARALLEL, parallelLineAzimuth, totalArea, elementSequenceArea, elementSequenceArea2);
+			DlgDivideAzimuth dlgDivideAzimuth = new DlgDivideAzimuth(currentDrawingDoc, TGDivLotSelectionCmd.DivisionTypeId.BYPARALLEL, parallelLineAzimuth, totalArea, areaA, areaB);
 			if (dlgDivideAzimuth.ShowDialog() == DialogResult.OK)
 			{
-				Application application = comApp;
 				Point3d startPoint = lineElement.StartPoint;
 				Point3d endPoint = lineElement.EndPoint;
 				// A fresh copy is passed by ref to AdjustAreasByAzimuth, so the adjustment can
 				// move it without touching the preview line.
-				LineElement lineElement2 = application.CreateLineElement2(null, ref startPoint, ref endPoint);
+				LineElement divisionLine = comApp.CreateLineElement2(null, ref startPoint, ref endPoint);
 				// The lists are cleared so the adjusted split fills them again instead of adding
 				// to the preview result.
 				IdLotA.Clear();
 				IdLotB.Clear();
-				if (theTGLot.AdjustAreasByAzimuth(parallelLineAzimuth, ref lineElement2, dlgDivideAzimuth.AreaA, dlgDivideAzimuth.AreaB, ref IdLotA, ref IdLotB, ref IdFirst, ref IdxFirst, ref FirstElementA, ref SecondElementB, ref IdSecond, ref IdxSecond, ref FirstElementB, ref SecondElementA))
+				if (theTGLot.AdjustAreasByAzimuth(parallelLineAzimuth, ref divisionLine, dlgDivideAzimuth.AreaA, dlgDivideAzimuth.AreaB, ref IdLotA, ref IdLotB, ref IdFirst, ref IdxFirst, ref FirstElementA, ref FirstElementB, ref IdSecond, ref IdxSecond, ref SecondElementA, ref SecondElementB))
 				{
 					ulong IdInter = 0uL;
 					// The existing lot is updated first, because IdInter, which it fills, is then
 					// handed to the creation of the second lot.
-					TGLotDivisionUtil.UpdateLotDivision(currentDrawingDoc, theTGLot, lineElement2.AsLineElement(), lotElement, IdLotA, IdFirst, IdxFirst, FirstElementA, SecondElementA, IdxSecond, ref IdInter);
-					TGLotDivisionUtil.CreateDividedNewLot(currentDrawingDoc, theTGLot, lineElement2.AsLineElement(), IdLotB, IdFirst, IdxFirst, SecondElementB, IdInter, IdSecond, theTGLot.SelectedLotPlanIdx, theTGLot.SelectedBlockIdx);
+					TGLotDivisionUtil.UpdateLotDivision(currentDrawingDoc, theTGLot, divisionLine.AsLineElement(), lotElement, IdLotA, IdFirst, IdxFirst, FirstElementA, SecondElementB, IdxSecond, ref IdInter);
+					TGLotDivisionUtil.CreateDividedNewLot(currentDrawingDoc, theTGLot, divisionLine.AsLineElement(), IdLotB, IdFirst, IdxFirst, FirstElementB, IdInter, IdSecond, theTGLot.SelectedLotPlanIdx, theTGLot.SelectedBlockIdx);
 					// Lot point numbers are reset after both lots exist, so the numbering covers
 					// the new boundary points.
 					currentDrawingDoc.LotPlans[0].ResetLotPointNumbers();
@@ -286,12 +284,12 @@ public class TGDivideLotByParallelCmd : ILocateCommandEvents, IPrimitiveCommandE
 			// The side of the chosen edge on which the preview line lies tells the distance dialog
 			// which way to apply the offset.
 			PointPosition side = GetSide(selectedElement, lineElement);
-			DlgDivideByParallelDistance dlgDivideByParallelDistance = new DlgDivideByParallelDistance(currentDrawingDoc, theTGLot, selectedElement, parallelDistance, side, parallelLineAzimuth, totalArea, elementSequenceArea, elementSequenceArea2);
+			DlgDivideByParallelDistance dlgDivideByParallelDistance = new DlgDivideByParallelDistance(currentDrawingDoc, theTGLot, selectedElement, parallelDistance, side, parallelLineAzimuth, totalArea, areaA, areaB);
 			if (dlgDivideByParallelDistance.ShowDialog() == DialogResult.OK)
 			{
-				ulong IdInter2 = 0uL;
-				TGLotDivisionUtil.UpdateLotDivision(currentDrawingDoc, theTGLot, dlgDivideByParallelDistance.DivLine.AsLineElement(), lotElement, dlgDivideByParallelDistance.SeqAreaA, dlgDivideByParallelDistance.FirstId, dlgDivideByParallelDistance.IdxFirst, dlgDivideByParallelDistance.FirstElementA, dlgDivideByParallelDistance.SecondElementB, dlgDivideByParallelDistance.IdxSecond, ref IdInter2);
-				TGLotDivisionUtil.CreateDividedNewLot(currentDrawingDoc, theTGLot, dlgDivideByParallelDistance.DivLine.AsLineElement(), dlgDivideByParallelDistance.SeqAreaB, dlgDivideByParallelDistance.FirstId, dlgDivideByParallelDistance.IdxFirst, dlgDivideByParallelDistance.SecondElementA, IdInter2, dlgDivideByParallelDistance.SecondId, theTGLot.SelectedLotPlanIdx, theTGLot.SelectedBlockIdx);
+				ulong IdInter = 0uL;
+				TGLotDivisionUtil.UpdateLotDivision(currentDrawingDoc, theTGLot, dlgDivideByParallelDistance.DivLine.AsLineElement(), lotElement, dlgDivideByParallelDistance.SeqAreaA, dlgDivideByParallelDistance.FirstId, dlgDivideByParallelDistance.IdxFirst, dlgDivideByParallelDistance.FirstElementA, dlgDivideByParallelDistance.SecondElementB, dlgDivideByParallelDistance.IdxSecond, ref IdInter);
+				TGLotDivisionUtil.CreateDividedNewLot(currentDrawingDoc, theTGLot, dlgDivideByParallelDistance.DivLine.AsLineElement(), dlgDivideByParallelDistance.SeqAreaB, dlgDivideByParallelDistance.FirstId, dlgDivideByParallelDistance.IdxFirst, dlgDivideByParallelDistance.SecondElementA, IdInter, dlgDivideByParallelDistance.SecondId, theTGLot.SelectedLotPlanIdx, theTGLot.SelectedBlockIdx);
 				comApp.CommandState.StopDynamics();
 				currentDrawingDoc.Changed = true;
 				Reset();

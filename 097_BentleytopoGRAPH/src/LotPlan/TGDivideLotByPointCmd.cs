@@ -78,9 +78,8 @@ public class TGDivideLotByPointCmd : ILocateCommandEvents, IPrimitiveCommandEven
 	/// </summary>
 	internal static void StartCommand(TGDivLotSelectionCmd.DivisionTypeId divTypeId, AddIn pAddIn, CPGraphDoc currentDrawingDoc, Element lotElement, CPTGLot tgLot)
 	{
-		AddIn pAddIn2 = pAddIn;
 		Application comApp = Utilities.ComApp;
-		divideCommand = new TGDivideLotByPointCmd(divTypeId, pAddIn2, currentDrawingDoc, lotElement, tgLot);
+		divideCommand = new TGDivideLotByPointCmd(divTypeId, pAddIn, currentDrawingDoc, lotElement, tgLot);
 		comApp.CommandState.StartLocate(divideCommand);
 	}
 
@@ -142,15 +141,15 @@ public class TGDivideLotByPointCmd : ILocateCommandEvents, IPrimitiveCommandEven
 			ulong IdFirst = 0uL;
 			int IdxFirst = -1;
 			Element FirstElementA = null;
-			Element SecondElementB = null;
+			Element FirstElementB = null;
 			ulong IdSecond = 0uL;
 			int IdxSecond = -1;
-			Element FirstElementB = null;
 			Element SecondElementA = null;
-			theTGLot.DivideLot(lineElement, ref IdLotA, ref IdLotB, ref IdFirst, ref IdxFirst, ref FirstElementA, ref SecondElementB, ref IdSecond, ref IdxSecond, ref FirstElementB, ref SecondElementA);
-			double elementSequenceArea = TGUtilities.GetElementSequenceArea(IdLotA);
-			double elementSequenceArea2 = TGUtilities.GetElementSequenceArea(IdLotB);
-			comApp.ShowPrompt(string.Format(DivideLotStrings.LotALotB, elementSequenceArea, elementSequenceArea2));
+			Element SecondElementB = null;
+			theTGLot.DivideLot(lineElement, ref IdLotA, ref IdLotB, ref IdFirst, ref IdxFirst, ref FirstElementA, ref FirstElementB, ref IdSecond, ref IdxSecond, ref SecondElementA, ref SecondElementB);
+			double areaA = TGUtilities.GetElementSequenceArea(IdLotA);
+			double areaB = TGUtilities.GetElementSequenceArea(IdLotB);
+			comApp.ShowPrompt(string.Format(DivideLotStrings.LotALotB, areaA, areaB));
 			lineElement.Redraw(drawMode);
 		}
 	}
@@ -224,36 +223,35 @@ public class TGDivideLotByPointCmd : ILocateCommandEvents, IPrimitiveCommandEven
 			ulong IdFirst = 0uL;
 			int IdxFirst = -1;
 			Element FirstElementA = null;
-			Element SecondElementB = null;
+			Element FirstElementB = null;
 			ulong IdSecond = 0uL;
 			int IdxSecond = -1;
-			Element FirstElementB = null;
 			Element SecondElementA = null;
-			theTGLot.DivideLot(lineElement, ref IdLotA, ref IdLotB, ref IdFirst, ref IdxFirst, ref FirstElementA, ref SecondElementB, ref IdSecond, ref IdxSecond, ref FirstElementB, ref SecondElementA);
-			double elementSequenceArea = TGUtilities.GetElementSequenceArea(IdLotA);
-			double elementSequenceArea2 = TGUtilities.GetElementSequenceArea(IdLotB);
+			Element SecondElementB = null;
+			theTGLot.DivideLot(lineElement, ref IdLotA, ref IdLotB, ref IdFirst, ref IdxFirst, ref FirstElementA, ref FirstElementB, ref IdSecond, ref IdxSecond, ref SecondElementA, ref SecondElementB);
+			double areaA = TGUtilities.GetElementSequenceArea(IdLotA);
+			double areaB = TGUtilities.GetElementSequenceArea(IdLotB);
 			if (divTypeId == TGDivLotSelectionCmd.DivisionTypeId.BYPOINT)
 			{
-				DlgDivideByPoint dlgDivideByPoint = new DlgDivideByPoint(currentDrawingDoc, selectedPoint, divisionLineAzimuth, totalArea, elementSequenceArea, elementSequenceArea2);
+				DlgDivideByPoint dlgDivideByPoint = new DlgDivideByPoint(currentDrawingDoc, selectedPoint, divisionLineAzimuth, totalArea, areaA, areaB);
 				if (dlgDivideByPoint.ShowDialog() == DialogResult.OK)
 				{
-					Application application = comApp;
 					Point3d startPoint = lineElement.StartPoint;
 					Point3d endPoint = lineElement.EndPoint;
 					// A separate line is passed by ref to the adjustment, which may rotate it to
 					// meet the requested areas.
-					LineElement lineElement2 = application.CreateLineElement2(null, ref startPoint, ref endPoint);
+					LineElement divisionLine = comApp.CreateLineElement2(null, ref startPoint, ref endPoint);
 					IdLotA.Clear();
 					IdLotB.Clear();
 					// The preview areas go in along with the requested ones, so the adjustment
 					// starts from the current split.
-					if (theTGLot.AdjustAreasByPoint(selectedPoint, divisionLineAzimuth, ref lineElement2, elementSequenceArea, elementSequenceArea2, dlgDivideByPoint.AreaA, dlgDivideByPoint.AreaB, ref IdLotA, ref IdLotB, ref IdFirst, ref IdxFirst, ref FirstElementA, ref SecondElementB, ref IdSecond, ref IdxSecond, ref FirstElementB, ref SecondElementA))
+					if (theTGLot.AdjustAreasByPoint(selectedPoint, divisionLineAzimuth, ref divisionLine, areaA, areaB, dlgDivideByPoint.AreaA, dlgDivideByPoint.AreaB, ref IdLotA, ref IdLotB, ref IdFirst, ref IdxFirst, ref FirstElementA, ref FirstElementB, ref IdSecond, ref IdxSecond, ref SecondElementA, ref SecondElementB))
 					{
 						ulong IdInter = 0uL;
 						// The existing lot is updated before the new one is created, because
 						// IdInter is filled here and needed there.
-						TGLotDivisionUtil.UpdateLotDivision(currentDrawingDoc, theTGLot, lineElement2.AsLineElement(), lotElement, IdLotA, IdFirst, IdxFirst, FirstElementA, SecondElementA, IdxSecond, ref IdInter);
-						TGLotDivisionUtil.CreateDividedNewLot(currentDrawingDoc, theTGLot, lineElement2.AsLineElement(), IdLotB, IdFirst, IdxFirst, SecondElementB, IdInter, IdSecond, theTGLot.SelectedLotPlanIdx, theTGLot.SelectedBlockIdx);
+						TGLotDivisionUtil.UpdateLotDivision(currentDrawingDoc, theTGLot, divisionLine.AsLineElement(), lotElement, IdLotA, IdFirst, IdxFirst, FirstElementA, SecondElementB, IdxSecond, ref IdInter);
+						TGLotDivisionUtil.CreateDividedNewLot(currentDrawingDoc, theTGLot, divisionLine.AsLineElement(), IdLotB, IdFirst, IdxFirst, FirstElementB, IdInter, IdSecond, theTGLot.SelectedLotPlanIdx, theTGLot.SelectedBlockIdx);
 						// Point numbers are reset only after both lots are written.
 						currentDrawingDoc.LotPlans[0].ResetLotPointNumbers();
 						currentDrawingDoc.Changed = true;
@@ -267,12 +265,12 @@ public class TGDivideLotByPointCmd : ILocateCommandEvents, IPrimitiveCommandEven
 			}
 			else if (divTypeId == TGDivLotSelectionCmd.DivisionTypeId.BYPOINTAZIMUTH)
 			{
-				DlgDivideByPointAndAzimuth dlgDivideByPointAndAzimuth = new DlgDivideByPointAndAzimuth(currentDrawingDoc, theTGLot, selectedPoint, divisionLineAzimuth, totalArea, elementSequenceArea, elementSequenceArea2);
+				DlgDivideByPointAndAzimuth dlgDivideByPointAndAzimuth = new DlgDivideByPointAndAzimuth(currentDrawingDoc, theTGLot, selectedPoint, divisionLineAzimuth, totalArea, areaA, areaB);
 				if (dlgDivideByPointAndAzimuth.ShowDialog() == DialogResult.OK)
 				{
-					ulong IdInter2 = 0uL;
-					TGLotDivisionUtil.UpdateLotDivision(currentDrawingDoc, theTGLot, dlgDivideByPointAndAzimuth.DivLine.AsLineElement(), lotElement, dlgDivideByPointAndAzimuth.SeqAreaA, dlgDivideByPointAndAzimuth.FirstId, dlgDivideByPointAndAzimuth.IdxFirst, dlgDivideByPointAndAzimuth.FirstElementA, dlgDivideByPointAndAzimuth.SecondElementB, dlgDivideByPointAndAzimuth.IdxSecond, ref IdInter2);
-					TGLotDivisionUtil.CreateDividedNewLot(currentDrawingDoc, theTGLot, dlgDivideByPointAndAzimuth.DivLine.AsLineElement(), dlgDivideByPointAndAzimuth.SeqAreaB, dlgDivideByPointAndAzimuth.FirstId, dlgDivideByPointAndAzimuth.IdxFirst, dlgDivideByPointAndAzimuth.SecondElementA, IdInter2, dlgDivideByPointAndAzimuth.SecondId, theTGLot.SelectedLotPlanIdx, theTGLot.SelectedBlockIdx);
+					ulong IdInter = 0uL;
+					TGLotDivisionUtil.UpdateLotDivision(currentDrawingDoc, theTGLot, dlgDivideByPointAndAzimuth.DivLine.AsLineElement(), lotElement, dlgDivideByPointAndAzimuth.SeqAreaA, dlgDivideByPointAndAzimuth.FirstId, dlgDivideByPointAndAzimuth.IdxFirst, dlgDivideByPointAndAzimuth.FirstElementA, dlgDivideByPointAndAzimuth.SecondElementB, dlgDivideByPointAndAzimuth.IdxSecond, ref IdInter);
+					TGLotDivisionUtil.CreateDividedNewLot(currentDrawingDoc, theTGLot, dlgDivideByPointAndAzimuth.DivLine.AsLineElement(), dlgDivideByPointAndAzimuth.SeqAreaB, dlgDivideByPointAndAzimuth.FirstId, dlgDivideByPointAndAzimuth.IdxFirst, dlgDivideByPointAndAzimuth.SecondElementA, IdInter, dlgDivideByPointAndAzimuth.SecondId, theTGLot.SelectedLotPlanIdx, theTGLot.SelectedBlockIdx);
 					comApp.CommandState.StopDynamics();
 					currentDrawingDoc.Changed = true;
 					Reset();
