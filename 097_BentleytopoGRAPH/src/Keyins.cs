@@ -1986,13 +1986,13 @@ namespace Bentley.topoGRAPH
                 var match2 = regex.Match(name2);
                 var prefix = match1.Groups["prefix"].Value;
                 var numeralStr = match1.Groups["numeral"].Value;
-                int num;
-                var numeralIsValid = int.TryParse(numeralStr, out num);
+                int startNumber;
+                var numeralIsValid = int.TryParse(numeralStr, out startNumber);
                 var suffix = match1.Groups["suffix"].Value;
                 var prefix2 = match2.Groups["prefix"].Value;
                 var numeralStr2 = match2.Groups["numeral"].Value;
-                int num2;
-                var numeralIsValid2 = int.TryParse(numeralStr2, out num2);
+                int endNumber;
+                var numeralIsValid2 = int.TryParse(numeralStr2, out endNumber);
                 var suffix2 = match2.Groups["suffix"].Value;
                 if (!numeralIsValid)
                 {
@@ -2012,9 +2012,9 @@ namespace Bentley.topoGRAPH
                 // inserted at the dash's old position, so the bounds and the generated names come
                 // out in sequence.
                 points.RemoveAt(index);
-                if (num < num2)
+                if (startNumber < endNumber)
                 {
-                    for (int i = num + 1; i < num2; i++)
+                    for (int i = startNumber + 1; i < endNumber; i++)
                     {
                         var sb =  new StringBuilder();
                         sb.Append(prefix);
@@ -2024,9 +2024,9 @@ namespace Bentley.topoGRAPH
                         index++;
                     }
                 }
-                else if (num > num2)
+                else if (startNumber > endNumber)
                 {
-                    for (int i = num - 1; i > num2; i--)
+                    for (int i = startNumber - 1; i > endNumber; i--)
                     {
                         var sb = new StringBuilder();
                         sb.Append(prefix);

@@ -28,32 +28,32 @@ internal partial class Module1
 	{
 		// Byte distance between the two pointers; MoveRangeForward computes the same distance as
 		// unsigned.
-		int num = (int)((byte*)_Last - (byte*)_First);
+		int byteCount = (int)((byte*)_Last - (byte*)_First);
 		// Rounds the byte count down to a whole number of 4-byte slots, e.g. 13 bytes becomes 12,
 		// so only complete pointer entries are moved.
-		int num2 = num >> 2 << 2;
+		int slotBytes = byteCount >> 2 << 2;
 		// The block is placed so that it ends at _Dest, and the returned pointer is its new start.
-		HINSTANCE__** result = (HINSTANCE__**)((byte*)_Dest - num2);
+		HINSTANCE__** result = (HINSTANCE__**)((byte*)_Dest - slotBytes);
 		// An empty or reversed range moves nothing and returns _Dest unchanged.
-		if (num2 > 0)
+		if (slotBytes > 0)
 		{
 			// memmove_s tolerates overlapping source and destination, which happens when a range
 			// shifts within one buffer.
-			memmove_s(result, (uint)num2, _First, (uint)num2);
+			memmove_s(result, (uint)slotBytes, _First, (uint)slotBytes);
 		}
 		return result;
 	}
 
 	internal unsafe static HINSTANCE__** MoveRangeForward(HINSTANCE__** _First, HINSTANCE__** _Last, HINSTANCE__** _Dest, NativeHandleA* checkedIterator, _Scalar_ptr_iterator_tag pointerCategory, _Range_checked_iterator_tag rangeCategory)
 	{
-		uint num = (uint)((byte*)_Last - (byte*)_First);
-		int num2 = (int)(num >> 2 << 2);
+		uint byteCount = (uint)((byte*)_Last - (byte*)_First);
+		int slotBytes = (int)(byteCount >> 2 << 2);
 		// The returned pointer is one past the last slot written, e.g. 3 slots from _Dest gives
 		// _Dest plus 12 bytes.
-		HINSTANCE__** result = (HINSTANCE__**)((byte*)_Dest + num2);
-		if (num2 > 0)
+		HINSTANCE__** result = (HINSTANCE__**)((byte*)_Dest + slotBytes);
+		if (slotBytes > 0)
 		{
-			memmove_s(_Dest, (uint)num2, _First, (uint)num2);
+			memmove_s(_Dest, (uint)slotBytes, _First, (uint)slotBytes);
 		}
 		return result;
 	}
@@ -338,9 +338,9 @@ internal partial class Module1
 		{
 			// The decrement happens before the app exit callback, but process-unload handling runs
 			// only after that callback, and only for the last reference.
-			bool flag = Interlocked.Decrement(ref _referenceCount) == 0;
+			bool lastReference = Interlocked.Decrement(ref _referenceCount) == 0;
 			_app_exit_callback();
-			if (flag)
+			if (lastReference)
 			{
 				DispatchEventOnProcessUnload();
 			}
@@ -355,9 +355,9 @@ internal partial class Module1
 		{
 			// This undoes the increment from InitializeLanguageSupport; the reference that reaches
 			// zero also dispatches process-unload handling.
-			bool loadedIntoProcess = Interlocked.Decrement(ref _referenceCount) == 0;
+			bool lastReference = Interlocked.Decrement(ref _referenceCount) == 0;
 			RunAppExitCallback();
-			if (loadedIntoProcess)
+			if (lastReference)
 			{
 				DispatchEventOnProcessUnload();
 			}
@@ -378,7 +378,7 @@ internal partial class Module1
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
 	internal unsafe static void InitializeLanguageSupport(LanguageSupport* languageSupport)
 	{
-		bool flag = false;
+		bool referenceRaised = false;
 		RuntimeHelpers.PrepareConstrainedRegions();
 		try
 		{
@@ -394,14 +394,14 @@ internal partial class Module1
 			finally
 			{
 				Interlocked.Increment(ref _referenceCount);
-				flag = true;
+				referenceRaised = true;
 			}
 			InitializeModule(languageSupport);
 		}
 		catch (Exception ex)
 		{
 			// The count is released only when it was actually raised.
-			if (flag)
+			if (referenceRaised)
 			{
 				ReleaseAfterFailure(languageSupport, ex);
 			}
@@ -411,7 +411,7 @@ internal partial class Module1
 		}
 		catch
 		{
-			if (flag)
+			if (referenceRaised)
 			{
 				ReleaseAfterFailure(languageSupport, null);
 			}
@@ -434,35 +434,35 @@ internal partial class Module1
 	internal unsafe static NativeHandleCell* AllocateHandleCell(NativeHandleCell* handle)
 	{
 		// The handle starts with a null target; SetHandleMessage later fills it with a string.
-		GCHandle value = GCHandle.Alloc(null);
-		IntPtr value2 = GCHandle.ToIntPtr(value);
-		*(void**)handle = value2.ToPointer();
+		GCHandle cellHandle = GCHandle.Alloc(null);
+		IntPtr cellPointer = GCHandle.ToIntPtr(cellHandle);
+		*(void**)handle = cellPointer.ToPointer();
 		return handle;
 	}
 
 	[DebuggerStepThrough]
 	internal unsafe static void FreeHandleCell(NativeHandleCell* handle)
 	{
-		IntPtr intPtr = new IntPtr(*(void**)handle);
-		GCHandle gCHandle = GCHandle.FromIntPtr(intPtr);
-		gCHandle.Free();
+		IntPtr cellPointer = new IntPtr(*(void**)handle);
+		GCHandle cellHandle = GCHandle.FromIntPtr(cellPointer);
+		cellHandle.Free();
 		*(void**)handle = null;
 	}
 
 	[DebuggerStepThrough]
 	internal unsafe static NativeHandleCell* SetHandleMessage(NativeHandleCell* handle, string message)
 	{
-		IntPtr intPtr = new IntPtr(*(void**)handle);
-		GCHandle gCHandle = GCHandle.FromIntPtr(intPtr);
-		gCHandle.Target = message;
+		IntPtr cellPointer = new IntPtr(*(void**)handle);
+		GCHandle cellHandle = GCHandle.FromIntPtr(cellPointer);
+		cellHandle.Target = message;
 		return handle;
 	}
 
 	internal unsafe static string GetHandleMessage(NativeHandleCell* handle)
 	{
-		IntPtr intPtr = new IntPtr(*(void**)handle);
-		GCHandle gCHandle = GCHandle.FromIntPtr(intPtr);
-		return (string)gCHandle.Target;
+		IntPtr cellPointer = new IntPtr(*(void**)handle);
+		GCHandle cellHandle = GCHandle.FromIntPtr(cellPointer);
+		return (string)cellHandle.Target;
 	}
 
 	[DebuggerStepThrough]

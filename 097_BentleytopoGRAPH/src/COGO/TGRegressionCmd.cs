@@ -152,15 +152,15 @@ namespace Bentley.topoGRAPH.COGO
             CPLine line = CPCOGOLinearRegressionManager.DoRegression(_elements);            
 
             // Z stays 0, so the fitted line is placed in the XY plane.
-            Point3d point1 = new Point3d();
-            point1.X = line.StartPoint.X;
-            point1.Y = line.StartPoint.Y;
+            Point3d startPoint = new Point3d();
+            startPoint.X = line.StartPoint.X;
+            startPoint.Y = line.StartPoint.Y;
 
-            Point3d point2 = new Point3d();
-            point2.X = line.EndPoint.X;
-            point2.Y = line.EndPoint.Y;
+            Point3d endPoint = new Point3d();
+            endPoint.X = line.EndPoint.X;
+            endPoint.Y = line.EndPoint.Y;
 
-            Point3d[] points = new Point3d[2] { point1, point2 };
+            Point3d[] points = new Point3d[2] { startPoint, endPoint };
 
             LineElement newLine = comApp.CreateLineElement1(null, ref points);
             Utilities.ComApp.ActiveModelReference.AddElement(newLine);
@@ -177,15 +177,15 @@ namespace Bentley.topoGRAPH.COGO
             if (circle == null)
                 return;
 
-            Point3d point1 = circle.StartPoint.ToPoint3D();
-            Point3d point2 = circle.EndPoint.ToPoint3D();
+            Point3d startPoint = circle.StartPoint.ToPoint3D();
+            Point3d endPoint = circle.EndPoint.ToPoint3D();
             Point3d center = circle.Center.ToPoint3D();
             Matrix3d matrix = Utilities.ComApp.Matrix3dIdentity();
 
             // Equal radii with an identity matrix give a circle in the XY plane around the fitted
             // centre.
-            EllipseElement eclipse = comApp.CreateEllipseElement2(null, ref center, circle.Radius, circle.Radius, ref matrix, MsdFillMode.Filled);
-            Utilities.ComApp.ActiveModelReference.AddElement(eclipse);
+            EllipseElement ellipse = comApp.CreateEllipseElement2(null, ref center, circle.Radius, circle.Radius, ref matrix, MsdFillMode.Filled);
+            Utilities.ComApp.ActiveModelReference.AddElement(ellipse);
 
 
         }

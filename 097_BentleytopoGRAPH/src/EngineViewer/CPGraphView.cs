@@ -37,22 +37,22 @@ namespace Bentley.topoGRAPH.EngineViewer
     /// field after a null check. The ObjectSelected field may be invoked with null to signal an
     /// empty selection.
     /// </summary>
-    private KeyUpPressedEventHandler hp;
-    private KeyDownPressedEventHandler hq;
-    private ObjectCreationEndedEventHandler hr;
-    private ObjectCreatedEventHandler hs;
-    private ObjectSelectedEventHandler ht;
-    private ObjectChangedEventHandler hu;
-    private ObjectMovedEventHandler hv;
-    private ObjectRotatedEventHandler hw;
-    private ObjectRemovedEventHandler hx;
-    private PHICreatedEventHandler hy;
-    private HorizontalStudyCreatedEventHandler hz;
-    private VerticalStudyCreatedEventHandler ia;
-    private TraverseSequenceEndedEventHandler ib;
-    private CarriagewaySideChangedEventHandler ic;
-    private ShowPointsChangedEventHandler ie;
-    private VolumeChangedEventHandler ig;
+    private KeyUpPressedEventHandler keyUpPressed;
+    private KeyDownPressedEventHandler keyDownPressed;
+    private ObjectCreationEndedEventHandler objectCreationEnded;
+    private ObjectCreatedEventHandler objectCreated;
+    private ObjectSelectedEventHandler objectSelected;
+    private ObjectChangedEventHandler objectChanged;
+    private ObjectMovedEventHandler objectMoved;
+    private ObjectRotatedEventHandler objectRotated;
+    private ObjectRemovedEventHandler objectRemoved;
+    private PHICreatedEventHandler phiCreated;
+    private HorizontalStudyCreatedEventHandler horizontalStudyCreated;
+    private VerticalStudyCreatedEventHandler verticalStudyCreated;
+    private TraverseSequenceEndedEventHandler traverseSequenceEnded;
+    private CarriagewaySideChangedEventHandler carriagewaySideChanged;
+    private ShowPointsChangedEventHandler showPointsChanged;
+    private VolumeChangedEventHandler volumeChanged;
 
     /// <summary>
     /// The add and remove accessors update the backing delegate without a lock. Each accessor
@@ -61,30 +61,30 @@ namespace Bentley.topoGRAPH.EngineViewer
     /// </summary>
     public event KeyUpPressedEventHandler KeyUpPressed {
        add {
-          KeyUpPressedEventHandler keyUpPressedEventHandler = this.hp;
+          KeyUpPressedEventHandler current = this.keyUpPressed;
           while (true) {
-             KeyUpPressedEventHandler keyUpPressedEventHandler2 = keyUpPressedEventHandler;
-             KeyUpPressedEventHandler value2 = (KeyUpPressedEventHandler)Delegate.Combine(keyUpPressedEventHandler2, value);
-             // CompareExchange stores value2 only if the field still holds the snapshot, and it
+             KeyUpPressedEventHandler snapshot = current;
+             KeyUpPressedEventHandler updated = (KeyUpPressedEventHandler)Delegate.Combine(snapshot, value);
+             // CompareExchange stores updated only if the field still holds the snapshot, and it
              // always returns the value that was actually there.
-             keyUpPressedEventHandler = System.Threading.Interlocked.CompareExchange<KeyUpPressedEventHandler>(ref this.hp, value2, keyUpPressedEventHandler2);
+             current = System.Threading.Interlocked.CompareExchange<KeyUpPressedEventHandler>(ref this.keyUpPressed, updated, snapshot);
              // A reference match means the swap succeeded. Otherwise the loop retries with the
              // value another thread wrote.
-             if ((object)keyUpPressedEventHandler == (object)keyUpPressedEventHandler2) {
+             if ((object)current == (object)snapshot) {
                 break;
              }
           }
        }
        remove {
-          KeyUpPressedEventHandler keyUpPressedEventHandler = this.hp;
+          KeyUpPressedEventHandler current = this.keyUpPressed;
           while (true) {
-             KeyUpPressedEventHandler keyUpPressedEventHandler2 = keyUpPressedEventHandler;
+             KeyUpPressedEventHandler snapshot = current;
              // Removing a handler that was never added leaves the list unchanged. Removing the
              // last one sets the field to null, which is why every raise site checks for null
              // first.
-             KeyUpPressedEventHandler value2 = (KeyUpPressedEventHandler)Delegate.Remove(keyUpPressedEventHandler2, value);
-             keyUpPressedEventHandler = System.Threading.Interlocked.CompareExchange<KeyUpPressedEventHandler>(ref this.hp, value2, keyUpPressedEventHandler2);
-             if ((object)keyUpPressedEventHandler == (object)keyUpPressedEventHandler2) {
+             KeyUpPressedEventHandler updated = (KeyUpPressedEventHandler)Delegate.Remove(snapshot, value);
+             current = System.Threading.Interlocked.CompareExchange<KeyUpPressedEventHandler>(ref this.keyUpPressed, updated, snapshot);
+             if ((object)current == (object)snapshot) {
                 break;
              }
           }
@@ -93,23 +93,23 @@ namespace Bentley.topoGRAPH.EngineViewer
 
     public event KeyDownPressedEventHandler KeyDownPressed {
        add {
-          KeyDownPressedEventHandler keyDownPressedEventHandler = this.hq;
+          KeyDownPressedEventHandler current = this.keyDownPressed;
           while (true) {
-             KeyDownPressedEventHandler keyDownPressedEventHandler2 = keyDownPressedEventHandler;
-             KeyDownPressedEventHandler value2 = (KeyDownPressedEventHandler)Delegate.Combine(keyDownPressedEventHandler2, value);
-             keyDownPressedEventHandler = System.Threading.Interlocked.CompareExchange<KeyDownPressedEventHandler>(ref this.hq, value2, keyDownPressedEventHandler2);
-             if ((object)keyDownPressedEventHandler == (object)keyDownPressedEventHandler2) {
+             KeyDownPressedEventHandler snapshot = current;
+             KeyDownPressedEventHandler updated = (KeyDownPressedEventHandler)Delegate.Combine(snapshot, value);
+             current = System.Threading.Interlocked.CompareExchange<KeyDownPressedEventHandler>(ref this.keyDownPressed, updated, snapshot);
+             if ((object)current == (object)snapshot) {
                 break;
              }
           }
        }
        remove {
-          KeyDownPressedEventHandler keyDownPressedEventHandler = this.hq;
+          KeyDownPressedEventHandler current = this.keyDownPressed;
           while (true) {
-             KeyDownPressedEventHandler keyDownPressedEventHandler2 = keyDownPressedEventHandler;
-             KeyDownPressedEventHandler value2 = (KeyDownPressedEventHandler)Delegate.Remove(keyDownPressedEventHandler2, value);
-             keyDownPressedEventHandler = System.Threading.Interlocked.CompareExchange<KeyDownPressedEventHandler>(ref this.hq, value2, keyDownPressedEventHandler2);
-             if ((object)keyDownPressedEventHandler == (object)keyDownPressedEventHandler2) {
+             KeyDownPressedEventHandler snapshot = current;
+             KeyDownPressedEventHandler updated = (KeyDownPressedEventHandler)Delegate.Remove(snapshot, value);
+             current = System.Threading.Interlocked.CompareExchange<KeyDownPressedEventHandler>(ref this.keyDownPressed, updated, snapshot);
+             if ((object)current == (object)snapshot) {
                 break;
              }
           }
@@ -121,23 +121,23 @@ namespace Bentley.topoGRAPH.EngineViewer
     /// </summary>
     public event ObjectCreationEndedEventHandler ObjectCreationEnded {
        add {
-          ObjectCreationEndedEventHandler objectCreationEndedEventHandler = this.hr;
+          ObjectCreationEndedEventHandler current = this.objectCreationEnded;
           while (true) {
-             ObjectCreationEndedEventHandler objectCreationEndedEventHandler2 = objectCreationEndedEventHandler;
-             ObjectCreationEndedEventHandler value2 = (ObjectCreationEndedEventHandler)Delegate.Combine(objectCreationEndedEventHandler2, value);
-             objectCreationEndedEventHandler = System.Threading.Interlocked.CompareExchange<ObjectCreationEndedEventHandler>(ref this.hr, value2, objectCreationEndedEventHandler2);
-             if ((object)objectCreationEndedEventHandler == (object)objectCreationEndedEventHandler2) {
+             ObjectCreationEndedEventHandler snapshot = current;
+             ObjectCreationEndedEventHandler updated = (ObjectCreationEndedEventHandler)Delegate.Combine(snapshot, value);
+             current = System.Threading.Interlocked.CompareExchange<ObjectCreationEndedEventHandler>(ref this.objectCreationEnded, updated, snapshot);
+             if ((object)current == (object)snapshot) {
                 break;
              }
           }
        }
        remove {
-          ObjectCreationEndedEventHandler objectCreationEndedEventHandler = this.hr;
+          ObjectCreationEndedEventHandler current = this.objectCreationEnded;
           while (true) {
-             ObjectCreationEndedEventHandler objectCreationEndedEventHandler2 = objectCreationEndedEventHandler;
-             ObjectCreationEndedEventHandler value2 = (ObjectCreationEndedEventHandler)Delegate.Remove(objectCreationEndedEventHandler2, value);
-             objectCreationEndedEventHandler = System.Threading.Interlocked.CompareExchange<ObjectCreationEndedEventHandler>(ref this.hr, value2, objectCreationEndedEventHandler2);
-             if ((object)objectCreationEndedEventHandler == (object)objectCreationEndedEventHandler2) {
+             ObjectCreationEndedEventHandler snapshot = current;
+             ObjectCreationEndedEventHandler updated = (ObjectCreationEndedEventHandler)Delegate.Remove(snapshot, value);
+             current = System.Threading.Interlocked.CompareExchange<ObjectCreationEndedEventHandler>(ref this.objectCreationEnded, updated, snapshot);
+             if ((object)current == (object)snapshot) {
                 break;
              }
           }
@@ -146,23 +146,23 @@ namespace Bentley.topoGRAPH.EngineViewer
 
     public event ObjectCreatedEventHandler ObjectCreated   {
        add {
-          ObjectCreatedEventHandler objectCreatedEventHandler = this.hs;
+          ObjectCreatedEventHandler current = this.objectCreated;
           while (true) {
-             ObjectCreatedEventHandler objectCreatedEventHandler2 = objectCreatedEventHandler;
-             ObjectCreatedEventHandler value2 = (ObjectCreatedEventHandler)Delegate.Combine(objectCreatedEventHandler2, value);
-             objectCreatedEventHandler = System.Threading.Interlocked.CompareExchange<ObjectCreatedEventHandler>(ref this.hs, value2, objectCreatedEventHandler2);
-             if ((object)objectCreatedEventHandler == (object)objectCreatedEventHandler2) {
+             ObjectCreatedEventHandler snapshot = current;
+             ObjectCreatedEventHandler updated = (ObjectCreatedEventHandler)Delegate.Combine(snapshot, value);
+             current = System.Threading.Interlocked.CompareExchange<ObjectCreatedEventHandler>(ref this.objectCreated, updated, snapshot);
+             if ((object)current == (object)snapshot) {
                 break;
              }
           }
        }
        remove {
-          ObjectCreatedEventHandler objectCreatedEventHandler = this.hs;
+          ObjectCreatedEventHandler current = this.objectCreated;
           while (true) {
-             ObjectCreatedEventHandler objectCreatedEventHandler2 = objectCreatedEventHandler;
-             ObjectCreatedEventHandler value2 = (ObjectCreatedEventHandler)Delegate.Remove(objectCreatedEventHandler2, value);
-             objectCreatedEventHandler = System.Threading.Interlocked.CompareExchange<ObjectCreatedEventHandler>(ref this.hs, value2, objectCreatedEventHandler2);
-             if ((object)objectCreatedEventHandler == (object)objectCreatedEventHandler2) {
+             ObjectCreatedEventHandler snapshot = current;
+             ObjectCreatedEventHandler updated = (ObjectCreatedEventHandler)Delegate.Remove(snapshot, value);
+             current = System.Threading.Interlocked.CompareExchange<ObjectCreatedEventHandler>(ref this.objectCreated, updated, snapshot);
+             if ((object)current == (object)snapshot) {
                 break;
              }
           }
@@ -174,23 +174,23 @@ namespace Bentley.topoGRAPH.EngineViewer
     /// </summary>
     public event ObjectSelectedEventHandler ObjectSelected {
        add {
-          ObjectSelectedEventHandler objectSelectedEventHandler = this.ht;
+          ObjectSelectedEventHandler current = this.objectSelected;
           while (true) {
-             ObjectSelectedEventHandler objectSelectedEventHandler2 = objectSelectedEventHandler;
-             ObjectSelectedEventHandler value2 = (ObjectSelectedEventHandler)Delegate.Combine(objectSelectedEventHandler2, value);
-             objectSelectedEventHandler = System.Threading.Interlocked.CompareExchange<ObjectSelectedEventHandler>(ref this.ht, value2, objectSelectedEventHandler2);
-             if ((object)objectSelectedEventHandler == (object)objectSelectedEventHandler2) {
+             ObjectSelectedEventHandler snapshot = current;
+             ObjectSelectedEventHandler updated = (ObjectSelectedEventHandler)Delegate.Combine(snapshot, value);
+             current = System.Threading.Interlocked.CompareExchange<ObjectSelectedEventHandler>(ref this.objectSelected, updated, snapshot);
+             if ((object)current == (object)snapshot) {
                 break;
              }
           }
        }
        remove {
-          ObjectSelectedEventHandler objectSelectedEventHandler = this.ht;
+          ObjectSelectedEventHandler current = this.objectSelected;
           while (true) {
-             ObjectSelectedEventHandler objectSelectedEventHandler2 = objectSelectedEventHandler;
-             ObjectSelectedEventHandler value2 = (ObjectSelectedEventHandler)Delegate.Remove(objectSelectedEventHandler2, value);
-             objectSelectedEventHandler = System.Threading.Interlocked.CompareExchange<ObjectSelectedEventHandler>(ref this.ht, value2, objectSelectedEventHandler2);
-             if ((object)objectSelectedEventHandler == (object)objectSelectedEventHandler2) {
+             ObjectSelectedEventHandler snapshot = current;
+             ObjectSelectedEventHandler updated = (ObjectSelectedEventHandler)Delegate.Remove(snapshot, value);
+             current = System.Threading.Interlocked.CompareExchange<ObjectSelectedEventHandler>(ref this.objectSelected, updated, snapshot);
+             if ((object)current == (object)snapshot) {
                 break;
              }
           }
@@ -199,23 +199,23 @@ namespace Bentley.topoGRAPH.EngineViewer
 
     public event ObjectChangedEventHandler ObjectChanged   {
        add {
-          ObjectChangedEventHandler objectChangedEventHandler = this.hu;
+          ObjectChangedEventHandler current = this.objectChanged;
           while (true) {
-             ObjectChangedEventHandler objectChangedEventHandler2 = objectChangedEventHandler;
-             ObjectChangedEventHandler value2 = (ObjectChangedEventHandler)Delegate.Combine(objectChangedEventHandler2, value);
-             objectChangedEventHandler = System.Threading.Interlocked.CompareExchange<ObjectChangedEventHandler>(ref this.hu, value2, objectChangedEventHandler2);
-             if ((object)objectChangedEventHandler == (object)objectChangedEventHandler2) {
+             ObjectChangedEventHandler snapshot = current;
+             ObjectChangedEventHandler updated = (ObjectChangedEventHandler)Delegate.Combine(snapshot, value);
+             current = System.Threading.Interlocked.CompareExchange<ObjectChangedEventHandler>(ref this.objectChanged, updated, snapshot);
+             if ((object)current == (object)snapshot) {
                 break;
              }
           }
        }
        remove {
-          ObjectChangedEventHandler objectChangedEventHandler = this.hu;
+          ObjectChangedEventHandler current = this.objectChanged;
           while (true) {
-             ObjectChangedEventHandler objectChangedEventHandler2 = objectChangedEventHandler;
-             ObjectChangedEventHandler value2 = (ObjectChangedEventHandler)Delegate.Remove(objectChangedEventHandler2, value);
-             objectChangedEventHandler = System.Threading.Interlocked.CompareExchange<ObjectChangedEventHandler>(ref this.hu, value2, objectChangedEventHandler2);
-             if ((object)objectChangedEventHandler == (object)objectChangedEventHandler2) {
+             ObjectChangedEventHandler snapshot = current;
+             ObjectChangedEventHandler updated = (ObjectChangedEventHandler)Delegate.Remove(snapshot, value);
+             current = System.Threading.Interlocked.CompareExchange<ObjectChangedEventHandler>(ref this.objectChanged, updated, snapshot);
+             if ((object)current == (object)snapshot) {
                 break;
              }
           }
@@ -224,23 +224,23 @@ namespace Bentley.topoGRAPH.EngineViewer
 
     public event ObjectMovedEventHandler ObjectMoved   {
        add {
-          ObjectMovedEventHandler objectMovedEventHandler = this.hv;
+          ObjectMovedEventHandler current = this.objectMoved;
           while (true) {
-             ObjectMovedEventHandler objectMovedEventHandler2 = objectMovedEventHandler;
-             ObjectMovedEventHandler value2 = (ObjectMovedEventHandler)Delegate.Combine(objectMovedEventHandler2, value);
-             objectMovedEventHandler = System.Threading.Interlocked.CompareExchange<ObjectMovedEventHandler>(ref this.hv, value2, objectMovedEventHandler2);
-             if ((object)objectMovedEventHandler == (object)objectMovedEventHandler2) {
+             ObjectMovedEventHandler snapshot = current;
+             ObjectMovedEventHandler updated = (ObjectMovedEventHandler)Delegate.Combine(snapshot, value);
+             current = System.Threading.Interlocked.CompareExchange<ObjectMovedEventHandler>(ref this.objectMoved, updated, snapshot);
+             if ((object)current == (object)snapshot) {
                 break;
              }
           }
        }
        remove {
-          ObjectMovedEventHandler objectMovedEventHandler = this.hv;
+          ObjectMovedEventHandler current = this.objectMoved;
           while (true) {
-             ObjectMovedEventHandler objectMovedEventHandler2 = objectMovedEventHandler;
-             ObjectMovedEventHandler value2 = (ObjectMovedEventHandler)Delegate.Remove(objectMovedEventHandler2, value);
-             objectMovedEventHandler = System.Threading.Interlocked.CompareExchange<ObjectMovedEventHandler>(ref this.hv, value2, objectMovedEventHandler2);
-             if ((object)objectMovedEventHandler == (object)objectMovedEventHandler2) {
+             ObjectMovedEventHandler snapshot = current;
+             ObjectMovedEventHandler updated = (ObjectMovedEventHandler)Delegate.Remove(snapshot, value);
+             current = System.Threading.Interlocked.CompareExchange<ObjectMovedEventHandler>(ref this.objectMoved, updated, snapshot);
+             if ((object)current == (object)snapshot) {
                 break;
              }
           }
@@ -249,23 +249,23 @@ namespace Bentley.topoGRAPH.EngineViewer
 
     public event ObjectRotatedEventHandler ObjectRotated   {
        add {
-          ObjectRotatedEventHandler objectRotatedEventHandler = this.hw;
+          ObjectRotatedEventHandler current = this.objectRotated;
           while (true) {
-             ObjectRotatedEventHandler objectRotatedEventHandler2 = objectRotatedEventHandler;
-             ObjectRotatedEventHandler value2 = (ObjectRotatedEventHandler)Delegate.Combine(objectRotatedEventHandler2, value);
-             objectRotatedEventHandler = System.Threading.Interlocked.CompareExchange<ObjectRotatedEventHandler>(ref this.hw, value2, objectRotatedEventHandler2);
-             if ((object)objectRotatedEventHandler == (object)objectRotatedEventHandler2) {
+             ObjectRotatedEventHandler snapshot = current;
+             ObjectRotatedEventHandler updated = (ObjectRotatedEventHandler)Delegate.Combine(snapshot, value);
+             current = System.Threading.Interlocked.CompareExchange<ObjectRotatedEventHandler>(ref this.objectRotated, updated, snapshot);
+             if ((object)current == (object)snapshot) {
                 break;
              }
           }
        }
        remove {
-          ObjectRotatedEventHandler objectRotatedEventHandler = this.hw;
+          ObjectRotatedEventHandler current = this.objectRotated;
           while (true) {
-             ObjectRotatedEventHandler objectRotatedEventHandler2 = objectRotatedEventHandler;
-             ObjectRotatedEventHandler value2 = (ObjectRotatedEventHandler)Delegate.Remove(objectRotatedEventHandler2, value);
-             objectRotatedEventHandler = System.Threading.Interlocked.CompareExchange<ObjectRotatedEventHandler>(ref this.hw, value2, objectRotatedEventHandler2);
-             if ((object)objectRotatedEventHandler == (object)objectRotatedEventHandler2) {
+             ObjectRotatedEventHandler snapshot = current;
+             ObjectRotatedEventHandler updated = (ObjectRotatedEventHandler)Delegate.Remove(snapshot, value);
+             current = System.Threading.Interlocked.CompareExchange<ObjectRotatedEventHandler>(ref this.objectRotated, updated, snapshot);
+             if ((object)current == (object)snapshot) {
                 break;
              }
           }
@@ -278,23 +278,23 @@ namespace Bentley.topoGRAPH.EngineViewer
     /// </summary>
     public event ObjectRemovedEventHandler ObjectRemoved   {
        add {
-          ObjectRemovedEventHandler objectRemovedEventHandler = this.hx;
+          ObjectRemovedEventHandler current = this.objectRemoved;
           while (true) {
-             ObjectRemovedEventHandler objectRemovedEventHandler2 = objectRemovedEventHandler;
-             ObjectRemovedEventHandler value2 = (ObjectRemovedEventHandler)Delegate.Combine(objectRemovedEventHandler2, value);
-             objectRemovedEventHandler = System.Threading.Interlocked.CompareExchange<ObjectRemovedEventHandler>(ref this.hx, value2, objectRemovedEventHandler2);
-             if ((object)objectRemovedEventHandler == (object)objectRemovedEventHandler2) {
+             ObjectRemovedEventHandler snapshot = current;
+             ObjectRemovedEventHandler updated = (ObjectRemovedEventHandler)Delegate.Combine(snapshot, value);
+             current = System.Threading.Interlocked.CompareExchange<ObjectRemovedEventHandler>(ref this.objectRemoved, updated, snapshot);
+             if ((object)current == (object)snapshot) {
                 break;
              }
           }
        }
        remove {
-          ObjectRemovedEventHandler objectRemovedEventHandler = this.hx;
+          ObjectRemovedEventHandler current = this.objectRemoved;
           while (true) {
-             ObjectRemovedEventHandler objectRemovedEventHandler2 = objectRemovedEventHandler;
-             ObjectRemovedEventHandler value2 = (ObjectRemovedEventHandler)Delegate.Remove(objectRemovedEventHandler2, value);
-             objectRemovedEventHandler = System.Threading.Interlocked.CompareExchange<ObjectRemovedEventHandler>(ref this.hx, value2, objectRemovedEventHandler2);
-             if ((object)objectRemovedEventHandler == (object)objectRemovedEventHandler2) {
+             ObjectRemovedEventHandler snapshot = current;
+             ObjectRemovedEventHandler updated = (ObjectRemovedEventHandler)Delegate.Remove(snapshot, value);
+             current = System.Threading.Interlocked.CompareExchange<ObjectRemovedEventHandler>(ref this.objectRemoved, updated, snapshot);
+             if ((object)current == (object)snapshot) {
                 break;
              }
           }
@@ -303,23 +303,23 @@ namespace Bentley.topoGRAPH.EngineViewer
 
     public event PHICreatedEventHandler PHICreated   {
        add {
-          PHICreatedEventHandler pHICreatedEventHandler = this.hy;
+          PHICreatedEventHandler current = this.phiCreated;
           while (true) {
-             PHICreatedEventHandler pHICreatedEventHandler2 = pHICreatedEventHandler;
-             PHICreatedEventHandler value2 = (PHICreatedEventHandler)Delegate.Combine(pHICreatedEventHandler2, value);
-             pHICreatedEventHandler = System.Threading.Interlocked.CompareExchange<PHICreatedEventHandler>(ref this.hy, value2, pHICreatedEventHandler2);
-             if ((object)pHICreatedEventHandler == (object)pHICreatedEventHandler2) {
+             PHICreatedEventHandler snapshot = current;
+             PHICreatedEventHandler updated = (PHICreatedEventHandler)Delegate.Combine(snapshot, value);
+             current = System.Threading.Interlocked.CompareExchange<PHICreatedEventHandler>(ref this.phiCreated, updated, snapshot);
+             if ((object)current == (object)snapshot) {
                 break;
              }
           }
        }
        remove {
-          PHICreatedEventHandler pHICreatedEventHandler = this.hy;
+          PHICreatedEventHandler current = this.phiCreated;
           while (true) {
-             PHICreatedEventHandler pHICreatedEventHandler2 = pHICreatedEventHandler;
-             PHICreatedEventHandler value2 = (PHICreatedEventHandler)Delegate.Remove(pHICreatedEventHandler2, value);
-             pHICreatedEventHandler = System.Threading.Interlocked.CompareExchange<PHICreatedEventHandler>(ref this.hy, value2, pHICreatedEventHandler2);
-             if ((object)pHICreatedEventHandler == (object)pHICreatedEventHandler2) {
+             PHICreatedEventHandler snapshot = current;
+             PHICreatedEventHandler updated = (PHICreatedEventHandler)Delegate.Remove(snapshot, value);
+             current = System.Threading.Interlocked.CompareExchange<PHICreatedEventHandler>(ref this.phiCreated, updated, snapshot);
+             if ((object)current == (object)snapshot) {
                 break;
              }
           }
@@ -328,23 +328,23 @@ namespace Bentley.topoGRAPH.EngineViewer
 
     public event HorizontalStudyCreatedEventHandler HorizontalStudyCreated {
        add {
-          HorizontalStudyCreatedEventHandler horizontalStudyCreatedEventHandler = this.hz;
+          HorizontalStudyCreatedEventHandler current = this.horizontalStudyCreated;
           while (true) {
-             HorizontalStudyCreatedEventHandler horizontalStudyCreatedEventHandler2 = horizontalStudyCreatedEventHandler;
-             HorizontalStudyCreatedEventHandler value2 = (HorizontalStudyCreatedEventHandler)Delegate.Combine(horizontalStudyCreatedEventHandler2, value);
-             horizontalStudyCreatedEventHandler = System.Threading.Interlocked.CompareExchange<HorizontalStudyCreatedEventHandler>(ref this.hz, value2, horizontalStudyCreatedEventHandler2);
-             if ((object)horizontalStudyCreatedEventHandler == (object)horizontalStudyCreatedEventHandler2) {
+             HorizontalStudyCreatedEventHandler snapshot = current;
+             HorizontalStudyCreatedEventHandler updated = (HorizontalStudyCreatedEventHandler)Delegate.Combine(snapshot, value);
+             current = System.Threading.Interlocked.CompareExchange<HorizontalStudyCreatedEventHandler>(ref this.horizontalStudyCreated, updated, snapshot);
+             if ((object)current == (object)snapshot) {
                 break;
              }
           }
        }
        remove {
-          HorizontalStudyCreatedEventHandler horizontalStudyCreatedEventHandler = this.hz;
+          HorizontalStudyCreatedEventHandler current = this.horizontalStudyCreated;
           while (true) {
-             HorizontalStudyCreatedEventHandler horizontalStudyCreatedEventHandler2 = horizontalStudyCreatedEventHandler;
-             HorizontalStudyCreatedEventHandler value2 = (HorizontalStudyCreatedEventHandler)Delegate.Remove(horizontalStudyCreatedEventHandler2, value);
-             horizontalStudyCreatedEventHandler = System.Threading.Interlocked.CompareExchange<HorizontalStudyCreatedEventHandler>(ref this.hz, value2, horizontalStudyCreatedEventHandler2);
-             if ((object)horizontalStudyCreatedEventHandler == (object)horizontalStudyCreatedEventHandler2) {
+             HorizontalStudyCreatedEventHandler snapshot = current;
+             HorizontalStudyCreatedEventHandler updated = (HorizontalStudyCreatedEventHandler)Delegate.Remove(snapshot, value);
+             current = System.Threading.Interlocked.CompareExchange<HorizontalStudyCreatedEventHandler>(ref this.horizontalStudyCreated, updated, snapshot);
+             if ((object)current == (object)snapshot) {
                 break;
              }
           }
@@ -353,23 +353,23 @@ namespace Bentley.topoGRAPH.EngineViewer
 
     public event VerticalStudyCreatedEventHandler VerticalStudyCreated   {
        add {
-          VerticalStudyCreatedEventHandler verticalStudyCreatedEventHandler = this.ia;
+          VerticalStudyCreatedEventHandler current = this.verticalStudyCreated;
           while (true) {
-             VerticalStudyCreatedEventHandler verticalStudyCreatedEventHandler2 = verticalStudyCreatedEventHandler;
-             VerticalStudyCreatedEventHandler value2 = (VerticalStudyCreatedEventHandler)Delegate.Combine(verticalStudyCreatedEventHandler2, value);
-             verticalStudyCreatedEventHandler = System.Threading.Interlocked.CompareExchange<VerticalStudyCreatedEventHandler>(ref this.ia, value2, verticalStudyCreatedEventHandler2);
-             if ((object)verticalStudyCreatedEventHandler == (object)verticalStudyCreatedEventHandler2) {
+             VerticalStudyCreatedEventHandler snapshot = current;
+             VerticalStudyCreatedEventHandler updated = (VerticalStudyCreatedEventHandler)Delegate.Combine(snapshot, value);
+             current = System.Threading.Interlocked.CompareExchange<VerticalStudyCreatedEventHandler>(ref this.verticalStudyCreated, updated, snapshot);
+             if ((object)current == (object)snapshot) {
                 break;
              }
           }
        }
        remove {
-          VerticalStudyCreatedEventHandler verticalStudyCreatedEventHandler = this.ia;
+          VerticalStudyCreatedEventHandler current = this.verticalStudyCreated;
           while (true) {
-             VerticalStudyCreatedEventHandler verticalStudyCreatedEventHandler2 = verticalStudyCreatedEventHandler;
-             VerticalStudyCreatedEventHandler value2 = (VerticalStudyCreatedEventHandler)Delegate.Remove(verticalStudyCreatedEventHandler2, value);
-             verticalStudyCreatedEventHandler = System.Threading.Interlocked.CompareExchange<VerticalStudyCreatedEventHandler>(ref this.ia, value2, verticalStudyCreatedEventHandler2);
-             if ((object)verticalStudyCreatedEventHandler == (object)verticalStudyCreatedEventHandler2) {
+             VerticalStudyCreatedEventHandler snapshot = current;
+             VerticalStudyCreatedEventHandler updated = (VerticalStudyCreatedEventHandler)Delegate.Remove(snapshot, value);
+             current = System.Threading.Interlocked.CompareExchange<VerticalStudyCreatedEventHandler>(ref this.verticalStudyCreated, updated, snapshot);
+             if ((object)current == (object)snapshot) {
                 break;
              }
           }
@@ -381,23 +381,23 @@ namespace Bentley.topoGRAPH.EngineViewer
     /// </summary>
     public event TraverseSequenceEndedEventHandler TraverseSequenceEnded {
        add {
-          TraverseSequenceEndedEventHandler traverseSequenceEndedEventHandler = this.ib;
+          TraverseSequenceEndedEventHandler current = this.traverseSequenceEnded;
           while (true) {
-             TraverseSequenceEndedEventHandler traverseSequenceEndedEventHandler2 = traverseSequenceEndedEventHandler;
-             TraverseSequenceEndedEventHandler value2 = (TraverseSequenceEndedEventHandler)Delegate.Combine(traverseSequenceEndedEventHandler2, value);
-             traverseSequenceEndedEventHandler = System.Threading.Interlocked.CompareExchange<TraverseSequenceEndedEventHandler>(ref this.ib, value2, traverseSequenceEndedEventHandler2);
-             if ((object)traverseSequenceEndedEventHandler == (object)traverseSequenceEndedEventHandler2) {
+             TraverseSequenceEndedEventHandler snapshot = current;
+             TraverseSequenceEndedEventHandler updated = (TraverseSequenceEndedEventHandler)Delegate.Combine(snapshot, value);
+             current = System.Threading.Interlocked.CompareExchange<TraverseSequenceEndedEventHandler>(ref this.traverseSequenceEnded, updated, snapshot);
+             if ((object)current == (object)snapshot) {
                 break;
              }
           }
        }
        remove {
-          TraverseSequenceEndedEventHandler traverseSequenceEndedEventHandler = this.ib;
+          TraverseSequenceEndedEventHandler current = this.traverseSequenceEnded;
           while (true) {
-             TraverseSequenceEndedEventHandler traverseSequenceEndedEventHandler2 = traverseSequenceEndedEventHandler;
-             TraverseSequenceEndedEventHandler value2 = (TraverseSequenceEndedEventHandler)Delegate.Remove(traverseSequenceEndedEventHandler2, value);
-             traverseSequenceEndedEventHandler = System.Threading.Interlocked.CompareExchange<TraverseSequenceEndedEventHandler>(ref this.ib, value2, traverseSequenceEndedEventHandler2);
-             if ((object)traverseSequenceEndedEventHandler == (object)traverseSequenceEndedEventHandler2) {
+             TraverseSequenceEndedEventHandler snapshot = current;
+             TraverseSequenceEndedEventHandler updated = (TraverseSequenceEndedEventHandler)Delegate.Remove(snapshot, value);
+             current = System.Threading.Interlocked.CompareExchange<TraverseSequenceEndedEventHandler>(ref this.traverseSequenceEnded, updated, snapshot);
+             if ((object)current == (object)snapshot) {
                 break;
              }
           }
@@ -406,23 +406,23 @@ namespace Bentley.topoGRAPH.EngineViewer
 
     public event CarriagewaySideChangedEventHandler CarriagewaySideChanged   {
        add {
-          CarriagewaySideChangedEventHandler carriagewaySideChangedEventHandler = this.ic;
+          CarriagewaySideChangedEventHandler current = this.carriagewaySideChanged;
           while (true) {
-             CarriagewaySideChangedEventHandler carriagewaySideChangedEventHandler2 = carriagewaySideChangedEventHandler;
-             CarriagewaySideChangedEventHandler value2 = (CarriagewaySideChangedEventHandler)Delegate.Combine(carriagewaySideChangedEventHandler2, value);
-             carriagewaySideChangedEventHandler = System.Threading.Interlocked.CompareExchange<CarriagewaySideChangedEventHandler>(ref this.ic, value2, carriagewaySideChangedEventHandler2);
-             if ((object)carriagewaySideChangedEventHandler == (object)carriagewaySideChangedEventHandler2) {
+             CarriagewaySideChangedEventHandler snapshot = current;
+             CarriagewaySideChangedEventHandler updated = (CarriagewaySideChangedEventHandler)Delegate.Combine(snapshot, value);
+             current = System.Threading.Interlocked.CompareExchange<CarriagewaySideChangedEventHandler>(ref this.carriagewaySideChanged, updated, snapshot);
+             if ((object)current == (object)snapshot) {
                 break;
              }
           }
        }
        remove {
-          CarriagewaySideChangedEventHandler carriagewaySideChangedEventHandler = this.ic;
+          CarriagewaySideChangedEventHandler current = this.carriagewaySideChanged;
           while (true) {
-             CarriagewaySideChangedEventHandler carriagewaySideChangedEventHandler2 = carriagewaySideChangedEventHandler;
-             CarriagewaySideChangedEventHandler value2 = (CarriagewaySideChangedEventHandler)Delegate.Remove(carriagewaySideChangedEventHandler2, value);
-             carriagewaySideChangedEventHandler = System.Threading.Interlocked.CompareExchange<CarriagewaySideChangedEventHandler>(ref this.ic, value2, carriagewaySideChangedEventHandler2);
-             if ((object)carriagewaySideChangedEventHandler == (object)carriagewaySideChangedEventHandler2) {
+             CarriagewaySideChangedEventHandler snapshot = current;
+             CarriagewaySideChangedEventHandler updated = (CarriagewaySideChangedEventHandler)Delegate.Remove(snapshot, value);
+             current = System.Threading.Interlocked.CompareExchange<CarriagewaySideChangedEventHandler>(ref this.carriagewaySideChanged, updated, snapshot);
+             if ((object)current == (object)snapshot) {
                 break;
              }
           }
@@ -431,23 +431,23 @@ namespace Bentley.topoGRAPH.EngineViewer
 
     public event ShowPointsChangedEventHandler ShowPointsSideChanged   {
        add {
-          ShowPointsChangedEventHandler showPointsChangedEventHandler = this.ie;
+          ShowPointsChangedEventHandler current = this.showPointsChanged;
           while (true) {
-             ShowPointsChangedEventHandler showPointsChangedEventHandler2 = showPointsChangedEventHandler;
-             ShowPointsChangedEventHandler value2 = (ShowPointsChangedEventHandler)Delegate.Combine(showPointsChangedEventHandler2, value);
-             showPointsChangedEventHandler = System.Threading.Interlocked.CompareExchange<ShowPointsChangedEventHandler>(ref this.ie, value2, showPointsChangedEventHandler2);
-             if ((object)showPointsChangedEventHandler == (object)showPointsChangedEventHandler2) {
+             ShowPointsChangedEventHandler snapshot = current;
+             ShowPointsChangedEventHandler updated = (ShowPointsChangedEventHandler)Delegate.Combine(snapshot, value);
+             current = System.Threading.Interlocked.CompareExchange<ShowPointsChangedEventHandler>(ref this.showPointsChanged, updated, snapshot);
+             if ((object)current == (object)snapshot) {
                 break;
              }
           }
        }
        remove {
-          ShowPointsChangedEventHandler showPointsChangedEventHandler = this.ie;
+          ShowPointsChangedEventHandler current = this.showPointsChanged;
           while (true) {
-             ShowPointsChangedEventHandler showPointsChangedEventHandler2 = showPointsChangedEventHandler;
-             ShowPointsChangedEventHandler value2 = (ShowPointsChangedEventHandler)Delegate.Remove(showPointsChangedEventHandler2, value);
-             showPointsChangedEventHandler = System.Threading.Interlocked.CompareExchange<ShowPointsChangedEventHandler>(ref this.ie, value2, showPointsChangedEventHandler2);
-             if ((object)showPointsChangedEventHandler == (object)showPointsChangedEventHandler2) {
+             ShowPointsChangedEventHandler snapshot = current;
+             ShowPointsChangedEventHandler updated = (ShowPointsChangedEventHandler)Delegate.Remove(snapshot, value);
+             current = System.Threading.Interlocked.CompareExchange<ShowPointsChangedEventHandler>(ref this.showPointsChanged, updated, snapshot);
+             if ((object)current == (object)snapshot) {
                 break;
              }
           }
@@ -456,23 +456,23 @@ namespace Bentley.topoGRAPH.EngineViewer
 
     public event VolumeChangedEventHandler VolumeChanged   {
        add {
-          VolumeChangedEventHandler volumeChangedEventHandler = this.ig;
+          VolumeChangedEventHandler current = this.volumeChanged;
           while (true) {
-             VolumeChangedEventHandler volumeChangedEventHandler2 = volumeChangedEventHandler;
-             VolumeChangedEventHandler value2 = (VolumeChangedEventHandler)Delegate.Combine(volumeChangedEventHandler2, value);
-             volumeChangedEventHandler = System.Threading.Interlocked.CompareExchange<VolumeChangedEventHandler>(ref this.ig, value2, volumeChangedEventHandler2);
-             if ((object)volumeChangedEventHandler == (object)volumeChangedEventHandler2) {
+             VolumeChangedEventHandler snapshot = current;
+             VolumeChangedEventHandler updated = (VolumeChangedEventHandler)Delegate.Combine(snapshot, value);
+             current = System.Threading.Interlocked.CompareExchange<VolumeChangedEventHandler>(ref this.volumeChanged, updated, snapshot);
+             if ((object)current == (object)snapshot) {
                 break;
              }
           }
        }
        remove {
-          VolumeChangedEventHandler volumeChangedEventHandler = this.ig;
+          VolumeChangedEventHandler current = this.volumeChanged;
           while (true) {
-             VolumeChangedEventHandler volumeChangedEventHandler2 = volumeChangedEventHandler;
-             VolumeChangedEventHandler value2 = (VolumeChangedEventHandler)Delegate.Remove(volumeChangedEventHandler2, value);
-             volumeChangedEventHandler = System.Threading.Interlocked.CompareExchange<VolumeChangedEventHandler>(ref this.ig, value2, volumeChangedEventHandler2);
-             if ((object)volumeChangedEventHandler == (object)volumeChangedEventHandler2) {
+             VolumeChangedEventHandler snapshot = current;
+             VolumeChangedEventHandler updated = (VolumeChangedEventHandler)Delegate.Remove(snapshot, value);
+             current = System.Threading.Interlocked.CompareExchange<VolumeChangedEventHandler>(ref this.volumeChanged, updated, snapshot);
+             if ((object)current == (object)snapshot) {
                 break;
              }
           }
@@ -1184,7 +1184,7 @@ namespace Bentley.topoGRAPH.EngineViewer
         SelectionManager.AddRemovePicked(e.SelectedObjects, this.BlockMode, e.ShiftPressed, e.CtrlPressed, this.EngineFilter);
 
         //Raise Object Selected ======================================================
-        if (ht != null) { ht(SelectionManager.SelectedObjects); }
+        if (objectSelected != null) { objectSelected(SelectionManager.SelectedObjects); }
       }      
     }
 
@@ -1224,9 +1224,9 @@ namespace Bentley.topoGRAPH.EngineViewer
         }
       }
 
-      if (selectedObjs.Count > 0 && this.ht != null) {
+      if (selectedObjs.Count > 0 && this.objectSelected != null) {
         this.AddBlips(selectedObjs[0], ((CPOpenGLControl)o).Filter);        
-        this.ht(selectedObjs);
+        this.objectSelected(selectedObjs);
       }           
     }
 
@@ -1246,9 +1246,9 @@ namespace Bentley.topoGRAPH.EngineViewer
         }
       }
 
-      if (selectedObjs.Count > 0 && this.ht != null) {
+      if (selectedObjs.Count > 0 && this.objectSelected != null) {
         this.AddBlips(selectedObjs[0], ((CPOpenGLControl)o).Filter);
-        this.ht(selectedObjs);
+        this.objectSelected(selectedObjs);
       }
     }
 
@@ -1641,8 +1641,8 @@ namespace Bentley.topoGRAPH.EngineViewer
       }
 
       // This tells subscribers, with null, that nothing is selected after a release in idle mode.
-      if (this.MouseOp == MouseOperation.None && this.ht != null && this.SelectionManager.FirstSelectedObject == null) {
-        this.ht(null);
+      if (this.MouseOp == MouseOperation.None && this.objectSelected != null && this.SelectionManager.FirstSelectedObject == null) {
+        this.objectSelected(null);
       }
 
       if (HorizontalStudyManager != null && !accomplishedOperation) { HorizontalStudyManager.MouseUp(e, this.WorldPt); }
@@ -1708,10 +1708,10 @@ namespace Bentley.topoGRAPH.EngineViewer
           break;
         case Keys.Up:
           // The Up and Down arrows raise KeyUpPressed and KeyDownPressed.
-          if (this.hp != null) { this.hp(); }
+          if (this.keyUpPressed != null) { this.keyUpPressed(); }
           break;
         case Keys.Down:
-          if (this.hq != null) { this.hq(); }
+          if (this.keyDownPressed != null) { this.keyDownPressed(); }
           break;
         case Keys.Delete:
           bool allowDeleteObject = true;
@@ -1766,8 +1766,8 @@ namespace Bentley.topoGRAPH.EngineViewer
 
     private void commandSelectAll_Click(object sender, Janus.Windows.UI.CommandBars.CommandEventArgs e) {
       SelectionManager.SelectAllObjects();
-      if (this.ht != null) {
-        this.ht(SelectionManager.SelectedObjects);
+      if (this.objectSelected != null) {
+        this.objectSelected(SelectionManager.SelectedObjects);
       }
     }
 
@@ -1776,13 +1776,13 @@ namespace Bentley.topoGRAPH.EngineViewer
     /// </summary>
     private void commandUnselectAll_Click(object sender, Janus.Windows.UI.CommandBars.CommandEventArgs e) {
       SelectionManager.UnselectAllObjects();
-      if (this.ht != null) {
-        this.ht(null);
+      if (this.objectSelected != null) {
+        this.objectSelected(null);
       }
     }
 
     public void OnObjectCreated(CPGraphObject obj) {
-      if (this.hs != null) { this.hs(obj); }
+      if (this.objectCreated != null) { this.objectCreated(obj); }
     }
 
     /// <summary>
@@ -1790,31 +1790,31 @@ namespace Bentley.topoGRAPH.EngineViewer
     /// see the ending operation.
     /// </summary>
     public void OnEndObjectCreation() {
-      if (this.hr != null) { this.hr(); }
+      if (this.objectCreationEnded != null) { this.objectCreationEnded(); }
       this.MouseOp = MouseOperation.None;
       ObjectManager.ObjectCreation = null;
     }
 
     private void ObjectManager_ObjectChanged(CPGraphObject obj) {
-      if (hu != null) {
-        hu(obj);
+      if (objectChanged != null) {
+        objectChanged(obj);
       }
     }
     
     public void ObjectManager_ObjectMoved(CPGraphObjCollection objs) {
-      if (this.hv != null) { this.hv(objs); }
+      if (this.objectMoved != null) { this.objectMoved(objs); }
     }
 
     public void ObjectManager_ObjectRotated(CPGraphObjCollection objs) {
-      if (this.hw != null) { this.hw(objs); }
+      if (this.objectRotated != null) { this.objectRotated(objs); }
     }
 
     private void ObjectManager_ObjectRemoved(CPGraphObjCollection objs) {
-      if (hx != null) { hx(objs); }
+      if (objectRemoved != null) { objectRemoved(objs); }
     }
 
     private void ObjectManager_ObjectSelected(CPGraphObjCollection objs) {
-      if (this.ht != null) { this.ht(objs); }
+      if (this.objectSelected != null) { this.objectSelected(objs); }
     }
 
     private void commandCreatePIH_Click(object sender, Janus.Windows.UI.CommandBars.CommandEventArgs e) {
@@ -1840,8 +1840,8 @@ namespace Bentley.topoGRAPH.EngineViewer
     }
 
     private void ObjectManager_PIHCreated(CPPoint3D point) {
-      if (hy != null) {
-        hy(point);
+      if (phiCreated != null) {
+        phiCreated(point);
       }
     }
 
@@ -1870,8 +1870,8 @@ namespace Bentley.topoGRAPH.EngineViewer
     /// them. Without subscribers, it asks for confirmation, deletes and redraws without refitting.
     /// </summary>
     private void DeleteObjects() {
-      if (hx != null) {
-        hx(SelectionManager.SelectedObjects);
+      if (objectRemoved != null) {
+        objectRemoved(SelectionManager.SelectedObjects);
       } else {
         if (CPUserMessage.ShowQuestion(GraphViewStrings.String11, "") == DialogResult.Yes) {
           SelectionManager.DeleteSelected();
@@ -1919,8 +1919,8 @@ namespace Bentley.topoGRAPH.EngineViewer
     /// </summary>
     private void HorizontalStudyManager_HorizontalStudyCreated() {
       this.GraphDoc.Changed = true;
-      if (hz != null) {
-        hz();
+      if (horizontalStudyCreated != null) {
+        horizontalStudyCreated();
       }
       EndHorizontalStudyOperation();
       this.OnEndObjectCreation();
@@ -1969,8 +1969,8 @@ namespace Bentley.topoGRAPH.EngineViewer
     /// case.
     /// </summary>
     private void VerticalStudyManager_VerticalStudyCreated(CPVAlignment vAlignment) {
-      if (ia != null) {
-        ia(vAlignment);
+      if (verticalStudyCreated != null) {
+        verticalStudyCreated(vAlignment);
       }
       OnEndObjectCreation();
       EndVerticalStudyOperation();
@@ -2174,7 +2174,7 @@ namespace Bentley.topoGRAPH.EngineViewer
     /// </summary>
     private void TraverseManager_TraverseSequenceEnded(List<string> stationList) {
       if (stationList.Count > 0) {
-        ib(stationList);
+        traverseSequenceEnded(stationList);
       }
       EndTraverseSequence();
     }
@@ -2346,21 +2346,21 @@ namespace Bentley.topoGRAPH.EngineViewer
     /// No selection (null) raises nothing.
     /// </summary>
     private void comboCarriagewaySide_SelectedValueChanged(object sender, EventArgs e) {
-      if (this.ic != null && this.comboCarriagewaySide.SelectedValue != null) {
-        this.ic(new CarriagewaySideChangedEventArgs((TortaTix.CarriagewaySide)this.comboCarriagewaySide.SelectedValue));
+      if (this.carriagewaySideChanged != null && this.comboCarriagewaySide.SelectedValue != null) {
+        this.carriagewaySideChanged(new CarriagewaySideChangedEventArgs((TortaTix.CarriagewaySide)this.comboCarriagewaySide.SelectedValue));
       }
     }
 
     private void comboVolumes_SelectedValueChanged(object sender, EventArgs e) {
       TortaTix.Roads.Sections.Volumes.CPVolumes volume = (TortaTix.Roads.Sections.Volumes.CPVolumes)this.comboVolumes.SelectedValue;
-      if (this.ig != null) {
-        this.ig(new VolumeChangedEventArgs(volume));
+      if (this.volumeChanged != null) {
+        this.volumeChanged(new VolumeChangedEventArgs(volume));
       }
     }
 
     private void checkShowPoints_CheckedChanged(object sender, EventArgs e) {
-      if (this.ie != null) {
-        this.ie(new ShowPointsChangedEventArgs(checkShowPoints.Checked));
+      if (this.showPointsChanged != null) {
+        this.showPointsChanged(new ShowPointsChangedEventArgs(checkShowPoints.Checked));
       }
     }
 

@@ -110,13 +110,13 @@ public class CPTGLotPlan
         }
         // Lots and blocks are walked from the end so clearing after each pass leaves nothing
         // half-removed.
-        for (int num = currentDrawingDoc.LotPlans[selectedLotPlan].Blocks.Count - 1; num >= 0; num--)
+        for (int blockIndex = currentDrawingDoc.LotPlans[selectedLotPlan].Blocks.Count - 1; blockIndex >= 0; blockIndex--)
         {
-            CPLotBlock cPLotBlock = currentDrawingDoc.LotPlans[selectedLotPlan].Blocks[num];
-            for (int num2 = cPLotBlock.Lots.Count - 1; num2 >= 0; num2--)
+            CPLotBlock block = currentDrawingDoc.LotPlans[selectedLotPlan].Blocks[blockIndex];
+            for (int lotIndex = block.Lots.Count - 1; lotIndex >= 0; lotIndex--)
             {
-                CPLot cPLot = cPLotBlock.Lots[num2];
-                long elementId = (long)cPLot.ElementId;
+                CPLot lot = block.Lots[lotIndex];
+                long elementId = (long)lot.ElementId;
                 CellElement cellElement = Utilities.ComApp.ActiveModelReference.GetElementByID(ref elementId) as CellElement;
                 cellElement.ResetElementEnumeration();
                 int depth = 0;
@@ -129,7 +129,7 @@ public class CPTGLotPlan
                 cellElement.Rewrite();
                 Utilities.ComApp.ActiveModelReference.RemoveElement(cellElement);
             }
-            cPLotBlock.Lots.Clear();
+            block.Lots.Clear();
         }
         currentDrawingDoc.LotPlans[selectedLotPlan].Blocks.Clear();
         currentDrawingDoc.LotPlans.Clear();

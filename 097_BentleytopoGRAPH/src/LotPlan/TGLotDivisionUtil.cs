@@ -33,9 +33,9 @@ namespace Bentley.topoGRAPH.LotPlan
             double halfLength = theTGLot.MaxLength*1.5;
 
             CPPoint3D newPoint = new CPPoint3D(myPoint, divisionLineAzimuth, halfLength);
-            MicroStationDGN.Point3d point = Bentley.MicroStation.InteropServices.Utilities.ComApp.Point3dFromXYZ(newPoint.X, newPoint.Y, newPoint.Z);
+            MicroStationDGN.Point3d forwardEnd = Bentley.MicroStation.InteropServices.Utilities.ComApp.Point3dFromXYZ(newPoint.X, newPoint.Y, newPoint.Z);
 
-            MicroStationDGN.LineElement tempLine = Bentley.MicroStation.InteropServices.Utilities.ComApp.CreateLineElement2(null, ref pPoint, ref point);
+            MicroStationDGN.LineElement tempLine = Bentley.MicroStation.InteropServices.Utilities.ComApp.CreateLineElement2(null, ref pPoint, ref forwardEnd);
             MicroStationDGN.Point3d[] points = cseTraverse.GetIntersectionPointsOnIntersector(tempLine, Bentley.MicroStation.InteropServices.Utilities.ComApp.Matrix3dIdentity());
             // The probe runs one way from the picked point; an odd hit count means the point lies
             // inside the lot outline, so the line is then extended both ways to span the whole
@@ -43,28 +43,28 @@ namespace Bentley.topoGRAPH.LotPlan
             if (points.GetLength(0) > 0 && points.GetLength(0)%2 != 0)
             {
                 CPPoint3D newPoint2 = new CPPoint3D(myPoint, divisionLineAzimuth, -halfLength);
-                MicroStationDGN.Point3d point2 = Bentley.MicroStation.InteropServices.Utilities.ComApp.Point3dFromXYZ(newPoint2.X, newPoint2.Y, newPoint2.Z);
-                tempLine = Bentley.MicroStation.InteropServices.Utilities.ComApp.CreateLineElement2(null, ref point2, ref point);
+                MicroStationDGN.Point3d backwardEnd = Bentley.MicroStation.InteropServices.Utilities.ComApp.Point3dFromXYZ(newPoint2.X, newPoint2.Y, newPoint2.Z);
+                tempLine = Bentley.MicroStation.InteropServices.Utilities.ComApp.CreateLineElement2(null, ref backwardEnd, ref forwardEnd);
                 points =
                     cseTraverse.GetIntersectionPointsOnIntersector(tempLine, Bentley.MicroStation.InteropServices.Utilities.ComApp.Matrix3dIdentity());
                 if (points.Length > 1)
                 {
-                    MicroStationDGN.Point3d point3;
-                    MicroStationDGN.Point3d point4;
+                    MicroStationDGN.Point3d closestCrossing;
+                    MicroStationDGN.Point3d nextClosestCrossing;
                     // Of all crossings, only the two closest to the picked point are kept, so a
                     // concave lot yields the chord through the picked point rather than a longer
                     // one.
-                    TGUtilities.GetTwoClosesPoint(points, pPoint, out point3, out point4);
-                    CPAzimuth az = new CPAzimuth(point3.ToCPPoint3D(), point4.ToCPPoint3D());
+                    TGUtilities.GetTwoClosesPoint(points, pPoint, out closestCrossing, out nextClosestCrossing);
+                    CPAzimuth az = new CPAzimuth(closestCrossing.ToCPPoint3D(), nextClosestCrossing.ToCPPoint3D());
                     // If the chord between the two nearest crossings points more than a quarter
                     // turn away from the requested bearing, its ends are swapped so the returned
                     // line runs along that bearing.
                     if (Math.Abs(az.Radian - divisionLineAzimuth.Radian) > (Math.PI / 2))
                         return
-                            Bentley.MicroStation.InteropServices.Utilities.ComApp.CreateLineElement2(null, ref point4, ref point3);
+                            Bentley.MicroStation.InteropServices.Utilities.ComApp.CreateLineElement2(null, ref nextClosestCrossing, ref closestCrossing);
                     else
                         return
-                            Bentley.MicroStation.InteropServices.Utilities.ComApp.CreateLineElement2(null, ref point3, ref point4);
+                            Bentley.MicroStation.InteropServices.Utilities.ComApp.CreateLineElement2(null, ref closestCrossing, ref nextClosestCrossing);
                 }
             }
             // Null when the picked point is outside the lot or the full line crosses the boundary
@@ -430,12 +430,12 @@ namespace Bentley.topoGRAPH.LotPlan
             for (int i = 0; i < newTgLot.Lot.BoundaryElements.Count; i++)
             {
                 CPBoundElement boundaryElement = newTgLot.Lot.BoundaryElements[i];
-                MicroStationDGN.Point3d point1 = boundaryElement.StartCP3DPoint.ToPoint3D();
-                MicroStationDGN.Point3d point2 = boundaryElement.EndCP3DPoint.ToPoint3D();
-                if (point1.IsCoincident(divLine.StartPoint, tolerance) &&
-                        point2.IsCoincident(divLine.EndPoint, tolerance) ||
-                        (point2.IsCoincident(divLine.StartPoint, tolerance) &&
-                         point1.IsCoincident(divLine.EndPoint, tolerance)))
+                MicroStationDGN.Point3d sideStart = boundaryElement.StartCP3DPoint.ToPoint3D();
+                MicroStationDGN.Point3d sideEnd = boundaryElement.EndCP3DPoint.ToPoint3D();
+                if (sideStart.IsCoincident(divLine.StartPoint, tolerance) &&
+                        sideEnd.IsCoincident(divLine.EndPoint, tolerance) ||
+                        (sideEnd.IsCoincident(divLine.StartPoint, tolerance) &&
+                         sideStart.IsCoincident(divLine.EndPoint, tolerance)))
                 {
                     // The side lying on the division line reuses the division line element already
                     // added, so both lots share it.

@@ -973,9 +973,9 @@ namespace Bentley.topoGRAPH.LotPlan
         {
           LineElement line = (LineElement)element;
           var vertices = line.GetVertices();
-          var point1 = vertices[0];
-          var point2 = vertices[1];
-          pointSelectLot = ComApp.Point3dFromXYZ((point1.X + point2.X) / 2, (point1.Y + point2.Y) / 2, 0);
+          var firstVertex = vertices[0];
+          var secondVertex = vertices[1];
+          pointSelectLot = ComApp.Point3dFromXYZ((firstVertex.X + secondVertex.X) / 2, (firstVertex.Y + secondVertex.Y) / 2, 0);
           found = true;
         }
         else if (element.IsArcElement())

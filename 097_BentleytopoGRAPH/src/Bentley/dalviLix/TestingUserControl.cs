@@ -47,7 +47,7 @@ namespace Bentley.topoGRAPH
         int itemHeight = listBox.GetItemHeight (0);
         // Partial lines are dropped: a 147-pixel box with 13-pixel items shows 11 lines, so with
         // 20 items TopIndex becomes 9.
-        int linesPerPage = (int) (listBox.Height / itemHeight);
+        int linesPerPage = listBox.Height / itemHeight;
         int firstItemIndex = listBox.Items.Count - linesPerPage;
 
         // Test for <0 if the userControl were being used as designed, this would never happen.

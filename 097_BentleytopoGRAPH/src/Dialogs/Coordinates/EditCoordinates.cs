@@ -367,11 +367,11 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
             foreach (GridEXSelectedItem item in this.gridCoordinates.SelectedItems)
             {
                 GridEXRow row = item.GetRow();
-                CPCoordinate item1 = (CPCoordinate)row.DataRow;
+                CPCoordinate coordinate = (CPCoordinate)row.DataRow;
                 // Rows without a bound CPCoordinate, such as the new-record row, are not added to
                 // the selection.
-                if (item1 != null)
-                    selectedPoints.Add((CPGraphPoint)item1.Reference);
+                if (coordinate != null)
+                    selectedPoints.Add((CPGraphPoint)coordinate.Reference);
             }
 
             if (this.PointsSelected != null)
@@ -425,10 +425,10 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
             foreach (GridEXSelectedItem item in this.gridCoordinates.SelectedItems)
             {
                 GridEXRow row = item.GetRow();
-                CPCoordinate item1 = (CPCoordinate)row.DataRow;
-                if (item1 != null)
+                CPCoordinate coordinate = (CPCoordinate)row.DataRow;
+                if (coordinate != null)
                 {
-                    selectedPoints.Add((CPGraphPoint)item1.Reference);
+                    selectedPoints.Add((CPGraphPoint)coordinate.Reference);
                 }
             }
 

@@ -1970,12 +1970,12 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot
         /// </summary>
         public string GetDimensionString(double value, int nPrec)
         {
-            string str1 = "{0:0." + new string('0', nPrec) + "}";
+            string format = "{0:0." + new string('0', nPrec) + "}";
 
             NumberFormatInfo nfi = new NumberFormatInfo();
             nfi.NumberDecimalSeparator = @".";
 
-            return string.Format(nfi, str1, value);
+            return string.Format(nfi, format, value);
         }
         #endregion
 

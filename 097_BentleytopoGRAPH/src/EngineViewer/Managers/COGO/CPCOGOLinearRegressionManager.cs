@@ -29,45 +29,45 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers.COGO
         /// </summary>
         public static CPLine DoRegression(List<CPPoint3D> points)
         {
-            double num = 0;
-            double num2 = 0;
-            double num3 = 0;
-            double num4 = 0;
-            double num5 = 0;
-            double num6 = Double.PositiveInfinity;
-            double num7 = Double.NegativeInfinity;
-            int num8 = points.Count;
-            for (int i = 0; i < num8; i++)
+            double sumX = 0;
+            double sumY = 0;
+            double sumXY = 0;
+            double sumXX = 0;
+            double sumYY = 0;
+            double minX = Double.PositiveInfinity;
+            double maxX = Double.NegativeInfinity;
+            int pointCount = points.Count;
+            for (int i = 0; i < pointCount; i++)
             {
-                CPPoint3D cpPoint3D = points[i];
-                num += cpPoint3D.X;
-                num2 += cpPoint3D.Y;
-                num3 += cpPoint3D.X * cpPoint3D.Y;
-                num4 += cpPoint3D.X * cpPoint3D.X;
-                num5 += cpPoint3D.Y * cpPoint3D.Y;
-                if (cpPoint3D.X < num6)
+                CPPoint3D point = points[i];
+                sumX += point.X;
+                sumY += point.Y;
+                sumXY += point.X * point.Y;
+                sumXX += point.X * point.X;
+                sumYY += point.Y * point.Y;
+                if (point.X < minX)
                 {
-                    num6 = cpPoint3D.X;
+                    minX = point.X;
                 }
-                if (cpPoint3D.X > num7)
+                if (point.X > maxX)
                 {
-                    num7 = cpPoint3D.X;
+                    maxX = point.X;
                 }
             }
             // Mean x and mean y; the fitted line passes through this point.
-            double num9 = num / num8;
-            double num10 = num2 / num8;
+            double meanX = sumX / pointCount;
+            double meanY = sumY / pointCount;
             // Slope = (Sxy - Sx*Sy/n) / (Sxx - Sx^2/n). Example: (0,1), (1,3), (2,5) give slope 2.
             // If every point has the same x the denominator is zero.
-            double num11 = (double)((num3 - num * num2 / num8) / (num4 - num * num / num8));
+            double slope = (sumXY - sumX * sumY / pointCount) / (sumXX - sumX * sumX / pointCount);
             // Intercept chosen so the line passes through the mean point.
-            double num12 = (double)(num10 - num11 * num9);
+            double intercept = meanY - slope * meanX;
             CPLine cpLine = new CPLine();
             // Line evaluated at the x extremes gives the segment ends.
-            double num17 = (double)(num12 + num11 * num6);
-            double num18 = (double)(num12 + num11 * num7);
-            CPPoint3D startPoint = new CPPoint3D(num6, (double)num17);
-            CPPoint3D endPoint = new CPPoint3D(num7, (double)num18);
+            double startY = intercept + slope * minX;
+            double endY = intercept + slope * maxX;
+            CPPoint3D startPoint = new CPPoint3D(minX, startY);
+            CPPoint3D endPoint = new CPPoint3D(maxX, endY);
             cpLine.StartPoint = startPoint;
             cpLine.EndPoint = endPoint;
             return cpLine;
