@@ -88,7 +88,7 @@ namespace Bentley.topoGRAPH.Tg98Converter
             sessionCount = *((int*)((byte*)legacySessions + 8));
             for (int index = 0; index < sessionCount; index++)
             {
-                CTgSecaoLeitura* legacySession = (CTgSecaoLeitura*) Module1.fz(legacySessions, index);
+                CTgSecaoLeitura* legacySession = (CTgSecaoLeitura*) Module1.GetArrayItem(legacySessions, index);
                 item = this.ConvertSession(legacySession, index);
                 // Sessions that convert to null are dropped, so positions in the result can differ
                 // from the legacy index passed to ConvertSession.
@@ -104,27 +104,27 @@ namespace Bentley.topoGRAPH.Tg98Converter
         {
             double? signalHeight;
             CPSurveySightedPointTS sightedPoint = new CPSurveySightedPointTS();
-            sightedPoint.Name = new string(Module1.iv((LegacyCharBuffer*) Module1.iw((CTgElemento*) legacyPoint)));
-            sightedPoint.Description = new string(Module1.iv((LegacyCharBuffer*) Module1.iu((CTgElemento*) legacyPoint)));
-            sightedPoint.DirectHorizontalAngle = new CPAngle(Common.GetValue(Module1.GetMetaAngleValue((CTgMetaAngulo*) Module1.ra(legacyPoint))));
-            sightedPoint.DirectVerticalAngle = new CPAngle(Common.GetValue(Module1.GetMetaAngleValue((CTgMetaAngulo*) Module1.qz(legacyPoint))));
-            sightedPoint.ReverseHorizontalAngle = new CPAngle(Common.GetValue(Module1.GetMetaAngleValue((CTgMetaAngulo*) Module1.qy(legacyPoint))));
-            sightedPoint.ReverseVerticalAngle = new CPAngle(Common.GetValue(Module1.GetMetaAngleValue((CTgMetaAngulo*) Module1.qx(legacyPoint))));
-            double? slopeDistance = new double?(Common.GetValue(Module1.qw(legacyPoint, -1)));
+            sightedPoint.Name = new string(Module1.GetString((LegacyCharBuffer*) Module1.GetElementName((CTgElemento*) legacyPoint)));
+            sightedPoint.Description = new string(Module1.GetString((LegacyCharBuffer*) Module1.GetElementDescription((CTgElemento*) legacyPoint)));
+            sightedPoint.DirectHorizontalAngle = new CPAngle(Common.GetValue(Module1.GetMetaAngleValue((CTgMetaAngulo*) Module1.GetDirectHorizontalAngle(legacyPoint))));
+            sightedPoint.DirectVerticalAngle = new CPAngle(Common.GetValue(Module1.GetMetaAngleValue((CTgMetaAngulo*) Module1.GetDirectVerticalAngle(legacyPoint))));
+            sightedPoint.ReverseHorizontalAngle = new CPAngle(Common.GetValue(Module1.GetMetaAngleValue((CTgMetaAngulo*) Module1.GetReverseHorizontalAngle(legacyPoint))));
+            sightedPoint.ReverseVerticalAngle = new CPAngle(Common.GetValue(Module1.GetMetaAngleValue((CTgMetaAngulo*) Module1.GetReverseVerticalAngle(legacyPoint))));
+            double? slopeDistance = new double?(Common.GetValue(Module1.GetSlopeDistance(legacyPoint, -1)));
             sightedPoint.SlopeDistance = slopeDistance;
             // Every converted point is marked as Stadia, whatever the legacy reading was.
             sightedPoint.TypeOfReading = ReadingType.Clockwise;
-            sightedPoint.TypeOfSight = this.ConvertSightType(Module1.qv(legacyPoint));
-            double? horizontalDistance = new double?(Common.GetValue(Module1.qu(legacyPoint, -1, 0)));
+            sightedPoint.TypeOfSight = this.ConvertSightType(Module1.GetSightType(legacyPoint));
+            double? horizontalDistance = new double?(Common.GetValue(Module1.GetHorizontalDistance(legacyPoint, -1, 0)));
             sightedPoint.HorizontalDistance = horizontalDistance;
             // This reads the field book stored on this instance, so it has to be set before any
             // sighted point is converted.
             CTgMetaCaderneta* legacyFieldBook = (CTgMetaCaderneta*) this.legacyFieldBook;
-            // Signal height is set only when qo gives 0 or 2; otherwise it stays null.
-            if ((Module1.qo(legacyFieldBook) == 0) || (Module1.qo(legacyFieldBook) == 2))
+            // Signal height is set only when GetHeightType gives 0 or 2; otherwise it stays null.
+            if ((Module1.GetHeightType(legacyFieldBook) == 0) || (Module1.GetHeightType(legacyFieldBook) == 2))
             {
                 // The stored value is scaled by 0.001, so 1500 becomes 1.5.
-                signalHeight = new double?(System.Convert.ToDouble(((double) Module1.qt((CTgPontoVisTot*) legacyPoint)) * 0.001));
+                signalHeight = new double?(System.Convert.ToDouble(((double) Module1.GetSignalHeight((CTgPontoVisTot*) legacyPoint)) * 0.001));
                 sightedPoint.SignalHeight = signalHeight;
             }
             return sightedPoint;

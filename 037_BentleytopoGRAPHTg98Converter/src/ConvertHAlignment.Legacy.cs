@@ -79,9 +79,9 @@ namespace Bentley.topoGRAPH.Tg98Converter
         {
             // Legacy codes 1, 2 and 3 are the incoming, middle and outgoing spirals.
             CurveHType type = CurveHType.IncomingSpiral;
-            if (legacyCurve->sn() == 2)
+            if (legacyCurve->GetTipo() == 2)
                 type = CurveHType.MiddleSpiral;
-            else if (legacyCurve->sn() == 3)
+            else if (legacyCurve->GetTipo() == 3)
                 type = CurveHType.OutgoingSpiral;
             return new CPCurveHSpiral(type, currentHalignment);
         }
@@ -96,15 +96,15 @@ namespace Bentley.topoGRAPH.Tg98Converter
         {
             if (newCurve == null)
                 return;
-            newCurve.StartPoint = new CPPoint3D(Common.GetValue(legacyCurve->sm()), Common.GetValue(legacyCurve->sl()), 0);
-            newCurve.StartProgressive = Common.GetValue(legacyCurve->rx());
-            newCurve.IncomingAzimuth = new CPAzimuth(Common.GetValue(legacyCurve->rz()));
+            newCurve.StartPoint = new CPPoint3D(Common.GetValue(legacyCurve->GetX()), Common.GetValue(legacyCurve->GetY()), 0);
+            newCurve.StartProgressive = Common.GetValue(legacyCurve->GetEstacaInicial());
+            newCurve.IncomingAzimuth = new CPAzimuth(Common.GetValue(legacyCurve->GetAzimEntrada()));
         }
 
         /// <summary>Names the stakeout after the legacy file; false when the file has no vertices.</summary>
         public unsafe bool FillStakeout(CPStakeout newStakeout, CTgEstaqDoc* legacyStakeout)
         {
-            if (legacyStakeout->ti() == null || legacyStakeout->ti()->G_Quantidade == 0)
+            if (legacyStakeout->GetVertices() == null || legacyStakeout->GetVertices()->G_Quantidade == 0)
                 return false;
             newStakeout.Name = Common.RemoveExtension(System.IO.Path.GetFileName(new string(legacyStakeout->Meta.Info.Arquivo.To_string())));
             return true;

@@ -28,10 +28,10 @@ namespace Bentley.topoGRAPH.Tg98Converter
             CTgCurvaHorizontalArray* legacyCurvesH;
             CTgVerticeHorizontalArray* legacyVerticesH;
             // Convert vertices
-            legacyVerticesH = legacyHalignment->ti();
+            legacyVerticesH = legacyHalignment->GetVertices();
             ConvertPhis(legacyVerticesH);
             // Convert curves
-            legacyCurvesH = legacyHalignment->th();
+            legacyCurvesH = legacyHalignment->GetCurvas();
             ConvertCurvesH(legacyCurvesH);
             
             // Convert stakeout and stake type
@@ -41,7 +41,7 @@ namespace Bentley.topoGRAPH.Tg98Converter
             // InvalidCastException here.
             currentHalignment.IsImported = true;
             ((CPGraphDocRoad)result.GraphDoc).Settings.RoadSettings.StakingNotation = StakingNotation.Stake;
-            ((CPGraphDocRoad)result.GraphDoc).Settings.RoadSettings.StakeoutSettings.Interval = (int)Common.GetValue(legacyHalignment->tg());
+            ((CPGraphDocRoad)result.GraphDoc).Settings.RoadSettings.StakeoutSettings.Interval = (int)Common.GetValue(legacyHalignment->GetIntervalo());
 		}
 		
 		public unsafe void ConvertPhis(CTgVerticeHorizontalArray* legacyPhis)
@@ -51,7 +51,7 @@ namespace Bentley.topoGRAPH.Tg98Converter
 			// than G_Quantidade.
 			for (int i = 0; i < legacyPhis->G_Quantidade; i++)
 			{
-				legacyPhi = legacyPhis->ru(i);
+				legacyPhi = legacyPhis->SelectAt(i);
 				if (legacyPhi != null) { currentHalignment.Phis.Add(ConvertPhi(legacyPhi)); }
 			}
 		}
@@ -59,7 +59,7 @@ namespace Bentley.topoGRAPH.Tg98Converter
 		public unsafe CPPhi ConvertPhi(CTgVerticeHorizontal* legacyPhi) {
 			CPPhi newPhi;
 			// Unknown type codes fall back to a point vertex rather than failing.
-			switch (legacyPhi->tf())
+			switch (legacyPhi->GetTipo())
 			{
 				case 0: // Point
 					newPhi = ConvertPhiPoint(legacyPhi);
@@ -105,34 +105,34 @@ namespace Bentley.topoGRAPH.Tg98Converter
 			CPPhiCircular newPhi = new CPPhiCircular(currentHalignment);
 			// Type 1 stores the radius and type 2 the tangent; type 8 picks the first of exsecant,
 			// degree or length that is not 9e+10.
-			if (legacyPhi->tf() == 1)
+			if (legacyPhi->GetTipo() == 1)
 			{
 				newPhi.ParameterType = CircularPhiParameterType.Radius;
-				newPhi.Value = Common.GetValue(legacyPhi->te());
+				newPhi.Value = Common.GetValue(legacyPhi->GetRaio());
 			}
-			else if (legacyPhi->tf() == 2)
+			else if (legacyPhi->GetTipo() == 2)
 			{
 				newPhi.ParameterType = CircularPhiParameterType.Tangent;
-				newPhi.Value = Common.GetValue(legacyPhi->td());
+				newPhi.Value = Common.GetValue(legacyPhi->GetTangente());
 			}
-			else if (legacyPhi->tf() == 8)
+			else if (legacyPhi->GetTipo() == 8)
 			{
 				// 9e+10 marks an unset value, so the exact comparison relies on the stored marker
 				// being bit-identical.
-				if (legacyPhi->tc() != 9e+10)
+				if (legacyPhi->GetExsecante() != 9e+10)
 				{
 					newPhi.ParameterType = CircularPhiParameterType.ExternalDistance;
-					newPhi.Value = Common.GetValue(legacyPhi->tc());
+					newPhi.Value = Common.GetValue(legacyPhi->GetExsecante());
 				}
-				else if (legacyPhi->tb() != 9e+10)
+				else if (legacyPhi->GetGrau() != 9e+10)
 				{
 					newPhi.ParameterType = CircularPhiParameterType.Degree;
-					newPhi.Value = Common.GetValue(legacyPhi->tb());
+					newPhi.Value = Common.GetValue(legacyPhi->GetGrau());
 				}
 				else
 				{
 					newPhi.ParameterType = CircularPhiParameterType.Length;
-					newPhi.Value = Common.GetValue(legacyPhi->ta());
+					newPhi.Value = Common.GetValue(legacyPhi->GetComprimento());
 				}
 			}
 			
@@ -142,36 +142,36 @@ namespace Bentley.topoGRAPH.Tg98Converter
 		public unsafe CPPhiCompoundCircular ConvertPhiCompoundCircular(CTgVerticeHorizontal* legacyPhi)
 		{
 			CPPhiCompoundCircular newPhi = new CPPhiCompoundCircular(currentHalignment);
-			CTgMetaAngulo* legacyAngle = (CTgMetaAngulo*)legacyPhi->sz();
-			newPhi.CentralAngle = new CPAngle(Common.GetValue(legacyAngle->jc()));
-			legacyAngle = (CTgMetaAngulo*)legacyPhi->sy();
-			newPhi.CentralAngle2 = new CPAngle(Common.GetValue(legacyAngle->jc()));
-			newPhi.Radius = Common.GetValue(legacyPhi->sx());
-			newPhi.Radius2 = Common.GetValue(legacyPhi->sw());
-			newPhi.Tangent = Common.GetValue(legacyPhi->td());
-			newPhi.Tangent2 = Common.GetValue(legacyPhi->sv());
+			CTgMetaAngulo* legacyAngle = (CTgMetaAngulo*)legacyPhi->GetAngCentral();
+			newPhi.CentralAngle = new CPAngle(Common.GetValue(legacyAngle->GetValor()));
+			legacyAngle = (CTgMetaAngulo*)legacyPhi->GetAngCentral2();
+			newPhi.CentralAngle2 = new CPAngle(Common.GetValue(legacyAngle->GetValor()));
+			newPhi.Radius = Common.GetValue(legacyPhi->GetRaio1());
+			newPhi.Radius2 = Common.GetValue(legacyPhi->GetRaio2());
+			newPhi.Tangent = Common.GetValue(legacyPhi->GetTangente());
+			newPhi.Tangent2 = Common.GetValue(legacyPhi->GetTangente2());
 			
 			return newPhi;
 		}
 		public unsafe CPPhiTransition ConvertPhiTransition(CTgVerticeHorizontal* legacyPhi)
 		{
 			CPPhiTransition newPhi = new CPPhiTransition(PihType.ECE, currentHalignment);
-			newPhi.R = Common.GetValue(legacyPhi->sx());
-			newPhi.DeltaR = Common.GetValue(legacyPhi->sq());
-			newPhi.L = Common.GetValue(legacyPhi->ta());
-			newPhi.L2 = Common.GetValue(legacyPhi->su());
-			newPhi.A = Common.GetValue(legacyPhi->st());
-			newPhi.A2 = Common.GetValue(legacyPhi->ss());
+			newPhi.R = Common.GetValue(legacyPhi->GetRaio1());
+			newPhi.DeltaR = Common.GetValue(legacyPhi->GetDeltaR());
+			newPhi.L = Common.GetValue(legacyPhi->GetComprimento());
+			newPhi.L2 = Common.GetValue(legacyPhi->GetComprimento2());
+			newPhi.A = Common.GetValue(legacyPhi->GetA1());
+			newPhi.A2 = Common.GetValue(legacyPhi->GetA2());
 			
 			return newPhi;
 		}
 		public unsafe CPPhiVertexSpiral ConvertPhiVertexSpiral(CTgVerticeHorizontal* legacyPhi)
 		{
 			CPPhiVertexSpiral newPhi = new CPPhiVertexSpiral(currentHalignment);
-			newPhi.MinimumR = Common.GetValue(legacyPhi->te());
-			newPhi.L = Common.GetValue(legacyPhi->ta());
-			// L is assigned twice, so only the su() value remains.
-			newPhi.L = Common.GetValue(legacyPhi->su());
+			newPhi.MinimumR = Common.GetValue(legacyPhi->GetRaio());
+			newPhi.L = Common.GetValue(legacyPhi->GetComprimento());
+			// L is assigned twice, so only the GetComprimento2() value remains.
+			newPhi.L = Common.GetValue(legacyPhi->GetComprimento2());
 			
 			return newPhi;
 		}
@@ -182,7 +182,7 @@ namespace Bentley.topoGRAPH.Tg98Converter
 			CPCurveH newCurve;
 			for (int i = 0; i < legacyCurves->G_Quantidade; i++)
 			{
-				legacyCurve = legacyCurves->sa(i);
+				legacyCurve = legacyCurves->SelectAt(i);
 				// End-point records come back as null and are not added; one is rebuilt after the
 				// loop.
 				if (legacyCurve != null) { newCurve = ConvertCurveH(legacyCurve); if (newCurve != null) currentHalignment.Curves.Add(newCurve); }
@@ -211,7 +211,7 @@ namespace Bentley.topoGRAPH.Tg98Converter
 		{
 			CPCurveH newCurve = null;
 			// An unlisted type code leaves newCurve null and passes it to FillCurveHMainValues.
-			switch (legacyCurve->sn())
+			switch (legacyCurve->GetTipo())
 			{
 				case 0: // Tangent
 					newCurve = ConvertCurveHTangent(legacyCurve);
@@ -240,10 +240,10 @@ namespace Bentley.topoGRAPH.Tg98Converter
 		public unsafe CPCurveHTangent ConvertCurveHTangent(CTgCurvaHorizontal* legacyCurve)
 		{
 			double r, y, x, length;
-			r = Common.GetValue(legacyCurve->sm());
-			y = Common.GetValue(legacyCurve->sl());
-			x = Common.GetValue(legacyCurve->sk());
-			length = Common.GetValue(legacyCurve->sj());
+			r = Common.GetValue(legacyCurve->GetX());
+			y = Common.GetValue(legacyCurve->GetY());
+			x = Common.GetValue(legacyCurve->GetRaio());
+			length = Common.GetValue(legacyCurve->GetComprimento());
 			
 			return new CPCurveHTangent(r, y, x, length, currentHalignment);
 		}
@@ -253,17 +253,17 @@ namespace Bentley.topoGRAPH.Tg98Converter
 			CPCurveHEndPoint newCurve;
 			double x, y;
 			
-			x = Common.GetValue(legacyCurve->sm());
-			y = Common.GetValue(legacyCurve->sl());
+			x = Common.GetValue(legacyCurve->GetX());
+			y = Common.GetValue(legacyCurve->GetY());
 			
-			// A sf() value of 9e+10 means no end point is produced.
-			if (legacyCurve->sf() == 9e+10)
+			// A GetFim() value of 9e+10 means no end point is produced.
+			if (legacyCurve->GetFim() == 9e+10)
 			{
 				return null;
 			}
 			
 			newCurve = new CPCurveHEndPoint(x, y, currentHalignment);
-			newCurve.IncomingAzimuth = new CPAzimuth(legacyCurve->rz());
+			newCurve.IncomingAzimuth = new CPAzimuth(legacyCurve->GetAzimEntrada());
 			
 			return newCurve;
 		}
@@ -279,7 +279,7 @@ namespace Bentley.topoGRAPH.Tg98Converter
 			// The stakeout is added and its interval set only when FillStakeout reports success.
 			if (FillStakeout(newStakeout, legacyStakeout)) {
 				currentHalignment.Stakeouts.Add(newStakeout);
-				newStakeout.StakeoutInterval = Common.GetValue(legacyStakeout->tg());
+				newStakeout.StakeoutInterval = Common.GetValue(legacyStakeout->GetIntervalo());
 			}
 		}
 		

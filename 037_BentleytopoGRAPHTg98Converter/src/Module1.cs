@@ -46,41 +46,41 @@ namespace Bentley.topoGRAPH.Tg98Converter
 
         // ---- arrays and texts ----
 
-        public static void* fz(CObArray* array, int index) { return array->GetItemXY(index); }
+        public static void* GetArrayItem(CObArray* array, int index) { return array->GetItemXY(index); }
 
-        public static char* iv(LegacyCharBuffer* buffer) { return buffer->To_string(); }
+        public static char* GetString(LegacyCharBuffer* buffer) { return buffer->To_string(); }
 
         public static char* GetCharBuffer(LegacyCharBuffer* buffer) { return buffer->To_string(); }
 
         /// <summary>Name of an element.</summary>
-        public static LegacyCharBuffer* iw(CTgElemento* element) { return &element->Nome; }
+        public static LegacyCharBuffer* GetElementName(CTgElemento* element) { return &element->Nome; }
 
         /// <summary>Description of an element.</summary>
-        public static LegacyCharBuffer* iu(CTgElemento* element) { return &element->Descr; }
+        public static LegacyCharBuffer* GetElementDescription(CTgElemento* element) { return &element->Descr; }
 
-        public static double GetMetaAngleValue(CTgMetaAngulo* angle) { return angle->jc(); }
+        public static double GetMetaAngleValue(CTgMetaAngulo* angle) { return angle->GetValor(); }
 
         // ---- field books ----
 
-        public static CTgMetaAngulo* ra(CTgPontoVisado* point) { return &point->AngHzDireto; }
-        public static CTgMetaAngulo* qz(CTgPontoVisado* point) { return &point->AngVtDireto; }
-        public static CTgMetaAngulo* qy(CTgPontoVisado* point) { return &point->AngHzInverso; }
-        public static CTgMetaAngulo* qx(CTgPontoVisado* point) { return &point->AngVtInverso; }
+        public static CTgMetaAngulo* GetDirectHorizontalAngle(CTgPontoVisado* point) { return &point->AngHzDireto; }
+        public static CTgMetaAngulo* GetDirectVerticalAngle(CTgPontoVisado* point) { return &point->AngVtDireto; }
+        public static CTgMetaAngulo* GetReverseHorizontalAngle(CTgPontoVisado* point) { return &point->AngHzInverso; }
+        public static CTgMetaAngulo* GetReverseVerticalAngle(CTgPontoVisado* point) { return &point->AngVtInverso; }
 
         /// <summary>Slope distance; the second argument is the reading (-1 = the mean one).</summary>
-        public static double qw(CTgPontoVisado* point, int reading) { return point->DistInclinada; }
+        public static double GetSlopeDistance(CTgPontoVisado* point, int reading) { return point->DistInclinada; }
 
         /// <summary>Sight type code.</summary>
-        public static int qv(CTgPontoVisado* point) { return point->TipoVisada; }
+        public static int GetSightType(CTgPontoVisado* point) { return point->TipoVisada; }
 
         /// <summary>Horizontal distance; reading (-1 = mean) and face (0 = direct).</summary>
-        public static double qu(CTgPontoVisado* point, int reading, int face) { return point->DistHorizontal; }
+        public static double GetHorizontalDistance(CTgPontoVisado* point, int reading, int face) { return point->DistHorizontal; }
 
         /// <summary>How the field book keeps heights (0 and 2 keep signal heights).</summary>
-        public static int qo(CTgMetaCaderneta* fieldBook) { return fieldBook->TipoAltura; }
+        public static int GetHeightType(CTgMetaCaderneta* fieldBook) { return fieldBook->TipoAltura; }
 
         /// <summary>Signal height in millimetres.</summary>
-        public static int qt(CTgPontoVisTot* point) { return point->Visado.AlturaSinal; }
+        public static int GetSignalHeight(CTgPontoVisTot* point) { return point->Visado.AlturaSinal; }
 
         // ---- drawings ----
 

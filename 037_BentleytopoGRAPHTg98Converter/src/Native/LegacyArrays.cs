@@ -84,7 +84,7 @@ namespace Bentley.topoGRAPH.Tg98Converter
     public struct CTgMetaAngulo
     {
         public double Valor;
-        public double jc() { return Valor; }
+        public double GetValor() { return Valor; }
     }
 
     /// <summary>Point of the legacy engine.</summary>

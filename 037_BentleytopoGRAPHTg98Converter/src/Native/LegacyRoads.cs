@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 namespace Bentley.topoGRAPH.Tg98Converter
 {
     // Legacy engine road documents (horizontal and vertical alignments, sections) as the glue
-    // reads them. The short accessor names are the engine's own exports.
+    // reads them.
 
     /// <summary>Legacy horizontal alignment (stakeout) document.</summary>
     [StructLayout(LayoutKind.Sequential)]
@@ -16,11 +16,11 @@ namespace Bentley.topoGRAPH.Tg98Converter
         public CTgCurvaHorizontalArray* Curvas;
 
         /// <summary>Stake interval.</summary>
-        public double tg() { return Intervalo; }
+        public double GetIntervalo() { return Intervalo; }
         /// <summary>Curves.</summary>
-        public CTgCurvaHorizontalArray* th() { return Curvas; }
+        public CTgCurvaHorizontalArray* GetCurvas() { return Curvas; }
         /// <summary>Vertices.</summary>
-        public CTgVerticeHorizontalArray* ti() { return Vertices; }
+        public CTgVerticeHorizontalArray* GetVertices() { return Vertices; }
     }
 
     [StructLayout(LayoutKind.Sequential)]
@@ -29,7 +29,7 @@ namespace Bentley.topoGRAPH.Tg98Converter
         public int G_Quantidade;
         public CTgVerticeHorizontal** Itens;
 
-        public CTgVerticeHorizontal* ru(int index) { return (index >= 0 && index < G_Quantidade) ? Itens[index] : null; }
+        public CTgVerticeHorizontal* SelectAt(int index) { return (index >= 0 && index < G_Quantidade) ? Itens[index] : null; }
     }
 
     /// <summary>Horizontal vertex (PI) of a legacy alignment.</summary>
@@ -43,21 +43,21 @@ namespace Bentley.topoGRAPH.Tg98Converter
         public CTgMetaAngulo AngCentral, AngCentral2;
         public double Raio1, Raio2, Tangente2, DeltaR, Comprimento2, A1, A2;
 
-        public int tf() { return Tipo; }
-        public double te() { return Raio; }
-        public double td() { return Tangente; }
-        public double tc() { return Exsecante; }
-        public double tb() { return Grau; }
-        public double ta() { return Comprimento; }
-        public CTgMetaAngulo* sz() { fixed (CTgMetaAngulo* a = &AngCentral) return a; }
-        public CTgMetaAngulo* sy() { fixed (CTgMetaAngulo* a = &AngCentral2) return a; }
-        public double sx() { return Raio1; }
-        public double sw() { return Raio2; }
-        public double sv() { return Tangente2; }
-        public double sq() { return DeltaR; }
-        public double su() { return Comprimento2; }
-        public double st() { return A1; }
-        public double ss() { return A2; }
+        public int GetTipo() { return Tipo; }
+        public double GetRaio() { return Raio; }
+        public double GetTangente() { return Tangente; }
+        public double GetExsecante() { return Exsecante; }
+        public double GetGrau() { return Grau; }
+        public double GetComprimento() { return Comprimento; }
+        public CTgMetaAngulo* GetAngCentral() { fixed (CTgMetaAngulo* a = &AngCentral) return a; }
+        public CTgMetaAngulo* GetAngCentral2() { fixed (CTgMetaAngulo* a = &AngCentral2) return a; }
+        public double GetRaio1() { return Raio1; }
+        public double GetRaio2() { return Raio2; }
+        public double GetTangente2() { return Tangente2; }
+        public double GetDeltaR() { return DeltaR; }
+        public double GetComprimento2() { return Comprimento2; }
+        public double GetA1() { return A1; }
+        public double GetA2() { return A2; }
     }
 
     [StructLayout(LayoutKind.Sequential)]
@@ -66,7 +66,7 @@ namespace Bentley.topoGRAPH.Tg98Converter
         public int G_Quantidade;
         public CTgCurvaHorizontal** Itens;
 
-        public CTgCurvaHorizontal* sa(int index) { return (index >= 0 && index < G_Quantidade) ? Itens[index] : null; }
+        public CTgCurvaHorizontal* SelectAt(int index) { return (index >= 0 && index < G_Quantidade) ? Itens[index] : null; }
     }
 
     /// <summary>Horizontal curve (element between vertices) of a legacy alignment.</summary>
@@ -76,15 +76,15 @@ namespace Bentley.topoGRAPH.Tg98Converter
         public int Tipo;
         public double X, Y, Raio, Comprimento, EstacaInicial, AzimEntrada, AzimSaida, Fim;
 
-        public int sn() { return Tipo; }
-        public double sm() { return X; }
-        public double sl() { return Y; }
-        public double sk() { return Raio; }
-        public double sj() { return Comprimento; }
-        public double sf() { return Fim; }
-        public double rz() { return AzimEntrada; }
-        public double ry() { return AzimSaida; }
-        public double rx() { return EstacaInicial; }
+        public int GetTipo() { return Tipo; }
+        public double GetX() { return X; }
+        public double GetY() { return Y; }
+        public double GetRaio() { return Raio; }
+        public double GetComprimento() { return Comprimento; }
+        public double GetFim() { return Fim; }
+        public double GetAzimEntrada() { return AzimEntrada; }
+        public double GetAzimSaida() { return AzimSaida; }
+        public double GetEstacaInicial() { return EstacaInicial; }
     }
 
     /// <summary>Legacy vertical alignment (grade) document.</summary>
