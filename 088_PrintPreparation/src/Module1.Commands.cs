@@ -227,11 +227,11 @@ internal unsafe partial class Module1
 
     internal static void ClearDetailTransients()
     {
-        if (vf != null)
+        if (detailTransients != null)
         {
-            TransElemDescr* transients = vf;
+            TransElemDescr* transients = detailTransients;
             mdlTransient_free(&transients, 1);
-            vf = null;
+            detailTransients = null;
         }
     }
 

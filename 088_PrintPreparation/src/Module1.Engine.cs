@@ -36,7 +36,7 @@ internal unsafe partial class Module1
     internal static uint frameCommandStep;
     internal static printprepfuncitemex* functionItems;
     internal static int functionItemCount;
-    internal static TransElemDescr* vf;
+    internal static TransElemDescr* detailTransients;
 
     /// <summary>The formats the interop reads and sets.</summary>
     internal static string scaleFormat = "1:{0}";
@@ -54,16 +54,6 @@ internal unsafe partial class Module1
     private static readonly _dPoint3d[] s_placementPoints = new _dPoint3d[2];
     private static readonly Dictionary<int, IntPtr> s_commandHandlers = new Dictionary<int, IntPtr>();
     private static int s_nextKey = 1;
-
-    // The older glue's names of the same state and functions.
-    internal static printprepfuncitemex* acb { get { return functionItems; } }
-    internal static int aca { get { return functionItemCount; } }
-    internal static bool aeh { get { return isLoadingXmlDom; } set { isLoadingXmlDom = value; } }
-    internal static int aix(FrameArea* area, _dPoint3d* point) { return IsPointInFrameArea(area, point); }
-    internal static FrameArea* anp(FrameRuntimeInfo* info, uint areaKey) { return GetFrameArea(info, areaKey); }
-    internal static void aor(FrameShape* shape, _dPoint3d* center, _dPoint3d* min, _dPoint3d* max) { GetShapePoints(shape, center, min, max); }
-    internal static void aql(CXmlDom** domRef, Bentley.Ustn.DgnModelRef* modelRef) { ReadXmlDomForModel(domRef, modelRef); }
-    internal static bool apu(char* fileName) { return FileNameExists(fileName); }
 
     private static void* AllocZeroed(int size)
     {
@@ -112,8 +102,7 @@ internal unsafe partial class Module1
         return Marshal.GetFunctionPointerForDelegate(callback);
     }
 
-    internal static readonly IntPtr zj = Keep(new ElementHandler(ConfigScanElement));
-    internal static readonly IntPtr ConfigScanCallback = zj;
+    internal static readonly IntPtr ConfigScanCallback = Keep(new ElementHandler(ConfigScanElement));
     internal static readonly IntPtr addElementCallback = Keep(new ElementHandler(AddFrameElement));
     internal static readonly IntPtr removeElementCallback = Keep(new ElementHandler(RemoveFrameElement));
     internal static readonly IntPtr modifyAreaCallback = Keep(new ModifyHandler(ModifyFrameArea));
@@ -860,7 +849,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>The element of the detail area, as a descriptor to highlight; null without an area.</summary>
-    internal static msElementDescr* bep(IntersectInfo* info, int value)
+    internal static msElementDescr* GetDetailAreaDescr(IntersectInfo* info, int value)
     {
         if (info == null || value == 0)
             return null;

@@ -255,7 +255,7 @@ internal unsafe partial class Module1
 
     internal static int ScanElementDescr(msElementDescr* pDescr, configscaninfo* pInfo, scanCriteria* pScan)
     {
-        mdlElmdscr_operation(pDescr, (void*)zj, (void*)pInfo, 11);
+        mdlElmdscr_operation(pDescr, (void*)ConfigScanCallback, (void*)pInfo, 11);
         return 0;
     }
 
@@ -423,9 +423,9 @@ internal unsafe partial class Module1
     /// </summary>
     internal static int GetAreaScoreAt(FrameRuntimeInfo* info, _dPoint3d* pPoint, uint areaKey)
     {
-        FrameArea* area = anp(info, areaKey);
+        FrameArea* area = GetFrameArea(info, areaKey);
         if (area != null)
-            return aix(area, pPoint);
+            return IsPointInFrameArea(area, pPoint);
         return 32768;
     }
 
@@ -437,7 +437,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static _dPoint3d* GetFrameShapeMin(FrameShape* shape, _dPoint3d* point)
     {
-        aor(shape, null, point, null);
+        GetShapePoints(shape, null, point, null);
         return point;
     }
 
@@ -446,7 +446,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static _dPoint3d* GetFrameShapeMax(FrameShape* shape, _dPoint3d* point)
     {
-        aor(shape, null, null, point);
+        GetShapePoints(shape, null, null, point);
         return point;
     }
 
@@ -455,7 +455,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static _dPoint3d* GetFrameShapeCenter(FrameShape* shape, _dPoint3d* point)
     {
-        aor(shape, point, null, null);
+        GetShapePoints(shape, point, null, null);
         return point;
     }
 
@@ -484,7 +484,7 @@ internal unsafe partial class Module1
     /// </summary>
     private static printprepfuncitemex* GetPrintPrepFuncItemAt(int index)
     {
-        return (printprepfuncitemex*)((byte*)acb + index * 1256);
+        return (printprepfuncitemex*)((byte*)functionItems + index * 1256);
     }
 
     /// <summary>
@@ -509,7 +509,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static printprepfuncitemex* FindPrintPrepFuncItem(char* pwGuid)
     {
-        for (int index = 0; index < aca; index++)
+        for (int index = 0; index < functionItemCount; index++)
         {
             printprepfuncitemex* item = GetPrintPrepFuncItemAt(index);
             if (IsSameGuid((char*)item, pwGuid))
@@ -525,7 +525,7 @@ internal unsafe partial class Module1
     internal static int FindPrintPrepFuncIndex(int* pIndex, char* pwGuid)
     {
         *pIndex = -1;
-        for (int index = 0; index < aca; index++)
+        for (int index = 0; index < functionItemCount; index++)
         {
             if (IsSameGuid((char*)GetPrintPrepFuncItemAt(index), pwGuid))
             {
@@ -538,7 +538,7 @@ internal unsafe partial class Module1
 
     internal static int GetPrintPrepFuncCount()
     {
-        return aca;
+        return functionItemCount;
     }
 
     /// <summary>
@@ -547,7 +547,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static printprepfuncitemex* GetPrintPrepFuncAt(int index)
     {
-        if (index >= 0 && index < aca)
+        if (index >= 0 && index < functionItemCount)
             return GetPrintPrepFuncItemAt(index);
         return null;
     }
@@ -580,7 +580,7 @@ internal unsafe partial class Module1
     {
         char* fullName = (char*)((byte*)fileName + 2048);
         mdlFile_buildNameW(fullName, (char*)fileName, (char*)((byte*)fileName + 512), (char*)((byte*)fileName + 1024), (char*)((byte*)fileName + 1536));
-        return apu(fullName);
+        return FileNameExists(fullName);
     }
 
     /// <summary>
@@ -641,12 +641,12 @@ internal unsafe partial class Module1
         // failure.
         try
         {
-            aeh = true;
-            aql(domRef, modelRef);
+            isLoadingXmlDom = true;
+            ReadXmlDomForModel(domRef, modelRef);
         }
         finally
         {
-            aeh = false;
+            isLoadingXmlDom = false;
         }
     }
 

@@ -122,7 +122,7 @@ namespace Bentley.PrintPreparation
                     if (null == ii)
                         continue;
 
-                    msElementDescr* descr = Module1.bep (ii, propertyValue.IntValue);
+                    msElementDescr* descr = Module1.GetDetailAreaDescr (ii, propertyValue.IntValue);
                     if (null == descr)
                         continue;
 
@@ -132,11 +132,11 @@ namespace Bentley.PrintPreparation
                     if ((null != selectedValue) && (propertyValue.Property == ((ECPropertyValue) selectedValue).Property))
                         hiliteColorFlag = 2;
 
-                    // The returned set replaces Module1.vf only when adding succeeded, so a failed
+                    // The returned set replaces Module1.detailTransients only when adding succeeded, so a failed
                     // add keeps the previous set.
-                    TransElemDescr* tedPointer = Module1.mdlTransient_addElemDescr (Module1.vf, descr, 0, 255, hiliteColorFlag, 0, 0, 1);
+                    TransElemDescr* tedPointer = Module1.mdlTransient_addElemDescr (Module1.detailTransients, descr, 0, 255, hiliteColorFlag, 0, 0, 1);
                     if (tedPointer != null)
-                        Module1.vf = tedPointer;
+                        Module1.detailTransients = tedPointer;
                     }
                 }
 
