@@ -130,140 +130,140 @@ internal unsafe partial class Module1
     internal static extern char* AppendCharString(char* p0, uint p1, char* p2, uint p3);
     [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern int AttachDetailingSymbol(IDetailingSymbol* p0, Bentley.Ustn.Element.EditElemHandle* p1, Bentley.Ustn.Element.ElemHandle* p2, Bentley.Ustn.DgnModelRef* p3);
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern mdlDesc* blu(sbyte* p0);
+    [DllImport("detailingsymbol.dll", EntryPoint = "blu", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern mdlDesc* FindMdlDesc(sbyte* p0);
     [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern void bmf(Bentley.Ustn.DgnModelRef* p0);
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern void bmn(Bentley.Ustn.Element.ElemHandle* p0);
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern void bmo(Bentley.Ustn.Element.ElemHandle* p0);
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern void bmt(Bentley.Ustn.Element.ElemHandle* p0, Bentley.Ustn.Element.ElemHandle* p1);
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern void bnd(SectionChangeGapsHandle* p0);
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern void boc(std.ap* p0, uint p1);
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern bool bod(std.ap* p0, uint p1, bool p2);
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern char* bof(std.ap* p0);
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern void bou(std.ap* p0, uint p1, uint p2);
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern void bov();
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern void boy();
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern void bpf(_dPoint3d* p0, uint p1, _dPoint3d* p2, std.fk* p3);
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern SectionCalloutGapIntervalParam* bph(uint p0, int p1);
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern _dPoint3d* bpo(uint p0, int p1);
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern DetailingHandleBase** bpw(DetailingHandleBase** p0, DetailingHandleBase** p1, DetailingHandleBase** p2, std.fl* p3);
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern _dPoint3d* bpx(_dPoint3d* p0, _dPoint3d* p1, _dPoint3d* p2, std.fk* p3);
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern ushort* bqi(Bentley.Ustn.Element.ElemHandle* p0);
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern void brv(std.ap* p0);
+    [DllImport("detailingsymbol.dll", EntryPoint = "bmn", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void ClearElemHandleState(Bentley.Ustn.Element.ElemHandle* p0);
+    [DllImport("detailingsymbol.dll", EntryPoint = "bmo", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void DestructElemHandle(Bentley.Ustn.Element.ElemHandle* p0);
+    [DllImport("detailingsymbol.dll", EntryPoint = "bmt", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void AssignElemHandle(Bentley.Ustn.Element.ElemHandle* p0, Bentley.Ustn.Element.ElemHandle* p1);
+    [DllImport("detailingsymbol.dll", EntryPoint = "bnd", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void DestructSectionChangeGapsHandle(SectionChangeGapsHandle* p0);
+    [DllImport("detailingsymbol.dll", EntryPoint = "boc", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void WStringBuffer_SetSize(std.ap* p0, uint p1);
+    [DllImport("detailingsymbol.dll", EntryPoint = "bod", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern bool WStringBuffer_MakeRoom(std.ap* p0, uint p1, bool p2);
+    [DllImport("detailingsymbol.dll", EntryPoint = "bof", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern char* WStringBuffer_GetConstChars(std.ap* p0);
+    [DllImport("detailingsymbol.dll", EntryPoint = "bou", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void WStringBuffer_Reallocate(std.ap* p0, uint p1, uint p2);
+    [DllImport("detailingsymbol.dll", EntryPoint = "bov", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void GapIntervalVector_ThrowLengthError();
+    [DllImport("detailingsymbol.dll", EntryPoint = "boy", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void PointVector_ThrowLengthError();
+    [DllImport("detailingsymbol.dll", EntryPoint = "bpf", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void UninitializedFillPoints(_dPoint3d* p0, uint p1, _dPoint3d* p2, std.fk* p3);
+    [DllImport("detailingsymbol.dll", EntryPoint = "bph", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern SectionCalloutGapIntervalParam* AllocateGapIntervalParams(uint p0, int p1);
+    [DllImport("detailingsymbol.dll", EntryPoint = "bpo", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern _dPoint3d* AllocatePoints(uint p0, int p1);
+    [DllImport("detailingsymbol.dll", EntryPoint = "bpw", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern DetailingHandleBase** UninitializedCopyDetailingHandles(DetailingHandleBase** p0, DetailingHandleBase** p1, DetailingHandleBase** p2, std.fl* p3);
+    [DllImport("detailingsymbol.dll", EntryPoint = "bpx", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern _dPoint3d* UninitializedCopyPoints(_dPoint3d* p0, _dPoint3d* p1, _dPoint3d* p2, std.fk* p3);
+    [DllImport("detailingsymbol.dll", EntryPoint = "bqi", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern ushort* GetElementData(Bentley.Ustn.Element.ElemHandle* p0);
+    [DllImport("detailingsymbol.dll", EntryPoint = "brv", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void WStringBuffer_Clear(std.ap* p0);
     [DllImport("ustation.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern int bsiGeom_planePlaneIntersection(_dPoint3d* p0, _dPoint3d* p1, _dPoint3d* p2, _dPoint3d* p3, _dPoint3d* p4, _dPoint3d* p5);
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern void buu();
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern void bux();
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern void buz();
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern void bva(Bentley.Ustn.Element.ElemHandle* p0, uint p1, Bentley.Ustn.Element.ElemHandle* p2, std.gg* p3);
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern Bentley.Ustn.Element.ElemHandle* bve(uint p0, int p1);
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern RegionLinkData** bvf(uint p0, int p1);
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern ElemHandle* bvl(Bentley.Ustn.Element.ElemHandle* p0, Bentley.Ustn.Element.ElemHandle* p1, Bentley.Ustn.Element.ElemHandle* p2, std.gg* p3);
+    [DllImport("detailingsymbol.dll", EntryPoint = "buu", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void ElementRefVector_ThrowLengthError();
+    [DllImport("detailingsymbol.dll", EntryPoint = "bux", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void ElemHandleVector_ThrowLengthError();
+    [DllImport("detailingsymbol.dll", EntryPoint = "buz", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void RegionLinkVector_ThrowLengthError();
+    [DllImport("detailingsymbol.dll", EntryPoint = "bva", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void UninitializedFillElemHandles(Bentley.Ustn.Element.ElemHandle* p0, uint p1, Bentley.Ustn.Element.ElemHandle* p2, std.gg* p3);
+    [DllImport("detailingsymbol.dll", EntryPoint = "bve", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern Bentley.Ustn.Element.ElemHandle* AllocateElemHandles(uint p0, int p1);
+    [DllImport("detailingsymbol.dll", EntryPoint = "bvf", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern RegionLinkData** AllocateRegionLinks(uint p0, int p1);
+    [DllImport("detailingsymbol.dll", EntryPoint = "bvl", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern ElemHandle* UninitializedCopyElemHandles(Bentley.Ustn.Element.ElemHandle* p0, Bentley.Ustn.Element.ElemHandle* p1, Bentley.Ustn.Element.ElemHandle* p2, std.gg* p3);
     [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern void bwl(DetailBoxHandle* p0);
     [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern void bwq(DetailBoxCropDragHandle* p0);
     [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern void bwr(DetailBoxCropDragHandle* p0);
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern int bzp(Bentley.Ustn.Element.EditElemHandle* p0, int p1, int p2, bool p3, int p4, rotMatrix* p5, double* p6, double* p7, double* p8, double* p9, int p10);
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern void ced(Bentley.ao* p0);
+    [DllImport("detailingsymbol.dll", EntryPoint = "bzp", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern int CreateSectionChangeGapsElement(Bentley.Ustn.Element.EditElemHandle* p0, int p1, int p2, bool p3, int p4, rotMatrix* p5, double* p6, double* p7, double* p8, double* p9, int p10);
+    [DllImport("detailingsymbol.dll", EntryPoint = "ced", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void ReleaseRefCountedObject(Bentley.ao* p0);
     [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern void cek(msElementDescr* p0, msElementDescr* p1, changeTrackInfo* p2);
     [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern void ceo(msElementDescr* p0, msElementDescr* p1, changeTrackInfo* p2);
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern IRegionLinkRef* cet(Bentley.Ustn.Element.ElemHandle* p0, XRegionType p1, int p2);
+    [DllImport("detailingsymbol.dll", EntryPoint = "cet", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern IRegionLinkRef* GetRegionLinkRef(Bentley.Ustn.Element.ElemHandle* p0, XRegionType p1, int p2);
     [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern Bentley.Ustn.DgnModelRef* ceu(Bentley.Ustn.DgnModelRef* p0);
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern char* cez(char* p0, uint p1, char* p2, uint p3);
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern char* cfa(char* p0, uint p1, char* p2, uint p3);
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern Bentley.Ustn.Element.ElemHandle* cfj(Bentley.Ustn.Element.ElemHandle* p0, Bentley.Ustn.Element.ElemHandle* p1);
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern void cfk(Bentley.Ustn.Element.ElemHandle* p0);
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern void cfv();
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern void cfw();
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern uint cgd(char* p0);
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern void* cge(IElementRef* p0);
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern int cgn(uint p0);
+    [DllImport("detailingsymbol.dll", EntryPoint = "cez", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern char* CopyCharString(char* p0, uint p1, char* p2, uint p3);
+    [DllImport("detailingsymbol.dll", EntryPoint = "cfa", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern char* MoveCharString(char* p0, uint p1, char* p2, uint p3);
+    [DllImport("detailingsymbol.dll", EntryPoint = "cfj", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern Bentley.Ustn.Element.ElemHandle* CopyConstructElemHandle(Bentley.Ustn.Element.ElemHandle* p0, Bentley.Ustn.Element.ElemHandle* p1);
+    [DllImport("detailingsymbol.dll", EntryPoint = "cfk", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void ReleaseElemHandleSlot(Bentley.Ustn.Element.ElemHandle* p0);
+    [DllImport("detailingsymbol.dll", EntryPoint = "cfv", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void WStringBuffer_ThrowLengthError();
+    [DllImport("detailingsymbol.dll", EntryPoint = "cfw", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void WStringBuffer_ThrowOutOfRange();
+    [DllImport("detailingsymbol.dll", EntryPoint = "cgd", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern uint GetCharStringLength(char* p0);
+    [DllImport("detailingsymbol.dll", EntryPoint = "cge", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void* GetElementRefElement(IElementRef* p0);
+    [DllImport("detailingsymbol.dll", EntryPoint = "cgn", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern int GetViewportNumber(uint p0);
     [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern void cgp(BoxHandle* p0);
     [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern void cgq(BoxCropDragHandle* p0);
     [DllImport("ustation.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern void CharToMSWChar(char* p0, sbyte* p1, uint p2);
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern void chc(DetailCalloutDef* p0, double p1);
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern double chd(DetailCalloutDef* p0);
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern void che(DetailCalloutDef* p0, double p1);
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern double chf(DetailCalloutDef* p0);
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern void chk(IDetailingSymbol* p0, _dPoint3d* p1, int p2, int p3);
+    [DllImport("detailingsymbol.dll", EntryPoint = "chc", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void SetCalloutTopHeight(DetailCalloutDef* p0, double p1);
+    [DllImport("detailingsymbol.dll", EntryPoint = "chd", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern double GetCalloutTopHeight(DetailCalloutDef* p0);
+    [DllImport("detailingsymbol.dll", EntryPoint = "che", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void SetCalloutBottomHeight(DetailCalloutDef* p0, double p1);
+    [DllImport("detailingsymbol.dll", EntryPoint = "chf", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern double GetCalloutBottomHeight(DetailCalloutDef* p0);
+    [DllImport("detailingsymbol.dll", EntryPoint = "chk", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void SetSymbolPoints(IDetailingSymbol* p0, _dPoint3d* p1, int p2, int p3);
     [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern void chl(IDetailingSymbol* p0);
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern void chm(IDetailingSymbol* p0, rotMatrix* p1);
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern int chn(IDetailingSymbol* p0, Bentley.Ustn.Element.EditElemHandle* p1, Bentley.Ustn.Element.ElemHandle* p2, Bentley.Ustn.DgnModelRef* p3);
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern Bentley.Ustn.Element.ElemHandle* cho(Bentley.Ustn.Element.ElemHandle* p0, MissingHandlerPermissions p1);
+    [DllImport("detailingsymbol.dll", EntryPoint = "chm", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void SetSymbolRotation(IDetailingSymbol* p0, rotMatrix* p1);
+    [DllImport("detailingsymbol.dll", EntryPoint = "chn", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern int CreateSymbolElement(IDetailingSymbol* p0, Bentley.Ustn.Element.EditElemHandle* p1, Bentley.Ustn.Element.ElemHandle* p2, Bentley.Ustn.DgnModelRef* p3);
+    [DllImport("detailingsymbol.dll", EntryPoint = "cho", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern Bentley.Ustn.Element.ElemHandle* GetElemHandler(Bentley.Ustn.Element.ElemHandle* p0, MissingHandlerPermissions p1);
     [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern void chz(BoxCropDragHandle* p0);
     [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern double cio(int p0);
     [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern bool cjx(int p0, DynamicViewSettings* p1);
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern msElementDescr* cjy(Bentley.Ustn.Element.ElemHandle* p0, ElemDescrPool** p1);
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern int ckd(_dPoint3d* p0, _dPoint3d* p1);
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern int ckf(_dVec3d* p0, _dVec3d* p1);
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern IViewClipElement* ckl(Bentley.Ustn.Element.ElemHandle* p0);
+    [DllImport("detailingsymbol.dll", EntryPoint = "cjy", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern msElementDescr* GetElemDescr(Bentley.Ustn.Element.ElemHandle* p0, ElemDescrPool** p1);
+    [DllImport("detailingsymbol.dll", EntryPoint = "ckd", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern int PointsEqual(_dPoint3d* p0, _dPoint3d* p1);
+    [DllImport("detailingsymbol.dll", EntryPoint = "ckf", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern int VectorsEqual(_dVec3d* p0, _dVec3d* p1);
+    [DllImport("detailingsymbol.dll", EntryPoint = "ckl", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern IViewClipElement* AsViewClipElement(Bentley.Ustn.Element.ElemHandle* p0);
     [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern void ClearHandle(Bentley.Ustn.Element.ElemHandle* p0);
     [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern void ClearNativeState();
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern char* cmw(std.ap* p0);
+    [DllImport("detailingsymbol.dll", EntryPoint = "cmw", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern char* WStringBuffer_GetChars(std.ap* p0);
     [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern char* ConcatCharString(char* p0, uint p1, char* p2, uint p3);
     [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
@@ -396,10 +396,10 @@ internal unsafe partial class Module1
     internal static extern void WStringCopy(WString* p0);
     [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern void FreeBuffer(TitleInfoBuffer* p0);
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern std.ap* bob(std.ap* p0, std.ap* p1, uint p2, uint p3);
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern std.ap* bob(std.ap* p0, char* p1, uint p2);
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern std.ap* bru(std.ap* p0, char* p1, uint p2);
+    [DllImport("detailingsymbol.dll", EntryPoint = "bob", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern std.ap* WStringBuffer_AssignFrom(std.ap* p0, std.ap* p1, uint p2, uint p3);
+    [DllImport("detailingsymbol.dll", EntryPoint = "bob", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern std.ap* WStringBuffer_AssignFrom(std.ap* p0, char* p1, uint p2);
+    [DllImport("detailingsymbol.dll", EntryPoint = "bru", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern std.ap* WStringBuffer_Append(std.ap* p0, char* p1, uint p2);
 }

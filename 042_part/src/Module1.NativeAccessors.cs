@@ -12,11 +12,11 @@ internal partial class Module1
 	/// name is the destination here. The string held at offset 264 of the title is copied into it
 	/// in full.
 	/// </summary>
-	internal static unsafe void brg(DrawingTitleDef* p, WString* name)
+	internal static unsafe void DrawingTitleDef_GetName(DrawingTitleDef* p, WString* name)
 	{
-		bob((std.ap*)name, (std.ap*)((byte*)p + 264), 0u, uint.MaxValue);
+		WStringBuffer_AssignFrom((std.ap*)name, (std.ap*)((byte*)p + 264), 0u, uint.MaxValue);
 	}
-	internal static unsafe void brh(DrawingTitleDef* p, DgnModelRef* modelRef)
+	internal static unsafe void DrawingTitleDef_SetModelRef(DrawingTitleDef* p, DgnModelRef* modelRef)
 	{
 		*(DgnModelRef**)((byte*)p + 2404) = modelRef;
 	}
@@ -24,182 +24,182 @@ internal partial class Module1
 	{
 		return *((byte*)p + 368) != 0;
 	}
-	internal static unsafe WString* brj(WString* p, WString* source)
+	internal static unsafe WString* WString_Assign(WString* p, WString* source)
 	{
-		bob((std.ap*)p, (std.ap*)source, 0u, uint.MaxValue);
+		WStringBuffer_AssignFrom((std.ap*)p, (std.ap*)source, 0u, uint.MaxValue);
 		return p;
 	}
 	/// <summary>
 	/// Bit 0 of flags decides whether the memory itself is freed after the handle is torn down.
-	/// Without it, only bmo runs.
+	/// Without it, only DestructElemHandle runs.
 	/// </summary>
-	internal static unsafe void* brr(EditElemHandle* p, uint flags)
+	internal static unsafe void* EditElemHandle_DeletingDestruct(EditElemHandle* p, uint flags)
 	{
-		bmo((ElemHandle*)p);
+		DestructElemHandle((ElemHandle*)p);
 		if ((flags & 1u) != 0u)
 		{
 			delete((void*)p);
 		}
 		return (void*)p;
 	}
-	internal static unsafe INamedViewElementTraverseHandler* brs(INamedViewElementTraverseHandler* p)
+	internal static unsafe INamedViewElementTraverseHandler* NamedViewElementTraverseHandler_Self(INamedViewElementTraverseHandler* p)
 	{
 		return p;
 	}
 	/// <summary>
 	/// Sets the capacity field at offset 24, then sets the size to zero, leaving an empty string.
 	/// </summary>
-	internal static unsafe std.ap* bnm(std.ap* p)
+	internal static unsafe std.ap* WStringBuffer_Construct(std.ap* p)
 	{
 		*(int*)((byte*)p + 24) = 7;
-		boc(p, 0u);
+		WStringBuffer_SetSize(p, 0u);
 		return p;
 	}
-	internal static unsafe std.ap* bnm(std.ap* p, char* _Ptr)
+	internal static unsafe std.ap* WStringBuffer_Construct(std.ap* p, char* _Ptr)
 	{
 		*(int*)((byte*)p + 24) = 7;
-		boc(p, 0u);
-		bob(p, _Ptr);
+		WStringBuffer_SetSize(p, 0u);
+		WStringBuffer_AssignFrom(p, _Ptr);
 		return p;
 	}
-	internal static unsafe std.ap* brt(std.ap* p, std.ap* _Right)
+	internal static unsafe std.ap* WStringBuffer_AppendString(std.ap* p, std.ap* _Right)
 	{
-		return bru(p, _Right, 0u, uint.MaxValue);
+		return WStringBuffer_Append(p, _Right, 0u, uint.MaxValue);
 	}
-	internal static unsafe std.ap* brt(std.ap* p, char* _Ptr)
+	internal static unsafe std.ap* WStringBuffer_AppendString(std.ap* p, char* _Ptr)
 	{
-		return bru(p, _Ptr);
+		return WStringBuffer_Append(p, _Ptr);
 	}
-	internal static unsafe std.ap* bru(std.ap* p, char* _Ptr)
+	internal static unsafe std.ap* WStringBuffer_Append(std.ap* p, char* _Ptr)
 	{
-		return bru(p, _Ptr, cgd(_Ptr));
+		return WStringBuffer_Append(p, _Ptr, GetCharStringLength(_Ptr));
 	}
-	internal static unsafe std.ap* bob(std.ap* p, char* _Ptr)
+	internal static unsafe std.ap* WStringBuffer_AssignFrom(std.ap* p, char* _Ptr)
 	{
-		return bob(p, _Ptr, cgd(_Ptr));
+		return WStringBuffer_AssignFrom(p, _Ptr, GetCharStringLength(_Ptr));
 	}
-	internal static unsafe char* brw(std.ap* p)
+	internal static unsafe char* WStringBuffer_CStr(std.ap* p)
 	{
-		return bof(p);
+		return WStringBuffer_GetConstChars(p);
 	}
 	/// <summary>
 	/// Does nothing when the requested capacity is below the current size or equals the current
-	/// capacity. After bod reallocates, boc restores the previous size.
+	/// capacity. After WStringBuffer_MakeRoom reallocates, WStringBuffer_SetSize restores the previous size.
 	/// </summary>
-	internal static unsafe void brx(std.ap* p, uint _Newcap)
+	internal static unsafe void WStringBuffer_Reserve(std.ap* p, uint _Newcap)
 	{
 		uint size = *(uint*)((byte*)p + 20);
-		if ((size <= _Newcap) && (*(uint*)((byte*)p + 24) != _Newcap) && bod(p, _Newcap, true))
+		if ((size <= _Newcap) && (*(uint*)((byte*)p + 24) != _Newcap) && WStringBuffer_MakeRoom(p, _Newcap, true))
 		{
-			boc(p, size);
+			WStringBuffer_SetSize(p, size);
 		}
 	}
-	internal static unsafe std.ay* bry(std.aq* p, std.ay* result)
+	internal static unsafe std.ay* ModelRefVector_Begin(std.aq* p, std.ay* result)
 	{
 		*(int*)result = *(int*)((byte*)p + 4);
 		return result;
 	}
-	internal static unsafe std.ay* brz(std.aq* p, std.ay* result)
+	internal static unsafe std.ay* ModelRefVector_End(std.aq* p, std.ay* result)
 	{
 		*(int*)result = *(int*)((byte*)p + 8);
 		return result;
 	}
-	internal static unsafe MSDocument* bsd(gy* p)
+	internal static unsafe MSDocument* MSDocumentPtr_Get(gy* p)
 	{
 		return *(MSDocument**)p;
 	}
-	internal static unsafe bool bse(gy* p)
+	internal static unsafe bool MSDocumentPtr_IsNull(gy* p)
 	{
 		return *(void**)p == null;
 	}
-	internal static unsafe at* bsf(at* p)
+	internal static unsafe at* NamedViewPtr_Construct(at* p)
 	{
 		*(void**)p = null;
 		return p;
 	}
-	internal static unsafe bool bsh(at* p, at* rhs)
+	internal static unsafe bool NamedViewPtr_Equals(at* p, at* rhs)
 	{
 		return *(void**)p == *(void**)rhs;
 	}
-	internal static unsafe INamedView* bsi(at* p)
+	internal static unsafe INamedView* NamedViewPtr_GetA(at* p)
 	{
 		return *(INamedView**)p;
 	}
-	internal static unsafe INamedView* bsj(at* p)
+	internal static unsafe INamedView* NamedViewPtr_GetB(at* p)
 	{
 		return *(INamedView**)p;
 	}
-	internal static unsafe INamedView* bsk(at* p)
+	internal static unsafe INamedView* NamedViewPtr_GetC(at* p)
 	{
 		return *(INamedView**)p;
 	}
-	internal static unsafe bool bsl(at* p)
+	internal static unsafe bool NamedViewPtr_IsNull(at* p)
 	{
 		return *(void**)p == null;
 	}
-	internal static unsafe INamedViewApplyOptions* bsn(gz* p)
+	internal static unsafe INamedViewApplyOptions* NamedViewApplyOptionsPtr_GetA(gz* p)
 	{
 		return *(INamedViewApplyOptions**)p;
 	}
-	internal static unsafe INamedViewApplyOptions* bso(gz* p)
+	internal static unsafe INamedViewApplyOptions* NamedViewApplyOptionsPtr_GetB(gz* p)
 	{
 		return *(INamedViewApplyOptions**)p;
 	}
-	internal static unsafe am* bsp(am* p)
+	internal static unsafe am* NamedViewTraverseOptionsPtr_Construct(am* p)
 	{
 		*(void**)p = null;
 		return p;
 	}
-	internal static unsafe INamedViewTraverseOptions* bss(am* p)
+	internal static unsafe INamedViewTraverseOptions* NamedViewTraverseOptionsPtr_Get(am* p)
 	{
 		return *(INamedViewTraverseOptions**)p;
 	}
-	internal static unsafe void bsu(std.ha* p)
+	internal static unsafe void ElementRefVector_Destruct(std.ha* p)
 	{
-		buh(p);
+		ElementRefVector_Tidy(p);
 	}
-	internal static unsafe std.hb* bsv(std.ha* p, std.hb* result)
+	internal static unsafe std.hb* ElementRefVector_Begin(std.ha* p, std.hb* result)
 	{
 		*(int*)result = *(int*)((byte*)p + 4);
 		return result;
 	}
-	internal static unsafe std.hb* bsw(std.ha* p, std.hb* result)
+	internal static unsafe std.hb* ElementRefVector_End(std.ha* p, std.hb* result)
 	{
 		*(int*)result = *(int*)((byte*)p + 8);
 		return result;
 	}
-	internal static unsafe IElementRef** bsx(std.hb* p)
+	internal static unsafe IElementRef** ElementRefIterator_Deref(std.hb* p)
 	{
 		return *(IElementRef***)p;
 	}
-	internal static unsafe bool bsz(std.hc* p, std.hc* _Right)
+	internal static unsafe bool ElementRefIterator_NotEqual(std.hc* p, std.hc* _Right)
 	{
 		return *(void**)p != *(void**)_Right;
 	}
-	internal static unsafe bool bta(au* p)
+	internal static unsafe bool DetailingSymbolPtr_IsNull(au* p)
 	{
 		return *(void**)p == null;
 	}
-	internal static unsafe std.gc* btb(std.gc* p)
+	internal static unsafe std.gc* ElemHandleVector_Construct(std.gc* p)
 	{
-		bul(p, 0u);
+		ElemHandleVector_Buy(p, 0u);
 		return p;
 	}
-	internal static unsafe void btc(std.gc* p)
+	internal static unsafe void ElemHandleVector_Destruct(std.gc* p)
 	{
-		bum(p);
+		ElemHandleVector_Tidy(p);
 	}
-	internal static unsafe std.gd* btd(std.gc* p, std.gd* result)
+	internal static unsafe std.gd* ElemHandleVector_Begin(std.gc* p, std.gd* result)
 	{
 		*(int*)result = *(int*)((byte*)p + 4);
 		return result;
 	}
-	internal static unsafe std.gd* bte(std.gc* p, std.gd* result)
+	internal static unsafe std.gd* ElemHandleVector_End(std.gc* p, std.gd* result)
 	{
 		*(int*)result = *(int*)((byte*)p + 8);
 		return result;
 	}
-	internal static unsafe ElemHandle* bth(std.ge* p)
+	internal static unsafe ElemHandle* ElemHandleIterator_Deref(std.ge* p)
 	{
 		return *(ElemHandle**)p;
 	}
@@ -207,92 +207,92 @@ internal partial class Module1
 	/// Moves to the next ElemHandle. The 24-byte step matches the element size used when the vector
 	/// is allocated.
 	/// </summary>
-	internal static unsafe std.ge* bti(std.ge* p)
+	internal static unsafe std.ge* ElemHandleIterator_Increment(std.ge* p)
 	{
 		*(byte**)p += 24;
 		return p;
 	}
-	internal static unsafe bool btj(std.ge* p, std.ge* _Right)
+	internal static unsafe bool ElemHandleIterator_NotEqual(std.ge* p, std.ge* _Right)
 	{
 		return *(void**)p != *(void**)_Right;
 	}
-	internal static unsafe IViewClipObject* btk(gb* p)
+	internal static unsafe IViewClipObject* ViewClipObjectPtr_GetA(gb* p)
 	{
 		return *(IViewClipObject**)p;
 	}
-	internal static unsafe IViewClipObject* btl(gb* p)
+	internal static unsafe IViewClipObject* ViewClipObjectPtr_GetB(gb* p)
 	{
 		return *(IViewClipObject**)p;
 	}
-	internal static unsafe DrawingTitleDef* btn(av* p)
+	internal static unsafe DrawingTitleDef* DrawingTitleDefPtr_Get(av* p)
 	{
 		return *(DrawingTitleDef**)p;
 	}
-	internal static unsafe bool bto(av* p)
+	internal static unsafe bool DrawingTitleDefPtr_IsNull(av* p)
 	{
 		return *(void**)p == null;
 	}
-	internal static unsafe ViewInfo* btq(gp* p)
+	internal static unsafe ViewInfo* ViewInfoPtr_Get(gp* p)
 	{
 		return *(ViewInfo**)p;
 	}
-	internal static unsafe bool btr(gp* p)
+	internal static unsafe bool ViewInfoPtr_IsNull(gp* p)
 	{
 		return *(void**)p == null;
 	}
-	internal static unsafe std.al* bts(std.al* p)
+	internal static unsafe std.al* RegionLinkVector_Construct(std.al* p)
 	{
-		buq(p, 0u);
+		RegionLinkVector_Buy(p, 0u);
 		return p;
 	}
-	internal static unsafe void btt(std.al* p)
+	internal static unsafe void RegionLinkVector_Destruct(std.al* p)
 	{
-		bur(p);
+		RegionLinkVector_Tidy(p);
 	}
-	internal static unsafe std.bc* btu(std.al* p, std.bc* result)
+	internal static unsafe std.bc* RegionLinkVector_End(std.al* p, std.bc* result)
 	{
 		*(int*)result = *(int*)((byte*)p + 8);
 		return result;
 	}
-	internal static unsafe RegionLinkData** btv(std.bc* p)
+	internal static unsafe RegionLinkData** RegionLinkIterator_Deref(std.bc* p)
 	{
 		return *(RegionLinkData***)p;
 	}
-	internal static unsafe bool btx(std.be* p, std.be* _Right)
+	internal static unsafe bool RegionLinkIterator_NotEqual(std.be* p, std.be* _Right)
 	{
 		return *(void**)p != *(void**)_Right;
 	}
-	internal static unsafe IDrawCompBuilderOptions* btz(hd* p)
+	internal static unsafe IDrawCompBuilderOptions* DrawCompBuilderOptionsPtr_GetA(hd* p)
 	{
 		return *(IDrawCompBuilderOptions**)p;
 	}
-	internal static unsafe IDrawCompBuilderOptions* bua(hd* p)
+	internal static unsafe IDrawCompBuilderOptions* DrawCompBuilderOptionsPtr_GetB(hd* p)
 	{
 		return *(IDrawCompBuilderOptions**)p;
 	}
-	internal static unsafe IDrawCompBuilderOptions* bub(hd* p)
+	internal static unsafe IDrawCompBuilderOptions* DrawCompBuilderOptionsPtr_GetC(hd* p)
 	{
 		return *(IDrawCompBuilderOptions**)p;
 	}
-	internal static unsafe DgnModelRef** buc(std.ay* p)
+	internal static unsafe DgnModelRef** ModelRefIterator_Deref(std.ay* p)
 	{
 		return *(DgnModelRef***)p;
 	}
-	internal static unsafe bool bue(std.az* p, std.az* _Right)
+	internal static unsafe bool ModelRefIterator_NotEqual(std.az* p, std.az* _Right)
 	{
 		return *(void**)p != *(void**)_Right;
 	}
 	/// <summary>
 	/// Appends _Count characters of _Right, starting at _Roff, to p. An offset past the source size
-	/// ends in cfw. A count larger than what is left is clamped, so uint.MaxValue means "to the
-	/// end". If the new size would reach uint.MaxValue, cfv is called. For example, size 10 with a
+	/// ends in WStringBuffer_ThrowOutOfRange. A count larger than what is left is clamped, so uint.MaxValue means "to the
+	/// end". If the new size would reach uint.MaxValue, WStringBuffer_ThrowLengthError is called. For example, size 10 with a
 	/// count of uint.MaxValue - 10 is rejected.
 	/// </summary>
-	internal static unsafe std.ap* bru(std.ap* p, std.ap* _Right, uint _Roff, uint _Count)
+	internal static unsafe std.ap* WStringBuffer_Append(std.ap* p, std.ap* _Right, uint _Roff, uint _Count)
 	{
 		if (*(uint*)((byte*)_Right + 20) < _Roff)
 		{
-			cfw();
+			WStringBuffer_ThrowOutOfRange();
 		}
 		uint available = *(uint*)((byte*)_Right + 20) - _Roff;
 		if (available < _Count)
@@ -302,29 +302,29 @@ internal partial class Module1
 		uint oldSize = *(uint*)((byte*)p + 20);
 		if (uint.MaxValue - oldSize <= _Count || oldSize + _Count < oldSize)
 		{
-			cfv();
+			WStringBuffer_ThrowLengthError();
 		}
 		if (0u < _Count)
 		{
 			uint newSize = *(uint*)((byte*)p + 20) + _Count;
-			// The size is written by boc only after bod has made room and the copy is done. When
+			// The size is written by WStringBuffer_SetSize only after WStringBuffer_MakeRoom has made room and the copy is done. When
 			// _Count is zero, p is left untouched.
-			if (bod(p, newSize, false))
+			if (WStringBuffer_MakeRoom(p, newSize, false))
 			{
 				uint currentSize = *(uint*)((byte*)p + 20);
-				cez((char*)cmw(p) + currentSize, *(uint*)((byte*)p + 24) - currentSize, bof(_Right) + _Roff, _Count);
-				boc(p, newSize);
+				CopyCharString((char*)WStringBuffer_GetChars(p) + currentSize, *(uint*)((byte*)p + 24) - currentSize, WStringBuffer_GetConstChars(_Right) + _Roff, _Count);
+				WStringBuffer_SetSize(p, newSize);
 			}
 		}
 		return p;
 	}
-	internal static unsafe std.ax* buf(std.ap* p, std.ax* result)
+	internal static unsafe std.ax* WStringBuffer_End(std.ap* p, std.ax* result)
 	{
-		*(char**)((byte*)result + 4) = (char*)cmw(p) + *(int*)((byte*)p + 20);
+		*(char**)((byte*)result + 4) = (char*)WStringBuffer_GetChars(p) + *(int*)((byte*)p + 20);
 		*(int*)result = -2;
 		return result;
 	}
-	internal static unsafe bool bug(std.ha* p, uint _Capacity)
+	internal static unsafe bool ElementRefVector_Buy(std.ha* p, uint _Capacity)
 	{
 		*(void**)((byte*)p + 4) = null;
 		*(void**)((byte*)p + 8) = null;
@@ -338,7 +338,7 @@ internal partial class Module1
 		// byte size computed below.
 		if (_Capacity > 1073741823u)
 		{
-			buu();
+			ElementRefVector_ThrowLengthError();
 		}
 		uint byteCount = _Capacity * 4u;
 		void* block = toolSubsystem_allocSmallBlock(byteCount);
@@ -347,12 +347,12 @@ internal partial class Module1
 		*(void**)((byte*)p + 12) = (byte*)block + byteCount;
 		return true;
 	}
-	internal static unsafe void buh(std.ha* p)
+	internal static unsafe void ElementRefVector_Tidy(std.ha* p)
 	{
 		byte* first = *(byte**)((byte*)p + 4);
 		if (first != null)
 		{
-			// The byte count passed back must match the one used in bug, which is capacity * 4.
+			// The byte count passed back must match the one used in ElementRefVector_Buy, which is capacity * 4.
 			// The end pointer at offset 12 gives it, rounded down to a multiple of 4.
 			toolSubsystem_freeSmallBlock(first, (uint)((*(byte**)((byte*)p + 12) - first) >> 2 << 2));
 		}
@@ -364,7 +364,7 @@ internal partial class Module1
 	/// Capacity in elements, from the end-of-storage pointer at offset 12. A null buffer counts as
 	/// 0.
 	/// </summary>
-	internal static unsafe uint bui(std.gc* p)
+	internal static unsafe uint ElemHandleVector_Capacity(std.gc* p)
 	{
 		byte* first = *(byte**)((byte*)p + 4);
 		int result;
@@ -379,10 +379,10 @@ internal partial class Module1
 		return (uint)result;
 	}
 	/// <summary>
-	/// Element count, from the last-used pointer at offset 8. Both this and bui use the 24-byte
-	/// ElemHandle stride that bti also steps by.
+	/// Element count, from the last-used pointer at offset 8. Both this and ElemHandleVector_Capacity use the 24-byte
+	/// ElemHandle stride that ElemHandleIterator_Increment also steps by.
 	/// </summary>
-	internal static unsafe uint buj(std.gc* p)
+	internal static unsafe uint ElemHandleVector_Size(std.gc* p)
 	{
 		byte* first = *(byte**)((byte*)p + 4);
 		int result;
@@ -396,7 +396,7 @@ internal partial class Module1
 		}
 		return (uint)result;
 	}
-	internal static unsafe bool bul(std.gc* p, uint _Capacity)
+	internal static unsafe bool ElemHandleVector_Buy(std.gc* p, uint _Capacity)
 	{
 		*(void**)((byte*)p + 4) = null;
 		*(void**)((byte*)p + 8) = null;
@@ -409,38 +409,38 @@ internal partial class Module1
 		// in a uint: 178956970 * 24 = 4294967280. One more would wrap.
 		if (_Capacity > 178956970u)
 		{
-			bux();
+			ElemHandleVector_ThrowLengthError();
 		}
-		ElemHandle* ptr = bve(_Capacity, 0);
+		ElemHandle* ptr = AllocateElemHandles(_Capacity, 0);
 		*(ElemHandle**)((byte*)p + 4) = ptr;
 		*(ElemHandle**)((byte*)p + 8) = ptr;
 		*(ElemHandle**)((byte*)p + 12) = (ElemHandle*)((byte*)ptr + _Capacity * 24u);
 		return true;
 	}
-	internal static unsafe void bum(std.gc* p)
+	internal static unsafe void ElemHandleVector_Tidy(std.gc* p)
 	{
-		// Each ElemHandle is destroyed through bvb before the block is freed. Freeing first would
+		// Each ElemHandle is destroyed through DestroyElemHandles before the block is freed. Freeing first would
 		// skip their teardown.
 		ElemHandle* first = *(ElemHandle**)((byte*)p + 4);
 		if (first != null)
 		{
-			bvb(first, *(ElemHandle**)((byte*)p + 8), (std.gg*)p);
+			DestroyElemHandles(first, *(ElemHandle**)((byte*)p + 8), (std.gg*)p);
 			delete(*(void**)((byte*)p + 4));
 		}
 		*(void**)((byte*)p + 4) = null;
 		*(void**)((byte*)p + 8) = null;
 		*(void**)((byte*)p + 12) = null;
 	}
-	internal static unsafe ElemHandle* bun(std.gc* p, ElemHandle* _Ptr, uint _Count, ElemHandle* _Val)
+	internal static unsafe ElemHandle* ElemHandleVector_Fill(std.gc* p, ElemHandle* _Ptr, uint _Count, ElemHandle* _Val)
 	{
-		bva(_Ptr, _Count, _Val, (std.gg*)p);
+		UninitializedFillElemHandles(_Ptr, _Count, _Val, (std.gg*)p);
 		return (ElemHandle*)((byte*)_Ptr + _Count * 24u);
 	}
-	internal static unsafe std.gg* bup(std.gg* p, std.gg* other)
+	internal static unsafe std.gg* ElemHandleAllocator_CopyConstruct(std.gg* p, std.gg* other)
 	{
 		return p;
 	}
-	internal static unsafe bool buq(std.al* p, uint _Capacity)
+	internal static unsafe bool RegionLinkVector_Buy(std.al* p, uint _Capacity)
 	{
 		*(void**)((byte*)p + 4) = null;
 		*(void**)((byte*)p + 8) = null;
@@ -451,15 +451,15 @@ internal partial class Module1
 		}
 		if (1073741823u < _Capacity)
 		{
-			buz();
+			RegionLinkVector_ThrowLengthError();
 		}
-		RegionLinkData** ptr = bvf(_Capacity, 0);
+		RegionLinkData** ptr = AllocateRegionLinks(_Capacity, 0);
 		*(RegionLinkData***)((byte*)p + 4) = ptr;
 		*(RegionLinkData***)((byte*)p + 8) = ptr;
 		*(RegionLinkData***)((byte*)p + 12) = (RegionLinkData**)((byte*)ptr + _Capacity * 4u);
 		return true;
 	}
-	internal static unsafe void bur(std.al* p)
+	internal static unsafe void RegionLinkVector_Tidy(std.al* p)
 	{
 		void* first = *(void**)((byte*)p + 4);
 		if (first != null)
@@ -474,43 +474,43 @@ internal partial class Module1
 	/// True only when _Ptr points inside the current contents, from the buffer start up to, but not
 	/// including, start plus size.
 	/// </summary>
-	internal static unsafe bool bus(std.ap* p, char* _Ptr)
+	internal static unsafe bool WStringBuffer_IsInside(std.ap* p, char* _Ptr)
 	{
-		char* ptr = (char*)cmw(p);
+		char* ptr = (char*)WStringBuffer_GetChars(p);
 		return _Ptr >= ptr && ptr + *(int*)((byte*)p + 20) > _Ptr;
 	}
-	internal static unsafe void buv(std.gc* p, ElemHandle* _First, ElemHandle* _Last)
+	internal static unsafe void ElemHandleVector_Destroy(std.gc* p, ElemHandle* _First, ElemHandle* _Last)
 	{
-		bvb(_First, _Last, (std.gg*)p);
+		DestroyElemHandles(_First, _Last, (std.gg*)p);
 	}
-	internal static unsafe void buy(std.gg* p, ElemHandle* _Ptr, uint count)
+	internal static unsafe void ElemHandleAllocator_Deallocate(std.gg* p, ElemHandle* _Ptr, uint count)
 	{
 		delete((void*)_Ptr);
 	}
-	internal static unsafe void bvb(ElemHandle* _First, ElemHandle* _Last, std.gg* _Al)
+	internal static unsafe void DestroyElemHandles(ElemHandle* _First, ElemHandle* _Last, std.gg* _Al)
 	{
 		ElemHandle* ptr = _First;
 		if (_First != _Last)
 		{
 			do
 			{
-				bmo(ptr);
+				DestructElemHandle(ptr);
 				ptr = (ElemHandle*)((byte*)ptr + 24);
 			}
 			while (ptr != _Last);
 		}
 	}
-	internal static unsafe ElemHandle* bvc(std.gc* p, ElemHandle* _First, ElemHandle* _Last, ElemHandle* _Ptr)
+	internal static unsafe ElemHandle* ElemHandleVector_UninitializedCopy(std.gc* p, ElemHandle* _First, ElemHandle* _Last, ElemHandle* _Ptr)
 	{
-		return bvl(_First, _Last, _Ptr, (std.gg*)p);
+		return UninitializedCopyElemHandles(_First, _Last, _Ptr, (std.gg*)p);
 	}
-	internal static unsafe void bvh(ElemHandle* _First, ElemHandle* _Last, ElemHandle* _Val)
+	internal static unsafe void FillElemHandles(ElemHandle* _First, ElemHandle* _Last, ElemHandle* _Val)
 	{
 		if (_First != _Last)
 		{
 			do
 			{
-				bmt(_First, _Val);
+				AssignElemHandle(_First, _Val);
 				_First = (ElemHandle*)((byte*)_First + 24);
 			}
 			while (_First != _Last);
@@ -521,7 +521,7 @@ internal partial class Module1
 	/// along is filled without reading elements already overwritten. Returns the new start of the
 	/// destination.
 	/// </summary>
-	internal static unsafe ElemHandle* bvj(ElemHandle* _First, ElemHandle* _Last, ElemHandle* _Dest, std.random_access_iterator_tag iteratorCategory, std._Nonscalar_ptr_iterator_tag pointerCategory, std._Range_checked_iterator_tag rangeCategory)
+	internal static unsafe ElemHandle* CopyElemHandlesBackward(ElemHandle* _First, ElemHandle* _Last, ElemHandle* _Dest, std.random_access_iterator_tag iteratorCategory, std._Nonscalar_ptr_iterator_tag pointerCategory, std._Range_checked_iterator_tag rangeCategory)
 	{
 		if (_First != _Last)
 		{
@@ -529,25 +529,25 @@ internal partial class Module1
 			{
 				_Last = (ElemHandle*)((byte*)_Last - 24);
 				_Dest = (ElemHandle*)((byte*)_Dest - 24);
-				bmt(_Dest, _Last);
+				AssignElemHandle(_Dest, _Last);
 			}
 			while (_Last != _First);
 		}
 		return _Dest;
 	}
-	internal static unsafe void bvk(ElemHandle* _Ptr, ElemHandle* _Val)
+	internal static unsafe void ConstructElemHandleAt(ElemHandle* _Ptr, ElemHandle* _Val)
 	{
 		void* p = _Ptr;
 		ElemHandle* ptr;
 		ptr = _Ptr;
 		bool flag = false;
-		// flag is only set after cfj returns. The finally block therefore frees the storage only
+		// flag is only set after CopyConstructElemHandle returns. The finally block therefore frees the storage only
 		// when construction throws.
 		try
 		{
 			if (_Ptr != null)
 			{
-				cfj(_Ptr, _Val);
+				CopyConstructElemHandle(_Ptr, _Val);
 			}
 			flag = true;
 		}
@@ -559,7 +559,7 @@ internal partial class Module1
 			}
 		}
 	}
-	internal static unsafe sbyte* bvn(WString* p, sbyte* @out, int maxOutBytes)
+	internal static unsafe sbyte* WString_ToAnsi(WString* p, sbyte* @out, int maxOutBytes)
 	{
 		uint maxOutBytes2;
 		// A zero limit sizes the output from the string length as 2 bytes per character plus 2.
@@ -572,31 +572,31 @@ internal partial class Module1
 		{
 			maxOutBytes2 = (uint)maxOutBytes;
 		}
-		char* _Src = bof((std.ap*)p);
+		char* _Src = WStringBuffer_GetConstChars((std.ap*)p);
 		return MSWCharToChar(@out, _Src, maxOutBytes2);
 	}
-	internal static unsafe ISprite* bvo(MultiPointHandleBase* p)
+	internal static unsafe ISprite* MultiPointHandle_GetSpriteA(MultiPointHandleBase* p)
 	{
 		return null;
 	}
-	internal static unsafe ISprite* bvp(MultiPointHandleBase* p)
+	internal static unsafe ISprite* MultiPointHandle_GetSpriteB(MultiPointHandleBase* p)
 	{
 		return null;
 	}
-	internal static unsafe int bvs(AreaElementHandle* p, EditElemHandle* newEH, bool withParent, DgnModelRef* modelRef)
+	internal static unsafe int AreaElementHandle_CreateElement(AreaElementHandle* p, EditElemHandle* newEH, bool withParent, DgnModelRef* modelRef)
 	{
 		return 32768;
 	}
 	internal static unsafe void bvt(DetailBoxCropDragHandle* p, double shift, int index, bool atEnd)
 	{
 	}
-	internal static unsafe int bvy(DetailBoxHandle* p, EditElemHandle* newEH, bool withParent, DgnModelRef* modelRef)
+	internal static unsafe int DetailBoxHandle_CreateElement(DetailBoxHandle* p, EditElemHandle* newEH, bool withParent, DgnModelRef* modelRef)
 	{
 		return 32768;
 	}
 	/// <summary>
 	/// Loads the points from index 0 through the full count, then the rotation, then both heights,
-	/// and only then calls chn to build newEEH. The model ref comes from offset 8 of oldEH, not
+	/// and only then calls CreateSymbolElement to build newEEH. The model ref comes from offset 8 of oldEH, not
 	/// from the caller, so the rebuilt element is built against the old element's model.
 	/// </summary>
 	internal static unsafe int regenerateElement(EditElemHandle* newEEH, DetailCalloutDef* detailDef, ElemHandle* oldEH, bool withParent, _embeddedDPoint3dArray* allPoints, rotMatrix* rMatrix, double topHeight, double bottomHeight)
@@ -604,29 +604,29 @@ internal partial class Module1
 		int pointCount = jmdlEmbeddedDPoint3dArray_getCount(allPoints);
 		_dPoint3d* points = jmdlEmbeddedDPoint3dArray_getPtr(allPoints, 0);
 		chl((IDetailingSymbol*)detailDef);
-		chk((IDetailingSymbol*)detailDef, points, 0, pointCount);
-		chm((IDetailingSymbol*)detailDef, rMatrix);
-		chc(detailDef, topHeight);
-		che(detailDef, bottomHeight);
+		SetSymbolPoints((IDetailingSymbol*)detailDef, points, 0, pointCount);
+		SetSymbolRotation((IDetailingSymbol*)detailDef, rMatrix);
+		SetCalloutTopHeight(detailDef, topHeight);
+		SetCalloutBottomHeight(detailDef, bottomHeight);
 		DgnModelRef* modelRef = *(DgnModelRef**)((byte*)oldEH + 8);
-		return chn((IDetailingSymbol*)detailDef, newEEH, oldEH, modelRef);
+		return CreateSymbolElement((IDetailingSymbol*)detailDef, newEEH, oldEH, modelRef);
 	}
 	internal static unsafe void bwa(DetailingDragHandle* p)
 	{
-		bwc(p);
+		DetailingDragHandle_SetInfo(p);
 	}
 	/// <summary>
-	/// Caches the callout's top and bottom heights at offsets 400 and 408. bwd passes exactly these
+	/// Caches the callout's top and bottom heights at offsets 400 and 408. DetailingDragHandle_CreateElement passes exactly these
 	/// cached values to regenerateElement, so this has to run first or the rebuild uses stale
 	/// heights.
 	/// </summary>
-	internal static unsafe int bwc(DetailingDragHandle* p)
+	internal static unsafe int DetailingDragHandle_SetInfo(DetailingDragHandle* p)
 	{
-		*(double*)((byte*)p + 400) = chd(*(DetailCalloutDef**)((byte*)p + 416));
-		*(double*)((byte*)p + 408) = chf(*(DetailCalloutDef**)((byte*)p + 416));
+		*(double*)((byte*)p + 400) = GetCalloutTopHeight(*(DetailCalloutDef**)((byte*)p + 416));
+		*(double*)((byte*)p + 408) = GetCalloutBottomHeight(*(DetailCalloutDef**)((byte*)p + 416));
 		return setInfo((DetailingHandleBase*)p, *(DetailCalloutDef**)((byte*)p + 416));
 	}
-	internal static unsafe int bwd(DetailingDragHandle* p, EditElemHandle* newEEH, bool withParent, DgnModelRef* modelRef)
+	internal static unsafe int DetailingDragHandle_CreateElement(DetailingDragHandle* p, EditElemHandle* newEEH, bool withParent, DgnModelRef* modelRef)
 	{
 		return regenerateElement(newEEH, *(DetailCalloutDef**)((byte*)p + 416), *(ElemHandle**)((byte*)p + 212), withParent, *(_embeddedDPoint3dArray**)((byte*)p + 8), (rotMatrix*)((byte*)p + 112), *(double*)((byte*)p + 400), *(double*)((byte*)p + 408));
 	}
@@ -666,12 +666,12 @@ internal partial class Module1
 	}
 	internal static unsafe bool bwu(ElemHandle* areaElm)
 	{
-		return *(ushort*)bqi(areaElm) == 16;
+		return *(ushort*)GetElementData(areaElm) == 16;
 	}
 	internal static unsafe void bxh(AreaElementHandle* p)
 	{
 	}
-	internal static unsafe uint bxm(std.ap* p)
+	internal static unsafe uint WStringBuffer_Size(std.ap* p)
 	{
 		return *(uint*)((byte*)p + 20);
 	}
@@ -680,7 +680,7 @@ internal partial class Module1
 	/// once and cached at offset 16. Later calls return that cached copy even if the handle's
 	/// target has changed since.
 	/// </summary>
-	internal static unsafe char* bxu(ScopedString* p)
+	internal static unsafe char* ScopedString_GetChars(ScopedString* p)
 	{
 		if (*((byte*)p + 4) != 0)
 		{
@@ -689,40 +689,40 @@ internal partial class Module1
 
 		if (*(void**)((byte*)p + 16) == null)
 		{
-			string text = bxz((hp*)((byte*)p + 8));
+			string text = GetStringHandleTarget((hp*)((byte*)p + 8));
 			System.IntPtr ptr = System.Runtime.InteropServices.Marshal.StringToHGlobalUni(text);
 			*(void**)((byte*)p + 16) = ptr.ToPointer();
 		}
 		return *(char**)((byte*)p + 16);
 	}
 	[System.Diagnostics.DebuggerStepThrough]
-	internal static unsafe hp* bxw(hp* p)
+	internal static unsafe hp* AllocStringHandle(hp* p)
 	{
-		// The handle starts with a null target. bxy sets the string later, and bxx must free it
+		// The handle starts with a null target. SetStringHandleTarget sets the string later, and FreeStringHandle must free it
 		// exactly once.
 		System.IntPtr intPtr = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
 		*(void**)p = intPtr.ToPointer();
 		return p;
 	}
 	[System.Diagnostics.DebuggerStepThrough]
-	internal static unsafe void bxx(hp* p)
+	internal static unsafe void FreeStringHandle(hp* p)
 	{
 		// After Free the stored pointer is nulled. Converting that zero value back to a GCHandle
-		// in bxy or bxz throws.
+		// in SetStringHandleTarget or GetStringHandleTarget throws.
 		System.IntPtr value = new System.IntPtr(*(void**)p);
 		var gchandle = (System.Runtime.InteropServices.GCHandle)(value);
 		gchandle.Free();
 		*(void**)p = null;
 	}
 	[System.Diagnostics.DebuggerStepThrough]
-	internal static unsafe hp* bxy(hp* p, string text)
+	internal static unsafe hp* SetStringHandleTarget(hp* p, string text)
 	{
 		System.IntPtr value = new System.IntPtr(*(void**)p);
 		var gchandle = (System.Runtime.InteropServices.GCHandle)(value);
 		gchandle.Target = text;
 		return p;
 	}
-	internal static unsafe string bxz(hp* p)
+	internal static unsafe string GetStringHandleTarget(hp* p)
 	{
 		System.IntPtr value = new System.IntPtr(*(void**)p);
 		var gchandle = (System.Runtime.InteropServices.GCHandle)(value);
@@ -736,32 +736,32 @@ internal partial class Module1
 	{
 		return *(int*)((byte*)p + 4);
 	}
-	internal static unsafe MSDocumentMoniker* bye(ak* p)
+	internal static unsafe MSDocumentMoniker* MSDocumentMonikerPtr_Get(ak* p)
 	{
 		return *(MSDocumentMoniker**)p;
 	}
-	internal static unsafe au* bon(au* p)
+	internal static unsafe au* DetailingSymbolPtr_Construct(au* p)
 	{
 		*(void**)p = null;
 		return p;
 	}
-	internal static unsafe IDetailingSymbol* byf(au* p)
+	internal static unsafe IDetailingSymbol* DetailingSymbolPtr_Get(au* p)
 	{
 		return *(IDetailingSymbol**)p;
 	}
-	internal static unsafe msElementDescr* byi(EditElemHandle* p, ElemDescrPool** pool)
+	internal static unsafe msElementDescr* EditElemHandle_GetElemDescr(EditElemHandle* p, ElemDescrPool** pool)
 	{
-		return cjy((ElemHandle*)p, pool);
+		return GetElemDescr((ElemHandle*)p, pool);
 	}
-	internal static unsafe bool byj(IHUDPopupDialogMarkerHandler* p)
-	{
-		return true;
-	}
-	internal static unsafe bool byk(IHUDMarkerClickHandler* p, ElemHandle* el, DisplayPath* path)
+	internal static unsafe bool HudPopupDialogMarker_AlwaysTrue(IHUDPopupDialogMarkerHandler* p)
 	{
 		return true;
 	}
-	internal static unsafe bool byl(IHUDMarkerClickHandler* p, ElemHandle* el)
+	internal static unsafe bool HudMarkerClick_AlwaysTrue(IHUDMarkerClickHandler* p, ElemHandle* el, DisplayPath* path)
+	{
+		return true;
+	}
+	internal static unsafe bool HudMarkerClick_AlwaysFalse(IHUDMarkerClickHandler* p, ElemHandle* el)
 	{
 		return false;
 	}
@@ -769,39 +769,39 @@ internal partial class Module1
 	{
 		return cjx(*(int*)((byte*)p + 4), dynamicViewSettings);
 	}
-	internal static unsafe ISprite* byn(IHUDMarker* p, uint size, bool hilite)
+	internal static unsafe ISprite* HudMarker_GetSprite(IHUDMarker* p, uint size, bool hilite)
 	{
 		return null;
 	}
-	internal static unsafe bool byo(IHUDMarker* p, IHUDMarker* other)
+	internal static unsafe bool HudMarker_Equals(IHUDMarker* p, IHUDMarker* other)
 	{
 		return false;
 	}
-	internal static unsafe IEnumerateAvailableHandlers* byt(IEnumerateAvailableHandlers* p)
+	internal static unsafe IEnumerateAvailableHandlers* EnumerateAvailableHandlers_Self(IEnumerateAvailableHandlers* p)
 	{
 		return p;
 	}
-	internal static unsafe IHUDMarkerEventHandler* byu(IHUDMarkerEventHandler* p)
+	internal static unsafe IHUDMarkerEventHandler* HudMarkerEventHandler_Self(IHUDMarkerEventHandler* p)
 	{
 		return p;
 	}
-	internal static unsafe IViewClipElement* byv(ElemHandle* p)
+	internal static unsafe IViewClipElement* ElemHandle_GetViewClipElement(ElemHandle* p)
 	{
-		return ckl(cho(p, default(MissingHandlerPermissions)));
+		return AsViewClipElement(GetElemHandler(p, default(MissingHandlerPermissions)));
 	}
 	/// <summary>
 	/// Segments are equal only when both the point at the start and the vector at offset 24 compare
 	/// equal.
 	/// </summary>
-	internal static unsafe bool byw(CutPlaneSegment* p, CutPlaneSegment* other)
+	internal static unsafe bool CutPlaneSegment_Equals(CutPlaneSegment* p, CutPlaneSegment* other)
 	{
-		return ckd((_dPoint3d*)p, (_dPoint3d*)other) != 0 && ckf((_dVec3d*)((byte*)p + 24), (_dVec3d*)((byte*)other + 24)) != 0;
+		return PointsEqual((_dPoint3d*)p, (_dPoint3d*)other) != 0 && VectorsEqual((_dVec3d*)((byte*)p + 24), (_dVec3d*)((byte*)other + 24)) != 0;
 	}
 	/// <summary>
 	/// Each segment's point and vector at offset 24 are handed to the library as a plane. The
 	/// result is false whenever the library reports no intersection.
 	/// </summary>
-	internal static unsafe bool byx(CutPlaneSegment* p, _dPoint3d* intersectStart, _dVec3d* intersectDirection, CutPlaneSegment* other)
+	internal static unsafe bool CutPlaneSegment_Intersect(CutPlaneSegment* p, _dPoint3d* intersectStart, _dVec3d* intersectDirection, CutPlaneSegment* other)
 	{
 		return bsiGeom_planePlaneIntersection(intersectStart, (_dPoint3d*)intersectDirection, (_dPoint3d*)p, (_dPoint3d*)((byte*)p + 24), (_dPoint3d*)other, (_dPoint3d*)((byte*)other + 24)) != 0;
 	}

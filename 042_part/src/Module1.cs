@@ -35,7 +35,7 @@ internal partial class Module1
     }
     internal static unsafe void DynamicClipCreator_Release(DynamicClipCreator* p)
     {
-        ced((Bentley.ao*)p);
+        ReleaseRefCountedObject((Bentley.ao*)p);
     }
     internal static unsafe IDynamicViewProvider* DynamicViewProvider_Self(IDynamicViewProvider* p)
     {
@@ -43,15 +43,15 @@ internal partial class Module1
     }
     internal static unsafe void ClipCreator_Release(IClipCreator* p)
     {
-        ced((Bentley.ao*)p);
+        ReleaseRefCountedObject((Bentley.ao*)p);
     }
     internal static unsafe void DynamicViewCreator_Release(DynamicViewCreatorBase* p)
     {
-        ced((Bentley.ao*)p);
+        ReleaseRefCountedObject((Bentley.ao*)p);
     }
     internal static unsafe void NamedViewCreator_Release(INamedViewCreator* p)
     {
-        ced((Bentley.ao*)p);
+        ReleaseRefCountedObject((Bentley.ao*)p);
     }
     /// <summary>
     /// Returns 32768 when the task id resolves to no loaded descriptor. Otherwise the parse result
@@ -60,12 +60,12 @@ internal partial class Module1
     internal static unsafe int GetCommandNumberFromKeyin(uint* cmdNumber, sbyte* cmdName, sbyte* mdlTaskId)
     {
         mdlDesc* p;
-        p = blu(mdlTaskId);
+        p = FindMdlDesc(mdlTaskId);
         return (0 == (nint)p) ? 32768 : mdlParse_cmdNumberFromKeyinString(cmdNumber, p, cmdName);
     }
     internal static unsafe IRegionLinkRef* GetRegionLink(ElemHandle* viewEH, XRegionType regionType, int index)
     {
-        return cet(viewEH, regionType, index);
+        return GetRegionLinkRef(viewEH, regionType, index);
     }
     /// <summary>
     /// Both change handlers see the same descriptors in this order. The cant-be-undone flag is
@@ -115,8 +115,8 @@ internal partial class Module1
     {
         ElemHandle_ClearDescriptor(p);
         if (0 != *(int*)((nint)p + 4))
-            cfk(p);
-        bmn(p);
+            ReleaseElemHandleSlot(p);
+        ClearElemHandleState(p);
     }
     /// <summary>
     /// Existing descriptor and +4 state are released before the new ref is stored, so reusing a
@@ -126,7 +126,7 @@ internal partial class Module1
     {
         ElemHandle_ClearDescriptor(p);
         if (0 != *(int*)((nint)p + 4))
-            cfk(p);
+            ReleaseElemHandleSlot(p);
         *(int*)p = (int)elRef;
         *(int*)((nint)p + 8) = (int)modelRef;
         sbyte hasElementRef = (sbyte)(0 != (nint)elRef ? 1 : 0);
@@ -160,7 +160,7 @@ internal partial class Module1
     [SpecialName]
     internal static unsafe ElemHandle* ElemHandle_Construct(ElemHandle* p, ElemHandle* from)
     {
-        cfj(p, from);
+        CopyConstructElemHandle(p, from);
         return p;
     }
     /// <summary>
@@ -172,7 +172,7 @@ internal partial class Module1
         if ((nint)p == (nint)from)
             return p;
         ElemHandle_Clear(p);
-        return cfj(p, from);
+        return CopyConstructElemHandle(p, from);
     }
     internal static unsafe IElementRef* ElemHandle_GetElementRef(ElemHandle* p)
     {
@@ -206,19 +206,19 @@ internal partial class Module1
     }
     internal static unsafe void SectionChangeGaps_Destruct(SectionChangeGapsHandle* p)
     {
-        bnd(p);
+        DestructSectionChangeGapsHandle(p);
     }
     internal static unsafe int SectionChangeGaps_CreateElement(SectionChangeGapsHandle* p, EditElemHandle* newEEH, [MarshalAs(UnmanagedType.U1)] bool withParent, DgnModelRef* modelRef)
     {
         // Reads its inputs straight from fixed offsets in the gaps object. The rotation matrix and
         // four doubles are passed by address, not copied.
-        return bzp(newEEH, *(int*)((nint)p + 400), *(int*)((nint)p + 212), withParent, *(int*)((nint)p + 8), (rotMatrix*)((nint)p + 112), (double*)((nint)p + 408), (double*)((nint)p + 416), (double*)((nint)p + 424), (double*)((nint)p + 432), 0);
+        return CreateSectionChangeGapsElement(newEEH, *(int*)((nint)p + 400), *(int*)((nint)p + 212), withParent, *(int*)((nint)p + 8), (rotMatrix*)((nint)p + 112), (double*)((nint)p + 408), (double*)((nint)p + 416), (double*)((nint)p + 424), (double*)((nint)p + 432), 0);
     }
     [SpecialName]
     internal static unsafe std.ap* WStringBuffer_CopyConstruct(std.ap* p, std.ap* _Right)
     {
         *(int*)((nint)p + 24) = 7;
-        boc(p, 0U);
+        WStringBuffer_SetSize(p, 0U);
         WStringBuffer_Assign(p, _Right, 0U, uint.MaxValue);
         return p;
     }
@@ -226,14 +226,14 @@ internal partial class Module1
     {
         WStringBuffer_Tidy(p, true, 0U);
     }
-    internal static unsafe std.ff* IntVector_Construct(std.ff* p)
+    internal static unsafe std.ff* GapIntervalVector_Construct(std.ff* p)
     {
-        IntVector_Buy(p, 0U);
+        GapIntervalVector_Buy(p, 0U);
         return p;
     }
-    internal static unsafe void IntVector_Destruct(std.ff* p)
+    internal static unsafe void GapIntervalVector_Destruct(std.ff* p)
     {
-        IntVector_Tidy(p);
+        GapIntervalVector_Tidy(p);
     }
     internal static unsafe std.fd* HandleVector_Begin(std.fh* p, std.fd* t)
     {
@@ -270,13 +270,13 @@ internal partial class Module1
     }
     /// <summary>
     /// Copies at most _Count chars starting at _Roff. An offset past the source length fails
-    /// through cfw. For example, a length of 10 with _Roff 3 and _Count uint.MaxValue copies 7
+    /// through WStringBuffer_ThrowOutOfRange. For example, a length of 10 with _Roff 3 and _Count uint.MaxValue copies 7
     /// chars.
     /// </summary>
     internal static unsafe std.ap* WStringBuffer_Assign(std.ap* p, std.ap* _Right, uint _Roff, uint _Count)
     {
         if ((uint)(*(int*)((nint)_Right + 20)) < _Roff)
-            cfw();
+            WStringBuffer_ThrowOutOfRange();
         uint copyCount = (uint)(*(int*)((nint)_Right + 20)) - _Roff;
         if (_Count < copyCount)
             copyCount = _Count;
@@ -289,8 +289,8 @@ internal partial class Module1
         }
         else if (WStringBuffer_Grow(p, copyCount, false))
         {
-            cez(WStringBuffer_Data(p), (uint)(*(int*)((nint)p + 24)), WStringBuffer_ConstData(_Right) + _Roff, copyCount);
-            boc(p, copyCount);
+            CopyCharString(WStringBuffer_Data(p), (uint)(*(int*)((nint)p + 24)), WStringBuffer_ConstData(_Right) + _Roff, copyCount);
+            WStringBuffer_SetSize(p, copyCount);
         }
         return p;
     }
@@ -298,15 +298,15 @@ internal partial class Module1
     internal static unsafe bool WStringBuffer_Grow(std.ap* p, uint _Newsize, [MarshalAs(UnmanagedType.U1)] bool _Trim)
     {
         if (2147483646U < _Newsize)
-            cfv();
+            WStringBuffer_ThrowLengthError();
         // Grows only when needed. Shrinking back to the inline buffer happens only when trimming
         // is requested and the new size fits below 8.
         if ((uint)(*(int*)((nint)p + 24)) < _Newsize)
-            bou(p, _Newsize, (uint)(*(int*)((nint)p + 20)));
+            WStringBuffer_Reallocate(p, _Newsize, (uint)(*(int*)((nint)p + 20)));
         else if (_Trim && _Newsize < 8U)
             WStringBuffer_Tidy(p, true, _Newsize < (uint)(*(int*)((nint)p + 20)) ? _Newsize : (uint)(*(int*)((nint)p + 20)));
         else if (_Newsize == 0U)
-            boc(p, 0U);
+            WStringBuffer_SetSize(p, 0U);
         return _Newsize > 0U;
     }
     /// <summary>
@@ -319,11 +319,11 @@ internal partial class Module1
         {
             char* _First2 = (char*)*(int*)((nint)p + 4);
             if (0U < _Newsize)
-                cez((char*)((nint)p + 4), 8U, _First2, _Newsize);
+                CopyCharString((char*)((nint)p + 4), 8U, _First2, _Newsize);
             memutil_free(_First2);
         }
         *(int*)((nint)p + 24) = 7;
-        boc(p, _Newsize);
+        WStringBuffer_SetSize(p, _Newsize);
     }
     internal static unsafe char* WStringBuffer_ConstData(std.ap* p)
     {
@@ -341,7 +341,7 @@ internal partial class Module1
     /// empty vector and returns false.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IntVector_Buy(std.ff* p, uint _Capacity)
+    internal static unsafe bool GapIntervalVector_Buy(std.ff* p, uint _Capacity)
     {
         *(int*)((nint)p + 4) = 0;
         *(int*)((nint)p + 8) = 0;
@@ -350,14 +350,14 @@ internal partial class Module1
             return false;
         // 268435455 is the largest count whose byte size, count times 16, fits in 32 bits.
         if (268435455U < _Capacity)
-            bov();
-        SectionCalloutGapIntervalParam* buffer = bph(_Capacity, 0);
+            GapIntervalVector_ThrowLengthError();
+        SectionCalloutGapIntervalParam* buffer = AllocateGapIntervalParams(_Capacity, 0);
         *(int*)((nint)p + 4) = (int)buffer;
         *(int*)((nint)p + 8) = (int)buffer;
         *(int*)((nint)p + 12) = (int)((int)_Capacity * 16 + (nint)buffer);
         return true;
     }
-    internal static unsafe void IntVector_Tidy(std.ff* p)
+    internal static unsafe void GapIntervalVector_Tidy(std.ff* p)
     {
         uint first = (uint)(*(int*)((nint)p + 4));
         if (0U != first)
@@ -401,8 +401,8 @@ internal partial class Module1
             return false;
         // 178956970 is the largest count whose byte size, count times 24, fits in 32 bits.
         if (178956970U < _Capacity)
-            boy();
-        _dPoint3d* _Ptr = bpo(_Capacity, 0);
+            PointVector_ThrowLengthError();
+        _dPoint3d* _Ptr = AllocatePoints(_Capacity, 0);
         *(int*)((nint)p + 4) = (int)_Ptr;
         *(int*)((nint)p + 8) = (int)_Ptr;
         *(int*)((nint)p + 12) = (int)((int)_Capacity * 24 + (nint)_Ptr);
@@ -419,15 +419,15 @@ internal partial class Module1
     }
     internal static unsafe _dPoint3d* PointVector_Fill(std.fj* p, _dPoint3d* _Ptr, uint _Count, _dPoint3d* _Val)
     {
-        bpf(_Ptr, _Count, _Val, (std.fk*)p);
+        UninitializedFillPoints(_Ptr, _Count, _Val, (std.fk*)p);
         return _Ptr + _Count;
     }
     internal static unsafe std.ap* WStringBuffer_Erase(std.ap* p, uint _Off, uint _Count)
     {
-        // An offset past the length fails through cfw. _Count is clamped to what remains, e.g.
+        // An offset past the length fails through WStringBuffer_ThrowOutOfRange. _Count is clamped to what remains, e.g.
         // length 10, offset 8 and count 5 erase 2.
         if ((uint)(*(int*)((nint)p + 20)) < _Off)
-            cfw();
+            WStringBuffer_ThrowOutOfRange();
         uint remaining = (uint)(*(int*)((nint)p + 20)) - _Off;
         if (remaining < _Count)
             _Count = remaining;
@@ -436,7 +436,7 @@ internal partial class Module1
             // Moves the tail left over the erased span, terminator included, then stores the
             // shorter length.
             CharTraits_Move(WStringBuffer_Data(p) + _Off, (uint)(*(int*)((nint)p + 24)) - _Off, WStringBuffer_Data(p) + _Off + _Count, remaining - _Count);
-            boc(p, (uint)(*(int*)((nint)p + 20)) - _Count);
+            WStringBuffer_SetSize(p, (uint)(*(int*)((nint)p + 20)) - _Count);
         }
         return p;
     }
@@ -459,15 +459,15 @@ internal partial class Module1
     }
     internal static unsafe char* CharTraits_Copy(char* _First1, uint _Size, char* _First2, uint _Count)
     {
-        return cez(_First1, _Size, _First2, _Count);
+        return CopyCharString(_First1, _Size, _First2, _Count);
     }
     internal static unsafe char* CharTraits_Move(char* _First1, uint _Size, char* _First2, uint _Count)
     {
-        return cfa(_First1, _Size, _First2, _Count);
+        return MoveCharString(_First1, _Size, _First2, _Count);
     }
     internal static unsafe DetailingHandleBase** HandleVector_UninitializedCopy(std.fh* p, DetailingHandleBase** _First, DetailingHandleBase** _Last, DetailingHandleBase** _Ptr)
     {
-        return bpw(_First, _Last, _Ptr, (std.fl*)p);
+        return UninitializedCopyDetailingHandles(_First, _Last, _Ptr, (std.fl*)p);
     }
     internal static unsafe void FillHandles(DetailingHandleBase** _First, DetailingHandleBase** _Last, DetailingHandleBase** _Val)
     {
@@ -484,7 +484,7 @@ internal partial class Module1
     }
     internal static unsafe _dPoint3d* PointVector_UninitializedCopy(std.fj* p, _dPoint3d* _First, _dPoint3d* _Last, _dPoint3d* _Ptr)
     {
-        return bpx(_First, _Last, _Ptr, (std.fk*)p);
+        return UninitializedCopyPoints(_First, _Last, _Ptr, (std.fk*)p);
     }
     /// <summary>
     /// Copies by raw bytes, 4 per handle. The return is the end of the written range, and an empty
@@ -655,7 +655,7 @@ internal partial class Module1
     }
     internal static unsafe WString* WString_Construct(WString* p)
     {
-        bnm((std.ap*)p);
+        WStringBuffer_Construct((std.ap*)p);
         return p;
     }
     internal static unsafe WString* WString_Construct(WString* p, std.ap* @in)
@@ -665,7 +665,7 @@ internal partial class Module1
     }
     internal static unsafe WString* WString_Construct(WString* p, char* @in)
     {
-        bnm((std.ap*)p, @in);
+        WStringBuffer_Construct((std.ap*)p, @in);
         return p;
     }
     /// <summary>
@@ -700,7 +700,7 @@ internal partial class Module1
     internal static unsafe void WString_AssignAnsi(WString* p, sbyte* @in)
     {
         if (0 == (nint)@in)
-            brv((std.ap*)p);
+            WStringBuffer_Clear((std.ap*)p);
         else
         {
             sbyte* ansiEnd = @in;
@@ -714,7 +714,7 @@ internal partial class Module1
             }
             // The count includes the terminator: "abc" gives 4.
             uint _Count = (uint)((nint)ansiEnd - (nint)@in + 1);
-            brx((std.ap*)p, _Count);
+            WStringBuffer_Reserve((std.ap*)p, _Count);
             CharToMSWChar(WStringBuffer_ConstData((std.ap*)p), @in, _Count);
             char* wideStart = WStringBuffer_ConstData((std.ap*)p);
             char* wideEnd = wideStart;
@@ -805,14 +805,14 @@ internal partial class Module1
         int result1;
         uint viewport = (uint)(*(int*)((nint)p + 800));
         if (viewport != 0U)
-            result1 = cgn(viewport);
+            result1 = GetViewportNumber(viewport);
         else
             result1 = -1;
         return result1;
     }
     internal static unsafe ulong ElementRef_GetElementId(IElementRef* p)
     {
-        // The id is a 64-bit value 16 bytes into the block returned by cge.
-        return (ulong)(*(long*)((nint)cge(p) + 16));
+        // The id is a 64-bit value 16 bytes into the block returned by GetElementRefElement.
+        return (ulong)(*(long*)((nint)GetElementRefElement(p) + 16));
     }
 }
