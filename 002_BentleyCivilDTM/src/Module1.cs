@@ -785,7 +785,7 @@ internal static partial class Module1
         {
             throw ThrowingPolicy.Apply(new ArgumentNullException("userP"));
         }
-        return fz((DTMTransformCallbackForwarder*)userP, pts, numPts);
+        return ForwardTransformPoints((DTMTransformCallbackForwarder*)userP, pts, numPts);
     }
 
     /// <summary>
@@ -843,7 +843,7 @@ internal static partial class Module1
     }
 
     /// <summary>
-    /// Walks a feature cache and hands each record to gj until gj returns non-zero. The first word
+    /// Walks a feature cache and hands each record to ForwardDynamicFeature until ForwardDynamicFeature returns non-zero. The first word
     /// of the cache selects the storage. When it is 1, the records sit in the vector at +12, with
     /// the data pointer at +16. Otherwise the count is at +44 and the data pointer at +56.
     /// </summary>
@@ -863,7 +863,7 @@ internal static partial class Module1
             byte* current = (byte*)(vectorStorage ? *(int*)((byte*)cache + 16) : *(int*)((byte*)cache + 56)) + offset;
             // Each 32-byte record holds the feature type at +0, the tag at +8, the id at +16, the
             // point-array pointer at +24 and the point count at +28.
-            int continueProcessing = gj(forwarder, *(int*)current, *(long*)(current + 8), *(long*)(current + 16), (_dPoint3d*)*(int*)(current + 24), *(int*)(current + 28), null);
+            int continueProcessing = ForwardDynamicFeature(forwarder, *(int*)current, *(long*)(current + 8), *(long*)(current + 16), (_dPoint3d*)*(int*)(current + 24), *(int*)(current + 28), null);
             // A non-zero result stops the walk and is passed back to the engine unchanged. An
             // empty cache returns 0 immediately.
             if (continueProcessing != 0)
@@ -875,7 +875,7 @@ internal static partial class Module1
         }
     }
     /// <summary>
-    /// Same walk as ForwardDynamicFeatureCache, but records go to gm. The layout and stop rule are
+    /// Same walk as ForwardDynamicFeatureCache, but records go to ForwardFeature. The layout and stop rule are
     /// identical.
     /// </summary>
     internal static unsafe int ForwardFeatureCache(DTMFeaturesBrowsingCallbackForwarder* forwarder, DTMFeatureCache* cache)
@@ -890,7 +890,7 @@ internal static partial class Module1
                 return 0;
             }
             byte* current = (byte*)(vectorStorage ? *(int*)((byte*)cache + 16) : *(int*)((byte*)cache + 56)) + offset;
-            int continueProcessing = gm(forwarder, *(int*)current, *(long*)(current + 8), *(long*)(current + 16), (_dPoint3d*)*(int*)(current + 24), *(int*)(current + 28), null);
+            int continueProcessing = ForwardFeature(forwarder, *(int*)current, *(long*)(current + 8), *(long*)(current + 16), (_dPoint3d*)*(int*)(current + 24), *(int*)(current + 28), null);
             if (continueProcessing != 0)
             {
                 return continueProcessing;
@@ -899,7 +899,7 @@ internal static partial class Module1
         }
     }
     /// <summary>
-    /// Same walk again, with records going to gr for contour browsing.
+    /// Same walk again, with records going to ForwardContour for contour browsing.
     /// </summary>
     internal static unsafe int ForwardContourCache(DTMContoursBrowsingCallbackForwarder* forwarder, DTMFeatureCache* cache)
     {
@@ -913,7 +913,7 @@ internal static partial class Module1
                 return 0;
             }
             byte* current = (byte*)(vectorStorage ? *(int*)((byte*)cache + 16) : *(int*)((byte*)cache + 56)) + offset;
-            int continueProcessing = gr(forwarder, *(int*)current, *(long*)(current + 8), *(long*)(current + 16), (_dPoint3d*)*(int*)(current + 24), *(int*)(current + 28), null);
+            int continueProcessing = ForwardContour(forwarder, *(int*)current, *(long*)(current + 8), *(long*)(current + 16), (_dPoint3d*)*(int*)(current + 24), *(int*)(current + 28), null);
             if (continueProcessing != 0)
             {
                 return continueProcessing;
@@ -924,7 +924,7 @@ internal static partial class Module1
 
     /// <summary>
     /// Per-feature callback. A cache-based variant exists in DynamicFeatureCacheCallback, and both
-    /// reach the delegate through gj.
+    /// reach the delegate through ForwardDynamicFeature.
     /// </summary>
     internal static unsafe int DynamicFeaturesCallback(int featureType, long featureTag, long featureId, _dPoint3d* tPoint, int nPoint, void* userP)
     {
@@ -932,11 +932,11 @@ internal static partial class Module1
         {
             throw ThrowingPolicy.Apply(new ArgumentNullException("userP"));
         }
-        return gj((DTMDynamicFeaturesBrowsingCallbackForwarder*)userP, featureType, featureTag, featureId, tPoint, nPoint, null);
+        return ForwardDynamicFeature((DTMDynamicFeaturesBrowsingCallbackForwarder*)userP, featureType, featureTag, featureId, tPoint, nPoint, null);
     }
 
     /// <summary>
-    /// Batch variant: receives a whole cache and forwards each record through the same gj path as
+    /// Batch variant: receives a whole cache and forwards each record through the same ForwardDynamicFeature path as
     /// DynamicFeaturesCallback.
     /// </summary>
     internal static unsafe int DynamicFeatureCacheCallback(DTMFeatureCache* cache, void* userP)
@@ -954,7 +954,7 @@ internal static partial class Module1
         {
             throw ThrowingPolicy.Apply(new ArgumentNullException("userP"));
         }
-        return gm((DTMFeaturesBrowsingCallbackForwarder*)userP, featureType, featureTag, featureId, tPoint, nPoint, null);
+        return ForwardFeature((DTMFeaturesBrowsingCallbackForwarder*)userP, featureType, featureTag, featureId, tPoint, nPoint, null);
     }
 
     internal static unsafe int PointsCallback(int featureType, long featureTag, long featureId, _dPoint3d* tPoint, int nPoint, void* userP)
@@ -963,7 +963,7 @@ internal static partial class Module1
         {
             throw ThrowingPolicy.Apply(new ArgumentNullException("userP"));
         }
-        return gt((DTMPointsCallbackForwarder*)userP, featureType, featureTag, featureId, tPoint, nPoint, null);
+        return ForwardPoints((DTMPointsCallbackForwarder*)userP, featureType, featureTag, featureId, tPoint, nPoint, null);
     }
 
     internal static unsafe int PointFeaturesCallback(int featureType, long featureTag, long featureId, _dPoint3d* tPoint, int nPoint, void* userP)
@@ -972,12 +972,12 @@ internal static partial class Module1
         {
             throw ThrowingPolicy.Apply(new ArgumentNullException("userP"));
         }
-        return gv((DTMPointFeaturesCallbackForwarder*)userP, featureType, featureTag, featureId, tPoint, nPoint, null);
+        return ForwardPointFeature((DTMPointFeaturesCallbackForwarder*)userP, featureType, featureTag, featureId, tPoint, nPoint, null);
     }
 
     /// <summary>
     /// Passes the whole triangle mesh block through unchanged, with counts, point array and
-    /// face-index array, to go.
+    /// face-index array, to ForwardTriangleMesh.
     /// </summary>
     internal static unsafe int TriangleMeshCallback(int featureType, int numTriangles, int numMeshPoints, _dPoint3d* meshPointsP, int numMeshFaces, int* meshFacesP, void* userP)
     {
@@ -985,11 +985,11 @@ internal static partial class Module1
         {
             throw ThrowingPolicy.Apply(new ArgumentNullException("userP"));
         }
-        return go((DTMTriangleMeshBrowsingCallbackForwarder*)userP, featureType, numTriangles, numMeshPoints, meshPointsP, numMeshFaces, meshFacesP, null);
+        return ForwardTriangleMesh((DTMTriangleMeshBrowsingCallbackForwarder*)userP, featureType, numTriangles, numMeshPoints, meshPointsP, numMeshFaces, meshFacesP, null);
     }
 
     /// <summary>
-    /// Batch variant for ordinary features. Records go through gm, as in FeaturesCallback.
+    /// Batch variant for ordinary features. Records go through ForwardFeature, as in FeaturesCallback.
     /// </summary>
     internal static unsafe int FeatureCacheCallback(DTMFeatureCache* cache, void* userP)
     {
@@ -1006,11 +1006,11 @@ internal static partial class Module1
         {
             throw ThrowingPolicy.Apply(new ArgumentNullException("userP"));
         }
-        return gr((DTMContoursBrowsingCallbackForwarder*)userP, featureType, featureTag, featureId, tPoint, nPoint, null);
+        return ForwardContour((DTMContoursBrowsingCallbackForwarder*)userP, featureType, featureTag, featureId, tPoint, nPoint, null);
     }
 
     /// <summary>
-    /// Batch variant for contours. Records go through gr, as in ContoursCallback.
+    /// Batch variant for contours. Records go through ForwardContour, as in ContoursCallback.
     /// </summary>
     internal static unsafe int ContourCacheCallback(DTMFeatureCache* cache, void* userP)
     {
@@ -1030,7 +1030,7 @@ internal static partial class Module1
         {
             throw ThrowingPolicy.Apply(new ArgumentNullException("userP"));
         }
-        return hg((DTMSinglePointFeaturesBrowsingCallbackForwarder*)userP, featureType, point);
+        return ForwardSinglePointFeature((DTMSinglePointFeaturesBrowsingCallbackForwarder*)userP, featureType, point);
     }
 
     /// <summary>
@@ -1665,11 +1665,11 @@ internal static partial class Module1
             // end pointer would wrap.
             if (_Capacity > 536870911u)
             {
-                kv();
+                ThrowStringVectorTooLong();
             }
             // Size and last both start at the array base, so the vector is empty with room for
             // _Capacity strings.
-            DtmString* array = lc(_Capacity, 0);
+            DtmString* array = AllocateStrings(_Capacity, 0);
             *(int*)((byte*)vector + 4) = (int)array;
             *(int*)((byte*)vector + 8) = (int)array;
             *(int*)((byte*)vector + 12) = (int)((byte*)array + _Capacity * 8u);
@@ -1736,9 +1736,9 @@ internal static partial class Module1
             // byte size _Capacity * 24.
             if (_Capacity > 178956970u)
             {
-                kx();
+                ThrowPointVectorTooLong();
             }
-            _dPoint3d* array = lg(_Capacity, 0);
+            _dPoint3d* array = AllocatePoints(_Capacity, 0);
             *(int*)((byte*)vector + 4) = (int)array;
             *(int*)((byte*)vector + 8) = (int)array;
             *(int*)((byte*)vector + 12) = (int)((byte*)array + _Capacity * 24u);
@@ -1769,7 +1769,7 @@ internal static partial class Module1
     /// </summary>
     internal static unsafe _dPoint3d* FillPoints(std.ad* vector, _dPoint3d* _Ptr, uint _Count, _dPoint3d* _Val)
     {
-        la(_Ptr, _Count, _Val, (std.ax*)vector);
+        UninitializedFillPoints(_Ptr, _Count, _Val, (std.ax*)vector);
         return (_dPoint3d*)((byte*)_Ptr + _Count * 24u);
     }
 
@@ -1780,7 +1780,7 @@ internal static partial class Module1
 
     internal static unsafe DtmString* CopyStrings(std.aa* vector, std.ab _First, std.ab _Last, DtmString* _Ptr)
     {
-        return lh(_First, _Last, _Ptr, (std.av*)vector);
+        return UninitializedCopyStrings(_First, _Last, _Ptr, (std.av*)vector);
     }
 
     /// <summary>
@@ -1801,7 +1801,7 @@ internal static partial class Module1
 
     internal static unsafe _dPoint3d* CopyPoints(std.ad* vector, _dPoint3d* _First, _dPoint3d* _Last, _dPoint3d* _Ptr)
     {
-        return ln(_First, _Last, _Ptr, (std.ax*)vector);
+        return UninitializedCopyPoints(_First, _Last, _Ptr, (std.ax*)vector);
     }
 
     /// <summary>
@@ -1833,7 +1833,7 @@ internal static partial class Module1
     }
 
     /// <summary>
-    /// If fq throws, the flag stays false and the matching placement delete runs. That delete has
+    /// If CopyConstructDtmString throws, the flag stays false and the matching placement delete runs. That delete has
     /// an empty body, so no memory is released here.
     /// </summary>
     internal static unsafe void ConstructDtmString(DtmString* _Ptr, DtmString* _Val)
@@ -1846,7 +1846,7 @@ internal static partial class Module1
                 constructed = true;
                 return;
             }
-            fq(_Ptr, _Val);
+            CopyConstructDtmString(_Ptr, _Val);
             constructed = true;
         }
         finally

@@ -613,7 +613,7 @@ internal static unsafe int ForwardBrowseDynamicFeature(int featureType, long use
     if (userP == null) {
         throw Bentley.Exceptions.ThrowingPolicy.Apply(new System.ArgumentNullException("userP"));
     }
-    return eg((DTMBrowseDynamicFeatureCallbackForwarder *)userP, featureType, userTag, id, featurePtsP, numFeaturePts, userP);
+    return InvokeDynamicFeatureDelegate((DTMBrowseDynamicFeatureCallbackForwarder *)userP, featureType, userTag, id, featurePtsP, numFeaturePts, userP);
 }
 
 internal static unsafe NativePointVector * InitPointVectorSlot(NativePointVector *s) {
@@ -858,11 +858,11 @@ internal static unsafe bool InitPointVector(NativePointVector *s, uint _Capacity
         return false;
     }
     // 178956970 is the largest count whose size, at 24 bytes per point, still fits in 32 bits.
-    // Larger requests go to gc.
+    // Larger requests go to ThrowPointVectorTooLong.
     if (178956970u < _Capacity) {
-        gc();
+        ThrowPointVectorTooLong();
     }
-    _dPoint3d *first = gm(_Capacity, 0);
+    _dPoint3d *first = AllocatePoints(_Capacity, 0);
     *(int*)((nint)s + 4) = (int)first;
     *(int*)((nint)s + 8) = (int)first;
     *(int*)((nint)s + 12) = (int)((int)_Capacity * 24 + (nint)first);
@@ -882,7 +882,7 @@ internal static unsafe void ReleasePointVector(NativePointVector *s) {
 }
 
 internal static unsafe _dPoint3d *FillPointRange(NativePointVector *s, _dPoint3d *_Ptr, uint _Count, _dPoint3d *_Val) {
-    gh(_Ptr, _Count, _Val, (NativeValue*)s);
+    UninitializedFillPoints(_Ptr, _Count, _Val, (NativeValue*)s);
     // Returns the position just past the filled range. Filling 2 points from p returns p + 48.
     return (_dPoint3d*)((int)(_Count * 24u) + (nint)_Ptr);
 }
@@ -917,9 +917,9 @@ internal static unsafe bool InitStringVector(NativeStringVector *s, uint _Capaci
     }
     // 536870911 is the largest count whose size, at 8 bytes per element, fits in 32 bits.
     if (536870911u < _Capacity) {
-        gf();
+        ThrowStringVectorTooLong();
     }
-    Bentley.DTM.DtmString *first = gq(_Capacity, 0);
+    Bentley.DTM.DtmString *first = AllocateStrings(_Capacity, 0);
     *(int*)((nint)s + 4) = (int)first;
     *(int*)((nint)s + 8) = (int)first;
     *(int*)((nint)s + 12) = (int)((int)_Capacity * 8 + (nint)first);
@@ -940,7 +940,7 @@ internal static unsafe void ReleaseStringVector(NativeStringVector *s) {
 }
 
 internal static unsafe Bentley.DTM.DtmString *FillStringRange(NativeStringVector *s, Bentley.DTM.DtmString *_Ptr, uint _Count, Bentley.DTM.DtmString *_Val) {
-    gi(_Ptr, _Count, _Val, (NativeRecord*)s);
+    UninitializedFillStrings(_Ptr, _Count, _Val, (NativeRecord*)s);
     return (Bentley.DTM.DtmString*)((int)(_Count * 8u) + (nint)_Ptr);
 }
 
@@ -953,7 +953,7 @@ internal static unsafe void DeallocateStringRange(NativeRecord *s, Bentley.DTM.D
 }
 
 internal static unsafe _dPoint3d *MoveConstructPoints(NativePointVector *s, _dPoint3d *_First, _dPoint3d *_Last, _dPoint3d *_Ptr) {
-    return gz(_First, _Last, _Ptr, (NativeValue*)s);
+    return UninitializedCopyPoints(_First, _Last, _Ptr, (NativeValue*)s);
 }
 
 internal static unsafe void DestroyStringRange(Bentley.DTM.DtmString *_First, Bentley.DTM.DtmString *_Last, NativeRecord *_Al) {
@@ -963,12 +963,12 @@ internal static unsafe void DestroyStringRange(Bentley.DTM.DtmString *_First, Be
 }
 
 internal static unsafe Bentley.DTM.DtmString *MoveConstructStrings(NativeStringVector *s, Bentley.DTM.DtmString *_First, Bentley.DTM.DtmString *_Last, Bentley.DTM.DtmString *_Ptr) {
-    return ha(_First, _Last, _Ptr, (NativeRecord*)s);
+    return UninitializedCopyStrings(_First, _Last, _Ptr, (NativeRecord*)s);
 }
 
 internal static unsafe void CopyFillStrings(Bentley.DTM.DtmString *_First, Bentley.DTM.DtmString *_Last, Bentley.DTM.DtmString *_Val) {
     for (; (nint)_First != (nint)_Last; _First = (Bentley.DTM.DtmString*)((nint)_First + 8)) {
-        hd(_First, _Val);
+        AssignDtmString(_First, _Val);
     }
 }
 
@@ -978,7 +978,7 @@ internal static unsafe Bentley.DTM.DtmString *CopyBackwardStrings(Bentley.DTM.Dt
         // overlaps the source at a higher address. The return value is the first element written.
         _Last = (Bentley.DTM.DtmString*)((nint)_Last - 8);
         _Dest = (Bentley.DTM.DtmString*)((nint)_Dest - 8);
-        hd(_Dest, _Last);
+        AssignDtmString(_Dest, _Last);
     }
     return _Dest;
 }
@@ -988,10 +988,10 @@ internal static unsafe void ConstructStringGuarded(Bentley.DTM.DtmString *_Ptr, 
     void *place = (void*)_Ptr;
     bool constructed = false;
     try {
-        // A null destination is skipped but still counts as constructed. If dt throws, the finally
+        // A null destination is skipped but still counts as constructed. If CopyConstructDtmString throws, the finally
         // block calls the placement delete to match the placement construction.
         if (_Ptr != null) {
-            dt(_Ptr, _Val);
+            CopyConstructDtmString(_Ptr, _Val);
         }
         constructed = true;
     } finally {
@@ -1047,9 +1047,9 @@ internal static unsafe int KeepAliveCookie(void *cookie) {
 
 [return: MarshalAs(UnmanagedType.U1)]
 internal static bool ShouldRunExitCallbacks() {
-    // Exit callbacks run when hh holds and cu is clear, or when hi holds, cw is clear and native
+    // Exit callbacks run when HasNativeStarted holds and InitializedPerProcess is clear, or when IsDefaultDomain holds, InitializedForDomain is clear and native
     // startup has not begun.
-    return hh() && !cu || hi() && !cw && __native_startup_state == __enative_startup_state.__uninitialized;
+    return HasNativeStarted() && !InitializedPerProcess || IsDefaultDomain() && !InitializedForDomain && __native_startup_state == __enative_startup_state.__uninitialized;
 }
 
 internal static void ResetUnloadEventCount() {
@@ -1083,9 +1083,9 @@ internal static void ResetExitProgress() {
 }
 
 internal static unsafe void ReportDefaultAppDomainFailure(LanguageSupport *s) {
-    // Sets the message reported if default appdomain setup in hk fails.
+    // Sets the message reported if default appdomain setup in ThrowDefaultDomainLoadFailure fails.
     SetLanguageMessage((LanguageHandleSlot*)s, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-    hk();
+    ThrowDefaultDomainLoadFailure();
 }
 
 [DebuggerStepThroughAttribute()]
@@ -1100,19 +1100,19 @@ internal static void RunAppExitCallback() {
 }
 
 /// <summary>
-/// The exit callback runs first, and then the flags are cleared. _cexit runs only when da is set,
+/// The exit callback runs first, and then the flags are cleared. _cexit runs only when NativeStarted is set,
 /// so the C runtime is torn down at most once, and the startup state goes back to uninitialized
 /// only after that.
 /// </summary>
 internal static unsafe int OnProcessExitCleanup(void *cookie) {
     _exit_callback();
-    cu = false;
-    if (da) {
+    InitializedPerProcess = false;
+    if (NativeStarted) {
         _cexit();
         __native_startup_state = __enative_startup_state.__uninitialized;
-        da = false;
+        NativeStarted = false;
     }
-    cw = false;
+    InitializedForDomain = false;
     return 0;
 }
 
@@ -1124,12 +1124,12 @@ internal static void OnAppDomainUnload(object source, EventArgs arguments) {
     // notifications arrive.
     if (UnloadEventCount != 0 && Interlocked.Exchange(ref AppExitGuard, 1) == 0) {
         // The decrement is read before the exit callback runs, so whether this was the last
-        // reference does not depend on what the callback does to cx. ib runs only when the count
+        // reference does not depend on what the callback does to ModuleReferenceCount. MarkModuleUnloaded runs only when the count
         // reaches zero.
-        bool lastReference = Interlocked.Decrement(ref cx) == 0;
+        bool lastReference = Interlocked.Decrement(ref ModuleReferenceCount) == 0;
         _app_exit_callback();
         if (lastReference) {
-            ib();
+            MarkModuleUnloaded();
         }
     }
 }
@@ -1140,10 +1140,10 @@ internal static unsafe void ReleaseUnloadReference(LanguageSupport *s, Exception
     try {
         // This undoes the increment made in InitializeLanguageSupport. A failure here is combined
         // with the original load exception, so neither exception is lost.
-        bool lastReference = Interlocked.Decrement(ref cx) == 0;
+        bool lastReference = Interlocked.Decrement(ref ModuleReferenceCount) == 0;
         RunAppExitCallback();
         if (lastReference) {
-            ib();
+            MarkModuleUnloaded();
         }
     } catch (Exception nested) {
         RaiseCombinedFailure(innerException, nested);
@@ -1168,12 +1168,12 @@ internal static unsafe void InitializeLanguageSupport(LanguageSupport *s) {
         // actually taken.
         try {
         } finally {
-            Interlocked.Increment(ref cx);
+            Interlocked.Increment(ref ModuleReferenceCount);
             referenceTaken = true;
         }
-        hy(s);
+        InitializeModuleForDomain(s);
     } catch (Exception ex) {
-        // The reference is released before RaiseLoadFailure so cx goes back to its earlier value
+        // The reference is released before RaiseLoadFailure so ModuleReferenceCount goes back to its earlier value
         // even though the load is reported as failed.
         if (referenceTaken) {
             ReleaseUnloadReference(s, ex);
@@ -1226,31 +1226,31 @@ internal static unsafe string GetLanguageMessage(LanguageHandleSlot *s) {
 }
 
 internal static unsafe void RegisterAtExitCallback() {
-    // it is queued to run when the app domain exits.
-    _atexit_m_appdomain((delegate*<void>)(&it));
+    // ResetUnloadEventCountAtExit is queued to run when the app domain exits.
+    _atexit_m_appdomain((delegate*<void>)(&ResetUnloadEventCountAtExit));
 }
 
 [DebuggerStepThroughAttribute()]
 [return: MarshalAs(UnmanagedType.U1)]
 internal static bool EnsureAtExitTable() {
-    // iq is checked again after ip, so the result reflects whether setup actually succeeded.
-    if (!iq()) {
-        ip();
+    // HasAtExitTable is checked again after CreateAtExitTable, so the result reflects whether setup actually succeeded.
+    if (!HasAtExitTable()) {
+        CreateAtExitTable();
     }
-    return iq();
+    return HasAtExitTable();
 }
 
 [DebuggerStepThroughAttribute()]
 internal static unsafe int _initatexit_m() {
     int result = 0;
     if (EnsureAtExitTable()) {
-        // 128 bytes holds 32 four-byte function-pointer entries, matching dg = 32. The table
+        // 128 bytes holds 32 four-byte function-pointer entries, matching AtExitCapacity = 32. The table
         // pointer is stored encoded, so every reader must decode it first.
         IntPtr table = Marshal.AllocHGlobal(128);
-        dh = (delegate*<void>*)_encode_pointer(table.ToPointer());
+        AtExitBegin = (delegate*<void>*)_encode_pointer(table.ToPointer());
         // The begin and end pointers start equal, which means the table starts empty.
-        di = dh;
-        dg = 32u;
+        AtExitEnd = AtExitBegin;
+        AtExitCapacity = 32u;
         result = 1;
     }
     return result;

@@ -31,7 +31,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
         /// same instance and the enabler load below runs only on the first call.
         /// </summary>
         private static ElementExplorer s_elementExplorer;
-        private System.Resources.ResourceManager tp;
+        private System.Resources.ResourceManager m_resourceManager;
 
         //===========================================================================================
         /// <summary>
@@ -286,8 +286,8 @@ namespace Bentley.DesignExplorer.ElementExplorer
         /// </summary>
         public System.Resources.ResourceManager ResourceManager
         {
-            get { return tp; }
-            set { tp = value; }
+            get { return m_resourceManager; }
+            set { m_resourceManager = value; }
         }
         #endregion
     };

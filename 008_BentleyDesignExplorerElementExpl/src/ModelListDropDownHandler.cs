@@ -85,7 +85,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
                     // to SetActive.
                     rootActive = m_modelListProvider.IsDgnFileOverlay;
                     if (rootActive)
-                        rootActive = ((IntPtr)Module1.sy(Module1.mdlModelRef_getRootParent(Module1.mdlModelRef_getActive())) != (IntPtr)modelItem.DgnFile);
+                        rootActive = ((IntPtr)Module1.GetModelRefDgnFile(Module1.mdlModelRef_getRootParent(Module1.mdlModelRef_getActive())) != (IntPtr)modelItem.DgnFile);
                     modelItem.SetActive(rootActive);
                     }
                 }

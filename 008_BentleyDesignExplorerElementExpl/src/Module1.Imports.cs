@@ -54,8 +54,8 @@ internal unsafe partial class Module1
     internal static extern Bentley.DgnFile* modelRef_getDgnFile(Bentley.Ustn.DgnModelRef* modelRef);
     [DllImport("ustation.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern Bentley.Ustn.DgnModelRef* linkUtil_getReviewedModelFromReviewModel(Bentley.Ustn.DgnModelRef* modelRef);
-    [DllImport("ustation.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern Bentley.DgnFile* sy(Bentley.Ustn.DgnModelRef* modelRef);
+    [DllImport("ustation.dll", EntryPoint = "sy", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern Bentley.DgnFile* GetModelRefDgnFile(Bentley.Ustn.DgnModelRef* modelRef);
 
     [DllImport("ustation.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern int dgnFileObj_isOverlay(Bentley.DgnFile* dgnFile);

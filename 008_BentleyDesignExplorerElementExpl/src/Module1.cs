@@ -214,9 +214,9 @@ internal unsafe partial class Module1
             DesignLinksPickerRef* result = null;
             if (memory != null)
             {
-                result = ln(memory);
+                result = ConstructDesignLinksPickerRef(memory);
             }
-            // Set only after ln returns, so the finally block frees the memory only when ln
+            // Set only after ConstructDesignLinksPickerRef returns, so the finally block frees the memory only when it
             // throws. A null allocation returns null.
             constructed = true;
             return result;
@@ -234,7 +234,7 @@ internal unsafe partial class Module1
     /// Constructs a picker record in place: its handle slot at offset 4 gets a handle of its own, with no picker yet;
     /// AssignDesignLinksPicker retargets it.
     /// </summary>
-    internal static DesignLinksPickerRef* ln(DesignLinksPickerRef* memory)
+    internal static DesignLinksPickerRef* ConstructDesignLinksPickerRef(DesignLinksPickerRef* memory)
     {
         AllocHandle((byte*)memory + PickerHandleOffset, null);
         return memory;

@@ -11,7 +11,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
         /// </summary>
         private ElementExplorer()
         {
-            tp = new System.Resources.ResourceManager("Bentley.DesignExplorer.ElementExplorer.ElementExplorer", typeof(ElementExplorer).Assembly);
+            m_resourceManager = new System.Resources.ResourceManager("Bentley.DesignExplorer.ElementExplorer.ElementExplorer", typeof(ElementExplorer).Assembly);
             DgnNavigatorNodeCreatorManager.Create().AddNavigatorNodeCreator(new DgnNavigatorNodeCreator());
         }
     }

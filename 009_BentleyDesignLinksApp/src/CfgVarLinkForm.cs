@@ -303,9 +303,9 @@ namespace Bentley.DesignLinksApp
             bool parsableConfigVar = false;
             string dummy1 = null;
             string dummy2 = null;
-            // Only whether pn sets the first output is used here; a null result disables OK, so
+            // Only whether ParseCfgVarLinkText sets the first output is used here; a null result disables OK, so
             // the dialog cannot be accepted with text that does not parse.
-            Module1.pn(ref dummy1, ref dummy2, m_cfgVarLinkCustomVariableName.Text);
+            Module1.ParseCfgVarLinkText(ref dummy1, ref dummy2, m_cfgVarLinkCustomVariableName.Text);
             parsableConfigVar = dummy1 != null;
             m_ok.Enabled = parsableConfigVar;
         }
@@ -324,7 +324,7 @@ namespace Bentley.DesignLinksApp
                 return result;
             }
             // Set return data.
-            Module1.pn(ref cfgVar, ref filterString, m_cfgVarLinkCustomVariableName.Text);
+            Module1.ParseCfgVarLinkText(ref cfgVar, ref filterString, m_cfgVarLinkCustomVariableName.Text);
             // An empty link name falls back to the parsed variable name, so the returned link name
             // is never empty while cfgVar is non-empty.
             if (string.IsNullOrEmpty(m_cfgVarLinkName.Text))

@@ -182,7 +182,7 @@ namespace Bentley.DesignLinksApp
             try
                 {
                 if (null != handler)
-                    viewDropHandler = Module1.tt(handler);
+                    viewDropHandler = Module1.DgnLinksViewDropHandlerConstruct(handler);
                 else
                     viewDropHandler = null;
                 ok = true;
@@ -210,7 +210,7 @@ namespace Bentley.DesignLinksApp
                 {
                 // The handler is released only after this call, and the field is cleared so a
                 // second call does nothing.
-                Module1.tu((DgnLinksViewDropHandler*)handler);
+                Module1.DgnLinksViewDropHandlerDestruct((DgnLinksViewDropHandler*)handler);
                 Module1.delete(handler);
                 }
             this.m_viewDropHandler = null;

@@ -11,7 +11,7 @@ using Bentley.Internal.MicroStation;
 internal unsafe partial class Module1
 {
 	// The handle of the add-in's open resource file; none is open until the host opens one.
-	internal static uint lm;
+	internal static uint ResourceFileHandle;
 
 	// Host C API.
 	[DllImport("ustation.dll")]
@@ -58,110 +58,110 @@ internal unsafe partial class Module1
 	internal static extern void pwspHook_publishHooks();
 
 	[DllImport("ustation.dll", EntryPoint = "pwspHook_unpublishHooks")]
-	internal static extern void ou();
+	internal static extern void pwspHook_unpublishHooks();
 
 	[DllImport("ustation.dll", EntryPoint = "pwspHook_checkLoadConflicts")]
-	internal static extern int os();
+	internal static extern int pwspHook_checkLoadConflicts();
 
 	// Base routines of the host's document block.
 	[DllImport("ustation.dll", EntryPoint = "MSDocument_GetDocState")]
-	internal static extern MSDocumentState aaa(MSDocument* document);
+	internal static extern MSDocumentState MSDocument_GetDocState(MSDocument* document);
 
 	[DllImport("ustation.dll", EntryPoint = "MSDocument_GetAvailableAccess")]
-	internal static extern MSDocumentAccess aab(MSDocument* document);
+	internal static extern MSDocumentAccess MSDocument_GetAvailableAccess(MSDocument* document);
 
 	[DllImport("ustation.dll", EntryPoint = "MSDocument_GetPermissions")]
-	internal static extern MSDocumentPermissions aac(MSDocument* document);
+	internal static extern MSDocumentPermissions MSDocument_GetPermissions(MSDocument* document);
 
 	[DllImport("ustation.dll", EntryPoint = "MSDocument_CompareDocument")]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static extern bool aad(MSDocument* document, MSDocument* other);
+	internal static extern bool MSDocument_CompareDocument(MSDocument* document, MSDocument* other);
 
 	[DllImport("ustation.dll", EntryPoint = "MSDocument_IsReadOnly")]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static extern bool aae(MSDocument* document);
+	internal static extern bool MSDocument_IsReadOnly(MSDocument* document);
 
 	[DllImport("ustation.dll", EntryPoint = "MSDocument_SetDocumentTime")]
-	internal static extern int aaf(MSDocument* document, long newTime);
+	internal static extern int MSDocument_SetDocumentTime(MSDocument* document, long newTime);
 
 	[DllImport("ustation.dll", EntryPoint = "MSDocument_GetDocumentCommitTime")]
-	internal static extern int aag(MSDocument* document, long* commitTime);
+	internal static extern int MSDocument_GetDocumentCommitTime(MSDocument* document, long* commitTime);
 
 	[DllImport("ustation.dll", EntryPoint = "MSDocument_OnNewFileCreated")]
-	internal static extern int aah(MSDocument* document);
+	internal static extern int MSDocument_OnNewFileCreated(MSDocument* document);
 
 	[DllImport("ustation.dll", EntryPoint = "MSDocument_Put")]
-	internal static extern int aan(MSDocument* document, MSDocumentPutMode putMode);
+	internal static extern int MSDocument_Put(MSDocument* document, MSDocumentPutMode putMode);
 
 	[DllImport("ustation.dll", EntryPoint = "MSDocument_NeedsRefresh")]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static extern bool xe(MSDocument* document);
+	internal static extern bool MSDocument_NeedsRefresh(MSDocument* document);
 
 	[DllImport("ustation.dll", EntryPoint = "MSDocument_IsDmsDocument")]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static extern bool xf(MSDocument* document);
+	internal static extern bool MSDocument_IsDmsDocument(MSDocument* document);
 
 	[DllImport("ustation.dll", EntryPoint = "MSDocument_Fetch")]
-	internal static extern int xg(MSDocument* document, MSDocumentFetchMode fetchMode);
+	internal static extern int MSDocument_Fetch(MSDocument* document, MSDocumentFetchMode fetchMode);
 
 	[DllImport("ustation.dll", EntryPoint = "MSDocument_PutMode")]
-	internal static extern int xh(MSDocument* document, MSDocumentPutMode putMode);
+	internal static extern int MSDocument_PutMode(MSDocument* document, MSDocumentPutMode putMode);
 
 	[DllImport("ustation.dll", EntryPoint = "MSDocument_GetMyAccess")]
-	internal static extern MSDocumentAccess xi(MSDocument* document);
+	internal static extern MSDocumentAccess MSDocument_GetMyAccess(MSDocument* document);
 
 	[DllImport("ustation.dll", EntryPoint = "MSDocumentList_Release")]
-	internal static extern void xp(MSDocumentList* documentList);
+	internal static extern void MSDocumentList_Release(MSDocumentList* documentList);
 
 	// Base routines of the host's moniker blocks.
 	[DllImport("ustation.dll", EntryPoint = "MSDocumentMoniker_Compare")]
-	internal static extern int zq(MSDocumentMoniker* moniker, MSBaseMoniker* other);
+	internal static extern int MSDocumentMoniker_Compare(MSDocumentMoniker* moniker, MSBaseMoniker* other);
 
 	[DllImport("ustation.dll", EntryPoint = "MSFolderMoniker_Compare")]
-	internal static extern int aaw(MSFolderMoniker* moniker, MSBaseMoniker* other);
+	internal static extern int MSFolderMoniker_Compare(MSFolderMoniker* moniker, MSBaseMoniker* other);
 
 	// Base routines of the host's document manager block.
 	[DllImport("ustation.dll", EntryPoint = "MSDocumentManager_ProcessDocumentName")]
-	internal static extern int xb(MSDocumentManager* manager, char* documentName);
+	internal static extern int MSDocumentManager_ProcessDocumentName(MSDocumentManager* manager, char* documentName);
 
 	[DllImport("ustation.dll", EntryPoint = "MSDocumentManager_AddDmsConnection")]
-	internal static extern int wy(MSDocumentManager* manager);
+	internal static extern int MSDocumentManager_AddDmsConnection(MSDocumentManager* manager);
 
 	[DllImport("ustation.dll", EntryPoint = "MSDocumentManager_FollowLink")]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static extern bool wz(MSDocumentManager* manager, int* link, void* linkData);
+	internal static extern bool MSDocumentManager_FollowLink(MSDocumentManager* manager, int* link, void* linkData);
 
 	[DllImport("ustation.dll", EntryPoint = "MSDocumentManager_CreateMonikerFromString")]
-	internal static extern MSDocumentMoniker* abb(MSDocumentManager* manager, char* monikerString, char* basePath, sbyte* envvar, [MarshalAs(UnmanagedType.U1)] bool fullPathFirst);
+	internal static extern MSDocumentMoniker* MSDocumentManager_CreateMonikerFromString(MSDocumentManager* manager, char* monikerString, char* basePath, sbyte* envvar, [MarshalAs(UnmanagedType.U1)] bool fullPathFirst);
 
 	[DllImport("ustation.dll", EntryPoint = "MSDocumentManager_CreateFolderMonikerFromString")]
-	internal static extern MSFolderMoniker* abc(MSDocumentManager* manager, char* monikerString, char* basePath, sbyte* envvar, [MarshalAs(UnmanagedType.U1)] bool fullPathFirst);
+	internal static extern MSFolderMoniker* MSDocumentManager_CreateFolderMonikerFromString(MSDocumentManager* manager, char* monikerString, char* basePath, sbyte* envvar, [MarshalAs(UnmanagedType.U1)] bool fullPathFirst);
 
 	[DllImport("ustation.dll", EntryPoint = "MSDocumentManager_CreateMonikerList")]
-	internal static extern MSDocumentMonikerList* abt(MSDocumentManager* manager, stringList* names, char* basePath, char* dirCfgVar);
+	internal static extern MSDocumentMonikerList* MSDocumentManager_CreateMonikerList(MSDocumentManager* manager, stringList* names, char* basePath, char* dirCfgVar);
 
 	[DllImport("ustation.dll", EntryPoint = "MSDocumentManager_CreateMonikerFromStreamName")]
-	internal static extern MSDocumentMoniker* abv(MSDocumentManager* manager, char* streamName);
+	internal static extern MSDocumentMoniker* MSDocumentManager_CreateMonikerFromStreamName(MSDocumentManager* manager, char* streamName);
 
 	[DllImport("ustation.dll", EntryPoint = "MSDocumentManager_GetActiveDocument")]
-	internal static extern MSDocument* zw(MSDocumentManager* manager);
+	internal static extern MSDocument* MSDocumentManager_GetActiveDocument(MSDocumentManager* manager);
 
 	[DllImport("ustation.dll", EntryPoint = "MSDocumentManager_GetManager")]
-	internal static extern MSDocumentManager* zv();
+	internal static extern MSDocumentManager* MSDocumentManager_GetManager();
 
 	// The add-in's folder monikers: construction over a block from @new, and the check that the moniker names nothing.
 	[DllImport("ustation.dll", EntryPoint = "SPFolderMoniker_Construct")]
-	internal static extern SPFolderMoniker* tp(SPFolderMoniker* block, char* monikerString, char* basePath, sbyte* envvar, [MarshalAs(UnmanagedType.U1)] bool fullPathFirst);
+	internal static extern SPFolderMoniker* SPFolderMoniker_Construct(SPFolderMoniker* block, char* monikerString, char* basePath, sbyte* envvar, [MarshalAs(UnmanagedType.U1)] bool fullPathFirst);
 
 	[DllImport("ustation.dll", EntryPoint = "SPFolderMoniker_IsEmpty")]
-	internal static extern int ty(SPFolderMoniker* moniker);
+	internal static extern int SPFolderMoniker_IsEmpty(SPFolderMoniker* moniker);
 
 	[DllImport("ustation.dll", EntryPoint = "MSDocument_PutMode")]
-	internal static extern int xh(MSDocument* document, MSDocumentPutMode putMode, char* comment);
+	internal static extern int MSDocument_PutMode(MSDocument* document, MSDocumentPutMode putMode, char* comment);
 
 	[DllImport("ustation.dll", EntryPoint = "MSDocument_IsMoniker")]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static extern bool qa(SPDocument* document, SPDocumentMoniker* moniker);
+	internal static extern bool MSDocument_IsMoniker(SPDocument* document, SPDocumentMoniker* moniker);
 
 	// The host's part of the document manager block.
 	[DllImport("ustation.dll", EntryPoint = "SPDocumentManager_Construct")]
@@ -231,19 +231,19 @@ internal unsafe partial class Module1
 	}
 
 	// The unload function the host calls before it unloads the add-in (system function 15).
-	internal static void* mt
+	internal static void* UnloadFunctionPointer
 	{
 		get { return (void*)Marshal.GetFunctionPointerForDelegate(s_unloadFunction); }
 	}
 
 	/// <summary>The active document of the host's manager, as the add-in's block.</summary>
-	internal static SPDocument* rn()
+	internal static SPDocument* GetActiveSPDocument()
 	{
-		return (SPDocument*)zw(zv());
+		return (SPDocument*)MSDocumentManager_GetActiveDocument(MSDocumentManager_GetManager());
 	}
 
 	/// <summary>The add-in follows no links itself: false hands the link to the host's manager.</summary>
-	internal static bool sa(SPDocumentManager* manager, int* link, void* linkData)
+	internal static bool FollowLinkInAddIn(SPDocumentManager* manager, int* link, void* linkData)
 	{
 		return false;
 	}
@@ -263,7 +263,7 @@ internal unsafe partial class Module1
 	}
 
 	/// <summary>Stores each document's changes on the server and keeps it checked out; the first failure is returned.</summary>
-	internal static int so(SPDocumentManager* manager, System.Collections.Generic.Dictionary<string, global::Bentley.MicroStation.StartPoint.SPManagedDocument> spMgdDocList)
+	internal static int PutDocumentsCheckedOut(SPDocumentManager* manager, System.Collections.Generic.Dictionary<string, global::Bentley.MicroStation.StartPoint.SPManagedDocument> spMgdDocList)
 	{
 		int status = 0;
 		foreach (global::Bentley.MicroStation.StartPoint.SPManagedDocument spMgdDoc in spMgdDocList.Values)
@@ -276,7 +276,7 @@ internal unsafe partial class Module1
 	}
 
 	/// <summary>Puts each document in the mode with the comment; the first failure is returned.</summary>
-	internal static int sm(SPDocumentManager* manager, System.Collections.Generic.Dictionary<string, global::Bentley.MicroStation.StartPoint.SPManagedDocument> spMgdDocList, MSDocumentPutMode putMode, char* comment)
+	internal static int PutDocumentsInMode(SPDocumentManager* manager, System.Collections.Generic.Dictionary<string, global::Bentley.MicroStation.StartPoint.SPManagedDocument> spMgdDocList, MSDocumentPutMode putMode, char* comment)
 	{
 		int status = 0;
 		foreach (global::Bentley.MicroStation.StartPoint.SPManagedDocument spMgdDoc in spMgdDocList.Values)
@@ -349,7 +349,7 @@ internal unsafe partial class Module1
 	/// The moniker holds the name only when it names a document of the connected library in integrated mode; else it
 	/// is empty and the host's own moniker is made.
 	/// </summary>
-	internal static SPDocumentMoniker* te(SPDocumentMoniker* block, char* monikerString, char* basePath, sbyte* envvar, [MarshalAs(UnmanagedType.U1)] bool fullPathFirst)
+	internal static SPDocumentMoniker* ConstructSPDocumentMoniker(SPDocumentMoniker* block, char* monikerString, char* basePath, sbyte* envvar, [MarshalAs(UnmanagedType.U1)] bool fullPathFirst)
 	{
 		InitStringRoot((n*)&block->monikerRoot);
 		string name = null == monikerString ? null : new string(monikerString);
@@ -361,7 +361,7 @@ internal unsafe partial class Module1
 		return block;
 	}
 
-	internal static int tn(SPDocumentMoniker* moniker)
+	internal static int IsSPDocumentMonikerEmpty(SPDocumentMoniker* moniker)
 	{
 		return null == moniker || null == GetStringRoot((n*)&moniker->monikerRoot) ? 1 : 0;
 	}

@@ -102,33 +102,33 @@ internal unsafe partial class Module1
 
 	internal static void ReleaseDocumentList(SPDocumentList* documentList)
 	{
-		xp((MSDocumentList*)documentList);
+		MSDocumentList_Release((MSDocumentList*)documentList);
 	}
 
 	internal static int CloseResourceFile()
 	{
-		if (lm != 0u)
+		if (ResourceFileHandle != 0u)
 		{
-			mdlResource_closeFile(lm);
+			mdlResource_closeFile(ResourceFileHandle);
 		}
 		return 0;
 	}
 
 	internal static void OnUnload()
 	{
-		ou();
+		pwspHook_unpublishHooks();
 	}
 
 	internal static void RegisterSystemFunction()
 	{
-		mdlSystem_setFunction(15, (void*)mt);
+		mdlSystem_setFunction(15, (void*)UnloadFunctionPointer);
 	}
 
 	internal static int InitializeApplication()
 	{
-		// When os reports non-zero, a message is printed, a command is queued and 32768 is
+		// When pwspHook_checkLoadConflicts reports non-zero, a message is printed, a command is queued and 32768 is
 		// returned. In that case no string ids, system function or hooks are registered.
-		if (0 != os())
+		if (0 != pwspHook_checkLoadConflicts())
 		{
 			mdlOutput_rscPrintf(1, 0u, 6905, 6901);
 			mdlDialog_cmdNumberQueue(0, 2030174208, mdlSystem_getCurrTaskID(), 1);
@@ -230,7 +230,7 @@ internal unsafe partial class Module1
 		{
 			return DereferenceDocumentRoot(ptr).GetDocState();
 		}
-		return aaa((MSDocument*)document);
+		return MSDocument_GetDocState((MSDocument*)document);
 	}
 
 	internal static MSDocumentAccess GetAvailableAccess(SPDocument* document)
@@ -242,7 +242,7 @@ internal unsafe partial class Module1
 		{
 			return DereferenceDocumentRoot(ptr).GetAvailableAccess();
 		}
-		return aab((MSDocument*)document);
+		return MSDocument_GetAvailableAccess((MSDocument*)document);
 	}
 
 	internal static MSDocumentPermissions GetPermissions(SPDocument* document)
@@ -255,7 +255,7 @@ internal unsafe partial class Module1
 			DereferenceDocumentRoot(ptr);
 			return MSDocumentPermissions.ReadDocument | MSDocumentPermissions.WriteDocument;
 		}
-		return aac((MSDocument*)document);
+		return MSDocument_GetPermissions((MSDocument*)document);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -269,12 +269,12 @@ internal unsafe partial class Module1
 	{
 		Log.BeginFunction("SPDocument::_OnNewFileCreated");
 		byte* bytes = (byte*)document;
-		// The bytes at 68 and 69 flag pending save-as work. If both are zero, aah handles the
+		// The bytes at 68 and 69 flag pending save-as work. If both are zero, MSDocument_OnNewFileCreated handles the
 		// event. Otherwise MSFileSaveAsPost runs and both flags are cleared, so it runs once for
 		// each time a flag is set.
 		if (*(bytes + 68) == 0 && *(bytes + 69) == 0)
 		{
-			return aah((MSDocument*)document);
+			return MSDocument_OnNewFileCreated((MSDocument*)document);
 		}
 		int status = StartPointUstationHooks.MSFileSaveAsPost(document);
 		*(sbyte*)(bytes + 68) = 0;
@@ -338,7 +338,7 @@ internal unsafe partial class Module1
 			Log.Trace("User initiated event");
 			if (!global::Bentley.MicroStation.StartPoint.MSSession.DisableUserServerSaves())
 			{
-				aan((MSDocument*)document, MSDocumentPutMode.PUT_MODE_SERVER);
+				MSDocument_Put((MSDocument*)document, MSDocumentPutMode.PUT_MODE_SERVER);
 			}
 			break;
 		// These reasons go to the server only when application server saves are enabled.
@@ -351,7 +351,7 @@ internal unsafe partial class Module1
 			Log.Trace("App initiated event");
 			if (global::Bentley.MicroStation.StartPoint.MSSession.EnableApplServerSaves())
 			{
-				aan((MSDocument*)document, MSDocumentPutMode.PUT_MODE_SERVER);
+				MSDocument_Put((MSDocument*)document, MSDocumentPutMode.PUT_MODE_SERVER);
 			}
 			break;
 		// FILE_CLOSE, FILE_SAVE_AS and SAVE_SETTINGS never trigger a server put here.
@@ -373,7 +373,7 @@ internal unsafe partial class Module1
 		{
 			return DereferenceDocumentRoot(ptr).NeedsRefresh();
 		}
-		return xe((MSDocument*)document);
+		return MSDocument_NeedsRefresh((MSDocument*)document);
 	}
 
 	internal static int Fetch(SPDocument* document, MSDocumentFetchMode fetchMode)
@@ -388,7 +388,7 @@ internal unsafe partial class Module1
 			{
 				return DereferenceDocumentRoot(ptr).Fetch(fetchMode, 0);
 			}
-			return xg((MSDocument*)document, fetchMode);
+			return MSDocument_Fetch((MSDocument*)document, fetchMode);
 		}
 		return 32768;
 	}
@@ -397,7 +397,7 @@ internal unsafe partial class Module1
 	{
 		Log.BeginFunction("SPDocument::_Put");
 		// Only put modes 1 to 3 are accepted; any other value returns 32768. On the path without a
-		// managed document, 32768 is returned after xh whatever xh does.
+		// managed document, 32768 is returned after MSDocument_PutMode whatever MSDocument_PutMode does.
 		if ((int)putMode > 0 && (int)putMode <= 3)
 		{
 			br* ptr = (br*)((byte*)document + 56);
@@ -406,7 +406,7 @@ internal unsafe partial class Module1
 			{
 				return DereferenceDocumentRoot(ptr).Put(putMode);
 			}
-			xh((MSDocument*)document, putMode);
+			MSDocument_PutMode((MSDocument*)document, putMode);
 			return 32768;
 		}
 		return 32768;
@@ -422,13 +422,13 @@ internal unsafe partial class Module1
 		Log.BeginFunction("SPDocument::_GetMyAccess");
 		br* ptr = (br*)((byte*)document + 56);
 		SPManagedDocument sPManagedDocument = GetDocumentRoot(ptr);
-		// The managed access is used only once the document has a server filename. Before that, xi
+		// The managed access is used only once the document has a server filename. Before that, MSDocument_GetMyAccess
 		// answers.
 		if (sPManagedDocument != null && DereferenceDocumentRoot(ptr).ServerFilename != null)
 		{
 			return DereferenceDocumentRoot(ptr).GetCurrentUserAccess();
 		}
-		return xi((MSDocument*)document);
+		return MSDocument_GetMyAccess((MSDocument*)document);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -495,7 +495,7 @@ internal unsafe partial class Module1
 		{
 			return DereferenceDocumentRoot(ptr).IsReadOnly;
 		}
-		return aae((MSDocument*)document);
+		return MSDocument_IsReadOnly((MSDocument*)document);
 	}
 
 	internal static int Put(SPDocument* document, MSDocumentPutMode putMode, char* comment)
@@ -515,7 +515,7 @@ internal unsafe partial class Module1
 				}
 				return DereferenceDocumentRoot(ptr).Put(putMode);
 			}
-			xh((MSDocument*)document, putMode, comment);
+			MSDocument_PutMode((MSDocument*)document, putMode, comment);
 			return 32768;
 		}
 		return 32768;
@@ -528,23 +528,23 @@ internal unsafe partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool CompareDocument(SPDocument* document, MSDocument* other)
 	{
-		return aad((MSDocument*)document, other);
+		return MSDocument_CompareDocument((MSDocument*)document, other);
 	}
 
 	internal static int SetDocumentTime(SPDocument* document, long newTime)
 	{
-		return aaf((MSDocument*)document, newTime);
+		return MSDocument_SetDocumentTime((MSDocument*)document, newTime);
 	}
 
 	internal static int GetDocumentCommitTime(SPDocument* document, long* commitTime)
 	{
-		return aag((MSDocument*)document, commitTime);
+		return MSDocument_GetDocumentCommitTime((MSDocument*)document, commitTime);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool CallBaseQuery(SPDocument* document)
 	{
-		return xf((MSDocument*)document);
+		return MSDocument_IsDmsDocument((MSDocument*)document);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -586,7 +586,7 @@ internal unsafe partial class Module1
 
 	internal static MSDocumentMoniker* CreateMonikerFromString(SPDocumentManager* manager, char* monikerString, char* basePath, sbyte* envvar, [MarshalAs(UnmanagedType.U1)] bool fullPathFirst)
 	{
-		// The flag is set only after te returns. If te throws, the finally block frees the
+		// The flag is set only after ConstructSPDocumentMoniker returns. If ConstructSPDocumentMoniker throws, the finally block frees the
 		// 216-byte block; a normal return keeps it.
 		SPDocumentMoniker* block = (SPDocumentMoniker*)@new(216u);
 		bool flag = false;
@@ -595,7 +595,7 @@ internal unsafe partial class Module1
 		{
 			if (block != null)
 			{
-				moniker = te(block, monikerString, basePath, envvar, fullPathFirst);
+				moniker = ConstructSPDocumentMoniker(block, monikerString, basePath, envvar, fullPathFirst);
 				flag = true;
 			}
 			else
@@ -611,10 +611,10 @@ internal unsafe partial class Module1
 				delete((void*)block);
 			}
 		}
-		// A non-zero result from tn discards this moniker in favour of abb.
-		if (0 != tn(moniker))
+		// A non-zero result from IsSPDocumentMonikerEmpty discards this moniker in favour of MSDocumentManager_CreateMonikerFromString.
+		if (0 != IsSPDocumentMonikerEmpty(moniker))
 		{
-			return abb((MSDocumentManager*)manager, monikerString, basePath, envvar, fullPathFirst);
+			return MSDocumentManager_CreateMonikerFromString((MSDocumentManager*)manager, monikerString, basePath, envvar, fullPathFirst);
 		}
 		return (MSDocumentMoniker*)moniker;
 	}
@@ -624,7 +624,7 @@ internal unsafe partial class Module1
 		// Exceptions are reported and turned into null, so callers must handle a null document.
 		try
 		{
-			return zw(zv());
+			return MSDocumentManager_GetActiveDocument(MSDocumentManager_GetManager());
 		}
 		catch (Exception ex)
 		{
@@ -635,7 +635,7 @@ internal unsafe partial class Module1
 
 	internal static SPManagedDocument GetActiveManagedDocument()
 	{
-		SPDocument* ptr = rn();
+		SPDocument* ptr = GetActiveSPDocument();
 		if (ptr != null)
 		{
 			return GetManagedDocument(ptr);
@@ -648,9 +648,9 @@ internal unsafe partial class Module1
 	{
 		Log.BeginFunction("SPDocumentManager::_FollowLink");
 		Log.EndFunction("SPDocumentManager::_FollowLink");
-		if (!sa(manager, link, linkData))
+		if (!FollowLinkInAddIn(manager, link, linkData))
 		{
-			return wz((MSDocumentManager*)manager, link, linkData);
+			return MSDocumentManager_FollowLink((MSDocumentManager*)manager, link, linkData);
 		}
 		return true;
 	}
@@ -658,29 +658,29 @@ internal unsafe partial class Module1
 	internal static int AddDmsConnection(SPDocumentManager* manager)
 	{
 		Log.BeginFunction("SPDocumentManager::_AddDmsConnection");
-		// When already connected, 0 is returned without calling wy.
+		// When already connected, 0 is returned without calling MSDocumentManager_AddDmsConnection.
 		if (ECOMProvider.IsConnected())
 		{
 			return 0;
 		}
-		return wy((MSDocumentManager*)manager);
+		return MSDocumentManager_AddDmsConnection((MSDocumentManager*)manager);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool IsActiveDocumentMoniker(SPDocumentManager* manager, SPDocumentMoniker* spMoniker)
 	{
-		SPDocument* ptr = rn();
+		SPDocument* ptr = GetActiveSPDocument();
 		if (ptr == null)
 		{
 			return false;
 		}
-		return qa(ptr, spMoniker);
+		return MSDocument_IsMoniker(ptr, spMoniker);
 	}
 
 	internal static MSFolderMoniker* CreateFolderMonikerFromString(SPDocumentManager* manager, char* monikerString, char* basePath, sbyte* envvar, [MarshalAs(UnmanagedType.U1)] bool fullPathFirst)
 	{
 		// Same allocation and cleanup rule as CreateMonikerFromString: the block is freed only if
-		// tp throws.
+		// SPFolderMoniker_Construct throws.
 		SPFolderMoniker* block = (SPFolderMoniker*)@new(216u);
 		bool flag = false;
 		SPFolderMoniker* moniker;
@@ -688,7 +688,7 @@ internal unsafe partial class Module1
 		{
 			if (block != null)
 			{
-				moniker = tp(block, monikerString, basePath, envvar, fullPathFirst);
+				moniker = SPFolderMoniker_Construct(block, monikerString, basePath, envvar, fullPathFirst);
 				flag = true;
 			}
 			else
@@ -704,52 +704,52 @@ internal unsafe partial class Module1
 				delete((void*)block);
 			}
 		}
-		if (0 != ty(moniker))
+		if (0 != SPFolderMoniker_IsEmpty(moniker))
 		{
-			return abc((MSDocumentManager*)manager, monikerString, basePath, envvar, fullPathFirst);
+			return MSDocumentManager_CreateFolderMonikerFromString((MSDocumentManager*)manager, monikerString, basePath, envvar, fullPathFirst);
 		}
 		return (MSFolderMoniker*)moniker;
 	}
 
 	internal static int PutDocumentsByOptions(SPDocumentManager* manager, Dictionary<string, SPManagedDocument> spMgdDocList, MSDocumentPutOptions putOptions, char* comment)
 	{
-		// Option 0 goes to so, 1 checks in, 2 puts to the server with the comment, and anything
+		// Option 0 goes to PutDocumentsCheckedOut, 1 checks in, 2 puts to the server with the comment, and anything
 		// else returns 32768.
 		switch ((int)putOptions)
 		{
 		case 0:
-			return so(manager, spMgdDocList);
+			return PutDocumentsCheckedOut(manager, spMgdDocList);
 		case 1:
-			return sm(manager, spMgdDocList, MSDocumentPutMode.PUT_MODE_CHECKIN, comment);
+			return PutDocumentsInMode(manager, spMgdDocList, MSDocumentPutMode.PUT_MODE_CHECKIN, comment);
 		case 2:
-			return sm(manager, spMgdDocList, MSDocumentPutMode.PUT_MODE_SERVER, comment);
+			return PutDocumentsInMode(manager, spMgdDocList, MSDocumentPutMode.PUT_MODE_SERVER, comment);
 		}
 		return 32768;
 	}
 
 	internal static int ProcessDocumentName(SPDocumentManager* manager, char* documentName)
 	{
-		return xb((MSDocumentManager*)manager, documentName);
+		return MSDocumentManager_ProcessDocumentName((MSDocumentManager*)manager, documentName);
 	}
 
 	internal static MSDocumentMonikerList* CreateMonikerList(SPDocumentManager* manager, stringList* names, char* basePath, char* dirCfgVar)
 	{
-		return abt((MSDocumentManager*)manager, names, basePath, dirCfgVar);
+		return MSDocumentManager_CreateMonikerList((MSDocumentManager*)manager, names, basePath, dirCfgVar);
 	}
 
 	internal static MSDocumentMoniker* CreateMonikerFromStreamName(SPDocumentManager* manager, char* streamName)
 	{
-		return abv((MSDocumentManager*)manager, streamName);
+		return MSDocumentManager_CreateMonikerFromStreamName((MSDocumentManager*)manager, streamName);
 	}
 
 	internal static int CompareDocumentMoniker(SPDocumentMoniker* moniker, MSBaseMoniker* other)
 	{
-		return zq((MSDocumentMoniker*)moniker, other);
+		return MSDocumentMoniker_Compare((MSDocumentMoniker*)moniker, other);
 	}
 
 	internal static int CompareFolderMoniker(SPFolderMoniker* moniker, MSBaseMoniker* other)
 	{
-		return aaw((MSFolderMoniker*)moniker, other);
+		return MSFolderMoniker_Compare((MSFolderMoniker*)moniker, other);
 	}
 
 	internal static void SetDateTimeFormat(IECProperty dateTimeProperty, Hashtable field)

@@ -25,7 +25,7 @@ internal static partial class Module1
         return GetObjectRoot ((ah*)((byte*)forwarder + 4));
     }
 
-    internal static unsafe int fz (DTMTransformCallbackForwarder* forwarder, _dPoint3d* pts, int numPts)
+    internal static unsafe int ForwardTransformPoints (DTMTransformCallbackForwarder* forwarder, _dPoint3d* pts, int numPts)
     {
         DPoint3d[] points = ToManaged (pts, numPts);
         bool go = GetTransformCallbackRoot ((ai*)((byte*)forwarder + 8)) (points, UserObject (forwarder));
@@ -37,36 +37,36 @@ internal static partial class Module1
         return go ? 0 : 1;
     }
 
-    internal static unsafe int gj (DTMDynamicFeaturesBrowsingCallbackForwarder* forwarder, int featureType, long featureTag, long featureId, _dPoint3d* tPoint, int nPoint, void* userP)
+    internal static unsafe int ForwardDynamicFeature (DTMDynamicFeaturesBrowsingCallbackForwarder* forwarder, int featureType, long featureTag, long featureId, _dPoint3d* tPoint, int nPoint, void* userP)
     {
         return GetDynamicFeaturesRoot ((al*)((byte*)forwarder + 8)) ((DTMDynamicFeatureType)featureType, ToManaged (tPoint, nPoint), UserObject (forwarder)) ? 0 : 1;
     }
 
-    internal static unsafe int gm (DTMFeaturesBrowsingCallbackForwarder* forwarder, int featureType, long featureTag, long featureId, _dPoint3d* tPoint, int nPoint, void* userP)
+    internal static unsafe int ForwardFeature (DTMFeaturesBrowsingCallbackForwarder* forwarder, int featureType, long featureTag, long featureId, _dPoint3d* tPoint, int nPoint, void* userP)
     {
         DTMFeatureInfo info = new DTMFeatureInfo (new DTMFeatureId (featureId), (DTMFeatureType)featureType, featureTag);
         return GetLinearFeaturesRoot ((an*)((byte*)forwarder + 8)) (info, ToManaged (tPoint, nPoint), UserObject (forwarder)) ? 0 : 1;
     }
 
-    internal static unsafe int gr (DTMContoursBrowsingCallbackForwarder* forwarder, int featureType, long featureTag, long featureId, _dPoint3d* tPoint, int nPoint, void* userP)
+    internal static unsafe int ForwardContour (DTMContoursBrowsingCallbackForwarder* forwarder, int featureType, long featureTag, long featureId, _dPoint3d* tPoint, int nPoint, void* userP)
     {
         DPoint3d[] points = ToManaged (tPoint, nPoint);
         DPoint3d direction = points.Length > 1 ? points[1] - points[0] : new DPoint3d ();
         return GetContoursRoot ((ap*)((byte*)forwarder + 8)) (points, direction, UserObject (forwarder)) ? 0 : 1;
     }
 
-    internal static unsafe int gt (DTMPointsCallbackForwarder* forwarder, int featureType, long featureTag, long featureId, _dPoint3d* tPoint, int nPoint, void* userP)
+    internal static unsafe int ForwardPoints (DTMPointsCallbackForwarder* forwarder, int featureType, long featureTag, long featureId, _dPoint3d* tPoint, int nPoint, void* userP)
     {
         return GetPointsRoot ((aq*)((byte*)forwarder + 8)) (ToManaged (tPoint, nPoint), UserObject (forwarder)) ? 0 : 1;
     }
 
-    internal static unsafe int gv (DTMPointFeaturesCallbackForwarder* forwarder, int featureType, long featureTag, long featureId, _dPoint3d* tPoint, int nPoint, void* userP)
+    internal static unsafe int ForwardPointFeature (DTMPointFeaturesCallbackForwarder* forwarder, int featureType, long featureTag, long featureId, _dPoint3d* tPoint, int nPoint, void* userP)
     {
         DTMFeatureInfo info = new DTMFeatureInfo (new DTMFeatureId (featureId), (DTMFeatureType)featureType, featureTag);
         return GetPointFeaturesRoot ((ar*)((byte*)forwarder + 8)) (info, ToManaged (tPoint, nPoint), UserObject (forwarder)) ? 0 : 1;
     }
 
-    internal static unsafe int go (DTMTriangleMeshBrowsingCallbackForwarder* forwarder, int featureType, int numTriangles, int numMeshPoints, _dPoint3d* meshPointsP, int numMeshFaces, int* meshFacesP, void* userP)
+    internal static unsafe int ForwardTriangleMesh (DTMTriangleMeshBrowsingCallbackForwarder* forwarder, int featureType, int numTriangles, int numMeshPoints, _dPoint3d* meshPointsP, int numMeshFaces, int* meshFacesP, void* userP)
     {
         int[] faces = new int[Math.Max (numMeshFaces, 0)];
         for (int i = 0; i < faces.Length; i++)
@@ -74,47 +74,47 @@ internal static partial class Module1
         return GetTriangleMeshRoot ((ao*)((byte*)forwarder + 8)) (ToManaged (meshPointsP, numMeshPoints), faces, UserObject (forwarder)) ? 0 : 1;
     }
 
-    internal static unsafe int hg (DTMSinglePointFeaturesBrowsingCallbackForwarder* forwarder, int featureType, _dPoint3d* point)
+    internal static unsafe int ForwardSinglePointFeature (DTMSinglePointFeaturesBrowsingCallbackForwarder* forwarder, int featureType, _dPoint3d* point)
     {
         return GetSinglePointFeaturesRoot ((at*)((byte*)forwarder + 8)) ((DTMDynamicFeatureType)featureType, ToManaged (point, 1)[0], UserObject (forwarder)) ? 0 : 1;
     }
 
     /// <summary>vector&lt;DtmString&gt; too long.</summary>
-    internal static void kv ()
+    internal static void ThrowStringVectorTooLong ()
     {
         throw ThrowingPolicy.Apply (new OutOfMemoryException ("vector<DtmString> too long"));
     }
 
     /// <summary>vector&lt;_dPoint3d&gt; too long.</summary>
-    internal static void kx ()
+    internal static void ThrowPointVectorTooLong ()
     {
         throw ThrowingPolicy.Apply (new OutOfMemoryException ("vector<_dPoint3d> too long"));
     }
 
-    internal static unsafe DtmString* lc (uint count, int hint)
+    internal static unsafe DtmString* AllocateStrings (uint count, int hint)
     {
         return (DtmString*)Marshal.AllocHGlobal ((IntPtr)(count * (uint)sizeof (DtmString)));
     }
 
-    internal static unsafe _dPoint3d* lg (uint count, int hint)
+    internal static unsafe _dPoint3d* AllocatePoints (uint count, int hint)
     {
         return (_dPoint3d*)Marshal.AllocHGlobal ((IntPtr)(count * (uint)sizeof (_dPoint3d)));
     }
 
-    internal static unsafe void la (_dPoint3d* ptr, uint count, _dPoint3d* val, std.ax* allocator)
+    internal static unsafe void UninitializedFillPoints (_dPoint3d* ptr, uint count, _dPoint3d* val, std.ax* allocator)
     {
         for (uint i = 0; i < count; i++)
             ptr[i] = *val;
     }
 
-    internal static unsafe DtmString* lh (std.ab first, std.ab last, DtmString* ptr, std.av* allocator)
+    internal static unsafe DtmString* UninitializedCopyStrings (std.ab first, std.ab last, DtmString* ptr, std.av* allocator)
     {
         for (DtmString* s = (DtmString*)first.ptr; s != (DtmString*)last.ptr; s++, ptr++)
             ConstructDtmString (ptr, s);
         return ptr;
     }
 
-    internal static unsafe _dPoint3d* ln (_dPoint3d* first, _dPoint3d* last, _dPoint3d* ptr, std.ax* allocator)
+    internal static unsafe _dPoint3d* UninitializedCopyPoints (_dPoint3d* first, _dPoint3d* last, _dPoint3d* ptr, std.ax* allocator)
     {
         for (_dPoint3d* p = first; p != last; p++, ptr++)
             *ptr = *p;
@@ -122,7 +122,7 @@ internal static partial class Module1
     }
 
     /// <summary>Copies a string: a buffer of its own with the same characters.</summary>
-    internal static unsafe void fq (DtmString* target, DtmString* source)
+    internal static unsafe void CopyConstructDtmString (DtmString* target, DtmString* source)
     {
         target->length = source->length;
         target->buffer = null;

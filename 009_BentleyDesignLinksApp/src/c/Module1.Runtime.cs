@@ -21,34 +21,34 @@ namespace c
         internal static uint __native_vcclrit_reason = uint.MaxValue;
 
         // The per-process and native flags, the pending native shutdown, and the count of domains holding the module.
-        internal static bool mk;
-        internal static bool mm;
-        internal static bool mq;
-        internal static int mn;
+        internal static bool InitializedPerProcess;
+        internal static bool InitializedNative;
+        internal static bool NativeStarted;
+        internal static int ModuleReferenceCount;
 
         // The module-level exit list: begin, end and capacity.
-        internal static unsafe delegate*<void>* mv;
-        internal static unsafe delegate*<void>* mw;
-        internal static uint mu;
+        internal static unsafe delegate*<void>* AtExitBegin;
+        internal static unsafe delegate*<void>* AtExitEnd;
+        internal static uint AtExitCapacity;
 
         private static object s_domainObject;
         private static System.Collections.Generic.List<Action> s_appDomainExitCallbacks;
 
         /// <summary>The module has no per-process state of its own.</summary>
-        internal static bool um() { return false; }
+        internal static bool HasPerProcess() { return false; }
 
         /// <summary>The module has no native start-up code of its own.</summary>
-        internal static bool un() { return false; }
+        internal static bool HasNative() { return false; }
 
         /// <summary>Default-domain set-up: records which start-up steps the module has.</summary>
-        internal static void up()
+        internal static void InitializeDefaultDomainState()
         {
-            mk = um();
-            mm = un();
+            InitializedPerProcess = HasPerProcess();
+            InitializedNative = HasNative();
         }
 
         /// <summary>Sets the module up for the domain: its exit list, then its unload events.</summary>
-        internal static unsafe void vd(LanguageSupport* b)
+        internal static unsafe void InitializeModuleForDomain(LanguageSupport* b)
         {
             _initatexit_app_domain();
             s_appDomainExitCallbacks = new System.Collections.Generic.List<Action>();
@@ -57,17 +57,17 @@ namespace c
         }
 
         /// <summary>The last domain is gone: the default domain's reference is given back.</summary>
-        internal static void vg()
+        internal static void ReleaseDefaultDomainIfHeld()
         {
             if (HasDefaultDomain())
                 ReleaseDefaultDomainReference();
         }
 
-        internal static object vp() { return s_domainObject; }
+        internal static object GetDomainObject() { return s_domainObject; }
 
-        internal static void vo(object domainObject) { s_domainObject = domainObject; }
+        internal static void SetDomainObject(object domainObject) { s_domainObject = domainObject; }
 
-        internal static void vq() { s_domainObject = null; }
+        internal static void ClearDomainObject() { s_domainObject = null; }
 
         /// <summary>Runs and clears this domain's exit callbacks, last registered first.</summary>
         internal static void _app_exit_callback()
@@ -85,7 +85,7 @@ namespace c
         }
 
         /// <summary>Frees the form root a holder keeps.</summary>
-        internal static unsafe void ss(Bentley.Managed.bz* b)
+        internal static unsafe void FreeFormRoot(Bentley.Managed.bz* b)
         {
             if (0 != *(int*) b)
                 GCHandle.FromIntPtr(new IntPtr(*(int*) b)).Free();
@@ -93,7 +93,7 @@ namespace c
         }
 
         /// <summary>Frees the link-list root a holder keeps.</summary>
-        internal static unsafe void sx(Bentley.Managed.cl* b)
+        internal static unsafe void FreeListRoot(Bentley.Managed.cl* b)
         {
             if (0 != *(int*) b)
                 GCHandle.FromIntPtr(new IntPtr(*(int*) b)).Free();
@@ -101,7 +101,7 @@ namespace c
         }
 
         /// <summary>The rest of an element handle's teardown: its element and model refs and its flags are cleared.</summary>
-        internal static unsafe void tb(Bentley.Ustn.Element.ElemHandle* b)
+        internal static unsafe void ElemHandleClearRefs(Bentley.Ustn.Element.ElemHandle* b)
         {
             *((int*) b) = 0;
             *(((int*) b) + 2) = 0;
@@ -113,7 +113,7 @@ namespace c
         /// Reads a configuration variable link's text: "$(NAME)filter" or "NAME". A text that names no variable
         /// leaves the variable null; the filter is null when there is none.
         /// </summary>
-        internal static void pn(ref string cfgVar, ref string filterString, string text)
+        internal static void ParseCfgVarLinkText(ref string cfgVar, ref string filterString, string text)
         {
             cfgVar = null;
             filterString = null;
@@ -137,7 +137,7 @@ namespace c
         }
 
         /// <summary>Constructs the view drop handler in the block allocated for it (its fields cleared).</summary>
-        internal static unsafe Bentley.DesignLinksApp.DgnLinksViewDropHandler* tt(Bentley.DesignLinksApp.DgnLinksViewDropHandler* handler)
+        internal static unsafe Bentley.DesignLinksApp.DgnLinksViewDropHandler* DgnLinksViewDropHandlerConstruct(Bentley.DesignLinksApp.DgnLinksViewDropHandler* handler)
         {
             byte* bytes = (byte*) handler;
             for (int i = 0; i < sizeof(Bentley.DesignLinksApp.DgnLinksViewDropHandler); i++)
@@ -146,12 +146,12 @@ namespace c
         }
 
         /// <summary>Destructs the view drop handler; the block is freed by the caller.</summary>
-        internal static unsafe void tu(Bentley.DesignLinksApp.DgnLinksViewDropHandler* handler)
+        internal static unsafe void DgnLinksViewDropHandlerDestruct(Bentley.DesignLinksApp.DgnLinksViewDropHandler* handler)
         {
         }
 
         /// <summary>Sets a wide string's size (offset 20) and writes its terminator.</summary>
-        internal static unsafe void ug(std.ae* b, uint newSize)
+        internal static unsafe void StdWStringSetSize(std.ae* b, uint newSize)
         {
             *(uint*) ((byte*) b + 20) = newSize;
             char* buffer = (8 <= *(int*) ((byte*) b + 24)) ? (char*) *(int*) ((byte*) b + 4) : (char*) ((byte*) b + 4);

@@ -1960,12 +1960,12 @@ namespace c
 
         internal unsafe static void FormRootHolderDestruct(Bentley.Managed.bz* b)
         {
-            ss(b);
+            FreeFormRoot(b);
         }
 
         internal unsafe static void ListRootHolderDestruct(Bentley.Managed.cl* b)
         {
-            sx(b);
+            FreeListRoot(b);
         }
 
         /// <summary>
@@ -2004,7 +2004,7 @@ namespace c
             {
                 ElemHandleReleaseOwned(b);
             }
-            tb(b);
+            ElemHandleClearRefs(b);
         }
 
         /// <summary>
@@ -2300,7 +2300,7 @@ namespace c
             }
             *(int*) ((byte*) b + 24) = 7;
             // The size and terminator are set for the now-inline buffer.
-            ug(b, _Newsize);
+            StdWStringSetSize(b, _Newsize);
         }
 
         /// <summary>
@@ -2399,7 +2399,7 @@ namespace c
         internal static bool NeedsNativeInitialization()
         {
             int needed;
-            if ((um() && !mk) || (un() && (!mm && (__native_startup_state == __enative_startup_state.__uninitialized))))
+            if ((HasPerProcess() && !InitializedPerProcess) || (HasNative() && (!InitializedNative && (__native_startup_state == __enative_startup_state.__uninitialized))))
             {
                 needed = 1;
             }
@@ -2456,7 +2456,7 @@ namespace c
         internal unsafe static void InitializeDefaultAppDomain(LanguageSupport* b)
         {
             GcRootAssign((ah*) b, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-            up();
+            InitializeDefaultDomainState();
         }
 
         /// <summary>
@@ -2483,14 +2483,14 @@ namespace c
         internal static unsafe int NativeDllExit(void* cookie)
         {
             _exit_callback();
-            mk = false;
-            if (mq)
+            InitializedPerProcess = false;
+            if (NativeStarted)
             {
                 _cexit();
                 __native_startup_state = __enative_startup_state.__uninitialized;
-                mq = false;
+                NativeStarted = false;
             }
-            mm = false;
+            InitializedNative = false;
             return 0;
         }
 
@@ -2506,11 +2506,11 @@ namespace c
             {
                 // The decrement result is captured before the exit callbacks run, so the outcome
                 // does not depend on what those callbacks do.
-                bool flag = Interlocked.Decrement(ref mn) == 0;
+                bool flag = Interlocked.Decrement(ref ModuleReferenceCount) == 0;
                 _app_exit_callback();
                 if (flag)
                 {
-                    vg();
+                    ReleaseDefaultDomainIfHeld();
                 }
             }
         }
@@ -2526,11 +2526,11 @@ namespace c
             {
                 // This mirrors DomainUnload: the count is decremented first, app exit callbacks
                 // run next, and the shared teardown runs only when the count reaches zero.
-                bool flag = Interlocked.Decrement(ref mn) == 0;
+                bool flag = Interlocked.Decrement(ref ModuleReferenceCount) == 0;
                 RunAppExitCallback();
                 if (flag)
                 {
-                    vg();
+                    ReleaseDefaultDomainIfHeld();
                 }
             }
             catch (Exception exception)
@@ -2564,10 +2564,10 @@ namespace c
                 }
                 finally
                 {
-                    Interlocked.Increment(ref mn);
+                    Interlocked.Increment(ref ModuleReferenceCount);
                     flag = true;
                 }
-                vd(b);
+                InitializeModuleForDomain(b);
             }
             catch (Exception exception)
             {
@@ -2624,7 +2624,7 @@ namespace c
         internal static bool HasDefaultDomain()
         {
             int hasDomain;
-            if (vp() == null)
+            if (GetDomainObject() == null)
             {
                 hasDomain = 0;
             }
@@ -2646,7 +2646,7 @@ namespace c
             {
                 object domainObject = new object();
                 defaultDomainHandle = null;
-                vo(domainObject);
+                SetDomainObject(domainObject);
                 defaultDomainRefCount = 0;
             }
             // Every successful call must be paired with ReleaseDefaultDomainReference.
@@ -2670,7 +2670,7 @@ namespace c
         {
             if (--defaultDomainRefCount == 0)
             {
-                vq();
+                ClearDomainObject();
             }
         }
 
@@ -2685,9 +2685,9 @@ namespace c
             if (EnsureDefaultDomain() == true)
             {
                 // 128 / 32 = 4 bytes per entry, which assumes 32-bit pointers.
-                mv = (delegate*<void>*) _encode_pointer(Marshal.AllocHGlobal(128).ToPointer());
-                mw = mv;
-                mu = 0x20;
+                AtExitBegin = (delegate*<void>*) _encode_pointer(Marshal.AllocHGlobal(128).ToPointer());
+                AtExitEnd = AtExitBegin;
+                AtExitCapacity = 0x20;
                 return 1;
             }
             return 0;
