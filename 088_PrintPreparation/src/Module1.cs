@@ -137,7 +137,7 @@ internal unsafe partial class Module1
 
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static char* GetWideStringChars(std.dy* text)
+    public static char* GetWideStringChars(std.WideString* text)
     {
         return WStringBuffer((std.NativeWString*)text);
     }
@@ -151,7 +151,7 @@ internal unsafe partial class Module1
 
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static uint GetPointCount(std.dz* points)
+    public static uint GetPointCount(std.ShapePointList* points)
     {
         return (uint)((points->Items.Last - points->Items.First) / sizeof(_dPoint3d));
     }
@@ -165,7 +165,7 @@ internal unsafe partial class Module1
 
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static void ClearWideString(std.dy* text)
+    public static void ClearWideString(std.WideString* text)
     {
         WStringClear((std.NativeWString*)text);
     }
@@ -192,9 +192,9 @@ internal unsafe partial class Module1
         return (Bentley.WString*)((byte*)area + 56);
     }
 
-    internal static std.dr* GetFrameAreaTransform(FrameArea* area)
+    internal static std.AreaTransformList* GetFrameAreaTransform(FrameArea* area)
     {
-        return (std.dr*)((byte*)area + 252);
+        return (std.AreaTransformList*)((byte*)area + 252);
     }
 
     internal static FrameShape* GetFrameAreaShape(FrameArea* area)
@@ -371,34 +371,34 @@ internal unsafe partial class Module1
         return *(Bentley.Ustn.DgnModelRef**)((byte*)area + 292);
     }
 
-    internal static std.ea* GetFrameConfigAreas(FrameConfig* config)
+    internal static std.AreaList* GetFrameConfigAreas(FrameConfig* config)
     {
-        return (std.ea*)((byte*)config + 3976);
+        return (std.AreaList*)((byte*)config + 3976);
     }
 
-    internal static std.ej* GetFrameConfigArrows(FrameConfig* config)
+    internal static std.ArrowList* GetFrameConfigArrows(FrameConfig* config)
     {
-        return (std.ej*)((byte*)config + 4012);
+        return (std.ArrowList*)((byte*)config + 4012);
     }
 
-    internal static std.eg* GetFrameConfigTexts(FrameConfig* config)
+    internal static std.TextList* GetFrameConfigTexts(FrameConfig* config)
     {
-        return (std.eg*)((byte*)config + 3988);
+        return (std.TextList*)((byte*)config + 3988);
     }
 
-    internal static std.ed* GetFrameConfigStamps(FrameConfig* config)
+    internal static std.StampList* GetFrameConfigStamps(FrameConfig* config)
     {
-        return (std.ed*)((byte*)config + 4036);
+        return (std.StampList*)((byte*)config + 4036);
     }
 
-    internal static std.ea* GetFrameConfigAreaList(FrameConfig* config)
+    internal static std.AreaList* GetFrameConfigAreaList(FrameConfig* config)
     {
-        return (std.ea*)((byte*)config + 3976);
+        return (std.AreaList*)((byte*)config + 3976);
     }
 
-    internal static std.eg* GetRuntimeTexts(FrameRuntimeInfo* info)
+    internal static std.TextList* GetRuntimeTexts(FrameRuntimeInfo* info)
     {
-        return (std.eg*)((byte*)info + 3996);
+        return (std.TextList*)((byte*)info + 3996);
     }
 
     internal static Bentley.Ustn.DgnModelRef* GetRuntimeActiveModel(FrameRuntimeInfo* info)
@@ -415,7 +415,7 @@ internal unsafe partial class Module1
     {
         Bentley.WString* leftValue = (Bentley.WString*)((byte*)*left + 56);
         Bentley.WString* rightValue = (Bentley.WString*)((byte*)*right + 56);
-        return _wcsicmp(GetWideStringChars((std.dy*)leftValue), GetWideStringChars((std.dy*)rightValue)) < 0;
+        return _wcsicmp(GetWideStringChars((std.WideString*)leftValue), GetWideStringChars((std.WideString*)rightValue)) < 0;
     }
 
     /// <summary>
@@ -463,19 +463,19 @@ internal unsafe partial class Module1
     {
         // The point array pointer sits at offset 8 and the point count comes from the container at
         // offset 4. The points are transformed in place.
-        mdlTMatrix_transformPointArray(*(_dPoint3d**)((byte*)shape + 8), transformP, (int)GetPointCount((std.dz*)((byte*)shape + 4)));
+        mdlTMatrix_transformPointArray(*(_dPoint3d**)((byte*)shape + 8), transformP, (int)GetPointCount((std.ShapePointList*)((byte*)shape + 4)));
     }
 
     internal static int IsPointInFrameShape(FrameShape* shape, _dPoint3d* pTestPoint)
     {
         // A tolerance of 0 means no slack is allowed around the edges in XY.
-        return mdlPolygon_pointInsideXY(pTestPoint, *(_dPoint3d**)((byte*)shape + 8), (int)GetPointCount((std.dz*)((byte*)shape + 4)), 0d);
+        return mdlPolygon_pointInsideXY(pTestPoint, *(_dPoint3d**)((byte*)shape + 8), (int)GetPointCount((std.ShapePointList*)((byte*)shape + 4)), 0d);
     }
 
     internal static int CreateFrameShapeElement(FrameShape* shape, msElementUnion* pElement)
     {
         // No template element is used; fill mode 1 is passed to mdlShape_create.
-        return mdlShape_create(pElement, null, *(_dPoint3d**)((byte*)shape + 8), (int)GetPointCount((std.dz*)((byte*)shape + 4)), 1);
+        return mdlShape_create(pElement, null, *(_dPoint3d**)((byte*)shape + 8), (int)GetPointCount((std.ShapePointList*)((byte*)shape + 4)), 1);
     }
 
     /// <summary>
@@ -607,7 +607,7 @@ internal unsafe partial class Module1
         }
         // On failure the output is cleared rather than left alone, so a stale value from an
         // earlier call never passes as the expansion.
-        ClearWideString((std.dy*)expanded);
+        ClearWideString((std.WideString*)expanded);
         return false;
     }
 
@@ -623,7 +623,7 @@ internal unsafe partial class Module1
             mdlSystem_freeCfgVarBuffer(value);
             return true;
         }
-        ClearWideString((std.dy*)expanded);
+        ClearWideString((std.WideString*)expanded);
         return false;
     }
 

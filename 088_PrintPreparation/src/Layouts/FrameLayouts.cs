@@ -68,10 +68,10 @@ namespace Bentley.PrintPreparation
     public struct FrameConfig
     {
         [FieldOffset (0)] public int Loaded;
-        [FieldOffset (3976)] public std.ea Areas;
-        [FieldOffset (4000)] public std.eg Texts;
-        [FieldOffset (4024)] public std.ej Arrows;
-        [FieldOffset (4048)] public std.ed Stamps;
+        [FieldOffset (3976)] public std.AreaList Areas;
+        [FieldOffset (4000)] public std.TextList Texts;
+        [FieldOffset (4024)] public std.ArrowList Arrows;
+        [FieldOffset (4048)] public std.StampList Stamps;
     }
 
     [StructLayout (LayoutKind.Sequential)]
@@ -181,7 +181,7 @@ namespace std
     public struct NativeWString { }
 
     [StructLayout (LayoutKind.Sequential, Size = 28)]
-    public struct dy { }
+    public struct WideString { }
 
     /// <summary>A vector: its allocator word, then the first and the past-the-last element.</summary>
     [StructLayout (LayoutKind.Explicit, Size = 20)]
@@ -194,17 +194,17 @@ namespace std
     [StructLayout (LayoutKind.Sequential)]
     public struct ShapeVertexBuffer { public Vector Items; }
     [StructLayout (LayoutKind.Sequential)]
-    public struct dz { public Vector Items; }
+    public struct ShapePointList { public Vector Items; }
     [StructLayout (LayoutKind.Sequential)]
-    public struct dr { public Vector Items; }
+    public struct AreaTransformList { public Vector Items; }
     [StructLayout (LayoutKind.Sequential)]
-    public struct ea { public Vector Items; }
+    public struct AreaList { public Vector Items; }
     [StructLayout (LayoutKind.Sequential)]
-    public struct eg { public Vector Items; }
+    public struct TextList { public Vector Items; }
     [StructLayout (LayoutKind.Sequential)]
-    public struct ej { public Vector Items; }
+    public struct ArrowList { public Vector Items; }
     [StructLayout (LayoutKind.Sequential)]
-    public struct ed { public Vector Items; }
+    public struct StampList { public Vector Items; }
     [StructLayout (LayoutKind.Sequential)]
     public struct IndexMap { public Vector Items; public uint Position; }
     [StructLayout (LayoutKind.Sequential)]
