@@ -126,8 +126,8 @@ internal unsafe partial class Module1
     internal static extern int _wcsicmp(char* p0, char* p1);
     [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern void AddDrawingSeed(DrawingSeedList* p0, WString* p1, DrawingSeedDim p2);
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern char* AppendCharString(char* p0, uint p1, char* p2, uint p3);
+    [DllImport("detailingsymbol.dll", EntryPoint = "AppendCharString", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern char* CopyWideChars(char* p0, uint p1, char* p2, uint p3);
     [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern int AttachDetailingSymbol(IDetailingSymbol* p0, Bentley.Ustn.Element.EditElemHandle* p1, Bentley.Ustn.Element.ElemHandle* p2, Bentley.Ustn.DgnModelRef* p3);
     [DllImport("detailingsymbol.dll", EntryPoint = "blu", CallingConvention = CallingConvention.Cdecl)]
@@ -143,31 +143,31 @@ internal unsafe partial class Module1
     [DllImport("detailingsymbol.dll", EntryPoint = "bnd", CallingConvention = CallingConvention.Cdecl)]
     internal static extern void DestructSectionChangeGapsHandle(SectionChangeGapsHandle* p0);
     [DllImport("detailingsymbol.dll", EntryPoint = "boc", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern void WStringBuffer_SetSize(std.ap* p0, uint p1);
+    internal static extern void WStringBuffer_SetSize(std.WStringBuffer* p0, uint p1);
     [DllImport("detailingsymbol.dll", EntryPoint = "bod", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern bool WStringBuffer_MakeRoom(std.ap* p0, uint p1, bool p2);
+    internal static extern bool WStringBuffer_MakeRoom(std.WStringBuffer* p0, uint p1, bool p2);
     [DllImport("detailingsymbol.dll", EntryPoint = "bof", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern char* WStringBuffer_GetConstChars(std.ap* p0);
+    internal static extern char* WStringBuffer_GetConstChars(std.WStringBuffer* p0);
     [DllImport("detailingsymbol.dll", EntryPoint = "bou", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern void WStringBuffer_Reallocate(std.ap* p0, uint p1, uint p2);
+    internal static extern void WStringBuffer_Reallocate(std.WStringBuffer* p0, uint p1, uint p2);
     [DllImport("detailingsymbol.dll", EntryPoint = "bov", CallingConvention = CallingConvention.Cdecl)]
     internal static extern void GapIntervalVector_ThrowLengthError();
     [DllImport("detailingsymbol.dll", EntryPoint = "boy", CallingConvention = CallingConvention.Cdecl)]
     internal static extern void PointVector_ThrowLengthError();
     [DllImport("detailingsymbol.dll", EntryPoint = "bpf", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern void UninitializedFillPoints(_dPoint3d* p0, uint p1, _dPoint3d* p2, std.fk* p3);
+    internal static extern void UninitializedFillPoints(_dPoint3d* p0, uint p1, _dPoint3d* p2, std.PointAllocator* p3);
     [DllImport("detailingsymbol.dll", EntryPoint = "bph", CallingConvention = CallingConvention.Cdecl)]
     internal static extern SectionCalloutGapIntervalParam* AllocateGapIntervalParams(uint p0, int p1);
     [DllImport("detailingsymbol.dll", EntryPoint = "bpo", CallingConvention = CallingConvention.Cdecl)]
     internal static extern _dPoint3d* AllocatePoints(uint p0, int p1);
     [DllImport("detailingsymbol.dll", EntryPoint = "bpw", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern DetailingHandleBase** UninitializedCopyDetailingHandles(DetailingHandleBase** p0, DetailingHandleBase** p1, DetailingHandleBase** p2, std.fl* p3);
+    internal static extern DetailingHandleBase** UninitializedCopyDetailingHandles(DetailingHandleBase** p0, DetailingHandleBase** p1, DetailingHandleBase** p2, std.HandleAllocator* p3);
     [DllImport("detailingsymbol.dll", EntryPoint = "bpx", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern _dPoint3d* UninitializedCopyPoints(_dPoint3d* p0, _dPoint3d* p1, _dPoint3d* p2, std.fk* p3);
+    internal static extern _dPoint3d* UninitializedCopyPoints(_dPoint3d* p0, _dPoint3d* p1, _dPoint3d* p2, std.PointAllocator* p3);
     [DllImport("detailingsymbol.dll", EntryPoint = "bqi", CallingConvention = CallingConvention.Cdecl)]
     internal static extern ushort* GetElementData(Bentley.Ustn.Element.ElemHandle* p0);
     [DllImport("detailingsymbol.dll", EntryPoint = "brv", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern void WStringBuffer_Clear(std.ap* p0);
+    internal static extern void WStringBuffer_Clear(std.WStringBuffer* p0);
     [DllImport("ustation.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern int bsiGeom_planePlaneIntersection(_dPoint3d* p0, _dPoint3d* p1, _dPoint3d* p2, _dPoint3d* p3, _dPoint3d* p4, _dPoint3d* p5);
     [DllImport("detailingsymbol.dll", EntryPoint = "buu", CallingConvention = CallingConvention.Cdecl)]
@@ -177,13 +177,13 @@ internal unsafe partial class Module1
     [DllImport("detailingsymbol.dll", EntryPoint = "buz", CallingConvention = CallingConvention.Cdecl)]
     internal static extern void RegionLinkVector_ThrowLengthError();
     [DllImport("detailingsymbol.dll", EntryPoint = "bva", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern void UninitializedFillElemHandles(Bentley.Ustn.Element.ElemHandle* p0, uint p1, Bentley.Ustn.Element.ElemHandle* p2, std.gg* p3);
+    internal static extern void UninitializedFillElemHandles(Bentley.Ustn.Element.ElemHandle* p0, uint p1, Bentley.Ustn.Element.ElemHandle* p2, std.ElemHandleAllocator* p3);
     [DllImport("detailingsymbol.dll", EntryPoint = "bve", CallingConvention = CallingConvention.Cdecl)]
     internal static extern Bentley.Ustn.Element.ElemHandle* AllocateElemHandles(uint p0, int p1);
     [DllImport("detailingsymbol.dll", EntryPoint = "bvf", CallingConvention = CallingConvention.Cdecl)]
     internal static extern RegionLinkData** AllocateRegionLinks(uint p0, int p1);
     [DllImport("detailingsymbol.dll", EntryPoint = "bvl", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern ElemHandle* UninitializedCopyElemHandles(Bentley.Ustn.Element.ElemHandle* p0, Bentley.Ustn.Element.ElemHandle* p1, Bentley.Ustn.Element.ElemHandle* p2, std.gg* p3);
+    internal static extern ElemHandle* UninitializedCopyElemHandles(Bentley.Ustn.Element.ElemHandle* p0, Bentley.Ustn.Element.ElemHandle* p1, Bentley.Ustn.Element.ElemHandle* p2, std.ElemHandleAllocator* p3);
     [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern void bwl(DetailBoxHandle* p0);
     [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
@@ -193,7 +193,7 @@ internal unsafe partial class Module1
     [DllImport("detailingsymbol.dll", EntryPoint = "bzp", CallingConvention = CallingConvention.Cdecl)]
     internal static extern int CreateSectionChangeGapsElement(Bentley.Ustn.Element.EditElemHandle* p0, int p1, int p2, bool p3, int p4, rotMatrix* p5, double* p6, double* p7, double* p8, double* p9, int p10);
     [DllImport("detailingsymbol.dll", EntryPoint = "ced", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern void ReleaseRefCountedObject(Bentley.ao* p0);
+    internal static extern void ReleaseRefCountedObject(Bentley.RefCountedObject* p0);
     [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern void cek(msElementDescr* p0, msElementDescr* p1, changeTrackInfo* p2);
     [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
@@ -260,12 +260,12 @@ internal unsafe partial class Module1
     internal static extern IViewClipElement* AsViewClipElement(Bentley.Ustn.Element.ElemHandle* p0);
     [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern void ClearHandle(Bentley.Ustn.Element.ElemHandle* p0);
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern void ClearNativeState();
+    [DllImport("detailingsymbol.dll", EntryPoint = "ClearNativeState", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void ThrowStringOutOfRange();
     [DllImport("detailingsymbol.dll", EntryPoint = "cmw", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern char* WStringBuffer_GetChars(std.ap* p0);
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern char* ConcatCharString(char* p0, uint p1, char* p2, uint p3);
+    internal static extern char* WStringBuffer_GetChars(std.WStringBuffer* p0);
+    [DllImport("detailingsymbol.dll", EntryPoint = "ConcatCharString", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern char* MoveWideChars(char* p0, uint p1, char* p2, uint p3);
     [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern void CopyScopedRef(Bentley.ScopedRef* p0, Bentley.ScopedRef* p1);
     [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
@@ -284,8 +284,8 @@ internal unsafe partial class Module1
     internal static extern DetailSymbolStyleTypes GetDetailingSymbolStyleType(SymbolType p0);
     [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern void GetElementTemplateItem(ElementTemplate* p0, int p1);
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern Bentley.Ustn.Element.ElemHandle* GetNextElemHandle(Bentley.Ustn.Element.ElemHandle* p0, Bentley.Ustn.Element.ElemHandle* p1);
+    [DllImport("detailingsymbol.dll", EntryPoint = "GetNextElemHandle", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern Bentley.Ustn.Element.ElemHandle* CopyConstructHandle(Bentley.Ustn.Element.ElemHandle* p0, Bentley.Ustn.Element.ElemHandle* p1);
     [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern char* GetSeedName(DetailingSymbolDrawingSeedList* p0);
     [DllImport("kernel32.dll", CallingConvention = CallingConvention.Cdecl)]
@@ -376,8 +376,8 @@ internal unsafe partial class Module1
     internal static extern void ReleaseScopedRef(Bentley.ScopedRef* p0);
     [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern void ResetElementSetTool(MstnElementSetTool* p0);
-    [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern void ResetNativeState();
+    [DllImport("detailingsymbol.dll", EntryPoint = "ResetNativeState", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void ThrowStringLengthError();
     [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern void SetDetailingSymbolOrigin(IDetailingSymbol* p0, _dPoint3d* p1, int p2, int p3);
     [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
@@ -397,9 +397,9 @@ internal unsafe partial class Module1
     [DllImport("detailingsymbol.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern void FreeBuffer(TitleInfoBuffer* p0);
     [DllImport("detailingsymbol.dll", EntryPoint = "bob", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern std.ap* WStringBuffer_AssignFrom(std.ap* p0, std.ap* p1, uint p2, uint p3);
+    internal static extern std.WStringBuffer* WStringBuffer_AssignFrom(std.WStringBuffer* p0, std.WStringBuffer* p1, uint p2, uint p3);
     [DllImport("detailingsymbol.dll", EntryPoint = "bob", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern std.ap* WStringBuffer_AssignFrom(std.ap* p0, char* p1, uint p2);
+    internal static extern std.WStringBuffer* WStringBuffer_AssignFrom(std.WStringBuffer* p0, char* p1, uint p2);
     [DllImport("detailingsymbol.dll", EntryPoint = "bru", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern std.ap* WStringBuffer_Append(std.ap* p0, char* p1, uint p2);
+    internal static extern std.WStringBuffer* WStringBuffer_Append(std.WStringBuffer* p0, char* p1, uint p2);
 }

@@ -348,7 +348,7 @@ internal partial class Module1
 	{
 		if ((uint)(*(int*)((IntPtr)_Right + 20)) < _Roff)
 		{
-			ClearNativeState();
+			ThrowStringOutOfRange();
 		}
 		uint charCount = (uint)(*(int*)((IntPtr)_Right + 20)) - _Roff;
 		if (charCount < _Count)
@@ -360,7 +360,7 @@ internal partial class Module1
 		// not.
 		if (uint.MaxValue - size <= _Count || size + _Count < size)
 		{
-			ResetNativeState();
+			ThrowStringLengthError();
 		}
 		// Appending zero characters leaves p unchanged and does no allocation.
 		if (0u < _Count)
@@ -386,7 +386,7 @@ internal partial class Module1
 	{
 		if ((uint)(*(int*)((IntPtr)_Right + 20)) < _Roff)
 		{
-			ClearNativeState();
+			ThrowStringOutOfRange();
 		}
 		uint copyCount = (uint)(*(int*)((IntPtr)_Right + 20)) - _Roff;
 		if (_Count < copyCount)
@@ -414,7 +414,7 @@ internal partial class Module1
 	{
 		if (GetCapacity(p) < _Newsize)
 		{
-			ResetNativeState();
+			ThrowStringLengthError();
 		}
 		if ((uint)(*(int*)((IntPtr)p + 24)) < _Newsize)
 		{
@@ -486,7 +486,7 @@ internal partial class Module1
 	{
 		if ((uint)(*(int*)((IntPtr)p + 20)) < _Off)
 		{
-			ClearNativeState();
+			ThrowStringOutOfRange();
 		}
 		uint remaining = (uint)(*(int*)((IntPtr)p + 20)) - _Off;
 		if (remaining < _Count)
@@ -536,7 +536,7 @@ internal partial class Module1
 
 	internal unsafe static char* MoveRange(char* _First1, uint _Size, char* _First2, uint _Count)
 	{
-		return ConcatCharString(_First1, _Size, _First2, _Count);
+		return MoveWideChars(_First1, _Size, _First2, _Count);
 	}
 
 	/// <summary>
@@ -646,7 +646,7 @@ internal partial class Module1
 
 	internal unsafe static ElemHandle* CopyHandle(ElemHandle* p, ElemHandle* from)
 	{
-		GetNextElemHandle(p, from);
+		CopyConstructHandle(p, from);
 		return p;
 	}
 
@@ -659,7 +659,7 @@ internal partial class Module1
 			return p;
 		}
 		ResetHandle(p);
-		return GetNextElemHandle(p, from);
+		return CopyConstructHandle(p, from);
 	}
 
 	internal unsafe static IElementRef* GetElementRef(ElemHandle* p)
@@ -956,7 +956,7 @@ internal partial class Module1
 
 	internal unsafe static char* MoveRangeChars(char* _First1, uint _Size, char* _First2, uint _Count)
 	{
-		return AppendCharString(_First1, _Size, _First2, _Count);
+		return CopyWideChars(_First1, _Size, _First2, _Count);
 	}
 
 	internal static void symbol_createStandardStyle([MarshalAs(UnmanagedType.U1)] bool createStyle)

@@ -1,6 +1,6 @@
 // The module's own native layouts that its glue (Module1) points at: opaque blocks, each sized to hold the byte
-// offsets the glue reads and writes (32-bit layout: pointers are 4 bytes). The short names are the obfuscated names
-// the native code gives its own classes.
+// offsets the glue reads and writes (32-bit layout: pointers are 4 bytes). The short name left (std.fi) is the
+// obfuscated name the native code gives that class.
 using System.Runtime.InteropServices;
 
 [StructLayout(LayoutKind.Sequential, Size = 420)]
@@ -234,52 +234,52 @@ internal struct ModuleHandleSlot
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 4)]
-internal struct hp
+internal struct StringHandle
 {
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 4)]
-internal struct hd
+internal struct DrawCompBuilderOptionsPtr
 {
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 4)]
-internal struct gz
+internal struct NamedViewApplyOptionsPtr
 {
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 4)]
-internal struct gy
+internal struct MSDocumentPtr
 {
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 4)]
-internal struct gp
+internal struct ViewInfoPtr
 {
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 4)]
-internal struct gb
+internal struct ViewClipObjectPtr
 {
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 4)]
-internal struct av
+internal struct DrawingTitleDefPtr
 {
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 4)]
-internal struct am
+internal struct NamedViewTraverseOptionsPtr
 {
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 4)]
-internal struct ak
+internal struct MSDocumentMonikerPtr
 {
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 4)]
-internal struct at
+internal struct NamedViewPtr
 {
 }
 
@@ -326,12 +326,12 @@ namespace RuntimeSupport
 namespace Bentley
 {
     [StructLayout(LayoutKind.Sequential, Size = 4)]
-    internal struct ao
+    internal struct RefCountedObject
     {
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 4)]
-    internal struct au
+    internal struct DetailingSymbolPtr
     {
     }
 }
@@ -339,7 +339,7 @@ namespace Bentley
 namespace Bentley.Memory
 {
     [StructLayout(LayoutKind.Sequential, Size = 4)]
-    internal struct aw
+    internal struct CharAllocator
     {
     }
 }
@@ -347,52 +347,52 @@ namespace Bentley.Memory
 namespace std
 {
     [StructLayout(LayoutKind.Sequential, Size = 28)]
-    internal struct ap
+    internal struct WStringBuffer
     {
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 16)]
-    internal struct aq
+    internal struct ModelRefVector
     {
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 4)]
-    internal struct ay
+    internal struct ModelRefIterator
     {
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 4)]
-    internal struct az
+    internal struct ModelRefConstIterator
     {
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 16)]
-    internal struct al
+    internal struct RegionLinkVector
     {
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 4)]
-    internal struct bc
+    internal struct RegionLinkIterator
     {
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 4)]
-    internal struct be
+    internal struct RegionLinkConstIterator
     {
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 16)]
-    internal struct ff
+    internal struct GapIntervalVector
     {
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 4)]
-    internal struct fd
+    internal struct HandleIterator
     {
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 16)]
-    internal struct fh
+    internal struct HandleVector
     {
     }
 
@@ -402,57 +402,57 @@ namespace std
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 16)]
-    internal struct fj
+    internal struct PointVector
     {
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 4)]
-    internal struct fk
+    internal struct PointAllocator
     {
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 4)]
-    internal struct fl
+    internal struct HandleAllocator
     {
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 16)]
-    internal struct gc
+    internal struct ElemHandleVector
     {
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 4)]
-    internal struct gd
+    internal struct ElemHandleIterator
     {
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 4)]
-    internal struct ge
+    internal struct ElemHandleConstIterator
     {
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 4)]
-    internal struct gg
+    internal struct ElemHandleAllocator
     {
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 16)]
-    internal struct ha
+    internal struct ElementRefVector
     {
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 4)]
-    internal struct hb
+    internal struct ElementRefIterator
     {
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 4)]
-    internal struct hc
+    internal struct ElementRefConstIterator
     {
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 8)]
-    internal struct ax
+    internal struct WStringBufferIterator
     {
     }
 

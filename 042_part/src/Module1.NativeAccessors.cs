@@ -14,7 +14,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void DrawingTitleDef_GetName(DrawingTitleDef* p, WString* name)
 	{
-		WStringBuffer_AssignFrom((std.ap*)name, (std.ap*)((byte*)p + 264), 0u, uint.MaxValue);
+		WStringBuffer_AssignFrom((std.WStringBuffer*)name, (std.WStringBuffer*)((byte*)p + 264), 0u, uint.MaxValue);
 	}
 	internal static unsafe void DrawingTitleDef_SetModelRef(DrawingTitleDef* p, DgnModelRef* modelRef)
 	{
@@ -26,7 +26,7 @@ internal partial class Module1
 	}
 	internal static unsafe WString* WString_Assign(WString* p, WString* source)
 	{
-		WStringBuffer_AssignFrom((std.ap*)p, (std.ap*)source, 0u, uint.MaxValue);
+		WStringBuffer_AssignFrom((std.WStringBuffer*)p, (std.WStringBuffer*)source, 0u, uint.MaxValue);
 		return p;
 	}
 	/// <summary>
@@ -49,36 +49,36 @@ internal partial class Module1
 	/// <summary>
 	/// Sets the capacity field at offset 24, then sets the size to zero, leaving an empty string.
 	/// </summary>
-	internal static unsafe std.ap* WStringBuffer_Construct(std.ap* p)
+	internal static unsafe std.WStringBuffer* WStringBuffer_Construct(std.WStringBuffer* p)
 	{
 		*(int*)((byte*)p + 24) = 7;
 		WStringBuffer_SetSize(p, 0u);
 		return p;
 	}
-	internal static unsafe std.ap* WStringBuffer_Construct(std.ap* p, char* _Ptr)
+	internal static unsafe std.WStringBuffer* WStringBuffer_Construct(std.WStringBuffer* p, char* _Ptr)
 	{
 		*(int*)((byte*)p + 24) = 7;
 		WStringBuffer_SetSize(p, 0u);
 		WStringBuffer_AssignFrom(p, _Ptr);
 		return p;
 	}
-	internal static unsafe std.ap* WStringBuffer_AppendString(std.ap* p, std.ap* _Right)
+	internal static unsafe std.WStringBuffer* WStringBuffer_AppendString(std.WStringBuffer* p, std.WStringBuffer* _Right)
 	{
 		return WStringBuffer_Append(p, _Right, 0u, uint.MaxValue);
 	}
-	internal static unsafe std.ap* WStringBuffer_AppendString(std.ap* p, char* _Ptr)
+	internal static unsafe std.WStringBuffer* WStringBuffer_AppendString(std.WStringBuffer* p, char* _Ptr)
 	{
 		return WStringBuffer_Append(p, _Ptr);
 	}
-	internal static unsafe std.ap* WStringBuffer_Append(std.ap* p, char* _Ptr)
+	internal static unsafe std.WStringBuffer* WStringBuffer_Append(std.WStringBuffer* p, char* _Ptr)
 	{
 		return WStringBuffer_Append(p, _Ptr, GetCharStringLength(_Ptr));
 	}
-	internal static unsafe std.ap* WStringBuffer_AssignFrom(std.ap* p, char* _Ptr)
+	internal static unsafe std.WStringBuffer* WStringBuffer_AssignFrom(std.WStringBuffer* p, char* _Ptr)
 	{
 		return WStringBuffer_AssignFrom(p, _Ptr, GetCharStringLength(_Ptr));
 	}
-	internal static unsafe char* WStringBuffer_CStr(std.ap* p)
+	internal static unsafe char* WStringBuffer_CStr(std.WStringBuffer* p)
 	{
 		return WStringBuffer_GetConstChars(p);
 	}
@@ -86,7 +86,7 @@ internal partial class Module1
 	/// Does nothing when the requested capacity is below the current size or equals the current
 	/// capacity. After WStringBuffer_MakeRoom reallocates, WStringBuffer_SetSize restores the previous size.
 	/// </summary>
-	internal static unsafe void WStringBuffer_Reserve(std.ap* p, uint _Newcap)
+	internal static unsafe void WStringBuffer_Reserve(std.WStringBuffer* p, uint _Newcap)
 	{
 		uint size = *(uint*)((byte*)p + 20);
 		if ((size <= _Newcap) && (*(uint*)((byte*)p + 24) != _Newcap) && WStringBuffer_MakeRoom(p, _Newcap, true))
@@ -94,112 +94,112 @@ internal partial class Module1
 			WStringBuffer_SetSize(p, size);
 		}
 	}
-	internal static unsafe std.ay* ModelRefVector_Begin(std.aq* p, std.ay* result)
+	internal static unsafe std.ModelRefIterator* ModelRefVector_Begin(std.ModelRefVector* p, std.ModelRefIterator* result)
 	{
 		*(int*)result = *(int*)((byte*)p + 4);
 		return result;
 	}
-	internal static unsafe std.ay* ModelRefVector_End(std.aq* p, std.ay* result)
+	internal static unsafe std.ModelRefIterator* ModelRefVector_End(std.ModelRefVector* p, std.ModelRefIterator* result)
 	{
 		*(int*)result = *(int*)((byte*)p + 8);
 		return result;
 	}
-	internal static unsafe MSDocument* MSDocumentPtr_Get(gy* p)
+	internal static unsafe MSDocument* MSDocumentPtr_Get(MSDocumentPtr* p)
 	{
 		return *(MSDocument**)p;
 	}
-	internal static unsafe bool MSDocumentPtr_IsNull(gy* p)
+	internal static unsafe bool MSDocumentPtr_IsNull(MSDocumentPtr* p)
 	{
 		return *(void**)p == null;
 	}
-	internal static unsafe at* NamedViewPtr_Construct(at* p)
+	internal static unsafe NamedViewPtr* NamedViewPtr_Construct(NamedViewPtr* p)
 	{
 		*(void**)p = null;
 		return p;
 	}
-	internal static unsafe bool NamedViewPtr_Equals(at* p, at* rhs)
+	internal static unsafe bool NamedViewPtr_Equals(NamedViewPtr* p, NamedViewPtr* rhs)
 	{
 		return *(void**)p == *(void**)rhs;
 	}
-	internal static unsafe INamedView* NamedViewPtr_GetA(at* p)
+	internal static unsafe INamedView* NamedViewPtr_GetA(NamedViewPtr* p)
 	{
 		return *(INamedView**)p;
 	}
-	internal static unsafe INamedView* NamedViewPtr_GetB(at* p)
+	internal static unsafe INamedView* NamedViewPtr_GetB(NamedViewPtr* p)
 	{
 		return *(INamedView**)p;
 	}
-	internal static unsafe INamedView* NamedViewPtr_GetC(at* p)
+	internal static unsafe INamedView* NamedViewPtr_GetC(NamedViewPtr* p)
 	{
 		return *(INamedView**)p;
 	}
-	internal static unsafe bool NamedViewPtr_IsNull(at* p)
+	internal static unsafe bool NamedViewPtr_IsNull(NamedViewPtr* p)
 	{
 		return *(void**)p == null;
 	}
-	internal static unsafe INamedViewApplyOptions* NamedViewApplyOptionsPtr_GetA(gz* p)
+	internal static unsafe INamedViewApplyOptions* NamedViewApplyOptionsPtr_GetA(NamedViewApplyOptionsPtr* p)
 	{
 		return *(INamedViewApplyOptions**)p;
 	}
-	internal static unsafe INamedViewApplyOptions* NamedViewApplyOptionsPtr_GetB(gz* p)
+	internal static unsafe INamedViewApplyOptions* NamedViewApplyOptionsPtr_GetB(NamedViewApplyOptionsPtr* p)
 	{
 		return *(INamedViewApplyOptions**)p;
 	}
-	internal static unsafe am* NamedViewTraverseOptionsPtr_Construct(am* p)
+	internal static unsafe NamedViewTraverseOptionsPtr* NamedViewTraverseOptionsPtr_Construct(NamedViewTraverseOptionsPtr* p)
 	{
 		*(void**)p = null;
 		return p;
 	}
-	internal static unsafe INamedViewTraverseOptions* NamedViewTraverseOptionsPtr_Get(am* p)
+	internal static unsafe INamedViewTraverseOptions* NamedViewTraverseOptionsPtr_Get(NamedViewTraverseOptionsPtr* p)
 	{
 		return *(INamedViewTraverseOptions**)p;
 	}
-	internal static unsafe void ElementRefVector_Destruct(std.ha* p)
+	internal static unsafe void ElementRefVector_Destruct(std.ElementRefVector* p)
 	{
 		ElementRefVector_Tidy(p);
 	}
-	internal static unsafe std.hb* ElementRefVector_Begin(std.ha* p, std.hb* result)
+	internal static unsafe std.ElementRefIterator* ElementRefVector_Begin(std.ElementRefVector* p, std.ElementRefIterator* result)
 	{
 		*(int*)result = *(int*)((byte*)p + 4);
 		return result;
 	}
-	internal static unsafe std.hb* ElementRefVector_End(std.ha* p, std.hb* result)
+	internal static unsafe std.ElementRefIterator* ElementRefVector_End(std.ElementRefVector* p, std.ElementRefIterator* result)
 	{
 		*(int*)result = *(int*)((byte*)p + 8);
 		return result;
 	}
-	internal static unsafe IElementRef** ElementRefIterator_Deref(std.hb* p)
+	internal static unsafe IElementRef** ElementRefIterator_Deref(std.ElementRefIterator* p)
 	{
 		return *(IElementRef***)p;
 	}
-	internal static unsafe bool ElementRefIterator_NotEqual(std.hc* p, std.hc* _Right)
+	internal static unsafe bool ElementRefIterator_NotEqual(std.ElementRefConstIterator* p, std.ElementRefConstIterator* _Right)
 	{
 		return *(void**)p != *(void**)_Right;
 	}
-	internal static unsafe bool DetailingSymbolPtr_IsNull(au* p)
+	internal static unsafe bool DetailingSymbolPtr_IsNull(DetailingSymbolPtr* p)
 	{
 		return *(void**)p == null;
 	}
-	internal static unsafe std.gc* ElemHandleVector_Construct(std.gc* p)
+	internal static unsafe std.ElemHandleVector* ElemHandleVector_Construct(std.ElemHandleVector* p)
 	{
 		ElemHandleVector_Buy(p, 0u);
 		return p;
 	}
-	internal static unsafe void ElemHandleVector_Destruct(std.gc* p)
+	internal static unsafe void ElemHandleVector_Destruct(std.ElemHandleVector* p)
 	{
 		ElemHandleVector_Tidy(p);
 	}
-	internal static unsafe std.gd* ElemHandleVector_Begin(std.gc* p, std.gd* result)
+	internal static unsafe std.ElemHandleIterator* ElemHandleVector_Begin(std.ElemHandleVector* p, std.ElemHandleIterator* result)
 	{
 		*(int*)result = *(int*)((byte*)p + 4);
 		return result;
 	}
-	internal static unsafe std.gd* ElemHandleVector_End(std.gc* p, std.gd* result)
+	internal static unsafe std.ElemHandleIterator* ElemHandleVector_End(std.ElemHandleVector* p, std.ElemHandleIterator* result)
 	{
 		*(int*)result = *(int*)((byte*)p + 8);
 		return result;
 	}
-	internal static unsafe ElemHandle* ElemHandleIterator_Deref(std.ge* p)
+	internal static unsafe ElemHandle* ElemHandleIterator_Deref(std.ElemHandleConstIterator* p)
 	{
 		return *(ElemHandle**)p;
 	}
@@ -207,78 +207,78 @@ internal partial class Module1
 	/// Moves to the next ElemHandle. The 24-byte step matches the element size used when the vector
 	/// is allocated.
 	/// </summary>
-	internal static unsafe std.ge* ElemHandleIterator_Increment(std.ge* p)
+	internal static unsafe std.ElemHandleConstIterator* ElemHandleIterator_Increment(std.ElemHandleConstIterator* p)
 	{
 		*(byte**)p += 24;
 		return p;
 	}
-	internal static unsafe bool ElemHandleIterator_NotEqual(std.ge* p, std.ge* _Right)
+	internal static unsafe bool ElemHandleIterator_NotEqual(std.ElemHandleConstIterator* p, std.ElemHandleConstIterator* _Right)
 	{
 		return *(void**)p != *(void**)_Right;
 	}
-	internal static unsafe IViewClipObject* ViewClipObjectPtr_GetA(gb* p)
+	internal static unsafe IViewClipObject* ViewClipObjectPtr_GetA(ViewClipObjectPtr* p)
 	{
 		return *(IViewClipObject**)p;
 	}
-	internal static unsafe IViewClipObject* ViewClipObjectPtr_GetB(gb* p)
+	internal static unsafe IViewClipObject* ViewClipObjectPtr_GetB(ViewClipObjectPtr* p)
 	{
 		return *(IViewClipObject**)p;
 	}
-	internal static unsafe DrawingTitleDef* DrawingTitleDefPtr_Get(av* p)
+	internal static unsafe DrawingTitleDef* DrawingTitleDefPtr_Get(DrawingTitleDefPtr* p)
 	{
 		return *(DrawingTitleDef**)p;
 	}
-	internal static unsafe bool DrawingTitleDefPtr_IsNull(av* p)
+	internal static unsafe bool DrawingTitleDefPtr_IsNull(DrawingTitleDefPtr* p)
 	{
 		return *(void**)p == null;
 	}
-	internal static unsafe ViewInfo* ViewInfoPtr_Get(gp* p)
+	internal static unsafe ViewInfo* ViewInfoPtr_Get(ViewInfoPtr* p)
 	{
 		return *(ViewInfo**)p;
 	}
-	internal static unsafe bool ViewInfoPtr_IsNull(gp* p)
+	internal static unsafe bool ViewInfoPtr_IsNull(ViewInfoPtr* p)
 	{
 		return *(void**)p == null;
 	}
-	internal static unsafe std.al* RegionLinkVector_Construct(std.al* p)
+	internal static unsafe std.RegionLinkVector* RegionLinkVector_Construct(std.RegionLinkVector* p)
 	{
 		RegionLinkVector_Buy(p, 0u);
 		return p;
 	}
-	internal static unsafe void RegionLinkVector_Destruct(std.al* p)
+	internal static unsafe void RegionLinkVector_Destruct(std.RegionLinkVector* p)
 	{
 		RegionLinkVector_Tidy(p);
 	}
-	internal static unsafe std.bc* RegionLinkVector_End(std.al* p, std.bc* result)
+	internal static unsafe std.RegionLinkIterator* RegionLinkVector_End(std.RegionLinkVector* p, std.RegionLinkIterator* result)
 	{
 		*(int*)result = *(int*)((byte*)p + 8);
 		return result;
 	}
-	internal static unsafe RegionLinkData** RegionLinkIterator_Deref(std.bc* p)
+	internal static unsafe RegionLinkData** RegionLinkIterator_Deref(std.RegionLinkIterator* p)
 	{
 		return *(RegionLinkData***)p;
 	}
-	internal static unsafe bool RegionLinkIterator_NotEqual(std.be* p, std.be* _Right)
+	internal static unsafe bool RegionLinkIterator_NotEqual(std.RegionLinkConstIterator* p, std.RegionLinkConstIterator* _Right)
 	{
 		return *(void**)p != *(void**)_Right;
 	}
-	internal static unsafe IDrawCompBuilderOptions* DrawCompBuilderOptionsPtr_GetA(hd* p)
+	internal static unsafe IDrawCompBuilderOptions* DrawCompBuilderOptionsPtr_GetA(DrawCompBuilderOptionsPtr* p)
 	{
 		return *(IDrawCompBuilderOptions**)p;
 	}
-	internal static unsafe IDrawCompBuilderOptions* DrawCompBuilderOptionsPtr_GetB(hd* p)
+	internal static unsafe IDrawCompBuilderOptions* DrawCompBuilderOptionsPtr_GetB(DrawCompBuilderOptionsPtr* p)
 	{
 		return *(IDrawCompBuilderOptions**)p;
 	}
-	internal static unsafe IDrawCompBuilderOptions* DrawCompBuilderOptionsPtr_GetC(hd* p)
+	internal static unsafe IDrawCompBuilderOptions* DrawCompBuilderOptionsPtr_GetC(DrawCompBuilderOptionsPtr* p)
 	{
 		return *(IDrawCompBuilderOptions**)p;
 	}
-	internal static unsafe DgnModelRef** ModelRefIterator_Deref(std.ay* p)
+	internal static unsafe DgnModelRef** ModelRefIterator_Deref(std.ModelRefIterator* p)
 	{
 		return *(DgnModelRef***)p;
 	}
-	internal static unsafe bool ModelRefIterator_NotEqual(std.az* p, std.az* _Right)
+	internal static unsafe bool ModelRefIterator_NotEqual(std.ModelRefConstIterator* p, std.ModelRefConstIterator* _Right)
 	{
 		return *(void**)p != *(void**)_Right;
 	}
@@ -288,7 +288,7 @@ internal partial class Module1
 	/// end". If the new size would reach uint.MaxValue, WStringBuffer_ThrowLengthError is called. For example, size 10 with a
 	/// count of uint.MaxValue - 10 is rejected.
 	/// </summary>
-	internal static unsafe std.ap* WStringBuffer_Append(std.ap* p, std.ap* _Right, uint _Roff, uint _Count)
+	internal static unsafe std.WStringBuffer* WStringBuffer_Append(std.WStringBuffer* p, std.WStringBuffer* _Right, uint _Roff, uint _Count)
 	{
 		if (*(uint*)((byte*)_Right + 20) < _Roff)
 		{
@@ -318,13 +318,13 @@ internal partial class Module1
 		}
 		return p;
 	}
-	internal static unsafe std.ax* WStringBuffer_End(std.ap* p, std.ax* result)
+	internal static unsafe std.WStringBufferIterator* WStringBuffer_End(std.WStringBuffer* p, std.WStringBufferIterator* result)
 	{
 		*(char**)((byte*)result + 4) = (char*)WStringBuffer_GetChars(p) + *(int*)((byte*)p + 20);
 		*(int*)result = -2;
 		return result;
 	}
-	internal static unsafe bool ElementRefVector_Buy(std.ha* p, uint _Capacity)
+	internal static unsafe bool ElementRefVector_Buy(std.ElementRefVector* p, uint _Capacity)
 	{
 		*(void**)((byte*)p + 4) = null;
 		*(void**)((byte*)p + 8) = null;
@@ -347,7 +347,7 @@ internal partial class Module1
 		*(void**)((byte*)p + 12) = (byte*)block + byteCount;
 		return true;
 	}
-	internal static unsafe void ElementRefVector_Tidy(std.ha* p)
+	internal static unsafe void ElementRefVector_Tidy(std.ElementRefVector* p)
 	{
 		byte* first = *(byte**)((byte*)p + 4);
 		if (first != null)
@@ -364,7 +364,7 @@ internal partial class Module1
 	/// Capacity in elements, from the end-of-storage pointer at offset 12. A null buffer counts as
 	/// 0.
 	/// </summary>
-	internal static unsafe uint ElemHandleVector_Capacity(std.gc* p)
+	internal static unsafe uint ElemHandleVector_Capacity(std.ElemHandleVector* p)
 	{
 		byte* first = *(byte**)((byte*)p + 4);
 		int result;
@@ -382,7 +382,7 @@ internal partial class Module1
 	/// Element count, from the last-used pointer at offset 8. Both this and ElemHandleVector_Capacity use the 24-byte
 	/// ElemHandle stride that ElemHandleIterator_Increment also steps by.
 	/// </summary>
-	internal static unsafe uint ElemHandleVector_Size(std.gc* p)
+	internal static unsafe uint ElemHandleVector_Size(std.ElemHandleVector* p)
 	{
 		byte* first = *(byte**)((byte*)p + 4);
 		int result;
@@ -396,7 +396,7 @@ internal partial class Module1
 		}
 		return (uint)result;
 	}
-	internal static unsafe bool ElemHandleVector_Buy(std.gc* p, uint _Capacity)
+	internal static unsafe bool ElemHandleVector_Buy(std.ElemHandleVector* p, uint _Capacity)
 	{
 		*(void**)((byte*)p + 4) = null;
 		*(void**)((byte*)p + 8) = null;
@@ -417,30 +417,30 @@ internal partial class Module1
 		*(ElemHandle**)((byte*)p + 12) = (ElemHandle*)((byte*)ptr + _Capacity * 24u);
 		return true;
 	}
-	internal static unsafe void ElemHandleVector_Tidy(std.gc* p)
+	internal static unsafe void ElemHandleVector_Tidy(std.ElemHandleVector* p)
 	{
 		// Each ElemHandle is destroyed through DestroyElemHandles before the block is freed. Freeing first would
 		// skip their teardown.
 		ElemHandle* first = *(ElemHandle**)((byte*)p + 4);
 		if (first != null)
 		{
-			DestroyElemHandles(first, *(ElemHandle**)((byte*)p + 8), (std.gg*)p);
+			DestroyElemHandles(first, *(ElemHandle**)((byte*)p + 8), (std.ElemHandleAllocator*)p);
 			delete(*(void**)((byte*)p + 4));
 		}
 		*(void**)((byte*)p + 4) = null;
 		*(void**)((byte*)p + 8) = null;
 		*(void**)((byte*)p + 12) = null;
 	}
-	internal static unsafe ElemHandle* ElemHandleVector_Fill(std.gc* p, ElemHandle* _Ptr, uint _Count, ElemHandle* _Val)
+	internal static unsafe ElemHandle* ElemHandleVector_Fill(std.ElemHandleVector* p, ElemHandle* _Ptr, uint _Count, ElemHandle* _Val)
 	{
-		UninitializedFillElemHandles(_Ptr, _Count, _Val, (std.gg*)p);
+		UninitializedFillElemHandles(_Ptr, _Count, _Val, (std.ElemHandleAllocator*)p);
 		return (ElemHandle*)((byte*)_Ptr + _Count * 24u);
 	}
-	internal static unsafe std.gg* ElemHandleAllocator_CopyConstruct(std.gg* p, std.gg* other)
+	internal static unsafe std.ElemHandleAllocator* ElemHandleAllocator_CopyConstruct(std.ElemHandleAllocator* p, std.ElemHandleAllocator* other)
 	{
 		return p;
 	}
-	internal static unsafe bool RegionLinkVector_Buy(std.al* p, uint _Capacity)
+	internal static unsafe bool RegionLinkVector_Buy(std.RegionLinkVector* p, uint _Capacity)
 	{
 		*(void**)((byte*)p + 4) = null;
 		*(void**)((byte*)p + 8) = null;
@@ -459,7 +459,7 @@ internal partial class Module1
 		*(RegionLinkData***)((byte*)p + 12) = (RegionLinkData**)((byte*)ptr + _Capacity * 4u);
 		return true;
 	}
-	internal static unsafe void RegionLinkVector_Tidy(std.al* p)
+	internal static unsafe void RegionLinkVector_Tidy(std.RegionLinkVector* p)
 	{
 		void* first = *(void**)((byte*)p + 4);
 		if (first != null)
@@ -474,20 +474,20 @@ internal partial class Module1
 	/// True only when _Ptr points inside the current contents, from the buffer start up to, but not
 	/// including, start plus size.
 	/// </summary>
-	internal static unsafe bool WStringBuffer_IsInside(std.ap* p, char* _Ptr)
+	internal static unsafe bool WStringBuffer_IsInside(std.WStringBuffer* p, char* _Ptr)
 	{
 		char* ptr = (char*)WStringBuffer_GetChars(p);
 		return _Ptr >= ptr && ptr + *(int*)((byte*)p + 20) > _Ptr;
 	}
-	internal static unsafe void ElemHandleVector_Destroy(std.gc* p, ElemHandle* _First, ElemHandle* _Last)
+	internal static unsafe void ElemHandleVector_Destroy(std.ElemHandleVector* p, ElemHandle* _First, ElemHandle* _Last)
 	{
-		DestroyElemHandles(_First, _Last, (std.gg*)p);
+		DestroyElemHandles(_First, _Last, (std.ElemHandleAllocator*)p);
 	}
-	internal static unsafe void ElemHandleAllocator_Deallocate(std.gg* p, ElemHandle* _Ptr, uint count)
+	internal static unsafe void ElemHandleAllocator_Deallocate(std.ElemHandleAllocator* p, ElemHandle* _Ptr, uint count)
 	{
 		delete((void*)_Ptr);
 	}
-	internal static unsafe void DestroyElemHandles(ElemHandle* _First, ElemHandle* _Last, std.gg* _Al)
+	internal static unsafe void DestroyElemHandles(ElemHandle* _First, ElemHandle* _Last, std.ElemHandleAllocator* _Al)
 	{
 		ElemHandle* ptr = _First;
 		if (_First != _Last)
@@ -500,9 +500,9 @@ internal partial class Module1
 			while (ptr != _Last);
 		}
 	}
-	internal static unsafe ElemHandle* ElemHandleVector_UninitializedCopy(std.gc* p, ElemHandle* _First, ElemHandle* _Last, ElemHandle* _Ptr)
+	internal static unsafe ElemHandle* ElemHandleVector_UninitializedCopy(std.ElemHandleVector* p, ElemHandle* _First, ElemHandle* _Last, ElemHandle* _Ptr)
 	{
-		return UninitializedCopyElemHandles(_First, _Last, _Ptr, (std.gg*)p);
+		return UninitializedCopyElemHandles(_First, _Last, _Ptr, (std.ElemHandleAllocator*)p);
 	}
 	internal static unsafe void FillElemHandles(ElemHandle* _First, ElemHandle* _Last, ElemHandle* _Val)
 	{
@@ -572,7 +572,7 @@ internal partial class Module1
 		{
 			maxOutBytes2 = (uint)maxOutBytes;
 		}
-		char* _Src = WStringBuffer_GetConstChars((std.ap*)p);
+		char* _Src = WStringBuffer_GetConstChars((std.WStringBuffer*)p);
 		return MSWCharToChar(@out, _Src, maxOutBytes2);
 	}
 	internal static unsafe ISprite* MultiPointHandle_GetSpriteA(MultiPointHandleBase* p)
@@ -671,7 +671,7 @@ internal partial class Module1
 	internal static unsafe void bxh(AreaElementHandle* p)
 	{
 	}
-	internal static unsafe uint WStringBuffer_Size(std.ap* p)
+	internal static unsafe uint WStringBuffer_Size(std.WStringBuffer* p)
 	{
 		return *(uint*)((byte*)p + 20);
 	}
@@ -689,14 +689,14 @@ internal partial class Module1
 
 		if (*(void**)((byte*)p + 16) == null)
 		{
-			string text = GetStringHandleTarget((hp*)((byte*)p + 8));
+			string text = GetStringHandleTarget((StringHandle*)((byte*)p + 8));
 			System.IntPtr ptr = System.Runtime.InteropServices.Marshal.StringToHGlobalUni(text);
 			*(void**)((byte*)p + 16) = ptr.ToPointer();
 		}
 		return *(char**)((byte*)p + 16);
 	}
 	[System.Diagnostics.DebuggerStepThrough]
-	internal static unsafe hp* AllocStringHandle(hp* p)
+	internal static unsafe StringHandle* AllocStringHandle(StringHandle* p)
 	{
 		// The handle starts with a null target. SetStringHandleTarget sets the string later, and FreeStringHandle must free it
 		// exactly once.
@@ -705,7 +705,7 @@ internal partial class Module1
 		return p;
 	}
 	[System.Diagnostics.DebuggerStepThrough]
-	internal static unsafe void FreeStringHandle(hp* p)
+	internal static unsafe void FreeStringHandle(StringHandle* p)
 	{
 		// After Free the stored pointer is nulled. Converting that zero value back to a GCHandle
 		// in SetStringHandleTarget or GetStringHandleTarget throws.
@@ -715,14 +715,14 @@ internal partial class Module1
 		*(void**)p = null;
 	}
 	[System.Diagnostics.DebuggerStepThrough]
-	internal static unsafe hp* SetStringHandleTarget(hp* p, string text)
+	internal static unsafe StringHandle* SetStringHandleTarget(StringHandle* p, string text)
 	{
 		System.IntPtr value = new System.IntPtr(*(void**)p);
 		var gchandle = (System.Runtime.InteropServices.GCHandle)(value);
 		gchandle.Target = text;
 		return p;
 	}
-	internal static unsafe string GetStringHandleTarget(hp* p)
+	internal static unsafe string GetStringHandleTarget(StringHandle* p)
 	{
 		System.IntPtr value = new System.IntPtr(*(void**)p);
 		var gchandle = (System.Runtime.InteropServices.GCHandle)(value);
@@ -736,16 +736,16 @@ internal partial class Module1
 	{
 		return *(int*)((byte*)p + 4);
 	}
-	internal static unsafe MSDocumentMoniker* MSDocumentMonikerPtr_Get(ak* p)
+	internal static unsafe MSDocumentMoniker* MSDocumentMonikerPtr_Get(MSDocumentMonikerPtr* p)
 	{
 		return *(MSDocumentMoniker**)p;
 	}
-	internal static unsafe au* DetailingSymbolPtr_Construct(au* p)
+	internal static unsafe DetailingSymbolPtr* DetailingSymbolPtr_Construct(DetailingSymbolPtr* p)
 	{
 		*(void**)p = null;
 		return p;
 	}
-	internal static unsafe IDetailingSymbol* DetailingSymbolPtr_Get(au* p)
+	internal static unsafe IDetailingSymbol* DetailingSymbolPtr_Get(DetailingSymbolPtr* p)
 	{
 		return *(IDetailingSymbol**)p;
 	}

@@ -35,7 +35,7 @@ internal partial class Module1
     }
     internal static unsafe void DynamicClipCreator_Release(DynamicClipCreator* p)
     {
-        ReleaseRefCountedObject((Bentley.ao*)p);
+        ReleaseRefCountedObject((Bentley.RefCountedObject*)p);
     }
     internal static unsafe IDynamicViewProvider* DynamicViewProvider_Self(IDynamicViewProvider* p)
     {
@@ -43,15 +43,15 @@ internal partial class Module1
     }
     internal static unsafe void ClipCreator_Release(IClipCreator* p)
     {
-        ReleaseRefCountedObject((Bentley.ao*)p);
+        ReleaseRefCountedObject((Bentley.RefCountedObject*)p);
     }
     internal static unsafe void DynamicViewCreator_Release(DynamicViewCreatorBase* p)
     {
-        ReleaseRefCountedObject((Bentley.ao*)p);
+        ReleaseRefCountedObject((Bentley.RefCountedObject*)p);
     }
     internal static unsafe void NamedViewCreator_Release(INamedViewCreator* p)
     {
-        ReleaseRefCountedObject((Bentley.ao*)p);
+        ReleaseRefCountedObject((Bentley.RefCountedObject*)p);
     }
     /// <summary>
     /// Returns 32768 when the task id resolves to no loaded descriptor. Otherwise the parse result
@@ -193,7 +193,7 @@ internal partial class Module1
     [SpecialName]
     internal static unsafe WString* WString_Construct(WString* p, WString* t)
     {
-        WStringBuffer_CopyConstruct((std.ap*)p, (std.ap*)t);
+        WStringBuffer_CopyConstruct((std.WStringBuffer*)p, (std.WStringBuffer*)t);
         return p;
     }
     internal static unsafe ISprite* SectionChangeGaps_GetSecondSprite(SectionChangeGapsHandle* p)
@@ -215,37 +215,37 @@ internal partial class Module1
         return CreateSectionChangeGapsElement(newEEH, *(int*)((nint)p + 400), *(int*)((nint)p + 212), withParent, *(int*)((nint)p + 8), (rotMatrix*)((nint)p + 112), (double*)((nint)p + 408), (double*)((nint)p + 416), (double*)((nint)p + 424), (double*)((nint)p + 432), 0);
     }
     [SpecialName]
-    internal static unsafe std.ap* WStringBuffer_CopyConstruct(std.ap* p, std.ap* _Right)
+    internal static unsafe std.WStringBuffer* WStringBuffer_CopyConstruct(std.WStringBuffer* p, std.WStringBuffer* _Right)
     {
         *(int*)((nint)p + 24) = 7;
         WStringBuffer_SetSize(p, 0U);
         WStringBuffer_Assign(p, _Right, 0U, uint.MaxValue);
         return p;
     }
-    internal static unsafe void WStringBuffer_Destruct(std.ap* p)
+    internal static unsafe void WStringBuffer_Destruct(std.WStringBuffer* p)
     {
         WStringBuffer_Tidy(p, true, 0U);
     }
-    internal static unsafe std.ff* GapIntervalVector_Construct(std.ff* p)
+    internal static unsafe std.GapIntervalVector* GapIntervalVector_Construct(std.GapIntervalVector* p)
     {
         GapIntervalVector_Buy(p, 0U);
         return p;
     }
-    internal static unsafe void GapIntervalVector_Destruct(std.ff* p)
+    internal static unsafe void GapIntervalVector_Destruct(std.GapIntervalVector* p)
     {
         GapIntervalVector_Tidy(p);
     }
-    internal static unsafe std.fd* HandleVector_Begin(std.fh* p, std.fd* t)
+    internal static unsafe std.HandleIterator* HandleVector_Begin(std.HandleVector* p, std.HandleIterator* t)
     {
         *(int*)t = *(int*)((nint)p + 4);
         return t;
     }
-    internal static unsafe std.fd* HandleVector_End(std.fh* p, std.fd* t)
+    internal static unsafe std.HandleIterator* HandleVector_End(std.HandleVector* p, std.HandleIterator* t)
     {
         *(int*)t = *(int*)((nint)p + 8);
         return t;
     }
-    internal static unsafe IDetailingSymbol* DetailingHandle_GetSymbol(Bentley.au* p)
+    internal static unsafe IDetailingSymbol* DetailingHandle_GetSymbol(Bentley.DetailingSymbolPtr* p)
     {
         return (IDetailingSymbol*)*(int*)p;
     }
@@ -254,7 +254,7 @@ internal partial class Module1
     {
         return *(int*)p != *(int*)_Right;
     }
-    internal static unsafe void PointVector_Destruct(std.fj* p)
+    internal static unsafe void PointVector_Destruct(std.PointVector* p)
     {
         PointVector_Tidy(p);
     }
@@ -262,7 +262,7 @@ internal partial class Module1
     /// Elements are 24 bytes. A span of 72 bytes between begin and end gives 3. A null begin means
     /// an unallocated vector with size 0.
     /// </summary>
-    internal static unsafe uint PointVector_Size(std.fj* p)
+    internal static unsafe uint PointVector_Size(std.PointVector* p)
     {
         uint first = (uint)(*(int*)((nint)p + 4));
         uint result = first == 0U ? 0U : (uint)((*(int*)((nint)p + 8) - (int)first) / 24);
@@ -273,7 +273,7 @@ internal partial class Module1
     /// through WStringBuffer_ThrowOutOfRange. For example, a length of 10 with _Roff 3 and _Count uint.MaxValue copies 7
     /// chars.
     /// </summary>
-    internal static unsafe std.ap* WStringBuffer_Assign(std.ap* p, std.ap* _Right, uint _Roff, uint _Count)
+    internal static unsafe std.WStringBuffer* WStringBuffer_Assign(std.WStringBuffer* p, std.WStringBuffer* _Right, uint _Roff, uint _Count)
     {
         if ((uint)(*(int*)((nint)_Right + 20)) < _Roff)
             WStringBuffer_ThrowOutOfRange();
@@ -295,7 +295,7 @@ internal partial class Module1
         return p;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool WStringBuffer_Grow(std.ap* p, uint _Newsize, [MarshalAs(UnmanagedType.U1)] bool _Trim)
+    internal static unsafe bool WStringBuffer_Grow(std.WStringBuffer* p, uint _Newsize, [MarshalAs(UnmanagedType.U1)] bool _Trim)
     {
         if (2147483646U < _Newsize)
             WStringBuffer_ThrowLengthError();
@@ -313,7 +313,7 @@ internal partial class Module1
     /// Capacity at +24 of 8 or more means the text is on the heap. Up to _Newsize chars are moved
     /// back inline before the heap block is freed, then capacity is reset to the inline value 7.
     /// </summary>
-    internal static unsafe void WStringBuffer_Tidy(std.ap* p, [MarshalAs(UnmanagedType.U1)] bool _Built, uint _Newsize)
+    internal static unsafe void WStringBuffer_Tidy(std.WStringBuffer* p, [MarshalAs(UnmanagedType.U1)] bool _Built, uint _Newsize)
     {
         if (_Built && 8U <= (uint)(*(int*)((nint)p + 24)))
         {
@@ -325,14 +325,14 @@ internal partial class Module1
         *(int*)((nint)p + 24) = 7;
         WStringBuffer_SetSize(p, _Newsize);
     }
-    internal static unsafe char* WStringBuffer_ConstData(std.ap* p)
+    internal static unsafe char* WStringBuffer_ConstData(std.WStringBuffer* p)
     {
         // The small-buffer rule: a capacity of 7 or less reads the chars inline at +4, and a
         // larger one follows the heap pointer stored at +4.
         return (char*)((8U <= (uint)(*(int*)((nint)p + 24))) ? (nint)(*(int*)((nint)p + 4)) : (nint)p + 4);
     }
     [SpecialName]
-    internal static unsafe Bentley.Memory.aw* Allocator_CopyConstruct(Bentley.Memory.aw* p, Bentley.Memory.aw* t)
+    internal static unsafe Bentley.Memory.CharAllocator* Allocator_CopyConstruct(Bentley.Memory.CharAllocator* p, Bentley.Memory.CharAllocator* t)
     {
         return p;
     }
@@ -341,7 +341,7 @@ internal partial class Module1
     /// empty vector and returns false.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool GapIntervalVector_Buy(std.ff* p, uint _Capacity)
+    internal static unsafe bool GapIntervalVector_Buy(std.GapIntervalVector* p, uint _Capacity)
     {
         *(int*)((nint)p + 4) = 0;
         *(int*)((nint)p + 8) = 0;
@@ -357,7 +357,7 @@ internal partial class Module1
         *(int*)((nint)p + 12) = (int)((int)_Capacity * 16 + (nint)buffer);
         return true;
     }
-    internal static unsafe void GapIntervalVector_Tidy(std.ff* p)
+    internal static unsafe void GapIntervalVector_Tidy(std.GapIntervalVector* p)
     {
         uint first = (uint)(*(int*)((nint)p + 4));
         if (0U != first)
@@ -366,7 +366,7 @@ internal partial class Module1
         *(int*)((nint)p + 8) = 0;
         *(int*)((nint)p + 12) = 0;
     }
-    internal static unsafe uint HandleVector_Capacity(std.fh* p)
+    internal static unsafe uint HandleVector_Capacity(std.HandleVector* p)
     {
         uint first = (uint)(*(int*)((nint)p + 4));
         // Entries are 4-byte pointers, so the byte span is shifted right by 2. For example, 40
@@ -374,25 +374,25 @@ internal partial class Module1
         uint result = first == 0U ? 0U : (uint)(*(int*)((nint)p + 12) - (int)first >> 2);
         return result;
     }
-    internal static unsafe uint HandleVector_Size(std.fh* p)
+    internal static unsafe uint HandleVector_Size(std.HandleVector* p)
     {
         uint first = (uint)(*(int*)((nint)p + 4));
         uint result = first == 0U ? 0U : (uint)(*(int*)((nint)p + 8) - (int)first >> 2);
         return result;
     }
-    internal static unsafe DetailingHandleBase** HandleVector_Fill(std.fh* p, DetailingHandleBase** _Ptr, uint _Count, DetailingHandleBase** _Val)
+    internal static unsafe DetailingHandleBase** HandleVector_Fill(std.HandleVector* p, DetailingHandleBase** _Ptr, uint _Count, DetailingHandleBase** _Val)
     {
         FillHandlesN(_Ptr, _Count, _Val);
         return _Ptr + _Count;
     }
-    internal static unsafe uint PointVector_Capacity(std.fj* p)
+    internal static unsafe uint PointVector_Capacity(std.PointVector* p)
     {
         uint first = (uint)(*(int*)((nint)p + 4));
         uint result = first == 0U ? 0U : (uint)((*(int*)((nint)p + 12) - (int)first) / 24);
         return result;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool PointVector_Buy(std.fj* p, uint _Capacity)
+    internal static unsafe bool PointVector_Buy(std.PointVector* p, uint _Capacity)
     {
         *(int*)((nint)p + 4) = 0;
         *(int*)((nint)p + 8) = 0;
@@ -408,7 +408,7 @@ internal partial class Module1
         *(int*)((nint)p + 12) = (int)((int)_Capacity * 24 + (nint)_Ptr);
         return true;
     }
-    internal static unsafe void PointVector_Tidy(std.fj* p)
+    internal static unsafe void PointVector_Tidy(std.PointVector* p)
     {
         uint first = (uint)(*(int*)((nint)p + 4));
         if (0U != first)
@@ -417,12 +417,12 @@ internal partial class Module1
         *(int*)((nint)p + 8) = 0;
         *(int*)((nint)p + 12) = 0;
     }
-    internal static unsafe _dPoint3d* PointVector_Fill(std.fj* p, _dPoint3d* _Ptr, uint _Count, _dPoint3d* _Val)
+    internal static unsafe _dPoint3d* PointVector_Fill(std.PointVector* p, _dPoint3d* _Ptr, uint _Count, _dPoint3d* _Val)
     {
-        UninitializedFillPoints(_Ptr, _Count, _Val, (std.fk*)p);
+        UninitializedFillPoints(_Ptr, _Count, _Val, (std.PointAllocator*)p);
         return _Ptr + _Count;
     }
-    internal static unsafe std.ap* WStringBuffer_Erase(std.ap* p, uint _Off, uint _Count)
+    internal static unsafe std.WStringBuffer* WStringBuffer_Erase(std.WStringBuffer* p, uint _Off, uint _Count)
     {
         // An offset past the length fails through WStringBuffer_ThrowOutOfRange. _Count is clamped to what remains, e.g.
         // length 10, offset 8 and count 5 erase 2.
@@ -440,20 +440,20 @@ internal partial class Module1
         }
         return p;
     }
-    internal static unsafe char* WStringBuffer_Data(std.ap* p)
+    internal static unsafe char* WStringBuffer_Data(std.WStringBuffer* p)
     {
         return (char*)((8U <= (uint)(*(int*)((nint)p + 24))) ? (nint)(*(int*)((nint)p + 4)) : (nint)p + 4);
     }
-    internal static unsafe void PointAllocator_Deallocate(std.fk* p, _dPoint3d* _Ptr, uint __unnamed001)
+    internal static unsafe void PointAllocator_Deallocate(std.PointAllocator* p, _dPoint3d* _Ptr, uint __unnamed001)
     {
         delete((void*)_Ptr);
     }
-    internal static unsafe char* CharAllocator_Allocate(Bentley.Memory.aw* p, uint _Count)
+    internal static unsafe char* CharAllocator_Allocate(Bentley.Memory.CharAllocator* p, uint _Count)
     {
         // The size is doubled because each char takes 2 bytes.
         return (char*)memutil_malloc(_Count << 1, 1299005804);
     }
-    internal static unsafe void HandleAllocator_Deallocate(std.fl* p, DetailingHandleBase** _Ptr, uint __unnamed001)
+    internal static unsafe void HandleAllocator_Deallocate(std.HandleAllocator* p, DetailingHandleBase** _Ptr, uint __unnamed001)
     {
         delete((void*)_Ptr);
     }
@@ -465,9 +465,9 @@ internal partial class Module1
     {
         return MoveCharString(_First1, _Size, _First2, _Count);
     }
-    internal static unsafe DetailingHandleBase** HandleVector_UninitializedCopy(std.fh* p, DetailingHandleBase** _First, DetailingHandleBase** _Last, DetailingHandleBase** _Ptr)
+    internal static unsafe DetailingHandleBase** HandleVector_UninitializedCopy(std.HandleVector* p, DetailingHandleBase** _First, DetailingHandleBase** _Last, DetailingHandleBase** _Ptr)
     {
-        return UninitializedCopyDetailingHandles(_First, _Last, _Ptr, (std.fl*)p);
+        return UninitializedCopyDetailingHandles(_First, _Last, _Ptr, (std.HandleAllocator*)p);
     }
     internal static unsafe void FillHandles(DetailingHandleBase** _First, DetailingHandleBase** _Last, DetailingHandleBase** _Val)
     {
@@ -482,9 +482,9 @@ internal partial class Module1
             while (dest != _Last);
         }
     }
-    internal static unsafe _dPoint3d* PointVector_UninitializedCopy(std.fj* p, _dPoint3d* _First, _dPoint3d* _Last, _dPoint3d* _Ptr)
+    internal static unsafe _dPoint3d* PointVector_UninitializedCopy(std.PointVector* p, _dPoint3d* _First, _dPoint3d* _Last, _dPoint3d* _Ptr)
     {
-        return UninitializedCopyPoints(_First, _Last, _Ptr, (std.fk*)p);
+        return UninitializedCopyPoints(_First, _Last, _Ptr, (std.PointAllocator*)p);
     }
     /// <summary>
     /// Copies by raw bytes, 4 per handle. The return is the end of the written range, and an empty
@@ -523,7 +523,7 @@ internal partial class Module1
             memmove_s(destStart, (uint)byteCount, _First, (uint)byteCount);
         return destStart;
     }
-    internal static unsafe DetailingHandleBase** UninitializedCopyHandles(DetailingHandleBase** _First, DetailingHandleBase** _Last, DetailingHandleBase** _Dest, std.fl* _Unnamed_21, std._Scalar_ptr_iterator_tag _Unnamed_22, std._Range_checked_iterator_tag _Unnamed_23)
+    internal static unsafe DetailingHandleBase** UninitializedCopyHandles(DetailingHandleBase** _First, DetailingHandleBase** _Last, DetailingHandleBase** _Dest, std.HandleAllocator* _Unnamed_21, std._Scalar_ptr_iterator_tag _Unnamed_22, std._Range_checked_iterator_tag _Unnamed_23)
     {
         int byteCount;
         uint count = (uint)(int)((nint)_Last - (nint)_First >> 2);
@@ -655,17 +655,17 @@ internal partial class Module1
     }
     internal static unsafe WString* WString_Construct(WString* p)
     {
-        WStringBuffer_Construct((std.ap*)p);
+        WStringBuffer_Construct((std.WStringBuffer*)p);
         return p;
     }
-    internal static unsafe WString* WString_Construct(WString* p, std.ap* @in)
+    internal static unsafe WString* WString_Construct(WString* p, std.WStringBuffer* @in)
     {
-        WStringBuffer_CopyConstruct((std.ap*)p, @in);
+        WStringBuffer_CopyConstruct((std.WStringBuffer*)p, @in);
         return p;
     }
     internal static unsafe WString* WString_Construct(WString* p, char* @in)
     {
-        WStringBuffer_Construct((std.ap*)p, @in);
+        WStringBuffer_Construct((std.WStringBuffer*)p, @in);
         return p;
     }
     /// <summary>
@@ -674,8 +674,8 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int WString_Compare(WString* p, WString* other)
     {
-        char* otherChars = WStringBuffer_ConstData((std.ap*)other);
-        char* chars = WStringBuffer_ConstData((std.ap*)p);
+        char* otherChars = WStringBuffer_ConstData((std.WStringBuffer*)other);
+        char* chars = WStringBuffer_ConstData((std.WStringBuffer*)p);
         while (true)
         {
             short left = *(short*)chars;
@@ -692,7 +692,7 @@ internal partial class Module1
     }
     internal static unsafe int WString_CompareI(WString* p, WString* other)
     {
-        return _wcsicmp(WStringBuffer_ConstData((std.ap*)p), WStringBuffer_ConstData((std.ap*)other));
+        return _wcsicmp(WStringBuffer_ConstData((std.WStringBuffer*)p), WStringBuffer_ConstData((std.WStringBuffer*)other));
     }
     /// <summary>
     /// A null input empties the string instead of failing.
@@ -700,7 +700,7 @@ internal partial class Module1
     internal static unsafe void WString_AssignAnsi(WString* p, sbyte* @in)
     {
         if (0 == (nint)@in)
-            WStringBuffer_Clear((std.ap*)p);
+            WStringBuffer_Clear((std.WStringBuffer*)p);
         else
         {
             sbyte* ansiEnd = @in;
@@ -714,9 +714,9 @@ internal partial class Module1
             }
             // The count includes the terminator: "abc" gives 4.
             uint _Count = (uint)((nint)ansiEnd - (nint)@in + 1);
-            WStringBuffer_Reserve((std.ap*)p, _Count);
-            CharToMSWChar(WStringBuffer_ConstData((std.ap*)p), @in, _Count);
-            char* wideStart = WStringBuffer_ConstData((std.ap*)p);
+            WStringBuffer_Reserve((std.WStringBuffer*)p, _Count);
+            CharToMSWChar(WStringBuffer_ConstData((std.WStringBuffer*)p), @in, _Count);
+            char* wideStart = WStringBuffer_ConstData((std.WStringBuffer*)p);
             char* wideEnd = wideStart;
             // The length is recounted from the converted text, because the wide result may hold
             // fewer chars than the byte count.
@@ -734,7 +734,7 @@ internal partial class Module1
     }
     internal static unsafe void WString_Destruct(WString* p)
     {
-        WStringBuffer_Tidy((std.ap*)p, true, 0U);
+        WStringBuffer_Tidy((std.WStringBuffer*)p, true, 0U);
     }
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool DynamicViewSettings_IsFirstEnabled(DynamicViewSettings* p)
