@@ -1853,33 +1853,33 @@ namespace Bentley.topoGRAPH.Controls
                     {
                       double indicator = 0;
                       double distance = 0;
-                      CPStake stake1;
-                      CPStake stake2;
+                      CPStake segmentStart;
+                      CPStake segmentEnd;
 
                       // Side is judged against the segment from the previous stake to this one.
                       // For the first stake the segment runs to the next stake, so at least two
                       // stakes are needed.
                       if (i == 0)
                       {
-                        stake1 = stake;
-                        stake2 = stakes[i + 1];
+                        segmentStart = stake;
+                        segmentEnd = stakes[i + 1];
                       }
                       else
                       {
-                        stake1 = stakes[i - 1];
-                        stake2 = stake;
+                        segmentStart = stakes[i - 1];
+                        segmentEnd = stake;
                       }
 
-                      indicator = Convert.ToDouble(CPMath.SignedSide((double)stake1.X, (double)stake1.Y, (double)stake2.X, (double)stake2.Y, (double)radialPoint.X, (double)radialPoint.Y));
+                      indicator = Convert.ToDouble(CPMath.SignedSide((double)segmentStart.X, (double)segmentStart.Y, (double)segmentEnd.X, (double)segmentEnd.Y, (double)radialPoint.X, (double)radialPoint.Y));
                       // The signed side is negated and multiplied by the plan distance to the
                       // stake, giving the offset along the section. For example, a point 4.5 m
                       // from the stake where SignedSide yields 1 gets offset -4.5. Z becomes the
                       // profile height.
                       indicator *= -1;
 
-                      CPPoint2D point1 = new CPPoint2D((double)radialPoint.X, (double)radialPoint.Y);
-                      CPPoint2D point2 = new CPPoint2D((double)stake.X, (double)stake.Y);
-                      distance = point1.GetDistance(point2);
+                      CPPoint2D shotPosition = new CPPoint2D((double)radialPoint.X, (double)radialPoint.Y);
+                      CPPoint2D stakePosition = new CPPoint2D((double)stake.X, (double)stake.Y);
+                      distance = shotPosition.GetDistance(stakePosition);
 
                       profile.Points.Add(new CPSectionProfilePoint(indicator * distance, (double)radialPoint.Z, TemplateCode.Point, indicator, radialPoint.Name, radialPoint.Description));
                       // Points are sorted after each insertion, so the profile stays ordered by
@@ -1924,26 +1924,26 @@ namespace Bentley.topoGRAPH.Controls
                       {
                         double indicator = 0;
                         double distance = 0;
-                        CPStake stake1;
-                        CPStake stake2;
+                        CPStake segmentStart;
+                        CPStake segmentEnd;
 
                         if (i == 0)
                         {
-                          stake1 = stake;
-                          stake2 = stakes[i + 1];
+                          segmentStart = stake;
+                          segmentEnd = stakes[i + 1];
                         }
                         else
                         {
-                          stake1 = stakes[i - 1];
-                          stake2 = stake;
+                          segmentStart = stakes[i - 1];
+                          segmentEnd = stake;
                         }
 
-                        indicator = Convert.ToDouble(CPMath.SignedSide((double)stake1.X, (double)stake1.Y, (double)stake2.X, (double)stake2.Y, (double)radialPoint.X, (double)radialPoint.Y));
+                        indicator = Convert.ToDouble(CPMath.SignedSide((double)segmentStart.X, (double)segmentStart.Y, (double)segmentEnd.X, (double)segmentEnd.Y, (double)radialPoint.X, (double)radialPoint.Y));
                         indicator *= -1;
 
-                        CPPoint2D point1 = new CPPoint2D((double)radialPoint.X, (double)radialPoint.Y);
-                        CPPoint2D point2 = new CPPoint2D((double)stake.X, (double)stake.Y);
-                        distance = point1.GetDistance(point2);
+                        CPPoint2D shotPosition = new CPPoint2D((double)radialPoint.X, (double)radialPoint.Y);
+                        CPPoint2D stakePosition = new CPPoint2D((double)stake.X, (double)stake.Y);
+                        distance = shotPosition.GetDistance(stakePosition);
 
                         profile.Points.Add(new CPSectionProfilePoint(indicator * distance, (double)radialPoint.Z, TemplateCode.Point, indicator, radialPoint.Name, radialPoint.Description));
                       }

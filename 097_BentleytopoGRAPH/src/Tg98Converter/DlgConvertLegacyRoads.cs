@@ -256,11 +256,11 @@ namespace Bentley.topoGRAPH.Tg98Converter
             else
             {
                 selectedVAlignments.Remove(vertAlign);
-                foreach (ListViewItem item2 in listViewSections.Items)
+                foreach (ListViewItem sitem in listViewSections.Items)
                 {
-                    if (item2.SubItems[1].Tag == vertAlign)
+                    if (sitem.SubItems[1].Tag == vertAlign)
                     {
-                        listViewSections.Items.Remove(item2);
+                        listViewSections.Items.Remove(sitem);
                         break;
                     }
                 }
@@ -385,8 +385,8 @@ namespace Bentley.topoGRAPH.Tg98Converter
         /// </summary>
         private void ProcessSelectedFiles()
         {
-            bool found = false;
-            bool found2 = false;
+            bool vAlignChecked = false;
+            bool sectionsChecked = false;
 
             // With no road selected the dialog shows a warning and stays open without setting
             // DialogResult.
@@ -419,56 +419,56 @@ namespace Bentley.topoGRAPH.Tg98Converter
                 }
 
 
-                CPVAlignmentCollection stk = graph.HAlignment.Stakeouts.Count > 0 ? graph.HAlignment.Stakeouts[0].VerticalAlignCollection : null;
-                if (stk != null)
+                CPVAlignmentCollection vAlignments = graph.HAlignment.Stakeouts.Count > 0 ? graph.HAlignment.Stakeouts[0].VerticalAlignCollection : null;
+                if (vAlignments != null)
                 {
-                    for (int i = 0; i < stk.Count; i++)
+                    for (int i = 0; i < vAlignments.Count; i++)
                     {
-                        found = false;
-                        foreach (ListViewItem _item in listViewVAlign.CheckedItems)
+                        vAlignChecked = false;
+                        foreach (ListViewItem vitem in listViewVAlign.CheckedItems)
                         {
-                            CPVAlignment checkItem = _item.SubItems[0].Tag as CPVAlignment;
+                            CPVAlignment checkItem = vitem.SubItems[0].Tag as CPVAlignment;
                             // Matching is by reference, so a checked row only matches the
                             // vertical alignment of the road that added it.
-                            if (checkItem == stk[i])
+                            if (checkItem == vAlignments[i])
                             {
-                                found = true;
+                                vAlignChecked = true;
 
-                                // Found with no section set: the loop stops and found2 stays
-                                // false, so the sections branch below sets Sections to null, which
-                                // it already is.
+                                // Found with no section set: the loop stops and sectionsChecked
+                                // stays false, so the sections branch below sets Sections to null,
+                                // which it already is.
                                 if (checkItem.Sections == null)
                                 {
                                     break;
                                 }
 
-                                foreach (ListViewItem item2 in listViewSections.CheckedItems)
+                                foreach (ListViewItem sitem in listViewSections.CheckedItems)
                                 {
-                                    CPSections sec = item2.SubItems[0].Tag as CPSections;
+                                    CPSections sec = sitem.SubItems[0].Tag as CPSections;
                                     if (checkItem.Sections.Name == sec.Name)
                                     {
-                                        found2 = true;
+                                        sectionsChecked = true;
                                         break;
                                     }
                                 }
                             }
                         }
-                        if (!found)
+                        if (!vAlignChecked)
                         {
                             // Stepping i back after the removal keeps the next element, which
                             // shifts down into slot i, from being skipped.
-                            stk.RemoveAt(i);
+                            vAlignments.RemoveAt(i);
                             i--;
                         }
-                        else if (!found2)
+                        else if (!sectionsChecked)
                         {
-                            stk[i].Sections = null;
+                            vAlignments[i].Sections = null;
                         }
 
                         // Both flags are cleared for each vertical alignment so a match on one
                         // does not carry over to the next.
-                        found = false;
-                        found2 = false;
+                        vAlignChecked = false;
+                        sectionsChecked = false;
                     }
                 }
 

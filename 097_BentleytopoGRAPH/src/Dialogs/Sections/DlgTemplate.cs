@@ -1076,13 +1076,13 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
         /// </summary>
         private bool CheckValues()
         {
-            int platformq = PlatformCount();
-            if (platformq == 0)
+            int platformCount = PlatformCount();
+            if (platformCount == 0)
             {
                 CPUserMessage.ShowWarning(DlgTemplateStrings.String16);
                 return false;
             }
-            if (platformq > 2)
+            if (platformCount > 2)
             {
                 CPUserMessage.ShowWarning(DlgTemplateStrings.String17);
                 return false;

@@ -211,7 +211,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                 {
                     streamReader = new System.IO.StreamReader(templateName);
                     System.IO.BinaryReader binaryReader = new System.IO.BinaryReader(streamReader.BaseStream);
-                    TemplateLib = new TortaTix.Roads.Sections.Template.CPTemplateLib(((CPGraphic.Document.CPGraphDocRoad)(Sections.Stakeout.HAlignment.Parent as CPGraphic.Document.CPGraphDocRoad)).Settings.RoadSettings.SectionSettings.TemplateLibraryName, Strings.DefaultTemplateDescription);
+                    TemplateLib = new TortaTix.Roads.Sections.Template.CPTemplateLib((Sections.Stakeout.HAlignment.Parent as CPGraphic.Document.CPGraphDocRoad).Settings.RoadSettings.SectionSettings.TemplateLibraryName, Strings.DefaultTemplateDescription);
                     TemplateLib.SerializeIn(binaryReader);
 
                     streamReader.Close();
@@ -1180,16 +1180,16 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                             if (isInsideInterference)
                             {
                                 previousStakeAreas = stakeAreas;
-                                previousProgressive = (double)stake.Progressive.Value;
+                                previousProgressive = stake.Progressive.Value;
                                 isFirstStake = false;
                                 continue;
                             }
                             stakeAreas.Distance = Volumes.GetStakes[i].Progressive.Value - previousProgressive;
-                            bool areaalByPappus = CheckTypePappus(i);
-                            bool areaalByPapus = false;
+                            bool pappusApplies = CheckTypePappus(i);
+                            bool volumeByPappus = false;
                             if (VolumeByPlateAreasCircular || VolumeByPlateAreasSpiral)
                                 if (calculationType == TortaTix.Roads.Sections.Volumes.CalculationType.Pavement)
-                                    if (areaalByPappus)
+                                    if (pappusApplies)
                                     {
                                         TortaTix.Point.CPPoint3D RevolutionCenter = new TortaTix.Point.CPPoint3D();
                                         double dTheta = Double.PositiveInfinity;
@@ -1209,7 +1209,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                                                 if(RevolutionCenter.IsValid())
                                                 {
                                                     CalculateVolumeByPappus(previousStakeAreas, stakeAreas, dTheta, RevolutionCenter);
-                                                    areaalByPapus = true;
+                                                    volumeByPappus = true;
                                                 };
                                             }
                                             else
@@ -1217,7 +1217,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                                         }
                                     }
 
-                            if (areaalByPapus == false)
+                            if (volumeByPappus == false)
                                 CalculateVolume(previousStakeAreas, stakeAreas);
 
                             for (int j = 0; j < 5; j++)
@@ -1228,7 +1228,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                         }
                         Volumes.StakeAreas.Add(stakeAreas);
                         previousStakeAreas = stakeAreas;
-                        previousProgressive = (double)stake.Progressive.Value;
+                        previousProgressive = stake.Progressive.Value;
                     }
                 }
                 else
@@ -2591,8 +2591,8 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             TortaTix.Roads.HorizontalAlignment.CPStake stakeNext = Volumes.GetStakes[idxStake];
             TortaTix.Roads.HorizontalAlignment.CPStake stake = Volumes.GetStakes[idxStake - 1];
 
-            double dProgressive = (double)(double)stakeNext.Progressive.Value;
-            double dPreviousProgressive = (double)(double)stake.Progressive.Value;
+            double dProgressive = stakeNext.Progressive.Value;
+            double dPreviousProgressive = stake.Progressive.Value;
 
             if (stakeNext.CurveH.CurveType == TortaTix.CurveHType.Circular)
             {

@@ -213,8 +213,8 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                 var currentStake = this.cpGridStakes.GetRow(currentRow).Cells["Tag"].Value as CPStake;
                 CPStake stakePointPrevious;
                 CPStake stakePointNext;
-                var newX = 0.0;
-                var newDist = 0.0;
+                var indicator = 0.0;
+                var distance = 0.0;
 
                 if (this.cpGridStakes.RowCount < 2)
                 {
@@ -245,7 +245,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                         // SignedSide is evaluated from the previous stake to the next stake. Its
                         // result only fixes which side of the alignment the dropped point lies on.
                         // The magnitude of the offset comes from the plan distance below.
-                        newX = System.Convert.ToDouble(CPMath.SignedSide(stakePointPrevious.X.Value,
+                        indicator = System.Convert.ToDouble(CPMath.SignedSide(stakePointPrevious.X.Value,
                                                                                 stakePointPrevious.Y.Value,
                                                                                 stakePointNext.X.Value,
                                                                                 stakePointNext.Y.Value,
@@ -253,20 +253,20 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                                                                                 documentExport.Origin.Y));
                         // The sign is flipped so that it follows the section's offset convention
                         // rather than the raw SignedSide orientation.
-                        newX *= -1;
+                        indicator *= -1;
 
-                        var point1 = new CPPoint2D(documentExport.Origin.X, documentExport.Origin.Y); 
-                        var point2 = new CPPoint2D(currentStake.X.Value, currentStake.Y.Value); 
+                        var elementPosition = new CPPoint2D(documentExport.Origin.X, documentExport.Origin.Y); 
+                        var stakePosition = new CPPoint2D(currentStake.X.Value, currentStake.Y.Value); 
 
                         // Distance is measured in plan (X, Y) from the current stake, not from the
                         // segment. If the side value is 1 and the distance is 4.2, the point is
                         // stored at offset -4.2 with the point's own Z as elevation.
-                        newDist = point1.GetDistance(point2);
+                        distance = elementPosition.GetDistance(stakePosition);
 
-                        this.CurrentProfile.Points.Add(new CPSectionProfilePoint(newX * newDist,
+                        this.CurrentProfile.Points.Add(new CPSectionProfilePoint(indicator * distance,
                                                                                  documentExport.Origin.Z,
                                                                                  TemplateCode.Element,
-                                                                                 newX,
+                                                                                 indicator,
                                                                                  documentExport.NameText,
                                                                                  documentExport.DescriptionText));
                     }
@@ -1829,16 +1829,16 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
 
             if (editBox.Tag != null)
             {
-                object txtValue1 = editBox.Tag;
-                object txtValue2 = null;
+                object previousValue = editBox.Tag;
+                object currentValue = null;
 
                 if (editBox is CPControls.CPAngleEditBox)
-                    txtValue2 = (editBox as CPControls.CPAngleEditBox).Value;
+                    currentValue = (editBox as CPControls.CPAngleEditBox).Value;
                 else
-                    txtValue2 = editBox.Text;
+                    currentValue = editBox.Text;
 
                 // An unchanged value pushes no undo entry.
-                if (txtValue1.Equals(txtValue2))
+                if (previousValue.Equals(currentValue))
                     return;
 
                 // The entry is pushed to the local stack only when someone listens for it, so both
@@ -1846,8 +1846,8 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                 if (this.PushBasicUndoEvent != null)
                 {
                     CPControls.UndoRedo.CPUndoEditControl undoOperation = new CPControls.UndoRedo.CPUndoEditControl(editBox);
-                    undoOperation.CurrentValue = txtValue2;
-                    undoOperation.PreviousValue = txtValue1;
+                    undoOperation.CurrentValue = currentValue;
+                    undoOperation.PreviousValue = previousValue;
 
                     this.UndoManager.Push(undoOperation);
 
@@ -1864,7 +1864,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
         {
             // OpeArguments[5] holds the stake and group pair stored in RefreshGridPoints. Entries
             // without it are applied without any navigation.
-            object[] parents = ((object[])action.OpeArguments).Length > 5 ? ((object[])action.OpeArguments)[5] as object[] : null;
+            object[] parents = action.OpeArguments.Length > 5 ? action.OpeArguments[5] as object[] : null;
 
             if (parents == null)
                 return;

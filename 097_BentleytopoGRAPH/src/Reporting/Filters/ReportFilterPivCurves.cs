@@ -38,19 +38,19 @@ namespace Bentley.topoGRAPH.Reporting.Filters
         /// </summary>
         protected override object Filtering(object o)
         {
-            CPPivCollection obj = new CPPivCollection(((CPPivCollection)o).VAlignment);
+            CPPivCollection pivs = new CPPivCollection(((CPPivCollection)o).VAlignment);
 
             foreach (CPPiv p in (CPPivCollection)o)
             {
-                obj.Add(p);
+                pivs.Add(p);
             }
 
             if (int.Parse(cboChoice.SelectedValue.ToString()) != 1)
             {
-                obj = this.FilteringByPiv(obj);
+                pivs = this.FilteringByPiv(pivs);
             }
 
-            return obj;
+            return pivs;
         }
 
         public override void LoadObjects(List<CPReportSource> o)
@@ -60,14 +60,14 @@ namespace Bentley.topoGRAPH.Reporting.Filters
             this.cboChoice.SelectedValue = 2;
             this.cboChoice.ReadOnly = true;
 
-            CPPivCollection obj;
+            CPPivCollection pivs;
 
             // A single carriageway lists the left-or-single points. On a dual carriageway the
             // right points are listed only when the first two context controls are both hidden,
             // and the left ones otherwise.
             if (!vAlignment.Stakeout.HAlignment.DualCarriageway)
             {
-                obj = vAlignment.LeftOrSinglePivs;
+                pivs = vAlignment.LeftOrSinglePivs;
 
                 CPCurveVCollection vCurveLeft = vAlignment.LeftOrSingleCurves;
             }
@@ -75,28 +75,28 @@ namespace Bentley.topoGRAPH.Reporting.Filters
             {
                 if (!Context[0].Visible && !Context[1].Visible)
                 {
-                    obj = vAlignment.RightPivs;
+                    pivs = vAlignment.RightPivs;
 
                     CPCurveVCollection vCurveRight = vAlignment.RightCurves;
                 }
                 else
                 {
-                    obj = vAlignment.LeftOrSinglePivs;
+                    pivs = vAlignment.LeftOrSinglePivs;
 
                     CPCurveVCollection vCurveLeft = vAlignment.LeftOrSingleCurves;
                 }
             }
 
-            List<string> obj2 = new List<string>();
+            List<string> pivNames = new List<string>();
 
             // This cast needs the collection to be a List<CPPiv>.
-            foreach (CPPiv piv in (List<CPPiv>)obj)
+            foreach (CPPiv piv in (List<CPPiv>)pivs)
             {
-                obj2.Add(piv.Name);
+                pivNames.Add(piv.Name);
             }
 
-            cboFrom2.DataSource = (object)obj2;
-            cboTo2.DataSource = (object)obj2;
+            cboFrom2.DataSource = pivNames;
+            cboTo2.DataSource = pivNames;
         }
 
         protected override bool Validation()
@@ -125,7 +125,7 @@ namespace Bentley.topoGRAPH.Reporting.Filters
             string strCompleteField = comboBox.Text + e.KeyChar.ToString();
             string dataRow = "";
 
-            for (int i = 0; i < (int)comboBox.Items.Count; i++)
+            for (int i = 0; i < comboBox.Items.Count; i++)
             {
                 dataRow = (string)comboBox.Items[i].DataRow;
 
@@ -196,28 +196,28 @@ namespace Bentley.topoGRAPH.Reporting.Filters
                 return false;
             }
 
-            // flag marks that From has been passed. index counts the points after From that are
-            // neither From nor To. Meeting To while index is still 0 means To came first or right
-            // after From. With A,B,C, the range A to C passes because B is counted, while A to B
-            // and C to A fail.
-            bool flag = false;
-            int index = 0;
+            // fromPassed marks that From has been passed. pointsBetween counts the points after From
+            // that are neither From nor To. Meeting To while pointsBetween is still 0 means To came
+            // first or right after From. With A,B,C, the range A to C passes because B is counted,
+            // while A to B and C to A fail.
+            bool fromPassed = false;
+            int pointsBetween = 0;
 
             foreach (string str in lista)
             {
                 if (str == this.cboFrom2.Text)
                 {
-                    flag = true;
+                    fromPassed = true;
                 }
-                else if (str == this.cboTo2.Text && index < 1)
+                else if (str == this.cboTo2.Text && pointsBetween < 1)
                 {
                     CPUserMessage.ShowWarning(ReportFilterBaseStrings.Invalid_range);
 
                     return false;
                 }
-                else if (flag)
+                else if (fromPassed)
                 {
-                    index = index + 1;
+                    pointsBetween = pointsBetween + 1;
                 }
             }
             return true;

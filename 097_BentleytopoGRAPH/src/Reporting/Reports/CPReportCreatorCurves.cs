@@ -159,7 +159,7 @@ namespace Bentley.topoGRAPH.Reporting.Reports
         /// Fills only the name, X, Y, C5 and C6 cells. The Stake cell stays empty in the middle
         /// row.
         /// </summary>
-        private void AddRowCenter(DataTable dt, string name, string x, string y, string value1, string value2)
+        private void AddRowCenter(DataTable dt, string name, string x, string y, string column5Value, string column6Value)
         {
             DataRow row = dt.NewRow();
             StakingNotation notation = doc.Settings.RoadSettings.StakingNotation;
@@ -168,8 +168,8 @@ namespace Bentley.topoGRAPH.Reporting.Reports
             row["Name"] = name;
             row["X"] = x;
             row["Y"] = y;
-            row["C5"] = value1;
-            row["C6"] = value2;
+            row["C5"] = column5Value;
+            row["C6"] = column6Value;
 
             dt.Rows.Add(row);
         }
@@ -200,13 +200,13 @@ namespace Bentley.topoGRAPH.Reporting.Reports
             int numberRows = 2;
 
             List<CPPhiMap> maps = new List<CPPhiMap>();
-            CPReportDetailsGroup group1 = new CPReportDetailsGroup();
+            CPReportDetailsGroup detailsGroup = new CPReportDetailsGroup();
             IEnumerable<CPPhiMap> coordMapsQuery = CPPhiMap.GetMapsFromBaseList(cPCurveHCircular.GetType().Name, propertiesToIgnore);
             maps = CPPhiMap.ExtractValues<CPCurveHCircular>(coordMapsQuery.ToList(), cPCurveHCircular, false);
             CPPhiMap.FormatDeflectionAndCurveDegree(maps);
-            group1.ReportDetails.AddRange(CPPhiMap.ConvertCPPhiMapToDetails(maps, numberRows, GetLinearFormat(), false));
+            detailsGroup.ReportDetails.AddRange(CPPhiMap.ConvertCPPhiMapToDetails(maps, numberRows, GetLinearFormat(), false));
 
-            return group1;
+            return detailsGroup;
         }
 
 
@@ -215,7 +215,7 @@ namespace Bentley.topoGRAPH.Reporting.Reports
             
 
             List<CPPhiMap> coordinatesMaps = new List<CPPhiMap>();
-            CPReportDetailsGroup group1 = new CPReportDetailsGroup();
+            CPReportDetailsGroup detailsGroup = new CPReportDetailsGroup();
             int numberRows = 0;
             string mapName = string.Empty;
 
@@ -235,9 +235,9 @@ namespace Bentley.topoGRAPH.Reporting.Reports
                 }
                 coordinatesMaps = CPPhiMap.GetMapsFromBaseList(mapName, propertiesToIgnore);
                 coordinatesMaps = CPPhiMap.ExtractValues<CPCurveHSpiral>(coordinatesMaps, cPCurveHSpiral, false);
-                group1.ReportDetails.AddRange(CPPhiMap.ConvertCPPhiMapToDetails(coordinatesMaps, numberRows, GetLinearFormat(), false));
+                detailsGroup.ReportDetails.AddRange(CPPhiMap.ConvertCPPhiMapToDetails(coordinatesMaps, numberRows, GetLinearFormat(), false));
 
-                return group1;
+                return detailsGroup;
             }
             catch (Exception ex)
             {

@@ -39,8 +39,8 @@ namespace Bentley.topoGRAPH.Reporting.Reports
 			this.notation = this.GraphDoc.Settings.RoadSettings.StakingNotation;
 			this.interval = this.vAlignmet.Stakeout.StakeoutInterval;
 			this.detail = new CPReportDetails();
-			string text;
-			string text2;
+			string nvpLeftCaption;
+			string nvpRightCaption;
 			DataTable dataTable = new DataTable();
 			Style descriptStyle = CPReportColumn.GetDefaultCellStyle();
 			Style gradeStyle = CPReportColumn.GetDefaultCellStyle();
@@ -54,16 +54,16 @@ namespace Bentley.topoGRAPH.Reporting.Reports
 			// the horizontal alignment is dual.
 			if (this.vAlignmet.Stakeout.HAlignment.DualCarriageway)
 			{
-				text = string.Format("{0} - {1}", CPReportCreatorStrings.NVP, CPReportCreatorStrings.Left);
-				text2 = string.Format("{0} - {1}", CPReportCreatorStrings.NVP, CPReportCreatorStrings.Right);
-				string text3 = string.Format("{0} - {1}", CPReportCreatorStrings.Grade, CPReportCreatorStrings.Left);
+				nvpLeftCaption = string.Format("{0} - {1}", CPReportCreatorStrings.NVP, CPReportCreatorStrings.Left);
+				nvpRightCaption = string.Format("{0} - {1}", CPReportCreatorStrings.NVP, CPReportCreatorStrings.Right);
+				string gradeCaption = string.Format("{0} - {1}", CPReportCreatorStrings.Grade, CPReportCreatorStrings.Left);
 				this.stakes = this.vAlignmet.Stakeout.GetStakesVerticalAlignment(vAlignmet.Guid, CarriagewaySide.Right);
 			}
 			else
 			{
-				text = CPReportCreatorStrings.NVP;
-				string text3 = CPReportCreatorStrings.Grade;
-				text2 = string.Empty;
+				nvpLeftCaption = CPReportCreatorStrings.NVP;
+				string gradeCaption = CPReportCreatorStrings.Grade;
+				nvpRightCaption = string.Empty;
 				this.stakes = this.vAlignmet.Stakeout.GetStakesVerticalAlignment(vAlignmet.Guid, CarriagewaySide.Left);
 			}
 			if (this.Delegatefilter != null)
@@ -76,10 +76,10 @@ namespace Bentley.topoGRAPH.Reporting.Reports
 			// depends on the grade and edge columns staying next to each other.
 			this.detail.ReportColumns.Add(new CPReportColumn("Stake", PGCurveHStrings.Stake, descriptStyle, gradeSize));
 			this.detail.ReportColumns.Add(new CPReportColumn("NHP", CPReportCreatorStrings.NHP, descriptStyle, descriptSize));
-			this.detail.ReportColumns.Add(new CPReportColumn("NVP_Left", text, descriptStyle));
+			this.detail.ReportColumns.Add(new CPReportColumn("NVP_Left", nvpLeftCaption, descriptStyle));
 			if (this.vAlignmet.Stakeout.HAlignment.DualCarriageway)
 			{
-				this.detail.ReportColumns.Add(new CPReportColumn("NVP_Right", text2, descriptStyle));
+				this.detail.ReportColumns.Add(new CPReportColumn("NVP_Right", nvpRightCaption, descriptStyle));
 			}
 			this.detail.ReportColumns.Add(new CPReportColumn("X", "X", gradeStyle, gradeSize));
 			this.detail.ReportColumns.Add(new CPReportColumn("Y", "Y", gradeStyle, gradeSize));
@@ -143,24 +143,24 @@ namespace Bentley.topoGRAPH.Reporting.Reports
 			// only the first pivots are written, since this branch is taken first.
 			if (i == 0)
 			{
-				CPPiv cppiv = this.vAlignmet.LeftOrSinglePivs.FirstOrDefault<CPPiv>();
-				CPPiv cppiv2 = this.vAlignmet.RightPivs.FirstOrDefault<CPPiv>();
-				dataRow["NVP_Left"] = ((cppiv != null) ? cppiv.Name : string.Empty);
+				CPPiv leftPiv = this.vAlignmet.LeftOrSinglePivs.FirstOrDefault<CPPiv>();
+				CPPiv rightPiv = this.vAlignmet.RightPivs.FirstOrDefault<CPPiv>();
+				dataRow["NVP_Left"] = ((leftPiv != null) ? leftPiv.Name : string.Empty);
 				// "NVP_Right" is a table column only on dual carriageways, so writing it otherwise
 				// would fail.
 				if (this.vAlignmet.Stakeout.HAlignment.DualCarriageway)
 				{
-					dataRow["NVP_Right"] = ((cppiv2 != null) ? cppiv2.Name : string.Empty);
+					dataRow["NVP_Right"] = ((rightPiv != null) ? rightPiv.Name : string.Empty);
 				}
 			}
 			else if (i == this.stakes.Count - 1)
 			{
-				CPPiv cppiv = this.vAlignmet.LeftOrSinglePivs.LastOrDefault<CPPiv>();
-				CPPiv cppiv2 = this.vAlignmet.RightPivs.LastOrDefault<CPPiv>();
-				dataRow["NVP_Left"] = ((cppiv != null) ? cppiv.Name : string.Empty);
+				CPPiv leftPiv = this.vAlignmet.LeftOrSinglePivs.LastOrDefault<CPPiv>();
+				CPPiv rightPiv = this.vAlignmet.RightPivs.LastOrDefault<CPPiv>();
+				dataRow["NVP_Left"] = ((leftPiv != null) ? leftPiv.Name : string.Empty);
 				if (this.vAlignmet.Stakeout.HAlignment.DualCarriageway)
 				{
-					dataRow["NVP_Right"] = ((cppiv2 != null) ? cppiv2.Name : string.Empty);
+					dataRow["NVP_Right"] = ((rightPiv != null) ? rightPiv.Name : string.Empty);
 				}
 			}
 			// A missing or infinite coordinate leaves the cell empty rather than printing a
@@ -169,54 +169,54 @@ namespace Bentley.topoGRAPH.Reporting.Reports
 			dataRow["Y"] = ((cpStake.Y == null || double.IsInfinity(cpStake.Y.Value)) ? string.Empty : cpStake.Y.Value.ToString(base.GetLinearFormat()));
 			dataRow["Z"] = ((cpStake.Z == null || double.IsInfinity(cpStake.Z.Value)) ? string.Empty : cpStake.Z.Value.ToString(base.GetLinearFormat()));
 			dataRow["Azimuth"] = cpStake.Azimuth.ToString();
-			double? grade = cpStake.GetGrade(((CPObject)this.vAlignmet).Guid, CarriagewaySide.Left);
-			double? grade2 = cpStake.GetGrade(((CPObject)this.vAlignmet).Guid, CarriagewaySide.Right);
-			double? num = null;
-			double? num2 = null;
-			double? num3 = null;
-			double? num4 = null;
-			double? num5 = null;
-			double? num6 = null;
-			double? num7 = null;
-			double? num8 = null;
-			CPSuperElevation superelevation = cpStake.GetSuperelevation(((CPObject)this.vAlignmet).Guid);
-			CPWidening widening = cpStake.GetWidening(((CPObject)this.vAlignmet).Guid);
+			double? gradeLeft = cpStake.GetGrade(this.vAlignmet.Guid, CarriagewaySide.Left);
+			double? gradeRight = cpStake.GetGrade(this.vAlignmet.Guid, CarriagewaySide.Right);
+			double? leftElevLeft = null;
+			double? leftElevRight = null;
+			double? leftWideLeft = null;
+			double? leftWideRight = null;
+			double? rightElevLeft = null;
+			double? rightElevRight = null;
+			double? rightWideLeft = null;
+			double? rightWideRight = null;
+			CPSuperElevation superelevation = cpStake.GetSuperelevation(this.vAlignmet.Guid);
+			CPWidening widening = cpStake.GetWidening(this.vAlignmet.Guid);
 			// The left (or only) carriageway is always read when superelevation exists. The right
 			// values stay null unless RightCW is present, and null values print as empty cells.
 			if (superelevation != null)
 			{
-				num = superelevation.LeftCW.Left;
-				num2 = superelevation.LeftCW.Right;
+				leftElevLeft = superelevation.LeftCW.Left;
+				leftElevRight = superelevation.LeftCW.Right;
 				if (superelevation.RightCW != null)
 				{
-					num5 = superelevation.RightCW.Left;
-					num6 = superelevation.RightCW.Right;
+					rightElevLeft = superelevation.RightCW.Left;
+					rightElevRight = superelevation.RightCW.Right;
 				}
 			}
 			if (widening != null)
 			{
-				num3 = widening.LeftCW.Left;
-				num4 = widening.LeftCW.Right;
+				leftWideLeft = widening.LeftCW.Left;
+				leftWideRight = widening.LeftCW.Right;
 				if (widening.RightCW != null)
 				{
-					num7 = widening.RightCW.Left;
-					num8 = widening.RightCW.Right;
+					rightWideLeft = widening.RightCW.Left;
+					rightWideRight = widening.RightCW.Right;
 				}
 			}
-			dataRow["Grade_Left"] = ((grade != null) ? grade.Value.ToString(base.GetLinearFormat()) : string.Empty);
-			dataRow["Road_Left_Elev_Left"] = ((num != null) ? num.Value.ToString(base.GetLinearFormat()) : string.Empty);
-			dataRow["Road_Left_Elev_Right"] = ((num2 != null) ? num2.Value.ToString(base.GetLinearFormat()) : string.Empty);
-			dataRow["Road_Left_Wide_Left"] = ((num3 != null) ? num3.Value.ToString(base.GetLinearFormat()) : string.Empty);
-			dataRow["Road_Left_Wide_Right"] = ((num4 != null) ? num4.Value.ToString(base.GetLinearFormat()) : string.Empty);
+			dataRow["Grade_Left"] = ((gradeLeft != null) ? gradeLeft.Value.ToString(base.GetLinearFormat()) : string.Empty);
+			dataRow["Road_Left_Elev_Left"] = ((leftElevLeft != null) ? leftElevLeft.Value.ToString(base.GetLinearFormat()) : string.Empty);
+			dataRow["Road_Left_Elev_Right"] = ((leftElevRight != null) ? leftElevRight.Value.ToString(base.GetLinearFormat()) : string.Empty);
+			dataRow["Road_Left_Wide_Left"] = ((leftWideLeft != null) ? leftWideLeft.Value.ToString(base.GetLinearFormat()) : string.Empty);
+			dataRow["Road_Left_Wide_Right"] = ((leftWideRight != null) ? leftWideRight.Value.ToString(base.GetLinearFormat()) : string.Empty);
 			// These columns exist only on dual carriageways. Right carriageway data is still
 			// gathered above but only written here.
 			if (this.vAlignmet.Stakeout.HAlignment.DualCarriageway)
 			{
-				dataRow["Grade_Right"] = ((grade2 != null) ? grade2.Value.ToString(base.GetLinearFormat()) : string.Empty);
-				dataRow["Road_Right_Elev_Left"] = ((num5 != null) ? num5.Value.ToString(base.GetLinearFormat()) : string.Empty);
-				dataRow["Road_Right_Elev_Right"] = ((num6 != null) ? num6.Value.ToString(base.GetLinearFormat()) : string.Empty);
-				dataRow["Road_Right_Wide_Left"] = ((num7 != null) ? num7.Value.ToString(base.GetLinearFormat()) : string.Empty);
-				dataRow["Road_Right_Wide_Right"] = ((num8 != null) ? num8.Value.ToString(base.GetLinearFormat()) : string.Empty);
+				dataRow["Grade_Right"] = ((gradeRight != null) ? gradeRight.Value.ToString(base.GetLinearFormat()) : string.Empty);
+				dataRow["Road_Right_Elev_Left"] = ((rightElevLeft != null) ? rightElevLeft.Value.ToString(base.GetLinearFormat()) : string.Empty);
+				dataRow["Road_Right_Elev_Right"] = ((rightElevRight != null) ? rightElevRight.Value.ToString(base.GetLinearFormat()) : string.Empty);
+				dataRow["Road_Right_Wide_Left"] = ((rightWideLeft != null) ? rightWideLeft.Value.ToString(base.GetLinearFormat()) : string.Empty);
+				dataRow["Road_Right_Wide_Right"] = ((rightWideRight != null) ? rightWideRight.Value.ToString(base.GetLinearFormat()) : string.Empty);
 			}
 			dt.Rows.Add(dataRow);
 		}
@@ -248,82 +248,82 @@ namespace Bentley.topoGRAPH.Reporting.Reports
 
 		private void AddEspecialBoxexRoadsLeft(CPReportColumn c)
 		{
-			HtmlTextBox htmlTextBox = new HtmlTextBox();
-			HtmlTextBox htmlTextBox2 = new HtmlTextBox();
-			CPReportColumn.CopyPropertyStyle(c.Caption.Style, htmlTextBox.Style);
-			CPReportColumn.CopyPropertyStyle(c.Caption.Style, htmlTextBox2.Style);
-			base.SetBorderTop(htmlTextBox);
+			HtmlTextBox titleBox = new HtmlTextBox();
+			HtmlTextBox spacerBox = new HtmlTextBox();
+			CPReportColumn.CopyPropertyStyle(c.Caption.Style, titleBox.Style);
+			CPReportColumn.CopyPropertyStyle(c.Caption.Style, spacerBox.Style);
+			base.SetBorderTop(titleBox);
 			base.SetBorderTop(c.Caption);
-			base.SetBorderMiddle(htmlTextBox2);
-			SizeU size = c.Caption.Size;
+			base.SetBorderMiddle(spacerBox);
+			SizeU captionSize = c.Caption.Size;
 			// The group title is as wide as this caption plus the "Road_Left_Elev_Right" caption,
 			// so one title spans the left/right pair: 14 mm + 14 mm = 28 mm. This lookup needs
 			// every column added before SetupHeader runs.
-			SizeU size2 = new SizeU(size.Width + this.detail.ReportColumns["Road_Left_Elev_Right"].Caption.Size.Width, c.Caption.Height);
+			SizeU titleSize = new SizeU(captionSize.Width + this.detail.ReportColumns["Road_Left_Elev_Right"].Caption.Size.Width, c.Caption.Height);
 			// "Elev" sits after the "Road_X_" prefix, so the index is above zero for elevation
 			// columns; widening columns get the widening title instead.
-			htmlTextBox.Value = ((c.PropertyValue.IndexOf("Elev") > 0) ? CPReportCreatorStrings.SuperElevation : CPReportCreatorStrings.SuperWidening);
-			htmlTextBox.Size = size2;
-			htmlTextBox2.Size = c.Caption.Size;
+			titleBox.Value = ((c.PropertyValue.IndexOf("Elev") > 0) ? CPReportCreatorStrings.SuperElevation : CPReportCreatorStrings.SuperWidening);
+			titleBox.Size = titleSize;
+			spacerBox.Size = c.Caption.Size;
 			// The hidden box keeps this column's header as tall as the others.
-			htmlTextBox2.Visible = false;
-			c.AditionalBoxesAbove.Add(htmlTextBox2);
-			c.AditionalBoxesAbove.Add(htmlTextBox);
+			spacerBox.Visible = false;
+			c.AditionalBoxesAbove.Add(spacerBox);
+			c.AditionalBoxesAbove.Add(titleBox);
 			c.Caption.Style.Padding.Bottom = Unit.Mm(0.0);
 			c.Caption.Size = new SizeU(c.Caption.Size.Width, c.Caption.Size.Height);
 		}
 
 		private void AddEspecialBoxexRoadsRight(CPReportColumn c)
 		{
-			HtmlTextBox htmlTextBox = new HtmlTextBox();
-			HtmlTextBox htmlTextBox2 = new HtmlTextBox();
-			CPReportColumn.CopyPropertyStyle(c.Caption.Style, htmlTextBox.Style);
-			CPReportColumn.CopyPropertyStyle(c.Caption.Style, htmlTextBox2.Style);
-			htmlTextBox.Size = c.Caption.Size;
-			htmlTextBox2.Size = c.Caption.Size;
+			HtmlTextBox middleBox = new HtmlTextBox();
+			HtmlTextBox bottomBox = new HtmlTextBox();
+			CPReportColumn.CopyPropertyStyle(c.Caption.Style, middleBox.Style);
+			CPReportColumn.CopyPropertyStyle(c.Caption.Style, bottomBox.Style);
+			middleBox.Size = c.Caption.Size;
+			bottomBox.Size = c.Caption.Size;
 			// Both boxes stay hidden. They only keep these header rows level with the titled
 			// columns on their left.
-			htmlTextBox.Visible = false;
-			htmlTextBox2.Visible = false;
+			middleBox.Visible = false;
+			bottomBox.Visible = false;
 			base.SetBorderTop(c.Caption);
-			base.SetBorderMiddle(htmlTextBox);
-			base.SetBorderBottom(htmlTextBox2);
-			c.AditionalBoxesAbove.Add(htmlTextBox);
-			c.AditionalBoxesAbove.Add(htmlTextBox2);
+			base.SetBorderMiddle(middleBox);
+			base.SetBorderBottom(bottomBox);
+			c.AditionalBoxesAbove.Add(middleBox);
+			c.AditionalBoxesAbove.Add(bottomBox);
 			c.Caption.Style.Padding.Bottom = Unit.Mm(0.0);
 			c.Caption.Size = new SizeU(c.Caption.Size.Width, c.Caption.Size.Height);
 		}
 
 		private void AddEspecialBoxexGrade(CPReportColumn c)
 		{
-			HtmlTextBox htmlTextBox = new HtmlTextBox();
-			HtmlTextBox htmlTextBox2 = new HtmlTextBox();
-			CPReportColumn.CopyPropertyStyle(c.Caption.Style, htmlTextBox.Style);
-			CPReportColumn.CopyPropertyStyle(c.Caption.Style, htmlTextBox2.Style);
-			SizeU size;
+			HtmlTextBox titleBox = new HtmlTextBox();
+			HtmlTextBox boxBelow = new HtmlTextBox();
+			CPReportColumn.CopyPropertyStyle(c.Caption.Style, titleBox.Style);
+			CPReportColumn.CopyPropertyStyle(c.Caption.Style, boxBelow.Style);
+			SizeU titleSize;
 			if (c.PropertyValue == "Grade_Right")
 			{
-				SizeU size2 = c.Cell.Size;
+				SizeU gradeCellSize = c.Cell.Size;
 				// The title covers the grade cell plus the four carriageway columns after it: 22
 				// mm + 4 × 14 mm = 78 mm. This only runs when "Grade_Right" exists, which happens
 				// only on dual carriageways.
-				size = new SizeU(size2.Width + this.detail.ReportColumns["Road_Right_Elev_Left"].Caption.Size.Width * 4.0, c.Caption.Size.Height);
-				htmlTextBox.Value = CPReportCreatorStrings.RightRoad;
+				titleSize = new SizeU(gradeCellSize.Width + this.detail.ReportColumns["Road_Right_Elev_Left"].Caption.Size.Width * 4.0, c.Caption.Size.Height);
+				titleBox.Value = CPReportCreatorStrings.RightRoad;
 			}
 			else
 			{
-				SizeU size3 = c.Cell.Size;
+				SizeU gradeCellSize = c.Cell.Size;
 				// Same span for the left or only carriageway: 22 mm + 4 × 14 mm = 78 mm.
-				size = new SizeU(size3.Width + this.detail.ReportColumns["Road_Left_Elev_Left"].Caption.Width * 4.0, c.Caption.Size.Height);
+				titleSize = new SizeU(gradeCellSize.Width + this.detail.ReportColumns["Road_Left_Elev_Left"].Caption.Width * 4.0, c.Caption.Size.Height);
 				// With one carriageway the title reads as plain road rather than left road.
-				htmlTextBox.Value = (this.vAlignmet.Stakeout.HAlignment.DualCarriageway ? CPReportCreatorStrings.LeftRoad : CPReportCreatorStrings.Road);
+				titleBox.Value = (this.vAlignmet.Stakeout.HAlignment.DualCarriageway ? CPReportCreatorStrings.LeftRoad : CPReportCreatorStrings.Road);
 			}
-			htmlTextBox.Size = size;
-			htmlTextBox2.Size = c.Caption.Size;
+			titleBox.Size = titleSize;
+			boxBelow.Size = c.Caption.Size;
 			base.SetBorderTop(c.Caption);
-			base.SetBorderBottom(htmlTextBox2);
-			c.AditionalBoxesAbove.Add(htmlTextBox);
-			c.AditionalBoxesBelow.Add(htmlTextBox2);
+			base.SetBorderBottom(boxBelow);
+			c.AditionalBoxesAbove.Add(titleBox);
+			c.AditionalBoxesBelow.Add(boxBelow);
 		}
 
 		/// <summary>
@@ -332,17 +332,17 @@ namespace Bentley.topoGRAPH.Reporting.Reports
 		/// </summary>
 		private void AddDefaultBoxes(CPReportColumn col)
 		{
-			HtmlTextBox htmlTextBox = new HtmlTextBox();
-			HtmlTextBox htmlTextBox2 = new HtmlTextBox();
-			htmlTextBox.Size = col.Caption.Size;
-			htmlTextBox2.Size = col.Caption.Size;
-			CPReportColumn.CopyPropertyStyle(col.Caption.Style, htmlTextBox.Style);
-			CPReportColumn.CopyPropertyStyle(col.Caption.Style, htmlTextBox2.Style);
-			base.SetBorderTop(htmlTextBox);
+			HtmlTextBox boxAbove = new HtmlTextBox();
+			HtmlTextBox boxBelow = new HtmlTextBox();
+			boxAbove.Size = col.Caption.Size;
+			boxBelow.Size = col.Caption.Size;
+			CPReportColumn.CopyPropertyStyle(col.Caption.Style, boxAbove.Style);
+			CPReportColumn.CopyPropertyStyle(col.Caption.Style, boxBelow.Style);
+			base.SetBorderTop(boxAbove);
 			base.SetBorderMiddle(col.Caption);
-			base.SetBorderBottom(htmlTextBox2);
-			col.AditionalBoxesAbove.Add(htmlTextBox);
-			col.AditionalBoxesBelow.Add(htmlTextBox2);
+			base.SetBorderBottom(boxBelow);
+			col.AditionalBoxesAbove.Add(boxAbove);
+			col.AditionalBoxesBelow.Add(boxBelow);
 		}
 	}
 }
