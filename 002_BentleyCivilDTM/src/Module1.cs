@@ -315,27 +315,27 @@ internal static partial class Module1
     [DllImport("TerrainModelG.dll", EntryPoint = "?bcdtmObject_copyToPointArrays@@YAHPAUBC_DTM_OBJ@@PANP2N2PAHPAPAU_dPoint3d@@P6AHN33PAXPAH@ZPAX2@Z", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern unsafe int CopyToPointArrays(IBcDTM* dtm, double* value1, double* value2, double* value3, double* value4, int* count, double* value5, std.aa* strings, IBcDTM* targetDtm, int value6, _dPoint3d* points, int numPoints, VOLRANGETAB* ranges, int numRanges);
+    public static extern unsafe int CopyToPointArrays(IBcDTM* dtm, double* value1, double* value2, double* value3, double* value4, int* count, double* value5, std.DtmStringVector* strings, IBcDTM* targetDtm, int value6, _dPoint3d* points, int numPoints, VOLRANGETAB* ranges, int numRanges);
 
     [SuppressUnmanagedCodeSecurity]
     [DllImport("TerrainModelG.dll", CallingConvention = CallingConvention.ThisCall, EntryPoint = "?bcdtmObject_copyToPointMemoryArrays@@YAHPAUBC_DTM_OBJ@@PANP2N2PAHPAPAU_dPoint3d@@P6AHN33PAXPAH@ZH2P3AHH4PAX3@Z", SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern unsafe int CopyToPointMemoryArrays(IBcDTM* dtm, double* value1, double* value2, double* value3, double* value4, int* count, double* value5, std.aa* strings, int value6, double value7, _dPoint3d* points, int numPoints, VOLRANGETAB* ranges, int numRanges);
+    public static extern unsafe int CopyToPointMemoryArrays(IBcDTM* dtm, double* value1, double* value2, double* value3, double* value4, int* count, double* value5, std.DtmStringVector* strings, int value6, double value7, _dPoint3d* points, int numPoints, VOLRANGETAB* ranges, int numRanges);
 
     [DllImport("TerrainModelG.dll", CallingConvention = CallingConvention.ThisCall, EntryPoint = "?bcdtmObject_copyTriangleMemoryArrays@@YAHPAUBC_DTM_OBJ@@PANP2N2PAPAU_dPoint3d@@PAH6P6AH0HH_J444@Z", SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern unsafe int CopyTriangleMemoryArrays(IBcDTM* dtm, double* value1, double* value2, double* value3, std.aa* strings, IBcDTM* targetDtm, _dPoint3d* points, int numPoints);
+    public static extern unsafe int CopyTriangleMemoryArrays(IBcDTM* dtm, double* value1, double* value2, double* value3, std.DtmStringVector* strings, IBcDTM* targetDtm, _dPoint3d* points, int numPoints);
 
     [DllImport("TerrainModelG.dll", CallingConvention = CallingConvention.ThisCall, EntryPoint = "?bcdtmObject_copyToDtmObjectUsingPropertyFilter@@YAHPAUBC_DTM_OBJ@@PANP2N2P6AH0@ZPAX3HP2AH1P3AHH4PAX3@Z", SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern unsafe int CopyToDtmUsingPropertyFilter(IBcDTM* dtm, double* value1, double* value2, double* value3, double* value4, std.aa* strings, IBcDTM* targetDtm, _dPoint3d* points, int numPoints, VOLRANGETAB* ranges, int numRanges);
+    public static extern unsafe int CopyToDtmUsingPropertyFilter(IBcDTM* dtm, double* value1, double* value2, double* value3, double* value4, std.DtmStringVector* strings, IBcDTM* targetDtm, _dPoint3d* points, int numPoints, VOLRANGETAB* ranges, int numRanges);
 
     [DllImport("TerrainModelG.dll", CallingConvention = CallingConvention.ThisCall, EntryPoint = "?bcdtmObject_copyToDtmObjectInRangeUsingPropertyFilter@@YAHPAUBC_DTM_OBJ@@PANP2N2P6AH0@Z0HNP2AH1P3AHH4PAX3@Z", SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern unsafe int CopyToDtmInRangeUsingPropertyFilter(IBcDTM* dtm, double* value1, double* value2, double* value3, double* value4, std.aa* strings, double value5, _dPoint3d* points, int numPoints, VOLRANGETAB* ranges, int numRanges);
+    public static extern unsafe int CopyToDtmInRangeUsingPropertyFilter(IBcDTM* dtm, double* value1, double* value2, double* value3, double* value4, std.DtmStringVector* strings, double value5, _dPoint3d* points, int numPoints, VOLRANGETAB* ranges, int numRanges);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
@@ -802,8 +802,8 @@ internal static partial class Module1
             // delegate receives an empty array.
             dupErrors[i] = new DTMDuplicatePointError((DTM_DUPLICATE_POINT_ERROR*)((byte*)dupErrorsP + i * 48));
         }
-        DuplicatePointsBrowsingDelegate browseFunction = GetDuplicatePointsRoot((aj*)((byte*)forwarder + 8));
-        bool continueProcessing = browseFunction(X, Y, dupErrors, GetObjectRoot((ah*)((byte*)forwarder + 4)));
+        DuplicatePointsBrowsingDelegate browseFunction = GetDuplicatePointsRoot((DuplicatePointsRoot*)((byte*)forwarder + 8));
+        bool continueProcessing = browseFunction(X, Y, dupErrors, GetObjectRoot((ObjectRoot*)((byte*)forwarder + 4)));
         // The delegate returns true to continue, and the engine expects 0 for continue, so false
         // maps to 1 to stop browsing.
         return continueProcessing ? 0 : 1;
@@ -828,8 +828,8 @@ internal static partial class Module1
     /// </summary>
     internal static unsafe int ForwardCrossingFeature(DTMCrossingFeaturesBrowsingCallbackForwarder* forwarder, DTM_CROSSING_FEATURE_ERROR* crossError, void* userP)
     {
-        CrossingFeaturesBrowsingDelegate browseFunction = GetCrossingFeaturesRoot((ak*)((byte*)forwarder + 8));
-        bool continueProcessing = browseFunction(new DTMCrossingFeatureError(crossError), GetObjectRoot((ah*)((byte*)forwarder + 4)));
+        CrossingFeaturesBrowsingDelegate browseFunction = GetCrossingFeaturesRoot((CrossingFeaturesRoot*)((byte*)forwarder + 8));
+        bool continueProcessing = browseFunction(new DTMCrossingFeatureError(crossError), GetObjectRoot((ObjectRoot*)((byte*)forwarder + 4)));
         return continueProcessing ? 0 : 1;
     }
 
@@ -855,7 +855,7 @@ internal static partial class Module1
             // The storage mode and count are re-read on every pass, so the loop follows the cache
             // as it is at each step.
             bool vectorStorage = *(int*)cache == 1;
-            int count = vectorStorage ? (int)FeatureVectorSize((std.h*)((byte*)cache + 12)) : *(int*)((byte*)cache + 44);
+            int count = vectorStorage ? (int)FeatureVectorSize((std.FeatureVector*)((byte*)cache + 12)) : *(int*)((byte*)cache + 44);
             if (i >= count)
             {
                 return 0;
@@ -884,7 +884,7 @@ internal static partial class Module1
         for (int i = 0; ; i++)
         {
             bool vectorStorage = *(int*)cache == 1;
-            int count = vectorStorage ? (int)FeatureVectorSize((std.h*)((byte*)cache + 12)) : *(int*)((byte*)cache + 44);
+            int count = vectorStorage ? (int)FeatureVectorSize((std.FeatureVector*)((byte*)cache + 12)) : *(int*)((byte*)cache + 44);
             if (i >= count)
             {
                 return 0;
@@ -907,7 +907,7 @@ internal static partial class Module1
         for (int i = 0; ; i++)
         {
             bool vectorStorage = *(int*)cache == 1;
-            int count = vectorStorage ? (int)FeatureVectorSize((std.h*)((byte*)cache + 12)) : *(int*)((byte*)cache + 44);
+            int count = vectorStorage ? (int)FeatureVectorSize((std.FeatureVector*)((byte*)cache + 12)) : *(int*)((byte*)cache + 44);
             if (i >= count)
             {
                 return 0;
@@ -1042,8 +1042,8 @@ internal static partial class Module1
         DPoint3d startPoint = default(DPoint3d), endPoint = default(DPoint3d);
         DTMHelpers.Copy(ref startPoint, startPointP);
         DTMHelpers.Copy(ref endPoint, endPointP);
-        SlopeIndicatorsBrowsingDelegate browseFunction = GetSlopeIndicatorsRoot((au*)((byte*)forwarder + 8));
-        bool continueProcessing = browseFunction(major, startPoint, endPoint, GetObjectRoot((ah*)((byte*)forwarder + 4)));
+        SlopeIndicatorsBrowsingDelegate browseFunction = GetSlopeIndicatorsRoot((SlopeIndicatorsRoot*)((byte*)forwarder + 8));
+        bool continueProcessing = browseFunction(major, startPoint, endPoint, GetObjectRoot((ObjectRoot*)((byte*)forwarder + 4)));
         return continueProcessing ? 0 : 1;
     }
 
@@ -1062,7 +1062,7 @@ internal static partial class Module1
     /// </summary>
     internal static unsafe void ReleaseStream(ManagedBcDTMStream* stream)
     {
-        FreeStreamRoot((af*)((byte*)stream + 4));
+        FreeStreamRoot((StreamRoot*)((byte*)stream + 4));
     }
 
     /// <summary>
@@ -1130,18 +1130,18 @@ internal static partial class Module1
     /// <summary>
     /// Initialises the vector as empty, with zero capacity, before use.
     /// </summary>
-    internal static unsafe std.aa* ConstructStringVector(std.aa* vector)
+    internal static unsafe std.DtmStringVector* ConstructStringVector(std.DtmStringVector* vector)
     {
         BuyStringVector(vector, 0u);
         return vector;
     }
 
-    internal static unsafe void DestroyStringVector(std.aa* vector)
+    internal static unsafe void DestroyStringVector(std.DtmStringVector* vector)
     {
         TidyStringVector(vector);
     }
 
-    internal static unsafe void DestroyPointVector(std.ad* vector)
+    internal static unsafe void DestroyPointVector(std.PointVector* vector)
     {
         TidyPointVector(vector);
     }
@@ -1152,7 +1152,7 @@ internal static partial class Module1
     /// / 24, because each _dPoint3d holds three doubles. For example, first 0x1000 and last 0x1048
     /// give 72 / 24 = 3 points.
     /// </summary>
-    internal static unsafe uint PointVectorSize(std.ad* vector)
+    internal static unsafe uint PointVectorSize(std.PointVector* vector)
     {
         uint first = (uint)(*(int*)((byte*)vector + 4));
         uint result;
@@ -1175,7 +1175,7 @@ internal static partial class Module1
     /// Every root type below follows this same pattern.
     /// </summary>
     [DebuggerStepThrough]
-    internal static unsafe af* AllocStreamRoot(af* root)
+    internal static unsafe StreamRoot* AllocStreamRoot(StreamRoot* root)
     {
         // Storing the handle as int assumes 32-bit pointers, matching every other field offset in
         // this file.
@@ -1189,7 +1189,7 @@ internal static partial class Module1
     /// because FromIntPtr on 0 is not a live handle.
     /// </summary>
     [DebuggerStepThrough]
-    internal static unsafe void FreeStreamRoot(af* root)
+    internal static unsafe void FreeStreamRoot(StreamRoot* root)
     {
         GCHandle gchandle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
         gchandle.Free();
@@ -1200,7 +1200,7 @@ internal static partial class Module1
     /// Changes only the handle's target, so the slot value that native code holds stays valid.
     /// </summary>
     [DebuggerStepThrough]
-    internal static unsafe af* SetStreamRoot(af* root, Stream target)
+    internal static unsafe StreamRoot* SetStreamRoot(StreamRoot* root, Stream target)
     {
         GCHandle gchandle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
         gchandle.Target = target;
@@ -1208,7 +1208,7 @@ internal static partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe ag* AllocDtmRoot(ag* root)
+    internal static unsafe DtmRoot* AllocDtmRoot(DtmRoot* root)
     {
         IntPtr gcHandle = GCHandle.ToIntPtr(GCHandle.Alloc(null));
         *(int*)root = (int)gcHandle;
@@ -1216,7 +1216,7 @@ internal static partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal unsafe static void FreeDtmRoot(ag* root)
+    internal unsafe static void FreeDtmRoot(DtmRoot* root)
     {
         GCHandle gchandle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
         gchandle.Free();
@@ -1224,7 +1224,7 @@ internal static partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal unsafe static ag* SetDtmRoot(ag* root, Bentley.Civil.DTM.DTM target)
+    internal unsafe static DtmRoot* SetDtmRoot(DtmRoot* root, Bentley.Civil.DTM.DTM target)
     {
         GCHandle gchandle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
         gchandle.Target = target;
@@ -1232,7 +1232,7 @@ internal static partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal unsafe static ah* AllocObjectRoot(ah* root)
+    internal unsafe static ObjectRoot* AllocObjectRoot(ObjectRoot* root)
     {
         IntPtr gcHandle = GCHandle.ToIntPtr(GCHandle.Alloc(null));
         *(int*)root = (int)gcHandle;
@@ -1240,7 +1240,7 @@ internal static partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe void FreeObjectRoot(ah* root)
+    internal static unsafe void FreeObjectRoot(ObjectRoot* root)
     {
         GCHandle gchandle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
         gchandle.Free();
@@ -1248,7 +1248,7 @@ internal static partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe ah* SetObjectRoot(ah* root, object target)
+    internal static unsafe ObjectRoot* SetObjectRoot(ObjectRoot* root, object target)
     {
         GCHandle gchandle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
         gchandle.Target = target;
@@ -1258,14 +1258,14 @@ internal static partial class Module1
     /// <summary>
     /// Returns the current target, which is null until a Set method has been called.
     /// </summary>
-    internal static unsafe object GetObjectRoot(ah* root)
+    internal static unsafe object GetObjectRoot(ObjectRoot* root)
     {
         GCHandle gchandle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
         return gchandle.Target;
     }
 
     [DebuggerStepThrough]
-    internal static unsafe ai* AllocTransformCallbackRoot(ai* root)
+    internal static unsafe TransformCallbackRoot* AllocTransformCallbackRoot(TransformCallbackRoot* root)
     {
         IntPtr gcHandle = GCHandle.ToIntPtr(GCHandle.Alloc(null));
         *(int*)root = (int)gcHandle;
@@ -1273,7 +1273,7 @@ internal static partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe void FreeTransformCallbackRoot(ai* root)
+    internal static unsafe void FreeTransformCallbackRoot(TransformCallbackRoot* root)
     {
         GCHandle gchandle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
         gchandle.Free();
@@ -1281,21 +1281,21 @@ internal static partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe ai* SetTransformCallbackRoot(ai* root, DTMTransformCallbackDelegate target)
+    internal static unsafe TransformCallbackRoot* SetTransformCallbackRoot(TransformCallbackRoot* root, DTMTransformCallbackDelegate target)
     {
         GCHandle gchandle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
         gchandle.Target = target;
         return root;
     }
 
-    internal static unsafe DTMTransformCallbackDelegate GetTransformCallbackRoot(ai* root)
+    internal static unsafe DTMTransformCallbackDelegate GetTransformCallbackRoot(TransformCallbackRoot* root)
     {
         GCHandle gchandle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
         return (DTMTransformCallbackDelegate)gchandle.Target;
     }
 
     [DebuggerStepThrough]
-    internal static unsafe aj* AllocDuplicatePointsRoot(aj* root)
+    internal static unsafe DuplicatePointsRoot* AllocDuplicatePointsRoot(DuplicatePointsRoot* root)
     {
         IntPtr gcHandle = GCHandle.ToIntPtr(GCHandle.Alloc(null));
         *(int*)root = (int)gcHandle;
@@ -1303,7 +1303,7 @@ internal static partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe void FreeDuplicatePointsRoot(aj* root)
+    internal static unsafe void FreeDuplicatePointsRoot(DuplicatePointsRoot* root)
     {
         GCHandle gchandle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
         gchandle.Free();
@@ -1311,21 +1311,21 @@ internal static partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe aj* SetDuplicatePointsRoot(aj* root, DuplicatePointsBrowsingDelegate target)
+    internal static unsafe DuplicatePointsRoot* SetDuplicatePointsRoot(DuplicatePointsRoot* root, DuplicatePointsBrowsingDelegate target)
     {
         GCHandle gchandle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
         gchandle.Target = target;
         return root;
     }
 
-    internal static unsafe DuplicatePointsBrowsingDelegate GetDuplicatePointsRoot(aj* root)
+    internal static unsafe DuplicatePointsBrowsingDelegate GetDuplicatePointsRoot(DuplicatePointsRoot* root)
     {
         GCHandle gchandle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
         return (DuplicatePointsBrowsingDelegate)gchandle.Target;
     }
 
     [DebuggerStepThrough]
-    internal static unsafe ak* AllocCrossingFeaturesRoot(ak* root)
+    internal static unsafe CrossingFeaturesRoot* AllocCrossingFeaturesRoot(CrossingFeaturesRoot* root)
     {
         IntPtr gcHandle = GCHandle.ToIntPtr(GCHandle.Alloc(null));
         *(int*)root = (int)gcHandle;
@@ -1333,7 +1333,7 @@ internal static partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe void FreeCrossingFeaturesRoot(ak* root)
+    internal static unsafe void FreeCrossingFeaturesRoot(CrossingFeaturesRoot* root)
     {
         GCHandle gchandle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
         gchandle.Free();
@@ -1341,21 +1341,21 @@ internal static partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe ak* SetCrossingFeaturesRoot(ak* root, CrossingFeaturesBrowsingDelegate target)
+    internal static unsafe CrossingFeaturesRoot* SetCrossingFeaturesRoot(CrossingFeaturesRoot* root, CrossingFeaturesBrowsingDelegate target)
     {
         GCHandle gchandle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
         gchandle.Target = target;
         return root;
     }
 
-    internal static unsafe CrossingFeaturesBrowsingDelegate GetCrossingFeaturesRoot(ak* root)
+    internal static unsafe CrossingFeaturesBrowsingDelegate GetCrossingFeaturesRoot(CrossingFeaturesRoot* root)
     {
         GCHandle gchandle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
         return (CrossingFeaturesBrowsingDelegate)gchandle.Target;
     }
 
     [DebuggerStepThrough]
-    internal static unsafe al* AllocDynamicFeaturesRoot(al* root)
+    internal static unsafe DynamicFeaturesRoot* AllocDynamicFeaturesRoot(DynamicFeaturesRoot* root)
     {
         IntPtr gcHandle = GCHandle.ToIntPtr(GCHandle.Alloc(null));
         *(int*)root = (int)gcHandle;
@@ -1363,7 +1363,7 @@ internal static partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe void FreeDynamicFeaturesRoot(al* root)
+    internal static unsafe void FreeDynamicFeaturesRoot(DynamicFeaturesRoot* root)
     {
         GCHandle gchandle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
         gchandle.Free();
@@ -1371,21 +1371,21 @@ internal static partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe al* SetDynamicFeaturesRoot(al* root, DynamicFeaturesBrowsingDelegate target)
+    internal static unsafe DynamicFeaturesRoot* SetDynamicFeaturesRoot(DynamicFeaturesRoot* root, DynamicFeaturesBrowsingDelegate target)
     {
         GCHandle gchandle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
         gchandle.Target = target;
         return root;
     }
 
-    internal static unsafe DynamicFeaturesBrowsingDelegate GetDynamicFeaturesRoot(al* root)
+    internal static unsafe DynamicFeaturesBrowsingDelegate GetDynamicFeaturesRoot(DynamicFeaturesRoot* root)
     {
         GCHandle gchandle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
         return (DynamicFeaturesBrowsingDelegate)gchandle.Target;
     }
 
     [DebuggerStepThrough]
-    internal static unsafe am* AllocPointArrayRoot(am* root)
+    internal static unsafe PointArrayRoot* AllocPointArrayRoot(PointArrayRoot* root)
     {
         IntPtr gcHandle = GCHandle.ToIntPtr(GCHandle.Alloc(null));
         *(int*)root = (int)gcHandle;
@@ -1393,7 +1393,7 @@ internal static partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe void FreePointArrayRoot(am* root)
+    internal static unsafe void FreePointArrayRoot(PointArrayRoot* root)
     {
         GCHandle gchandle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
         gchandle.Free();
@@ -1401,21 +1401,21 @@ internal static partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe am* SetPointArrayRoot(am* root, DPoint3d[] target)
+    internal static unsafe PointArrayRoot* SetPointArrayRoot(PointArrayRoot* root, DPoint3d[] target)
     {
         GCHandle gchandle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
         gchandle.Target = target;
         return root;
     }
 
-    internal static unsafe DPoint3d[] GetPointArrayRoot(am* root)
+    internal static unsafe DPoint3d[] GetPointArrayRoot(PointArrayRoot* root)
     {
         GCHandle gchandle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
         return (DPoint3d[])gchandle.Target;
     }
 
     [DebuggerStepThrough]
-    internal static unsafe an* AllocLinearFeaturesRoot(an* root)
+    internal static unsafe LinearFeaturesRoot* AllocLinearFeaturesRoot(LinearFeaturesRoot* root)
     {
         IntPtr gcHandle = GCHandle.ToIntPtr(GCHandle.Alloc(null));
         *(int*)root = (int)gcHandle;
@@ -1423,7 +1423,7 @@ internal static partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe void FreeLinearFeaturesRoot(an* root)
+    internal static unsafe void FreeLinearFeaturesRoot(LinearFeaturesRoot* root)
     {
         GCHandle gchandle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
         gchandle.Free();
@@ -1431,21 +1431,21 @@ internal static partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe an* SetLinearFeaturesRoot(an* root, LinearFeaturesBrowsingDelegate target)
+    internal static unsafe LinearFeaturesRoot* SetLinearFeaturesRoot(LinearFeaturesRoot* root, LinearFeaturesBrowsingDelegate target)
     {
         GCHandle gchandle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
         gchandle.Target = target;
         return root;
     }
 
-    internal static unsafe LinearFeaturesBrowsingDelegate GetLinearFeaturesRoot(an* root)
+    internal static unsafe LinearFeaturesBrowsingDelegate GetLinearFeaturesRoot(LinearFeaturesRoot* root)
     {
         GCHandle gchandle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
         return (LinearFeaturesBrowsingDelegate)gchandle.Target;
     }
 
     [DebuggerStepThrough]
-    internal static unsafe ao* AllocTriangleMeshRoot(ao* root)
+    internal static unsafe TriangleMeshRoot* AllocTriangleMeshRoot(TriangleMeshRoot* root)
     {
         IntPtr gcHandle = GCHandle.ToIntPtr(GCHandle.Alloc(null));
         *(int*)root = (int)gcHandle;
@@ -1453,7 +1453,7 @@ internal static partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe void FreeTriangleMeshRoot(ao* root)
+    internal static unsafe void FreeTriangleMeshRoot(TriangleMeshRoot* root)
     {
         GCHandle gchandle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
         gchandle.Free();
@@ -1461,21 +1461,21 @@ internal static partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe ao* SetTriangleMeshRoot(ao* root, TriangleMeshBrowsingDelegate target)
+    internal static unsafe TriangleMeshRoot* SetTriangleMeshRoot(TriangleMeshRoot* root, TriangleMeshBrowsingDelegate target)
     {
         GCHandle gchandle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
         gchandle.Target = target;
         return root;
     }
 
-    internal static unsafe TriangleMeshBrowsingDelegate GetTriangleMeshRoot(ao* root)
+    internal static unsafe TriangleMeshBrowsingDelegate GetTriangleMeshRoot(TriangleMeshRoot* root)
     {
         GCHandle gchandle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
         return (TriangleMeshBrowsingDelegate)gchandle.Target;
     }
 
     [DebuggerStepThrough]
-    internal static unsafe ap* AllocContoursRoot(ap* root)
+    internal static unsafe ContoursRoot* AllocContoursRoot(ContoursRoot* root)
     {
         IntPtr gcHandle = GCHandle.ToIntPtr(GCHandle.Alloc(null));
         *(int*)root = (int)gcHandle;
@@ -1483,7 +1483,7 @@ internal static partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe void FreeContoursRoot(ap* root)
+    internal static unsafe void FreeContoursRoot(ContoursRoot* root)
     {
         GCHandle gchandle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
         gchandle.Free();
@@ -1491,21 +1491,21 @@ internal static partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe ap* SetContoursRoot(ap* root, ContoursBrowsingDelegate target)
+    internal static unsafe ContoursRoot* SetContoursRoot(ContoursRoot* root, ContoursBrowsingDelegate target)
     {
         GCHandle gchandle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
         gchandle.Target = target;
         return root;
     }
 
-    internal static unsafe ContoursBrowsingDelegate GetContoursRoot(ap* root)
+    internal static unsafe ContoursBrowsingDelegate GetContoursRoot(ContoursRoot* root)
     {
         GCHandle gchandle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
         return (ContoursBrowsingDelegate)gchandle.Target;
     }
 
     [DebuggerStepThrough]
-    internal static unsafe aq* AllocPointsRoot(aq* root)
+    internal static unsafe PointsRoot* AllocPointsRoot(PointsRoot* root)
     {
         IntPtr gcHandle = GCHandle.ToIntPtr(GCHandle.Alloc(null));
         *(int*)root = (int)gcHandle;
@@ -1513,7 +1513,7 @@ internal static partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe void FreePointsRoot(aq* root)
+    internal static unsafe void FreePointsRoot(PointsRoot* root)
     {
         GCHandle gchandle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
         gchandle.Free();
@@ -1521,21 +1521,21 @@ internal static partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe aq* SetPointsRoot(aq* root, PointsBrowsingDelegate target)
+    internal static unsafe PointsRoot* SetPointsRoot(PointsRoot* root, PointsBrowsingDelegate target)
     {
         GCHandle gchandle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
         gchandle.Target = target;
         return root;
     }
 
-    internal static unsafe PointsBrowsingDelegate GetPointsRoot(aq* root)
+    internal static unsafe PointsBrowsingDelegate GetPointsRoot(PointsRoot* root)
     {
         GCHandle gchandle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
         return (PointsBrowsingDelegate)gchandle.Target;
     }
 
     [DebuggerStepThrough]
-    internal static unsafe ar* AllocPointFeaturesRoot(ar* root)
+    internal static unsafe PointFeaturesRoot* AllocPointFeaturesRoot(PointFeaturesRoot* root)
     {
         IntPtr gcHandle = GCHandle.ToIntPtr(GCHandle.Alloc(null));
         *(int*)root = (int)gcHandle;
@@ -1543,7 +1543,7 @@ internal static partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe void FreePointFeaturesRoot(ar* root)
+    internal static unsafe void FreePointFeaturesRoot(PointFeaturesRoot* root)
     {
         GCHandle gchandle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
         gchandle.Free();
@@ -1551,21 +1551,21 @@ internal static partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe ar* SetPointFeaturesRoot(ar* root, PointFeaturesBrowsingDelegate target)
+    internal static unsafe PointFeaturesRoot* SetPointFeaturesRoot(PointFeaturesRoot* root, PointFeaturesBrowsingDelegate target)
     {
         GCHandle gchandle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
         gchandle.Target = target;
         return root;
     }
 
-    internal static unsafe PointFeaturesBrowsingDelegate GetPointFeaturesRoot(ar* root)
+    internal static unsafe PointFeaturesBrowsingDelegate GetPointFeaturesRoot(PointFeaturesRoot* root)
     {
         GCHandle gchandle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
         return (PointFeaturesBrowsingDelegate)gchandle.Target;
     }
 
     [DebuggerStepThrough]
-    internal static unsafe at* AllocSinglePointFeaturesRoot(at* root)
+    internal static unsafe SinglePointFeaturesRoot* AllocSinglePointFeaturesRoot(SinglePointFeaturesRoot* root)
     {
         IntPtr gcHandle = GCHandle.ToIntPtr(GCHandle.Alloc(null));
         *(int*)root = (int)gcHandle;
@@ -1573,7 +1573,7 @@ internal static partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe void FreeSinglePointFeaturesRoot(at* root)
+    internal static unsafe void FreeSinglePointFeaturesRoot(SinglePointFeaturesRoot* root)
     {
         GCHandle gchandle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
         gchandle.Free();
@@ -1581,21 +1581,21 @@ internal static partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe at* SetSinglePointFeaturesRoot(at* root, SinglePointFeaturesBrowsingDelegate target)
+    internal static unsafe SinglePointFeaturesRoot* SetSinglePointFeaturesRoot(SinglePointFeaturesRoot* root, SinglePointFeaturesBrowsingDelegate target)
     {
         GCHandle gchandle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
         gchandle.Target = target;
         return root;
     }
 
-    internal static unsafe SinglePointFeaturesBrowsingDelegate GetSinglePointFeaturesRoot(at* root)
+    internal static unsafe SinglePointFeaturesBrowsingDelegate GetSinglePointFeaturesRoot(SinglePointFeaturesRoot* root)
     {
         GCHandle gchandle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
         return (SinglePointFeaturesBrowsingDelegate)gchandle.Target;
     }
 
     [DebuggerStepThrough]
-    internal static unsafe au* AllocSlopeIndicatorsRoot(au* root)
+    internal static unsafe SlopeIndicatorsRoot* AllocSlopeIndicatorsRoot(SlopeIndicatorsRoot* root)
     {
         IntPtr gcHandle = GCHandle.ToIntPtr(GCHandle.Alloc(null));
         *(int*)root = (int)gcHandle;
@@ -1603,7 +1603,7 @@ internal static partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe void FreeSlopeIndicatorsRoot(au* root)
+    internal static unsafe void FreeSlopeIndicatorsRoot(SlopeIndicatorsRoot* root)
     {
         GCHandle gchandle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
         gchandle.Free();
@@ -1611,14 +1611,14 @@ internal static partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe au* SetSlopeIndicatorsRoot(au* root, SlopeIndicatorsBrowsingDelegate target)
+    internal static unsafe SlopeIndicatorsRoot* SetSlopeIndicatorsRoot(SlopeIndicatorsRoot* root, SlopeIndicatorsBrowsingDelegate target)
     {
         GCHandle gchandle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
         gchandle.Target = target;
         return root;
     }
 
-    internal static unsafe SlopeIndicatorsBrowsingDelegate GetSlopeIndicatorsRoot(au* root)
+    internal static unsafe SlopeIndicatorsBrowsingDelegate GetSlopeIndicatorsRoot(SlopeIndicatorsRoot* root)
     {
         GCHandle gchandle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
         return (SlopeIndicatorsBrowsingDelegate)gchandle.Target;
@@ -1629,7 +1629,7 @@ internal static partial class Module1
     /// Each DtmString is 8 bytes, so the byte distance is shifted right by 3. For example, a
     /// distance of 40 bytes gives 5 strings.
     /// </summary>
-    internal static unsafe uint StringVectorSize(std.aa* vector)
+    internal static unsafe uint StringVectorSize(std.DtmStringVector* vector)
     {
         uint first = (uint)(*(int*)((byte*)vector + 4));
         uint result;
@@ -1649,7 +1649,7 @@ internal static partial class Module1
     /// whose pointers read as 0.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool BuyStringVector(std.aa* vector, uint _Capacity)
+    internal static unsafe bool BuyStringVector(std.DtmStringVector* vector, uint _Capacity)
     {
         *(int*)((byte*)vector + 4) = 0;
         *(int*)((byte*)vector + 8) = 0;
@@ -1683,12 +1683,12 @@ internal static partial class Module1
     /// buffers and the array itself are freed. The pointers are zeroed afterwards, so a second call
     /// does nothing.
     /// </summary>
-    internal static unsafe void TidyStringVector(std.aa* vector)
+    internal static unsafe void TidyStringVector(std.DtmStringVector* vector)
     {
         uint first = (uint)(*(int*)((byte*)vector + 4));
         if (first != 0u)
         {
-            DestroyStrings((DtmString*)first, (DtmString*)*(int*)((byte*)vector + 8), (std.av*)vector);
+            DestroyStrings((DtmString*)first, (DtmString*)*(int*)((byte*)vector + 8), (std.DtmStringAllocator*)vector);
             delete((void*)*(int*)((byte*)vector + 4));
         }
         *(int*)((byte*)vector + 4) = 0;
@@ -1700,7 +1700,7 @@ internal static partial class Module1
     /// Capacity uses the end-of-storage pointer at +12 rather than the last pointer at +8. It is
     /// therefore always at least PointVectorSize for the same vector.
     /// </summary>
-    internal static unsafe uint PointVectorCapacity(std.ad* vector)
+    internal static unsafe uint PointVectorCapacity(std.PointVector* vector)
     {
         uint first = (uint)(*(int*)((byte*)vector + 4));
         uint result;
@@ -1720,7 +1720,7 @@ internal static partial class Module1
     /// false.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool BuyPointVector(std.ad* vector, uint _Capacity)
+    internal static unsafe bool BuyPointVector(std.PointVector* vector, uint _Capacity)
     {
         *(int*)((byte*)vector + 4) = 0;
         *(int*)((byte*)vector + 8) = 0;
@@ -1751,7 +1751,7 @@ internal static partial class Module1
     /// Points own no inner memory, so only the array block is released. The pointers are zeroed
     /// afterwards, so calling this twice is harmless.
     /// </summary>
-    internal static unsafe void TidyPointVector(std.ad* vector)
+    internal static unsafe void TidyPointVector(std.PointVector* vector)
     {
         uint first = (uint)(*(int*)((byte*)vector + 4));
         if (first != 0u)
@@ -1767,26 +1767,26 @@ internal static partial class Module1
     /// Returns the position just past the filled range. For example, 4 points from _Ptr end at _Ptr
     /// + 96 bytes.
     /// </summary>
-    internal static unsafe _dPoint3d* FillPoints(std.ad* vector, _dPoint3d* _Ptr, uint _Count, _dPoint3d* _Val)
+    internal static unsafe _dPoint3d* FillPoints(std.PointVector* vector, _dPoint3d* _Ptr, uint _Count, _dPoint3d* _Val)
     {
-        UninitializedFillPoints(_Ptr, _Count, _Val, (std.ax*)vector);
+        UninitializedFillPoints(_Ptr, _Count, _Val, (std.PointAllocator*)vector);
         return (_dPoint3d*)((byte*)_Ptr + _Count * 24u);
     }
 
-    internal static unsafe void DeallocatePoints(std.ax* allocator, _dPoint3d* _Ptr, uint count)
+    internal static unsafe void DeallocatePoints(std.PointAllocator* allocator, _dPoint3d* _Ptr, uint count)
     {
         delete((void*)_Ptr);
     }
 
-    internal static unsafe DtmString* CopyStrings(std.aa* vector, std.ab _First, std.ab _Last, DtmString* _Ptr)
+    internal static unsafe DtmString* CopyStrings(std.DtmStringVector* vector, std.DtmStringIterator _First, std.DtmStringIterator _Last, DtmString* _Ptr)
     {
-        return UninitializedCopyStrings(_First, _Last, _Ptr, (std.av*)vector);
+        return UninitializedCopyStrings(_First, _Last, _Ptr, (std.DtmStringAllocator*)vector);
     }
 
     /// <summary>
     /// Walks the range in 8-byte steps. An empty range (_First == _Last) destroys nothing.
     /// </summary>
-    internal static unsafe void DestroyStrings(DtmString* _First, DtmString* _Last, std.av* _Al)
+    internal static unsafe void DestroyStrings(DtmString* _First, DtmString* _Last, std.DtmStringAllocator* _Al)
     {
         DtmString* i = _First;
         if (_First != _Last)
@@ -1799,9 +1799,9 @@ internal static partial class Module1
         }
     }
 
-    internal static unsafe _dPoint3d* CopyPoints(std.ad* vector, _dPoint3d* _First, _dPoint3d* _Last, _dPoint3d* _Ptr)
+    internal static unsafe _dPoint3d* CopyPoints(std.PointVector* vector, _dPoint3d* _First, _dPoint3d* _Last, _dPoint3d* _Ptr)
     {
-        return UninitializedCopyPoints(_First, _Last, _Ptr, (std.ax*)vector);
+        return UninitializedCopyPoints(_First, _Last, _Ptr, (std.PointAllocator*)vector);
     }
 
     /// <summary>
@@ -1827,7 +1827,7 @@ internal static partial class Module1
     /// Iterators compare by the single pointer held in their first word.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IteratorsDiffer(std.ab* iterator, std.ab* _Right)
+    internal static unsafe bool IteratorsDiffer(std.DtmStringIterator* iterator, std.DtmStringIterator* _Right)
     {
         return (*(int*)iterator == *(int*)_Right) == false;
     }
@@ -1870,7 +1870,7 @@ internal static partial class Module1
     /// Element count of a feature vector, which uses the same layout. Its records are 32 bytes, so
     /// the byte distance is shifted right by 5. For example, 96 bytes gives 3 records.
     /// </summary>
-    internal static unsafe uint FeatureVectorSize(std.h* vector)
+    internal static unsafe uint FeatureVectorSize(std.FeatureVector* vector)
     {
         uint first = (uint)(*(int*)((byte*)vector + 4));
         uint result;

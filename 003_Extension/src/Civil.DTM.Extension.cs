@@ -11,28 +11,28 @@ using Bentley.Civil.DTM.Extension;
 using Bentley.DTM;
 using Bentley.Geometry.Unmanaged;
 using std;
-using b;
+using CrtImplementationDetails;
 
 internal partial class Module1
 {
     [FixedAddressValueType]
     internal static int AppExitGuard;
     [FixedAddressValueType]
-    internal static b.Progress.State ExitProgress;
+    internal static CrtImplementationDetails.Progress.State ExitProgress;
     [FixedAddressValueType]
     internal static bool IsUnloading;
     [FixedAddressValueType]
-    internal static b.Progress.State UnloadProgress;
+    internal static CrtImplementationDetails.Progress.State UnloadProgress;
     [FixedAddressValueType]
     internal static int UnloadEventCount;
     [FixedAddressValueType]
-    internal static b.Progress.State InitProgress;
+    internal static CrtImplementationDetails.Progress.State InitProgress;
     [FixedAddressValueType]
-    internal static b.Progress.State RegistrationProgress;
+    internal static CrtImplementationDetails.Progress.State RegistrationProgress;
     [FixedAddressValueType]
     internal static uint __exit_list_size_app_domain;
     [FixedAddressValueType]
-    internal static b.ManagedHandle ModuleHandleSlot;
+    internal static CrtImplementationDetails.ManagedHandle ModuleHandleSlot;
     [FixedAddressValueType]
     internal static unsafe delegate*<void>* __onexitbegin_app_domain;
     [FixedAddressValueType]
@@ -1067,19 +1067,19 @@ internal static void ResetUnloadingFlag() {
 }
 
 internal static void ResetInitProgress() {
-    InitProgress = b.Progress.State.Uninitialized;
+    InitProgress = CrtImplementationDetails.Progress.State.Uninitialized;
 }
 
 internal static void ResetUnloadProgress() {
-    UnloadProgress = b.Progress.State.Uninitialized;
+    UnloadProgress = CrtImplementationDetails.Progress.State.Uninitialized;
 }
 
 internal static void ResetRegistrationProgress() {
-    RegistrationProgress = b.Progress.State.Uninitialized;
+    RegistrationProgress = CrtImplementationDetails.Progress.State.Uninitialized;
 }
 
 internal static void ResetExitProgress() {
-    ExitProgress = b.Progress.State.Uninitialized;
+    ExitProgress = CrtImplementationDetails.Progress.State.Uninitialized;
 }
 
 internal static unsafe void ReportDefaultAppDomainFailure(LanguageSupport *s) {
@@ -1272,7 +1272,7 @@ internal static unsafe int _initatexit_app_domain() {
 }
 
 [DebuggerStepThroughAttribute()]
-internal static unsafe ValueType GetHandleValue(b.ManagedHandle *s) {
+internal static unsafe ValueType GetHandleValue(CrtImplementationDetails.ManagedHandle *s) {
     // A zero slot means no handle, and null is returned. Otherwise the value is the boxed
     // GCHandle.
     uint handleValue = (uint)(*(int*)s);
@@ -1285,7 +1285,7 @@ internal static unsafe ValueType GetHandleValue(b.ManagedHandle *s) {
 
 [DebuggerStepThroughAttribute()]
 internal static ModuleHandle GetThisModuleHandle() {
-    return typeof(b.ThisModule).Module.ModuleHandle;
+    return typeof(CrtImplementationDetails.ThisModule).Module.ModuleHandle;
 }
 
 [DebuggerStepThroughAttribute()]

@@ -173,10 +173,10 @@ internal unsafe partial class Module1
 
 	// Makes the add-in's document manager the host's (null gives the host its own back).
 	[DllImport("ustation.dll", EntryPoint = "MSDocumentManager_SetManager")]
-	internal static extern void sp_dm(MSDocumentManager* manager);
+	internal static extern void MSDocumentManager_SetManager(MSDocumentManager* manager);
 
 	[DllImport("ustation.dll", EntryPoint = "MSDocumentManager_CloseAll")]
-	internal static extern void sp_closeall();
+	internal static extern void MSDocumentManager_CloseAll();
 
 	[DllImport("ustation.dll")]
 	internal static extern void* mdlSystem_getCurrMdlDesc();
@@ -351,19 +351,19 @@ internal unsafe partial class Module1
 	/// </summary>
 	internal static SPDocumentMoniker* ConstructSPDocumentMoniker(SPDocumentMoniker* block, char* monikerString, char* basePath, sbyte* envvar, [MarshalAs(UnmanagedType.U1)] bool fullPathFirst)
 	{
-		InitStringRoot((n*)&block->monikerRoot);
+		InitStringRoot((StringRoot*)&block->monikerRoot);
 		string name = null == monikerString ? null : new string(monikerString);
 		if (null != name && MSSession.InIntegratedMode() && ECOMProvider.IsConnected()
 			&& null != ECOMProvider.GetNodeByMoniker(name))
 		{
-			SetStringRoot((n*)&block->monikerRoot, name);
+			SetStringRoot((StringRoot*)&block->monikerRoot, name);
 		}
 		return block;
 	}
 
 	internal static int IsSPDocumentMonikerEmpty(SPDocumentMoniker* moniker)
 	{
-		return null == moniker || null == GetStringRoot((n*)&moniker->monikerRoot) ? 1 : 0;
+		return null == moniker || null == GetStringRoot((StringRoot*)&moniker->monikerRoot) ? 1 : 0;
 	}
 
 	/// <summary>A new document block of the library holding the managed document.</summary>
@@ -371,7 +371,7 @@ internal unsafe partial class Module1
 	{
 		SPDocument* document = (SPDocument*)@new((uint)sizeof(SPDocument));
 		*(IntPtr*)document = s_documentTable;
-		InitDocumentRoot((br*)&document->managedDocumentRoot);
+		InitDocumentRoot((DocumentRoot*)&document->managedDocumentRoot);
 		SetManagedDocument(document, spMgdDoc);
 		*((byte*)document + 60) = 1;
 		return document;
@@ -381,7 +381,7 @@ internal unsafe partial class Module1
 	internal static SPDocument* DocumentFromMoniker(SPDocumentManager* manager, SPDocumentMoniker* moniker, int defFileId, MSDocumentOpenMode openMode)
 	{
 		SPManagedDocument spMgdDoc = new SPManagedDocument();
-		spMgdDoc.ServerFilename = GetStringRoot((n*)&moniker->monikerRoot);
+		spMgdDoc.ServerFilename = GetStringRoot((StringRoot*)&moniker->monikerRoot);
 		return NewDocument(spMgdDoc);
 	}
 

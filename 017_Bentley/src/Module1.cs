@@ -28,14 +28,14 @@ internal unsafe partial class Module1
 		// released only with Marshal.FreeHGlobal.
 		if (0 == *(int*)(bytes + 16))
 		{
-			IntPtr unicodeString = Marshal.StringToHGlobalUni(GetStringRoot((n*)(bytes + 8)));
+			IntPtr unicodeString = Marshal.StringToHGlobalUni(GetStringRoot((StringRoot*)(bytes + 8)));
 			*(int*)(bytes + 16) = unicodeString.ToInt32();
 		}
 		return (char*)*(int*)(bytes + 16);
 	}
 
 	[DebuggerStepThrough]
-	internal static n* InitStringRoot(n* root)
+	internal static StringRoot* InitStringRoot(StringRoot* root)
 	{
 		// A handle allocated with no target keeps the slot valid before SetStringRoot gives it a
 		// string. A Normal handle keeps its target alive until Free.
@@ -45,7 +45,7 @@ internal unsafe partial class Module1
 	}
 
 	[DebuggerStepThrough]
-	internal static void FreeStringRoot(n* root)
+	internal static void FreeStringRoot(StringRoot* root)
 	{
 		// The slot is zeroed after Free. Converting a zero IntPtr back to a GCHandle throws
 		// InvalidOperationException, so Get or Set after Free fails.
@@ -56,7 +56,7 @@ internal unsafe partial class Module1
 	}
 
 	[DebuggerStepThrough]
-	internal static n* SetStringRoot(n* root, string value)
+	internal static StringRoot* SetStringRoot(StringRoot* root, string value)
 	{
 		IntPtr intPtr = new IntPtr(*(int*)root);
 		GCHandle gCHandle = (GCHandle)intPtr;
@@ -64,7 +64,7 @@ internal unsafe partial class Module1
 		return root;
 	}
 
-	internal static string GetStringRoot(n* root)
+	internal static string GetStringRoot(StringRoot* root)
 	{
 		IntPtr intPtr = new IntPtr(*(int*)root);
 		GCHandle gCHandle = (GCHandle)intPtr;
@@ -84,7 +84,7 @@ internal unsafe partial class Module1
 		}
 		if (0 == *(int*)(bytes + 12))
 		{
-			IntPtr intPtrAnsi = Marshal.StringToHGlobalAnsi(GetStringRoot((n*)(bytes + 8)));
+			IntPtr intPtrAnsi = Marshal.StringToHGlobalAnsi(GetStringRoot((StringRoot*)(bytes + 8)));
 			*(int*)(bytes + 12) = intPtrAnsi.ToInt32();
 		}
 		return new IntPtr(*(int*)(bytes + 12));
@@ -211,20 +211,20 @@ internal unsafe partial class Module1
 		// Offset 56 holds a GCHandle slot whose target is the managed document. When no target has
 		// been set it reads as null, and each document call below falls back to its MSDocument
 		// routine.
-		br* ptr = (br*)((byte*)document + 56);
+		DocumentRoot* ptr = (DocumentRoot*)((byte*)document + 56);
 		return GetDocumentRoot(ptr);
 	}
 
 	internal static void SetManagedDocument(SPDocument* document, SPManagedDocument spManagedDocument)
 	{
-		br* ptr = (br*)((byte*)document + 56);
+		DocumentRoot* ptr = (DocumentRoot*)((byte*)document + 56);
 		SetDocumentRoot(ptr, spManagedDocument);
 	}
 
 	internal static MSDocumentState GetDocState(SPDocument* document)
 	{
 		Log.BeginFunction("SPDocument::_GetDocState");
-		br* ptr = (br*)((byte*)document + 56);
+		DocumentRoot* ptr = (DocumentRoot*)((byte*)document + 56);
 		SPManagedDocument sPManagedDocument = GetDocumentRoot(ptr);
 		if (sPManagedDocument != null)
 		{
@@ -236,7 +236,7 @@ internal unsafe partial class Module1
 	internal static MSDocumentAccess GetAvailableAccess(SPDocument* document)
 	{
 		Log.BeginFunction("SPDocument::_GetAvailableAccess");
-		br* ptr = (br*)((byte*)document + 56);
+		DocumentRoot* ptr = (DocumentRoot*)((byte*)document + 56);
 		SPManagedDocument sPManagedDocument = GetDocumentRoot(ptr);
 		if (sPManagedDocument != null)
 		{
@@ -248,7 +248,7 @@ internal unsafe partial class Module1
 	internal static MSDocumentPermissions GetPermissions(SPDocument* document)
 	{
 		Log.BeginFunction("SPDocument::_GetPermissions");
-		br* ptr = (br*)((byte*)document + 56);
+		DocumentRoot* ptr = (DocumentRoot*)((byte*)document + 56);
 		SPManagedDocument sPManagedDocument = GetDocumentRoot(ptr);
 		if (sPManagedDocument != null)
 		{
@@ -367,7 +367,7 @@ internal unsafe partial class Module1
 	internal static bool NeedsRefresh(SPDocument* document)
 	{
 		Log.BeginFunction("SPDocument::_NeedsRefresh");
-		br* ptr = (br*)((byte*)document + 56);
+		DocumentRoot* ptr = (DocumentRoot*)((byte*)document + 56);
 		SPManagedDocument sPManagedDocument = GetDocumentRoot(ptr);
 		if (sPManagedDocument != null)
 		{
@@ -382,7 +382,7 @@ internal unsafe partial class Module1
 		// Fetch mode 4 is refused with 32768 before either path is consulted.
 		if ((int)fetchMode != 4)
 		{
-			br* ptr = (br*)((byte*)document + 56);
+			DocumentRoot* ptr = (DocumentRoot*)((byte*)document + 56);
 			SPManagedDocument sPManagedDocument = GetDocumentRoot(ptr);
 			if (sPManagedDocument != null)
 			{
@@ -400,7 +400,7 @@ internal unsafe partial class Module1
 		// managed document, 32768 is returned after MSDocument_PutMode whatever MSDocument_PutMode does.
 		if ((int)putMode > 0 && (int)putMode <= 3)
 		{
-			br* ptr = (br*)((byte*)document + 56);
+			DocumentRoot* ptr = (DocumentRoot*)((byte*)document + 56);
 			SPManagedDocument sPManagedDocument = GetDocumentRoot(ptr);
 			if (sPManagedDocument != null)
 			{
@@ -420,7 +420,7 @@ internal unsafe partial class Module1
 	internal static MSDocumentAccess GetMyAccess(SPDocument* document)
 	{
 		Log.BeginFunction("SPDocument::_GetMyAccess");
-		br* ptr = (br*)((byte*)document + 56);
+		DocumentRoot* ptr = (DocumentRoot*)((byte*)document + 56);
 		SPManagedDocument sPManagedDocument = GetDocumentRoot(ptr);
 		// The managed access is used only once the document has a server filename. Before that, MSDocument_GetMyAccess
 		// answers.
@@ -451,7 +451,7 @@ internal unsafe partial class Module1
 	internal static int FetchByOptions(SPDocument* document, MSDocumentFetchOptions fetchOptions)
 	{
 		Log.BeginFunction("SPDocument::_FetchByOptions");
-		br* ptr = (br*)((byte*)document + 56);
+		DocumentRoot* ptr = (DocumentRoot*)((byte*)document + 56);
 		SPManagedDocument sPManagedDocument = GetDocumentRoot(ptr);
 		if (sPManagedDocument != null)
 		{
@@ -463,7 +463,7 @@ internal unsafe partial class Module1
 	internal static int PutByOptions(SPDocument* document, MSDocumentPutOptions putOptions)
 	{
 		Log.BeginFunction("SPDocument::_PutByOptions");
-		br* ptr = (br*)((byte*)document + 56);
+		DocumentRoot* ptr = (DocumentRoot*)((byte*)document + 56);
 		SPManagedDocument sPManagedDocument = GetDocumentRoot(ptr);
 		if (sPManagedDocument != null)
 		{
@@ -475,7 +475,7 @@ internal unsafe partial class Module1
 	internal static int OnWriteLockReleased(SPDocument* document)
 	{
 		Log.BeginFunction("SPDocument::_OnWriteLockReleased");
-		br* ptr = (br*)((byte*)document + 56);
+		DocumentRoot* ptr = (DocumentRoot*)((byte*)document + 56);
 		SPManagedDocument sPManagedDocument = GetDocumentRoot(ptr);
 		if (sPManagedDocument != null)
 		{
@@ -489,7 +489,7 @@ internal unsafe partial class Module1
 	internal static bool IsReadOnly(SPDocument* document)
 	{
 		Log.BeginFunction("SPDocument::_IsReadOnly");
-		br* ptr = (br*)((byte*)document + 56);
+		DocumentRoot* ptr = (DocumentRoot*)((byte*)document + 56);
 		SPManagedDocument sPManagedDocument = GetDocumentRoot(ptr);
 		if (sPManagedDocument != null)
 		{
@@ -503,7 +503,7 @@ internal unsafe partial class Module1
 		Log.BeginFunction("SPDocument::_Put");
 		if ((int)putMode > 0 && (int)putMode <= 3)
 		{
-			br* ptr = (br*)((byte*)document + 56);
+			DocumentRoot* ptr = (DocumentRoot*)((byte*)document + 56);
 			SPManagedDocument sPManagedDocument = GetDocumentRoot(ptr);
 			if (sPManagedDocument != null)
 			{
@@ -774,7 +774,7 @@ internal unsafe partial class Module1
 	}
 
 	[DebuggerStepThrough]
-	internal static br* InitDocumentRoot(br* root)
+	internal static DocumentRoot* InitDocumentRoot(DocumentRoot* root)
 	{
 		IntPtr handle = (IntPtr)GCHandle.Alloc(null);
 		*(int*)root = handle.ToInt32();
@@ -782,7 +782,7 @@ internal unsafe partial class Module1
 	}
 
 	[DebuggerStepThrough]
-	internal static void FreeDocumentRoot(br* root)
+	internal static void FreeDocumentRoot(DocumentRoot* root)
 	{
 		// As with the string slot, the value is zeroed after Free, so any later Get, Set or
 		// Dereference on this slot throws.
@@ -793,7 +793,7 @@ internal unsafe partial class Module1
 	}
 
 	[DebuggerStepThrough]
-	internal static br* SetDocumentRoot(br* root, SPManagedDocument document)
+	internal static DocumentRoot* SetDocumentRoot(DocumentRoot* root, SPManagedDocument document)
 	{
 		IntPtr value = new IntPtr(*(int*)root);
 		GCHandle gCHandle = (GCHandle)value;
@@ -801,14 +801,14 @@ internal unsafe partial class Module1
 		return root;
 	}
 
-	internal static SPManagedDocument GetDocumentRoot(br* root)
+	internal static SPManagedDocument GetDocumentRoot(DocumentRoot* root)
 	{
 		IntPtr value = new IntPtr(*(int*)root);
 		GCHandle gCHandle = (GCHandle)value;
 		return (SPManagedDocument)gCHandle.Target;
 	}
 
-	internal static SPManagedDocument DereferenceDocumentRoot(br* root)
+	internal static SPManagedDocument DereferenceDocumentRoot(DocumentRoot* root)
 	{
 		IntPtr value = new IntPtr(*(int*)root);
 		GCHandle gCHandle = (GCHandle)value;

@@ -22,13 +22,13 @@ internal static partial class Module1
 
     static unsafe object UserObject (void* forwarder)
     {
-        return GetObjectRoot ((ah*)((byte*)forwarder + 4));
+        return GetObjectRoot ((ObjectRoot*)((byte*)forwarder + 4));
     }
 
     internal static unsafe int ForwardTransformPoints (DTMTransformCallbackForwarder* forwarder, _dPoint3d* pts, int numPts)
     {
         DPoint3d[] points = ToManaged (pts, numPts);
-        bool go = GetTransformCallbackRoot ((ai*)((byte*)forwarder + 8)) (points, UserObject (forwarder));
+        bool go = GetTransformCallbackRoot ((TransformCallbackRoot*)((byte*)forwarder + 8)) (points, UserObject (forwarder));
         // The delegate transforms the points in place; they go back to the engine's array.
         for (int i = 0; i < numPts; i++)
         {
@@ -39,31 +39,31 @@ internal static partial class Module1
 
     internal static unsafe int ForwardDynamicFeature (DTMDynamicFeaturesBrowsingCallbackForwarder* forwarder, int featureType, long featureTag, long featureId, _dPoint3d* tPoint, int nPoint, void* userP)
     {
-        return GetDynamicFeaturesRoot ((al*)((byte*)forwarder + 8)) ((DTMDynamicFeatureType)featureType, ToManaged (tPoint, nPoint), UserObject (forwarder)) ? 0 : 1;
+        return GetDynamicFeaturesRoot ((DynamicFeaturesRoot*)((byte*)forwarder + 8)) ((DTMDynamicFeatureType)featureType, ToManaged (tPoint, nPoint), UserObject (forwarder)) ? 0 : 1;
     }
 
     internal static unsafe int ForwardFeature (DTMFeaturesBrowsingCallbackForwarder* forwarder, int featureType, long featureTag, long featureId, _dPoint3d* tPoint, int nPoint, void* userP)
     {
         DTMFeatureInfo info = new DTMFeatureInfo (new DTMFeatureId (featureId), (DTMFeatureType)featureType, featureTag);
-        return GetLinearFeaturesRoot ((an*)((byte*)forwarder + 8)) (info, ToManaged (tPoint, nPoint), UserObject (forwarder)) ? 0 : 1;
+        return GetLinearFeaturesRoot ((LinearFeaturesRoot*)((byte*)forwarder + 8)) (info, ToManaged (tPoint, nPoint), UserObject (forwarder)) ? 0 : 1;
     }
 
     internal static unsafe int ForwardContour (DTMContoursBrowsingCallbackForwarder* forwarder, int featureType, long featureTag, long featureId, _dPoint3d* tPoint, int nPoint, void* userP)
     {
         DPoint3d[] points = ToManaged (tPoint, nPoint);
         DPoint3d direction = points.Length > 1 ? points[1] - points[0] : new DPoint3d ();
-        return GetContoursRoot ((ap*)((byte*)forwarder + 8)) (points, direction, UserObject (forwarder)) ? 0 : 1;
+        return GetContoursRoot ((ContoursRoot*)((byte*)forwarder + 8)) (points, direction, UserObject (forwarder)) ? 0 : 1;
     }
 
     internal static unsafe int ForwardPoints (DTMPointsCallbackForwarder* forwarder, int featureType, long featureTag, long featureId, _dPoint3d* tPoint, int nPoint, void* userP)
     {
-        return GetPointsRoot ((aq*)((byte*)forwarder + 8)) (ToManaged (tPoint, nPoint), UserObject (forwarder)) ? 0 : 1;
+        return GetPointsRoot ((PointsRoot*)((byte*)forwarder + 8)) (ToManaged (tPoint, nPoint), UserObject (forwarder)) ? 0 : 1;
     }
 
     internal static unsafe int ForwardPointFeature (DTMPointFeaturesCallbackForwarder* forwarder, int featureType, long featureTag, long featureId, _dPoint3d* tPoint, int nPoint, void* userP)
     {
         DTMFeatureInfo info = new DTMFeatureInfo (new DTMFeatureId (featureId), (DTMFeatureType)featureType, featureTag);
-        return GetPointFeaturesRoot ((ar*)((byte*)forwarder + 8)) (info, ToManaged (tPoint, nPoint), UserObject (forwarder)) ? 0 : 1;
+        return GetPointFeaturesRoot ((PointFeaturesRoot*)((byte*)forwarder + 8)) (info, ToManaged (tPoint, nPoint), UserObject (forwarder)) ? 0 : 1;
     }
 
     internal static unsafe int ForwardTriangleMesh (DTMTriangleMeshBrowsingCallbackForwarder* forwarder, int featureType, int numTriangles, int numMeshPoints, _dPoint3d* meshPointsP, int numMeshFaces, int* meshFacesP, void* userP)
@@ -71,12 +71,12 @@ internal static partial class Module1
         int[] faces = new int[Math.Max (numMeshFaces, 0)];
         for (int i = 0; i < faces.Length; i++)
             faces[i] = meshFacesP[i];
-        return GetTriangleMeshRoot ((ao*)((byte*)forwarder + 8)) (ToManaged (meshPointsP, numMeshPoints), faces, UserObject (forwarder)) ? 0 : 1;
+        return GetTriangleMeshRoot ((TriangleMeshRoot*)((byte*)forwarder + 8)) (ToManaged (meshPointsP, numMeshPoints), faces, UserObject (forwarder)) ? 0 : 1;
     }
 
     internal static unsafe int ForwardSinglePointFeature (DTMSinglePointFeaturesBrowsingCallbackForwarder* forwarder, int featureType, _dPoint3d* point)
     {
-        return GetSinglePointFeaturesRoot ((at*)((byte*)forwarder + 8)) ((DTMDynamicFeatureType)featureType, ToManaged (point, 1)[0], UserObject (forwarder)) ? 0 : 1;
+        return GetSinglePointFeaturesRoot ((SinglePointFeaturesRoot*)((byte*)forwarder + 8)) ((DTMDynamicFeatureType)featureType, ToManaged (point, 1)[0], UserObject (forwarder)) ? 0 : 1;
     }
 
     /// <summary>vector&lt;DtmString&gt; too long.</summary>
@@ -101,20 +101,20 @@ internal static partial class Module1
         return (_dPoint3d*)Marshal.AllocHGlobal ((IntPtr)(count * (uint)sizeof (_dPoint3d)));
     }
 
-    internal static unsafe void UninitializedFillPoints (_dPoint3d* ptr, uint count, _dPoint3d* val, std.ax* allocator)
+    internal static unsafe void UninitializedFillPoints (_dPoint3d* ptr, uint count, _dPoint3d* val, std.PointAllocator* allocator)
     {
         for (uint i = 0; i < count; i++)
             ptr[i] = *val;
     }
 
-    internal static unsafe DtmString* UninitializedCopyStrings (std.ab first, std.ab last, DtmString* ptr, std.av* allocator)
+    internal static unsafe DtmString* UninitializedCopyStrings (std.DtmStringIterator first, std.DtmStringIterator last, DtmString* ptr, std.DtmStringAllocator* allocator)
     {
         for (DtmString* s = (DtmString*)first.ptr; s != (DtmString*)last.ptr; s++, ptr++)
             ConstructDtmString (ptr, s);
         return ptr;
     }
 
-    internal static unsafe _dPoint3d* UninitializedCopyPoints (_dPoint3d* first, _dPoint3d* last, _dPoint3d* ptr, std.ax* allocator)
+    internal static unsafe _dPoint3d* UninitializedCopyPoints (_dPoint3d* first, _dPoint3d* last, _dPoint3d* ptr, std.PointAllocator* allocator)
     {
         for (_dPoint3d* p = first; p != last; p++, ptr++)
             *ptr = *p;

@@ -80,33 +80,33 @@ namespace Bentley.DTM
 }
 
 /// <summary>GCHandle roots kept by the glue code: one 32-bit word each.</summary>
-public struct af { public int handle; }
-public struct ag { public int handle; }
-public struct ah { public int handle; }
-public struct ai { public int handle; }
-public struct aj { public int handle; }
-public struct ak { public int handle; }
-public struct al { public int handle; }
-public struct am { public int handle; }
-public struct an { public int handle; }
-public struct ao { public int handle; }
-public struct ap { public int handle; }
-public struct aq { public int handle; }
-public struct ar { public int handle; }
-public struct at { public int handle; }
-public struct au { public int handle; }
+public struct StreamRoot { public int handle; }
+public struct DtmRoot { public int handle; }
+public struct ObjectRoot { public int handle; }
+public struct TransformCallbackRoot { public int handle; }
+public struct DuplicatePointsRoot { public int handle; }
+public struct CrossingFeaturesRoot { public int handle; }
+public struct DynamicFeaturesRoot { public int handle; }
+public struct PointArrayRoot { public int handle; }
+public struct LinearFeaturesRoot { public int handle; }
+public struct TriangleMeshRoot { public int handle; }
+public struct ContoursRoot { public int handle; }
+public struct PointsRoot { public int handle; }
+public struct PointFeaturesRoot { public int handle; }
+public struct SinglePointFeaturesRoot { public int handle; }
+public struct SlopeIndicatorsRoot { public int handle; }
 public unsafe struct _s__ThrowInfo { fixed byte data[16]; }
 public unsafe struct _EXCEPTION_POINTERS { public void* ExceptionRecord; public void* ContextRecord; }
 
 namespace std
 {
     /// <summary>Vectors: allocator word, then first, last and end pointers (32-bit).</summary>
-    public unsafe struct aa { fixed byte data[16]; }
-    public unsafe struct ab { public int ptr; }
-    public unsafe struct ad { fixed byte data[16]; }
-    public unsafe struct h { fixed byte data[16]; }
-    public unsafe struct av { fixed byte data[4]; }
-    public unsafe struct ax { fixed byte data[4]; }
+    public unsafe struct DtmStringVector { fixed byte data[16]; }
+    public unsafe struct DtmStringIterator { public int ptr; }
+    public unsafe struct PointVector { fixed byte data[16]; }
+    public unsafe struct FeatureVector { fixed byte data[16]; }
+    public unsafe struct DtmStringAllocator { fixed byte data[4]; }
+    public unsafe struct PointAllocator { fixed byte data[4]; }
     public unsafe struct exception { fixed byte data[12]; }
     public unsafe struct f { fixed byte data[12]; }
     public unsafe struct logic_error { fixed byte data[40]; }

@@ -28,7 +28,7 @@ namespace std
     public struct _Range_checked_iterator_tag { }
 }
 
-namespace b
+namespace CrtImplementationDetails
 {
     /// <summary>The C++ runtime's module start-up progress.</summary>
     public static class Progress

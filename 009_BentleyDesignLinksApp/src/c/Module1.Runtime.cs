@@ -85,7 +85,7 @@ namespace c
         }
 
         /// <summary>Frees the form root a holder keeps.</summary>
-        internal static unsafe void FreeFormRoot(Bentley.Managed.bz* b)
+        internal static unsafe void FreeFormRoot(Bentley.Managed.FormRootHolder* b)
         {
             if (0 != *(int*) b)
                 GCHandle.FromIntPtr(new IntPtr(*(int*) b)).Free();
@@ -93,7 +93,7 @@ namespace c
         }
 
         /// <summary>Frees the link-list root a holder keeps.</summary>
-        internal static unsafe void FreeListRoot(Bentley.Managed.cl* b)
+        internal static unsafe void FreeListRoot(Bentley.Managed.ListRootHolder* b)
         {
             if (0 != *(int*) b)
                 GCHandle.FromIntPtr(new IntPtr(*(int*) b)).Free();
@@ -151,7 +151,7 @@ namespace c
         }
 
         /// <summary>Sets a wide string's size (offset 20) and writes its terminator.</summary>
-        internal static unsafe void StdWStringSetSize(std.ae* b, uint newSize)
+        internal static unsafe void StdWStringSetSize(std.StdWString* b, uint newSize)
         {
             *(uint*) ((byte*) b + 20) = newSize;
             char* buffer = (8 <= *(int*) ((byte*) b + 24)) ? (char*) *(int*) ((byte*) b + 4) : (char*) ((byte*) b + 4);

@@ -99,38 +99,38 @@ namespace c
         [DllImport("ustation.dll", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
-        public static extern unsafe std.ad* StdStringConstruct(std.ad* p0, sbyte* p1);
+        public static extern unsafe std.StdString* StdStringConstruct(std.StdString* p0, sbyte* p1);
 
         [DllImport("ustation.dll", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
-        public static extern unsafe void StdStringDestruct(std.ad* p0);
+        public static extern unsafe void StdStringDestruct(std.StdString* p0);
 
         [DllImport("ustation.dll", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
-        public static extern unsafe std.ad* StdStringAssign(std.ad* p0, sbyte* p1);
+        public static extern unsafe std.StdString* StdStringAssign(std.StdString* p0, sbyte* p1);
 
         [DllImport("ustation.dll", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
-        public static extern unsafe sbyte* StdStringCStr(std.ad* p0);
+        public static extern unsafe sbyte* StdStringCStr(std.StdString* p0);
 
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
-        public static extern unsafe void ModelListDestruct(Bentley.ai* p0);
+        public static extern unsafe void ModelListDestruct(Bentley.ModelList* p0);
 
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
-        public static extern unsafe Bentley.Ustn.ModelDescriptorArray* ModelListGetDescriptors(Bentley.ai* p0);
+        public static extern unsafe Bentley.Ustn.ModelDescriptorArray* ModelListGetDescriptors(Bentley.ModelList* p0);
 
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
-        public static extern unsafe void NamedViewListDestruct(Bentley.aj* p0);
+        public static extern unsafe void NamedViewListDestruct(Bentley.NamedViewList* p0);
 
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
-        public static extern unsafe Bentley.Ustn.NamedViewDescriptorArray* NamedViewListGetDescriptors(Bentley.aj* p0);
+        public static extern unsafe Bentley.Ustn.NamedViewDescriptorArray* NamedViewListGetDescriptors(Bentley.NamedViewList* p0);
 
         [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -310,7 +310,7 @@ namespace c
         [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
-        public static extern unsafe Bentley.ai* ModelListConstruct(Bentley.ai* p0, char* p1);
+        public static extern unsafe Bentley.ModelList* ModelListConstruct(Bentley.ModelList* p0, char* p1);
 
         [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -320,7 +320,7 @@ namespace c
         [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
-        public static extern unsafe Bentley.aj* NamedViewListConstruct(Bentley.aj* p0, char* p1);
+        public static extern unsafe Bentley.NamedViewList* NamedViewListConstruct(Bentley.NamedViewList* p0, char* p1);
 
         [DllImport("ustation.dll", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -395,7 +395,7 @@ namespace c
 
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
-        public static extern unsafe Bentley.WString* WStringConstruct(Bentley.WString* p0, std.ae* p1);
+        public static extern unsafe Bentley.WString* WStringConstruct(Bentley.WString* p0, std.StdWString* p1);
 
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
@@ -417,57 +417,57 @@ namespace c
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [DllImport("ustation.dll", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
         [SuppressUnmanagedCodeSecurity]
-        public static extern unsafe uint StdStringFind(std.ad* p0, std.ad* p1, uint p2);
+        public static extern unsafe uint StdStringFind(std.StdString* p0, std.StdString* p1, uint p2);
 
         [SuppressUnmanagedCodeSecurity]
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
-        public static extern unsafe std.ae* StdWStringConstruct(std.ae* p0, std.ae* p1);
+        public static extern unsafe std.StdWString* StdWStringConstruct(std.StdWString* p0, std.StdWString* p1);
 
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
-        public static extern unsafe char* StdWStringCStr(std.ae* p0);
-
-        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
-        [SuppressUnmanagedCodeSecurity]
-        [return: MarshalAs(UnmanagedType.U1)]
-        public static extern unsafe bool StdWStringEmpty(std.ae* p0);
-
-        [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
-        public static extern unsafe std.al* ModelRefListBegin(std.ag* p0, std.al* p1);
-
-        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
-        [SuppressUnmanagedCodeSecurity]
-        public static extern unsafe std.al* ModelRefListEnd(std.ag* p0, std.al* p1);
-
-        [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
-        public static extern unsafe Bentley.Ustn.DgnModelRef** ModelRefListIteratorGet(std.al* p0);
-
-        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
-        [SuppressUnmanagedCodeSecurity]
-        public static extern unsafe std.al* ModelRefListIteratorPostIncrement(std.al* p0, std.al* p1, int p2);
-
-        [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
-        public static extern unsafe uint AgendaGetCount(std.af* p0);
-
-        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
-        [SuppressUnmanagedCodeSecurity]
-        public static extern unsafe global::ElemAgendaEntry* AgendaGetFirst(std.af* p0);
+        public static extern unsafe char* StdWStringCStr(std.StdWString* p0);
 
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         [return: MarshalAs(UnmanagedType.U1)]
-        public static extern unsafe bool AgendaIsEmpty(std.af* p0);
-
-        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
-        [SuppressUnmanagedCodeSecurity]
-        public static extern unsafe std.ae* StdWStringConcat(std.ae* p0, char* p1, std.ae* p2);
+        public static extern unsafe bool StdWStringEmpty(std.StdWString* p0);
 
         [SuppressUnmanagedCodeSecurity]
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
-        public static extern unsafe std.ae* StdWStringConcat(std.ae* p0, std.ae* p1, char* p2);
+        public static extern unsafe std.ModelRefListIterator* ModelRefListBegin(std.ModelRefList* p0, std.ModelRefListIterator* p1);
+
+        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
+        [SuppressUnmanagedCodeSecurity]
+        public static extern unsafe std.ModelRefListIterator* ModelRefListEnd(std.ModelRefList* p0, std.ModelRefListIterator* p1);
+
+        [SuppressUnmanagedCodeSecurity]
+        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
+        public static extern unsafe Bentley.Ustn.DgnModelRef** ModelRefListIteratorGet(std.ModelRefListIterator* p0);
+
+        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
+        [SuppressUnmanagedCodeSecurity]
+        public static extern unsafe std.ModelRefListIterator* ModelRefListIteratorPostIncrement(std.ModelRefListIterator* p0, std.ModelRefListIterator* p1, int p2);
+
+        [SuppressUnmanagedCodeSecurity]
+        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
+        public static extern unsafe uint AgendaGetCount(std.ElemAgendaEntryVector* p0);
+
+        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
+        [SuppressUnmanagedCodeSecurity]
+        public static extern unsafe global::ElemAgendaEntry* AgendaGetFirst(std.ElemAgendaEntryVector* p0);
+
+        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
+        [SuppressUnmanagedCodeSecurity]
+        [return: MarshalAs(UnmanagedType.U1)]
+        public static extern unsafe bool AgendaIsEmpty(std.ElemAgendaEntryVector* p0);
+
+        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
+        [SuppressUnmanagedCodeSecurity]
+        public static extern unsafe std.StdWString* StdWStringConcat(std.StdWString* p0, char* p1, std.StdWString* p2);
+
+        [SuppressUnmanagedCodeSecurity]
+        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
+        public static extern unsafe std.StdWString* StdWStringConcat(std.StdWString* p0, std.StdWString* p1, char* p2);
 
         [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -888,7 +888,7 @@ namespace c
         [SuppressUnmanagedCodeSecurity]
         [DllImport("ustation.dll", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
-        public static extern unsafe std.ad* StdStringConstruct(std.ad* p0, std.ad* p1);
+        public static extern unsafe std.StdString* StdStringConstruct(std.StdString* p0, std.StdString* p1);
 
         [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1028,15 +1028,15 @@ namespace c
 
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
-        public static extern unsafe std.ae* StdWStringAssign(std.ae* p0, std.ae* p1);
+        public static extern unsafe std.StdWString* StdWStringAssign(std.StdWString* p0, std.StdWString* p1);
 
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
-        public static extern unsafe void DetailingSymbolHolderDestruct(Bentley.cp* p0);
+        public static extern unsafe void DetailingSymbolHolderDestruct(Bentley.DetailingSymbolHolder* p0);
 
         [SuppressUnmanagedCodeSecurity]
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
-        public static extern unsafe Bentley.Ustn.IDetailingSymbol* DetailingSymbolHolderGet(Bentley.cp* p0);
+        public static extern unsafe Bentley.Ustn.IDetailingSymbol* DetailingSymbolHolderGet(Bentley.DetailingSymbolHolder* p0);
 
         [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1081,7 +1081,7 @@ namespace c
         [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
-        public static extern unsafe Bentley.cp* DetailingSymbolHolderConstruct(Bentley.cp* p0, Bentley.Ustn.Element.ElemHandle* p1);
+        public static extern unsafe Bentley.DetailingSymbolHolder* DetailingSymbolHolderConstruct(Bentley.DetailingSymbolHolder* p0, Bentley.Ustn.Element.ElemHandle* p1);
 
         [DllImport("ustation.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1170,7 +1170,7 @@ namespace c
             {
                 // StringToHGlobalAnsi allocates from the global heap. The slot at offset 12 now
                 // owns that block, and whoever frees the scoped string must release it.
-                IntPtr ptr = Marshal.StringToHGlobalAnsi(GcRootGet((ah*) ((byte*) b + 8)));
+                IntPtr ptr = Marshal.StringToHGlobalAnsi(GcRootGet((StringRoot*) ((byte*) b + 8)));
                 *(int*) ((byte*) b + 12) = (int) ptr;
             }
             // This reads the cache back rather than returning ptr, so the first call and later
@@ -1210,7 +1210,7 @@ namespace c
             {
                 // StringToHGlobalUni allocates a global block, and offset 16 keeps it for later
                 // calls.
-                IntPtr ptr = Marshal.StringToHGlobalUni(GcRootGet((ah*) ((byte*) b + 8)));
+                IntPtr ptr = Marshal.StringToHGlobalUni(GcRootGet((StringRoot*) ((byte*) b + 8)));
                 *(int*) ((byte*) b + 16) = (int) ptr;
             }
             // The cached value is stored as an int and cast back to a char pointer, so this also
@@ -1232,7 +1232,7 @@ namespace c
         /// to null, so the later Get, Assign and Destruct calls always find a valid handle.
         /// </summary>
         [DebuggerStepThrough]
-        internal unsafe static ah* GcRootConstruct(ah* b)
+        internal unsafe static StringRoot* GcRootConstruct(StringRoot* b)
         {
             *(int*) b = (int) GCHandle.ToIntPtr(GCHandle.Alloc(null));
             // The slot address is returned so that construction can be chained the way a C++
@@ -1245,7 +1245,7 @@ namespace c
         /// afterwards, would rebuild a handle from zero.
         /// </summary>
         [DebuggerStepThrough]
-        internal unsafe static void GcRootDestruct(ah* b)
+        internal unsafe static void GcRootDestruct(StringRoot* b)
         {
             // The handle must be freed before the slot is cleared; otherwise the handle leaks and
             // the string stays pinned as reachable.
@@ -1258,7 +1258,7 @@ namespace c
         /// sees the new string.
         /// </summary>
         [DebuggerStepThrough]
-        internal unsafe static ah* GcRootAssign(ah* b, string t)
+        internal unsafe static StringRoot* GcRootAssign(StringRoot* b, string t)
         {
             // GCHandle is a struct, but setting Target writes into the shared handle table entry,
             // so the local copy is enough.
@@ -1270,7 +1270,7 @@ namespace c
         /// <summary>
         /// The slot must have been constructed first. A zeroed slot has no handle to resolve.
         /// </summary>
-        internal unsafe static string GcRootGet(ah* b)
+        internal unsafe static string GcRootGet(StringRoot* b)
         {
             // The cast assumes the root only ever holds a string or null.
             return (string) GCHandle.FromIntPtr(new IntPtr(*(int*) b)).Target;
@@ -1619,7 +1619,7 @@ namespace c
         internal unsafe static void AddLinkToolReleaseManaged(Bentley.DesignLinksApp.AddLinkToElemTool* b)
         {
             // The form root is at byte offset 256 of the tool object.
-            bw* formRoot = (bw*) ((byte*) b + 256);
+            FormRoot* formRoot = (FormRoot*) ((byte*) b + 256);
             // The null test keeps Dispose from running when no form was ever assigned.
             if (FormRootGet(formRoot) != null)
             {
@@ -1630,7 +1630,7 @@ namespace c
                 }
             }
             // The list root follows the form root, at offset 260.
-            bx* listRoot = (bx*) ((byte*) b + 260);
+            ListRoot* listRoot = (ListRoot*) ((byte*) b + 260);
             if (ListRootGet(listRoot) != null)
             {
                 // ArrayList does not implement IDisposable, so this cast yields null and no
@@ -1781,7 +1781,7 @@ namespace c
         /// </summary>
         internal unsafe static int PasteLinkToolOnElementModify(Bentley.DesignLinksApp.PasteLinkTool* b, Bentley.Ustn.Element.EditElemHandle* eeh)
         {
-            return (int) (!Bentley.DesignLinksApp.EditLinkUtil.AddLinks((Bentley.DesignLinksApp.EditLinkUtil.EditContext*) ((byte*) b + 152), eeh, ListRootGet((bx*) ((byte*) b + 148))) ? BentleyStatus.BSIERROR : BentleyStatus.BSISUCCESS);
+            return (int) (!Bentley.DesignLinksApp.EditLinkUtil.AddLinks((Bentley.DesignLinksApp.EditLinkUtil.EditContext*) ((byte*) b + 152), eeh, ListRootGet((ListRoot*) ((byte*) b + 148))) ? BentleyStatus.BSIERROR : BentleyStatus.BSISUCCESS);
         }
 
         /// <summary>
@@ -1849,14 +1849,14 @@ namespace c
         /// This overload roots the string at construction time, so no separate assign step is
         /// needed.
         /// </summary>
-        internal unsafe static ah* GcRootConstruct(ah* b, string t)
+        internal unsafe static StringRoot* GcRootConstruct(StringRoot* b, string t)
         {
             *(int*) b = (int) GCHandle.ToIntPtr(GCHandle.Alloc(t));
             return b;
         }
 
         [DebuggerStepThrough]
-        internal unsafe static bw* FormRootConstruct(bw* b)
+        internal unsafe static FormRoot* FormRootConstruct(FormRoot* b)
         {
             *(int*) b = (int) GCHandle.ToIntPtr(GCHandle.Alloc(null));
             return b;
@@ -1867,7 +1867,7 @@ namespace c
         /// can each be freed on their own without disturbing the other.
         /// </summary>
         [SpecialName]
-        internal unsafe static bw* FormRootConstruct(bw* b, bw* r)
+        internal unsafe static FormRoot* FormRootConstruct(FormRoot* b, FormRoot* r)
         {
             // Only the target is shared. Reusing the source handle value instead would cause a
             // double Free when both roots are destroyed.
@@ -1881,7 +1881,7 @@ namespace c
         /// used afterwards.
         /// </summary>
         [DebuggerStepThrough]
-        internal unsafe static void FormRootDestruct(bw* b)
+        internal unsafe static void FormRootDestruct(FormRoot* b)
         {
             GCHandle.FromIntPtr(new IntPtr(*(int*) b)).Free();
             *(int*) b = 0;
@@ -1891,14 +1891,14 @@ namespace c
         /// The form is replaced in place by updating the existing handle's target.
         /// </summary>
         [DebuggerStepThrough]
-        internal unsafe static bw* FormRootAssign(bw* b, Bentley.DesignLinksApp.AddLinkToolForm t)
+        internal unsafe static FormRoot* FormRootAssign(FormRoot* b, Bentley.DesignLinksApp.AddLinkToolForm t)
         {
             GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*) b));
             handle.Target = t;
             return b;
         }
 
-        internal unsafe static Bentley.DesignLinksApp.AddLinkToolForm FormRootGet(bw* b)
+        internal unsafe static Bentley.DesignLinksApp.AddLinkToolForm FormRootGet(FormRoot* b)
         {
             return (Bentley.DesignLinksApp.AddLinkToolForm) GCHandle.FromIntPtr(new IntPtr(*(int*) b)).Target;
         }
@@ -1906,13 +1906,13 @@ namespace c
         /// <summary>
         /// This is identical to FormRootGet; both return the current target or null.
         /// </summary>
-        internal unsafe static Bentley.DesignLinksApp.AddLinkToolForm FormRootGetTarget(bw* b)
+        internal unsafe static Bentley.DesignLinksApp.AddLinkToolForm FormRootGetTarget(FormRoot* b)
         {
             return (Bentley.DesignLinksApp.AddLinkToolForm) GCHandle.FromIntPtr(new IntPtr(*(int*) b)).Target;
         }
 
         [DebuggerStepThrough]
-        internal unsafe static bx* ListRootConstruct(bx* b)
+        internal unsafe static ListRoot* ListRootConstruct(ListRoot* b)
         {
             *(int*) b = (int) GCHandle.ToIntPtr(GCHandle.Alloc(null));
             return b;
@@ -1921,7 +1921,7 @@ namespace c
         /// <summary>
         /// This overload roots the list at construction, matching GcRootConstruct with a value.
         /// </summary>
-        internal unsafe static bx* ListRootConstruct(bx* b, ArrayList t)
+        internal unsafe static ListRoot* ListRootConstruct(ListRoot* b, ArrayList t)
         {
             *(int*) b = (int) GCHandle.ToIntPtr(GCHandle.Alloc(t));
             return b;
@@ -1931,14 +1931,14 @@ namespace c
         /// The handle is freed and the slot zeroed, the same rule as for the other roots.
         /// </summary>
         [DebuggerStepThrough]
-        internal unsafe static void ListRootDestruct(bx* b)
+        internal unsafe static void ListRootDestruct(ListRoot* b)
         {
             GCHandle.FromIntPtr(new IntPtr(*(int*) b)).Free();
             *(int*) b = 0;
         }
 
         [DebuggerStepThrough]
-        internal unsafe static bx* ListRootAssign(bx* b, ArrayList t)
+        internal unsafe static ListRoot* ListRootAssign(ListRoot* b, ArrayList t)
         {
             GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*) b));
             handle.Target = t;
@@ -1948,22 +1948,22 @@ namespace c
         /// <summary>
         /// The cast assumes the list root only ever holds an ArrayList or null.
         /// </summary>
-        internal unsafe static ArrayList ListRootGet(bx* b)
+        internal unsafe static ArrayList ListRootGet(ListRoot* b)
         {
             return (ArrayList) GCHandle.FromIntPtr(new IntPtr(*(int*) b)).Target;
         }
 
-        internal unsafe static ArrayList ListRootGetTarget(bx* b)
+        internal unsafe static ArrayList ListRootGetTarget(ListRoot* b)
         {
             return (ArrayList) GCHandle.FromIntPtr(new IntPtr(*(int*) b)).Target;
         }
 
-        internal unsafe static void FormRootHolderDestruct(Bentley.Managed.bz* b)
+        internal unsafe static void FormRootHolderDestruct(Bentley.Managed.FormRootHolder* b)
         {
             FreeFormRoot(b);
         }
 
-        internal unsafe static void ListRootHolderDestruct(Bentley.Managed.cl* b)
+        internal unsafe static void ListRootHolderDestruct(Bentley.Managed.ListRootHolder* b)
         {
             FreeListRoot(b);
         }
@@ -2117,7 +2117,7 @@ namespace c
         {
             *((byte*) b + 4) = *((byte*) e + 4);
             // The root is assigned by value, so each scoped string keeps its own handle.
-            GcRootAssign((ah*) ((byte*) b + 8), (ah*) ((byte*) e + 8));
+            GcRootAssign((StringRoot*) ((byte*) b + 8), (StringRoot*) ((byte*) e + 8));
             if (0 != *(int*) ((byte*) b + 12))
             {
                 Marshal.FreeHGlobal((IntPtr) (*(int*) ((byte*) b + 12)));
@@ -2257,7 +2257,7 @@ namespace c
         /// <summary>
         /// Destroying the string is a tidy with the buffer marked as built and a new size of 0.
         /// </summary>
-        internal unsafe static void StdWStringDestruct(std.ae* b)
+        internal unsafe static void StdWStringDestruct(std.StdWString* b)
         {
             StdWStringTidy(b, true, 0);
         }
@@ -2266,7 +2266,7 @@ namespace c
         /// Copies the string held by another root into this root's existing handle. The two roots
         /// keep separate handles.
         /// </summary>
-        internal unsafe static ah* GcRootAssign(ah* b, ah* r)
+        internal unsafe static StringRoot* GcRootAssign(StringRoot* b, StringRoot* r)
         {
             string value = GcRootGet(r);
             GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*) b));
@@ -2280,7 +2280,7 @@ namespace c
         /// This method frees that heap buffer, after first moving up to _Newsize characters back
         /// inline, and then resets the capacity to 7.
         /// </summary>
-        internal unsafe static void StdWStringTidy(std.ae* b, [MarshalAs(UnmanagedType.U1)] bool _Built, uint _Newsize)
+        internal unsafe static void StdWStringTidy(std.StdWString* b, [MarshalAs(UnmanagedType.U1)] bool _Built, uint _Newsize)
         {
             // A capacity of at least 8 means heap storage; the inline buffer has room for 7
             // characters plus the terminator.
@@ -2307,7 +2307,7 @@ namespace c
         /// Returns the active character buffer. This is the heap pointer stored at offset 4 when
         /// the capacity is 8 or more, and the inline buffer at offset 4 otherwise.
         /// </summary>
-        internal unsafe static char* StdWStringBuffer(std.ae* b)
+        internal unsafe static char* StdWStringBuffer(std.StdWString* b)
         {
             char* buffer;
             if (8 <= ((uint) *(int*) ((byte*) b + 24)))
@@ -2455,7 +2455,7 @@ namespace c
         /// </summary>
         internal unsafe static void InitializeDefaultAppDomain(LanguageSupport* b)
         {
-            GcRootAssign((ah*) b, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+            GcRootAssign((StringRoot*) b, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
             InitializeDefaultDomainState();
         }
 
@@ -2466,7 +2466,7 @@ namespace c
         [DebuggerStepThrough]
         internal unsafe static void RegisterUnloadEvents(LanguageSupport* b)
         {
-            GcRootAssign((ah*) b, "The C++ module failed to load during registration for the unload events.\n");
+            GcRootAssign((StringRoot*) b, "The C++ module failed to load during registration for the unload events.\n");
             RegisterUnloadHandler(new EventHandler(Module1.DomainUnload));
         }
 
@@ -2557,7 +2557,7 @@ namespace c
             {
                 // The generic message is used unless a later phase replaces it with a more
                 // specific one.
-                GcRootAssign((ah*) b, "The C++ module failed to load.\n");
+                GcRootAssign((StringRoot*) b, "The C++ module failed to load.\n");
                 RuntimeHelpers.PrepareConstrainedRegions();
                 try
                 {
@@ -2579,7 +2579,7 @@ namespace c
                 }
                 // The root message names the phase that failed, and the original exception is
                 // attached as the inner exception.
-                ThrowModuleLoadException(GcRootGet((ah*) b), exception);
+                ThrowModuleLoadException(GcRootGet((StringRoot*) b), exception);
             }
             catch
             {
@@ -2587,7 +2587,7 @@ namespace c
                 {
                     Cleanup(b, null);
                 }
-                ThrowModuleLoadException(GcRootGet((ah*) b), null);
+                ThrowModuleLoadException(GcRootGet((StringRoot*) b), null);
             }
         }
 
@@ -2597,13 +2597,13 @@ namespace c
         /// </summary>
         internal unsafe static LanguageSupport* LanguageSupportConstruct(LanguageSupport* b)
         {
-            GcRootConstruct((ah*) b);
+            GcRootConstruct((StringRoot*) b);
             return b;
         }
 
         internal unsafe static void LanguageSupportDestruct(LanguageSupport* b)
         {
-            GcRootDestruct((ah*) b);
+            GcRootDestruct((StringRoot*) b);
         }
 
         /// <summary>

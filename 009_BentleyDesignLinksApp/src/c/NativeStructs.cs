@@ -11,19 +11,19 @@ namespace c
 
     /// <summary>gcroot of a string: its handle at the start.</summary>
     [StructLayout(LayoutKind.Sequential, Size = 4)]
-    internal struct ah
+    internal struct StringRoot
     {
     }
 
     /// <summary>gcroot of a form: its handle at the start.</summary>
     [StructLayout(LayoutKind.Sequential, Size = 4)]
-    internal struct bw
+    internal struct FormRoot
     {
     }
 
     /// <summary>gcroot of a link list: its handle at the start.</summary>
     [StructLayout(LayoutKind.Sequential, Size = 4)]
-    internal struct bx
+    internal struct ListRoot
     {
     }
 
@@ -47,31 +47,31 @@ namespace c.std
 
     /// <summary>std::string.</summary>
     [StructLayout(LayoutKind.Sequential, Size = 28)]
-    internal struct ad
+    internal struct StdString
     {
     }
 
     /// <summary>std::wstring.</summary>
     [StructLayout(LayoutKind.Sequential, Size = 28)]
-    internal struct ae
+    internal struct StdWString
     {
     }
 
     /// <summary>The element agenda's entry vector.</summary>
     [StructLayout(LayoutKind.Sequential, Size = 16)]
-    internal struct af
+    internal struct ElemAgendaEntryVector
     {
     }
 
     /// <summary>A list of model references.</summary>
     [StructLayout(LayoutKind.Sequential, Size = 16)]
-    internal struct ag
+    internal struct ModelRefList
     {
     }
 
     /// <summary>An iterator of a list of model references.</summary>
     [StructLayout(LayoutKind.Sequential, Size = 8)]
-    internal struct al
+    internal struct ModelRefListIterator
     {
     }
 
@@ -93,19 +93,19 @@ namespace Bentley
 
     /// <summary>The list of a file's models.</summary>
     [StructLayout(LayoutKind.Sequential, Size = 8)]
-    internal struct ai
+    internal struct ModelList
     {
     }
 
     /// <summary>The list of a file's saved views.</summary>
     [StructLayout(LayoutKind.Sequential, Size = 8)]
-    internal struct aj
+    internal struct NamedViewList
     {
     }
 
     /// <summary>Holder of an element's detailing symbol.</summary>
     [StructLayout(LayoutKind.Sequential, Size = 8)]
-    internal struct cp
+    internal struct DetailingSymbolHolder
     {
     }
 }
@@ -123,13 +123,13 @@ namespace Bentley.Managed
 {
     /// <summary>Holder of a tool's form root.</summary>
     [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 4)]
-    internal struct bz
+    internal struct FormRootHolder
     {
     }
 
     /// <summary>Holder of a tool's link-list root.</summary>
     [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 4)]
-    internal struct cl
+    internal struct ListRootHolder
     {
     }
 }

@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 public struct ScopedString
 {
     [FieldOffset(4)] public byte isNull;
-    [FieldOffset(8)] public n root;
+    [FieldOffset(8)] public StringRoot root;
     [FieldOffset(12)] public int ansi;
     [FieldOffset(16)] public int unicode;
 }

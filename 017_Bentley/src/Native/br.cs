@@ -1,5 +1,5 @@
 // The native glue's root of a managed document: the handle of a GCHandle whose target is the SPManagedDocument.
-public struct br
+public struct DocumentRoot
 {
     public int handle;
 }

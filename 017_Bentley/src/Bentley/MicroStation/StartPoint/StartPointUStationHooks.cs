@@ -1254,7 +1254,7 @@ namespace Bentley.MicroStation.StartPoint
       }
 
       // When the block is null, this passes null to the native layer as well.
-      global::Module1.sp_dm((MSDocumentManager*)m_SPDocumentManager);
+      global::Module1.MSDocumentManager_SetManager((MSDocumentManager*)m_SPDocumentManager);
 
       m_userPreferences = new UserPreferences();
       // The file lives at UserApplicationDataPath\StartPointUserPreferences.xml.
@@ -1295,7 +1295,7 @@ namespace Bentley.MicroStation.StartPoint
 
       m_currentMSWorkspace = null;
 
-      global::Module1.sp_closeall();
+      global::Module1.MSDocumentManager_CloseAll();
 
       // Setting the pointer to null afterwards makes a second Cleanup free IntPtr.Zero, which
       // FreeHGlobal ignores.
@@ -1483,7 +1483,7 @@ namespace Bentley.MicroStation.StartPoint
       }
 
       // Native documents are closed only after the check-ins above.
-      global::Module1.sp_closeall();
+      global::Module1.MSDocumentManager_CloseAll();
       Log.EndFunction("UnloadedHandler");
     }
 
