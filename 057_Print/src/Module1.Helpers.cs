@@ -24,13 +24,13 @@ internal partial class Module1
 
   private static void ThrowVectorTooLong() => throw new InvalidOperationException("vector<T> too long");
 
-  internal static void blm() => ThrowVectorTooLong();
+  internal static void ThrowIntVectorTooLong() => ThrowVectorTooLong();
   internal static void ThrowDoubleVectorTooLong() => ThrowVectorTooLong();
   internal static void ThrowProgramVectorTooLong() => ThrowVectorTooLong();
   internal static void ThrowFontVectorTooLong() => ThrowVectorTooLong();
   internal static void ThrowFormVectorTooLong() => ThrowVectorTooLong();
 
-  internal static unsafe int* bmw(uint count, int hint) => (int*) Allocate(count * 4U);
+  internal static unsafe int* AllocateInts(uint count, int hint) => (int*) Allocate(count * 4U);
   internal static unsafe double* AllocateDoubles(uint count, int hint) => (double*) Allocate(count * 8U);
   internal static unsafe PrinterConfigurationProgram* AllocatePrograms(uint count, int hint) => (PrinterConfigurationProgram*) Allocate(count * 44U);
   internal static unsafe PrinterConfigurationFontMap* AllocateFontMaps(uint count, int hint) => (PrinterConfigurationFontMap*) Allocate(count * 104U);
@@ -55,7 +55,7 @@ internal partial class Module1
   }
 
   /// <summary>Sets the size and writes the terminator after the last character.</summary>
-  internal static unsafe void bil(StringStorage* d, uint newSize)
+  internal static unsafe void SetStringLength(StringStorage* d, uint newSize)
   {
     *(int*) ((byte*) d + 20) = (int) newSize;
     GetStringData(d)[newSize] = '\0';
@@ -87,7 +87,7 @@ internal partial class Module1
     char* target = GetStringData((StringStorage*) d);
     for (int i = 0; i < (int) length; i++)
       target[i] = text[i];
-    bil((StringStorage*) d, length);
+    SetStringLength((StringStorage*) d, length);
   }
 
   internal static unsafe void AppendWideString(StringBuffer* d, StringBuffer* e) => AssignWideString(d, e);
@@ -100,20 +100,20 @@ internal partial class Module1
 
   // ---- int vectors ----
 
-  internal static unsafe int* bqb(int* first, int* last, int* ptr, NativeValueA* al)
+  internal static unsafe int* UninitCopyIntRange(int* first, int* last, int* ptr, NativeValueA* al)
   {
     for (; first != last; first++, ptr++)
       *ptr = *first;
     return ptr;
   }
 
-  internal static unsafe int* bps(int* first, int* last, int* dest) => bqb(first, last, dest, null);
+  internal static unsafe int* CopyInts(int* first, int* last, int* dest) => UninitCopyIntRange(first, last, dest, null);
 
-  internal static unsafe int* bow(IntCell first, IntCell last, int* ptr, NativeValueA* al) =>
-    bqb((int*) (long) *(int*) &first, (int*) (long) *(int*) &last, ptr, al);
+  internal static unsafe int* UninitCopyIntCells(IntCell first, IntCell last, int* ptr, NativeValueA* al) =>
+    UninitCopyIntRange((int*) (long) *(int*) &first, (int*) (long) *(int*) &last, ptr, al);
 
   /// <summary>Erases every element: the last-used pointer goes back to begin.</summary>
-  internal static unsafe void bpf(SizeHolder* d) => *(int*) ((byte*) d + 8) = *(int*) ((byte*) d + 4);
+  internal static unsafe void ClearIntVector(SizeHolder* d) => *(int*) ((byte*) d + 8) = *(int*) ((byte*) d + 4);
 
   internal static unsafe double* DoubleRangeCopyBackwardChecked(double* first, double* last, double* ptr, NativeValueB* al)
   {
@@ -170,8 +170,8 @@ internal partial class Module1
 
   internal static unsafe void AssignForm(PrinterConfigurationForm* d, PrinterConfigurationForm* e) => CopyRecord((byte*) d, (byte*) e, 168, s_formStrings, -1, false);
   internal static unsafe void AssignPenMap(PrinterConfigurationPenMap* d, PrinterConfigurationPenMap* e) => CopyRecord((byte*) d, (byte*) e, 64, s_noStrings, 12, false);
-  internal static unsafe void bpb(PrinterConfigurationForm* d, PrinterConfigurationForm* e) => AssignForm(d, e);
-  internal static unsafe void bpc(PrinterConfigurationPenMap* d, PrinterConfigurationPenMap* e) => AssignPenMap(d, e);
+  internal static unsafe void AssignFormEntry(PrinterConfigurationForm* d, PrinterConfigurationForm* e) => AssignForm(d, e);
+  internal static unsafe void AssignPenMapEntry(PrinterConfigurationPenMap* d, PrinterConfigurationPenMap* e) => AssignPenMap(d, e);
 
   private static unsafe void DestroyStrings(byte* record, int[] stringOffsets)
   {
@@ -179,31 +179,31 @@ internal partial class Module1
       DestroyWideString((StringBuffer*) (record + offset));
   }
 
-  internal static unsafe void bji(PrinterConfigurationCustomProperty* p) => DestroyStrings((byte*) p, s_customPropertyStrings);
-  internal static unsafe void bjs(PrinterConfigurationCommand* p) => DestroyStrings((byte*) p, s_commandStrings);
-  internal static unsafe void bjp(PrinterConfigurationFontMap* p) => DestroyStrings((byte*) p, s_fontMapStrings);
-  internal static unsafe void bjq(PrinterConfigurationForm* p) => DestroyStrings((byte*) p, s_formStrings);
-  internal static unsafe void bjr(PrinterConfigurationSymbolAssign* p) => DestroyStrings((byte*) p, s_symbolAssignStrings);
+  internal static unsafe void DestroyCustomPropertyEntry(PrinterConfigurationCustomProperty* p) => DestroyStrings((byte*) p, s_customPropertyStrings);
+  internal static unsafe void DestroyCommandEntry(PrinterConfigurationCommand* p) => DestroyStrings((byte*) p, s_commandStrings);
+  internal static unsafe void DestroyFontMapEntry(PrinterConfigurationFontMap* p) => DestroyStrings((byte*) p, s_fontMapStrings);
+  internal static unsafe void DestroyFormEntry(PrinterConfigurationForm* p) => DestroyStrings((byte*) p, s_formStrings);
+  internal static unsafe void DestroySymbolAssignEntry(PrinterConfigurationSymbolAssign* p) => DestroyStrings((byte*) p, s_symbolAssignStrings);
 
   // Uninitialized fill of _Count records from one value, and uninitialized copy of a range.
-  internal static unsafe void bmm(PrinterConfigurationCustomProperty* p, uint n, PrinterConfigurationCustomProperty* v, NativeValueC* al) { for (uint i = 0; i < n; i++) ConstructCustomPropertyAt((PrinterConfigurationCustomProperty*) ((byte*) p + i * 56), v); }
-  internal static unsafe void bmn(PrinterConfigurationCommand* p, uint n, PrinterConfigurationCommand* v, NativeValueD* al) { for (uint i = 0; i < n; i++) ConstructCommandAt((PrinterConfigurationCommand*) ((byte*) p + i * 120), v); }
-  internal static unsafe void bmo(PrinterConfigurationProgram* p, uint n, PrinterConfigurationProgram* v, NativeValueE* al) { for (uint i = 0; i < n; i++) ConstructProgramAt((PrinterConfigurationProgram*) ((byte*) p + i * 44), v); }
-  internal static unsafe void bmp(PrinterConfigurationFontMap* p, uint n, PrinterConfigurationFontMap* v, NativeValueA2* al) { for (uint i = 0; i < n; i++) ConstructFontMapAt((PrinterConfigurationFontMap*) ((byte*) p + i * 104), v); }
-  internal static unsafe void bmq(PrinterConfigurationForm* p, uint n, PrinterConfigurationForm* v, NativeValueB2* al) { for (uint i = 0; i < n; i++) ConstructFormAt((PrinterConfigurationForm*) ((byte*) p + i * 168), v); }
-  internal static unsafe void bmr(PrinterConfigurationPenMap* p, uint n, PrinterConfigurationPenMap* v, NativeValueC2* al) { for (uint i = 0; i < n; i++) ConstructPenMapAt((PrinterConfigurationPenMap*) ((byte*) p + i * 64), v); }
-  internal static unsafe void bms(PrinterConfigurationSymbolAssign* p, uint n, PrinterConfigurationSymbolAssign* v, NativeValueD2* al) { for (uint i = 0; i < n; i++) ConstructSymbolAssignAt((PrinterConfigurationSymbolAssign*) ((byte*) p + i * 64), v); }
+  internal static unsafe void FillConstructCustomProperties(PrinterConfigurationCustomProperty* p, uint n, PrinterConfigurationCustomProperty* v, NativeValueC* al) { for (uint i = 0; i < n; i++) ConstructCustomPropertyAt((PrinterConfigurationCustomProperty*) ((byte*) p + i * 56), v); }
+  internal static unsafe void FillConstructCommands(PrinterConfigurationCommand* p, uint n, PrinterConfigurationCommand* v, NativeValueD* al) { for (uint i = 0; i < n; i++) ConstructCommandAt((PrinterConfigurationCommand*) ((byte*) p + i * 120), v); }
+  internal static unsafe void FillConstructPrograms(PrinterConfigurationProgram* p, uint n, PrinterConfigurationProgram* v, NativeValueE* al) { for (uint i = 0; i < n; i++) ConstructProgramAt((PrinterConfigurationProgram*) ((byte*) p + i * 44), v); }
+  internal static unsafe void FillConstructFontMaps(PrinterConfigurationFontMap* p, uint n, PrinterConfigurationFontMap* v, NativeValueA2* al) { for (uint i = 0; i < n; i++) ConstructFontMapAt((PrinterConfigurationFontMap*) ((byte*) p + i * 104), v); }
+  internal static unsafe void FillConstructForms(PrinterConfigurationForm* p, uint n, PrinterConfigurationForm* v, NativeValueB2* al) { for (uint i = 0; i < n; i++) ConstructFormAt((PrinterConfigurationForm*) ((byte*) p + i * 168), v); }
+  internal static unsafe void FillConstructPenMaps(PrinterConfigurationPenMap* p, uint n, PrinterConfigurationPenMap* v, NativeValueC2* al) { for (uint i = 0; i < n; i++) ConstructPenMapAt((PrinterConfigurationPenMap*) ((byte*) p + i * 64), v); }
+  internal static unsafe void FillConstructSymbolAssigns(PrinterConfigurationSymbolAssign* p, uint n, PrinterConfigurationSymbolAssign* v, NativeValueD2* al) { for (uint i = 0; i < n; i++) ConstructSymbolAssignAt((PrinterConfigurationSymbolAssign*) ((byte*) p + i * 64), v); }
 
-  internal static unsafe PrinterConfigurationCustomProperty* bqc(PrinterConfigurationCustomProperty* f, PrinterConfigurationCustomProperty* l, PrinterConfigurationCustomProperty* p, NativeValueC* al) { for (; f != l; f = (PrinterConfigurationCustomProperty*) ((byte*) f + 56), p = (PrinterConfigurationCustomProperty*) ((byte*) p + 56)) ConstructCustomPropertyAt(p, f); return p; }
-  internal static unsafe PrinterConfigurationCommand* bqd(PrinterConfigurationCommand* f, PrinterConfigurationCommand* l, PrinterConfigurationCommand* p, NativeValueD* al) { for (; f != l; f = (PrinterConfigurationCommand*) ((byte*) f + 120), p = (PrinterConfigurationCommand*) ((byte*) p + 120)) ConstructCommandAt(p, f); return p; }
-  internal static unsafe PrinterConfigurationProgram* bqe(PrinterConfigurationProgram* f, PrinterConfigurationProgram* l, PrinterConfigurationProgram* p, NativeValueE* al) { for (; f != l; f = (PrinterConfigurationProgram*) ((byte*) f + 44), p = (PrinterConfigurationProgram*) ((byte*) p + 44)) ConstructProgramAt(p, f); return p; }
-  internal static unsafe PrinterConfigurationFontMap* bqf(PrinterConfigurationFontMap* f, PrinterConfigurationFontMap* l, PrinterConfigurationFontMap* p, NativeValueA2* al) { for (; f != l; f = (PrinterConfigurationFontMap*) ((byte*) f + 104), p = (PrinterConfigurationFontMap*) ((byte*) p + 104)) ConstructFontMapAt(p, f); return p; }
-  internal static unsafe PrinterConfigurationForm* bqg(PrinterConfigurationForm* f, PrinterConfigurationForm* l, PrinterConfigurationForm* p, NativeValueB2* al) { for (; f != l; f = (PrinterConfigurationForm*) ((byte*) f + 168), p = (PrinterConfigurationForm*) ((byte*) p + 168)) ConstructFormAt(p, f); return p; }
-  internal static unsafe PrinterConfigurationPenMap* bqh(PrinterConfigurationPenMap* f, PrinterConfigurationPenMap* l, PrinterConfigurationPenMap* p, NativeValueC2* al) { for (; f != l; f = (PrinterConfigurationPenMap*) ((byte*) f + 64), p = (PrinterConfigurationPenMap*) ((byte*) p + 64)) ConstructPenMapAt(p, f); return p; }
-  internal static unsafe PrinterConfigurationSymbolAssign* bqi(PrinterConfigurationSymbolAssign* f, PrinterConfigurationSymbolAssign* l, PrinterConfigurationSymbolAssign* p, NativeValueD2* al) { for (; f != l; f = (PrinterConfigurationSymbolAssign*) ((byte*) f + 64), p = (PrinterConfigurationSymbolAssign*) ((byte*) p + 64)) ConstructSymbolAssignAt(p, f); return p; }
+  internal static unsafe PrinterConfigurationCustomProperty* CopyConstructCustomProperties(PrinterConfigurationCustomProperty* f, PrinterConfigurationCustomProperty* l, PrinterConfigurationCustomProperty* p, NativeValueC* al) { for (; f != l; f = (PrinterConfigurationCustomProperty*) ((byte*) f + 56), p = (PrinterConfigurationCustomProperty*) ((byte*) p + 56)) ConstructCustomPropertyAt(p, f); return p; }
+  internal static unsafe PrinterConfigurationCommand* CopyConstructCommands(PrinterConfigurationCommand* f, PrinterConfigurationCommand* l, PrinterConfigurationCommand* p, NativeValueD* al) { for (; f != l; f = (PrinterConfigurationCommand*) ((byte*) f + 120), p = (PrinterConfigurationCommand*) ((byte*) p + 120)) ConstructCommandAt(p, f); return p; }
+  internal static unsafe PrinterConfigurationProgram* CopyConstructPrograms(PrinterConfigurationProgram* f, PrinterConfigurationProgram* l, PrinterConfigurationProgram* p, NativeValueE* al) { for (; f != l; f = (PrinterConfigurationProgram*) ((byte*) f + 44), p = (PrinterConfigurationProgram*) ((byte*) p + 44)) ConstructProgramAt(p, f); return p; }
+  internal static unsafe PrinterConfigurationFontMap* CopyConstructFontMaps(PrinterConfigurationFontMap* f, PrinterConfigurationFontMap* l, PrinterConfigurationFontMap* p, NativeValueA2* al) { for (; f != l; f = (PrinterConfigurationFontMap*) ((byte*) f + 104), p = (PrinterConfigurationFontMap*) ((byte*) p + 104)) ConstructFontMapAt(p, f); return p; }
+  internal static unsafe PrinterConfigurationForm* CopyConstructForms(PrinterConfigurationForm* f, PrinterConfigurationForm* l, PrinterConfigurationForm* p, NativeValueB2* al) { for (; f != l; f = (PrinterConfigurationForm*) ((byte*) f + 168), p = (PrinterConfigurationForm*) ((byte*) p + 168)) ConstructFormAt(p, f); return p; }
+  internal static unsafe PrinterConfigurationPenMap* CopyConstructPenMaps(PrinterConfigurationPenMap* f, PrinterConfigurationPenMap* l, PrinterConfigurationPenMap* p, NativeValueC2* al) { for (; f != l; f = (PrinterConfigurationPenMap*) ((byte*) f + 64), p = (PrinterConfigurationPenMap*) ((byte*) p + 64)) ConstructPenMapAt(p, f); return p; }
+  internal static unsafe PrinterConfigurationSymbolAssign* CopyConstructSymbolAssigns(PrinterConfigurationSymbolAssign* f, PrinterConfigurationSymbolAssign* l, PrinterConfigurationSymbolAssign* p, NativeValueD2* al) { for (; f != l; f = (PrinterConfigurationSymbolAssign*) ((byte*) f + 64), p = (PrinterConfigurationSymbolAssign*) ((byte*) p + 64)) ConstructSymbolAssignAt(p, f); return p; }
 
   /// <summary>After the release the handle no longer refers to an element.</summary>
-  internal static unsafe void bij(ElemHandle* d) => *(int*) ((byte*) d + 4) = 0;
+  internal static unsafe void ClearElemHandleRef(ElemHandle* d) => *(int*) ((byte*) d + 4) = 0;
 }
 
 internal partial class Module1

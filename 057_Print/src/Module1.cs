@@ -26,7 +26,7 @@ internal partial class Module1
   }
 
   /// <summary>
-  /// The descriptor is cleared before the handle at +4 is released, and bij runs last on the
+  /// The descriptor is cleared before the handle at +4 is released, and ClearElemHandleRef runs last on the
   /// cleared handle.
   /// </summary>
   internal static unsafe void ResetElementHandle(ElemHandle* d)
@@ -34,7 +34,7 @@ internal partial class Module1
     ClearElementDescr(d);
     if (*(int*) ((byte*) d + 4) != 0)
       ReleaseElementHandle(d, 0U);
-    bij(d);
+    ClearElemHandleRef(d);
   }
 
   /// <summary>
@@ -56,7 +56,7 @@ internal partial class Module1
       memutil_free((void*) ptr);
     }
     *(int*) ((byte*) d + 24) = 7;
-    bil(d, _Newsize);
+    SetStringLength(d, _Newsize);
   }
 
   /// <summary>
@@ -136,12 +136,12 @@ internal partial class Module1
     if (_Capacity == 0U)
       return false;
     // 1073741823 is the largest count whose byte size, count*4, still fits in 32 bits. Larger
-    // requests go to blm instead of wrapping around.
+    // requests go to ThrowIntVectorTooLong instead of wrapping around.
     if (1073741823U < _Capacity)
-      blm();
+      ThrowIntVectorTooLong();
     // Begin and last both point at the new block, so the size is 0 and the capacity is _Capacity.
     // For example, 10 elements set the end 40 bytes past begin.
-    int* e = bmw(_Capacity, 0);
+    int* e = AllocateInts(_Capacity, 0);
     *(int*) ((byte*) d + 4) = (int) e;
     *(int*) ((byte*) d + 8) = (int) e;
     *(int*) ((byte*) d + 12) = (int) ((byte*) e + (int) _Capacity * 4);
@@ -191,7 +191,7 @@ internal partial class Module1
   /// </summary>
   internal static unsafe PrinterConfigurationCustomProperty* UninitFillCustomProperties(IntPairB* d, PrinterConfigurationCustomProperty* _Ptr, uint _Count, PrinterConfigurationCustomProperty* _Val)
   {
-    bmm(_Ptr, _Count, _Val, (NativeValueC*) d);
+    FillConstructCustomProperties(_Ptr, _Count, _Val, (NativeValueC*) d);
     return (PrinterConfigurationCustomProperty*) ((byte*) _Ptr + (int) (_Count * 56U));
   }
 
@@ -212,7 +212,7 @@ internal partial class Module1
 
   internal static unsafe PrinterConfigurationCommand* UninitFillCommands(IntPairC* d, PrinterConfigurationCommand* _Ptr, uint _Count, PrinterConfigurationCommand* _Val)
   {
-    bmn(_Ptr, _Count, _Val, (NativeValueD*) d);
+    FillConstructCommands(_Ptr, _Count, _Val, (NativeValueD*) d);
     return (PrinterConfigurationCommand*) ((byte*) _Ptr + (int) (_Count * 120U));
   }
 
@@ -233,7 +233,7 @@ internal partial class Module1
 
   internal static unsafe PrinterConfigurationProgram* UninitFillPrograms(IntPairD* d, PrinterConfigurationProgram* _Ptr, uint _Count, PrinterConfigurationProgram* _Val)
   {
-    bmo(_Ptr, _Count, _Val, (NativeValueE*) d);
+    FillConstructPrograms(_Ptr, _Count, _Val, (NativeValueE*) d);
     return (PrinterConfigurationProgram*) ((byte*) _Ptr + (int) (_Count * 44U));
   }
 
@@ -254,7 +254,7 @@ internal partial class Module1
 
   internal static unsafe PrinterConfigurationFontMap* UninitFillFontMaps(FontVector* d, PrinterConfigurationFontMap* _Ptr, uint _Count, PrinterConfigurationFontMap* _Val)
   {
-    bmp(_Ptr, _Count, _Val, (NativeValueA2*) d);
+    FillConstructFontMaps(_Ptr, _Count, _Val, (NativeValueA2*) d);
     return (PrinterConfigurationFontMap*) ((byte*) _Ptr + (int) (_Count * 104U));
   }
 
@@ -275,7 +275,7 @@ internal partial class Module1
 
   internal static unsafe PrinterConfigurationForm* UninitFillForms(FormVector* d, PrinterConfigurationForm* _Ptr, uint _Count, PrinterConfigurationForm* _Val)
   {
-    bmq(_Ptr, _Count, _Val, (NativeValueB2*) d);
+    FillConstructForms(_Ptr, _Count, _Val, (NativeValueB2*) d);
     return (PrinterConfigurationForm*) ((byte*) _Ptr + (int) (_Count * 168U));
   }
 
@@ -296,7 +296,7 @@ internal partial class Module1
 
   internal static unsafe PrinterConfigurationPenMap* UninitFillPenMaps(PenMapVector* d, PrinterConfigurationPenMap* _Ptr, uint _Count, PrinterConfigurationPenMap* _Val)
   {
-    bmr(_Ptr, _Count, _Val, (NativeValueC2*) d);
+    FillConstructPenMaps(_Ptr, _Count, _Val, (NativeValueC2*) d);
     return (PrinterConfigurationPenMap*) ((byte*) _Ptr + (int) (_Count * 64U));
   }
 
@@ -317,7 +317,7 @@ internal partial class Module1
 
   internal static unsafe PrinterConfigurationSymbolAssign* UninitFillSymbolAssigns(SymbolAssignVector* d, PrinterConfigurationSymbolAssign* _Ptr, uint _Count, PrinterConfigurationSymbolAssign* _Val)
   {
-    bms(_Ptr, _Count, _Val, (NativeValueD2*) d);
+    FillConstructSymbolAssigns(_Ptr, _Count, _Val, (NativeValueD2*) d);
     return (PrinterConfigurationSymbolAssign*) ((byte*) _Ptr + (int) (_Count * 64U));
   }
 
@@ -372,7 +372,7 @@ internal partial class Module1
     return e;
   }
 
-  internal static unsafe int* CopyIntRange(SizeHolder* d, int* _First, int* _Last, int* _Ptr) => bqb(_First, _Last, _Ptr, (NativeValueA*) d);
+  internal static unsafe int* CopyIntRange(SizeHolder* d, int* _First, int* _Last, int* _Ptr) => UninitCopyIntRange(_First, _Last, _Ptr, (NativeValueA*) d);
 
   /// <summary>
   /// Writes *_Val into every int in [_First, _Last). An empty range returns before the loop,
@@ -400,13 +400,13 @@ internal partial class Module1
       return;
     do
     {
-      bji(_First);
+      DestroyCustomPropertyEntry(_First);
       _First = (PrinterConfigurationCustomProperty*) ((byte*) _First + 56);
     }
     while (_First != _Last);
   }
 
-  internal static unsafe PrinterConfigurationCustomProperty* UninitCopyCustomProperties(IntPairB* d, PrinterConfigurationCustomProperty* _First, PrinterConfigurationCustomProperty* _Last, PrinterConfigurationCustomProperty* _Ptr) => bqc(_First, _Last, _Ptr, (NativeValueC*) d);
+  internal static unsafe PrinterConfigurationCustomProperty* UninitCopyCustomProperties(IntPairB* d, PrinterConfigurationCustomProperty* _First, PrinterConfigurationCustomProperty* _Last, PrinterConfigurationCustomProperty* _Ptr) => CopyConstructCustomProperties(_First, _Last, _Ptr, (NativeValueC*) d);
 
   internal static unsafe void DestroyCommandRange(PrinterConfigurationCommand* _First, PrinterConfigurationCommand* _Last, NativeValueD* _Al)
   {
@@ -414,13 +414,13 @@ internal partial class Module1
       return;
     do
     {
-      bjs(_First);
+      DestroyCommandEntry(_First);
       _First = (PrinterConfigurationCommand*) ((byte*) _First + 120);
     }
     while (_First != _Last);
   }
 
-  internal static unsafe PrinterConfigurationCommand* UninitCopyCommands(IntPairC* d, PrinterConfigurationCommand* _First, PrinterConfigurationCommand* _Last, PrinterConfigurationCommand* _Ptr) => bqd(_First, _Last, _Ptr, (NativeValueD*) d);
+  internal static unsafe PrinterConfigurationCommand* UninitCopyCommands(IntPairC* d, PrinterConfigurationCommand* _First, PrinterConfigurationCommand* _Last, PrinterConfigurationCommand* _Ptr) => CopyConstructCommands(_First, _Last, _Ptr, (NativeValueD*) d);
 
   internal static unsafe void DestroyProgramRange(PrinterConfigurationProgram* _First, PrinterConfigurationProgram* _Last, NativeValueE* _Al)
   {
@@ -435,7 +435,7 @@ internal partial class Module1
     while (_First != _Last);
   }
 
-  internal static unsafe PrinterConfigurationProgram* UninitCopyPrograms(IntPairD* d, PrinterConfigurationProgram* _First, PrinterConfigurationProgram* _Last, PrinterConfigurationProgram* _Ptr) => bqe(_First, _Last, _Ptr, (NativeValueE*) d);
+  internal static unsafe PrinterConfigurationProgram* UninitCopyPrograms(IntPairD* d, PrinterConfigurationProgram* _First, PrinterConfigurationProgram* _Last, PrinterConfigurationProgram* _Ptr) => CopyConstructPrograms(_First, _Last, _Ptr, (NativeValueE*) d);
 
   internal static unsafe void DestroyFontMapRange(PrinterConfigurationFontMap* _First, PrinterConfigurationFontMap* _Last, NativeValueA2* _Al)
   {
@@ -443,13 +443,13 @@ internal partial class Module1
       return;
     do
     {
-      bjp(_First);
+      DestroyFontMapEntry(_First);
       _First = (PrinterConfigurationFontMap*) ((byte*) _First + 104);
     }
     while (_First != _Last);
   }
 
-  internal static unsafe PrinterConfigurationFontMap* UninitCopyFontMaps(FontVector* d, PrinterConfigurationFontMap* _First, PrinterConfigurationFontMap* _Last, PrinterConfigurationFontMap* _Ptr) => bqf(_First, _Last, _Ptr, (NativeValueA2*) d);
+  internal static unsafe PrinterConfigurationFontMap* UninitCopyFontMaps(FontVector* d, PrinterConfigurationFontMap* _First, PrinterConfigurationFontMap* _Last, PrinterConfigurationFontMap* _Ptr) => CopyConstructFontMaps(_First, _Last, _Ptr, (NativeValueA2*) d);
 
   internal static unsafe void DestroyFormRange(PrinterConfigurationForm* _First, PrinterConfigurationForm* _Last, NativeValueB2* _Al)
   {
@@ -457,13 +457,13 @@ internal partial class Module1
       return;
     do
     {
-      bjq(_First);
+      DestroyFormEntry(_First);
       _First = (PrinterConfigurationForm*) ((byte*) _First + 168);
     }
     while (_First != _Last);
   }
 
-  internal static unsafe PrinterConfigurationForm* UninitCopyForms(FormVector* d, PrinterConfigurationForm* _First, PrinterConfigurationForm* _Last, PrinterConfigurationForm* _Ptr) => bqg(_First, _Last, _Ptr, (NativeValueB2*) d);
+  internal static unsafe PrinterConfigurationForm* UninitCopyForms(FormVector* d, PrinterConfigurationForm* _First, PrinterConfigurationForm* _Last, PrinterConfigurationForm* _Ptr) => CopyConstructForms(_First, _Last, _Ptr, (NativeValueB2*) d);
 
   internal static unsafe void DestroyPenMapRange(PrinterConfigurationPenMap* _First, PrinterConfigurationPenMap* _Last, NativeValueC2* _Al)
   {
@@ -478,7 +478,7 @@ internal partial class Module1
     while (_First != _Last);
   }
 
-  internal static unsafe PrinterConfigurationPenMap* UninitCopyPenMaps(PenMapVector* d, PrinterConfigurationPenMap* _First, PrinterConfigurationPenMap* _Last, PrinterConfigurationPenMap* _Ptr) => bqh(_First, _Last, _Ptr, (NativeValueC2*) d);
+  internal static unsafe PrinterConfigurationPenMap* UninitCopyPenMaps(PenMapVector* d, PrinterConfigurationPenMap* _First, PrinterConfigurationPenMap* _Last, PrinterConfigurationPenMap* _Ptr) => CopyConstructPenMaps(_First, _Last, _Ptr, (NativeValueC2*) d);
 
   internal static unsafe void DestroySymbolAssignRange(PrinterConfigurationSymbolAssign* _First, PrinterConfigurationSymbolAssign* _Last, NativeValueD2* _Al)
   {
@@ -486,15 +486,15 @@ internal partial class Module1
       return;
     do
     {
-      bjr(_First);
+      DestroySymbolAssignEntry(_First);
       _First = (PrinterConfigurationSymbolAssign*) ((byte*) _First + 64);
     }
     while (_First != _Last);
   }
 
-  internal static unsafe PrinterConfigurationSymbolAssign* UninitCopySymbolAssigns(SymbolAssignVector* d, PrinterConfigurationSymbolAssign* _First, PrinterConfigurationSymbolAssign* _Last, PrinterConfigurationSymbolAssign* _Ptr) => bqi(_First, _Last, _Ptr, (NativeValueD2*) d);
+  internal static unsafe PrinterConfigurationSymbolAssign* UninitCopySymbolAssigns(SymbolAssignVector* d, PrinterConfigurationSymbolAssign* _First, PrinterConfigurationSymbolAssign* _Last, PrinterConfigurationSymbolAssign* _Ptr) => CopyConstructSymbolAssigns(_First, _Last, _Ptr, (NativeValueD2*) d);
 
-  internal static unsafe int* UninitCopyIntsByIterator(SizeHolder* d, IntCell _First, IntCell _Last, int* _Ptr) => bow(_First, _Last, _Ptr, (NativeValueA*) d);
+  internal static unsafe int* UninitCopyIntsByIterator(SizeHolder* d, IntCell _First, IntCell _Last, int* _Ptr) => UninitCopyIntCells(_First, _Last, _Ptr, (NativeValueA*) d);
 
   /// <summary>
   /// Assigns *_Val to every property in the range, with the same early return on an empty range.
@@ -553,7 +553,7 @@ internal partial class Module1
       return;
     do
     {
-      bpb(_First, _Val);
+      AssignFormEntry(_First, _Val);
       _First = (PrinterConfigurationForm*) ((byte*) _First + 168);
     }
     while (_First != _Last);
@@ -565,7 +565,7 @@ internal partial class Module1
       return;
     do
     {
-      bpc(_First, _Val);
+      AssignPenMapEntry(_First, _Val);
       _First = (PrinterConfigurationPenMap*) ((byte*) _First + 64);
     }
     while (_First != _Last);
@@ -658,13 +658,13 @@ internal partial class Module1
     {
       // An empty source takes its own path, so no copy or allocation happens for zero elements.
       if (GetIntVectorSize(_Right) == 0U)
-        bpf(d);
+        ClearIntVector(d);
       else if (GetIntVectorSize(_Right) <= GetIntVectorSize(d))
       {
         // The source fits within d's current elements, so it is copied over the front of d. The
         // end pointer at +8 is then pulled back to begin plus size*4 bytes. For example, a
         // 3-element source and begin 0x1000 give an end of 0x100C.
-        bps((int*) *(int*) ((byte*) _Right + 4), (int*) *(int*) ((byte*) _Right + 8), (int*) *(int*) ((byte*) d + 4));
+        CopyInts((int*) *(int*) ((byte*) _Right + 4), (int*) *(int*) ((byte*) _Right + 8), (int*) *(int*) ((byte*) d + 4));
         *(int*) ((byte*) d + 8) = (int) GetIntVectorSize(_Right) * 4 + *(int*) ((byte*) d + 4);
       }
       else if (GetIntVectorSize(_Right) <= GetIntVectorCapacity(d))
@@ -676,12 +676,12 @@ internal partial class Module1
         // last marks the split point in the source: begin plus the old size of d in bytes. For
         // example, an old size of 2 puts it 8 bytes past the source begin.
         int* last = (int*) ((byte*) sourceBegin + (int) (GetIntVectorSize(d) * 4U));
-        bps(sourceBegin, last, (int*) *(int*) ((byte*) d + 4));
+        CopyInts(sourceBegin, last, (int*) *(int*) ((byte*) d + 4));
         // The end pointers are read before the tail copy. The value returned by the copy becomes
         // d's new end.
         int* destEnd = (int*) *(int*) ((byte*) d + 8);
         int* sourceEnd = (int*) *(int*) ((byte*) _Right + 8);
-        *(int*) ((byte*) d + 8) = (int) bqb(last, sourceEnd, destEnd, (NativeValueA*) d);
+        *(int*) ((byte*) d + 8) = (int) UninitCopyIntRange(last, sourceEnd, destEnd, (NativeValueA*) d);
       }
       else
       {
@@ -697,7 +697,7 @@ internal partial class Module1
           int* destBegin = (int*) *(int*) ((byte*) d + 4);
           int* sourceEnd = (int*) *(int*) ((byte*) _Right + 8);
           int* sourceBegin = (int*) *(int*) ((byte*) _Right + 4);
-          *(int*) ((byte*) d + 8) = (int) bqb(sourceBegin, sourceEnd, destBegin, (NativeValueA*) d);
+          *(int*) ((byte*) d + 8) = (int) UninitCopyIntRange(sourceBegin, sourceEnd, destBegin, (NativeValueA*) d);
         }
       }
     }

@@ -640,7 +640,7 @@ namespace Bentley.MicroStation.Print
 
         #region Public events
 
-        private PropertyValueChangedDelegate cce = null;
+        private PropertyValueChangedDelegate m_onPropertyValueChanged = null;
         /// <summary>
         /// This event is raised whenever a property value is changed.
         /// </summary>
@@ -649,10 +649,10 @@ namespace Bentley.MicroStation.Print
             // Synchronized locks on the instance, so concurrent add and remove calls cannot lose
             // each other's subscribers.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            add { cce = (PropertyValueChangedDelegate) System.Delegate.Combine(cce, value); }
+            add { m_onPropertyValueChanged = (PropertyValueChangedDelegate) System.Delegate.Combine(m_onPropertyValueChanged, value); }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            remove { cce = (PropertyValueChangedDelegate) System.Delegate.Remove(cce, value); }
+            remove { m_onPropertyValueChanged = (PropertyValueChangedDelegate) System.Delegate.Remove(m_onPropertyValueChanged, value); }
             }
         #endregion Public events
         
@@ -776,8 +776,8 @@ namespace Bentley.MicroStation.Print
                 return;
                 }
 
-            if (null != cce)
-                try { ((PropertyValueChangedDelegate)cce)(printSetItem, accessString); }     // call the event registrants
+            if (null != m_onPropertyValueChanged)
+                try { ((PropertyValueChangedDelegate)m_onPropertyValueChanged)(printSetItem, accessString); }     // call the event registrants
                 catch (Exception) {}
             }
             
