@@ -19,7 +19,7 @@ internal partial class Module1
     private static bool s_propertyManagerLoadRequested;
 
     /// <summary>The default attachment options dialog on the host's saved options; 0 when left with OK.</summary>
-    internal static unsafe int df (Bentley.Ustn.Raster.defaultAttachOptions* savedOptions)
+    internal static unsafe int ShowDefaultAttachOptionsDialog (Bentley.Ustn.Raster.defaultAttachOptions* savedOptions)
     {
         EnsurePropertyManagerLoaded ();
         using (Bentley.RasterManager.MRasterAttachOptions options = new Bentley.RasterManager.MRasterAttachOptions (savedOptions))
@@ -28,7 +28,7 @@ internal partial class Module1
     }
 
     /// <summary>The save-as settings dialog on the host's settings record; 0 when left with OK.</summary>
-    internal static unsafe int dg (Bentley.Ustn.Raster.RasterSaveAsSettings* settings)
+    internal static unsafe int ShowSaveAsSettingsDialog (Bentley.Ustn.Raster.RasterSaveAsSettings* settings)
     {
         EnsurePropertyManagerLoaded ();
         using (Bentley.RasterManager.SaveAsSettingsForm form = new Bentley.RasterManager.SaveAsSettingsForm (settings, true))
@@ -39,7 +39,7 @@ internal partial class Module1
     private const int MaxFileLength = 260;
 
     /// <summary>The image-server address dialog; on OK the address is copied into the host's buffer and 0 returned.</summary>
-    internal static unsafe int dh (char* po_filename)
+    internal static unsafe int ShowECWPDialog (char* po_filename)
     {
         using (Bentley.RasterManager.ECWPForm form = new Bentley.RasterManager.ECWPForm ())
         {
@@ -55,7 +55,7 @@ internal partial class Module1
     }
 
     /// <summary>The layer display dialog of the raster; 0 when left with OK.</summary>
-    internal static unsafe int dj (Bentley.Ustn.Raster.HIERaster* rasterP)
+    internal static unsafe int ShowLayersSettingsDialog (Bentley.Ustn.Raster.HIERaster* rasterP)
     {
         using (Bentley.RasterManager.LayersSettingsForm form = new Bentley.RasterManager.LayersSettingsForm (rasterP))
             return System.Windows.Forms.DialogResult.OK == form.ShowDialog () ? 0 : 32768;

@@ -75,7 +75,7 @@ internal partial class Module1 {
     }
 
     internal static unsafe int RasterManager_openDefaultAttachmentOptionDialog(defaultAttachOptions* savedOptions) {
-        return df(savedOptions);
+        return ShowDefaultAttachOptionsDialog(savedOptions);
     }
 
     internal static unsafe int RasterManager_openAttachmentSettingDialog(RasterAttachAgenda* attachAgendaP) {
@@ -83,7 +83,7 @@ internal partial class Module1 {
     }
 
     internal static unsafe int RasterManager_openSaveAsSettingDialog(RasterSaveAsSettings* settings) {
-        return dg(settings);
+        return ShowSaveAsSettingsDialog(settings);
     }
 
     internal static unsafe int RasterManager_openVirtualEarthDialog(VirtualEarthLayer* pio_VirtualEarthLayerP) {
@@ -91,11 +91,11 @@ internal partial class Module1 {
     }
 
     internal static unsafe int RasterManager_openECWP(char* po_filename) {
-        return dh(po_filename);
+        return ShowECWPDialog(po_filename);
     }
 
     internal static unsafe int RasterManager_openLayersSettings(HIERaster* rasterP) {
-        return dj(rasterP);
+        return ShowLayersSettingsDialog(rasterP);
     }
 
     internal static unsafe void RasterManager_setLogin(char* pi_username, char* pi_password, char* pi_filename) {

@@ -17,7 +17,7 @@ using Bentley.Ustn.Relationship;
 internal static unsafe class Module1
 {
     /// <summary>Creates the locator class (Translation, Angle, Scale, BaseCS).</summary>
-    internal static IECClass ez()
+    internal static IECClass CreateLocatorClass()
     {
         return ApmHelpers.CreateLocatorClass();
     }
@@ -26,7 +26,7 @@ internal static unsafe class Module1
     /// An instance of the locator class holding the native locator's origin, angles and scale as points and
     /// the name of its base coordinate system; null without a class or a locator.
     /// </summary>
-    internal static IECInstance fa(IECClass ecLocator, Locator* loc)
+    internal static IECInstance CreateLocatorInstance(IECClass ecLocator, Locator* loc)
     {
         if (null == ecLocator || null == loc)
             return null;
@@ -54,13 +54,13 @@ internal static unsafe class Module1
         }
     }
 
-    internal static bool fq(IECClass classDefinition, string className)
+    internal static bool IsOfClass(IECClass classDefinition, string className)
     {
         return ApmHelpers.IsOfClass(classDefinition, className);
     }
 
     /// <summary>Constructs an empty variable vector in place (null begin, end and capacity).</summary>
-    internal static VariableVector* ft(VariableVector* variables)
+    internal static VariableVector* ConstructVariableVector(VariableVector* variables)
     {
         IntPtr* p = (IntPtr*) variables;
         p[0] = IntPtr.Zero;
@@ -69,7 +69,7 @@ internal static unsafe class Module1
     }
 
     /// <summary>Destroys a locator; bit 1 of flags also frees its memory.</summary>
-    internal static void* fu(LocatorEx* locator, uint flags)
+    internal static void* DestroyLocator(LocatorEx* locator, uint flags)
     {
         if (0 != (flags & 1u))
             delete((void*) locator);
@@ -77,7 +77,7 @@ internal static unsafe class Module1
     }
 
     /// <summary>Destroys a variable vector and its elements; bit 1 of flags also frees the vector itself.</summary>
-    internal static void* fv(VariableVector* variables, uint flags)
+    internal static void* DestroyVariableVector(VariableVector* variables, uint flags)
     {
         IntPtr* p = (IntPtr*) variables;
         if (IntPtr.Zero != p[0])
@@ -90,14 +90,14 @@ internal static unsafe class Module1
     }
 
     /// <summary>Destroys an edit handle; bit 1 of flags also frees its memory.</summary>
-    internal static void* ne(EditElemHandle* eh, uint flags)
+    internal static void* DestroyEditElemHandle(EditElemHandle* eh, uint flags)
     {
         if (0 != (flags & 1u))
             delete((void*) eh);
         return (void*) eh;
     }
 
-    internal static void hs(ITypeDescriptorContext context, PropertyDescriptor propertyDesc, ArrayList valueUIItemList)
+    internal static void GetPropertyValueUI(ITypeDescriptorContext context, PropertyDescriptor propertyDesc, ArrayList valueUIItemList)
     {
         ApmHelpers.GetPropertyValueUI(context, propertyDesc, valueUIItemList);
     }

@@ -1,7 +1,7 @@
 internal partial class Module1
 {
     /// <summary>The unit context of the element: its model (DgnModelRef*).</summary>
-    internal static unsafe System.IntPtr ea(Bentley.Ustn.Element.ElemHandle* eh)
+    internal static unsafe System.IntPtr GetElementModelRef(Bentley.Ustn.Element.ElemHandle* eh)
     {
         return eh->ModelRef;
     }

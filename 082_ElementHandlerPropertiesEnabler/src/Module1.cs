@@ -4,16 +4,16 @@ internal partial class Module1
 {
     /// <summary>
     /// Converts a length from the element's internal units (UORs) to metres; the element handle
-    /// supplies the unit context through ea.
+    /// supplies the unit context through GetElementModelRef.
     /// </summary>
     internal static unsafe double UorsToMeters(double uors, Bentley.Ustn.Element.ElemHandle* eh)
     {
-        return Bentley.Properties.PropertyManager.UORsToMeters(uors, ea(eh));
+        return Bentley.Properties.PropertyManager.UORsToMeters(uors, GetElementModelRef(eh));
     }
 
     internal static unsafe double MetersToUors(double mtrs, Bentley.Ustn.Element.ElemHandle* eh)
     {
-        return Bentley.Properties.PropertyManager.MetersToUORs(mtrs, ea(eh));
+        return Bentley.Properties.PropertyManager.MetersToUORs(mtrs, GetElementModelRef(eh));
     }
 
     /// <summary>
@@ -21,22 +21,22 @@ internal partial class Module1
     /// </summary>
     internal static unsafe double UorsSquaredToMetersSquared(double uors, Bentley.Ustn.Element.ElemHandle* eh)
     {
-        return Bentley.Properties.PropertyManager.UORsSquaredToMetersSquared(uors, ea(eh));
+        return Bentley.Properties.PropertyManager.UORsSquaredToMetersSquared(uors, GetElementModelRef(eh));
     }
 
     internal static unsafe double MetersSquaredToUorsSquared(double mtrs, Bentley.Ustn.Element.ElemHandle* eh)
     {
-        return Bentley.Properties.PropertyManager.MetersSquaredToUORsSquared(mtrs, ea(eh));
+        return Bentley.Properties.PropertyManager.MetersSquaredToUORsSquared(mtrs, GetElementModelRef(eh));
     }
 
     internal static unsafe double UorsCubedToMetersCubed(double uors, Bentley.Ustn.Element.ElemHandle* eh)
     {
-        return Bentley.Properties.PropertyManager.UORsCubedToMetersCubed(uors, ea(eh));
+        return Bentley.Properties.PropertyManager.UORsCubedToMetersCubed(uors, GetElementModelRef(eh));
     }
 
     internal static unsafe double MetersCubedToUorsCubed(double mtrs, Bentley.Ustn.Element.ElemHandle* eh)
     {
-        return Bentley.Properties.PropertyManager.MetersCubedToUORsCubed(mtrs, ea(eh));
+        return Bentley.Properties.PropertyManager.MetersCubedToUORsCubed(mtrs, GetElementModelRef(eh));
     }
 
     /// <summary>

@@ -90,7 +90,7 @@ namespace Bentley.Properties.APProperties
                     ElemHandle eh = new ElemHandle((IElementRef*) Element.ElemRef, Element.ModelRefP);
                     if (!locator->init(&eh))
                     {
-                        global::Module1.fu(locator, 1u);
+                        global::Module1.DestroyLocator(locator, 1u);
                         return null;
                     }
                     m_pLocator = locator;

@@ -32,7 +32,7 @@ namespace Bentley.Properties.APProperties
 		IECClass ecLocator = Schema["Locator"];
 		if (null == ecLocator)
 		    {
-		    ecLocator = Module1.ez ()
+		    ecLocator = Module1.CreateLocatorClass ()
                 ;
 		    if (null == ecLocator) return 0;
 		    Schema.AddClass(ecLocator);
@@ -42,7 +42,7 @@ namespace Bentley.Properties.APProperties
 		// when it was already in the schema.
 		ECPropertyPane.SetCategory(ecLocator, InputCategory);
 
-	    	IECInstance ecLocatorInstance = Module1.fa (ecLocator, loc)
+	    	IECInstance ecLocatorInstance = Module1.CreateLocatorInstance (ecLocator, loc)
                 ;
 		// A failed instance leaves the class in the schema but adds nothing to the list.
 		if (null == ecLocatorInstance) return (PropertyStatus) (-1);
@@ -90,7 +90,7 @@ namespace Bentley.Properties.APProperties
 			foreach (IECInstance instance in instanceList)
 			    {
 			    // Returns the first instance whose class matches; the rest of the list is dropped.
-			    if (!Module1.fq (((IECNamedValueContainer) instance).ClassDefinition, className)) continue;
+			    if (!Module1.IsOfClass (((IECNamedValueContainer) instance).ClassDefinition, className)) continue;
 			    return instance;
 			    }
 

@@ -31,13 +31,13 @@ namespace Bentley.Properties.APProperties
             // Free native data
             if (null != m_pLocator)
                 {
-                global::Module1.fu (m_pLocator, 1u);
+                global::Module1.DestroyLocator (m_pLocator, 1u);
                 m_pLocator = null;
                 }
 
             if (null != m_pVariable)
                 {
-                global::Module1.fv (m_pVariable, 1u);
+                global::Module1.DestroyVariableVector (m_pVariable, 1u);
                 m_pVariable = null;
                 }
 
@@ -143,7 +143,7 @@ namespace Bentley.Properties.APProperties
                     bool constructed = false;
                     try
                         {
-                        m_pVariable = (null != variables) ? global::Module1.ft (variables) : null;
+                        m_pVariable = (null != variables) ? global::Module1.ConstructVariableVector (variables) : null;
                         constructed = true;
                         }
                     finally

@@ -35,7 +35,7 @@ namespace Bentley.Properties.APProperties
             {
             if (null != m_pElEvaluate)
                 {
-                global::Module1.ne (m_pElEvaluate, 1u);
+                global::Module1.DestroyEditElemHandle (m_pElEvaluate, 1u);
                 m_pElEvaluate = null;
                 }
             }

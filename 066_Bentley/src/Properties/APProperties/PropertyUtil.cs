@@ -210,7 +210,7 @@ namespace Bentley.Properties.APProperties {
                 {
                     s_expressionTypeEditor = ECPropertyPane.CreateExtendedType("ExpressionTypeEditor");
                     ECPropertyPane.SetExtendedTypeWinFormUIEditor(s_expressionTypeEditor, typeof(ExpressionUITypeEditor));
-                    ECPropertyPane.SetExtendedTypePropertyValueUIHandler(s_expressionTypeEditor, new PropertyValueUIHandler(global::Module1.hs));
+                    ECPropertyPane.SetExtendedTypePropertyValueUIHandler(s_expressionTypeEditor, new PropertyValueUIHandler(global::Module1.GetPropertyValueUI));
                 }
 
                 return s_expressionTypeEditor;
