@@ -26,21 +26,21 @@ internal unsafe partial class Module1
     internal static __enative_startup_state __native_startup_state;
     internal static uint __native_dllmain_reason = uint.MaxValue;
     internal static uint __native_vcclrit_reason = uint.MaxValue;
-    /// <summary>Native start-up ran (to), this domain's start-up ran (tq), the C runtime must be ended (tu).</summary>
-    internal static bool to, tq, tu;
+    /// <summary>Native start-up ran (NativeStartupDone), this domain's start-up ran (DomainStartupDone), the C runtime must be ended (CRuntimeExitOwed).</summary>
+    internal static bool NativeStartupDone, DomainStartupDone, CRuntimeExitOwed;
     /// <summary>Domains that hold the module; exit handling wanted (RetryCount) and done (InitState).</summary>
-    internal static int tr, RetryCount, InitState;
+    internal static int DomainCount, RetryCount, InitState;
     internal static bool IsInitialized;
     internal static Progress.State LastProgress, PendingProgress, FinalProgress, CurrentProgress;
-    /// <summary>The first memory test still to run (rp) and the test's forced-collection flag (rj).</summary>
-    internal static bool rp = true, rj;
+    /// <summary>The first memory test still to run (FirstMemoryTestPending) and the test's forced-collection flag (MemoryTestForcesCollection).</summary>
+    internal static bool FirstMemoryTestPending = true, MemoryTestForcesCollection;
     /// <summary>The GCHandle of the module's lock object (null: none) and how many initializations use it.</summary>
     internal static void* StoredPointer;
     internal static int StoredCount;
     /// <summary>The module's at-exit list (begin kept encoded, end, capacity) and the domain's.</summary>
-    internal static delegate*<void>* tz;
-    internal static delegate*<void>* ua;
-    internal static uint ty;
+    internal static delegate*<void>* __onexitbegin_m;
+    internal static delegate*<void>* __onexitend_m;
+    internal static uint __exit_list_size;
     internal static delegate*<void>* __onexitbegin_app_domain;
     internal static delegate*<void>* __onexitend_app_domain;
     internal static uint __exit_list_size_app_domain;
@@ -48,17 +48,17 @@ internal unsafe partial class Module1
     internal static sbyte* lj = (sbyte*)Marshal.StringToHGlobalAnsi("MS_PROTECTION_LICENSE");
     internal static sbyte* lh = (sbyte*)Marshal.StringToHGlobalAnsi("MS_PROTECTION_EXPORT");
 
-    internal static object alt()
+    internal static object GetLockObject()
     {
         return StoredPointer == null ? null : GCHandle.FromIntPtr(new IntPtr(StoredPointer)).Target;
     }
 
-    internal static void als(object value)
+    internal static void SetLockObject(object value)
     {
         StoredPointer = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
     }
 
-    internal static void alu()
+    internal static void FreeLockObject()
     {
         if (StoredPointer != null)
             GCHandle.FromIntPtr(new IntPtr(StoredPointer)).Free();
@@ -84,19 +84,19 @@ internal unsafe partial class Module1
     }
 
     /// <summary>The last domain left: the module's own at-exit callbacks run and its start-up state is reset.</summary>
-    internal static void alk()
+    internal static void RunModuleExitCallbacks()
     {
-        if (tz != null)
+        if (__onexitbegin_m != null)
         {
-            while (ua > tz)
+            while (__onexitend_m > __onexitbegin_m)
             {
-                ua--;
-                if (*ua != null)
-                    (*ua)();
+                __onexitend_m--;
+                if (*__onexitend_m != null)
+                    (*__onexitend_m)();
             }
         }
-        tz = ua = null;
-        ty = 0;
+        __onexitbegin_m = __onexitend_m = null;
+        __exit_list_size = 0;
         __native_startup_state = __enative_startup_state.__uninitialized;
     }
 
@@ -118,30 +118,30 @@ internal unsafe partial class Module1
     }
 
     /// <summary>The default domain could not be set up.</summary>
-    internal static void akt()
+    internal static void ThrowDefaultDomainLoadFailure()
     {
         throw new ModuleLoadException("The C++ module failed to load while attempting to initialize the default appdomain.", null);
     }
 
     /// <summary>Whether this is the process's default domain.</summary>
-    internal static bool akq()
+    internal static bool IsDefaultDomain()
     {
         return AppDomain.CurrentDomain.IsDefaultAppDomain();
     }
 
     /// <summary>Whether the module's native start-up is owed in this domain.</summary>
-    internal static bool akr()
+    internal static bool IsNativeStartupOwed()
     {
-        return !to;
+        return !NativeStartupDone;
     }
 
     /// <summary>Sets up the module for the domain: its at-exit lists, its start-up state and its exit handling.</summary>
-    internal static void alh(LanguageSupport* p)
+    internal static void InitializePerAppDomain(LanguageSupport* p)
     {
         _initatexit_m();
         _initatexit_app_domain();
         __native_startup_state = __enative_startup_state.__initialized;
-        tq = true;
+        DomainStartupDone = true;
         RetryCount = 1;
         RegisterShutdownHandler(new EventHandler(OnProcessExit));
     }
@@ -168,42 +168,42 @@ internal unsafe partial class Module1
     internal static extern double _difftime64(long p0, long p1);
     [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern delegate*<void>* _encode_pointer(void* p0);
-    [DllImport("imodelpublisher.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern void acl(std.Container.const_iterator* p0);
-    [DllImport("imodelpublisher.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern void acm(std.Container.const_iterator* p0);
-    [DllImport("imodelpublisher.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern Bentley.WString* adn(std.HandleComparer p0, std.HandleComparer p1, Bentley.WString* p2, std.StdSharedHolder* p3);
-    [DllImport("imodelpublisher.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern void ady(ProvenanceSourceRecord* p0);
-    [DllImport("imodelpublisher.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern Bentley.WString* adz(Bentley.WString* p0, Bentley.WString* p1, Bentley.WString* p2, std.StdSharedHolder* p3);
-    [DllImport("imodelpublisher.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern TemporaryFileRemover** aea(TemporaryFileRemover** p0, TemporaryFileRemover** p1, TemporaryFileRemover** p2, std.StdPairBase* p3);
+    [DllImport("imodelpublisher.dll", EntryPoint = "acl", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void DecrementConstIterator(std.Container.const_iterator* p0);
+    [DllImport("imodelpublisher.dll", EntryPoint = "acm", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void IncrementConstIterator(std.Container.const_iterator* p0);
+    [DllImport("imodelpublisher.dll", EntryPoint = "adn", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern Bentley.WString* CopyConstructWStringRange(std.HandleComparer p0, std.HandleComparer p1, Bentley.WString* p2, std.StdSharedHolder* p3);
+    [DllImport("imodelpublisher.dll", EntryPoint = "ady", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void DestroySourceRecord(ProvenanceSourceRecord* p0);
+    [DllImport("imodelpublisher.dll", EntryPoint = "adz", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern Bentley.WString* CopyConstructWStrings(Bentley.WString* p0, Bentley.WString* p1, Bentley.WString* p2, std.StdSharedHolder* p3);
+    [DllImport("imodelpublisher.dll", EntryPoint = "aea", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern TemporaryFileRemover** CopyConstructRemoverPointers(TemporaryFileRemover** p0, TemporaryFileRemover** p1, TemporaryFileRemover** p2, std.StdPairBase* p3);
     [DllImport("imodelpublisher.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern int aex();
-    [DllImport("imodelpublisher.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern void agg(Bentley.NamedViewSettings* p0);
-    [DllImport("imodelpublisher.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern void ags();
-    [DllImport("imodelpublisher.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern void agu(Bentley.NamedViewSettings* p0, uint p1, Bentley.NamedViewSettings* p2, std.StdLockGuard* p3);
-    [DllImport("imodelpublisher.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern Bentley.NamedViewSettings* agy(uint p0, void* p1);
-    [DllImport("imodelpublisher.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern void ahc(Bentley.NamedViewSettings* p0, Bentley.NamedViewSettings* p1);
-    [DllImport("imodelpublisher.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern Bentley.NamedViewSettings* ahf(Bentley.NamedViewSettings* p0, Bentley.NamedViewSettings* p1, Bentley.NamedViewSettings* p2, std.StdLockGuard* p3);
+    [DllImport("imodelpublisher.dll", EntryPoint = "agg", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void DestroyNamedViewSettings(Bentley.NamedViewSettings* p0);
+    [DllImport("imodelpublisher.dll", EntryPoint = "ags", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void ThrowNamedViewVectorTooLong();
+    [DllImport("imodelpublisher.dll", EntryPoint = "agu", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void FillConstructNamedViewSettings(Bentley.NamedViewSettings* p0, uint p1, Bentley.NamedViewSettings* p2, std.StdLockGuard* p3);
+    [DllImport("imodelpublisher.dll", EntryPoint = "agy", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern Bentley.NamedViewSettings* AllocateNamedViewSettings(uint p0, void* p1);
+    [DllImport("imodelpublisher.dll", EntryPoint = "ahc", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void AssignNamedViewSettings(Bentley.NamedViewSettings* p0, Bentley.NamedViewSettings* p1);
+    [DllImport("imodelpublisher.dll", EntryPoint = "ahf", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern Bentley.NamedViewSettings* CopyConstructNamedViewSettings(Bentley.NamedViewSettings* p0, Bentley.NamedViewSettings* p1, Bentley.NamedViewSettings* p2, std.StdLockGuard* p3);
     [DllImport("imodelpublisher.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern void aho(Bentley.MicroStation.IModel.PackageProtectionOptions* p0);
-    [DllImport("imodelpublisher.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern bool ahz();
-    [DllImport("imodelpublisher.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern void ail(PublishableModels* p0);
-    [DllImport("imodelpublisher.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern int ajf(DesignLinksSourceFileCollector* p0, int p1, SourceFiles* p2);
-    [DllImport("imodelpublisher.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern int ake(Bentley.Ustn.DgnModelRef* p0, string p1);
+    [DllImport("imodelpublisher.dll", EntryPoint = "ahz", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern bool IsRunningUnderWow64();
+    [DllImport("imodelpublisher.dll", EntryPoint = "ail", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void DestructPublishableModels(PublishableModels* p0);
+    [DllImport("imodelpublisher.dll", EntryPoint = "ajf", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern int RunSourceFileCollector(DesignLinksSourceFileCollector* p0, int p1, SourceFiles* p2);
+    [DllImport("imodelpublisher.dll", EntryPoint = "ake", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern int ProcessModelFile(Bentley.Ustn.DgnModelRef* p0, string p1);
     [DllImport("imodelpublisher.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern TemporaryFileRemover** AllocateRemoverPointers(uint p0, void* p1);
     [DllImport("imodelpublisher.dll", CallingConvention = CallingConvention.Cdecl)]
@@ -212,8 +212,8 @@ internal unsafe partial class Module1
     internal static extern void AppendStringObject(std.PackedStringBuffer* p0, std.PackedStringBuffer* p1);
     [DllImport("imodelpublisher.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern bool ArePathsEqual(char* p0, char* p1);
-    [DllImport("imodelpublisher.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern char* ass(std.au* p0);
+    [DllImport("imodelpublisher.dll", EntryPoint = "ass", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern char* GetWStringBuffer(std.au* p0);
     [DllImport("imodelpublisher.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern void AssignFontFilter(std.StdMapNodeHandle* p0, std.StdMapNodeHandle* p1);
     [DllImport("imodelpublisher.dll", CallingConvention = CallingConvention.Cdecl)]
@@ -362,28 +362,28 @@ internal unsafe partial class Module1
     internal static extern void ThrowRecordLengthError();
     [DllImport("imodelpublisher.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern void ThrowRemoverLengthError();
-    [DllImport("imodelpublisher.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern void uk(Bentley.Ustn.Element.XAttributeHandle* p0, Bentley.IElementRef* p1, Bentley.Ustn.Element.XAttributeHandlerId p2, uint p3);
-    [DllImport("imodelpublisher.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern void up(Bentley.WString* p0);
+    [DllImport("imodelpublisher.dll", EntryPoint = "uk", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void ConstructXAttributeHandle(Bentley.Ustn.Element.XAttributeHandle* p0, Bentley.IElementRef* p1, Bentley.Ustn.Element.XAttributeHandlerId p2, uint p3);
+    [DllImport("imodelpublisher.dll", EntryPoint = "up", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void ReleaseWString(Bentley.WString* p0);
     [DllImport("ustation.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern bool util_isSupportedFileFormat(char* p0);
     [DllImport("ustation.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern Bentley.DgnFile* util_openDgnFile(char* p0, bool p1, bool p2);
-    [DllImport("imodelpublisher.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern void vb(Bentley.Ustn.Element.ElemHandle* p0);
-    [DllImport("imodelpublisher.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern void vg(Bentley.WString* p0, Bentley.WString* p1);
-    [DllImport("imodelpublisher.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern void vv(std.NodeValueHolder* p0);
+    [DllImport("imodelpublisher.dll", EntryPoint = "vb", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void DestructElemHandle(Bentley.Ustn.Element.ElemHandle* p0);
+    [DllImport("imodelpublisher.dll", EntryPoint = "vg", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void CopyWString(Bentley.WString* p0, Bentley.WString* p1);
+    [DllImport("imodelpublisher.dll", EntryPoint = "vv", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void DestroyNodeValue(std.NodeValueHolder* p0);
     [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern char* wcsncpy(char* p0, char* p1, uint p2);
-    [DllImport("imodelpublisher.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern void xl(std.au* p0, std.au* p1);
-    [DllImport("imodelpublisher.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern void yi(Bentley.NamedViewSettings* p0, Bentley.NamedViewSettings* p1);
-    [DllImport("imodelpublisher.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern void zc(std.StringHolder* p0);
+    [DllImport("imodelpublisher.dll", EntryPoint = "xl", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void AssignStringBuffer(std.au* p0, std.au* p1);
+    [DllImport("imodelpublisher.dll", EntryPoint = "yi", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void ConstructNamedViewSettingsCopy(Bentley.NamedViewSettings* p0, Bentley.NamedViewSettings* p1);
+    [DllImport("imodelpublisher.dll", EntryPoint = "zc", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void DestroyStringHolder(std.StringHolder* p0);
     [DllImport("imodelpublisher.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern int SetLicenseType(PackageProtectionOptions* p0, LicenseType p1);
     [DllImport("imodelpublisher.dll", CallingConvention = CallingConvention.Cdecl)]

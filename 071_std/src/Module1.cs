@@ -45,7 +45,7 @@ internal partial class Module1
 		*((byte *)p + 30) = *((byte *)s + 30);
 		// The string at offset 32 goes through the string assignment rather than a raw byte copy,
 		// so each record keeps its own buffer.
-		Module1.vg((WString *)((byte *)p + 32), (WString *)((byte *)s + 32));
+		Module1.CopyWString((WString *)((byte *)p + 32), (WString *)((byte *)s + 32));
 		*(int *)((byte *)p + 60) = *(int *)((byte *)s + 60);
 		return p;
 	}
@@ -69,11 +69,11 @@ internal partial class Module1
 	{
 		*(int *)p = *(int *)s;
 		Module1.AppendStringObject((std.PackedStringBuffer *)((byte *)p + 4), (std.PackedStringBuffer *)((byte *)s + 4));
-		Module1.vg((WString *)((byte *)p + 32), (WString *)((byte *)s + 32));
-		Module1.vg((WString *)((byte *)p + 60), (WString *)((byte *)s + 60));
+		Module1.CopyWString((WString *)((byte *)p + 32), (WString *)((byte *)s + 32));
+		Module1.CopyWString((WString *)((byte *)p + 60), (WString *)((byte *)s + 60));
 		*((byte *)p + 88) = *((byte *)s + 88);
 		*((byte *)p + 89) = *((byte *)s + 89);
-		Module1.vg((WString *)((byte *)p + 92), (WString *)((byte *)s + 92));
+		Module1.CopyWString((WString *)((byte *)p + 92), (WString *)((byte *)s + 92));
 		return p;
 	}
 
@@ -83,7 +83,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void *DestroyPublishableModels(PublishableModels *p, uint s)
 	{
-		Module1.ail(p);
+		Module1.DestructPublishableModels(p);
 		if ((s & 1U) != 0U)
 		{
 			@delete((void *)p);
@@ -93,7 +93,7 @@ internal partial class Module1
 
 	internal unsafe static void ReleasePublishableModelInfo(PublishableModelInfo *p)
 	{
-		Module1.up((WString *)p);
+		Module1.ReleaseWString((WString *)p);
 	}
 
 	/// <summary>
@@ -102,7 +102,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void *DestroyPublishableModelInfo(PublishableModelInfo *p, uint s)
 	{
-		Module1.up((WString *)p);
+		Module1.ReleaseWString((WString *)p);
 		if ((s & 1U) != 0U)
 		{
 			@delete((void *)p);
@@ -156,13 +156,13 @@ internal partial class Module1
 
 	internal unsafe static WString *AssignWString(WString *p, std.au *@in)
 	{
-		Module1.xl((std.au *)p, @in);
+		Module1.AssignStringBuffer((std.au *)p, @in);
 		return p;
 	}
 
 	internal unsafe static int CollectDesignLinkSourceFiles(DesignLinksSourceFileCollector *p, SourceFiles *files)
 	{
-		return Module1.ajf(p, *(int *)((byte *)p + 4), files);
+		return Module1.RunSourceFileCollector(p, *(int *)((byte *)p + 4), files);
 	}
 
 	/// <summary>
@@ -189,18 +189,18 @@ internal partial class Module1
 			{
 				start = lastStart;
 			}
-			char* ptr = (char*)((byte*)Module1.ass(p) + (int)(start * 2U));
+			char* ptr = (char*)((byte*)Module1.GetWStringBuffer(p) + (int)(start * 2U));
 			// A match needs both checks to pass. The scan steps back one char at a time and stops
 			// at the buffer start.
 			while (!Module1.ArePathsEqual(ptr, _Ptr) || Module1.CompareWideText(ptr, _Ptr, _Count) != 0)
 			{
-				if (ptr == Module1.ass(p))
+				if (ptr == Module1.GetWStringBuffer(p))
 				{
 					return uint.MaxValue;
 				}
 				ptr--;
 			}
-			return (uint)(ptr - Module1.ass(p));
+			return (uint)(ptr - Module1.GetWStringBuffer(p));
 		}
 		return uint.MaxValue;
 	}
@@ -277,7 +277,7 @@ internal partial class Module1
 
 	internal unsafe static void *DestroyElemHandle(ElemHandle *p, uint s)
 	{
-		Module1.vb(p);
+		Module1.DestructElemHandle(p);
 		if ((s & 1U) != 0U)
 		{
 			@delete((void *)p);
@@ -339,7 +339,7 @@ internal partial class Module1
 		try
 		{
 			byte b;
-			if (DgnPersistence.ModelPreProcessOperations(currentModelRefP, fileName) && (status = Module1.ake(currentModelRefP, fileName)) != 0)
+			if (DgnPersistence.ModelPreProcessOperations(currentModelRefP, fileName) && (status = Module1.ProcessModelFile(currentModelRefP, fileName)) != 0)
 			{
 				b = 1;
 			}
@@ -379,28 +379,28 @@ internal partial class Module1
 
 	/// <summary>
 	/// The first call runs an extra 200 test only when the process size in MiB is negative, which a
-	/// non-negative size never is. Every call runs the 100 test, and rj is cleared afterwards.
+	/// non-negative size never is. Every call runs the 100 test, and MemoryTestForcesCollection is cleared afterwards.
 	/// </summary>
 	internal static void handleHeapMemoryDepletion()
 	{
-		if (Module1.rp)
+		if (Module1.FirstMemoryTestPending)
 		{
 			if (Process.GetCurrentProcess().VirtualMemorySize64 / 1048576L < 0L)
 			{
 				DgnPersistence.InitializeManagedMemoryTest(200);
-				if (!Module1.isAddressSpaceAvailable(DgnPersistence.AddressSpaceBuffer) || !DgnPersistence.TestAvailableManagedMemory(Module1.rj))
+				if (!Module1.isAddressSpaceAvailable(DgnPersistence.AddressSpaceBuffer) || !DgnPersistence.TestAvailableManagedMemory(Module1.MemoryTestForcesCollection))
 				{
 					DgnPersistence.HandleDepletedMemory(false);
 				}
 			}
-			Module1.rp = false;
+			Module1.FirstMemoryTestPending = false;
 		}
 		DgnPersistence.InitializeManagedMemoryTest(100);
-		if (!Module1.isAddressSpaceAvailable(DgnPersistence.AddressSpaceBuffer) || !DgnPersistence.TestAvailableManagedMemory(Module1.rj))
+		if (!Module1.isAddressSpaceAvailable(DgnPersistence.AddressSpaceBuffer) || !DgnPersistence.TestAvailableManagedMemory(Module1.MemoryTestForcesCollection))
 		{
 			DgnPersistence.HandleDepletedMemory(false);
 		}
-		Module1.rj = false;
+		Module1.MemoryTestForcesCollection = false;
 	}
 
 	internal static void clearPerFileCache()
@@ -474,7 +474,7 @@ internal partial class Module1
 	internal static bool IsNativeStartupPending()
 	{
 		bool result;
-		if ((Module1.akq() && !Module1.to) || Module1.akr() && !Module1.tq && Module1.__native_startup_state == __enative_startup_state.__uninitialized)
+		if ((Module1.IsDefaultDomain() && !Module1.NativeStartupDone) || Module1.IsNativeStartupOwed() && !Module1.DomainStartupDone && Module1.__native_startup_state == __enative_startup_state.__uninitialized)
 		{
 			result = true;
 		}
@@ -522,10 +522,10 @@ internal partial class Module1
 
 	internal unsafe static void OnDefaultAppDomainLoadFailed(LanguageSupport *p)
 	{
-		// The message is stored before akt runs, so later reporting can read it back from the
+		// The message is stored before ThrowDefaultDomainLoadFailure runs, so later reporting can read it back from the
 		// handle.
 		Module1.SetHandleTarget((fb *)p, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-		Module1.akt();
+		Module1.ThrowDefaultDomainLoadFailure();
 	}
 
 	[DebuggerStepThrough]
@@ -541,20 +541,20 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// _cexit runs only when tu is set, and the startup state goes back to uninitialized, so a
+	/// _cexit runs only when CRuntimeExitOwed is set, and the startup state goes back to uninitialized, so a
 	/// later load can start again.
 	/// </summary>
 	internal unsafe static int RunExitCallbacks(void* cookie)
 	{
 		Module1._exit_callback();
-		Module1.to = false;
-		if (Module1.tu)
+		Module1.NativeStartupDone = false;
+		if (Module1.CRuntimeExitOwed)
 		{
 			Module1._cexit();
 			Module1.__native_startup_state = __enative_startup_state.__uninitialized;
-			Module1.tu = false;
+			Module1.CRuntimeExitOwed = false;
 		}
-		Module1.tq = false;
+		Module1.DomainStartupDone = false;
 		return 0;
 	}
 
@@ -563,14 +563,14 @@ internal partial class Module1
 	internal static void OnProcessExit(object source, EventArgs arguments)
 	{
 		// The exchange on InitState lets only the first exit notification run the callbacks, and
-		// only when RetryCount is non-zero. alk runs when the tr counter reaches zero.
+		// only when RetryCount is non-zero. RunModuleExitCallbacks runs when the DomainCount counter reaches zero.
 		if (Module1.RetryCount != 0 && Interlocked.Exchange(ref Module1.InitState, 1) == 0)
 		{
-			bool wasLastReference = Interlocked.Decrement(ref Module1.tr) == 0;
+			bool wasLastReference = Interlocked.Decrement(ref Module1.DomainCount) == 0;
 			Module1._app_exit_callback();
 			if (wasLastReference)
 			{
-				Module1.alk();
+				Module1.RunModuleExitCallbacks();
 			}
 		}
 	}
@@ -581,13 +581,13 @@ internal partial class Module1
 	{
 		try
 		{
-			// Undoes the tr increment made in StartNativeModule. Any exception here is chained
+			// Undoes the DomainCount increment made in StartNativeModule. Any exception here is chained
 			// onto the original one rather than replacing it.
-			bool wasLastReference = Interlocked.Decrement(ref Module1.tr) == 0;
+			bool wasLastReference = Interlocked.Decrement(ref Module1.DomainCount) == 0;
 			Module1.InvokeAppExitCallback();
 			if (wasLastReference)
 			{
-				Module1.alk();
+				Module1.RunModuleExitCallbacks();
 			}
 		}
 		catch (Exception source)
@@ -610,7 +610,7 @@ internal partial class Module1
 		RuntimeHelpers.PrepareConstrainedRegions();
 		try
 		{
-			// This message stays in the handle so the catch blocks can report it if alh throws.
+			// This message stays in the handle so the catch blocks can report it if InitializePerAppDomain throws.
 			Module1.SetHandleTarget((fb *)p, "The C++ module failed to load.\n");
 			RuntimeHelpers.PrepareConstrainedRegions();
 			try
@@ -618,10 +618,10 @@ internal partial class Module1
 			}
 			finally
 			{
-				Interlocked.Increment(ref Module1.tr);
+				Interlocked.Increment(ref Module1.DomainCount);
 				incremented = true;
 			}
-			Module1.alh(p);
+			Module1.InitializePerAppDomain(p);
 		}
 		catch (Exception innerException)
 		{
@@ -668,12 +668,12 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool HasLockObject()
 	{
-		return Module1.alt() != null;
+		return Module1.GetLockObject() != null;
 	}
 
 	/// <summary>
 	/// Creates the lock object on first use and counts its users. DecrementLockCount releases it
-	/// through alu once the count falls back to zero.
+	/// through FreeLockObject once the count falls back to zero.
 	/// </summary>
 	[DebuggerStepThrough]
 	internal unsafe static void EnsureLockObject()
@@ -682,7 +682,7 @@ internal partial class Module1
 		{
 			object lockObject = new object();
 			Module1.StoredPointer = null;
-			Module1.als(lockObject);
+			Module1.SetLockObject(lockObject);
 			Module1.StoredCount = 0;
 		}
 		Module1.StoredCount = Module1.StoredCount + 1;
@@ -695,7 +695,7 @@ internal partial class Module1
 		bool result = false;
 		if (Module1.HasLockObject())
 		{
-			Monitor.Enter(Module1.alt());
+			Monitor.Enter(Module1.GetLockObject());
 			result = true;
 		}
 		return result;
@@ -708,7 +708,7 @@ internal partial class Module1
 		bool result = false;
 		if (Module1.HasLockObject())
 		{
-			Monitor.Exit(Module1.alt());
+			Monitor.Exit(Module1.GetLockObject());
 			result = true;
 		}
 		return result;
@@ -728,7 +728,7 @@ internal partial class Module1
 		Module1.StoredCount = Module1.StoredCount - 1;
 		if (Module1.StoredCount == 0)
 		{
-			Module1.alu();
+			Module1.FreeLockObject();
 		}
 	}
 
@@ -739,12 +739,12 @@ internal partial class Module1
 		int result = 0;
 		if (Module1.EnsureLockObjectAvailable() == b)
 		{
-			// 128 bytes hold 32 four-byte entries, matching ty. Begin and end start equal, so the
+			// 128 bytes hold 32 four-byte entries, matching __exit_list_size. Begin and end start equal, so the
 			// list is empty.
 			IntPtr exitList = Marshal.AllocHGlobal(128);
-			Module1.tz = (delegate*<void>*)Module1._encode_pointer(exitList.ToPointer());
-			Module1.ua = Module1.tz;
-			Module1.ty = 32U;
+			Module1.__onexitbegin_m = (delegate*<void>*)Module1._encode_pointer(exitList.ToPointer());
+			Module1.__onexitend_m = Module1.__onexitbegin_m;
+			Module1.__exit_list_size = 32U;
 			result = 1;
 		}
 		return result;

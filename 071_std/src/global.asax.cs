@@ -19,13 +19,13 @@ unsafe partial class Module1
     
     internal static std.Container.iterator* AdvanceIterator(std.Container.iterator* iterator)
     {
-        acm((std.Container.const_iterator*)iterator);
+        IncrementConstIterator((std.Container.const_iterator*)iterator);
         return iterator;
     }
     
     internal static std.Container.iterator* RetreatIterator(std.Container.iterator* iterator)
     {
-        acl((std.Container.const_iterator*)iterator);
+        DecrementConstIterator((std.Container.const_iterator*)iterator);
         return iterator;
     }
     
@@ -112,7 +112,7 @@ unsafe partial class Module1
     
     internal static Bentley.WString* ConstructWStringsFromRange(std.ForeignReaderStream* allocator, std.HandleComparer _First, std.HandleComparer _Last, Bentley.WString* _Ptr)
     {
-        return (adn(_First, _Last, _Ptr, (std.StdSharedHolder*)allocator));
+        return (CopyConstructWStringRange(_First, _Last, _Ptr, (std.StdSharedHolder*)allocator));
     }
     
     [return: MarshalAs(UnmanagedType.U1)]
@@ -161,21 +161,21 @@ unsafe partial class Module1
     
     internal static Bentley.WString* ConstructWStringsFromArray(std.ForeignReaderStream* allocator, Bentley.WString* _First, Bentley.WString* _Last, Bentley.WString* _Ptr)
     {
-        return (adz(_First, _Last, _Ptr, (std.StdSharedHolder*)allocator));
+        return (CopyConstructWStrings(_First, _Last, _Ptr, (std.StdSharedHolder*)allocator));
     }
     
     internal static void DestroySourceRecordRange(ProvenanceSourceRecord* _First, ProvenanceSourceRecord* _Last, std.StdMapNodeHandle* _Al)
     {
         for (var current = _First; (current != _Last); )
         {
-            ady(current);
+            DestroySourceRecord(current);
             current = (current + 1);
         }
     }
     
     internal static TemporaryFileRemover** ConstructRemoverPointers(std.RemoverAllocator* allocator, TemporaryFileRemover** _First, TemporaryFileRemover** _Last, TemporaryFileRemover** _Ptr)
     {
-        return (aea(_First, _Last, _Ptr, (std.StdPairBase*)allocator));
+        return (CopyConstructRemoverPointers(_First, _Last, _Ptr, (std.StdPairBase*)allocator));
     }
     
     internal static void CopyRemoverPointerRange(TemporaryFileRemover** _First, TemporaryFileRemover** _Last, TemporaryFileRemover** _Val)
@@ -196,12 +196,12 @@ unsafe partial class Module1
     
     internal static void DestroyTreeNodeValue(std.bl._Node* node)
     {
-        vv((std.NodeValueHolder*)((byte*)node + 12));
+        DestroyNodeValue((std.NodeValueHolder*)((byte*)node + 12));
     }
     
     internal static void DestroyMapNodeValue(std.bm._Node* node)
     {
-        zc((std.StringHolder*)((byte*)node + 12));
+        DestroyStringHolder((std.StringHolder*)((byte*)node + 12));
     }
     
     /// <summary>
@@ -601,7 +601,7 @@ unsafe partial class Module1
     
     internal static Bentley.Ustn.Element.XAttributeIter* ConstructXAttributeIter(Bentley.Ustn.Element.XAttributeIter* iterator, Bentley.IElementRef* elRef, Bentley.Ustn.Element.XAttributeHandlerId handler, uint id)
     {
-        uk(((Bentley.Ustn.Element.XAttributeHandle*)(iterator)), elRef, handler, id);
+        ConstructXAttributeHandle(((Bentley.Ustn.Element.XAttributeHandle*)(iterator)), elRef, handler, id);
         return iterator;
     }
     
@@ -817,7 +817,7 @@ unsafe partial class Module1
     
     /// <summary>
     /// All three pointers are zeroed first, so a zero capacity leaves an empty vector and returns
-    /// false. Capacities above 1073741823 go to ags because capacity * 4 must fit in 32 bits
+    /// false. Capacities above 1073741823 go to ThrowNamedViewVectorTooLong because capacity * 4 must fit in 32 bits
     /// (1073741823 * 4 = 4294967292).
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
@@ -832,9 +832,9 @@ unsafe partial class Module1
         }
         if ((1073741823 < _Capacity))
         {
-            ags();
+            ThrowNamedViewVectorTooLong();
         }
-        var buffer = agy(_Capacity, null);
+        var buffer = AllocateNamedViewSettings(_Capacity, null);
         *(Bentley.NamedViewSettings**)((byte*)vector + 4) = buffer;
         *(Bentley.NamedViewSettings**)((byte*)vector + 8) = buffer;
         *(byte**)((byte*)vector + 12) = ((byte*)buffer + (_Capacity * 4));
@@ -860,7 +860,7 @@ unsafe partial class Module1
     
     internal static Bentley.NamedViewSettings* FillVectorRange(std.Vector* vector, Bentley.NamedViewSettings* _Ptr, uint _Count, Bentley.NamedViewSettings* _Val)
     {
-        agu(_Ptr, _Count, _Val, (std.StdLockGuard*)vector);
+        FillConstructNamedViewSettings(_Ptr, _Count, _Val, (std.StdLockGuard*)vector);
         return ((Bentley.NamedViewSettings*)((byte*)_Ptr + (_Count * 4)));
     }
     
@@ -873,21 +873,21 @@ unsafe partial class Module1
     {
         for (var current = _First; (current != _Last); )
         {
-            agg(current);
+            DestroyNamedViewSettings(current);
             current = ((Bentley.NamedViewSettings*)((byte*)current + 4));
         }
     }
     
     internal static Bentley.NamedViewSettings* CopyVectorRangeForward(std.Vector* vector, Bentley.NamedViewSettings* _First, Bentley.NamedViewSettings* _Last, Bentley.NamedViewSettings* _Ptr)
     {
-        return (ahf(_First, _Last, _Ptr, (std.StdLockGuard*)vector));
+        return (CopyConstructNamedViewSettings(_First, _Last, _Ptr, (std.StdLockGuard*)vector));
     }
     
     internal static void FillVectorElements(Bentley.NamedViewSettings* _First, Bentley.NamedViewSettings* _Last, Bentley.NamedViewSettings* _Val)
     {
         for (; (_First != _Last); )
         {
-            ahc(_First, _Val);
+            AssignNamedViewSettings(_First, _Val);
             _First = ((Bentley.NamedViewSettings*)((byte*)_First + 4));
         }
     }
@@ -898,7 +898,7 @@ unsafe partial class Module1
         {
             _Last = ((Bentley.NamedViewSettings*)((byte*)_Last - 4));
             _Dest = ((Bentley.NamedViewSettings*)((byte*)_Dest - 4));
-            ahc(_Dest, _Last);
+            AssignNamedViewSettings(_Dest, _Last);
         }
         return _Dest;
     }
@@ -917,7 +917,7 @@ unsafe partial class Module1
             }
             else
             {
-                yi(_Ptr, _Val);
+                ConstructNamedViewSettingsCopy(_Ptr, _Val);
                 constructed = true;
             }
         }
@@ -966,10 +966,10 @@ unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool Is64BitProcess()
     {
-        // An 8-byte pointer decides at once; with 4-byte pointers the answer rests on ahz.
+        // An 8-byte pointer decides at once; with 4-byte pointers the answer rests on IsRunningUnderWow64.
         if (((IntPtr.Size == 8) 
                     || ((IntPtr.Size == 4) 
-                    && ahz())))
+                    && IsRunningUnderWow64())))
         {
             return true;
         }

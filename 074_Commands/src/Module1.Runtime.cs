@@ -14,13 +14,13 @@ internal unsafe partial class Module1
     /// <summary>This domain's start-up ran (ld), the native start-up ran (lf), the C runtime must be ended (lj).</summary>
     internal static bool ld, lf, lj;
     /// <summary>Domains that hold the module.</summary>
-    internal static int lg;
+    internal static int DomainCount;
     /// <summary>The module's at-exit list: begin (kept encoded), end, capacity.</summary>
-    internal static delegate*<void>* lo;
-    internal static delegate*<void>* lp;
-    internal static uint ln;
+    internal static delegate*<void>* __onexitbegin_m;
+    internal static delegate*<void>* __onexitend_m;
+    internal static uint __exit_list_size;
     /// <summary>The importer whose surface names SurfaceNameFilter lets through.</summary>
-    internal static Bentley.DTM.Commands.LandXMLImporter* eb;
+    internal static Bentley.DTM.Commands.LandXMLImporter* SurfaceFilterImporter;
 
     /// <summary>Runs the domain's at-exit callbacks, last registered first.</summary>
     internal static void _app_exit_callback()
@@ -41,43 +41,43 @@ internal unsafe partial class Module1
         _app_exit_callback();
     }
 
-    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.ThisCall)]
-    internal static extern void nv(std.am* b, uint newSize);
+    [DllImport("msvcrt.dll", EntryPoint = "nv", CallingConvention = CallingConvention.ThisCall)]
+    internal static extern void StringSetLength(std.am* b, uint newSize);
 
-    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.ThisCall)]
-    internal static extern std.am* nw(std.am* b, char* ptr, uint count);
+    [DllImport("msvcrt.dll", EntryPoint = "nw", CallingConvention = CallingConvention.ThisCall)]
+    internal static extern std.am* StringAssignChars(std.am* b, char* ptr, uint count);
 
-    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.ThisCall)]
-    internal static extern void oa(std.am* b, uint newSize, uint oldSize);
+    [DllImport("msvcrt.dll", EntryPoint = "oa", CallingConvention = CallingConvention.ThisCall)]
+    internal static extern void StringReallocate(std.am* b, uint newSize, uint oldSize);
 
     [DllImport("msvcrt.dll", CallingConvention = CallingConvention.ThisCall)]
     internal static extern void lz(Bentley.Ustn.Element.ElemHandle* b);
 
-    [DllImport("msvcrt.dll")]
-    internal static extern void rc();
+    [DllImport("msvcrt.dll", EntryPoint = "rc")]
+    internal static extern void RunModuleExitCallbacks();
 
-    [DllImport("msvcrt.dll")]
-    internal static extern void rk(object cookie);
+    [DllImport("msvcrt.dll", EntryPoint = "rk")]
+    internal static extern void StoreCookie(object cookie);
 
-    [DllImport("msvcrt.dll")]
-    internal static extern object rl();
+    [DllImport("msvcrt.dll", EntryPoint = "rl")]
+    internal static extern object GetCookie();
 
-    [DllImport("msvcrt.dll")]
-    internal static extern void rm();
+    [DllImport("msvcrt.dll", EntryPoint = "rm")]
+    internal static extern void FreeCookie();
 
-    [DllImport("msvcrt.dll")]
-    internal static extern void qz(c.LanguageSupport* b);
+    [DllImport("msvcrt.dll", EntryPoint = "qz")]
+    internal static extern void InitializePerAppDomain(c.LanguageSupport* b);
 
-    [DllImport("msvcrt.dll")]
-    internal static extern void ql();
+    [DllImport("msvcrt.dll", EntryPoint = "ql")]
+    internal static extern void ThrowDefaultDomainLoadFailure();
 
-    [DllImport("msvcrt.dll")]
+    [DllImport("msvcrt.dll", EntryPoint = "qi")]
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static extern bool qi();
+    internal static extern bool IsDefaultDomain();
 
-    [DllImport("msvcrt.dll")]
+    [DllImport("msvcrt.dll", EntryPoint = "qj")]
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static extern bool qj();
+    internal static extern bool IsNativeStartupOwed();
 }
 
 namespace c

@@ -59,14 +59,14 @@ internal partial class Module1
 
     /// <summary>
     /// Null means no handle is held, and GetCookieHandle then returns null instead of a boxed
-    /// GCHandle. AcquireCookie sets it to null before calling rk on a new object.
+    /// GCHandle. AcquireCookie sets it to null before calling StoreCookie on a new object.
     /// </summary>
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static unsafe void* cookieHandle;
 
     /// <summary>
     /// Number of outstanding AcquireCookie calls. AcquireCookie resets it to 0 when HasCookie is
-    /// false and then adds 1, so the first acquire leaves 1. ReleaseCookie calls rm when it falls
+    /// false and then adds 1, so the first acquire leaves 1. ReleaseCookie calls FreeCookie when it falls
     /// back to 0.
     /// </summary>
     [System.Runtime.CompilerServices.FixedAddressValueType]
@@ -942,9 +942,9 @@ internal partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool SurfaceNameFilter(sbyte* surfaceName, void* userArg)
     {
-        // userArg is ignored, and the lookup always goes to eb. The native name is decoded with
+        // userArg is ignored, and the lookup always goes to SurfaceFilterImporter. The native name is decoded with
         // the system ANSI code page before comparison.
-        return ContainsSurface(eb, new System.String(surfaceName));
+        return ContainsSurface(SurfaceFilterImporter, new System.String(surfaceName));
     }
 
     internal static void CMD_TERRAINMODEL_streamtrace()
@@ -1270,13 +1270,13 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Capacity must be 7 before nv or AssignString run. Until then offset 24 holds whatever was in
+    /// Capacity must be 7 before StringSetLength or AssignString run. Until then offset 24 holds whatever was in
     /// memory, and the buffer accessors could take stray bytes at offset 4 as a heap pointer.
     /// </summary>
     internal static unsafe std.am* ConstructWideString(std.am* b, char* _Ptr)
     {
         *(int*)&((sbyte*)b)[24] = 7;
-        nv(b, 0u);
+        StringSetLength(b, 0u);
         AssignString(b, _Ptr);
         return b;
     }
@@ -1305,7 +1305,7 @@ internal partial class Module1
         }
 
         *(int*)&((sbyte*)b)[24] = 7;
-        nv(b, _Newsize);
+        StringSetLength(b, _Newsize);
         return;
     }
 
@@ -1326,7 +1326,7 @@ internal partial class Module1
 
     internal static unsafe std.am* AssignString(std.am* b, char* _Ptr)
     {
-        return nw(b, _Ptr, se(_Ptr));
+        return StringAssignChars(b, _Ptr, se(_Ptr));
     }
 
     /// <summary>
@@ -1378,7 +1378,7 @@ internal partial class Module1
             // An empty source never reaches this copy, because GrowString sets the length to 0 and
             // returns false for it.
             sg(GetStringBuffer(b), *(uint*)&((sbyte*)b)[24], GetConstStringBuffer(_Right) + _Roff, o);
-            nv(b, o);
+            StringSetLength(b, o);
         }
 
         return b;
@@ -1407,7 +1407,7 @@ internal partial class Module1
         if (0u < _Count)
         {
             MoveChars(GetStringBuffer(b) + _Off, *(uint*)&((sbyte*)b)[24] - _Off, GetStringBuffer(b) + (_Off + _Count), o - _Count);
-            nv(b, *(uint*)&((sbyte*)b)[20] - _Count);
+            StringSetLength(b, *(uint*)&((sbyte*)b)[20] - _Count);
         }
 
         return b;
@@ -1415,7 +1415,7 @@ internal partial class Module1
 
     /// <summary>
     /// Prepares room for _Newsize characters and returns whether there is anything to copy. Sizes
-    /// above 2147483646 go to sd() first. A capacity below _Newsize goes to oa with the current
+    /// above 2147483646 go to sd() first. A capacity below _Newsize goes to StringReallocate with the current
     /// length. With _Trim set and _Newsize under 8, the string goes back to its inline buffer,
     /// keeping min(_Newsize, length) characters. Otherwise _Newsize 0 just sets the length to 0,
     /// and any other case changes nothing.
@@ -1431,7 +1431,7 @@ internal partial class Module1
 
         if (*(uint*)&((sbyte*)b)[24] < _Newsize)
         {
-            oa(b, _Newsize, *(uint*)&((sbyte*)b)[20]);
+            StringReallocate(b, _Newsize, *(uint*)&((sbyte*)b)[20]);
         }
         else if (_Trim && _Newsize < 8u)
         {
@@ -1449,7 +1449,7 @@ internal partial class Module1
         }
         else if (_Newsize == 0u)
         {
-            nv(b, 0u);
+            StringSetLength(b, 0u);
         }
 
         return 0u < _Newsize;
@@ -1540,7 +1540,7 @@ internal partial class Module1
     internal static unsafe std.am* ConstructWideString(std.am* b)
     {
         *(int*)&((sbyte*)b)[24] = 7;
-        nv(b, 0u);
+        StringSetLength(b, 0u);
         return b;
     }
 
@@ -2103,10 +2103,10 @@ internal partial class Module1
     {
         bool o;
         int b;
-        // && binds tighter than ||. The result is true when qi() holds and ld is false, or when
-        // qj() holds, lf is false and native start-up is still __uninitialized. DefaultDomainExit
+        // && binds tighter than ||. The result is true when IsDefaultDomain() holds and ld is false, or when
+        // IsNativeStartupOwed() holds, lf is false and native start-up is still __uninitialized. DefaultDomainExit
         // restores that last state.
-        if (qi() && !ld || qj() && !lf && __native_startup_state == __enative_startup_state.__uninitialized)
+        if (IsDefaultDomain() && !ld || IsNativeStartupOwed() && !lf && __native_startup_state == __enative_startup_state.__uninitialized)
         {
             b = 1;
         }
@@ -2167,10 +2167,10 @@ internal partial class Module1
 
     internal static unsafe void InitializeDefaultDomain(c.LanguageSupport* b)
     {
-        // The message is stored before ql runs, so a failure handler that reads b's string
+        // The message is stored before ThrowDefaultDomainLoadFailure runs, so a failure handler that reads b's string
         // afterwards names this step.
         SetStringHandle((aj*)b, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-        ql();
+        ThrowDefaultDomainLoadFailure();
         return;
     }
 
@@ -2216,14 +2216,14 @@ internal partial class Module1
         // caller that swaps appExitStarted from 0 to 1.
         if (0 != global::Module1.exitRegistered && 0 == System.Threading.Interlocked.Exchange(ref global::Module1.appExitStarted, 1))
         {
-            // The decision is taken before the callbacks run, and rc runs only for the caller that
-            // brings lg to 0. Example: with lg at 2, this call leaves 1 and skips rc; a later
+            // The decision is taken before the callbacks run, and RunModuleExitCallbacks runs only for the caller that
+            // brings DomainCount to 0. Example: with DomainCount at 2, this call leaves 1 and skips RunModuleExitCallbacks; a later
             // decrement to 0 runs it.
-            o = System.Threading.Interlocked.Decrement(ref global::Module1.lg) == 0;
+            o = System.Threading.Interlocked.Decrement(ref global::Module1.DomainCount) == 0;
             _app_exit_callback();
             if (o)
             {
-                rc();
+                RunModuleExitCallbacks();
             }
         }
 
@@ -2239,11 +2239,11 @@ internal partial class Module1
         {
             // Undoes one Initialize increment. An exception from the exit work goes to tb together
             // with the load failure, and a throw that is not a System.Exception passes null.
-            o = System.Threading.Interlocked.Decrement(ref global::Module1.lg) == 0;
+            o = System.Threading.Interlocked.Decrement(ref global::Module1.DomainCount) == 0;
             RunAppDomainExit();
             if (o)
             {
-                rc();
+                RunModuleExitCallbacks();
             }
         }
         catch (System.Exception cse)
@@ -2271,7 +2271,7 @@ internal partial class Module1
             SetStringHandle((aj*)b, "The C++ module failed to load.\n");
             // The increment and the flag set sit in the finally of an empty try inside a
             // constrained region, so a thread abort cannot land between them. That makes o true
-            // exactly when lg was raised, and Cleanup never lowers a count this call did not
+            // exactly when DomainCount was raised, and Cleanup never lowers a count this call did not
             // raise.
             System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
             try
@@ -2279,13 +2279,13 @@ internal partial class Module1
             }
             finally
             {
-                System.Threading.Interlocked.Increment(ref global::Module1.lg);
+                System.Threading.Interlocked.Increment(ref global::Module1.DomainCount);
                 o = true;
             }
 
-            // qz runs only after the count is raised. If it throws, the catches undo the increment
+            // InitializePerAppDomain runs only after the count is raised. If it throws, the catches undo the increment
             // through Cleanup and report whatever message was last stored in b's string handle.
-            qz(b);
+            InitializePerAppDomain(b);
         }
         catch (System.Exception exception)
         {
@@ -2344,7 +2344,7 @@ internal partial class Module1
     internal static bool HasCookie()
     {
         int e;
-        if (rl() == null)
+        if (GetCookie() == null)
         {
             e = 0;
         }
@@ -2357,8 +2357,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Creates the cookie on first use: cookieHandle is cleared, rk gets a new object and the count
-    /// restarts at 0. Every call then adds 1, even when rk leaves HasCookie false, so pair each
+    /// Creates the cookie on first use: cookieHandle is cleared, StoreCookie gets a new object and the count
+    /// restarts at 0. Every call then adds 1, even when StoreCookie leaves HasCookie false, so pair each
     /// call with ReleaseCookie.
     /// </summary>
     [System.Diagnostics.DebuggerStepThrough()]
@@ -2368,7 +2368,7 @@ internal partial class Module1
         {
             global::System.Object cse = new object();
             global::Module1.cookieHandle = null;
-            rk(cse);
+            StoreCookie(cse);
             global::Module1.cookieRefCount = 0;
         }
 
@@ -2389,11 +2389,11 @@ internal partial class Module1
     [System.Diagnostics.DebuggerStepThrough()]
     internal static void ReleaseCookie()
     {
-        // rm runs only when the count returns to exactly 0.
+        // FreeCookie runs only when the count returns to exactly 0.
         global::Module1.cookieRefCount--;
         if (0 == global::Module1.cookieRefCount)
         {
-            rm();
+            FreeCookie();
         }
 
         return;
@@ -2404,14 +2404,14 @@ internal partial class Module1
     {
         bool o = true;
         int e = 0;
-        // Same 128-byte, 32-entry setup as _initatexit_app_domain, kept in lo, lp and ln. Returns
+        // Same 128-byte, 32-entry setup as _initatexit_app_domain, kept in __onexitbegin_m, __onexitend_m and __exit_list_size. Returns
         // 1 only when a cookie was obtained and 0 otherwise.
         if (TryAcquireCookie() == o)
         {
             System.IntPtr b = System.Runtime.InteropServices.Marshal.AllocHGlobal(128);
-            global::Module1.lo = (delegate*<void>*)_encode_pointer(b.ToPointer());
-            global::Module1.lp = global::Module1.lo;
-            global::Module1.ln = 32u;
+            global::Module1.__onexitbegin_m = (delegate*<void>*)_encode_pointer(b.ToPointer());
+            global::Module1.__onexitend_m = global::Module1.__onexitbegin_m;
+            global::Module1.__exit_list_size = 32u;
             e = 1;
         }
 

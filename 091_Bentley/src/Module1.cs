@@ -11,20 +11,20 @@ using std;
 internal static unsafe class Module1
 {
     /// <summary>The tools' native main: starts the rendering tools with the add-in's arguments.</summary>
-    [DllImport("mptools.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern int afk(int argc, sbyte** argv);
+    [DllImport("mptools.dll", EntryPoint = "afk", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern int MPToolsMain(int argc, sbyte** argv);
 
-    [DllImport("mptools.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern NativeStruct* afl(NativeStruct* target, NativeStruct* source);
+    [DllImport("mptools.dll", EntryPoint = "afl", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern NativeStruct* AssignNativeStruct(NativeStruct* target, NativeStruct* source);
 
-    [DllImport("mptools.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern void afm(NativeStruct* target);
+    [DllImport("mptools.dll", EntryPoint = "afm", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void DestroyNativeStruct(NativeStruct* target);
 
-    [DllImport("mptools.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern MemoryBlock* afn(MemoryBlock* target, MemoryBlock* source);
+    [DllImport("mptools.dll", EntryPoint = "afn", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern MemoryBlock* AssignMemoryBlock(MemoryBlock* target, MemoryBlock* source);
 
-    [DllImport("mptools.dll", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern void afo(MemoryBlock* target);
+    [DllImport("mptools.dll", EntryPoint = "afo", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void DestroyMemoryBlock(MemoryBlock* target);
 
     [DllImport("ustation.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern mdlDesc* mdlSystem_getCurrMdlDesc();

@@ -51,7 +51,7 @@ namespace Bentley.DTM.Commands.Tests
             List<string> names = Module1.GetSurfaceNames (importer);
             Assert.Equal (new[] { "EG", "FG" }, names);
             Assert.Equal ("meter", Module1.GetStringHandle ((aj*)&((sbyte*)importer)[16]));
-            Module1.eb = importer;
+            Module1.SurfaceFilterImporter = importer;
             Assert.True (Module1.ContainsSurface (importer, "FG"));
             Assert.False (Module1.ContainsSurface (importer, "fg"));
 

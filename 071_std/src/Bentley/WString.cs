@@ -6,7 +6,7 @@ namespace Bentley
 {
 	/// <summary>
 	/// A 28-byte native wide string. Assignment copies through AssignWString and release goes
-	/// through up, so raw byte copies would share one buffer.
+	/// through ReleaseWString, so raw byte copies would share one buffer.
 	/// </summary>
 	[StructLayout(LayoutKind.Sequential, Size = 28)]
 	[NativeCppClass]
@@ -23,7 +23,7 @@ namespace Bentley
 		[SpecialName]
 		public unsafe static void ReleaseString(WString *p)
 		{
-			Module1.up(p);
+			Module1.ReleaseWString(p);
 		}
 	}
 }

@@ -19,12 +19,12 @@ internal struct NativeStruct
 	[SpecialName]
 	public static unsafe void AssignFrom(NativeStruct* target, NativeStruct* source)
 	{
-		Module1.afl(target, source);
+		Module1.AssignNativeStruct(target, source);
 	}
 
 	[SpecialName]
 	public static unsafe void Destroy(NativeStruct* target)
 	{
-		Module1.afm(target);
+		Module1.DestroyNativeStruct(target);
 	}
 }

@@ -14,12 +14,12 @@ internal struct MemoryBlock
 	[SpecialName]
 	public static unsafe void AssignFrom(MemoryBlock* target, MemoryBlock* source)
 	{
-		Module1.afn(target, source);
+		Module1.AssignMemoryBlock(target, source);
 	}
 
 	[SpecialName]
 	public static unsafe void Destroy(MemoryBlock* target)
 	{
-		Module1.afo(target);
+		Module1.DestroyMemoryBlock(target);
 	}
 }

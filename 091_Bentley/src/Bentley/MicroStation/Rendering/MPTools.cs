@@ -28,7 +28,7 @@ internal sealed class MPTools : AddIn
 
 	protected sealed override unsafe int Run(string[] commandLine)
 	{
-		Module1.afk(s_argc, s_argv);
+		Module1.MPToolsMain(s_argc, s_argv);
 		return 0;
 	}
 
