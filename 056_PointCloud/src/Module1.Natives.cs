@@ -42,11 +42,11 @@ internal unsafe partial class Module1
         get { return mdlSystem_getModes(); }
     }
 
-    // The add-in's native half: the display style event handler it registers at start (asv) and removes at unload
-    // (asu of the handler ast returns). The stand-in host raises no display style events, so none is kept.
-    internal static void* ast() { return null; }
+    // The add-in's native half: the display style event handler it registers at start (AddDisplayStyleHandler) and removes at unload
+    // (RemoveDisplayStyleHandler of the handler GetDisplayStyleHandler returns). The stand-in host raises no display style events, so none is kept.
+    internal static void* GetDisplayStyleHandler() { return null; }
 
-    internal static void asu(void* handler) { }
+    internal static void RemoveDisplayStyleHandler(void* handler) { }
 
-    internal static void asv() { }
+    internal static void AddDisplayStyleHandler() { }
 }

@@ -8,7 +8,7 @@ using Bentley.PointCloud;
 
 internal partial class Module1
 {
-  internal static unsafe sbyte* LogicErrorWhat(std.logic_error* error) { return amy((std.q*)((nint)error + 12)); }
+  internal static unsafe sbyte* LogicErrorWhat(std.logic_error* error) { return ExceptionWhat((std.q*)((nint)error + 12)); }
 
   internal static unsafe void WStringDestroy(Bentley.WString* str) { StringTidy((std.af*)str, true, 0u); }
 
@@ -113,26 +113,26 @@ internal partial class Module1
   /// <summary>
   /// Starts as an empty inline string of capacity 7, then copies the whole source.
   /// </summary>
-  [SpecialName] internal static unsafe std.af* StringConstruct(std.af* str, std.af* _Right) { *(int*)((nint)str + 24) = 7; sl(str, 0u); StringAssign(str, _Right, 0u, uint.MaxValue); return str; }
+  [SpecialName] internal static unsafe std.af* StringConstruct(std.af* str, std.af* _Right) { *(int*)((nint)str + 24) = 7; StringSetLength(str, 0u); StringAssign(str, _Right, 0u, uint.MaxValue); return str; }
 
   internal static unsafe void StringDestroy(std.af* str) { StringTidy(str, true, 0u); }
 
   /// <summary>
   /// Copies up to _Count chars starting at _Roff; an offset past the source length raises through
-  /// anc(). Self-assignment trims in place, erasing the tail first and then the head, so the kept
+  /// ThrowOutOfRange(). Self-assignment trims in place, erasing the tail first and then the head, so the kept
   /// slice ends up at index 0 without a copy. Example: length 10, _Roff 3, _Count 4 erases from 7
   /// on, then the first 3, leaving 4 chars.
   /// </summary>
-  internal static unsafe std.af* StringAssign(std.af* str, std.af* _Right, uint _Roff, uint _Count) {  if ((uint)(*(int*)((nint)_Right + 20)) < _Roff) { anc(); } uint count = (uint)(*(int*)((nint)_Right + 20)) - _Roff; if (_Count < count) { count = _Count; } if ((nint)str == (nint)_Right) { StringErase(str, count + _Roff, uint.MaxValue); StringErase(str, 0u, _Roff); } else if (StringGrow(str, count, false)) { amu(StringBuffer(str), (uint)(*(int*)((nint)str + 24)), (char*)((int)(_Roff * 2u) + (nint)StringConstBuffer(_Right)), count); sl(str, count); } return str; }
+  internal static unsafe std.af* StringAssign(std.af* str, std.af* _Right, uint _Roff, uint _Count) {  if ((uint)(*(int*)((nint)_Right + 20)) < _Roff) { ThrowOutOfRange(); } uint count = (uint)(*(int*)((nint)_Right + 20)) - _Roff; if (_Count < count) { count = _Count; } if ((nint)str == (nint)_Right) { StringErase(str, count + _Roff, uint.MaxValue); StringErase(str, 0u, _Roff); } else if (StringGrow(str, count, false)) { CharTraitsCopy(StringBuffer(str), (uint)(*(int*)((nint)str + 24)), (char*)((int)(_Roff * 2u) + (nint)StringConstBuffer(_Right)), count); StringSetLength(str, count); } return str; }
 
   /// <summary>
   /// Ensures room for _Newsize chars and returns whether that count is non-zero, so callers skip
-  /// the copy for an empty result. Sizes over 2147483646 raise through anb(). With _Trim and a size
+  /// the copy for an empty result. Sizes over 2147483646 raise through ThrowLengthError(). With _Trim and a size
   /// under 8, the heap buffer is released back into the inline one; a zero size with enough
   /// capacity only resets the length.
   /// </summary>
   [return: MarshalAs(UnmanagedType.U1)]
-  internal static unsafe bool StringGrow(std.af* str, uint _Newsize, [MarshalAs(UnmanagedType.U1)] bool _Trim) {  if (2147483646u < _Newsize) { anb(); } if ((uint)(*(int*)((nint)str + 24)) < _Newsize) { ss(str, _Newsize, (uint)(*(int*)((nint)str + 20))); } else if (_Trim && _Newsize < 8u) {  uint keepSize; uint currentSize = (uint)(*(int*)((nint)str + 20)); if (_Newsize < currentSize) { keepSize = _Newsize; } else { keepSize = currentSize; } StringTidy(str, true, keepSize); } else if (_Newsize == 0u) { sl(str, 0u); } return 0u < _Newsize; }
+  internal static unsafe bool StringGrow(std.af* str, uint _Newsize, [MarshalAs(UnmanagedType.U1)] bool _Trim) {  if (2147483646u < _Newsize) { ThrowLengthError(); } if ((uint)(*(int*)((nint)str + 24)) < _Newsize) { StringReallocate(str, _Newsize, (uint)(*(int*)((nint)str + 20))); } else if (_Trim && _Newsize < 8u) {  uint keepSize; uint currentSize = (uint)(*(int*)((nint)str + 20)); if (_Newsize < currentSize) { keepSize = _Newsize; } else { keepSize = currentSize; } StringTidy(str, true, keepSize); } else if (_Newsize == 0u) { StringSetLength(str, 0u); } return 0u < _Newsize; }
 
   /// <summary>
   /// A capacity of 8 or more means the chars sit on the heap and offset 4 holds a pointer to them;
@@ -140,7 +140,7 @@ internal partial class Module1
   /// the heap block is freed, so the buffer must still be readable at that copy. Capacity is always
   /// reset to 7, the inline limit.
   /// </summary>
-  internal static unsafe void StringTidy(std.af* str, [MarshalAs(UnmanagedType.U1)] bool _Built, uint _Newsize) {  if (_Built && 8u <= (uint)(*(int*)((nint)str + 24))) {  char** bufferField = (char**)((nint)str + 4); char* buffer = *bufferField; if (0u < _Newsize) { amu((char*)bufferField, 8u, buffer, _Newsize); } memutil_free((void*)buffer); } *(int*)((nint)str + 24) = 7; sl(str, _Newsize); }
+  internal static unsafe void StringTidy(std.af* str, [MarshalAs(UnmanagedType.U1)] bool _Built, uint _Newsize) {  if (_Built && 8u <= (uint)(*(int*)((nint)str + 24))) {  char** bufferField = (char**)((nint)str + 4); char* buffer = *bufferField; if (0u < _Newsize) { CharTraitsCopy((char*)bufferField, 8u, buffer, _Newsize); } memutil_free((void*)buffer); } *(int*)((nint)str + 24) = 7; StringSetLength(str, _Newsize); }
 
   /// <summary>
   /// Picks the heap pointer or the inline storage by the same capacity test of 8 that StringTidy
@@ -151,11 +151,11 @@ internal partial class Module1
   internal static unsafe char* StringConstBuffer(std.af* str) {  nint buffer; if (8u <= (uint)(*(int*)((nint)str + 24))) { buffer = *(int*)((nint)str + 4); } else { buffer = (nint)str + 4; } return (char*)buffer; }
 
   /// <summary>
-  /// An offset past the length raises through anc(); a count past the end is clipped to what
+  /// An offset past the length raises through ThrowOutOfRange(); a count past the end is clipped to what
   /// remains. The tail is moved down over the gap and the length shrinks by the erased count, so a
   /// zero count leaves the string unchanged.
   /// </summary>
-  internal static unsafe std.af* StringErase(std.af* str, uint _Off, uint _Count) {  if ((uint)(*(int*)((nint)str + 20)) < _Off) { anc(); } uint remaining = (uint)(*(int*)((nint)str + 20)) - _Off; if (remaining < _Count) { _Count = remaining; } if (0u < _Count) { MoveChars((char*)((int)(_Off * 2u) + (nint)StringBuffer(str)), (uint)(*(int*)((nint)str + 24)) - _Off, (char*)((int)((_Off + _Count) * 2u) + (nint)StringBuffer(str)), remaining - _Count); sl(str, (uint)(*(int*)((nint)str + 20)) - _Count); } return str; }
+  internal static unsafe std.af* StringErase(std.af* str, uint _Off, uint _Count) {  if ((uint)(*(int*)((nint)str + 20)) < _Off) { ThrowOutOfRange(); } uint remaining = (uint)(*(int*)((nint)str + 20)) - _Off; if (remaining < _Count) { _Count = remaining; } if (0u < _Count) { MoveChars((char*)((int)(_Off * 2u) + (nint)StringBuffer(str)), (uint)(*(int*)((nint)str + 24)) - _Off, (char*)((int)((_Off + _Count) * 2u) + (nint)StringBuffer(str)), remaining - _Count); StringSetLength(str, (uint)(*(int*)((nint)str + 20)) - _Count); } return str; }
   
   /// <summary>
   /// Allocates two bytes per char, and the allocator argument is not used. A count at or above 2^31
@@ -163,9 +163,9 @@ internal partial class Module1
   /// </summary>
   internal static unsafe char* AllocateChars(Bentley.Memory.am* allocator, uint _Count) { return (char*)memutil_malloc(_Count << 1, 1299005804); }
 
-  internal static unsafe char* CopyChars(char* _First1, uint _Size, char* _First2, uint _Count) { return amu(_First1, _Size, _First2, _Count); }
+  internal static unsafe char* CopyChars(char* _First1, uint _Size, char* _First2, uint _Count) { return CharTraitsCopy(_First1, _Size, _First2, _Count); }
 
-  internal static unsafe char* MoveChars(char* _First1, uint _Size, char* _First2, uint _Count) { return amv(_First1, _Size, _First2, _Count); }
+  internal static unsafe char* MoveChars(char* _First1, uint _Size, char* _First2, uint _Count) { return CharTraitsMove(_First1, _Size, _First2, _Count); }
 
   /// <summary>
   /// Returns false as soon as a second display-style node is seen. An empty list or one with no
@@ -197,7 +197,7 @@ internal partial class Module1
       DisplayStyleInfo* rightLast = *(DisplayStyleInfo**)((nint)_Right + 8);
       uint rightSize = StyleListSize(_Right);
       // An empty source clears the list.
-      if (rightSize == 0u) { tt(list); }
+      if (rightSize == 0u) { StyleListClear(list); }
       else if (rightSize <= StyleListSize(list))
       {
         DestroyStyles(CopyStyles(rightFirst, rightLast, *first), *last, (std.ch*)list);
@@ -206,17 +206,17 @@ internal partial class Module1
       else if (rightSize <= StyleListCapacity(list))
       {
         // Splits the source at the current size. The first part is assigned over live elements and
-        // the rest is constructed into raw capacity by ul.
+        // the rest is constructed into raw capacity by StyleCopyUninitialized.
         DisplayStyleInfo* rightMid = (DisplayStyleInfo*)((int)(StyleListSize(list) * 32u) + (nint)rightFirst);
         CopyStyles(rightFirst, rightMid, *first);
-        *last = ul(rightMid, rightLast, *last, (std.ch*)list);
+        *last = StyleCopyUninitialized(rightMid, rightLast, *last, (std.ch*)list);
       }
       else
       {
         // The old elements must be destroyed before their block is deleted, and StyleListAllocate
         // zeroes all three pointers, so this order leaves the list valid even if allocation fails.
         if (*first != null) { DestroyStyles(*first, *last, (std.ch*)list); delete(*first); }
-        if (StyleListAllocate(list, rightSize)) { *last = ul(rightFirst, rightLast, *first, (std.ch*)list); }
+        if (StyleListAllocate(list, rightSize)) { *last = StyleCopyUninitialized(rightFirst, rightLast, *first, (std.ch*)list); }
       }
     }
     return list;
@@ -237,10 +237,10 @@ internal partial class Module1
   /// <summary>
   /// Always zeroes the three pointers first, so a zero request leaves an empty list and returns
   /// false. More than 134217727 elements (32 bytes each) would overflow a 32-bit size, so that case
-  /// raises through ua().
+  /// raises through ThrowStyleListTooLong().
   /// </summary>
   [return: MarshalAs(UnmanagedType.U1)]
-  internal static unsafe bool StyleListAllocate(std.cd* list, uint _Capacity) {  *(int*)((nint)list + 4) = 0; *(int*)((nint)list + 8) = 0; *(int*)((nint)list + 12) = 0; if (_Capacity == 0u) { return false; } if (134217727u < _Capacity) { ua(); } DisplayStyleInfo* storage = ui(_Capacity, 0); *(DisplayStyleInfo**)((nint)list + 4) = storage; *(DisplayStyleInfo**)((nint)list + 8) = storage; *(DisplayStyleInfo**)((nint)list + 12) = (DisplayStyleInfo*)((int)_Capacity * 32 + (nint)storage); return true; }
+  internal static unsafe bool StyleListAllocate(std.cd* list, uint _Capacity) {  *(int*)((nint)list + 4) = 0; *(int*)((nint)list + 8) = 0; *(int*)((nint)list + 12) = 0; if (_Capacity == 0u) { return false; } if (134217727u < _Capacity) { ThrowStyleListTooLong(); } DisplayStyleInfo* storage = StyleAllocate(_Capacity, 0); *(DisplayStyleInfo**)((nint)list + 4) = storage; *(DisplayStyleInfo**)((nint)list + 8) = storage; *(DisplayStyleInfo**)((nint)list + 12) = (DisplayStyleInfo*)((int)_Capacity * 32 + (nint)storage); return true; }
   
   /// <summary>
   /// Destroys every live element, frees the block, and resets all three pointers so the list reads
@@ -248,27 +248,27 @@ internal partial class Module1
   /// </summary>
   internal static unsafe void StyleListTidy(std.cd* list) {  DisplayStyleInfo* first = *(DisplayStyleInfo**)((nint)list + 4); if (first != null) { DestroyStyles(first, *(DisplayStyleInfo**)((nint)list + 8), (std.ch*)list); delete(first); } *(int*)((nint)list + 4) = 0; *(int*)((nint)list + 8) = 0; *(int*)((nint)list + 12) = 0; }
   
-  internal static unsafe DisplayStyleInfo* StyleListFill(std.cd* list, DisplayStyleInfo* _Ptr, uint _Count, DisplayStyleInfo* _Val) { uf(_Ptr, _Count, _Val, (std.ch*)list); return (DisplayStyleInfo*)((int)(_Count * 32u) + (nint)_Ptr); }
+  internal static unsafe DisplayStyleInfo* StyleListFill(std.cd* list, DisplayStyleInfo* _Ptr, uint _Count, DisplayStyleInfo* _Val) { StyleFillUninitialized(_Ptr, _Count, _Val, (std.ch*)list); return (DisplayStyleInfo*)((int)(_Count * 32u) + (nint)_Ptr); }
 
   internal static unsafe void StyleAllocatorDeallocate(std.ch* allocator, DisplayStyleInfo* _Ptr, uint count) { delete((void*)_Ptr); }
 
   [return: MarshalAs(UnmanagedType.U1)]
   internal static unsafe bool StringNotEqual(std.af* _Left, std.af* _Right) { return !StringEqual(_Left, _Right); }
 
-  internal static unsafe DisplayStyleInfo* StyleListCopyRange(std.cd* list, std.cb _First, std.cb _Last, DisplayStyleInfo* _Ptr) { return uk(_First, _Last, _Ptr, (std.ch*)list); }
+  internal static unsafe DisplayStyleInfo* StyleListCopyRange(std.cd* list, std.cb _First, std.cb _Last, DisplayStyleInfo* _Ptr) { return StyleCopyRangeUninitialized(_First, _Last, _Ptr, (std.ch*)list); }
 
   internal static unsafe DisplayStyleInfo* CopyStyles(DisplayStyleInfo* _First, DisplayStyleInfo* _Last, DisplayStyleInfo* _Dest) {  DisplayStyleInfo* source; DisplayStyleInfo* dest = _Dest; source = _First; if ((nint)_First != (nint)_Last) {  do {  StyleAssign(dest, source); dest = (DisplayStyleInfo*)((nint)dest + 32); source = (DisplayStyleInfo*)((nint)source + 32); } while ((nint)source != (nint)_Last); } return dest; }
 
-  internal static unsafe void DestroyStyles(DisplayStyleInfo* _First, DisplayStyleInfo* _Last, std.ch* _Al) {  DisplayStyleInfo* current = _First; if ((nint)_First != (nint)_Last) {  do {  tb(current); current = (DisplayStyleInfo*)((nint)current + 32); } while ((nint)current != (nint)_Last); } }
+  internal static unsafe void DestroyStyles(DisplayStyleInfo* _First, DisplayStyleInfo* _Last, std.ch* _Al) {  DisplayStyleInfo* current = _First; if ((nint)_First != (nint)_Last) {  do {  StyleDestroy(current); current = (DisplayStyleInfo*)((nint)current + 32); } while ((nint)current != (nint)_Last); } }
 
-  internal static unsafe DisplayStyleInfo* StyleListCopy(std.cd* list, DisplayStyleInfo* _First, DisplayStyleInfo* _Last, DisplayStyleInfo* _Ptr) { return ul(_First, _Last, _Ptr, (std.ch*)list); }
+  internal static unsafe DisplayStyleInfo* StyleListCopy(std.cd* list, DisplayStyleInfo* _First, DisplayStyleInfo* _Last, DisplayStyleInfo* _Ptr) { return StyleCopyUninitialized(_First, _Last, _Ptr, (std.ch*)list); }
 
   [return: MarshalAs(UnmanagedType.U1)]
   internal static unsafe bool StringEqual(std.af* _Left, std.af* _Right) { return StringCompare(_Left, _Right) == 0; }
   
   internal static unsafe void FillStyles(DisplayStyleInfo* _First, DisplayStyleInfo* _Last, DisplayStyleInfo* _Val) {  if ((nint)_First != (nint)_Last) {  do {  StyleAssign(_First, _Val); _First = (DisplayStyleInfo*)((nint)_First + 32); } while ((nint)_First != (nint)_Last); } }
 
-  internal static unsafe DisplayStyleInfo* StyleAssign(DisplayStyleInfo* target, DisplayStyleInfo* source) { tg((Bentley.cf*)target, (Bentley.cf*)source); WStringAssign((Bentley.WString*)((nint)target + 4), (Bentley.WString*)((nint)source + 4)); return target; }
+  internal static unsafe DisplayStyleInfo* StyleAssign(DisplayStyleInfo* target, DisplayStyleInfo* source) { StyleBaseAssign((Bentley.cf*)target, (Bentley.cf*)source); WStringAssign((Bentley.WString*)((nint)target + 4), (Bentley.WString*)((nint)source + 4)); return target; }
 
   internal static unsafe int StringCompare(std.af* str, std.af* _Right) {  uint rightSize = (uint)(*(int*)((nint)_Right + 20)); return StringCompare(str, 0u, (uint)(*(int*)((nint)str + 20)), StringConstBuffer(_Right), rightSize); }
 
@@ -276,7 +276,7 @@ internal partial class Module1
   /// Compares at most the shorter of the two lengths. When that prefix matches, the shorter string
   /// orders first: -1 if this one is shorter, 1 if it is longer, 0 only when both lengths match.
   /// </summary>
-  internal static unsafe int StringCompare(std.af* str, uint _Off, uint _N0, char* _Ptr, uint _Count) {  if ((uint)(*(int*)((nint)str + 20)) < _Off) { anc(); } int lengthResult, result; uint compared, compareCount; uint available = (uint)(*(int*)((nint)str + 20)) - _Off; if (available < _N0) { _N0 = available; } if (_N0 < _Count) { compareCount = _N0; } else { compareCount = _Count; } compared = (uint)anh((char*)((int)(_Off * 2u) + (nint)StringConstBuffer(str)), _Ptr, compareCount); if (compared != 0u) { result = (int)compared; } else {  if (_N0 < _Count) { lengthResult = -1; } else {  int longer; if (_N0 != _Count) { longer = 1; } else { longer = 0; } lengthResult = longer; } result = lengthResult; } return result; }
+  internal static unsafe int StringCompare(std.af* str, uint _Off, uint _N0, char* _Ptr, uint _Count) {  if ((uint)(*(int*)((nint)str + 20)) < _Off) { ThrowOutOfRange(); } int lengthResult, result; uint compared, compareCount; uint available = (uint)(*(int*)((nint)str + 20)) - _Off; if (available < _N0) { _N0 = available; } if (_N0 < _Count) { compareCount = _N0; } else { compareCount = _Count; } compared = (uint)CharTraitsCompare((char*)((int)(_Off * 2u) + (nint)StringConstBuffer(str)), _Ptr, compareCount); if (compared != 0u) { result = (int)compared; } else {  if (_N0 < _Count) { lengthResult = -1; } else {  int longer; if (_N0 != _Count) { longer = 1; } else { longer = 0; } lengthResult = longer; } result = lengthResult; } return result; }
   
   /// <summary>
   /// Walks from the end toward the start so that overlapping ranges whose destination lies after
@@ -285,10 +285,10 @@ internal partial class Module1
   internal static unsafe DisplayStyleInfo* CopyStylesBackward(DisplayStyleInfo* _First, DisplayStyleInfo* _Last, DisplayStyleInfo* _Dest, std.random_access_iterator_tag iteratorTag, std._Nonscalar_ptr_iterator_tag pointerTag, std._Range_checked_iterator_tag checkedTag) { if ((nint)_First != (nint)_Last) {  do {  _Last = (DisplayStyleInfo*)((nint)_Last - 32); _Dest = (DisplayStyleInfo*)((nint)_Dest - 32); StyleAssign(_Dest, _Last); } while ((nint)_Last != (nint)_First); } return _Dest; }
   
   /// <summary>
-  /// If ta throws, the matching placement delete runs, which here does nothing. A null target skips
+  /// If StyleCopyConstruct throws, the matching placement delete runs, which here does nothing. A null target skips
   /// construction but still counts as done.
   /// </summary>
-  internal static unsafe void ConstructStyle(DisplayStyleInfo* _Ptr, DisplayStyleInfo* _Val) {  DisplayStyleInfo* target = _Ptr; bool constructed = false; try { if (_Ptr != null) { ta(_Ptr, _Val); } constructed = true; } finally { if (!constructed) { delete((void*)target, (void*)_Ptr); } } }
+  internal static unsafe void ConstructStyle(DisplayStyleInfo* _Ptr, DisplayStyleInfo* _Val) {  DisplayStyleInfo* target = _Ptr; bool constructed = false; try { if (_Ptr != null) { StyleCopyConstruct(_Ptr, _Val); } constructed = true; } finally { if (!constructed) { delete((void*)target, (void*)_Ptr); } } }
   
   [return: MarshalAs(UnmanagedType.U1)]
   internal static unsafe bool On3DInput(Bentley.Ustn.MstnTool* tool, Bentley.Ustn.Mstn3DInputEvent* inputEvent) { return false; }
@@ -387,13 +387,13 @@ internal partial class Module1
 
   internal static unsafe Bentley.WString* WStringConstruct(Bentley.WString* target) { StringConstruct((std.af*)target); return target; }
   
-  internal static unsafe std.af* StringConstruct(std.af* str) { *(int*)((nint)str + 24) = 7; sl(str, 0u); return str; }
+  internal static unsafe std.af* StringConstruct(std.af* str) { *(int*)((nint)str + 24) = 7; StringSetLength(str, 0u); return str; }
   
   internal static unsafe Bentley.WString* WStringConstruct(Bentley.WString* target, char* source) { StringConstruct((std.af*)target, source); return target; }
 
-  internal static unsafe std.af* StringConstruct(std.af* str, char* _Ptr) { *(int*)((nint)str + 24) = 7; sl(str, 0u); StringAssign(str, _Ptr); return str; }
+  internal static unsafe std.af* StringConstruct(std.af* str, char* _Ptr) { *(int*)((nint)str + 24) = 7; StringSetLength(str, 0u); StringAssign(str, _Ptr); return str; }
 
-  internal static unsafe std.af* StringAssign(std.af* str, char* _Ptr) { return sn(str, _Ptr, ang(_Ptr)); }
+  internal static unsafe std.af* StringAssign(std.af* str, char* _Ptr) { return StringAssignChars(str, _Ptr, CharTraitsLength(_Ptr)); }
 
   /// <summary>
   /// True only when _Ptr lies inside the current characters, from the buffer start up to but not

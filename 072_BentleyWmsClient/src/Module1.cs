@@ -4,12 +4,12 @@
 /// </summary>
 internal static unsafe class Module1
 {
-    internal static void fe(Bentley.NativeValue* target, Bentley.NativeValue* source)
+    internal static void CopyNativeValue(Bentley.NativeValue* target, Bentley.NativeValue* source)
     {
         *(int*)target = *(int*)source;
     }
 
-    internal static void ff(Bentley.NativeValue* target)
+    internal static void DestroyNativeValue(Bentley.NativeValue* target)
     {
     }
 }

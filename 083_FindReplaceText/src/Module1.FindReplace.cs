@@ -25,31 +25,31 @@ internal partial class Module1
     // -------------------------------------------------------
     // Host calls
     // -------------------------------------------------------
-    internal static unsafe Bentley.Ustn.IFenceManager* afw ()
+    internal static unsafe Bentley.Ustn.IFenceManager* GetActiveFenceManager ()
     {
         return GetFenceManager ();
     }
 
     [return: MarshalAs (UnmanagedType.U1)]
-    internal static unsafe bool afv (Bentley.Ustn.IFenceManager* fenceManager)
+    internal static unsafe bool HasActiveFence (Bentley.Ustn.IFenceManager* fenceManager)
     {
         return IsFenceActive (fenceManager);
     }
 
     /// <summary>The fence void lock (513).</summary>
-    internal static unsafe bool ahn (Bentley.Ustn.IFenceManager* fenceManager)
+    internal static unsafe bool GetFenceVoidLock (Bentley.Ustn.IFenceManager* fenceManager)
     {
         return 0 != GetFenceLock (fenceManager, 513);
     }
 
     /// <summary>The fence overlap lock (511).</summary>
-    internal static unsafe bool ahm (Bentley.Ustn.IFenceManager* fenceManager)
+    internal static unsafe bool GetFenceOverlapLock (Bentley.Ustn.IFenceManager* fenceManager)
     {
         return 0 != GetFenceLock (fenceManager, 511);
     }
 
     /// <summary>The fence clip lock (512).</summary>
-    internal static unsafe bool ahl (Bentley.Ustn.IFenceManager* fenceManager)
+    internal static unsafe bool GetFenceClipLock (Bentley.Ustn.IFenceManager* fenceManager)
     {
         return 0 != GetFenceLock (fenceManager, 512);
     }
@@ -125,20 +125,20 @@ internal partial class Module1
     }
 
     /// <summary>Turns searching inside the fence on or off.</summary>
-    internal static unsafe void mz (FindReplaceMgr* mgr)
+    internal static unsafe void ToggleFenceMode (FindReplaceMgr* mgr)
     {
         mgr->m_mode = Mode.FENCE == mgr->m_mode ? Mode.ACTIVE_MODEL : Mode.FENCE;
         ResetCache (mgr);
     }
 
     /// <summary>Drops the highlight of the current match.</summary>
-    internal static unsafe void mq (FindReplaceMgr* mgr)
+    internal static unsafe void DropMatchHighlight (FindReplaceMgr* mgr)
     {
         ReleaseFoundElement (mgr);
     }
 
     /// <summary>Leaves the replace mode: the replace button is off until the next match.</summary>
-    internal static unsafe void nc (FindReplaceMgr* mgr)
+    internal static unsafe void LeaveReplaceMode (FindReplaceMgr* mgr)
     {
         SetReplaceButtonEnabled (mgr, false);
     }

@@ -105,19 +105,19 @@ internal partial class Module1
 
     internal static unsafe void SetFindReplaceActive(FindReplaceText.FindReplaceMgr* mgr, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool value)
     {
-        // Calls mz only when the value at offset 8 disagrees with the requested state: equal to 2
+        // Calls ToggleFenceMode only when the value at offset 8 disagrees with the requested state: equal to 2
         // when turning off, not 2 when turning on. The active flag at offset 79 is written in
         // every case.
         if (!value)
         {
             if (*(int*)((nint)mgr + 8) == 2)
             {
-                mz(mgr);
+                ToggleFenceMode(mgr);
             }
         }
         else if (*(int*)((nint)mgr + 8) != 2)
         {
-            mz(mgr);
+            ToggleFenceMode(mgr);
         }
         *(bool*)((nint)mgr + 79) = value;
     }
@@ -220,8 +220,8 @@ internal partial class Module1
         }
         // These calls run before the reset, while the state, collector and buffer are still
         // allocated.
-        mq(mgr);
-        nc(mgr);
+        DropMatchHighlight(mgr);
+        LeaveReplaceMode(mgr);
         ResetFindReplaceState(mgr);
     }
 

@@ -18,10 +18,10 @@ namespace Bentley
         /// Both pointers must refer to valid 4-byte native values.
         /// </summary>
         public static unsafe void CopyValue(NativeValue* target, NativeValue* source) {
-            Module1.fe(target, source); 
+            Module1.CopyNativeValue(target, source); 
         }
         public static unsafe void DestroyValue(NativeValue* target) {
-            Module1.ff(target);
+            Module1.DestroyNativeValue(target);
         }
     }
 }

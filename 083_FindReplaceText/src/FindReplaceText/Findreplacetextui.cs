@@ -90,7 +90,7 @@ namespace FindReplaceText
                     UpdateReadOnlyState(true);
                 }
                 // The initial fence state is set after the read-only check.
-                UpdateFenceState(Module1.afv(Module1.afw()));
+                UpdateFenceState(Module1.HasActiveFence(Module1.GetActiveFenceManager()));
 
                 // Set up resizing setup
                 this.AutoSizeMode = AutoSizeMode.GrowAndShrink;
@@ -592,7 +592,7 @@ namespace FindReplaceText
             if (null != checkBox)
             {
                 int canEnable;
-                if (checkBox.Checked && Module1.afv(Module1.afw()))
+                if (checkBox.Checked && Module1.HasActiveFence(Module1.GetActiveFenceManager()))
                 {
                     canEnable = 1;
                 }
@@ -786,12 +786,12 @@ namespace FindReplaceText
             // The combo box is usable only while the fence is available and its check box is
             // ticked. FenceCheckBoxClick applies the same rule.
             fenceComboBox.Enabled = enable && fenceCheckBox.Checked;
-            pManager = Module1.afw();
-            bool primaryLock = Module1.ahn(pManager);
-            bool secondaryLock = Module1.ahm(pManager);
+            pManager = Module1.GetActiveFenceManager();
+            bool primaryLock = Module1.GetFenceVoidLock(pManager);
+            bool secondaryLock = Module1.GetFenceOverlapLock(pManager);
             // When this holds, the secondary lock is treated as off, which can only select index 0
             // or 2.
-            if (Module1.ahl(pManager))
+            if (Module1.GetFenceClipLock(pManager))
             {
                 secondaryLock = false;
             }

@@ -250,7 +250,7 @@ namespace Teigha.Geometry
 				if ((this.m_i >= 0) && (this.m_i < this.m_col.Count))
 				{
 					IntPtr ptr_Curve3d;
-					OdGeCurve3d** ppCurve1 = Module1.hyd(this.m_col.GetImpObj(), (uint)this.m_i);
+					OdGeCurve3d** ppCurve1 = Module1.OdGeCurve3dCollection_at(this.m_col.GetImpObj(), (uint)this.m_i);
 					// The element pointer is read at native pointer width.
 					ptr_Curve3d = new System.IntPtr((void*)*ppCurve1);
 					// The wrapper is created without autoDelete, so the native curve still belongs

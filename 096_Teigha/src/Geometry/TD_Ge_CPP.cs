@@ -809,7 +809,7 @@ namespace Teigha.Geometry
     /// </summary>
     unsafe public void Set(double a, double b, double c, double d)
     {
-      Module1.nsp(GetImpObj(), a, b, c, d);
+      Module1.OdGePlane_set(GetImpObj(), a, b, c, d);
     }
   }
 }

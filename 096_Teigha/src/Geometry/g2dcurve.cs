@@ -90,7 +90,7 @@ namespace Teigha.Geometry
 		/// </summary>
 		public unsafe bool PurgeFitData()
 		{
-			return Module1.nqu(this.GetImpObj());
+			return Module1.OdGeNurbCurve2d_purgeFitData(this.GetImpObj());
 		}
 
 		public void SetEvaluateMode(bool evaluateMode)
@@ -352,7 +352,7 @@ namespace Teigha.Geometry
 				if ((this.m_i >= 0) && (this.m_i < this.m_col.Count))
 				{
 					IntPtr ptr_Curve2d;
-					OdGeCurve2d** ppCurve1 = Module1.hxi(this.m_col.GetImpObj(), (uint)this.m_i);
+					OdGeCurve2d** ppCurve1 = Module1.OdGeCurve2dCollection_at(this.m_col.GetImpObj(), (uint)this.m_i);
 					// The slot is read at native pointer width; the
 					// address is copied rather than the curve.
 					ptr_Curve2d = new System.IntPtr((void*)*ppCurve1);

@@ -24,7 +24,7 @@ namespace Bentley.PointCloud {
             // Preferences are written before the publishing panel is removed and the static
             // instance is cleared, while this object is still fully in place.
             SaveHastablePref();
-            Module1.asu(Module1.ast());
+            Module1.RemoveDisplayStyleHandler(Module1.GetDisplayStyleHandler());
             // The panel is removed only if Run added it, which happens only when the publishing
             // add-in existed at start-up.
             if (m_publishingCtrl != null && (object)Bentley.MicroStation.PublishDgn.PublishDgnAddIn.Instance != null) {
@@ -74,7 +74,7 @@ namespace Bentley.PointCloud {
                 m_publishingCtrl = publishingCtrl;
                 Bentley.MicroStation.PublishDgn.PublishDgnAddIn.Instance.AddGroupPanelToPublishDialog(Utilities.GetLocalizedString("Point Cloud Settings"), (System.Windows.Forms.Control)publishingCtrl);
             }
-            Module1.asv();
+            Module1.AddDisplayStyleHandler();
             return 0;
         }
         protected override void OnUnloading(Bentley.MicroStation.AddIn.UnloadingEventArgs eventArgs) {
