@@ -8,9 +8,9 @@ using Bentley.PointCloud;
 
 internal partial class Module1
 {
-  internal static unsafe sbyte* LogicErrorWhat(std.logic_error* error) { return ExceptionWhat((std.q*)((nint)error + 12)); }
+  internal static unsafe sbyte* LogicErrorWhat(std.logic_error* error) { return StdStringCStr((std.StdString*)((nint)error + 12)); }
 
-  internal static unsafe void WStringDestroy(Bentley.WString* str) { StringTidy((std.af*)str, true, 0u); }
+  internal static unsafe void WStringDestroy(Bentley.WString* str) { StringTidy((std.StdWString*)str, true, 0u); }
 
   /// <summary>
   /// Offset 12 holds the descriptor and byte 21 records whether this handle owns it. The descriptor
@@ -35,9 +35,9 @@ internal partial class Module1
   
   internal static unsafe void EditElemHandleDispose(Bentley.Ustn.Element.EditElemHandle* handle) { ElemHandleDestroy((Bentley.Ustn.Element.ElemHandle*)handle); }
 
-  internal static unsafe Bentley.WString* WStringAssign(Bentley.WString* target, Bentley.WString* source) { StringAssign((std.af*)target, (std.af*)source, 0u, uint.MaxValue); return target; }
+  internal static unsafe Bentley.WString* WStringAssign(Bentley.WString* target, Bentley.WString* source) { StringAssign((std.StdWString*)target, (std.StdWString*)source, 0u, uint.MaxValue); return target; }
 
-  [SpecialName] internal static unsafe Bentley.WString* WStringConstruct(Bentley.WString* target, Bentley.WString* source) { StringConstruct((std.af*)target, (std.af*)source); return target; }
+  [SpecialName] internal static unsafe Bentley.WString* WStringConstruct(Bentley.WString* target, Bentley.WString* source) { StringConstruct((std.StdWString*)target, (std.StdWString*)source); return target; }
 
   internal static unsafe std.ac* GetExportOptionsCollection(Bentley.PointCloud.PointCloudExportOptions* options) { return (std.ac*)((nint)options + 84); }
 
@@ -91,7 +91,7 @@ internal partial class Module1
   /// </summary>
   internal static unsafe int GetExportNumber(Bentley.PointCloud.PointCloudExportOptions* options) { if ((*(int*)((nint)options + 36) & 16) != 0) { return *(int*)((nint)options + 48); } return 2075; }
 
-  internal static unsafe void SetExportName(Bentley.PointCloud.PointCloudExportOptions* options, Bentley.WString* name) { StringAssign((std.af*)((nint)options + 4), (std.af*)name, 0u, uint.MaxValue); }
+  internal static unsafe void SetExportName(Bentley.PointCloud.PointCloudExportOptions* options, Bentley.WString* name) { StringAssign((std.StdWString*)((nint)options + 4), (std.StdWString*)name, 0u, uint.MaxValue); }
 
   internal static unsafe Bentley.WString* GetExportName(Bentley.PointCloud.PointCloudExportOptions* options) { return (Bentley.WString*)((nint)options + 4); }
 
@@ -113,9 +113,9 @@ internal partial class Module1
   /// <summary>
   /// Starts as an empty inline string of capacity 7, then copies the whole source.
   /// </summary>
-  [SpecialName] internal static unsafe std.af* StringConstruct(std.af* str, std.af* _Right) { *(int*)((nint)str + 24) = 7; StringSetLength(str, 0u); StringAssign(str, _Right, 0u, uint.MaxValue); return str; }
+  [SpecialName] internal static unsafe std.StdWString* StringConstruct(std.StdWString* str, std.StdWString* _Right) { *(int*)((nint)str + 24) = 7; StringSetLength(str, 0u); StringAssign(str, _Right, 0u, uint.MaxValue); return str; }
 
-  internal static unsafe void StringDestroy(std.af* str) { StringTidy(str, true, 0u); }
+  internal static unsafe void StringDestroy(std.StdWString* str) { StringTidy(str, true, 0u); }
 
   /// <summary>
   /// Copies up to _Count chars starting at _Roff; an offset past the source length raises through
@@ -123,7 +123,7 @@ internal partial class Module1
   /// slice ends up at index 0 without a copy. Example: length 10, _Roff 3, _Count 4 erases from 7
   /// on, then the first 3, leaving 4 chars.
   /// </summary>
-  internal static unsafe std.af* StringAssign(std.af* str, std.af* _Right, uint _Roff, uint _Count) {  if ((uint)(*(int*)((nint)_Right + 20)) < _Roff) { ThrowOutOfRange(); } uint count = (uint)(*(int*)((nint)_Right + 20)) - _Roff; if (_Count < count) { count = _Count; } if ((nint)str == (nint)_Right) { StringErase(str, count + _Roff, uint.MaxValue); StringErase(str, 0u, _Roff); } else if (StringGrow(str, count, false)) { CharTraitsCopy(StringBuffer(str), (uint)(*(int*)((nint)str + 24)), (char*)((int)(_Roff * 2u) + (nint)StringConstBuffer(_Right)), count); StringSetLength(str, count); } return str; }
+  internal static unsafe std.StdWString* StringAssign(std.StdWString* str, std.StdWString* _Right, uint _Roff, uint _Count) {  if ((uint)(*(int*)((nint)_Right + 20)) < _Roff) { ThrowOutOfRange(); } uint count = (uint)(*(int*)((nint)_Right + 20)) - _Roff; if (_Count < count) { count = _Count; } if ((nint)str == (nint)_Right) { StringErase(str, count + _Roff, uint.MaxValue); StringErase(str, 0u, _Roff); } else if (StringGrow(str, count, false)) { CharTraitsCopy(StringBuffer(str), (uint)(*(int*)((nint)str + 24)), (char*)((int)(_Roff * 2u) + (nint)StringConstBuffer(_Right)), count); StringSetLength(str, count); } return str; }
 
   /// <summary>
   /// Ensures room for _Newsize chars and returns whether that count is non-zero, so callers skip
@@ -132,7 +132,7 @@ internal partial class Module1
   /// capacity only resets the length.
   /// </summary>
   [return: MarshalAs(UnmanagedType.U1)]
-  internal static unsafe bool StringGrow(std.af* str, uint _Newsize, [MarshalAs(UnmanagedType.U1)] bool _Trim) {  if (2147483646u < _Newsize) { ThrowLengthError(); } if ((uint)(*(int*)((nint)str + 24)) < _Newsize) { StringReallocate(str, _Newsize, (uint)(*(int*)((nint)str + 20))); } else if (_Trim && _Newsize < 8u) {  uint keepSize; uint currentSize = (uint)(*(int*)((nint)str + 20)); if (_Newsize < currentSize) { keepSize = _Newsize; } else { keepSize = currentSize; } StringTidy(str, true, keepSize); } else if (_Newsize == 0u) { StringSetLength(str, 0u); } return 0u < _Newsize; }
+  internal static unsafe bool StringGrow(std.StdWString* str, uint _Newsize, [MarshalAs(UnmanagedType.U1)] bool _Trim) {  if (2147483646u < _Newsize) { ThrowLengthError(); } if ((uint)(*(int*)((nint)str + 24)) < _Newsize) { StringReallocate(str, _Newsize, (uint)(*(int*)((nint)str + 20))); } else if (_Trim && _Newsize < 8u) {  uint keepSize; uint currentSize = (uint)(*(int*)((nint)str + 20)); if (_Newsize < currentSize) { keepSize = _Newsize; } else { keepSize = currentSize; } StringTidy(str, true, keepSize); } else if (_Newsize == 0u) { StringSetLength(str, 0u); } return 0u < _Newsize; }
 
   /// <summary>
   /// A capacity of 8 or more means the chars sit on the heap and offset 4 holds a pointer to them;
@@ -140,28 +140,28 @@ internal partial class Module1
   /// the heap block is freed, so the buffer must still be readable at that copy. Capacity is always
   /// reset to 7, the inline limit.
   /// </summary>
-  internal static unsafe void StringTidy(std.af* str, [MarshalAs(UnmanagedType.U1)] bool _Built, uint _Newsize) {  if (_Built && 8u <= (uint)(*(int*)((nint)str + 24))) {  char** bufferField = (char**)((nint)str + 4); char* buffer = *bufferField; if (0u < _Newsize) { CharTraitsCopy((char*)bufferField, 8u, buffer, _Newsize); } memutil_free((void*)buffer); } *(int*)((nint)str + 24) = 7; StringSetLength(str, _Newsize); }
+  internal static unsafe void StringTidy(std.StdWString* str, [MarshalAs(UnmanagedType.U1)] bool _Built, uint _Newsize) {  if (_Built && 8u <= (uint)(*(int*)((nint)str + 24))) {  char** bufferField = (char**)((nint)str + 4); char* buffer = *bufferField; if (0u < _Newsize) { CharTraitsCopy((char*)bufferField, 8u, buffer, _Newsize); } memutil_free((void*)buffer); } *(int*)((nint)str + 24) = 7; StringSetLength(str, _Newsize); }
 
   /// <summary>
   /// Picks the heap pointer or the inline storage by the same capacity test of 8 that StringTidy
   /// uses. Both must keep the same threshold.
   /// </summary>
-  internal static unsafe char* StringBuffer(std.af* str) {  nint buffer; if (8u <= (uint)(*(int*)((nint)str + 24))) { buffer = *(int*)((nint)str + 4); } else { buffer = (nint)str + 4; } return (char*)buffer; }
+  internal static unsafe char* StringBuffer(std.StdWString* str) {  nint buffer; if (8u <= (uint)(*(int*)((nint)str + 24))) { buffer = *(int*)((nint)str + 4); } else { buffer = (nint)str + 4; } return (char*)buffer; }
   
-  internal static unsafe char* StringConstBuffer(std.af* str) {  nint buffer; if (8u <= (uint)(*(int*)((nint)str + 24))) { buffer = *(int*)((nint)str + 4); } else { buffer = (nint)str + 4; } return (char*)buffer; }
+  internal static unsafe char* StringConstBuffer(std.StdWString* str) {  nint buffer; if (8u <= (uint)(*(int*)((nint)str + 24))) { buffer = *(int*)((nint)str + 4); } else { buffer = (nint)str + 4; } return (char*)buffer; }
 
   /// <summary>
   /// An offset past the length raises through ThrowOutOfRange(); a count past the end is clipped to what
   /// remains. The tail is moved down over the gap and the length shrinks by the erased count, so a
   /// zero count leaves the string unchanged.
   /// </summary>
-  internal static unsafe std.af* StringErase(std.af* str, uint _Off, uint _Count) {  if ((uint)(*(int*)((nint)str + 20)) < _Off) { ThrowOutOfRange(); } uint remaining = (uint)(*(int*)((nint)str + 20)) - _Off; if (remaining < _Count) { _Count = remaining; } if (0u < _Count) { MoveChars((char*)((int)(_Off * 2u) + (nint)StringBuffer(str)), (uint)(*(int*)((nint)str + 24)) - _Off, (char*)((int)((_Off + _Count) * 2u) + (nint)StringBuffer(str)), remaining - _Count); StringSetLength(str, (uint)(*(int*)((nint)str + 20)) - _Count); } return str; }
+  internal static unsafe std.StdWString* StringErase(std.StdWString* str, uint _Off, uint _Count) {  if ((uint)(*(int*)((nint)str + 20)) < _Off) { ThrowOutOfRange(); } uint remaining = (uint)(*(int*)((nint)str + 20)) - _Off; if (remaining < _Count) { _Count = remaining; } if (0u < _Count) { MoveChars((char*)((int)(_Off * 2u) + (nint)StringBuffer(str)), (uint)(*(int*)((nint)str + 24)) - _Off, (char*)((int)((_Off + _Count) * 2u) + (nint)StringBuffer(str)), remaining - _Count); StringSetLength(str, (uint)(*(int*)((nint)str + 20)) - _Count); } return str; }
   
   /// <summary>
   /// Allocates two bytes per char, and the allocator argument is not used. A count at or above 2^31
   /// would overflow the shift.
   /// </summary>
-  internal static unsafe char* AllocateChars(Bentley.Memory.am* allocator, uint _Count) { return (char*)memutil_malloc(_Count << 1, 1299005804); }
+  internal static unsafe char* AllocateChars(Bentley.Memory.CharAllocator* allocator, uint _Count) { return (char*)memutil_malloc(_Count << 1, 1299005804); }
 
   internal static unsafe char* CopyChars(char* _First1, uint _Size, char* _First2, uint _Count) { return CharTraitsCopy(_First1, _Size, _First2, _Count); }
 
@@ -179,7 +179,7 @@ internal partial class Module1
   /// </summary>
   internal static unsafe void HideToolSettings(ApplySelectedDisplayStyle* tool) { if (!(0 == (nint)mdlDialog_getToolSettings()))  mdlWindow_show((mswindow*)mdlDialog_getToolSettings(), 0); }
 
-  internal static unsafe void StyleListDestroy(std.cd* list) { StyleListTidy(list); }
+  internal static unsafe void StyleListDestroy(std.DisplayStyleInfoVector* list) { StyleListTidy(list); }
 
   /// <summary>
   /// Reuses existing storage when it can. With enough live elements it assigns over them and
@@ -187,7 +187,7 @@ internal partial class Module1
   /// rest. Otherwise it frees everything and reallocates exactly rightSize. Self-assignment returns
   /// the list unchanged.
   /// </summary>
-  internal static unsafe std.cd* StyleListAssign(std.cd* list, std.cd* _Right)
+  internal static unsafe std.DisplayStyleInfoVector* StyleListAssign(std.DisplayStyleInfoVector* list, std.DisplayStyleInfoVector* _Right)
   {
     if ((nint)list != (nint)_Right)
     {
@@ -200,7 +200,7 @@ internal partial class Module1
       if (rightSize == 0u) { StyleListClear(list); }
       else if (rightSize <= StyleListSize(list))
       {
-        DestroyStyles(CopyStyles(rightFirst, rightLast, *first), *last, (std.ch*)list);
+        DestroyStyles(CopyStyles(rightFirst, rightLast, *first), *last, (std.DisplayStyleInfoAllocator*)list);
         *last = (DisplayStyleInfo*)((int)rightSize * 32 + (nint)(*first));
       }
       else if (rightSize <= StyleListCapacity(list))
@@ -209,30 +209,30 @@ internal partial class Module1
         // the rest is constructed into raw capacity by StyleCopyUninitialized.
         DisplayStyleInfo* rightMid = (DisplayStyleInfo*)((int)(StyleListSize(list) * 32u) + (nint)rightFirst);
         CopyStyles(rightFirst, rightMid, *first);
-        *last = StyleCopyUninitialized(rightMid, rightLast, *last, (std.ch*)list);
+        *last = StyleCopyUninitialized(rightMid, rightLast, *last, (std.DisplayStyleInfoAllocator*)list);
       }
       else
       {
         // The old elements must be destroyed before their block is deleted, and StyleListAllocate
         // zeroes all three pointers, so this order leaves the list valid even if allocation fails.
-        if (*first != null) { DestroyStyles(*first, *last, (std.ch*)list); delete(*first); }
-        if (StyleListAllocate(list, rightSize)) { *last = StyleCopyUninitialized(rightFirst, rightLast, *first, (std.ch*)list); }
+        if (*first != null) { DestroyStyles(*first, *last, (std.DisplayStyleInfoAllocator*)list); delete(*first); }
+        if (StyleListAllocate(list, rightSize)) { *last = StyleCopyUninitialized(rightFirst, rightLast, *first, (std.DisplayStyleInfoAllocator*)list); }
       }
     }
     return list;
   }
   
   [return: MarshalAs(UnmanagedType.U1)]
-  internal static unsafe bool IteratorNotEqual(std.cb* iterator, std.cb* _Right) { return *(int*)iterator != *(int*)_Right; }
+  internal static unsafe bool IteratorNotEqual(std.DisplayStyleInfoIterator* iterator, std.DisplayStyleInfoIterator* _Right) { return *(int*)iterator != *(int*)_Right; }
 
   /// <summary>
   /// Capacity and size are byte differences shifted right by 5, which divides by the 32-byte
   /// element size. Example: first at 0x1000 and end at 0x1060 gives 3. A null first pointer means
   /// no storage and yields 0.
   /// </summary>
-  internal static unsafe uint StyleListCapacity(std.cd* list) {  uint first = (uint)(*(int*)((nint)list + 4)); int capacity; if (first == 0u) { capacity = 0; } else { capacity = *(int*)((nint)list + 12) - (int)first >> 5; } return (uint)capacity; }
+  internal static unsafe uint StyleListCapacity(std.DisplayStyleInfoVector* list) {  uint first = (uint)(*(int*)((nint)list + 4)); int capacity; if (first == 0u) { capacity = 0; } else { capacity = *(int*)((nint)list + 12) - (int)first >> 5; } return (uint)capacity; }
   
-  internal static unsafe uint StyleListSize(std.cd* list) {  uint first = (uint)(*(int*)((nint)list + 4)); int size; if (first == 0u) { size = 0; } else { size = *(int*)((nint)list + 8) - (int)first >> 5; } return (uint)size; }
+  internal static unsafe uint StyleListSize(std.DisplayStyleInfoVector* list) {  uint first = (uint)(*(int*)((nint)list + 4)); int size; if (first == 0u) { size = 0; } else { size = *(int*)((nint)list + 8) - (int)first >> 5; } return (uint)size; }
   
   /// <summary>
   /// Always zeroes the three pointers first, so a zero request leaves an empty list and returns
@@ -240,43 +240,43 @@ internal partial class Module1
   /// raises through ThrowStyleListTooLong().
   /// </summary>
   [return: MarshalAs(UnmanagedType.U1)]
-  internal static unsafe bool StyleListAllocate(std.cd* list, uint _Capacity) {  *(int*)((nint)list + 4) = 0; *(int*)((nint)list + 8) = 0; *(int*)((nint)list + 12) = 0; if (_Capacity == 0u) { return false; } if (134217727u < _Capacity) { ThrowStyleListTooLong(); } DisplayStyleInfo* storage = StyleAllocate(_Capacity, 0); *(DisplayStyleInfo**)((nint)list + 4) = storage; *(DisplayStyleInfo**)((nint)list + 8) = storage; *(DisplayStyleInfo**)((nint)list + 12) = (DisplayStyleInfo*)((int)_Capacity * 32 + (nint)storage); return true; }
+  internal static unsafe bool StyleListAllocate(std.DisplayStyleInfoVector* list, uint _Capacity) {  *(int*)((nint)list + 4) = 0; *(int*)((nint)list + 8) = 0; *(int*)((nint)list + 12) = 0; if (_Capacity == 0u) { return false; } if (134217727u < _Capacity) { ThrowStyleListTooLong(); } DisplayStyleInfo* storage = StyleAllocate(_Capacity, 0); *(DisplayStyleInfo**)((nint)list + 4) = storage; *(DisplayStyleInfo**)((nint)list + 8) = storage; *(DisplayStyleInfo**)((nint)list + 12) = (DisplayStyleInfo*)((int)_Capacity * 32 + (nint)storage); return true; }
   
   /// <summary>
   /// Destroys every live element, frees the block, and resets all three pointers so the list reads
   /// as empty afterwards.
   /// </summary>
-  internal static unsafe void StyleListTidy(std.cd* list) {  DisplayStyleInfo* first = *(DisplayStyleInfo**)((nint)list + 4); if (first != null) { DestroyStyles(first, *(DisplayStyleInfo**)((nint)list + 8), (std.ch*)list); delete(first); } *(int*)((nint)list + 4) = 0; *(int*)((nint)list + 8) = 0; *(int*)((nint)list + 12) = 0; }
+  internal static unsafe void StyleListTidy(std.DisplayStyleInfoVector* list) {  DisplayStyleInfo* first = *(DisplayStyleInfo**)((nint)list + 4); if (first != null) { DestroyStyles(first, *(DisplayStyleInfo**)((nint)list + 8), (std.DisplayStyleInfoAllocator*)list); delete(first); } *(int*)((nint)list + 4) = 0; *(int*)((nint)list + 8) = 0; *(int*)((nint)list + 12) = 0; }
   
-  internal static unsafe DisplayStyleInfo* StyleListFill(std.cd* list, DisplayStyleInfo* _Ptr, uint _Count, DisplayStyleInfo* _Val) { StyleFillUninitialized(_Ptr, _Count, _Val, (std.ch*)list); return (DisplayStyleInfo*)((int)(_Count * 32u) + (nint)_Ptr); }
+  internal static unsafe DisplayStyleInfo* StyleListFill(std.DisplayStyleInfoVector* list, DisplayStyleInfo* _Ptr, uint _Count, DisplayStyleInfo* _Val) { StyleFillUninitialized(_Ptr, _Count, _Val, (std.DisplayStyleInfoAllocator*)list); return (DisplayStyleInfo*)((int)(_Count * 32u) + (nint)_Ptr); }
 
-  internal static unsafe void StyleAllocatorDeallocate(std.ch* allocator, DisplayStyleInfo* _Ptr, uint count) { delete((void*)_Ptr); }
+  internal static unsafe void StyleAllocatorDeallocate(std.DisplayStyleInfoAllocator* allocator, DisplayStyleInfo* _Ptr, uint count) { delete((void*)_Ptr); }
 
   [return: MarshalAs(UnmanagedType.U1)]
-  internal static unsafe bool StringNotEqual(std.af* _Left, std.af* _Right) { return !StringEqual(_Left, _Right); }
+  internal static unsafe bool StringNotEqual(std.StdWString* _Left, std.StdWString* _Right) { return !StringEqual(_Left, _Right); }
 
-  internal static unsafe DisplayStyleInfo* StyleListCopyRange(std.cd* list, std.cb _First, std.cb _Last, DisplayStyleInfo* _Ptr) { return StyleCopyRangeUninitialized(_First, _Last, _Ptr, (std.ch*)list); }
+  internal static unsafe DisplayStyleInfo* StyleListCopyRange(std.DisplayStyleInfoVector* list, std.DisplayStyleInfoIterator _First, std.DisplayStyleInfoIterator _Last, DisplayStyleInfo* _Ptr) { return StyleCopyRangeUninitialized(_First, _Last, _Ptr, (std.DisplayStyleInfoAllocator*)list); }
 
   internal static unsafe DisplayStyleInfo* CopyStyles(DisplayStyleInfo* _First, DisplayStyleInfo* _Last, DisplayStyleInfo* _Dest) {  DisplayStyleInfo* source; DisplayStyleInfo* dest = _Dest; source = _First; if ((nint)_First != (nint)_Last) {  do {  StyleAssign(dest, source); dest = (DisplayStyleInfo*)((nint)dest + 32); source = (DisplayStyleInfo*)((nint)source + 32); } while ((nint)source != (nint)_Last); } return dest; }
 
-  internal static unsafe void DestroyStyles(DisplayStyleInfo* _First, DisplayStyleInfo* _Last, std.ch* _Al) {  DisplayStyleInfo* current = _First; if ((nint)_First != (nint)_Last) {  do {  StyleDestroy(current); current = (DisplayStyleInfo*)((nint)current + 32); } while ((nint)current != (nint)_Last); } }
+  internal static unsafe void DestroyStyles(DisplayStyleInfo* _First, DisplayStyleInfo* _Last, std.DisplayStyleInfoAllocator* _Al) {  DisplayStyleInfo* current = _First; if ((nint)_First != (nint)_Last) {  do {  StyleDestroy(current); current = (DisplayStyleInfo*)((nint)current + 32); } while ((nint)current != (nint)_Last); } }
 
-  internal static unsafe DisplayStyleInfo* StyleListCopy(std.cd* list, DisplayStyleInfo* _First, DisplayStyleInfo* _Last, DisplayStyleInfo* _Ptr) { return StyleCopyUninitialized(_First, _Last, _Ptr, (std.ch*)list); }
+  internal static unsafe DisplayStyleInfo* StyleListCopy(std.DisplayStyleInfoVector* list, DisplayStyleInfo* _First, DisplayStyleInfo* _Last, DisplayStyleInfo* _Ptr) { return StyleCopyUninitialized(_First, _Last, _Ptr, (std.DisplayStyleInfoAllocator*)list); }
 
   [return: MarshalAs(UnmanagedType.U1)]
-  internal static unsafe bool StringEqual(std.af* _Left, std.af* _Right) { return StringCompare(_Left, _Right) == 0; }
+  internal static unsafe bool StringEqual(std.StdWString* _Left, std.StdWString* _Right) { return StringCompare(_Left, _Right) == 0; }
   
   internal static unsafe void FillStyles(DisplayStyleInfo* _First, DisplayStyleInfo* _Last, DisplayStyleInfo* _Val) {  if ((nint)_First != (nint)_Last) {  do {  StyleAssign(_First, _Val); _First = (DisplayStyleInfo*)((nint)_First + 32); } while ((nint)_First != (nint)_Last); } }
 
   internal static unsafe DisplayStyleInfo* StyleAssign(DisplayStyleInfo* target, DisplayStyleInfo* source) { StyleBaseAssign((Bentley.cf*)target, (Bentley.cf*)source); WStringAssign((Bentley.WString*)((nint)target + 4), (Bentley.WString*)((nint)source + 4)); return target; }
 
-  internal static unsafe int StringCompare(std.af* str, std.af* _Right) {  uint rightSize = (uint)(*(int*)((nint)_Right + 20)); return StringCompare(str, 0u, (uint)(*(int*)((nint)str + 20)), StringConstBuffer(_Right), rightSize); }
+  internal static unsafe int StringCompare(std.StdWString* str, std.StdWString* _Right) {  uint rightSize = (uint)(*(int*)((nint)_Right + 20)); return StringCompare(str, 0u, (uint)(*(int*)((nint)str + 20)), StringConstBuffer(_Right), rightSize); }
 
   /// <summary>
   /// Compares at most the shorter of the two lengths. When that prefix matches, the shorter string
   /// orders first: -1 if this one is shorter, 1 if it is longer, 0 only when both lengths match.
   /// </summary>
-  internal static unsafe int StringCompare(std.af* str, uint _Off, uint _N0, char* _Ptr, uint _Count) {  if ((uint)(*(int*)((nint)str + 20)) < _Off) { ThrowOutOfRange(); } int lengthResult, result; uint compared, compareCount; uint available = (uint)(*(int*)((nint)str + 20)) - _Off; if (available < _N0) { _N0 = available; } if (_N0 < _Count) { compareCount = _N0; } else { compareCount = _Count; } compared = (uint)CharTraitsCompare((char*)((int)(_Off * 2u) + (nint)StringConstBuffer(str)), _Ptr, compareCount); if (compared != 0u) { result = (int)compared; } else {  if (_N0 < _Count) { lengthResult = -1; } else {  int longer; if (_N0 != _Count) { longer = 1; } else { longer = 0; } lengthResult = longer; } result = lengthResult; } return result; }
+  internal static unsafe int StringCompare(std.StdWString* str, uint _Off, uint _N0, char* _Ptr, uint _Count) {  if ((uint)(*(int*)((nint)str + 20)) < _Off) { ThrowOutOfRange(); } int lengthResult, result; uint compared, compareCount; uint available = (uint)(*(int*)((nint)str + 20)) - _Off; if (available < _N0) { _N0 = available; } if (_N0 < _Count) { compareCount = _N0; } else { compareCount = _Count; } compared = (uint)CharTraitsCompare((char*)((int)(_Off * 2u) + (nint)StringConstBuffer(str)), _Ptr, compareCount); if (compared != 0u) { result = (int)compared; } else {  if (_N0 < _Count) { lengthResult = -1; } else {  int longer; if (_N0 != _Count) { longer = 1; } else { longer = 0; } lengthResult = longer; } result = lengthResult; } return result; }
   
   /// <summary>
   /// Walks from the end toward the start so that overlapping ranges whose destination lies after
@@ -363,37 +363,37 @@ internal partial class Module1
   /// unmanaged memory once, on first use, and that pointer is cached at offset 16 and returned on
   /// later calls.
   /// </summary>
-  internal static unsafe char* ScopedStringGetChars(Bentley.Interop.ScopedString* scoped) { if (*(byte*)((nint)scoped + 4) != 0) { return null; } if (0 == *(int*)((nint)scoped + 16)) {  IntPtr chars = Marshal.StringToHGlobalUni(GcRootGetString((ah*)((nint)scoped + 8))); *(char**)((nint)scoped + 16) = (char*)chars.ToPointer(); } return *(char**)((nint)scoped + 16); }
+  internal static unsafe char* ScopedStringGetChars(Bentley.Interop.ScopedString* scoped) { if (*(byte*)((nint)scoped + 4) != 0) { return null; } if (0 == *(int*)((nint)scoped + 16)) {  IntPtr chars = Marshal.StringToHGlobalUni(GcRootGetString((StringRoot*)((nint)scoped + 8))); *(char**)((nint)scoped + 16) = (char*)chars.ToPointer(); } return *(char**)((nint)scoped + 16); }
   
   /// <summary>
   /// The slot holds a GCHandle stored as a 32-bit int, and the string is read through that handle.
   /// </summary>
-  internal static unsafe string GcRootGetString(ah* root) {  IntPtr pointer = new IntPtr(*(int*)root); GCHandle handle = (GCHandle)pointer; return (string)handle.Target; }
+  internal static unsafe string GcRootGetString(StringRoot* root) {  IntPtr pointer = new IntPtr(*(int*)root); GCHandle handle = (GCHandle)pointer; return (string)handle.Target; }
 
   /// <summary>
   /// Frees the handle and zeroes the slot. The root must not be read again until it is rebuilt by
   /// GcRootConstruct.
   /// </summary>
-  [DebuggerStepThrough] internal static unsafe void GcRootFree(ah* root) {  IntPtr pointer = new IntPtr(*(int*)root); GCHandle handle = (GCHandle)pointer; handle.Free(); *(int*)root = 0; }
+  [DebuggerStepThrough] internal static unsafe void GcRootFree(StringRoot* root) {  IntPtr pointer = new IntPtr(*(int*)root); GCHandle handle = (GCHandle)pointer; handle.Free(); *(int*)root = 0; }
 
   /// <summary>
   /// Allocates an empty handle, so GcRootAssign can later set its target without allocating.
   /// </summary>
-  [DebuggerStepThrough] internal static unsafe ah* GcRootConstruct(ah* root) {  IntPtr pointer = (IntPtr)GCHandle.Alloc(null); *(int*)root = (int)pointer; return root; }
+  [DebuggerStepThrough] internal static unsafe StringRoot* GcRootConstruct(StringRoot* root) {  IntPtr pointer = (IntPtr)GCHandle.Alloc(null); *(int*)root = (int)pointer; return root; }
 
-  [DebuggerStepThrough] internal static unsafe ah* GcRootAssign(ah* root, string t) {  IntPtr pointer = new IntPtr(*(int*)root); GCHandle handle = (GCHandle)pointer; handle.Target = t; return root; }
+  [DebuggerStepThrough] internal static unsafe StringRoot* GcRootAssign(StringRoot* root, string t) {  IntPtr pointer = new IntPtr(*(int*)root); GCHandle handle = (GCHandle)pointer; handle.Target = t; return root; }
 
   internal static unsafe void ToolNoOp3(Bentley.Ustn.MstnTool* tool) { }
 
-  internal static unsafe Bentley.WString* WStringConstruct(Bentley.WString* target) { StringConstruct((std.af*)target); return target; }
+  internal static unsafe Bentley.WString* WStringConstruct(Bentley.WString* target) { StringConstruct((std.StdWString*)target); return target; }
   
-  internal static unsafe std.af* StringConstruct(std.af* str) { *(int*)((nint)str + 24) = 7; StringSetLength(str, 0u); return str; }
+  internal static unsafe std.StdWString* StringConstruct(std.StdWString* str) { *(int*)((nint)str + 24) = 7; StringSetLength(str, 0u); return str; }
   
-  internal static unsafe Bentley.WString* WStringConstruct(Bentley.WString* target, char* source) { StringConstruct((std.af*)target, source); return target; }
+  internal static unsafe Bentley.WString* WStringConstruct(Bentley.WString* target, char* source) { StringConstruct((std.StdWString*)target, source); return target; }
 
-  internal static unsafe std.af* StringConstruct(std.af* str, char* _Ptr) { *(int*)((nint)str + 24) = 7; StringSetLength(str, 0u); StringAssign(str, _Ptr); return str; }
+  internal static unsafe std.StdWString* StringConstruct(std.StdWString* str, char* _Ptr) { *(int*)((nint)str + 24) = 7; StringSetLength(str, 0u); StringAssign(str, _Ptr); return str; }
 
-  internal static unsafe std.af* StringAssign(std.af* str, char* _Ptr) { return StringAssignChars(str, _Ptr, CharTraitsLength(_Ptr)); }
+  internal static unsafe std.StdWString* StringAssign(std.StdWString* str, char* _Ptr) { return StringAssignChars(str, _Ptr, CharTraitsLength(_Ptr)); }
 
   /// <summary>
   /// True only when _Ptr lies inside the current characters, from the buffer start up to but not
@@ -401,16 +401,16 @@ internal partial class Module1
   /// string.
   /// </summary>
   [return: MarshalAs(UnmanagedType.U1)]
-  internal static unsafe bool StringInside(std.af* str, char* _Ptr) { if ((nuint)_Ptr >= (nuint)StringBuffer(str) && (nuint)(*(int*)((nint)str + 20) * 2 + (nint)StringBuffer(str)) > (nuint)_Ptr) { return true; } return false; }
+  internal static unsafe bool StringInside(std.StdWString* str, char* _Ptr) { if ((nuint)_Ptr >= (nuint)StringBuffer(str) && (nuint)(*(int*)((nint)str + 20) * 2 + (nint)StringBuffer(str)) > (nuint)_Ptr) { return true; } return false; }
 
   internal static unsafe Bentley.Ustn.Element.EditElemHandle* EditElemHandleConstruct(Bentley.Ustn.Element.EditElemHandle* handle, Bentley.IElementRef* elRef, Bentley.Ustn.DgnModelRef* modelRef) { ElemHandleInit((Bentley.Ustn.Element.ElemHandle*)handle, elRef, modelRef); return handle; }
   
   internal static unsafe Bentley.Ustn.Element.ElemHandle* ElemHandleConstruct(Bentley.Ustn.Element.ElemHandle* handle, Bentley.IElementRef* elRef, Bentley.Ustn.DgnModelRef* modelRef) { ElemHandleInit(handle, elRef, modelRef); return handle; }
   
   [return: MarshalAs(UnmanagedType.U1)]
-  internal static unsafe bool RefPtrNotEqual(Bentley.cj* pointer, Bentley.cj* rhs) { return *(int*)pointer != *(int*)rhs; }
+  internal static unsafe bool RefPtrNotEqual(Bentley.PointCloudMstnGCSPtr* pointer, Bentley.PointCloudMstnGCSPtr* rhs) { return *(int*)pointer != *(int*)rhs; }
   
-  internal static unsafe Bentley.Ustn.PointCloud.PointCloudMstnGCS* RefPtrGet(Bentley.cj* pointer) { return *(Bentley.Ustn.PointCloud.PointCloudMstnGCS**)pointer; }
+  internal static unsafe Bentley.Ustn.PointCloud.PointCloudMstnGCS* RefPtrGet(Bentley.PointCloudMstnGCSPtr* pointer) { return *(Bentley.Ustn.PointCloud.PointCloudMstnGCS**)pointer; }
 
 
     internal static unsafe void AttachPointCloud(sbyte* filepath)

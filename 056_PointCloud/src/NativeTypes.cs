@@ -5,19 +5,21 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential, Size = 32)] internal struct DisplayStyleInfo { }
 [StructLayout(LayoutKind.Sequential, Size = 68)] internal struct ApplySelectedDisplayStyle { }
 // A GC root: the slot holds a GCHandle as a 32-bit int.
-[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct ah { }
+[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct StringRoot { }
 // A reference-counted pointer to a document moniker; Pointer is the moniker's file name.
 [StructLayout(LayoutKind.Sequential)] internal unsafe struct MSDocumentMonikerPtr { public char* Pointer; }
 [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct PointCloudMstnGCSHandle { }
 
 namespace std
 {
-    [StructLayout(LayoutKind.Sequential, Size = 28)] internal struct af { }
-    [StructLayout(LayoutKind.Sequential, Size = 28)] internal struct q { }
+    // std::wstring (the base of WString) and std::string (the message inside logic_error, at 12).
+    [StructLayout(LayoutKind.Sequential, Size = 28)] internal struct StdWString { }
+    [StructLayout(LayoutKind.Sequential, Size = 28)] internal struct StdString { }
     [StructLayout(LayoutKind.Sequential, Size = 40)] internal struct logic_error { }
-    [StructLayout(LayoutKind.Sequential, Size = 16)] internal struct cd { }
-    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct cb { }
-    [StructLayout(LayoutKind.Sequential, Size = 1)] internal struct ch { }
+    // The display-style list: a vector of 32-byte DisplayStyleInfo, its iterator and its allocator.
+    [StructLayout(LayoutKind.Sequential, Size = 16)] internal struct DisplayStyleInfoVector { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct DisplayStyleInfoIterator { }
+    [StructLayout(LayoutKind.Sequential, Size = 1)] internal struct DisplayStyleInfoAllocator { }
     [StructLayout(LayoutKind.Sequential, Size = 12)] internal struct ac { }
     [StructLayout(LayoutKind.Sequential, Size = 16)] internal struct ad { }
     [StructLayout(LayoutKind.Sequential, Size = 12)] internal struct ae { }
@@ -28,14 +30,15 @@ namespace std
 
 namespace Bentley
 {
-    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct cj { }
+    // A reference-counted pointer to the point cloud's coordinate system (RefPtrGet reads it).
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct PointCloudMstnGCSPtr { }
     [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct cf { }
     [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct IElementRef { }
 }
 
 namespace Bentley.Memory
 {
-    [StructLayout(LayoutKind.Sequential, Size = 1)] internal struct am { }
+    [StructLayout(LayoutKind.Sequential, Size = 1)] internal struct CharAllocator { }
 }
 
 namespace Bentley.Interop
