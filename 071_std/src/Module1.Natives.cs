@@ -26,8 +26,8 @@ internal unsafe partial class Module1
     internal static __enative_startup_state __native_startup_state;
     internal static uint __native_dllmain_reason = uint.MaxValue;
     internal static uint __native_vcclrit_reason = uint.MaxValue;
-    /// <summary>Native start-up ran (NativeStartupDone), this domain's start-up ran (DomainStartupDone), the C runtime must be ended (CRuntimeExitOwed).</summary>
-    internal static bool NativeStartupDone, DomainStartupDone, CRuntimeExitOwed;
+    /// <summary>This domain's start-up ran (DomainStartupDone), the native start-up ran (NativeStartupDone), the C runtime must be ended (CRuntimeExitOwed).</summary>
+    internal static bool DomainStartupDone, NativeStartupDone, CRuntimeExitOwed;
     /// <summary>Domains that hold the module; exit handling wanted (RetryCount) and done (InitState).</summary>
     internal static int DomainCount, RetryCount, InitState;
     internal static bool IsInitialized;
@@ -132,7 +132,7 @@ internal unsafe partial class Module1
     /// <summary>Whether the module's native start-up is owed in this domain.</summary>
     internal static bool IsNativeStartupOwed()
     {
-        return !NativeStartupDone;
+        return !DomainStartupDone;
     }
 
     /// <summary>Sets up the module for the domain: its at-exit lists, its start-up state and its exit handling.</summary>
@@ -141,7 +141,7 @@ internal unsafe partial class Module1
         _initatexit_m();
         _initatexit_app_domain();
         __native_startup_state = __enative_startup_state.__initialized;
-        DomainStartupDone = true;
+        NativeStartupDone = true;
         RetryCount = 1;
         RegisterShutdownHandler(new EventHandler(OnProcessExit));
     }
@@ -213,7 +213,7 @@ internal unsafe partial class Module1
     [DllImport("imodelpublisher.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern bool ArePathsEqual(char* p0, char* p1);
     [DllImport("imodelpublisher.dll", EntryPoint = "ass", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern char* GetWStringBuffer(std.au* p0);
+    internal static extern char* GetWStringBuffer(std.StdWString* p0);
     [DllImport("imodelpublisher.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern void AssignFontFilter(std.StdMapNodeHandle* p0, std.StdMapNodeHandle* p1);
     [DllImport("imodelpublisher.dll", CallingConvention = CallingConvention.Cdecl)]
@@ -379,7 +379,7 @@ internal unsafe partial class Module1
     [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern char* wcsncpy(char* p0, char* p1, uint p2);
     [DllImport("imodelpublisher.dll", EntryPoint = "xl", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern void AssignStringBuffer(std.au* p0, std.au* p1);
+    internal static extern void AssignStringBuffer(std.StdWString* p0, std.StdWString* p1);
     [DllImport("imodelpublisher.dll", EntryPoint = "yi", CallingConvention = CallingConvention.Cdecl)]
     internal static extern void ConstructNamedViewSettingsCopy(Bentley.NamedViewSettings* p0, Bentley.NamedViewSettings* p1);
     [DllImport("imodelpublisher.dll", EntryPoint = "zc", CallingConvention = CallingConvention.Cdecl)]

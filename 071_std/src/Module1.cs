@@ -154,9 +154,9 @@ internal partial class Module1
 		return false;
 	}
 
-	internal unsafe static WString *AssignWString(WString *p, std.au *@in)
+	internal unsafe static WString *AssignWString(WString *p, std.StdWString *@in)
 	{
-		Module1.AssignStringBuffer((std.au *)p, @in);
+		Module1.AssignStringBuffer((std.StdWString *)p, @in);
 		return p;
 	}
 
@@ -170,7 +170,7 @@ internal partial class Module1
 	/// the character offset or uint.MaxValue. With an empty pattern, the result is _Off clamped to
 	/// the length, e.g. _Off 9 with size 5 gives 5.
 	/// </summary>
-	internal unsafe static uint FindStringOffset(std.au *p, char *_Ptr, uint _Off, uint _Count)
+	internal unsafe static uint FindStringOffset(std.StdWString *p, char *_Ptr, uint _Off, uint _Count)
 	{
 		uint size = (uint)(*(int *)((byte *)p + 20));
 		if (_Count == 0U)
@@ -212,7 +212,7 @@ internal partial class Module1
 	{
 		if (*((byte *)p + 4) == 0)
 		{
-			return (uint)Module1.GetHandleTargetText((fb *)((byte *)p + 8)).Length;
+			return (uint)Module1.GetHandleTargetText((StringRoot *)((byte *)p + 8)).Length;
 		}
 		return 0U;
 	}
@@ -229,7 +229,7 @@ internal partial class Module1
 		}
 		if (0 == *(int *)((byte *)p + 16))
 		{
-			IntPtr buffer = Marshal.StringToHGlobalUni(Module1.GetHandleTarget((fb *)((byte *)p + 8)));
+			IntPtr buffer = Marshal.StringToHGlobalUni(Module1.GetHandleTarget((StringRoot *)((byte *)p + 8)));
 			*(int *)((byte *)p + 16) = buffer.ToInt32();
 		}
 		return (char *)*(int *)((byte *)p + 16);
@@ -409,7 +409,7 @@ internal partial class Module1
 	}
 
 	[DebuggerStepThrough]
-	internal unsafe static fb* AllocHandle(fb* p)
+	internal unsafe static StringRoot* AllocHandle(StringRoot* p)
 	{
 		// The handle is allocated empty. Its target is set later through SetHandleTarget, and
 		// FreeHandle must be called to avoid a leak.
@@ -419,7 +419,7 @@ internal partial class Module1
 	}
 
 	[DebuggerStepThrough]
-	internal unsafe static void FreeHandle(fb* p)
+	internal unsafe static void FreeHandle(StringRoot* p)
 	{
 		// Zeroing the slot after Free keeps a stale handle value from being reused.
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)p);
@@ -428,20 +428,20 @@ internal partial class Module1
 	}
 
 	[DebuggerStepThrough]
-	internal unsafe static fb* SetHandleTarget(fb* p, string s)
+	internal unsafe static StringRoot* SetHandleTarget(StringRoot* p, string s)
 	{
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)p);
 		gcHandle.Target = s;
 		return p;
 	}
 
-	internal unsafe static string GetHandleTarget(fb* p)
+	internal unsafe static string GetHandleTarget(StringRoot* p)
 	{
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)p);
 		return (string)gcHandle.Target;
 	}
 
-	internal unsafe static string GetHandleTargetText(fb* p)
+	internal unsafe static string GetHandleTargetText(StringRoot* p)
 	{
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)p);
 		return (string)gcHandle.Target;
@@ -474,7 +474,7 @@ internal partial class Module1
 	internal static bool IsNativeStartupPending()
 	{
 		bool result;
-		if ((Module1.IsDefaultDomain() && !Module1.NativeStartupDone) || Module1.IsNativeStartupOwed() && !Module1.DomainStartupDone && Module1.__native_startup_state == __enative_startup_state.__uninitialized)
+		if ((Module1.IsDefaultDomain() && !Module1.DomainStartupDone) || Module1.IsNativeStartupOwed() && !Module1.NativeStartupDone && Module1.__native_startup_state == __enative_startup_state.__uninitialized)
 		{
 			result = true;
 		}
@@ -524,14 +524,14 @@ internal partial class Module1
 	{
 		// The message is stored before ThrowDefaultDomainLoadFailure runs, so later reporting can read it back from the
 		// handle.
-		Module1.SetHandleTarget((fb *)p, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+		Module1.SetHandleTarget((StringRoot *)p, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
 		Module1.ThrowDefaultDomainLoadFailure();
 	}
 
 	[DebuggerStepThrough]
 	internal unsafe static void OnUnloadEventRegistrationFailed(LanguageSupport *p)
 	{
-		Module1.SetHandleTarget((fb *)p, "The C++ module failed to load during registration for the unload events.\n");
+		Module1.SetHandleTarget((StringRoot *)p, "The C++ module failed to load during registration for the unload events.\n");
 		Module1.RegisterShutdownHandler(new EventHandler(Module1.OnProcessExit));
 	}
 
@@ -547,14 +547,14 @@ internal partial class Module1
 	internal unsafe static int RunExitCallbacks(void* cookie)
 	{
 		Module1._exit_callback();
-		Module1.NativeStartupDone = false;
+		Module1.DomainStartupDone = false;
 		if (Module1.CRuntimeExitOwed)
 		{
 			Module1._cexit();
 			Module1.__native_startup_state = __enative_startup_state.__uninitialized;
 			Module1.CRuntimeExitOwed = false;
 		}
-		Module1.DomainStartupDone = false;
+		Module1.NativeStartupDone = false;
 		return 0;
 	}
 
@@ -611,7 +611,7 @@ internal partial class Module1
 		try
 		{
 			// This message stays in the handle so the catch blocks can report it if InitializePerAppDomain throws.
-			Module1.SetHandleTarget((fb *)p, "The C++ module failed to load.\n");
+			Module1.SetHandleTarget((StringRoot *)p, "The C++ module failed to load.\n");
 			RuntimeHelpers.PrepareConstrainedRegions();
 			try
 			{
@@ -630,7 +630,7 @@ internal partial class Module1
 				Module1.CleanupFailedRegistration(p, innerException);
 			}
 			// The failure is always logged with the stored message, after any cleanup.
-			Module1.LogErrorWithException(Module1.GetHandleTarget((fb *)p), innerException);
+			Module1.LogErrorWithException(Module1.GetHandleTarget((StringRoot *)p), innerException);
 		}
 		catch
 		{
@@ -638,19 +638,19 @@ internal partial class Module1
 			{
 				Module1.CleanupFailedRegistration(p, null);
 			}
-			Module1.LogErrorWithException(Module1.GetHandleTarget((fb *)p), null);
+			Module1.LogErrorWithException(Module1.GetHandleTarget((StringRoot *)p), null);
 		}
 	}
 
 	internal unsafe static LanguageSupport *PinHandle(LanguageSupport *p)
 	{
-		Module1.AllocHandle((fb *)p);
+		Module1.AllocHandle((StringRoot *)p);
 		return p;
 	}
 
 	internal unsafe static void UnpinHandle(LanguageSupport *p)
 	{
-		Module1.FreeHandle((fb *)p);
+		Module1.FreeHandle((StringRoot *)p);
 	}
 
 	[DebuggerStepThrough]

@@ -52,8 +52,9 @@ internal struct ScopedString
 {
 }
 
+// The GC root of a string: its GCHandle as a 32-bit int (AllocHandle, SetHandleTarget, GetHandleTarget).
 [StructLayout(LayoutKind.Sequential, Size = 4)]
-internal struct fb
+internal struct StringRoot
 {
 }
 
@@ -322,8 +323,9 @@ namespace std
     {
     }
 
+    // A wide string, as WString.AssignFrom and FindStringOffset see it: length at 20, buffer through GetWStringBuffer.
     [StructLayout(LayoutKind.Sequential, Size = 28)]
-    internal struct au
+    internal struct StdWString
     {
     }
 

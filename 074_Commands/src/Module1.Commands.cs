@@ -30,11 +30,11 @@ internal partial class Module1
     internal static unsafe void init()
     {
         s_pointAnalysisForm = (PointAnalysisFormUnmanaged*)NewBlock(sizeof(PointAnalysisFormUnmanaged));
-        AllocPointAnalysisHandle((ay*)&((sbyte*)s_pointAnalysisForm)[4]);
+        AllocPointAnalysisHandle((PointAnalysisFormRoot*)&((sbyte*)s_pointAnalysisForm)[4]);
         s_streamTraceForm = (StreamTraceFormUnmanaged*)NewBlock(sizeof(StreamTraceFormUnmanaged));
-        AllocStreamTraceHandle((bu*)&((sbyte*)s_streamTraceForm)[4]);
+        AllocStreamTraceHandle((StreamTraceFormRoot*)&((sbyte*)s_streamTraceForm)[4]);
         s_waterShedForm = (WaterShedFormUnmanaged*)NewBlock(sizeof(WaterShedFormUnmanaged));
-        AllocWaterShedHandle((ce*)&((sbyte*)s_waterShedForm)[4]);
+        AllocWaterShedHandle((WaterShedFormRoot*)&((sbyte*)s_waterShedForm)[4]);
         s_formChanged = (IFormChanged*)NewBlock(sizeof(IFormChanged));
     }
 

@@ -11,8 +11,8 @@ internal unsafe partial class Module1
     internal static __enative_startup_state __native_startup_state;
     internal static uint __native_dllmain_reason = uint.MaxValue;
     internal static uint __native_vcclrit_reason = uint.MaxValue;
-    /// <summary>This domain's start-up ran (ld), the native start-up ran (lf), the C runtime must be ended (lj).</summary>
-    internal static bool ld, lf, lj;
+    /// <summary>This domain's start-up ran (DomainStartupDone), the native start-up ran (NativeStartupDone), the C runtime must be ended (CRuntimeExitOwed).</summary>
+    internal static bool DomainStartupDone, NativeStartupDone, CRuntimeExitOwed;
     /// <summary>Domains that hold the module.</summary>
     internal static int DomainCount;
     /// <summary>The module's at-exit list: begin (kept encoded), end, capacity.</summary>
@@ -42,13 +42,13 @@ internal unsafe partial class Module1
     }
 
     [DllImport("msvcrt.dll", EntryPoint = "nv", CallingConvention = CallingConvention.ThisCall)]
-    internal static extern void StringSetLength(std.am* b, uint newSize);
+    internal static extern void StringSetLength(std.StdWString* b, uint newSize);
 
     [DllImport("msvcrt.dll", EntryPoint = "nw", CallingConvention = CallingConvention.ThisCall)]
-    internal static extern std.am* StringAssignChars(std.am* b, char* ptr, uint count);
+    internal static extern std.StdWString* StringAssignChars(std.StdWString* b, char* ptr, uint count);
 
     [DllImport("msvcrt.dll", EntryPoint = "oa", CallingConvention = CallingConvention.ThisCall)]
-    internal static extern void StringReallocate(std.am* b, uint newSize, uint oldSize);
+    internal static extern void StringReallocate(std.StdWString* b, uint newSize, uint oldSize);
 
     [DllImport("msvcrt.dll", CallingConvention = CallingConvention.ThisCall)]
     internal static extern void lz(Bentley.Ustn.Element.ElemHandle* b);
@@ -66,7 +66,7 @@ internal unsafe partial class Module1
     internal static extern void FreeCookie();
 
     [DllImport("msvcrt.dll", EntryPoint = "qz")]
-    internal static extern void InitializePerAppDomain(c.LanguageSupport* b);
+    internal static extern void InitializePerAppDomain(CrtImplementationDetails.LanguageSupport* b);
 
     [DllImport("msvcrt.dll", EntryPoint = "ql")]
     internal static extern void ThrowDefaultDomainLoadFailure();
@@ -80,7 +80,7 @@ internal unsafe partial class Module1
     internal static extern bool IsNativeStartupOwed();
 }
 
-namespace c
+namespace CrtImplementationDetails
 {
     /// <summary>The module the glue's method tokens belong to.</summary>
     internal sealed class ThisModule

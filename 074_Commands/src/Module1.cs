@@ -15,7 +15,7 @@ internal partial class Module1
     /// method.
     /// </summary>
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static c.Progress.State languageSupportState;
+    internal static CrtImplementationDetails.Progress.State languageSupportState;
 
     /// <summary>
     /// Set back to false by ResetEntered.
@@ -24,7 +24,7 @@ internal partial class Module1
     internal static bool isEntered;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static c.Progress.State vtableState;
+    internal static CrtImplementationDetails.Progress.State vtableState;
 
     /// <summary>
     /// DomainUnload does nothing while this is 0. ResetExitRegistered puts it back to 0.
@@ -33,10 +33,10 @@ internal partial class Module1
     internal static int exitRegistered;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static c.Progress.State domainState;
+    internal static CrtImplementationDetails.Progress.State domainState;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static c.Progress.State nativeState;
+    internal static CrtImplementationDetails.Progress.State nativeState;
 
     /// <summary>
     /// Entry count of the appdomain exit list. _initatexit_app_domain sets 32 for its 128-byte
@@ -727,7 +727,7 @@ internal partial class Module1
         // on the next call. The pointer is kept in an int slot, which assumes 32-bit addresses.
         if (0 == *(int*)&((sbyte*)b)[12])
         {
-            e = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(GetStringHandle((aj*)&((sbyte*)b)[8]));
+            e = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(GetStringHandle((StringRoot*)&((sbyte*)b)[8]));
             *(int*)&((sbyte*)b)[12] = (int)e;
         }
 
@@ -763,7 +763,7 @@ internal partial class Module1
 
         if (0 == *(int*)&((sbyte*)b)[16])
         {
-            e = System.Runtime.InteropServices.Marshal.StringToHGlobalUni(GetStringHandle((aj*)&((sbyte*)b)[8]));
+            e = System.Runtime.InteropServices.Marshal.StringToHGlobalUni(GetStringHandle((StringRoot*)&((sbyte*)b)[8]));
             *(int*)&((sbyte*)b)[16] = (int)e;
         }
 
@@ -781,7 +781,7 @@ internal partial class Module1
         o = &((sbyte*)userArgs)[28];
         // The name is compared only when sq returns 0. The comparison covers the full length, so a
         // stored name that is a prefix of the one sought, or the reverse, does not match.
-        if (0 == sq(eh, (Bentley.WString*)o) && StringEquals((std.am*)o, (char*)*(int*)&((sbyte*)userArgs)[24]))
+        if (0 == sq(eh, (Bentley.WString*)o) && StringEquals((std.StdWString*)o, (char*)*(int*)&((sbyte*)userArgs)[24]))
         {
             // On a match, the earlier content at offset 0 is released and replaced by a copy of
             // eh.
@@ -848,15 +848,15 @@ internal partial class Module1
         bool s;
         System.Xml.XmlReader e;
         Bentley.DTM.Commands.LandXMLImporter* t;
-        SetListHandle((ak*)b, new System.Collections.Generic.List<string>());
+        SetListHandle((StringListRoot*)b, new System.Collections.Generic.List<string>());
         t = (Bentley.DTM.Commands.LandXMLImporter*)&((sbyte*)b)[12];
-        if (System.IO.File.Exists(GetStringHandle((aj*)t)))
+        if (System.IO.File.Exists(GetStringHandle((StringRoot*)t)))
         {
             s = false;
             o = false;
             // XmlReader.Create sits outside the try, so a file that exists but cannot be opened
             // throws to the caller instead of being logged.
-            e = System.Xml.XmlReader.Create(GetStringHandle((aj*)t));
+            e = System.Xml.XmlReader.Create(GetStringHandle((StringRoot*)t));
             try
             {
                 // Two flags track where the reader is: s inside Units, o inside Surfaces. Units is
@@ -886,11 +886,11 @@ internal partial class Module1
                         // null.
                         if (e.Name == "Imperial")
                         {
-                            SetStringHandle((aj*)&((sbyte*)b)[16], e.GetAttribute("linearUnit"));
+                            SetStringHandle((StringRoot*)&((sbyte*)b)[16], e.GetAttribute("linearUnit"));
                         }
                         else if (e.Name == "Metric")
                         {
-                            SetStringHandle((aj*)&((sbyte*)b)[16], e.GetAttribute("linearUnit"));
+                            SetStringHandle((StringRoot*)&((sbyte*)b)[16], e.GetAttribute("linearUnit"));
                         }
                     }
                     else if (o)
@@ -899,7 +899,7 @@ internal partial class Module1
                         // attribute. Duplicates are kept, and a missing attribute adds null.
                         if (e.Name == "Surface")
                         {
-                            GetListHandleValue((ak*)b).Add(e.GetAttribute("name"));
+                            GetListHandleValue((StringListRoot*)b).Add(e.GetAttribute("name"));
                         }
                     }
                     else if (e.Name == "Units")
@@ -927,7 +927,7 @@ internal partial class Module1
 
         // Returns the same list object the importer holds, so ContainsSurface and later callers
         // see any changes made to it.
-        return GetListHandle((ak*)b);
+        return GetListHandle((StringListRoot*)b);
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -936,7 +936,7 @@ internal partial class Module1
         // Precondition: GetSurfaceNames has run on this importer; before that the handle's target
         // is null. List.Contains uses default string equality, so matching is exact and
         // case-sensitive.
-        return GetListHandleValue((ak*)b).Contains(surfaceName);
+        return GetListHandleValue((StringListRoot*)b).Contains(surfaceName);
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -988,7 +988,7 @@ internal partial class Module1
     /// replaced.
     /// </summary>
     [System.Diagnostics.DebuggerStepThrough()]
-    internal static unsafe aj* AllocStringHandle(aj* b)
+    internal static unsafe StringRoot* AllocStringHandle(StringRoot* b)
     {
         System.IntPtr e;
         e = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
@@ -997,7 +997,7 @@ internal partial class Module1
     }
 
     [System.Diagnostics.DebuggerStepThrough()]
-    internal static unsafe void FreeStringHandle(aj* b)
+    internal static unsafe void FreeStringHandle(StringRoot* b)
     {
         System.IntPtr e;
         System.Runtime.InteropServices.GCHandle s;
@@ -1011,7 +1011,7 @@ internal partial class Module1
     }
 
     [System.Diagnostics.DebuggerStepThrough()]
-    internal static unsafe aj* SetStringHandle(aj* b, string t)
+    internal static unsafe StringRoot* SetStringHandle(StringRoot* b, string t)
     {
         System.IntPtr e;
         System.Runtime.InteropServices.GCHandle s;
@@ -1023,7 +1023,7 @@ internal partial class Module1
         return b;
     }
 
-    internal static unsafe string GetStringHandle(aj* b)
+    internal static unsafe string GetStringHandle(StringRoot* b)
     {
         System.IntPtr e;
         System.Runtime.InteropServices.GCHandle s;
@@ -1033,7 +1033,7 @@ internal partial class Module1
     }
 
     [System.Diagnostics.DebuggerStepThrough()]
-    internal static unsafe ak* AllocListHandle(ak* b)
+    internal static unsafe StringListRoot* AllocListHandle(StringListRoot* b)
     {
         System.IntPtr e;
         e = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
@@ -1042,7 +1042,7 @@ internal partial class Module1
     }
 
     [System.Diagnostics.DebuggerStepThrough()]
-    internal static unsafe void FreeListHandle(ak* b)
+    internal static unsafe void FreeListHandle(StringListRoot* b)
     {
         System.IntPtr e;
         System.Runtime.InteropServices.GCHandle s;
@@ -1054,7 +1054,7 @@ internal partial class Module1
     }
 
     [System.Diagnostics.DebuggerStepThrough()]
-    internal static unsafe ak* SetListHandle(ak* b, System.Collections.Generic.List<string> t)
+    internal static unsafe StringListRoot* SetListHandle(StringListRoot* b, System.Collections.Generic.List<string> t)
     {
         System.IntPtr e;
         System.Runtime.InteropServices.GCHandle s;
@@ -1064,7 +1064,7 @@ internal partial class Module1
         return b;
     }
 
-    internal static unsafe System.Collections.Generic.List<string> GetListHandle(ak* b)
+    internal static unsafe System.Collections.Generic.List<string> GetListHandle(StringListRoot* b)
     {
         System.IntPtr e;
         System.Runtime.InteropServices.GCHandle s;
@@ -1076,7 +1076,7 @@ internal partial class Module1
     /// <summary>
     /// Same body as GetListHandle.
     /// </summary>
-    internal static unsafe System.Collections.Generic.List<string> GetListHandleValue(ak* b)
+    internal static unsafe System.Collections.Generic.List<string> GetListHandleValue(StringListRoot* b)
     {
         System.IntPtr e;
         System.Runtime.InteropServices.GCHandle s;
@@ -1086,7 +1086,7 @@ internal partial class Module1
     }
 
     [System.Diagnostics.DebuggerStepThrough()]
-    internal static unsafe al* AllocDictionaryHandle(al* b)
+    internal static unsafe StringDictionaryRoot* AllocDictionaryHandle(StringDictionaryRoot* b)
     {
         System.IntPtr e;
         e = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
@@ -1095,7 +1095,7 @@ internal partial class Module1
     }
 
     [System.Diagnostics.DebuggerStepThrough()]
-    internal static unsafe void FreeDictionaryHandle(al* b)
+    internal static unsafe void FreeDictionaryHandle(StringDictionaryRoot* b)
     {
         System.IntPtr e;
         System.Runtime.InteropServices.GCHandle s;
@@ -1107,7 +1107,7 @@ internal partial class Module1
     }
 
     [System.Diagnostics.DebuggerStepThrough()]
-    internal static unsafe al* SetDictionaryHandle(al* b, System.Collections.Generic.Dictionary<string, string> t)
+    internal static unsafe StringDictionaryRoot* SetDictionaryHandle(StringDictionaryRoot* b, System.Collections.Generic.Dictionary<string, string> t)
     {
         System.IntPtr e;
         System.Runtime.InteropServices.GCHandle s;
@@ -1117,7 +1117,7 @@ internal partial class Module1
         return b;
     }
 
-    internal static unsafe System.Collections.Generic.Dictionary<string, string> GetDictionaryHandle(al* b)
+    internal static unsafe System.Collections.Generic.Dictionary<string, string> GetDictionaryHandle(StringDictionaryRoot* b)
     {
         System.IntPtr e;
         System.Runtime.InteropServices.GCHandle s;
@@ -1129,7 +1129,7 @@ internal partial class Module1
     /// <summary>
     /// Same body as GetDictionaryHandle.
     /// </summary>
-    internal static unsafe System.Collections.Generic.Dictionary<string, string> GetDictionaryHandleValue(al* b)
+    internal static unsafe System.Collections.Generic.Dictionary<string, string> GetDictionaryHandleValue(StringDictionaryRoot* b)
     {
         System.IntPtr e;
         System.Runtime.InteropServices.GCHandle s;
@@ -1142,7 +1142,7 @@ internal partial class Module1
     /// Equal only when CompareString returns 0, meaning the same characters and the same length.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool StringEquals(std.am* _Left, char* _Right)
+    internal static unsafe bool StringEquals(std.StdWString* _Left, char* _Right)
     {
         return 0 == CompareString(_Left, _Right);
     }
@@ -1157,7 +1157,7 @@ internal partial class Module1
         return strcpy_s((sbyte*)_Dest, 1024u, _Source);
     }
 
-    internal static unsafe int CompareString(std.am* b, char* _Ptr)
+    internal static unsafe int CompareString(std.StdWString* b, char* _Ptr)
     {
         // Compares the whole stored string, length at offset 20, with _Ptr, whose length comes
         // from se.
@@ -1172,7 +1172,7 @@ internal partial class Module1
     /// shorter side is less. Example: stored "abc" against "abcd" matches 3 characters, and _N0 = 3
     /// &lt; 4 gives -1; against "abc" the result is 0; against "ab" it is 1.
     /// </summary>
-    internal static unsafe int CompareString(std.am* b, uint _Off, uint _N0, char* _Ptr, uint _Count)
+    internal static unsafe int CompareString(std.StdWString* b, uint _Off, uint _N0, char* _Ptr, uint _Count)
     {
         uint o;
         uint s, t;
@@ -1245,7 +1245,7 @@ internal partial class Module1
     /// to 19, which is why the length starts at offset 20. ConstructWideString sets capacity 7 to
     /// select this inline area.
     /// </summary>
-    internal static unsafe char* GetConstStringBuffer(std.am* b)
+    internal static unsafe char* GetConstStringBuffer(std.StdWString* b)
     {
         nint e;
         if (8u <= *(uint*)&((sbyte*)b)[24])
@@ -1261,11 +1261,11 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// WString shares the std.am layout and is built the same way.
+    /// WString shares the std.StdWString layout and is built the same way.
     /// </summary>
     internal static unsafe Bentley.WString* ConstructWString(Bentley.WString* b, char* @in)
     {
-        ConstructWideString((std.am*)b, @in);
+        ConstructWideString((std.StdWString*)b, @in);
         return b;
     }
 
@@ -1273,7 +1273,7 @@ internal partial class Module1
     /// Capacity must be 7 before StringSetLength or AssignString run. Until then offset 24 holds whatever was in
     /// memory, and the buffer accessors could take stray bytes at offset 4 as a heap pointer.
     /// </summary>
-    internal static unsafe std.am* ConstructWideString(std.am* b, char* _Ptr)
+    internal static unsafe std.StdWString* ConstructWideString(std.StdWString* b, char* _Ptr)
     {
         *(int*)&((sbyte*)b)[24] = 7;
         StringSetLength(b, 0u);
@@ -1288,13 +1288,13 @@ internal partial class Module1
     /// and GrowString calls this only with _Newsize of at most 7. Capacity is then reset to 7 and
     /// the length to _Newsize.
     /// </summary>
-    internal static unsafe void ReleaseStringBuffer(std.am* b, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool _Built, uint _Newsize)
+    internal static unsafe void ReleaseStringBuffer(std.StdWString* b, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool _Built, uint _Newsize)
     {
-        std.am* o;
+        std.StdWString* o;
         char* e;
         if (_Built && 8u <= *(uint*)&((sbyte*)b)[24])
         {
-            o = (std.am*)&((sbyte*)b)[4];
+            o = (std.StdWString*)&((sbyte*)b)[4];
             e = (char*)*(int*)o;
             if (0u < _Newsize)
             {
@@ -1309,7 +1309,7 @@ internal partial class Module1
         return;
     }
 
-    internal static unsafe char* GetStringBuffer(std.am* b)
+    internal static unsafe char* GetStringBuffer(std.StdWString* b)
     {
         nint e;
         if (8u <= *(uint*)&((sbyte*)b)[24])
@@ -1324,7 +1324,7 @@ internal partial class Module1
         return (char*)e;
     }
 
-    internal static unsafe std.am* AssignString(std.am* b, char* _Ptr)
+    internal static unsafe std.StdWString* AssignString(std.StdWString* b, char* _Ptr)
     {
         return StringAssignChars(b, _Ptr, se(_Ptr));
     }
@@ -1336,7 +1336,7 @@ internal partial class Module1
     /// string.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool IsInside(std.am* b, char* _Ptr)
+    internal static unsafe bool IsInside(std.StdWString* b, char* _Ptr)
     {
         if ((nuint)(nint)_Ptr >= (nuint)(nint)GetStringBuffer(b) && (nuint)(*(int*)&((sbyte*)b)[20] * 2 + (nint)GetStringBuffer(b)) > (nuint)(nint)_Ptr)
         {
@@ -1350,7 +1350,7 @@ internal partial class Module1
     /// Assigns _Count characters of _Right starting at _Roff. An _Roff past _Right's length goes to
     /// sc(). _Count is clamped to what remains, so uint.MaxValue means "to the end".
     /// </summary>
-    internal static unsafe std.am* AssignString(std.am* b, std.am* _Right, uint _Roff, uint _Count)
+    internal static unsafe std.StdWString* AssignString(std.StdWString* b, std.StdWString* _Right, uint _Roff, uint _Count)
     {
         uint o;
         if (*(uint*)&((sbyte*)_Right)[20] < _Roff)
@@ -1390,7 +1390,7 @@ internal partial class Module1
     /// Example: length 6, _Off 2, _Count 3 moves 1 tail character to position 2 and leaves length
     /// 3.
     /// </summary>
-    internal static unsafe std.am* EraseString(std.am* b, uint _Off, uint _Count)
+    internal static unsafe std.StdWString* EraseString(std.StdWString* b, uint _Off, uint _Count)
     {
         uint o;
         if (*(uint*)&((sbyte*)b)[20] < _Off)
@@ -1421,7 +1421,7 @@ internal partial class Module1
     /// and any other case changes nothing.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool GrowString(std.am* b, uint _Newsize, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool _Trim)
+    internal static unsafe bool GrowString(std.StdWString* b, uint _Newsize, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool _Trim)
     {
         uint o, e;
         if (2147483646u < _Newsize)
@@ -1459,7 +1459,7 @@ internal partial class Module1
     /// Two bytes per character, so 10 characters ask memutil_malloc for 20 bytes. At GrowString's
     /// cap of 2147483646 the request is 4294967292 bytes, which still fits in a uint.
     /// </summary>
-    internal static unsafe char* AllocateChars(Bentley.Memory.at* b, uint _Count)
+    internal static unsafe char* AllocateChars(Bentley.Memory.CharAllocator* b, uint _Count)
     {
         return (char*)memutil_malloc(2u * _Count, 1299005804);
     }
@@ -1528,16 +1528,16 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void DestroyWString(Bentley.WString* b)
     {
-        ReleaseStringBuffer((std.am*)b, true, 0u);
+        ReleaseStringBuffer((std.StdWString*)b, true, 0u);
     }
 
     internal static unsafe Bentley.WString* ConstructWString(Bentley.WString* b)
     {
-        ConstructWideString((std.am*)b);
+        ConstructWideString((std.StdWString*)b);
         return b;
     }
 
-    internal static unsafe std.am* ConstructWideString(std.am* b)
+    internal static unsafe std.StdWString* ConstructWideString(std.StdWString* b)
     {
         *(int*)&((sbyte*)b)[24] = 7;
         StringSetLength(b, 0u);
@@ -1593,7 +1593,7 @@ internal partial class Module1
     internal static unsafe void DisposePointAnalysisForm(PointAnalysisFormUnmanaged* b)
     {
         System.IDisposable e;
-        e = GetPointAnalysisForm((ay*)&((sbyte*)b)[4]);
+        e = GetPointAnalysisForm((PointAnalysisFormRoot*)&((sbyte*)b)[4]);
         if (e != null)
         {
             e.Dispose();
@@ -1710,25 +1710,25 @@ internal partial class Module1
 
     internal static unsafe void FreePointAnalysisFormHandle(PointAnalysisFormUnmanaged* b)
     {
-        FreePointAnalysisHandle((ay*)&((sbyte*)b)[4]);
+        FreePointAnalysisHandle((PointAnalysisFormRoot*)&((sbyte*)b)[4]);
     }
 
     /// <summary>
     /// Null means no point array; HasPointArray tests exactly this slot.
     /// </summary>
-    internal static unsafe Bentley.ax* InitPointArrayPtr(Bentley.ax* b)
+    internal static unsafe Bentley.PointArrayPtr* InitPointArrayPtr(Bentley.PointArrayPtr* b)
     {
         *(int*)b = 0;
         return b;
     }
 
-    internal static unsafe Bentley.DTM.IDTMPointArray* GetPointArray(Bentley.ax* b)
+    internal static unsafe Bentley.DTM.IDTMPointArray* GetPointArray(Bentley.PointArrayPtr* b)
     {
         return (Bentley.DTM.IDTMPointArray*)*(int*)b;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool HasPointArray(Bentley.ax* b)
+    internal static unsafe bool HasPointArray(Bentley.PointArrayPtr* b)
     {
         int e;
         if (0 == *(int*)b)
@@ -1744,7 +1744,7 @@ internal partial class Module1
     }
 
     [System.Diagnostics.DebuggerStepThrough()]
-    internal static unsafe ay* AllocPointAnalysisHandle(ay* b)
+    internal static unsafe PointAnalysisFormRoot* AllocPointAnalysisHandle(PointAnalysisFormRoot* b)
     {
         System.IntPtr e;
         e = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
@@ -1753,7 +1753,7 @@ internal partial class Module1
     }
 
     [System.Diagnostics.DebuggerStepThrough()]
-    internal static unsafe void FreePointAnalysisHandle(ay* b)
+    internal static unsafe void FreePointAnalysisHandle(PointAnalysisFormRoot* b)
     {
         System.IntPtr e;
         System.Runtime.InteropServices.GCHandle s;
@@ -1764,7 +1764,7 @@ internal partial class Module1
         return;
     }
 
-    internal static unsafe Bentley.DTM.Commands.PointAnalysisForm GetPointAnalysisForm(ay* b)
+    internal static unsafe Bentley.DTM.Commands.PointAnalysisForm GetPointAnalysisForm(PointAnalysisFormRoot* b)
     {
         System.IntPtr e;
         System.Runtime.InteropServices.GCHandle s;
@@ -1791,8 +1791,8 @@ internal partial class Module1
     {
         System.IDisposable e;
         {
-            GetStreamTraceForm((bu*)&((sbyte*)b)[4]).DetachFromMicroStation();
-            e = GetStreamTraceFormValue((bu*)&((sbyte*)b)[4]);
+            GetStreamTraceForm((StreamTraceFormRoot*)&((sbyte*)b)[4]).DetachFromMicroStation();
+            e = GetStreamTraceFormValue((StreamTraceFormRoot*)&((sbyte*)b)[4]);
             if (e != null)
             {
                 e.Dispose();
@@ -1817,7 +1817,7 @@ internal partial class Module1
         o = new System.IntPtr(*(int*)e);
         t = (System.Runtime.InteropServices.GCHandle)o;
         t.Target = (global::System.Object)s;
-        GetStreamTraceForm((bu*)e).AttachToToolSettings((Bentley.ResourceManagement.IMatchLifetime)global::Bentley.DTM.Commands.AddIn.GetInstance());
+        GetStreamTraceForm((StreamTraceFormRoot*)e).AttachToToolSettings((Bentley.ResourceManagement.IMatchLifetime)global::Bentley.DTM.Commands.AddIn.GetInstance());
         return;
     }
 
@@ -1853,32 +1853,32 @@ internal partial class Module1
         e = (StreamTraceFormUnmanaged*)&((sbyte*)b)[4];
         byte o;
         // Reads the flag, then writes its opposite, in two separate property calls on the form.
-        o = (byte)(!GetStreamTraceForm((bu*)e).IsDownStream ? 1 : 0);
-        GetStreamTraceForm((bu*)e).IsDownStream = o != 0;
+        o = (byte)(!GetStreamTraceForm((StreamTraceFormRoot*)e).IsDownStream ? 1 : 0);
+        GetStreamTraceForm((StreamTraceFormRoot*)e).IsDownStream = o != 0;
         return;
     }
 
     internal static unsafe void FreeStreamTraceFormHandle(StreamTraceFormUnmanaged* b)
     {
-        FreeStreamTraceHandle((bu*)&((sbyte*)b)[4]);
+        FreeStreamTraceHandle((StreamTraceFormRoot*)&((sbyte*)b)[4]);
     }
 
     /// <summary>
     /// Null means no drainage feature; HasDrainageFeature tests exactly this slot.
     /// </summary>
-    internal static unsafe Bentley.bt* InitDrainageFeaturePtr(Bentley.bt* b)
+    internal static unsafe Bentley.DrainageFeaturePtr* InitDrainageFeaturePtr(Bentley.DrainageFeaturePtr* b)
     {
         *(int*)b = 0;
         return b;
     }
 
-    internal static unsafe Bentley.DTM.IDTMDrainageFeature* GetDrainageFeature(Bentley.bt* b)
+    internal static unsafe Bentley.DTM.IDTMDrainageFeature* GetDrainageFeature(Bentley.DrainageFeaturePtr* b)
     {
         return (Bentley.DTM.IDTMDrainageFeature*)*(int*)b;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool HasDrainageFeature(Bentley.bt* b)
+    internal static unsafe bool HasDrainageFeature(Bentley.DrainageFeaturePtr* b)
     {
         int e;
         if (0 == *(int*)b)
@@ -1894,7 +1894,7 @@ internal partial class Module1
     }
 
     [System.Diagnostics.DebuggerStepThrough()]
-    internal static unsafe bu* AllocStreamTraceHandle(bu* b)
+    internal static unsafe StreamTraceFormRoot* AllocStreamTraceHandle(StreamTraceFormRoot* b)
     {
         System.IntPtr e;
         e = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
@@ -1903,7 +1903,7 @@ internal partial class Module1
     }
 
     [System.Diagnostics.DebuggerStepThrough()]
-    internal static unsafe void FreeStreamTraceHandle(bu* b)
+    internal static unsafe void FreeStreamTraceHandle(StreamTraceFormRoot* b)
     {
         System.IntPtr e;
         System.Runtime.InteropServices.GCHandle s;
@@ -1914,7 +1914,7 @@ internal partial class Module1
         return;
     }
 
-    internal static unsafe Bentley.DTM.Commands.StreamTraceForm GetStreamTraceFormValue(bu* b)
+    internal static unsafe Bentley.DTM.Commands.StreamTraceForm GetStreamTraceFormValue(StreamTraceFormRoot* b)
     {
         System.IntPtr e;
         System.Runtime.InteropServices.GCHandle o;
@@ -1923,7 +1923,7 @@ internal partial class Module1
         return (Bentley.DTM.Commands.StreamTraceForm)o.Target;
     }
 
-    internal static unsafe Bentley.DTM.Commands.StreamTraceForm GetStreamTraceForm(bu* b)
+    internal static unsafe Bentley.DTM.Commands.StreamTraceForm GetStreamTraceForm(StreamTraceFormRoot* b)
     {
         System.IntPtr e;
         System.Runtime.InteropServices.GCHandle o;
@@ -1938,7 +1938,7 @@ internal partial class Module1
     internal static unsafe void DisposeWaterShedForm(WaterShedFormUnmanaged* b)
     {
         System.IDisposable e;
-        e = GetWaterShedForm((ce*)&((sbyte*)b)[4]);
+        e = GetWaterShedForm((WaterShedFormRoot*)&((sbyte*)b)[4]);
         if (e != null)
         {
             e.Dispose();
@@ -1991,11 +1991,11 @@ internal partial class Module1
 
     internal static unsafe void FreeWaterShedFormHandle(WaterShedFormUnmanaged* b)
     {
-        FreeWaterShedHandle((ce*)&((sbyte*)b)[4]);
+        FreeWaterShedHandle((WaterShedFormRoot*)&((sbyte*)b)[4]);
     }
 
     [System.Diagnostics.DebuggerStepThrough()]
-    internal static unsafe ce* AllocWaterShedHandle(ce* b)
+    internal static unsafe WaterShedFormRoot* AllocWaterShedHandle(WaterShedFormRoot* b)
     {
         System.IntPtr e;
         e = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
@@ -2004,7 +2004,7 @@ internal partial class Module1
     }
 
     [System.Diagnostics.DebuggerStepThrough()]
-    internal static unsafe void FreeWaterShedHandle(ce* b)
+    internal static unsafe void FreeWaterShedHandle(WaterShedFormRoot* b)
     {
         System.IntPtr e;
         System.Runtime.InteropServices.GCHandle s;
@@ -2015,7 +2015,7 @@ internal partial class Module1
         return;
     }
 
-    internal static unsafe Bentley.DTM.Commands.WaterShedForm GetWaterShedForm(ce* b)
+    internal static unsafe Bentley.DTM.Commands.WaterShedForm GetWaterShedForm(WaterShedFormRoot* b)
     {
         System.IntPtr e;
         System.Runtime.InteropServices.GCHandle o;
@@ -2103,10 +2103,10 @@ internal partial class Module1
     {
         bool o;
         int b;
-        // && binds tighter than ||. The result is true when IsDefaultDomain() holds and ld is false, or when
-        // IsNativeStartupOwed() holds, lf is false and native start-up is still __uninitialized. DefaultDomainExit
+        // && binds tighter than ||. The result is true when IsDefaultDomain() holds and DomainStartupDone is false, or when
+        // IsNativeStartupOwed() holds, NativeStartupDone is false and native start-up is still __uninitialized. DefaultDomainExit
         // restores that last state.
-        if (IsDefaultDomain() && !ld || IsNativeStartupOwed() && !lf && __native_startup_state == __enative_startup_state.__uninitialized)
+        if (IsDefaultDomain() && !DomainStartupDone || IsNativeStartupOwed() && !NativeStartupDone && __native_startup_state == __enative_startup_state.__uninitialized)
         {
             b = 1;
         }
@@ -2143,42 +2143,42 @@ internal partial class Module1
 
     internal static void ResetDomainState()
     {
-        global::Module1.domainState = global::c.Progress.State.NotStarted;
+        global::Module1.domainState = global::CrtImplementationDetails.Progress.State.NotStarted;
         return;
     }
 
     internal static void ResetVtableState()
     {
-        global::Module1.vtableState = global::c.Progress.State.NotStarted;
+        global::Module1.vtableState = global::CrtImplementationDetails.Progress.State.NotStarted;
         return;
     }
 
     internal static void ResetNativeState()
     {
-        global::Module1.nativeState = global::c.Progress.State.NotStarted;
+        global::Module1.nativeState = global::CrtImplementationDetails.Progress.State.NotStarted;
         return;
     }
 
     internal static void ResetLanguageSupportState()
     {
-        global::Module1.languageSupportState = global::c.Progress.State.NotStarted;
+        global::Module1.languageSupportState = global::CrtImplementationDetails.Progress.State.NotStarted;
         return;
     }
 
-    internal static unsafe void InitializeDefaultDomain(c.LanguageSupport* b)
+    internal static unsafe void InitializeDefaultDomain(CrtImplementationDetails.LanguageSupport* b)
     {
         // The message is stored before ThrowDefaultDomainLoadFailure runs, so a failure handler that reads b's string
         // afterwards names this step.
-        SetStringHandle((aj*)b, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+        SetStringHandle((StringRoot*)b, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
         ThrowDefaultDomainLoadFailure();
         return;
     }
 
     [System.Diagnostics.DebuggerStepThrough()]
-    internal static unsafe void RegisterUnloadEvents(c.LanguageSupport* b)
+    internal static unsafe void RegisterUnloadEvents(CrtImplementationDetails.LanguageSupport* b)
     {
         // Same pattern: the message is set before tc registers DomainUnload.
-        SetStringHandle((aj*)b, "The C++ module failed to load during registration for the unload events.\n");
+        SetStringHandle((StringRoot*)b, "The C++ module failed to load during registration for the unload events.\n");
         tc(new System.EventHandler(global::Module1.DomainUnload));
         return;
     }
@@ -2191,19 +2191,19 @@ internal partial class Module1
 
     internal static unsafe int DefaultDomainExit(void* cookie)
     {
-        // Order matters here: the exit callbacks run first, then ld is cleared. The C runtime
-        // teardown and the reset to __uninitialized happen only when lj is set, and lj is cleared
-        // with them, so a repeat call skips _cexit. lf is cleared last on every path.
+        // Order matters here: the exit callbacks run first, then DomainStartupDone is cleared. The C runtime
+        // teardown and the reset to __uninitialized happen only when CRuntimeExitOwed is set, and CRuntimeExitOwed is cleared
+        // with them, so a repeat call skips _cexit. NativeStartupDone is cleared last on every path.
         _exit_callback();
-        ld = false;
-        if (global::Module1.lj)
+        DomainStartupDone = false;
+        if (global::Module1.CRuntimeExitOwed)
         {
             _cexit();
             global::Module1.__native_startup_state = global::__enative_startup_state.__uninitialized;
-            global::Module1.lj = false;
+            global::Module1.CRuntimeExitOwed = false;
         }
 
-        lf = false;
+        NativeStartupDone = false;
         return 0;
     }
 
@@ -2232,7 +2232,7 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThrough()]
     [System.Runtime.ConstrainedExecution.ReliabilityContractAttribute(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
-    internal static unsafe void Cleanup(c.LanguageSupport* b, System.Exception innerException)
+    internal static unsafe void Cleanup(CrtImplementationDetails.LanguageSupport* b, System.Exception innerException)
     {
         bool o;
         try
@@ -2260,7 +2260,7 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThrough()]
     [System.Runtime.ConstrainedExecution.ReliabilityContractAttribute(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
-    internal static unsafe void Initialize(c.LanguageSupport* b)
+    internal static unsafe void Initialize(CrtImplementationDetails.LanguageSupport* b)
     {
         bool o;
         o = false;
@@ -2268,7 +2268,7 @@ internal partial class Module1
         try
         {
             // Default message for a failure before any step stores its own.
-            SetStringHandle((aj*)b, "The C++ module failed to load.\n");
+            SetStringHandle((StringRoot*)b, "The C++ module failed to load.\n");
             // The increment and the flag set sit in the finally of an empty try inside a
             // constrained region, so a thread abort cannot land between them. That makes o true
             // exactly when DomainCount was raised, and Cleanup never lowers a count this call did not
@@ -2294,7 +2294,7 @@ internal partial class Module1
                 Cleanup(b, exception);
             }
 
-            sz(GetStringHandle((aj*)b), exception);
+            sz(GetStringHandle((StringRoot*)b), exception);
         }
         catch
         {
@@ -2305,23 +2305,23 @@ internal partial class Module1
                 Cleanup(b, null);
             }
 
-            sz(GetStringHandle((aj*)b), (System.Exception)null);
+            sz(GetStringHandle((StringRoot*)b), (System.Exception)null);
         }
 
         return;
     }
 
-    internal static unsafe c.LanguageSupport* ConstructLanguageSupport(c.LanguageSupport* b)
+    internal static unsafe CrtImplementationDetails.LanguageSupport* ConstructLanguageSupport(CrtImplementationDetails.LanguageSupport* b)
     {
         // Allocates the message handle that Initialize and its steps write to;
         // DestroyLanguageSupport frees it, once.
-        AllocStringHandle((aj*)b);
+        AllocStringHandle((StringRoot*)b);
         return b;
     }
 
-    internal static unsafe void DestroyLanguageSupport(c.LanguageSupport* b)
+    internal static unsafe void DestroyLanguageSupport(CrtImplementationDetails.LanguageSupport* b)
     {
-        FreeStringHandle((aj*)b);
+        FreeStringHandle((StringRoot*)b);
     }
 
     [System.Diagnostics.DebuggerStepThrough()]
@@ -2441,8 +2441,8 @@ internal partial class Module1
     internal static System.ModuleHandle GetThisModuleHandle()
     {
         // Method tokens given to ResolveFunctionPointer are resolved in the module that defines
-        // c.ThisModule.
-        return typeof(global::c.ThisModule).Module.ModuleHandle;
+        // CrtImplementationDetails.ThisModule.
+        return typeof(global::CrtImplementationDetails.ThisModule).Module.ModuleHandle;
     }
 
     [System.Diagnostics.DebuggerStepThrough()]

@@ -4,12 +4,12 @@
 using System.Runtime.InteropServices;
 
 // GC roots: a string, a string list, a string dictionary, and the three forms' handles.
-[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct aj { }
-[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct ak { }
-[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct al { }
-[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct ay { }
-[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct bu { }
-[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct ce { }
+[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct StringRoot { }
+[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct StringListRoot { }
+[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct StringDictionaryRoot { }
+[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct PointAnalysisFormRoot { }
+[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct StreamTraceFormRoot { }
+[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct WaterShedFormRoot { }
 [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct _s__ThrowInfo { }
 [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct _EXCEPTION_POINTERS { }
 
@@ -39,7 +39,7 @@ internal enum __enative_startup_state
 /// <summary>The analysis commands' default operator: the block sr constructs.</summary>
 [StructLayout(LayoutKind.Sequential, Size = 16)] internal struct DTMAnalysisDefaultOperator { }
 
-namespace c
+namespace CrtImplementationDetails
 {
     /// <summary>The C++ runtime's per-module language support block: a GCHandle slot first.</summary>
     [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct LanguageSupport { }
@@ -64,7 +64,7 @@ namespace a
 namespace std
 {
     /// <summary>A wide string: its buffer (or the characters, when short) at 4, length at 20, capacity at 24.</summary>
-    [StructLayout(LayoutKind.Sequential, Size = 28)] internal struct am { }
+    [StructLayout(LayoutKind.Sequential, Size = 28)] internal struct StdWString { }
     [StructLayout(LayoutKind.Sequential, Size = 12)] internal struct exception { }
     [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct f { }
 }
@@ -73,13 +73,13 @@ namespace Bentley
 {
     [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct IElementRef { }
     // Reference-counted pointers to a point array and a drainage feature: null means none.
-    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct ax { }
-    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct bt { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct PointArrayPtr { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct DrainageFeaturePtr { }
 }
 
 namespace Bentley.Memory
 {
-    [StructLayout(LayoutKind.Sequential, Size = 1)] internal struct at { }
+    [StructLayout(LayoutKind.Sequential, Size = 1)] internal struct CharAllocator { }
 }
 
 namespace Bentley.DTM

@@ -56,7 +56,7 @@ namespace Bentley.DTM.Commands.Tests
         {
             ModelWithTerrain ((x, y) => 0.5 * x + 2);
             string output = Keyins ("terrainmodel pointanalysis", "xy=3.3,4.1");
-            PointAnalysisForm form = Module1.GetPointAnalysisForm ((ay*)&((sbyte*)Module1.s_pointAnalysisForm)[4]);
+            PointAnalysisForm form = Module1.GetPointAnalysisForm ((PointAnalysisFormRoot*)&((sbyte*)Module1.s_pointAnalysisForm)[4]);
             Assert.Equal (new[] { "3.3000", "4.1000", "3.6500", "50.00%" }, new[] { form.XCoordinate, form.YCoordinate, form.ZCoordinate, form.Slope });
             Assert.Contains ("Info: X 3.3000, Y 4.1000, Z 3.6500, slope 50.00%", output);
         }
@@ -92,7 +92,7 @@ namespace Bentley.DTM.Commands.Tests
             string output = Keyins ("terrainmodel watershed", "xy=8.7,3.1");
             HostElement shape = Assert.Single (Placed (model, HostElement.ElementType.SHAPE));
             Assert.All (shape.Points, p => Assert.InRange (p.x, 5000, 10000));
-            Assert.Equal ("50.0000", Module1.GetWaterShedForm ((ce*)&((sbyte*)Module1.s_waterShedForm)[4]).DisplayArea);
+            Assert.Equal ("50.0000", Module1.GetWaterShedForm ((WaterShedFormRoot*)&((sbyte*)Module1.s_waterShedForm)[4]).DisplayArea);
             Assert.Contains ("Info: Watershed placed, area 50.0000", output);
         }
 

@@ -23,10 +23,10 @@ namespace Bentley.DTM.Commands.Tests
         private static LandXMLImporter* Importer (string path)
         {
             LandXMLImporter* importer = (LandXMLImporter*)Marshal.AllocHGlobal (sizeof (LandXMLImporter));
-            Module1.AllocListHandle ((ak*)importer);
-            Module1.AllocStringHandle ((aj*)&((sbyte*)importer)[12]);
-            Module1.AllocStringHandle ((aj*)&((sbyte*)importer)[16]);
-            Module1.SetStringHandle ((aj*)&((sbyte*)importer)[12], path);
+            Module1.AllocListHandle ((StringListRoot*)importer);
+            Module1.AllocStringHandle ((StringRoot*)&((sbyte*)importer)[12]);
+            Module1.AllocStringHandle ((StringRoot*)&((sbyte*)importer)[16]);
+            Module1.SetStringHandle ((StringRoot*)&((sbyte*)importer)[12], path);
             return importer;
         }
 
@@ -50,7 +50,7 @@ namespace Bentley.DTM.Commands.Tests
             LandXMLImporter* importer = Importer (path);
             List<string> names = Module1.GetSurfaceNames (importer);
             Assert.Equal (new[] { "EG", "FG" }, names);
-            Assert.Equal ("meter", Module1.GetStringHandle ((aj*)&((sbyte*)importer)[16]));
+            Assert.Equal ("meter", Module1.GetStringHandle ((StringRoot*)&((sbyte*)importer)[16]));
             Module1.SurfaceFilterImporter = importer;
             Assert.True (Module1.ContainsSurface (importer, "FG"));
             Assert.False (Module1.ContainsSurface (importer, "fg"));

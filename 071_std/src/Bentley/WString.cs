@@ -17,7 +17,7 @@ namespace Bentley
 		[SpecialName]
 		public unsafe static void AssignFrom([In] WString *p, [In] WString *s)
 		{
-			Module1.AssignWString(p, (std.au *)s);
+			Module1.AssignWString(p, (std.StdWString *)s);
 		}
 
 		[SpecialName]
