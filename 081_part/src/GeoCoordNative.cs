@@ -11,7 +11,7 @@ internal static unsafe class GeoCoordNative
 {
     internal static GeoCoordType66Handler* GeoCoordType66Handler_Construct(GeoCoordType66Handler* p) { p->m_vtable = 66; return p; }
 
-    internal static Bentley.v* NamedModelObject_Construct(Bentley.v* p, sbyte* name, DgnModelRef* modelRef) { p->m_modelRef = (int)modelRef; return p; }
+    internal static Bentley.NamedModelObject* NamedModelObject_Construct(Bentley.NamedModelObject* p, sbyte* name, DgnModelRef* modelRef) { p->m_modelRef = (int)modelRef; return p; }
 
     internal static void ElemHandle_Destroy(Bentley.Ustn.Element.ElemHandle* p) { p->ElementId = 0; }
 

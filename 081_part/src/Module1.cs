@@ -44,7 +44,7 @@ internal static partial class Module1
 
 	[MethodImpl(MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe static Bentley.v* NamedModelObject_Construct(Bentley.v* p0, sbyte* p1, Bentley.Ustn.DgnModelRef* p2) => GeoCoordNative.NamedModelObject_Construct(p0, p1, p2);
+	public unsafe static Bentley.NamedModelObject* NamedModelObject_Construct(Bentley.NamedModelObject* p0, sbyte* p1, Bentley.Ustn.DgnModelRef* p2) => GeoCoordNative.NamedModelObject_Construct(p0, p1, p2);
 
 	[MethodImpl(MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]

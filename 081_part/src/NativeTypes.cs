@@ -56,9 +56,9 @@ public struct GeoCoordType66Handler
     public int m_vtable;
 }
 
-/// <summary>Handle of a managed object kept for native code: a GCHandle in a 32-bit slot.</summary>
+/// <summary>Handle of a managed string kept for native code: a GCHandle in a 32-bit slot.</summary>
 [StructLayout(LayoutKind.Sequential)]
-public struct o
+public struct StringRoot
 {
     public int m_handle;
 }
@@ -82,7 +82,7 @@ namespace Bentley
 {
     /// <summary>Native named model object: a model reference and the name it was found by.</summary>
     [StructLayout(LayoutKind.Sequential)]
-    public struct v
+    public struct NamedModelObject
     {
         public int m_modelRef;
     }
@@ -98,7 +98,7 @@ namespace Bentley.Interop
     public struct ScopedString
     {
         [FieldOffset(4)] public byte m_isNull;
-        [FieldOffset(8)] public o m_handle;
+        [FieldOffset(8)] public StringRoot m_handle;
         [FieldOffset(12)] public int m_ansi;
     }
 }

@@ -18,7 +18,7 @@ internal static partial class Module1
         // the first call and later calls return the same pointer.
         if (0 == ((int*)scopedString)[3])
         {
-            nint buffer = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(GetHandleTarget((o*)((byte*)scopedString + 8)));
+            nint buffer = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(GetHandleTarget((StringRoot*)((byte*)scopedString + 8)));
             ((int*)scopedString)[3] = (int)buffer;
         }
         return (nint)((int*)scopedString)[3];
@@ -145,7 +145,7 @@ internal static partial class Module1
     }
 
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe o* AllocHandle(o* slot)
+    internal static unsafe StringRoot* AllocHandle(StringRoot* slot)
     {
         // The handle starts with no target; SetHandleTarget fills it later, and the int at offset
         // 0 holds it.
@@ -155,7 +155,7 @@ internal static partial class Module1
     }
 
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void FreeHandle(o* slot)
+    internal static unsafe void FreeHandle(StringRoot* slot)
     {
         nint handleValue = new System.IntPtr(((int*)slot)[0]);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handleValue;
@@ -165,7 +165,7 @@ internal static partial class Module1
     }
 
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe o* SetHandleTarget(o* slot, string target)
+    internal static unsafe StringRoot* SetHandleTarget(StringRoot* slot, string target)
     {
         nint handleValue = new System.IntPtr(((int*)slot)[0]);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handleValue;
@@ -173,7 +173,7 @@ internal static partial class Module1
         return slot;
     }
 
-    internal static unsafe string GetHandleTarget(o* slot)
+    internal static unsafe string GetHandleTarget(StringRoot* slot)
     {
         nint handleValue = new System.IntPtr(((int*)slot)[0]);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handleValue;
