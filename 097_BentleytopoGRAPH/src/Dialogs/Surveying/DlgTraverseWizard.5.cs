@@ -197,10 +197,10 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying {
         /// </summary>
         private void PopulateStartFinishCombo() {
             foreach (CPStationInfo info in stationsArray) {
-                Janus.Windows.EditControls.UIComboBoxItem item1 = new Janus.Windows.EditControls.UIComboBoxItem(info.Occupied, info);
-                Janus.Windows.EditControls.UIComboBoxItem item2 = new Janus.Windows.EditControls.UIComboBoxItem(info.Occupied, info);
-                comboStart.Items.Add(item1);	
-                comboFinish.Items.Add(item2);	
+                Janus.Windows.EditControls.UIComboBoxItem startItem = new Janus.Windows.EditControls.UIComboBoxItem(info.Occupied, info);
+                Janus.Windows.EditControls.UIComboBoxItem finishItem = new Janus.Windows.EditControls.UIComboBoxItem(info.Occupied, info);
+                comboStart.Items.Add(startItem);	
+                comboFinish.Items.Add(finishItem);	
             }
         }
 

@@ -69,14 +69,14 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
             CPReportColumn tempColumn = new CPReportColumn();
             // The font size is read as text and cut at the first 'p', so it relies on a format
             // such as "10pt". With 10pt and scale 0.52, size is 5.2 points.
-            Unit fontName = tempColumn.CellStyle.Font.Size;
+            Unit fontSize = tempColumn.CellStyle.Font.Size;
             double scale = 0.52;
-            double size = Convert.ToDouble(fontName.ToString().Split('p')[0]) * scale;
+            double size = Convert.ToDouble(fontSize.ToString().Split('p')[0]) * scale;
 
             // Adding the point size to a zero-pixel unit gives a pixel value, which is parsed and
             // rounded the same way. Text columns are 13 units wide and coordinate columns 20.
-            Telerik.Reporting.Drawing.Unit size1 = new Telerik.Reporting.Drawing.Unit(0, UnitType.Pixel) + new Telerik.Reporting.Drawing.Unit(size, UnitType.Point);
-            int Width = Convert.ToInt32(Math.Round(Convert.ToDouble(size1.ToString().Split('p')[0]), MidpointRounding.AwayFromZero));
+            Telerik.Reporting.Drawing.Unit pixelSize = new Telerik.Reporting.Drawing.Unit(0, UnitType.Pixel) + new Telerik.Reporting.Drawing.Unit(size, UnitType.Point);
+            int Width = Convert.ToInt32(Math.Round(Convert.ToDouble(pixelSize.ToString().Split('p')[0]), MidpointRounding.AwayFromZero));
             int columnWidth = 13 * Width;
 
             traverseGrid.SetTextColumn("PointName", Bentley.topoGRAPH.Dialogs.Surveying.EditTraverseControlStrings.String1, index++, columnWidth, true, false, EditType.NoEdit);
@@ -130,22 +130,22 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
 				{
 					CPSurveyTraversePoint pointnext = traverse.Points[iPoint + 1];
 					//Azimuts
-					TagGridTraverse bl2 = new TagGridTraverse();
-					bls.Add(bl2);
+					TagGridTraverse legRow = new TagGridTraverse();
+					bls.Add(legRow);
 					// If either end is invalid, the segment row is still added, with blank azimuth
 					// and distance, so the alternating layout holds.
 					if (point.Point.IsValid() && pointnext.Point.IsValid())
 					{
 						TortaTix.General.CPAzimuth PlanAzimuth = new TortaTix.General.CPAzimuth(point.Point, pointnext.Point);
 						double PlanDistance =point.Point.GetDistance(pointnext.Point);
-						bl2.PlanAzimuth=PlanAzimuth.ToString(Settings.AngularPrecision, Settings.AngularUnits);
+						legRow.PlanAzimuth=PlanAzimuth.ToString(Settings.AngularPrecision, Settings.AngularUnits);
 						// An infinite distance is shown as an empty cell rather than as infinity.
-						bl2.PlanDistance=(PlanDistance == double.PositiveInfinity)?null:(double?)PlanDistance;
+						legRow.PlanDistance=(PlanDistance == double.PositiveInfinity)?null:(double?)PlanDistance;
 					}
 					else
 					{
-						bl2.PlanAzimuth = null;
-						bl2.PlanDistance = null;
+						legRow.PlanAzimuth = null;
+						legRow.PlanDistance = null;
 					}
 				}
 			}

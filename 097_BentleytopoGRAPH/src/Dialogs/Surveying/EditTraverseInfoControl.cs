@@ -105,17 +105,17 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
             GridEXRow row = gridAreaPerimeter.AddItem();
             row.BeginEdit();
             row.Cells["Title1"].Value = SurveyStringTable.Area;
-            string tempStr;
+            string areaText;
             if ((Traverse.Area != 0) && (Traverse.Area != Double.PositiveInfinity))
             {
-                tempStr = string.Format("{0:0.00}", Traverse.Area);
-                row.Cells["Observed"].Value = tempStr;
-                tempStr = "";
+                areaText = string.Format("{0:0.00}", Traverse.Area);
+                row.Cells["Observed"].Value = areaText;
+                areaText = "";
                 // The adjusted area is only shown when the observed area is valid.
                 if ((Traverse.AdjustedArea != 0) && (Traverse.AdjustedArea != Double.PositiveInfinity))
                 {
-                    tempStr = string.Format("{0:0.00}", Traverse.AdjustedArea);
-                    row.Cells["Adjusted"].Value = tempStr;
+                    areaText = string.Format("{0:0.00}", Traverse.AdjustedArea);
+                    row.Cells["Adjusted"].Value = areaText;
                 }
             }
             row.EndEdit();
@@ -123,19 +123,19 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
             row = gridAreaPerimeter.AddItem();
             row.BeginEdit();
             row.Cells["Title1"].Value = SurveyStringTable.Perimeter;
-            string tempStr2 = "";
+            string perimeterText = "";
             if (Traverse.Perimeter != 0 && Traverse.Perimeter != Double.PositiveInfinity)
             {
-                tempStr2 = string.Format("{0:0.000}", Traverse.Perimeter);
-                row.Cells["Observed"].Value = tempStr2;
+                perimeterText = string.Format("{0:0.000}", Traverse.Perimeter);
+                row.Cells["Observed"].Value = perimeterText;
             }
             if (Traverse.Perimeter != 0)
             {
-                tempStr2 = "";
+                perimeterText = "";
                 if (Traverse.AdjustedPerimeter != 0)
                 {
-                    tempStr2 = string.Format("{0:0.000}", Traverse.AdjustedPerimeter);
-                    row.Cells["Adjusted"].Value = tempStr2;
+                    perimeterText = string.Format("{0:0.000}", Traverse.AdjustedPerimeter);
+                    row.Cells["Adjusted"].Value = perimeterText;
                 }
             }
             row.EndEdit();

@@ -833,7 +833,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                                         ref EquipmentType equipmentType, ref string equipSerial, ref string tachSerial,
                                         ref AngularUnit angleUnit)
         {
-            string strDataFilePath = String.Format("{0}\\{1}", AppCfg.Instance.SurveyPath, (string)currentDataFileName);
+            string strDataFilePath = String.Format("{0}\\{1}", AppCfg.Instance.SurveyPath, currentDataFileName);
             if (!File.Exists(strDataFilePath))
             {
                 CPUserMessage.Show(string.Format(CommunicationStringTable.FileNotExist, strDataFilePath), SysaNix.MessageType.Warning);

@@ -54,8 +54,8 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
             {
                 rawComentType = RawComentType.CO_HA_RAW_DATA;
             }
-            int num = -1;
-            string text;
+            int separatorIndex = -1;
+            string value;
             // Relies on CO_DESCONHECIDO being the zero value of the enum; any other value means a
             // keyword matched.
             if (rawComentType != 0)
@@ -63,32 +63,32 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                 // LastIndexOf is used so a value that itself has no colon is taken whole. For
                 // "Dist Units: Metres" the value is "Metres". A keyword line with no colon is
                 // treated as unknown.
-                num = oszLinha.LastIndexOf(':');
-                if (num == -1)
+                separatorIndex = oszLinha.LastIndexOf(':');
+                if (separatorIndex == -1)
                 {
                     return RawComentType.CO_DESCONHECIDO;
                 }
-                // num2 is the count of characters after the colon, so the Substring below starts
-                // just past it. For a line of 18 characters with the colon at index 10, num2 is 7
+                // valueLength is the count of characters after the colon, so the Substring below starts
+                // just past it. For a line of 18 characters with the colon at index 10, valueLength is 7
                 // and the value starts at index 11.
-                int num2 = oszLinha.Length - num - 1;
-                text = oszLinha.Substring(oszLinha.Length - num2);
-                text = text.Trim();
-                aoszComent.Add(text);
+                int valueLength = oszLinha.Length - separatorIndex - 1;
+                value = oszLinha.Substring(oszLinha.Length - valueLength);
+                value = value.Trim();
+                aoszComent.Add(value);
                 return rawComentType;
             }
             // A job line carries the job name before the tag. Only the exact spellings "<Job>" and
             // "<JOB>" are recognised.
-            num = oszLinha.IndexOf("<Job>");
-            if (num == -1)
+            separatorIndex = oszLinha.IndexOf("<Job>");
+            if (separatorIndex == -1)
             {
-                num = oszLinha.IndexOf("<JOB>");
+                separatorIndex = oszLinha.IndexOf("<JOB>");
             }
-            if (num != -1)
+            if (separatorIndex != -1)
             {
-                text = oszLinha.Substring(0, num);
-                text = text.Trim();
-                aoszComent.Add(text);
+                value = oszLinha.Substring(0, separatorIndex);
+                value = value.Trim();
+                aoszComent.Add(value);
                 return RawComentType.CO_JOB;
             }
             return RawComentType.CO_DESCONHECIDO;
@@ -102,48 +102,48 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
         /// </summary>
         private int FormataCadernetaNikonRawV200Ruide(ref List<string> aoszLinhas, ref List<string> aArquivo)
         {
-            string text = "";
-            string text2 = "";
-            string text3 = "";
-            string text4 = "";
+            string jobName = "";
+            string operatorName = "";
+            string dateText = "";
+            string equipmentName = "";
             // These defaults hold until a comment line overrides them: metres, DDDMMSS, NEZ, north
             // azimuth, zenith vertical angle, azimuth horizontal data.
             SNikonRawV200Cfg sNikonRawV200Cfg = new SNikonRawV200Cfg(RawDistanceUnit.Meters, RawAngleUnit.DDDMMSS, RawCoordOrder.NEZ, RawAzimuthZero.North, RawVertAngZero.Zenith, RawHorizAngType.Azimuth);
             bool flag = false;
             for (int i = 0; i < aoszLinhas.Count; i++)
             {
-                List<string> list = new List<string>();
-                SeparaCamposNikonRawV200(aoszLinhas[i], ref list);
+                List<string> fields = new List<string>();
+                SeparaCamposNikonRawV200(aoszLinhas[i], ref fields);
                 // Assumes SeparaCamposNikonRawV200 always returns at least one field, otherwise
                 // this indexing throws.
-                string text5 = list[0];
-                if (text5 == "CO")
+                string recordCode = fields[0];
+                if (recordCode == "CO")
                 {
                     // A comment record needs exactly the record code and one text field; anything
                     // else is skipped.
-                    if (list.Count != 2)
+                    if (fields.Count != 2)
                     {
                         continue;
                     }
-                    List<string> list2 = new List<string>();
-                    switch (SeparaComentario(list[1], ref list2))
+                    List<string> commentValues = new List<string>();
+                    switch (SeparaComentario(fields[1], ref commentValues))
                     {
                         case RawComentType.CO_DESCONHECIDO:
                             continue;
                         case RawComentType.CO_DIST_UNITS:
                             {
-                                string text6 = list2[0];
-                                if (string.Compare(text6, "Metres", true) == 0)
+                                string distanceUnitName = commentValues[0];
+                                if (string.Compare(distanceUnitName, "Metres", true) == 0)
                                 {
                                     sNikonRawV200Cfg.nDistUnits = RawDistanceUnit.Meters;
                                     continue;
                                 }
-                                if (string.Compare(text6, "Us-Fts", true) == 0)
+                                if (string.Compare(distanceUnitName, "Us-Fts", true) == 0)
                                 {
                                     sNikonRawV200Cfg.nDistUnits = RawDistanceUnit.Us_Fts;
                                     continue;
                                 }
-                                if (string.Compare(text6, "I-Fts", true) == 0)
+                                if (string.Compare(distanceUnitName, "I-Fts", true) == 0)
                                 {
                                     sNikonRawV200Cfg.nDistUnits = RawDistanceUnit.I_Fts;
                                     continue;
@@ -152,12 +152,12 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                             }
                         case RawComentType.CO_ANGLE_UNITS:
                             {
-                                if (string.Compare(list2[0], "Gons", true) == 0)
+                                if (string.Compare(commentValues[0], "Gons", true) == 0)
                                 {
                                     sNikonRawV200Cfg.nAngleUnits = RawAngleUnit.Gons;
                                     continue;
                                 }
-                                if (string.Compare(list2[0], "DDDMMSS", true) == 0)
+                                if (string.Compare(commentValues[0], "DDDMMSS", true) == 0)
                                 {
                                     sNikonRawV200Cfg.nAngleUnits = RawAngleUnit.DDDMMSS;
                                     continue;
@@ -166,12 +166,12 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                             }
                         case RawComentType.CO_COORD_ORDER:
                             {
-                                if (string.Compare(list2[0], "NEZ", true) == 0)
+                                if (string.Compare(commentValues[0], "NEZ", true) == 0)
                                 {
                                     sNikonRawV200Cfg.nCoordOrder = RawCoordOrder.NEZ;
                                     continue;
                                 }
-                                if (string.Compare(list2[0], "ENZ", true) == 0)
+                                if (string.Compare(commentValues[0], "ENZ", true) == 0)
                                 {
                                     sNikonRawV200Cfg.nCoordOrder = RawCoordOrder.ENZ;
                                     continue;
@@ -179,18 +179,18 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                                 return -3;
                             }
                         case RawComentType.CO_INSTRUMENT:
-                            text4 = list2[0];
+                            equipmentName = commentValues[0];
                             continue;
                         // Each job line adds a job header. The angle code written with it ("C" for
                         // gons, "S" otherwise) depends on the angle units seen so far, so an Angle
                         // Units comment must precede the job line to take effect.
                         case RawComentType.CO_JOB:
                             {
-                                text = list2[0];
-                                string text7 = "S";
+                                jobName = commentValues[0];
+                                string angleUnitCode = "S";
                                 if (sNikonRawV200Cfg.nAngleUnits == RawAngleUnit.Gons)
                                 {
-                                    text7 = "C";
+                                    angleUnitCode = "C";
                                 }
                                 // Only the first job line takes its values from the dialog. The
                                 // operator, equipment, job name and date read here replace the job
@@ -199,28 +199,28 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                                 // from the file.
                                 if (!flag)
                                 {
-                                    DateTime now = DateTime.Now;
-                                    text2 = ((Control)this.editOperator).Text;
-                                    text4 = ((Control)this.comboBoxEquipment).Text;
-                                    text = ((Control)this.editJob).Text;
-                                    now = this.calendarDate.Value;
+                                    DateTime jobDate = DateTime.Now;
+                                    operatorName = this.editOperator.Text;
+                                    equipmentName = this.comboBoxEquipment.Text;
+                                    jobName = this.editJob.Text;
+                                    jobDate = this.calendarDate.Value;
                                     // A two-digit year: 2024 gives "24", so the date becomes e.g.
                                     // "5.3.24", with no zero padding on day or month.
-                                    string text8 = now.Year.ToString().Substring(2, 2);
-                                    text3 = string.Format("{0}.{1}.{2}", now.Day, now.Month, text8);
+                                    string twoDigitYear = jobDate.Year.ToString().Substring(2, 2);
+                                    dateText = string.Format("{0}.{1}.{2}", jobDate.Day, jobDate.Month, twoDigitYear);
                                     flag = true;
                                 }
-                                AdicionaObra(ref aArquivo, text, text2, text3, text4, text7);
+                                AdicionaObra(ref aArquivo, jobName, operatorName, dateText, equipmentName, angleUnitCode);
                                 continue;
                             }
                         case RawComentType.CO_ZERO_AZIMUTH:
                             {
-                                if (string.Equals(list2[0], "North", StringComparison.OrdinalIgnoreCase))
+                                if (string.Equals(commentValues[0], "North", StringComparison.OrdinalIgnoreCase))
                                 {
                                     sNikonRawV200Cfg.nZeroAz = RawAzimuthZero.North;
                                     continue;
                                 }
-                                if (string.Equals(list2[0], "South", StringComparison.OrdinalIgnoreCase))
+                                if (string.Equals(commentValues[0], "South", StringComparison.OrdinalIgnoreCase))
                                 {
                                     sNikonRawV200Cfg.nZeroAz = RawAzimuthZero.South;
                                     continue;
@@ -229,12 +229,12 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                             }
                         case RawComentType.CO_ZERO_VA:
                             {
-                                if (string.Equals(list2[0], "Zenith", StringComparison.OrdinalIgnoreCase))
+                                if (string.Equals(commentValues[0], "Zenith", StringComparison.OrdinalIgnoreCase))
                                 {
                                     sNikonRawV200Cfg.nZeroVA = RawVertAngZero.Zenith;
                                     continue;
                                 }
-                                if (string.Equals(list2[0], "Horizontal", StringComparison.OrdinalIgnoreCase))
+                                if (string.Equals(commentValues[0], "Horizontal", StringComparison.OrdinalIgnoreCase))
                                 {
                                     sNikonRawV200Cfg.nZeroVA = RawVertAngZero.Horizontal;
                                     continue;
@@ -245,7 +245,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                             // "HA zero to BS" is accepted but stored as Azimuth, the only
                             // horizontal type set here. Any other value returns -5, the same code
                             // as a bad vertical-angle zero.
-                            if (string.Equals(list2[0], "Azimuth", StringComparison.OrdinalIgnoreCase) || string.Equals(list2[0], "HA zero to BS", StringComparison.OrdinalIgnoreCase))
+                            if (string.Equals(commentValues[0], "Azimuth", StringComparison.OrdinalIgnoreCase) || string.Equals(commentValues[0], "HA zero to BS", StringComparison.OrdinalIgnoreCase))
                             {
                                 sNikonRawV200Cfg.nHARawData = RawHorizAngType.Azimuth;
                                 continue;
@@ -257,20 +257,20 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                 }
                 // A comment line never reaches this point, because every branch above either
                 // continues or returns.
-                if (text5 == "ST")
+                if (recordCode == "ST")
                 {
-                    STNikonRawV200(ref aArquivo, ref list, ref sNikonRawV200Cfg);
+                    STNikonRawV200(ref aArquivo, ref fields, ref sNikonRawV200Cfg);
                 }
                 else
                 {
-                    if (text5 == "CP")
+                    if (recordCode == "CP")
                     {
-                        CPNikonRawV200(ref aArquivo, ref list, ref sNikonRawV200Cfg);
+                        CPNikonRawV200(ref aArquivo, ref fields, ref sNikonRawV200Cfg);
                         continue;
                     }
-                    if (text5 == "SS")
+                    if (recordCode == "SS")
                     {
-                        SSNikonRawV200(ref aArquivo, ref list, ref sNikonRawV200Cfg);
+                        SSNikonRawV200(ref aArquivo, ref fields, ref sNikonRawV200Cfg);
                         continue;
                     }
                 }
@@ -280,15 +280,14 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 
         /// <summary>
         /// Writes a station line. The name comes from field 1 and the height from field 5,
-        /// converted to millimetres. The instrument-height argument passed is always empty.
+        /// converted to millimetres. The station description passed is always empty.
         /// </summary>
         private void STNikonRawV200(ref List<string> aArquivo, ref List<string> aoszCampos, ref SNikonRawV200Cfg sNikonCfg)
         {
             string pszEstacao = aoszCampos[1];
-            string pszAltInst = "";
-            string empty = string.Empty;
-            empty = this.TraduzDistNikon(aoszCampos[5], sNikonCfg.nDistUnits);
-            AdicionaEstacao(ref aArquivo, ref pszEstacao, ref pszAltInst, ref empty, true);
+            string stationDescription = "";
+            string instrumentHeight = this.TraduzDistNikon(aoszCampos[5], sNikonCfg.nDistUnits);
+            AdicionaEstacao(ref aArquivo, ref pszEstacao, ref stationDescription, ref instrumentHeight, true);
         }
 
         private void CPNikonRawV200(ref List<string> aArquivo, ref List<string> aoszCampos, ref SNikonRawV200Cfg sNikonCfg)
@@ -302,54 +301,54 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
         private void SSNikonRawV200(ref List<string> aArquivo, ref List<string> aoszCampos, ref SNikonRawV200Cfg sNikonCfg)
         {
             string pszTipoObs = aoszCampos[7];
-            string text = "";
+            string sightCode = "";
             // Slashes become commas before splitting, so the observation text written out uses
             // commas.
             pszTipoObs = pszTipoObs.Replace('/', ',');
             bool pbIrradiado = false;
-            int num = pszTipoObs.IndexOf('-', 0);
-            if (num != -1)
+            int dashIndex = pszTipoObs.IndexOf('-', 0);
+            if (dashIndex != -1)
             {
-                text = pszTipoObs.Substring(0, num);
-                pszTipoObs = pszTipoObs.Remove(0, num + 1);
+                sightCode = pszTipoObs.Substring(0, dashIndex);
+                pszTipoObs = pszTipoObs.Remove(0, dashIndex + 1);
             }
             else
             {
-                text = pszTipoObs;
+                sightCode = pszTipoObs;
             }
             // Maps the localised sight codes to one-letter field-book codes. The inverted kinds
             // set pbIrradiado, which sends the angles into different slots of AdicionaPV. The
             // inverted fore sight and inverted auxiliary sight both map to "M".
-            if (text == CommunicationStringTable.IDS_CHARRE)
+            if (sightCode == CommunicationStringTable.IDS_CHARRE)
             {
-                text = "R";
+                sightCode = "R";
             }
-            else if (text == CommunicationStringTable.IDS_CHARVANTE)
+            else if (sightCode == CommunicationStringTable.IDS_CHARVANTE)
             {
-                text = "V";
+                sightCode = "V";
             }
-            else if (text == CommunicationStringTable.IDS_CHARAUXILIAR)
+            else if (sightCode == CommunicationStringTable.IDS_CHARAUXILIAR)
             {
-                text = "A";
+                sightCode = "A";
             }
-            else if (text == CommunicationStringTable.IDS_CHARREINVERTIDA)
+            else if (sightCode == CommunicationStringTable.IDS_CHARREINVERTIDA)
             {
-                text = "N";
+                sightCode = "N";
                 pbIrradiado = true;
             }
-            else if (text == CommunicationStringTable.IDS_CHARVANTEINVERTIDA)
+            else if (sightCode == CommunicationStringTable.IDS_CHARVANTEINVERTIDA)
             {
-                text = "M";
+                sightCode = "M";
                 pbIrradiado = true;
             }
-            else if (text == CommunicationStringTable.IDS_CHARAUXILIARINVERTIDA)
+            else if (sightCode == CommunicationStringTable.IDS_CHARAUXILIARINVERTIDA)
             {
-                text = "M";
+                sightCode = "M";
                 pbIrradiado = true;
             }
-            else if (text == CommunicationStringTable.IDS_CHARIRRADIADO)
+            else if (sightCode == CommunicationStringTable.IDS_CHARIRRADIADO)
             {
-                text = "I";
+                sightCode = "I";
             }
             else
             {
@@ -357,7 +356,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                 // the sight is treated as a radiated point "I".
                 pszTipoObs = aoszCampos[7];
                 pszTipoObs = pszTipoObs.Replace('/', ',');
-                text = "I";
+                sightCode = "I";
             }
             string pszPtVisada = "";
             string pszAltVisada = "";
@@ -379,13 +378,13 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
             {
                 pszDirecao = this.TraduzAHNikon(aoszCampos[4], sNikonCfg.nAngleUnits, sNikonCfg.nZeroAz, sNikonCfg.nHARawData);
                 pszAltAlvo = this.TraduzAVNikon(aoszCampos[5], sNikonCfg.nAngleUnits, sNikonCfg.nZeroVA);
-                AdicionaPV(ref aArquivo, ref text, ref pszPtVisada, ref pszTipoObs, ref pszAltVisada, ref pszDistInclinada, ref pszDirecao, ref pszAltInst, ref pszAltAlvo, ref pszDistAH, ref pszDistAV, ref pszDistOpcional, ref pszOBSOpcional, true);
+                AdicionaPV(ref aArquivo, ref sightCode, ref pszPtVisada, ref pszTipoObs, ref pszAltVisada, ref pszDistInclinada, ref pszDirecao, ref pszAltInst, ref pszAltAlvo, ref pszDistAH, ref pszDistAV, ref pszDistOpcional, ref pszOBSOpcional, true);
             }
             else
             {
                 pszDistAH = this.TraduzAHNikon(aoszCampos[4], sNikonCfg.nAngleUnits, sNikonCfg.nZeroAz, sNikonCfg.nHARawData);
                 pszDistAV = this.TraduzAVNikon(aoszCampos[5], sNikonCfg.nAngleUnits, sNikonCfg.nZeroVA);
-                AdicionaPV(ref aArquivo, ref text, ref pszPtVisada, ref pszTipoObs, ref pszAltVisada, ref pszDistInclinada, ref pszDistAH, ref pszAltInst, ref pszDistAV, ref pszDirecao, ref pszAltAlvo, ref pszDistOpcional, ref pszOBSOpcional, true);
+                AdicionaPV(ref aArquivo, ref sightCode, ref pszPtVisada, ref pszTipoObs, ref pszAltVisada, ref pszDistInclinada, ref pszDistAH, ref pszAltInst, ref pszDistAV, ref pszDirecao, ref pszAltAlvo, ref pszDistOpcional, ref pszOBSOpcional, true);
             }
         }
 
@@ -403,18 +402,18 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
             }
             // Throws FormatException on a non-numeric field. Parsing uses the dialog's
             // doubleFormatProvider, not the current culture.
-            double num = Convert.ToDouble(result, this.doubleFormatProvider);
+            double value = Convert.ToDouble(result, this.doubleFormatProvider);
             if (distUnit == RawDistanceUnit.Us_Fts)
             {
-                result = $"{num * 0.3048 * 1000.0:0.#}";
+                result = $"{value * CPConstants.METERSFORFEET * 1000.0:0.#}";
                 return result;
             }
             if (distUnit == RawDistanceUnit.I_Fts)
             {
-                result = $"{num * 0.3048 * 1000.0:0.#}";
+                result = $"{value * CPConstants.METERSFORFEET * 1000.0:0.#}";
                 return result;
             }
-            result = $"{num * 1000.0:0.#}";
+            result = $"{value * 1000.0:0.#}";
             return result;
         }
 
@@ -426,22 +425,22 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
         private string TraduzAHNikon(string oszIn, RawAngleUnit angleUnit, RawAzimuthZero nZeroAzimuth, RawHorizAngType nHARawData)
         {
             string result = oszIn;
-            double num = Convert.ToDouble(result, this.doubleFormatProvider);
+            double value = Convert.ToDouble(result, this.doubleFormatProvider);
             if (angleUnit == RawAngleUnit.Gons)
             {
                 if (nHARawData == RawHorizAngType.Azimuth)
                 {
                     if (nZeroAzimuth == RawAzimuthZero.South)
                     {
-                        num += 200.0;
+                        value += 200.0;
                         // The wrap uses strict ">", so an exact full circle (400 gons or 360
                         // degrees) is kept, not reduced to 0.
-                        if (num > 400.0)
+                        if (value > 400.0)
                         {
-                            num -= 400.0;
+                            value -= 400.0;
                         }
                     }
-                    result = $"{num * 10000.0:0000000.#}";
+                    result = $"{value * 10000.0:0000000.#}";
                 }
                 else
                 {
@@ -452,13 +451,13 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
             {
                 if (nZeroAzimuth == RawAzimuthZero.South)
                 {
-                    num += 180.0;
-                    if (num > 360.0)
+                    value += 180.0;
+                    if (value > 360.0)
                     {
-                        num -= 360.0;
+                        value -= 360.0;
                     }
                 }
-                result = $"{num * 10000.0:0000000.#}";
+                result = $"{value * 10000.0:0000000.#}";
             }
             else
             {
@@ -476,31 +475,31 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
         private string TraduzAVNikon(string oszIn, RawAngleUnit nAngleUnits, RawVertAngZero nZeroVA)
         {
             string result = oszIn;
-            double num = Convert.ToDouble(result, this.doubleFormatProvider);
+            double value = Convert.ToDouble(result, this.doubleFormatProvider);
             if (nAngleUnits == RawAngleUnit.Gons)
             {
                 if (nZeroVA == RawVertAngZero.Horizontal)
                 {
-                    num = 100.0 - num;
-                    if (num < 0.0)
+                    value = 100.0 - value;
+                    if (value < 0.0)
                     {
-                        num += 400.0;
+                        value += 400.0;
                     }
                 }
-                result = $"{num * 10000.0:0000000.#}";
+                result = $"{value * 10000.0:0000000.#}";
             }
             else
             {
                 if (nZeroVA == RawVertAngZero.Horizontal)
                 {
-                    double sec = 90.0 * 3600.0 - Math.Round(CPAngle.GmsToDecimal(num) * 3600.0, 1);
+                    double sec = 90.0 * 3600.0 - Math.Round(CPAngle.GmsToDecimal(value) * 3600.0, 1);
                     if (sec < 0.0)
                     {
                         sec += 360.0 * 3600.0;
                     }
-                    num = Math.Floor(sec / 3600.0) + Math.Floor(sec % 3600.0 / 60.0) / 100.0 + sec % 60.0 / 10000.0;
+                    value = Math.Floor(sec / 3600.0) + Math.Floor(sec % 3600.0 / 60.0) / 100.0 + sec % 60.0 / 10000.0;
                 }
-                result = $"{num * 10000.0:0000000.#}";
+                result = $"{value * 10000.0:0000000.#}";
             }
             return result;
         }
@@ -512,51 +511,51 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
         /// </summary>
         private void GetNikon_DTM330_510_RUIDE825JobData(ref string jobName, ref string operatorName, ref DateTime date, ref EquipmentType equipmentType, ref string equipSerial, ref string tachSerial, ref AngularUnit angleUnit)
         {
-            string text = $"{AppCfg.Instance.SurveyPath}\\{this.currentDataFileName}";
-            if (!File.Exists(text))
+            string dataFilePath = $"{AppCfg.Instance.SurveyPath}\\{this.currentDataFileName}";
+            if (!File.Exists(dataFilePath))
             {
-                CPUserMessage.Show(string.Format(CommunicationStringTable.FileNotExist, text));
+                CPUserMessage.Show(string.Format(CommunicationStringTable.FileNotExist, dataFilePath));
                 return;
             }
             StreamReader streamReader = null;
             this.ma_oszBuffer = new StringBuilder();
             try
             {
-                streamReader = File.OpenText(text);
+                streamReader = File.OpenText(dataFilePath);
                 if (streamReader == null)
                 {
-                    CPUserMessage.Show(string.Format(CommunicationStringTable.FileOpenError, text));
+                    CPUserMessage.Show(string.Format(CommunicationStringTable.FileOpenError, dataFilePath));
                     return;
                 }
-                string text2 = "";
-                while ((text2 = streamReader.ReadLine()) != null)
+                string line = "";
+                while ((line = streamReader.ReadLine()) != null)
                 {
                     // Every line is assumed to start with a three-character record code. A line
                     // shorter than three characters throws and ends the read through the catch
                     // below.
-                    text2 = text2.Remove(0, 3);
-                    if (text2.IndexOf("Downloaded") != -1)
+                    line = line.Remove(0, 3);
+                    if (line.IndexOf("Downloaded") != -1)
                     {
                         // Expects "Downloaded yyyy-mm-dd" with a single space, so the second token
                         // splits into year, month and day.
-                        string[] array = text2.Split(' ');
-                        string[] array2 = array[1].Split('-');
-                        int year = Convert.ToInt32(array2[0]);
-                        int month = Convert.ToInt32(array2[1]);
-                        int day = Convert.ToInt32(array2[2]);
+                        string[] words = line.Split(' ');
+                        string[] dateParts = words[1].Split('-');
+                        int year = Convert.ToInt32(dateParts[0]);
+                        int month = Convert.ToInt32(dateParts[1]);
+                        int day = Convert.ToInt32(dateParts[2]);
                         date = new DateTime(year, month, day, 0, 0, 0);
                     }
-                    else if (text2.IndexOf("Instrument") != -1)
+                    else if (line.IndexOf("Instrument") != -1)
                     {
-                        string[] array3 = text2.Split(' ');
+                        string[] instrumentWords = line.Split(' ');
                         // The serial is taken as the fourth space-separated token of the
                         // instrument line.
-                        equipSerial = array3[3];
+                        equipSerial = instrumentWords[3];
                     }
-                    else if (text2.IndexOf("<JOB>") != -1)
+                    else if (line.IndexOf("<JOB>") != -1)
                     {
-                        string[] array = text2.Split(' ');
-                        jobName = array[0];
+                        string[] words = line.Split(' ');
+                        jobName = words[0];
                         break;
                     }
                 }
@@ -575,66 +574,60 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
         /// <summary>
         /// Reads an SDR buffer into either the field book or the coordinate document, chosen by
         /// dataType, and then saves it. The header must be SDR33 or SDR20; the two differ in field
-        /// widths, so every LeCampoSdr call picks its columns by the version in num.
+        /// widths, so every LeCampoSdr call picks its columns by the version in sdrVersion.
         /// </summary>
         private bool FormataDadosDTM302SDR()
         {
-            _ = CommunicationStringTable.IDS_CHARRE;
-            string iDS_CHARVANTE = CommunicationStringTable.IDS_CHARVANTE;
-            _ = CommunicationStringTable.IDS_CHARREINVERTIDA;
-            _ = CommunicationStringTable.IDS_CHARVANTEINVERTIDA;
-            _ = CommunicationStringTable.IDS_CHARAUXILIAR;
-            _ = CommunicationStringTable.IDS_CHARAUXILIARINVERTIDA;
-            _ = CommunicationStringTable.IDS_CHARINTERSECAO;
+            string foreSightCode = CommunicationStringTable.IDS_CHARVANTE;
             List<string> currentDataFile = new List<string>();
             this.LeLinhasBuffer(ref currentDataFile);
-            int num = 0;
-            string text = "";
-            string text2 = "";
+            int sdrVersion = 0;
+            string line = "";
+            string field = "";
             int i = 0;
             // Skips leading lines shorter than nine characters to find the header. If the buffer
             // has no such line, indexing runs past the end and throws before the try block.
             do
             {
-                text = currentDataFile[i];
+                line = currentDataFile[i];
                 i++;
             }
-            while (text.Length < 9);
-            text2 = this.LeCampoSdr(text, 1, 9);
-            if (text2 != "00NMSDR33" && text2 != "00NMSDR20")
+            while (line.Length < 9);
+            field = this.LeCampoSdr(line, 1, 9);
+            if (field != "00NMSDR33" && field != "00NMSDR20")
             {
                 CPUserMessage.Show(CommunicationStringTable.InvalidDataFormat);
                 return false;
             }
             // The last two header digits give the version: "00NMSDR33" gives 33, and any value
             // other than 33 uses the SDR20 layout.
-            num = Convert.ToInt32(text2.Substring(text2.Length - 2, 2));
-            this.LeDataSdr(text, 25, 40);
+            sdrVersion = Convert.ToInt32(field.Substring(field.Length - 2, 2));
+            this.LeDataSdr(line, 25, 40);
             // The header's character at index 40 is the angle unit, 1 for degrees and 2 for gons.
             // The character at index 41 is the distance unit, and 2 means feet, converted with
             // 0.3048.
-            int angleCode = text[40] - 48;
-            int num2 = text[41] - 48;
+            int angleCode = line[40] - 48;
+            int distanceUnitCode = line[41] - 48;
             bool irradiado = true;
             Cursor.Current = Cursors.WaitCursor;
             double hs = 0.0;
             this.ma_poVisTot = null;
-            string empty = string.Empty;
-            string text3 = "";
-            double num3 = 0.0;
-            double num4 = 0.0;
-            double num5 = 0.0;
-            double num6 = 0.0;
+            string pointName = string.Empty;
+            string pointLabel = "";
+            double coordinate1 = 0.0;
+            double coordinate2 = 0.0;
+            double coordinate3 = 0.0;
+            double angle = 0.0;
             try
             {
                 this.ma_poEstacao = null;
                 for (int j = 0; j < currentDataFile.Count; j++)
                 {
-                    text = currentDataFile[j];
-                    text2 = this.LeCampoSdr(text, 1, 2);
+                    line = currentDataFile[j];
+                    field = this.LeCampoSdr(line, 1, 2);
                     // The first two columns are the record type; a non-numeric value throws and
                     // aborts the whole import through the catch below.
-                    switch (Convert.ToInt32(text2))
+                    switch (Convert.ToInt32(field))
                     {
                         case 4:
                         case 5:
@@ -656,7 +649,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                                 // Column 50 of a type 1 record sets whether vertical angles are
                                 // zenith-based. Any value other than '1' makes later vertical
                                 // angles be converted with pi/2 minus the angle.
-                                irradiado = text[50] == '1';
+                                irradiado = line[50] == '1';
                             }
                             continue;
                         case 2:
@@ -664,35 +657,35 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                             {
                                 this.ma_poEstacao = new CPSurveyStation();
                                 this.ma_poSecLei.Stations.Add(this.ma_poEstacao);
-                                string str = "";
-                                string str2 = "";
-                                str = ((num != 33) ? this.LeCampoSdr(text, 5, 8) : this.LeCampoSdr(text, 5, 20));
+                                string stationName = "";
+                                string instrumentHeightText = "";
+                                stationName = ((sdrVersion != 33) ? this.LeCampoSdr(line, 5, 8) : this.LeCampoSdr(line, 5, 20));
                                 // Leading zeros are stripped from point names. An all-zero name
                                 // keeps a single zero.
-                                while (str.Length > 1 && str[0] == '0')
+                                while (stationName.Length > 1 && stationName[0] == '0')
                                 {
-                                    str = str.Remove(0, 1);
+                                    stationName = stationName.Remove(0, 1);
                                 }
-                                ((CPTopographicPoint)this.ma_poEstacao).Name = str;
-                                str2 = ((num != 33) ? this.LeCampoSdr(text, 39, 48) : this.LeCampoSdr(text, 69, 84));
-                                str2 = str2.Replace(',', '.');
-                                double num7 = Convert.ToDouble(str2, this.doubleFormatProvider);
-                                if (num2 == 2)
+                                this.ma_poEstacao.Name = stationName;
+                                instrumentHeightText = ((sdrVersion != 33) ? this.LeCampoSdr(line, 39, 48) : this.LeCampoSdr(line, 69, 84));
+                                instrumentHeightText = instrumentHeightText.Replace(',', '.');
+                                double instrumentHeight = Convert.ToDouble(instrumentHeightText, this.doubleFormatProvider);
+                                if (distanceUnitCode == 2)
                                 {
-                                    num7 *= 0.3048;
+                                    instrumentHeight *= CPConstants.METERSFORFEET;
                                 }
-                                this.ma_poEstacao.InstrumentHeight = num7;
+                                this.ma_poEstacao.InstrumentHeight = instrumentHeight;
                             }
                             else
                             {
-                                this.LePontoCoordenadaSdr(num, Convert.ToInt32(text2), text, ref empty, ref text3, ref num3, ref num4, ref num5);
-                                ((CPGraphDocCoordinates)this.coordinateDoc).CoordinatePoints.Add(new CPCoordinate(empty, text3, num3, num4, num5));
+                                this.LePontoCoordenadaSdr(sdrVersion, Convert.ToInt32(field), line, ref pointName, ref pointLabel, ref coordinate1, ref coordinate2, ref coordinate3);
+                                this.coordinateDoc.CoordinatePoints.Add(new CPCoordinate(pointName, pointLabel, coordinate1, coordinate2, coordinate3));
                             }
                             continue;
                         case 3:
                             if (this.dataType == ReceivingDataType.FIELDBOOK)
                             {
-                                hs = this.LeHsSdr(text, num2);
+                                hs = this.LeHsSdr(line, distanceUnitCode);
                             }
                             continue;
                         case 7:
@@ -702,32 +695,32 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                                 // The following type 9 record completes it instead of creating a
                                 // new sight, because ma_poVisTot stays set.
                                 this.ma_poVisTot = new CPSurveySightedPointTS();
-                                ((CPSurveySightedPoint)this.ma_poVisTot).TypeOfSight = (SightType)1;
-                                string str3 = "";
-                                str3 = ((num != 33) ? this.LeCampoSdr(text, 9, 12) : this.LeCampoSdr(text, 21, 36));
-                                while (str3.Length > 1 && str3[0] == '0')
+                                this.ma_poVisTot.TypeOfSight = SightType.BackSight;
+                                string backSightName = "";
+                                backSightName = ((sdrVersion != 33) ? this.LeCampoSdr(line, 9, 12) : this.LeCampoSdr(line, 21, 36));
+                                while (backSightName.Length > 1 && backSightName[0] == '0')
                                 {
-                                    str3 = str3.Remove(0, 1);
+                                    backSightName = backSightName.Remove(0, 1);
                                 }
-                                ((CPGeomNameableObject)this.ma_poVisTot).Name = str3;
-                                string s = (num != 33) ? this.LeCampoSdr(text, 13, 22) : this.LeCampoSdr(text, 37, 52);
-                                double num8 = Convert.ToDouble(s, this.doubleFormatProvider);
+                                this.ma_poVisTot.Name = backSightName;
+                                string horizontalAngleText = (sdrVersion != 33) ? this.LeCampoSdr(line, 13, 22) : this.LeCampoSdr(line, 37, 52);
+                                double horizontalAngle = Convert.ToDouble(horizontalAngleText, this.doubleFormatProvider);
                                 if (angleCode == 1)
                                 {
-                                    num6 = num8 * Math.PI / 180.0;
+                                    angle = horizontalAngle * Math.PI / 180.0;
                                 }
                                 else if (angleCode == 2)
                                 {
-                                    num6 = num8 * Math.PI / 200.0;
+                                    angle = horizontalAngle * Math.PI / 200.0;
                                 }
                                 else
                                 {
-                                    // The message is shown for each such record. num6 then keeps
+                                    // The message is shown for each such record. angle then keeps
                                     // its previous value, so the angle from the earlier record is
                                     // reused.
                                     CPUserMessage.Show(CommunicationStringTable.MilsNotSuported);
                                 }
-                                ((CPSurveySightedPoint)this.ma_poVisTot).DirectHorizontalAngle.Radian = num6;
+                                this.ma_poVisTot.DirectHorizontalAngle.Radian = angle;
                             }
                             continue;
                         case 8:
@@ -737,8 +730,8 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                         case 26:
                             if (this.dataType == ReceivingDataType.COORDINATES)
                             {
-                                this.LePontoCoordenadaSdr(num, Convert.ToInt32(text2), text, ref empty, ref text3, ref num3, ref num4, ref num5);
-                                ((CPGraphDocCoordinates)this.coordinateDoc).CoordinatePoints.Add(new CPCoordinate(empty, text3, num3, num4, num5));
+                                this.LePontoCoordenadaSdr(sdrVersion, Convert.ToInt32(field), line, ref pointName, ref pointLabel, ref coordinate1, ref coordinate2, ref coordinate3);
+                                this.coordinateDoc.CoordinatePoints.Add(new CPCoordinate(pointName, pointLabel, coordinate1, coordinate2, coordinate3));
                             }
                             continue;
                         case 9:
@@ -751,68 +744,68 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                     // makes type 3, with a leading '.' turned into '#'.
                     if (this.dataType == ReceivingDataType.FIELDBOOK)
                     {
-                        string s2 = (num != 33) ? this.LeCampoSdr(text, 43, 58) : this.LeCampoSdr(text, 85, 100);
+                        string description = (sdrVersion != 33) ? this.LeCampoSdr(line, 43, 58) : this.LeCampoSdr(line, 85, 100);
                         if (this.ma_poVisTot == null)
                         {
-                            if (s2.ToUpper().CompareTo(iDS_CHARVANTE) == 0)
+                            if (description.ToUpper().CompareTo(foreSightCode) == 0)
                             {
                                 this.ma_poVisTot = new CPSurveySightedPointTS();
-                                ((CPSurveySightedPoint)this.ma_poVisTot).TypeOfSight = (SightType)2;
-                                ((CPGeomNameableObject)this.ma_poVisTot).Description = s2;
+                                this.ma_poVisTot.TypeOfSight = SightType.ForeSight;
+                                this.ma_poVisTot.Description = description;
                             }
                             else
                             {
                                 this.ma_poVisTot = new CPSurveySightedPointTS();
-                                ((CPSurveySightedPoint)this.ma_poVisTot).TypeOfSight = (SightType)3;
-                                StringBuilder stringBuilder = new StringBuilder(s2);
-                                if (stringBuilder.Length > 0 && stringBuilder[0] == '.')
+                                this.ma_poVisTot.TypeOfSight = SightType.RadialShot;
+                                StringBuilder descriptionBuilder = new StringBuilder(description);
+                                if (descriptionBuilder.Length > 0 && descriptionBuilder[0] == '.')
                                 {
-                                    stringBuilder[0] = '#';
+                                    descriptionBuilder[0] = '#';
                                 }
-                                ((CPGeomNameableObject)this.ma_poVisTot).Description = stringBuilder.ToString();
+                                this.ma_poVisTot.Description = descriptionBuilder.ToString();
                             }
-                            text3 = ((num != 33) ? this.LeCampoSdr(text, 9, 12) : this.LeCampoSdr(text, 21, 36));
-                            while (text3.Length > 1 && text3[0] == '0')
+                            pointLabel = ((sdrVersion != 33) ? this.LeCampoSdr(line, 9, 12) : this.LeCampoSdr(line, 21, 36));
+                            while (pointLabel.Length > 1 && pointLabel[0] == '0')
                             {
-                                text3 = text3.Remove(0, 1);
+                                pointLabel = pointLabel.Remove(0, 1);
                             }
-                            ((CPGeomNameableObject)this.ma_poVisTot).Name = text3;
-                            string text4 = (num != 33) ? this.LeCampoSdr(text, 33, 42) : this.LeCampoSdr(text, 69, 84);
-                            double num9 = Convert.ToDouble(text4, this.doubleFormatProvider);
-                            num6 = 0.0;
+                            this.ma_poVisTot.Name = pointLabel;
+                            string horizontalAngleText = (sdrVersion != 33) ? this.LeCampoSdr(line, 33, 42) : this.LeCampoSdr(line, 69, 84);
+                            double horizontalAngle = Convert.ToDouble(horizontalAngleText, this.doubleFormatProvider);
+                            angle = 0.0;
                             if (angleCode == 1)
                             {
-                                num6 = num9 * Math.PI / 180.0;
+                                angle = horizontalAngle * Math.PI / 180.0;
                             }
                             else if (angleCode == 2)
                             {
-                                num6 = num9 * Math.PI / 200.0;
+                                angle = horizontalAngle * Math.PI / 200.0;
                             }
                             else
                             {
                                 CPUserMessage.Show(CommunicationStringTable.MilsNotSuported);
                             }
-                            ((CPSurveySightedPoint)this.ma_poVisTot).DirectHorizontalAngle.Radian = num6;
+                            this.ma_poVisTot.DirectHorizontalAngle.Radian = angle;
                         }
                         else
                         {
-                            StringBuilder stringBuilder2 = new StringBuilder(s2);
-                            if (stringBuilder2.Length > 0 && stringBuilder2[0] == '.')
+                            StringBuilder descriptionBuilder = new StringBuilder(description);
+                            if (descriptionBuilder.Length > 0 && descriptionBuilder[0] == '.')
                             {
-                                stringBuilder2[0] = '#';
+                                descriptionBuilder[0] = '#';
                             }
-                            ((CPGeomNameableObject)this.ma_poVisTot).Description = stringBuilder2.ToString();
+                            this.ma_poVisTot.Description = descriptionBuilder.ToString();
                         }
-                        string text5 = (num != 33) ? this.LeCampoSdr(text, 23, 32) : this.LeCampoSdr(text, 53, 68);
-                        double num10 = Convert.ToDouble(text5, this.doubleFormatProvider);
-                        num6 = 0.0;
+                        string verticalAngleText = (sdrVersion != 33) ? this.LeCampoSdr(line, 23, 32) : this.LeCampoSdr(line, 53, 68);
+                        double verticalAngle = Convert.ToDouble(verticalAngleText, this.doubleFormatProvider);
+                        angle = 0.0;
                         if (angleCode == 1)
                         {
-                            num6 = num10 * Math.PI / 180.0;
+                            angle = verticalAngle * Math.PI / 180.0;
                         }
                         else if (angleCode == 2)
                         {
-                            num6 = num10 * Math.PI / 200.0;
+                            angle = verticalAngle * Math.PI / 200.0;
                         }
                         else
                         {
@@ -820,23 +813,23 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                         }
                         if (!irradiado)
                         {
-                            num6 = Math.PI / 2.0 - num6;
+                            angle = Math.PI / 2.0 - angle;
                         }
-                        ((CPSurveySightedPoint)this.ma_poVisTot).DirectVerticalAngle.Radian = num6;
-                        string s3 = (num != 33) ? this.LeCampoSdr(text, 13, 22) : this.LeCampoSdr(text, 37, 52);
-                        s3 = s3.Replace(',', '.');
+                        this.ma_poVisTot.DirectVerticalAngle.Radian = angle;
+                        string slopeDistanceText = (sdrVersion != 33) ? this.LeCampoSdr(line, 13, 22) : this.LeCampoSdr(line, 37, 52);
+                        slopeDistanceText = slopeDistanceText.Replace(',', '.');
                         // A blank distance is stored as positive infinity so it can be told apart
                         // from a measured zero.
-                        double num11 = double.PositiveInfinity;
-                        if (s3.Length > 0)
+                        double slopeDistance = double.PositiveInfinity;
+                        if (slopeDistanceText.Length > 0)
                         {
-                            num11 = Convert.ToDouble(s3, this.doubleFormatProvider);
-                            if (num2 == 2)
+                            slopeDistance = Convert.ToDouble(slopeDistanceText, this.doubleFormatProvider);
+                            if (distanceUnitCode == 2)
                             {
-                                num11 *= 0.3048;
+                                slopeDistance *= CPConstants.METERSFORFEET;
                             }
                         }
-                        ((CPSurveySightedPoint)this.ma_poVisTot).SlopeDistance = num11;
+                        this.ma_poVisTot.SlopeDistance = slopeDistance;
                         // The signal height is the last one read from a type 3 record. It carries
                         // over to every later sight until a new one appears.
                         this.ma_poVisTot.SignalHeight = hs;
@@ -855,11 +848,11 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                 if (this.dataType == ReceivingDataType.FIELDBOOK)
                 {
                     this.ClenUpFieldBookDoc(this.fieldbookDoc);
-                    ((CPNameable)this.fieldbookDoc).Description = string.Format(CommunicationStringTable.String22, this.colectorsNames[(int)this.selectedModel]);
+                    this.fieldbookDoc.Description = string.Format(CommunicationStringTable.String22, this.colectorsNames[(int)this.selectedModel]);
                 }
                 else
                 {
-                    ((CPNameable)this.coordinateDoc).Description = string.Format(CommunicationStringTable.String22, this.colectorsNames[(int)this.selectedModel]);
+                    this.coordinateDoc.Description = string.Format(CommunicationStringTable.String22, this.colectorsNames[(int)this.selectedModel]);
                 }
                 // The document is saved only when the whole buffer parsed; any exception shows a
                 // message and returns false without saving.

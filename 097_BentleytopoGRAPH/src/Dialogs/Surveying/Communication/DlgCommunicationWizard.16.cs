@@ -177,7 +177,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 							if (!bCriaEstacao)
 							{
 								#region Cria nova Estacao c/ o Último PV
-								if ((object)ma_poEstacao != null)
+								if (ma_poEstacao != null)
 								{
 									CPSurveyStation nova_estacao = new CPSurveyStation();
 									nova_estacao.InstrumentHeight = this.ma_poEstacao.InstrumentHeight;
@@ -549,7 +549,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 				else
 					ma_oEquipPrinc = equipmentList.FindByTypeAndSerial(EquipmentType.TotalStation, strEquipamento);
 
-				if ((object)ma_oEquipPrinc == null)
+				if (ma_oEquipPrinc == null)
 				{
 					ma_oEquipPrinc = new CPEquipment();
 					ma_oEquipPrinc.Name = "New Total Station";

@@ -136,17 +136,17 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 			{
 				if (!VerificaLimitesCoordenadas())
 				{
-					buttonNext.Invoke(new EventHandler(delegate(object param0, EventArgs param1)
+					buttonNext.Invoke(new EventHandler(delegate
 					{
-						((Control)(object)buttonNext).Enabled = false;
+						buttonNext.Enabled = false;
 					}));
 					return;
 				}
 			}
 			ListView.SelectedListViewItemCollection fileItems = listViewPointFiles.SelectedItems;
-			((Control)(object)buttonNext).Invoke(new EventHandler(delegate(object param0, EventArgs param1)
+			buttonNext.Invoke(new EventHandler(delegate
 			{
-				((Control)(object)buttonNext).Enabled = (fileItems.Count > 0);
+				buttonNext.Enabled = (fileItems.Count > 0);
 			}));
 		}
 
@@ -154,9 +154,9 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 		{
 			ListView.SelectedListViewItemCollection jobItems = listViewJobName.SelectedItems;
 			ListView.SelectedListViewItemCollection fileItems = listViewPointFiles.SelectedItems;
-			((Control)(object)buttonNext).Invoke(new EventHandler(delegate(object param0, EventArgs param1)
+			buttonNext.Invoke(new EventHandler(delegate
 			{
-				((Control)(object)buttonNext).Enabled = (fileItems.Count > 0 && jobItems.Count > 0);
+				buttonNext.Enabled = (fileItems.Count > 0 && jobItems.Count > 0);
 			}));
 		}
 
@@ -501,23 +501,23 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 			// on a thread-pool thread, so every control update is marshalled with Invoke.
 			FECHAR_SERIAL_TIMER.Enabled = false;
 			commManager.commPort.Close();
-			buttonStopTrans.Invoke(new EventHandler(delegate(object param0, EventArgs param1)
+			buttonStopTrans.Invoke(new EventHandler(delegate
 			{
-				((Control)(object)buttonStopTrans).Enabled = false;
+				buttonStopTrans.Enabled = false;
 			}));
-			buttonStopTrans1.Invoke(new EventHandler(delegate(object param0, EventArgs param1)
+			buttonStopTrans1.Invoke(new EventHandler(delegate
 			{
-				((Control)(object)buttonStopTrans1).Enabled = false;
+				buttonStopTrans1.Enabled = false;
 			}));
-			buttonNext.Invoke(new EventHandler(delegate(object param0, EventArgs param1)
+			buttonNext.Invoke(new EventHandler(delegate
 			{
-				((Control)(object)buttonNext).Enabled = false;
+				buttonNext.Enabled = false;
 			}));
-			buttonFinish.Invoke(new EventHandler(delegate(object param0, EventArgs param1)
+			buttonFinish.Invoke(new EventHandler(delegate
 			{
-				((Control)(object)buttonFinish).Enabled = true;
+				buttonFinish.Enabled = true;
 			}));
-			listViewPointFiles.Invoke(new EventHandler(delegate(object param0, EventArgs param1)
+			listViewPointFiles.Invoke(new EventHandler(delegate
 			{
 				// This assumes a point file is still selected. If none is, SelectedItems[0]
 				// throws.
@@ -593,21 +593,21 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 			// The port is closed one second later, not here, which leaves time for the stop bytes
 			// written above to be sent.
 			SetFECHAR_SERIAL_TIMER(1000);
-			buttonStopTrans.Invoke(new EventHandler(delegate(object param0, EventArgs param1)
+			buttonStopTrans.Invoke(new EventHandler(delegate
 			{
-				((Control)(object)buttonStopTrans).Enabled = false;
+				buttonStopTrans.Enabled = false;
 			}));
-			buttonStopTrans1.Invoke(new EventHandler(delegate(object param0, EventArgs param1)
+			buttonStopTrans1.Invoke(new EventHandler(delegate
 			{
-				((Control)(object)buttonStopTrans1).Enabled = false;
+				buttonStopTrans1.Enabled = false;
 			}));
-			buttonNext.Invoke(new EventHandler(delegate(object param0, EventArgs param1)
+			buttonNext.Invoke(new EventHandler(delegate
 			{
-				((Control)(object)buttonNext).Enabled = false;
+				buttonNext.Enabled = false;
 			}));
-			buttonFinish.Invoke(new EventHandler(delegate(object param0, EventArgs param1)
+			buttonFinish.Invoke(new EventHandler(delegate
 			{
-				((Control)(object)buttonFinish).Enabled = true;
+				buttonFinish.Enabled = true;
 			}));
 		}
 

@@ -54,7 +54,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication {
 				    if( 'F' == chTipoUnidade ) {
 				        dFator=0.3048006096012192;
 				    } else if( 'N' == chTipoUnidade ) {
-				        dFator=0.3048;
+				        dFator=CPConstants.METERSFORFEET;
 				    }
 
 				    // le 3º caractere que é o tipo de medida D=distancia R=DR

@@ -27,7 +27,7 @@ public partial class DlgCommunicationWizard : DlgParent
     {
         // Invoke marshals the change onto the thread that owns the button, because this page can
         // be set up from outside the UI thread while data is being received.
-        buttonNext.Invoke(new EventHandler(delegate (object param0, EventArgs param1)
+        buttonNext.Invoke(new EventHandler(delegate
         {
             buttonNext.Enabled = false;
         }));
@@ -557,7 +557,7 @@ public partial class DlgCommunicationWizard : DlgParent
         // coordinate document needs only a file and an unused name. Both branches run through
         // Invoke, so this can be called from any thread.
         if (dataType == ReceivingDataType.FIELDBOOK)
-            buttonNext.Invoke(new EventHandler(delegate (object param0, EventArgs param1)
+            buttonNext.Invoke(new EventHandler(delegate
             {
                 buttonNext.Enabled =
                     currentDataFileName.Trim().Length > 0 &&
@@ -569,7 +569,7 @@ public partial class DlgCommunicationWizard : DlgParent
 
         if (dataType == ReceivingDataType.COORDINATES)
         {
-            buttonNext.Invoke(new EventHandler(delegate (object param0, EventArgs param1)
+            buttonNext.Invoke(new EventHandler(delegate
             {
                 buttonNext.Enabled =
                     currentDataFileName.Trim().Length > 0 &&
@@ -589,7 +589,7 @@ public partial class DlgCommunicationWizard : DlgParent
     void InitiateDataFormatting(bool onReception)
     {
         formatOnReception = onReception;
-        buttonNext.Invoke(new EventHandler(delegate (object param0, EventArgs param1)
+        buttonNext.Invoke(new EventHandler(delegate
         {
             buttonNext.Enabled = false;
         }));

@@ -561,7 +561,7 @@ public partial class DlgCommunicationWizard : DlgBasic.DlgParent
 		// and the common formatting step is not run.
 		if (bEscreveuUmRegisto) { 
 			for (int i = 0; i < aszBuffer.Count; i++) {
-				string oszLinhaString = (string)aszBuffer[i];
+				string oszLinhaString = aszBuffer[i];
 				ma_oszBuffer.Append(oszLinhaString);
 			}
 		} else {
@@ -690,7 +690,7 @@ public partial class DlgCommunicationWizard : DlgBasic.DlgParent
 		double dContaMetrica = 0;
 		// E aqui que começa o tratamento dos dados
 		for (int i = 0; i < lstOszBuffer.Count; i++) {
-			string szLinhaBuffer = (string) lstOszBuffer[i];
+			string szLinhaBuffer = lstOszBuffer[i];
 			if (szLinhaBuffer.Length == 0) continue;
 			
 			string oszTipoMed = "";
@@ -803,7 +803,7 @@ public partial class DlgCommunicationWizard : DlgBasic.DlgParent
 
 		if (bEscreveuUmRegisto) {
 			for (int i = 0; i < lstLineBuffer.Count; i++) {
-				string szLinhaBuffer = (string) lstLineBuffer[i];
+				string szLinhaBuffer = lstLineBuffer[i];
 				ma_oszBuffer.Append(szLinhaBuffer);
 			}		
 		} else {  // para caso nao existirem registos de medições

@@ -11,7 +11,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing) {
-				if ((object)components != null)
+				if (components != null)
 					components.Dispose();
 			}
 			base.Dispose(disposing);

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 {
     /// <summary>
-    /// Pieces the other files of the wizard call: saving what was received, and the export page.
+    /// Saving what was received, and the export page.
     /// </summary>
     public partial class DlgCommunicationWizard
     {

@@ -146,7 +146,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                                 double dVal = Convert.ToDouble(szVal, doubleFormatProvider);
 
                                 if (nUnidWLen == 2)
-                                    dVal *= 0.3048;//Converte para metros.
+                                    dVal *= SysaNix.CPConstants.METERSFORFEET;//Converte para metros.
 
                                 ma_poEstacao.InstrumentHeight = dVal;
                             }
@@ -348,7 +348,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 
                                 //Converte pé para metro.
                                 if (nUnidWLen == 2)
-                                    dDistIncIni *= 0.3048;
+                                    dDistIncIni *= SysaNix.CPConstants.METERSFORFEET;
                             }
 
                             ma_poVisTot.SlopeDistance = dDistIncIni;
@@ -762,7 +762,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                 dVal = Convert.ToDouble(szVal, doubleFormatProvider);
 
                 if (nUniLin == 2)
-                    dVal *= 0.3048;//Converte para metros.
+                    dVal *= SysaNix.CPConstants.METERSFORFEET;//Converte para metros.
             }
 
             return dVal;

@@ -108,10 +108,10 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                     {
                         // "COM12" gives "12". Entries whose remainder is not numeric, or that do
                         // not start with COM (e.g. \\.\COM1), are skipped.
-                        var num = itemUpper.Substring(3, itemUpper.Length - 3);
+                        var portNumberText = itemUpper.Substring(3, itemUpper.Length - 3);
 
-                        if (CPUtils.IsNumeric(num, "."))
-                            listNumber.Add(Convert.ToInt32(num));
+                        if (CPUtils.IsNumeric(portNumberText, "."))
+                            listNumber.Add(Convert.ToInt32(portNumberText));
                     }
                 }
                 catch (Exception)
