@@ -82,13 +82,13 @@ internal unsafe partial class Module1
     }
 
     /// <summary>Raises the first failure with the one met while undoing it as its cause.</summary>
-    internal static void CombineExceptions(Exception innerException, Exception ex)
+    internal static void ThrowNestedModuleLoadException(Exception innerException, Exception ex)
     {
         throw new ModuleLoadException(null == innerException ? "The C++ module failed to unload." : innerException.Message, ex ?? innerException);
     }
 
     /// <summary>Raises the module's load failure with its message and cause.</summary>
-    internal static void LogErrorWithException(string message, Exception ex)
+    internal static void ThrowModuleLoadException(string message, Exception ex)
     {
         throw new ModuleLoadException(message, ex);
     }

@@ -32,12 +32,12 @@ internal unsafe partial class Module1
         {
             // A failure during release is merged with the exception that caused it rather than
             // replacing it, so the first error is kept.
-            Module1.CombineExceptions(innerException, ex);
+            Module1.ThrowNestedModuleLoadException(innerException, ex);
         }
         catch
         {
             // Covers throws of non-Exception objects, which have no Exception value to combine.
-            Module1.CombineExceptions(innerException, (Exception)null);
+            Module1.ThrowNestedModuleLoadException(innerException, (Exception)null);
         }
     }
 
@@ -76,7 +76,7 @@ internal unsafe partial class Module1
             {
                 Module1.ReleaseModule((LanguageSupport*)p, ex);
             }
-            Module1.LogErrorWithException(Module1.GetHandleTarget((ModuleHandleSlot*)p), ex);
+            Module1.ThrowModuleLoadException(Module1.GetHandleTarget((ModuleHandleSlot*)p), ex);
             return;
         }
         catch
@@ -85,7 +85,7 @@ internal unsafe partial class Module1
             {
                 Module1.ReleaseModule((LanguageSupport*)p, null);
             }
-            Module1.LogErrorWithException(Module1.GetHandleTarget((ModuleHandleSlot*)p), null);
+            Module1.ThrowModuleLoadException(Module1.GetHandleTarget((ModuleHandleSlot*)p), null);
             return;
         }
     }

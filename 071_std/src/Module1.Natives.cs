@@ -101,17 +101,17 @@ internal unsafe partial class Module1
     }
 
     /// <summary>Raises the first failure with the one met while undoing it as its cause.</summary>
-    internal static void ChainException(Exception innerException, Exception source)
+    internal static void ThrowNestedModuleLoadException(Exception innerException, Exception source)
     {
         throw new ModuleLoadException(null == innerException ? "The C++ module failed to unload." : innerException.Message, source ?? innerException);
     }
 
-    internal static void LogErrorWithException(string message, Exception ex)
+    internal static void ThrowModuleLoadException(string message, Exception ex)
     {
         throw new ModuleLoadException(message, ex);
     }
 
-    internal static void RegisterShutdownHandler(EventHandler handler)
+    internal static void RegisterModuleUninitializer(EventHandler handler)
     {
         AppDomain.CurrentDomain.ProcessExit += handler;
         AppDomain.CurrentDomain.DomainUnload += handler;
@@ -143,7 +143,7 @@ internal unsafe partial class Module1
         __native_startup_state = __enative_startup_state.__initialized;
         NativeStartupDone = true;
         RetryCount = 1;
-        RegisterShutdownHandler(new EventHandler(OnProcessExit));
+        RegisterModuleUninitializer(new EventHandler(OnProcessExit));
     }
 
     /// <summary>The C++ runtime's failure to load or unload a module.</summary>

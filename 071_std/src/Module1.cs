@@ -532,7 +532,7 @@ internal partial class Module1
 	internal unsafe static void OnUnloadEventRegistrationFailed(LanguageSupport *p)
 	{
 		Module1.SetHandleTarget((StringRoot *)p, "The C++ module failed to load during registration for the unload events.\n");
-		Module1.RegisterShutdownHandler(new EventHandler(Module1.OnProcessExit));
+		Module1.RegisterModuleUninitializer(new EventHandler(Module1.OnProcessExit));
 	}
 
 	internal static void InvokeAppExitCallback()
@@ -592,11 +592,11 @@ internal partial class Module1
 		}
 		catch (Exception source)
 		{
-			Module1.ChainException(innerException, source);
+			Module1.ThrowNestedModuleLoadException(innerException, source);
 		}
 		catch
 		{
-			Module1.ChainException(innerException, null);
+			Module1.ThrowNestedModuleLoadException(innerException, null);
 		}
 	}
 
@@ -630,7 +630,7 @@ internal partial class Module1
 				Module1.CleanupFailedRegistration(p, innerException);
 			}
 			// The failure is always logged with the stored message, after any cleanup.
-			Module1.LogErrorWithException(Module1.GetHandleTarget((StringRoot *)p), innerException);
+			Module1.ThrowModuleLoadException(Module1.GetHandleTarget((StringRoot *)p), innerException);
 		}
 		catch
 		{
@@ -638,7 +638,7 @@ internal partial class Module1
 			{
 				Module1.CleanupFailedRegistration(p, null);
 			}
-			Module1.LogErrorWithException(Module1.GetHandleTarget((StringRoot *)p), null);
+			Module1.ThrowModuleLoadException(Module1.GetHandleTarget((StringRoot *)p), null);
 		}
 	}
 

@@ -150,15 +150,15 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern unsafe int sb(char* p0, char* p1, uint p2);
 
-    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", EntryPoint="sc", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
-    public static extern void sc();
+    public static extern void ThrowOutOfRange();
 
-    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", EntryPoint="sd", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
-    public static extern void sd();
+    public static extern void ThrowLengthError();
 
     [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
@@ -594,30 +594,30 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern void Sleep(uint p0);
 
-    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", EntryPoint="sz", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
-    public static extern void sz(string p0, System.Exception p1);
+    public static extern void ThrowModuleLoadException(string p0, System.Exception p1);
 
-    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", EntryPoint="sz", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
-    public static extern void sz(string p0);
+    public static extern void ThrowModuleLoadException(string p0);
 
     [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern void ta();
 
-    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", EntryPoint="tb", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
-    public static extern void tb(System.Exception p0, System.Exception p1);
+    public static extern void ThrowNestedModuleLoadException(System.Exception p0, System.Exception p1);
 
-    [System.Runtime.InteropServices.DllImport("ustation.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
+    [System.Runtime.InteropServices.DllImport("ustation.dll", EntryPoint="tc", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
-    public static extern void tc(System.EventHandler p0);
+    public static extern void RegisterModuleUninitializer(System.EventHandler p0);
 
     [System.Runtime.InteropServices.DllImport("msvcrt.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.None, ExactSpelling=false, PreserveSig=true, SetLastError=true, BestFitMapping=false, ThrowOnUnmappableChar=false)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
@@ -1168,7 +1168,7 @@ internal partial class Module1
     /// Layout used by all string helpers here: offset 4 holds the characters inline or a heap
     /// pointer, offset 20 the length and offset 24 the capacity, both in characters. This compares
     /// up to _N0 characters from _Off with _Count characters of _Ptr. An _Off past the length goes
-    /// to sc() first, and _N0 is clamped to what remains. If the common run compares equal, the
+    /// to ThrowOutOfRange() first, and _N0 is clamped to what remains. If the common run compares equal, the
     /// shorter side is less. Example: stored "abc" against "abcd" matches 3 characters, and _N0 = 3
     /// &lt; 4 gives -1; against "abc" the result is 0; against "ab" it is 1.
     /// </summary>
@@ -1179,7 +1179,7 @@ internal partial class Module1
         int e;
         if (*(uint*)&((sbyte*)b)[20] < _Off)
         {
-            sc();
+            ThrowOutOfRange();
         }
 
         o = *(uint*)&((sbyte*)b)[20] - _Off;
@@ -1348,14 +1348,14 @@ internal partial class Module1
 
     /// <summary>
     /// Assigns _Count characters of _Right starting at _Roff. An _Roff past _Right's length goes to
-    /// sc(). _Count is clamped to what remains, so uint.MaxValue means "to the end".
+    /// ThrowOutOfRange(). _Count is clamped to what remains, so uint.MaxValue means "to the end".
     /// </summary>
     internal static unsafe std.StdWString* AssignString(std.StdWString* b, std.StdWString* _Right, uint _Roff, uint _Count)
     {
         uint o;
         if (*(uint*)&((sbyte*)_Right)[20] < _Roff)
         {
-            sc();
+            ThrowOutOfRange();
         }
 
         o = *(uint*)&((sbyte*)_Right)[20] - _Roff;
@@ -1386,7 +1386,7 @@ internal partial class Module1
 
     /// <summary>
     /// Removes up to _Count characters at _Off and shifts the tail down. An _Off past the length
-    /// goes to sc(). _Count is clamped, so uint.MaxValue erases to the end and 0 changes nothing.
+    /// goes to ThrowOutOfRange(). _Count is clamped, so uint.MaxValue erases to the end and 0 changes nothing.
     /// Example: length 6, _Off 2, _Count 3 moves 1 tail character to position 2 and leaves length
     /// 3.
     /// </summary>
@@ -1395,7 +1395,7 @@ internal partial class Module1
         uint o;
         if (*(uint*)&((sbyte*)b)[20] < _Off)
         {
-            sc();
+            ThrowOutOfRange();
         }
 
         o = *(uint*)&((sbyte*)b)[20] - _Off;
@@ -1415,7 +1415,7 @@ internal partial class Module1
 
     /// <summary>
     /// Prepares room for _Newsize characters and returns whether there is anything to copy. Sizes
-    /// above 2147483646 go to sd() first. A capacity below _Newsize goes to StringReallocate with the current
+    /// above 2147483646 go to ThrowLengthError() first. A capacity below _Newsize goes to StringReallocate with the current
     /// length. With _Trim set and _Newsize under 8, the string goes back to its inline buffer,
     /// keeping min(_Newsize, length) characters. Otherwise _Newsize 0 just sets the length to 0,
     /// and any other case changes nothing.
@@ -1426,7 +1426,7 @@ internal partial class Module1
         uint o, e;
         if (2147483646u < _Newsize)
         {
-            sd();
+            ThrowLengthError();
         }
 
         if (*(uint*)&((sbyte*)b)[24] < _Newsize)
@@ -2177,9 +2177,9 @@ internal partial class Module1
     [System.Diagnostics.DebuggerStepThrough()]
     internal static unsafe void RegisterUnloadEvents(CrtImplementationDetails.LanguageSupport* b)
     {
-        // Same pattern: the message is set before tc registers DomainUnload.
+        // Same pattern: the message is set before RegisterModuleUninitializer registers DomainUnload.
         SetStringHandle((StringRoot*)b, "The C++ module failed to load during registration for the unload events.\n");
-        tc(new System.EventHandler(global::Module1.DomainUnload));
+        RegisterModuleUninitializer(new System.EventHandler(global::Module1.DomainUnload));
         return;
     }
 
@@ -2237,7 +2237,7 @@ internal partial class Module1
         bool o;
         try
         {
-            // Undoes one Initialize increment. An exception from the exit work goes to tb together
+            // Undoes one Initialize increment. An exception from the exit work goes to ThrowNestedModuleLoadException together
             // with the load failure, and a throw that is not a System.Exception passes null.
             o = System.Threading.Interlocked.Decrement(ref global::Module1.DomainCount) == 0;
             RunAppDomainExit();
@@ -2248,11 +2248,11 @@ internal partial class Module1
         }
         catch (System.Exception cse)
         {
-            tb(innerException, cse);
+            ThrowNestedModuleLoadException(innerException, cse);
         }
         catch
         {
-            tb(innerException, (System.Exception)null);
+            ThrowNestedModuleLoadException(innerException, (System.Exception)null);
         }
 
         return;
@@ -2294,18 +2294,18 @@ internal partial class Module1
                 Cleanup(b, exception);
             }
 
-            sz(GetStringHandle((StringRoot*)b), exception);
+            ThrowModuleLoadException(GetStringHandle((StringRoot*)b), exception);
         }
         catch
         {
-            // This catch-all takes throws that are not System.Exception; Cleanup and sz get null
+            // This catch-all takes throws that are not System.Exception; Cleanup and ThrowModuleLoadException get null
             // in place of an exception.
             if (o)
             {
                 Cleanup(b, null);
             }
 
-            sz(GetStringHandle((StringRoot*)b), (System.Exception)null);
+            ThrowModuleLoadException(GetStringHandle((StringRoot*)b), (System.Exception)null);
         }
 
         return;

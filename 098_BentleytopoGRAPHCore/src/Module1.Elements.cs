@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 internal unsafe partial class Module1
 {
     /// <summary>The open element descriptor block text is appended to (none: 0).</summary>
-    internal static int fl;
+    internal static int openElementDescr;
 
     [DllImport("ustation.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern int mdlModelRef_is3D(Bentley.Ustn.DgnModelRef* modelRef);

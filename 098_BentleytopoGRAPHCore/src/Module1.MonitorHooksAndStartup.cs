@@ -199,11 +199,11 @@ internal partial class Module1
 
 	internal unsafe static void UpdateViewTransients(ViewTransients* transients, ViewContext* context, [MarshalAs(UnmanagedType.U1)] bool isPreUpdate)
 	{
-		// Work runs only after the update, never in the pre-update pass, and only when xf reports
+		// Work runs only after the update, never in the pre-update pass, and only when viewContext_isPick reports
 		// zero for the context.
-		if (!isPreUpdate && !(0 != (long)xf(context)))
+		if (!isPreUpdate && !(0 != (long)viewContext_isPick(context)))
 		{
-			xe(context);
+			viewContext_drawTransients(context);
 		}
 	}
 
@@ -302,7 +302,7 @@ internal partial class Module1
 	internal unsafe static void ReportUnloadRegistrationFailure(LanguageSupport* languageSupport)
 	{
 		SetHandleMessage((NativeHandleCell*)languageSupport, "The C++ module failed to load during registration for the unload events.\n");
-		xl(new EventHandler(OnAppDomainUnload));
+		RegisterModuleUninitializer(new EventHandler(OnAppDomainUnload));
 	}
 
 	internal static void RunAppExitCallback()
@@ -366,11 +366,11 @@ internal partial class Module1
 		{
 			// A failure during cleanup is reported together with the exception that started the
 			// cleanup.
-			xk(innerException, ex);
+			ThrowNestedModuleLoadException(innerException, ex);
 		}
 		catch
 		{
-			xk(innerException, null);
+			ThrowNestedModuleLoadException(innerException, null);
 		}
 	}
 
@@ -407,7 +407,7 @@ internal partial class Module1
 			}
 			// The failure is reported with whatever message the handle cell held when the
 			// exception was thrown.
-			xi(GetHandleMessage((NativeHandleCell*)languageSupport), ex);
+			ThrowModuleLoadException(GetHandleMessage((NativeHandleCell*)languageSupport), ex);
 		}
 		catch
 		{
@@ -415,7 +415,7 @@ internal partial class Module1
 			{
 				ReleaseAfterFailure(languageSupport, null);
 			}
-			xi(GetHandleMessage((NativeHandleCell*)languageSupport), (Exception)null);
+			ThrowModuleLoadException(GetHandleMessage((NativeHandleCell*)languageSupport), (Exception)null);
 		}
 	}
 

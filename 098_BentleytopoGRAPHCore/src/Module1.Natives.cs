@@ -86,12 +86,12 @@ internal unsafe partial class Module1
         elemHandle_ensureDescr(handle, option);
     }
 
-    /// <summary>Whether the view context draws for a pick (xf) and its draw of the transients (xe).</summary>
+    /// <summary>Whether the view context draws for a pick and its draw of the transients.</summary>
     [DllImport("ustation.dll", EntryPoint = "viewContext_isPick", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern int xf(ViewContext* context);
+    internal static extern int viewContext_isPick(ViewContext* context);
 
     [DllImport("ustation.dll", EntryPoint = "viewContext_drawTransients", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern void xe(ViewContext* context);
+    internal static extern void viewContext_drawTransients(ViewContext* context);
 
     // The C++ library's containers (vectors, maps and hash maps of the function loader).
     [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl)] internal static extern char** AllocatePointers(uint count, int hint);

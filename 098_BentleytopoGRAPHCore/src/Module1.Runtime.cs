@@ -73,22 +73,22 @@ internal unsafe partial class Module1
 
     internal static void ReportCallbackTearDown()
     {
-        xl(new EventHandler(OnAppDomainUnload));
+        RegisterModuleUninitializer(new EventHandler(OnAppDomainUnload));
     }
 
-    /// <summary>Reports a failure of the module's start-up (xi) or of its cleanup after one (xk).</summary>
-    internal static void xi(string message, Exception innerException)
+    /// <summary>Reports a failure of the module's start-up or of its cleanup after one.</summary>
+    internal static void ThrowModuleLoadException(string message, Exception innerException)
     {
         throw new ModuleLoadException(message, innerException);
     }
 
-    internal static void xk(Exception innerException, Exception cleanupException)
+    internal static void ThrowNestedModuleLoadException(Exception innerException, Exception cleanupException)
     {
         throw new ModuleLoadException("The C++ module failed to clean up after a load failure.", cleanupException ?? innerException);
     }
 
     /// <summary>Registers the unload handler on the domain's unload and the process's exit.</summary>
-    internal static void xl(EventHandler handler)
+    internal static void RegisterModuleUninitializer(EventHandler handler)
     {
         AppDomain.CurrentDomain.DomainUnload += handler;
         AppDomain.CurrentDomain.ProcessExit += handler;

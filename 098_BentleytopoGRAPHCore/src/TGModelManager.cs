@@ -102,7 +102,7 @@ namespace Bentley.topoGRAPH.Core
             // reference was set on it.
             if (viewportPtr != null)
             {
-                viewInfoPtr = UstnNativeStatic.vy(viewportPtr);
+                viewInfoPtr = UstnNativeStatic.viewport_getViewInfo(viewportPtr);
                 if (viewInfoPtr != null && UstnNativeStatic.mdlViewInfo_setModelRef(viewInfoPtr, aBuffer) == 0)
                 {
                     TGApplicationBase.Instance.ViewManager.RefreshView(viewNum);

@@ -15,7 +15,7 @@ namespace Bentley.topoGRAPH.Core
     public partial class TGObjectConverter : TGElementFactory, ITGObjectConverter
     {
         /// <summary>
-        /// When set, text is appended to the open element descriptor held in Module1.fl instead of
+        /// When set, text is appended to the open element descriptor held in Module1.openElementDescr instead of
         /// being drawn as a standalone element.
         /// </summary>
         private bool _IsBlockConvert;
@@ -31,7 +31,7 @@ namespace Bentley.topoGRAPH.Core
             _IsComplexConvert = false;
             // Starts with no open descriptor, so block text has nothing to append to until a
             // caller sets one.
-            Module1.fl = 0;
+            Module1.openElementDescr = 0;
         }
 
         #region "Publicly Exposed Methods"
@@ -76,9 +76,9 @@ namespace Bentley.topoGRAPH.Core
 
                 if (pTextDesrc != null)
                 {
-                    // The new descriptor is chained onto Module1.fl rather than written to the
+                    // The new descriptor is chained onto Module1.openElementDescr rather than written to the
                     // model as its own element.
-                    Module1.mdlElmdscr_appendDscr(Module1.fl, pTextDesrc);
+                    Module1.mdlElmdscr_appendDscr(Module1.openElementDescr, pTextDesrc);
                     return 1;
                 }
                 else

@@ -35,7 +35,7 @@ namespace Bentley.topoGRAPH.Core
 
         /// <summary>The view information of a viewport.</summary>
         [DllImport("ustation.dll", EntryPoint = "viewport_getViewInfo", CallingConvention = CallingConvention.Cdecl)]
-        internal static extern ViewInfo* vy(Viewport* viewport);
+        internal static extern ViewInfo* viewport_getViewInfo(Viewport* viewport);
 
         [DllImport("ustation.dll", CallingConvention = CallingConvention.Cdecl)]
         internal static extern int mdlViewInfo_setModelRef(ViewInfo* viewInfo, DgnModelRef* modelRef);
