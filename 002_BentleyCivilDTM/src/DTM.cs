@@ -145,7 +145,7 @@ namespace Bentley.Civil.DTM
             get 
             {
                 IntPtr      t;
-                t = new System.IntPtr((void*)m_nativeDtm);
+                t = new System.IntPtr(m_nativeDtm);
                 return t;
             }
         }
@@ -406,7 +406,7 @@ namespace Bentley.Civil.DTM
                 {
                     // The buffer is freed with the matching native free call, after the delete and the
                     // memory pressure check.
-                    Bentley.DTM.unsafeNative.bccivildtm_freeMemoryForArraySt((void*)pData);
+                    Bentley.DTM.unsafeNative.bccivildtm_freeMemoryForArraySt(pData);
                 }
             }
         }

@@ -14,63 +14,63 @@ namespace Bentley.Civil.DTM
         /// <summary>
         /// Hole lines
         /// </summary>
-        Hole                = (1 <<((int)DTMFeatureType.Hole)),     
+        Hole                = (1 << DTMFeatureType.Hole),     
         /// <summary>
         /// Class point list Breakline
         /// </summary>
-        Breakline           = (1 <<((int)DTMFeatureType.Breakline)),
+        Breakline           = (1 << DTMFeatureType.Breakline),
         /// <summary>
         /// Hard breaklines
         /// </summary>
-        HardBreakline       = (1 <<((int)DTMFeatureType.HardBreakline)),
+        HardBreakline       = (1 << DTMFeatureType.HardBreakline),
         /// <summary>
         /// Soft breaklines
         /// </summary>
-        SoftBreakline       = (1 <<((int)DTMFeatureType.SoftBreakline)),
+        SoftBreakline       = (1 << DTMFeatureType.SoftBreakline),
         /// <summary>
         /// Construction lines
         /// </summary>
-        ConstructionLines   = (1 << ((int)DTMFeatureType.ConstructionLines)),
+        ConstructionLines   = (1 << DTMFeatureType.ConstructionLines),
         /// <summary>
         /// Void borders
         /// </summary>
-        Void                = (1 <<((int)DTMFeatureType.Void)),
+        Void                = (1 << DTMFeatureType.Void),
         /// <summary>
         /// Island borders
         /// </summary>
-        Island              = (1 << ((int)DTMFeatureType.Island)),
+        Island              = (1 << DTMFeatureType.Island),
         /// <summary>
         /// Boundaries
         /// </summary>
-        Boundary            = (1 <<((int)DTMFeatureType.Boundary)),
+        Boundary            = (1 << DTMFeatureType.Boundary),
         /// <summary>
         /// Spot elevations
         /// </summary>
-        Spot                = (1 <<((int)DTMFeatureType.Spot)),     
+        Spot                = (1 << DTMFeatureType.Spot),     
         /// <summary>
         /// Virtually break
         /// </summary>
-        Break               = (1 <<((int)DTMFeatureType.Break)),
+        Break               = (1 << DTMFeatureType.Break),
         /// <summary>
         /// Insert points
         /// </summary>
-        InsertPoint         = (1 <<((int)DTMFeatureType.InsertPoint)),
+        InsertPoint         = (1 << DTMFeatureType.InsertPoint),
         /// <summary>
         /// Footprint
         /// </summary>
-        FootPrint           = (1 <<((int)DTMFeatureType.FootPrint)),
+        FootPrint           = (1 << DTMFeatureType.FootPrint),
         /// <summary>
         /// Grid lines
         /// </summary>
-        Grid                = (1 <<((int)DTMFeatureType.Grid)),
+        Grid                = (1 << DTMFeatureType.Grid),
         /// <summary>
         /// Contours
         /// </summary>
-        Contour             = (1 <<((int)DTMFeatureType.Contour)),
+        Contour             = (1 << DTMFeatureType.Contour),
         /// <summary>
         /// ToPolyline
         /// </summary>
-        ToPolyline          = (1 <<((int)DTMFeatureType.ToPolyline)),
+        ToPolyline          = (1 << DTMFeatureType.ToPolyline),
         /// <summary>
         /// Alias sharing the ToPolyline bit rather than a separate flag, so testing AnyLine and
         /// ToPolyline is the same.
@@ -79,175 +79,175 @@ namespace Bentley.Civil.DTM
         /// <summary>
         /// Random point lists
         /// </summary>
-        RandomSpots         = (1 <<((int)DTMFeatureType.RandomSpots)),  
+        RandomSpots         = (1 << DTMFeatureType.RandomSpots),  
         /// <summary>
         /// Group of spot elevations
         /// </summary>
-        GroupSpots          = (1 <<((int)DTMFeatureType.GroupSpots)),
+        GroupSpots          = (1 << DTMFeatureType.GroupSpots),
         /// <summary>
         /// Graph lines
         /// </summary>
-        GraphLines          = (1 <<((int)DTMFeatureType.GraphLines)),
+        GraphLines          = (1 << DTMFeatureType.GraphLines),
         /// <summary>
         /// filled contours
         /// </summary>
-        FilledContour       = (1 <<((int)DTMFeatureType.FilledContour)),
+        FilledContour       = (1 << DTMFeatureType.FilledContour),
         /// <summary>
         /// Conditional marks
         /// </summary>
-        ConditionalMark     = (1 <<((int)DTMFeatureType.ConditionalMark)),
+        ConditionalMark     = (1 << DTMFeatureType.ConditionalMark),
         /// <summary>
         /// Triangle edges
         /// </summary>
-        TriangleEdge        = (1 <<((int)DTMFeatureType.TriangleEdge)),
+        TriangleEdge        = (1 << DTMFeatureType.TriangleEdge),
         /// <summary>
         /// Triangle face
         /// </summary>
-        TriangleFace        = (1 <<((int)DTMFeatureType.TriangleFace)),
+        TriangleFace        = (1 << DTMFeatureType.TriangleFace),
         /// <summary>
         /// User defined features
         /// </summary>
-        UserDefined         = (1 <<((int)DTMFeatureType.UserDefined)),
+        UserDefined         = (1 << DTMFeatureType.UserDefined),
         /// <summary>
         /// Feature points
         /// </summary>
-        FeaturePoints       = (1 <<((int)DTMFeatureType.FeaturePoints)),
+        FeaturePoints       = (1 << DTMFeatureType.FeaturePoints),
         /// <summary>
         /// These composites OR the raw feature type values, not the shifted bits used by the single
         /// flags above, so they need not contain those flags; compare with care when mixing the two
         /// kinds.
         /// </summary>
-        AnyLinear           = (int)DTMFeatureType.Hole |
-                              (int)DTMFeatureType.Breakline |
-                              (int)DTMFeatureType.HardBreakline |
-                              (int)DTMFeatureType.SoftBreakline |
-                              (int)DTMFeatureType.ConstructionLines |
-                              (int)DTMFeatureType.Void |
-                              (int)DTMFeatureType.Island |
-                              (int)DTMFeatureType.Boundary |
-                              (int)DTMFeatureType.Break |
-                              (int)DTMFeatureType.FootPrint |
-                              (int)DTMFeatureType.ToPolyline |
-                              (int)DTMFeatureType.ConditionalMark |
-                              (int)DTMFeatureType.UserDefined,
+        AnyLinear           = DTMFeatureType.Hole |
+                              DTMFeatureType.Breakline |
+                              DTMFeatureType.HardBreakline |
+                              DTMFeatureType.SoftBreakline |
+                              DTMFeatureType.ConstructionLines |
+                              DTMFeatureType.Void |
+                              DTMFeatureType.Island |
+                              DTMFeatureType.Boundary |
+                              DTMFeatureType.Break |
+                              DTMFeatureType.FootPrint |
+                              DTMFeatureType.ToPolyline |
+                              DTMFeatureType.ConditionalMark |
+                              DTMFeatureType.UserDefined,
         /// <summary>
         /// Same members as AnyLinear with InsertPoint added.
         /// </summary>
-        AnyTIN              = (int)DTMFeatureType.Hole |
-                              (int)DTMFeatureType.Breakline |
-                              (int)DTMFeatureType.HardBreakline |
-                              (int)DTMFeatureType.SoftBreakline |
-                              (int)DTMFeatureType.ConstructionLines |
-                              (int)DTMFeatureType.Void |
-                              (int)DTMFeatureType.Island |
-                              (int)DTMFeatureType.Boundary |
-                              (int)DTMFeatureType.Break |
-                              (int)DTMFeatureType.FootPrint |
-                              (int)DTMFeatureType.ToPolyline |
-                              (int)DTMFeatureType.ConditionalMark |
-                              (int)DTMFeatureType.UserDefined |
-                              (int)DTMFeatureType.InsertPoint,
+        AnyTIN              = DTMFeatureType.Hole |
+                              DTMFeatureType.Breakline |
+                              DTMFeatureType.HardBreakline |
+                              DTMFeatureType.SoftBreakline |
+                              DTMFeatureType.ConstructionLines |
+                              DTMFeatureType.Void |
+                              DTMFeatureType.Island |
+                              DTMFeatureType.Boundary |
+                              DTMFeatureType.Break |
+                              DTMFeatureType.FootPrint |
+                              DTMFeatureType.ToPolyline |
+                              DTMFeatureType.ConditionalMark |
+                              DTMFeatureType.UserDefined |
+                              DTMFeatureType.InsertPoint,
         /// <summary>
         /// Same members as AnyLinear with Contour added.
         /// </summary>
-        AnyLinearObject     = (int)DTMFeatureType.Hole |
-                              (int)DTMFeatureType.Breakline |
-                              (int)DTMFeatureType.HardBreakline |
-                              (int)DTMFeatureType.SoftBreakline |
-                              (int)DTMFeatureType.ConstructionLines |
-                              (int)DTMFeatureType.Void |
-                              (int)DTMFeatureType.Island |
-                              (int)DTMFeatureType.Boundary |
-                              (int)DTMFeatureType.Break |
-                              (int)DTMFeatureType.FootPrint |
-                              (int)DTMFeatureType.Contour |
-                              (int)DTMFeatureType.ToPolyline |
-                              (int)DTMFeatureType.ConditionalMark |
-                              (int)DTMFeatureType.UserDefined,
+        AnyLinearObject     = DTMFeatureType.Hole |
+                              DTMFeatureType.Breakline |
+                              DTMFeatureType.HardBreakline |
+                              DTMFeatureType.SoftBreakline |
+                              DTMFeatureType.ConstructionLines |
+                              DTMFeatureType.Void |
+                              DTMFeatureType.Island |
+                              DTMFeatureType.Boundary |
+                              DTMFeatureType.Break |
+                              DTMFeatureType.FootPrint |
+                              DTMFeatureType.Contour |
+                              DTMFeatureType.ToPolyline |
+                              DTMFeatureType.ConditionalMark |
+                              DTMFeatureType.UserDefined,
         /// <summary>
         /// AnyLinearObject with Spot added.
         /// </summary>
-        AnyTINObject        = (int)DTMFeatureType.Hole |
-                              (int)DTMFeatureType.Breakline |
-                              (int)DTMFeatureType.HardBreakline |
-                              (int)DTMFeatureType.SoftBreakline |
-                              (int)DTMFeatureType.ConstructionLines |
-                              (int)DTMFeatureType.Void |
-                              (int)DTMFeatureType.Island |
-                              (int)DTMFeatureType.Boundary |
-                              (int)DTMFeatureType.Break |
-                              (int)DTMFeatureType.FootPrint |
-                              (int)DTMFeatureType.Contour |
-                              (int)DTMFeatureType.ToPolyline |
-                              (int)DTMFeatureType.ConditionalMark |
-                              (int)DTMFeatureType.UserDefined |
-                              (int)DTMFeatureType.Spot,
+        AnyTINObject        = DTMFeatureType.Hole |
+                              DTMFeatureType.Breakline |
+                              DTMFeatureType.HardBreakline |
+                              DTMFeatureType.SoftBreakline |
+                              DTMFeatureType.ConstructionLines |
+                              DTMFeatureType.Void |
+                              DTMFeatureType.Island |
+                              DTMFeatureType.Boundary |
+                              DTMFeatureType.Break |
+                              DTMFeatureType.FootPrint |
+                              DTMFeatureType.Contour |
+                              DTMFeatureType.ToPolyline |
+                              DTMFeatureType.ConditionalMark |
+                              DTMFeatureType.UserDefined |
+                              DTMFeatureType.Spot,
         /// <summary>
         /// Widest set: adds grid, random and group spots, graph lines and InsertPoint to
         /// AnyTINObject.
         /// </summary>
-        AnyFeatures         = (int)DTMFeatureType.Hole |
-                              (int)DTMFeatureType.Breakline |    
-                              (int)DTMFeatureType.HardBreakline |
-                              (int)DTMFeatureType.SoftBreakline |
-                              (int)DTMFeatureType.ConstructionLines |
-                              (int)DTMFeatureType.Void |
-                              (int)DTMFeatureType.Island |
-                              (int)DTMFeatureType.Boundary |
-                              (int)DTMFeatureType.Break |
-                              (int)DTMFeatureType.FootPrint |
-                              (int)DTMFeatureType.Contour |
-                              (int)DTMFeatureType.ToPolyline |
-                              (int)DTMFeatureType.ConditionalMark |
-                              (int)DTMFeatureType.UserDefined |
-                              (int)DTMFeatureType.Spot |
-                              (int)DTMFeatureType.Grid |
-                              (int)DTMFeatureType.RandomSpots |
-                              (int)DTMFeatureType.GroupSpots |
-                              (int)DTMFeatureType.GraphLines |
-                              (int)DTMFeatureType.InsertPoint,
+        AnyFeatures         = DTMFeatureType.Hole |
+                              DTMFeatureType.Breakline |
+                              DTMFeatureType.HardBreakline |
+                              DTMFeatureType.SoftBreakline |
+                              DTMFeatureType.ConstructionLines |
+                              DTMFeatureType.Void |
+                              DTMFeatureType.Island |
+                              DTMFeatureType.Boundary |
+                              DTMFeatureType.Break |
+                              DTMFeatureType.FootPrint |
+                              DTMFeatureType.Contour |
+                              DTMFeatureType.ToPolyline |
+                              DTMFeatureType.ConditionalMark |
+                              DTMFeatureType.UserDefined |
+                              DTMFeatureType.Spot |
+                              DTMFeatureType.Grid |
+                              DTMFeatureType.RandomSpots |
+                              DTMFeatureType.GroupSpots |
+                              DTMFeatureType.GraphLines |
+                              DTMFeatureType.InsertPoint,
         /// <summary>
         /// AnyFeatures without InsertPoint.
         /// </summary>
-        AnyFeaturesObject   = (int)DTMFeatureType.Hole |
-                              (int)DTMFeatureType.Breakline |   
-                              (int)DTMFeatureType.HardBreakline |
-                              (int)DTMFeatureType.SoftBreakline |
-                              (int)DTMFeatureType.ConstructionLines |
-                              (int)DTMFeatureType.Void |
-                              (int)DTMFeatureType.Island |
-                              (int)DTMFeatureType.Boundary |
-                              (int)DTMFeatureType.Break |
-                              (int)DTMFeatureType.FootPrint |
-                              (int)DTMFeatureType.Contour |
-                              (int)DTMFeatureType.ToPolyline |
-                              (int)DTMFeatureType.ConditionalMark |
-                              (int)DTMFeatureType.UserDefined |
-                              (int)DTMFeatureType.Spot |
-                              (int)DTMFeatureType.Grid |
-                              (int)DTMFeatureType.RandomSpots |
-                              (int)DTMFeatureType.GroupSpots |
-                              (int)DTMFeatureType.GraphLines,
+        AnyFeaturesObject   = DTMFeatureType.Hole |
+                              DTMFeatureType.Breakline |
+                              DTMFeatureType.HardBreakline |
+                              DTMFeatureType.SoftBreakline |
+                              DTMFeatureType.ConstructionLines |
+                              DTMFeatureType.Void |
+                              DTMFeatureType.Island |
+                              DTMFeatureType.Boundary |
+                              DTMFeatureType.Break |
+                              DTMFeatureType.FootPrint |
+                              DTMFeatureType.Contour |
+                              DTMFeatureType.ToPolyline |
+                              DTMFeatureType.ConditionalMark |
+                              DTMFeatureType.UserDefined |
+                              DTMFeatureType.Spot |
+                              DTMFeatureType.Grid |
+                              DTMFeatureType.RandomSpots |
+                              DTMFeatureType.GroupSpots |
+                              DTMFeatureType.GraphLines,
         /// <summary>
         /// Linear set without Contour, ConditionalMark or UserDefined.
         /// </summary>
-        BreakLines          = (int)DTMFeatureType.Hole |
-                              (int)DTMFeatureType.Breakline |   
-                              (int)DTMFeatureType.HardBreakline |
-                              (int)DTMFeatureType.SoftBreakline |
-                              (int)DTMFeatureType.ConstructionLines |
-                              (int)DTMFeatureType.Void |
-                              (int)DTMFeatureType.Island |
-                              (int)DTMFeatureType.FootPrint |
-                              (int)DTMFeatureType.Boundary |
-                              (int)DTMFeatureType.Break |
-                              (int)DTMFeatureType.ToPolyline,
+        BreakLines          = DTMFeatureType.Hole |
+                              DTMFeatureType.Breakline |
+                              DTMFeatureType.HardBreakline |
+                              DTMFeatureType.SoftBreakline |
+                              DTMFeatureType.ConstructionLines |
+                              DTMFeatureType.Void |
+                              DTMFeatureType.Island |
+                              DTMFeatureType.FootPrint |
+                              DTMFeatureType.Boundary |
+                              DTMFeatureType.Break |
+                              DTMFeatureType.ToPolyline,
         /// <summary>
         /// Point-type features only.
         /// </summary>
-        AnyPoints           = (int)DTMFeatureType.Spot |
-                              (int)DTMFeatureType.InsertPoint |
-                              (int)DTMFeatureType.RandomSpots,
+        AnyPoints           = DTMFeatureType.Spot |
+                              DTMFeatureType.InsertPoint |
+                              DTMFeatureType.RandomSpots,
 		}
 
 

@@ -397,7 +397,7 @@ namespace Bentley.Civil.DTM
          const int inputOffset = 72;
 
          int count = InnerList.Count;
-         DTM_SIDE_SLOPE_TABLE* table = (DTM_SIDE_SLOPE_TABLE*)NativeMethods.bcMem_calloc((uint)count, (uint)entrySize);
+         DTM_SIDE_SLOPE_TABLE* table = (DTM_SIDE_SLOPE_TABLE*)NativeMethods.bcMem_calloc((uint)count, entrySize);
          // If the allocation fails, the method returns null without throwing.
          if (table == null)
             return null;

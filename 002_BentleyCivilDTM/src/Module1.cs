@@ -1775,7 +1775,7 @@ internal static partial class Module1
 
     internal static unsafe void DeallocatePoints(std.PointAllocator* allocator, _dPoint3d* _Ptr, uint count)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal static unsafe DtmString* CopyStrings(std.DtmStringVector* vector, std.DtmStringIterator _First, std.DtmStringIterator _Last, DtmString* _Ptr)
@@ -1818,7 +1818,7 @@ internal static partial class Module1
         }
         if ((flags & 1u) != 0u)
         {
-            delete((void*)str);
+            delete(str);
         }
         return str;
     }
@@ -1853,7 +1853,7 @@ internal static partial class Module1
         {
             if (!constructed)
             {
-                delete((void*)_Ptr, (void*)_Ptr);
+                delete(_Ptr, _Ptr);
             }
         }
     }

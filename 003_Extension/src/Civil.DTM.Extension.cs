@@ -945,11 +945,11 @@ internal static unsafe Bentley.DTM.DtmString *FillStringRange(NativeStringVector
 }
 
 internal static unsafe void DeallocatePointRange(NativeValue *s, _dPoint3d *_Ptr, uint count) {
-    delete((void *)_Ptr);
+    delete(_Ptr);
 }
 
 internal static unsafe void DeallocateStringRange(NativeRecord *s, Bentley.DTM.DtmString *_Ptr, uint count) {
-    delete((void *)_Ptr);
+    delete(_Ptr);
 }
 
 internal static unsafe _dPoint3d *MoveConstructPoints(NativePointVector *s, _dPoint3d *_First, _dPoint3d *_Last, _dPoint3d *_Ptr) {
@@ -985,7 +985,7 @@ internal static unsafe Bentley.DTM.DtmString *CopyBackwardStrings(Bentley.DTM.Dt
 
 internal static unsafe void ConstructStringGuarded(Bentley.DTM.DtmString *_Ptr, Bentley.DTM.DtmString *_Val) {
     Bentley.DTM.DtmString *target = _Ptr;
-    void *place = (void*)_Ptr;
+    void *place = _Ptr;
     bool constructed = false;
     try {
         // A null destination is skipped but still counts as constructed. If CopyConstructDtmString throws, the finally
@@ -996,7 +996,7 @@ internal static unsafe void ConstructStringGuarded(Bentley.DTM.DtmString *_Ptr, 
         constructed = true;
     } finally {
         if (!constructed) {
-            delete((void*)target, place);
+            delete(target, place);
         }
     }
 }
@@ -1011,9 +1011,9 @@ internal static unsafe void *DestroyStringElement(Bentley.DTM.DtmString *s, uint
     // Bit 0 of flags asks for the element's own memory to be freed as well. DestroyStringRange
     // passes 0 because the elements live inside the array.
     if ((flags & 1u) != 0u) {
-        delete((void*)s);
+        delete(s);
     }
-    return (void*)s;
+    return s;
 }
 
 internal static unsafe void delete(void *block, void *place) {
@@ -1183,7 +1183,7 @@ internal static unsafe void InitializeLanguageSupport(LanguageSupport *s) {
         if (referenceTaken) {
             ReleaseUnloadReference(s, null);
         }
-        RaiseLoadFailure(GetLanguageMessage((LanguageHandleSlot*)s), (Exception)null);
+        RaiseLoadFailure(GetLanguageMessage((LanguageHandleSlot*)s), null);
     }
 }
 

@@ -1817,7 +1817,7 @@ namespace Bentley.Civil.UI.Controls
                             {
                             // Properties carrying the hide custom attribute are left out of the
                             // columns.
-                            if ((customAttribute.ClassDefinition as IECClass).Name == ECHelper.HidePropertyClass.Name)
+                            if (customAttribute.ClassDefinition.Name == ECHelper.HidePropertyClass.Name)
                                 doAdd = false;
                             }
 

@@ -286,7 +286,7 @@ namespace Bentley.Civil.UI.Controls
                     {
                         // Column 1 holds the row editor. The cast result is dereferenced with no
                         // null check, unlike in the setter.
-                        Control ctrl = (Control)m_layoutPanel.GetControlFromPosition(1, rowIndex);
+                        Control ctrl = m_layoutPanel.GetControlFromPosition(1, rowIndex);
                         if (ctrl.Visible)
                         {
                             if (ctrl.ContainsFocus)
@@ -307,7 +307,7 @@ namespace Bentley.Civil.UI.Controls
                     int visibleRowCount = 0;
                     for (int rowIndex = 0; visibleRowCount < value && rowIndex < m_layoutPanel.RowCount; rowIndex++)
                     {
-                        Control ctrl = (Control)m_layoutPanel.GetControlFromPosition(1, rowIndex);
+                        Control ctrl = m_layoutPanel.GetControlFromPosition(1, rowIndex);
                         if (null != ctrl)
                         {
                             if (ctrl.Visible)

@@ -383,7 +383,7 @@ namespace Bentley.Civil.UI.Controls
         }
         private ImageAttributes m_disabledImageAttributes = null;
 
-        private Font m_font = new Font("Microsoft Sans Serif",8.25F,FontStyle.Bold,GraphicsUnit.Point,((Byte)(0)));
+        private Font m_font = new Font("Microsoft Sans Serif",8.25F,FontStyle.Bold,GraphicsUnit.Point, 0);
 
         private ButtonState m_buttonState = ButtonState.Normal;
 
@@ -679,7 +679,7 @@ namespace Bentley.Civil.UI.Controls
 
             if(m_text.Length > 0)
             {
-                e.Graphics.DrawString(m_text, m_font, new SolidBrush(ButtonTextColor),(float)itextXPos + (float)iborderLrt, (float)itextYpos + (float)iborderLrt);
+                e.Graphics.DrawString(m_text, m_font, new SolidBrush(ButtonTextColor), itextXPos + (float)iborderLrt, itextYpos + (float)iborderLrt);
             }
 
             if(this.Focused && m_drawFocus)

@@ -64,7 +64,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
         private NavigatorNode GetProxyParent(NavigatorNode navNode)
         {
             NavigatorNode parent = navNode.Parent;
-            while (null != (object)parent)
+            while (null != parent)
             {
                 if (null != parent.ProxyDomainAdapter)
                 {
@@ -79,7 +79,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
         {
             NavDgnLinkLeaf leaf = navNode.DomainAdapter as NavDgnLinkLeaf;
             // Returns ERROR when the node is not a link leaf or has no tree leaf.
-            if (null != leaf && null != (object)leaf.TreeLeaf)
+            if (null != leaf && null != leaf.TreeLeaf)
             {
                 string hybridPath = leaf.GetHybridPath(navNode);
                 // nodePath must point to a buffer of at least 512 wide characters.
@@ -154,7 +154,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
 			ILinkTree tree = m_linktree;
 
 			// get the project Index tree data source
-			if ( null == (object)tree )
+			if ( null == tree)
 			{
 				return ( int ) StatusInt.ERROR;
 			}
@@ -164,7 +164,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
 			
 			m_linkTreeProvider = ltProvider;
 
-			if ( null == (object)ltProvider )
+			if ( null == ltProvider)
 			{
 				return ( int ) StatusInt.ERROR;
 			}
@@ -173,7 +173,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
 			GuiControl control = BuildControlForNavigatorProvider ( ltProvider );
 			m_projectIndexControl = control;
 
-			if ( null == (object)control )
+			if ( null == control)
 			{
 				return ( int ) StatusInt.ERROR;
 			}
@@ -207,7 +207,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
 
 			m_formManager = fMgr;
 
-			if ( null == (object)fMgr )
+			if ( null == fMgr)
 			{
 				return ( int ) StatusInt.ERROR;
 			}
@@ -217,7 +217,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
 
 			m_form = gForm;
 
-			if ( null == (object)gForm )
+			if ( null == gForm)
 			{
 				return ( int ) StatusInt.ERROR;
 			}
@@ -260,10 +260,10 @@ namespace Bentley.DesignExplorer.ElementExplorer
             if (null != nodeList && nodeList.Count >= 1)
             {
                 NavigatorNode nn = nodeList[0];
-                if(null != (object)nn)
+                if(null != nn)
                 {
                     ILinkTreeNode node = GetLinkTreeNodeFromNavNode(nn);
-                    if (null != (object)node)
+                    if (null != node)
                     {
                         // Set before the callback runs, so SelectedNavNode already returns the new
                         // node inside it.
@@ -293,20 +293,20 @@ namespace Bentley.DesignExplorer.ElementExplorer
                             if (null != leaf)
                             {
                                 IBookmarkProvider bp = null;
-                                ILink link = (null != (object)leaf.TreeLeaf) ? leaf.TreeLeaf.GetLink() : null;
-                                if (null != (object)link)
+                                ILink link = (null != leaf.TreeLeaf) ? leaf.TreeLeaf.GetLink() : null;
+                                if (null != link)
                                 {
                                     // Only links that implement IBookmarkProvider get a proxy
                                     // header.
                                     bp = link as IBookmarkProvider;
                                 }
-                                if (null != (object)bp)
+                                if (null != bp)
                                 {
                                     // Defaults to false when there is no provider to inherit from.
                                     bool showProgress = false;
 
                                     // Inherit user option
-                                    if ((null != (object)m_linkTreeProvider))
+                                    if ((null != m_linkTreeProvider))
                                         showProgress = m_linkTreeProvider.ShowProgress;
 
                                     nn.ProxyDomainAdapter = new NavDgnLinkHeader(bp, showProgress);
@@ -345,7 +345,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
 		{
 
 			// Add event handling
-			if ( null != (object)tree )
+			if ( null != tree)
 			{
 				tree.SelectAdd += new NavigatorTreeEventHandler(this.SelectChangeCallback);
 				// Removing from the selection raises the same callback as adding to it.
@@ -368,12 +368,12 @@ namespace Bentley.DesignExplorer.ElementExplorer
 		/// </summary>
 		public GuiControl BuildControlForNavigatorProvider ( INavigatorTreeProvider provider )
 		{
-			if ( null == (object)provider )
+			if ( null == provider)
 			{
 				return null;
 			}
 			NavigatorTree tree = provider.NavigatorTree;
-			if ( null == (object)tree )
+			if ( null == tree)
 			{
 				return null;
 			}
@@ -381,7 +381,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
 			tree.TreeView.LabelEdit = false;
 			GuiControl control = new GuiControl ();
 
-			if ( null == (object)control )
+			if ( null == control)
 			{
 				return null;
 			}
@@ -406,7 +406,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
 		{
 			FormManager fMgr = FormManager.Instance;
 			m_formManager = fMgr;
-			if ( null != (object)fMgr )
+			if ( null != fMgr)
 			{
 				GuiForm gForm = m_form;
 
@@ -415,8 +415,8 @@ namespace Bentley.DesignExplorer.ElementExplorer
 				{
 					if(gForm.WinformsControl != null)
 					{
-						Bentley.MicroStation.WinForms.Adapter win0rman = gForm.WinformsControl as Bentley.MicroStation.WinForms.Adapter;
-						if (null != (object)win0rman)
+						Bentley.MicroStation.WinForms.Adapter win0rman = gForm.WinformsControl;
+						if (null != win0rman)
 						{
 							// The form is detached from the host application before it is closed.
 							win0rman.DetachFromMicroStation ();

@@ -62,7 +62,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
 			if (disposing)
             {
                 // We must dispose managed resources if called from Dispose()
-                if ( null != (object)m_dialog )
+                if ( null != m_dialog)
                 {
                     // The dialog is disposed only on the explicit Dispose path, never from the
                     // finalizer.

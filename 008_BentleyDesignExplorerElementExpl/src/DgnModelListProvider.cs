@@ -178,7 +178,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
 				DgnModelRef* selectedModelRef = this.GetReviewModel();
 				// Compared by native pointer value, so only the attachment that produced the
 				// reviewed model matches.
-				if ((IntPtr)selectedModelRef == (IntPtr)reference.DgnModelRefPtr)
+				if ((IntPtr)selectedModelRef == reference.DgnModelRefPtr)
 				{
 					ScheduleReload();
 				}
@@ -193,7 +193,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
 
 				DgnModelRef* selectedModelRef = this.GetReviewModel();
 
-				if ((IntPtr)selectedModelRef == (IntPtr)reference.DgnModelRefPtr)
+				if ((IntPtr)selectedModelRef == reference.DgnModelRefPtr)
 				{
 					//	If this attachment generated our model, we cannot use it to delete our model
 					//	because it is going away.
@@ -208,7 +208,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
 
 			DgnModelRef* selectedModelRef = this.GetReviewModel();
 
-			if ((IntPtr)selectedModelRef == (IntPtr)reference.DgnModelRefPtr)
+			if ((IntPtr)selectedModelRef == reference.DgnModelRefPtr)
 			{
 				ScheduleReload();
 			}

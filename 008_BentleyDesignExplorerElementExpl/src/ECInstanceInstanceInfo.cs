@@ -40,7 +40,7 @@ using Bentley.ECObjects.Standards;
             if (null != ecXmlInstance.ClassDefinition.Schema)
                 {
                 schemaDisplayOptions = EncapsulatedECCustomAttribute<IExtensibleMetadata,
-                        DisplayOptions>.Get(ecXmlInstance.ClassDefinition.Schema as IExtensibleMetadata);
+                        DisplayOptions>.Get(ecXmlInstance.ClassDefinition.Schema);
                 }
             // A class or schema marked hidden returns false and leaves m_value unchanged.
             if (null != displayOptions && displayOptions.Hidden || null != schemaDisplayOptions && schemaDisplayOptions.Hidden)

@@ -200,7 +200,7 @@ namespace Bentley.DesignExplorer.ElementExplorer {
 
       var linkFolder = linkManager.CreateLinkSet("LinkFolder");
       Bentley.DesignLinks.ILinkTreeBranch LinkFolder =
-         (Bentley.DesignLinks.ILinkTreeBranch)FindUsesTreeRoot.CreateBranch(linkFolder.GetLinkSet(),
+         FindUsesTreeRoot.CreateBranch(linkFolder.GetLinkSet(),
                                                                             linkFolder.GetHandler(),
                                                                             null);
 

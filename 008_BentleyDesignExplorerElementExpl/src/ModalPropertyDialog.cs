@@ -62,8 +62,8 @@ namespace Bentley.DesignExplorer.ElementExplorer
                                                            true,
                                                            true,
                                                            true,
-                                                           (System.String)("NavigatorPropGridState"),
-                                                           (System.UInt32)10))
+                                                           "NavigatorPropGridState",
+                                                           10))
                                                            ;
 
             this.m_propertyGrid.WinformsControl.Dock = System.Windows.Forms.DockStyle.Fill;

@@ -28,13 +28,13 @@ internal unsafe partial class Module1
     /// Hilite states used by SetPathHilite: the components states apply to the header of a complex
     /// element, bold to the picked element.
     /// </summary>
-    private const ElementHiliteState HiliteNone = (ElementHiliteState)0;
+    private const ElementHiliteState HiliteNone = 0;
     private const ElementHiliteState HiliteSelected = (ElementHiliteState)1;
     private const ElementHiliteState HiliteBold = (ElementHiliteState)2;
     private const ElementHiliteState HiliteComponentsSelected = (ElementHiliteState)4;
     private const ElementHiliteState HiliteComponentsOnly = (ElementHiliteState)5;
 
-    private const DrawPurpose DrawPurposeNotSpecified = (DrawPurpose)0;
+    private const DrawPurpose DrawPurposeNotSpecified = 0;
 
     internal static uint actionGroup1 = Bentley.DesignExplorer.Action.ACTION_GROUP_1;
     internal static uint actionGroup2 = Bentley.DesignExplorer.Action.ACTION_GROUP_2;

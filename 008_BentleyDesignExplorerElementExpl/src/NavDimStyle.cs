@@ -55,7 +55,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
 
 		public virtual int GetImageIndex(NavigatorNode e, ImageType r)
 			{
-			return ( global::Bentley.DesignExplorer.DesignExplorerPackage.DesignExplorer.Get().GetImageIndexFromName(e.NavigatorTree.NamedImageList, (IImageHandler) global::Bentley.DesignExplorer.ElementExplorer.ElementExplorer.Get(),"DimensionStyle"));
+			return ( global::Bentley.DesignExplorer.DesignExplorerPackage.DesignExplorer.Get().GetImageIndexFromName(e.NavigatorTree.NamedImageList, global::Bentley.DesignExplorer.ElementExplorer.ElementExplorer.Get(), "DimensionStyle"));
 			}
 
 		public unsafe virtual System.Drawing.Color GetForegroundColor(NavigatorNode nodeIn)

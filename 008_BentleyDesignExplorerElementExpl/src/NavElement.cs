@@ -590,7 +590,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
         public void Dispose()
         {
             Dispose(true);
-            GC.SuppressFinalize((object) this);
+            GC.SuppressFinalize(this);
         }
     }
     }

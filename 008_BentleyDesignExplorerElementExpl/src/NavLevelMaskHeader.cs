@@ -127,7 +127,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
         {
             // Only a native result of exactly 1 counts as having children. Any other value,
             // including nonzero ones, hides the expand option.
-            return 1 == mdlModelRef_getChildrenAttached((IntPtr)m_levelMaskTree.ParentModelRef);
+            return 1 == mdlModelRef_getChildrenAttached(m_levelMaskTree.ParentModelRef);
         }
 
         public virtual List<NavigatorNode> GetChildren(NavigatorNode nodeIn, ChildrenType typeIn)
@@ -242,7 +242,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
 
             // Only 0 triggers the warning. A result other than 0 or 1 gives neither children nor a
             // warning.
-            if (mdlModelRef_getChildrenAttached((IntPtr)m_levelMaskTree.ParentModelRef) == 0)
+            if (mdlModelRef_getChildrenAttached(m_levelMaskTree.ParentModelRef) == 0)
             {
                 return ElementExplorer.Get().GetLocalizedString("MESSAGE_ModelRefNotLoaded");
             }

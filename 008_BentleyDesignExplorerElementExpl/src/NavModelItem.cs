@@ -179,7 +179,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
                 return Properties.PropertyManager.Instance.GetObjectProperties(ModelHandle.LightWeightModelReference);
             }
 
-            return Properties.PropertyManager.Instance.GetObjectProperties((object)m_modelItem);
+            return Properties.PropertyManager.Instance.GetObjectProperties(m_modelItem);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]

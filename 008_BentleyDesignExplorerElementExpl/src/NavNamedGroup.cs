@@ -94,7 +94,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
 		{
 			// The cast to object forces a reference comparison, bypassing any == operator
 			// NamedGroup may overload. The same pattern is used throughout these files.
-			if (null != (object)this.m_namedGroup)
+			if (null != m_namedGroup)
 			{
 				this.m_namedGroup.Dispose();
 			}
@@ -125,12 +125,12 @@ namespace Bentley.DesignExplorer.ElementExplorer
             // The field is read once into a local so the null check and the calls below see the
             // same reference.
             NamedGroup namedGroup = this.m_namedGroup;
-            if (null != (object)namedGroup)
+            if (null != namedGroup)
             {
                 // This uses the parameterless GetMembers, while GetChildren passes ELEMENTS_ONLY,
                 // so the highlighted set need not match the listed children.
                 List myList = namedGroup.GetMembers();
-                if (null != (object)myList)
+                if (null != myList)
                 {
                     IIterator it = myList.GetIterator();
 
@@ -201,7 +201,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
 			{
                 NamedGroup namedGroup = this.m_namedGroup;
                 // Returns a raw native pointer, or null when there is no group.
-                return (null != (object)namedGroup) ? (global::IElementRef*)namedGroup.ElementRef.ToPointer() : null;
+                return (null != namedGroup) ? (global::IElementRef*)namedGroup.ElementRef.ToPointer() : null;
 			}
 		}
 
@@ -213,7 +213,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
 			get
 			{
                 NamedGroup namedGroup = this.m_namedGroup;
-                return (null != (object)namedGroup) ? (Bentley.Ustn.DgnModelRef*)namedGroup.DgnModelRef.ToPointer() : null;
+                return (null != namedGroup) ? (Bentley.Ustn.DgnModelRef*)namedGroup.DgnModelRef.ToPointer() : null;
 			}
 		}
 
@@ -264,20 +264,20 @@ namespace Bentley.DesignExplorer.ElementExplorer
             List<NavigatorNode> navNodeList = null;
 
             NamedGroup namedGroup = m_namedGroup;
-            if (null == (object)namedGroup)
+            if (null == namedGroup)
             {
                 return null;
             }
 
 
 			DgnNavigatorNodeCreatorManager mgr = DgnNavigatorNodeCreatorManager.Get();
-			if(null == (object)mgr)
+			if(null == mgr)
 			{
 				return null;
 			}
 
             List ggElementList = namedGroup.GetMembers(NamedGroup.TraverseType.ELEMENTS_ONLY);
-			if (null == (object)ggElementList)
+			if (null == ggElementList)
 			{
 				return null;
 			}
@@ -295,7 +295,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
 					// can be smaller than the member count.
 					NavigatorNode nn = mgr.CreateNavigatorNodeForElement(nodeIn.Provider, ele);
 
-					if (null != (object)nn)
+					if (null != nn)
 					{
 						navNodeList.Add(nn);
 					}
@@ -315,7 +315,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
 		public virtual String GetName ( NavigatorNode nodeIn )
 		{
             NamedGroup namedGroup = m_namedGroup;
-            if(null == (object)namedGroup)
+            if(null == namedGroup)
             {
                 return null;
             }
@@ -367,7 +367,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
         public virtual ECInstanceList GetPropertyList(NavigatorNode nodeIn)
         {
             NamedGroup namedGroup = m_namedGroup;
-            if(null == (object)namedGroup)
+            if(null == namedGroup)
             {
                 return null;
             }

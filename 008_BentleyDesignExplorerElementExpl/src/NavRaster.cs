@@ -47,7 +47,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
         public void Dispose()
         {
             Dispose(true);
-            GC.SuppressFinalize((object) this);
+            GC.SuppressFinalize(this);
         }
     }
     }

@@ -142,7 +142,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
 			base.Refresh (refreshPropertiesIn);
 
 			// Call refresh to update the properties (if needed).
-			this.NavigatorTree.Refresh ((object) refreshPropertiesIn);
+			this.NavigatorTree.Refresh (refreshPropertiesIn);
 			}
 
 		#endregion

@@ -401,7 +401,7 @@ namespace Bentley.DesignExplorer.ElementExplorer
         /// </summary>
         private unsafe void ReferenceModifiedCallback (AddIn addIn, AddIn.ReferenceModifiedEventArgs eventArgsIn)
         {
-            DgnModelRef* modelRef = (DgnModelRef*) ((ModelReference) eventArgsIn.ReferenceAttachment).DgnModelRefPtr;
+            DgnModelRef* modelRef = (DgnModelRef*)eventArgsIn.ReferenceAttachment.DgnModelRefPtr;
             NavigatorNode navigatorNode = GetNavigatorNodeForModelRef (modelRef);
             if (null == navigatorNode)
                 return;

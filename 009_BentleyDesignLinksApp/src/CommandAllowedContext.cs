@@ -354,7 +354,7 @@ namespace Bentley.DesignLinksApp
                     // When capability 452 is off, Word, Excel and PDF region links are refused.
                     if (0 == Module1.mdlCapability_isEnabled(452))
                     {
-                        object linkInstance = (object)m_link;
+                        object linkInstance = m_link;
                         if ((null != (linkInstance as IWordRegionLink)) ||
                             (null != (linkInstance as IExcelSheetLink)) ||
                             (null != (linkInstance as IPDFRegionLink)))

@@ -163,7 +163,7 @@ namespace Bentley.DesignLinksApp
     
 			m_windowContent.CanDockHorizontally = false;
 
-			Adapter adapter = m_form.WinformsControl as Adapter;
+			Adapter adapter = m_form.WinformsControl;
 			if (null != adapter)
 				adapter.NETDockable = true;
 

@@ -388,7 +388,7 @@ namespace Bentley.DesignLinksApp
                 m_typeComboBox.SelectedIndex = 0;
                 string namespacceStr = MdlConfigVar.GetExpandedConfigVar("_USTN_HELPNAMESPACE");
                 string helpTagStr    = MdlConfigVar.GetExpandedConfigVar("_USTN_HELPTAG_ADDLINKTOELEMENT");    
-                (this as Bentley.MicroStation.WinForms.Adapter).SetHelpInfo(namespacceStr, helpTagStr);
+                this.SetHelpInfo(namespacceStr, helpTagStr);
                 
                 // A non-modal form returns here, so it is never validated, never marked modal and
                 // never attached as a top-level form; the finally block still runs and sees

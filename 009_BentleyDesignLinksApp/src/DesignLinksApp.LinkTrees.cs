@@ -210,7 +210,7 @@ namespace Bentley.DesignLinksApp
                 {
                 // The handler is released only after this call, and the field is cleared so a
                 // second call does nothing.
-                Module1.DgnLinksViewDropHandlerDestruct((DgnLinksViewDropHandler*)handler);
+                Module1.DgnLinksViewDropHandlerDestruct(handler);
                 Module1.delete(handler);
                 }
             this.m_viewDropHandler = null;
@@ -440,11 +440,11 @@ namespace Bentley.DesignLinksApp
         }
         public static string ShowMessage(int priority, string messageID, string name)
         {
-            return ShowMessage(priority, messageID, name, (string)null);
+            return ShowMessage(priority, messageID, name, null);
         }
         public static string ShowMessage(int priority, string messageID)
             {
-            return ShowMessage(priority, messageID, (string)null, (string)null);
+            return ShowMessage(priority, messageID, null, null);
             }
         /// <summary>
         /// Only nodes whose proxy adapter is a NavDgnLinkHeader are collapsed. Other nodes are left
@@ -649,13 +649,13 @@ namespace Bentley.DesignLinksApp
                 return false;
 
             NavDgnLinkLeaf navLinkLeaf = navNode.DomainAdapter as NavDgnLinkLeaf;
-            if ( null == (object)navLinkLeaf )
+            if ( null == navLinkLeaf)
                 return false;
 
             ILinkTreeLeaf leafData = navLinkLeaf.TreeLeaf;
 
-            IBookmarkProvider linkData = (null == (object)leafData) ? null : leafData.GetLink() as IBookmarkProvider;
-            if ( null == (object)linkData )
+            IBookmarkProvider linkData = (null == leafData) ? null : leafData.GetLink() as IBookmarkProvider;
+            if ( null == linkData)
                 return false;
 
             List<NavigatorNode> selNodeList = new List<NavigatorNode>();

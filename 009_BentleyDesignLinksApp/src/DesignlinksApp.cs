@@ -49,7 +49,7 @@ namespace Bentley.DesignLinksApp
             DesignLinksApp DLApp = DesignLinksApp.Get();
 
             DLApp.SynchSource();
-            TreeDialogBase TDLGProject          = (TreeDialogBase)DesignLinksApp.GetTreeDialog(LinkTreeKey.Project);
+            TreeDialogBase TDLGProject          = DesignLinksApp.GetTreeDialog(LinkTreeKey.Project);
             ProjectDialog ProjectDLG            = TDLGProject as ProjectDialog;
             ManageLinkSetsDialog ManageSetsDLG  = ManageLinkSetsDialog.Get();
 
@@ -97,7 +97,7 @@ namespace Bentley.DesignLinksApp
                 if (null!=dialog)
                 {
                     ILinkTree projectTree   = DesignLinksApp.Get().ProjectTree;
-                    if (null != projectTree && 0 == ((IComparable)treeSpec).CompareTo(projectTree.GetTreeSpec()))
+                    if (null != projectTree && 0 == treeSpec.CompareTo(projectTree.GetTreeSpec()))
                         dialog.ReloadLinkTree();
                 }
             }

@@ -890,7 +890,7 @@ namespace Bentley.DesignLinksApp
             // Only the region target type is served as an integer; every other selector yields 0.
             switch ((DgnLinkPropertySelector)propertyDataIn) {
                 case DgnLinkPropertySelector.RegionLinkTargetType:
-                    IRegionDescriptor descrIn = (IRegionDescriptor)GetRegionLinkFromObject(instanceDataIn);
+                    IRegionDescriptor descrIn = GetRegionLinkFromObject(instanceDataIn);
                     return (int)descrIn.GetTargetType();
                 default:
                     return 0;

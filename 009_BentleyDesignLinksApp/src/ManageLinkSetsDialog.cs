@@ -46,7 +46,7 @@ namespace Bentley.DesignLinksApp
     protected override void DoCustomInitialization()
     {
       // the active source may have switched while the dialog was closed
-      m_treeListSourceCombo.SelectedItem = (ITreeListSource)(DesignLinksApp.Get().ActiveTreeListSource);
+      m_treeListSourceCombo.SelectedItem = DesignLinksApp.Get().ActiveTreeListSource;
       ReloadLinkTreeList();
     }
     // ------------------------------------------------------------------------------------------------------------------
@@ -67,7 +67,7 @@ namespace Bentley.DesignLinksApp
     public void ActiveSourceChanged()
     {
       // the active source may have been toggled by the backstage
-      m_treeListSourceCombo.SelectedItem = (ITreeListSource)(DesignLinksApp.Get().ActiveTreeListSource);
+      m_treeListSourceCombo.SelectedItem = DesignLinksApp.Get().ActiveTreeListSource;
       m_treeListSourceCombo.Refresh();
       ReloadLinkTreeList();
     }
@@ -101,7 +101,7 @@ namespace Bentley.DesignLinksApp
         // Items are stored as ITreeListSource objects. SelectedItem comparisons elsewhere depend
         // on these being the same instances that ActiveTreeListSource and FindTreeListSource
         // return.
-        cbSource.Items.Add(sources[i] as ITreeListSource);
+        cbSource.Items.Add(sources[i]);
       }
       cbSource.DrawItem          += new DrawItemEventHandler(this.SourceComboDrawItemCallback);
       cbSource.SelectedIndexChanged += new EventHandler(this.ActiveSourceComboChanged);
@@ -368,7 +368,7 @@ namespace Bentley.DesignLinksApp
         s_LinkTreeDialog.Initialize();
         //
         // Make the taskbar icon match the dialog icon
-        Bentley.MicroStation.WinForms.Adapter adapter = s_LinkTreeDialog.m_form.WinformsControl as Bentley.MicroStation.WinForms.Adapter;
+        Bentley.MicroStation.WinForms.Adapter adapter = s_LinkTreeDialog.m_form.WinformsControl;
         if (null != adapter)
         {
           adapter.IconName                        = "LinkSet";

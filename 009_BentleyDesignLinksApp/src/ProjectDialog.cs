@@ -86,7 +86,7 @@ namespace Bentley.DesignLinksApp
 					// Subtracting a negative quarter moves the start right by a quarter image
 					// width; a 16-pixel image shifts it 4 pixels, then the text starts 18 pixels
 					// past that.
-					recordBounds.X -= (int)(((float)imageWidth) * -0.25);
+					recordBounds.X -= (int)(imageWidth * -0.25);
 					e.DrawBackground();
 					if (iml != null)
 					{
@@ -138,7 +138,7 @@ namespace Bentley.DesignLinksApp
 							// Each instance carries the full path of a node in the source tree; it
 							// is resolved against that tree again rather than trusting the
 							// clipboard contents.
-							IEnumerator enumerator = ((List<IECInstance>)monikerInstanceListIn).GetEnumerator();
+							IEnumerator enumerator = monikerInstanceListIn.GetEnumerator();
 							if (enumerator.MoveNext())
 							{
 								do
@@ -382,7 +382,7 @@ namespace Bentley.DesignLinksApp
 						ILinkTreeSpec currentSpec = projectList[this.m_projectPicker.SelectedIndex] as ILinkTreeSpec;
 						// Already showing the active project, so nothing changes and the active
 						// project is left alone.
-						if (0 == ((IComparable)currentSpec).CompareTo(activeProject))
+						if (0 == currentSpec.CompareTo(activeProject))
 						{
 							return;
 						}

@@ -200,7 +200,7 @@ namespace Bentley.DesignLinksApp
             GuiForm form = FormManager.Instance.GetForm(FormName);
             if (m_windowContent.Minimized)
             {
-                Adapter winform = form.WinformsControl as Adapter;
+                Adapter winform = form.WinformsControl;
                 if (null != winform)
                     winform.Restore();
 
@@ -267,7 +267,7 @@ namespace Bentley.DesignLinksApp
             // The form is tied to the app's lifetime and sets this dialog's Disposed handler.
             // AutoOpen together with the keyin lets the host reopen the panel through that keyin.
             Adapter form = new Adapter();
-            form.AttachAsTopLevelForm((Bentley.ResourceManagement.IMatchLifetime)DesignLinksApp.Get(), true, GetDialogName());
+            form.AttachAsTopLevelForm(DesignLinksApp.Get(), true, GetDialogName());
 
             form.Disposed += new EventHandler(FormDisposedCallback);
 
@@ -482,7 +482,7 @@ namespace Bentley.DesignLinksApp
                 AddControlsToForm(form, Bentley.DesignExplorer.ElementExplorer.ElementExplorer.Get());
 
                 // Support Docking
-                Adapter winformControl = form.WinformsControl as Adapter;
+                Adapter winformControl = form.WinformsControl;
                 if (null != winformControl)
                 {
                     winformControl.AutoOpen = true;

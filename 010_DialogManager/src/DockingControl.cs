@@ -113,7 +113,7 @@ namespace DialogManager
 		public unsafe void Unparent()
 		{
 			m_ignoreHide = true;
-			guidialog* db = (guidialog*)m_dbP;
+			guidialog* db = m_dbP;
 			if (null != db)
 				mdlDialog_unparentManaged(db);
 			m_ignoreHide = false;
@@ -338,7 +338,7 @@ namespace DialogManager
 		public unsafe virtual void RemoveFocus()
 		{
 			mswindow * msw = (mswindow *)m_dbP;
-			if (null != msw && !m_internalDocking && (mswindow*)msw == mdlWindow_getInputFocus())
+			if (null != msw && !m_internalDocking && msw == mdlWindow_getInputFocus())
 			{
 				m_internalDocking = true;
 				mdlWindow_removeFocus(msw, 0);
@@ -349,7 +349,7 @@ namespace DialogManager
 		protected override unsafe void OnMouseDown(System.Windows.Forms.MouseEventArgs e)
 		{
 			mswindow * msw = (mswindow *)m_dbP;
-			if (null != msw && (mswindow*)msw != mdlWindow_getInputFocus())
+			if (null != msw && msw != mdlWindow_getInputFocus())
 				mdlWindow_setInputFocus(msw, 1, 0);
 			base.OnMouseDown(e);
 		}
@@ -451,7 +451,7 @@ namespace DialogManager
 		/// </summary>
 		public virtual unsafe void OnParentClosing(CancelEventArgs e)
 		{
-			guidialog* msd = (guidialog*)m_dbP;
+			guidialog* msd = m_dbP;
 			Unparent();
 			if (!m_menuClosed && CloseReasonXminExited != mdlWindow_getCloseReasonCode() &&
 				CloseReasonSaveSettingsExited != mdlWindow_getCloseReasonCode())
@@ -485,14 +485,14 @@ namespace DialogManager
 		/// </summary>
 		public virtual unsafe void OnAutoHideChanging(AutoHideState autoHideState)
 		{
-			guidialog* msd = (guidialog*)m_dbP;
+			guidialog* msd = m_dbP;
 			if (null != msd)
 				mdlDialog_sendAutoHideStateMessage(msd, GetNativeAutoHideState(autoHideState), 0);
 		}
 
 		public virtual unsafe void OnAutoHideChanged(AutoHideState autoHideState)
 		{
-			guidialog* msd = (guidialog*)m_dbP;
+			guidialog* msd = m_dbP;
 			if (null != msd) {
 				tagAUTOHIDESTATE nativeAutoHideState = GetNativeAutoHideState(autoHideState);
 				mdlDialog_sendAutoHideStateMessage(msd, nativeAutoHideState, 1);
@@ -519,7 +519,7 @@ namespace DialogManager
 		/// </summary>
 		public virtual unsafe bool IsAutoHideAllowedToCollapse()
 		{
-			guidialog* msd = (guidialog*)m_dbP;
+			guidialog* msd = m_dbP;
 			if (null == msd)
 				return true;
 			bool allowCollapse = (1 == mdlDialog_isPopupAllowedToClose(msd));

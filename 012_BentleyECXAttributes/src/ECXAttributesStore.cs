@@ -158,7 +158,7 @@ namespace Bentley.ECXAttributes
             {
             ECInstanceXmlStringReader reader = new ECInstanceXmlStringReader (Encoding.UTF8.GetString (xAttribute.ReadRawData()));
             reader.SchemaContext = schemas;
-            return (IECInstance) reader.Deserialize();
+            return reader.Deserialize();
             }
 
         /// <summary>Stores the instance as an XAttribute of the element, replacing the one it was read from or written to there; returns the XAttribute.</summary>

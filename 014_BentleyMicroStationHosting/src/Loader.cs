@@ -132,7 +132,7 @@ namespace Bentley.MicroStation.Hosting
             {
             get
                 {
-                return ((Loader)s_Instance);
+                return s_Instance;
                 }
             }
 
@@ -172,7 +172,7 @@ namespace Bentley.MicroStation.Hosting
         /// </summary>
         protected virtual int NonInlineableRemoteInitialize ()
             {
-            HostProcessActivator hpa = (HostProcessActivator)m_HostProcessActivator;
+            HostProcessActivator hpa = m_HostProcessActivator;
             if (null == hpa)
                 {
                 throw (new System.Exception ("null HostProcessActivator in Loader.RemoteInitialize()"));
@@ -187,7 +187,7 @@ namespace Bentley.MicroStation.Hosting
 
         protected virtual void NonInlineableRemoteTerminate ()
             {
-            HostProcessActivator hpa = (HostProcessActivator)m_HostProcessActivator;
+            HostProcessActivator hpa = m_HostProcessActivator;
             if (null != hpa)
                 {
                 hpa.Terminate ();

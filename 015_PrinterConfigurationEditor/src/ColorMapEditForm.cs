@@ -593,7 +593,7 @@ namespace PrinterConfigurationEditor
             if (m_selectedWidthUnits == widthUnits) return;
 
             // Convert value to new units.
-            m_selectedWidth = (double)MyApp.Doc.ConvertUnits (m_selectedWidth, m_selectedWidthUnits, widthUnits);
+            m_selectedWidth = MyApp.Doc.ConvertUnits(m_selectedWidth, m_selectedWidthUnits, widthUnits);
             // The converted width is clamped at 0 like typed input. m_selectedWidthUnits is
             // updated only after conversion, because ConvertUnits needs the old unit as its
             // source.
@@ -754,7 +754,7 @@ namespace PrinterConfigurationEditor
                     // rounded value.
                     if (Units.Dots == m_selectedWidthUnits)
                         {
-                        m_selectedWidth = (double)(int)(m_selectedWidth + 0.5);
+                        m_selectedWidth = (int)(m_selectedWidth + 0.5);
                         }
 
                     propertyValue = ecInstance[string.Format ("{0}.PrintWidth", arrayIndexer)];

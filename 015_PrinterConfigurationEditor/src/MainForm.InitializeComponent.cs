@@ -303,9 +303,9 @@ namespace PrinterConfigurationEditor
             // 
             // richTextBoxComments
             // 
-            this.richTextBoxComments.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.richTextBoxComments.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
             this.richTextBoxComments.Location = new System.Drawing.Point(8, 92);
             this.richTextBoxComments.Name = "richTextBoxComments";
             this.richTextBoxComments.Size = new System.Drawing.Size(612, 272);
@@ -322,9 +322,9 @@ namespace PrinterConfigurationEditor
             // 
             // listViewForms
             // 
-            this.listViewForms.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.listViewForms.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
             this.listViewForms.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
             this.columnHeaderFormName,
             this.columnHeaderFormSize,
@@ -348,7 +348,7 @@ namespace PrinterConfigurationEditor
             // 
             // buttonEditForms
             // 
-            this.buttonEditForms.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.buttonEditForms.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.buttonEditForms.Location = new System.Drawing.Point(544, 32);
             this.buttonEditForms.Name = "buttonEditForms";
             this.buttonEditForms.Size = new System.Drawing.Size(80, 23);
@@ -358,7 +358,7 @@ namespace PrinterConfigurationEditor
             // 
             // buttonAddForm
             // 
-            this.buttonAddForm.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.buttonAddForm.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.buttonAddForm.Location = new System.Drawing.Point(544, 62);
             this.buttonAddForm.Name = "buttonAddForm";
             this.buttonAddForm.Size = new System.Drawing.Size(80, 23);
@@ -368,7 +368,7 @@ namespace PrinterConfigurationEditor
             // 
             // buttonRemoveForm
             // 
-            this.buttonRemoveForm.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.buttonRemoveForm.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.buttonRemoveForm.Location = new System.Drawing.Point(544, 92);
             this.buttonRemoveForm.Name = "buttonRemoveForm";
             this.buttonRemoveForm.Size = new System.Drawing.Size(80, 23);
@@ -378,7 +378,7 @@ namespace PrinterConfigurationEditor
             // 
             // buttonMoveFormUp
             // 
-            this.buttonMoveFormUp.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.buttonMoveFormUp.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.buttonMoveFormUp.Location = new System.Drawing.Point(544, 122);
             this.buttonMoveFormUp.Name = "buttonMoveFormUp";
             this.buttonMoveFormUp.Size = new System.Drawing.Size(80, 23);
@@ -388,7 +388,7 @@ namespace PrinterConfigurationEditor
             // 
             // buttonMoveFormDown
             // 
-            this.buttonMoveFormDown.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.buttonMoveFormDown.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.buttonMoveFormDown.Location = new System.Drawing.Point(544, 152);
             this.buttonMoveFormDown.Name = "buttonMoveFormDown";
             this.buttonMoveFormDown.Size = new System.Drawing.Size(80, 23);
@@ -407,9 +407,9 @@ namespace PrinterConfigurationEditor
             // 
             // listViewColorMaps
             // 
-            this.listViewColorMaps.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.listViewColorMaps.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
             this.listViewColorMaps.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
             this.columnHeaderColorIndex,
             this.columnHeaderPrintColor,
@@ -430,7 +430,7 @@ namespace PrinterConfigurationEditor
             // 
             // buttonEditColorMaps
             // 
-            this.buttonEditColorMaps.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.buttonEditColorMaps.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.buttonEditColorMaps.Location = new System.Drawing.Point(544, 32);
             this.buttonEditColorMaps.Name = "buttonEditColorMaps";
             this.buttonEditColorMaps.Size = new System.Drawing.Size(80, 23);
@@ -449,9 +449,9 @@ namespace PrinterConfigurationEditor
             // 
             // listViewWeightMaps
             // 
-            this.listViewWeightMaps.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.listViewWeightMaps.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
             this.listViewWeightMaps.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
             this.columnHeaderWeight,
             this.columnHeaderWidth});
@@ -468,7 +468,7 @@ namespace PrinterConfigurationEditor
             // 
             // buttonEditWeightMaps
             // 
-            this.buttonEditWeightMaps.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.buttonEditWeightMaps.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.buttonEditWeightMaps.Location = new System.Drawing.Point(544, 32);
             this.buttonEditWeightMaps.Name = "buttonEditWeightMaps";
             this.buttonEditWeightMaps.Size = new System.Drawing.Size(80, 23);
@@ -487,9 +487,9 @@ namespace PrinterConfigurationEditor
             // 
             // listViewStyles
             // 
-            this.listViewStyles.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.listViewStyles.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
             this.listViewStyles.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
             this.columnHeaderStyleNumber,
             this.columnHeaderNoHardware,
@@ -507,7 +507,7 @@ namespace PrinterConfigurationEditor
             // 
             // buttonEditStyles
             // 
-            this.buttonEditStyles.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.buttonEditStyles.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.buttonEditStyles.Location = new System.Drawing.Point(544, 32);
             this.buttonEditStyles.Name = "buttonEditStyles";
             this.buttonEditStyles.Size = new System.Drawing.Size(80, 23);
@@ -526,9 +526,9 @@ namespace PrinterConfigurationEditor
             // 
             // listViewFontMaps
             // 
-            this.listViewFontMaps.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.listViewFontMaps.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
             this.listViewFontMaps.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
             this.columnHeaderHwFont,
             this.columnHeaderMsFont,
@@ -547,7 +547,7 @@ namespace PrinterConfigurationEditor
             // 
             // buttonAddFontMap
             // 
-            this.buttonAddFontMap.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.buttonAddFontMap.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.buttonAddFontMap.Location = new System.Drawing.Point(544, 32);
             this.buttonAddFontMap.Name = "buttonAddFontMap";
             this.buttonAddFontMap.Size = new System.Drawing.Size(80, 23);
@@ -557,7 +557,7 @@ namespace PrinterConfigurationEditor
             // 
             // buttonEditFontMap
             // 
-            this.buttonEditFontMap.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.buttonEditFontMap.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.buttonEditFontMap.Location = new System.Drawing.Point(544, 62);
             this.buttonEditFontMap.Name = "buttonEditFontMap";
             this.buttonEditFontMap.Size = new System.Drawing.Size(80, 23);
@@ -567,7 +567,7 @@ namespace PrinterConfigurationEditor
             // 
             // buttonRemoveFontMap
             // 
-            this.buttonRemoveFontMap.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.buttonRemoveFontMap.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.buttonRemoveFontMap.Location = new System.Drawing.Point(544, 92);
             this.buttonRemoveFontMap.Name = "buttonRemoveFontMap";
             this.buttonRemoveFontMap.Size = new System.Drawing.Size(80, 23);
@@ -577,7 +577,7 @@ namespace PrinterConfigurationEditor
             // 
             // buttonMoveUpFontMap
             // 
-            this.buttonMoveUpFontMap.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.buttonMoveUpFontMap.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.buttonMoveUpFontMap.Location = new System.Drawing.Point(544, 122);
             this.buttonMoveUpFontMap.Name = "buttonMoveUpFontMap";
             this.buttonMoveUpFontMap.Size = new System.Drawing.Size(80, 23);
@@ -587,7 +587,7 @@ namespace PrinterConfigurationEditor
             // 
             // buttonMoveDownFontMap
             // 
-            this.buttonMoveDownFontMap.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.buttonMoveDownFontMap.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.buttonMoveDownFontMap.Location = new System.Drawing.Point(544, 152);
             this.buttonMoveDownFontMap.Name = "buttonMoveDownFontMap";
             this.buttonMoveDownFontMap.Size = new System.Drawing.Size(80, 23);
@@ -606,9 +606,9 @@ namespace PrinterConfigurationEditor
             // 
             // listViewPrograms
             // 
-            this.listViewPrograms.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.listViewPrograms.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
             this.listViewPrograms.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
             this.columnHeaderCommand,
             this.columnHeaderWhen,
@@ -628,7 +628,7 @@ namespace PrinterConfigurationEditor
             // 
             // buttonAddProgram
             // 
-            this.buttonAddProgram.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.buttonAddProgram.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.buttonAddProgram.Location = new System.Drawing.Point(544, 32);
             this.buttonAddProgram.Name = "buttonAddProgram";
             this.buttonAddProgram.Size = new System.Drawing.Size(80, 23);
@@ -638,7 +638,7 @@ namespace PrinterConfigurationEditor
             // 
             // buttonEditProgram
             // 
-            this.buttonEditProgram.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.buttonEditProgram.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.buttonEditProgram.Location = new System.Drawing.Point(544, 62);
             this.buttonEditProgram.Name = "buttonEditProgram";
             this.buttonEditProgram.Size = new System.Drawing.Size(80, 23);
@@ -648,7 +648,7 @@ namespace PrinterConfigurationEditor
             // 
             // buttonRemoveProgram
             // 
-            this.buttonRemoveProgram.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.buttonRemoveProgram.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.buttonRemoveProgram.Location = new System.Drawing.Point(544, 92);
             this.buttonRemoveProgram.Name = "buttonRemoveProgram";
             this.buttonRemoveProgram.Size = new System.Drawing.Size(80, 23);
@@ -658,7 +658,7 @@ namespace PrinterConfigurationEditor
             // 
             // buttonMoveUpProgram
             // 
-            this.buttonMoveUpProgram.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.buttonMoveUpProgram.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.buttonMoveUpProgram.Location = new System.Drawing.Point(544, 122);
             this.buttonMoveUpProgram.Name = "buttonMoveUpProgram";
             this.buttonMoveUpProgram.Size = new System.Drawing.Size(80, 23);
@@ -668,7 +668,7 @@ namespace PrinterConfigurationEditor
             // 
             // buttonMoveDownProgram
             // 
-            this.buttonMoveDownProgram.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.buttonMoveDownProgram.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.buttonMoveDownProgram.Location = new System.Drawing.Point(544, 152);
             this.buttonMoveDownProgram.Name = "buttonMoveDownProgram";
             this.buttonMoveDownProgram.Size = new System.Drawing.Size(80, 23);

@@ -992,7 +992,7 @@ namespace PrinterConfigurationEditor
         {
             // Alpha is mapped from 0..255 to a percentage, rounded to the nearest whole number.
             // For example, an alpha of 128 gives 50.
-            return (int)(((double)alpha / 255.0) * 100.0 + 0.5);
+            return (int)((alpha / 255.0) * 100.0 + 0.5);
         }
 
 

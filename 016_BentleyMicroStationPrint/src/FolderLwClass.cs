@@ -35,13 +35,13 @@ namespace Bentley.MicroStation.Print
                 propName = "PrintDefCount";
                 // The property name matches the access string that Folder.GetPropertyValue tests
                 // for.
-                ecProperty = new LightweightProperty (propName, printIntegerType, (Object)propName);
+                ecProperty = new LightweightProperty (propName, printIntegerType, propName);
                 ecProperty.DisplayLabel = PrintFoundationResources.GetDisplayLabel (propName);
                 ECPropertyPane.SetPriority (ecProperty, 300600);
                 folderClass.Add (ecProperty);
                 // PrintDefCountR
                 propName = "PrintDefCountR";
-                ecProperty = new LightweightProperty (propName, printIntegerType, (Object)propName);
+                ecProperty = new LightweightProperty (propName, printIntegerType, propName);
                 ecProperty.DisplayLabel = PrintFoundationResources.GetDisplayLabel (propName);
                 // 300595 sits just below 300600, so the recursive count stays next to the direct
                 // count on the pane.

@@ -877,7 +877,7 @@ namespace Bentley.MicroStation.Print
             // create any print definitions based on print set query definition, using temp print def as a template
             IInternalPrintDefinition[] tempCreatedPrintDefs = null;
             tempCreatedPrintDefs = cadPrintDefinitionFactory.CreateInitializedPrintDefinitions(tempPrintDef, queryDefinition.SourceFspec, queryPrintStyle);
-            ((IPrintDefinition)tempPrintDef).Close();
+            tempPrintDef.Close();
 
             // A factory result of null means nothing was created. It returns an empty list, so
             // callers can tell it apart from the null returned on failure.
@@ -933,7 +933,7 @@ namespace Bentley.MicroStation.Print
 
                         IInternalPrintDefinition[] printDefinitions = null;
                         printDefinitions = printDefFactory.CreateInitializedPrintDefinitions (uninitialPrintDefinition, sourceFspec, printStyleResult);
-                        ((IPrintDefinition) uninitialPrintDefinition).Close();
+                        uninitialPrintDefinition.Close();
 
                         operationStatus.StatusText = PrintFoundationResources.FormatString ("PrintStatusFinishedCreatingPrintDefs", new object[]{sourceFspec.Ufs});
                         InvokeStatusEvent(operationStatus);
@@ -1585,7 +1585,7 @@ namespace Bentley.MicroStation.Print
             if (! IsInitialized)
                 return;
 
-            ReleasePrinter ((Printer)m_printer);
+            ReleasePrinter (m_printer);
             m_printer = null;
             }
 

@@ -103,7 +103,7 @@ namespace Bentley.MicroStation.Print
                     //--------------------------------------------------------
                     // Process the PrintSet's child items, folders or leaves
                     //--------------------------------------------------------
-                    foreach (IPrintSetItem i in ((IFolder)printSet).Items)
+                    foreach (IPrintSetItem i in printSet.Items)
                         {
                         AddPrintSetItemToECModel(i, instance, sortOrder);
                         sortOrder++;

@@ -194,7 +194,7 @@ namespace Bentley.MicroStation.Print
             // are counted.
             for (int i = Count - 1; i >= 0; i--)
                 {
-                IPrintSetItem item = (IPrintSetItem)this[i];
+                IPrintSetItem item = this[i];
                 if (match (item))
                     {
                     if (Remove (item))

@@ -225,7 +225,7 @@ namespace Bentley.MicroStation.Print
                   {
                     printSucceeded = m_printWorker.Preview(printData, printSetData, printDefData, 
                                                            scaleRatio, offset, timeoutSec);
-                    ((MicroStationEngine)m_printWorker).IncrementNumTasksCompleted();
+                                        m_printWorker.IncrementNumTasksCompleted();
                   }
                 }
               }
@@ -264,9 +264,9 @@ namespace Bentley.MicroStation.Print
 
       IECSchema printSetSchema = PrintSetPropertyEnabler.Instance.PrintSetPublicSchema.CurrentECSchema;
       PrintSetItemSurrogate printSetSurrogate = new PrintSetItemSurrogate(PrintSetItemType.PrintSet);
-      printSetSurrogate.SetSurrogateValues((IPrintSetItem)printDefinition.PrintSet, printSetSchema);
+      printSetSurrogate.SetSurrogateValues(printDefinition.PrintSet, printSetSchema);
       PrintSetItemSurrogate printDefSurrogate = new PrintSetItemSurrogate(PrintSetItemType.PrintDefinition);
-      printDefSurrogate.SetSurrogateValues((IPrintSetItem)printDefinition, printSetSchema);
+      printDefSurrogate.SetSurrogateValues(printDefinition, printSetSchema);
 
       bool printSucceeded =  printEngine.Preview(previewDriver, printDefinition, printSetSurrogate, 
                                                  printDefSurrogate, scaleRatio, timeoutSec, out wasGeometryOutput);
@@ -577,13 +577,13 @@ namespace Bentley.MicroStation.Print
               break;
             }
 
-            // Assign unique "Sequence" number.
-            // Note: if this publish operation is asynchronous then each publish operation
-            // will be given its own "Sequence" numbers.  We are not looking to track the
-            // exact order of prints as they will print on the plotter (sequences will
-            // overlap on printers) but rather to match up the print data items with the print
-            // definition items generated in MicroStation level data logger.
-            ((IPrintSetItem)printDefinition).SetPropertyValue("Sequence", ++m_sequence);
+                        // Assign unique "Sequence" number.
+                        // Note: if this publish operation is asynchronous then each publish operation
+                        // will be given its own "Sequence" numbers.  We are not looking to track the
+                        // exact order of prints as they will print on the plotter (sequences will
+                        // overlap on printers) but rather to match up the print data items with the print
+                        // definition items generated in MicroStation level data logger.
+                        printDefinition.SetPropertyValue("Sequence", ++m_sequence);
 
             // determine the output spec if we are doing separate jobs and user hasn't
             // specified an output spec for this print definition
@@ -779,7 +779,7 @@ namespace Bentley.MicroStation.Print
         accountingData.NumPrintDefinitions = m_printDefinitionsToPublish.Count;
         accountingData.NumCopies = m_publishingParams.NumCopies;
 
-        Bentley.Print.FileSpec printerDriverConfigurationFspec = (Bentley.Print.FileSpec)m_printer.PrncfgFspec;
+        Bentley.Print.FileSpec printerDriverConfigurationFspec = m_printer.PrncfgFspec;
         if (null != printerDriverConfigurationFspec)
           accountingData.PrinterDriverConfiguration = FUTools.GetUfsNameExt(printerDriverConfigurationFspec.Ufs);
 
@@ -880,7 +880,7 @@ namespace Bentley.MicroStation.Print
                     foreach (IPrintDefinition collectedPd in collectedPrintDefinitions)
                     {
                       // Add this PrintDefinition to the collection of PrintDefinitions to publish
-                      pd.ParentFolder.Items.Insert(printDefinitionIndex++, (IPrintSetItem)collectedPd);
+                      pd.ParentFolder.Items.Insert(printDefinitionIndex++, collectedPd);
                                 
                       PrintDefinitionPublishInfo collectedPdi = new PrintDefinitionPublishInfo();
                       collectedPdi.PrintDefinition = (IInternalPrintDefinition)collectedPd;
@@ -1159,7 +1159,7 @@ namespace Bentley.MicroStation.Print
               {
                 publishSucceeded = false;
               }
-              ((MicroStationEngine)m_printWorker).IncrementNumTasksCompleted();
+                            m_printWorker.IncrementNumTasksCompleted();
             }
             else
             {

@@ -174,7 +174,7 @@ namespace Bentley.MicroStation.Print
                 // fails. In that case SourceFspec keeps its earlier value, because Clear does not
                 // reset it.
                 if (CreateInstanceFromXmlDocument (xmlDoc))
-                    SourceFspec = (FileSpec)sourceFspec.Clone ();
+                    SourceFspec = sourceFspec.Clone();
                 return true;
                 }
             catch {}

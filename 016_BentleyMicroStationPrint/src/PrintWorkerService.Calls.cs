@@ -68,7 +68,7 @@ namespace Bentley.MicroStation.Print
         private static void MarshalledCallback_Print (object callbackStateObj)
             {
             MarshalledCallback marshalledCallback = (MarshalledCallback)callbackStateObj;
-            object[] args = (object[])marshalledCallback.Args;
+            object[] args = marshalledCallback.Args;
             IPrintDefinition printDefinition = DeserializePrintDefinition ((byte[]) args[0]);
             if (null == printDefinition || null == s_printer)
                 return;
@@ -91,7 +91,7 @@ namespace Bentley.MicroStation.Print
         private static void MarshalledCallback_Preview (object callbackStateObj)
             {
             MarshalledCallback marshalledCallback = (MarshalledCallback)callbackStateObj;
-            object[] args = (object[])marshalledCallback.Args;
+            object[] args = marshalledCallback.Args;
             IPrintDefinition printDefinition = DeserializePrintDefinition ((byte[]) args[0]);
             if (null == printDefinition || null == s_printer)
                 return;
@@ -115,13 +115,13 @@ namespace Bentley.MicroStation.Print
         private static void MarshalledCallback_AutoAreaScan (object callbackStateObj)
             {
             MarshalledCallback marshalledCallback = (MarshalledCallback)callbackStateObj;
-            object[] args = (object[])marshalledCallback.Args;
+            object[] args = marshalledCallback.Args;
             CadPrintDefinition printDefinition = DeserializePrintDefinition ((byte[]) args[0]) as CadPrintDefinition;
             marshalledCallback.Returns = new object[1];
             if (null == printDefinition)
                 return;
             AutoAreaResult[] results = printDefinition.AutoAreaScan ((AutoAreaParams) args[1]);
-            ((object[])marshalledCallback.Returns)[0] = results;
+            marshalledCallback.Returns[0] = results;
             marshalledCallback.IsSuccess = (null != results);
             }
         //

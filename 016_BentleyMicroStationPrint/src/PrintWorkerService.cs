@@ -179,7 +179,7 @@ namespace Bentley.MicroStation.Print
         private static void MarshalledCallback_LoadDesignFile (object callbackStateObj)
             {
             MarshalledCallback marshalledCallback = (MarshalledCallback)callbackStateObj;
-            FileSpec fspec = (FileSpec)((object[])marshalledCallback.Args)[0];
+            FileSpec fspec = (FileSpec)marshalledCallback.Args[0];
             marshalledCallback.IsSuccess = PrintFoundation.LoadDesignFile (fspec);
             }
         //
@@ -188,7 +188,7 @@ namespace Bentley.MicroStation.Print
         private static void MarshalledCallback_LoadTempWorkDesignFile (object callbackStateObj)
             {
             PrintLogger.Trace ("PrintWorkerService.MarshalledCallback_LoadTempWorkDesignFile");
-            FileSpec sourceFspec = (FileSpec) PrintFoundation.GetActiveDesignFspec();
+            FileSpec sourceFspec = PrintFoundation.GetActiveDesignFspec();
             if (null == sourceFspec)
                 return;
             if (null == s_tempWorkDgnHfs)
@@ -205,7 +205,7 @@ namespace Bentley.MicroStation.Print
         private static void MarshalledCallback_LoadViewGroup (object callbackStateObj)
             {
             MarshalledCallback marshalledCallback = (MarshalledCallback)callbackStateObj;
-            string name = (string)((object[])marshalledCallback.Args)[0];
+            string name = (string)marshalledCallback.Args[0];
             marshalledCallback.IsSuccess = PrintFoundation.LoadViewGroup (name);
             }
         //
@@ -214,8 +214,8 @@ namespace Bentley.MicroStation.Print
         private static void MarshalledCallback_LoadNamedView (object callbackStateObj)
             {
             MarshalledCallback marshalledCallback = (MarshalledCallback)callbackStateObj;
-            string name = (string)((object[])marshalledCallback.Args)[0];
-            int viewIndex = (int)((object[])marshalledCallback.Args)[1];
+            string name = (string)marshalledCallback.Args[0];
+            int viewIndex = (int)marshalledCallback.Args[1];
             marshalledCallback.IsSuccess = PrintFoundation.LoadNamedView (name, viewIndex);
             }
         //
@@ -224,7 +224,7 @@ namespace Bentley.MicroStation.Print
         private static void MarshalledCallback_LoadMasterModel (object callbackStateObj)
             {
             MarshalledCallback marshalledCallback = (MarshalledCallback)callbackStateObj;
-            string modelName = (string)((object[])marshalledCallback.Args)[0];
+            string modelName = (string)marshalledCallback.Args[0];
             marshalledCallback.IsSuccess = PrintFoundation.LoadMasterModel (modelName, 0);
             }
         //
@@ -233,10 +233,10 @@ namespace Bentley.MicroStation.Print
         private static void MarshalledCallback_GetDesignState (object callbackStateObj)
             {
             MarshalledCallback marshalledCallback = (MarshalledCallback)callbackStateObj;
-            DesignStateOptions dgnStateOptions = (DesignStateOptions)((object[])marshalledCallback.Args)[0];
+            DesignStateOptions dgnStateOptions = (DesignStateOptions)marshalledCallback.Args[0];
             byte [] serializedState = CadPrintDefinition.GetSerializedDgnStateFromActiveDgn(dgnStateOptions);
             marshalledCallback.Returns = new object[1];
-            ((object[])marshalledCallback.Returns)[0] = serializedState;
+            marshalledCallback.Returns[0] = serializedState;
             marshalledCallback.IsSuccess = (null != serializedState);
             }
         //
@@ -245,11 +245,11 @@ namespace Bentley.MicroStation.Print
         private static void MarshalledCallback_GetFenceFromFitRange (object callbackStateObj)
             {
             MarshalledCallback marshalledCallback = (MarshalledCallback)callbackStateObj;
-            int viewIndex = (int)((object[])marshalledCallback.Args)[0];
-            bool fitAll =   (bool)((object[])marshalledCallback.Args)[1];
+            int viewIndex = (int)marshalledCallback.Args[0];
+            bool fitAll =   (bool)marshalledCallback.Args[1];
             DPoint3d[] fence = CadPrintDefinition.GetFenceFromFitRange (viewIndex, fitAll);
             marshalledCallback.Returns = new object[1];
-            ((object[])marshalledCallback.Returns)[0] = fence;
+            marshalledCallback.Returns[0] = fence;
             marshalledCallback.IsSuccess = (null != fence);
             }
         //
@@ -258,7 +258,7 @@ namespace Bentley.MicroStation.Print
         private static void MarshalledCallback_SetPrinter (object callbackStateObj)
             {
             MarshalledCallback marshalledCallback = (MarshalledCallback)callbackStateObj;
-            byte[] printerArray = (byte[]) ((object[])marshalledCallback.Args)[0];
+            byte[] printerArray = (byte[])marshalledCallback.Args[0];
             if (null != s_printer)
                 {
                 s_printer.Release ();
@@ -293,7 +293,7 @@ namespace Bentley.MicroStation.Print
             if (null == lightweightClass)
                 return null;
             CadPrintDefinition printDefinition = new CadPrintDefinition (null);
-            ((PrintSetItem)printDefinition).BeginDeserialize ();
+            printDefinition.BeginDeserialize ();
             ecInstanceRead = lightweightClass.CreateInstance (printDefinition);
             if (null == ecInstanceRead)
                 return null;
@@ -320,7 +320,7 @@ namespace Bentley.MicroStation.Print
         //
         public FileSpec GetCurrentDesignFile ()
             {
-            FileSpec sourceFspec = (FileSpec)PrintFoundation.GetActiveDesignFspec();
+            FileSpec sourceFspec = PrintFoundation.GetActiveDesignFspec();
             PrintLogger.Trace ("PrintWorkerService.GetCurrentDesignFile: {0}", null == sourceFspec ? "null" : sourceFspec.Ufs);
             return sourceFspec;
             }
@@ -387,7 +387,7 @@ namespace Bentley.MicroStation.Print
             MarshalledCallback marshalledCallback = new MarshalledCallback (MarshalledCallback_GetDesignState, new object[1]{dgnStateOptions});
             s_host.InvokeMethodOnMainThread (marshalledCallback);
             PostServiceMethod ();
-            return (byte[]) ((object[])marshalledCallback.Returns)[0];
+            return (byte[])marshalledCallback.Returns[0];
             }
         //
         // GetFenceFromFitRange
@@ -399,7 +399,7 @@ namespace Bentley.MicroStation.Print
             MarshalledCallback marshalledCallback = new MarshalledCallback (MarshalledCallback_GetFenceFromFitRange, new object[2] {viewIndex, fitAll});
             s_host.InvokeMethodOnMainThread (marshalledCallback);
             PostServiceMethod ();
-            return (DPoint3d[]) ((object[])marshalledCallback.Returns)[0];
+            return (DPoint3d[])marshalledCallback.Returns[0];
             }
         //
         // SetPrintSetSchema
@@ -491,7 +491,7 @@ namespace Bentley.MicroStation.Print
                 new object[2] {printDefinitionArray, autoAreaParams});
             s_host.InvokeMethodOnMainThread (marshalledCallback);
             PostServiceMethod ();
-            return (AutoAreaResult[])((object[])marshalledCallback.Returns)[0];
+            return (AutoAreaResult[])marshalledCallback.Returns[0];
             }
         //
         // CloseWorker

@@ -112,14 +112,14 @@ namespace Bentley.MicroStation.Print
         //
         public override bool FindSourceHfs (FileSpec sourceFspec)
             {
-            return CadPrintDefinition.FindSourceHfs (sourceFspec, (IPrintSet)base.InternalPrintSet);
+            return CadPrintDefinition.FindSourceHfs (sourceFspec, InternalPrintSet);
             }
         //
         // FileExists
         //
         public override bool SourceFileExists (string ufs)
             {
-            return CadPrintDefinition.FindSourceHfs (new FileSpec (ufs), (IPrintSet)base.InternalPrintSet);
+            return CadPrintDefinition.FindSourceHfs (new FileSpec (ufs), InternalPrintSet);
             }
         //==================================================================================
         // IQueryPrintDefinition
@@ -193,7 +193,7 @@ namespace Bentley.MicroStation.Print
             string traceMsg = "QueryPrintDefinition.ResolveHostFileSpecs, Name={0}";
             PrintLogger.Trace (traceMsg, Name);
             string          errKeyName;
-            IFileManager    fileManager = (IFileManager) base.PrintSet.FileManager;
+            IFileManager    fileManager = PrintSet.FileManager;
             if (null == fileManager)
                 return false;
             // Host may not be able to locate the  CAD file if its path is on the client but not the host
@@ -218,7 +218,7 @@ namespace Bentley.MicroStation.Print
                 return null;
             copyPrintDefinition.m_printStyleName = m_printStyleName;
             copyPrintDefinition.m_modelName = m_modelName;
-            return copyPrintDefinition as IPrintSetItem;
+            return copyPrintDefinition;
             }
         //
         // Close - called to close printDefinition
@@ -236,7 +236,7 @@ namespace Bentley.MicroStation.Print
                 {
                 if (null == m_sourceFspec)
                     return new List<string>();
-                FileSpec fspec = m_sourceFspec.Clone() as FileSpec;
+                FileSpec fspec = m_sourceFspec.Clone();
                 if (null == fspec)
                     return new List<string> ();
                 if (String.IsNullOrEmpty (fspec.Hfs) && (null != base.PrintSet))
@@ -290,7 +290,7 @@ namespace Bentley.MicroStation.Print
         //
         public override void UpdateName ()
             {
-            object defaultVal = NamedExpressionManager.EvaluateExpression (((BaseExpression)((IPrintSet)InternalPrintSet).PrintDefNameExpression).Expression, this, null);
+            object defaultVal = NamedExpressionManager.EvaluateExpression (InternalPrintSet.PrintDefNameExpression.Expression, this, null);
             if (null == defaultVal)
                 defaultVal = NamedExpressionManager.EvaluateExpression (s_defaultNameExpression, this, null);
             Name = "";

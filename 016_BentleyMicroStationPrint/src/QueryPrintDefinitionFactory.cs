@@ -56,7 +56,7 @@ namespace Bentley.MicroStation.Print
 
             // The seed is copied, not initialized in place, so it stays uninitialized and can be
             // reused. The cast assumes the seed came from CreateUninitializedPrintDefinition.
-            QueryPrintDefinition printDefinition = (QueryPrintDefinition)((IPrintSetItem)uninitializedSeedPrintDefinition).Copy(true);
+            QueryPrintDefinition printDefinition = (QueryPrintDefinition)uninitializedSeedPrintDefinition.Copy(true);
             if (printDefinition.InitializePrintDefinition(sourceFspec, settings))
                 {
                 printDefinitions = new IInternalPrintDefinition[1];

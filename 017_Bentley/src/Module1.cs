@@ -121,7 +121,7 @@ internal unsafe partial class Module1
 
 	internal static void RegisterSystemFunction()
 	{
-		mdlSystem_setFunction(15, (void*)UnloadFunctionPointer);
+		mdlSystem_setFunction(15, UnloadFunctionPointer);
 	}
 
 	internal static int InitializeApplication()
@@ -608,7 +608,7 @@ internal unsafe partial class Module1
 		{
 			if (!flag)
 			{
-				delete((void*)block);
+				delete(block);
 			}
 		}
 		// A non-zero result from IsSPDocumentMonikerEmpty discards this moniker in favour of MSDocumentManager_CreateMonikerFromString.
@@ -701,7 +701,7 @@ internal unsafe partial class Module1
 		{
 			if (!flag)
 			{
-				delete((void*)block);
+				delete(block);
 			}
 		}
 		if (0 != SPFolderMoniker_IsEmpty(moniker))
@@ -756,9 +756,9 @@ internal unsafe partial class Module1
 	{
 		// A missing FieldValue leaves the format unchanged. DateTime.Parse uses the current
 		// culture and throws on text it cannot read.
-		if (null != field[(object)"FieldValue"])
+		if (null != field["FieldValue"])
 		{
-			DateTime dateTime = DateTime.Parse(field[(object)"FieldValue"].ToString());
+			DateTime dateTime = DateTime.Parse(field["FieldValue"].ToString());
 			// The full "G" format is set only when seconds are non-zero and so are the hour or
 			// minute. For example, 14:30:15 gets it, while 00:00:15 and 14:30:00 do not.
 			if (dateTime.Second != 0 && (dateTime.Minute != 0 || dateTime.Hour != 0))

@@ -198,7 +198,7 @@ namespace Bentley.MicroStation.Templates.Support
             {
                 next++;
                 bool? right = ParseAnd(tokens, ref next);
-                left = null == right ? null : (bool?)(left.Value || right.Value);
+                left = null == right ? null : left.Value || right.Value;
             }
             return left;
         }
@@ -210,7 +210,7 @@ namespace Bentley.MicroStation.Templates.Support
             {
                 next++;
                 bool? right = ParseUnary(tokens, ref next);
-                left = null == right ? null : (bool?)(left.Value && right.Value);
+                left = null == right ? null : left.Value && right.Value;
             }
             return left;
         }
@@ -224,7 +224,7 @@ namespace Bentley.MicroStation.Templates.Support
             {
                 case "!":
                     bool? operand = ParseUnary(tokens, ref next);
-                    return null == operand ? null : (bool?)!operand.Value;
+                    return null == operand ? null : !operand.Value;
                 case "(":
                     bool? inner = ParseOr(tokens, ref next);
                     if (next >= tokens.Count || ")" != tokens[next++].Groups[1].Value)

@@ -46,7 +46,7 @@ namespace Bentley.MicroStation.WinForms.ECPropertyPane
             AddProperty(foc, "Mode", "Mode", ECObjects.IntegerType, FormatterSortPriority.AngleMode, true, measureModeChoices, modeIntChoices);
 
             // -1 lets the native formatter use its own precision; 0 to 6 are decimal places.
-            int[] accuracyIntChoices = new int[] { (int)-1, 0, 1, 2, 3, 4, 5, 6 };
+            int[] accuracyIntChoices = new int[] { -1, 0, 1, 2, 3, 4, 5, 6 };
             string[] accuracyChoices = new string[]{Localization.GetLocalizedString("(Default)"), "0", "0.1", "0.12", "0.123", "0.1234", "0.12345", "0.123456"};
             AddProperty(foc, "Precision", "Accuracy", ECObjects.IntegerType, FormatterSortPriority.Precision, true, accuracyChoices, accuracyIntChoices);
 

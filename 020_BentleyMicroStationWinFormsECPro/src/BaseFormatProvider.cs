@@ -32,7 +32,7 @@ namespace Bentley.MicroStation.WinForms.ECPropertyPane
             theClass.Add(property);
 
             // Hide it if it's not displayable
-            if ((int)priority == (int)FormatterSortPriority.NotDisplayed)
+            if (priority == (int)FormatterSortPriority.NotDisplayed)
                 ECPropertyPane.HideProperty(property);
 
             // Labels are localized here, so callers pass the untranslated text.
@@ -99,7 +99,7 @@ namespace Bentley.MicroStation.WinForms.ECPropertyPane
         {
             // Comma and period are stored as their character codes so they can go straight to the
             // native formatter.
-            int[] decimalSepIntChoices = new int[] { (int)DecimalSeparator.Default, (int)(',' /* Comma */), (int)('.' /* Period */) };
+            int[] decimalSepIntChoices = new int[] { (int)DecimalSeparator.Default, ',' /* Comma */, '.' /* Period */ };
             string[] decimalSepStringChoices = new string[] { Localization.GetLocalizedString("(Default)"), Localization.GetLocalizedString("Comma"), Localization.GetLocalizedString("Period") };
             AddProperty(theClass, "DecimalSeparator", "Decimal Separator", ECObjects.IntegerType, FormatterSortPriority.DecimalSeparator, true, decimalSepStringChoices, decimalSepIntChoices);
         }

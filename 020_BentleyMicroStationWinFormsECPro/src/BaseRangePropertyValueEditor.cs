@@ -329,11 +329,11 @@ namespace Bentley.MicroStation.WinForms.ECPropertyPane
             {
                 m_synchronizeSourceControl = changeSourceControl;
                 m_synchronizing = true;
-                if (changeSourceControl != (Control)ValueTextBox)
+                if (changeSourceControl != ValueTextBox)
                 {
                     ValueTextBox.Text = m_CurrentValue.ToString();
                 }
-                if (changeSourceControl != (Control)ValueScrollBar)
+                if (changeSourceControl != ValueScrollBar)
                 {
                     SetScrollBarValue(m_CurrentValue);
                 }
@@ -343,20 +343,20 @@ namespace Bentley.MicroStation.WinForms.ECPropertyPane
 
             private void ValueScrollBar_ValueChanged(Object sender, System.EventArgs e)
             {
-                if ((Control)ValueScrollBar == m_synchronizeSourceControl)
+                if (ValueScrollBar == m_synchronizeSourceControl)
                     return;
 
                 int newValue = ValueScrollBar.Value;
                 if (!m_synchronizing)
                 {
                     m_CurrentValue = newValue;
-                    SynchronizeValue((Control)ValueScrollBar);
+                    SynchronizeValue(ValueScrollBar);
                 }
             }
 
             private void ValueTextBox_TextChanged(Object sender, System.EventArgs e)
             {
-                if ((Control)ValueTextBox == m_synchronizeSourceControl)
+                if (ValueTextBox == m_synchronizeSourceControl)
                     return;
 
                 // Text that does not parse, such as empty, "-" or "1e3", keeps the current value
@@ -392,7 +392,7 @@ namespace Bentley.MicroStation.WinForms.ECPropertyPane
                             {
                                 m_CurrentValue = newValue;
                             }
-                            SynchronizeValue((Control)ValueTextBox);
+                            SynchronizeValue(ValueTextBox);
                         }
                     }
                 }

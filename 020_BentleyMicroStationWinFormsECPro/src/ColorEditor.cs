@@ -105,7 +105,7 @@ namespace Bentley.MicroStation.WinForms.ECPropertyPane
                 ElementColor ec = (ElementColor)propertyValue.NativeValue;
 
                 // Handle paint of ByLevel color or ByCell color.
-                IconId iconId = (IconId)0;
+                IconId iconId = 0;
 
                 if (ColorSource.Level == ec.Source)
                     {

@@ -107,12 +107,12 @@ namespace Bentley.MicroStation.WinForms.ECPropertyPane
                 if (null != (element = (instance.ReferenceObject as Element)))
                 {
                     ModelReference modRef = element.GetModelReference();
-                    String str = (String)value;
+                    String str = value;
                     lineStyle = new LineStyle(modRef, str);
                 }
                 else
                 {
-                    String str = (String)value;
+                    String str = value;
                     ModelReference modRef = ModelReference.Active;
                     lineStyle = new LineStyle(modRef, str);
                 }

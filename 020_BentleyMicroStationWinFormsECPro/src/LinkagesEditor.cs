@@ -162,7 +162,7 @@ namespace Bentley.MicroStation.WinForms.ECPropertyPane
 
                         // Inner types with no StringLinkageType name are shown as a number through
                         // the NumberTypeFormat resource.
-                        if (null == (innerTypeString = Enum.GetName(typeof(StringLinkageType), (StringLinkageType)stringLinkageType)))
+                        if (null == (innerTypeString = Enum.GetName(typeof(StringLinkageType), stringLinkageType)))
                             {
                             string numberTypeFormatString = Localization.GetLocalizedString("NumberTypeFormat");
                             innerTypeString = string.Format(numberTypeFormatString, innerType);

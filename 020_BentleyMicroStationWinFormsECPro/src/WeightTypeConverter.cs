@@ -92,7 +92,7 @@ namespace Bentley.MicroStation.WinForms.ECPropertyPane
 
             if (null != propVal.Instance)
             {
-                String str = (String)value;
+                String str = value;
                 try
                 {
                     // A null string raises ArgumentNullException, which this catch does not

@@ -137,7 +137,7 @@ namespace Bentley.MicroStation.WinForms.ECPropertyPane
                             }
                         else
                             {
-                            shortVal = (short)(data[j * 2]);
+                            shortVal = data[j * 2];
                             }
 
                         sb.Append(string.Format(" 0x{0,-4:x4}", shortVal));

@@ -53,7 +53,7 @@ namespace Bentley.MicroStation.XmlObjectModels.CommandTables {
             object o = null;
             this.Reader.MoveToContent();
             if ((this.Reader.NodeType == System.Xml.XmlNodeType.Element)) {
-                if (((object)(this.Reader.LocalName) == (object)(this.id1_KeyinTree) && (object)(this.Reader.NamespaceURI) == (object)(this.id2_Item))) {
+                if ((Reader.LocalName == (object)(this.id1_KeyinTree) && Reader.NamespaceURI == (object)(this.id2_Item))) {
                     o = this.Read7_KeyinTree(false, true);
                 }
                 else {
@@ -63,7 +63,7 @@ namespace Bentley.MicroStation.XmlObjectModels.CommandTables {
             else {
                 this.UnknownNode(null, @"http://www.bentley.com/schemas/1.0/MicroStation/AddIn/KeyinTree.xsd:KeyinTree");
             }
-            return ((object)(o));
+            return o;
         }
         
         private KeyinTree Read7_KeyinTree(bool isNullable, bool checkType) {
@@ -73,8 +73,8 @@ namespace Bentley.MicroStation.XmlObjectModels.CommandTables {
                 isNull = this.ReadNull();
             }
             if ((checkType && !(xsiType == null))) {
-                if (((object)(xsiType.Name) != (object)(this.id1_KeyinTree) 
-                            || (object)(xsiType.Namespace) != (object)(this.id2_Item))) {
+                if ((xsiType.Name != (object)(this.id1_KeyinTree) 
+                            || xsiType.Namespace != (object)(this.id2_Item))) {
                     throw this.CreateUnknownTypeException(xsiType);
                 }
             }
@@ -83,7 +83,7 @@ namespace Bentley.MicroStation.XmlObjectModels.CommandTables {
             bool[] paramsRead = new bool[3];
             while (this.Reader.MoveToNextAttribute()) {
                 if (!IsXmlnsAttribute(this.Reader.Name)) {
-                    UnknownNode(((object)(o)));
+                    UnknownNode(o);
                 }
             }
             this.Reader.MoveToElement();
@@ -99,15 +99,15 @@ namespace Bentley.MicroStation.XmlObjectModels.CommandTables {
                         && (this.Reader.NodeType != System.Xml.XmlNodeType.None))) {
                 if ((this.Reader.NodeType == System.Xml.XmlNodeType.Element)) {
                     if (((paramsRead[0] == false) 
-                                && ((object)(this.Reader.LocalName) == (object)(this.id3_RootKeyinTable)) 
-                                && ((object)(this.Reader.NamespaceURI) == (object)(this.id2_Item)))) {
+                                && (Reader.LocalName == (object)(this.id3_RootKeyinTable)) 
+                                && (Reader.NamespaceURI == (object)(this.id2_Item)))) {
                         o.RootKeyinTable = this.Read5_KeyinTable(false, true);
                         paramsRead[0] = true;
                     }
-                    else if (((object)(this.Reader.LocalName) == (object)(this.id4_SubKeyinTables) 
-                                && (object)(this.Reader.NamespaceURI) == (object)(this.id2_Item))) {
+                    else if ((Reader.LocalName == (object)(this.id4_SubKeyinTables) 
+                                && Reader.NamespaceURI == (object)(this.id2_Item))) {
                         if (!this.ReadNull()) {
-                            KeyinTable[] a_2 = ((KeyinTable[])(null));
+                            KeyinTable[] a_2 = null;
                             int ca_2 = 0;
                             if (this.Reader.IsEmptyElement) { this.Reader.Skip(); } 
                             else {
@@ -118,9 +118,9 @@ namespace Bentley.MicroStation.XmlObjectModels.CommandTables {
                                 while (((this.Reader.NodeType != System.Xml.XmlNodeType.EndElement) 
                                             && (this.Reader.NodeType != System.Xml.XmlNodeType.None))) {
                                     if ((this.Reader.NodeType == System.Xml.XmlNodeType.Element)) {
-                                        if (((object)(this.Reader.LocalName) == (object)(this.id5_KeyinTable) 
-                                                    && (object)(this.Reader.NamespaceURI) == (object)(this.id2_Item))) {
-                                            a_2 = ((KeyinTable[])(base.EnsureArrayIndex(((System.Array)(a_2)), ca_2, typeof(KeyinTable))));
+                                        if ((Reader.LocalName == (object)(this.id5_KeyinTable) 
+                                                    && Reader.NamespaceURI == (object)(this.id2_Item))) {
+                                            a_2 = ((KeyinTable[])(base.EnsureArrayIndex(a_2, ca_2, typeof(KeyinTable))));
                                             a_2[ca_2++] = this.Read5_KeyinTable(false, true);
                                         }
                                         else {
@@ -135,13 +135,13 @@ namespace Bentley.MicroStation.XmlObjectModels.CommandTables {
                                 }
                                 ReadEndElement();
                             }
-                            o.SubKeyinTables = ((KeyinTable[])(this.ShrinkArray(((System.Array)(a_2)), ca_2, typeof(KeyinTable), false)));
+                            o.SubKeyinTables = ((KeyinTable[])(this.ShrinkArray(a_2, ca_2, typeof(KeyinTable), false)));
                         }
                     }
-                    else if (((object)(this.Reader.LocalName) == (object)(this.id6_KeyinHandlers) 
-                                && (object)(this.Reader.NamespaceURI) == (object)(this.id2_Item))) {
+                    else if ((Reader.LocalName == (object)(this.id6_KeyinHandlers) 
+                                && Reader.NamespaceURI == (object)(this.id2_Item))) {
                         if (!this.ReadNull()) {
-                            KeyinHandler[] a_5 = ((KeyinHandler[])(null));
+                            KeyinHandler[] a_5 = null;
                             int ca_5 = 0;
                             if (this.Reader.IsEmptyElement) { this.Reader.Skip(); } 
                             else {
@@ -154,9 +154,9 @@ namespace Bentley.MicroStation.XmlObjectModels.CommandTables {
                                                 && (this.Reader.NodeType 
                                                 != System.Xml.XmlNodeType.None))) {
                                     if ((this.Reader.NodeType == System.Xml.XmlNodeType.Element)) {
-                                        if (((object)(this.Reader.LocalName) == (object)(this.id7_KeyinHandler) 
-                                                    && (object)(this.Reader.NamespaceURI) == (object)(this.id2_Item))) {
-                                            a_5 = ((KeyinHandler[])(base.EnsureArrayIndex(((System.Array)(a_5)), ca_5, typeof(KeyinHandler))));
+                                        if ((Reader.LocalName == (object)(this.id7_KeyinHandler) 
+                                                    && Reader.NamespaceURI == (object)(this.id2_Item))) {
+                                            a_5 = ((KeyinHandler[])(base.EnsureArrayIndex(a_5, ca_5, typeof(KeyinHandler))));
                                             a_5[ca_5++] = this.Read6_KeyinHandler(false, true);
                                         }
                                         else {
@@ -171,15 +171,15 @@ namespace Bentley.MicroStation.XmlObjectModels.CommandTables {
                                 }
                                 ReadEndElement();
                             }
-                            o.KeyinHandlers = ((KeyinHandler[])(this.ShrinkArray(((System.Array)(a_5)), ca_5, typeof(KeyinHandler), false)));
+                            o.KeyinHandlers = ((KeyinHandler[])(this.ShrinkArray(a_5, ca_5, typeof(KeyinHandler), false)));
                         }
                     }
                     else {
-                        this.UnknownNode(((object)(o)), @"http://www.bentley.com/schemas/1.0/MicroStation/AddIn/KeyinTree.xsd:RootKeyinTable, http://www.bentley.com/schemas/1.0/MicroStation/AddIn/KeyinTree.xsd:SubKeyinTables, http://www.bentley.com/schemas/1.0/MicroStation/AddIn/KeyinTree.xsd:KeyinHandlers");
+                        this.UnknownNode(o, @"http://www.bentley.com/schemas/1.0/MicroStation/AddIn/KeyinTree.xsd:RootKeyinTable, http://www.bentley.com/schemas/1.0/MicroStation/AddIn/KeyinTree.xsd:SubKeyinTables, http://www.bentley.com/schemas/1.0/MicroStation/AddIn/KeyinTree.xsd:KeyinHandlers");
                     }
                 }
                 else {
-                    UnknownNode(((object)(o)), @"http://www.bentley.com/schemas/1.0/MicroStation/AddIn/KeyinTree.xsd:RootKeyinTable, http://www.bentley.com/schemas/1.0/MicroStation/AddIn/KeyinTree.xsd:SubKeyinTables, http://www.bentley.com/schemas/1.0/MicroStation/AddIn/KeyinTree.xsd:KeyinHandlers");
+                    UnknownNode(o, @"http://www.bentley.com/schemas/1.0/MicroStation/AddIn/KeyinTree.xsd:RootKeyinTable, http://www.bentley.com/schemas/1.0/MicroStation/AddIn/KeyinTree.xsd:SubKeyinTables, http://www.bentley.com/schemas/1.0/MicroStation/AddIn/KeyinTree.xsd:KeyinHandlers");
                 }
                 this.Reader.MoveToContent();
                 CheckReaderCount(ref whileIterations0, ref readerCount0);
@@ -195,8 +195,8 @@ namespace Bentley.MicroStation.XmlObjectModels.CommandTables {
                 isNull = this.ReadNull();
             }
             if ((checkType && !(xsiType == null))) {
-                if (((object)(xsiType.Name) != (object)(this.id7_KeyinHandler) 
-                            || (object)(xsiType.Namespace) != (object)(this.id2_Item))) {
+                if ((xsiType.Name != (object)(this.id7_KeyinHandler) 
+                            || xsiType.Namespace != (object)(this.id2_Item))) {
                     throw this.CreateUnknownTypeException(xsiType);
                 }
             }
@@ -204,18 +204,18 @@ namespace Bentley.MicroStation.XmlObjectModels.CommandTables {
             KeyinHandler o = new KeyinHandler();
             bool[] paramsRead = new bool[2];
             while (this.Reader.MoveToNextAttribute()) {
-                if (((paramsRead[0] == false) && ((object)(this.Reader.LocalName) == (object)(this.id8_Keyin)) 
-                            && (object)(this.Reader.NamespaceURI) == (object)(this.id9_Item))) {
+                if (((paramsRead[0] == false) && (Reader.LocalName == (object)(this.id8_Keyin)) 
+                            && Reader.NamespaceURI == (object)(this.id9_Item))) {
                     o.Keyin = this.Reader.Value;
                     paramsRead[0] = true;
                 }
-                else if (((paramsRead[1] == false) && ((object)(this.Reader.LocalName) == (object)(this.id10_Function)) 
-                            && (object)(this.Reader.NamespaceURI) == (object)(this.id9_Item))) {
+                else if (((paramsRead[1] == false) && (Reader.LocalName == (object)(this.id10_Function)) 
+                            && Reader.NamespaceURI == (object)(this.id9_Item))) {
                     o.Function = this.Reader.Value;
                     paramsRead[1] = true;
                 }
                 else if (!IsXmlnsAttribute(this.Reader.Name)) {
-                    UnknownNode(((object)(o)), ":Keyin, :Function");
+                    UnknownNode(o, ":Keyin, :Function");
                 }
             }
             this.Reader.MoveToElement();
@@ -230,10 +230,10 @@ namespace Bentley.MicroStation.XmlObjectModels.CommandTables {
             while (((this.Reader.NodeType != System.Xml.XmlNodeType.EndElement) 
                         && (this.Reader.NodeType != System.Xml.XmlNodeType.None))) {
                 if ((this.Reader.NodeType == System.Xml.XmlNodeType.Element)) {
-                    UnknownNode(((object)(o)), "");
+                    UnknownNode(o, "");
                 }
                 else {
-                    UnknownNode(((object)(o)), "");
+                    UnknownNode(o, "");
                 }
                 this.Reader.MoveToContent();
                 this.CheckReaderCount(ref whileIterations0, ref readerCount0);
@@ -249,30 +249,30 @@ namespace Bentley.MicroStation.XmlObjectModels.CommandTables {
                 isNull = this.ReadNull();
             }
             if ((checkType && !(xsiType == null))) {
-                if (((object)(xsiType.Name) != (object)(this.id5_KeyinTable) 
-                            || (object)(xsiType.Namespace) != (object)(this.id2_Item))) {
+                if ((xsiType.Name != (object)(this.id5_KeyinTable) 
+                            || xsiType.Namespace != (object)(this.id2_Item))) {
                     throw this.CreateUnknownTypeException(xsiType);
                 }
             }
             if (isNull) return null;
             KeyinTable o = new KeyinTable();
-            Keyword[] a_1 = ((Keyword[])(null));
+            Keyword[] a_1 = null;
             int ca_1 = 0;
             bool[] paramsRead = new bool[2];
             while (this.Reader.MoveToNextAttribute()) {
-                if (((paramsRead[1] == false) && ((object)(this.Reader.LocalName) == (object)(this.id11_ID)) 
-                            && (object)(this.Reader.NamespaceURI) == (object)(this.id9_Item))) {
+                if (((paramsRead[1] == false) && (Reader.LocalName == (object)(this.id11_ID)) 
+                            && Reader.NamespaceURI == (object)(this.id9_Item))) {
                     o.ID = this.CollapseWhitespace(this.Reader.Value);
                     paramsRead[1] = true;
                 }
                 else if (!IsXmlnsAttribute(this.Reader.Name)) {
-                    UnknownNode(((object)(o)), ":ID");
+                    UnknownNode(o, ":ID");
                 }
             }
             this.Reader.MoveToElement();
             if (this.Reader.IsEmptyElement) {
                 this.Reader.Skip();
-                o.Keyword = ((Keyword[])(this.ShrinkArray(((System.Array)(a_1)), ca_1, typeof(Keyword), true)));
+                o.Keyword = ((Keyword[])(this.ShrinkArray(a_1, ca_1, typeof(Keyword), true)));
                 return o;
             }
             this.Reader.ReadStartElement();
@@ -282,22 +282,22 @@ namespace Bentley.MicroStation.XmlObjectModels.CommandTables {
             while (((this.Reader.NodeType != System.Xml.XmlNodeType.EndElement) 
                         && (this.Reader.NodeType != System.Xml.XmlNodeType.None))) {
                 if ((this.Reader.NodeType == System.Xml.XmlNodeType.Element)) {
-                    if ((((object)(this.Reader.LocalName) == (object)(this.id12_Keyword)) 
-                                && (object)(this.Reader.NamespaceURI) == (object)(this.id2_Item))) {
-                        a_1 = ((Keyword[])(this.EnsureArrayIndex(((System.Array)(a_1)), ca_1, typeof(Keyword))));
+                    if (((Reader.LocalName == (object)(this.id12_Keyword)) 
+                                && Reader.NamespaceURI == (object)(this.id2_Item))) {
+                        a_1 = ((Keyword[])(this.EnsureArrayIndex(a_1, ca_1, typeof(Keyword))));
                         a_1[ca_1++] = this.Read4_Keyword(false, true);
                     }
                     else {
-                        this.UnknownNode(((object)(o)), "http://www.bentley.com/schemas/1.0/MicroStation/AddIn/KeyinTree.xsd:Keyword");
+                        this.UnknownNode(o, "http://www.bentley.com/schemas/1.0/MicroStation/AddIn/KeyinTree.xsd:Keyword");
                     }
                 }
                 else {
-                    this.UnknownNode(((object)(o)), "http://www.bentley.com/schemas/1.0/MicroStation/AddIn/KeyinTree.xsd:Keyword");
+                    this.UnknownNode(o, "http://www.bentley.com/schemas/1.0/MicroStation/AddIn/KeyinTree.xsd:Keyword");
                 }
                 this.Reader.MoveToContent();
                 this.CheckReaderCount(ref whileIterations0, ref readerCount0);
             }
-            o.Keyword = ((Keyword[])(this.ShrinkArray(((System.Array)(a_1)), ca_1, typeof(Keyword), true)));
+            o.Keyword = ((Keyword[])(this.ShrinkArray(a_1, ca_1, typeof(Keyword), true)));
             ReadEndElement();
             return o;
         }
@@ -309,8 +309,8 @@ namespace Bentley.MicroStation.XmlObjectModels.CommandTables {
                 isNull = this.ReadNull();
             }
             if ((checkType && !(xsiType == null))) {
-                if (((object)(xsiType.Name) != (object)(this.id12_Keyword) 
-                            || (object)(xsiType.Namespace) != (object)(this.id2_Item))) {
+                if ((xsiType.Name != (object)(this.id12_Keyword) 
+                            || xsiType.Namespace != (object)(this.id2_Item))) {
                     throw this.CreateUnknownTypeException(xsiType);
                 }
             }
@@ -318,23 +318,23 @@ namespace Bentley.MicroStation.XmlObjectModels.CommandTables {
             Keyword o = new Keyword();
             bool[] paramsRead = new bool[4];
             while (this.Reader.MoveToNextAttribute()) {
-                if (((paramsRead[1] == false) && ((object)(this.Reader.LocalName) == (object)(this.id13_SubtableRef)) 
-                            && (object)(this.Reader.NamespaceURI) == (object)(this.id9_Item))) {
+                if (((paramsRead[1] == false) && (Reader.LocalName == (object)(this.id13_SubtableRef)) 
+                            && Reader.NamespaceURI == (object)(this.id9_Item))) {
                     o.SubtableRef = this.CollapseWhitespace(this.Reader.Value);
                     paramsRead[1] = true;
                 }
-                else if (((paramsRead[2] == false) && ((object)(this.Reader.LocalName) == (object)(this.id14_CommandClass)) 
-                            && (object)(this.Reader.NamespaceURI) == (object)(this.id9_Item))) {
+                else if (((paramsRead[2] == false) && (Reader.LocalName == (object)(this.id14_CommandClass)) 
+                            && Reader.NamespaceURI == (object)(this.id9_Item))) {
                     o.CommandClass = this.Read3_KeywordCommandClass(this.Reader.Value);
                     paramsRead[2] = true;
                 }
-                else if (((paramsRead[3] == false) && ((object)(this.Reader.LocalName) == (object)(this.id15_CommandWord)) 
-                            && (object)(this.Reader.NamespaceURI) == (object)(this.id9_Item))) {
+                else if (((paramsRead[3] == false) && (Reader.LocalName == (object)(this.id15_CommandWord)) 
+                            && Reader.NamespaceURI == (object)(this.id9_Item))) {
                     o.CommandWord = this.Reader.Value;
                     paramsRead[3] = true;
                 }
                 else if (!IsXmlnsAttribute(this.Reader.Name)) {
-                    UnknownNode(((object)(o)), ":SubtableRef, :CommandClass, :CommandWord");
+                    UnknownNode(o, ":SubtableRef, :CommandClass, :CommandWord");
                 }
             }
             this.Reader.MoveToElement();
@@ -350,17 +350,17 @@ namespace Bentley.MicroStation.XmlObjectModels.CommandTables {
                         && (this.Reader.NodeType != System.Xml.XmlNodeType.None))) {
                 if ((this.Reader.NodeType == System.Xml.XmlNodeType.Element)) {
                     if (((paramsRead[0] == false) 
-                                && ((object)(this.Reader.LocalName) == (object)(this.id16_Options)) 
-                                && (object)(this.Reader.NamespaceURI) == (object)(this.id2_Item))) {
+                                && (Reader.LocalName == (object)(this.id16_Options)) 
+                                && Reader.NamespaceURI == (object)(this.id2_Item))) {
                         o.Options = this.Read2_KeywordOptions(false, true);
                         paramsRead[0] = true;
                     }
                     else {
-                        this.UnknownNode(((object)(o)), "http://www.bentley.com/schemas/1.0/MicroStation/AddIn/KeyinTree.xsd:Options");
+                        this.UnknownNode(o, "http://www.bentley.com/schemas/1.0/MicroStation/AddIn/KeyinTree.xsd:Options");
                     }
                 }
                 else {
-                    this.UnknownNode(((object)(o)), "http://www.bentley.com/schemas/1.0/MicroStation/AddIn/KeyinTree.xsd:Options");
+                    this.UnknownNode(o, "http://www.bentley.com/schemas/1.0/MicroStation/AddIn/KeyinTree.xsd:Options");
                 }
                 this.Reader.MoveToContent();
                 this.CheckReaderCount(ref whileIterations0, ref readerCount0);
@@ -376,8 +376,8 @@ namespace Bentley.MicroStation.XmlObjectModels.CommandTables {
                 isNull = this.ReadNull();
             }
             if ((checkType && !(xsiType == null))) {
-                if (((object)(xsiType.Name) != (object)(this.id9_Item) 
-                            || (object)(xsiType.Namespace) != (object)(this.id2_Item))) {
+                if ((xsiType.Name != (object)(this.id9_Item) 
+                            || xsiType.Namespace != (object)(this.id2_Item))) {
                     throw this.CreateUnknownTypeException(xsiType);
                 }
             }
@@ -385,38 +385,38 @@ namespace Bentley.MicroStation.XmlObjectModels.CommandTables {
             KeywordOptions o = new KeywordOptions();
             bool[] paramsRead = new bool[6];
             while (this.Reader.MoveToNextAttribute()) {
-                if (((paramsRead[0] == false) && ((object)(this.Reader.LocalName) == (object)(this.id17_Required)) 
-                            && (object)(this.Reader.NamespaceURI) == (object)(this.id9_Item))) {
+                if (((paramsRead[0] == false) && (Reader.LocalName == (object)(this.id17_Required)) 
+                            && Reader.NamespaceURI == (object)(this.id9_Item))) {
                     o.Required = System.Xml.XmlConvert.ToBoolean(this.Reader.Value);
                     paramsRead[0] = true;
                 }
-                else if (((paramsRead[1] == false) && ((object)(this.Reader.LocalName) == (object)(this.id18_Default)) 
-                            && (object)(this.Reader.NamespaceURI) == (object)(this.id9_Item))) {
+                else if (((paramsRead[1] == false) && (Reader.LocalName == (object)(this.id18_Default)) 
+                            && Reader.NamespaceURI == (object)(this.id9_Item))) {
                     o.Default = System.Xml.XmlConvert.ToBoolean(this.Reader.Value);
                     paramsRead[1] = true;
                 }
-                else if (((paramsRead[2] == false) && ((object)(this.Reader.LocalName) == (object)(this.id19_TryParse)) 
-                            && (object)(this.Reader.NamespaceURI) == (object)(this.id9_Item))) {
+                else if (((paramsRead[2] == false) && (Reader.LocalName == (object)(this.id19_TryParse)) 
+                            && Reader.NamespaceURI == (object)(this.id9_Item))) {
                     o.TryParse = System.Xml.XmlConvert.ToBoolean(this.Reader.Value);
                     paramsRead[2] = true;
                 }
-                else if (((paramsRead[3] == false) && ((object)(this.Reader.LocalName) == (object)(this.id20_Hidden)) 
-                            && (object)(this.Reader.NamespaceURI) == (object)(this.id9_Item))) {
+                else if (((paramsRead[3] == false) && (Reader.LocalName == (object)(this.id20_Hidden)) 
+                            && Reader.NamespaceURI == (object)(this.id9_Item))) {
                     o.Hidden = System.Xml.XmlConvert.ToBoolean(this.Reader.Value);
                     paramsRead[3] = true;
                 }
-                else if (((paramsRead[4] == false) && ((object)(this.Reader.LocalName) == (object)(this.id21_Immediate)) 
-                            && (object)(this.Reader.NamespaceURI) == (object)(this.id9_Item))) {
+                else if (((paramsRead[4] == false) && (Reader.LocalName == (object)(this.id21_Immediate)) 
+                            && Reader.NamespaceURI == (object)(this.id9_Item))) {
                     o.Immediate = System.Xml.XmlConvert.ToBoolean(this.Reader.Value);
                     paramsRead[4] = true;
                 }
-                else if (((paramsRead[5] == false) && ((object)(this.Reader.LocalName) == (object)(this.id22_CmdString)) 
-                            && (object)(this.Reader.NamespaceURI) == (object)(this.id9_Item))) {
+                else if (((paramsRead[5] == false) && (Reader.LocalName == (object)(this.id22_CmdString)) 
+                            && Reader.NamespaceURI == (object)(this.id9_Item))) {
                     o.CmdString = System.Xml.XmlConvert.ToInt32(this.Reader.Value);
                     paramsRead[5] = true;
                 }
                 else if (!IsXmlnsAttribute(this.Reader.Name)) {
-                    UnknownNode(((object)(o)), ":Required, :Default, :TryParse, :Hidden, :Immediate, :CmdString");
+                    UnknownNode(o, ":Required, :Default, :TryParse, :Hidden, :Immediate, :CmdString");
                 }
             }
             this.Reader.MoveToElement();
@@ -431,10 +431,10 @@ namespace Bentley.MicroStation.XmlObjectModels.CommandTables {
             while (((this.Reader.NodeType != System.Xml.XmlNodeType.EndElement) 
                         && (this.Reader.NodeType != System.Xml.XmlNodeType.None))) {
                 if ((this.Reader.NodeType == System.Xml.XmlNodeType.Element)) {
-                    UnknownNode(((object)(o)), "");
+                    UnknownNode(o, "");
                 }
                 else {
-                    UnknownNode(((object)(o)), "");
+                    UnknownNode(o, "");
                 }
                 this.Reader.MoveToContent();
                 this.CheckReaderCount(ref whileIterations0, ref readerCount0);

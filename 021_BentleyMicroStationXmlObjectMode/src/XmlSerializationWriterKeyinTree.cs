@@ -19,7 +19,7 @@ public class XmlSerializationWriterKeyinTree : System.Xml.Serialization.XmlSeria
     }
 
     void Write7_KeyinTree(string n, string ns, KeyinTree o, bool isNullable, bool needType) {
-        if ((object)o == null) {
+        if (o == null) {
             if (isNullable) WriteNullTagLiteral(n, ns);
             return;
         }
@@ -36,16 +36,16 @@ public class XmlSerializationWriterKeyinTree : System.Xml.Serialization.XmlSeria
         if (needType) WriteXsiType("KeyinTree", @"http://www.bentley.com/schemas/1.0/MicroStation/AddIn/KeyinTree.xsd");
         // RootKeyinTable is written with isNullable false, so a null root table emits no element
         // at all rather than an xsi:nil one.
-        Write5_KeyinTable("RootKeyinTable", @"http://www.bentley.com/schemas/1.0/MicroStation/AddIn/KeyinTree.xsd", ((KeyinTable)o.RootKeyinTable), false, false);
+        Write5_KeyinTable("RootKeyinTable", @"http://www.bentley.com/schemas/1.0/MicroStation/AddIn/KeyinTree.xsd", o.RootKeyinTable, false, false);
         {
-            KeyinTable[] a = (KeyinTable[])o.SubKeyinTables;
+            KeyinTable[] a = o.SubKeyinTables;
             // A null array omits the SubKeyinTables wrapper entirely. An empty array still writes
             // an empty wrapper element. Null entries inside the array are skipped silently because
             // each is written with isNullable false.
             if (a != null) {
                 WriteStartElement("SubKeyinTables", @"http://www.bentley.com/schemas/1.0/MicroStation/AddIn/KeyinTree.xsd", null, false);
                 for (int ia = 0; ia < a.Length; ia++) {
-                    Write5_KeyinTable("KeyinTable", @"http://www.bentley.com/schemas/1.0/MicroStation/AddIn/KeyinTree.xsd", ((KeyinTable)a[ia]), false, false);
+                    Write5_KeyinTable("KeyinTable", @"http://www.bentley.com/schemas/1.0/MicroStation/AddIn/KeyinTree.xsd", a[ia], false, false);
                 }
                 WriteEndElement();
             }
@@ -53,12 +53,12 @@ public class XmlSerializationWriterKeyinTree : System.Xml.Serialization.XmlSeria
         {
             // Same rules as SubKeyinTables: a null array means no KeyinHandlers element, an empty
             // array means an empty one, and null handlers are dropped.
-            KeyinHandler[] a = (KeyinHandler[])o.KeyinHandlers;
+            KeyinHandler[] a = o.KeyinHandlers;
             if (a != null) {
                 WriteStartElement("KeyinHandlers", @"http://www.bentley.com/schemas/1.0/MicroStation/AddIn/KeyinTree.xsd", null, false);
-                if (((KeyinHandler[])a) != null) {
-                    for (int ia = 0; ia < ((KeyinHandler[])a).Length; ia++) {
-                        Write6_KeyinHandler("KeyinHandler", @"http://www.bentley.com/schemas/1.0/MicroStation/AddIn/KeyinTree.xsd", ((KeyinHandler[])a)[ia], false, false);
+                if (a != null) {
+                    for (int ia = 0; ia < a.Length; ia++) {
+                        Write6_KeyinHandler("KeyinHandler", @"http://www.bentley.com/schemas/1.0/MicroStation/AddIn/KeyinTree.xsd", a[ia], false, false);
                     }
                 }
                 WriteEndElement();
@@ -68,7 +68,7 @@ public class XmlSerializationWriterKeyinTree : System.Xml.Serialization.XmlSeria
     }
 
     void Write6_KeyinHandler(string n, string ns, KeyinHandler o, bool isNullable, bool needType) {
-        if ((object)o == null) {
+        if (o == null) {
             if (isNullable) WriteNullTagLiteral(n, ns);
             return;
         }
@@ -80,13 +80,13 @@ public class XmlSerializationWriterKeyinTree : System.Xml.Serialization.XmlSeria
         }
         WriteStartElement(n, ns, o, false, null);
         if (needType) WriteXsiType("KeyinHandler", @"http://www.bentley.com/schemas/1.0/MicroStation/AddIn/KeyinTree.xsd");
-        WriteAttribute("Keyin", @"", ((System.String)o.Keyin));
-        WriteAttribute("Function", @"", ((System.String)o.Function));
+        WriteAttribute("Keyin", @"", o.Keyin);
+        WriteAttribute("Function", @"", o.Function);
         WriteEndElement(o);
     }
 
     void Write5_KeyinTable(string n, string ns, KeyinTable o, bool isNullable, bool needType) {
-        if ((object)o == null) {
+        if (o == null) {
             if (isNullable) WriteNullTagLiteral(n, ns);
             return;
         }
@@ -100,15 +100,15 @@ public class XmlSerializationWriterKeyinTree : System.Xml.Serialization.XmlSeria
         if (needType) WriteXsiType("KeyinTable", @"http://www.bentley.com/schemas/1.0/MicroStation/AddIn/KeyinTree.xsd");
         // Attributes must be written before any child element, so ID has to come ahead of the
         // Keyword loop. A null ID writes no attribute.
-        WriteAttribute("ID", @"", ((System.String)o.ID));
+        WriteAttribute("ID", @"", o.ID);
         {
             // Keyword is an unwrapped array, so each item becomes a direct Keyword child of the
             // table. A null or empty array leaves the table with only its ID attribute.
-            Keyword[] a = (Keyword[])o.Keyword;
+            Keyword[] a = o.Keyword;
             if (a != null) {
-                if (((Keyword[])a) != null) {
-                    for (int ia = 0; ia < ((Keyword[])a).Length; ia++) {
-                        Write4_Keyword("Keyword", @"http://www.bentley.com/schemas/1.0/MicroStation/AddIn/KeyinTree.xsd", ((Keyword[])a)[ia], false, false);
+                if (a != null) {
+                    for (int ia = 0; ia < a.Length; ia++) {
+                        Write4_Keyword("Keyword", @"http://www.bentley.com/schemas/1.0/MicroStation/AddIn/KeyinTree.xsd", a[ia], false, false);
                     }
                 }
             }
@@ -117,7 +117,7 @@ public class XmlSerializationWriterKeyinTree : System.Xml.Serialization.XmlSeria
     }
 
     void Write4_Keyword(string n, string ns, Keyword o, bool isNullable, bool needType) {
-        if ((object)o == null) {
+        if (o == null) {
             if (isNullable) WriteNullTagLiteral(n, ns);
             return;
         }
@@ -129,21 +129,21 @@ public class XmlSerializationWriterKeyinTree : System.Xml.Serialization.XmlSeria
         }
         WriteStartElement(n, ns, o, false, null);
         if (needType) WriteXsiType("Keyword", @"http://www.bentley.com/schemas/1.0/MicroStation/AddIn/KeyinTree.xsd");
-        WriteAttribute("SubtableRef", @"", ((System.String)o.SubtableRef));
+        WriteAttribute("SubtableRef", @"", o.SubtableRef);
         // Inherit is left out because it matches both the DefaultValue and the value the Keyword
         // constructor sets, so a reader restores it when the attribute is absent.
         if (o.CommandClass != Bentley.MicroStation.XmlObjectModels.CommandTables.KeywordCommandClass.Inherit) {
-            WriteAttribute("CommandClass", @"", Write3_KeywordCommandClass(((Bentley.MicroStation.XmlObjectModels.CommandTables.KeywordCommandClass)o.CommandClass)));
+            WriteAttribute("CommandClass", @"", Write3_KeywordCommandClass(o.CommandClass));
         }
-        WriteAttribute("CommandWord", @"", ((System.String)o.CommandWord));
+        WriteAttribute("CommandWord", @"", o.CommandWord);
         // Options is a child element, so it follows all attribute writes. Null Options writes no
         // element.
-        Write2_KeywordOptions("Options", @"http://www.bentley.com/schemas/1.0/MicroStation/AddIn/KeyinTree.xsd", ((KeywordOptions)o.Options), false, false);
+        Write2_KeywordOptions("Options", @"http://www.bentley.com/schemas/1.0/MicroStation/AddIn/KeyinTree.xsd", o.Options, false, false);
         WriteEndElement(o);
     }
 
     void Write2_KeywordOptions(string n, string ns, KeywordOptions o, bool isNullable, bool needType) {
-        if ((object)o == null) {
+        if (o == null) {
             if (isNullable) WriteNullTagLiteral(n, ns);
             return;
         }
@@ -161,25 +161,25 @@ public class XmlSerializationWriterKeyinTree : System.Xml.Serialization.XmlSeria
         // options object therefore serializes as an empty Options element. For example, Required =
         // true and CmdString = 5 give Required="true" CmdString="5", and the other flags are
         // omitted.
-        if (((System.Boolean)o.Required) != ((System.Boolean)false)) {
-            WriteAttribute("Required", @"", System.Xml.XmlConvert.ToString((System.Boolean)((System.Boolean)o.Required)));
+        if (o.Required != false) {
+            WriteAttribute("Required", @"", System.Xml.XmlConvert.ToString(o.Required));
         }
-        if (((System.Boolean)o.Default) != ((System.Boolean)false)) {
-            WriteAttribute("Default", @"", System.Xml.XmlConvert.ToString((System.Boolean)((System.Boolean)o.Default)));
+        if (o.Default != false) {
+            WriteAttribute("Default", @"", System.Xml.XmlConvert.ToString(o.Default));
         }
-        if (((System.Boolean)o.TryParse) != ((System.Boolean)false)) {
-            WriteAttribute("TryParse", @"", System.Xml.XmlConvert.ToString((System.Boolean)((System.Boolean)o.TryParse)));
+        if (o.TryParse != false) {
+            WriteAttribute("TryParse", @"", System.Xml.XmlConvert.ToString(o.TryParse));
         }
-        if (((System.Boolean)o.Hidden) != ((System.Boolean)false)) {
-            WriteAttribute("Hidden", @"", System.Xml.XmlConvert.ToString((System.Boolean)((System.Boolean)o.Hidden)));
+        if (o.Hidden != false) {
+            WriteAttribute("Hidden", @"", System.Xml.XmlConvert.ToString(o.Hidden));
         }
-        if (((System.Boolean)o.Immediate) != ((System.Boolean)false)) {
-            WriteAttribute("Immediate", @"", System.Xml.XmlConvert.ToString((System.Boolean)((System.Boolean)o.Immediate)));
+        if (o.Immediate != false) {
+            WriteAttribute("Immediate", @"", System.Xml.XmlConvert.ToString(o.Immediate));
         }
         // Zero is the declared default, so CmdString appears only when nonzero. Negative values
         // are written as they are.
-        if (((System.Int32)o.CmdString) != 0) {
-            WriteAttribute("CmdString", @"", System.Xml.XmlConvert.ToString((System.Int32)((System.Int32)o.CmdString)));
+        if (o.CmdString != 0) {
+            WriteAttribute("CmdString", @"", System.Xml.XmlConvert.ToString(o.CmdString));
         }
         WriteEndElement(o);
     }

@@ -1119,7 +1119,7 @@ namespace Bentley
 
             foreach(int index in keys)
                 {
-                List<ApplicationStartInfo> tmpList = sortedList[index] as List<ApplicationStartInfo>;
+                List<ApplicationStartInfo> tmpList = sortedList[index];
                 foreach (ApplicationStartInfo tmpAppStartInfo in tmpList)
                     {
                     TreeNode appNode = this.CreateApplicationTreeNode(tmpAppStartInfo);

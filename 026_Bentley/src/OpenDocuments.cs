@@ -557,7 +557,7 @@ namespace Bentley
                         if (httpResponse != null && httpResponse.StatusCode == System.Net.HttpStatusCode.Unauthorized)
                         {
                             //show a different message when we have non-default credentials
-                            if (frpc.Credentials != (System.Net.ICredentials)System.Net.CredentialCache.DefaultCredentials)
+                            if (frpc.Credentials != CredentialCache.DefaultCredentials)
                             {
                                 MessageBox.Show(wex.Message, Resources.LocalizedStrings.GetString(LSID_ERRORTITLE),
                                                     MessageBoxButtons.OK, MessageBoxIcon.Error);

@@ -190,7 +190,7 @@ namespace Bentley
 					XmlNode node = (XmlNode)nodeEnum.Current;
 					// The match is an exact, case-sensitive string comparison. Paths that differ
 					// only in case or separators are treated as different documents.
-					if (((string)(filename)) == ((string)(node.Attributes["docLocation"].Value)))
+					if (filename == node.Attributes["docLocation"].Value)
 					{
 						foundDocElement = node;
 						break;
@@ -401,7 +401,7 @@ namespace Bentley
 					XmlNode node = (XmlNode)nodeEnum.Current;
 					// The first entry whose docLocation matches wins. A node without a docLocation
 					// attribute throws, is logged, and makes the lookup return false.
-					if (((string)(docLocation)) == ((string)(node.Attributes["docLocation"].Value)))
+					if (docLocation == node.Attributes["docLocation"].Value)
 					{
 						if (node.Attributes["applicationKey"] != null)
 							applicationKey = node.Attributes["applicationKey"].Value;

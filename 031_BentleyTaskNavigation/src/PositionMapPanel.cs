@@ -170,11 +170,11 @@ namespace Bentley.TaskNavigation
 
             // At least one column even when the width is smaller than one cell. Example: width 100
             // and cell width 30 give 3 per row, so control 4 sits at row 1, column 1.
-            int controlsPerRow = System.Math.Max((int)System.Math.Floor(((double)workingWidth / (double)controlSize.Width)), 1);
+            int controlsPerRow = System.Math.Max((int)System.Math.Floor((workingWidth / (double)controlSize.Width)), 1);
 
             for (int i = 0; i < Controls.Count; i ++)
             {
-                int row = (int)System.Math.Floor((double)i / (double)controlsPerRow);
+                int row = (int)System.Math.Floor(i / (double)controlsPerRow);
                 int column = i % controlsPerRow;
 
                 bounds.Add(new Rectangle(Padding.Left + (column * controlSize.Width), Padding.Top + (row * controlSize.Height), controlSize.Width, controlSize.Height));

@@ -208,7 +208,7 @@ namespace Bentley.TaskNavigation
                 {
                     // Parent.Parent is already typed Control, so the as-cast only acts as a null
                     // test.
-                    Control secondaryContainer = Parent.Parent as Control;
+                    Control secondaryContainer = Parent.Parent;
                     if (null != secondaryContainer)
                     {
                         secondaryContainer.PerformLayout();

@@ -553,7 +553,7 @@ namespace Bentley.TaskNavigation
 			foreach (TaskItem childTaskItem in ChildTaskItems)
 			{
 				// Compares references, not equality, and searches all descendants depth-first.
-				if ((object) taskItem == (object)childTaskItem)
+				if (taskItem == childTaskItem)
 				{
 					return true;
 				}

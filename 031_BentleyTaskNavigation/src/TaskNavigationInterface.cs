@@ -307,7 +307,7 @@ namespace Bentley.TaskNavigation
             // The provider is registered as soon as it is constructed, so native calls can arrive
             // before any key codes have been pushed. The key-code fields start null for that
             // reason.
-            UMTaskNavigation.RegisterProvider ((ITaskNavigation)this);
+            UMTaskNavigation.RegisterProvider (this);
         }
         #endregion
 
@@ -617,7 +617,7 @@ namespace Bentley.TaskNavigation
 
             // With no active dialog, group or main node, the main toolbox is reloaded with a null
             // path.
-            Bentley.MicroStation.Templates.Support.ToolBoxManager.ReLoadMainTaskToolbox((string)null);
+            Bentley.MicroStation.Templates.Support.ToolBoxManager.ReLoadMainTaskToolbox(null);
         }
 
         public int RefreshDialog ()

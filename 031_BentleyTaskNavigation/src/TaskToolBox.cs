@@ -3014,7 +3014,7 @@ namespace Bentley.TaskNavigation
                                     typeSafeWindowRectangle.Right + 1,
                                     itemBounds.Top + 1, 
                                     openRight ? BOOLINT_TRUE : BOOLINT_FALSE,
-                                    ((IntPtr)MSWindowPtr).ToInt32());
+                                    MSWindowPtr.ToInt32());
         }
 
         void TaskItem_MouseLeave(object sender, EventArgs args)

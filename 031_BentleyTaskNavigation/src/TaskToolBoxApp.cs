@@ -69,8 +69,8 @@ namespace Bentley.TaskNavigation
 		{
 			// A null key returns null; a key with no resource returns a marked placeholder so gaps
 			// stand out in the UI.
-			if (key == (string)null)
-			return (string) null;
+			if (key == null)
+			return null;
 			// The resource manager is created once, on first use.
 			if (s_resourceManager == null)
 			s_resourceManager = new ResourceManager ("Bentley.TaskNavigation.Properties.Resources", typeof (Bentley.TaskNavigation.Properties.Resources).Assembly);

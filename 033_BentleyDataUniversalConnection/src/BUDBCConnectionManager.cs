@@ -36,7 +36,7 @@ namespace Bentley.Data.UniversalConnection
             if(true == currentConnections.ConnectionExists(connectionId))
             {
                 connectionCounts[connectionId] = GetCount(connectionId) + 1;
-                return ((IBUDBCConnection)currentConnections.GetConnection(connectionId));
+                return currentConnections.GetConnection(connectionId);
             }
             ArgumentOutOfRangeException testConnId = new ArgumentOutOfRangeException("connectionId");
             throw testConnId;

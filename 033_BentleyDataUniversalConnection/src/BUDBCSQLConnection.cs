@@ -47,7 +47,7 @@ namespace Bentley.Data.UniversalConnection
 
             get
             {
-                return (object)m_conn;
+                return m_conn;
             }
         }
         #endregion

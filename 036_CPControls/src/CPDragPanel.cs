@@ -540,8 +540,8 @@ namespace CPControls
             // Refresh wipes a frame drawn earlier.
             Dragging = false;
             if (CurrentControl != null)
-            {                
-                ((Control)CurrentControl).Capture = false;
+            {
+                CurrentControl.Capture = false;
             }
             CleanEdition(false);
             this.Refresh();

@@ -118,7 +118,7 @@ namespace CPControls
                 Content = (ControlReportContent)binStream.ReadInt32();
                 Alignment = (ControlReportAlignment)binStream.ReadInt32();
                 ControlPosition = new CPPoint2D();
-                ((CPObject)ControlPosition).SerializeIn(binStream);
+                ControlPosition.SerializeIn(binStream);
                 Prompt = binStream.ReadString();
                 OriginalText = binStream.ReadString();
                 this.Text = binStream.ReadString();
@@ -141,7 +141,7 @@ namespace CPControls
             binStream.Write((int)ReportSection);
             binStream.Write((int)Content);
             binStream.Write((int)Alignment);
-            ((CPObject)ControlPosition).SerializeOut(binStream);
+            ControlPosition.SerializeOut(binStream);
             // BinaryWriter.Write(string) throws on null, so Prompt, OriginalText and Text must not
             // be null here.
             binStream.Write(Prompt);

@@ -70,7 +70,7 @@ namespace CPControls
                 MoveDirection = (ControlReportMoveDirection)binStream.ReadInt32();
                 ReportSection = (ControlReportSection)binStream.ReadInt32();
                 ControlPosition = new CPPoint2D();
-                ((CPObject)ControlPosition).SerializeIn(binStream);
+                ControlPosition.SerializeIn(binStream);
                 ControlWidth = (float)binStream.ReadDouble();
                 ControlHeight = (float)binStream.ReadDouble();
                 DockLeft = binStream.ReadBoolean();
@@ -85,7 +85,7 @@ namespace CPControls
             binStream.Write(IsMoveable);
             binStream.Write((int)MoveDirection);
             binStream.Write((int)ReportSection);
-            ((CPObject)ControlPosition).SerializeOut(binStream);
+            ControlPosition.SerializeOut(binStream);
             binStream.Write((double)ControlWidth);
             binStream.Write((double)ControlHeight);
             binStream.Write(DockLeft);

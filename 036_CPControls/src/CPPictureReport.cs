@@ -62,7 +62,7 @@ namespace CPControls
                 MoveDirection = (ControlReportMoveDirection)binStream.ReadInt32();
                 ReportSection = (ControlReportSection)binStream.ReadInt32();
                 ControlPosition = new CPPoint2D();
-                ((CPObject)ControlPosition).SerializeIn(binStream);
+                ControlPosition.SerializeIn(binStream);
                 ControlWidth = (float)binStream.ReadDouble();
                 ControlHeight = (float)binStream.ReadDouble();
                 int length = binStream.ReadInt32();
@@ -81,7 +81,7 @@ namespace CPControls
             binStream.Write(IsMoveable);
             binStream.Write((int)MoveDirection);
             binStream.Write((int)ReportSection);
-            ((CPObject)ControlPosition).SerializeOut(binStream);
+            ControlPosition.SerializeOut(binStream);
             binStream.Write((double)ControlWidth);
             binStream.Write((double)ControlHeight);
             if (this.Image == null)

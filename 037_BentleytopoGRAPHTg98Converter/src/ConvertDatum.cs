@@ -48,7 +48,7 @@ namespace Bentley.topoGRAPH.Tg98Converter
             Flatness = Common.GetValueNullable(legacyDatum->Achatamento);
             result.Flatness = Flatness;
 
-            ((CPNameable)result).Name = new String(legacyDatum->Nome.To_string());
+            result.Name = new String(legacyDatum->Nome.To_string());
 
             return result;
         }

@@ -104,12 +104,12 @@ namespace Bentley.topoGRAPH.Tg98Converter
         {
             double? signalHeight;
             CPSurveySightedPointTS sightedPoint = new CPSurveySightedPointTS();
-            sightedPoint.Name = new string(Module1.GetString((LegacyCharBuffer*) Module1.GetElementName((CTgElemento*) legacyPoint)));
-            sightedPoint.Description = new string(Module1.GetString((LegacyCharBuffer*) Module1.GetElementDescription((CTgElemento*) legacyPoint)));
-            sightedPoint.DirectHorizontalAngle = new CPAngle(Common.GetValue(Module1.GetMetaAngleValue((CTgMetaAngulo*) Module1.GetDirectHorizontalAngle(legacyPoint))));
-            sightedPoint.DirectVerticalAngle = new CPAngle(Common.GetValue(Module1.GetMetaAngleValue((CTgMetaAngulo*) Module1.GetDirectVerticalAngle(legacyPoint))));
-            sightedPoint.ReverseHorizontalAngle = new CPAngle(Common.GetValue(Module1.GetMetaAngleValue((CTgMetaAngulo*) Module1.GetReverseHorizontalAngle(legacyPoint))));
-            sightedPoint.ReverseVerticalAngle = new CPAngle(Common.GetValue(Module1.GetMetaAngleValue((CTgMetaAngulo*) Module1.GetReverseVerticalAngle(legacyPoint))));
+            sightedPoint.Name = new string(Module1.GetString(Module1.GetElementName((CTgElemento*)legacyPoint)));
+            sightedPoint.Description = new string(Module1.GetString(Module1.GetElementDescription((CTgElemento*)legacyPoint)));
+            sightedPoint.DirectHorizontalAngle = new CPAngle(Common.GetValue(Module1.GetMetaAngleValue(Module1.GetDirectHorizontalAngle(legacyPoint))));
+            sightedPoint.DirectVerticalAngle = new CPAngle(Common.GetValue(Module1.GetMetaAngleValue(Module1.GetDirectVerticalAngle(legacyPoint))));
+            sightedPoint.ReverseHorizontalAngle = new CPAngle(Common.GetValue(Module1.GetMetaAngleValue(Module1.GetReverseHorizontalAngle(legacyPoint))));
+            sightedPoint.ReverseVerticalAngle = new CPAngle(Common.GetValue(Module1.GetMetaAngleValue(Module1.GetReverseVerticalAngle(legacyPoint))));
             double? slopeDistance = new double?(Common.GetValue(Module1.GetSlopeDistance(legacyPoint, -1)));
             sightedPoint.SlopeDistance = slopeDistance;
             // Every converted point is marked as Stadia, whatever the legacy reading was.
@@ -124,7 +124,7 @@ namespace Bentley.topoGRAPH.Tg98Converter
             if ((Module1.GetHeightType(legacyFieldBook) == 0) || (Module1.GetHeightType(legacyFieldBook) == 2))
             {
                 // The stored value is scaled by 0.001, so 1500 becomes 1.5.
-                signalHeight = new double?(System.Convert.ToDouble(((double) Module1.GetSignalHeight((CTgPontoVisTot*) legacyPoint)) * 0.001));
+                signalHeight = new double?(System.Convert.ToDouble(Module1.GetSignalHeight((CTgPontoVisTot*)legacyPoint) * 0.001));
                 sightedPoint.SignalHeight = signalHeight;
             }
             return sightedPoint;

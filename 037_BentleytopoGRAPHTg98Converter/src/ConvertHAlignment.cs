@@ -142,9 +142,9 @@ namespace Bentley.topoGRAPH.Tg98Converter
 		public unsafe CPPhiCompoundCircular ConvertPhiCompoundCircular(CTgVerticeHorizontal* legacyPhi)
 		{
 			CPPhiCompoundCircular newPhi = new CPPhiCompoundCircular(currentHalignment);
-			CTgMetaAngulo* legacyAngle = (CTgMetaAngulo*)legacyPhi->GetAngCentral();
+			CTgMetaAngulo* legacyAngle = legacyPhi->GetAngCentral();
 			newPhi.CentralAngle = new CPAngle(Common.GetValue(legacyAngle->GetValor()));
-			legacyAngle = (CTgMetaAngulo*)legacyPhi->GetAngCentral2();
+			legacyAngle = legacyPhi->GetAngCentral2();
 			newPhi.CentralAngle2 = new CPAngle(Common.GetValue(legacyAngle->GetValor()));
 			newPhi.Radius = Common.GetValue(legacyPhi->GetRaio1());
 			newPhi.Radius2 = Common.GetValue(legacyPhi->GetRaio2());

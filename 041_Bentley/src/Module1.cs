@@ -82,7 +82,7 @@ internal partial class Module1
 		{
 			DetailingSymbolDrawingSeedList* p = seedList;
 			FreeSeedList(seedList);
-			delete((void*)p);
+			delete(p);
 		}
 		DetailingSymbolDrawingSeedList* block = (DetailingSymbolDrawingSeedList*)@new(16u);
 		bool flag = false;
@@ -105,7 +105,7 @@ internal partial class Module1
 		{
 			if (!flag)
 			{
-				delete((void*)block);
+				delete(block);
 			}
 		}
 		// When allocation fails, seedList becomes null, not the old list.
@@ -126,7 +126,7 @@ internal partial class Module1
 		{
 			DetailingSymbolDrawingSeedList* ptr = seedList;
 			FreeSeedList(seedList);
-			delete((void*)ptr);
+			delete(ptr);
 			seedList = null;
 		}
 	}
@@ -139,7 +139,7 @@ internal partial class Module1
 		{
 			return null;
 		}
-		return (listModel*)mdlDialog_comboBoxGetListModelP(itemPtr);
+		return mdlDialog_comboBoxGetListModelP(itemPtr);
 	}
 
 	/// <summary>
@@ -939,7 +939,7 @@ internal partial class Module1
 
 	internal unsafe static void FreeBuffer(MemoryBlock* p, char* _Ptr, uint __unnamed001)
 	{
-		memutil_free((void*)_Ptr);
+		memutil_free(_Ptr);
 	}
 
 	internal unsafe static char* AllocateBuffer(MemoryBlock* p, uint _Count)

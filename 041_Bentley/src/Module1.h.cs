@@ -37,7 +37,7 @@ internal unsafe partial class Module1
         catch
         {
             // Covers throws of non-Exception objects, which have no Exception value to combine.
-            Module1.ThrowNestedModuleLoadException(innerException, (Exception)null);
+            Module1.ThrowNestedModuleLoadException(innerException, null);
         }
     }
 
@@ -65,7 +65,7 @@ internal unsafe partial class Module1
                 Interlocked.Increment(ref Module1.activeCount);
                 flag = true;
             }
-            Module1.RunModuleInitialization((LanguageSupport*)p);
+            Module1.RunModuleInitialization(p);
             return;
         }
         catch (Exception ex)
@@ -74,7 +74,7 @@ internal unsafe partial class Module1
             // below the number of modules actually loaded.
             if (flag)
             {
-                Module1.ReleaseModule((LanguageSupport*)p, ex);
+                Module1.ReleaseModule(p, ex);
             }
             Module1.ThrowModuleLoadException(Module1.GetHandleTarget((ModuleHandleSlot*)p), ex);
             return;
@@ -83,7 +83,7 @@ internal unsafe partial class Module1
         {
             if (flag)
             {
-                Module1.ReleaseModule((LanguageSupport*)p, null);
+                Module1.ReleaseModule(p, null);
             }
             Module1.ThrowModuleLoadException(Module1.GetHandleTarget((ModuleHandleSlot*)p), null);
             return;
@@ -108,7 +108,7 @@ internal unsafe partial class Module1
     [DebuggerStepThrough]
     internal static unsafe ModuleHandleSlot* AllocHandle(ModuleHandleSlot* p)
     {
-        IntPtr intPtr = (IntPtr)(nint)GCHandle.Alloc(null);
+        IntPtr intPtr = (nint)GCHandle.Alloc(null);
         *(int*)p = intPtr.ToInt32();
         return p;
     }
@@ -146,7 +146,7 @@ internal unsafe partial class Module1
         if (Module1.ContextPointer != null)
         {
             IntPtr value = new IntPtr(Module1.ContextPointer);
-            return (ValueType)GCHandle.FromIntPtr(value);
+            return GCHandle.FromIntPtr(value);
         }
         return null;
     }
@@ -236,7 +236,7 @@ internal unsafe partial class Module1
         if (Module1.InitAndCheckLock() == flag)
         {
             IntPtr intPtr = Marshal.AllocHGlobal(128);
-            Module1.exitListBegin = (delegate*<void>*)_encode_pointer(intPtr.ToPointer());
+            Module1.exitListBegin = _encode_pointer(intPtr.ToPointer());
             Module1.exitListEnd = Module1.exitListBegin;
             Module1.exitListSize = 32U;
             result = 1;
@@ -255,7 +255,7 @@ internal unsafe partial class Module1
         if (Module1.InitAndCheckLock() == flag)
         {
             IntPtr intPtr = Marshal.AllocHGlobal(128);
-            Module1.__onexitbegin_app_domain = (delegate*<void>*)_encode_pointer(intPtr.ToPointer());
+            Module1.__onexitbegin_app_domain = _encode_pointer(intPtr.ToPointer());
             Module1.__onexitend_app_domain = Module1.__onexitbegin_app_domain;
             Module1.__exit_list_size_app_domain = 32U;
         }

@@ -38,9 +38,9 @@ internal partial class Module1
 		DestructElemHandle((ElemHandle*)p);
 		if ((flags & 1u) != 0u)
 		{
-			delete((void*)p);
+			delete(p);
 		}
-		return (void*)p;
+		return p;
 	}
 	internal static unsafe INamedViewElementTraverseHandler* NamedViewElementTraverseHandler_Self(INamedViewElementTraverseHandler* p)
 	{
@@ -312,7 +312,7 @@ internal partial class Module1
 			if (WStringBuffer_MakeRoom(p, newSize, false))
 			{
 				uint currentSize = *(uint*)((byte*)p + 20);
-				CopyCharString((char*)WStringBuffer_GetChars(p) + currentSize, *(uint*)((byte*)p + 24) - currentSize, WStringBuffer_GetConstChars(_Right) + _Roff, _Count);
+				CopyCharString(WStringBuffer_GetChars(p) + currentSize, *(uint*)((byte*)p + 24) - currentSize, WStringBuffer_GetConstChars(_Right) + _Roff, _Count);
 				WStringBuffer_SetSize(p, newSize);
 			}
 		}
@@ -320,7 +320,7 @@ internal partial class Module1
 	}
 	internal static unsafe std.WStringBufferIterator* WStringBuffer_End(std.WStringBuffer* p, std.WStringBufferIterator* result)
 	{
-		*(char**)((byte*)result + 4) = (char*)WStringBuffer_GetChars(p) + *(int*)((byte*)p + 20);
+		*(char**)((byte*)result + 4) = WStringBuffer_GetChars(p) + *(int*)((byte*)p + 20);
 		*(int*)result = -2;
 		return result;
 	}
@@ -476,7 +476,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe bool WStringBuffer_IsInside(std.WStringBuffer* p, char* _Ptr)
 	{
-		char* ptr = (char*)WStringBuffer_GetChars(p);
+		char* ptr = WStringBuffer_GetChars(p);
 		return _Ptr >= ptr && ptr + *(int*)((byte*)p + 20) > _Ptr;
 	}
 	internal static unsafe void ElemHandleVector_Destroy(std.ElemHandleVector* p, ElemHandle* _First, ElemHandle* _Last)
@@ -485,7 +485,7 @@ internal partial class Module1
 	}
 	internal static unsafe void ElemHandleAllocator_Deallocate(std.ElemHandleAllocator* p, ElemHandle* _Ptr, uint count)
 	{
-		delete((void*)_Ptr);
+		delete(_Ptr);
 	}
 	internal static unsafe void DestroyElemHandles(ElemHandle* _First, ElemHandle* _Last, std.ElemHandleAllocator* _Al)
 	{
@@ -555,7 +555,7 @@ internal partial class Module1
 		{
 			if (!flag)
 			{
-				delete((void*)ptr, p);
+				delete(ptr, p);
 			}
 		}
 	}
@@ -666,7 +666,7 @@ internal partial class Module1
 	}
 	internal static unsafe bool bwu(ElemHandle* areaElm)
 	{
-		return *(ushort*)GetElementData(areaElm) == 16;
+		return *GetElementData(areaElm) == 16;
 	}
 	internal static unsafe void bxh(AreaElementHandle* p)
 	{

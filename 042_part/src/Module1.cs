@@ -329,7 +329,7 @@ internal partial class Module1
     {
         // The small-buffer rule: a capacity of 7 or less reads the chars inline at +4, and a
         // larger one follows the heap pointer stored at +4.
-        return (char*)((8U <= (uint)(*(int*)((nint)p + 24))) ? (nint)(*(int*)((nint)p + 4)) : (nint)p + 4);
+        return (char*)((8U <= (uint)(*(int*)((nint)p + 24))) ? *(int*)((nint)p + 4) : (nint)p + 4);
     }
     [SpecialName]
     internal static unsafe Bentley.Memory.CharAllocator* Allocator_CopyConstruct(Bentley.Memory.CharAllocator* p, Bentley.Memory.CharAllocator* t)
@@ -442,11 +442,11 @@ internal partial class Module1
     }
     internal static unsafe char* WStringBuffer_Data(std.WStringBuffer* p)
     {
-        return (char*)((8U <= (uint)(*(int*)((nint)p + 24))) ? (nint)(*(int*)((nint)p + 4)) : (nint)p + 4);
+        return (char*)((8U <= (uint)(*(int*)((nint)p + 24))) ? *(int*)((nint)p + 4) : (nint)p + 4);
     }
     internal static unsafe void PointAllocator_Deallocate(std.PointAllocator* p, _dPoint3d* _Ptr, uint __unnamed001)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
     internal static unsafe char* CharAllocator_Allocate(Bentley.Memory.CharAllocator* p, uint _Count)
     {
@@ -455,7 +455,7 @@ internal partial class Module1
     }
     internal static unsafe void HandleAllocator_Deallocate(std.HandleAllocator* p, DetailingHandleBase** _Ptr, uint __unnamed001)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
     internal static unsafe char* CharTraits_Copy(char* _First1, uint _Size, char* _First2, uint _Count)
     {
@@ -704,13 +704,13 @@ internal partial class Module1
         else
         {
             sbyte* ansiEnd = @in;
-            if ((int)*ansiEnd != 0)
+            if (*ansiEnd != 0)
             {
                 do
                 {
                     ++ansiEnd;
                 }
-                while ((int)*ansiEnd != 0);
+                while (*ansiEnd != 0);
             }
             // The count includes the terminator: "abc" gives 4.
             uint _Count = (uint)((nint)ansiEnd - (nint)@in + 1);

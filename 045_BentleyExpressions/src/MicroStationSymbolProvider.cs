@@ -128,7 +128,7 @@ namespace Bentley.Expressions
         /// </summary>
         static public int ProductID()
         {
-            return (int)Session.Instance.Product;
+            return Session.Instance.Product;
         }
 
         private void PublishApplicationVarSymbols(ref ECContext context)

@@ -59,11 +59,11 @@ namespace Bentley.Expressions
             // first entry here does not yet trigger a reload of the expression list.
             LoadKeywordsFromFile ();
 
-            m_NewExpressionToolStripButton.Image    = (Image)GetIconBitmapByName ("New",             new System.Drawing.Size (16, 16));
-            m_DeleteExpressionToolStripButton.Image = (Image)GetIconBitmapByName ("Delete",          new System.Drawing.Size (16, 16));
-            m_SaveExpressionToolStripButton.Image   = (Image)GetIconBitmapByName ("Save",            new System.Drawing.Size (16, 16));
-            m_CopyExpressionButton.Image            = (Image)GetIconBitmapByName ("ClipboardCopy",   new System.Drawing.Size (16, 16));
-            m_ReloadExpressionButton.Image          = (Image)GetIconBitmapByName ("ReloadReference", new System.Drawing.Size (16, 16));
+            m_NewExpressionToolStripButton.Image    = GetIconBitmapByName("New", new System.Drawing.Size(16, 16));
+            m_DeleteExpressionToolStripButton.Image = GetIconBitmapByName("Delete", new System.Drawing.Size(16, 16));
+            m_SaveExpressionToolStripButton.Image   = GetIconBitmapByName("Save", new System.Drawing.Size(16, 16));
+            m_CopyExpressionButton.Image            = GetIconBitmapByName("ClipboardCopy", new System.Drawing.Size(16, 16));
+            m_ReloadExpressionButton.Image          = GetIconBitmapByName("ReloadReference", new System.Drawing.Size(16, 16));
 
             // Handlers are attached only after the controls are filled, so filling them does not
             // mark anything dirty or reload the list.
@@ -786,7 +786,7 @@ namespace Bentley.Expressions
                 m_DescriptionTextBox.Clear ();
 
                 expressionBuilder.Expression = string.Empty;
-                expressionBuilder.SetRequiredSymbolSets ((string[])null);
+                expressionBuilder.SetRequiredSymbolSets (null);
                 }
             else
                 {
@@ -806,7 +806,7 @@ namespace Bentley.Expressions
                     expressionBuilder.SetRequiredSymbolSets (requiredSymbolSetsArray);
                     }
                 else
-                    expressionBuilder.SetRequiredSymbolSets ((string[])null);
+                    expressionBuilder.SetRequiredSymbolSets (null);
                 }
 
             m_ignoreChanges = false;

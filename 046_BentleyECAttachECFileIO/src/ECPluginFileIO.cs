@@ -395,7 +395,7 @@ namespace Bentley.ECAttach.ECFileIO
                         CheckForUserDefinedElevationPropertiesToUseForZValues(m_sourceConnection);
                     }
 
-                    ((IAddAndSetNamedValues<object>)targetConnection.ExtendedDataValueSetter)["LastModifiedTimeForElements"] = fileTime;
+                    targetConnection.ExtendedDataValueSetter["LastModifiedTimeForElements"] = fileTime;
                 }
 
                 s_logger.debug("Creating ECExchange definition");
@@ -734,7 +734,7 @@ namespace Bentley.ECAttach.ECFileIO
                 creationInfo.CreateOnExchange = true;
                 // Location is also set as a creation property, so creatable targets can be built
                 // from it.
-                creationInfo.Properties.Add("Location", location as object);    // Base Creatable InstanceReader implementation looks for a "Location" property
+                creationInfo.Properties.Add("Location", location);    // Base Creatable InstanceReader implementation looks for a "Location" property
 
                 return new CreatableRepositoryConnectionInfo(repositoryIdentifier, connectionInfo, creationInfo);
             }

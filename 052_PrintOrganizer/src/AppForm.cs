@@ -128,7 +128,7 @@ namespace PrintOrganizer
             m_treeView.Focus();
             // The tree view starts out as the active view. The Edit and toolbar commands route to
             // whichever view is active, so the tree view is the default target.
-            m_activeView = (Object)m_treeView;
+            m_activeView = m_treeView;
 
             //Initialize the ShowHide column list.
             m_ShowHideDialog = new ColumnsDialog(m_listView);

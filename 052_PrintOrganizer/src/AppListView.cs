@@ -213,9 +213,9 @@ namespace PrintOrganizer
             // The list order here fixes the editor indices used by EditSubItemAt. The editors are
             // created in InitializeComponent, which must run before this point.
             m_inplaceEditors = new List<Control>();
-            m_inplaceEditors.Add((Control)m_textboxInplaceEditor);
-            m_inplaceEditors.Add((Control)m_comboboxInplaceEditor);
-            m_inplaceEditors.Add((Control)m_EditableComboboxInplaceEditor);
+            m_inplaceEditors.Add(m_textboxInplaceEditor);
+            m_inplaceEditors.Add(m_comboboxInplaceEditor);
+            m_inplaceEditors.Add(m_EditableComboboxInplaceEditor);
 
             // Column widths, column positions and view mode are saved in FormIsClosingHandler when
             // the parent form closes.
@@ -285,9 +285,9 @@ namespace PrintOrganizer
             m_EditableComboboxInplaceEditor.Sorted = false;
             m_EditableComboboxInplaceEditor.SelectedIndexChanged += new EventHandler(editor_SelectedValueChanged);
 
-            Controls.Add((Control)m_textboxInplaceEditor);
-            Controls.Add((Control)m_comboboxInplaceEditor);
-            Controls.Add((Control)m_EditableComboboxInplaceEditor);
+            Controls.Add(m_textboxInplaceEditor);
+            Controls.Add(m_comboboxInplaceEditor);
+            Controls.Add(m_EditableComboboxInplaceEditor);
         }
 
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
@@ -2754,7 +2754,7 @@ namespace PrintOrganizer
                 }
 
                 ListViewItem listViewItem = new ListViewItem( first_col_val, imageIndex );
-                listViewItem.Tag = (object)nodeData;
+                listViewItem.Tag = nodeData;
 
                 // One subitem is added for each displayed column after the first, in
                 // m_displayedColumnList order, which is also the order of Columns.

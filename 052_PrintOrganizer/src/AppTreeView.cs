@@ -1522,7 +1522,7 @@ namespace PrintOrganizer
                         e.Effect = DragDropEffects.Copy;
                     }
 
-                    DragDropInitialize((TreeNode)null);
+                    DragDropInitialize(null);
 
                     SelectedNode = null;
 
@@ -2495,14 +2495,14 @@ namespace PrintOrganizer
 
             if (null != printSet)
             {
-                IPrintSetItem rootPrintSetItem = printSet as IPrintSetItem;
+                IPrintSetItem rootPrintSetItem = printSet;
 
                 TreeNode node = CreatePrintSetItemNode(rootPrintSetItem.Name, rootPrintSetItem);
 
                 // print set == selected node initially
                 AddPrintSetItemNode(node, null, true, true, false);
 
-                IFolder pFolder = printSet as IFolder;
+                IFolder pFolder = printSet;
                 foreach (IPrintSetItem psItem in pFolder.Items)
                 {
                     CreateNodes(node, psItem);

@@ -344,7 +344,7 @@ namespace PrintOrganizer
         {
             // The lookups work on a clone, so the caller's FileSpec is not touched. The comparison
             // below uses the original Ufs.
-            FileSpec fspecTemp = (FileSpec) fspec.Clone();
+            FileSpec fspecTemp = fspec.Clone();
 
             MSDocumentManager docMgr = MSDocumentManager.GetInstance ();
             MSDocumentMoniker moniker = null;
@@ -2039,7 +2039,7 @@ namespace PrintOrganizer
                     // deleted. The static definitions are inserted there in order, keeping their
                     // place.
                     int j = parent.Nodes.IndexOf(qdefNode);
-                    int i = ((IList<IPrintSetItem>) folder.Items).IndexOf (qdef);
+                    int i = folder.Items.IndexOf (qdef);
 
                     appTreeView.DeleteNode (qdefNode);
                     ((IPrintDefinition)qdef).Close ();
@@ -2048,10 +2048,10 @@ namespace PrintOrganizer
                     {
                         // An index outside the folder appends instead, for example when the query
                         // was not found in its parent folder.
-                        if (0 > i || i >= ((ICollection<IPrintSetItem>) folder.Items).Count)
-                            ((ICollection<IPrintSetItem>) folder.Items).Add (item);
+                        if (0 > i || i >= folder.Items.Count)
+                            folder.Items.Add (item);
                         else
-                            ((IList<IPrintSetItem>) folder.Items).Insert( i, item);
+                            folder.Items.Insert( i, item);
                         ++i;
                         item.UpdateName ();
                         TreeNode staticDefNode = appTreeView.CreatePrintSetItemNode (item.Name, item);
@@ -2216,7 +2216,7 @@ namespace PrintOrganizer
                     foreach (ListViewItem anLvItm in appListView.Items)
                     {
                         tnd =  anLvItm.Tag as TreeNodeData;
-                        if ( null != tnd && nodesToSelect.Contains ((TreeNode) tnd.Owner))
+                        if ( null != tnd && nodesToSelect.Contains (tnd.Owner))
                         {
                             ix = appListView.Items.IndexOf (anLvItm);
                             appListView.SelectItem (ix, true);
@@ -2366,7 +2366,7 @@ namespace PrintOrganizer
                 appListView.DeleteContents();
 
             if (null != m_psPrintSet)
-                ((ICollection<IPrintSetItem>) ((IFolder)m_psPrintSet).Items).Clear ();
+                m_psPrintSet.Items.Clear ();
         }
         
         //----------------------------------------------------------------------------------

@@ -116,7 +116,7 @@ namespace PrintOrganizer
             {
             // Reset the Sequence property to 0 on each 
             foreach (IPrintDefinition printDef in m_psPrintDefs)
-                ((IPrintSetItem)printDef).SetPropertyValue ("Sequence", 0);
+                printDef.SetPropertyValue ("Sequence", 0);
 
             // Invoked only after every Sequence value is back to 0.
             if ( null != DialogClosedEvent)
@@ -136,7 +136,7 @@ namespace PrintOrganizer
             foreach (IPrintDefinition printDef in m_psPrintDefs)
                 {
                 ListViewItem  listItem = new ListViewItem();
-                listItem.Text          = ((IPrintSetItem)printDef).Name;
+                listItem.Text          = printDef.Name;
 
                 // dropping under an "output file name" export tool in a query print def evaluates with a dummy print def
                 // and the Model and Sheet wildcards are explicitly provided unlike other other queryprintdef processing.
@@ -149,13 +149,13 @@ namespace PrintOrganizer
                     // is set instead of the real definition's.
                     IPrintDefinition       dummyPrintDef = queryPrintDef.CreateDummyPrintDefinition (LocalizableStrings.LABEL_PreviewMasterModelName,
                                                                            LocalizableStrings.LABEL_PreviewSheetName);
-                    ((IPrintSetItem)dummyPrintDef).SetPropertyValue ("Sequence", index++);
-                    name = NamedExpressionManager.EvaluateExpression (m_expression, dummyPrintDef, (StringCollection)null);
+                    dummyPrintDef.SetPropertyValue ("Sequence", index++);
+                    name = NamedExpressionManager.EvaluateExpression (m_expression, dummyPrintDef, null);
                     }
                 else
                     {
-                    ((IPrintSetItem)printDef).SetPropertyValue ("Sequence", index++);
-                    name = NamedExpressionManager.EvaluateExpression (m_expression, printDef, (StringCollection)null);
+                    printDef.SetPropertyValue ("Sequence", index++);
+                    name = NamedExpressionManager.EvaluateExpression (m_expression, printDef, null);
                     }
 
                 // A null result means the expression could not be evaluated. An empty result gets

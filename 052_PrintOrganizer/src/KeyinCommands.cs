@@ -445,7 +445,7 @@ namespace PrintOrganizer
                 IPrintStyle psTemp = App.PrintManager.CreatePrintStyle();
                 psTemp.Type = PrintStyleType.psModelAttributes;
                 ICadPrintStyleSection cadPSTemp = (ICadPrintStyleSection)psTemp.AddSection (PrintStyleSectionType.CadPrintStyle);
-                cadPSTemp.PrintDefsCreationFromModelMode = (PrintDefsCreationFromModelMode)PrintDefsCreationFromModelMode.GenerateFromSpecifiedModels;
+                cadPSTemp.PrintDefsCreationFromModelMode = PrintDefsCreationFromModelMode.GenerateFromSpecifiedModels;
 
                 // The list is cleared before the single name is added, and marked modified
                 // afterwards, so the change is recorded rather than left as a default.

@@ -176,7 +176,7 @@ namespace PrintOrganizer
             this.Resize += new EventHandler(OnResize);
 
             //add control view dialog  
-            this.Controls.Add((Control)m_ctlPreview);
+            this.Controls.Add(m_ctlPreview);
         }
 
         /// <summary>
@@ -215,7 +215,7 @@ namespace PrintOrganizer
             m_updating = true;
 
             // Disable the update button during preview
-            ((Control)m_buttonRefresh).Enabled = false;
+            m_buttonRefresh.Enabled = false;
             
             // Reinitialize when print defintion is changed.
             if (m_reinitialize)
@@ -233,8 +233,8 @@ namespace PrintOrganizer
 
                 //Update the title and the buttons to match the current index
                 Text = Utilities.FormatString("LABEL_PreviewTitle", new object[] { printDefListBox.Text, m_currPreviewIndex + 1, printDefListBox.Items.Count });
-                ((Control)m_previousButton).Enabled = m_currPreviewIndex > 0;
-                ((Control)m_nextButton).Enabled = m_currPreviewIndex < printDefListBox.Items.Count - 1;
+                m_previousButton.Enabled = m_currPreviewIndex > 0;
+                m_nextButton.Enabled = m_currPreviewIndex < printDefListBox.Items.Count - 1;
                 
                 m_ctlPreview.Initialize(m_psPrintDefList[m_currPreviewIndex]);
                 PersistentSettings prefs = App.GetInstance().PersistentSettings;
@@ -268,7 +268,7 @@ namespace PrintOrganizer
         {
             //ensure the user gets to refresh the preview when done
             m_ctlPreview.Refresh();
-            ((Control)m_buttonRefresh).Enabled = true;
+            m_buttonRefresh.Enabled = true;
             m_updating = false;
         }
 

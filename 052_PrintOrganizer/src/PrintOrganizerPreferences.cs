@@ -623,7 +623,7 @@ namespace PrintOrganizer
         /// </summary>
         public int DisplayValue
             {
-            get { return (int)m_value; }
+            get { return m_value; }
             }
         }
 

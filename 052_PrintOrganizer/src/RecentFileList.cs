@@ -66,7 +66,7 @@ namespace PrintOrganizer
             int i;
             for (i = 0; i < m_fspecList.Count; i++)
             {
-                Bentley.Print.FileSpec fspecDuplicate = (Bentley.Print.FileSpec)m_fspecList[i];
+                Bentley.Print.FileSpec fspecDuplicate = m_fspecList[i];
                 // The match compares UFS text ignoring case, so specs that differ only in letter
                 // case count as the same file.
                 if (String.Compare(fspecDuplicate.Ufs, inFspec.Ufs, true) == 0)
@@ -125,7 +125,7 @@ namespace PrintOrganizer
             // Only the first case-insensitive UFS match is removed.
             for (int i = 0; i < m_fspecList.Count; i++)
             {
-                Bentley.Print.FileSpec fspecTarget = (Bentley.Print.FileSpec)m_fspecList[i];
+                Bentley.Print.FileSpec fspecTarget = m_fspecList[i];
                 if (String.Compare(fspecTarget.Ufs, inFspec.Ufs, true) == 0)
                 {
                     m_fspecList.RemoveAt(i);

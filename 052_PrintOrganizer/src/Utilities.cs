@@ -1937,7 +1937,7 @@ namespace PrintOrganizer
           }
 
           // The caller's FileSpec is cloned so that setting AccessMode does not change it.
-          FileSpec fs = (FileSpec)inputFileSpec.Clone();
+          FileSpec fs = inputFileSpec.Clone();
           fs.AccessMode = FileGetMode.None;
           return App.DocumentManager.GetDocument().FileManager.SearchForHfs(fs, searchPath);
       }

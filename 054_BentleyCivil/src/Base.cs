@@ -277,7 +277,7 @@ namespace Bentley.Civil
 						// The array is read as a zero-terminated buffer: bytes after the first
 						// zero are ignored, and if there is no zero the whole array is used. Each
 						// byte becomes the char with the same code, 0 to 255.
-						if (inByteArray[i] == (byte)0)
+						if (inByteArray[i] == 0)
 							break;
 						else
 							outString.Append((char)inByteArray[i]);

@@ -315,7 +315,7 @@ namespace Bentley.GlobalPosition
             {
             m_currentGPSPosition.Longitude	= DegreesFromRadians (pvt->posLon);
             m_currentGPSPosition.Latitude		= DegreesFromRadians (pvt->posLat);
-            m_currentGPSPosition.Elevation	= (double)pvt->altitude;
+            m_currentGPSPosition.Elevation	= pvt->altitude;
 
             // Garmin's PVT doesn't provide access to the ellipsoidal height above MSL; this is the next
             // closest thing (a negative sign makes them correspond)
@@ -370,14 +370,14 @@ namespace Bentley.GlobalPosition
 	            }
 
             // Store sigmas/standard dev. for all dims
-            m_currentGPSPosition.SigmaLongitude	        =	(double)pvt->northError;
+            m_currentGPSPosition.SigmaLongitude	        = pvt->northError;
             // Both horizontal sigmas are set from northError.
-            m_currentGPSPosition.SigmaLatitude		     =	(double)pvt->northError;
-            m_currentGPSPosition.SigmaElevation		  =	(double)pvt->upError;
+            m_currentGPSPosition.SigmaLatitude		     = pvt->northError;
+            m_currentGPSPosition.SigmaElevation		  = pvt->upError;
 
             //Time of fix update. UTC Time
             DateTime utcTime = new DateTime (1989, 12, 31, 0, 0, 0, DateTimeKind.Utc);
-            utcTime = utcTime.AddDays ((double)pvt->day);
+            utcTime = utcTime.AddDays (pvt->day);
             DateTime finalUtcTime = utcTime.AddSeconds(pvt->timeOfWeek - pvt->utcOffset);
             m_currentGPSPosition.UTCTime = finalUtcTime;
             }
@@ -753,7 +753,7 @@ namespace Bentley.GlobalPosition
             // as they are by this filter.
             if (null == m_ecSettings)
                 return PresentationFilterReturnValue.Unknown;
-            if ((object)propertyValue.Instance.ClassDefinition != (object)m_settingsClass)
+            if (propertyValue.Instance.ClassDefinition != m_settingsClass)
                 return PresentationFilterReturnValue.Unknown;
             // Playback file and speed are shown only while Source is 1; with Source 0 both
             // get eSHOW_NONE.
@@ -1011,7 +1011,7 @@ namespace Bentley.GlobalPosition
             if (51 == packet->commandID)
                 {
                 DateTime utcTime = new DateTime (1989, 12, 31, 0, 0, 0, DateTimeKind.Utc);
-                utcTime = utcTime.AddDays ((double)packet->data.pvtData.day);
+                utcTime = utcTime.AddDays (packet->data.pvtData.day);
                 return utcTime.AddSeconds (packet->data.pvtData.timeOfWeek - packet->data.pvtData.utcOffset);
                 }
             return DateTime.MinValue;

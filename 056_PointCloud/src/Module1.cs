@@ -140,7 +140,7 @@ internal partial class Module1
   /// the heap block is freed, so the buffer must still be readable at that copy. Capacity is always
   /// reset to 7, the inline limit.
   /// </summary>
-  internal static unsafe void StringTidy(std.StdWString* str, [MarshalAs(UnmanagedType.U1)] bool _Built, uint _Newsize) {  if (_Built && 8u <= (uint)(*(int*)((nint)str + 24))) {  char** bufferField = (char**)((nint)str + 4); char* buffer = *bufferField; if (0u < _Newsize) { CharTraitsCopy((char*)bufferField, 8u, buffer, _Newsize); } memutil_free((void*)buffer); } *(int*)((nint)str + 24) = 7; StringSetLength(str, _Newsize); }
+  internal static unsafe void StringTidy(std.StdWString* str, [MarshalAs(UnmanagedType.U1)] bool _Built, uint _Newsize) {  if (_Built && 8u <= (uint)(*(int*)((nint)str + 24))) {  char** bufferField = (char**)((nint)str + 4); char* buffer = *bufferField; if (0u < _Newsize) { CharTraitsCopy((char*)bufferField, 8u, buffer, _Newsize); } memutil_free(buffer); } *(int*)((nint)str + 24) = 7; StringSetLength(str, _Newsize); }
 
   /// <summary>
   /// Picks the heap pointer or the inline storage by the same capacity test of 8 that StringTidy
@@ -250,7 +250,7 @@ internal partial class Module1
   
   internal static unsafe DisplayStyleInfo* StyleListFill(std.DisplayStyleInfoVector* list, DisplayStyleInfo* _Ptr, uint _Count, DisplayStyleInfo* _Val) { StyleFillUninitialized(_Ptr, _Count, _Val, (std.DisplayStyleInfoAllocator*)list); return (DisplayStyleInfo*)((int)(_Count * 32u) + (nint)_Ptr); }
 
-  internal static unsafe void StyleAllocatorDeallocate(std.DisplayStyleInfoAllocator* allocator, DisplayStyleInfo* _Ptr, uint count) { delete((void*)_Ptr); }
+  internal static unsafe void StyleAllocatorDeallocate(std.DisplayStyleInfoAllocator* allocator, DisplayStyleInfo* _Ptr, uint count) { delete(_Ptr); }
 
   [return: MarshalAs(UnmanagedType.U1)]
   internal static unsafe bool StringNotEqual(std.StdWString* _Left, std.StdWString* _Right) { return !StringEqual(_Left, _Right); }
@@ -288,7 +288,7 @@ internal partial class Module1
   /// If StyleCopyConstruct throws, the matching placement delete runs, which here does nothing. A null target skips
   /// construction but still counts as done.
   /// </summary>
-  internal static unsafe void ConstructStyle(DisplayStyleInfo* _Ptr, DisplayStyleInfo* _Val) {  DisplayStyleInfo* target = _Ptr; bool constructed = false; try { if (_Ptr != null) { StyleCopyConstruct(_Ptr, _Val); } constructed = true; } finally { if (!constructed) { delete((void*)target, (void*)_Ptr); } } }
+  internal static unsafe void ConstructStyle(DisplayStyleInfo* _Ptr, DisplayStyleInfo* _Val) {  DisplayStyleInfo* target = _Ptr; bool constructed = false; try { if (_Ptr != null) { StyleCopyConstruct(_Ptr, _Val); } constructed = true; } finally { if (!constructed) { delete(target, _Ptr); } } }
   
   [return: MarshalAs(UnmanagedType.U1)]
   internal static unsafe bool On3DInput(Bentley.Ustn.MstnTool* tool, Bentley.Ustn.Mstn3DInputEvent* inputEvent) { return false; }

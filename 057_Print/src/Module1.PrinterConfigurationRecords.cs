@@ -14,7 +14,7 @@ internal partial class Module1
   internal static unsafe bool AreIntsDifferent(std.IntCell* left, std.IntCell* _Right)
   {
     byte equal = (byte) ((int) *(uint *) left == (int) *(uint *) _Right ? 1 : 0);
-    if (((int) equal == 0 ? 1 : 0) == 0)
+    if ((equal == 0 ? 1 : 0) == 0)
       return false;
     else
       return true;
@@ -49,7 +49,7 @@ internal partial class Module1
     int* target = (int*) ((byte*) _Dest - byteCount);
     // An empty or reversed range skips the copy but still returns the computed target.
     if (count > 0)
-      Module1.memmove_s((void*) target, (uint) byteCount, (void*) _First, (uint) byteCount);
+      Module1.memmove_s(target, (uint) byteCount, _First, (uint) byteCount);
     return target;
   }
 
@@ -213,7 +213,7 @@ internal partial class Module1
   internal static unsafe void ConstructCustomPropertyAt(PrinterConfigurationCustomProperty* _Ptr, PrinterConfigurationCustomProperty* _Val)
   {
     PrinterConfigurationCustomProperty* target = _Ptr;
-    void* voidPtr = (void*) _Ptr;
+    void* voidPtr = _Ptr;
     bool constructed = false;
     try
     {
@@ -230,14 +230,14 @@ internal partial class Module1
     finally
     {
       if (!constructed)
-        Module1.delete((void*) target, voidPtr);
+        Module1.delete(target, voidPtr);
     }
   }
 
   internal static unsafe void ConstructCommandAt(PrinterConfigurationCommand* _Ptr, PrinterConfigurationCommand* _Val)
   {
     PrinterConfigurationCommand* target = _Ptr;
-    void* voidPtr = (void*) _Ptr;
+    void* voidPtr = _Ptr;
     bool constructed = false;
     try
     {
@@ -254,14 +254,14 @@ internal partial class Module1
     finally
     {
       if (!constructed)
-        Module1.delete((void*) target, voidPtr);
+        Module1.delete(target, voidPtr);
     }
   }
 
   internal static unsafe void ConstructProgramAt(PrinterConfigurationProgram* _Ptr, PrinterConfigurationProgram* _Val)
   {
     PrinterConfigurationProgram* target = _Ptr;
-    void* voidPtr = (void*) _Ptr;
+    void* voidPtr = _Ptr;
     bool constructed = false;
     try
     {
@@ -278,14 +278,14 @@ internal partial class Module1
     finally
     {
       if (!constructed)
-        Module1.delete((void*) target, voidPtr);
+        Module1.delete(target, voidPtr);
     }
   }
 
   internal static unsafe void ConstructFontMapAt(PrinterConfigurationFontMap* _Ptr, PrinterConfigurationFontMap* _Val)
   {
     PrinterConfigurationFontMap* target = _Ptr;
-    void* voidPtr = (void*) _Ptr;
+    void* voidPtr = _Ptr;
     bool constructed = false;
     try
     {
@@ -302,14 +302,14 @@ internal partial class Module1
     finally
     {
       if (!constructed)
-        Module1.delete((void*) target, voidPtr);
+        Module1.delete(target, voidPtr);
     }
   }
 
   internal static unsafe void ConstructFormAt(PrinterConfigurationForm* _Ptr, PrinterConfigurationForm* _Val)
   {
     PrinterConfigurationForm* target = _Ptr;
-    void* voidPtr = (void*) _Ptr;
+    void* voidPtr = _Ptr;
     bool constructed = false;
     try
     {
@@ -326,14 +326,14 @@ internal partial class Module1
     finally
     {
       if (!constructed)
-        Module1.delete((void*) target, voidPtr);
+        Module1.delete(target, voidPtr);
     }
   }
 
   internal static unsafe void ConstructPenMapAt(PrinterConfigurationPenMap* _Ptr, PrinterConfigurationPenMap* _Val)
   {
     PrinterConfigurationPenMap* target = _Ptr;
-    void* voidPtr = (void*) _Ptr;
+    void* voidPtr = _Ptr;
     bool constructed = false;
     try
     {
@@ -350,14 +350,14 @@ internal partial class Module1
     finally
     {
       if (!constructed)
-        Module1.delete((void*) target, voidPtr);
+        Module1.delete(target, voidPtr);
     }
   }
 
   internal static unsafe void ConstructSymbolAssignAt(PrinterConfigurationSymbolAssign* _Ptr, PrinterConfigurationSymbolAssign* _Val)
   {
     PrinterConfigurationSymbolAssign* target = _Ptr;
-    void* voidPtr = (void*) _Ptr;
+    void* voidPtr = _Ptr;
     bool constructed = false;
     try
     {
@@ -374,7 +374,7 @@ internal partial class Module1
     finally
     {
       if (!constructed)
-        Module1.delete((void*) target, voidPtr);
+        Module1.delete(target, voidPtr);
     }
   }
 
@@ -399,7 +399,7 @@ internal partial class Module1
     int byteCount = count * 4;
     int* outPtr = (int*) ((byte*) _Dest + byteCount);
     if (count > 0)
-      Module1.memmove_s((void*) _Dest, (uint) byteCount, (void*) _First, (uint) byteCount);
+      Module1.memmove_s(_Dest, (uint) byteCount, _First, (uint) byteCount);
     return outPtr;
   }
 
@@ -418,7 +418,7 @@ internal partial class Module1
     int byteCount = (int) count * 4;
     int* outPtr = (int*) ((byte*) _Dest + byteCount);
     if (count > 0u)
-      Module1.memmove_s((void*) _Dest, (uint) byteCount, (void*) _First, (uint) byteCount);
+      Module1.memmove_s(_Dest, (uint) byteCount, _First, (uint) byteCount);
     return outPtr;
   }
 
@@ -457,62 +457,62 @@ internal partial class Module1
     // Each flag byte at offsets 1..6 gates one ColorMaps property; a zero flag leaves that
     // property untouched rather than clearing it, unlike the form, font and program writers, which
     // set unset properties to null.
-    if ((int) *((byte*) penMap + 1) != 0)
+    if (*((byte*)penMap + 1) != 0)
     {
-      string name = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "ColorMaps[{0}].PrintColor", new object[1]
+      string name = string.Format(CultureInfo.InvariantCulture, "ColorMaps[{0}].PrintColor", new object[1]
       {
-        (object) colorMapIndex
+         colorMapIndex
       });
       // The colour is written as four comma-separated byte values read from offsets 28..31, e.g.
       // bytes 255,0,0,0 become the string "255,0,0,0". The invariant culture keeps the separators
       // fixed regardless of the user's locale.
-      prnCfgInstance[name].StringValue = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "{0},{1},{2},{3}", new object[4]
+      prnCfgInstance[name].StringValue = string.Format(CultureInfo.InvariantCulture, "{0},{1},{2},{3}", new object[4]
       {
-        (object) *((byte*) penMap + 28),
-        (object) *((byte*) penMap + 29),
-        (object) *((byte*) penMap + 30),
-        (object) *((byte*) penMap + 31)
+         *((byte*) penMap + 28),
+         *((byte*) penMap + 29),
+         *((byte*) penMap + 30),
+         *((byte*) penMap + 31)
       });
     }
-    if ((int) *((byte*) penMap + 2) != 0)
+    if (*((byte*)penMap + 2) != 0)
     {
-      string name = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "ColorMaps[{0}].UseDesignBackgroundColor", new object[1]
+      string name = string.Format(CultureInfo.InvariantCulture, "ColorMaps[{0}].UseDesignBackgroundColor", new object[1]
       {
-        (object) colorMapIndex
+         colorMapIndex
       });
-      prnCfgInstance[name].NativeValue = (object) ((int) *((byte*) penMap + 32) != 0);
+      prnCfgInstance[name].NativeValue = *((byte*)penMap + 32) != 0;
     }
-    if ((int) *((byte*) penMap + 3) != 0)
+    if (*((byte*)penMap + 3) != 0)
     {
-      string name = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "ColorMaps[{0}].PrintGrayscale", new object[1]
+      string name = string.Format(CultureInfo.InvariantCulture, "ColorMaps[{0}].PrintGrayscale", new object[1]
       {
-        (object) colorMapIndex
+         colorMapIndex
       });
-      prnCfgInstance[name].NativeValue = (object) ((int) *((byte*) penMap + 33) != 0);
+      prnCfgInstance[name].NativeValue = *((byte*)penMap + 33) != 0;
     }
-    if ((int) *((byte*) penMap + 4) != 0)
+    if (*((byte*)penMap + 4) != 0)
     {
-      string name = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "ColorMaps[{0}].PrintScreening", new object[1]
+      string name = string.Format(CultureInfo.InvariantCulture, "ColorMaps[{0}].PrintScreening", new object[1]
       {
-        (object) colorMapIndex
+         colorMapIndex
       });
       prnCfgInstance[name].DoubleValue = *(double*) ((byte*) penMap + 40);
     }
-    if ((int) *((byte*) penMap + 5) != 0)
+    if (*((byte*)penMap + 5) != 0)
     {
-      string name = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "ColorMaps[{0}].PrintWidth", new object[1]
+      string name = string.Format(CultureInfo.InvariantCulture, "ColorMaps[{0}].PrintWidth", new object[1]
       {
-        (object) colorMapIndex
+         colorMapIndex
       });
       prnCfgInstance[name].DoubleValue = *(double*) ((byte*) penMap + 48);
     }
     // The last flag returns early instead of nesting, so PrintWidthUnits is written only when byte
     // 6 is non-zero.
-    if ((int) *((byte*) penMap + 6) == 0)
+    if (*((byte*)penMap + 6) == 0)
       return;
-    string printWidthUnitsAccess = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "ColorMaps[{0}].PrintWidthUnits", new object[1]
+    string printWidthUnitsAccess = string.Format(CultureInfo.InvariantCulture, "ColorMaps[{0}].PrintWidthUnits", new object[1]
     {
-      (object) colorMapIndex
+       colorMapIndex
     });
     prnCfgInstance[printWidthUnitsAccess].IntValue = *(int*) ((byte*) penMap + 56);
   }
@@ -528,15 +528,15 @@ internal partial class Module1
     PrinterConfigurationForm* form,
     double defaultScale)
   {
-    string displayNameAccess = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Forms[{0}].DisplayName", new object[1]
+    string displayNameAccess = string.Format(CultureInfo.InvariantCulture, "Forms[{0}].DisplayName", new object[1]
     {
-      (object) instanceArrayIndex
+       instanceArrayIndex
     });
     prnCfgInstance[displayNameAccess].StringValue = new string(Module1.GetWideStringChars((std.StringBuffer*) ((byte*) form + 8)));
 
-    string actualNameAccess = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Forms[{0}].ActualName", new object[1]
+    string actualNameAccess = string.Format(CultureInfo.InvariantCulture, "Forms[{0}].ActualName", new object[1]
     {
-      (object) instanceArrayIndex
+       instanceArrayIndex
     });
     IECPropertyValue actualNameValue;
     // An empty actual name clears the property rather than storing an empty string.
@@ -554,15 +554,15 @@ internal partial class Module1
         actualNameValue.SetToNull();
     }
 
-    string isDefaultAccess = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Forms[{0}].IsDefault", new object[1]
+    string isDefaultAccess = string.Format(CultureInfo.InvariantCulture, "Forms[{0}].IsDefault", new object[1]
     {
-      (object) instanceArrayIndex
+       instanceArrayIndex
     });
     IECPropertyValue isDefaultValue;
-    if ((int) *(byte*) form != 0)
+    if (*(byte*)form != 0)
     {
       isDefaultValue = prnCfgInstance[isDefaultAccess];
-      isDefaultValue.NativeValue = (object) ((int) *((byte*) form + 64) != 0);
+      isDefaultValue.NativeValue = *((byte*)form + 64) != 0;
     }
     else
     {
@@ -571,12 +571,12 @@ internal partial class Module1
         isDefaultValue.SetToNull();
     }
 
-    string unitsAccess = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Forms[{0}].Units", new object[1]
+    string unitsAccess = string.Format(CultureInfo.InvariantCulture, "Forms[{0}].Units", new object[1]
     {
-      (object) instanceArrayIndex
+       instanceArrayIndex
     });
     IECPropertyValue unitsValue;
-    if ((int) *((byte*) form + 1) != 0)
+    if (*((byte*)form + 1) != 0)
     {
       unitsValue = prnCfgInstance[unitsAccess];
       unitsValue.IntValue = *(int*) ((byte*) form + 68);
@@ -587,20 +587,20 @@ internal partial class Module1
       if (unitsValue != null && !unitsValue.IsNull)
         unitsValue.SetToNull();
     }
-    string sizeAccess = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Forms[{0}].Size", new object[1]
+    string sizeAccess = string.Format(CultureInfo.InvariantCulture, "Forms[{0}].Size", new object[1]
     {
-      (object) instanceArrayIndex
+       instanceArrayIndex
     });
     // Size carries width and height in X and Y; Z is always 0.
     DPoint3d dpoint3d = new DPoint3d(*(double*) ((byte*) form + 72), *(double*) ((byte*) form + 80), 0.0);
-    prnCfgInstance[sizeAccess].NativeValue = (object) dpoint3d;
+    prnCfgInstance[sizeAccess].NativeValue = dpoint3d;
 
-    string marginLeftAccess = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Forms[{0}].Margins.Left", new object[1]
+    string marginLeftAccess = string.Format(CultureInfo.InvariantCulture, "Forms[{0}].Margins.Left", new object[1]
     {
-      (object) instanceArrayIndex
+       instanceArrayIndex
     });
     IECPropertyValue marginLeftValue;
-    if ((int) *((byte*) form + 88) != 0)
+    if (*((byte*)form + 88) != 0)
     {
       marginLeftValue = prnCfgInstance[marginLeftAccess];
       marginLeftValue.DoubleValue = *(double*) ((byte*) form + 96);
@@ -611,12 +611,12 @@ internal partial class Module1
       if (marginLeftValue != null && !marginLeftValue.IsNull)
         marginLeftValue.SetToNull();
     }
-    string marginBottomAccess = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Forms[{0}].Margins.Bottom", new object[1]
+    string marginBottomAccess = string.Format(CultureInfo.InvariantCulture, "Forms[{0}].Margins.Bottom", new object[1]
     {
-      (object) instanceArrayIndex
+       instanceArrayIndex
     });
     IECPropertyValue marginBottomValue;
-    if ((int) *((byte*) form + 89) != 0)
+    if (*((byte*)form + 89) != 0)
     {
       marginBottomValue = prnCfgInstance[marginBottomAccess];
       marginBottomValue.DoubleValue = *(double*) ((byte*) form + 104);
@@ -627,12 +627,12 @@ internal partial class Module1
       if (marginBottomValue != null && !marginBottomValue.IsNull)
         marginBottomValue.SetToNull();
     }
-    string marginRightAccess = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Forms[{0}].Margins.Right", new object[1]
+    string marginRightAccess = string.Format(CultureInfo.InvariantCulture, "Forms[{0}].Margins.Right", new object[1]
     {
-      (object) instanceArrayIndex
+       instanceArrayIndex
     });
     IECPropertyValue marginRightValue;
-    if ((int) *((byte*) form + 90) != 0)
+    if (*((byte*)form + 90) != 0)
     {
       marginRightValue = prnCfgInstance[marginRightAccess];
       marginRightValue.DoubleValue = *(double*) ((byte*) form + 112);
@@ -643,12 +643,12 @@ internal partial class Module1
       if (marginRightValue != null && !marginRightValue.IsNull)
         marginRightValue.SetToNull();
     }
-    string marginTopAccess = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Forms[{0}].Margins.Top", new object[1]
+    string marginTopAccess = string.Format(CultureInfo.InvariantCulture, "Forms[{0}].Margins.Top", new object[1]
     {
-      (object) instanceArrayIndex
+       instanceArrayIndex
     });
     IECPropertyValue marginTopValue;
-    if ((int) *((byte*) form + 91) != 0)
+    if (*((byte*)form + 91) != 0)
     {
       marginTopValue = prnCfgInstance[marginTopAccess];
       marginTopValue.DoubleValue = *(double*) ((byte*) form + 120);
@@ -659,12 +659,12 @@ internal partial class Module1
       if (marginTopValue != null && !marginTopValue.IsNull)
         marginTopValue.SetToNull();
     }
-    string formNumberAccess = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Forms[{0}].FormNumber", new object[1]
+    string formNumberAccess = string.Format(CultureInfo.InvariantCulture, "Forms[{0}].FormNumber", new object[1]
     {
-      (object) instanceArrayIndex
+       instanceArrayIndex
     });
     IECPropertyValue formNumberValue;
-    if ((int) *((byte*) form + 3) != 0)
+    if (*((byte*)form + 3) != 0)
     {
       formNumberValue = prnCfgInstance[formNumberAccess];
       formNumberValue.IntValue = *(int*) ((byte*) form + 128);
@@ -675,15 +675,15 @@ internal partial class Module1
       if (formNumberValue != null && !formNumberValue.IsNull)
         formNumberValue.SetToNull();
     }
-    string defaultFormScaleAccess = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Forms[{0}].DefaultFormScale", new object[1]
+    string defaultFormScaleAccess = string.Format(CultureInfo.InvariantCulture, "Forms[{0}].DefaultFormScale", new object[1]
     {
-      (object) instanceArrayIndex
+       instanceArrayIndex
     });
     // Fallback order for the form scale: the form's own value when its flag is set, else the
     // caller's defaultScale when it is positive, else null. A defaultScale of 0 or below therefore
     // clears the property.
     IECPropertyValue defaultScaleValue;
-    if ((int) *((byte*) form + 4) != 0)
+    if (*((byte*)form + 4) != 0)
     {
       defaultScaleValue = prnCfgInstance[defaultFormScaleAccess];
       defaultScaleValue.DoubleValue = *(double*) ((byte*) form + 136);
@@ -699,15 +699,15 @@ internal partial class Module1
       if (defaultScaleValue != null && !defaultScaleValue.IsNull)
         defaultScaleValue.SetToNull();
     }
-    string lineWeightScaleAccess = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Forms[{0}].LineWeightScale", new object[1]
+    string lineWeightScaleAccess = string.Format(CultureInfo.InvariantCulture, "Forms[{0}].LineWeightScale", new object[1]
     {
-      (object) instanceArrayIndex
+       instanceArrayIndex
     });
     IECPropertyValue lineWeightScaleValue;
     // Note the flag/value pairing: LineWeightScale uses flag byte 6 with the double at 152, and
     // LineStyleScale uses flag byte 5 with the double at 144. The property order here does not
     // follow the flag order.
-    if ((int) *((byte*) form + 6) != 0)
+    if (*((byte*)form + 6) != 0)
     {
       lineWeightScaleValue = prnCfgInstance[lineWeightScaleAccess];
       lineWeightScaleValue.DoubleValue = *(double*) ((byte*) form + 152);
@@ -718,12 +718,12 @@ internal partial class Module1
       if (lineWeightScaleValue != null && !lineWeightScaleValue.IsNull)
         lineWeightScaleValue.SetToNull();
     }
-    string lineStyleScaleAccess = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Forms[{0}].LineStyleScale", new object[1]
+    string lineStyleScaleAccess = string.Format(CultureInfo.InvariantCulture, "Forms[{0}].LineStyleScale", new object[1]
     {
-      (object) instanceArrayIndex
+       instanceArrayIndex
     });
     IECPropertyValue lineStyleScaleValue;
-    if ((int) *((byte*) form + 5) != 0)
+    if (*((byte*)form + 5) != 0)
     {
       lineStyleScaleValue = prnCfgInstance[lineStyleScaleAccess];
       lineStyleScaleValue.DoubleValue = *(double*) ((byte*) form + 144);
@@ -734,12 +734,12 @@ internal partial class Module1
       if (lineStyleScaleValue != null && !lineStyleScaleValue.IsNull)
         lineStyleScaleValue.SetToNull();
     }
-    string autoRotateDirAccess = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Forms[{0}].AutoRotateDir", new object[1]
+    string autoRotateDirAccess = string.Format(CultureInfo.InvariantCulture, "Forms[{0}].AutoRotateDir", new object[1]
     {
-      (object) instanceArrayIndex
+       instanceArrayIndex
     });
     IECPropertyValue autoRotateValue;
-    if ((int) *((byte*) form + 7) != 0)
+    if (*((byte*)form + 7) != 0)
     {
       autoRotateValue = prnCfgInstance[autoRotateDirAccess];
       autoRotateValue.IntValue = *(int*) ((byte*) form + 160);
@@ -763,9 +763,9 @@ internal partial class Module1
     int instanceArrayIndex,
     PrinterConfigurationFontMap* fontMap)
   {
-    string hwFontNameAccess = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "FontMaps[{0}].HwFontName", new object[1]
+    string hwFontNameAccess = string.Format(CultureInfo.InvariantCulture, "FontMaps[{0}].HwFontName", new object[1]
     {
-      (object) instanceArrayIndex
+       instanceArrayIndex
     });
     IECPropertyValue hwFontNameValue;
     if (!Module1.IsWideStringEmpty((std.StringBuffer*) ((byte*) fontMap + 4)))
@@ -779,9 +779,9 @@ internal partial class Module1
       if (hwFontNameValue != null && !hwFontNameValue.IsNull)
         hwFontNameValue.SetToNull();
     }
-    string msFontNameAccess = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "FontMaps[{0}].MsFontName", new object[1]
+    string msFontNameAccess = string.Format(CultureInfo.InvariantCulture, "FontMaps[{0}].MsFontName", new object[1]
     {
-      (object) instanceArrayIndex
+       instanceArrayIndex
     });
     IECPropertyValue msFontNameValue;
     if (!Module1.IsWideStringEmpty((std.StringBuffer*) ((byte*) fontMap + 32)))
@@ -795,9 +795,9 @@ internal partial class Module1
       if (msFontNameValue != null && !msFontNameValue.IsNull)
         msFontNameValue.SetToNull();
     }
-    string msFontNumbersAccess = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "FontMaps[{0}].MsFontNumbers", new object[1]
+    string msFontNumbersAccess = string.Format(CultureInfo.InvariantCulture, "FontMaps[{0}].MsFontNumbers", new object[1]
     {
-      (object) instanceArrayIndex
+       instanceArrayIndex
     });
     IECPropertyValue msFontNumbersValue;
     if (!Module1.IsWideStringEmpty((std.StringBuffer*) ((byte*) fontMap + 60)))
@@ -811,12 +811,12 @@ internal partial class Module1
       if (msFontNumbersValue != null && !msFontNumbersValue.IsNull)
         msFontNumbersValue.SetToNull();
     }
-    string hwKernAccess = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "FontMaps[{0}].HwKern", new object[1]
+    string hwKernAccess = string.Format(CultureInfo.InvariantCulture, "FontMaps[{0}].HwKern", new object[1]
     {
-      (object) instanceArrayIndex
+       instanceArrayIndex
     });
     IECPropertyValue hwKernValue;
-    if ((int) *(byte*) fontMap != 0)
+    if (*(byte*)fontMap != 0)
     {
       hwKernValue = prnCfgInstance[hwKernAccess];
       hwKernValue.IntValue = *(int*) ((byte*) fontMap + 88);
@@ -827,12 +827,12 @@ internal partial class Module1
       if (hwKernValue != null && !hwKernValue.IsNull)
         hwKernValue.SetToNull();
     }
-    string hwSizeRatioAccess = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "FontMaps[{0}].HwSizeRatio", new object[1]
+    string hwSizeRatioAccess = string.Format(CultureInfo.InvariantCulture, "FontMaps[{0}].HwSizeRatio", new object[1]
     {
-      (object) instanceArrayIndex
+       instanceArrayIndex
     });
     IECPropertyValue hwSizeRatioValue;
-    if ((int) *((byte*) fontMap + 1) != 0)
+    if (*((byte*)fontMap + 1) != 0)
     {
       hwSizeRatioValue = prnCfgInstance[hwSizeRatioAccess];
       hwSizeRatioValue.DoubleValue = *(double*) ((byte*) fontMap + 96);
@@ -854,9 +854,9 @@ internal partial class Module1
     int instanceArrayIndex,
     PrinterConfigurationProgram* program)
   {
-    string commandAccess = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Programs[{0}].Command", new object[1]
+    string commandAccess = string.Format(CultureInfo.InvariantCulture, "Programs[{0}].Command", new object[1]
     {
-      (object) instanceArrayIndex
+       instanceArrayIndex
     });
     IECPropertyValue commandValue;
     // ExecuteWhen is written only together with a non-empty Command. When the command is empty
@@ -864,9 +864,9 @@ internal partial class Module1
     if (!Module1.IsWideStringEmpty((std.StringBuffer*) ((byte*) program + 16)))
     {
       prnCfgInstance[commandAccess].StringValue = new string(Module1.GetWideStringChars((std.StringBuffer*) ((byte*) program + 16)));
-      string executeWhenAccess = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Programs[{0}].ExecuteWhen", new object[1]
+      string executeWhenAccess = string.Format(CultureInfo.InvariantCulture, "Programs[{0}].ExecuteWhen", new object[1]
       {
-        (object) instanceArrayIndex
+         instanceArrayIndex
       });
       commandValue = prnCfgInstance[executeWhenAccess];
       commandValue.IntValue = *(int*) ((byte*) program + 12);
@@ -877,15 +877,15 @@ internal partial class Module1
       if (commandValue != null && !commandValue.IsNull)
         commandValue.SetToNull();
     }
-    string waitForCompletionAccess = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Programs[{0}].WaitForCompletion", new object[1]
+    string waitForCompletionAccess = string.Format(CultureInfo.InvariantCulture, "Programs[{0}].WaitForCompletion", new object[1]
     {
-      (object) instanceArrayIndex
+       instanceArrayIndex
     });
     IECPropertyValue waitValue;
-    if ((int) *(byte*) program != 0)
+    if (*(byte*)program != 0)
     {
       waitValue = prnCfgInstance[waitForCompletionAccess];
-      waitValue.NativeValue = (object) ((int) *((byte*) program + 4) != 0);
+      waitValue.NativeValue = *((byte*)program + 4) != 0;
     }
     else
     {
@@ -893,15 +893,15 @@ internal partial class Module1
       if (waitValue != null && !waitValue.IsNull)
         waitValue.SetToNull();
     }
-    string displayAlertAccess = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Programs[{0}].DisplayAlert", new object[1]
+    string displayAlertAccess = string.Format(CultureInfo.InvariantCulture, "Programs[{0}].DisplayAlert", new object[1]
     {
-      (object) instanceArrayIndex
+       instanceArrayIndex
     });
     IECPropertyValue alertValue;
-    if ((int) *((byte*) program + 1) != 0)
+    if (*((byte*)program + 1) != 0)
     {
       alertValue = prnCfgInstance[displayAlertAccess];
-      alertValue.NativeValue = (object) ((int) *((byte*) program + 5) != 0);
+      alertValue.NativeValue = *((byte*)program + 5) != 0;
     }
     else
     {
@@ -909,12 +909,12 @@ internal partial class Module1
       if (alertValue != null && !alertValue.IsNull)
         alertValue.SetToNull();
     }
-    string timeoutSecAccess = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "Programs[{0}].TimeoutSec", new object[1]
+    string timeoutSecAccess = string.Format(CultureInfo.InvariantCulture, "Programs[{0}].TimeoutSec", new object[1]
     {
-      (object) instanceArrayIndex
+       instanceArrayIndex
     });
     IECPropertyValue timeoutValue;
-    if ((int) *((byte*) program + 2) != 0)
+    if (*((byte*)program + 2) != 0)
     {
       timeoutValue = prnCfgInstance[timeoutSecAccess];
       timeoutValue.IntValue = *(int*) ((byte*) program + 8);

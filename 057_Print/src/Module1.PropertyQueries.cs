@@ -255,7 +255,7 @@ internal partial class Module1
         ResetElementHandle(pThis);
         if ((deleteMemFlags & 1) != 0)
         {
-            delete((void*) pThis);
+            delete(pThis);
         }
         return pThis;
     }
@@ -549,7 +549,7 @@ internal partial class Module1
         {
             ECQuery query;
             QueryResults results;
-            IntPtr ptrToStringUni = new IntPtr((void*)pwszEcQueryFile);
+            IntPtr ptrToStringUni = new IntPtr(pwszEcQueryFile);
             string src = Marshal.PtrToStringUni(ptrToStringUni);
             connection = OpenDgnRepositoryConnection(SessionManager.CreateSession());
             PersistenceService service = PersistenceServiceFactory.GetService();
@@ -608,7 +608,7 @@ internal partial class Module1
         FileStream input = null;
         try
         {
-            IntPtr ptrToStringUni = new IntPtr((void*)pwszProppubQueryFile);
+            IntPtr ptrToStringUni = new IntPtr(pwszProppubQueryFile);
             string src = Marshal.PtrToStringUni(ptrToStringUni);
             ECSession ecSession = SessionManager.CreateSession();
             connection = OpenDgnRepositoryConnection(ecSession);

@@ -470,7 +470,7 @@ internal partial class Module1
 				// Buffer size is the character count times two plus two bytes for the terminator.
 				// For example, 5 characters give 12 bytes. WideCharToMultiByte with code page 0
 				// converts using the system ANSI code page.
-				int byteCount = (int)(((int)textEnd - (int)text >> 1) * 2 + 2);
+				int byteCount = ((int)textEnd - (int)text >> 1) * 2 + 2;
 				sbyte* textBuffer = (sbyte*)malloc((uint)byteCount);
 				WideCharToMultiByte(0u, 0u, text, -1, textBuffer, byteCount, null, null);
 				AppendBytes(textBuffer, 10, textBuffer);
@@ -485,7 +485,7 @@ internal partial class Module1
 						}
 						while (0 != *(short*)detailsEnd);
 					}
-					byteCount = (int)(((int)detailsEnd - (int)details >> 1) * 2 + 2);
+					byteCount = ((int)detailsEnd - (int)details >> 1) * 2 + 2;
 					detailsBuffer = (sbyte*)malloc((uint)byteCount);
 					WideCharToMultiByte(0u, 0u, details, -1, detailsBuffer, byteCount, null, null);
 					AppendBytes(detailsBuffer, 10, detailsBuffer);
@@ -721,7 +721,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static double* DoubleRangeCopyBackward(double* _First, double* _Last, double* _Dest, random_access_iterator_tag iteratorCategory, _Scalar_ptr_iterator_tag pointerCategory, _Range_checked_iterator_tag rangeChecked)
 	{
-		int count = (int)((int)_Last - (int)_First >> 3);
+		int count = (int)_Last - (int)_First >> 3;
 		int byteCount = count * 8;
 		double* ptr = (double*)((int)_Dest - byteCount);
 		if (count > 0)
@@ -829,16 +829,16 @@ internal partial class Module1
 	/// </summary>
 	internal static int PrintStyleNameCompare(PrintStyleName name1, PrintStyleName name2)
 	{
-		if ((object)name1 == null)
+		if (name1 == null)
 		{
 			int result = 0;
-			if ((object)name2 != null)
+			if (name2 != null)
 			{
 				result = ~result;
 			}
 			return result;
 		}
-		if ((object)name2 == null)
+		if (name2 == null)
 		{
 			return 1;
 		}

@@ -14,12 +14,12 @@ internal partial class Module1
     int* local = (int*) ((byte*) d + 12);
     if (*local != 0)
     {
-      if (*((byte*) d + 21) != (byte) 0)
+      if (*((byte*) d + 21) != 0)
       {
         // The flag is cleared after freeing so that a repeated call cannot free the descriptor
         // again.
         mdlElmdscr_freeAll((msElementDescr**) local);
-        *((sbyte*) d + 21) = (sbyte) 0;
+        *((sbyte*) d + 21) = 0;
       }
       *local = 0;
     }
@@ -53,7 +53,7 @@ internal partial class Module1
       {
         ConvertWideBuffer((char*) s, 8U, ptr, _Newsize);
       }
-      memutil_free((void*) ptr);
+      memutil_free(ptr);
     }
     *(int*) ((byte*) d + 24) = 7;
     SetStringLength(d, _Newsize);
@@ -321,21 +321,21 @@ internal partial class Module1
     return (PrinterConfigurationSymbolAssign*) ((byte*) _Ptr + (int) (_Count * 64U));
   }
 
-  internal static unsafe void DeallocateIntBuffer(NativeValueA* d, int* _Ptr, uint __unnamed001) => delete((void*) _Ptr);
+  internal static unsafe void DeallocateIntBuffer(NativeValueA* d, int* _Ptr, uint __unnamed001) => delete(_Ptr);
 
-  internal static unsafe void DeallocateCustomProperties(NativeValueC* d, PrinterConfigurationCustomProperty* _Ptr, uint __unnamed001) => delete((void*) _Ptr);
+  internal static unsafe void DeallocateCustomProperties(NativeValueC* d, PrinterConfigurationCustomProperty* _Ptr, uint __unnamed001) => delete(_Ptr);
 
-  internal static unsafe void DeallocateCommands(NativeValueD* d, PrinterConfigurationCommand* _Ptr, uint __unnamed001) => delete((void*) _Ptr);
+  internal static unsafe void DeallocateCommands(NativeValueD* d, PrinterConfigurationCommand* _Ptr, uint __unnamed001) => delete(_Ptr);
 
-  internal static unsafe void DeallocatePrograms(NativeValueE* d, PrinterConfigurationProgram* _Ptr, uint __unnamed001) => delete((void*) _Ptr);
+  internal static unsafe void DeallocatePrograms(NativeValueE* d, PrinterConfigurationProgram* _Ptr, uint __unnamed001) => delete(_Ptr);
 
-  internal static unsafe void DeallocateFontMaps(NativeValueA2* d, PrinterConfigurationFontMap* _Ptr, uint __unnamed001) => delete((void*) _Ptr);
+  internal static unsafe void DeallocateFontMaps(NativeValueA2* d, PrinterConfigurationFontMap* _Ptr, uint __unnamed001) => delete(_Ptr);
 
-  internal static unsafe void DeallocateForms(NativeValueB2* d, PrinterConfigurationForm* _Ptr, uint __unnamed001) => delete((void*) _Ptr);
+  internal static unsafe void DeallocateForms(NativeValueB2* d, PrinterConfigurationForm* _Ptr, uint __unnamed001) => delete(_Ptr);
 
-  internal static unsafe void DeallocatePenMaps(NativeValueC2* d, PrinterConfigurationPenMap* _Ptr, uint __unnamed001) => delete((void*) _Ptr);
+  internal static unsafe void DeallocatePenMaps(NativeValueC2* d, PrinterConfigurationPenMap* _Ptr, uint __unnamed001) => delete(_Ptr);
 
-  internal static unsafe void DeallocateSymbolAssigns(NativeValueD2* d, PrinterConfigurationSymbolAssign* _Ptr, uint __unnamed001) => delete((void*) _Ptr);
+  internal static unsafe void DeallocateSymbolAssigns(NativeValueD2* d, PrinterConfigurationSymbolAssign* _Ptr, uint __unnamed001) => delete(_Ptr);
 
   /// <summary>
   /// Copies the six flag bytes and the two ints at +8 and +12, then assigns the name buffer at +16.

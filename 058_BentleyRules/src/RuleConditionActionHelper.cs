@@ -121,16 +121,16 @@ namespace Bentley.Rules
                 {
                 // A condition with no readable CodeSnippet cannot reference any parameter, so it
                 // passes.
-                if (!((IECNamedValueContainer) codeStatement)["CodeSnippet"].TryGetStringValue(out theCodeSnippet))
+                if (!codeStatement["CodeSnippet"].TryGetStringValue(out theCodeSnippet))
                     return true;
                 }
             else if (ECClassHelper.AreEqual(RuleClasses.RuleActionStatement, codeStatement.ClassDefinition))
                 {
                 string leftString = null;
-                bool hasLeftString = ((IECNamedValueContainer)codeStatement)["LeftCodeSnippet"].TryGetStringValue(out leftString);
+                bool hasLeftString = codeStatement["LeftCodeSnippet"].TryGetStringValue(out leftString);
 
                 string rightString = null;
-                bool hasRightString = ((IECNamedValueContainer)codeStatement)["RightCodeSnippet"].TryGetStringValue(out rightString);
+                bool hasRightString = codeStatement["RightCodeSnippet"].TryGetStringValue(out rightString);
 
                 // An action with neither snippet references nothing and passes.
                 if (!hasLeftString && !hasRightString)

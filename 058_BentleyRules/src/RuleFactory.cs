@@ -207,7 +207,7 @@ namespace Bentley.Rules
             for (int i = 0; i < count; i++)
             {
                 IECStructValue structValue = ruleSetArray[i] as IECStructValue;
-                Rule rule = RuleFactory.CreateRule(structValue as IECNamedValueContainer);
+                Rule rule = RuleFactory.CreateRule(structValue);
                 if (null != rule)
                     ruleSet.Rules.Add(rule);
             }
@@ -781,7 +781,7 @@ namespace Bentley.Rules
                 // Entries that are not struct values are skipped.
                 if (null != statement)
                 {
-                    actionList.Add(CreateAction(statement as IECNamedValueContainer, replacementElements, codeParser));
+                    actionList.Add(CreateAction(statement, replacementElements, codeParser));
                 }
             }
         }

@@ -927,7 +927,7 @@ namespace Bentley.GeoCoordinates
                     // The affine is created with arguments 1.0, 0.0, 0.0, 0.0, 0.0, so only the
                     // first coefficient is non-zero. The pointer is handed straight to the native
                     // setter and this object keeps no reference to it.
-                    LocalTransformer*  xform = (LocalTransformer*) Module1.cs_geocoord_wrap__newAffineLocalTransformer (1.0, 0.0, 0.0, 0.0, 0.0);
+                    LocalTransformer*  xform = Module1.cs_geocoord_wrap__newAffineLocalTransformer(1.0, 0.0, 0.0, 0.0, 0.0);
                     Module1.cs_geocoord_wrap__BaseGCS_LocalTransformer_set (this.m_baseGCSPeer, xform);
                     }
                 }

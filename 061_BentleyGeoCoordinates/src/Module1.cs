@@ -314,7 +314,7 @@ internal static unsafe class Module1
     internal static void cs_geocoord_wrap__BaseGCS_LocalTransformer_set(BaseGCS* p, LocalTransformer* transformer)
     {
         CsDef cs = Cs(p);
-        cs.Local = null == transformer ? (LocalTransformer?)null : *transformer;
+        cs.Local = null == transformer ? null : *transformer;
         if (null != transformer)
             System.Runtime.InteropServices.Marshal.FreeHGlobal((IntPtr)transformer);
     }

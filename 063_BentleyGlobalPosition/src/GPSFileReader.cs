@@ -192,8 +192,8 @@ namespace Bentley.GlobalPosition
             if (null != m_lastPosition && waitTime >= (INTERPOLATION_TIME * 2))
             {
                 // determine how many interpolation events to insert, and also what sleep time each should get:
-                int numInterpolationEvents = (int)((double)waitTime / (double)INTERPOLATION_TIME);
-                int sleepTimeToUse = (int)((double)waitTime / (double)(numInterpolationEvents + 1));
+                int numInterpolationEvents = (int)(waitTime / (double)INTERPOLATION_TIME);
+                int sleepTimeToUse = (int)(waitTime / (double)(numInterpolationEvents + 1));
                 
                 // analyze the first two position reports for differences:
                 PositionDataAvailable avail1 = m_lastPosition.DataAvailable;
@@ -248,7 +248,7 @@ namespace Bentley.GlobalPosition
                 {
                     // The fraction runs strictly between 0 and 1, so neither recorded fix is
                     // repeated. Example: 4 events give 0.2, 0.4, 0.6, 0.8.
-                    double fraction = (double)i / (double)(numInterpolationEvents + 1);
+                    double fraction = i / (double)(numInterpolationEvents + 1);
                     
                     if ((availMatch & PositionDataAvailable.Longitude) != 0)            {interpolatedPosition.Longitude = m_lastPosition.Longitude + (fraction * longitudeDiff);}
                     if ((availMatch & PositionDataAvailable.Latitude) != 0)             {interpolatedPosition.Latitude = m_lastPosition.Latitude + (fraction * latitudeDiff);}

@@ -462,7 +462,7 @@ namespace Bentley.GlobalPosition
                     IGPSFactory defaultFactory = DefaultFactory;
                     if (defaultFactory != null)
                     {
-                        m_ecSettings["GPSType"].IntValue = (int)defaultFactory.DeviceId;
+                        m_ecSettings["GPSType"].IntValue = defaultFactory.DeviceId;
                     }
                     // The change handler is attached on both paths, so every later edit is saved.
                     m_ecSettings.ECPropertyValueChanged += new ECPropertyValueChangedHandler(ECSettingsChanged);

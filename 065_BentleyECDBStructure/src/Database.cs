@@ -343,7 +343,7 @@ namespace Bentley.EC.DBStructure
                 // The Tables element is omitted when there are no tables. ReadXml treats it as
                 // optional to match.
                 if (Tables.Count > 0)
-                    XmlHelper.WriteToTag(writer, _TablesTag, (XmlHelper.WriteXmlDelegate) Tables.WriteXml);
+                    XmlHelper.WriteToTag(writer, _TablesTag, Tables.WriteXml);
             }
 
         /// <remarks/>

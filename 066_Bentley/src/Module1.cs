@@ -72,8 +72,8 @@ internal static unsafe class Module1
     internal static void* DestroyLocator(LocatorEx* locator, uint flags)
     {
         if (0 != (flags & 1u))
-            delete((void*) locator);
-        return (void*) locator;
+            delete(locator);
+        return locator;
     }
 
     /// <summary>Destroys a variable vector and its elements; bit 1 of flags also frees the vector itself.</summary>
@@ -85,16 +85,16 @@ internal static unsafe class Module1
         p[0] = IntPtr.Zero;
         p[1] = IntPtr.Zero;
         if (0 != (flags & 1u))
-            delete((void*) variables);
-        return (void*) variables;
+            delete(variables);
+        return variables;
     }
 
     /// <summary>Destroys an edit handle; bit 1 of flags also frees its memory.</summary>
     internal static void* DestroyEditElemHandle(EditElemHandle* eh, uint flags)
     {
         if (0 != (flags & 1u))
-            delete((void*) eh);
-        return (void*) eh;
+            delete(eh);
+        return eh;
     }
 
     internal static void GetPropertyValueUI(ITypeDescriptorContext context, PropertyDescriptor propertyDesc, ArrayList valueUIItemList)

@@ -314,7 +314,7 @@ namespace Bentley.MicroStation.Print {
 			if (!InternalPrintSet.SendPrintSetSchemaToWorker()) {
 				return null;
 			}
-			if (!InternalPrintSet.SendPrinterToWorker(((IPrintSet)InternalPrintSet).Printer)) {
+			if (!InternalPrintSet.SendPrinterToWorker(InternalPrintSet.Printer)) {
 				return null;
 			}
 			byte[] serializedPrintSetItem = InternalPrintSet.SerializePrintSetItemToByteAray(this, true);

@@ -36,7 +36,7 @@ namespace Bentley.MicroStation.Print
                 // Only the first attribute of each Section element is checked, whatever its name,
                 // and the match ignores case, so "cad" and "CAD" both select it. The first
                 // matching section wins and any later Cad sections are ignored.
-                if (String.Compare ((string) section.Attributes[0].Value, "Cad", true) == 0) 
+                if (String.Compare (section.Attributes[0].Value, "Cad", true) == 0) 
                     {
                     thisSection = section;
                     break;

@@ -21,13 +21,13 @@ internal class Module1 {
         // The property name is also passed as its display label, so renaming the constant changes
         // both the stored key and what users see.
         levelNameRegexProperty = new global::Bentley.ECObjects.Lightweight.LightweightProperty(levelNameRegexName, stringType, levelNameRegexName);
-        ((global::Bentley.ECObjects.Schema.ECClass)levelOverrideClass).Add(levelNameRegexProperty);
+        levelOverrideClass.Add(levelNameRegexProperty);
         fileNameRegexName = "FileNameRegex";
         fileNameRegexProperty = new global::Bentley.ECObjects.Lightweight.LightweightProperty(fileNameRegexName, stringType, fileNameRegexName);
-        ((global::Bentley.ECObjects.Schema.ECClass)levelOverrideClass).Add(fileNameRegexProperty);
+        levelOverrideClass.Add(fileNameRegexProperty);
         isOnName = "IsOn";
         isOnProperty = new global::Bentley.ECObjects.Lightweight.LightweightProperty(isOnName, booleanType, isOnName);
-        ((global::Bentley.ECObjects.Schema.ECClass)levelOverrideClass).Add(isOnProperty);
+        levelOverrideClass.Add(isOnProperty);
         return levelOverrideClass;
     }
 
@@ -48,10 +48,10 @@ internal class Module1 {
         // by property name.
         fileNameRegexName = "FileNameRegex";
         fileNameRegexProperty = new global::Bentley.ECObjects.Lightweight.LightweightProperty(fileNameRegexName, stringType, fileNameRegexName);
-        ((global::Bentley.ECObjects.Schema.ECClass)referenceOverrideClass).Add(fileNameRegexProperty);
+        referenceOverrideClass.Add(fileNameRegexProperty);
         isOnName = "IsOn";
         isOnProperty = new global::Bentley.ECObjects.Lightweight.LightweightProperty(isOnName, booleanType, isOnName);
-        ((global::Bentley.ECObjects.Schema.ECClass)referenceOverrideClass).Add(isOnProperty);
+        referenceOverrideClass.Add(isOnProperty);
         return referenceOverrideClass;
     }
 }

@@ -468,8 +468,8 @@ namespace Bentley.GlobalPosition
         System.Drawing.Pen blackPen = new System.Drawing.Pen(System.Drawing.Color.Black,1.0f) ;
             System.Drawing.SolidBrush yellowBrush = new System.Drawing.SolidBrush(System.Drawing.Color.Yellow ) ;
             System.Drawing.SolidBrush greenBrush = new System.Drawing.SolidBrush(System.Drawing.Color.SpringGreen ) ;
-            System.Drawing.Font boldFont = new System.Drawing.Font("Microsoft Sans Serif", 14, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Pixel, ((System.Byte)(0)));
-            System.Drawing.Font bodyFont = new System.Drawing.Font("Microsoft Sans Serif", 12, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((System.Byte)(0)));
+            System.Drawing.Font boldFont = new System.Drawing.Font("Microsoft Sans Serif", 14, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Pixel, 0);
+            System.Drawing.Font bodyFont = new System.Drawing.Font("Microsoft Sans Serif", 12, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, 0);
             System.Drawing.StringFormat format = new System.Drawing.StringFormat();
 
         format.LineAlignment = System.Drawing.StringAlignment.Center;
@@ -542,10 +542,10 @@ namespace Bentley.GlobalPosition
 
         // Elevation maps linearly to distance from the centre: 90 degrees is the centre, 0 is the
         // rim; with radius 100, 30 degrees elevation is 66.7 pixels out.
-        double theta = ((90.0 - (double)satInfo.ElevationAngle) / 90.0) * radius;
+        double theta = ((90.0 - satInfo.ElevationAngle) / 90.0) * radius;
         // Converts a compass bearing, clockwise from north, to a math angle anticlockwise from
         // east; 90 azimuth (east) becomes 0.
-        double phi = (90.0 - (double)satInfo.AzimuthAngle);
+        double phi = (90.0 - satInfo.AzimuthAngle);
 
         // Keeps the angle in the range -180 to 180; azimuth 300 gives -210, which becomes 150.
         if (phi < -180) phi = phi + 360;
@@ -603,9 +603,9 @@ namespace Bentley.GlobalPosition
 
         System.Drawing.SolidBrush blackBrush = new System.Drawing.SolidBrush(System.Drawing.Color.Black ) ;
         System.Drawing.Pen blackPen = new System.Drawing.Pen(System.Drawing.Color.Black,1.0f) ;
-            System.Drawing.Font bodyFont = new System.Drawing.Font("Microsoft Sans Serif", 12, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ( System.Byte ) ( 0 )) ;
+            System.Drawing.Font bodyFont = new System.Drawing.Font("Microsoft Sans Serif", 12, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, 0) ;
             System.Drawing.StringFormat labelFormat = new System.Drawing.StringFormat() ;
-            System.Drawing.Font smallFont = new System.Drawing.Font("Microsoft Sans Serif", 9, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ( System.Byte ) ( 0 )) ;
+            System.Drawing.Font smallFont = new System.Drawing.Font("Microsoft Sans Serif", 9, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, 0) ;
             System.Drawing.StringFormat barFormat = new System.Drawing.StringFormat() ;
 
             System.Drawing.SolidBrush yellowBrush = new System.Drawing.SolidBrush(System.Drawing.Color.Yellow ) ;
@@ -633,7 +633,7 @@ namespace Bentley.GlobalPosition
                 // Rounds the strongest signal up to a multiple of ten, for example 43 becomes 50;
                 // an exact 40 stays 40.
                 int newPrefix = ((prefix + 9) / 10) * 10;
-                prefix = (int)newPrefix;
+                prefix = newPrefix;
                 // All signals zero would scale bars by zero, so a scale of 10 is used instead.
                 if (0 == prefix)
                 {
@@ -694,7 +694,7 @@ namespace Bentley.GlobalPosition
             int snr = satInfo.SignalToNoiseRatio;
             // Dividing by maxSNR plus one keeps even the strongest bar shorter than the full
             // width; snr 50 of scale 50 with width 100 gives 98 pixels.
-            int newX = (int)((double)barExtent.X * ((double)snr / (double)(maxSNR + 1)));
+            int newX = (int)(barExtent.X * (snr / (double)(maxSNR + 1)));
             Rectangle barlength = new System.Drawing.Rectangle(barPosition.X, barPosition.Y, newX, barExtent.Y);
 
             graphics.FillRectangle(satBrush, barlength);
@@ -762,7 +762,7 @@ namespace Bentley.GlobalPosition
             // Display & format strings
 
             m_size = new System.Drawing.Size(LINE_W, LINE_H);
-            m_font = new System.Drawing.Font("Microsoft Sans Serif", 12, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((System.Byte)(0)));
+            m_font = new System.Drawing.Font("Microsoft Sans Serif", 12, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, 0);
             m_bgColor = System.Drawing.Color.FromArgb(245,245,245 );
 
             // Initialize a list in which to store the last n sentences we know about.

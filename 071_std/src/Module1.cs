@@ -86,9 +86,9 @@ internal partial class Module1
 		Module1.DestructPublishableModels(p);
 		if ((s & 1U) != 0U)
 		{
-			@delete((void *)p);
+			@delete(p);
 		}
-		return (void *)p;
+		return p;
 	}
 
 	internal unsafe static void ReleasePublishableModelInfo(PublishableModelInfo *p)
@@ -105,9 +105,9 @@ internal partial class Module1
 		Module1.ReleaseWString((WString *)p);
 		if ((s & 1U) != 0U)
 		{
-			@delete((void *)p);
+			@delete(p);
 		}
-		return (void *)p;
+		return p;
 	}
 
 	/// <summary>
@@ -280,9 +280,9 @@ internal partial class Module1
 		Module1.DestructElemHandle(p);
 		if ((s & 1U) != 0U)
 		{
-			@delete((void *)p);
+			@delete(p);
 		}
-		return (void *)p;
+		return p;
 	}
 
 	internal unsafe static scanCriteria *CreateScanCriteria(DgnModelRef *dgnModelRefP)
@@ -658,7 +658,7 @@ internal partial class Module1
 	{
 		if (Module1.StoredPointer != null)
 		{
-			IntPtr value = new IntPtr((void *)Module1.StoredPointer);
+			IntPtr value = new IntPtr(StoredPointer);
 			return GCHandle.FromIntPtr(value);
 		}
 		return null;
@@ -742,7 +742,7 @@ internal partial class Module1
 			// 128 bytes hold 32 four-byte entries, matching __exit_list_size. Begin and end start equal, so the
 			// list is empty.
 			IntPtr exitList = Marshal.AllocHGlobal(128);
-			Module1.__onexitbegin_m = (delegate*<void>*)Module1._encode_pointer(exitList.ToPointer());
+			Module1.__onexitbegin_m = Module1._encode_pointer(exitList.ToPointer());
 			Module1.__onexitend_m = Module1.__onexitbegin_m;
 			Module1.__exit_list_size = 32U;
 			result = 1;
@@ -757,7 +757,7 @@ internal partial class Module1
 		if (Module1.EnsureLockObjectAvailable() == b)
 		{
 			IntPtr exitList = Marshal.AllocHGlobal(128);
-			Module1.__onexitbegin_app_domain = (delegate*<void>*)Module1._encode_pointer(exitList.ToPointer());
+			Module1.__onexitbegin_app_domain = Module1._encode_pointer(exitList.ToPointer());
 			Module1.__onexitend_app_domain = Module1.__onexitbegin_app_domain;
 			Module1.__exit_list_size_app_domain = 32U;
 		}

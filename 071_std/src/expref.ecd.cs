@@ -720,7 +720,7 @@ internal partial class Module1
             // block is freed. Reversing these two steps would read freed memory.
             if (0u < _Newsize)
                 FormatWideText((char*)buffer, 8u, s, _Newsize);
-            memutil_free((void*)s);
+            memutil_free(s);
         }
         *(int*)((byte*)p + 24) = 7;	// empty string reservation
         SetStringLength(p, _Newsize);
@@ -971,7 +971,7 @@ internal partial class Module1
 
     internal static unsafe void DeallocateWString(std.StdSharedHolder* p, Bentley.WString* _Ptr, uint __unnamed001)
     {	// destroy object at _Ptr
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal static unsafe sbyte* GetNodeColorAddress(std.EmbedTreeNodes._Node* _Pnode)
@@ -986,12 +986,12 @@ internal partial class Module1
 
     internal static unsafe void DeallocateNode(std.NodeAllocator* p, std.EmbedTreeNodes._Node* _Ptr, uint __unnamed001)
     {	// destroy object at _Ptr
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal static unsafe void DeallocateRemoverArray(std.StdPairBase* p, TemporaryFileRemover** _Ptr, uint __unnamed001)
     {	// destroy object at _Ptr
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal static unsafe sbyte* GetMapNodeColorAddress(std.ContainerNodes._Node* _Pnode)

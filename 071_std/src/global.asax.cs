@@ -14,7 +14,7 @@ unsafe partial class Module1
     
     internal static void FreeMapNode(std.AllocatorBase* allocator, std.bm._Node* _Ptr, uint count)
     {
-        delete(((void*)(_Ptr)));
+        delete(_Ptr);
     }
     
     internal static std.Container.iterator* AdvanceIterator(std.Container.iterator* iterator)
@@ -62,7 +62,7 @@ unsafe partial class Module1
                 DestroyTreeNodes(tree, *(std.bl._Node**)((byte*)node + 8));
                 node = *(std.bl._Node**)node;
                 DestroyTreeNodeValue(_Rootnode);
-                delete(((void*)(_Rootnode)));
+                delete(_Rootnode);
                 _Rootnode = node;
             }
             while ((*((sbyte*)node + 61) == 0));
@@ -87,7 +87,7 @@ unsafe partial class Module1
                 DestroyMapNodes(container, *(std.bm._Node**)((byte*)node + 8));
                 node = *(std.bm._Node**)node;
                 DestroyMapNodeValue(_Rootnode);
-                delete(((void*)(_Rootnode)));
+                delete(_Rootnode);
                 _Rootnode = node;
             }
             while ((*((sbyte*)node + 69) == 0));
@@ -243,7 +243,7 @@ unsafe partial class Module1
         int comparison;
         if ((result != 0))
         {
-            comparison = (int)result;
+            comparison = result;
         }
         else
         {
@@ -363,7 +363,7 @@ unsafe partial class Module1
         {
             if ((constructed == false))
             {
-                delete(((void*)(target)), place);
+                delete(target, place);
             }
         }
     }
@@ -851,7 +851,7 @@ unsafe partial class Module1
         if ((first != null))
         {
             DestroyVectorRange(first, *(Bentley.NamedViewSettings**)((byte*)vector + 8), (std.StdLockGuard*)vector);
-            delete(((void*)(first)));
+            delete(first);
         }
         *(int*)((byte*)vector + 4) = 0;
         *(int*)((byte*)vector + 8) = 0;
@@ -866,7 +866,7 @@ unsafe partial class Module1
     
     internal static void FreeVectorBuffer(std.StdLockGuard* allocator, Bentley.NamedViewSettings* _Ptr, uint count)
     {
-        delete(((void*)(_Ptr)));
+        delete(_Ptr);
     }
     
     internal static void DestroyVectorRange(Bentley.NamedViewSettings* _First, Bentley.NamedViewSettings* _Last, std.StdLockGuard* _Al)
@@ -925,7 +925,7 @@ unsafe partial class Module1
         {
             if ((constructed == false))
             {
-                delete(((void*)(target)), place);
+                delete(target, place);
             }
         }
     }

@@ -30,7 +30,7 @@ namespace Bentley.WmsClient
             }
 
             // 5 degrees.342343 => 5*60=300+0.342343*60=20.54 seconds
-            minute = latitude * (double)3600;
+            minute = latitude * 3600;
             second = unchecked((int)((minute)/3600));
             minute -= (double)second * 3600;
             degree = unchecked((int)(minute/60));
@@ -73,7 +73,7 @@ namespace Bentley.WmsClient
             }
 
             // 5 degrees.342343 => 5*60=300+0.342343*60=20.54 seconds
-            minute = longitude * (double)3600;
+            minute = longitude * 3600;
             second = unchecked((int)((minute)/3600));
             minute -= (double)second * 3600;
             degree = unchecked((int)(minute/60));

@@ -127,20 +127,20 @@ namespace Bentley.WmsClient
          m_bottomPanel.Size = new Size (300, 40);
 
          ((Control)m_form).Size = layout.FormSize;
-         ((Form)m_form).Location = layout.FormLocation;
+            m_form.Location = layout.FormLocation;
 
          // The minimum size is set before ClientSize is read, so a saved layout smaller than this
          // minimum is grown first.
-         Size size = ((Form)m_form).MinimumSize;
+         Size size = m_form.MinimumSize;
 
          size.Width = m_toolStrip.Width * 2;
          // The minimum height leaves 100 pixels for the server list between the tool strip and the
          // bottom panel.
          size.Height = m_bottomPanel.Height + m_toolStrip.Height + 100;
 
-         ((Form)m_form).MinimumSize = size;
+            m_form.MinimumSize = size;
 
-         size = ((Form)m_form).ClientSize;
+         size = m_form.ClientSize;
 
          int nTop = m_toolStrip.Height + 12;
 
@@ -348,7 +348,7 @@ namespace Bentley.WmsClient
          {
          if (disposing)
             {
-            IDisposable disposableForm = (IDisposable) m_form;
+            IDisposable disposableForm = m_form;
             if (disposableForm != null)
                disposableForm.Dispose ();
             }
@@ -497,7 +497,7 @@ namespace Bentley.WmsClient
                {
                // The icon is tried first. If there is none, the bitmap is used, with its top-left
                // pixel taken as the transparent colour.
-               if (null != (Bentley.MicroStation.WinForms.Icon)toolBoxIcon)
+               if (null != toolBoxIcon)
                   {
                   System.Drawing.Icon icon = toolBoxIcon.GetIcon();
 

@@ -72,7 +72,7 @@ public class ClientApp : Bentley.MicroStation.AddIn
                     {
                     // A file that fails to load shows a message box and the loop moves on to the
                     // next file.
-                    MapSpecification   mapSpec = XwmsHandler.LoadXwmsSpecification (file2load) as MapSpecification;
+                    MapSpecification   mapSpec = XwmsHandler.LoadXwmsSpecification (file2load);
                     }
                 catch (System.Exception e)
                     {

@@ -312,14 +312,14 @@ namespace Bentley.WmsClient
                     }
                 }
             
-            map = map as MapSpecification;
+            map = map;
             if (null == map)
                 {
                 String localizedErrorMessage = string.Format 
                     (WmsClientLocalization.GetLocalizedString ("UnableToLoadMap"), errorMessage);
                 System.Windows.Forms.MessageBox.Show (new MicroStationWin32(), localizedErrorMessage, WmsClientLocalization.GetLocalizedString("WMSMapDef"), 
                     System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
-                return (MapSpecification) null;
+                return null;
                 }                
             return map;
             }

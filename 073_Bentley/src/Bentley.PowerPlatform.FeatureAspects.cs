@@ -266,7 +266,7 @@ internal class Module1
     /// </summary>
     internal static unsafe int platformCommand_isAllowed(sbyte* taskID, int cmdNumber)
     {
-        if (!Bentley.PowerPlatform.MdlCommands.IsCommandAllowed(new string((sbyte*)taskID), cmdNumber))
+        if (!Bentley.PowerPlatform.MdlCommands.IsCommandAllowed(new string(taskID), cmdNumber))
             return 0;
         return 1;
     }
@@ -277,7 +277,7 @@ internal class Module1
     /// </summary>
     internal static unsafe int platformCommand_isHiddenOrDisallowed(sbyte* taskID, int cmdNumber)
     {
-        if (!Bentley.PowerPlatform.MdlCommands.IsCommandHiddenOrDisallowed(new string((sbyte*)taskID), cmdNumber))
+        if (!Bentley.PowerPlatform.MdlCommands.IsCommandHiddenOrDisallowed(new string(taskID), cmdNumber))
             return 0;
         return 1;
     }
@@ -287,7 +287,7 @@ internal class Module1
     /// </summary>
     internal static unsafe int platformCommand_isHidden(sbyte* taskID, int cmdNumber)
     {
-        if (!Bentley.PowerPlatform.MdlCommands.IsCommandHidden(new string((sbyte*)taskID), cmdNumber))
+        if (!Bentley.PowerPlatform.MdlCommands.IsCommandHidden(new string(taskID), cmdNumber))
             return 0;
         return 1;
     }
@@ -297,7 +297,7 @@ internal class Module1
     /// </summary>
     internal static unsafe int platformCommand_isPrivileged(sbyte* taskID, int cmdNumber)
     {
-        if (!Bentley.PowerPlatform.MdlCommands.IsCommandPrivileged(new string((sbyte*)taskID), cmdNumber))
+        if (!Bentley.PowerPlatform.MdlCommands.IsCommandPrivileged(new string(taskID), cmdNumber))
             return 0;
         return 1;
     }

@@ -991,7 +991,7 @@ internal partial class Module1
     internal static unsafe StringRoot* AllocStringHandle(StringRoot* b)
     {
         System.IntPtr e;
-        e = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
+        e = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(int*)b = (int)e.ToPointer();
         return b;
     }
@@ -1019,7 +1019,7 @@ internal partial class Module1
         // garbage collector.
         e = new System.IntPtr(*(int*)b);
         s = (System.Runtime.InteropServices.GCHandle)e;
-        s.Target = (global::System.Object)t;
+        s.Target = t;
         return b;
     }
 
@@ -1036,7 +1036,7 @@ internal partial class Module1
     internal static unsafe StringListRoot* AllocListHandle(StringListRoot* b)
     {
         System.IntPtr e;
-        e = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
+        e = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(int*)b = (int)e.ToPointer();
         return b;
     }
@@ -1060,7 +1060,7 @@ internal partial class Module1
         System.Runtime.InteropServices.GCHandle s;
         e = new System.IntPtr(*(int*)b);
         s = (System.Runtime.InteropServices.GCHandle)e;
-        s.Target = (global::System.Object)t;
+        s.Target = t;
         return b;
     }
 
@@ -1089,7 +1089,7 @@ internal partial class Module1
     internal static unsafe StringDictionaryRoot* AllocDictionaryHandle(StringDictionaryRoot* b)
     {
         System.IntPtr e;
-        e = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
+        e = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(int*)b = (int)e.ToPointer();
         return b;
     }
@@ -1113,7 +1113,7 @@ internal partial class Module1
         System.Runtime.InteropServices.GCHandle s;
         e = new System.IntPtr(*(int*)b);
         s = (System.Runtime.InteropServices.GCHandle)e;
-        s.Target = (global::System.Object)t;
+        s.Target = t;
         return b;
     }
 
@@ -1301,7 +1301,7 @@ internal partial class Module1
                 sg((char*)o, 8u, e, _Newsize);
             }
 
-            memutil_free((void*)e);
+            memutil_free(e);
         }
 
         *(int*)&((sbyte*)b)[24] = 7;
@@ -1617,10 +1617,10 @@ internal partial class Module1
         s = new Bentley.DTM.Commands.PointAnalysisForm(formChanged);
         o = new System.IntPtr(*(int*)&((sbyte*)b)[4]);
         @as = (System.Runtime.InteropServices.GCHandle)o;
-        @as.Target = (global::System.Object)s;
+        @as.Target = s;
         e = new System.IntPtr(*(int*)&((sbyte*)b)[4]);
         t = (System.Runtime.InteropServices.GCHandle)e;
-        ((Bentley.MicroStation.WinForms.Adapter)t.Target).AttachToToolSettings((Bentley.ResourceManagement.IMatchLifetime)global::Bentley.DTM.Commands.AddIn.GetInstance());
+        ((Bentley.MicroStation.WinForms.Adapter)t.Target).AttachToToolSettings(global::Bentley.DTM.Commands.AddIn.GetInstance());
         return;
     }
 
@@ -1747,7 +1747,7 @@ internal partial class Module1
     internal static unsafe PointAnalysisFormRoot* AllocPointAnalysisHandle(PointAnalysisFormRoot* b)
     {
         System.IntPtr e;
-        e = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
+        e = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(int*)b = (int)e.ToPointer();
         return b;
     }
@@ -1816,8 +1816,8 @@ internal partial class Module1
         e = (StreamTraceFormUnmanaged*)&((sbyte*)b)[4];
         o = new System.IntPtr(*(int*)e);
         t = (System.Runtime.InteropServices.GCHandle)o;
-        t.Target = (global::System.Object)s;
-        GetStreamTraceForm((StreamTraceFormRoot*)e).AttachToToolSettings((Bentley.ResourceManagement.IMatchLifetime)global::Bentley.DTM.Commands.AddIn.GetInstance());
+        t.Target = s;
+        GetStreamTraceForm((StreamTraceFormRoot*)e).AttachToToolSettings(global::Bentley.DTM.Commands.AddIn.GetInstance());
         return;
     }
 
@@ -1897,7 +1897,7 @@ internal partial class Module1
     internal static unsafe StreamTraceFormRoot* AllocStreamTraceHandle(StreamTraceFormRoot* b)
     {
         System.IntPtr e;
-        e = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
+        e = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(int*)b = (int)e.ToPointer();
         return b;
     }
@@ -1956,10 +1956,10 @@ internal partial class Module1
         s = new Bentley.DTM.Commands.WaterShedForm(formChanged);
         o = new System.IntPtr(*(int*)&((sbyte*)b)[4]);
         @as = (System.Runtime.InteropServices.GCHandle)o;
-        @as.Target = (global::System.Object)s;
+        @as.Target = s;
         e = new System.IntPtr(*(int*)&((sbyte*)b)[4]);
         t = (System.Runtime.InteropServices.GCHandle)e;
-        ((Bentley.MicroStation.WinForms.Adapter)t.Target).AttachToToolSettings((Bentley.ResourceManagement.IMatchLifetime)global::Bentley.DTM.Commands.AddIn.GetInstance());
+        ((Bentley.MicroStation.WinForms.Adapter)t.Target).AttachToToolSettings(global::Bentley.DTM.Commands.AddIn.GetInstance());
         return;
     }
 
@@ -1998,7 +1998,7 @@ internal partial class Module1
     internal static unsafe WaterShedFormRoot* AllocWaterShedHandle(WaterShedFormRoot* b)
     {
         System.IntPtr e;
-        e = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
+        e = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(int*)b = (int)e.ToPointer();
         return b;
     }
@@ -2252,7 +2252,7 @@ internal partial class Module1
         }
         catch
         {
-            ThrowNestedModuleLoadException(innerException, (System.Exception)null);
+            ThrowNestedModuleLoadException(innerException, null);
         }
 
         return;
@@ -2305,7 +2305,7 @@ internal partial class Module1
                 Cleanup(b, null);
             }
 
-            ThrowModuleLoadException(GetStringHandle((StringRoot*)b), (System.Exception)null);
+            ThrowModuleLoadException(GetStringHandle((StringRoot*)b), null);
         }
 
         return;
@@ -2333,7 +2333,7 @@ internal partial class Module1
         if (global::Module1.cookieHandle != null)
         {
             e = new System.IntPtr(global::Module1.cookieHandle);
-            return (global::System.ValueType)System.Runtime.InteropServices.GCHandle.FromIntPtr(e);
+            return System.Runtime.InteropServices.GCHandle.FromIntPtr(e);
         }
 
         return null;

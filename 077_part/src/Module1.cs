@@ -215,7 +215,7 @@ internal partial class Module1 {
     internal static unsafe StringListStorage* InitStringListHandle(StringListStorage* storage) {
         // Every storage slot holds a 32-bit GCHandle value. A null target is allocated now so that
         // later Set calls can assign to it without allocating.
-        System.IntPtr handle = (nint)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
+        System.IntPtr handle = (nint)System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(int*)storage = (int)handle;
         return storage;
     }
@@ -244,7 +244,7 @@ internal partial class Module1 {
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)pointer;
         // Replaces the handle's target in place. Any earlier target becomes unreachable from this
         // slot.
-        handle.Target = (object)items;
+        handle.Target = items;
         return storage;
     }
     internal static unsafe StringListStorage* CopyStringListItems(StringListStorage* target, StringListStorage* source) {
@@ -254,7 +254,7 @@ internal partial class Module1 {
         System.Collections.Generic.IList<string> items = GetStringListItems(source);
         pointer = new System.IntPtr(*(int*)target);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)pointer;
-        handle.Target = (object)items;
+        handle.Target = items;
         return target;
     }
     internal static unsafe System.Collections.Generic.IList<string> GetStringListItems(StringListStorage* storage) {
@@ -269,7 +269,7 @@ internal partial class Module1 {
     }
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe StringStorage* InitStringHandle(StringStorage* storage) {
-        System.IntPtr handle = (nint)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
+        System.IntPtr handle = (nint)System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(int*)storage = (int)handle;
         return storage;
     }
@@ -284,7 +284,7 @@ internal partial class Module1 {
     internal static unsafe StringStorage* SetStringHandleValue(StringStorage* storage, string value) {
         nint pointer = new System.IntPtr(*(int*)storage);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)pointer;
-        handle.Target = (object)value;
+        handle.Target = value;
         return storage;
     }
     internal static unsafe string GetStringHandleValue(StringStorage* storage) {
@@ -378,7 +378,7 @@ internal partial class Module1 {
                 // because the source is that block. At most 8 characters fit in the inline area.
                 MoveWideChars((char*)localBuffer, 8u, heapBuffer, _Newsize);
             }
-            memutil_free((void*)heapBuffer);
+            memutil_free(heapBuffer);
         }
         *(int*)((nint)str + 24) = 7;
         SetNativeWStringLength(str, _Newsize);
@@ -462,13 +462,13 @@ internal partial class Module1 {
         GetSchemaManagerInstance((SchemaManagerStorage*)((nint)manager + 8)).SetSchemaPath(new string(path));
     }
     internal static unsafe StringListStorage* InitStringListHandle(StringListStorage* storage, System.Collections.Generic.IList<string> items) {
-        System.IntPtr handle = (nint)System.Runtime.InteropServices.GCHandle.Alloc((object)items);
+        System.IntPtr handle = (nint)System.Runtime.InteropServices.GCHandle.Alloc(items);
         *(int*)storage = (int)handle;
         return storage;
     }
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe SchemaManagerStorage* InitSchemaManagerHandle(SchemaManagerStorage* storage) {
-        System.IntPtr handle = (nint)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
+        System.IntPtr handle = (nint)System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(int*)storage = (int)handle;
         return storage;
     }
@@ -492,7 +492,7 @@ internal partial class Module1 {
     internal static unsafe SchemaManagerStorage* SetSchemaManagerValue(SchemaManagerStorage* storage, Bentley.MicroStation.XmlInstanceApi.XmlInstanceSchemaManager value) {
         nint pointer = new System.IntPtr(*(int*)storage);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)pointer;
-        handle.Target = (object)value;
+        handle.Target = value;
         return storage;
     }
     internal static unsafe SchemaManagerStorage* CopySchemaManagerValue(SchemaManagerStorage* target, SchemaManagerStorage* source) {
@@ -501,7 +501,7 @@ internal partial class Module1 {
         Bentley.MicroStation.XmlInstanceApi.XmlInstanceSchemaManager value = GetSchemaManagerValue(source);
         pointer = new System.IntPtr(*(int*)target);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)pointer;
-        handle.Target = (object)value;
+        handle.Target = value;
         return target;
     }
     internal static unsafe Bentley.MicroStation.XmlInstanceApi.XmlInstanceSchemaManager GetSchemaManagerValue(SchemaManagerStorage* storage) {
@@ -542,7 +542,7 @@ internal partial class Module1 {
     }
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe IdCacheStorage* InitIdCacheHandle(IdCacheStorage* storage) {
-        System.IntPtr handle = (nint)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
+        System.IntPtr handle = (nint)System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(int*)storage = (int)handle;
         return storage;
     }
@@ -566,7 +566,7 @@ internal partial class Module1 {
     internal static unsafe IdCacheStorage* SetIdCacheValue(IdCacheStorage* storage, Bentley.MicroStation.XmlInstanceApi.XmlInstanceIdCache value) {
         nint pointer = new System.IntPtr(*(int*)storage);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)pointer;
-        handle.Target = (object)value;
+        handle.Target = value;
         return storage;
     }
     internal static unsafe IdCacheStorage* CopyIdCacheValue(IdCacheStorage* target, IdCacheStorage* source) {
@@ -574,7 +574,7 @@ internal partial class Module1 {
         Bentley.MicroStation.XmlInstanceApi.XmlInstanceIdCache value = GetIdCacheValue(source);
         pointer = new System.IntPtr(*(int*)target);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)pointer;
-        handle.Target = (object)value;
+        handle.Target = value;
         return target;
     }
     internal static unsafe Bentley.MicroStation.XmlInstanceApi.XmlInstanceIdCache GetIdCacheValue(IdCacheStorage* storage) {
@@ -593,12 +593,12 @@ internal partial class Module1 {
     }
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe ApiStorage* InitApiHandle(ApiStorage* storage) {
-        System.IntPtr handle = (nint)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
+        System.IntPtr handle = (nint)System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(int*)storage = (int)handle;
         return storage;
     }
     internal static unsafe ApiStorage* InitApiHandle(ApiStorage* storage, Bentley.MicroStation.XmlInstanceApi.XmlInstanceApi value) {
-        System.IntPtr handle = (nint)System.Runtime.InteropServices.GCHandle.Alloc((object)value);
+        System.IntPtr handle = (nint)System.Runtime.InteropServices.GCHandle.Alloc(value);
         *(int*)storage = (int)handle;
         return storage;
     }
@@ -623,7 +623,7 @@ internal partial class Module1 {
         Bentley.MicroStation.XmlInstanceApi.XmlInstanceApi value = GetApiInstance(source);
         pointer = new System.IntPtr(*(int*)target);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)pointer;
-        handle.Target = (object)value;
+        handle.Target = value;
         return target;
     }
     internal static unsafe Bentley.MicroStation.XmlInstanceApi.XmlInstanceApi GetApiValue(ApiStorage* storage) {
@@ -667,7 +667,7 @@ internal partial class Module1 {
         return (byte)result != 0;
     }
     internal static unsafe int KeepCookieAlive(void* cookie) {
-        System.GC.KeepAlive((object)int.MaxValue);
+        System.GC.KeepAlive(int.MaxValue);
         return 0;
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -786,7 +786,7 @@ internal partial class Module1 {
             if (counted) {
                 HandleRegistrationFailure(support, null);
             }
-            ReportStartupFailure(GetStringHandleValue((StringStorage*)support), (System.Exception)null);
+            ReportStartupFailure(GetStringHandleValue((StringStorage*)support), null);
         }
     }
     internal static unsafe Startup.LanguageSupport* InitLanguageSupportHandle(Startup.LanguageSupport* support) {
@@ -800,7 +800,7 @@ internal partial class Module1 {
     internal static unsafe System.ValueType GetManagedHandleValue() {
         if (managedHandleSlot != null) {
             nint slot = new System.IntPtr(managedHandleSlot);
-            return (System.ValueType)System.Runtime.InteropServices.GCHandle.FromIntPtr(slot);
+            return System.Runtime.InteropServices.GCHandle.FromIntPtr(slot);
         }
         return null;
     }

@@ -445,7 +445,7 @@ namespace Bentley.DTM.Element
                 if (value is int)
                     styleId = (Bentley.Internal.MicroStation.LineStyleID)((int)value);
                 else
-                    styleId = (Bentley.Internal.MicroStation.LineStyleID)((object)value);
+                    styleId = (Bentley.Internal.MicroStation.LineStyleID)value;
                 return new Bentley.Internal.MicroStation.LineStyle(modelReference, styleId).Name;
             }
             string stringValue = value as string;

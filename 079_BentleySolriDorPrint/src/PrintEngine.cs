@@ -120,7 +120,7 @@ namespace Bentley.SolriDor.Print
 
 		public PrintEngine ()
 			{
-			m_printEngine = (Ustn.Plot.PrintEngine*) Ustn.Plot.PrintEngine.Create ();
+			m_printEngine = Ustn.Plot.PrintEngine.Create();
 			}
 
 		public void InvokeStatusEvent ()
@@ -231,7 +231,7 @@ namespace Bentley.SolriDor.Print
 				true, 
 				printSetSurrogate,
 				printDefinitionSurrogate,
-				((IPrintSetItem)printDefinition).PrintSet.Printer, 
+                printDefinition.PrintSet.Printer, 
 				true, 
 				null, // does not apply when not PRINTING
 				false, // does not apply when not PRINTING

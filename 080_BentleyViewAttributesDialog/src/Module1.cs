@@ -1368,7 +1368,7 @@ internal static unsafe partial class Module1
 	internal static int CompareSeedOptionsTabPages(ViewAttributesDialogInterface.ViewSeedOptionsTabPage lhs, ViewAttributesDialogInterface.ViewSeedOptionsTabPage rhs) {
 		// Ordering ignores case, so "Alpha" and "alpha" compare equal and their relative order
 		// after sorting is not defined by this method.
-		return string.Compare(((TabPage)lhs).Text, ((TabPage)rhs).Text, true);
+		return string.Compare(lhs.Text, rhs.Text, true);
 	}
 
 	internal unsafe static sbyte* ScopedStringGetAnsi(ScopedString* scopedString) {
@@ -1593,7 +1593,7 @@ internal static unsafe partial class Module1
 		// Returns null when no handle is stored, so callers have to check the result before
 		// casting.
 		if (domainHandle != null) {
-			return (ValueType)GCHandle.FromIntPtr(new IntPtr(domainHandle));
+			return GCHandle.FromIntPtr(new IntPtr(domainHandle));
 		}
 		return null;
 	}

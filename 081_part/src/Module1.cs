@@ -270,7 +270,7 @@ internal static partial class Module1
 	/// </summary>
 	internal unsafe static void RegisterSchemaLocater(ReprojectionSettingsManager* pThis)
 	{
-		Bentley.ECObjects.ECObjects.AddSchemaLocater((IECSchemaLocater)ReprojectionSettingsECObjects.Instance);
+		Bentley.ECObjects.ECObjects.AddSchemaLocater(ReprojectionSettingsECObjects.Instance);
 	}
 
 	/// <summary>
@@ -281,7 +281,7 @@ internal static partial class Module1
 	internal unsafe static IGeoCoordinateReprojectionSettings* GetReprojectionSettings(ReprojectionSettingsManager* t, DgnModelRef* modelRef)
 	{
 		IECInstance eCSettingsInstance = ReprojectionSettingsECObjects.Instance.GetReprojectionSettingsInstance(modelRef);
-		if (null != (object)eCSettingsInstance)
+		if (null != eCSettingsInstance)
 		{
 			IGeoCoordinateReprojectionSettings* p = CreateSettingsFromInstance(t, eCSettingsInstance);
 			if (null != p)
@@ -484,7 +484,7 @@ internal static partial class Module1
 			IECInstance defaultReferenceSettingsInstance = ReprojectionSettingsECObjects.Instance.GetDefaultReferenceSettingsInstance();
 			// If CreateSettingsFromInstance returns null, the slot stays zero and the timestamp
 			// below is still set, so the next call tries again.
-			if (null != (object)defaultReferenceSettingsInstance)
+			if (null != defaultReferenceSettingsInstance)
 			{
 				*((int*)t + 2) = (int)CreateSettingsFromInstance(t, defaultReferenceSettingsInstance);
 			}

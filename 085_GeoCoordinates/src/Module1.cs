@@ -21,7 +21,7 @@ internal static partial class Module1
             nint buffer = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(GetHandleTarget((StringRoot*)((byte*)scopedString + 8)));
             ((int*)scopedString)[3] = (int)buffer;
         }
-        return (nint)((int*)scopedString)[3];
+        return ((int*)scopedString)[3];
     }
 
     /// <summary>
@@ -52,10 +52,10 @@ internal static partial class Module1
         // Depth must be set before images are added, since changing ColorDepth afterwards clears
         // the collection.
         imageList.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
-        Bentley.Internal.MicroStation.Icon libraryIcon = new Bentley.Internal.MicroStation.Icon("FolderClosed", (Bentley.Internal.MicroStation.IconType)1464427374, (Bentley.Internal.MicroStation.IconStyle)0, (Bentley.Internal.MicroStation.ColorIndex)(-1), ref imageSize);
-        Bentley.Internal.MicroStation.Icon favoritesIcon = new Bentley.Internal.MicroStation.Icon("FolderClosed", (Bentley.Internal.MicroStation.IconType)1464427374, (Bentley.Internal.MicroStation.IconStyle)0, (Bentley.Internal.MicroStation.ColorIndex)(-1), ref imageSize);
-        Bentley.Internal.MicroStation.Icon groupIcon = new Bentley.Internal.MicroStation.Icon("FolderClosed", (Bentley.Internal.MicroStation.IconType)1464427374, (Bentley.Internal.MicroStation.IconStyle)0, (Bentley.Internal.MicroStation.ColorIndex)(-1), ref imageSize);
-        Bentley.Internal.MicroStation.Icon gcsIcon = new Bentley.Internal.MicroStation.Icon("GeoCoord", (Bentley.Internal.MicroStation.IconType)1464427374, (Bentley.Internal.MicroStation.IconStyle)0, (Bentley.Internal.MicroStation.ColorIndex)(-1), ref imageSize);
+        Bentley.Internal.MicroStation.Icon libraryIcon = new Bentley.Internal.MicroStation.Icon("FolderClosed", (Bentley.Internal.MicroStation.IconType)1464427374, 0, (Bentley.Internal.MicroStation.ColorIndex)(-1), ref imageSize);
+        Bentley.Internal.MicroStation.Icon favoritesIcon = new Bentley.Internal.MicroStation.Icon("FolderClosed", (Bentley.Internal.MicroStation.IconType)1464427374, 0, (Bentley.Internal.MicroStation.ColorIndex)(-1), ref imageSize);
+        Bentley.Internal.MicroStation.Icon groupIcon = new Bentley.Internal.MicroStation.Icon("FolderClosed", (Bentley.Internal.MicroStation.IconType)1464427374, 0, (Bentley.Internal.MicroStation.ColorIndex)(-1), ref imageSize);
+        Bentley.Internal.MicroStation.Icon gcsIcon = new Bentley.Internal.MicroStation.Icon("GeoCoord", (Bentley.Internal.MicroStation.IconType)1464427374, 0, (Bentley.Internal.MicroStation.ColorIndex)(-1), ref imageSize);
         images.Add(Bentley.GeoCoordinates.GCSSelectionPanel.LibraryImageKey, libraryIcon.GetIcon());
         images.Add(Bentley.GeoCoordinates.GCSSelectionPanel.FavoritesImageKey, favoritesIcon.GetIcon());
         images.Add(Bentley.GeoCoordinates.GCSSelectionPanel.GroupImageKey, groupIcon.GetIcon());
@@ -97,14 +97,14 @@ internal static partial class Module1
         }
         Bentley.MicroStation.WinForms.Adapter adapter = new Bentley.MicroStation.WinForms.Adapter();
         adapter.Modal = true;
-        ((System.Windows.Forms.Control)adapter).Name = "GCSProperties";
-        ((System.Windows.Forms.Form)adapter).Text = Bentley.GeoCoordinates.GeoCoordinateLocalization.GetLocalizedString("GCSProperties");
+        adapter.Name = "GCSProperties";
+        adapter.Text = Bentley.GeoCoordinates.GeoCoordinateLocalization.GetLocalizedString("GCSProperties");
         // The contents object fills the form as a side effect, so the instance need not be kept.
-        new Bentley.GeoCoordinates.PropertiesFormContents((System.Windows.Forms.Form)adapter, coordinateSystem, editCSMapData, true, editNonCSMapData);
+        new Bentley.GeoCoordinates.PropertiesFormContents(adapter, coordinateSystem, editCSMapData, true, editNonCSMapData);
         // Ties the dialog's lifetime to the add-in instance, using the form name as its
         // identifier.
-        adapter.AttachAsTopLevelForm((Bentley.ResourceManagement.IMatchLifetime)Bentley.GeoCoordinates.GCSAddIn.Instance, true, ((System.Windows.Forms.Control)adapter).Name);
-        System.Windows.Forms.DialogResult result = ((System.Windows.Forms.Form)adapter).ShowDialog();
+        adapter.AttachAsTopLevelForm(Bentley.GeoCoordinates.GCSAddIn.Instance, true, adapter.Name);
+        System.Windows.Forms.DialogResult result = adapter.ShowDialog();
         if (null != adapter)
         {
             ((System.IDisposable)adapter).Dispose();
@@ -121,7 +121,7 @@ internal static partial class Module1
         using (Bentley.GeoCoordinates.DefaultReprojectionSettingsForm form = new Bentley.GeoCoordinates.DefaultReprojectionSettingsForm())
         {
             // Settings are saved only on OK; any other result discards the user's changes.
-            if (System.Windows.Forms.DialogResult.OK == ((System.Windows.Forms.Form)form).ShowDialog())
+            if (System.Windows.Forms.DialogResult.OK == form.ShowDialog())
             {
                 form.SaveSettings();
             }
@@ -149,7 +149,7 @@ internal static partial class Module1
     {
         // The handle starts with no target; SetHandleTarget fills it later, and the int at offset
         // 0 holds it.
-        nint handleValue = (nint)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
+        nint handleValue = (nint)System.Runtime.InteropServices.GCHandle.Alloc(null);
         ((int*)slot)[0] = (int)handleValue;
         return slot;
     }

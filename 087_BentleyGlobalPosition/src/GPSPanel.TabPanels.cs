@@ -219,7 +219,7 @@ public class GPSStatusPanel : System.Windows.Forms.Panel, IGPSPositionSensitive
             {
             // The radius comes from the width alone, so a control taller than it is wide still
             // places satellites on a circle sized by its width.
-            double radius = (double)extent.X / 2.0;
+            double radius = extent.X / 2.0;
             double elevation = satInfo.ElevationAngle;
             // scale elevation to radius of inner circle
             double scaledElevation = radius * ((90.0 - elevation) / 90.0);
@@ -350,7 +350,7 @@ public class GPSStatusPanel : System.Windows.Forms.Panel, IGPSPositionSensitive
             // area of 66 pixels, SNR 43 and maxSNR 50, the width is 66 * 43 / 51 = 55.6, truncated
             // to 55. Since maxSNR is at least the largest SNR, no bar reaches the full width. An
             // SNR of 0 gives a zero-width bar that only shows its outline.
-            int barWidth = (int)((double)barExtent.X * ((double)snr / (double)(maxSNR+1)));
+            int barWidth = (int)(barExtent.X * (snr / (double)(maxSNR+1)));
             Rectangle satRect = new Rectangle (barPosition.X, barPosition.Y, barWidth, barExtent.Y);
             graphics.FillRectangle (satBrush, satRect);
             graphics.DrawRectangle (pen, satRect);

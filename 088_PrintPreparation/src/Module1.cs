@@ -255,7 +255,7 @@ internal unsafe partial class Module1
 
     internal static int ScanElementDescr(msElementDescr* pDescr, configscaninfo* pInfo, scanCriteria* pScan)
     {
-        mdlElmdscr_operation(pDescr, (void*)ConfigScanCallback, (void*)pInfo, 11);
+        mdlElmdscr_operation(pDescr, (void*)ConfigScanCallback, pInfo, 11);
         return 0;
     }
 
@@ -326,7 +326,7 @@ internal unsafe partial class Module1
         Bentley.Ustn.DgnModelRef* modelRef = GetScannerModel(scanner);
         // The count is read after the modify call, so it reflects whatever was stored in the
         // scanner while that call ran.
-        mdlModify_elementSingle(modelRef, filePos, 1, 2, GetScannerBuffer(scanner), (void*)scanner, 0);
+        mdlModify_elementSingle(modelRef, filePos, 1, 2, GetScannerBuffer(scanner), scanner, 0);
         return GetScannerCount(scanner);
     }
 
@@ -335,7 +335,7 @@ internal unsafe partial class Module1
         // The operation code passed to mdlElmdscr_operation comes from the scanner field at offset
         // 24.
         int operation = GetScannerFlags(scanner);
-        return mdlElmdscr_operation(descr, GetScannerBuffer(scanner), (void*)scanner, operation);
+        return mdlElmdscr_operation(descr, GetScannerBuffer(scanner), scanner, operation);
     }
 
     internal static ulong GetFrameItemTimestamp(FrameItem* item)

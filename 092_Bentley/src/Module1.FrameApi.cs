@@ -317,11 +317,11 @@ internal partial class Module1
         // Any nonzero display value counts as true.
         if (0 == display)
             {
-            value = (byte) 0;
+            value = 0;
             }
         else
             {
-            value = (byte) 1;
+            value = 1;
             }
         return DisplayFile(filename, value != 0);
         }

@@ -115,7 +115,7 @@ internal unsafe partial class Module1
     {
         if (buffer != null)
         {
-            free((void*)buffer);
+            free(buffer);
             bufferSize = 0;
             buffer = null;
         }

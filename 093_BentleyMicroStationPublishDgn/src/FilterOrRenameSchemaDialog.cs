@@ -109,7 +109,7 @@ namespace Bentley.MicroStation.PublishDgn
             resources.ApplyResources(this.btnOK, "btnOK");
             this.btnOK.Name = "btnOK";
             this.btnOK.UseVisualStyleBackColor = true;
-            this.btnOK.Anchor = (System.Windows.Forms.AnchorStyles) (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
+            this.btnOK.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
             this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
             //
             // btnCancel
@@ -118,14 +118,14 @@ namespace Bentley.MicroStation.PublishDgn
             resources.ApplyResources(this.btnCancel, "btnCancel");
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.UseVisualStyleBackColor = true;
-            this.btnCancel.Anchor = (System.Windows.Forms.AnchorStyles) (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
+            this.btnCancel.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
             this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
             //
             // filterOrRenameSchemaControl1
             //
             resources.ApplyResources (this.filterOrRenameSchemaControl1, "filterOrRenameSchemaControl1");
             this.filterOrRenameSchemaControl1.Name = "filterOrRenameSchemaControl1";
-            this.filterOrRenameSchemaControl1.Anchor = (System.Windows.Forms.AnchorStyles) (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
+            this.filterOrRenameSchemaControl1.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
 
             //
             // FilterOrRenameSchemaDialog

@@ -468,7 +468,7 @@ namespace Bentley.MicroStation.PublishDgn
                         validPackageSettings = false;
                     else
                         {
-                        char[] invalidPathNames = System.IO.Path.GetInvalidFileNameChars() as char [];
+                        char[] invalidPathNames = System.IO.Path.GetInvalidFileNameChars();
 
                         // A valid name resets the tooltip to the full path. An invalid name shows
                         // instead which characters are not allowed.

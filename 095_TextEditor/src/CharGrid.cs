@@ -133,7 +133,7 @@ namespace TextEditor
                         {
                             m_currentSelectedChar++;
                         }
-                        else if (vsBar != null && vsBar.Value < vsBar.Maximum - (int)m_rows)
+                        else if (vsBar != null && vsBar.Value < vsBar.Maximum - m_rows)
                         {
                             // Moving right past the last cell scrolls forward by m_rows and wraps
                             // to the first cell.
@@ -150,7 +150,7 @@ namespace TextEditor
                             m_currentSelectedChar += m_cols;
                         }
                         // Move down a row. If on the last scroll the bar
-                        else if (vsBar != null && vsBar.Value < vsBar.Maximum - (int)m_rows)
+                        else if (vsBar != null && vsBar.Value < vsBar.Maximum - m_rows)
                         {
                             vsBar.Value += m_rows;
                             vsBar.Invalidate();
@@ -251,7 +251,7 @@ namespace TextEditor
             SuspendLayout();
             // Re-init the character cells with the character at the start index
             // and the next rows cols-1
-            for (int i = start; i < start + (int)m_rows * m_cols; i++)
+            for (int i = start; i < start + m_rows * m_cols; i++)
             {
                 if (i < array.Length)
                 {
@@ -397,7 +397,7 @@ namespace TextEditor
                         rcChar.Y += 1;
 
                         // Mark the current character
-                        if (m_currentSelectedChar != null && (int)m_currentSelectedChar == (int)row * m_cols + col)
+                        if (m_currentSelectedChar != null && (int)m_currentSelectedChar == row * m_cols + col)
                         {
                             SolidBrush brushCurrent = new SolidBrush(Color.FromArgb(100, 209, 209, 209));
 
@@ -483,8 +483,8 @@ namespace TextEditor
             base.OnMouseClick(e);
             this.Focus();
             m_currentSelectedChar =
-               (byte)((byte)(e.Y * m_rows / Height) * m_cols + 
-               (float)e.X * (float)m_cols/ Width);
+               (byte)((byte)(e.Y * m_rows / Height) * m_cols +
+               e.X * (float)m_cols/ Width);
 
             Invalidate();            
         }
@@ -522,9 +522,9 @@ namespace TextEditor
                 {
                     vsBar.Value = vsBar.Minimum;
                 }
-                else if (temp > vsBar.Maximum -(int)m_rows + 1)
+                else if (temp > vsBar.Maximum - m_rows + 1)
                 {
-                    vsBar.Value = vsBar.Maximum -(int)m_rows + 1;
+                    vsBar.Value = vsBar.Maximum - m_rows + 1;
                 }
                 else
                 {
@@ -548,7 +548,7 @@ namespace TextEditor
         {
             // The read buffer holds one page of records: with 83 bytes per record and 200 cells it
             // is 16,600 bytes.
-            byte[] tmpArr = new byte[m_maxDescLength * (int)(m_rows * m_cols)];
+            byte[] tmpArr = new byte[m_maxDescLength * m_rows * m_cols];
             string desc = string.Empty;
 
             int count = 0;
@@ -650,8 +650,8 @@ namespace TextEditor
             // Same cell formula as the click handler but all-integer; with 20 columns at a width
             // of 420, e.X = 210 gives column 10. Compared with m_mouseOn so the tooltip is rebuilt
             // only when the pointer enters a new cell.
-            int mouseOn = (int)((int)((int) e.Y * m_rows / Height) * m_cols +  
-                e.X * m_cols / Width);
+            int mouseOn = e.Y * m_rows / Height * m_cols +
+                e.X * m_cols / Width;
 
             if (mouseOn == m_mouseOn) return;
 

@@ -370,7 +370,7 @@ namespace TextEditor
 				hOldFont = SelectObject(hdc, hFont);
 				// Builds the tag of the OS/2 table that GetFontData reads; GDI takes the four tag
 				// characters with the first one in the low byte.
-				UInt32[] tableCount = new UInt32[] { (UInt32)(50 << 24), (UInt32)(47 << 16), (UInt32)(83 << 8), (UInt32)0x4F };  //'O','S','/','2' 
+				UInt32[] tableCount = new UInt32[] { 50 << 24, 47 << 16, 83 << 8, 0x4F };  //'O','S','/','2' 
 				UInt32 xTable = tableCount[0] | tableCount[1] | tableCount[2] | tableCount[3];
 				// A null buffer with zero size asks only for the table's length. GDI_ERROR or zero
 				// means the font has no such table, so the whole 0..0xFFFF range is kept.
@@ -496,7 +496,7 @@ namespace TextEditor
 				{
 					temp = (char)(temp - 0xF000);
 				}
-				wordlib_symbolSelectorInsertText((ushort)temp);
+				wordlib_symbolSelectorInsertText(temp);
 			}
 			catch
 			{

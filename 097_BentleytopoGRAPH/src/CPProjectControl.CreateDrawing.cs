@@ -206,13 +206,13 @@ namespace Bentley.topoGRAPH
                             // Width and height are taken before the move below, and the lists stay
                             // index-aligned with blocks, so widths[i] and heights[i] always
                             // describe blocks[i].
-                            widths.Add(((Point2D)block.PtMax).X - ((Point2D)block.PtMin).X);
-                            heights.Add(((Point2D)block.PtMax).Y - ((Point2D)block.PtMin).Y);
+                            widths.Add(block.PtMax.X - block.PtMin.X);
+                            heights.Add(block.PtMax.Y - block.PtMin.Y);
 
                             // Moving each block by minus its PtMin puts its lower-left corner at
                             // the origin. The layouts below then place a block simply by moving it
                             // by its target position.
-                            Point3D dif = new Point3D(-((Point2D)block.PtMin).X, -((Point2D)block.PtMin).Y, 0);
+                            Point3D dif = new Point3D(-block.PtMin.X, -block.PtMin.Y, 0);
                             block.MoveObject(dif, false);
                             block.PtOrigin = new Point3D(0, 0, 0);
                         }
@@ -228,7 +228,7 @@ namespace Bentley.topoGRAPH
                             // 3, so the last row holds only one block. Each "row" here is stacked
                             // along Y and advances along X, so it is drawn as a column.
                             int rows = (int)Math.Ceiling(Math.Sqrt(blocks.Count));
-                            int collumns = (int)Math.Ceiling((double)blocks.Count / (double)rows);
+                            int collumns = (int)Math.Ceiling(blocks.Count / (double)rows);
                             for (int i = 0; i < rows; i++)
                             {
                                 double max = 0;
@@ -411,7 +411,7 @@ namespace Bentley.topoGRAPH
                     }
                     else
                     {
-                        DTMElement newDtmElement = ((ITGDtmElementManager)TGApplicationBase.Instance.ElementFactory).CreateFromDtm(ref newDtm, destinationModel);
+                        DTMElement newDtmElement = TGApplicationBase.Instance.ElementFactory.CreateFromDtm(ref newDtm, destinationModel);
                         // The name comes from the section profile name through GetNextDTMName, and
                         // the new model is registered in the destination document by name and ID.
                         newDtmElement.Name = TgDtm.GetNextDTMName(destinationModel, data.SectionProfileInfo.Name);

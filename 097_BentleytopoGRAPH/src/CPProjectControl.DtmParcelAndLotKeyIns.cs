@@ -60,7 +60,7 @@ namespace Bentley.topoGRAPH
             foreach (var element in elements)
             {
                 // Element types not listed here are ignored silently, and they add no points.
-                switch ((MsdElementType)element.Type)
+                switch (element.Type)
                 {
                     // Line and line-string elements count as points only when their length is
                     // zero, meaning a degenerate line marks a single location. Lines with length
@@ -167,7 +167,7 @@ namespace Bentley.topoGRAPH
             TGLicensingProxy.MarkFeature(TGFeatureIds.DTM_SELECT_MANDATORYLINES);
             // Starts an interactive locate that tags picked elements as mandatory lines. The
             // second argument is passed as null.
-            Utilities.ComApp.CommandState.StartLocate((ILocateCommandEvents)new SelectDTMLinesCmd(topoGRAPH_DTMLINETYPE.Mandatory, null));
+            Utilities.ComApp.CommandState.StartLocate(new SelectDTMLinesCmd(topoGRAPH_DTMLINETYPE.Mandatory, null));
         }
 
         private void KeyIn_SelectBreaklines()
@@ -176,7 +176,7 @@ namespace Bentley.topoGRAPH
             TGLicensingProxy.MarkFeature(TGFeatureIds.DTM_SELECT_BREAKLINES);
             // Same selection command as for mandatory lines, but picked elements are tagged as
             // breaklines.
-            Utilities.ComApp.CommandState.StartLocate((ILocateCommandEvents)new SelectDTMLinesCmd(topoGRAPH_DTMLINETYPE.Breakline, null));
+            Utilities.ComApp.CommandState.StartLocate(new SelectDTMLinesCmd(topoGRAPH_DTMLINETYPE.Breakline, null));
         }
 
         private void KeyIn_ProcessMandatoryLines()
@@ -185,14 +185,14 @@ namespace Bentley.topoGRAPH
             TGLicensingProxy.MarkFeature(TGFeatureIds.DTM_PROCESS_MANDATORYLINES);
             // Processing differs from selection only by the line type passed, so mandatory lines
             // and breaklines share one command class.
-            Utilities.ComApp.CommandState.StartLocate((ILocateCommandEvents)new ProcessDTMLinesCmd(topoGRAPH_DTMLINETYPE.Mandatory));
+            Utilities.ComApp.CommandState.StartLocate(new ProcessDTMLinesCmd(topoGRAPH_DTMLINETYPE.Mandatory));
         }
 
         private void KeyIn_ProcessBreakLines()
         {
             // Check licensing
             TGLicensingProxy.MarkFeature(TGFeatureIds.DTM_PROCESS_BREAKLINES);
-            Utilities.ComApp.CommandState.StartLocate((ILocateCommandEvents)new ProcessDTMLinesCmd(topoGRAPH_DTMLINETYPE.Breakline));
+            Utilities.ComApp.CommandState.StartLocate(new ProcessDTMLinesCmd(topoGRAPH_DTMLINETYPE.Breakline));
         }
 
         private void KeyIn_ProcessBoundary()
@@ -200,7 +200,7 @@ namespace Bentley.topoGRAPH
             // Check licensing
             TGLicensingProxy.MarkFeature(TGFeatureIds.DTM_PROCESS_BOUNDARY);
             // Boundary processing has its own command class with no line-type argument.
-            Utilities.ComApp.CommandState.StartLocate((ILocateCommandEvents)new ProcessDTMBoundaryCmd());
+            Utilities.ComApp.CommandState.StartLocate(new ProcessDTMBoundaryCmd());
         }
 
         #endregion
@@ -213,21 +213,21 @@ namespace Bentley.topoGRAPH
             TGLicensingProxy.MarkFeature(TGFeatureIds.VOLUME_2PLANES);
             // All three volume commands share one command class; the volume type picks which two
             // surfaces are compared.
-            Utilities.ComApp.CommandState.StartLocate((ILocateCommandEvents)new VolumeCmd(VolumeCmd.VolumeType.Plane_X_Plane));
+            Utilities.ComApp.CommandState.StartLocate(new VolumeCmd(VolumeCmd.VolumeType.Plane_X_Plane));
         }
 
         private void KeyIn_VolumeDtmPlane()
         {
             // Check licensing
             TGLicensingProxy.MarkFeature(TGFeatureIds.VOLUME_DTM_PLANE);
-            Utilities.ComApp.CommandState.StartLocate((ILocateCommandEvents)new VolumeCmd(VolumeCmd.VolumeType.Dtm_X_Plane));
+            Utilities.ComApp.CommandState.StartLocate(new VolumeCmd(VolumeCmd.VolumeType.Dtm_X_Plane));
         }
 
         private void KeyIn_Volume2Dtms()
         {
             // Check licensing
             TGLicensingProxy.MarkFeature(TGFeatureIds.VOLUME_2DTMS);
-            Utilities.ComApp.CommandState.StartLocate((ILocateCommandEvents)new VolumeCmd(VolumeCmd.VolumeType.Dtm_X_Dtm));
+            Utilities.ComApp.CommandState.StartLocate(new VolumeCmd(VolumeCmd.VolumeType.Dtm_X_Dtm));
         }
 
         #endregion
@@ -241,14 +241,14 @@ namespace Bentley.topoGRAPH
 
             // The merge and point-elevation commands run only through their locate commands;
             // nothing is prepared here beforehand.
-            Utilities.ComApp.CommandState.StartLocate((ILocateCommandEvents)new MergeDtmCmd());
+            Utilities.ComApp.CommandState.StartLocate(new MergeDtmCmd());
         }
 
         private void KeyIn_PointElevationDTM()
         {
             // Check licensing
             TGLicensingProxy.MarkFeature(TGFeatureIds.POINT_ELEVATION_DTM);
-            Utilities.ComApp.CommandState.StartLocate((ILocateCommandEvents)new PointElevationCmd());
+            Utilities.ComApp.CommandState.StartLocate(new PointElevationCmd());
         }
 
         #endregion

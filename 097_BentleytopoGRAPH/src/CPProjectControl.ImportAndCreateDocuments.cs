@@ -50,7 +50,7 @@ namespace Bentley.topoGRAPH
                                 doc.GraphDocFileID = GetNextGraphDocID();
                                 var docdat = doc.SaveToMemory();
                                 ProjectDataModel.WriteData(doc.GraphDocFileID, docdat);
-                                CurrentProjectDoc.AddDocument((CPGraphDoc)doc);
+                                CurrentProjectDoc.AddDocument(doc);
                                 doc.GraphDocChanged += CurrentGraphDoc_GraphDocChanged;
                                 OpenGraphDoc(doc);
                                 SaveGraphDocIDList(CurrentProjectDoc);
@@ -205,7 +205,7 @@ namespace Bentley.topoGRAPH
 
                     Bentley.Interop.MicroStationDGN.Application userApp = Bentley.MicroStation.InteropServices.Utilities.ComApp;
 
-                    foreach (CPCoordinate coordinate in ((CPGraphDocTopographic)docTopographic).CoordinatePoints)
+                    foreach (CPCoordinate coordinate in docTopographic.CoordinatePoints)
                     {
                         // Points with an empty name or an invalid position are skipped.
                         if (coordinate.Name.Length > 0 && coordinate.Point.IsValid())
@@ -303,7 +303,7 @@ namespace Bentley.topoGRAPH
                 Guid guid = docInfo.Guid;
                 var str = guid.ToString();
                 if (docInfo.MainObject is CPGraphDocEarthworks)
-                    str = ((CPGraphDocRoad)((CPGraphDocEarthworks)docInfo.MainObject)).HAlignment.Stakeouts[0].Guid.ToString();
+                    str = ((CPGraphDocEarthworks)docInfo.MainObject).HAlignment.Stakeouts[0].Guid.ToString();
                 if (TGApplicationBase.GetInstanceAs<TGApplication>().WindowManager.WindowExists(str)) numberOpened++;
             }
             CPGraphDoc graphDoc = (CPGraphDoc)((TreeViewNodeTag)nodeDoc.Tag).DocInfo.MainObject;

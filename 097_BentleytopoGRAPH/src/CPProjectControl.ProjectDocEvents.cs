@@ -405,7 +405,7 @@ namespace Bentley.topoGRAPH
             {
                 CPGraphDocRoad graphDocRoad = tag.DocInfo.MainObject as CPGraphDocRoad;
 
-                if (graphDocRoad == null || ((List<CPStakeout>)graphDocRoad.HAlignment.Stakeouts).Count == 0)
+                if (graphDocRoad == null || graphDocRoad.HAlignment.Stakeouts.Count == 0)
                 {
                     // An earthworks node whose road is not loaded or has no stakeouts has no
                     // window, so null is returned.

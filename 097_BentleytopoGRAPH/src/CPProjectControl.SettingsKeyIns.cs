@@ -40,7 +40,7 @@ namespace Bentley.topoGRAPH
         void KeyIn_AppGraphicViewSettings(object sender, Janus.Windows.Ribbon.CommandEventArgs e)
         {
             Core.TGLicensingProxy.MarkFeature(Core.TGFeatureIds.SETTINGS_APP_GRAPHICVIEW);
-            var doc = new CPGraphic.Document.Settings.CPSettings((CPObject)null, (CPGraphic.Document.Settings.CPSettings)null);
+            var doc = new CPGraphic.Document.Settings.CPSettings(null, null);
             DlgDrawingSettings dlg = new DlgDrawingSettings(AppCfg.Instance.AppSettings, doc, null, false, false, true);
 
            

@@ -125,7 +125,7 @@ namespace Bentley.topoGRAPH
                     // The menu caption shows the scale as a ratio with no decimals, so a scale of
                     // 500 reads as "1:500".
                     commandManagerItemTreeNodeScale.Text = CPTG3DStrings.Scale +
-                      " 1:" + CPFormatter.FormatValue((double)dlgGraphicScale.GraphicScale, 0);
+                      " 1:" + CPFormatter.FormatValue(dlgGraphicScale.GraphicScale, 0);
 
                     currentDoc.Settings.DrawingSettings.Scale = dlgGraphicScale.GraphicScale;
 
@@ -164,7 +164,7 @@ namespace Bentley.topoGRAPH
                             existingNames.AddRange(names);
                         }
                     }
-                    var dlgConvertLegacyCoordinates = new Tg98Converter.DlgConvertLegacyCoordinates((string)null, (object)null, (string)null, existingNames, (string)null, true);
+                    var dlgConvertLegacyCoordinates = new Tg98Converter.DlgConvertLegacyCoordinates(null, null, null, existingNames, null, true);
                     if (dlgConvertLegacyCoordinates.ShowDialog() == DialogResult.OK)
                     {
                         SaveConvertedLegacyDocument(dlgConvertLegacyCoordinates.CreatedObj as CPGraphDoc);
@@ -444,7 +444,7 @@ namespace Bentley.topoGRAPH
         {
             var tag = (TreeViewNodeTag)treeViewProject.SelectedNode.Tag;
             List<string> list = GetDocumentNames(tag);
-            var propObject = tag.DocInfo.MainObject == null ? tag.DocInfo as CPObject : tag.DocInfo.MainObject;
+            var propObject = tag.DocInfo.MainObject == null ? tag.DocInfo : tag.DocInfo.MainObject;
             var name = string.Empty; //preselected name
             if (propObject is CPDocumentInfo)
                 name = (propObject as CPDocumentInfo).Name;
@@ -579,7 +579,7 @@ namespace Bentley.topoGRAPH
                             var elem = tag.DocInfo.MainObject as CPNameable;
                             treeViewProject.SelectedNode.Text = elem.Name;
 
-                            var graphDoc = ((CPObject)elem).Parent as CPGraphDoc;
+                            var graphDoc = elem.Parent as CPGraphDoc;
                             if (graphDoc != null)
                                 graphDoc.Changed = true;
                         }

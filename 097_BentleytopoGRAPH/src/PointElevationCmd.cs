@@ -63,8 +63,8 @@ namespace Bentley.topoGRAPH
                     {
                         // X and Y are read through a 2D cast of the origin, and all three values
                         // are scaled to UORs for draping.
-                        DPoint3d inputPoint = DPoint3d.FromXYZ(((CPPoint2D)tgPoint.GeomPoint.Origin).X * UORConvert,
-                            ((CPPoint2D)tgPoint.GeomPoint.Origin).Y * UORConvert, tgPoint.GeomPoint.Origin.Z * UORConvert);
+                        DPoint3d inputPoint = DPoint3d.FromXYZ(tgPoint.GeomPoint.Origin.X * UORConvert,
+                            tgPoint.GeomPoint.Origin.Y * UORConvert, tgPoint.GeomPoint.Origin.Z * UORConvert);
                         DTMDrapedPoint drapedPoint = this.baseDTMElement.DTM.DrapePoint(inputPoint);
                         Point3d pt3d;
                         pt3d = new Point3d();

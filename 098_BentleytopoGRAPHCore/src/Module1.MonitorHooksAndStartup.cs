@@ -415,7 +415,7 @@ internal partial class Module1
 			{
 				ReleaseAfterFailure(languageSupport, null);
 			}
-			ThrowModuleLoadException(GetHandleMessage((NativeHandleCell*)languageSupport), (Exception)null);
+			ThrowModuleLoadException(GetHandleMessage((NativeHandleCell*)languageSupport), null);
 		}
 	}
 

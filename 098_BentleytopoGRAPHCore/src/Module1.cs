@@ -356,7 +356,7 @@ internal partial class Module1
     /// </summary>
     internal unsafe static ListHandle *AllocateListHandle(ListHandle *handle, System.Collections.Generic.List<ulong> list)
     {
-        System.IntPtr pointer = (nint)System.Runtime.InteropServices.GCHandle.Alloc((object)list);
+        System.IntPtr pointer = (nint)System.Runtime.InteropServices.GCHandle.Alloc(list);
         *(int*)handle = (int)pointer.ToPointer();
         return handle;
     }
@@ -393,7 +393,7 @@ internal partial class Module1
     /// </summary>
     internal unsafe static ArrayHandle* AllocateArrayHandle(ArrayHandle* handle, ulong[] array)
     {
-        System.IntPtr pointer = (nint)System.Runtime.InteropServices.GCHandle.Alloc((object)array);
+        System.IntPtr pointer = (nint)System.Runtime.InteropServices.GCHandle.Alloc(array);
         *(int*)handle = (int)pointer.ToPointer();
         return handle;
     }

@@ -148,7 +148,7 @@ namespace Bentley.topoGRAPH.Core
                 IECInstance instance = ecClass.CreateInstance();
                 // The instance id ties this record to one element in one model: it is built from
                 // the model reference pointer and the element id, widened to ulong.
-                instance.InstanceId = DgnECPersistence.CreatePartialInstanceId( ecConnection, new IntPtr( (void*)modelRef ), (ulong)elementId );
+                instance.InstanceId = DgnECPersistence.CreatePartialInstanceId( ecConnection, new IntPtr(modelRef), elementId);
                 return instance;
             }
 

@@ -67,7 +67,7 @@ namespace Bentley.topoGRAPH.Core
         internal static topoGRAPH_MODELTYPE? StoredModelType(ModelReference model)
         {
             HostXAttribute stored = model == null ? null : model.XAttributes.FirstOrDefault(x => x.HandlerId == ModelHandlerId);
-            return stored == null ? (topoGRAPH_MODELTYPE?)null : (topoGRAPH_MODELTYPE)BitConverter.ToInt32(stored.ReadRawData(), 0);
+            return stored == null ? null : (topoGRAPH_MODELTYPE)BitConverter.ToInt32(stored.ReadRawData(), 0);
         }
 
         /// <summary>

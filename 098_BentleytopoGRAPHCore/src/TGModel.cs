@@ -197,7 +197,7 @@ namespace Bentley.topoGRAPH.Core
                         finally
                         {
                             if (!succeeded)
-                                Module1.delete((void*)modelSettings);
+                                Module1.delete(modelSettings);
                         }
                         // A null lookup result leaves _modelSettings at zero, so the next read
                         // tries again. Any non-zero result is cached for the life of the model.

@@ -98,7 +98,7 @@ namespace Bentley.topoGRAPH.Core
         {
             // Turns a step count into a whole percent, rounded down: step 10 of a range of 40
             // gives 1000 / 40 = 25.
-            this.SetProgressPercent((int)((uint)((uint)newStep * 100) / this._Range), newMessage);
+            this.SetProgressPercent((int)((uint)newStep * 100 / this._Range), newMessage);
         }
         public virtual void SetProgress(int newStep, string newMessage)
         {

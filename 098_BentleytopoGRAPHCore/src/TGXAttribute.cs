@@ -18,7 +18,7 @@ namespace Bentley.topoGRAPH.Core
             return id;
         }
 
-       public static ushort _MinorId = (ushort)0x0A;
+       public static ushort _MinorId = 0x0A;
 
         public static unsafe byte[] ReadConstructionData(uint filePosition, ITGModel model)
         {

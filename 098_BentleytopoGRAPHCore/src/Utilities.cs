@@ -77,7 +77,7 @@ namespace Bentley.topoGRAPH.Core
         {
             var modelRefPtr = new IntPtr(modelRef);
             // The cast throws InvalidCastException if the element found is not a TElement.
-            return (TElement)Element.FromElementID((UInt64)theElementId, modelRefPtr);
+            return (TElement)Element.FromElementID(theElementId, modelRefPtr);
         }
 
         public unsafe static Bentley.Interop.MicroStationDGN.ModelReference GetInteropModelReference(ModelReference modelReference)

@@ -133,13 +133,13 @@ namespace Bentley.MicroStation.PublishDgn.TransformationControls
             // element and its HideItemTypesWithNoItems flag stay as they were.
             if (mapSchemaSettingsList.Count != 0)
                 {
-                XmlElement mapSettings = (XmlElement)doc.CreateElement ("MapSchemaTransformations");
+                XmlElement mapSettings = doc.CreateElement("MapSchemaTransformations");
                 for (int i = 0; i < mapSchemaSettingsList.Count; i++)
                     {                                        
                     MapSchemaSettings settings = mapSchemaSettingsList[i];
 
-                    XmlElement eElem = (XmlElement) doc.CreateElement ("MapSchemaTransformation");
-                    XmlElement schemaElem = (XmlElement) doc.CreateElement ("SourceSchemaFullName");
+                    XmlElement eElem = doc.CreateElement("MapSchemaTransformation");
+                    XmlElement schemaElem = doc.CreateElement("SourceSchemaFullName");
                     schemaElem.InnerText = settings.SourceSchemaFullName;
                     eElem.AppendChild (schemaElem);
                     
@@ -148,7 +148,7 @@ namespace Bentley.MicroStation.PublishDgn.TransformationControls
                     IECSchema evolvedSchema = settings.m_evolvedSchema;
                     Logger.Log.info ("Serializing Evolved schema " + evolvedSchema.FullName);
                         
-                    XmlElement evolved = (XmlElement) doc.CreateElement ("EvolvedSchema");
+                    XmlElement evolved = doc.CreateElement("EvolvedSchema");
                     ECSchemaXmlStringWriter eWriter = new ECSchemaXmlStringWriter();
                     // The schema XML is stored as element text, so it is escaped inside the
                     // settings document and must be read back as a string.
@@ -161,7 +161,7 @@ namespace Bentley.MicroStation.PublishDgn.TransformationControls
                         {
                         for (int count = 0; count<settings.EvolvedSupplementalSchemas.Count; count++)
                             {
-                            XmlElement sElem = (XmlElement) doc.CreateElement ("SupplementalSchema");
+                            XmlElement sElem = doc.CreateElement("SupplementalSchema");
                             ECSchemaXmlStringWriter sWriter = new ECSchemaXmlStringWriter();                                
                             // The source schema itself and the source supplemental schemas are not
                             // written; only the full name of the source identifies it.
@@ -230,7 +230,7 @@ namespace Bentley.MicroStation.PublishDgn.TransformationControls
             {
             // Used when there are no transformations: this replaces any existing block with one
             // that holds only the flag, dropping earlier transformations.
-            XmlElement mapSettings = (XmlElement) doc.CreateElement ("MapSchemaTransformations");
+            XmlElement mapSettings = doc.CreateElement("MapSchemaTransformations");
             XmlElement hideItemTypesWithNoItems = doc.CreateElement ("HideItemTypesWithNoItems");
             hideItemTypesWithNoItems.InnerText = hideItemsTypeWithNoItems.ToString();
             mapSettings.AppendChild (hideItemTypesWithNoItems);

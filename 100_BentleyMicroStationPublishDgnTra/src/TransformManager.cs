@@ -1159,10 +1159,10 @@ namespace Bentley.MicroStation.PublishDgn.TransformationControls
                     string tooltip = string.Format(GetLocalizedString("TXT_Derived_Property_ToolTip"), originClass.DisplayLabel, originClass.Schema.DisplayLabel);
                     propertyNode.ToolTipText = tooltip;
                 }
-                else if (null != (object)( ecProperty.BaseProperty))
+                else if (null != ecProperty.BaseProperty)
                 {
                     IECProperty ecPropertyBase = ecProperty;
-                    while (null != (object)(ecPropertyBase.BaseProperty))
+                    while (null != ecPropertyBase.BaseProperty)
                     {
                         ecPropertyBase = ecPropertyBase.BaseProperty;
                     }
@@ -1550,10 +1550,10 @@ namespace Bentley.MicroStation.PublishDgn.TransformationControls
                         if (!filteredClasses.Contains(originClass))
                         filteredClasses.Add(originClass);
                     }
-                    else if (null != (object)(property.BaseProperty))
+                    else if (null != property.BaseProperty)
                     {
                         IECProperty ecPropertyBase = property;
-                        while (null != (object)(ecPropertyBase.BaseProperty))
+                        while (null != ecPropertyBase.BaseProperty)
                         {
                             ecPropertyBase = ecPropertyBase.BaseProperty;
                         }

@@ -1489,7 +1489,7 @@ namespace c
         /// </summary>
         internal unsafe static AgendaOperation ElementSetToolGetAgendaOperation(global::MstnElementSetTool* b)
         {
-            return (AgendaOperation) 0;
+            return 0;
         }
 
         /// <summary>
@@ -2296,7 +2296,7 @@ namespace c
                     // copy to fit inline.
                     WideMemoryCopy(localBuffer, 8, buf, _Newsize);
                 }
-                memutil_free((void*) buf);
+                memutil_free(buf);
             }
             *(int*) ((byte*) b + 24) = 7;
             // The size and terminator are set for the now-inline buffer.
@@ -2431,22 +2431,22 @@ namespace c
 
         internal static void InitializeProcessState()
         {
-            processState = (Progress.State) 0;
+            processState = 0;
         }
 
         internal static void InitializeNativeState()
         {
-            nativeState = (Progress.State) 0;
+            nativeState = 0;
         }
 
         internal static void InitializeAppDomainState()
         {
-            appDomainState = (Progress.State) 0;
+            appDomainState = 0;
         }
 
         internal static void InitializeVtablesState()
         {
-            vtablesState = (Progress.State) 0;
+            vtablesState = 0;
         }
 
         /// <summary>

@@ -92,7 +92,7 @@ namespace CPEngineControl.OpenGL
         {
             //cycle from the end to keep index valid after an element is deleted
             for (int i = blips.Count - 1; i >= 0; i--)
-                if ((object)blips[i].GraphicObject == graphicObject)
+                if (blips[i].GraphicObject == graphicObject)
                     Remove(i);
         }
 
@@ -100,7 +100,7 @@ namespace CPEngineControl.OpenGL
         {
             //cycle from the end to keep index valid after an element is deleted
             for (int i = blips.Count - 1; i >= 0; i--)
-                if ((object)blips[i].GraphicObject == graphicObject && blips[i].BlipType == type)
+                if (blips[i].GraphicObject == graphicObject && blips[i].BlipType == type)
                     Remove(i);
         }
 

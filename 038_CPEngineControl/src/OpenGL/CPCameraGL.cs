@@ -244,7 +244,7 @@ namespace CPEngineControl.OpenGL
         {
             // The version is set to 2 before the base class writes, so the saved data is never
             // read back with the 21 float skip.
-            Version = (byte)2;
+            Version = 2;
 
             base.SerializeOut(binStream);
         }

@@ -403,7 +403,7 @@ namespace CPEngineControl.OpenGL
         {
             // Packs red in the low byte up to alpha in the high byte, the inverse of
             // RGBAFromColor.
-            uint color = (uint)r;
+            uint color = r;
             color += ((uint)g << 8);
             color += ((uint)b << 16);
             color += ((uint)a << 24);

@@ -1169,7 +1169,7 @@ namespace CPEngineControl.OpenGL
                     // The mouse is projected onto the screen line through the two projected face
                     // centers. Its distance from the grabbed blip, relative to half that line's
                     // length, scales half the box extent to give the resize delta.
-                    SysaNix.CPMath.ProjectPointOnTheLine(this.limitBoxNormalS0.X, this.limitBoxNormalS0.Y, this.limitBoxNormalS1.X, this.limitBoxNormalS1.Y, (double)e.X, (double)(this.Height - e.Y), out px, out py);
+                    SysaNix.CPMath.ProjectPointOnTheLine(this.limitBoxNormalS0.X, this.limitBoxNormalS0.Y, this.limitBoxNormalS1.X, this.limitBoxNormalS1.Y, e.X, this.Height - e.Y, out px, out py);
                     double h1 = SysaNix.CPMath.Hypot(px - this.limitBoxReference.X, py - this.limitBoxReference.Y);
                     double h2 = SysaNix.CPMath.Hypot((double)(this.limitBoxNormalS1.X - this.limitBoxNormalS0.X), (double)(this.limitBoxNormalS1.Y - this.limitBoxNormalS0.Y)) / 2.0;
 
@@ -2038,7 +2038,7 @@ namespace CPEngineControl.OpenGL
         /// <param name="graphicObject">The graphic object</param>
         public void RemoveBlips(Interfaces.IGraphicObject graphicObject)
         {
-            this.OpenGlData.Blips.Remove((object)graphicObject);
+            this.OpenGlData.Blips.Remove(graphicObject);
         }
 
         /// <summary>
@@ -2054,7 +2054,7 @@ namespace CPEngineControl.OpenGL
                 CPBlip current = this.OpenGlData.Blips.Get(i);
                 if (current.BlipType == type)
                 {
-                    this.OpenGlData.Blips.Remove((object)current);
+                    this.OpenGlData.Blips.Remove(current);
                 }
             }
         }
@@ -2461,8 +2461,8 @@ namespace CPEngineControl.OpenGL
 
             Vector4 vec = new Vector4(screen);
 
-            vec.X = (vec.X - viewport[0]) / (float)viewport[2];
-            vec.Y = (vec.Y - viewport[1]) / (float)viewport[3];
+            vec.X = (vec.X - viewport[0]) / viewport[2];
+            vec.Y = (vec.Y - viewport[1]) / viewport[3];
 
             vec.X = vec.X * 2.0f - 1.0f;
             vec.Y = vec.Y * 2.0f - 1.0f;
@@ -3062,7 +3062,7 @@ namespace CPEngineControl.OpenGL
             int cursorSensitivity = 9;
 
             // Avoid tilt between cursorpointer point (MouseX and MouseY) and OpenGl point (x and y)
-            Matrix4 mpick = this.PickMatrix((float)x, (float)(viewport[3] - y), (float)cursorSensitivity, (float)cursorSensitivity, viewport);
+            Matrix4 mpick = this.PickMatrix(x, viewport[3] - y, cursorSensitivity, cursorSensitivity, viewport);
 
             GL.LoadIdentity();
             GL.MultMatrix(ref mpick);

@@ -278,7 +278,7 @@ namespace TortaTix.BasicObjects
         /// <param name="radius">Arc radius</param>
         /// <param name="sense">Defines the direction in which the arc (clockwise or counterclockwise)</param>
         public CPArc(CPPoint3D center, CPPoint3D start, CPPoint3D end, double radius, ArcSense sense = ArcSense.CounterClockwise, bool isCircle = false)
-            : this(center, new CPAngle((CPPoint2D)center, (CPPoint2D)start), new CPAngle((CPPoint2D)center,(CPPoint2D) end), radius, sense, isCircle)
+            : this(center, new CPAngle(center, start), new CPAngle(center, end), radius, sense, isCircle)
         {
         }
 
@@ -833,7 +833,7 @@ namespace TortaTix.BasicObjects
                     newfirstArc.StartAngle = new CPAngle(this.Center, heap[refPointIndex].pi);
                     // The saved end is used because EndAngle was overwritten on the line above.
                     newfirstArc.EndAngle = new CPAngle(oldEnd);
-                    newObj = (CPGeomObject)newfirstArc;
+                    newObj = newfirstArc;
                 }
                 else
                 {
@@ -956,7 +956,7 @@ namespace TortaTix.BasicObjects
                 newfirstArc.StartAngle = new CPAngle(this.Center, heap[refPointIndex].pi);
                 newfirstArc.EndAngle = new CPAngle(this.Center, heap[linkedPointIndex].pi);
                 newfirstArc.IsCircle = false;
-                newGeomObject1 = (CPGeomObject)newfirstArc;
+                newGeomObject1 = newfirstArc;
 
             }
             else
@@ -968,14 +968,14 @@ namespace TortaTix.BasicObjects
                     this.EndAngle = new CPAngle(this.Center, heap[indexBegin].pi);
                     newfirstArc.StartAngle = new CPAngle(this.Center, heap[indexBegin].pi);
                     newfirstArc.EndAngle = eAngle;
-                    newGeomObject1 = (CPGeomObject)newfirstArc;
+                    newGeomObject1 = newfirstArc;
                 }
                 else if (indexCursor > indexEnd)
                 {
                     this.EndAngle = new CPAngle(this.Center, heap[indexEnd].pi);
                     newfirstArc.StartAngle = new CPAngle(this.Center, heap[indexEnd].pi);
                     newfirstArc.EndAngle = eAngle;
-                    newGeomObject1 = (CPGeomObject)newfirstArc;
+                    newGeomObject1 = newfirstArc;
                 }
                 else
                 {
@@ -987,11 +987,11 @@ namespace TortaTix.BasicObjects
                     this.EndAngle = new CPAngle(this.Center, heap[linkedPointIndex].pi);
                     newfirstArc.StartAngle = new CPAngle(this.Center, heap[linkedPointIndex].pi);
                     newfirstArc.EndAngle = new CPAngle(this.Center, heap[refPointIndex].pi);
-                    newGeomObject1 = (CPGeomObject)newfirstArc;
+                    newGeomObject1 = newfirstArc;
 
                     newSecondArc.StartAngle = new CPAngle(this.Center, heap[refPointIndex].pi);
                     newSecondArc.EndAngle = eAngle;
-                    newGeomObject2 = (CPGeomObject)newSecondArc;
+                    newGeomObject2 = newSecondArc;
                 }
 
             }
@@ -1221,7 +1221,7 @@ namespace TortaTix.BasicObjects
         /// <returns></returns>
         public override CPGeomObject Copy()
         {
-            return (CPGeomObject)new CPArc(this);
+            return new CPArc(this);
         }
         /// <summary>
         /// Gets the geometric status of the arc

@@ -394,7 +394,7 @@ namespace TortaTix.BasicObjects
         #region Constructors
 
         public CPClothoid()
-            : base(GeometricType.Clothoid, (byte)1)
+            : base(GeometricType.Clothoid, 1)
         {
             // Infinity marks an undefined parameter throughout the class. IsValid and the getters
             // test for it.
@@ -1524,7 +1524,7 @@ namespace TortaTix.BasicObjects
                 dDeflexAng /= 2.0;
                 nSentido *= -1;
                 dLinAz += CPConstants.PI;
-                dInitialAz = dLinAz - ((double)nSentido * dDeflexAng);
+                dInitialAz = dLinAz - (nSentido * dDeflexAng);
 
                 // The point coordinates are swapped in place, so the caller's oPto1 and oPto3
                 // objects change. An outgoing spiral is then solved from its end point.
@@ -2794,10 +2794,10 @@ namespace TortaTix.BasicObjects
         {
             CPPoint3D pay = PointProjection(oPt);
             double length = GetInteractiveLength(pay);
-            double dLength = CPMath.Fix(length, (double)precision);
+            double dLength = CPMath.Fix(length, precision);
             CPPoint3D pplay = GetPointAt(dLength);
 
-            if (dLength >= CPMath.Fix(L1, (double)precision) && (dLength <= CPMath.Fix(L, (double)precision)))
+            if (dLength >= CPMath.Fix(L1, precision) && (dLength <= CPMath.Fix(L, precision)))
             {
                 double dResult = oPt.GetDistance(pplay);
                 int _returnvalue = precision;
@@ -2805,7 +2805,7 @@ namespace TortaTix.BasicObjects
                     _returnvalue--;
                 // The tolerance is 1.5 / 10^(precision − 1), so precision 7 accepts points within
                 // 1.5e-6.
-                double dError = 1.5 / System.Math.Pow(10.0, (double)_returnvalue);
+                double dError = 1.5 / System.Math.Pow(10.0, _returnvalue);
                 return dResult < dError;
             }
             return false;

@@ -156,7 +156,7 @@ namespace TortaTix.BasicObjects
             Int32 i = 0;
             // The step is 10 degrees in radians, about 0.1745, giving 36 samples around the full
             // turn.
-            double angRad = 360.0 / (double)steps * Math.PI / 180.0;
+            double angRad = 360.0 / steps * Math.PI / 180.0;
             // Floating-point accumulation decides whether the loop runs 36 or 37 times; the extra
             // slot in Points absorbs a 37th sample, and any slot left unfilled stays null.
             for (double theta = 0; theta < 2 * Math.PI; theta += angRad)

@@ -39,7 +39,7 @@ namespace TortaTix.BasicObjects
       PtOrigin = new CPPoint3D(obj.PtOrigin);
       // The rotation is assigned as the same instance, not copied, so the copy and the source
       // share one angle object, while the origin is duplicated.
-      Rotation = (CPAngle)obj.Rotation;
+      Rotation = obj.Rotation;
     }
 
     /// <summary>

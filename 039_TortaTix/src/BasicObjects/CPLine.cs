@@ -326,8 +326,8 @@ namespace TortaTix.BasicObjects
             // A quarter turn from the line's azimuth gives the direction of the offset; the sign
             // of distance picks the side.
             angle = new CPAzimuth(
-                (CPPoint2D)this.StartPoint,
-                (CPPoint2D)this.EndPoint).Radian + (Math.PI / 2);
+                StartPoint,
+                EndPoint).Radian + (Math.PI / 2);
             // Sine goes to X and cosine to Y, because an azimuth is measured from the Y axis.
             sinA = Math.Sin(angle) * distance;
             cosA = Math.Cos(angle) * distance;
@@ -985,10 +985,10 @@ namespace TortaTix.BasicObjects
                     // Stretches a copy far past EndPoint so the clothoid test works on a
                     // near-infinite line.
                     clothoidLine.ExtendEndPoint(1000000);
-                    intersections = (byte)(((CPClothoid)target).Intersection(clothoidLine, pi));
+                    intersections = ((CPClothoid)target).Intersection(clothoidLine, pi);
                     break;
                 case GeometricType.Parabola:
-                    intersections = (byte)(((CPParabola)target).Intersection(this, pi));
+                    intersections = ((CPParabola)target).Intersection(this, pi);
                     break;
             }
 

@@ -71,9 +71,9 @@ namespace TortaTix.General
       int positionNearestPoint = -1;
       // Starting at positive infinity lets the first finite distance always replace it.
       double distance = double.PositiveInfinity;
-      for (int i = 0; i < (int)points.Count; ++i)
+      for (int i = 0; i < points.Count; ++i)
       {
-        CPPoint3D ptDist = (CPPoint3D)points[i];
+        CPPoint3D ptDist = points[i];
         double dd = ptDist.GetDistance(pt);
         if (dd < distance)
         {
@@ -83,7 +83,7 @@ namespace TortaTix.General
       }
       // If every distance is NaN, or the list is empty, the index stays -1 and this indexer
       // throws; among equal distances the first point wins because the comparison is strict.
-      return (CPPoint3D)(points[positionNearestPoint]);
+      return points[positionNearestPoint];
     }
 
     /// <summary>Get the object's parent type.</summary>

@@ -25,7 +25,7 @@ namespace TortaTix.General
 		public static double CalculateCentralAngle(CPPhi firstPoint, CPPhi secondPoint, CPPhi thirdPoint)
 		{
 			// Uses only the 2D position of each point; any Z is dropped by the cast.
-			return CalculateCentralAngle((CPPoint2D)firstPoint.Position, (CPPoint2D)secondPoint.Position, (CPPoint2D)thirdPoint.Position);
+			return CalculateCentralAngle(firstPoint.Position, secondPoint.Position, thirdPoint.Position);
 		}
 		
 		/// <summary>

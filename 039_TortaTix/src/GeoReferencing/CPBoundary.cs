@@ -103,7 +103,7 @@ namespace TortaTix.GeoReferencing
         public CPAzimuth GetAzimuth()
         {
             // Only X and Y are used; the azimuth runs from Start to End.
-            return new CPAzimuth((CPPoint2D)this.Start, (CPPoint2D)this.End);
+            return new CPAzimuth(Start, End);
         }
 
         /// <summary>

@@ -53,7 +53,7 @@ namespace TortaTix.Georeferencing
             // The code must be read before the technician, matching the order written by
             // SerializeOut.
             this.Code = binStream.ReadString();
-            ((CPObject)this.Techinician).SerializeIn(binStream);
+            Techinician.SerializeIn(binStream);
         }
 
         /// <summary>
@@ -64,7 +64,7 @@ namespace TortaTix.Georeferencing
         {
             base.SerializeOut(binStream);
             binStream.Write(this.Code);
-            ((CPObject)this.Techinician).SerializeOut(binStream);
+            Techinician.SerializeOut(binStream);
         }
     }
 }

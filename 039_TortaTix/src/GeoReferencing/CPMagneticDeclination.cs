@@ -275,10 +275,10 @@ namespace TortaTix.GeoReferencing
                     while (l > 0)
                     {
                         // Recurrence weight used by the Legendre recursion in the evaluation pass.
-                        k[n, m] = (double)((m - 1) * (m - 1) - n * n) / (double)((2 * m - 1) * (2 * m - 3));
+                        k[n, m] = ((m - 1) * (m - 1) - n * n) / (double)((2 * m - 1) * (2 * m - 3));
                         if (n > 0)
                         {
-                            flnmj = (double)((m - n + 1) * j) / (double)(m + n);
+                            flnmj = (m - n + 1) * j / (double)(m + n);
                             snorm[m + n * 13] = snorm[m + (n - 1) * 13] * Math.Sqrt(flnmj);
                             j = 1;
                             c[m, n - 1] = snorm[m + n * 13] * c[m, n - 1];

@@ -439,7 +439,7 @@ namespace TortaTix.GeoReferencing
         /// </summary>
         public override void SerializeOut(BinaryWriter binStream)
         {
-            base.Version = (byte)100;
+            base.Version = 100;
             base.SerializeOut(binStream);
 
             binStream.Write((byte)2); //Versão da parcela

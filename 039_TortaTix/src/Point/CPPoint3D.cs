@@ -44,10 +44,10 @@ namespace TortaTix.Point
         }
 
         public CPPoint3D(CPPoint3D point)
-            : base((CPPoint2D)point, GeometricType.Point3D)
+            : base(point, GeometricType.Point3D)
         {
             // When point is null, Z is not assigned here.
-            if ((object)point != null)
+            if (point != null)
                 Z = point.Z;
         }
 
@@ -118,12 +118,12 @@ namespace TortaTix.Point
 
         public virtual bool GetIsEqual(CPPoint3D pt)
         {
-            return base.GetIsEqual((CPPoint2D)pt) && pt.Z == Z;
+            return base.GetIsEqual(pt) && pt.Z == Z;
         }
 
         public virtual bool GetIsEqual(CPPoint3D pt, byte precision)
         {
-            return base.GetIsEqual((CPPoint2D)pt, precision) &&
+            return base.GetIsEqual(pt, precision) &&
                         SysaNix.CPMath.Fix(pt.Z, precision) == SysaNix.CPMath.Fix(Z, precision);
         }
 
@@ -132,7 +132,7 @@ namespace TortaTix.Point
         /// </summary>
         public virtual bool GetIsEqualXY(CPPoint3D pt, byte precision)
         {
-            return base.GetIsEqual((CPPoint2D)new CPPoint3D(pt), precision);
+            return base.GetIsEqual(new CPPoint3D(pt), precision);
         }
 
         /// <summary>

@@ -220,19 +220,19 @@ namespace TortaTix.Surveying
 
             // PositiveInfinity is the on-disk sentinel for each null value.
             double data = binStream.ReadDouble();
-            TelescopeHeight = (data != double.PositiveInfinity) ? data : (double?)null;
+            TelescopeHeight = (data != double.PositiveInfinity) ? data : null;
 
             data = binStream.ReadDouble();
-            HorizontalAngleSD = (data != double.PositiveInfinity) ? data : (double?)null;
+            HorizontalAngleSD = (data != double.PositiveInfinity) ? data : null;
 
             data = binStream.ReadDouble();
-            VerticalAngleSD = (data != double.PositiveInfinity) ? data : (double?)null;
+            VerticalAngleSD = (data != double.PositiveInfinity) ? data : null;
 
             data = binStream.ReadDouble();
-            DistanceSDMm = (data != double.PositiveInfinity) ? data : (double?)null;
+            DistanceSDMm = (data != double.PositiveInfinity) ? data : null;
 
             data = binStream.ReadDouble();
-            DistanceSDPpm = (data != double.PositiveInfinity) ? data : (double?)null;
+            DistanceSDPpm = (data != double.PositiveInfinity) ? data : null;
         }
 
         public override void SerializeOut(BinaryWriter binStream)

@@ -118,7 +118,7 @@ namespace TortaTix.Surveying
       double temp = binStream.ReadDouble();
       // An infinity read from the stream becomes null, reversing how SerializeOut stores a missing
       // distance.
-      this.HorizontalDistance = (temp != Double.PositiveInfinity)?temp : (double?)null;
+      this.HorizontalDistance = (temp != Double.PositiveInfinity)?temp : null;
       this.ElevDifference = binStream.ReadDouble();
       this.Azimuth.SerializeIn(binStream);
       this.CounterClockwise = binStream.ReadBoolean();

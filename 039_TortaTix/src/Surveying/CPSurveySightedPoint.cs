@@ -468,9 +468,9 @@ namespace TortaTix.Surveying {
             double aux = binStream.ReadDouble();
             // PositiveInfinity on disk stands for a null distance, so a real distance of
             // PositiveInfinity cannot round-trip.
-            this.HorizontalDistance = aux == double.PositiveInfinity ? (double?)null : aux;
+            this.HorizontalDistance = aux == double.PositiveInfinity ? null : aux;
             aux = binStream.ReadDouble();
-            this.SlopeDistance = aux == double.PositiveInfinity ? (double?)null : aux;
+            this.SlopeDistance = aux == double.PositiveInfinity ? null : aux;
             // The angles are read into the existing objects, so they must be non-null. The
             // constructors guarantee this.
             this.DirectHorizontalAngle.SerializeIn(binStream);
@@ -862,7 +862,7 @@ namespace TortaTix.Surveying {
             // standing for null.
             base.SerializeIn(binStream);
             double aux = binStream.ReadDouble();
-            SignalHeight = aux == double.PositiveInfinity ? (double?)null : aux;
+            SignalHeight = aux == double.PositiveInfinity ? null : aux;
         }
 
         /// <summary>

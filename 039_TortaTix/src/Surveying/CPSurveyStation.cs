@@ -19,7 +19,7 @@ namespace TortaTix.Surveying
     /// </summary>
     public double? PGInstrumentHeight
     {
-      get { return (InstrumentHeight != Double.PositiveInfinity) ? InstrumentHeight : (double?)null; }
+      get { return (InstrumentHeight != Double.PositiveInfinity) ? InstrumentHeight : null; }
       set
       {
         if(!value.HasValue)

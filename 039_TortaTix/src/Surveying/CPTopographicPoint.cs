@@ -18,19 +18,19 @@ namespace TortaTix.Surveying
     /// </summary>
     public double? X
     {
-      get { return Point.X == Double.PositiveInfinity ? (double?)null : Point.X; }
+      get { return Point.X == Double.PositiveInfinity ? null : Point.X; }
       set { Point.X = value.HasValue ? value.Value : Double.PositiveInfinity; }
     }
 
     public double? Y
     {
-      get { return Point.Y == Double.PositiveInfinity ? (double?)null : Point.Y; }
+      get { return Point.Y == Double.PositiveInfinity ? null : Point.Y; }
       set { Point.Y = value.HasValue ? value.Value : Double.PositiveInfinity; }
     }
 
     public double? Z
     {
-      get { return Point.Z == Double.PositiveInfinity ? (double?)null : Point.Z; }
+      get { return Point.Z == Double.PositiveInfinity ? null : Point.Z; }
       set { Point.Z = value.HasValue ? value.Value : Double.PositiveInfinity; }
     }
 

@@ -447,7 +447,7 @@ namespace CPGraphic.Document
             
             // A PI with an invalid position gets nothing drawn.
             if (!phiPoint.IsValid()) return;
-            CPGraphPolyline mirrorLine = new CPGraphPolyline(HAlignPihLayer, lineStyle, (CPPolyline)null, PolylineType.Polyline, false);
+            CPGraphPolyline mirrorLine = new CPGraphPolyline(HAlignPihLayer, lineStyle, null, PolylineType.Polyline, false);
             if (previousPhi != null && azimuth1.IsValid() && graphPhi.Pih.Position.IsValid() && previousPhi.Position.IsValid())
             {
                 previousMidPoint = new CPPoint3D(graphPhi.Pih.Position, (double)azimuth1, graphPhi.Pih.Position.GetDistance(previousPhi.Position) / 2);

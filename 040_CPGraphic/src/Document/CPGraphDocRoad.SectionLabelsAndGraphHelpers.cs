@@ -291,13 +291,13 @@ namespace CPGraphic.Document
 				var elevText = GraphDocStrings.ElevationLeaderText + CPFormatter.FormatValue (pp.Elevation.Value , 3);
 				// LeaderLineType 0 is the horizontal layout; any other value rotates the texts a
 				// quarter turn.
-				double rotation = (int)Settings.RoadSettings.SectionSettings.LeaderLineType == 0 ? 0.0 : Math.PI * 0.5;
+				double rotation = Settings.RoadSettings.SectionSettings.LeaderLineType == 0 ? 0.0 : Math.PI * 0.5;
 				var textDist = new CPGraphLabel (sectionlayer, labelStyle, new CPPoint3D (0, 0, 0), distText, false);
 				var textElev = new CPGraphLabel (sectionlayer, labelStyle, new CPPoint3D (0, 0, 0), elevText, false);
 				if (Settings.RoadSettings.SectionSettings.LeaderLineType == LeaderLineType.Vertical) {
-					var attrDist = (CPAttributeLabel)textDist.GetLabelAttribute (0);
+					var attrDist = textDist.GetLabelAttribute(0);
 					attrDist.Rotation = Math.PI * 0.5;
-					var attrElev = (CPAttributeLabel)textElev.GetLabelAttribute (0);
+					var attrElev = textElev.GetLabelAttribute(0);
 					attrElev.Rotation = Math.PI * 0.5;
 				}
 
@@ -313,7 +313,7 @@ namespace CPGraphic.Document
 				// length the leader must span; vertical texts are rotated a quarter turn and use
 				// their Y extent.
 				double textElevHeight;
-				if ((int)Settings.RoadSettings.SectionSettings.LeaderLineType == 0) {
+				if (Settings.RoadSettings.SectionSettings.LeaderLineType == 0) {
 					textDistHeight = textDist.PtMax.X - textDist.PtMin.X;
 					textElevHeight = textElev.PtMax.X - textElev.PtMin.X;
 				} else {
@@ -339,7 +339,7 @@ namespace CPGraphic.Document
 				CPPoint3D endLineElev;
 				CPPoint3D startDistText;
 				CPPoint3D startElevText;
-				if ((int)Settings.RoadSettings.SectionSettings.LeaderLineType == 0) {
+				if (Settings.RoadSettings.SectionSettings.LeaderLineType == 0) {
 					startLinePt.Y += initialVertPos;
 					endLineElev = new CPPoint3D (startLinePt);
 					endLineElev.X += textHeightMax;
@@ -354,7 +354,7 @@ namespace CPGraphic.Document
 					startElevText = new CPPoint3D (startLinePt.X + topGap * hScale + textHeight * hScale, startLinePt.Y + initialGap * vScale);
 				}
 
-				if ((int)Settings.RoadSettings.SectionSettings.LeaderLineType == 0) {
+				if (Settings.RoadSettings.SectionSettings.LeaderLineType == 0) {
 					// Add start vertical segment when text is horizontal
 					var gps = CreateGraphLine (sectionBlock.Layer, lineStyle,
 						new CPPoint3D (endLinePt.X, 0.0, endLinePt.Y),

@@ -50,7 +50,7 @@ namespace CPGraphic.Document
             // other type is left out of the division and out of every sheet.
             for (int i = 0; i < curves.Count; i++)
             {
-                curve = (CPCurveV)curves[i];
+                curve = curves[i];
                 if (curve.CurveType == CurveVType.Gradient)
                 {
                     CPCurveVGradient curveGradient =
@@ -106,7 +106,7 @@ namespace CPGraphic.Document
                 // own range independently of the previous one.
                 for (int j = 0; j < curvesToDivide.Count; j++)
                 {
-                    curve = (CPCurveV)curvesToDivide[j];
+                    curve = curvesToDivide[j];
                     auxDist += curve.HorizontalLength;
                     if (CPMath.Fix(auxDist, 3) > CPMath.Fix(listSheetInfo[i].InitialProgressive, 3))
                     {
@@ -146,7 +146,7 @@ namespace CPGraphic.Document
             double currentDist = 0;
             for (int i = 0; i < listCurve.Count; i++)
             {
-                CPCurveV curve = (CPCurveV)listCurve[i];
+                CPCurveV curve = listCurve[i];
                 currentDist += curve.HorizontalLength;
                 // The comparison is strict. A division that falls exactly on a curve end splits
                 // nothing, because the next curve already starts there.

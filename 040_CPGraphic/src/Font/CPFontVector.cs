@@ -348,7 +348,7 @@ namespace CPGraphic.Font
 		/// </summary>
 		private int CharInfo(char ch) 
 		{
-			int position = this.position[(int) ch];
+			int position = this.position[ch];
 			if (position < 0) {
 				return -1;
 			}

@@ -701,23 +701,23 @@ namespace CPGraphic.GraphObject
             // other type returns false with no change. A Line target is cast to CPGraphPolyline.
             if (targetObject.GraphType == GraphType.Line)
             {
-                enabledExt = arc.Extent((CPGeomObject)((CPGraphPolyline)targetObject).Line, extFromStart);
+                enabledExt = arc.Extent(((CPGraphPolyline)targetObject).Line, extFromStart);
             }
             else if (targetObject.GraphType == GraphType.Polyline)
             {
-                enabledExt = arc.Extent((CPGeomObject)((CPGraphPolyline)targetObject).Polyline, extFromStart);
+                enabledExt = arc.Extent(((CPGraphPolyline)targetObject).Polyline, extFromStart);
             }
             else if (targetObject.GraphType == GraphType.Arc)
             {
-                enabledExt = arc.Extent((CPGeomObject)((CPGraphArc)targetObject).Arc, extFromStart);
+                enabledExt = arc.Extent(((CPGraphArc)targetObject).Arc, extFromStart);
             }
             else if (targetObject.GraphType == GraphType.Clothoid)
             {
-                enabledExt = arc.Extent((CPGeomObject)((CPGraphClothoid)targetObject).Clothoid, extFromStart);
+                enabledExt = arc.Extent(((CPGraphClothoid)targetObject).Clothoid, extFromStart);
             }
             else if (targetObject.GraphType == GraphType.Parabola)
             {
-                enabledExt = arc.Extent((CPGeomObject)((CPGraphParabola)targetObject).Parabola, extFromStart);
+                enabledExt = arc.Extent(((CPGraphParabola)targetObject).Parabola, extFromStart);
             }
 
             return enabledExt;

@@ -424,7 +424,7 @@ namespace CPGraphic.GraphObject
                             obj = new CPGraphBlock(null, null, null, 0, 1, GraphType.Block, true);
                             break;
                         case GraphType.Clothoid:
-                            obj = new CPGraphClothoid((Layer.CPLayer) null, null, null, true);
+                            obj = new CPGraphClothoid(null, null, null, true);
                             break;
                         case GraphType.ContourLine:
                             obj = new CPGraphContourLine(null, null, null, true);
@@ -442,22 +442,22 @@ namespace CPGraphic.GraphObject
                             obj = new CPGraphParabola(null, null, null, 0, 0, null);
                             break;
                         case GraphType.Pixel:
-                            obj = new CPGraphPixel((Layer.CPLayer) null, (Style.CPStyle) null, (CPPoint3D) null, true);
+                            obj = new CPGraphPixel(null, null, null, true);
                             break;
                         case GraphType.Point:
-                            obj = new CPGraphPoint((Layer.CPLayer) null, (Style.CPStyle) null, (CPPoint3D) null,
-                                (string) null, (string) null, true);
+                            obj = new CPGraphPoint(null, null, null,
+                                 null, null, true);
                             break;
                         case GraphType.PointCloud:
                             obj = new CPGraphPointsCloud(null, null, true);
                             break;
                         case GraphType.Line:
                         case GraphType.Polyline:
-                            obj = new CPGraphPolyline((Layer.CPLayer) null, (Style.CPStyle) null, (CPPolyline) null);
+                            obj = new CPGraphPolyline(null, null, (CPPolyline) null);
                             break;
                         case GraphType.Rectangle:
-                            obj = new CPGraphRectangle((Layer.CPLayer) null, (Style.CPStyle) null,
-                                (CPRectangle) null, (CPPoint3D) null, true);
+                            obj = new CPGraphRectangle(null, null,
+                                 null, null, true);
                             break;
                         case GraphType.Sheet:
                             obj = new CPGraphSheet(null, null, null, true);
@@ -475,7 +475,7 @@ namespace CPGraphic.GraphObject
                             obj = new CPGraphTable();
                             break;
                         case GraphType.GraphicScale:
-                            obj = new CPGraphScale((Layer.CPLayer) null, (Style.CPStyle) null, (CPPoint3D) null,
+                            obj = new CPGraphScale(null, null, null,
                                 false);
                             break;
 						case GraphType.Ramp:

@@ -99,16 +99,16 @@ namespace CPGraphic.GraphObject
 
             var iStep = 1;
             double x = 0;
-            double xEnd = ((CPPoint2D)Parabola.PCV).X;
+            double xEnd = Parabola.PCV.X;
             // Samples the curve in steps of 1, starting at the PCV X. x is the offset from PCV
             // passed to GetY, and yEnd is the PCV elevation plus that offset. Example: with PCV X
             // = 100 and PTV X = 103.5, points are drawn at 100, 101, 102 and 103, then the exact
             // PTV point is added.
-            while (xEnd < ((CPPoint2D)Parabola.PTV).X)
+            while (xEnd < Parabola.PTV.X)
             {
                 var y = Parabola.GetY(x);
-                var yEnd = ((CPPoint2D) Parabola.PCV).Y + y;
-                if (xEnd <= ((CPPoint2D) Parabola.PTV).X)
+                var yEnd = Parabola.PCV.Y + y;
+                if (xEnd <= Parabola.PTV.X)
                 {
                     DrawableCollection.AddDrawablePoint(xEnd, 0.0, yEnd);
                     x += iStep;
@@ -116,7 +116,7 @@ namespace CPGraphic.GraphObject
                 xEnd += iStep;
             }
             // Always ends exactly on PTV, whatever the step size.
-            DrawableCollection.AddDrawablePoint(((CPPoint2D) Parabola.PTV).X, 0.0, ((CPPoint2D) Parabola.PTV).Y);
+            DrawableCollection.AddDrawablePoint(Parabola.PTV.X, 0.0, Parabola.PTV.Y);
             DrawableCollection.AddDrawable(DrawableType.ContinuousEnd);
 
             if (isLink)

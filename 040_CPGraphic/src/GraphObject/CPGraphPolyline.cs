@@ -69,7 +69,7 @@ namespace CPGraphic.GraphObject
                 if (GraphType == GraphType.Polyline && Polyline != null)
                 {
                     // Throws if the polyline has no points.
-                    return Polyline.Points[0] as CPPoint3D;
+                    return Polyline.Points[0];
                 }
                 return null;
             }

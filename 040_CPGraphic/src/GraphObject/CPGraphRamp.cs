@@ -917,7 +917,7 @@ namespace CPGraphic.GraphObject
 
             // This is the mean gap between neighbours along the chosen edge. With fewer than two
             // lines the divisor is 0 or negative, so the result is not a usable number.
-            return averate / (double)(lineCollection.Count - 1);
+            return averate / (lineCollection.Count - 1);
         }
         
 		//Run fix big spaces between points

@@ -67,7 +67,7 @@ namespace CPGraphic.GraphObject
         /// Copy constructor.
         /// </summary>
         /// <param name="obj">The rectangle object to copy.</param>
-        public CPGraphRectangle(CPGraphRectangle obj) : base((CPExtendedGraphObject)obj)
+        public CPGraphRectangle(CPGraphRectangle obj) : base(obj)
         {
             // Deep-copies the rectangle so the copy and the source never share size, angle or
             // origin.

@@ -510,7 +510,7 @@ namespace CPGraphic.GraphObject
 
                 // set graphic attribute
                 CPAttributeLine lineAttribute = GetLineAttribute(1);
-                CPAttributeLine lineAttribute2 = ((CPGraphPolyline)line).GetLineAttribute(0);
+                CPAttributeLine lineAttribute2 = line.GetLineAttribute(0);
 
                 // After the four corners, each edge is added again as a pair of points: top,
                 // right, bottom, then left. The point order must be kept.

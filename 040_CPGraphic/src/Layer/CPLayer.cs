@@ -396,9 +396,9 @@ namespace CPGraphic.Layer
             Layers = new List<CPLayer>();
             this.graphDoc = graphDoc;
             CurrentLayer = new CPLayer(graphDoc, ownerGuid, null, "TG", "Default", Color.White);
-            (CurrentLayer as CPLayer).IsDefaultLayer = true;
-            (CurrentLayer as CPLayer).IsCurrentLayer = true;
-            this.AddLayerCheckName(CurrentLayer as CPLayer);
+            CurrentLayer.IsDefaultLayer = true;
+            CurrentLayer.IsCurrentLayer = true;
+            this.AddLayerCheckName(CurrentLayer);
         }
         #endregion
 

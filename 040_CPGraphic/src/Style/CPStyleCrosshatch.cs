@@ -112,12 +112,12 @@ namespace CPGraphic.Style
         {
             get
             {
-                return ((CPAttributeBackground)this.GetBackgroundAttribute(3)).TurnedOn;
+                return this.GetBackgroundAttribute(3).TurnedOn;
             }
             set
             {
-                CPAttributeBackground attribute = (CPAttributeBackground)this.GetBackgroundAttribute(3);
-                CPAttributeBackground newAttribute1 = new CPAttributeBackground((CPAttributeBackground)attribute, this.DrawingSettings);
+                CPAttributeBackground attribute = this.GetBackgroundAttribute(3);
+                CPAttributeBackground newAttribute1 = new CPAttributeBackground(attribute, this.DrawingSettings);
                 newAttribute1.TurnedOn = value;
                 this.SetAttribute(newAttribute1, 3);
             }
@@ -127,12 +127,12 @@ namespace CPGraphic.Style
         {
             get
             {
-                return ((CPAttributeBackground)this.GetBackgroundAttribute(3)).Color;
+                return this.GetBackgroundAttribute(3).Color;
             }
             set
             {
-                CPAttributeBackground attribute = (CPAttributeBackground)this.GetBackgroundAttribute(3);
-                CPAttributeBackground newAttribute1 = new CPAttributeBackground((CPAttributeBackground)attribute, this.DrawingSettings);
+                CPAttributeBackground attribute = this.GetBackgroundAttribute(3);
+                CPAttributeBackground newAttribute1 = new CPAttributeBackground(attribute, this.DrawingSettings);
                 newAttribute1.Color = value;
                 this.SetAttribute(newAttribute1, 3);
             }
@@ -142,12 +142,12 @@ namespace CPGraphic.Style
         {
             get
             {
-                return ((CPAttributeCrosshatch)this.GetCrosshatchAttribute(2)).TurnedOnHatch;
+                return this.GetCrosshatchAttribute(2).TurnedOnHatch;
             }
             set
             {
-                CPAttributeCrosshatch attribute = (CPAttributeCrosshatch)this.GetCrosshatchAttribute(2);
-                CPAttributeCrosshatch newAttribute1 = new CPAttributeCrosshatch((CPAttributeCrosshatch)attribute, this.DrawingSettings);
+                CPAttributeCrosshatch attribute = this.GetCrosshatchAttribute(2);
+                CPAttributeCrosshatch newAttribute1 = new CPAttributeCrosshatch(attribute, this.DrawingSettings);
                 newAttribute1.TurnedOnHatch = value;
                 this.SetAttribute(newAttribute1, 2);
             }
@@ -157,12 +157,12 @@ namespace CPGraphic.Style
         {
             get
             {
-                return ((CPAttributeCrosshatch)this.GetCrosshatchAttribute(2)).TurnedOnBorder;
+                return this.GetCrosshatchAttribute(2).TurnedOnBorder;
             }
             set
             {
-                CPAttributeCrosshatch attribute = (CPAttributeCrosshatch)this.GetCrosshatchAttribute(2);
-                CPAttributeCrosshatch newAttribute1 = new CPAttributeCrosshatch((CPAttributeCrosshatch)attribute, this.DrawingSettings);
+                CPAttributeCrosshatch attribute = this.GetCrosshatchAttribute(2);
+                CPAttributeCrosshatch newAttribute1 = new CPAttributeCrosshatch(attribute, this.DrawingSettings);
                 newAttribute1.TurnedOnBorder = value;
                 this.SetAttribute(newAttribute1, 2);
             }
@@ -172,12 +172,12 @@ namespace CPGraphic.Style
         {
             get
             {
-                return ((CPAttributeCrosshatch)this.GetCrosshatchAttribute(2)).Distance;
+                return this.GetCrosshatchAttribute(2).Distance;
             }
             set
             {
-                CPAttributeCrosshatch attribute = (CPAttributeCrosshatch)this.GetCrosshatchAttribute(2);
-                CPAttributeCrosshatch newAttribute1 = new CPAttributeCrosshatch((CPAttributeCrosshatch)attribute, this.DrawingSettings);
+                CPAttributeCrosshatch attribute = this.GetCrosshatchAttribute(2);
+                CPAttributeCrosshatch newAttribute1 = new CPAttributeCrosshatch(attribute, this.DrawingSettings);
                 newAttribute1.Distance = value;
                 this.SetAttribute(newAttribute1, 2);
             }
@@ -188,12 +188,12 @@ namespace CPGraphic.Style
             get
             {
                 // The angle is stored in radians and wrapped in a new CPAngle on every read.
-                return new TortaTix.General.CPAngle(((CPAttributeCrosshatch)this.GetCrosshatchAttribute(2)).Angle);
+                return new TortaTix.General.CPAngle(this.GetCrosshatchAttribute(2).Angle);
             }
             set
             {
-                CPAttributeCrosshatch attribute = (CPAttributeCrosshatch)this.GetCrosshatchAttribute(2);
-                CPAttributeCrosshatch newAttribute1 = new CPAttributeCrosshatch((CPAttributeCrosshatch)attribute, this.DrawingSettings);
+                CPAttributeCrosshatch attribute = this.GetCrosshatchAttribute(2);
+                CPAttributeCrosshatch newAttribute1 = new CPAttributeCrosshatch(attribute, this.DrawingSettings);
                 newAttribute1.Angle = value.Radian;
                 this.SetAttribute(newAttribute1, 2);
             }
@@ -215,17 +215,17 @@ namespace CPGraphic.Style
             CPAttributeLine newAttribute1 = new CPAttributeLine(Color.White, patternLine, 1.0, drawingSettings);
             // AttributeContainer.Add may return an existing equal attribute. The result is used so
             // that the style holds the instance the container keeps.
-            newAttribute1 = (CPAttributeLine)drawingSettings.AttributeContainer.Add((CPAttribute)newAttribute1);
+            newAttribute1 = (CPAttributeLine)drawingSettings.AttributeContainer.Add(newAttribute1);
             this.SetAttribute(newAttribute1, 0);
             this.SetAttribute(newAttribute1, 1);
             // The default hatch turns on both hatch and border, at 0.7853981633974483 rad (45
             // degrees) with distance 5.0.
             CPAttributeCrosshatch newAttribute2 = new CPAttributeCrosshatch(true, true, patternLine, 0.7853981633974483, 5.0, drawingSettings);
-            newAttribute2 = (CPAttributeCrosshatch)drawingSettings.AttributeContainer.Add((CPAttribute)newAttribute2);
+            newAttribute2 = (CPAttributeCrosshatch)drawingSettings.AttributeContainer.Add(newAttribute2);
             this.SetAttribute(newAttribute2, 2);
             // The background is white and off by default.
             CPAttributeBackground newAttribute3 = new CPAttributeBackground(Color.White, false, drawingSettings);
-            newAttribute3 = (CPAttributeBackground)drawingSettings.AttributeContainer.Add((CPAttribute)newAttribute3);
+            newAttribute3 = (CPAttributeBackground)drawingSettings.AttributeContainer.Add(newAttribute3);
             this.SetAttribute(newAttribute3, 3);
         }
 

@@ -305,7 +305,7 @@ namespace CPGraphic.Style
         {
             // The line pattern is looked up by a fixed id in the drawing's pattern collection. The
             // cast assumes that entry is a CPPatternLine.
-            CPPatternLine lp = (CPPatternLine)drawingSettings.PatternCollection.Get(new Guid("2933fdf4-2a38-102f-8ea9-9b54d11b1517"));
+            CPPatternLine lp = drawingSettings.PatternCollection.Get(new Guid("2933fdf4-2a38-102f-8ea9-9b54d11b1517"));
             CPAttributeLabel labelAttr = new CPAttributeLabel(Color.White, drawingSettings);
             labelAttr.DisplacementX = 0;
             labelAttr.DisplacementY = 0;

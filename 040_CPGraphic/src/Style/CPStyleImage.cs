@@ -157,7 +157,7 @@ namespace CPGraphic.Style
         {
             // Both lines share the pattern looked up by the fixed id. The cast assumes that entry
             // is a CPPatternLine.
-            CPPatternLine lp = (CPPatternLine)drawingSettings.PatternCollection.Get(new Guid("2933fdf4-2a38-102f-8ea9-9b54d11b1517"));
+            CPPatternLine lp = drawingSettings.PatternCollection.Get(new Guid("2933fdf4-2a38-102f-8ea9-9b54d11b1517"));
             CPAttributeLine lineAttr1 = new CPAttributeLine(Color.Yellow, lp, 1, drawingSettings);
             lineAttr1 = (CPAttributeLine)DrawingSettings.AttributeContainer.Add(lineAttr1);
             // The frame line defaults to yellow and the ray line to magenta, both thickness 1.

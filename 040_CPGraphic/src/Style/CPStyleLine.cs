@@ -68,7 +68,7 @@ namespace CPGraphic.Style
         public CPStyleLine(String name, String description, CPDrawingSettings drawingSettings)
             : base(StyleType.Line, name, description, drawingSettings)
         {
-            CPPatternLine lp = (CPPatternLine)drawingSettings.PatternCollection.Get(new Guid("2933fdf4-2a38-102f-8ea9-9b54d11b1517"));
+            CPPatternLine lp = drawingSettings.PatternCollection.Get(new Guid("2933fdf4-2a38-102f-8ea9-9b54d11b1517"));
             CPAttributeLine lineAttr = new CPAttributeLine(Color.White, lp, 1, drawingSettings);
             lineAttr = (CPAttributeLine)drawingSettings.AttributeContainer.Add(lineAttr);
             this.SetAttribute(lineAttr, (int)StyleLineOrder.Line);

@@ -191,7 +191,7 @@ namespace CPGraphic.Symbol
             items.SerializeOut(binStream);
             // -1 stands for no number. A value above Int32.MaxValue is written as the same four
             // bytes and reads back as negative, so it becomes null.
-            if (Number == null) binStream.Write((int)-1);
+            if (Number == null) binStream.Write(-1);
             else binStream.Write(Number.Value);
         }
 

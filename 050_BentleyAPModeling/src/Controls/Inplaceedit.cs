@@ -306,7 +306,7 @@ namespace Bentley.APModeling.Controls
             // m_textBox
             // 
             this.m_textBox.BorderStyle = BorderStyle.FixedSingle;
-            this.m_textBox.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+            this.m_textBox.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.m_textBox.Location = new System.Drawing.Point(3, 3);
             this.m_textBox.Size = new System.Drawing.Size(100, 26);
             // 
@@ -383,7 +383,7 @@ namespace Bentley.APModeling.Controls
                 if (msg.message == 0x102)
                 {
                     int bitsSetWhenF6HasFocus = 0x1460000;
-                    if ((((int)((IntPtr)msg.wParam)) == 3) && ((((int)((IntPtr)msg.lParam)) & bitsSetWhenF6HasFocus) == bitsSetWhenF6HasFocus) && Debugger.IsAttached)
+                    if ((((int)msg.wParam) == 3) && ((((int)msg.lParam) & bitsSetWhenF6HasFocus) == bitsSetWhenF6HasFocus) && Debugger.IsAttached)
                     {
                         Debugger.Break();
                     }

@@ -53,7 +53,7 @@ namespace Bentley.APModeling.Info
             {
                 value = new DoubleEx();
             }
-            return (double)value.NativeValue;
+            return value.NativeValue;
         }
 
         public override string GetXmlStringValue(object instanceData, object propData, int arrayIndex, IECPropertyValue propValue)
@@ -97,7 +97,7 @@ namespace Bentley.APModeling.Info
                 throw new ECObjectsException.ReadOnly(propValue);
             }
             // Text is cleared, so string reads fall back to the number.
-            DoubleEx sv = new DoubleEx((double)value, string.Empty);
+            DoubleEx sv = new DoubleEx(value, string.Empty);
             m_setDelegate(instanceData, propData, arrayIndex, propValue, sv);;
         }
 

@@ -101,11 +101,11 @@ namespace Bentley.DGNECPlugin
             {
             // A custom image specification on the class takes precedence and its moniker is
             // returned without checking that an image exists for it.
-            if (EncapsulatedECCustomAttribute<IExtensibleMetadata, CustomImageSpecification>.ExistsOn ((IExtensibleMetadata) ecClass))
+            if (EncapsulatedECCustomAttribute<IExtensibleMetadata, CustomImageSpecification>.ExistsOn (ecClass))
                 {
                 CustomImageSpecification customImageSpec =
                     EncapsulatedECCustomAttribute<IExtensibleMetadata, CustomImageSpecification>.Get
-                        ((IExtensibleMetadata) ecClass);
+                        (ecClass);
 
                 return new ImageKey (customImageSpec.DefaultImageMoniker, size);
                 }

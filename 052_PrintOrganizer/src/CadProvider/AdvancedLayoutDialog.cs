@@ -91,7 +91,7 @@ namespace PrintOrganizer.CadProvider
         private void Dialog_Load(object sender, EventArgs e)
         {
             // Get a hold on to the D&PC's OnPropertyValueChanged event
-            ((IPrintSetItem)m_psCadPrintDef).OnPropertyValueChanged += new PropertyValueChangedDelegate(PropertyValueChangedHandler);
+            m_psCadPrintDef.OnPropertyValueChanged += new PropertyValueChangedDelegate(PropertyValueChangedHandler);
         }
 
         /// <summary>
@@ -101,7 +101,7 @@ namespace PrintOrganizer.CadProvider
         private void Dialog_Closing(object sender, FormClosingEventArgs e)
         {
             // Don't listen to the D&PC's OnPropertyValueChanged event anymore
-            ((IPrintSetItem)m_psCadPrintDef).OnPropertyValueChanged -= new PropertyValueChangedDelegate(PropertyValueChangedHandler);
+            m_psCadPrintDef.OnPropertyValueChanged -= new PropertyValueChangedDelegate(PropertyValueChangedHandler);
         }
 
         private void Dialog_Closed(object sender, FormClosedEventArgs e)

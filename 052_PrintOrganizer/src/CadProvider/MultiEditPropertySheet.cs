@@ -615,12 +615,12 @@ namespace PrintOrganizer.CadProvider
             // A null printer is ignored, so the current printer and its dependent controls stay
             // unchanged. The cast to object compares references and bypasses any overloaded ==
             // operator.
-            if ((object)psPrinter == null)
+            if (psPrinter == null)
                 return;
 
             // Only the standalone editor releases the printer it held before replacing it. In the
             // other contexts the previous printer is not released here.
-            if (m_dialogContext == CreatePrintStyleDialogContext.PrintStyleEditor && (object)m_psPrinter != null)
+            if (m_dialogContext == CreatePrintStyleDialogContext.PrintStyleEditor && m_psPrinter != null)
                 m_psPrinter.Release();
 
             m_psPrinter = psPrinter;

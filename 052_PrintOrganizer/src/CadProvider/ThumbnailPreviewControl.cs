@@ -319,13 +319,13 @@ namespace PrintOrganizer.CadProvider
                 // With a full-sheet preview the geometry is placed from the paper corner.
                 // Otherwise it is placed from the printable corner, because design coordinates are
                 // measured from the printable origin.
-                m_designGeometryOffset.x = (double)paperRectangleWindowUnits.Left;
-                m_designGeometryOffset.y = (double)paperRectangleWindowUnits.Top;
+                m_designGeometryOffset.x = paperRectangleWindowUnits.Left;
+                m_designGeometryOffset.y = paperRectangleWindowUnits.Top;
             }
             else
             {
-                m_designGeometryOffset.x = (double)printableRectangleWindowUnits.Left;
-                m_designGeometryOffset.y = (double)printableRectangleWindowUnits.Top;
+                m_designGeometryOffset.x = printableRectangleWindowUnits.Left;
+                m_designGeometryOffset.y = printableRectangleWindowUnits.Top;
             }
 
             // Calculate window-to-paper scale factors.
@@ -435,8 +435,8 @@ namespace PrintOrganizer.CadProvider
             {
                 DPoint2d nonPrintableOffset = m_previewCadPrintDefinition.FormPrintableOffset;
 
-                double scaleX = (double)ClientRectangle.Width / (double)cellTotalDimensions.x;
-                double scaleY = (double)ClientRectangle.Height / (double)cellTotalDimensions.y;
+                double scaleX = ClientRectangle.Width / cellTotalDimensions.x;
+                double scaleY = ClientRectangle.Height / cellTotalDimensions.y;
                 // Taking the smaller axis scale fits the whole sheet in the control and keeps its
                 // aspect ratio. For example, a 200x100 client showing 400x100 units gives min(0.5,
                 // 1.0) = 0.5.
@@ -484,8 +484,8 @@ namespace PrintOrganizer.CadProvider
             }
             else
             {
-                double scaleX = (double)ClientRectangle.Width / (double)cellPrintableDimensions.X;
-                double scaleY = (double)ClientRectangle.Height / (double)cellPrintableDimensions.Y;
+                double scaleX = ClientRectangle.Width / (double)cellPrintableDimensions.X;
+                double scaleY = ClientRectangle.Height / (double)cellPrintableDimensions.Y;
                 m_paperToWindowScale = scaleX < scaleY ? scaleX : scaleY;   // m_paperToWindowScale = model to window.
 
                 // Here the sizes are truncated, not rounded as in the total-size branch, so the

@@ -112,9 +112,9 @@ namespace PrintOrganizer.Controls
             m_inplaceEditors = new List<Control>();
             // The order of this list must match the ELVColumnType values that GetEditor uses as
             // indices into it.
-            m_inplaceEditors.Add((Control)m_textboxInplaceEditor);
-            m_inplaceEditors.Add((Control)m_comboboxInplaceEditor);
-            m_inplaceEditors.Add((Control)m_sepcomboboxInplaceEditor);
+            m_inplaceEditors.Add(m_textboxInplaceEditor);
+            m_inplaceEditors.Add(m_comboboxInplaceEditor);
+            m_inplaceEditors.Add(m_sepcomboboxInplaceEditor);
         }
 
         //===========================================================================================

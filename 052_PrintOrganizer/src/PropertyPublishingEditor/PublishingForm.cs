@@ -82,7 +82,7 @@ namespace PrintOrganizer.PropertyPublishingEditor
             this.m_listBox = new PropertyListBox(this.m_checkedListBox, this);
             this.m_listBox.Initialize();
             this.m_listView.Focus();
-            this.m_activeView = (object)this.m_listView;
+            this.m_activeView = m_listView;
             this.m_readOnly = false;
             // Only one form is tracked; GetInstance returns the most recently constructed one
             // until FormClosed clears it.
@@ -294,7 +294,7 @@ namespace PrintOrganizer.PropertyPublishingEditor
             }
             this.m_document = publishingDocument;
             // The spec is cleared before populating, so the title shows the default file name.
-            this.SetDocumentFspec((Bentley.Print.FileSpec)null, false);
+            this.SetDocumentFspec(null, false);
             this.PopulateClassListView();
             this.m_readOnly = false;
             // The reference is dropped without unlocking, because CloseDocument above has already
@@ -315,7 +315,7 @@ namespace PrintOrganizer.PropertyPublishingEditor
             if (string.IsNullOrEmpty(ufs))
             {
                 caption = this.GetDefaultDocumentFileName();
-                text = Utilities.FormatString("MESSAGE_FileSavePromptSaveChanges", (object)caption);
+                text = Utilities.FormatString("MESSAGE_FileSavePromptSaveChanges", caption);
             }
             else if (this.m_readOnly)
             {
@@ -324,7 +324,7 @@ namespace PrintOrganizer.PropertyPublishingEditor
             else
             {
                 caption = Bentley.Print.FUTools.GetUfsNameExt(ufs);
-                text = Utilities.FormatString("MESSAGE_FileSavePromptSaveChanges", (object)caption);
+                text = Utilities.FormatString("MESSAGE_FileSavePromptSaveChanges", caption);
             }
             DialogResult dialogResult = MessageBox.Show(text, LocalizableStrings.LABEL_AppNamePropPub, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
             // Cancel returns false, which every caller treats as stopping the close, open or new.
@@ -376,7 +376,7 @@ namespace PrintOrganizer.PropertyPublishingEditor
             bool flag = false;
             Bentley.Print.FileSpec fspec;
             Bentley.Internal.MicroStation.MSDocumentAccess access;
-            if (FilePicker.PickSingleFile((Form)null, "LABEL_DialogTitleOpen", "FPFILTER_PropPub", (string)null, MstnDefaultFileInfoRscIds.DEFPRINTDEFFILE_ID, this.GetInitialDirectory(), LocalizableStrings.LABEL_DefaultPropPubExt, out fspec, out access) == DialogResult.OK)
+            if (FilePicker.PickSingleFile(null, "LABEL_DialogTitleOpen", "FPFILTER_PropPub", null, MstnDefaultFileInfoRscIds.DEFPRINTDEFFILE_ID, this.GetInitialDirectory(), LocalizableStrings.LABEL_DefaultPropPubExt, out fspec, out access) == DialogResult.OK)
             {
                 App.BeginWaitCursor();
                 bool openAsReadOnly = access == Bentley.Internal.MicroStation.MSDocumentAccess.ReadOnly;
@@ -509,14 +509,14 @@ namespace PrintOrganizer.PropertyPublishingEditor
 
         public bool OnFileSaveAs()
         {
-            return this.DoSave((Bentley.Print.FileSpec)null);
+            return this.DoSave(null);
         }
 
         public bool DoFileSave()
         {
             // A read-only document always goes through the Save As picker, so it is never written
             // back to the file it was opened from.
-            return !this.m_readOnly ? this.DoSave(this.GetDocumentFspec()) : this.DoSave((Bentley.Print.FileSpec)null);
+            return !this.m_readOnly ? this.DoSave(this.GetDocumentFspec()) : this.DoSave(null);
         }
 
         public bool DoSave(Bentley.Print.FileSpec inputFspec)
@@ -526,7 +526,7 @@ namespace PrintOrganizer.PropertyPublishingEditor
             // cancelling returns false.
             if (inputFspec == null || string.IsNullOrEmpty(inputFspec.Ufs))
             {
-                if (FilePicker.CreateSingleFile((Form)this, "LABEL_DialogTitleSave", "FPFILTER_PropPub", (string)null, MstnDefaultFileInfoRscIds.DEFALLFILES_ID, this.GetInitialDirectory(), LocalizableStrings.LABEL_DefaultPropPubExt, this.GetDocumentFileName(), out fileSpec, out IDictionary<string, object> _) != DialogResult.OK)
+                if (FilePicker.CreateSingleFile(this, "LABEL_DialogTitleSave", "FPFILTER_PropPub", null, MstnDefaultFileInfoRscIds.DEFALLFILES_ID, this.GetInitialDirectory(), LocalizableStrings.LABEL_DefaultPropPubExt, this.GetDocumentFileName(), out fileSpec, out IDictionary<string, object> _) != DialogResult.OK)
                     return false;
             }
             else
@@ -552,7 +552,7 @@ namespace PrintOrganizer.PropertyPublishingEditor
             // pass the current spec directly.
             if (this.m_readOnly && string.Compare(filespec.Ufs, this.GetDocumentUfs(), true) == 0)
             {
-                string text = Utilities.FormatString("MESSAGE_FileSaveErrorFileOpenedReadOnly", (object)filespec.Ufs);
+                string text = Utilities.FormatString("MESSAGE_FileSaveErrorFileOpenedReadOnly", filespec.Ufs);
                 MessageBox.Show(text, LocalizableStrings.LABEL_AppNamePropPub, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 return false;
             }
@@ -618,7 +618,7 @@ namespace PrintOrganizer.PropertyPublishingEditor
             {
                 // Each step in the chain runs only when the one before it produced a non-null
                 // value, so a missing moniker string skips the put.
-                if (this.m_fspec != null && this.m_fspec.MonikerString != null && (documentMoniker = instance.CreateDocumentMoniker(this.m_fspec.MonikerString, (string)null, (string)null, true)) != null && (document = instance.DocumentFromMoniker(documentMoniker, (MSWindow)null, default(MSDocumentOpenMode))) != null && document.GetAvailableAccess() != MSDocumentAccess.ReadOnly)
+                if (this.m_fspec != null && this.m_fspec.MonikerString != null && (documentMoniker = instance.CreateDocumentMoniker(this.m_fspec.MonikerString, null, null, true)) != null && (document = instance.DocumentFromMoniker(documentMoniker, null, default(MSDocumentOpenMode))) != null && document.GetAvailableAccess() != MSDocumentAccess.ReadOnly)
                 {
                     instance.AddToSessionDocumentList(document);
                     document.PutByOptions(default(MSDocumentPutOptions));
@@ -662,7 +662,7 @@ namespace PrintOrganizer.PropertyPublishingEditor
         internal string GetDefaultDocumentFileName()
         {
             // For example, a base name "PrintSet" and extension "pdfprop" give "PrintSet.pdfprop".
-            return string.Format("{0}.{1}", (object)LocalizableStrings.LABEL_DefaultPrintSetBaseName, (object)LocalizableStrings.LABEL_DefaultPropPubExt);
+            return string.Format("{0}.{1}", LocalizableStrings.LABEL_DefaultPrintSetBaseName, LocalizableStrings.LABEL_DefaultPropPubExt);
         }
 
         public Bentley.Print.FileSpec GetDocumentFspec()
@@ -757,14 +757,14 @@ namespace PrintOrganizer.PropertyPublishingEditor
             else if (e.ClickedItem == this.m_mainToolStripItemSave)
                 this.OnFileSave();
             else if (e.ClickedItem == this.m_propertyToolStripBtnMoveToTop)
-                this.ItemMoveToTop_Click(sender, (EventArgs)e);
+                this.ItemMoveToTop_Click(sender, e);
             else if (e.ClickedItem == this.m_propertyToolStripBtnMoveUp)
-                this.ItemMoveUp_Click(sender, (EventArgs)e);
+                this.ItemMoveUp_Click(sender, e);
             else if (e.ClickedItem == this.m_propertyToolStripBtnMoveDown)
-                this.ItemMoveDown_Click(sender, (EventArgs)e);
+                this.ItemMoveDown_Click(sender, e);
             else if (e.ClickedItem != this.m_propertyToolStripBtnMoveToBottom)
                 return;
-            this.ItemMoveToBottom_Click(sender, (EventArgs)e);
+            this.ItemMoveToBottom_Click(sender, e);
         }
 
         private void m_classListView_ItemCheck(object sender, ItemCheckEventArgs e)
@@ -937,7 +937,7 @@ namespace PrintOrganizer.PropertyPublishingEditor
             this.AttachAsTopLevelForm(App.GetInstance(), false, "PPropertyPublishingEditor");
             if (enableDocking)
             {
-                WindowContent content = WindowManager.GetForMicroStation().DockPanel((Control)this, (object)"Bentley.MicroStation.PrintOrganizer", this.Text, default(DockLocation));
+                WindowContent content = WindowManager.GetForMicroStation().DockPanel(this, (object)"Bentley.MicroStation.PrintOrganizer", this.Text, default(DockLocation));
                 content.CanDockHorizontally = true;
                 content.CanDockVertically = true;
                 this.NETDockable = true;
@@ -993,11 +993,11 @@ namespace PrintOrganizer.PropertyPublishingEditor
                 for (int i = 0; i < this.m_recentFileList.FileSpecList.Count; ++i)
                 {
                     Bentley.Print.FileSpec fileSpec = this.m_recentFileList.FileSpecList[i];
-                    ToolStripMenuItem toolStripMenuItem = new ToolStripMenuItem(this.m_recentFileList.GetDisplayName(i), (Image)null, new EventHandler(this.FileMenuItemRecentFile_Click))
+                    ToolStripMenuItem toolStripMenuItem = new ToolStripMenuItem(this.m_recentFileList.GetDisplayName(i), null, new EventHandler(this.FileMenuItemRecentFile_Click))
                     {
-                        Tag = (object)new Bentley.Print.FileSpec(fileSpec)
+                        Tag = new Bentley.Print.FileSpec(fileSpec)
                     };
-                    this.m_menuFile.DropDownItems.Insert(insertIndex, (ToolStripItem)toolStripMenuItem);
+                    this.m_menuFile.DropDownItems.Insert(insertIndex, toolStripMenuItem);
                     ++insertIndex;
                 }
             }

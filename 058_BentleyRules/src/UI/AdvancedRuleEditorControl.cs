@@ -80,7 +80,7 @@ namespace Bentley.Rules.UI
                 throw ThrowingPolicy.Apply(new ArgumentNullException("startingRule"));
 
             if (null != startingRule)
-                m_editorConfiguration.Rule = new ECRule((IECNamedValueContainer)startingRule.ConstructRuleInstance());
+                m_editorConfiguration.Rule = new ECRule(startingRule.ConstructRuleInstance());
 
             if (null != conditionStatements)
                 {

@@ -104,7 +104,7 @@ namespace Bentley.Rules.UI
                     }
                 catch (FormatException e)
                     {
-                    MessageBox.Show(e.Message, LocalizedStrings.Error, MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1, (MessageBoxOptions)0);
+                    MessageBox.Show(e.Message, LocalizedStrings.Error, MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1, 0);
                     // Clearing the text raises TextChanged again. IsValidEntry then returns false
                     // at the empty-text check, so the error box is shown only once.
                     m_ecPropertyValueEditorControl.TextBox.Text = String.Empty;
@@ -509,7 +509,7 @@ namespace Bentley.Rules.UI
                 {
                 // parameterDisplayName is the ReplacementName of the last related parameter
                 // visited, or empty when there were none.
-                MessageBox.Show(string.Format(CultureInfo.CurrentCulture, LocalizedStrings.RelatedParameterNotSelected, parameterDisplayName), LocalizedStrings.Error, MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1, (MessageBoxOptions)0);
+                MessageBox.Show(string.Format(CultureInfo.CurrentCulture, LocalizedStrings.RelatedParameterNotSelected, parameterDisplayName), LocalizedStrings.Error, MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1, 0);
                 DialogResult = DialogResult.Cancel;
                 Close();
                 return;

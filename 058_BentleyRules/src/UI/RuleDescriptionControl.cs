@@ -269,18 +269,18 @@ namespace Bentley.Rules.UI
         {
             m_previewDescriptionToolStripButton.Checked = true;
             m_editDescriptionToolStripButton.Checked = false;
-            m_descriptionContainer.Controls.Remove(m_linkByRegexTextBox as Control);
+            m_descriptionContainer.Controls.Remove(m_linkByRegexTextBox);
 
             m_ruleLinkTextBox.Text = m_rule.RuleHtmlString;
-            m_descriptionContainer.Controls.Add(m_ruleLinkTextBox as Control);
+            m_descriptionContainer.Controls.Add(m_ruleLinkTextBox);
         }
 
         private void m_editDescriptionToolStripButton_Click(object sender, EventArgs e)
         {
             m_previewDescriptionToolStripButton.Checked = false;
             m_editDescriptionToolStripButton.Checked = true;
-            m_descriptionContainer.Controls.Remove(m_ruleLinkTextBox as Control);
-            m_descriptionContainer.Controls.Add(m_linkByRegexTextBox as Control);
+            m_descriptionContainer.Controls.Remove(m_ruleLinkTextBox);
+            m_descriptionContainer.Controls.Add(m_linkByRegexTextBox);
         }
     }
 }

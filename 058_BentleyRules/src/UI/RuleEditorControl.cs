@@ -1188,7 +1188,7 @@ namespace Bentley.Rules.UI
         private void Form_Load(object sender, EventArgs e)
         {
             //Handle rule link click to allow revalidation when user clicks on a parameter value to change it.
-            ((RichTextBox)m_ruleViewReplaceControl1.RuleTextBox).LinkClicked += RuleTextBox_LinkClicked;
+            m_ruleViewReplaceControl1.RuleTextBox.LinkClicked += RuleTextBox_LinkClicked;
 
             //Handle parameter values set through the rule viewer to allow revalidation.
             m_ruleViewReplaceControl1.ParameterSet += m_ruleViewReplaceControl1_ParamterSet;

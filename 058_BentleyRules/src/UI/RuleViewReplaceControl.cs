@@ -150,7 +150,7 @@ namespace Bentley.Rules.UI
             // RuleHtmlString, the markup the text box shows as parameter links.
             if (ForceReadOnly == true || m_rule.ReadOnly == true)
             {
-                m_ruleViewAndEditTextBox.Text = (string)m_rule.ToString();
+                m_ruleViewAndEditTextBox.Text = m_rule.ToString();
             }
             else
             {

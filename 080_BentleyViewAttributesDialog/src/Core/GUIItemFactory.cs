@@ -94,7 +94,7 @@ namespace Bentley.ViewAttributesDialog.Core
             rawToggleButton.CheckedPresentationMode = CheckedPresentationMode.Color;
             rawToggleButton.Tag = tag;
             if (null != clickHandler)
-                ((Control)rawToggleButton).Click += clickHandler;
+                rawToggleButton.Click += clickHandler;
             rawToggleButton.ResumeLayout(false);
             return rawToggleButton;
         }

@@ -70,7 +70,7 @@ namespace Bentley.ViewAttributesDialog.Core
                 // Only an exception from the constructor leaves this false, and then the raw
                 // memory is released.
                 if ( !constructed )
-                    NativeMethods.delete( (void*)allocatedToolPtr );
+                    NativeMethods.delete(allocatedToolPtr);
             }
 
             NativeMethods.mdlTool_setPending( ( MstnTool* )createdToolPtr );

@@ -20,7 +20,7 @@ namespace Bentley.ViewAttributesDialog.Core
             if (!m_wereControlsCreated || m_suppressViewSynchronization)
                 return;
 
-            VADEditingContext* editingContext = (VADEditingContext*)GetEditingContext();
+            VADEditingContext* editingContext = GetEditingContext();
             m_suppressChangeProcessing = true;
             try
             {
@@ -76,7 +76,7 @@ namespace Bentley.ViewAttributesDialog.Core
             m_suppressViewSynchronization = true;
             try
             {
-                ViewAttributesDialogAddIn.SetAttributeFlagValueForView(attributeFlag, value, ((VADEditingContext*)GetEditingContext())->ViewIndex);
+                ViewAttributesDialogAddIn.SetAttributeFlagValueForView(attributeFlag, value, GetEditingContext()->ViewIndex);
                 ViewAttributesDialogAddIn.SynchronizeViewSettings(null);
             }
             finally
@@ -116,14 +116,14 @@ namespace Bentley.ViewAttributesDialog.Core
             if (m_suppressChangeProcessing || null == m_displayStyleComboBox.SelectedItem)
                 return;
             RemoveTransientDisplayStyles();
-            Utils.SetViewDisplayStyle((VADEditingContext*)GetEditingContext(), m_displayStyleComboBox.SelectedItem.ToString());
-            NativeProxy.UpdateDialogState(((VADEditingContext*)GetEditingContext())->ViewIndex);
+            Utils.SetViewDisplayStyle(GetEditingContext(), m_displayStyleComboBox.SelectedItem.ToString());
+            NativeProxy.UpdateDialogState(GetEditingContext()->ViewIndex);
         }
 
         private bool IsAttributeSet(DisplayAttributeFlag attributeFlag)
         {
             byte* flags = stackalloc byte[64];
-            return 0 == NativeMethods.mdlView_getFlags(flags, ((VADEditingContext*)GetEditingContext())->ViewIndex) &&
+            return 0 == NativeMethods.mdlView_getFlags(flags, GetEditingContext()->ViewIndex) &&
                    0 != (((uint*)flags)[0] & (1u << (int)attributeFlag));
         }
 
@@ -134,9 +134,9 @@ namespace Bentley.ViewAttributesDialog.Core
         {
             if (m_suppressChangeProcessing)
                 return;
-            Utils.SetGlobalBrightness((VADEditingContext*)GetEditingContext(), m_globalBrightnessSlider.Value * BRIGHTNESS_SCALE_FROM_SLIDER);
-            Utils.GetEditStamp((VADEditingContext*)GetEditingContext())[2] = 1;
-            NativeProxy.UpdateDialogState(((VADEditingContext*)GetEditingContext())->ViewIndex);
+            Utils.SetGlobalBrightness(GetEditingContext(), m_globalBrightnessSlider.Value * BRIGHTNESS_SCALE_FROM_SLIDER);
+            Utils.GetEditStamp(GetEditingContext())[2] = 1;
+            NativeProxy.UpdateDialogState(GetEditingContext()->ViewIndex);
         }
     }
 }

@@ -140,7 +140,7 @@ namespace Bentley.ViewAttributesDialog.Core
         {
             get
             {
-                if (Utils.IsPowerViewContext((VADEditingContext*)GetEditingContext()))
+                if (Utils.IsPowerViewContext(GetEditingContext()))
                 {
                     return new List<IconToggle>(new IconToggle[]
                     {
@@ -382,7 +382,7 @@ namespace Bentley.ViewAttributesDialog.Core
 
                         int globalBrightnessControlGroupWidth = 0;
 
-                        if (Utils.HasGlobalBrightness((VADEditingContext*)GetEditingContext()))
+                        if (Utils.HasGlobalBrightness(GetEditingContext()))
                         {
                             var globalBrightnessSliderLabelWidth = TextRenderer.MeasureText(Utils.GetLocalizedString("ITEMNAME_GlobalBrightnessSlider"), Control.DefaultFont).Width;
 
@@ -409,11 +409,11 @@ namespace Bentley.ViewAttributesDialog.Core
                         // constants add the divider and margin space. Example: 24 wide toggles
                         // give 24 * 10 + 68 = 308.
                         var iconToggleWidth = this.m_tbtnFill != null ? this.m_tbtnFill.Width : 0;
-                        var viewRepresentationTogglesWidth = Utils.IsPowerViewContext((VADEditingContext*)GetEditingContext()) ? iconToggleWidth * 6 + 43 : iconToggleWidth * 10 + 68;
+                        var viewRepresentationTogglesWidth = Utils.IsPowerViewContext(GetEditingContext()) ? iconToggleWidth * 6 + 43 : iconToggleWidth * 10 + 68;
 
                         int globalBrightnessControlGroupWidth = 0;
 
-                        if (Utils.HasGlobalBrightness((VADEditingContext*)GetEditingContext()))
+                        if (Utils.HasGlobalBrightness(GetEditingContext()))
                         {
                             var globalBrightnessSliderLabelWidth = TextRenderer.MeasureText(Utils.GetLocalizedString("ITEMNAME_GlobalBrightnessSlider"), Control.DefaultFont).Width;
 
@@ -496,7 +496,7 @@ namespace Bentley.ViewAttributesDialog.Core
         /// </summary>
         private void CreateControls()
         {
-            if (false == Utils.IsPowerViewContext((VADEditingContext*)GetEditingContext()))
+            if (false == Utils.IsPowerViewContext(GetEditingContext()))
             {
                 // V8i, V7 Fast Stroking, or just a general non-PowerView context (unknown).
 
@@ -529,7 +529,7 @@ namespace Bentley.ViewAttributesDialog.Core
 
             // Configure the tooltip text for all toggle buttons, then the button text.
 
-            if (false == Utils.IsPowerViewContext((VADEditingContext*)GetEditingContext()))
+            if (false == Utils.IsPowerViewContext(GetEditingContext()))
             {
                 // V8i, V7 Fast Stroking, or just a general non-PowerView context (unknown).
 
@@ -560,7 +560,7 @@ namespace Bentley.ViewAttributesDialog.Core
             SetHelpTextForControl(m_tbtnTransparency, Utils.GetLocalizedString("TOOLTIP_Transparency"));
 
 
-            if (false == Utils.IsPowerViewContext((VADEditingContext*)GetEditingContext()))
+            if (false == Utils.IsPowerViewContext(GetEditingContext()))
             {
                 // V8i, V7 Fast Stroking, or just a general non-PowerView context (unknown).
 
@@ -590,7 +590,7 @@ namespace Bentley.ViewAttributesDialog.Core
             m_tbtnTextNodes.ButtonText = Utils.GetLocalizedString("TOOLTIP_TextNodes");
             m_tbtnTransparency.ButtonText = Utils.GetLocalizedString("TOOLTIP_Transparency");
 
-            if (false == Utils.IsPowerViewContext((VADEditingContext*)GetEditingContext()))
+            if (false == Utils.IsPowerViewContext(GetEditingContext()))
             {
                 // V8i or V7 Fast Stroking.
 
@@ -641,7 +641,7 @@ namespace Bentley.ViewAttributesDialog.Core
 
             // The browse button is not created in workspace contexts. Width calculations and
             // layouts treat its absence as width 0 or an empty container.
-            if (false == Utils.IsWorkspaceContext((VADEditingContext*)GetEditingContext()))
+            if (false == Utils.IsWorkspaceContext(GetEditingContext()))
             {
                 this.m_displayStyleBrowseButton = GUIItemFactory.CreateToggleButtonWithIconAndTag(Utils.GetToggleIcon("Browse"), null, new EventHandler(this.OnDisplayStyleBrowseButtonClick));
                 this.m_displayStyleBrowseButton.SuspendLayout();
@@ -660,7 +660,7 @@ namespace Bentley.ViewAttributesDialog.Core
             }
 
 
-            if (Utils.HasGlobalBrightness((VADEditingContext*)GetEditingContext()))
+            if (Utils.HasGlobalBrightness(GetEditingContext()))
             {
                 this.m_globalBrightnessSliderLabel = new Label();
                 this.m_globalBrightnessSliderLabel.SuspendLayout();
@@ -714,7 +714,7 @@ namespace Bentley.ViewAttributesDialog.Core
 
             // The use-view-flags check box exists only in PowerView contexts. The layouts add its
             // row only there.
-            if (Utils.IsPowerViewContext((VADEditingContext*)GetEditingContext()))
+            if (Utils.IsPowerViewContext(GetEditingContext()))
             {
                 this.m_useViewFlagsCheckBox = new CheckBox();
                 this.m_useViewFlagsCheckBox.SuspendLayout();
@@ -793,7 +793,7 @@ namespace Bentley.ViewAttributesDialog.Core
             displayStylePanel.Controls.AddRange(new Control[] { this.m_displayStyleComboBox, this.m_displayStyleComboBoxLabel, displayStyleContainer });
 
             Panel useViewFlagsPanel = null;
-            if (Utils.IsPowerViewContext((VADEditingContext*)GetEditingContext()))
+            if (Utils.IsPowerViewContext(GetEditingContext()))
             {
                 // Only need to do this when using PowerViews toggle semantics.
 
@@ -832,7 +832,7 @@ namespace Bentley.ViewAttributesDialog.Core
             middlePanel.Dock = DockStyle.Top;
             middlePanel.Padding = new Padding(4);
 
-            if (false == Utils.IsPowerViewContext((VADEditingContext*)GetEditingContext()))
+            if (false == Utils.IsPowerViewContext(GetEditingContext()))
             {
                 middlePanel.Controls.AddRange(new Control[]
                 {
@@ -868,7 +868,7 @@ namespace Bentley.ViewAttributesDialog.Core
             bottomPanel.Dock = DockStyle.Top;
             bottomPanel.Padding = new Padding(4);
 
-            if (false == Utils.IsPowerViewContext((VADEditingContext*)GetEditingContext()))
+            if (false == Utils.IsPowerViewContext(GetEditingContext()))
             {
                 bottomPanel.Controls.AddRange(new Control[]
                 {
@@ -899,7 +899,7 @@ namespace Bentley.ViewAttributesDialog.Core
 
             Panel globalBrightnessContainer = null;
 
-            if (Utils.HasGlobalBrightness((VADEditingContext*)GetEditingContext()))
+            if (Utils.HasGlobalBrightness(GetEditingContext()))
             {
                 globalBrightnessContainer = new Panel();
                 globalBrightnessContainer.SuspendLayout();
@@ -1006,7 +1006,7 @@ namespace Bentley.ViewAttributesDialog.Core
 
 
             Panel useViewFlagsPanel = null;
-            if (Utils.IsPowerViewContext((VADEditingContext*)GetEditingContext()))
+            if (Utils.IsPowerViewContext(GetEditingContext()))
             {
                 // Only need to do this when using PowerViews toggle semantics.
 
@@ -1035,7 +1035,7 @@ namespace Bentley.ViewAttributesDialog.Core
             topTable.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50));
             topTable.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50));
 
-            if (false == Utils.IsPowerViewContext((VADEditingContext*)GetEditingContext()))
+            if (false == Utils.IsPowerViewContext(GetEditingContext()))
             {
                 // The table fills row by row, left then right, so the two columns pair the items
                 // in this order.
@@ -1088,7 +1088,7 @@ namespace Bentley.ViewAttributesDialog.Core
 
             Panel globalBrightnessContainer = null;
 
-            if (Utils.HasGlobalBrightness((VADEditingContext*)GetEditingContext()))
+            if (Utils.HasGlobalBrightness(GetEditingContext()))
             {
                 globalBrightnessContainer = new Panel();
                 globalBrightnessContainer.SuspendLayout();
@@ -1109,7 +1109,7 @@ namespace Bentley.ViewAttributesDialog.Core
             globalBrightnessContainerDivider.Padding = new Padding(4, 4, 4, 8);
 
             Control lowDivider = null;
-            if (Utils.HasGlobalBrightness((VADEditingContext*)GetEditingContext()))
+            if (Utils.HasGlobalBrightness(GetEditingContext()))
             {
                 lowDivider = this.CreateHorizontalDivider();
                 lowDivider.Dock = DockStyle.Bottom;
@@ -1118,7 +1118,7 @@ namespace Bentley.ViewAttributesDialog.Core
 
 
             Control upDivider = null;
-            if (Utils.IsPowerViewContext((VADEditingContext*)GetEditingContext()))
+            if (Utils.IsPowerViewContext(GetEditingContext()))
             {
                 upDivider = this.CreateHorizontalDivider();
                 upDivider.Dock = DockStyle.Top;
@@ -1176,11 +1176,11 @@ namespace Bentley.ViewAttributesDialog.Core
         {
             bool displayModeToggleEnabledState, miscellangeousDisplayAttributesEnabledState, typicalViewModelAttributesEnabledState;
 
-            if (Utils.IsPowerViewContext((VADEditingContext*)GetEditingContext()))
+            if (Utils.IsPowerViewContext(GetEditingContext()))
             {
                 // In a PowerView context every toggle, including null ones never created there, is
                 // governed by whether this is a PV preferences or full PV context.
-                displayModeToggleEnabledState = Utils.IsPVPrefsContext(Utils.GetDgnModelRef((VADEditingContext*)GetEditingContext())) || Utils.IsFullPVContext((VADEditingContext*)GetEditingContext());
+                displayModeToggleEnabledState = Utils.IsPVPrefsContext(Utils.GetDgnModelRef(GetEditingContext())) || Utils.IsFullPVContext(GetEditingContext());
 
                 foreach (var current in this.AllToggles)
                 {
@@ -1193,7 +1193,7 @@ namespace Bentley.ViewAttributesDialog.Core
 
             // Camera and the front and back clip toggles follow whether the active model's view
             // uses display flags.
-            typicalViewModelAttributesEnabledState = Utils.ViewUsesDisplayFlags(Utils.GetActiveModelRef((VADEditingContext*)GetEditingContext()));
+            typicalViewModelAttributesEnabledState = Utils.ViewUsesDisplayFlags(Utils.GetActiveModelRef(GetEditingContext()));
 
             // A nonzero result from mdlCapability_isEnabled means the capability is enabled. Level
             // overrides follow one capability, and the listed display-mode toggles follow the
@@ -1253,15 +1253,15 @@ namespace Bentley.ViewAttributesDialog.Core
         private bool HasNonSheet()
         {
             // With exactly one model ref, only the active model decides.
-            if (1U == Utils.GetModelRefCount((VADEditingContext*)this.GetEditingContext()))
-                return 0 == NativeMethods.mdlModelRef_isSheet(Utils.GetActiveModelRef((VADEditingContext*)this.GetEditingContext()));
+            if (1U == Utils.GetModelRefCount(this.GetEditingContext()))
+                return 0 == NativeMethods.mdlModelRef_isSheet(Utils.GetActiveModelRef(this.GetEditingContext()));
             bool foundSheet = false;
             // Index 0 is skipped, and refs with a null pointer are ignored. Any non-sheet model
             // returns true at once. If only sheets were seen, the result is false. If no usable
             // ref was found at all, the root model decides.
-            for (uint index = 1U; index < Utils.GetModelRefCount((VADEditingContext*)this.GetEditingContext()); ++index)
+            for (uint index = 1U; index < Utils.GetModelRefCount(this.GetEditingContext()); ++index)
             {
-                DgnModelRef* modelRef = Utils.GetModelRefPointer(Utils.GetDgnModelRef((VADEditingContext*)this.GetEditingContext(), index));
+                DgnModelRef* modelRef = Utils.GetModelRefPointer(Utils.GetDgnModelRef(this.GetEditingContext(), index));
                 if (null != modelRef)
                 {
                     if (0 == NativeMethods.mdlModelRef_isSheet(modelRef))
@@ -1271,7 +1271,7 @@ namespace Bentley.ViewAttributesDialog.Core
             }
             if (foundSheet)
                 return false;
-            return 0 == NativeMethods.mdlModelRef_isSheet(Utils.GetRootModelRef((VADEditingContext*)this.GetEditingContext()));
+            return 0 == NativeMethods.mdlModelRef_isSheet(Utils.GetRootModelRef(this.GetEditingContext()));
         }
 
         private void RemoveTransientDisplayStyles()
@@ -1338,14 +1338,14 @@ namespace Bentley.ViewAttributesDialog.Core
                 if (null != control)
                 {
                     // Mark the view flags as changed.
-                    Utils.GetEditStamp((VADEditingContext*)GetEditingContext())[2] = 1;
+                    Utils.GetEditStamp(GetEditingContext())[2] = 1;
 
                     // The new check state is applied to every model ref in the editing context,
                     // not just the active one. Toggle enablement is then recomputed, because it
                     // depends on whether the view uses its flags.
-                    for (uint index = 0; index < Utils.GetModelRefCount((VADEditingContext*)GetEditingContext()); index = index + 1U)
+                    for (uint index = 0; index < Utils.GetModelRefCount(GetEditingContext()); index = index + 1U)
                     {
-                        Utils.SetUseViewFlags(Utils.GetDgnModelRef((VADEditingContext*)GetEditingContext(), index), control.Checked);
+                        Utils.SetUseViewFlags(Utils.GetDgnModelRef(GetEditingContext(), index), control.Checked);
                     }
 
                     UpdateViewFlagTogglesEnabledStates();
@@ -1378,7 +1378,7 @@ namespace Bentley.ViewAttributesDialog.Core
             // Create the HUD marker picker panel and its host form if needed.
             if (this.m_hudMarkersPopupHostForm == null)
             {
-                this.m_hudMarkersPopupContent = new HudMarkersPopupPanel((VADEditingContext*)GetEditingContext())
+                this.m_hudMarkersPopupContent = new HudMarkersPopupPanel(GetEditingContext())
                 {
                     Dock = DockStyle.Fill,
                     Margin = new Padding(2)

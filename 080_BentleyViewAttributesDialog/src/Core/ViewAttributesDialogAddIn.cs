@@ -83,7 +83,7 @@ namespace Bentley.ViewAttributesDialog.Core
             {
                 // Disposal goes through IDisposable only if the dialog implements it; the
                 // reference is dropped either way.
-                IDisposable disposeableDialog = m_dialog as IDisposable;
+                IDisposable disposeableDialog = m_dialog;
                 if (null != disposeableDialog)
                 {
                     disposeableDialog.Dispose();

@@ -449,7 +449,7 @@ namespace Bentley.ViewAttributesDialog.DynamicViewSettings
                                 }
                             else
                                 {
-                                ImageListBoxItem imageBoxItem = (ImageListBoxItem)imageListBoxItem;
+                                ImageListBoxItem imageBoxItem = imageListBoxItem;
                                 displayStyleName = imageBoxItem.Text;
                                 }
 

@@ -12,7 +12,7 @@ namespace Bentley.ViewAttributesDialog.DynamicViewSettings
             if (!m_wereControlsCreated)
                 return;
 
-            VADEditingContext* editingContext = (VADEditingContext*)GetEditingContext();
+            VADEditingContext* editingContext = GetEditingContext();
             ReadOverrides(editingContext->ViewIndex, ClipVolumeDirection.Forward, &editingContext->dataModified.forwardOverrides);
             ReadOverrides(editingContext->ViewIndex, ClipVolumeDirection.Backward, &editingContext->dataModified.backwardOverrides);
             ReadOverrides(editingContext->ViewIndex, ClipVolumeDirection.Cut, &editingContext->dataModified.cutOverrides);

@@ -242,10 +242,10 @@ namespace Bentley.ViewAttributesDialog.DynamicViewSettings
             //----------------------
             // Set the editing context
             //----------------------
-            m_forwardSectionSettingsPanel.SetEditingContext((VADEditingContext*)GetEditingContext());
-            m_backSectionSettingsPanel.SetEditingContext((VADEditingContext*)GetEditingContext());
-            m_cutSectionSettingsPanel.SetEditingContext((VADEditingContext*)GetEditingContext());
-            m_outsideSectionSettingsPanel.SetEditingContext((VADEditingContext*)GetEditingContext());
+            m_forwardSectionSettingsPanel.SetEditingContext(GetEditingContext());
+            m_backSectionSettingsPanel.SetEditingContext(GetEditingContext());
+            m_cutSectionSettingsPanel.SetEditingContext(GetEditingContext());
+            m_outsideSectionSettingsPanel.SetEditingContext(GetEditingContext());
 
             //----------------------
             // Allow the layout to re-initialize.

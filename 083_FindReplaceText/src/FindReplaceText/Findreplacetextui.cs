@@ -505,7 +505,7 @@ namespace FindReplaceText
             IntPtr keyinBuffer = Marshal.StringToHGlobalAnsi((box.Tag as string) + boxText);
             psKeyin = (sbyte*)keyinBuffer.ToPointer();
             Module1.mdlSystem_journalKeyin(psKeyin);
-            IntPtr bufferToFree = new IntPtr((void*)psKeyin);
+            IntPtr bufferToFree = new IntPtr(psKeyin);
             // The unmanaged copy is freed right after the call. If the journal call throws, the
             // FreeHGlobal call is skipped.
             Marshal.FreeHGlobal(bufferToFree);
@@ -530,7 +530,7 @@ namespace FindReplaceText
                 TextBox box = sender as TextBox;
                 if (null != box)
                 {
-                    if ((object)findComboBox == (object)box)
+                    if (findComboBox == box)
                     {
                         newData = m_FindData;
                     }
@@ -637,7 +637,7 @@ namespace FindReplaceText
             // The same buffer-freeing rule as in JournalKeyInAndGetStringFromComboBox applies: if
             // the send call throws, the memory is not freed.
             Module1.mdlInput_sendKeyinExtended(psKeyin, 1, 0, 0, 403, 0, 1);
-            IntPtr bufferToFree = new IntPtr((void*)psKeyin);
+            IntPtr bufferToFree = new IntPtr(psKeyin);
             Marshal.FreeHGlobal(bufferToFree);
         }
 

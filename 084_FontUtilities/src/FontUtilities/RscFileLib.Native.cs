@@ -11,8 +11,8 @@ namespace FontUtilities
     public partial class RscFileLib
     {
         /// <summary>Resource type of a font header ('ftHD') and of its glyphs ('ftGL'); both use the font's resource id.</summary>
-        internal const uint FontHeaderType = (uint)('f' << 24 | 't' << 16 | 'H' << 8 | 'D');
-        internal const uint FontGlyphsType = (uint)('f' << 24 | 't' << 16 | 'G' << 8 | 'L');
+        internal const uint FontHeaderType = 'f' << 24 | 't' << 16 | 'H' << 8 | 'D';
+        internal const uint FontGlyphsType = 'f' << 24 | 't' << 16 | 'G' << 8 | 'L';
 
         /// <summary>Glyph cell size of the grid and of the zoomed glyph.</summary>
         const int GlyphSize = 24;

@@ -68,7 +68,7 @@ namespace FontUtilities
 
         private unsafe RscFontM CreateRscFont(char* name, uint fontNo, uint rscID)
         {
-            RscFontheader* pHdr = (RscFontheader*)InteropTextHandling.ReferenceList.mdlResource_load(m_hdl, (uint)('f' << 24 | 't' << 16 | 'H' << 8 | 'D'), rscID);
+            RscFontheader* pHdr = (RscFontheader*)InteropTextHandling.ReferenceList.mdlResource_load(m_hdl, 'f' << 24 | 't' << 16 | 'H' << 8 | 'D', rscID);
             if (pHdr == null)
             {
                 System.Diagnostics.Debug.Assert(false, "Error loading header");

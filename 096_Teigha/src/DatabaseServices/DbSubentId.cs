@@ -32,13 +32,13 @@ namespace Teigha.DatabaseServices
       if (classType != null)
         this.data3 = (long)classType.GetImpObj();
       else
-        this.data3 = (long)0;
+        this.data3 = 0;
     }
 
     public SubentityId(SubentityType type, long i) {
       this.data1 = (long)type;
       this.data2 = i;
-      this.data3 = (long)0;
+      this.data3 = 0;
     }
     
     internal unsafe SubentityId(IntPtr unmanagedPointer) {
@@ -52,9 +52,9 @@ namespace Teigha.DatabaseServices
       }
       else
       {
-        this.data1 = (long)0;
-        this.data2 = (long)0;
-        this.data3 = (long)0;
+        this.data1 = 0;
+        this.data2 = 0;
+        this.data3 = 0;
       }
     }
 
@@ -72,17 +72,17 @@ namespace Teigha.DatabaseServices
       {
         long _data;
         RXClass _value;
-        _data = (long)a.data3;
+        _data = a.data3;
         RXClass _value1;
-        if (_data != (long)0)
+        if (_data != 0)
         {
           _value1 = new RXClass(new IntPtr((long*)_data), false);
         }
         else
           _value1 = null;
-        _data = (long)b.data3;
+        _data = b.data3;
         RXClass _value2;
-        if (_data != (long)0)
+        if (_data != 0)
         {
           _value2 = new RXClass(new IntPtr((long*)_data), false);
         }
@@ -102,17 +102,17 @@ namespace Teigha.DatabaseServices
       {
         long _data;
         RXClass _value;
-        _data = (long)a.data3;
+        _data = a.data3;
         RXClass _value1;
-        if (_data != (long)0)
+        if (_data != 0)
         {
           _value1 = new RXClass(new IntPtr((long*)_data), false);
         }
         else
           _value1 = null;
-        _data = (long)b.data3;
+        _data = b.data3;
         RXClass _value2;
-        if (_data != (long)0)
+        if (_data != 0)
         {
           _value2 = new RXClass(new IntPtr((long*)_data), false);
         }
@@ -150,8 +150,8 @@ namespace Teigha.DatabaseServices
     /// </summary>
     public unsafe RXClass TypeClass {
       get {
-        long _data = (long)this.data3;
-        if (_data != (long)0)
+        long _data = data3;
+        if (_data != 0)
           return new RXClass(new IntPtr((long*)_data), false);
         return null;
       }

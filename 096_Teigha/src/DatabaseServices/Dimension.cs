@@ -58,11 +58,11 @@ namespace Teigha.DatabaseServices
 
         // Exact comparison with zero, so only a stored 0.0 maps to None; any tiny nonzero value
         // counts as Mark or Line.
-        if ( size == (double)0 )
+        if ( size == 0)
         {
           return DimensionCenterMarkType.None;
         }
-        else if ( size > (double)0 )
+        else if ( size > 0)
         {
           return DimensionCenterMarkType.Mark;
         }
@@ -2061,25 +2061,25 @@ namespace Teigha.DatabaseServices
     [return: MarshalAs(UnmanagedType.U1)]
     private static bool ReadSuppressAngularLeadingZeros(int value)
     {
-      return ( (byte)( value & (byte)1 ) ) != 0;
+      return ( (byte)( value & 1) ) != 0;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     private static bool ReadSuppressAngularTrailingZeros(int value)
     {
-      return ( (byte)( ( value >> 1 ) & (byte)1 ) ) != 0;
+      return ( (byte)( ( value >> 1 ) & 1) ) != 0;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     private static bool ReadSuppressLeadingZeros(int value)
     {
-      return ( (byte)( ( value >> 2 ) & (byte)1 ) ) != 0;
+      return ( (byte)( ( value >> 2 ) & 1) ) != 0;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     private static bool ReadSuppressTrailingZeros(int value)
     {
-      return ( (byte)( ( value >> 3 ) & (byte)1 ) ) != 0;
+      return ( (byte)( ( value >> 3 ) & 1) ) != 0;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]

@@ -69,11 +69,11 @@ namespace Teigha.DatabaseServices
     }
 
     public string ToString(System.IFormatProvider provider) {
-      return this.ToString((string) null, provider);
+      return this.ToString(null, provider);
     }
 
     public sealed override string ToString() {
-      return this.ToString((string) null, (System.IFormatProvider) null);
+      return this.ToString(null, null);
     }
 
     System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() {
@@ -132,7 +132,7 @@ namespace Teigha.DatabaseServices
     }
     
     public override string ToString() {
-      return this.ToString((System.IFormatProvider) null);
+      return this.ToString(null);
     }
 
     public short TypeCode {

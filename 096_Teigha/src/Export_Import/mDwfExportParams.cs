@@ -125,8 +125,8 @@ namespace Teigha.Export_Import
         // The packed value holds R in bits 0-7, G in bits 8-15, B in bits 16-23 and A in bits
         // 24-31.
         uint color = GetImpObj()->DwExportParams_mBackgroundColor;
-        return Color.FromArgb((int)((Byte)(color >> 24)) & 0xFF, (int)(Byte)color & 0xFF,
-                       (int)((Byte)(color >> (8))) & 0xFF, (int)((Byte)(color >> 16)) & 0xFF);
+        return Color.FromArgb((Byte)(color >> 24) & 0xFF, (Byte)color & 0xFF,
+                       (Byte)(color >> (8)) & 0xFF, (Byte)(color >> 16) & 0xFF);
       }
       set
       {

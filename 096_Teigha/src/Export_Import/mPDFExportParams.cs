@@ -66,8 +66,8 @@ namespace Teigha.Export_Import
         uint color = GetImpObj()->PDFExportParams_mBackgroundColor;
         // The packing matches the DWF params: R in the low byte, then G and B, with A in the high
         // byte.
-        return Color.FromArgb((int)((Byte)(color >> 24)) & 0xFF, (int)(Byte)color & 0xFF,
-                       (int)((Byte)(color >> (8))) & 0xFF, (int)((Byte)(color >> 16)) & 0xFF);
+        return Color.FromArgb((Byte)(color >> 24) & 0xFF, (Byte)color & 0xFF,
+                       (Byte)(color >> (8)) & 0xFF, (Byte)(color >> 16) & 0xFF);
       }
       set
       {

@@ -252,7 +252,7 @@ namespace Teigha.Geometry
 					IntPtr ptr_Curve3d;
 					OdGeCurve3d** ppCurve1 = Module1.OdGeCurve3dCollection_at(this.m_col.GetImpObj(), (uint)this.m_i);
 					// The element pointer is read at native pointer width.
-					ptr_Curve3d = new System.IntPtr((void*)*ppCurve1);
+					ptr_Curve3d = new System.IntPtr(*ppCurve1);
 					// The wrapper is created without autoDelete, so the native curve still belongs
 					// to the collection.
 					return Curve3d.Create(ptr_Curve3d, false);

@@ -246,12 +246,12 @@ namespace Teigha.Geometry
         {
             // trivial optimization for default parameter:
             // reference comparison
-            if ((object)clippedVertices != (object)value.clippedVertices)
+            if (clippedVertices != value.clippedVertices)
                 return false;
 
             // trivial optimization for default parameter:
             // reference comparison
-            if ((object)clippedSegmentSourceLabel != (object)value.clippedSegmentSourceLabel)
+            if (clippedSegmentSourceLabel != value.clippedSegmentSourceLabel)
                 return false;
             // Checked after the collection references, so a cheap condition mismatch is found only
             // once both collections are shared.

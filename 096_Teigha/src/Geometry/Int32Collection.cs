@@ -118,23 +118,23 @@ namespace Teigha.Geometry
         /// </summary>
         int System.Collections.IList.Add(System.Object value)
         {
-            return Add((value is int) ? (int)value : (int)0);
+            return Add((value is int) ? (int)value : 0);
         }
         bool System.Collections.IList.Contains(System.Object value)
         {
-            return Contains((value is int) ? (int)value : (int)0);
+            return Contains((value is int) ? (int)value : 0);
         }
         int System.Collections.IList.IndexOf(System.Object value)
         {
-            return this.IndexOf((value is int) ? (int)value : (int)0);
+            return this.IndexOf((value is int) ? (int)value : 0);
         }
         void System.Collections.IList.Insert(int index, System.Object value)
         {
-            Insert(index, (value is int) ? (int)value : (int)0);
+            Insert(index, (value is int) ? (int)value : 0);
         }
         void System.Collections.IList.Remove(System.Object value)
         {
-            this.Remove((value is int) ? (int)value : (int)0);
+            this.Remove((value is int) ? (int)value : 0);
         }
         System.Object System.Collections.IList.this[int index]
         {
@@ -150,7 +150,7 @@ namespace Teigha.Geometry
             {
                 if (index >= 0 && index < m_count)
                 {
-                    m_imp[index] = (value is int) ? (int)value : (int)0;
+                    m_imp[index] = (value is int) ? (int)value : 0;
                 }
                 else
                 {
@@ -202,7 +202,7 @@ namespace Teigha.Geometry
         /// </summary>
         public virtual void Remove(int value)
         {
-            RemoveAt(IndexOf((int)value));
+            RemoveAt(IndexOf(value));
         }
         public virtual void RemoveAt(int index)
         {

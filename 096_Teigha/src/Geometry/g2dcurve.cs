@@ -355,7 +355,7 @@ namespace Teigha.Geometry
 					OdGeCurve2d** ppCurve1 = Module1.OdGeCurve2dCollection_at(this.m_col.GetImpObj(), (uint)this.m_i);
 					// The slot is read at native pointer width; the
 					// address is copied rather than the curve.
-					ptr_Curve2d = new System.IntPtr((void*)*ppCurve1);
+					ptr_Curve2d = new System.IntPtr(*ppCurve1);
 					// autoDelete is false because the collection still owns the native curve;
 					// disposing the returned wrapper leaves the element alone.
 					return Curve2d.Create(ptr_Curve2d, false);

@@ -45,7 +45,7 @@ namespace Bentley.topoGRAPH.COGO
             Guid arcGuid = new Guid();
             
             var colorValue = TGTemplateHelper._GetColorValueFromInt((uint)m_App.ActiveSettings.Color, (uint)myLevel.Number, CurrentModel);
-            Color color = Color.FromArgb((int)colorValue.Red, (int)colorValue.Green, (int)colorValue.Blue);
+            Color color = Color.FromArgb(colorValue.Red, colorValue.Green, colorValue.Blue);
             int arcID = converter.ConvertArc(CurrentModel, arc, color, arcGuid, myLevel.ID, m_App.ActiveSettings.LineStyle.Number, false);
             return arcID;
         }
@@ -61,7 +61,7 @@ namespace Bentley.topoGRAPH.COGO
             Guid arcGuid = Guid.NewGuid();
 
             var colorValue = TGTemplateHelper._GetColorValueFromInt((uint)m_App.ActiveSettings.Color, (uint)myLevel.Number, CurrentModel);
-            Color color = Color.FromArgb((int)colorValue.Red, (int)colorValue.Green, (int)colorValue.Blue);
+            Color color = Color.FromArgb(colorValue.Red, colorValue.Green, colorValue.Blue);
             int clotID = converter.ConvertClothoid(CurrentModel, clot, color, arcGuid, myLevel.ID, m_App.ActiveSettings.LineStyle.Number, false);
             return clotID;
         }

@@ -31,7 +31,7 @@ namespace Bentley.topoGRAPH.COGO
             m_AddIn = pAddIn;
             CurrentGraphDoc = currentGraphDoc;
 
-            TGApplication app = (TGApplication)TGApplicationBase.GetInstanceAs<TGApplication>();
+            TGApplication app = TGApplicationBase.GetInstanceAs<TGApplication>();
             CurrentModel = app.ModelManager.FindModel(CurrentGraphDoc.Name);
 
             fitTypeId = opeId;

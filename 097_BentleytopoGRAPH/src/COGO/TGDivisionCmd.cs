@@ -216,7 +216,7 @@ namespace Bentley.topoGRAPH.COGO
             }
             else if (this.divisionElement == DivisionElement.Ellipse)
             {
-                this.DivideElement((TraversableElement)this.selectedEllipse, this.selectedElement.GetITGModel(), perimeter, interval, initialPoint);
+                this.DivideElement(selectedEllipse, this.selectedElement.GetITGModel(), perimeter, interval, initialPoint);
             }
             else if (this.divisionElement == DivisionElement.Multiple)
             {

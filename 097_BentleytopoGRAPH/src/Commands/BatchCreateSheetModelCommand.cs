@@ -423,8 +423,8 @@ namespace Bentley.topoGRAPH.Commands {
             // A new origin element is appended on each call. Because the file is a fresh copy of
             // the template, one call adds one origin.
             XmlElement originElement = xdoc.CreateElement("origin");
-            originElement.SetAttribute("x", ((TortaTix.Point.CPPoint2D)centerPoint).X.ToString(CultureInfo.InvariantCulture));
-            originElement.SetAttribute("y", ((TortaTix.Point.CPPoint2D)centerPoint).Y.ToString(CultureInfo.InvariantCulture));
+            originElement.SetAttribute("x", centerPoint.X.ToString(CultureInfo.InvariantCulture));
+            originElement.SetAttribute("y", centerPoint.Y.ToString(CultureInfo.InvariantCulture));
             primaryViewportElement.AppendChild(originElement);
             // The edited XML is saved back over the temp copy, which the batch key-in then reads.
             xdoc.Save(xmlFilePath);

@@ -1771,7 +1771,7 @@ namespace Bentley.topoGRAPH.Controls
             }
             else if (loadTableOption == LoadTableOptions.Merge)
             {
-              CPCoordinateCollection coordinatePoints = ((CPGraphDocTopographic)graphDoc as CPGraphDocCoordinates).CoordinatePoints;
+              CPCoordinateCollection coordinatePoints = ((CPGraphDocTopographic)graphDoc).CoordinatePoints;
               CPSurveyTraversePointCollection traversePoints = traverse.Points;
               // Merge copies only Z onto points in the target with the same name. Unmatched
               // traverse points are ignored and X and Y are never changed.
@@ -1984,7 +1984,7 @@ namespace Bentley.topoGRAPH.Controls
             else if (loadTableOption == LoadTableOptions.Merge)
             {
               CPRadialShotStationCollection stationPoints = radialshots.Stations;
-              CPCoordinateCollection coordinatePoints = ((CPGraphDocTopographic)graphDoc as CPGraphDocCoordinates).CoordinatePoints;
+              CPCoordinateCollection coordinatePoints = ((CPGraphDocTopographic)graphDoc).CoordinatePoints;
 
               foreach (CPRadialShotStation station in stationPoints)
               {
@@ -2024,7 +2024,7 @@ namespace Bentley.topoGRAPH.Controls
             // before the transformation. If none have Z, the list is empty and the original table
             // stays as it is.
             CPCoordinateCollection cleanCoordinates = new CPCoordinateCollection();
-            foreach (CPCoordinate topoPoint in ((CPGraphDocCoordinates)graphdDocTopo).CoordinatePoints)
+            foreach (CPCoordinate topoPoint in graphdDocTopo.CoordinatePoints)
             {
               if (resultCheck == DialogResult.Yes)
               {
@@ -2041,7 +2041,7 @@ namespace Bentley.topoGRAPH.Controls
 
             if (cleanCoordinates.Count > 0)
             {
-              ((CPGraphDocCoordinates)graphdDocTopo).CoordinatePoints = cleanCoordinates;
+                            graphdDocTopo.CoordinatePoints = cleanCoordinates;
             }
 
             // The host performs the actual coordinate transformation from the source document into
@@ -2051,8 +2051,8 @@ namespace Bentley.topoGRAPH.Controls
           }
           else if (loadTableOption == LoadTableOptions.Merge)
           {
-            CPCoordinateCollection destCoordinatePoints = ((CPGraphDocCoordinates)(CPGraphDocUTM)graphDoc).CoordinatePoints;
-            CPCoordinateCollection sourceCoordinatePoints = ((CPGraphDocCoordinates)(CPGraphDocTopographic)draggingGraphDoc).CoordinatePoints;
+            CPCoordinateCollection destCoordinatePoints = ((CPGraphDocUTM)graphDoc).CoordinatePoints;
+            CPCoordinateCollection sourceCoordinatePoints = ((CPGraphDocTopographic)draggingGraphDoc).CoordinatePoints;
 
             foreach (CPCoordinate sourceCoordinate in sourceCoordinatePoints)
             {
@@ -2083,7 +2083,7 @@ namespace Bentley.topoGRAPH.Controls
             // Topographic into topographic join copies every point as a new coordinate. Without
             // the Yes answer, points lacking Z are skipped. Names are copied as they are, so
             // duplicates can appear.
-            foreach (CPCoordinate topoPoint in ((CPGraphDocCoordinates)graphdDocTopo).CoordinatePoints)
+            foreach (CPCoordinate topoPoint in graphdDocTopo.CoordinatePoints)
             {
               if (resultCheck == DialogResult.Yes)
               {
@@ -2106,8 +2106,8 @@ namespace Bentley.topoGRAPH.Controls
           }
           else if (loadTableOption == LoadTableOptions.Merge)
           {
-            CPCoordinateCollection destCoordinatePoints = ((CPGraphDocCoordinates)(CPGraphDocTopographic)graphDoc).CoordinatePoints;
-            CPCoordinateCollection sourceCoordinatePoints = ((CPGraphDocCoordinates)graphdDocTopo).CoordinatePoints;
+            CPCoordinateCollection destCoordinatePoints = ((CPGraphDocTopographic)graphDoc).CoordinatePoints;
+            CPCoordinateCollection sourceCoordinatePoints = graphdDocTopo.CoordinatePoints;
 
             foreach (CPCoordinate sourceCoordinate in sourceCoordinatePoints)
             {
@@ -2170,8 +2170,8 @@ namespace Bentley.topoGRAPH.Controls
           }
           else if (loadTableOption == LoadTableOptions.Merge)
           {
-            CPCoordinateCollection destCoordinatePoints = ((CPGraphDocCoordinates)(CPGraphDocTopographic)graphDoc).CoordinatePoints;
-            CPCoordinateCollection sourceCoordinatePoints = ((CPGraphDocCoordinates)(CPGraphDocUTM)draggingGraphDoc).CoordinatePoints;
+            CPCoordinateCollection destCoordinatePoints = ((CPGraphDocTopographic)graphDoc).CoordinatePoints;
+            CPCoordinateCollection sourceCoordinatePoints = ((CPGraphDocUTM)draggingGraphDoc).CoordinatePoints;
 
             foreach (CPCoordinate sourceCoordinate in sourceCoordinatePoints)
             {
@@ -2195,8 +2195,8 @@ namespace Bentley.topoGRAPH.Controls
         }
         else if (graphDoc.GraphDocType == GraphDocType.UTM && loadTableOption == LoadTableOptions.Merge)
         {
-          CPCoordinateCollection destCoordinatePoints = ((CPGraphDocCoordinates)(CPGraphDocUTM)graphDoc).CoordinatePoints;
-          CPCoordinateCollection sourceCoordinatePoints = ((CPGraphDocCoordinates)(CPGraphDocUTM)draggingGraphDoc).CoordinatePoints;
+          CPCoordinateCollection destCoordinatePoints = ((CPGraphDocUTM)graphDoc).CoordinatePoints;
+          CPCoordinateCollection sourceCoordinatePoints = ((CPGraphDocUTM)draggingGraphDoc).CoordinatePoints;
 
           foreach (CPCoordinate sourceCoordinate in sourceCoordinatePoints)
           {

@@ -101,10 +101,10 @@ namespace Bentley.topoGRAPH.CustomCursors
             // Uses whatever FactorPixelMeter holds at the time of the call. Half the size is still
             // integer division, and the casts to double come after it. With factor 0.5 and a
             // 32-pixel width, each side extends by 8.
-            cursorArea.maxX = x + FactorPixelMeter * (double)(Size.Width / 2);
-            cursorArea.maxY = y + FactorPixelMeter * (double)(Size.Height / 2);
-            cursorArea.minX = x - FactorPixelMeter * (double)(Size.Width / 2);
-            cursorArea.minY = y - FactorPixelMeter * (double)(Size.Height / 2);
+            cursorArea.maxX = x + FactorPixelMeter * (Size.Width / 2);
+            cursorArea.maxY = y + FactorPixelMeter * (Size.Height / 2);
+            cursorArea.minX = x - FactorPixelMeter * (Size.Width / 2);
+            cursorArea.minY = y - FactorPixelMeter * (Size.Height / 2);
 
             return CPStatus.OK;
         }

@@ -908,7 +908,7 @@ namespace Bentley.topoGRAPH.EngineViewer
 
             // It gets here after right-clicking in the last point of the traverse is inserted
             // or after all radial shots have been performed
-            DlgTraverseWizard traverseDlg = new DlgTraverseWizard(this.GraphDoc as CPGraphDocSurveyFieldBook, (CPSurveyTraverse)null);
+            DlgTraverseWizard traverseDlg = new DlgTraverseWizard(this.GraphDoc as CPGraphDocSurveyFieldBook, null);
             traverseDlg.GraphicStationList = stationList;
 
             // Show the dialog box to complete the info
@@ -1083,10 +1083,10 @@ namespace Bentley.topoGRAPH.EngineViewer
                         structure.ControlPanel.DockStyle == PanelDockStyle.Right)
                     {
                         Size size = structure.ControlPanel.Size;
-                        proportion = ((float)size.Width) / ((float)this.Width);
+                        proportion = size.Width / ((float)this.Width);
                     }
                     else
-                        proportion = ((float)structure.ControlPanel.Size.Height) / ((float)this.Height);
+                        proportion = structure.ControlPanel.Size.Height / ((float)this.Height);
                 }
 
                 FirstPanel(control,
@@ -1144,10 +1144,10 @@ namespace Bentley.topoGRAPH.EngineViewer
                     structure.ControlPanel.DockStyle == PanelDockStyle.Right)
                 {
                     Size size = structure.ControlPanel.Size;
-                    proportion = ((float)size.Width) / ((float)this.Width);
+                    proportion = size.Width / ((float)this.Width);
                 }
                 else
-                    proportion = ((float)structure.ControlPanel.Size.Height) / ((float)this.Height);
+                    proportion = structure.ControlPanel.Size.Height / ((float)this.Height);
 
                 this.InsertControls(controls,
                                     captions,

@@ -70,7 +70,7 @@ namespace Bentley.topoGRAPH.EngineViewer
              current = System.Threading.Interlocked.CompareExchange<KeyUpPressedEventHandler>(ref this.keyUpPressed, updated, snapshot);
              // A reference match means the swap succeeded. Otherwise the loop retries with the
              // value another thread wrote.
-             if ((object)current == (object)snapshot) {
+             if (current == (object)snapshot) {
                 break;
              }
           }
@@ -84,7 +84,7 @@ namespace Bentley.topoGRAPH.EngineViewer
              // first.
              KeyUpPressedEventHandler updated = (KeyUpPressedEventHandler)Delegate.Remove(snapshot, value);
              current = System.Threading.Interlocked.CompareExchange<KeyUpPressedEventHandler>(ref this.keyUpPressed, updated, snapshot);
-             if ((object)current == (object)snapshot) {
+             if (current == (object)snapshot) {
                 break;
              }
           }
@@ -98,7 +98,7 @@ namespace Bentley.topoGRAPH.EngineViewer
              KeyDownPressedEventHandler snapshot = current;
              KeyDownPressedEventHandler updated = (KeyDownPressedEventHandler)Delegate.Combine(snapshot, value);
              current = System.Threading.Interlocked.CompareExchange<KeyDownPressedEventHandler>(ref this.keyDownPressed, updated, snapshot);
-             if ((object)current == (object)snapshot) {
+             if (current == (object)snapshot) {
                 break;
              }
           }
@@ -109,7 +109,7 @@ namespace Bentley.topoGRAPH.EngineViewer
              KeyDownPressedEventHandler snapshot = current;
              KeyDownPressedEventHandler updated = (KeyDownPressedEventHandler)Delegate.Remove(snapshot, value);
              current = System.Threading.Interlocked.CompareExchange<KeyDownPressedEventHandler>(ref this.keyDownPressed, updated, snapshot);
-             if ((object)current == (object)snapshot) {
+             if (current == (object)snapshot) {
                 break;
              }
           }
@@ -126,7 +126,7 @@ namespace Bentley.topoGRAPH.EngineViewer
              ObjectCreationEndedEventHandler snapshot = current;
              ObjectCreationEndedEventHandler updated = (ObjectCreationEndedEventHandler)Delegate.Combine(snapshot, value);
              current = System.Threading.Interlocked.CompareExchange<ObjectCreationEndedEventHandler>(ref this.objectCreationEnded, updated, snapshot);
-             if ((object)current == (object)snapshot) {
+             if (current == (object)snapshot) {
                 break;
              }
           }
@@ -137,7 +137,7 @@ namespace Bentley.topoGRAPH.EngineViewer
              ObjectCreationEndedEventHandler snapshot = current;
              ObjectCreationEndedEventHandler updated = (ObjectCreationEndedEventHandler)Delegate.Remove(snapshot, value);
              current = System.Threading.Interlocked.CompareExchange<ObjectCreationEndedEventHandler>(ref this.objectCreationEnded, updated, snapshot);
-             if ((object)current == (object)snapshot) {
+             if (current == (object)snapshot) {
                 break;
              }
           }
@@ -151,7 +151,7 @@ namespace Bentley.topoGRAPH.EngineViewer
              ObjectCreatedEventHandler snapshot = current;
              ObjectCreatedEventHandler updated = (ObjectCreatedEventHandler)Delegate.Combine(snapshot, value);
              current = System.Threading.Interlocked.CompareExchange<ObjectCreatedEventHandler>(ref this.objectCreated, updated, snapshot);
-             if ((object)current == (object)snapshot) {
+             if (current == (object)snapshot) {
                 break;
              }
           }
@@ -162,7 +162,7 @@ namespace Bentley.topoGRAPH.EngineViewer
              ObjectCreatedEventHandler snapshot = current;
              ObjectCreatedEventHandler updated = (ObjectCreatedEventHandler)Delegate.Remove(snapshot, value);
              current = System.Threading.Interlocked.CompareExchange<ObjectCreatedEventHandler>(ref this.objectCreated, updated, snapshot);
-             if ((object)current == (object)snapshot) {
+             if (current == (object)snapshot) {
                 break;
              }
           }
@@ -179,7 +179,7 @@ namespace Bentley.topoGRAPH.EngineViewer
              ObjectSelectedEventHandler snapshot = current;
              ObjectSelectedEventHandler updated = (ObjectSelectedEventHandler)Delegate.Combine(snapshot, value);
              current = System.Threading.Interlocked.CompareExchange<ObjectSelectedEventHandler>(ref this.objectSelected, updated, snapshot);
-             if ((object)current == (object)snapshot) {
+             if (current == (object)snapshot) {
                 break;
              }
           }
@@ -190,7 +190,7 @@ namespace Bentley.topoGRAPH.EngineViewer
              ObjectSelectedEventHandler snapshot = current;
              ObjectSelectedEventHandler updated = (ObjectSelectedEventHandler)Delegate.Remove(snapshot, value);
              current = System.Threading.Interlocked.CompareExchange<ObjectSelectedEventHandler>(ref this.objectSelected, updated, snapshot);
-             if ((object)current == (object)snapshot) {
+             if (current == (object)snapshot) {
                 break;
              }
           }
@@ -204,7 +204,7 @@ namespace Bentley.topoGRAPH.EngineViewer
              ObjectChangedEventHandler snapshot = current;
              ObjectChangedEventHandler updated = (ObjectChangedEventHandler)Delegate.Combine(snapshot, value);
              current = System.Threading.Interlocked.CompareExchange<ObjectChangedEventHandler>(ref this.objectChanged, updated, snapshot);
-             if ((object)current == (object)snapshot) {
+             if (current == (object)snapshot) {
                 break;
              }
           }
@@ -215,7 +215,7 @@ namespace Bentley.topoGRAPH.EngineViewer
              ObjectChangedEventHandler snapshot = current;
              ObjectChangedEventHandler updated = (ObjectChangedEventHandler)Delegate.Remove(snapshot, value);
              current = System.Threading.Interlocked.CompareExchange<ObjectChangedEventHandler>(ref this.objectChanged, updated, snapshot);
-             if ((object)current == (object)snapshot) {
+             if (current == (object)snapshot) {
                 break;
              }
           }
@@ -229,7 +229,7 @@ namespace Bentley.topoGRAPH.EngineViewer
              ObjectMovedEventHandler snapshot = current;
              ObjectMovedEventHandler updated = (ObjectMovedEventHandler)Delegate.Combine(snapshot, value);
              current = System.Threading.Interlocked.CompareExchange<ObjectMovedEventHandler>(ref this.objectMoved, updated, snapshot);
-             if ((object)current == (object)snapshot) {
+             if (current == (object)snapshot) {
                 break;
              }
           }
@@ -240,7 +240,7 @@ namespace Bentley.topoGRAPH.EngineViewer
              ObjectMovedEventHandler snapshot = current;
              ObjectMovedEventHandler updated = (ObjectMovedEventHandler)Delegate.Remove(snapshot, value);
              current = System.Threading.Interlocked.CompareExchange<ObjectMovedEventHandler>(ref this.objectMoved, updated, snapshot);
-             if ((object)current == (object)snapshot) {
+             if (current == (object)snapshot) {
                 break;
              }
           }
@@ -254,7 +254,7 @@ namespace Bentley.topoGRAPH.EngineViewer
              ObjectRotatedEventHandler snapshot = current;
              ObjectRotatedEventHandler updated = (ObjectRotatedEventHandler)Delegate.Combine(snapshot, value);
              current = System.Threading.Interlocked.CompareExchange<ObjectRotatedEventHandler>(ref this.objectRotated, updated, snapshot);
-             if ((object)current == (object)snapshot) {
+             if (current == (object)snapshot) {
                 break;
              }
           }
@@ -265,7 +265,7 @@ namespace Bentley.topoGRAPH.EngineViewer
              ObjectRotatedEventHandler snapshot = current;
              ObjectRotatedEventHandler updated = (ObjectRotatedEventHandler)Delegate.Remove(snapshot, value);
              current = System.Threading.Interlocked.CompareExchange<ObjectRotatedEventHandler>(ref this.objectRotated, updated, snapshot);
-             if ((object)current == (object)snapshot) {
+             if (current == (object)snapshot) {
                 break;
              }
           }
@@ -283,7 +283,7 @@ namespace Bentley.topoGRAPH.EngineViewer
              ObjectRemovedEventHandler snapshot = current;
              ObjectRemovedEventHandler updated = (ObjectRemovedEventHandler)Delegate.Combine(snapshot, value);
              current = System.Threading.Interlocked.CompareExchange<ObjectRemovedEventHandler>(ref this.objectRemoved, updated, snapshot);
-             if ((object)current == (object)snapshot) {
+             if (current == (object)snapshot) {
                 break;
              }
           }
@@ -294,7 +294,7 @@ namespace Bentley.topoGRAPH.EngineViewer
              ObjectRemovedEventHandler snapshot = current;
              ObjectRemovedEventHandler updated = (ObjectRemovedEventHandler)Delegate.Remove(snapshot, value);
              current = System.Threading.Interlocked.CompareExchange<ObjectRemovedEventHandler>(ref this.objectRemoved, updated, snapshot);
-             if ((object)current == (object)snapshot) {
+             if (current == (object)snapshot) {
                 break;
              }
           }
@@ -308,7 +308,7 @@ namespace Bentley.topoGRAPH.EngineViewer
              PHICreatedEventHandler snapshot = current;
              PHICreatedEventHandler updated = (PHICreatedEventHandler)Delegate.Combine(snapshot, value);
              current = System.Threading.Interlocked.CompareExchange<PHICreatedEventHandler>(ref this.phiCreated, updated, snapshot);
-             if ((object)current == (object)snapshot) {
+             if (current == (object)snapshot) {
                 break;
              }
           }
@@ -319,7 +319,7 @@ namespace Bentley.topoGRAPH.EngineViewer
              PHICreatedEventHandler snapshot = current;
              PHICreatedEventHandler updated = (PHICreatedEventHandler)Delegate.Remove(snapshot, value);
              current = System.Threading.Interlocked.CompareExchange<PHICreatedEventHandler>(ref this.phiCreated, updated, snapshot);
-             if ((object)current == (object)snapshot) {
+             if (current == (object)snapshot) {
                 break;
              }
           }
@@ -333,7 +333,7 @@ namespace Bentley.topoGRAPH.EngineViewer
              HorizontalStudyCreatedEventHandler snapshot = current;
              HorizontalStudyCreatedEventHandler updated = (HorizontalStudyCreatedEventHandler)Delegate.Combine(snapshot, value);
              current = System.Threading.Interlocked.CompareExchange<HorizontalStudyCreatedEventHandler>(ref this.horizontalStudyCreated, updated, snapshot);
-             if ((object)current == (object)snapshot) {
+             if (current == (object)snapshot) {
                 break;
              }
           }
@@ -344,7 +344,7 @@ namespace Bentley.topoGRAPH.EngineViewer
              HorizontalStudyCreatedEventHandler snapshot = current;
              HorizontalStudyCreatedEventHandler updated = (HorizontalStudyCreatedEventHandler)Delegate.Remove(snapshot, value);
              current = System.Threading.Interlocked.CompareExchange<HorizontalStudyCreatedEventHandler>(ref this.horizontalStudyCreated, updated, snapshot);
-             if ((object)current == (object)snapshot) {
+             if (current == (object)snapshot) {
                 break;
              }
           }
@@ -358,7 +358,7 @@ namespace Bentley.topoGRAPH.EngineViewer
              VerticalStudyCreatedEventHandler snapshot = current;
              VerticalStudyCreatedEventHandler updated = (VerticalStudyCreatedEventHandler)Delegate.Combine(snapshot, value);
              current = System.Threading.Interlocked.CompareExchange<VerticalStudyCreatedEventHandler>(ref this.verticalStudyCreated, updated, snapshot);
-             if ((object)current == (object)snapshot) {
+             if (current == (object)snapshot) {
                 break;
              }
           }
@@ -369,7 +369,7 @@ namespace Bentley.topoGRAPH.EngineViewer
              VerticalStudyCreatedEventHandler snapshot = current;
              VerticalStudyCreatedEventHandler updated = (VerticalStudyCreatedEventHandler)Delegate.Remove(snapshot, value);
              current = System.Threading.Interlocked.CompareExchange<VerticalStudyCreatedEventHandler>(ref this.verticalStudyCreated, updated, snapshot);
-             if ((object)current == (object)snapshot) {
+             if (current == (object)snapshot) {
                 break;
              }
           }
@@ -386,7 +386,7 @@ namespace Bentley.topoGRAPH.EngineViewer
              TraverseSequenceEndedEventHandler snapshot = current;
              TraverseSequenceEndedEventHandler updated = (TraverseSequenceEndedEventHandler)Delegate.Combine(snapshot, value);
              current = System.Threading.Interlocked.CompareExchange<TraverseSequenceEndedEventHandler>(ref this.traverseSequenceEnded, updated, snapshot);
-             if ((object)current == (object)snapshot) {
+             if (current == (object)snapshot) {
                 break;
              }
           }
@@ -397,7 +397,7 @@ namespace Bentley.topoGRAPH.EngineViewer
              TraverseSequenceEndedEventHandler snapshot = current;
              TraverseSequenceEndedEventHandler updated = (TraverseSequenceEndedEventHandler)Delegate.Remove(snapshot, value);
              current = System.Threading.Interlocked.CompareExchange<TraverseSequenceEndedEventHandler>(ref this.traverseSequenceEnded, updated, snapshot);
-             if ((object)current == (object)snapshot) {
+             if (current == (object)snapshot) {
                 break;
              }
           }
@@ -411,7 +411,7 @@ namespace Bentley.topoGRAPH.EngineViewer
              CarriagewaySideChangedEventHandler snapshot = current;
              CarriagewaySideChangedEventHandler updated = (CarriagewaySideChangedEventHandler)Delegate.Combine(snapshot, value);
              current = System.Threading.Interlocked.CompareExchange<CarriagewaySideChangedEventHandler>(ref this.carriagewaySideChanged, updated, snapshot);
-             if ((object)current == (object)snapshot) {
+             if (current == (object)snapshot) {
                 break;
              }
           }
@@ -422,7 +422,7 @@ namespace Bentley.topoGRAPH.EngineViewer
              CarriagewaySideChangedEventHandler snapshot = current;
              CarriagewaySideChangedEventHandler updated = (CarriagewaySideChangedEventHandler)Delegate.Remove(snapshot, value);
              current = System.Threading.Interlocked.CompareExchange<CarriagewaySideChangedEventHandler>(ref this.carriagewaySideChanged, updated, snapshot);
-             if ((object)current == (object)snapshot) {
+             if (current == (object)snapshot) {
                 break;
              }
           }
@@ -436,7 +436,7 @@ namespace Bentley.topoGRAPH.EngineViewer
              ShowPointsChangedEventHandler snapshot = current;
              ShowPointsChangedEventHandler updated = (ShowPointsChangedEventHandler)Delegate.Combine(snapshot, value);
              current = System.Threading.Interlocked.CompareExchange<ShowPointsChangedEventHandler>(ref this.showPointsChanged, updated, snapshot);
-             if ((object)current == (object)snapshot) {
+             if (current == (object)snapshot) {
                 break;
              }
           }
@@ -447,7 +447,7 @@ namespace Bentley.topoGRAPH.EngineViewer
              ShowPointsChangedEventHandler snapshot = current;
              ShowPointsChangedEventHandler updated = (ShowPointsChangedEventHandler)Delegate.Remove(snapshot, value);
              current = System.Threading.Interlocked.CompareExchange<ShowPointsChangedEventHandler>(ref this.showPointsChanged, updated, snapshot);
-             if ((object)current == (object)snapshot) {
+             if (current == (object)snapshot) {
                 break;
              }
           }
@@ -461,7 +461,7 @@ namespace Bentley.topoGRAPH.EngineViewer
              VolumeChangedEventHandler snapshot = current;
              VolumeChangedEventHandler updated = (VolumeChangedEventHandler)Delegate.Combine(snapshot, value);
              current = System.Threading.Interlocked.CompareExchange<VolumeChangedEventHandler>(ref this.volumeChanged, updated, snapshot);
-             if ((object)current == (object)snapshot) {
+             if (current == (object)snapshot) {
                 break;
              }
           }
@@ -472,7 +472,7 @@ namespace Bentley.topoGRAPH.EngineViewer
              VolumeChangedEventHandler snapshot = current;
              VolumeChangedEventHandler updated = (VolumeChangedEventHandler)Delegate.Remove(snapshot, value);
              current = System.Threading.Interlocked.CompareExchange<VolumeChangedEventHandler>(ref this.volumeChanged, updated, snapshot);
-             if ((object)current == (object)snapshot) {
+             if (current == (object)snapshot) {
                 break;
              }
           }

@@ -3166,7 +3166,7 @@ namespace Bentley.topoGRAPH.GeoReferencing
 
             CPAngle lMedian = new CPAngle();
             lMedian.AcceptSign = true;
-            lMedian.Radian = CPAngle.DegreeToRadian((double)Parcel.CentralMeridian);
+            lMedian.Radian = CPAngle.DegreeToRadian(Parcel.CentralMeridian);
             datumClass.SetMeridian(lMedian);
             datumClass.SetHemisphere(Parcel.NSHemisphere);
 

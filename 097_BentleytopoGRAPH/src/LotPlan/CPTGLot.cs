@@ -833,15 +833,15 @@ namespace Bentley.topoGRAPH.LotPlan
         {
             if (SearchElementByIdInLotPlans(this.Lot.Guid, orgElem.ID, DrawingDoc))
             {
-                orgElem = (BD.Element)pieceElem.Clone();
+                orgElem = pieceElem.Clone();
                 comApp.ActiveModelReference.AddElement(orgElem);
                 bCloned = true;
             }
             else if (orgElem.IsLineElement() && pieceElem.IsLineElement())
             {
-                BD.VertexList orgVertex = (BD.VertexList)orgElem.AsVertexList();
+                BD.VertexList orgVertex = orgElem.AsVertexList();
                 BD.Point3d[] origVertices = orgVertex.GetVertices();
-                BD.VertexList partVertex = (BD.VertexList)pieceElem.AsVertexList();
+                BD.VertexList partVertex = pieceElem.AsVertexList();
                 BD.Point3d[] partVertices = partVertex.GetVertices();
                 int i = 0;
                 for (i = 0; i < partVertex.VerticesCount; i++)

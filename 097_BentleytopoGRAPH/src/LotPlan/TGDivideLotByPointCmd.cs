@@ -190,7 +190,7 @@ public class TGDivideLotByPointCmd : ILocateCommandEvents, IPrimitiveCommandEven
 			Element elementByID = comApp.ActiveModelReference.GetElementByID(ref elementId);
 			// Only cell elements whose stored type reads 0 are taken as survey points; anything
 			// else leaves the previous selection as it was.
-			if (elementByID.IsCellElement() && (int)TGXAttribute.ReadTypeElement(currentModel, (ulong)closestPointElement) == 0)
+			if (elementByID.IsCellElement() && TGXAttribute.ReadTypeElement(currentModel, (ulong)closestPointElement) == 0)
 			{
 				selectedPoint = elementByID.AsCPTopographicPoint();
 			}
@@ -295,7 +295,7 @@ public class TGDivideLotByPointCmd : ILocateCommandEvents, IPrimitiveCommandEven
 	private LineElement CalculateInteractiveDivisionLine(Point3d pPoint)
 	{
 		CPPoint3D to = pPoint.ToCPPoint3D();
-		divisionLineAzimuth = new CPAzimuth((CPPoint2D)selectedPoint.Point, (CPPoint2D)to);
+		divisionLineAzimuth = new CPAzimuth(selectedPoint.Point, to);
 		return TGLotDivisionUtil.CalculateInteractiveDivisionLine(pPoint, theTGLot, divisionLineAzimuth);
 	}
 }

@@ -89,7 +89,7 @@ namespace Bentley.topoGRAPH.LotPlan
             if (intPoints.Length > 2)
             {
 
-                for (int i = 0; i < (int)intPoints.Length; i++)
+                for (int i = 0; i < intPoints.Length; i++)
                 {
                     bool addPoint = true;
                         MicroStationDGN.Point3d tempPt =
@@ -597,7 +597,7 @@ namespace Bentley.topoGRAPH.LotPlan
                 if (res != 0)
                 {
                     MicroStationDGN.ModelReference model = comApp.ActiveModelReference;
-                    long resLong = (long)res;
+                    long resLong = res;
                     boundElement = model.GetElementByID(ref resLong);
                 }
             }

@@ -781,7 +781,7 @@ namespace Bentley.topoGRAPH.LotPlan
         // This always rounds up to the next multiple, even when the scale is already a multiple.
         // With ScaleToAdjust 100: 235 gives 300, and 300 gives 400. A ScaleToAdjust of zero
         // divides by zero.
-        loopOffset = (int)((int)(loopOffset / LotPlanSettings.ScaleToAdjust) + 1) * LotPlanSettings.ScaleToAdjust;
+        loopOffset = ((int)(loopOffset / LotPlanSettings.ScaleToAdjust) + 1) * LotPlanSettings.ScaleToAdjust;
       }
 
       return (int)loopOffset;
@@ -858,8 +858,8 @@ namespace Bentley.topoGRAPH.LotPlan
       primaryViewportNode.SetAttribute("rotation", rotationInDegrees.ToString(CultureInfo.InvariantCulture));
 
       XmlElement tempXmlNode = newXml.CreateElement("origin");
-      tempXmlNode.SetAttribute("x", ((CPPoint2D)centerPoint).X.ToString(CultureInfo.InvariantCulture));
-      tempXmlNode.SetAttribute("y", ((CPPoint2D)centerPoint).Y.ToString(CultureInfo.InvariantCulture));
+      tempXmlNode.SetAttribute("x", centerPoint.X.ToString(CultureInfo.InvariantCulture));
+      tempXmlNode.SetAttribute("y", centerPoint.Y.ToString(CultureInfo.InvariantCulture));
       primaryViewportNode.AppendChild(tempXmlNode);
 
       //Save Xml

@@ -236,7 +236,7 @@ namespace  Bentley.topoGRAPH.ObjectCreation
                 
                 if (operationID == TgOperationId.TableCreation)
                 {
-                    TortaTix.BasicObjects.CPTable geomTable = new TortaTix.BasicObjects.CPTable((DataSet)null, referencePoint);
+                    TortaTix.BasicObjects.CPTable geomTable = new TortaTix.BasicObjects.CPTable(null, referencePoint);
 
                     CPStyleTable tableStyle = (CPStyleTable)CurrentDrawingDoc.Settings.DrawingSettings.StyleCollection.GetCurrentStyle(StyleType.Table);
                     DlgInsertTGTable dlgTab = new DlgInsertTGTable(geomTable, tableStyle);

@@ -346,7 +346,7 @@ namespace Bentley.topoGRAPH.ObjectCreation
             var tElem = comApp.CreateTextElement1(nullElement, text, originForText, ref rotMatrix);
             tElem.TextStyle = Bentley.MicroStation.InteropServices.Utilities.ComApp.ActiveDesignFile.TextStyles.Find(TextStyleName, null);
             tElem.TextStyle.Justification = MsdTextJustification.msdTextJustificationCenterBottom;
-            grScaleElements.Add((Element)tElem);
+            grScaleElements.Add(tElem);
         }
         /// <summary>
         /// Calculates the distance between each scale marks

@@ -57,7 +57,7 @@ namespace Bentley.topoGRAPH.ObjectCreation
                 DrawingDoc = graphDoc;
                 // Model is looked up by the document's ModelID; if FindModel returns null,
                 // CurrentScale and PaperToWorld fail later rather than here.
-                this.Model = ((TGApplication)TGApplicationBase.GetInstanceAs<TGApplication>()).ModelManager.FindModel(DrawingDoc.ModelID);
+                this.Model = TGApplicationBase.GetInstanceAs<TGApplication>().ModelManager.FindModel(DrawingDoc.ModelID);
                 LevelName = string.Empty;
             }
         }

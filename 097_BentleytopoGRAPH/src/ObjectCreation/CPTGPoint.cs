@@ -64,7 +64,7 @@ namespace Bentley.topoGRAPH.ObjectCreation
             {
                 // X and Y are read through the CPPoint2D cast, and Z is read from the origin
                 // directly.
-                return comApp.Point3dFromXYZ(((CPPoint2D)GeomPoint.Origin).X, ((CPPoint2D)GeomPoint.Origin).Y, GeomPoint.Origin.Z);
+                return comApp.Point3dFromXYZ(GeomPoint.Origin.X, GeomPoint.Origin.Y, GeomPoint.Origin.Z);
             }
         }
         #region CPTGPoint=>Properties to manage cell, name and description text element
@@ -288,7 +288,7 @@ namespace Bentley.topoGRAPH.ObjectCreation
 
         public CellElement DrawSymbol()
         {
-            Point3d origin = comApp.Point3dFromXYZ(((CPPoint2D)GeomPoint.Origin).X, ((CPPoint2D)GeomPoint.Origin).Y, GeomPoint.Origin.Z);
+            Point3d origin = comApp.Point3dFromXYZ(GeomPoint.Origin.X, GeomPoint.Origin.Y, GeomPoint.Origin.Z);
             // Only X and Y take the symbol scale. Z stays 1, so the cell's depth is not scaled.
             Point3d scale = comApp.Point3dFromXYZ(SymbolScale, SymbolScale, 1);
             // The rotation is about axis index 2, the Z axis, so the symbol turns in the XY plane.
@@ -313,7 +313,7 @@ namespace Bentley.topoGRAPH.ObjectCreation
                 // methods use it to find the cell.
                 ElementId = symbolElementId;
                 //Create the name element
-                TG nameOrigin = new TG(((CPPoint2D)GeomPoint.Origin).X + PaperToWorld(NameHorizontalDisplacement), ((CPPoint2D)GeomPoint.Origin).Y + PaperToWorld(NameVerticalDisplacement), GeomPoint.Origin.Z);
+                TG nameOrigin = new TG(GeomPoint.Origin.X + PaperToWorld(NameHorizontalDisplacement), GeomPoint.Origin.Y + PaperToWorld(NameVerticalDisplacement), GeomPoint.Origin.Z);
                 TextStyle nameTextStyle = TextStyleHelper.GetTextStyle(Bentley.MicroStation.InteropServices.Utilities.ComApp.ActiveDesignFile, NameTextStyleName);
                 // If the style is missing, only a message is shown, and the text is still placed
                 // with a null style.
@@ -323,11 +323,11 @@ namespace Bentley.topoGRAPH.ObjectCreation
                 }
                 NameElementId = Bentley.topoGRAPH.Core.Utilities.PlaceText(Model, nameOrigin, NameText, nameTextStyle, 0); ;
                 //Create the elevation text element
-                TG elevationOrigin = new TG(((CPPoint2D)GeomPoint.Origin).X + PaperToWorld(ElevationHorizontalDisplacement), ((CPPoint2D)GeomPoint.Origin).Y + PaperToWorld(ElevationVerticalDisplacement), GeomPoint.Origin.Z);
+                TG elevationOrigin = new TG(GeomPoint.Origin.X + PaperToWorld(ElevationHorizontalDisplacement), GeomPoint.Origin.Y + PaperToWorld(ElevationVerticalDisplacement), GeomPoint.Origin.Z);
                 TextStyle elevationTextStyle = TextStyleHelper.GetTextStyle(Bentley.MicroStation.InteropServices.Utilities.ComApp.ActiveDesignFile, ElevationTextStyleName);
                 ElevationElementId = Bentley.topoGRAPH.Core.Utilities.PlaceText(Model, elevationOrigin, ElevationText, elevationTextStyle, 0);
                 //Create the description text element
-                TG descriptionOrigin = new TG(((CPPoint2D)GeomPoint.Origin).X + PaperToWorld(DescriptionHorizontalDisplacement), ((CPPoint2D)GeomPoint.Origin).Y + PaperToWorld(DescriptionVerticalDisplacement), GeomPoint.Origin.Z);
+                TG descriptionOrigin = new TG(GeomPoint.Origin.X + PaperToWorld(DescriptionHorizontalDisplacement), GeomPoint.Origin.Y + PaperToWorld(DescriptionVerticalDisplacement), GeomPoint.Origin.Z);
                 TextStyle descriptionTextStyle = TextStyleHelper.GetTextStyle(Bentley.MicroStation.InteropServices.Utilities.ComApp.ActiveDesignFile, DescriptionTextStyleName);
                 DescriptionElementId = Bentley.topoGRAPH.Core.Utilities.PlaceText(Model, descriptionOrigin, DescriptionText, descriptionTextStyle, 0);
                 return true;
@@ -340,7 +340,7 @@ namespace Bentley.topoGRAPH.ObjectCreation
         {
             // The label sits at the origin plus its offsets, converted from paper to world units,
             // at the point's own Z.
-            Point3d origin = comApp.Point3dFromXYZ(((CPPoint2D)GeomPoint.Origin).X + PaperToWorld(NameHorizontalDisplacement), ((CPPoint2D)GeomPoint.Origin).Y + PaperToWorld(NameVerticalDisplacement), GeomPoint.Origin.Z);
+            Point3d origin = comApp.Point3dFromXYZ(GeomPoint.Origin.X + PaperToWorld(NameHorizontalDisplacement), GeomPoint.Origin.Y + PaperToWorld(NameVerticalDisplacement), GeomPoint.Origin.Z);
             Matrix3d rotation = comApp.Matrix3dIdentity();
             TextElement element = comApp.CreateTextElement1(null, NameText, ref origin, ref rotation);
             //Set the text style
@@ -464,7 +464,7 @@ namespace Bentley.topoGRAPH.ObjectCreation
         }
         private TextElement DrawDescription()
         {
-            Point3d origin = comApp.Point3dFromXYZ(((CPPoint2D)GeomPoint.Origin).X + PaperToWorld(DescriptionHorizontalDisplacement), ((CPPoint2D)GeomPoint.Origin).Y + PaperToWorld(DescriptionVerticalDisplacement), GeomPoint.Origin.Z);
+            Point3d origin = comApp.Point3dFromXYZ(GeomPoint.Origin.X + PaperToWorld(DescriptionHorizontalDisplacement), GeomPoint.Origin.Y + PaperToWorld(DescriptionVerticalDisplacement), GeomPoint.Origin.Z);
             Matrix3d rotation = comApp.Matrix3dIdentity();
             TextElement element = comApp.CreateTextElement1(null, DescriptionText, ref origin, ref rotation);
             //Set the text style
@@ -494,7 +494,7 @@ namespace Bentley.topoGRAPH.ObjectCreation
         }
         private TextElement DrawElevation()
         {
-            Point3d origin = comApp.Point3dFromXYZ(((CPPoint2D)GeomPoint.Origin).X + PaperToWorld(ElevationHorizontalDisplacement), ((CPPoint2D)GeomPoint.Origin).Y + PaperToWorld(ElevationVerticalDisplacement), GeomPoint.Origin.Z);
+            Point3d origin = comApp.Point3dFromXYZ(GeomPoint.Origin.X + PaperToWorld(ElevationHorizontalDisplacement), GeomPoint.Origin.Y + PaperToWorld(ElevationVerticalDisplacement), GeomPoint.Origin.Z);
             Matrix3d rotation = comApp.Matrix3dIdentity();
             TextElement element = comApp.CreateTextElement1(null, ElevationText, ref origin, ref rotation);
             //Set the text style

@@ -244,7 +244,7 @@ namespace Bentley.topoGRAPH.ObjectCreation
           {
             point = line.get_Vertex(j + 1);
             perpLine = Utilities.ComApp.CreateLineElement2(null, oldPoint, point);
-            retList.Add((ChainableElement)perpLine);
+            retList.Add(perpLine);
             oldPoint = point;
           }
         }
@@ -277,11 +277,11 @@ namespace Bentley.topoGRAPH.ObjectCreation
       {
         dCurLength += distance;
         point = obj.PointAtDistance(dCurLength);
-        retList.Add((ChainableElement)Utilities.ComApp.CreateLineElement2(null, oldPoint, point));
+        retList.Add(Utilities.ComApp.CreateLineElement2(null, oldPoint, point));
         oldPoint = point;
       }
       point = obj.EndPoint;
-      retList.Add((ChainableElement)Utilities.ComApp.CreateLineElement2(null, oldPoint, point));
+      retList.Add(Utilities.ComApp.CreateLineElement2(null, oldPoint, point));
     }
     #endregion
 
@@ -517,7 +517,7 @@ namespace Bentley.topoGRAPH.ObjectCreation
       List<ulong> idList = new List<ulong>();
       foreach (var obj in HeaderElements)
       {
-        Element elem = obj as Element;
+        Element elem = obj;
         idList.Add((ulong)elem.ID);
       }
 
@@ -529,7 +529,7 @@ namespace Bentley.topoGRAPH.ObjectCreation
       List<ulong> idList = new List<ulong>();
       foreach (var obj in FooterElements)
       {
-        Element elem = obj as Element;
+        Element elem = obj;
         idList.Add((ulong)elem.ID);
       }
 

@@ -227,7 +227,7 @@ namespace Bentley.topoGRAPH.ObjectCreation
             instance.SetAsString("LineTemplate", LineTemplateName);
             instance.SetAsString("TextStyle", TextStyleName);
 
-            Bentley.EC.Persistence.PersistenceService service = (Bentley.EC.Persistence.PersistenceService)Bentley.EC.Persistence.PersistenceServiceFactory.GetService();
+            Bentley.EC.Persistence.PersistenceService service = Bentley.EC.Persistence.PersistenceServiceFactory.GetService();
             Bentley.EC.Persistence.ChangeSet changeSetUpdateDatabase = new Bentley.EC.Persistence.ChangeSet();
             changeSetUpdateDatabase.Add(instance, Bentley.EC.Persistence.ChangeSetElementState.Modified);
             service.CommitChangeSet(model.ECConnection, changeSetUpdateDatabase);

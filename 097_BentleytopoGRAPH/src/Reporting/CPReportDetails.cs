@@ -193,7 +193,7 @@ namespace Bentley.topoGRAPH.Reporting
                 tableGroup3.ReportItem = this.ReportColumns[i].Caption;
                 // The cell goes into the next body column, so skipped columns leave no gap between
                 // the cell index and the count of column groups.
-                table.Body.SetCellContent(0, bodyColumn++, (ReportItem)ReportColumns[i].Cell);
+                table.Body.SetCellContent(0, bodyColumn++, ReportColumns[i].Cell);
                 table.Items.AddRange(new ReportItemBase[] { this.ReportColumns[i].Cell, this.ReportColumns[i].Caption });
             }
             TableGroup tableGroup1 = new TableGroup();

@@ -53,15 +53,15 @@ namespace Bentley.topoGRAPH.Reporting
         {
             if (curve is CPCurveHCircular)
             {
-                return ((curve as CPCurveHCircular) as CPCurveH).CentralAngle.ToString();
+                return (curve as CPCurveHCircular).CentralAngle.ToString();
             }
             else if (curve is CPCurveHSpiral)
             {
-                return ((curve as CPCurveHSpiral) as CPCurveH).CentralAngle.ToString();
+                return (curve as CPCurveHSpiral).CentralAngle.ToString();
             }
             else if (curve is CPCurveHTangent)
             {
-                return ((curve as CPCurveHTangent) as CPCurveH).OutgoingAzimuth.ToString();
+                return (curve as CPCurveHTangent).OutgoingAzimuth.ToString();
             }
             else
                 return string.Empty;
@@ -72,7 +72,7 @@ namespace Bentley.topoGRAPH.Reporting
             if (curve is CPCurveHSpiral)
             {
                 // For a spiral the reported length is the total length less L1.
-                return (curve as CPCurveHSpiral as CPCurveH).Length - (curve as CPCurveHSpiral).L1;
+                return (curve as CPCurveHSpiral).Length - (curve as CPCurveHSpiral).L1;
             }
             else
             {

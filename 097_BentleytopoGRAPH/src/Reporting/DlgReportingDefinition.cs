@@ -217,7 +217,7 @@ namespace Bentley.topoGRAPH.Reporting
             // to millimetres with 25.4/96, then to preview pixels. For example, 10 pt gives about
             // 2.65 mm, which is about 5 px on a 600 px high A4 page. A very small page is kept
             // at one pixel, since a Font cannot be created with size zero.
-            return new Font(this.LocalReportSettings.ReportFont.FontFamily, (float)Math.Max(1, this.PaperToPixelHeight(originalFontSize*25.4/96.0)), this.LocalReportSettings.ReportFont.Style);
+            return new Font(this.LocalReportSettings.ReportFont.FontFamily, Math.Max(1, this.PaperToPixelHeight(originalFontSize * 25.4 / 96.0)), this.LocalReportSettings.ReportFont.Style);
         }
 
         private void DlgReportingDefinition_Click(object sender, EventArgs e)
@@ -804,7 +804,7 @@ namespace Bentley.topoGRAPH.Reporting
             // The reverse conversion is rounded with CPMath.Fix to zero decimals, so positions
             // read back from pixels are whole millimetres. A round trip through pixels can
             // therefore shift a value by up to about 1 mm.
-            return CPMath.Fix((double)pixelValue * (double)pageHeight / page.Height, 0);
+            return CPMath.Fix(pixelValue * (double)pageHeight / page.Height, 0);
         }
 
         private int PaperToPixelWidth(double paperValue)
@@ -814,7 +814,7 @@ namespace Bentley.topoGRAPH.Reporting
 
         private double PixelToPaperWidth(int pixelValue)
         {
-            return CPMath.Fix((double)pixelValue * (double)pageWidth / page.Width, 0);
+            return CPMath.Fix(pixelValue * (double)pageWidth / page.Width, 0);
         }
 
         /// <summary>

@@ -107,7 +107,7 @@ namespace Bentley.topoGRAPH.Reporting
             this.InitializeComponent();
 
             // To avoid errors on the designer
-            Report = new CPReportBase(new CPReportingSettings((CPObject)null), "", "", "", null);
+            Report = new CPReportBase(new CPReportingSettings(null), "", "", "", null);
 
             ReportType = CPReportType.Undefined;
             this.GraphDoc = null;

@@ -60,7 +60,7 @@ namespace Bentley.topoGRAPH.Tg98Converter
 
             if (document != null)
             {
-                document.FetchByOptions((MSDocumentFetchOptions)((int)MSDocumentFetchOptions.Default));
+                document.FetchByOptions((int)MSDocumentFetchOptions.Default);
 
                 String fileName = document.GetFileName();
                 editFileName.Text = fileName;

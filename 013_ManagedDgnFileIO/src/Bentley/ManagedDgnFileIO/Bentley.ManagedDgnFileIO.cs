@@ -126,7 +126,7 @@ namespace Bentley.ManagedDgnFileIO
             Bentley.Ustn.MSDgnFile* msDgnFile;
             // The model reference's file is resolved first, because the write lock is released on
             // that file through the host's file IO object.
-            msDgnFile = (Bentley.Ustn.MSDgnFile*)Bentley.Ustn.Toolsubs.mdlModelRef_getDgnFile((Bentley.Ustn.DgnModelRef*)dgnModelRefP.ToPointer());
+            msDgnFile = Bentley.Ustn.Toolsubs.mdlModelRef_getDgnFile((Bentley.Ustn.DgnModelRef*)dgnModelRefP.ToPointer());
             Bentley.DgnFileIO.UnmanagedRWDgnFile* unmanagedRWDgnFile = (Bentley.DgnFileIO.UnmanagedRWDgnFile*)Bentley.DgnFileIO.UnmanagedRWDgnFile.mdlDgnFileObj_getFileIO();
             Bentley.DgnFileIO.UnmanagedRWDgnFileIO.releaseReferenceWriteLock(unmanagedRWDgnFile, msDgnFile);
         }

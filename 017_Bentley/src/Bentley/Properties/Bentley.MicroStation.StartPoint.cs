@@ -128,7 +128,7 @@ namespace Bentley.Properties
 				string fieldType = Convert.ToString(field["FieldType"]);
 				if (fieldType == Bentley.ECObjects.ECObjects.IntegerType.Name)
 				{
-					AddProperty(m_SPDocPropertiesClass, LightweightPropertyHelper.CreateIntProperty(name, label, m_int, name, 997, category, (ECPropertyPane.PropertyExtendedType)0, isReadOnly, (string[])field["FieldChoicesString"], (int[])field["FieldChoicesInt"]));
+					AddProperty(m_SPDocPropertiesClass, LightweightPropertyHelper.CreateIntProperty(name, label, m_int, name, 997, category, 0, isReadOnly, (string[])field["FieldChoicesString"], (int[])field["FieldChoicesInt"]));
 				}
 				else if (fieldType == Bentley.ECObjects.ECObjects.BooleanType.Name)
 				{
@@ -166,9 +166,9 @@ namespace Bentley.Properties
 				SPTitleBlock titleBlock = (SPTitleBlock)instanceDataIn;
 				// A missing field or missing value yields an empty string rather than null, so the
 				// pane always has text to show.
-				if (null != titleBlock && null != titleBlock.Fields && null != titleBlock.Fields[(object)fieldToLookup])
+				if (null != titleBlock && null != titleBlock.Fields && null != titleBlock.Fields[fieldToLookup])
 				{
-					global::System.Collections.Hashtable fieldProperties = (global::System.Collections.Hashtable)titleBlock.Fields[(object)fieldToLookup];
+					global::System.Collections.Hashtable fieldProperties = (global::System.Collections.Hashtable)titleBlock.Fields[fieldToLookup];
 					if (null != fieldProperties["FieldValue"])
 					{
 						return fieldProperties["FieldValue"].ToString();
@@ -180,7 +180,7 @@ namespace Bentley.Properties
 				SPManagedDocument spMdl = (SPManagedDocument)instanceDataIn;
 				if (null != spMdl)
 				{
-					global::System.Collections.Hashtable fieldProperties = (global::System.Collections.Hashtable)spMdl.GeneralProperties[(object)fieldToLookup];
+					global::System.Collections.Hashtable fieldProperties = (global::System.Collections.Hashtable)spMdl.GeneralProperties[fieldToLookup];
 					if (null != fieldProperties && null != fieldProperties["FieldValue"])
 					{
 						return fieldProperties["FieldValue"].ToString();
@@ -202,9 +202,9 @@ namespace Bentley.Properties
 			if (instanceType.Equals("SPTitleBlock"))
 			{
 				SPTitleBlock titleBlock = (SPTitleBlock)instanceDataIn;
-				if (null != titleBlock && null != titleBlock.Fields && null != titleBlock.Fields[(object)fieldToLookup])
+				if (null != titleBlock && null != titleBlock.Fields && null != titleBlock.Fields[fieldToLookup])
 				{
-					global::System.Collections.Hashtable fieldProperties = (global::System.Collections.Hashtable)titleBlock.Fields[(object)fieldToLookup];
+					global::System.Collections.Hashtable fieldProperties = (global::System.Collections.Hashtable)titleBlock.Fields[fieldToLookup];
 					if (null != fieldProperties["FieldValue"])
 					{
 						// Values are stored untyped, so they are converted through their string
@@ -218,7 +218,7 @@ namespace Bentley.Properties
 				SPManagedDocument spMdl = (SPManagedDocument)instanceDataIn;
 				if (null != spMdl)
 				{
-					global::System.Collections.Hashtable fieldProperties = (global::System.Collections.Hashtable)spMdl.GeneralProperties[(object)fieldToLookup];
+					global::System.Collections.Hashtable fieldProperties = (global::System.Collections.Hashtable)spMdl.GeneralProperties[fieldToLookup];
 					if (null != fieldProperties && null != fieldProperties["FieldValue"])
 					{
 						return Convert.ToInt32(fieldProperties["FieldValue"].ToString());
@@ -240,9 +240,9 @@ namespace Bentley.Properties
 			if (instanceType.Equals("SPTitleBlock"))
 			{
 				SPTitleBlock titleBlock = (SPTitleBlock)instanceDataIn;
-				if (null != titleBlock && null != titleBlock.Fields && null != titleBlock.Fields[(object)fieldToLookup])
+				if (null != titleBlock && null != titleBlock.Fields && null != titleBlock.Fields[fieldToLookup])
 				{
-					global::System.Collections.Hashtable fieldProperties = (global::System.Collections.Hashtable)titleBlock.Fields[(object)fieldToLookup];
+					global::System.Collections.Hashtable fieldProperties = (global::System.Collections.Hashtable)titleBlock.Fields[fieldToLookup];
 					if (null != fieldProperties["FieldValue"])
 					{
 						return Convert.ToInt64(fieldProperties["FieldValue"].ToString());
@@ -254,7 +254,7 @@ namespace Bentley.Properties
 				SPManagedDocument spMdl = (SPManagedDocument)instanceDataIn;
 				if (null != spMdl)
 				{
-					global::System.Collections.Hashtable fieldProperties = (global::System.Collections.Hashtable)spMdl.GeneralProperties[(object)fieldToLookup];
+					global::System.Collections.Hashtable fieldProperties = (global::System.Collections.Hashtable)spMdl.GeneralProperties[fieldToLookup];
 					if (null != fieldProperties && null != fieldProperties["FieldValue"])
 					{
 						return Convert.ToInt64(fieldProperties["FieldValue"].ToString());
@@ -278,9 +278,9 @@ namespace Bentley.Properties
 			if (instanceType.Equals("SPTitleBlock"))
 			{
 				SPTitleBlock titleBlock = (SPTitleBlock)instanceDataIn;
-				if (null != titleBlock && null != titleBlock.Fields && null != titleBlock.Fields[(object)fieldToLookup])
+				if (null != titleBlock && null != titleBlock.Fields && null != titleBlock.Fields[fieldToLookup])
 				{
-					global::System.Collections.Hashtable fieldProperties = (global::System.Collections.Hashtable)titleBlock.Fields[(object)fieldToLookup];
+					global::System.Collections.Hashtable fieldProperties = (global::System.Collections.Hashtable)titleBlock.Fields[fieldToLookup];
 					if (null != fieldProperties["FieldValue"])
 					{
 						// Parsing uses the current culture, so stored date text must match it.
@@ -294,7 +294,7 @@ namespace Bentley.Properties
 				SPManagedDocument spMdl = (SPManagedDocument)instanceDataIn;
 				if (null != spMdl)
 				{
-					global::System.Collections.Hashtable fieldProperties = (global::System.Collections.Hashtable)spMdl.GeneralProperties[(object)fieldToLookup];
+					global::System.Collections.Hashtable fieldProperties = (global::System.Collections.Hashtable)spMdl.GeneralProperties[fieldToLookup];
 					if (null != fieldProperties && null != fieldProperties["FieldValue"])
 					{
 						DateTime tempDate = Convert.ToDateTime(fieldProperties["FieldValue"].ToString());
@@ -316,9 +316,9 @@ namespace Bentley.Properties
 			if (instanceType.Equals("SPTitleBlock"))
 			{
 				SPTitleBlock titleBlock = (SPTitleBlock)instanceDataIn;
-				if (null != titleBlock && null != titleBlock.Fields && null != titleBlock.Fields[(object)fieldToLookup])
+				if (null != titleBlock && null != titleBlock.Fields && null != titleBlock.Fields[fieldToLookup])
 				{
-					global::System.Collections.Hashtable fieldProperties = (global::System.Collections.Hashtable)titleBlock.Fields[(object)fieldToLookup];
+					global::System.Collections.Hashtable fieldProperties = (global::System.Collections.Hashtable)titleBlock.Fields[fieldToLookup];
 					if (null != fieldProperties["FieldValue"])
 					{
 						return Convert.ToDouble(fieldProperties["FieldValue"].ToString());
@@ -330,7 +330,7 @@ namespace Bentley.Properties
 				SPManagedDocument spMdl = (SPManagedDocument)instanceDataIn;
 				if (null != spMdl)
 				{
-					global::System.Collections.Hashtable fieldProperties = (global::System.Collections.Hashtable)spMdl.GeneralProperties[(object)fieldToLookup];
+					global::System.Collections.Hashtable fieldProperties = (global::System.Collections.Hashtable)spMdl.GeneralProperties[fieldToLookup];
 					if (null != fieldProperties && null != fieldProperties["FieldValue"])
 					{
 						return Convert.ToDouble(fieldProperties["FieldValue"].ToString());
@@ -354,9 +354,9 @@ namespace Bentley.Properties
 			if (instanceType.Equals("SPTitleBlock"))
 			{
 				SPTitleBlock titleBlock = (SPTitleBlock)instanceDataIn;
-				if (null != titleBlock && null != titleBlock.Fields && null != titleBlock.Fields[(object)fieldToLookup])
+				if (null != titleBlock && null != titleBlock.Fields && null != titleBlock.Fields[fieldToLookup])
 				{
-					global::System.Collections.Hashtable fieldProperties = (global::System.Collections.Hashtable)titleBlock.Fields[(object)fieldToLookup];
+					global::System.Collections.Hashtable fieldProperties = (global::System.Collections.Hashtable)titleBlock.Fields[fieldToLookup];
 					if (null != fieldProperties["FieldValue"])
 					{
 						// Title block booleans may be stored as numbers or as words: "1" or "0" is
@@ -378,7 +378,7 @@ namespace Bentley.Properties
 				SPManagedDocument spMdl = (SPManagedDocument)instanceDataIn;
 				if (null != spMdl)
 				{
-					global::System.Collections.Hashtable fieldProperties = (global::System.Collections.Hashtable)spMdl.GeneralProperties[(object)fieldToLookup];
+					global::System.Collections.Hashtable fieldProperties = (global::System.Collections.Hashtable)spMdl.GeneralProperties[fieldToLookup];
 					if (null != fieldProperties && null != fieldProperties["FieldValue"])
 					{
 						// Document booleans accept only the word forms; a numeric value throws
@@ -417,7 +417,7 @@ namespace Bentley.Properties
 			bool testValue = true;
 			// Each title block gets its own pane category, named after the block, so its fields
 			// are grouped apart from the document properties.
-			Bentley.ECObjects.Instance.IECInstance instanceAtt = ECPropertyPane.CreateCategory(spTitleblock.Name, titleblockDisplayName, (string)null, 100000);
+			Bentley.ECObjects.Instance.IECInstance instanceAtt = ECPropertyPane.CreateCategory(spTitleblock.Name, titleblockDisplayName, null, 100000);
 			global::System.Collections.IDictionaryEnumerator spProperties = spTitleblock.Fields.GetEnumerator();
 			bool isReadOnly = false;
 			// Fields are locked when the session is read-only; this is read once per fill, so a
@@ -448,7 +448,7 @@ namespace Bentley.Properties
 					}
 					else if (fieldType.Equals("Integer"))
 					{
-						AddProperty(propertiesClassIn, LightweightPropertyHelper.CreateIntProperty(fieldID, fieldName, m_int, currField["FieldID"], 997, instanceAtt, (ECPropertyPane.PropertyExtendedType)0, isReadOnly, (string[])null, (int[])null));
+						AddProperty(propertiesClassIn, LightweightPropertyHelper.CreateIntProperty(fieldID, fieldName, m_int, currField["FieldID"], 997, instanceAtt, 0, isReadOnly, null, null));
 					}
 					else if (fieldType.Equals("Boolean"))
 					{
@@ -486,7 +486,7 @@ namespace Bentley.Properties
 			{
 				// Unlike the getters, an unknown field ID is skipped quietly only because the
 				// table lookup returns null; a null Fields table would throw.
-				global::System.Collections.Hashtable fieldProperties = (global::System.Collections.Hashtable)((SPTitleBlock)instanceDataIn).Fields[(object)fieldToLookup];
+				global::System.Collections.Hashtable fieldProperties = (global::System.Collections.Hashtable)((SPTitleBlock)instanceDataIn).Fields[fieldToLookup];
 				if (null != fieldProperties)
 				{
 					// A change is recorded only when the stored value differs by string
@@ -516,7 +516,7 @@ namespace Bentley.Properties
 				SPManagedDocument spMdl = (SPManagedDocument)instanceDataIn;
 				if (null != spMdl)
 				{
-					global::System.Collections.Hashtable generalProperty = (global::System.Collections.Hashtable)spMdl.GeneralProperties[(object)fieldToLookup];
+					global::System.Collections.Hashtable generalProperty = (global::System.Collections.Hashtable)spMdl.GeneralProperties[fieldToLookup];
 					if (null != generalProperty)
 					{
 						if (null == generalProperty["FieldValue"] || 0 != string.Compare(generalProperty["FieldValue"].ToString(), valueIn.ToString()))
@@ -529,7 +529,7 @@ namespace Bentley.Properties
 							}
 							else
 							{
-								spMdl.DocPropertyChangeSet[(object)fieldToLookup] = valueIn;
+								spMdl.DocPropertyChangeSet[fieldToLookup] = valueIn;
 							}
 						}
 						generalProperty["FieldValue"] = valueIn;
@@ -555,10 +555,10 @@ namespace Bentley.Properties
 					// The property data keys name version history entries, not document fields, so
 					// the general getters here return defaults unless GeneralProperties holds
 					// those keys.
-					AddProperty(m_versionHistoryStruct, LightweightPropertyHelper.CreateStringProperty("Number", "Version Number", m_string, (object)"VersionHistoryRevNumber", 699, tempCategory, true));
-					AddProperty(m_versionHistoryStruct, LightweightPropertyHelper.CreateDateTimeProperty("Date", "Modified", m_dateTime, (object)"VersionHistoryRevDate", 698, tempCategory, true));
-					AddProperty(m_versionHistoryStruct, LightweightPropertyHelper.CreateStringProperty("Author", "Modified By", m_string, (object)"VersionHistoryRevAuthor", 697, tempCategory, true));
-					AddProperty(m_versionHistoryStruct, LightweightPropertyHelper.CreateStringProperty("Note", "Comment", m_string, (object)"VersionHistoryRevNote", 696, tempCategory, true));
+					AddProperty(m_versionHistoryStruct, LightweightPropertyHelper.CreateStringProperty("Number", "Version Number", m_string, "VersionHistoryRevNumber", 699, tempCategory, true));
+					AddProperty(m_versionHistoryStruct, LightweightPropertyHelper.CreateDateTimeProperty("Date", "Modified", m_dateTime, "VersionHistoryRevDate", 698, tempCategory, true));
+					AddProperty(m_versionHistoryStruct, LightweightPropertyHelper.CreateStringProperty("Author", "Modified By", m_string, "VersionHistoryRevAuthor", 697, tempCategory, true));
+					AddProperty(m_versionHistoryStruct, LightweightPropertyHelper.CreateStringProperty("Note", "Comment", m_string, "VersionHistoryRevNote", 696, tempCategory, true));
 				}
 				return m_versionHistoryStruct;
 			}

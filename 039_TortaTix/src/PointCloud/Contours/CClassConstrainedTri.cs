@@ -75,7 +75,7 @@ namespace TortaTix.PointCloud.Contours
 
         public void GetNextTriangle(out uint v1, out uint v2, out uint v3) 
         {
-            v1 = v2 = v3 = (uint)0;
+            v1 = v2 = v3 = 0;
             if (iterator >= faces.Count)
                 return;
             uint[] f = faces[iterator++];

@@ -103,7 +103,7 @@ namespace TortaTix.PointCloud.Contours
                     while(dCota >= v1.Z)
                     {
                         CPPoint3D cont = Linear(dCota, v2, v1);
-                        if((object)cont != null)
+                        if(cont != null)
                         {
                             CPTriContourPoint triContourPoint = new CPTriContourPoint(cont.X, cont.Y, side.T1, side.T2);
                             points[CPMath.Fix(dCota, 3)].Add(triContourPoint);
@@ -399,7 +399,7 @@ namespace TortaTix.PointCloud.Contours
                 else
                     p2 = Linear(zi, pMid0, pMin);
 
-                if((object)p1 != null && (object)p2 != null)
+                if(p1 != null && p2 != null)
                 {
                     if(CPContourLineCollection.IsMasterContour(zi, contourCollection.Interval))
                     {
@@ -420,12 +420,12 @@ namespace TortaTix.PointCloud.Contours
             }
 
             if(line.Points.Count >= 2)
-                contourCollection.Contours.Add((CPGeomObject)line);
+                contourCollection.Contours.Add(line);
 
             if(lineMaster.Points.Count >= 2)
             {
                 lineMaster.IsMainLine = true;
-                contourCollection.Contours.Add((CPGeomObject)lineMaster);
+                contourCollection.Contours.Add(lineMaster);
             }
         }
         #endregion

@@ -265,7 +265,7 @@ namespace TortaTix.PointCloud.Contours
                 for (int i = 0; i < PointElevations.Length; i++)
                     binStream.Write(PointElevations[i]);
             }
-            else binStream.Write((int)0);
+            else binStream.Write(0);
             binStream.Write((int)InterpolationMethod);
             binStream.Write(Columns);
             binStream.Write(Rows);

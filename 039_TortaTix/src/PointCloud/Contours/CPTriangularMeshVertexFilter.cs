@@ -43,7 +43,7 @@ namespace TortaTix.PointCloud.Contours
         {
             base.SerializeIn(binStream);
             FilterType = (VertexFilterType)binStream.ReadInt32();
-            ByPoint = (int)binStream.ReadInt32();
+            ByPoint = binStream.ReadInt32();
             ByDistance = binStream.ReadDouble();
         }
 
@@ -51,7 +51,7 @@ namespace TortaTix.PointCloud.Contours
         {
             base.SerializeOut(binStream);
             binStream.Write((int)FilterType);
-            binStream.Write((int)ByPoint);
+            binStream.Write(ByPoint);
             binStream.Write(ByDistance);
         }
         #endregion serialization

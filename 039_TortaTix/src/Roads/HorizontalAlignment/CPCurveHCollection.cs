@@ -255,7 +255,7 @@ namespace TortaTix.Roads.HorizontalAlignment
                     CPCurveHSpiral previousSpiral = (CPCurveHSpiral)previousCurve;
 
                     // An incoming spiral ends at the radius of the circular arc it leads into.
-                    thisCurve.Radius = ((CPCurveHSpiral)previousSpiral).R;
+                    thisCurve.Radius = previousSpiral.R;
                 }
                 else if (nextCurve.CurveType == CurveHType.OutgoingSpiral)
                 {
@@ -993,7 +993,7 @@ namespace TortaTix.Roads.HorizontalAlignment
                     if (CPMath.Fix(thisCurve.Radius, 4) == CPMath.Fix(nextSpiral.R, 4))
                     {
                         index++;
-                        return new CPPhiTransition(null, thisCurve as CPCurveHCircular, nextSpiral, HAlignment);
+                        return new CPPhiTransition(null, thisCurve, nextSpiral, HAlignment);
                     }
                 }
                 else if (nextCurve.CurveType == CurveHType.MiddleSpiral)
@@ -1012,7 +1012,7 @@ namespace TortaTix.Roads.HorizontalAlignment
             }            
 
 
-            return new CPPhiCircular(thisCurve as CPCurveHCircular, HAlignment);
+            return new CPPhiCircular(thisCurve, HAlignment);
         }
 
 
@@ -1106,7 +1106,7 @@ namespace TortaTix.Roads.HorizontalAlignment
             }
 
 
-            return new CPPhiSpiral(PihType.IncomingSpiral, (CPCurveHSpiral)thisCurve, HAlignment);
+            return new CPPhiSpiral(PihType.IncomingSpiral, thisCurve, HAlignment);
         }
 
 

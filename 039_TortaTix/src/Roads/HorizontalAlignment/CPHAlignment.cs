@@ -240,7 +240,7 @@ namespace TortaTix.Roads.HorizontalAlignment
                 Stakeouts.SerializeIn(binStream);
 
                 SuperElevWidening = new CPSuperElevWidening(this);
-                ((CPObject)SuperElevWidening).SerializeIn(binStream);
+                SuperElevWidening.SerializeIn(binStream);
 
                 IsImported = binStream.ReadBoolean();
                 InitialProgressive = binStream.ReadDouble();
@@ -272,7 +272,7 @@ namespace TortaTix.Roads.HorizontalAlignment
             Phis.SerializeOut(binStream);
             Curves.SerializeOut(binStream);
             Stakeouts.SerializeOut(binStream);
-            ((CPObject)SuperElevWidening).SerializeOut(binStream);
+            SuperElevWidening.SerializeOut(binStream);
             // The back reference is set after writing and does not affect the output.
             SuperElevWidening.HAlignment = this;
 

@@ -86,7 +86,7 @@ namespace TortaTix.Roads.HorizontalAlignment
         private CPCurveHCircular CalculateByRadius(CPPoint3D previousPoint, CPPoint3D nextPoint, double radius)
         {
             CurveSense = CalculateCurveSense(previousPoint, nextPoint);
-            CPAzimuth incomingAzimuth = new CPAzimuth((CPPoint2D)previousPoint, (CPPoint2D)Position);
+            CPAzimuth incomingAzimuth = new CPAzimuth(previousPoint, Position);
             double deflectionAngle = CalculateDeflectionAngle(previousPoint, nextPoint);
             double perimeterToIntersection = CPArc.GetPerimeter(deflectionAngle, radius);
             double tangent = CPArc.GetTangent(deflectionAngle, radius);

@@ -109,7 +109,7 @@ namespace TortaTix.Roads.HorizontalAlignment
                     return false;
                 }
 
-                CPAzimuth azim = new CPAzimuth((CPPoint2D)ph1.Position, (CPPoint2D)ph2.Position);
+                CPAzimuth azim = new CPAzimuth(ph1.Position, ph2.Position);
                 // The connecting tangent runs from the end of ph1's curve to the start of ph2's
                 // curve.
                 CPPoint3D tangentStart = new CPPoint3D(ph1.Position, (double)azim, ph1.OutgoingTangent);
@@ -139,7 +139,7 @@ namespace TortaTix.Roads.HorizontalAlignment
 
             // The final tangent runs from the last curve's end to the last point. It is always
             // added, even when its length is zero.
-            CPAzimuth lastAzim = new CPAzimuth((CPPoint2D)this[this.Count - 2].Position, (CPPoint2D)this[this.Count - 1].Position);
+            CPAzimuth lastAzim = new CPAzimuth(this[Count - 2].Position, this[Count - 1].Position);
             CPPoint3D lastPoint1 = new CPPoint3D(this[this.Count - 2].Position, (double)lastAzim, this[this.Count - 2].OutgoingTangent);
             CPPoint3D lastPoint2 = new CPPoint3D(this[this.Count - 1].Position);
             CPCurveHTangent lastTangent = new CPCurveHTangent(lastPoint1.X, lastPoint1.Y, lastPoint2.X, lastPoint2.Y, this.HAlignment);

@@ -33,12 +33,12 @@ namespace TortaTix.Roads.HorizontalAlignment
             CPCurveHCollection pCurves = new CPCurveHCollection(HAlignment);
             // With both neighbours this is an interior vertex. Only the deflection and sense are
             // recorded, and no segments are produced.
-            if ((object)previousPhi != null && (object)nextPhi != null)
+            if (previousPhi != null && nextPhi != null)
             {
                 DeflectionAngle = new CPAngle(CalculateDeflectionAngle(previousPhi.Position, nextPhi.Position));
                 CurveSense = CalculateCurveSense(previousPhi.Position, nextPhi.Position);
             }
-			else if ((object)previousPhi != null)
+			else if (previousPhi != null)
             {
 				// This is the last point. The tangent starts where the previous point's curve
 				// ends, OutgoingTangent along the approach azimuth, and runs to this point.
@@ -50,7 +50,7 @@ namespace TortaTix.Roads.HorizontalAlignment
                 tangent.Pih = this;
                 pCurves.Add(tangent);
             }
-            else if ((object)nextPhi != null)
+            else if (nextPhi != null)
             {
 				// This is the first point. The tangent runs from here to a point offset from the
 				// next point by its IncomingTangent. With no neighbours, the collection returned

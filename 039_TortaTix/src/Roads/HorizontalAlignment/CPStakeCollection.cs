@@ -519,11 +519,11 @@ namespace TortaTix.Roads.HorizontalAlignment
             {
                 this.Position.SerializeIn(binStream);
                 double value = binStream.ReadDouble();
-                SingleAxisZ = (value != double.PositiveInfinity ? value : (double?)null);
+                SingleAxisZ = (value != double.PositiveInfinity ? value : null);
                 value = binStream.ReadDouble();
-                LeftAxisZ = (value != double.PositiveInfinity ? value : (double?)null);
+                LeftAxisZ = (value != double.PositiveInfinity ? value : null);
                 value = binStream.ReadDouble();
-                RightAxisZ = (value != double.PositiveInfinity ? value : (double?)null);
+                RightAxisZ = (value != double.PositiveInfinity ? value : null);
                 Azimuth.SerializeIn(binStream);
                 Progressive = binStream.ReadDouble();
                 ProfileCollection = new Sections.CPSectionProfileCollection();

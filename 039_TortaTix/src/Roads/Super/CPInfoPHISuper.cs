@@ -150,13 +150,13 @@ namespace TortaTix.Roads.Super
 
                 value = binStream.ReadDouble();
 
-                SuperElevation = value == double.PositiveInfinity ? (double?)null : value;
+                SuperElevation = value == double.PositiveInfinity ? null : value;
 
                 value = binStream.ReadDouble();
-                CurveWidening = value == double.PositiveInfinity ? (double?)null : value;
+                CurveWidening = value == double.PositiveInfinity ? null : value;
 
                 value = binStream.ReadDouble();
-                TangentRunOut = value == double.PositiveInfinity ? (double?)null : value;
+                TangentRunOut = value == double.PositiveInfinity ? null : value;
 
                 TangentRunOutNeeded = binStream.ReadBoolean();
 

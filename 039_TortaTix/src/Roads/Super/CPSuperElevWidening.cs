@@ -84,7 +84,7 @@ namespace TortaTix.Roads.Super
                     this.PHIInfos.Add(phiSuper);
 
                     phiSuper.SetPihName(phi.Name);
-                    ((SysaNix.CPObject)phiSuper).Guid = phi.Guid;
+                    phiSuper.Guid = phi.Guid;
                     phiSuper.SetPhiType(phi.PihType);
                     phiSuper.Sense = phi.CurveSense;
                     phiSuper.TangentRunOutNeeded = false;
@@ -1130,8 +1130,8 @@ namespace TortaTix.Roads.Super
 
                 side = (PATurn == PlatformTurn.Internal) ? turnInternal : turnExternal;
 
-                platSuper.SuperelevatedHeightFill = (Double)declivs[side] * -1 * (heightSpace / 2);
-                platSuper.SuperelevatedHeightCut = (Double)declivs[side] * -1 * (wheelSpace / 2);
+                platSuper.SuperelevatedHeightFill = declivs[side] * -1 * (heightSpace / 2);
+                platSuper.SuperelevatedHeightCut = declivs[side] * -1 * (wheelSpace / 2);
                 return;
             }
             if (platform.PlatformCamber == PlatformCamber.Crowned)
@@ -1146,7 +1146,7 @@ namespace TortaTix.Roads.Super
                 }
                 else //degrau com turn - camber normal ou negativo
                 {
-                    Double decliv = (Double)declivs[LEFT];
+                    Double decliv = declivs[LEFT];
 
                     // Normal crown, with equal and opposite rates that match the platform slope:
                     // both edges take the crown height as a positive value.
@@ -1171,14 +1171,14 @@ namespace TortaTix.Roads.Super
                     }
                     if (PlatformTurn.External == PATurn)
                     {
-                        decliv = (Double)declivs[turnExternal];
+                        decliv = declivs[turnExternal];
                         platSuper.SuperelevatedHeightCut = wheelSpace / 2 * decliv * -1;
                         platSuper.SuperelevatedHeightFill = heightSpace / 2 * decliv * -1;
                         return;
                     }
                     else
                     {
-                        decliv = (Double)declivs[turnInternal];
+                        decliv = declivs[turnInternal];
                         platSuper.SuperelevatedHeightCut = wheelSpace / 2 * Math.Abs(decliv);
                         platSuper.SuperelevatedHeightFill = heightSpace / 2 * Math.Abs(decliv);
                         return;

@@ -55,7 +55,7 @@ namespace TortaTix.Roads.VerticalAlignment
             CPCurveV curve;
             foreach (CPCurveV curveV in curves)
             {
-                curve = CPCurveV.Copy((CPCurveV)curveV);
+                curve = CPCurveV.Copy(curveV);
                 curve.VAlignment = vAlignment;
                 Add(curve);
             }

@@ -91,7 +91,7 @@ namespace TortaTix.Roads.VerticalAlignment
         }
 
         public CPCurveVEndPoint(CPCurveVEndPoint endPoint)
-            : base((CPCurveV)endPoint)
+            : base(endPoint)
         {
             this.startPoint = endPoint.startPoint;
             this.incomingGradient = endPoint.incomingGradient;

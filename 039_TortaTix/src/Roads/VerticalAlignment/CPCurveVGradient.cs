@@ -65,7 +65,7 @@ namespace TortaTix.Roads.VerticalAlignment
         }
 
         public CPCurveVGradient(CPCurveVGradient gradient)
-            : base((CPCurveV)gradient)
+            : base(gradient)
         {
             Line = new CPLine(gradient.Line);
             this.incomingGradient = gradient.IncomingGradient;

@@ -105,7 +105,7 @@ namespace TortaTix.Roads.VerticalAlignment
         }
 
         public CPCurveVParabola(CPCurveVParabola parabola)
-            : base((CPCurveV)parabola)
+            : base(parabola)
         {
             this.Parabola = new CPParabola(parabola.Parabola);
         }

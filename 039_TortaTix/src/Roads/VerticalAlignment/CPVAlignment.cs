@@ -453,7 +453,7 @@ namespace TortaTix.Roads.VerticalAlignment
                 if (binStream.ReadBoolean())
                 {
                     this.Sections = new CPSections(this);
-                    ((CPObject)this.Sections).SerializeIn(binStream);
+                    Sections.SerializeIn(binStream);
                 }
                 else
                 {
@@ -494,7 +494,7 @@ namespace TortaTix.Roads.VerticalAlignment
             else
             {
                 binStream.Write(true);
-                ((CPObject)this.Sections).SerializeOut(binStream);
+                Sections.SerializeOut(binStream);
             }
             this.TemplateSequence.SerializeOut(binStream);
         }

@@ -125,7 +125,7 @@ namespace TortaTix.Surveying.Coordinates
                 
                 int symbol = binStream.ReadInt32();
                 // int.MaxValue is the sentinel that SerializeOut writes for a null Symbol.
-                Symbol = symbol != int.MaxValue ? symbol : (int?)null;
+                Symbol = symbol != int.MaxValue ? symbol : null;
             }
         }
 

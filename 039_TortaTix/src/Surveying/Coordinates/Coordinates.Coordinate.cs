@@ -22,7 +22,7 @@ namespace TortaTix.Surveying.Coordinates
 			get
 			{
 				// Maps the positive-infinity sentinel to null, so callers see a missing value.
-				return Point.X != double.PositiveInfinity ? Point.X : (double?) null;
+				return Point.X != double.PositiveInfinity ? Point.X : null;
 			}
 			set
 			{
@@ -36,7 +36,7 @@ namespace TortaTix.Surveying.Coordinates
 		{
 			get
 			{
-				return Point.Y != double.PositiveInfinity ? Point.Y : (double?) null;
+				return Point.Y != double.PositiveInfinity ? Point.Y : null;
 			}
 			set
 			{
@@ -48,7 +48,7 @@ namespace TortaTix.Surveying.Coordinates
 		{
 			get
 			{
-				return Point.Z != double.PositiveInfinity ? Point.Z : (double?) null;
+				return Point.Z != double.PositiveInfinity ? Point.Z : null;
 			}
 			set
 			{

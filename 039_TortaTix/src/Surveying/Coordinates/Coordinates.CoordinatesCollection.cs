@@ -107,16 +107,16 @@ namespace TortaTix.Surveying.Coordinates
 				var piPls = this[i];
 				CPAzimuth azm = new CPAzimuth(pi.Point,piPls.Point);
 				double dst = pi.Point.GetDistance(piPls.Point);
-				double? dstP = dst==double.PositiveInfinity?(double?)null:dst;
-				double? x = pi.Point.X == double.PositiveInfinity ? (double?)null : pi.Point.X;
-				double? y = pi.Point.Y == double.PositiveInfinity ? (double?)null : pi.Point.Y;
+				double? dstP = dst==double.PositiveInfinity? null : dst;
+				double? x = pi.Point.X == double.PositiveInfinity ? null : pi.Point.X;
+				double? y = pi.Point.Y == double.PositiveInfinity ? null : pi.Point.Y;
 				ad=new CPAzimuthDistance(pi.Name,x,y,azm,dstP);
 				azdists.Add(ad);
 			}
 
 			var last=this[Count-1];
-			double? xl = last.Point.X == double.PositiveInfinity ? (double?)null : last.Point.X;
-			double? yl = last.Point.Y == double.PositiveInfinity ? (double?)null : last.Point.Y;
+			double? xl = last.Point.X == double.PositiveInfinity ? null : last.Point.X;
+			double? yl = last.Point.Y == double.PositiveInfinity ? null : last.Point.Y;
 			// The last point has no next point, so it gets an empty azimuth and no distance; n
 			// points give n entries.
 			ad=new CPAzimuthDistance(last.Name,xl,yl,new CPAzimuth(),null);

@@ -91,22 +91,22 @@ namespace TortaTix.Surveying.GeoDatum
             // Positive infinity is the on-disk marker for a missing value, so a stored infinity
             // always reads back as null. Fields must be read in the same order SerializeOut writes
             // them.
-            SemiMinorAxis = (db != double.PositiveInfinity) ? db : (double?)null;
+            SemiMinorAxis = (db != double.PositiveInfinity) ? db : null;
 
             db = binStream.ReadDouble();
-            SemiMajorAxis = (db != double.PositiveInfinity) ? db : (double?)null;
+            SemiMajorAxis = (db != double.PositiveInfinity) ? db : null;
 
             db = binStream.ReadDouble();
-            Flatness = (db != double.PositiveInfinity) ? db : (double?)null;
+            Flatness = (db != double.PositiveInfinity) ? db : null;
 
             db = binStream.ReadDouble();
-            DeltaX = (db != double.PositiveInfinity) ? db : (double?)null;
+            DeltaX = (db != double.PositiveInfinity) ? db : null;
 
             db = binStream.ReadDouble();
-            DeltaY = (db != double.PositiveInfinity) ? db : (double?)null;
+            DeltaY = (db != double.PositiveInfinity) ? db : null;
 
             db = binStream.ReadDouble();
-            DeltaZ = (db != double.PositiveInfinity) ? db : (double?)null;
+            DeltaZ = (db != double.PositiveInfinity) ? db : null;
         }
 
         /// <summary> Writer

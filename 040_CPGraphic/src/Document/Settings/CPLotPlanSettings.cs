@@ -449,7 +449,7 @@ namespace CPGraphic.Document.Settings
             // check.
             byte version = 4;
 
-            binStream.Write((byte)version);
+            binStream.Write(version);
 
             binStream.Write(this.DatumName);
             binStream.Write(this.CentralMeridian);

@@ -200,7 +200,7 @@ namespace CPGraphic.Document.Settings
             label1.ControlHeight = fontSize;
             // A rough width estimate: one font height per character, so 10 characters at 9 pt give
             // about 31.75 mm.
-            label1.ControlWidth = (float)label1.Text.Length * fontSize;
+            label1.ControlWidth = label1.Text.Length * fontSize;
             label1.ShowPrompt = false;
             label1.AcceptPrompt = false;
             HeaderControls.Add(label1);
@@ -217,7 +217,7 @@ namespace CPGraphic.Document.Settings
             label2.ReportSection = ControlReportSection.Header;
             label2.Alignment = ControlReportAlignment.Right;
             label2.ControlHeight = fontSize;
-            label2.ControlWidth = (float)label2.Text.Length * fontSize;
+            label2.ControlWidth = label2.Text.Length * fontSize;
             label2.ShowPrompt = false;
             label2.AcceptPrompt = true;
             HeaderControls.Add(label2);
@@ -237,7 +237,7 @@ namespace CPGraphic.Document.Settings
             label3.ReportSection = ControlReportSection.Header;
             label3.Alignment = ControlReportAlignment.Right;
             label3.ControlHeight = fontSize;
-            label3.ControlWidth = (float)label3.Text.Length * fontSize;
+            label3.ControlWidth = label3.Text.Length * fontSize;
             label3.ShowPrompt = true;
             label3.AcceptPrompt = true;
             HeaderControls.Add(label3);
@@ -255,7 +255,7 @@ namespace CPGraphic.Document.Settings
             label4.ReportSection = ControlReportSection.Header;
             label4.Alignment = ControlReportAlignment.Right;
             label4.ControlHeight = fontSize;
-            label4.ControlWidth = (float)label4.Text.Length * fontSize;
+            label4.ControlWidth = label4.Text.Length * fontSize;
             label4.ShowPrompt = true;
             label4.AcceptPrompt = true;
             HeaderControls.Add(label4);
@@ -273,7 +273,7 @@ namespace CPGraphic.Document.Settings
             label5.ReportSection = ControlReportSection.Header;
             label5.Alignment = ControlReportAlignment.Right;
             label5.ControlHeight = fontSize;
-            label5.ControlWidth = (float)label5.Text.Length * fontSize;
+            label5.ControlWidth = label5.Text.Length * fontSize;
             label5.ShowPrompt = true;
             label5.AcceptPrompt = true;
             HeaderControls.Add(label5);
@@ -291,7 +291,7 @@ namespace CPGraphic.Document.Settings
             label6.ReportSection = ControlReportSection.Header;
             label6.Alignment = ControlReportAlignment.Right;
             label6.ControlHeight = fontSize;
-            label6.ControlWidth = (float)label6.Text.Length * fontSize;
+            label6.ControlWidth = label6.Text.Length * fontSize;
             label6.ShowPrompt = true;
             label6.AcceptPrompt = true;
             HeaderControls.Add(label6);
@@ -341,7 +341,7 @@ namespace CPGraphic.Document.Settings
             label7.ReportSection = ControlReportSection.Footer;
             label7.Alignment = ControlReportAlignment.Right;
             label7.ControlHeight = fontSize;
-            label7.ControlWidth = (float)label7.Text.Length * fontSize;
+            label7.ControlWidth = label7.Text.Length * fontSize;
             label7.ShowPrompt = false;
             label7.AcceptPrompt = false;
             FooterControls.Add(label7);

@@ -105,7 +105,7 @@ namespace CPGraphic.Document.Settings
             }
             else if (this.Version >= 2 && this.Version <= 3)
             {
-                iVersion = (byte)this.Version;
+                iVersion = Version;
             }
 
             // Always true. The field order below must match SerializeOut exactly, because the

@@ -70,10 +70,10 @@ namespace CPGraphic.Document.Settings
                 double val = binStream.ReadDouble();
                 // PositiveInfinity is the on-disk marker for null, so a real infinite tolerance
                 // cannot round-trip.
-                this.HeightTolerance = (val == double.PositiveInfinity) ? (double?)null : val;
+                this.HeightTolerance = (val == double.PositiveInfinity) ? null : val;
 
                 val = binStream.ReadDouble();
-                this.LinearRelativeTolerance = (val == double.PositiveInfinity) ? (double?)null : val;
+                this.LinearRelativeTolerance = (val == double.PositiveInfinity) ? null : val;
 
                 this.Line.SerializeIn(binStream, this.ParentSettings.ParentSettings.DrawingSettings.PatternCollection);
                 this.StationPoint.SerializeIn(binStream, this.ParentSettings.ParentSettings.DrawingSettings.SymbolCollection);

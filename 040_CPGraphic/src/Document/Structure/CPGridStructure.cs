@@ -83,7 +83,7 @@ namespace CPGraphic.Document.Structure
             base.SerializeOut(binStream);
             // The name is written length-prefixed by BinaryWriter and read back with ReadString.
             binStream.Write(TableName);
-            binStream.Write((int)Columns.Count);
+            binStream.Write(Columns.Count);
             foreach (CPColumnGridCfg col in Columns)
             {
                 col.SerializeOut(binStream);

@@ -282,21 +282,21 @@ namespace CPGraphic.Document.Structure
         public override void SerializeOut(System.IO.BinaryWriter binStream)
         {
             base.SerializeOut(binStream);
-            binStream.Write((int)Location.X);
-            binStream.Write((int)Location.Y);
-            binStream.Write((int)FloatingLocation.X);
-            binStream.Write((int)FloatingLocation.Y);
-            binStream.Write((int)Size.Width);
-            binStream.Write((int)Size.Height);
-            binStream.Write((int)FloatingSize.Width);
-            binStream.Write((int)FloatingSize.Height);
-            binStream.Write((int)ClientSize.Width);
-            binStream.Write((int)ClientSize.Height);
+            binStream.Write(Location.X);
+            binStream.Write(Location.Y);
+            binStream.Write(FloatingLocation.X);
+            binStream.Write(FloatingLocation.Y);
+            binStream.Write(Size.Width);
+            binStream.Write(Size.Height);
+            binStream.Write(FloatingSize.Width);
+            binStream.Write(FloatingSize.Height);
+            binStream.Write(ClientSize.Width);
+            binStream.Write(ClientSize.Height);
             binStream.Write((int)DockState);
             binStream.Write((int)DockStyle);
-            binStream.Write((bool)Closed);
-            binStream.Write((bool)AutoHide);
-            binStream.Write((int)GridStructures.Count);
+            binStream.Write(Closed);
+            binStream.Write(AutoHide);
+            binStream.Write(GridStructures.Count);
             foreach (CPGridStructure grid in GridStructures)
             {
                 grid.SerializeOut(binStream);
@@ -405,7 +405,7 @@ namespace CPGraphic.Document.Structure
             base.SerializeOut(binStream);
             ControlPanel.SerializeOut(binStream);
             binStream.Write((int)TypeFilter);
-            binStream.Write((int)GraphViews.Count);
+            binStream.Write(GraphViews.Count);
             foreach (CPGraphviewStructure gs in GraphViews)
             {
                 gs.SerializeOut(binStream);
@@ -517,13 +517,13 @@ namespace CPGraphic.Document.Structure
         public override void SerializeOut(System.IO.BinaryWriter binStream)
         {
             base.SerializeOut(binStream);
-            binStream.Write((int)ViewSides.Count);
+            binStream.Write(ViewSides.Count);
             foreach (CPPanelStructure pStructure in ViewSides)
             {
                 pStructure.SerializeOut(binStream);
             }
 
-            binStream.Write((int)Views.Count);
+            binStream.Write(Views.Count);
             foreach (CPViewStructure vStructure in Views)
             {
                 vStructure.SerializeOut(binStream);

@@ -294,7 +294,7 @@ namespace CPGraphic.GraphObject.LandLot
                 string strFormat = "{0:0." + new string('0', this.Settings.GeoRefUTMCoordPrecision) + "}";
                 NumberFormatInfo nfi = new NumberFormatInfo();
                 nfi.NumberDecimalSeparator = ".";
-                return String.Format(nfi, strFormat, ((CPPoint2D)((CPGraphPoint)(this.TraversePoints[0])).PtOrigin).Y);
+                return String.Format(nfi, strFormat, ((CPGraphPoint)(TraversePoints[0])).PtOrigin.Y);
             }
         }
         /// <summary>
@@ -307,7 +307,7 @@ namespace CPGraphic.GraphObject.LandLot
                 string strFormat = "{0:0." + new string('0', this.Settings.GeoRefUTMCoordPrecision) + "}";
                 NumberFormatInfo nfi = new NumberFormatInfo();
                 nfi.NumberDecimalSeparator = ".";
-                return String.Format(nfi, strFormat, ((CPPoint2D)((CPGraphPoint)(this.TraversePoints[0])).PtOrigin).X);
+                return String.Format(nfi, strFormat, ((CPGraphPoint)(TraversePoints[0])).PtOrigin.X);
 
             }
         }
@@ -357,7 +357,7 @@ namespace CPGraphic.GraphObject.LandLot
             GraphStartPoint = null;
             // The placeholder point has no coordinates; ValidateParcelData checks IsValid on it to
             // detect that no reference point was chosen.
-            GraphGeoReferencedPoint = new CPGraphPoint((CPLayer)null, (CPStyle)null, (CPPoint3D)null, (string)null, (string)null, true);
+            GraphGeoReferencedPoint = new CPGraphPoint(null, null, null, null, null, true);
             StartPointPosition = StartPointLocationType.NorthernMost;
             FolderRoot = "";
         }
@@ -380,8 +380,8 @@ namespace CPGraphic.GraphObject.LandLot
             TraversePoints = new CPGraphObjCollection();
             Boundaries = new CPBoundaryCollection();
             Sense = ParcelSense.Clockwise;
-            GraphStartPoint = new CPGraphPoint((CPLayer)null, (CPStyle)null, (CPPoint3D)null, (string)null, (string)null, true);
-            GraphGeoReferencedPoint = new CPGraphPoint((CPLayer)null, (CPStyle)null, (CPPoint3D)null, (string)null, (string)null, true);
+            GraphStartPoint = new CPGraphPoint(null, null, null, null, null, true);
+            GraphGeoReferencedPoint = new CPGraphPoint(null, null, null, null, null, true);
             StartPointPosition = StartPointLocationType.NorthernMost;
             FolderRoot = "";
         }
@@ -591,7 +591,7 @@ namespace CPGraphic.GraphObject.LandLot
                         cpPerimeterArc = new CPArc(GraphPoint0.PtOrigin, GraphPoint1.PtOrigin, Graphinext.PtOrigin, ArcSense.Clockwise);
                     else
                         cpPerimeterArc = new CPArc(GraphPoint0.PtOrigin, GraphPoint1.PtOrigin, Graphinext.PtOrigin, ArcSense.CounterClockwise);
-                    CPGraphArc GraphArc = new CPGraphArc((CPLayer)null, (CPStyle)null, cpPerimeterArc);
+                    CPGraphArc GraphArc = new CPGraphArc(null, null, cpPerimeterArc);
                     Collection<CPPoint3D> arcPoints = GraphArc.GetPoints();
                     for (int inext = 1; inext < arcPoints.Count; inext++)
                     {
@@ -621,10 +621,10 @@ namespace CPGraphic.GraphObject.LandLot
             // The seeds start at the opposite infinity, so the first real point always replaces
             // them. An empty list, or one holding only arc markers, returns the seed point with
             // infinite coordinates.
-            CPGraphPoint NorthernPoint = new CPGraphPoint((CPLayer)null, (CPStyle)null, new CPPoint3D(0.0,Double.NegativeInfinity, 0.0), (string)null, (string)null, false);
-            CPGraphPoint EastPoint = new CPGraphPoint((CPLayer)null, (CPStyle)null, new CPPoint3D(Double.NegativeInfinity, 0.0, 0.0), (string)null, (string)null, false);
-            CPGraphPoint SouthernPoint = new CPGraphPoint((CPLayer)null, (CPStyle)null, new CPPoint3D(0.0, Double.PositiveInfinity, 0.0), (string)null, (string)null, false);
-            CPGraphPoint WestPoint = new CPGraphPoint((CPLayer)null, (CPStyle)null, new CPPoint3D(Double.PositiveInfinity, 0.0, 0.0), (string)null, (string)null, false);
+            CPGraphPoint NorthernPoint = new CPGraphPoint(null, null, new CPPoint3D(0.0,Double.NegativeInfinity, 0.0), null, null, false);
+            CPGraphPoint EastPoint = new CPGraphPoint(null, null, new CPPoint3D(Double.NegativeInfinity, 0.0, 0.0), null, null, false);
+            CPGraphPoint SouthernPoint = new CPGraphPoint(null, null, new CPPoint3D(0.0, Double.PositiveInfinity, 0.0), null, null, false);
+            CPGraphPoint WestPoint = new CPGraphPoint(null, null, new CPPoint3D(Double.PositiveInfinity, 0.0, 0.0), null, null, false);
             foreach (CPGraphPoint GraphPoint in this.TraversePoints)
             {
                 // Arc marker points are not real vertices, so they can never be chosen as the

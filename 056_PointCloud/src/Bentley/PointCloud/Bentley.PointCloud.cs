@@ -27,12 +27,12 @@ namespace Bentley.PointCloud {
             Module1.RemoveDisplayStyleHandler(Module1.GetDisplayStyleHandler());
             // The panel is removed only if Run added it, which happens only when the publishing
             // add-in existed at start-up.
-            if (m_publishingCtrl != null && (object)Bentley.MicroStation.PublishDgn.PublishDgnAddIn.Instance != null) {
+            if (m_publishingCtrl != null && MicroStation.PublishDgn.PublishDgnAddIn.Instance != null) {
                 Bentley.MicroStation.PublishDgn.PublishDgnAddIn.Instance.RemoveGroupPanelFromPublishDialog(Utilities.GetLocalizedString("Point Cloud Settings"));
             }
             // The static reference is cleared only if it still points to this instance, so a newer
             // instance that replaced it keeps its reference.
-            if ((object)this == (object)s_PointCloudApp) {
+            if (this == s_PointCloudApp) {
                 s_PointCloudApp = null;
             }
         }
@@ -69,17 +69,17 @@ namespace Bentley.PointCloud {
             UnloadedEvent += new Bentley.MicroStation.AddIn.UnloadedEventHandler(OnUnLoaded);
             // The publishing panel is added only when the publishing add-in is loaded and the mode
             // byte at offset 6 of mgds_modesP is zero.
-            if ((object)Bentley.MicroStation.PublishDgn.PublishDgnAddIn.Instance != null && *(byte*)((nint)Module1.mgds_modesP + 6) == 0) {
+            if (MicroStation.PublishDgn.PublishDgnAddIn.Instance != null && *(byte*)((nint)Module1.mgds_modesP + 6) == 0) {
                 PointCloudPublishingControl publishingCtrl = new PointCloudPublishingControl();
                 m_publishingCtrl = publishingCtrl;
-                Bentley.MicroStation.PublishDgn.PublishDgnAddIn.Instance.AddGroupPanelToPublishDialog(Utilities.GetLocalizedString("Point Cloud Settings"), (System.Windows.Forms.Control)publishingCtrl);
+                Bentley.MicroStation.PublishDgn.PublishDgnAddIn.Instance.AddGroupPanelToPublishDialog(Utilities.GetLocalizedString("Point Cloud Settings"), publishingCtrl);
             }
             Module1.AddDisplayStyleHandler();
             return 0;
         }
         protected override void OnUnloading(Bentley.MicroStation.AddIn.UnloadingEventArgs eventArgs) {
             // Response value 0 is passed to the base handler before unloading continues.
-            eventArgs.ResponseCode = (Bentley.MicroStation.AddIn.UnloadingEventArgs.Response)0;
+            eventArgs.ResponseCode = 0;
             base.OnUnloading(eventArgs);
         }
         public static PointCloudApp AppObject {
@@ -120,13 +120,13 @@ namespace Bentley.PointCloud {
         public void ReloadTabForm() {
             PointCloudTabForm tabForm = m_tabForm;
             // A disposed form is skipped, because reloading would touch disposed controls.
-            if ((object)tabForm != null && !((System.Windows.Forms.Control)tabForm).IsDisposed) {
+            if (tabForm != null && !tabForm.IsDisposed) {
                 m_tabForm.ReloadTabPages();
             }
         }
         public void CloseTabForm() {
             PointCloudTabForm tabForm = m_tabForm;
-            if ((object)tabForm != null) {
+            if (tabForm != null) {
                 tabForm.DoClose();
             }
         }
@@ -143,14 +143,14 @@ namespace Bentley.PointCloud {
             PointCloudTabForm tabForm = m_tabForm;
             // A form that the user has closed is disposed, so it is recreated here instead of
             // being shown again.
-            if ((object)tabForm == null || ((System.Windows.Forms.Control)tabForm).IsDisposed) {
+            if (tabForm == null || tabForm.IsDisposed) {
                 m_tabForm = new PointCloudTabForm();
             }
-            if (((System.Windows.Forms.Form)m_tabForm).WindowState == System.Windows.Forms.FormWindowState.Minimized) {
+            if (m_tabForm.WindowState == System.Windows.Forms.FormWindowState.Minimized) {
                 m_tabForm.Restore();
             }
-            ((System.Windows.Forms.Control)m_tabForm).Show();
-            ((System.Windows.Forms.Control)m_tabForm).Focus();
+            m_tabForm.Show();
+            m_tabForm.Focus();
         }
         /// <summary>
         /// Setting or getting a preference loads the stored table on first use, so preferences can
@@ -160,14 +160,14 @@ namespace Bentley.PointCloud {
             if (m_prefsHashTable == null) {
                 LoadHastablePref();
             }
-            m_prefsHashTable[(object)key] = (object)value;
+            m_prefsHashTable[key] = value;
         }
         public string GetPreference(string key) {
             if (m_prefsHashTable == null) {
                 LoadHastablePref();
             }
-            if (m_prefsHashTable.ContainsKey((object)key)) {
-                return (string)m_prefsHashTable[(object)key];
+            if (m_prefsHashTable.ContainsKey(key)) {
+                return (string)m_prefsHashTable[key];
             }
             return null;
         }

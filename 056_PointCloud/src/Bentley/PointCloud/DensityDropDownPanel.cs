@@ -191,9 +191,9 @@ namespace Bentley.PointCloud
             densityImages.ColorDepth = ColorDepth.Depth32Bit;
             densityImages.ImageSize = new System.Drawing.Size(14, 14);
             densityImages.TransparentColor = Color.Transparent;
-            densityImages.Images.Add((System.Drawing.Image)MSWinFormUtilities.GetMSIconFromNameAsBitmap(m_lowDensityIconName, new System.Drawing.Size(14, 14)));
-            densityImages.Images.Add((System.Drawing.Image)MSWinFormUtilities.GetMSIconFromNameAsBitmap(m_medDensityIconName, new System.Drawing.Size(14, 14)));
-            densityImages.Images.Add((System.Drawing.Image)MSWinFormUtilities.GetMSIconFromNameAsBitmap(m_highDensityIconName, new System.Drawing.Size(14, 14)));
+            densityImages.Images.Add(MSWinFormUtilities.GetMSIconFromNameAsBitmap(m_lowDensityIconName, new System.Drawing.Size(14, 14)));
+            densityImages.Images.Add(MSWinFormUtilities.GetMSIconFromNameAsBitmap(m_medDensityIconName, new System.Drawing.Size(14, 14)));
+            densityImages.Images.Add(MSWinFormUtilities.GetMSIconFromNameAsBitmap(m_highDensityIconName, new System.Drawing.Size(14, 14)));
 
             //Label
             titleLabel.Dock = DockStyle.Fill;

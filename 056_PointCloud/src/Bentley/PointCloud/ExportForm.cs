@@ -27,7 +27,7 @@ namespace Bentley.PointCloud
       base.AbsolutePosition = true;
       base.AllowTransparency = false;
       // Ties the form's lifetime to the point cloud application object as a top-level window.
-      base.AttachAsTopLevelForm(PointCloudApp.AppObject as IMatchLifetime, true, base.Name);
+      base.AttachAsTopLevelForm(PointCloudApp.AppObject, true, base.Name);
       this.Closing += new System.ComponentModel.CancelEventHandler(Form1_Closing);
       options = pOpts;
       }

@@ -324,7 +324,7 @@ namespace Bentley.PointCloud
 				{
 					// While filtering is off, the remembered spacing is shown instead of -1, so
 					// the UI keeps a meaningful value.
-					return (double)m_defaultSpatialFiltering;
+					return m_defaultSpatialFiltering;
 				}
 				return IPointCloudImporter.GetSpatialFiltering(m_pImporter);
 			}

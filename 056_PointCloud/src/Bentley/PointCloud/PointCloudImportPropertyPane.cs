@@ -61,10 +61,10 @@ namespace Bentley.PointCloud
             // instead of failing.
             if (null != options)                
                 {
-                IECInstance instance = m_ECClass.CreateInstance ((object)options);                
+                IECInstance instance = m_ECClass.CreateInstance (options);                
                 // The options object is kept as the reference object so property accessors can
                 // reach the live import options behind the instance.
-                instance.ReferenceObject = (object)options;
+                instance.ReferenceObject = options;
 
                 ECInstanceList instanceList = new ECInstanceList ();  
                 instanceList.Add (instance);

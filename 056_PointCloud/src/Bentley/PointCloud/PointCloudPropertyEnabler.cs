@@ -59,7 +59,7 @@ namespace Bentley.PointCloud
                 if (null == this.m_schema)
                 {
                     m_schema = new ECSchema(PointCloudApp.POINTCLOUD_SCHEMA_NAME, 1, 0, "PointCloud");
-                    m_schema.AddClass((IECClass)PCPropertiesClass);
+                    m_schema.AddClass(PCPropertiesClass);
                 }
                 return m_schema;
             }
@@ -211,7 +211,7 @@ namespace Bentley.PointCloud
         /// </summary>
         private LWIsNullReturnValue PropertyStringNullDelegate(object instanceDataIn, object propertyDataIn, int arrayIndexIn, IECPropertyValue propValIn)
 	    {
-		    string propertyValue = (string) GetStringDelegate(instanceDataIn, propertyDataIn, arrayIndexIn, propValIn);
+		    string propertyValue = GetStringDelegate(instanceDataIn, propertyDataIn, arrayIndexIn, propValIn);
 		    if(null == propertyValue || (propertyValue == string.Empty))
 			    return LWIsNullReturnValue.True;
 		    return LWIsNullReturnValue.False;

@@ -218,42 +218,42 @@ namespace Bentley.PointCloud
       ToolStripButton createStrip = new ToolStripButton();
       createStrip.Name = "createBtn";
       createStrip.Click += new EventHandler(this.OnToolStripButtonClick);
-      createStrip.Image = (Image)Utilities.GetIconByName("PointCloudDisplayStyleCreate", ref imageSize);
+      createStrip.Image = Utilities.GetIconByName("PointCloudDisplayStyleCreate", ref imageSize);
       createStrip.ToolTipText = Utilities.GetLocalizedString("TOOLTIP_PointCloudCreateDisplayStyle");
 
       // Duplicate Display Style button
       ToolStripButton duplicateStrip = new ToolStripButton();
       duplicateStrip.Name = "duplicateBtn";
       duplicateStrip.Click += new EventHandler(this.OnToolStripButtonClick);
-      duplicateStrip.Image = (Image)Utilities.GetIconByName("PointCloudDisplayStyleCopy", ref imageSize) ; 
+      duplicateStrip.Image = Utilities.GetIconByName("PointCloudDisplayStyleCopy", ref imageSize); 
       duplicateStrip.ToolTipText = Utilities.GetLocalizedString("TOOLTIP_PointCloudDuplicateDisplayStyle");
 
       // Delete Display Style button
       ToolStripButton deleteStrip = new ToolStripButton();
       deleteStrip.Name = "deleteBtn";
       deleteStrip.Click += new EventHandler(this.OnToolStripButtonClick);
-      deleteStrip.Image = (Image)Utilities.GetIconByName("PointCloudDisplayStyleDelete", ref imageSize) ; 
+      deleteStrip.Image = Utilities.GetIconByName("PointCloudDisplayStyleDelete", ref imageSize); 
       deleteStrip.ToolTipText = Utilities.GetLocalizedString("TOOLTIP_PointCloudDeleteDisplayStyle");
 
       // Apply display style to selected views button
       ToolStripButton applyToSelectedViewsStrip = new ToolStripButton();
       applyToSelectedViewsStrip.Name = "applyToSelectedViewsBtn";
       applyToSelectedViewsStrip.Click += new EventHandler(this.OnToolStripButtonClick);
-      applyToSelectedViewsStrip.Image = (Image)Utilities.GetIconByName("SelectView", ref imageSize); 
+      applyToSelectedViewsStrip.Image = Utilities.GetIconByName("SelectView", ref imageSize); 
       applyToSelectedViewsStrip.ToolTipText = Utilities.GetLocalizedString("TOOLTIP_ApplyDisplayStyleToSelectedViews");
 
       // Apply display style to opened views button
       ToolStripButton applyToOpenedViewsStrip = new ToolStripButton();
       applyToOpenedViewsStrip.Name = "applyToOpenViewsBtn";
       applyToOpenedViewsStrip.Click += new EventHandler(this.OnToolStripButtonClick);
-      applyToOpenedViewsStrip.Image = (Image)Utilities.GetIconByName("AllViews", ref imageSize);
+      applyToOpenedViewsStrip.Image = Utilities.GetIconByName("AllViews", ref imageSize);
       applyToOpenedViewsStrip.ToolTipText = Utilities.GetLocalizedString("TOOLTIP_ApplyDisplayStyleToOpenViews");
 
       //Import Button
       ToolStripButton importStrip = new ToolStripButton();
       importStrip.Name = "importBtn";
       importStrip.Click += new EventHandler(this.OnToolStripButtonClick);
-      importStrip.Image = (Image)Utilities.GetIconByName("Import", ref imageSize) ;
+      importStrip.Image = Utilities.GetIconByName("Import", ref imageSize);
       importStrip.ToolTipText = Utilities.GetLocalizedString("TOOLTIP_PointCloudDataImport");
 
       // Setup toolbar

@@ -59,7 +59,7 @@ namespace Bentley.RasterManager
                 // already be set by the constructor.
                 AttachAsTopLevelForm (RasterManager.Get(), true, m_formName);
 
-                WindowContent windowContent = WindowManager.GetForMicroStation().DockPanel (this, ((Form) this).Text, ((Form) this).Text, DockLocation.Tabbed);
+                WindowContent windowContent = WindowManager.GetForMicroStation().DockPanel (this, this.Text, this.Text, DockLocation.Tabbed);
                 m_windowContent = windowContent;
                 // The panel is kept from docking horizontally because its property layout is meant
                 // to be tall rather than wide.

@@ -39,7 +39,7 @@ public class DefaultAttachSettingsForm : Bentley.MicroStation.WinForms.Adapter
             // rather than fixed here.
             this.SetHelpInfo( Bentley.Internal.MicroStation.Interop.MdlConfigVar.GetExpandedConfigVar("_USTN_HELPNAMESPACE"), Bentley.Internal.MicroStation.Interop.MdlConfigVar.GetExpandedConfigVar("_USTN_HELPTAG_RASTER_DEFAULTATTACHMENTOPTIONS") );
 
-            this.AttachAsTopLevelForm((Bentley.ResourceManagement.IMatchLifetime)RasterManager.Get(), true, Name);
+            this.AttachAsTopLevelForm(RasterManager.Get(), true, Name);
             success = true;
             }
         finally

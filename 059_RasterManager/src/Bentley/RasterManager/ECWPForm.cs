@@ -33,7 +33,7 @@ public partial class ECWPForm : Bentley.MicroStation.WinForms.Adapter
             this.AbsolutePosition   = true;
             this.AllowTransparency  = false;
             this.Modal              = true;
-            this.AttachAsTopLevelForm((Bentley.ResourceManagement.IMatchLifetime)RasterManager.Get(), true, Name);
+            this.AttachAsTopLevelForm(RasterManager.Get(), true, Name);
             LoadUserPrefs();
             success = true;
             }

@@ -169,7 +169,7 @@ namespace Bentley.RasterManager
     {
       get
       {
-        return (string) null;
+        return null;
       }
       set
       {
@@ -180,7 +180,7 @@ namespace Bentley.RasterManager
     {
       get
       {
-        return (string) null;
+        return null;
       }
     }
 
@@ -511,7 +511,7 @@ namespace Bentley.RasterManager
           source++;
           target++;
         }
-        while ((int) ch != 0);
+        while (ch != 0);
         // The unmanaged copy is freed only once the terminator has been copied.
         Marshal.FreeHGlobal(ptr);
         if (levelEnumerator != null)
@@ -526,7 +526,7 @@ namespace Bentley.RasterManager
       {
         // viewFlags is a fixed native array indexed without a bounds check, so viewNumber must be
         // within its length.
-        return (int) this.m_pOpt->viewFlags[viewNumber] != 0;
+        return this.m_pOpt->viewFlags[viewNumber] != 0;
       }
       set
       {
@@ -542,7 +542,7 @@ namespace Bentley.RasterManager
     public void Dispose()
     {
       this.Dispose(true);
-      GC.SuppressFinalize((object) this);
+      GC.SuppressFinalize(this);
     }
   }
 }

@@ -36,7 +36,7 @@ namespace Bentley.RasterManager
                 AllowTransparency					= false;
                 // This runs after InitializeComponent so that it picks up the Name set there,
                 // which a subclass may override.
-                AttachAsTopLevelForm ((Bentley.ResourceManagement.IMatchLifetime)RasterManager.Get (), true, this.Name);
+                AttachAsTopLevelForm (RasterManager.Get(), true, this.Name);
 
                 success = true;
             }

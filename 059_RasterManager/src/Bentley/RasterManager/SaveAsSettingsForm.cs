@@ -34,7 +34,7 @@ namespace Bentley.RasterManager
                 AllowTransparency                           = false;
                 SetHelpInfo(Internal.MicroStation.Interop.MdlConfigVar.GetExpandedConfigVar("_USTN_HELPNAMESPACE"), Internal.MicroStation.Interop.MdlConfigVar.GetExpandedConfigVar("_USTN_HELPTAG_RASTER_SAVEASSETTINGS"));
                 // Uses the Name assigned in InitializeComponent.
-                AttachAsTopLevelForm((Bentley.ResourceManagement.IMatchLifetime)RasterManager.Get(), true, this.Name);
+                AttachAsTopLevelForm(RasterManager.Get(), true, this.Name);
 
                 success = true;
             }

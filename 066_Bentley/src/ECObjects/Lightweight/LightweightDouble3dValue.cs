@@ -99,7 +99,7 @@ namespace Bentley.ECObjects.Lightweight
             // The cast truncates toward zero, so 2.9 reads as 2 and -2.9 as -2, with no range
             // check here.
             get { return (int)this.DoubleValue; }
-            set { this.DoubleValue = (int)value; }
+            set { this.DoubleValue = value; }
             }
 
         public virtual bool TryGetIntValue(out int intValue)
@@ -260,7 +260,7 @@ namespace Bentley.ECObjects.Lightweight
                     }
                 Double3d val = (Double3d)m_propValue.NativeValue;
                 val[m_subIndex - 1] = newValue;
-                m_propValue.Validate((object)val);
+                m_propValue.Validate(val);
                 }
             }
 
@@ -354,7 +354,7 @@ namespace Bentley.ECObjects.Lightweight
 
         public override Bentley.ECObjects.Instance.IECPropertyValue CreateArrayMember(Bentley.ECObjects.Instance.IECArrayValue owningArray, int arrayIndex)
             {
-            return new LightweightDouble3dValue(owningArray as IECLightweightContainer, (owningArray as Bentley.ECObjects.Instance.IECPropertyValue).Property as LightweightProperty, arrayIndex);
+            return new LightweightDouble3dValue(owningArray as IECLightweightContainer, owningArray.Property as LightweightProperty, arrayIndex);
             }
 
         public override System.Type NativeCLRType { get { return typeof(Point3d); } }

@@ -101,7 +101,7 @@ namespace Bentley.ECObjects.Lightweight
                     return (int)val;
                 throw new ECObjectsException.CantConvert("Double", "Int");
                 }
-            set { this.DoubleValue = (int)value; }
+            set { this.DoubleValue = value; }
             }
 
         public virtual bool TryGetIntValue(out int intValue)
@@ -269,7 +269,7 @@ namespace Bentley.ECObjects.Lightweight
 
         public override Bentley.ECObjects.Instance.IECPropertyValue CreateArrayMember(Bentley.ECObjects.Instance.IECArrayValue owningArray, int arrayIndex)
             {
-            return new LightweightPoint3dValue(owningArray as IECLightweightContainer, (owningArray as Bentley.ECObjects.Instance.IECPropertyValue).Property as LightweightProperty, arrayIndex);
+            return new LightweightPoint3dValue(owningArray as IECLightweightContainer, owningArray.Property as LightweightProperty, arrayIndex);
             }
 
         public override System.Type NativeCLRType { get { return typeof(DPoint3d); } }

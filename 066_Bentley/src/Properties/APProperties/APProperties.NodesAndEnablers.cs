@@ -87,7 +87,7 @@ namespace Bentley.Properties.APProperties
                     LocatorEx* locator = (LocatorEx*) global::Module1.@new((uint) sizeof(LocatorEx));
                     if (null == locator)
                         return null;
-                    ElemHandle eh = new ElemHandle((IElementRef*) Element.ElemRef, Element.ModelRefP);
+                    ElemHandle eh = new ElemHandle(Element.ElemRef, Element.ModelRefP);
                     if (!locator->init(&eh))
                     {
                         global::Module1.DestroyLocator(locator, 1u);
@@ -379,7 +379,7 @@ namespace Bentley.Properties.APProperties
                 IECPropertyValue propValue = o as IECPropertyValue;
                 if (null == propValue || null == propValue.Property)
                     continue;
-                IECCustomAttributeContainer container = propValue.Property as IECCustomAttributeContainer;
+                IECCustomAttributeContainer container = propValue.Property;
                 if (null != container)
                     return container.GetCustomAttributes(ValuesClassName);
             }

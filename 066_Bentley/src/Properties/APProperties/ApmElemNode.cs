@@ -148,7 +148,7 @@ namespace Bentley.Properties.APProperties
                         }
                     finally
                         {
-                        if (!constructed) global::Module1.delete ((void*) variables);
+                        if (!constructed) global::Module1.delete (variables);
                         }
                     }
                 return m_pVariable;

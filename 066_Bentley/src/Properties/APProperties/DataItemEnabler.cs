@@ -97,15 +97,15 @@ namespace Bentley.Properties.APProperties
             m_int32Type = new LightweightInt32ExType(new LightweightInt32ExType.ValueDelegate(GetInt32Delegate), null);
 	    m_doubleType = new LightweightDoubleExType(new LightweightDoubleExType.ValueDelegate(GetDoubleDelegate), null);
 
-	    m_stringType = new LightweightStringType(new LightweightStringType.ValueDelegate(GetStringDelegate), (LightweightStringType.SetDelegate) null);
+	    m_stringType = new LightweightStringType(new LightweightStringType.ValueDelegate(GetStringDelegate), null);
 
-	    m_booleanType = new LightweightBooleanType(new LightweightBooleanType.ValueDelegate(GetBooleanDelegate), (LightweightBooleanType.SetDelegate) null);
+	    m_booleanType = new LightweightBooleanType(new LightweightBooleanType.ValueDelegate(GetBooleanDelegate), null);
 	    m_vectorType = new LightweightPoint3dType(new LightweightPoint3dType.ValueDelegate(GetVectorDelegate), null);
 	    m_angle3dType = new LightweightPoint3dType(new LightweightPoint3dType.ValueDelegate(GetAngle3dDelegate), null);
 	    m_point3dType = new LightweightPoint3dType(new LightweightPoint3dType.ValueDelegate(GetPoint3dDelegate), null);
 	    // The replicator getter leaves its ref values unchanged.
 	    m_replicatorType = new LightweightInt32ExType(new LightweightInt32ExType.ValueDelegate(GetReplicatorDelegate), null);
-            m_defaultType = new LightweightStringType(new LightweightStringType.ValueDelegate(GetDefaultDelegate), (LightweightStringType.SetDelegate) null);
+            m_defaultType = new LightweightStringType(new LightweightStringType.ValueDelegate(GetDefaultDelegate), null);
 	    }
 	#endregion
 

@@ -52,7 +52,7 @@ namespace Bentley.Properties.APProperties
 
             // The attribute is looked up by class name only, so any custom attribute called
             // ApmStandardValuesType on the property is read here, whichever way it was attached.
-            IECInstance? ecInstance = ((IECCustomAttributeContainer) propValue.Property).GetCustomAttributes (ValuesClassName);
+            IECInstance? ecInstance = propValue.Property.GetCustomAttributes (ValuesClassName);
 
             if (null == ecInstance)
                 return null;
@@ -206,9 +206,9 @@ namespace Bentley.Properties.APProperties
                     structInstance["DisplayString"].StringValue = displayStrings[i];
                     structInstance["Value"].NativeValue = standardValues[i];
                     }
-                
+
                 // Now set the custom attribute instance to the prop
-                ((IECCustomAttributeContainer) prop).SetCustomAttribute (customAttributeInstance);
+                prop.SetCustomAttribute (customAttributeInstance);
                 }
             
             // UI has to handle the rest in GetStandardValuesInstance

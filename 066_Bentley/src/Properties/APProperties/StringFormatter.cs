@@ -95,7 +95,7 @@ namespace Bentley.Properties.APProperties
 
             // A model reference without a native model pointer cannot supply working units, so it
             // yields empty text.
-            if (System.IntPtr.Zero == (System.IntPtr)modelRef.DgnModelRefPtr)
+            if (System.IntPtr.Zero == modelRef.DgnModelRefPtr)
                 return string.Empty;
 
             return CoordinateFormatter.CoordinateToString(value, modelRef, coordinate, useGlobalOrigin);
@@ -183,7 +183,7 @@ namespace Bentley.Properties.APProperties
                     return string.Empty;
             }
 
-            if (System.IntPtr.Zero == (System.IntPtr)modelRef.DgnModelRefPtr)
+            if (System.IntPtr.Zero == modelRef.DgnModelRefPtr)
                 return string.Empty;
 
             // Distances are formatted as coordinates with no origin offset, so the model's working
@@ -214,7 +214,7 @@ namespace Bentley.Properties.APProperties
             }
 
             // A model without a native pointer fails validation rather than throwing.
-            if (System.IntPtr.Zero == (System.IntPtr)modelRef.DgnModelRefPtr)
+            if (System.IntPtr.Zero == modelRef.DgnModelRefPtr)
                 return false;
 
             // On success the output is always 0.0, whatever the text says. Callers of this method
@@ -266,7 +266,7 @@ namespace Bentley.Properties.APProperties
                     return string.Empty;
             }
 
-            if (System.IntPtr.Zero == (System.IntPtr)modelRef.DgnModelRefPtr)
+            if (System.IntPtr.Zero == modelRef.DgnModelRefPtr)
                 return string.Empty;
 
             // The value -1 is passed as the angle format, as the summary's "-1" default format

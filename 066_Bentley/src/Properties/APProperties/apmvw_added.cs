@@ -112,7 +112,7 @@ namespace Bentley.Properties.APProperties
 		{
 			string schemaName = "APMElements";
 			schemaName = schemaName + ".01.0";
-			IECSchema schema = EC.LocateSchema(schemaName, SchemaMatchType.Exact, (IECSchema)null, null);
+			IECSchema schema = EC.LocateSchema(schemaName, SchemaMatchType.Exact, null, null);
 			if (null != schema)
 			{
 				return schema;

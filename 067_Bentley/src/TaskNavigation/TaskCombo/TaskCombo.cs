@@ -99,7 +99,7 @@ namespace Bentley.TaskNavigation.TaskCombo
                         // rather than cached. By searching the child from Manager.TaskDataTree rather
                         // than Manager.TaskDataTree, we ensure that the child folder is considered a part of the whole
                         // document rather than the runtime merged view.          
-                        ECXDataTreeNode node = TemplateExtensionManager.TaskDataTree.FindNodeByPath(DialogRootPath.TrimStart('\\'), (DgnFileEntry)null);
+                        ECXDataTreeNode node = TemplateExtensionManager.TaskDataTree.FindNodeByPath(DialogRootPath.TrimStart('\\'), null);
                         // If the path is not found, null is returned and nothing is cached, so the
                         // next read tries the lookup again.
                         if (node == null)

@@ -79,7 +79,7 @@ namespace Bentley.GeoCoordinates
                 // Resources are applied first, so the Anchor, DialogResult and localized Text set
                 // below override the resource values.
                 resources.ApplyResources(this.m_okButton, "OkButton");
-                this.m_okButton.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Right)));
+                this.m_okButton.Anchor = (AnchorStyles.Bottom | AnchorStyles.Right);
                 // Clicking either button closes the modal form with that result, so no click
                 // handlers are needed.
                 this.m_okButton.DialogResult = DialogResult.OK;
@@ -91,7 +91,7 @@ namespace Bentley.GeoCoordinates
                 // 
                 this.m_cancelButton = new Button();
                 resources.ApplyResources(this.m_cancelButton, "CancelButton");
-                this.m_cancelButton.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Right)));
+                this.m_cancelButton.Anchor = (AnchorStyles.Bottom | AnchorStyles.Right);
                 this.m_cancelButton.DialogResult = DialogResult.Cancel;
                 this.m_cancelButton.TabIndex = 11;
                 this.m_cancelButton.Text = GeoCoordinateLocalization.GetLocalizedString ("Cancel");

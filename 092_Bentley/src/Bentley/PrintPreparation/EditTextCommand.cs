@@ -80,7 +80,7 @@ namespace Bentley.PrintPreparation
 
             // A property without a "FrameText" pointer keeps the previous preview range; only the
             // repaint happens.
-            IntPtr frameTextPointer = (IntPtr) ((IReadAndRemoveNamedValues<object>)((ECProperty)args.PropertyValue.Property).ExtendedData)["FrameText"];
+            IntPtr frameTextPointer = (IntPtr)((ECProperty)args.PropertyValue.Property).ExtendedData["FrameText"];
             if (IntPtr.Zero != frameTextPointer)
                 {
                 FrameText* frameText = (FrameText*) frameTextPointer.ToPointer ();

@@ -106,7 +106,7 @@ namespace Bentley.PrintPreparation
             {
             // Built with no instances, then filled through SetInstanceListSet once the pane is
             // docked into Panel1.
-            m_pane = new ECPropertyPane((ECInstanceListSet)null, (ECFilterList)null, (ECMenuProviderList)null, "Bentley.PrintPreparation.EditTextForm", false, false, false, "statefilename", int.MaxValue);
+            m_pane = new ECPropertyPane(null, null, null, "Bentley.PrintPreparation.EditTextForm", false, false, false, "statefilename", int.MaxValue);
             m_pane.SuspendLayout();
             m_pane.Name = "PrintPrepTextPropertyPane";
             m_pane.Location = new System.Drawing.Point(5, 5);
@@ -383,7 +383,7 @@ namespace Bentley.PrintPreparation
         /// </summary>
         public MarkDetailForm (ECInstance instance) : this()
             {
-            m_pane = new Bentley.ECObjects.UI.ECPropertyPane((ECInstanceListSet)null, (ECFilterList)null, (ECMenuProviderList)null, "Bentley.PrintPreparation.MarkDetailsForm", false, false, false, "statefilename", int.MaxValue);
+            m_pane = new Bentley.ECObjects.UI.ECPropertyPane(null, null, null, "Bentley.PrintPreparation.MarkDetailsForm", false, false, false, "statefilename", int.MaxValue);
             m_pane.SuspendLayout();
             m_pane.Name = "PrintPrepDetailsPropertyPane";
             m_pane.Location = new System.Drawing.Point(5, 5);

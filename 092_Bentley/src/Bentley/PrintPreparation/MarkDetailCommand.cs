@@ -82,7 +82,7 @@ namespace Bentley.PrintPreparation
 
         public virtual void Start ()
             {
-            AttachToToolSettings ((IMatchLifetime)m_addin);
+            AttachToToolSettings (m_addin);
             }
 
         #endregion
@@ -115,7 +115,7 @@ namespace Bentley.PrintPreparation
 
                     // The property's extended data carries a native pointer under "IntersectInfo";
                     // a zero pointer skips the property.
-                    IntPtr eePointer = (IntPtr) ((IReadAndRemoveNamedValues<object>)((IExtendable)propertyValue.Property).ExtendedData)["IntersectInfo"];
+                    IntPtr eePointer = (IntPtr)((IExtendable)propertyValue.Property).ExtendedData["IntersectInfo"];
                     if (IntPtr.Zero == eePointer)
                         continue;
                     IntersectInfo* ii = (IntersectInfo*) eePointer.ToPointer();

@@ -813,7 +813,7 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
 
         private void comboDatum_SelectedItemChanged(object sender, EventArgs e)
         {
-            Janus.Windows.EditControls.UIComboBoxItem item = (Janus.Windows.EditControls.UIComboBoxItem)this.comboDatum.SelectedItem;
+            Janus.Windows.EditControls.UIComboBoxItem item = comboDatum.SelectedItem;
             this.coordinatesDoc.Georreference.Datum = ((DatumTag)item.DataRow).Datum;
 
             if (!this.loading)

@@ -383,7 +383,7 @@ namespace Bentley.topoGRAPH.Dialogs.Interpolation
 
         // The index is valid in both combos and in stakes because the combo items were added one
         // per stake, in the same order.
-        CPStake currentStake = (CPStake) stakes[i];
+        CPStake currentStake = stakes[i];
 
         // Stakes whose azimuth is infinite have no direction to lay a cross-section along, so they
         // are skipped and keep whatever profile they already had.

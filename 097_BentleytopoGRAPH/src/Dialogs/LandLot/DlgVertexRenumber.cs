@@ -113,11 +113,11 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot
             {
                 if (traversePoints.Count > 0)
                 {
-                    CPTopographicPoint firstPoint = (CPTopographicPoint)traversePoints[0];
+                    CPTopographicPoint firstPoint = traversePoints[0];
 
                     for (int cnt = 0; cnt < traversePoints.Count; cnt++)
                     {
-                        CPTopographicPoint travPoint = (CPTopographicPoint)traversePoints[cnt];
+                        CPTopographicPoint travPoint = traversePoints[cnt];
 
                         // A closing point that repeats the first point's name is skipped, so a
                         // closed boundary lists each corner once; the first point itself is still
@@ -140,7 +140,7 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot
 
         private void EnableButtonRecalculateAll()
         {
-            UIComboBoxItem item = this.comboVertexType.SelectedItem as UIComboBoxItem;
+            UIComboBoxItem item = comboVertexType.SelectedItem;
             if (item != null)
             {
                 // Recalculating all rows needs a valid certifier code and a known vertex type;

@@ -30,7 +30,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
         {
             // This cast requires the horizontal alignment's parent to be a CPGraphDocRoad.
             // Otherwise the as-cast yields null and the property access throws.
-            get { return (CPSettings)(Stakeout.HAlignment.Parent as CPGraphic.Document.CPGraphDocRoad).Settings; }
+            get { return (Stakeout.HAlignment.Parent as CPGraphic.Document.CPGraphDocRoad).Settings; }
         }
         private CPRoadSettings RoadSettings
         {

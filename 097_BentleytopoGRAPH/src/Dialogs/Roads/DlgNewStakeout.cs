@@ -63,7 +63,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
         #region Private Methods
         private void DlgNewStakeout_Load(object sender, EventArgs e)
         {
-            CPGraphDocRoad graphDocRoad = (CPGraphDocRoad)((CPObject)this.hAlignment).Parent;
+            CPGraphDocRoad graphDocRoad = (CPGraphDocRoad)hAlignment.Parent;
 
             editFromProgressive.DecimalDigits = 3;
             editToProgressive.DecimalDigits = 3;

@@ -1297,7 +1297,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
             {
                 // The next curve starts at this curve's progressive plus its length. For example,
                 // 1000.000 + 25.000 gives 1025.000. A null start progressive stays null.
-                currentCurveTag.Progressive = previousCurveTag.Progressive != null ? ((double)previousCurveTag.Progressive) + length : (double?)null;
+                currentCurveTag.Progressive = previousCurveTag.Progressive != null ? ((double)previousCurveTag.Progressive) + length : null;
             }
 
             return true;

@@ -1905,9 +1905,9 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
         /// </summary>
         private void gridPivs_OnAfterUndoRedo(CPControls.CPGridEX source, CPControls.UndoRedo.CPUndoGrid action, CPControls.UndoRedo.ActionType type)
         {
-            TortaTix.Roads.VerticalAlignment.CPPiv prevPiv = ((Object[])action.OpeArguments).Length > 1 ? ((Object[])action.OpeArguments)[1] as TortaTix.Roads.VerticalAlignment.CPPiv : null;
-            int prevRowIndex = ((Object[])action.OpeArguments).Length > 2 ? (int)((Object[])action.OpeArguments)[2] : -1;
-            TortaTix.CarriagewaySide theSide = ((Object[])action.OpeArguments).Length > 5 ? ((TortaTix.CarriagewaySide)((Object[])action.OpeArguments)[5]) : (TortaTix.CarriagewaySide)(-1);
+            TortaTix.Roads.VerticalAlignment.CPPiv prevPiv = action.OpeArguments.Length > 1 ? action.OpeArguments[1] as TortaTix.Roads.VerticalAlignment.CPPiv : null;
+            int prevRowIndex = action.OpeArguments.Length > 2 ? (int)action.OpeArguments[2] : -1;
+            TortaTix.CarriagewaySide theSide = action.OpeArguments.Length > 5 ? ((TortaTix.CarriagewaySide)action.OpeArguments[5]) : (TortaTix.CarriagewaySide)(-1);
             TortaTix.Roads.VerticalAlignment.CPPivCollection pivs = null;
             // The tag is a carrier for UpdatePivView, which needs a tag and not a PIV.
             TagPiv tag = new TagPiv(VAlignment);

@@ -91,7 +91,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
          // A start station of positive infinity means unset and shows as an empty cell. Clearing
          // the cell writes infinity back, so null and infinity map to each other in both
          // directions.
-         get { return this.currentCurve == null || this.currentCurve.StartProgressive == double.PositiveInfinity ? (double?)null : this.currentCurve.StartProgressive; }
+         get { return this.currentCurve == null || this.currentCurve.StartProgressive == double.PositiveInfinity ? null : this.currentCurve.StartProgressive; }
          set
          {
             if (this.currentCurve != null) {
@@ -113,13 +113,13 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
       public double? TangentLength
       {
          // Only a tangent reports a length here. Every other type shows an empty cell.
-         get { return this.currentCurve != null && this.currentCurve.CurveType == CurveHType.Tangent ? (double?)((CPCurveHTangent)this.currentCurve).Length : null; }
+         get { return this.currentCurve != null && this.currentCurve.CurveType == CurveHType.Tangent ? ((CPCurveHTangent)currentCurve).Length : null; }
       }
 
       [TypeConverter(typeof(CPDimensionConverter))]
       public double? CircularRadius
       {
-         get { return this.currentCurve != null && this.currentCurve.CurveType == CurveHType.Circular && ((CPCurveHCircular)this.currentCurve).Radius != double.PositiveInfinity ? (double?)((CPCurveHCircular)this.currentCurve).Radius : null; }
+         get { return this.currentCurve != null && this.currentCurve.CurveType == CurveHType.Circular && ((CPCurveHCircular)this.currentCurve).Radius != double.PositiveInfinity ? ((CPCurveHCircular)currentCurve).Radius : null; }
          // Clearing the radius stores positive infinity, which the getter above then shows as
          // empty.
          set { if (this.currentCurve != null && this.currentCurve.CurveType == CurveHType.Circular) { if (value != null) ((CPCurveHCircular)this.currentCurve).Radius = (double)value; else ((CPCurveHCircular)this.currentCurve).Radius = double.PositiveInfinity; } }
@@ -127,22 +127,22 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
       [TypeConverter(typeof(CPDimensionConverter))]
       public double? CircularLength
       {
-         get { return this.currentCurve != null && this.currentCurve.CurveType == CurveHType.Circular && ((CPCurveHCircular)this.currentCurve).Length != double.PositiveInfinity ? (double?)((CPCurveHCircular)this.currentCurve).Length : null; }
+         get { return this.currentCurve != null && this.currentCurve.CurveType == CurveHType.Circular && ((CPCurveHCircular)this.currentCurve).Length != double.PositiveInfinity ? ((CPCurveHCircular)currentCurve).Length : null; }
       }
       [TypeConverter(typeof(CPDimensionConverter))]
       public double? CircularExtDistance
       {
-         get { return this.currentCurve != null && this.currentCurve.CurveType == CurveHType.Circular && ((CPCurveHCircular)this.currentCurve).Arc.ExternalDistance != double.PositiveInfinity ? (double?)((CPCurveHCircular)this.currentCurve).Arc.ExternalDistance : null; }
+         get { return this.currentCurve != null && this.currentCurve.CurveType == CurveHType.Circular && ((CPCurveHCircular)this.currentCurve).Arc.ExternalDistance != double.PositiveInfinity ? ((CPCurveHCircular)currentCurve).Arc.ExternalDistance : null; }
       }
       [TypeConverter(typeof(CPDimensionConverter))]
       public double? CircularTangent
       {
-         get { return this.currentCurve != null && this.currentCurve.CurveType == CurveHType.Circular && ((CPCurveHCircular)this.currentCurve).Arc.Tangent != double.PositiveInfinity ? (double?)((CPCurveHCircular)this.currentCurve).Arc.Tangent : null; }
+         get { return this.currentCurve != null && this.currentCurve.CurveType == CurveHType.Circular && ((CPCurveHCircular)this.currentCurve).Arc.Tangent != double.PositiveInfinity ? ((CPCurveHCircular)currentCurve).Arc.Tangent : null; }
       }
       [TypeConverter(typeof(CPDimensionConverter))]
       public double? CircularChord
       {
-         get { return this.currentCurve != null && this.currentCurve.CurveType == CurveHType.Circular && ((CPCurveHCircular)this.currentCurve).Arc.Chord != double.PositiveInfinity ? (double?)((CPCurveHCircular)this.currentCurve).Arc.Chord : null; }
+         get { return this.currentCurve != null && this.currentCurve.CurveType == CurveHType.Circular && ((CPCurveHCircular)this.currentCurve).Arc.Chord != double.PositiveInfinity ? ((CPCurveHCircular)currentCurve).Arc.Chord : null; }
       }
 
       public CPAngle CircularDeflexionPerMeter
@@ -321,11 +321,11 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
       /// or radius shows as an empty cell.
       /// </summary>
       [TypeConverter(typeof(CPDimensionConverter))]
-      public double? MiddleSpiralLength { get { return this.currentCurve != null && this.currentCurve.CurveType == CurveHType.MiddleSpiral && ((CPCurveHSpiral)this.currentCurve).Length != double.PositiveInfinity ? (double?)((CPCurveHSpiral)this.currentCurve).Length : null; } }
+      public double? MiddleSpiralLength { get { return this.currentCurve != null && this.currentCurve.CurveType == CurveHType.MiddleSpiral && ((CPCurveHSpiral)this.currentCurve).Length != double.PositiveInfinity ? ((CPCurveHSpiral)currentCurve).Length : null; } }
       [TypeConverter(typeof(CPDimensionConverter))]
       public double? MiddleSpiralParameter
       {
-         get { return this.currentCurve != null && this.currentCurve.CurveType == CurveHType.MiddleSpiral && ((CPCurveHSpiral)this.currentCurve).A != double.PositiveInfinity ? (double?)((CPCurveHSpiral)this.currentCurve).A : null; }
+         get { return this.currentCurve != null && this.currentCurve.CurveType == CurveHType.MiddleSpiral && ((CPCurveHSpiral)this.currentCurve).A != double.PositiveInfinity ? ((CPCurveHSpiral)currentCurve).A : null; }
          // As with the outer spirals, a cleared parameter or radius is stored as positive
          // infinity.
          set { if (this.currentCurve != null && this.currentCurve.CurveType == CurveHType.MiddleSpiral) { if (value != null) ((CPCurveHSpiral)this.currentCurve).A = (double)value; else ((CPCurveHSpiral)this.currentCurve).A = double.PositiveInfinity; } }
@@ -333,7 +333,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
       [TypeConverter(typeof(CPDimensionConverter))]
       public double? MiddleSpiralRadius
       {
-         get { return this.currentCurve != null && this.currentCurve.CurveType == CurveHType.MiddleSpiral && ((CPCurveHSpiral)this.currentCurve).R != double.PositiveInfinity ? (double?)((CPCurveHSpiral)this.currentCurve).R : null; }
+         get { return this.currentCurve != null && this.currentCurve.CurveType == CurveHType.MiddleSpiral && ((CPCurveHSpiral)this.currentCurve).R != double.PositiveInfinity ? ((CPCurveHSpiral)currentCurve).R : null; }
          set { if (this.currentCurve != null && this.currentCurve.CurveType == CurveHType.MiddleSpiral) { if (value != null) ((CPCurveHSpiral)this.currentCurve).R = (double)value; else ((CPCurveHSpiral)this.currentCurve).R = double.PositiveInfinity; } }
       }
 

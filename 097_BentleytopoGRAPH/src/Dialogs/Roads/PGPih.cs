@@ -835,7 +835,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
         /// to it.
         /// </summary>
         public PGPih(CPSettings settings)
-            : base(settings, (CPObject)null)
+            : base(settings, null)
         {
             // Set DefaultObject
             this.DefaultObject = this;
@@ -1080,7 +1080,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
                 this.Title = titles[newPhi.PihType];
                 // The position is copied into the existing Position object instead of being
                 // replaced, so the grid property bound to it keeps pointing at the same instance.
-                this.Position.SetPoint((CPPoint2D)newPhi.Position);
+                this.Position.SetPoint(newPhi.Position);
 
             }
             else

@@ -39,7 +39,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
             get
             {
                 return (Curve != null && Curve.StartProgressive != double.PositiveInfinity)
-                    ? (double?)Curve.StartProgressive
+                    ? Curve.StartProgressive
                     : null;
             }
             set
@@ -66,7 +66,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
             get
             {
                 return (Curve != null && Curve.StartPoint.X != double.PositiveInfinity)
-                    ? (double?)Curve.StartPoint.X
+                    ? Curve.StartPoint.X
                     : null;
             }
             set
@@ -89,7 +89,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
             get
             {
                 return (Curve != null && Curve.StartPoint.Y != double.PositiveInfinity)
-                    ? (double?)Curve.StartPoint.Y
+                    ? Curve.StartPoint.Y
                     : null;
             }
             set

@@ -42,7 +42,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
             get
             {
                 return (Pih != null && Pih.X != double.PositiveInfinity)
-                    ? (double?)Pih.X
+                    ? Pih.X
                     : null;
             }
             set
@@ -65,7 +65,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
             get
             {
                 return (Pih != null && Pih.Y != double.PositiveInfinity)
-                    ? (double?)Pih.Y
+                    ? Pih.Y
                     : null;
             }
             set
@@ -98,7 +98,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
             {
                 return this.distance == double.PositiveInfinity
                     ? null
-                    : (double?)this.distance;
+                    : distance;
             }
             set
             {

@@ -64,7 +64,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
             get
             {
                 return (Piv != null && Piv.Station != double.PositiveInfinity)
-                    ? (double?)Piv.Station
+                    ? Piv.Station
                     : null;
             }
             set
@@ -87,7 +87,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
             get
             {
                 return (Piv != null && Piv.Elevation != double.PositiveInfinity)
-                    ? (double?)Piv.Elevation
+                    ? Piv.Elevation
                     : null;
             }
             set

@@ -69,13 +69,13 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
                 if (CurveType == CurveVType.Parabola)
                 {
                     return (Curve.PcvStation != double.PositiveInfinity)
-                        ? (double?)Curve.PcvStation
+                        ? Curve.PcvStation
                         : null;
                 }
                 else
                 {
                     return (Curve.StartStation != double.PositiveInfinity)
-                        ? (double?)Curve.StartStation
+                        ? Curve.StartStation
                         : null;
                 }
             }
@@ -120,13 +120,13 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
                 if (CurveType == CurveVType.Parabola)
                 {
                     return (Curve.PcvElevation != double.PositiveInfinity)
-                        ? (double?)Curve.PcvElevation
+                        ? Curve.PcvElevation
                         : null;
                 }
                 else
                 {
                     return (Curve.StartElevation != double.PositiveInfinity)
-                        ? (double?)Curve.StartElevation
+                        ? Curve.StartElevation
                         : null;
                 }
             }
@@ -170,7 +170,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
                 return (Curve != null && Curve.StartStation != double.PositiveInfinity && 
                     Curve.IncomingGradient != double.PositiveInfinity)
                     ? Curve.IncomingGradient
-                    : (double?)null;
+                    : null;
             }
             set
             {

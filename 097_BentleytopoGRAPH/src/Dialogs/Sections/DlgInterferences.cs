@@ -34,7 +34,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
         {
             // Settings returns null when there is no vertical alignment. RoadSettings and
             // SetColumns dereference it without a check.
-            get { return this.Sections.VAlignment != null ? ((Stakeout.HAlignment.Parent as CPGraphic.Document.CPGraphDocRoad) as CPGraphic.Document.CPGraphDoc).Settings : null; }
+            get { return this.Sections.VAlignment != null ? (Stakeout.HAlignment.Parent as CPGraphic.Document.CPGraphDocRoad).Settings : null; }
         }
         CPGraphic.Document.Settings.CPRoadSettings RoadSettings
         {

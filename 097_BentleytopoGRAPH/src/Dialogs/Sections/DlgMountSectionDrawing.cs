@@ -26,7 +26,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
         private void DlgMountSectionDrawing_Load(object sender, EventArgs e)
         {
             // Initialize dialog
-            CPGraphic.Document.Settings.CPSettings settings = ((CPGraphic.Document.CPGraphDoc)((SysaNix.CPObject)sections.Stakeout.HAlignment).Parent).Settings;
+            CPGraphic.Document.Settings.CPSettings settings = ((CPGraphic.Document.CPGraphDoc)sections.Stakeout.HAlignment.Parent).Settings;
             CPGraphic.Document.Settings.CPRoadSettings preferences = settings.RoadSettings;
             CPGraphic.Document.Settings.CPSectionSettings sectionSettings = preferences.SectionSettings;
 
@@ -200,7 +200,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
         {
             // This compares list positions, not station values. It is valid only because both
             // combos hold the same stake list in the same order.
-            if (((int)comboStartInterval.SelectedIndex) > ((int)comboEndInterval.SelectedIndex))
+            if (comboStartInterval.SelectedIndex > comboEndInterval.SelectedIndex)
             {
                 MessageBox.Show(DlgMountSectionsDrawingStrings.EndSectionMustBeGreater);
                 return;
@@ -224,7 +224,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             this.StartProgressive = ((TortaTix.Roads.HorizontalAlignment.CPStake)comboStartInterval.SelectedValue).Progressive;
             this.EndProgressive = ((TortaTix.Roads.HorizontalAlignment.CPStake)comboEndInterval.SelectedValue).Progressive;
             // Retrieve settings
-            CPGraphic.Document.Settings.CPSettings settings = ((CPGraphic.Document.CPGraphDoc)((SysaNix.CPObject)sections.Stakeout.HAlignment).Parent).Settings;
+            CPGraphic.Document.Settings.CPSettings settings = ((CPGraphic.Document.CPGraphDoc)sections.Stakeout.HAlignment.Parent).Settings;
             CPGraphic.Document.Settings.CPRoadSettings preferences = settings.RoadSettings;
             CPGraphic.Document.Settings.CPSectionSettings sectionSettings = preferences.SectionSettings;
 
@@ -307,7 +307,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
         /// </summary>
         private void buttonMore_Click(object sender, EventArgs e)
         {
-            CPGraphic.Document.Settings.CPSettings preferences = ((CPGraphic.Document.CPGraphDoc)((SysaNix.CPObject)sections.VAlignment.Stakeout.HAlignment).Parent).Settings;
+            CPGraphic.Document.Settings.CPSettings preferences = ((CPGraphic.Document.CPGraphDoc)sections.VAlignment.Stakeout.HAlignment.Parent).Settings;
             CPGraphic.Document.Settings.CPSettings settings = AppCfg.Instance.CurrentProjectDoc.Settings;
 
             Bentley.topoGRAPH.Dialogs.Roads.DlgRoadOptions DlgRoadOpts = new Roads.DlgRoadOptions(preferences, settings,

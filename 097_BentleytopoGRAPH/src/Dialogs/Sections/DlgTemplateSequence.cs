@@ -110,7 +110,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
 
                 // This dereferences Stakeout, so it relies on a non-null VAlignment also having a
                 // stakeout.
-                return ((CPGraphDoc)(Stakeout.HAlignment.Parent as CPGraphDocRoad)).Settings;
+                return (Stakeout.HAlignment.Parent as CPGraphDocRoad).Settings;
             }
         }
 
@@ -317,7 +317,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
         {
             // The value in the cell is used as the key into the column's value list to get the
             // object that was picked.
-            var item = (Janus.Windows.GridEX.GridEXValueListItem)(e.Column.ValueList[gridTemplate.GetValue(e.Column)]);
+            var item = e.Column.ValueList[gridTemplate.GetValue(e.Column)];
             if (item != null)
             {
                 CPTemplateStep step = gridTemplate.CurrentRow.DataRow as CPTemplateStep;

@@ -51,7 +51,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                 // Settings come from the road document that owns the horizontal alignment. If the
                 // sections have no vertical alignment, this returns null.
                 return Sections.VAlignment != null
-                           ? (((TortaTix.Roads.HorizontalAlignment.CPStakeout) Sections.VAlignment.Stakeout)
+                           ? (Sections.VAlignment.Stakeout
                                   .HAlignment.Parent as CPGraphDocRoad).Settings
                            : null;
             }

@@ -322,7 +322,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
                         if (cpInfo.Name == inf.Name)
                         {
                             byte[] fileData = this.CurrentProjectDoc.ReadDataFromProjectModel(cpInfo.GraphDocFileID);
-                            CPGraphDocUTM doc = new CPGraphDocUTM(this.CurrentProjectDoc, "", "", this.FieldBookDoc.Settings, (string)null, 0L);
+                            CPGraphDocUTM doc = new CPGraphDocUTM(this.CurrentProjectDoc, "", "", this.FieldBookDoc.Settings, null, 0L);
                             doc.LoadFromMemory(fileData);
                             tagOfPoints.georref = doc.Georreference;
                         }
@@ -637,7 +637,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
                                 if (!alreadyOpened)
                                 {
                                     byte[] fileData = this.CurrentProjectDoc.ReadDataFromProjectModel(docInf.GraphDocFileID);
-                                    CPGraphDocTopographic doc = new CPGraphDocTopographic(this.CurrentProjectDoc, "", "", this.FieldBookDoc.Settings, (string)null, 0L);
+                                    CPGraphDocTopographic doc = new CPGraphDocTopographic(this.CurrentProjectDoc, "", "", this.FieldBookDoc.Settings, null, 0L);
                                     doc.LoadFromMemory(fileData);
                                     this.GetStationsList(doc, true);
                                 }
@@ -678,7 +678,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
                                 if (!alreadyOpened)
                                 {
                                     byte[] fileData = this.CurrentProjectDoc.ReadDataFromProjectModel(docInf.GraphDocFileID);
-                                    CPGraphDocUTM doc = new CPGraphDocUTM(this.CurrentProjectDoc, "", "", this.FieldBookDoc.Settings, (string)null, 0L);
+                                    CPGraphDocUTM doc = new CPGraphDocUTM(this.CurrentProjectDoc, "", "", this.FieldBookDoc.Settings, null, 0L);
                                     doc.LoadFromMemory(fileData);
                                     this.GetStationsList(doc, false);
                                 }
@@ -835,7 +835,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
                     CPPoint3D station = this.GetStationCoordinates(curStation.Name);
 
                     // Verifies if station point is valid
-                    if ((object)station != null)
+                    if (station != null)
                     {
                         CPSurveySightedPointTS backSight = curStation.SightedPoints.FindByType(SightType.BackSight);
 
@@ -849,7 +849,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
                         // Get backsight coordinate from the list of stations
                         CPPoint3D backStation = this.GetStationCoordinates(backSight.Name);
 
-                        if ((object)backStation == null)
+                        if (backStation == null)
                         {
                             this.AddMessage(messageList, string.Format(SurveyStringTable.RadialShotBacksightNotFound, backSight.Name, curStation.Name));
                             continue;
@@ -923,7 +923,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
 
             // Stations not among the known points are looked up among shots already computed in
             // this set. This lets a fore-sighted point serve as a station or backsight later.
-            if ((object)curTopPoint == null)
+            if (curTopPoint == null)
             {
                 //verifies if the station is already in the radial shots document
                 foreach (CPRadialShotStation radStation in this.radialShotsObj.Stations)
@@ -944,7 +944,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
             }
 
             // checks if the station coordinate does not have elevation
-            if ((object)station == null || ((object)station != null && !station.IsValid()))
+            if (station == null || (station != null && !station.IsValid()))
             {
                 foreach (TagCoordinateType tct in this.selectedStationsTagList)
                 {
@@ -1002,7 +1002,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
             // time that station is seen.
             CPRadialShotStation radStation = this.radialShotsObj.Stations.Find(curStation.Name);
 
-            if ((object)radStation == null)
+            if (radStation == null)
             {
                 radStation = new CPRadialShotStation(curStation.Name, curStation.Description, station);
                 this.radialShotsObj.Stations.Add(radStation);

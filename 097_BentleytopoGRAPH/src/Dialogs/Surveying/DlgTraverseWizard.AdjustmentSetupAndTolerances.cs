@@ -708,7 +708,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
 
             // Positive infinity means "no tolerance" and is shown as an empty box (null). A new
             // traverse reads the default from settings; an existing one uses its own stored value.
-            editAltimetricalTolerance.Value = (isNewTraverse ? (HeightPrecisionTolerance == double.PositiveInfinity ? null : (object)HeightPrecisionTolerance) : (traverseObj.Tolerances.InformedAltimetricalTolerance == double.PositiveInfinity ? null : (object)traverseObj.Tolerances.InformedAltimetricalTolerance));
+            editAltimetricalTolerance.Value = (isNewTraverse ? (HeightPrecisionTolerance == double.PositiveInfinity ? null : (object)HeightPrecisionTolerance) : (traverseObj.Tolerances.InformedAltimetricalTolerance == double.PositiveInfinity ? null : traverseObj.Tolerances.InformedAltimetricalTolerance));
 
             editRelativeLinear.Value = (LinearRelativePrecisionTolerance == double.PositiveInfinity ? null : (object)LinearRelativePrecisionTolerance);
         }

@@ -24,47 +24,47 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying {
                     // PositiveInfinity marks an unknown coordinate and is shown as an empty field
                     // (null). CollectReferencePageData turns an empty field back into
                     // PositiveInfinity.
-                    editNXStart.Value = point.X == double.PositiveInfinity ? null : (Object) point.X;
-                    editEYStart.Value = point.Y == double.PositiveInfinity ? null : (Object) point.Y;
-                    editElevationStart.Value = point.Z == double.PositiveInfinity ? null : (Object) point.Z;
+                    editNXStart.Value = point.X == double.PositiveInfinity ? null : point.X;
+                    editEYStart.Value = point.Y == double.PositiveInfinity ? null : point.Y;
+                    editElevationStart.Value = point.Z == double.PositiveInfinity ? null : point.Z;
 	        
                 } else if (buttonId == 1) {
-                    editNXStartReference.Value = point.X == double.PositiveInfinity ? null : (Object) point.X;
-                    editEYStartReference.Value = point.Y == double.PositiveInfinity ? null : (Object) point.Y;
-                    editElevationStartReference.Value = point.Z == double.PositiveInfinity ? null : (Object) point.Z;
+                    editNXStartReference.Value = point.X == double.PositiveInfinity ? null : point.X;
+                    editEYStartReference.Value = point.Y == double.PositiveInfinity ? null : point.Y;
+                    editElevationStartReference.Value = point.Z == double.PositiveInfinity ? null : point.Z;
 	        
                 } else if (buttonId == 2) {
-                    editNXFinish.Value = point.X == double.PositiveInfinity ? null : (Object) point.X;
-                    editEYFinish.Value = point.Y == double.PositiveInfinity ? null : (Object) point.Y;
-                    editElevationFinish.Value = point.Z == double.PositiveInfinity ? null : (Object) point.Z;
+                    editNXFinish.Value = point.X == double.PositiveInfinity ? null : point.X;
+                    editEYFinish.Value = point.Y == double.PositiveInfinity ? null : point.Y;
+                    editElevationFinish.Value = point.Z == double.PositiveInfinity ? null : point.Z;
 	        
                 } else if (buttonId == 3) {
-                    editNXFinishReference.Value = point.X == double.PositiveInfinity ? null : (Object) point.X;
-                    editEYFinishReference.Value = point.Y == double.PositiveInfinity ? null : (Object) point.Y;
-                    editElevationFinishReference.Value = point.Z == double.PositiveInfinity ? null : (Object) point.Z;
+                    editNXFinishReference.Value = point.X == double.PositiveInfinity ? null : point.X;
+                    editEYFinishReference.Value = point.Y == double.PositiveInfinity ? null : point.Y;
+                    editElevationFinishReference.Value = point.Z == double.PositiveInfinity ? null : point.Z;
                 }
             } else {
                 // In this notation the N/X field takes Y and the E/Y field takes X. Elevation is
                 // always Z.
                 if (buttonId == 0) {
-                    editNXStart.Value = point.Y == double.PositiveInfinity ? null : (Object) point.Y;
-                    editEYStart.Value = point.X == double.PositiveInfinity ? null : (Object) point.X;
-                    editElevationStart.Value = point.Z == double.PositiveInfinity ? null : (Object) point.Z;
+                    editNXStart.Value = point.Y == double.PositiveInfinity ? null : point.Y;
+                    editEYStart.Value = point.X == double.PositiveInfinity ? null : point.X;
+                    editElevationStart.Value = point.Z == double.PositiveInfinity ? null : point.Z;
 	        
                 } else if (buttonId == 1) {
-                    editNXStartReference.Value = point.Y == double.PositiveInfinity ? null : (Object) point.Y;
-                    editEYStartReference.Value = point.X == double.PositiveInfinity ? null : (Object) point.X;
-                    editElevationStartReference.Value = point.Z == double.PositiveInfinity ? null : (Object) point.Z;
+                    editNXStartReference.Value = point.Y == double.PositiveInfinity ? null : point.Y;
+                    editEYStartReference.Value = point.X == double.PositiveInfinity ? null : point.X;
+                    editElevationStartReference.Value = point.Z == double.PositiveInfinity ? null : point.Z;
 	        
                 } else if (buttonId == 2) {
-                    editNXFinish.Value = point.Y == double.PositiveInfinity ? null : (Object) point.Y;
-                    editEYFinish.Value = point.X == double.PositiveInfinity ? null : (Object) point.X;
-                    editElevationFinish.Value = point.Z == double.PositiveInfinity ? null : (Object) point.Z;
+                    editNXFinish.Value = point.Y == double.PositiveInfinity ? null : point.Y;
+                    editEYFinish.Value = point.X == double.PositiveInfinity ? null : point.X;
+                    editElevationFinish.Value = point.Z == double.PositiveInfinity ? null : point.Z;
 	        
                 } else if (buttonId == 3) {
-                    editNXFinishReference.Value = point.Y == double.PositiveInfinity ? null : (Object) point.Y;
-                    editEYFinishReference.Value = point.X == double.PositiveInfinity ? null : (Object) point.X;
-                    editElevationFinishReference.Value = point.Z == double.PositiveInfinity ? null : (Object) point.Z;
+                    editNXFinishReference.Value = point.Y == double.PositiveInfinity ? null : point.Y;
+                    editEYFinishReference.Value = point.X == double.PositiveInfinity ? null : point.X;
+                    editElevationFinishReference.Value = point.Z == double.PositiveInfinity ? null : point.Z;
                 }
             }
         }

@@ -26,7 +26,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
 				// NumberOfSides square stays zero.
 				for (int nStation = 0; nStation < ma_nSizePol - 1; nStation++)
 				{
-					CPGeo.Surveying.CPSurveyTraversePoint point = (CPGeo.Surveying.CPSurveyTraversePoint)traverseObj.Points[nStation];
+					CPGeo.Surveying.CPSurveyTraversePoint point = traverseObj.Points[nStation];
 					double variance = point.DeltaElevStandardError * point.DeltaElevStandardError;
 					AltimetricalWeightsMatrix[nStation, nStation] = 1.0 / variance;
 				}
@@ -76,7 +76,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
 		public void UpdateStationsElevation()
 		{
 			// first station
-			CPGeo.Surveying.CPSurveyTraversePoint point = (CPGeo.Surveying.CPSurveyTraversePoint)traverseObj.Points[0];
+			CPGeo.Surveying.CPSurveyTraversePoint point = traverseObj.Points[0];
 			point.Point.Z = collectedRefData.StartFinish.StartPoint.Z;
 
 			int nCountY = 1, nCountX = 0;
@@ -84,7 +84,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
 			// stations are held fixed at the reference heights.
 			while (nCountY < ma_nSizePol - 1)
 			{
-				point = (CPGeo.Surveying.CPSurveyTraversePoint)traverseObj.Points[nCountY];
+				point = traverseObj.Points[nCountY];
 				// This residual is the change from the prior elevation, so it must be taken before
 				// Z is overwritten.
 				point.Residuals.Z = AltimetricalSolutionMatrix[nCountX, 0] - point.Point.Z;
@@ -94,7 +94,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
 			}
 
 			// last station
-			point = (CPGeo.Surveying.CPSurveyTraversePoint)traverseObj.Points[ma_nSizePol - 1];
+			point = traverseObj.Points[ma_nSizePol - 1];
 			point.Residuals.Z = 0;
 			point.Point.Z = collectedRefData.StartFinish.FinishPoint.Z;
 		}
@@ -304,8 +304,8 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
 			StringBuilder sbMsgs = new StringBuilder();
 
 			// check observations
-			CPGeo.Surveying.CPSurveyTraversePoint station1 = (CPGeo.Surveying.CPSurveyTraversePoint)traverseObj.Points[0];
-			CPGeo.Surveying.CPSurveyTraversePoint station2 = (CPGeo.Surveying.CPSurveyTraversePoint)traverseObj.Points[1];
+			CPGeo.Surveying.CPSurveyTraversePoint station1 = traverseObj.Points[0];
+			CPGeo.Surveying.CPSurveyTraversePoint station2 = traverseObj.Points[1];
 			// Only the first two stations are checked here; any other missing elevation is
 			// reported by OrthometricDistancesToEllipsoidals.
 			if (station1.Z == null || station2.Z == null)
@@ -343,12 +343,12 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
 		public void ApproximateCoordinates(Phase phase)
 		{
 			// starting station must be filled
-			if (((CPGeo.Surveying.CPTopographicPoint)traverseObj.Points[0]).Point.IsValid())
+			if (traverseObj.Points[0].Point.IsValid())
 			{
-				CPGeo.Surveying.CPSurveyTraversePoint firstPoint = (CPGeo.Surveying.CPSurveyTraversePoint)traverseObj.Points[0];
+				CPGeo.Surveying.CPSurveyTraversePoint firstPoint = traverseObj.Points[0];
 				for (int nPointId = 1; nPointId < traverseObj.Points.Count; nPointId++)
 				{
-					CPGeo.Surveying.CPSurveyTraversePoint secondPoint = (CPGeo.Surveying.CPSurveyTraversePoint)traverseObj.Points[nPointId];
+					CPGeo.Surveying.CPSurveyTraversePoint secondPoint = traverseObj.Points[nPointId];
 
 					// coordenadas aproximadas
 					CPGeo.General.CPAzimuth azimuth = null;
@@ -388,8 +388,8 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
 			for (int nStation = 0; nStation < NumberOfStation - 1; nStation++)
 			{
 				// mesma latitude da estacao de partida. Nao muda muito a coisa [at the minimum, it can be third degree]
-				CPGeo.Surveying.CPSurveyTraversePoint firstPoint = (CPGeo.Surveying.CPSurveyTraversePoint)traverseObj.Points[nStation];
-				CPGeo.Surveying.CPSurveyTraversePoint secondPoint = (CPGeo.Surveying.CPSurveyTraversePoint)traverseObj.Points[nStation + 1];
+				CPGeo.Surveying.CPSurveyTraversePoint firstPoint = traverseObj.Points[nStation];
+				CPGeo.Surveying.CPSurveyTraversePoint secondPoint = traverseObj.Points[nStation + 1];
 
 				// metodo ponto medio [midpoint method]
 				double yMidPoint = (firstPoint.Point.Y + secondPoint.Point.Y) / 2;
@@ -406,8 +406,8 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
 		{
 			for (int nStation = 0; nStation < NumberOfStation - 1; nStation++)
 			{
-				CPGeo.Surveying.CPSurveyTraversePoint firstPoint = (CPGeo.Surveying.CPSurveyTraversePoint)traverseObj.Points[nStation];
-				CPGeo.Surveying.CPSurveyTraversePoint secondPoint = (CPGeo.Surveying.CPSurveyTraversePoint)traverseObj.Points[nStation + 1];
+				CPGeo.Surveying.CPSurveyTraversePoint firstPoint = traverseObj.Points[nStation];
+				CPGeo.Surveying.CPSurveyTraversePoint secondPoint = traverseObj.Points[nStation + 1];
 
 				// only uses mean between two stations to avoid about 0.060 mm
 				if (firstPoint.Z == null || secondPoint.Z == null)
@@ -440,8 +440,8 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
 			previousAzimuth = collectedRefData.StartFinish.StartToRefAzimuth.CounterAzimuth();
 			for (int nStation = 0; nStation < NumberOfStation - 1; nStation++)
 			{
-				CPGeo.Surveying.CPSurveyTraversePoint firstPoint = (CPGeo.Surveying.CPSurveyTraversePoint)traverseObj.Points[nStation];
-				CPGeo.Surveying.CPSurveyTraversePoint secondPoint = (CPGeo.Surveying.CPSurveyTraversePoint)traverseObj.Points[nStation + 1];
+				CPGeo.Surveying.CPSurveyTraversePoint firstPoint = traverseObj.Points[nStation];
+				CPGeo.Surveying.CPSurveyTraversePoint secondPoint = traverseObj.Points[nStation + 1];
 
 				// calcular os erros em cada uma das estacoes
 				if(xBefore != double.PositiveInfinity && yBefore != double.PositiveInfinity)
@@ -472,7 +472,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
 			}
 
 			// estacao apenas tem azimute de re [estacao final]
-			CPGeo.Surveying.CPSurveyTraversePoint lastPoint = (CPGeo.Surveying.CPSurveyTraversePoint)traverseObj.Points[NumberOfStation - 1];
+			CPGeo.Surveying.CPSurveyTraversePoint lastPoint = traverseObj.Points[NumberOfStation - 1];
 			lastPoint.PsiBack = datumClass.CalculatePsiByTwoPoints(lastPoint.Y.Value, lastPoint.X.Value, yBefore, xBefore);
 
 			// azimuth to mapping plane

@@ -498,7 +498,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
 
             if(ClosureError.AltimetricalError != double.PositiveInfinity)
             {
-                lblAltimetricalMisclosure.Text = CPMath.Fix(ClosureError.AltimetricalError, (double)Settings.ElevationPrecision).ToString() + linearUnit;
+                lblAltimetricalMisclosure.Text = CPMath.Fix(ClosureError.AltimetricalError, Settings.ElevationPrecision).ToString() + linearUnit;
 
                 if (ClosureTolerance.AltimetricalTolerance != double.PositiveInfinity)
                 {
@@ -531,9 +531,9 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
 
         public void ShowLinearMisclosure()
         {
-            lblXMisclosure.Text = CPMath.Fix(ClosureError.XLinearError, (double)Settings.LinearPrecision).ToString() + linearUnit;
-            lblYMisclosure.Text = CPMath.Fix(ClosureError.YLinearError, (double)Settings.LinearPrecision).ToString() + linearUnit;
-            lblLinearMisclosure.Text = CPMath.Fix(ClosureError.TotalLinearError, (double)Settings.LinearPrecision).ToString() + linearUnit;
+            lblXMisclosure.Text = CPMath.Fix(ClosureError.XLinearError, Settings.LinearPrecision).ToString() + linearUnit;
+            lblYMisclosure.Text = CPMath.Fix(ClosureError.YLinearError, Settings.LinearPrecision).ToString() + linearUnit;
+            lblLinearMisclosure.Text = CPMath.Fix(ClosureError.TotalLinearError, Settings.LinearPrecision).ToString() + linearUnit;
             
             // The error text reuses the 1:N form produced by CalculateLinearMisclosure.
             String relativeMisclosure = "1:" + CPMath.Fix(ClosureError.RelativeLinearError, 0d).ToString() + linearUnit;
@@ -581,11 +581,11 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
         {
             if(traverseType == Traverse_Type.Closed)
             {
-                lblLongitudinalMisclosure.Text = CPMath.Fix(ClosureError.AbntLongitudinalError, (double)Settings.LinearPrecision).ToString();
-                lblLongitudinalTolerance.Text = CPMath.Fix(ClosureTolerance.AbntLongitudinalErrorTolerance, (double)Settings.LinearPrecision).ToString();
+                lblLongitudinalMisclosure.Text = CPMath.Fix(ClosureError.AbntLongitudinalError, Settings.LinearPrecision).ToString();
+                lblLongitudinalTolerance.Text = CPMath.Fix(ClosureTolerance.AbntLongitudinalErrorTolerance, Settings.LinearPrecision).ToString();
 
-                lblTransversalMisclosure.Text = CPMath.Fix(ClosureError.AbntTransversalError, (double)Settings.LinearPrecision).ToString();
-                lblTransversalTolerance.Text = CPMath.Fix(ClosureTolerance.AbntTransversalErrorTolerance, (double)Settings.LinearPrecision).ToString();
+                lblTransversalMisclosure.Text = CPMath.Fix(ClosureError.AbntTransversalError, Settings.LinearPrecision).ToString();
+                lblTransversalTolerance.Text = CPMath.Fix(ClosureTolerance.AbntTransversalErrorTolerance, Settings.LinearPrecision).ToString();
 
 
 
@@ -668,11 +668,11 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
             // meaning open or invalid geometry, leaves the cell empty.
             if(ObservedArea != double.PositiveInfinity)
             {
-                rowArea.Cells["Observed"].Value = CPMath.Fix(ObservedArea, (double)Settings.AreaPrecision).ToString() + areaUnit;
+                rowArea.Cells["Observed"].Value = CPMath.Fix(ObservedArea, Settings.AreaPrecision).ToString() + areaUnit;
                 
                 if(AdjustedArea != double.PositiveInfinity)
                 {
-                    rowArea.Cells["Adjusted"].Value = CPMath.Fix(AdjustedArea, (double)Settings.AreaPrecision).ToString() + areaUnit;
+                    rowArea.Cells["Adjusted"].Value = CPMath.Fix(AdjustedArea, Settings.AreaPrecision).ToString() + areaUnit;
                 }
                 else
                 {
@@ -687,7 +687,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
             rowPerimeter.Cells["Title1"].Value = SurveyStringTable.Perimeter + linearUnit;
             if(ObservedPerimeter != double.PositiveInfinity)
             {
-                rowPerimeter.Cells["Observed"].Value = CPMath.Fix(ObservedPerimeter, (double)Settings.LinearPrecision).ToString() + linearUnit;
+                rowPerimeter.Cells["Observed"].Value = CPMath.Fix(ObservedPerimeter, Settings.LinearPrecision).ToString() + linearUnit;
             }
 
             // A zero adjusted perimeter means no adjustment has been computed, so the cell is left
@@ -696,7 +696,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
             {
                 if(AdjustedPerimeter != 0)
                 {
-                    rowPerimeter.Cells["Adjusted"].Value = CPMath.Fix(AdjustedPerimeter, (double)Settings.LinearPrecision).ToString() + linearUnit;
+                    rowPerimeter.Cells["Adjusted"].Value = CPMath.Fix(AdjustedPerimeter, Settings.LinearPrecision).ToString() + linearUnit;
                 }
                 else
                 {

@@ -46,15 +46,15 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
                     {
                         // A component of PositiveInfinity is shown as an empty field rather than a
                         // number.
-                        editNXStart.Value = position.X == double.PositiveInfinity ? null : (object)position.X;
-                        editEYStart.Value = position.Y == double.PositiveInfinity ? null : (object)position.Y;
+                        editNXStart.Value = position.X == double.PositiveInfinity ? null : position.X;
+                        editEYStart.Value = position.Y == double.PositiveInfinity ? null : position.Y;
                     }
                     else
                     {
-                        editNXStart.Value = position.Y == double.PositiveInfinity ? null : (object)position.Y;
-                        editEYStart.Value = position.X == double.PositiveInfinity ? null : (object)position.X;
+                        editNXStart.Value = position.Y == double.PositiveInfinity ? null : position.Y;
+                        editEYStart.Value = position.X == double.PositiveInfinity ? null : position.X;
                     }
-                    editElevationStart.Value = position.Z == double.PositiveInfinity ? null : (object)position.Z;
+                    editElevationStart.Value = position.Z == double.PositiveInfinity ? null : position.Z;
                 }
                 // The reference list depends on the occupied station, so it is rebuilt for every
                 // new start selection.
@@ -98,15 +98,15 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
                         {
                             if (Settings.AxisNotation == AxisNotation.XYZ)
                             {
-                                editNXFinish.Value = position.X == double.PositiveInfinity ? null : (object)position.X;
-                                editEYFinish.Value = position.Y == double.PositiveInfinity ? null : (object)position.Y;
+                                editNXFinish.Value = position.X == double.PositiveInfinity ? null : position.X;
+                                editEYFinish.Value = position.Y == double.PositiveInfinity ? null : position.Y;
                             }
                             else
                             {
-                                editNXFinish.Value = position.Y == double.PositiveInfinity ? null : (object)position.Y;
-                                editEYFinish.Value = position.X == double.PositiveInfinity ? null : (object)position.X;
+                                editNXFinish.Value = position.Y == double.PositiveInfinity ? null : position.Y;
+                                editEYFinish.Value = position.X == double.PositiveInfinity ? null : position.X;
                             }
-                            editElevationFinish.Value = position.Z == double.PositiveInfinity ? null : (object)position.Z;
+                            editElevationFinish.Value = position.Z == double.PositiveInfinity ? null : position.Z;
                         }
                     }
                     PopulateReferenceCombobox(comboFinishReference, stationInfoFinish.Occupied);
@@ -133,15 +133,15 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
                 {
                     if (Settings.AxisNotation == AxisNotation.XYZ)
                     {
-                        editNXStartReference.Value = position.X == double.PositiveInfinity ? null : (object)position.X;
-                        editEYStartReference.Value = position.Y == double.PositiveInfinity ? null : (object)position.Y;
+                        editNXStartReference.Value = position.X == double.PositiveInfinity ? null : position.X;
+                        editEYStartReference.Value = position.Y == double.PositiveInfinity ? null : position.Y;
                     }
                     else
                     {
-                        editNXStartReference.Value = position.Y == double.PositiveInfinity ? null : (object)position.Y;
-                        editEYStartReference.Value = position.X == double.PositiveInfinity ? null : (object)position.X;
+                        editNXStartReference.Value = position.Y == double.PositiveInfinity ? null : position.Y;
+                        editEYStartReference.Value = position.X == double.PositiveInfinity ? null : position.X;
                     }
-                    editElevationStartReference.Value = position.Z == double.PositiveInfinity ? null : (object)position.Z;
+                    editElevationStartReference.Value = position.Z == double.PositiveInfinity ? null : position.Z;
                 }
                 else
                 {

@@ -140,7 +140,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
 						double PlanDistance =point.Point.GetDistance(pointnext.Point);
 						legRow.PlanAzimuth=PlanAzimuth.ToString(Settings.AngularPrecision, Settings.AngularUnits);
 						// An infinite distance is shown as an empty cell rather than as infinity.
-						legRow.PlanDistance=(PlanDistance == double.PositiveInfinity)?null:(double?)PlanDistance;
+						legRow.PlanDistance=(PlanDistance == double.PositiveInfinity)?null: PlanDistance;
 					}
 					else
 					{

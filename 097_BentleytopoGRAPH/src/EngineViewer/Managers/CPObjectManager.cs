@@ -300,7 +300,7 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers
                                 // Only the first PI is taken, even if several are selected, so PIs
                                 // are always dragged one at a time.
                                 CPGraphPixel pixel = new CPGraphPixel(null, null, null, true);
-                                pixel.PtOrigin = new CPPoint3D(((CPGraphObject)(this.OriginalSelecteds[0] as CPExtendedGraphObject)).PtOrigin);
+                                pixel.PtOrigin = new CPPoint3D((this.OriginalSelecteds[0] as CPExtendedGraphObject).PtOrigin);
                                 pixel.Reference = this.OriginalSelecteds[0];
                                 this.SelectedObjects.Add(pixel);
                             }
@@ -385,7 +385,7 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers
                     {
                         // The SnapPoint null test repeats the outer check; the cast to CPPoint2D
                         // assumes every snap point is a 2D point.
-                        if (this.GraphView.SnapManager.SnapPoint != null && !((CPPoint2D)this.GraphView.SnapManager.SnapPoint).IsValid())
+                        if (this.GraphView.SnapManager.SnapPoint != null && !GraphView.SnapManager.SnapPoint.IsValid())
                         {
                             return;
                         }

@@ -57,7 +57,7 @@ namespace Bentley.topoGRAPH.PropertyGrids.Styles
             PropertyEnumerator category = CreateCategory(StylesStrings.View, StylesStrings.ViewDesc);
             // The ramp type choices come from the enum dictionary that FillRampTypeList builds.
             // The cast is needed because the list editor takes object[].
-            AddListProperty(category, this.DefaultObject, StylesStrings.RampType, "RampType", StylesStrings.RampTypeDesc, (object[])SysaNix.CPEnumHelper<CPGraphic.Attribute.RampType>.DictionaryToObjects(CPGraphEnum.FillRampTypeList()), false);
+            AddListProperty(category, this.DefaultObject, StylesStrings.RampType, "RampType", StylesStrings.RampTypeDesc, SysaNix.CPEnumHelper<CPGraphic.Attribute.RampType>.DictionaryToObjects(CPGraphEnum.FillRampTypeList()), false);
             AddDoubleProperty(category, this.DefaultObject, StylesStrings.DistanceBetweenLines, "Distance", StylesStrings.DistanceBetweenLinesDesc, false);
         }
     }

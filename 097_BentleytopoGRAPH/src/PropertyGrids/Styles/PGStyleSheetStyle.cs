@@ -97,7 +97,7 @@ namespace Bentley.topoGRAPH.PropertyGrids.Styles
             AddYesNoProperty(category, this.DefaultObject, StylesStrings.ShowMesh, "ShowMesh", StylesStrings.ShowMeshDescription, false);
             // The mesh type choices come from FillMeshTypeList. The cast is needed because the
             // list editor takes object[].
-            AddListProperty(category, this.DefaultObject, StylesStrings.MeshType, "MeshType", StylesStrings.MeshTypeDesc, (object[])SysaNix.CPEnumHelper<SheetMeshType>.DictionaryToObjects(CPGraphEnum.FillMeshTypeList()), false);
+            AddListProperty(category, this.DefaultObject, StylesStrings.MeshType, "MeshType", StylesStrings.MeshTypeDesc, SysaNix.CPEnumHelper<SheetMeshType>.DictionaryToObjects(CPGraphEnum.FillMeshTypeList()), false);
             AddDoubleProperty(category, this.DefaultObject, StylesStrings.MeshCrossSize, "MeshCrossSize", StylesStrings.MeshCrossSizeDesc, false);
         }
     }

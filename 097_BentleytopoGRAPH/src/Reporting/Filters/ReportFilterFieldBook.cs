@@ -58,7 +58,7 @@ namespace Bentley.topoGRAPH.Reporting.Filters
                     {
                         if (y.StateImageIndex == (int)TriStateCheckBoxStates.UnChecked)
                         {
-                            ((CPSurveySession)newList[selectedIndex]).Stations.RemoveAt(selectedIndex2);
+                            newList[selectedIndex].Stations.RemoveAt(selectedIndex2);
                             // After a removal the next station shifts down into this index, so the
                             // decrement cancels the increment below.
                             selectedIndex2--;

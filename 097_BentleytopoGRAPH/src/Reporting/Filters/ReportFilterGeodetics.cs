@@ -290,11 +290,11 @@ namespace Bentley.topoGRAPH.Reporting.Filters
             // range is valid; if To comes first it is rejected.
             foreach (CPGeodeticPoint name in lstName)
             {
-                if ((object)name == cboFrom1.SelectedItem.DataRow)
+                if (name == cboFrom1.SelectedItem.DataRow)
                 {
                     return true;
                 }
-                if ((object)name == cboTo1.SelectedItem.DataRow)
+                if (name == cboTo1.SelectedItem.DataRow)
                 {
                     CPUserMessage.ShowWarning(ReportFilterBaseStrings.Invalid_range);
                     return false;

@@ -123,7 +123,7 @@ namespace Bentley.topoGRAPH.Reporting.Filters
             string strCompleteField = comboBox.Text + e.KeyChar.ToString();
             string dataRow = "";
 
-            for (int i = 0; i < (int)comboBox.Items.Count; i++)
+            for (int i = 0; i < comboBox.Items.Count; i++)
             {
                 dataRow = (string)comboBox.Items[i].DataRow;
                 if (dataRow.Contains(strCompleteField))

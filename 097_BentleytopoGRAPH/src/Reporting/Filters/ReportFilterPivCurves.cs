@@ -255,7 +255,7 @@ namespace Bentley.topoGRAPH.Reporting.Filters
             this.AutoScaleDimensions = new SizeF(7F, 15F);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.ClientSize = new Size(287, 158);
-            this.Font = new Font("Segoe UI", 9F, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+            this.Font = new Font("Segoe UI", 9F, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.Name = "ReportFilterPivCurves";
             this.Text = "ReportFilterPivCurves";
             this.ResumeLayout(false);

@@ -154,7 +154,7 @@ namespace Bentley.topoGRAPH.Reporting.Filters
             this.AutoScaleDimensions = new SizeF(7F, 15F);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.ClientSize = new Size(278, 154);
-            this.Font = new Font("Segoe UI", 9F, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+            this.Font = new Font("Segoe UI", 9F, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.Name = "ReportFilterRadialShotsStation";
             this.Text = "ReportFilterRadialShotsStation";
             this.ResumeLayout(false);

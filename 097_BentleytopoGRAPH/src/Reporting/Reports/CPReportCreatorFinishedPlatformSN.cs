@@ -49,7 +49,7 @@ namespace Bentley.topoGRAPH.Reporting.Reports
             if (Delegatefilter != null)
                 stakes = (CPStakeCollection)Delegatefilter(stakes);
 
-            Telerik.Reporting.Drawing.SizeU firstColumSize = ((Telerik.Reporting.ReportItem)new CPReportColumn().Cell).Size;
+            Telerik.Reporting.Drawing.SizeU firstColumSize = new CPReportColumn().Cell.Size;
             firstColumSize.Width = Telerik.Reporting.Drawing.Unit.Mm(14);
 
             List<CPReportSource> RS = new List<CPReportSource>();
@@ -99,7 +99,7 @@ namespace Bentley.topoGRAPH.Reporting.Reports
 
             // Every column shares this 22 mm size; the final widths are set again from the caption
             // sizes further down.
-            Telerik.Reporting.Drawing.SizeU firstColumSize = ((Telerik.Reporting.ReportItem)new CPReportColumn().Cell).Size;
+            Telerik.Reporting.Drawing.SizeU firstColumSize = new CPReportColumn().Cell.Size;
             firstColumSize.Width = Telerik.Reporting.Drawing.Unit.Mm(22);
 
             // create details
@@ -132,7 +132,7 @@ namespace Bentley.topoGRAPH.Reporting.Reports
             {
                 // Each column's common size is three quarters of its caption size, so a 22 mm
                 // caption gives 16.5 mm.
-                Telerik.Reporting.Drawing.SizeU c = ((Telerik.Reporting.ReportItem)col.Caption).Size;
+                Telerik.Reporting.Drawing.SizeU c = col.Caption.Size;
                 c.Width = c.Width * 0.75;
                 col.CommonSize = c;
             }

@@ -111,7 +111,7 @@ namespace Bentley.topoGRAPH.Reporting.Reports
             DataRow row = dt.NewRow();
             row["Name"] = curve.StartPointName;
             row["Stake"] = CPStakeFormatter.ToString(curve.StartStation, notation, interval);
-            row["Y"] = (curve.StartPoint as CPPoint2D).Y.ToString(this.GetLinearFormat());
+            row["Y"] = curve.StartPoint.Y.ToString(this.GetLinearFormat());
             row["Ramp"] = string.Empty;
             row["Radius"] = string.Empty;
             row["Extension"] = string.Empty;

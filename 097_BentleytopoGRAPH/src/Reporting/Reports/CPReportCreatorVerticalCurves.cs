@@ -304,7 +304,7 @@ namespace Bentley.topoGRAPH.Reporting.Reports
             r["NotablePoints"] = curve.StartPointName;
             r["Stake"] = CPStakeFormatter.ToString(curve.StartStation, this.notation, this.interval);
             // StartPoint must be a CPPoint2D, or the cast gives null and reading Y throws.
-            r["Y"] = (curve.StartPoint as CPPoint2D).Y.ToString(this.GetLinearFormat());
+            r["Y"] = curve.StartPoint.Y.ToString(this.GetLinearFormat());
             dt.Rows.Add(r);
         }
 

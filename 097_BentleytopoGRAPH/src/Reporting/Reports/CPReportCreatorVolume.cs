@@ -67,7 +67,7 @@ namespace Bentley.topoGRAPH.Reporting.Reports
             // The grid section is copied straight from the grid's own columns and rows.
             detail1.LoadFromGridEX(gridStakeout);
 
-            return new List<CPReportSource>() { (CPReportSource)detailGroup, (CPReportSource)detail1 };
+            return new List<CPReportSource>() { detailGroup, detail1 };
         }
 
         private CPReportDetails GetDefaultDetailsGroups()

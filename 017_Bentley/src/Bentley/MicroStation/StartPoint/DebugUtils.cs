@@ -300,7 +300,7 @@ namespace Bentley.MicroStation.StartPoint
             string eventLabel;
             // The event type is the second 32-bit int of the structure; 1 is PRE, 0 is POST and
             // anything else is logged as UNKNOWN.
-            int eventType = *(int*)((int*)eventInfo + 1);
+            int eventType = *((int*)eventInfo + 1);
             if (1 == eventType)
                 { eventLabel = action + " : PRE";}
             else if (0 == eventType)
@@ -379,7 +379,7 @@ namespace Bentley.MicroStation.StartPoint
                 break;
               }
 
-            int eventType = *(int*)((int*)pio_pEvent + 1);
+            int eventType = *((int*)pio_pEvent + 1);
             if (1 == eventType)
                 { eventLabel = action + " : PRE";}
             else if (0 == eventType)

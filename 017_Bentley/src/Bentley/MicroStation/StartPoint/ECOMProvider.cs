@@ -232,7 +232,7 @@ namespace Bentley.MicroStation.StartPoint
 
             FileOperationHelper.IsLocked(
                                          StartPointUstationHooks.CurrentRepositoryConnection
-                                         , (ecFileNode as AUIDisplayItem).Key
+                                         , ecFileNode.Key
                                          , out lockDescriptor
                                         );
             if (lockDescriptor == null)
@@ -242,7 +242,7 @@ namespace Bentley.MicroStation.StartPoint
             }
             bool activeUserHoldsLock = lockDescriptor.ActiveUserHoldsLock;
             Log.Info("LockDescriptor->ActiveUserHoldsLock: " + activeUserHoldsLock.ToString()); 
-            Log.Info("LockDescriptor->CurrentState: " + ((LockState)lockDescriptor.CurrentState).ToString());
+            Log.Info("LockDescriptor->CurrentState: " + lockDescriptor.CurrentState.ToString());
 
             var isFileOutToMe = false;
 

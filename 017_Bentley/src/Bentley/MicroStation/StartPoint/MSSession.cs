@@ -173,15 +173,15 @@ namespace Bentley.MicroStation.StartPoint
 		{
             // Reads the byte at offset 5 of the native modes block; SetMSReadOnlyMode writes the
             // same offset, so the two must stay in step.
-            byte* modeP = (byte*)Module1.mgds_modesP + 5;
+            byte* modeP = Module1.mgds_modesP + 5;
             return *modeP;
 		}
         unsafe public static void SetMSReadOnlyMode(byte value)
         {
             // Any nonzero byte is stored as true, so reading it back gives the bool's byte value
             // rather than the value passed in.
-            bool isTrue = (value == (byte)0) ? false : true;
-            bool* modeP = (bool*)((byte*)Module1.mgds_modesP + 5);
+            bool isTrue = (value == 0) ? false : true;
+            bool* modeP = (bool*)(Module1.mgds_modesP + 5);
             *modeP = isTrue;
         }
         public static bool isBatchConverting

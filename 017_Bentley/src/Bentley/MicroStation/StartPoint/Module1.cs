@@ -763,7 +763,7 @@ namespace Bentley.MicroStation.StartPoint
             for (int argIndex = 0; argIndex < argc; argIndex++)
                 args[argIndex] = Marshal.PtrToStringAnsi((IntPtr)argv[argIndex]);
 
-            IntPtr mdlDescriptor = (IntPtr)(void*)Module1.mdlSystem_getCurrMdlDesc();
+            IntPtr mdlDescriptor = (IntPtr)Module1.mdlSystem_getCurrMdlDesc();
             return AddIn.Load(args, mdlDescriptor);
         }
     }

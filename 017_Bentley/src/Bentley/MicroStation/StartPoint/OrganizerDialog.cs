@@ -854,7 +854,7 @@ private void EnableControl(bool enabled)
                 this.nDisabledItems = this.activeItems.Count;
 
 
-            foreach ( ListViewItem lvi in (ArrayList)this.activeItems )
+            foreach ( ListViewItem lvi in activeItems)
                 {
                 lvi.ForeColor = foreColor;
                 // Rows are unchecked in both directions, so a row greyed out while checked is

@@ -361,7 +361,7 @@ namespace Bentley.MicroStation.StartPoint
 
 			try
 			{ 
-				m_ecDirKey = ((AUIDisplayItem)ECOMProvider.GetParent ( ECFileNode, null )).Key;
+				m_ecDirKey = ECOMProvider.GetParent(ECFileNode, null).Key;
 
 				if ( null != m_ecDirKey )
 				{
@@ -460,7 +460,7 @@ namespace Bentley.MicroStation.StartPoint
 
 			try
 			{ 
-				m_ecFileKey = ((AUIDisplayItem)ECFileNode).Key;
+				m_ecFileKey = ECFileNode.Key;
 
 				errno = SUCCESS;
 			}
@@ -531,7 +531,7 @@ namespace Bentley.MicroStation.StartPoint
 				// sent only once.
 				if (this.TitleBlockNeedsUpdate)
 				{
-					((IAddAndSetNamedValues<object>)StartPointUstationHooks.CurrentRepositoryConnection.ExtendedDataValueSetter)["TITLEBLOCKNEEDSUPDATE"] = true;
+                    StartPointUstationHooks.CurrentRepositoryConnection.ExtendedDataValueSetter["TITLEBLOCKNEEDSUPDATE"] = true;
 					this.TitleBlockNeedsUpdate = false;
 				}
 
@@ -1070,9 +1070,9 @@ namespace Bentley.MicroStation.StartPoint
 				}
 				catch ( BatchExecutionTerminatedException exc )
 				{
-					if ( typeof(FileRetrievalConflictException) == (((Exception) exc).InnerException.GetType()) )
+					if ( typeof(FileRetrievalConflictException) == (exc.InnerException.GetType()) )
 					{
-						ConflictHandlingForm fm = new ConflictHandlingForm( ((FileRetrievalConflictException) ((Exception) exc).InnerException) );
+						ConflictHandlingForm fm = new ConflictHandlingForm( ((FileRetrievalConflictException)exc.InnerException) );
 						if ( DialogResult.OK == fm.ShowDialog() )
 						{
 							this.LocalFilename = ECOMProvider.ConflictHandlingForm ( ECFileNode, fm.Selected, fetchOptions );
@@ -1091,10 +1091,10 @@ namespace Bentley.MicroStation.StartPoint
 							errno = READONLY;
 						}
 					}
-					else if (typeof(InstanceAlreadyLockedException) == ((Exception)exc).InnerException.GetType()
-							|| typeof(InsufficientPrivilegesException) == ((Exception)exc).InnerException.GetType())
+					else if (typeof(InstanceAlreadyLockedException) == exc.InnerException.GetType()
+							|| typeof(InsufficientPrivilegesException) == exc.InnerException.GetType())
 					{
-						DialogResult dr = MessageBox.Show(((Exception)exc).InnerException.Message + "\n" + Utilities.GetLocalizedString("Prompt_Open_As_Read_Only"),
+						DialogResult dr = MessageBox.Show(exc.InnerException.Message + "\n" + Utilities.GetLocalizedString("Prompt_Open_As_Read_Only"),
 														  Utilities.GetLocalizedString("Title_File_Checked_Out"),
 														  MessageBoxButtons.OKCancel,
 														  MessageBoxIcon.Asterisk,
@@ -1112,13 +1112,13 @@ namespace Bentley.MicroStation.StartPoint
 							errno = READONLY;
 						}
 					}
-					else if (typeof(FileTransferCancelException) == ((Exception)exc).InnerException.GetType())
+					else if (typeof(FileTransferCancelException) == exc.InnerException.GetType())
 					{
 						// Setting the flag and storing the inner exception lets FetchEx rethrow
 						// this cancel to its caller.
 						m_bFetchExceptionThrown = true;
 
-						Exception inner = ((Exception)exc).InnerException;
+						Exception inner = exc.InnerException;
 
 						m_lastFetchExceptionThrown = inner;
 
@@ -1135,7 +1135,7 @@ namespace Bentley.MicroStation.StartPoint
 					{
 						m_bFetchExceptionThrown = true;
 
-						Exception inner = ((Exception)exc).InnerException;
+						Exception inner = exc.InnerException;
 
 						m_lastFetchExceptionThrown = inner;
 
@@ -1239,9 +1239,9 @@ namespace Bentley.MicroStation.StartPoint
 				{
 					// This branch does not set m_bPutExceptionThrown, so PutEx never rethrows an
 					// OperationFailedException. The user has already been shown it here.
-					if (typeof(OperationFailedException) == ((Exception)exc).InnerException.GetType())
+					if (typeof(OperationFailedException) == exc.InnerException.GetType())
 					{
-						Log.Error((((Exception)exc).InnerException).Message);
+						Log.Error((exc.InnerException).Message);
 
 						if (DialogResult.No == StartPointMessageBox.Show (string.Format(Utilities.GetLocalizedString("Error_SharePointCheckin"), System.IO.Path.GetFileName(LocalFilename)),
 																		  Utilities.GetLocalizedString("Caption_Error"),
@@ -1254,11 +1254,11 @@ namespace Bentley.MicroStation.StartPoint
 					}
 					else
 					{
-						Log.Error((((Exception)exc).InnerException).Message);
+						Log.Error((exc.InnerException).Message);
 						
 						m_bPutExceptionThrown = true;
 
-						Exception inner = ((Exception)exc).InnerException;
+						Exception inner = exc.InnerException;
 
 						m_lastPutExceptionThrown = inner;
 
@@ -1447,12 +1447,12 @@ namespace Bentley.MicroStation.StartPoint
 			{
 				// A user cancel is not reported, but in every failure case the local file is
 				// deleted.
-				if ( null != ((Exception)ex).InnerException )
+				if ( null != ex.InnerException )
 				{
-					if ( typeof(Bentley.EC.Persistence.Operations.FileTransferCancelException) != (((Exception) ex).InnerException.GetType()) )
+					if ( typeof(Bentley.EC.Persistence.Operations.FileTransferCancelException) != (ex.InnerException.GetType()) )
 					{
-						Log.Error(string.Format("SPManagedDocument::UploadNewDocument caught BatchExecutionTerminatedException: {0}", ((Exception) ex).InnerException.GetType().FullName));
-						Log.Error(((Exception) ex).InnerException.Message);
+						Log.Error(string.Format("SPManagedDocument::UploadNewDocument caught BatchExecutionTerminatedException: {0}", ex.InnerException.GetType().FullName));
+						Log.Error(ex.InnerException.Message);
 
 						StartPointMessageBox.Show (ex.InnerException.Message,
 													Utilities.GetLocalizedString("Caption_Error"),
@@ -1913,9 +1913,9 @@ namespace Bentley.MicroStation.StartPoint
 					{
 						if ( 0 == GetECFileNodeFromECFileKey() )
 						{
-							if ( ((IReadAndRemoveNamedValues<object>)((AUIDisplayItem)ECFileNode).ExtendedData).ContainsKey("FileDocLibProperties") )
+							if ( ((IReadAndRemoveNamedValues<object>)ECFileNode.ExtendedData).ContainsKey("FileDocLibProperties") )
 							{
-							    m_FileDocLibProperties = (Hashtable) ((IReadAndRemoveNamedValues<object>)((AUIDisplayItem)ECFileNode).ExtendedData)["FileDocLibProperties"];
+							    m_FileDocLibProperties = (Hashtable) ((IReadAndRemoveNamedValues<object>)ECFileNode.ExtendedData)["FileDocLibProperties"];
 							}
 						}
 					}
@@ -1937,9 +1937,9 @@ namespace Bentley.MicroStation.StartPoint
 					{
 						if ( 0 == GetECDirNodeFromECDirKey() )
 						{
-							if ( ((IReadAndRemoveNamedValues<object>)((AUIDisplayItem)ECDirNode).ExtendedData).ContainsKey("DocLibProperties") )
+							if ( ((IReadAndRemoveNamedValues<object>)ECDirNode.ExtendedData).ContainsKey("DocLibProperties") )
 							{
-							    m_DocLibProperties = (Hashtable) ((IReadAndRemoveNamedValues<object>)((AUIDisplayItem)ECDirNode).ExtendedData)["DocLibProperties"];
+							    m_DocLibProperties = (Hashtable) ((IReadAndRemoveNamedValues<object>)ECDirNode.ExtendedData)["DocLibProperties"];
 							}
 						}
 					}

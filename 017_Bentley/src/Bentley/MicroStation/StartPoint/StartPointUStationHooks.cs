@@ -542,7 +542,7 @@ namespace Bentley.MicroStation.StartPoint
                 retVal = spmgdDoc.UploadNewDocument();
                 if (0 != retVal)
                 {
-                  return (int)retVal;
+                  return retVal;
                 }
 
                 // On server version 3 or later, a library that requires check-out gets a minor
@@ -596,7 +596,7 @@ namespace Bentley.MicroStation.StartPoint
                   retVal = spmgdDoc.PutEx(MSDocumentPutMode.Put);
                   if (0 != retVal)
                   {
-                    return (int)retVal;
+                    return retVal;
                   }
 
                   if (MSSession.isRedlineMode && eRedLineInterfaceInfo.VIEWONLY == MSSession.RedLineInterfaceInfo)
@@ -618,7 +618,7 @@ namespace Bentley.MicroStation.StartPoint
                   retVal = spmgdDoc.PutEx(MSDocumentPutMode.CheckIn);
                   if (0 != retVal)
                   {
-                    return (int)retVal;
+                    return retVal;
                   }
                 }
                 // DesignFilesList is keyed by the lower-cased local filename, so adding and
@@ -706,7 +706,7 @@ namespace Bentley.MicroStation.StartPoint
                   result = m_tempPrintSPManagedDocument.UploadNewDocument();
                   if (0 != result)
                   {
-                    return (int)result;
+                    return result;
                   }
 
                   if (3 <= (int)MSSession.ServerVersion &&
@@ -727,7 +727,7 @@ namespace Bentley.MicroStation.StartPoint
                     result = m_tempPrintSPManagedDocument.PutEx(MSDocumentPutMode.Put);
                     if (0 != result)
                     {
-                        return (int)result;
+                        return result;
                     }
 
                     // The plain Put commits the file first. The second put with
@@ -735,7 +735,7 @@ namespace Bentley.MicroStation.StartPoint
                     result = m_tempPrintSPManagedDocument.PutEx(PRINT_FINAL_PUT_MODE);
                     if (0 != result)
                     {
-                        return (int)result;
+                        return result;
                     }
 
                     break;
@@ -1333,7 +1333,7 @@ namespace Bentley.MicroStation.StartPoint
     {
       DialogResult result = StartPointMessageBox.Show(string.Format(Utilities.GetLocalizedString("Alert_ReferenceFile_MakeRelative")
                                                         , Convert.ToString ( refP->referenceID)
-                                                        , new string ((char *) refP->fileName)
+                                                        , new string (refP->fileName)
                                                         , new string ((char *) relativePath)),
                                         Utilities.GetLocalizedString("Caption_Alert"),
                                         MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);

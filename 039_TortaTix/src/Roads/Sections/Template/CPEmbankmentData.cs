@@ -203,7 +203,7 @@ namespace TortaTix.Roads.Sections.Template
             byte version = 2;
             // The byte written is 2, and the reader accepts it through its version >= 1 branch, so
             // both versions share one field layout.
-            binStream.Write((byte)version);
+            binStream.Write(version);
 
             binStream.Write(UseIt);
 

@@ -134,7 +134,7 @@ namespace TortaTix.Roads.Sections.Template
 
             // Version
             byte version = 2;
-            binStream.Write((byte)version);
+            binStream.Write(version);
 
             binStream.Write(Slope);
             binStream.Write(Number);

@@ -69,7 +69,7 @@ namespace TortaTix.Roads.Sections.Template
 
             // Version
             byte version = 2;
-            binStream.Write((byte)version);
+            binStream.Write(version);
 
             binStream.Write(Number);
         }

@@ -821,7 +821,7 @@ namespace TortaTix.Roads.Sections.Template {
 		/// </summary>
 		private static double? ReadNullableDouble(BinaryReader binStream) {
 			double value = binStream.ReadDouble();
-			return value == double.PositiveInfinity ? null : (double?)value;
+			return value == double.PositiveInfinity ? null : value;
 		}
 
 		public override void SerializeIn(BinaryReader binStream) {

@@ -431,7 +431,7 @@ namespace Bentley.MicroStation.Print
                 {
                     throw ThrowingPolicy.Apply(new ObjectNotInitializedException(this.GetType()));
                 }
-                return new global::System.IntPtr((void*)(ipPrivatePlotter));
+                return new global::System.IntPtr(ipPrivatePlotter);
             }
         }
         public IInternalPrinterDriver InternalPrinterDriver
@@ -451,11 +451,11 @@ namespace Bentley.MicroStation.Print
             {
                 // Subscriptions are combined into one multicast delegate; the field is not
                 // serialized, so handlers are lost when a printer is deserialized.
-                this.m_onPropertyValueChanged = (global::Bentley.MicroStation.Print.PropertyValueChangedDelegate)((global::System.Delegate)global::System.Delegate.Combine(this.m_onPropertyValueChanged, (global::System.Delegate)value));
+                this.m_onPropertyValueChanged = (global::Bentley.MicroStation.Print.PropertyValueChangedDelegate)global::System.Delegate.Combine(this.m_onPropertyValueChanged, value);
             }
             remove
             {
-                this.m_onPropertyValueChanged = (global::Bentley.MicroStation.Print.PropertyValueChangedDelegate)((global::System.Delegate)global::System.Delegate.Remove(this.m_onPropertyValueChanged, (global::System.Delegate)value));
+                this.m_onPropertyValueChanged = (global::Bentley.MicroStation.Print.PropertyValueChangedDelegate)global::System.Delegate.Remove(this.m_onPropertyValueChanged, value);
             }
         }
         /// <summary>
@@ -605,7 +605,7 @@ public static unsafe nint GetHglobalPtrFromArray(byte[] byteArray)
         byte* lockedBytes = (byte*)Module1.GlobalLock(hGlobal);
         if (lockedBytes != null)
         {
-            lockedPtr = new global::System.IntPtr((void*)lockedBytes);
+            lockedPtr = new global::System.IntPtr(lockedBytes);
             result = new global::System.IntPtr(hGlobal);
             // The whole array is copied; for example a 220-byte buffer yields a 220-byte global
             // block with the same bytes.

@@ -358,7 +358,7 @@ namespace Bentley.MicroStation.Print
         {
             // Failures never produce null or throw here. An empty expression or a null result
             // gives the localized InvalidExpression text, and an empty result gives NoValue.
-            string pathExpressionEval = ((BaseExpression)InternalPrintSet.OutputFileNameExpression).Expression;
+            string pathExpressionEval = InternalPrintSet.OutputFileNameExpression.Expression;
 
             if (string.IsNullOrEmpty(pathExpressionEval))
                 return PrintFoundationResources.GetLocalizedString("InvalidExpression");
@@ -460,7 +460,7 @@ namespace Bentley.MicroStation.Print
         {
             PrintDefNameExpression nameExpression = InternalPrintSet.PrintDefNameExpression;
 
-            if (string.IsNullOrEmpty(((BaseExpression)nameExpression).Expression))
+            if (string.IsNullOrEmpty(nameExpression.Expression))
             {
                 this.Name = PrintFoundationResources.GetLocalizedString("InvalidExpression");
                 return;
@@ -468,7 +468,7 @@ namespace Bentley.MicroStation.Print
 
             // Evaluated with no namespace list, unlike the output file name. It falls back to the
             // same InvalidExpression and NoValue texts.
-            object nameObj = NamedExpressionManager.EvaluateExpression(((BaseExpression)nameExpression).Expression, this, null);
+            object nameObj = NamedExpressionManager.EvaluateExpression(nameExpression.Expression, this, null);
             if (null == nameObj)
             {
                 this.Name = PrintFoundationResources.GetLocalizedString("InvalidExpression");

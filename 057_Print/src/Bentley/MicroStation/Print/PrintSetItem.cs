@@ -234,7 +234,7 @@ namespace Bentley.MicroStation.Print
                 if (null == m_printSet)
                     return null;
                 // Returns null when the printer is absent or does not implement IInternalPrinter.
-                return ((IPrintSet) m_printSet).Printer as IInternalPrinter;
+                return m_printSet.Printer as IInternalPrinter;
                 }
             }
             
@@ -263,7 +263,7 @@ namespace Bentley.MicroStation.Print
                 
                 // If this item is a member of a print set, propagate the change to the print set.
                 if (null != m_printSet && m_printSet != this)
-                    ((IPrintSetItem)m_printSet).IsModified  = value; 
+                    m_printSet.IsModified  = value; 
                 }
             }
                 
@@ -777,7 +777,7 @@ namespace Bentley.MicroStation.Print
                 }
 
             if (null != m_onPropertyValueChanged)
-                try { ((PropertyValueChangedDelegate)m_onPropertyValueChanged)(printSetItem, accessString); }     // call the event registrants
+                try { m_onPropertyValueChanged(printSetItem, accessString); }     // call the event registrants
                 catch (Exception) {}
             }
             

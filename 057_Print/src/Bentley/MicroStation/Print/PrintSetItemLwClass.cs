@@ -371,7 +371,7 @@ namespace Bentley.MicroStation.Print
         /// <summary>Lightweight array type whose members are of the given struct class</summary>
         public static LightweightArrayType CreateLwArrayType (IECLightweightType structType)
             {
-            return new LightweightArrayType ((IECType) structType) { ArrayCountDelegate = ArrayCountHandler, ArrayClearDelegate = ArrayClearHandler };
+            return new LightweightArrayType (structType) { ArrayCountDelegate = ArrayCountHandler, ArrayClearDelegate = ArrayClearHandler };
             }
         }
     }

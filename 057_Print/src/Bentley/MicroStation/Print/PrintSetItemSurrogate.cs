@@ -84,7 +84,7 @@ namespace Bentley.MicroStation.Print
                 object value;
 
                 // record each of the properties
-                IEnumerator<IECProperty> propEnum = ((ECClass) lwClass).GetEnumerator(false);
+                IEnumerator<IECProperty> propEnum = lwClass.GetEnumerator(false);
                 // Properties are enumerated for each class in the chain. If a name repeats across
                 // classes, Add throws ArgumentException.
                 while (null != propEnum && propEnum.MoveNext())
@@ -114,7 +114,7 @@ namespace Bentley.MicroStation.Print
             foreach (LightweightClass lwClass in classArray)
                 {
                 object value;
-                IEnumerator<IECProperty> propEnum = ((ECClass) lwClass).GetEnumerator(false);
+                IEnumerator<IECProperty> propEnum = lwClass.GetEnumerator(false);
                 while (null != propEnum && propEnum.MoveNext())
                     {
                     IECProperty prop = propEnum.Current;
@@ -134,7 +134,7 @@ namespace Bentley.MicroStation.Print
                         value = false;
                         
                     else
-                        value = (int) 0;
+                        value = 0;
 
                     m_values.Add (name, value);
                     }

@@ -98,9 +98,9 @@ namespace Bentley.MicroStation.Print
             {
             IECPropertyValue major = instance.GetPropertyValue ("VersionMajor");
             IECPropertyValue minor = instance.GetPropertyValue ("VersionMinor");
-            if (null == (object) major || major.IsNull || major.IntValue < 1)
+            if (null == major || major.IsNull || major.IntValue < 1)
                 return 0;
-            int minorVersion = (null == (object) minor || minor.IsNull) ? 0 : minor.IntValue;
+            int minorVersion = (null == minor || minor.IsNull) ? 0 : minor.IntValue;
             if (major.IntValue > 1 || (major.IntValue == 1 && minorVersion > 3))
                 return 2;
             return 1;

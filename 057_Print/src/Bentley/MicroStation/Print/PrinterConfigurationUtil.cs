@@ -13,7 +13,7 @@ namespace Bentley.MicroStation.Print
         public static PrinterDriver GetDriverFromInstance (IECInstance prnCfgInstance)
             {
             IECPropertyValue propValue= prnCfgInstance.GetPropertyValue ("Driver");
-            if ((null != (Object)propValue) && (!propValue.IsNull))
+            if ((null != propValue) && (!propValue.IsNull))
                 {
                 return GetDriverEnumFromString (propValue.StringValue);
                 }

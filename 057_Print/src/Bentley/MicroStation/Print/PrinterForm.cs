@@ -11,7 +11,7 @@ namespace Bentley.MicroStation.Print
 
         public PrinterForm ()
             {
-            m_plotterForm = (Bentley.Ustn.Plot.IPrivatePlotterForm*) Module1.mdlPlot_allocatePlotterForm (0);
+            m_plotterForm = Module1.mdlPlot_allocatePlotterForm(0);
             // Marks the native form as allocated here.
             m_ownsPlotterForm = true;
             }

@@ -85,7 +85,7 @@ namespace Bentley.topoGRAPH.Dialogs.LandLot.Division
         {
             InitializeComponent();
 
-            this.LotPlanSettings = new CPLotPlanSettings((CPSettings)null, (CPLotPlanSettings)null);
+            this.LotPlanSettings = new CPLotPlanSettings(null, null);
 
             this.CurrentDrawDoc = null;
 

@@ -1827,7 +1827,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
             {
                 // DesignSpeed.Value throws when no design speed has been set. The speed must be
                 // stored before any widening is computed.
-                dTotal = ((double)SuperElevWidening.LaneNumber * (radius - Math.Sqrt(radius * radius - SuperElevWidening.VehicleWheelSpace * SuperElevWidening.VehicleWheelSpace)) +
+                dTotal = (SuperElevWidening.LaneNumber * (radius - Math.Sqrt(radius * radius - SuperElevWidening.VehicleWheelSpace * SuperElevWidening.VehicleWheelSpace)) +
                           ((double)SuperElevWidening.DesignSpeed.Value) / (10 * Math.Sqrt(radius)));
 
                 // Rounds to one decimal through a string round trip. Both steps use the current

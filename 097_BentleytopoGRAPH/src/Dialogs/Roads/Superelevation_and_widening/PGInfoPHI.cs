@@ -154,7 +154,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
         /// <param name="category">The category.</param>
         private void IntersectionTypeCategory(ref Int32 propId, PropertyEnumerator category)
         {
-            AddStringProperty(category, (Object)this.InfoPhi, PGInfoPHIStrings.Name, "PihName", PGInfoPHIStrings.Name_description, false);
+            AddStringProperty(category, InfoPhi, PGInfoPHIStrings.Name, "PihName", PGInfoPHIStrings.Name_description, false);
             // Kind of Intersection
             this.AddListProperty(category, this.InfoPhi, PGInfoPHIStrings.Type, "PhiType", PGInfoPHIStrings.Type_description,
                 SysaNix.CPEnumHelper<PihType>.DictionaryToObjects(CPPhi.GetPhiNames()));

@@ -44,9 +44,9 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
         {
             this.stake = stake;
             // Positive infinity marks an unset value and becomes null so the cell shows empty.
-            this.Progressive = progressive == double.PositiveInfinity ? (Nullable<double>)null : progressive;
-            this.Left = left == double.PositiveInfinity ? (Nullable<double>)null : left;
-            this.Right = right == double.PositiveInfinity ? (Nullable<double>)null : right;
+            this.Progressive = progressive == double.PositiveInfinity ? null : progressive;
+            this.Left = left == double.PositiveInfinity ? null : left;
+            this.Right = right == double.PositiveInfinity ? null : right;
         }
 
         public TagSuperelevation(StakingNotation notation, double dInterval)

@@ -49,9 +49,9 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
         {
             this.stake = stake;
             // Infinite inputs mean "not set" and are stored as null so the grid shows blank cells.
-            this.Progressive = progressive == double.PositiveInfinity ? (Nullable<double>) null : progressive;
-            this.Left = left == double.PositiveInfinity ? (Nullable<double>)null : left;
-            this.Right = right == double.PositiveInfinity ? (Nullable<double>)null : right;
+            this.Progressive = progressive == double.PositiveInfinity ? null : progressive;
+            this.Left = left == double.PositiveInfinity ? null : left;
+            this.Right = right == double.PositiveInfinity ? null : right;
         }
 
         public TagWidening(StakingNotation notation, double dInterval)

@@ -267,7 +267,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 								strAH = MedArraySplit[3].Trim();
 								// A missing signal height becomes null, not zero. Heights are in
 								// thousandths.
-								this.ma_poVisTot.SignalHeight = (strAH.Length != 0) ? Convert.ToDouble(strAH, doubleFormatProvider) / 1000.0 : (double?)null;
+								this.ma_poVisTot.SignalHeight = (strAH.Length != 0) ? Convert.ToDouble(strAH, doubleFormatProvider) / 1000.0 : null;
 
 								strAH = MedArraySplit[4].Trim();
 								this.ma_poVisTot.DirectHorizontalAngle = ParseAngle(strAH, bAngGrados);
@@ -760,7 +760,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 		{
 			string strLine = "";
 			string strValorRounded = "";
-			strValorRounded = string.Format("{0}{1}", nPrec, (char)'|');
+			strValorRounded = string.Format("{0}{1}", nPrec, '|');
 
 			// The value written here is the number of decimals, not the scale. For example, 3 is
 			// read back as a factor of 1000.
@@ -776,7 +776,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 		{
 			string strLine = "";
 			string strValorRounded = "";
-			strValorRounded = string.Format("{0}{1}", nPrec, (char)'|');
+			strValorRounded = string.Format("{0}{1}", nPrec, '|');
 
 			strLine += '£';
 			strLine += strValorRounded;

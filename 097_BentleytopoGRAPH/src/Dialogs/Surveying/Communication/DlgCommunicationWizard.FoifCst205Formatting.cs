@@ -606,9 +606,9 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 			reader.Close();
 
 			// Não temos esses dados na FOIF, colocar na leitura da caderneta
-			angleUnit = (AngularUnit)AngularUnit.Degree;
+			angleUnit = AngularUnit.Degree;
 			date = DateTime.Today;
-			equipmentType = (EquipmentType)EquipmentType.TotalStation;
+			equipmentType = EquipmentType.TotalStation;
 			operatorName = "";
 		}
 

@@ -68,9 +68,9 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 			string oszBufferLocal = "";
 				
 			jobName = editJob.Text;
-			operatorName = ((Janus.Windows.GridEX.EditControls.EditBox)editOperator).Text;
+			operatorName = editOperator.Text;
 			date = calendarDate.Value.ToString("dd.MM.yyyy");
-			equip = ((Janus.Windows.EditControls.UIComboBox)comboBoxEquipment).Text;
+			equip = comboBoxEquipment.Text;
 			
 			AdicionaObra(ref aArquivo, jobName, operatorName, date, equip, angUnit);
 			
@@ -541,7 +541,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 			// edited stay valid after text is removed and inserted.
 			for (int i = ma_anCode.Count-1; i >= 0 ; i--) 
 			{
-				int nPos = (int)ma_anCode[i];
+				int nPos = ma_anCode[i];
 				char _ch;
 				int j = 0;
 				// retira o codigo antigo
@@ -609,7 +609,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
 							bool achou = false;
 							for (int i = 0; i < ma_anCode.Count; i++)
 							{
-								if (((int)ma_anCode[i]) == nBusca) 
+								if (ma_anCode[i] == nBusca) 
 								{
 									achou = true;
 									break;

@@ -197,9 +197,9 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                                             ma_poVisTot.ReverseVerticalAngle.Degree = Convert.ToDouble(anguloInv, doubleFormatProvider);
                                         }
                                         if (reading)
-                                            ma_poVisTot.SlopeDistance = (distancia.Length) == 0 ? (double?)null : (double?)(Convert.ToDouble(distancia, doubleFormatProvider) / factorDistancia);
+                                            ma_poVisTot.SlopeDistance = (distancia.Length) == 0 ? null : Convert.ToDouble(distancia, doubleFormatProvider) / factorDistancia;
                                         if (reading)
-                                            ma_poVisTot.SignalHeight = (alturaSinal.Length) == 0 ? (double?)null : (double?)(Convert.ToDouble(alturaSinal, doubleFormatProvider) / flScmmToMeter);
+                                            ma_poVisTot.SignalHeight = (alturaSinal.Length) == 0 ? null : Convert.ToDouble(alturaSinal, doubleFormatProvider) / flScmmToMeter;
 
                                         if (ma_poEstacao != null)
                                         {

@@ -911,7 +911,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
             for (int i = 0; i < nLen; i++)
             {
                 char c = oszStr[i];
-                oszResult += (int)c;
+                oszResult += c;
             }
 
             // Checksum is the sum of all character codes, mod 64, plus 0x20, so the result is

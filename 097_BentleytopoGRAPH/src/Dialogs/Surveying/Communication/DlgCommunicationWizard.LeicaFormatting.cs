@@ -322,14 +322,14 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                             // Distances are in millimetres. For example, "+00012345" gives 12.345.
                             // An empty field gives null, not zero.
                             if (bIsDirect)
-                                ma_poVisTot.SlopeDistance = (dat.Length != 0 ? Convert.ToDouble(dat, this.doubleFormatProvider) / 1000 : (double?)null);
+                                ma_poVisTot.SlopeDistance = (dat.Length != 0 ? Convert.ToDouble(dat, this.doubleFormatProvider) / 1000 : null);
 
                             LeCampo(51, ref dat, false, false);
 
                             //altura do prisma
                             LeCampo(87, ref dat, false, false);
                             if (bIsDirect)
-                                ma_poVisTot.SignalHeight = (dat.Length != 0 ? Convert.ToDouble(dat, this.doubleFormatProvider) / 1000 : (double?)null);
+                                ma_poVisTot.SignalHeight = (dat.Length != 0 ? Convert.ToDouble(dat, this.doubleFormatProvider) / 1000 : null);
                             LeCampo(88, ref dat, false, false);
 
                             //CHANGE:version 20.02.04 se originou de uma vante RE/RR não faz sentido adicionar a basepoint não setado
@@ -398,14 +398,14 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                             //distancia inclinada
                             LeCampo(31, ref dat, false, false);
                             if (bIsReverseED)
-                                ma_poVisTot.SlopeDistance = (dat.Length != 0 ? Convert.ToDouble(dat, this.doubleFormatProvider) / 1000 : (double?)null);
+                                ma_poVisTot.SlopeDistance = (dat.Length != 0 ? Convert.ToDouble(dat, this.doubleFormatProvider) / 1000 : null);
 
                             LeCampo(51, ref dat, false, false);
 
                             //altura do prisma
                             LeCampo(87, ref dat, false, false);
                             if (bIsReverseED)
-                                ma_poVisTot.SignalHeight = (dat.Length != 0 ? Convert.ToDouble(dat, this.doubleFormatProvider) / 1000 : (double?)null);
+                                ma_poVisTot.SignalHeight = (dat.Length != 0 ? Convert.ToDouble(dat, this.doubleFormatProvider) / 1000 : null);
                             LeCampo(88, ref dat, false, false);
 
                             //CHANGE:version 20.02.04 se originou de uma vante RE/RR não faz sentido adicionar a basepoint não setado
@@ -473,14 +473,14 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                             //distancia inclinada
                             LeCampo(31, ref dat, false, false);
                             if (bIsAux)
-                                ma_poVisTot.SlopeDistance = (dat.Length != 0 ? Convert.ToDouble(dat, this.doubleFormatProvider) / 1000 : (double?)null);
+                                ma_poVisTot.SlopeDistance = (dat.Length != 0 ? Convert.ToDouble(dat, this.doubleFormatProvider) / 1000 : null);
 
                             LeCampo(51, ref dat, false, false);
 
                             //altura do prisma
                             LeCampo(87, ref dat, false, false);
                             if (bIsAux)
-                                ma_poVisTot.SignalHeight = (dat.Length != 0 ? Convert.ToDouble(dat, this.doubleFormatProvider) / 1000 : (double?)null);
+                                ma_poVisTot.SignalHeight = (dat.Length != 0 ? Convert.ToDouble(dat, this.doubleFormatProvider) / 1000 : null);
                             LeCampo(88, ref dat, false, false);
 
                             //CHANGE:version 20.02.04 se originou de uma vante RE/RR não faz sentido adicionar a basepoint não setado
@@ -638,7 +638,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                     dat = "";
                     LeCampo(31, ref dat, false, false);//SD
                     if (bIsVisRR)
-                        ma_poVisTot.SlopeDistance = (dat.Length != 0 ? Convert.ToDouble(dat, this.doubleFormatProvider) / 1000 : (double?)null);
+                        ma_poVisTot.SlopeDistance = (dat.Length != 0 ? Convert.ToDouble(dat, this.doubleFormatProvider) / 1000 : null);
 
                     //Read measured Slop distance
                     LeCampo(51, ref dat, false, false);
@@ -646,7 +646,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                     dat = "";
                     LeCampo(87, ref dat, false, false);
                     if (bIsVisRR)
-                        ma_poVisTot.SignalHeight = (dat.Length != 0 ? Convert.ToDouble(dat, this.doubleFormatProvider) / 1000 : (double?)null);
+                        ma_poVisTot.SignalHeight = (dat.Length != 0 ? Convert.ToDouble(dat, this.doubleFormatProvider) / 1000 : null);
                     dat = "";
                     LeCampo(88, ref dat, false, false);
 

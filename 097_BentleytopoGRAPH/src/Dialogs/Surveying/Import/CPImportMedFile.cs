@@ -465,15 +465,15 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Import
                                     // positions 3 to 7. Missing distances stay null, and distances
                                     // are divided by DivisorPrecision while heights are divided by
                                     // 1000.
-                                    ActualTSPoint.SignalHeight = (szAux.Length == 0) ? (double?)null : Convert.ToDouble(szAux, doubleFormatProvider) / 1000;
+                                    ActualTSPoint.SignalHeight = (szAux.Length == 0) ? null : Convert.ToDouble(szAux, doubleFormatProvider) / 1000;
                                     szAux = medLine[4].Trim();
                                     ActualTSPoint.DirectHorizontalAngle = ParseAngle(szAux);
                                     szAux = medLine[5].Trim();
                                     ActualTSPoint.DirectVerticalAngle = ParseAngle(szAux);
                                     szAux = medLine[6].Trim();
-                                    ActualTSPoint.SlopeDistance = (szAux.Length == 0) ? (double?)null : Convert.ToDouble(szAux, doubleFormatProvider) / DivisorPrecision;
+                                    ActualTSPoint.SlopeDistance = (szAux.Length == 0) ? null : Convert.ToDouble(szAux, doubleFormatProvider) / DivisorPrecision;
                                     szAux = medLine[7].Trim();
-                                    ActualTSPoint.HorizontalDistance = (szAux.Length == 0) ? (double?)null : Convert.ToDouble(szAux, doubleFormatProvider) / DivisorPrecision;
+                                    ActualTSPoint.HorizontalDistance = (szAux.Length == 0) ? null : Convert.ToDouble(szAux, doubleFormatProvider) / DivisorPrecision;
                                 }
                                 else
                                 {
@@ -485,7 +485,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Import
                                     szAux = medLine[5].Trim();
                                     ActualTachPoint.DirectVerticalAngle = ParseAngle(szAux);
                                     szAux = medLine[6].Trim();
-                                    ActualTachPoint.SlopeDistance = (szAux.Length == 0) ? (double?)null : Convert.ToDouble(szAux, doubleFormatProvider) / DivisorPrecision;
+                                    ActualTachPoint.SlopeDistance = (szAux.Length == 0) ? null : Convert.ToDouble(szAux, doubleFormatProvider) / DivisorPrecision;
                                     szAux = medLine[7];
                                     szAux = medLine[8].Trim();
                                     ActualTachPoint.FioSuperior = (szAux.Length == 0) ? Double.PositiveInfinity : Convert.ToDouble(szAux, doubleFormatProvider) / 1000;

@@ -499,11 +499,11 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers.AlignmentStudy
                         {
                             // The outgoing tangent of a circular arc turns by the full central
                             // angle, so the next element starts along this azimuth.
-                            this.incomingAzimuth = new CPAzimuth(((CPAngle)this.incomingAzimuth).Radian + alpha);
+                            this.incomingAzimuth = new CPAzimuth(incomingAzimuth.Radian + alpha);
                         }
                         else
                         {
-                            this.incomingAzimuth = new CPAzimuth(((CPAngle)this.incomingAzimuth).Radian - alpha);
+                            this.incomingAzimuth = new CPAzimuth(incomingAzimuth.Radian - alpha);
                         }
                         this.outgoingAzimuthList.Add(this.incomingAzimuth);
                         this.lastPoint = new CPPoint3D(arcCircular.EndPoint);
@@ -633,12 +633,12 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers.AlignmentStudy
             double centerAzimuth;
             if (pPos == PointPosition.Right)
             {
-                centerAzimuth = ((CPAngle)pCirAz).Radian + Math.PI / 2;
+                centerAzimuth = pCirAz.Radian + Math.PI / 2;
                 sense = ArcSense.Clockwise;
             }
             else
             {
-                centerAzimuth = ((CPAngle)pCirAz).Radian - Math.PI / 2;
+                centerAzimuth = pCirAz.Radian - Math.PI / 2;
                 sense = ArcSense.CounterClockwise;
             }
 
@@ -700,13 +700,13 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers.AlignmentStudy
                 CPAzimuth modifiedBackAzimuth = null;
                 if (cClothoid.ClothoidSense == ClothoidSense.Right)
                 {
-                    modifiedOutgoingAzimuth = new CPAzimuth(((CPAngle)this.incomingAzimuth).Radian - cClothoid.Theta);
-                    modifiedBackAzimuth = new CPAzimuth(((CPAngle)this.incomingAzimuth).Radian - cClothoid.BackAngle.Radian);
+                    modifiedOutgoingAzimuth = new CPAzimuth(incomingAzimuth.Radian - cClothoid.Theta);
+                    modifiedBackAzimuth = new CPAzimuth(incomingAzimuth.Radian - cClothoid.BackAngle.Radian);
                 }                
                 else
                 {
-                    modifiedOutgoingAzimuth = new CPAzimuth(((CPAngle)this.incomingAzimuth).Radian + cClothoid.Theta);
-                    modifiedBackAzimuth = new CPAzimuth(((CPAngle)this.incomingAzimuth).Radian + cClothoid.BackAngle.Radian);
+                    modifiedOutgoingAzimuth = new CPAzimuth(incomingAzimuth.Radian + cClothoid.Theta);
+                    modifiedBackAzimuth = new CPAzimuth(incomingAzimuth.Radian + cClothoid.BackAngle.Radian);
                 }
                 cClothoid.Azimuth = new CPAzimuth(modifiedOutgoingAzimuth.CounterAzimuth());
                 cClothoid.StartPoint = new CPPoint3D(this.startPoint, modifiedBackAzimuth, cClothoid.ChordLength);

@@ -142,7 +142,7 @@ protected bool showCursorState;
 
             // The cast to object makes this a reference comparison, so a null check cannot go
             // through an overloaded equality operator on the graphic types.
-            if ((object)goA != null)
+            if (goA != null)
             {
                 if (goA.GraphType == GraphType.Polyline)
                 {
@@ -158,15 +158,15 @@ protected bool showCursorState;
                 }
                 else if (goA.GraphType == GraphType.CurveVTangent)
                 {
-                    return (((CPGraphCurveV)((CPGraphCurveVGradient)goA)).Curve.EndPoint);
+                    return (((CPGraphCurveVGradient)goA).Curve.EndPoint);
                 }
                 else if (goA.GraphType == GraphType.CurveVCircular)
                 {
-                    return (((CPGraphCurveV)((CPGraphCurveVCircular)goA)).Curve.EndPoint);
+                    return (((CPGraphCurveVCircular)goA).Curve.EndPoint);
                 }
                 else if (goA.GraphType == GraphType.CurveVParabole)
                 {
-                    return (((CPGraphCurveV)((CPGraphCurveVParabola)goA)).Curve.EndPoint);
+                    return (((CPGraphCurveVParabola)goA).Curve.EndPoint);
                 }
                 else
                 {
@@ -212,11 +212,11 @@ protected bool showCursorState;
         {
             // pto is left unchanged when there is no snap point or snapping is off, so the
             // caller's own cursor point stays in use.
-            if ((object)this.GraphView.SnapManager.SnapPoint != null && this.GraphView.SnapManager.SnapType != SnapType.None)
+            if (GraphView.SnapManager.SnapPoint != null && this.GraphView.SnapManager.SnapType != SnapType.None)
             {
                 // An invalid snap point sets pto to null instead of keeping the cursor point, so
                 // the caller must check for null after the call.
-                if(!((CPPoint2D)this.GraphView.SnapManager.SnapPoint).IsValid())
+                if(!GraphView.SnapManager.SnapPoint.IsValid())
                 {
                    pto = null;
                     return;
