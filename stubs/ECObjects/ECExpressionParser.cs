@@ -219,7 +219,7 @@ namespace Bentley.ECObjects.Expressions
                 if (Accept ("+"))
                 {
                     object right = ParseModulo ();
-                    left = left is string || right is string ? (object)(ToText (left) + ToText (right)) : Arithmetic ('+', left, right);
+                    left = left is string || right is string ? ToText(left) + ToText(right) : Arithmetic ('+', left, right);
                 }
                 else if (Accept ("-"))
                     left = Arithmetic ('-', left, ParseModulo ());

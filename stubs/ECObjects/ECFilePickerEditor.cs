@@ -44,7 +44,7 @@ namespace Bentley.ECObjects.UI
             string filter = null == pickerInfo.Filters ? string.Empty : string.Join ("|", pickerInfo.Filters);
             int filterIndex = pickerInfo.DefaultFilterIndex;
             GetFilterList (propertyValue, ref filter, ref filterIndex);
-            using (FileDialog dialog = pickerInfo.SaveFile ? (FileDialog)new SaveFileDialog () : new OpenFileDialog ())
+            using (FileDialog dialog = pickerInfo.SaveFile ? new SaveFileDialog() : new OpenFileDialog ())
             {
                 dialog.Title = pickerInfo.Title;
                 if (filter.IndexOf ('|') > 0)

@@ -32,7 +32,7 @@ namespace Bentley.ECObjects.UI
         }
 
         public ECPropertyPane (ECInstanceListSet instanceListSet, ECFilterList filters)
-            : this (instanceListSet, filters, (object)null, null, true, true, true, null, 0)
+            : this (instanceListSet, filters, null, null, true, true, true, null, 0)
         {
         }
 

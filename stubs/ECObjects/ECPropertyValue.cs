@@ -217,7 +217,7 @@ namespace Bentley.ECObjects.Instance
         /// <summary>The member values of a struct value, in the struct class's order.</summary>
         internal IEnumerable<ECPropertyValue> Members
         {
-            get { return null == m_members ? (IEnumerable<ECPropertyValue>)new ECPropertyValue[0] : m_members.Values; }
+            get { return null == m_members ? (new ECPropertyValue[0]) : m_members.Values; }
         }
 
         /// <summary>Appends a member to an array value and returns it.</summary>

@@ -11,7 +11,7 @@ namespace Bentley.ECObjects.Standards
         {
             if (null == instance || null == instance.ClassDefinition)
                 return null;
-            IExtensibleMetadata metadata = instance.ClassDefinition as IExtensibleMetadata;
+            IExtensibleMetadata metadata = instance.ClassDefinition;
             InstanceLabelSpecification specification = EncapsulatedECCustomAttribute<IExtensibleMetadata, InstanceLabelSpecification>.Get (metadata);
             if (null == specification || null == specification.PropertyName)
                 return null;

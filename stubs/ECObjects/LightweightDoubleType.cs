@@ -19,7 +19,7 @@ namespace Bentley.ECObjects.Lightweight
                 getter = (instanceData, propertyData, arrayIndex, propVal) => values.TryGetValue (instanceData ?? propertyData, out double value) ? value : defaultValue;
                 setter = (instanceData, propertyData, arrayIndex, propVal, value) => values[instanceData ?? propertyData] = value;
             }
-            return new LightweightDoubleType (getter, null == setter ? null : (SetDelegate)((instanceData, propertyData, arrayIndex, propVal, value) => setter (instanceData, propertyData, arrayIndex, propVal, System.Math.Max (minimum, System.Math.Min (maximum, value)))));
+            return new LightweightDoubleType (getter, null == setter ? null : ((instanceData, propertyData, arrayIndex, propVal, value) => setter(instanceData, propertyData, arrayIndex, propVal, System.Math.Max(minimum, System.Math.Min(maximum, value)))));
         }
     }
 }

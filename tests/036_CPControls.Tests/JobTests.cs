@@ -146,7 +146,7 @@ namespace CPControls.Tests
                 for (int i = 0; i < 3; i++)
                 {
                     ControlReportType type = (ControlReportType)reader.ReadInt32();
-                    read[i] = type == ControlReportType.Line ? new CPLineReport() : type == ControlReportType.Picture ? (ICPControlReport)new CPPictureReport() : new CPLabelReport();
+                    read[i] = type == ControlReportType.Line ? new CPLineReport() : type == ControlReportType.Picture ? new CPPictureReport() : new CPLabelReport();
                     read[i].SerializeIn(reader);
                 }
                 CPLabelReport label2 = read.OfType<CPLabelReport>().Single();

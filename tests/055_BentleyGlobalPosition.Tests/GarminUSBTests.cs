@@ -22,7 +22,7 @@ namespace GlobalPosition.Tests
         public static void WritePacket (BinaryWriter writer, ushort id, byte[] data)
         {
             writer.Write (12 + data.Length);
-            writer.Write ((int)20);
+            writer.Write (20);
             writer.Write ((int)id);
             writer.Write (data.Length);
             writer.Write (data);

@@ -93,7 +93,7 @@ namespace Bentley.topoGRAPH.Tests
         {
             CPVAlignment v = Road (false);
             v.LeftOrSinglePivs.Add (new CPPivPoint (0, 100, v));
-            v.LeftOrSinglePivs.Add (circular ? (CPPiv)new CPPivCircular (100, 110, v) { Value = 500 } : new CPPivParabola (PivType.Parabola, 100, 110, v) { Value = 40 });
+            v.LeftOrSinglePivs.Add (circular ? new CPPivCircular(100, 110, v) { Value = 500 } : new CPPivParabola (PivType.Parabola, 100, 110, v) { Value = 40 });
             v.LeftOrSinglePivs.Add (new CPPivPoint (200, 100, v));
             string err = "";
             Assert.True (v.LeftOrSinglePivs.Calculate (v.LeftOrSingleCurves, ref err), err);

@@ -41,14 +41,14 @@ namespace Bentley.topoGRAPH.Tests
                     seen.Add (top.GetType ().Name == "MessageBoxForm" ? "Message: " + MessageText (top) : top.Name);
                     Tuple<Action<Form>, DialogResult?> answer = step < steps.Length ? steps[step++] : Tuple.Create<Action<Form>, DialogResult?> (null, DialogResult.Cancel);
                     // Answered after the tick, so that a dialog the answer opens gets its own ticks.
-                    top.BeginInvoke ((Action)(() =>
+                    top.BeginInvoke (() =>
                     {
                         if (null != answer.Item1)
-                            answer.Item1 (top);
+                            answer.Item1(top);
                         if (answer.Item2.HasValue)
                             top.DialogResult = answer.Item2.Value;
                         answered = null;
-                    }));
+                    });
                 };
                 timer.Start ();
                 TopoGraphSession.Keyins (keyins);

@@ -178,7 +178,7 @@ namespace Bentley.topoGRAPH.Tests
         private static double? Elevation (DTMElement terrain, double x, double y)
         {
             Bentley.Civil.DTM.DTMDrapedPoint draped = terrain.DTM.DrapePoint (new DPoint3d (x * Uor, y * Uor, 0));
-            return draped.Code == Bentley.Civil.DTM.DTMDrapedPointCode.Triangle ? draped.Coordinates.Z / Uor : (double?)null;
+            return draped.Code == Bentley.Civil.DTM.DTMDrapedPointCode.Triangle ? draped.Coordinates.Z / Uor : null;
         }
 
         [Fact]

@@ -23,7 +23,7 @@ namespace Janus.Windows.CalendarCombo
             get { return outOfRange ?? base.Value; }
             set
             {
-                outOfRange = value < MinDate || value > MaxDate ? value : (DateTime?)null;
+                outOfRange = value < MinDate || value > MaxDate ? value : null;
                 if (null == outOfRange)
                     base.Value = value;
             }

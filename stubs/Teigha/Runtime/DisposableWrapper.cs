@@ -59,7 +59,7 @@ namespace Teigha.Runtime
         public static bool operator ==(DisposableWrapper a, DisposableWrapper b)
         {
             if ((object)a == null || (object)b == null)
-                return (object)a == (object)b;
+                return a == (object)b;
             return a.m_imp == b.m_imp;
         }
 

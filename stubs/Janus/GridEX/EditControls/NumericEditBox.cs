@@ -94,7 +94,7 @@ namespace Janus.Windows.GridEX.EditControls
                     return;
                 }
             if (text.Length == 0)
-                Value = NullBehavior == NumericEditNullBehavior.ZeroValue ? (object) 0 : null;
+                Value = NullBehavior == NumericEditNullBehavior.ZeroValue ? 0 : null;
             else
                 ShowValue ();
             base.OnValidating (e);

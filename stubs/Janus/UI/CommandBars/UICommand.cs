@@ -114,7 +114,7 @@ namespace Janus.Windows.UI.CommandBars
             else if (master.Commands.Count > 0 || this.Commands.Count > 0)
             {
                 UICommandCollection children = this.Commands.Count > 0 ? this.Commands : master.Commands;
-                ToolStripDropDownItem drop = menu ? (ToolStripDropDownItem)new ToolStripMenuItem() : new ToolStripDropDownButton();
+                ToolStripDropDownItem drop = menu ? new ToolStripMenuItem() : new ToolStripDropDownButton();
                 drop.DropDownOpening += delegate
                 {
                     this.OnPopup();
@@ -127,7 +127,7 @@ namespace Janus.Windows.UI.CommandBars
             }
             else
             {
-                item = menu ? (ToolStripItem)new ToolStripMenuItem() : new ToolStripButton();
+                item = menu ? new ToolStripMenuItem() : new ToolStripButton();
                 item.Click += delegate { this.PerformClick(); };
             }
             EventHandler sync = delegate { this.Sync(item, menu); };
