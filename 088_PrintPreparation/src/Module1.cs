@@ -137,9 +137,9 @@ internal unsafe partial class Module1
 
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static char* GetWideStringChars(std.WideString* text)
+    public static char* GetWideStringChars(std.NativeWString* text)
     {
-        return WStringBuffer((std.NativeWString*)text);
+        return WStringBuffer(text);
     }
 
     [MethodImpl(MethodImplOptions.PreserveSig)]
@@ -151,9 +151,9 @@ internal unsafe partial class Module1
 
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static uint GetPointCount(std.ShapePointList* points)
+    public static uint GetPointCount(std.ShapeVertexBuffer* points)
     {
-        return (uint)((points->Items.Last - points->Items.First) / sizeof(_dPoint3d));
+        return VertexCount(points);
     }
 
     [MethodImpl(MethodImplOptions.PreserveSig)]
@@ -165,9 +165,9 @@ internal unsafe partial class Module1
 
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static void ClearWideString(std.WideString* text)
+    public static void ClearWideString(std.NativeWString* text)
     {
-        WStringClear((std.NativeWString*)text);
+        WStringClear(text);
     }
 
     internal static CXmlNode* GetXmlNodeHandle(XmlNode* node)
@@ -415,7 +415,7 @@ internal unsafe partial class Module1
     {
         Bentley.WString* leftValue = (Bentley.WString*)((byte*)*left + 56);
         Bentley.WString* rightValue = (Bentley.WString*)((byte*)*right + 56);
-        return _wcsicmp(GetWideStringChars((std.WideString*)leftValue), GetWideStringChars((std.WideString*)rightValue)) < 0;
+        return _wcsicmp(GetWideStringChars((std.NativeWString*)leftValue), GetWideStringChars((std.NativeWString*)rightValue)) < 0;
     }
 
     /// <summary>
@@ -463,19 +463,19 @@ internal unsafe partial class Module1
     {
         // The point array pointer sits at offset 8 and the point count comes from the container at
         // offset 4. The points are transformed in place.
-        mdlTMatrix_transformPointArray(*(_dPoint3d**)((byte*)shape + 8), transformP, (int)GetPointCount((std.ShapePointList*)((byte*)shape + 4)));
+        mdlTMatrix_transformPointArray(*(_dPoint3d**)((byte*)shape + 8), transformP, (int)GetPointCount((std.ShapeVertexBuffer*)((byte*)shape + 4)));
     }
 
     internal static int IsPointInFrameShape(FrameShape* shape, _dPoint3d* pTestPoint)
     {
         // A tolerance of 0 means no slack is allowed around the edges in XY.
-        return mdlPolygon_pointInsideXY(pTestPoint, *(_dPoint3d**)((byte*)shape + 8), (int)GetPointCount((std.ShapePointList*)((byte*)shape + 4)), 0d);
+        return mdlPolygon_pointInsideXY(pTestPoint, *(_dPoint3d**)((byte*)shape + 8), (int)GetPointCount((std.ShapeVertexBuffer*)((byte*)shape + 4)), 0d);
     }
 
     internal static int CreateFrameShapeElement(FrameShape* shape, msElementUnion* pElement)
     {
         // No template element is used; fill mode 1 is passed to mdlShape_create.
-        return mdlShape_create(pElement, null, *(_dPoint3d**)((byte*)shape + 8), (int)GetPointCount((std.ShapePointList*)((byte*)shape + 4)), 1);
+        return mdlShape_create(pElement, null, *(_dPoint3d**)((byte*)shape + 8), (int)GetPointCount((std.ShapeVertexBuffer*)((byte*)shape + 4)), 1);
     }
 
     /// <summary>
@@ -607,7 +607,7 @@ internal unsafe partial class Module1
         }
         // On failure the output is cleared rather than left alone, so a stale value from an
         // earlier call never passes as the expansion.
-        ClearWideString((std.WideString*)expanded);
+        ClearWideString((std.NativeWString*)expanded);
         return false;
     }
 
@@ -623,7 +623,7 @@ internal unsafe partial class Module1
             mdlSystem_freeCfgVarBuffer(value);
             return true;
         }
-        ClearWideString((std.WideString*)expanded);
+        ClearWideString((std.NativeWString*)expanded);
         return false;
     }
 

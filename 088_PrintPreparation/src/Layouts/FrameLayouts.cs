@@ -180,9 +180,6 @@ namespace std
     [StructLayout (LayoutKind.Sequential, Size = 28)]
     public struct NativeWString { }
 
-    [StructLayout (LayoutKind.Sequential, Size = 28)]
-    public struct WideString { }
-
     /// <summary>A vector: its allocator word, then the first and the past-the-last element.</summary>
     [StructLayout (LayoutKind.Explicit, Size = 20)]
     public unsafe struct Vector
@@ -193,8 +190,6 @@ namespace std
 
     [StructLayout (LayoutKind.Sequential)]
     public struct ShapeVertexBuffer { public Vector Items; }
-    [StructLayout (LayoutKind.Sequential)]
-    public struct ShapePointList { public Vector Items; }
     [StructLayout (LayoutKind.Sequential)]
     public struct AreaTransformList { public Vector Items; }
     [StructLayout (LayoutKind.Sequential)]
