@@ -46,11 +46,11 @@ namespace Bentley.topoGRAPH.Tg98Converter
         {
             if (legacySession == null || legacySession->Pontos == null || legacySession->Pontos->GetSize() == 0)
                 return null;
-            string name = new string(Module1.GetString(Module1.GetElementName(&legacySession->Elemento)));
+            string name = new string(Module1.GetCharBuffer(Module1.GetElementName(&legacySession->Elemento)));
             if (string.IsNullOrEmpty(name))
                 name = (index + 1).ToString();
             CPSurveySession session = new CPSurveySession(name, string.Empty, null, null, DateTime.Today);
-            CPSurveyStation station = new CPSurveyStation(name, new string(Module1.GetString(Module1.GetElementDescription(&legacySession->Elemento))), Common.GetValue(legacySession->AlturaInstrumento));
+            CPSurveyStation station = new CPSurveyStation(name, new string(Module1.GetCharBuffer(Module1.GetElementDescription(&legacySession->Elemento))), Common.GetValue(legacySession->AlturaInstrumento));
             for (int i = 0; i < legacySession->Pontos->GetSize(); i++)
                 station.AddSightedPoint(ConvertSightedPoint((CTgPontoVisado*)Module1.GetArrayItem(legacySession->Pontos, i)));
             session.Stations.Add(station);

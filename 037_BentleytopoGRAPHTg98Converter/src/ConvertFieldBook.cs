@@ -104,8 +104,8 @@ namespace Bentley.topoGRAPH.Tg98Converter
         {
             double? signalHeight;
             CPSurveySightedPointTS sightedPoint = new CPSurveySightedPointTS();
-            sightedPoint.Name = new string(Module1.GetString(Module1.GetElementName((CTgElemento*)legacyPoint)));
-            sightedPoint.Description = new string(Module1.GetString(Module1.GetElementDescription((CTgElemento*)legacyPoint)));
+            sightedPoint.Name = new string(Module1.GetCharBuffer(Module1.GetElementName((CTgElemento*)legacyPoint)));
+            sightedPoint.Description = new string(Module1.GetCharBuffer(Module1.GetElementDescription((CTgElemento*)legacyPoint)));
             sightedPoint.DirectHorizontalAngle = new CPAngle(Common.GetValue(Module1.GetMetaAngleValue(Module1.GetDirectHorizontalAngle(legacyPoint))));
             sightedPoint.DirectVerticalAngle = new CPAngle(Common.GetValue(Module1.GetMetaAngleValue(Module1.GetDirectVerticalAngle(legacyPoint))));
             sightedPoint.ReverseHorizontalAngle = new CPAngle(Common.GetValue(Module1.GetMetaAngleValue(Module1.GetReverseHorizontalAngle(legacyPoint))));

@@ -48,8 +48,6 @@ namespace Bentley.topoGRAPH.Tg98Converter
 
         public static void* GetArrayItem(CObArray* array, int index) { return array->GetItemXY(index); }
 
-        public static char* GetString(LegacyCharBuffer* buffer) { return buffer->To_string(); }
-
         public static char* GetCharBuffer(LegacyCharBuffer* buffer) { return buffer->To_string(); }
 
         /// <summary>Name of an element.</summary>
