@@ -273,6 +273,7 @@ namespace Bentley.MicroStation.Print
                 {
                 MemoryStream ms = new MemoryStream (printerArray);
                 BinaryFormatter formatter = new BinaryFormatter ();
+                formatter.Binder = new PrinterBinder ();
                 s_printer = (Printer) formatter.Deserialize (ms);
                 ms.Close ();
                 }
@@ -280,6 +281,21 @@ namespace Bentley.MicroStation.Print
                 {
                 }
             marshalledCallback.IsSuccess = (null != s_printer);
+            }
+        //
+        // PrinterBinder: the printer array holds a Printer as the client serializes it (its configuration file and
+        // enums); any other type is refused
+        //
+        private sealed class PrinterBinder : System.Runtime.Serialization.SerializationBinder
+            {
+            private static readonly Type[] s_types = {typeof (Printer), typeof (FileSpec), typeof (FileGetMode), typeof (PrinterDriverConfigurationType), typeof (Destination)};
+            public override Type BindToType (string assemblyName, string typeName)
+                {
+                Type type = Array.Find (s_types, t => t.FullName == typeName);
+                if (null == type)
+                    throw new System.Runtime.Serialization.SerializationException (typeName);
+                return type;
+                }
             }
         //
         // DeserializeECInstanceHandler

@@ -4,6 +4,8 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Threading.Tasks;
 using Bentley.Geometry;
 using Bentley.Internal.MicroStation;
@@ -91,6 +93,37 @@ namespace Bentley.MicroStation.Print.Tests
             }).ToArray();
             Assert.True(Task.WaitAll(printSets.Select(printSet => Task.Run(() => ClosePrintSet(printSet))).ToArray(), 60000), "a set's close did not return");
             Assert.All(workers, worker => Assert.True(worker.WaitForExit(10000)));
+        }
+
+        // The worker's SetPrinter reads the printer its client serializes (WorkerMicroStationProxy.SetPrinter); an array
+        // of any other type is refused before an object of it is made.
+        [Fact]
+        public void WorkerReadsOnlyAPrinter()
+        {
+            MethodInfo setPrinter = typeof(PrintManager).Assembly.GetType("Bentley.MicroStation.Print.PrintWorkerService").GetMethod("MarshalledCallback_SetPrinter", BindingFlags.NonPublic | BindingFlags.Static);
+            Func<object, bool> send = value =>
+            {
+                MemoryStream buffer = new MemoryStream();
+                new BinaryFormatter().Serialize(buffer, value);
+                MarshalledCallback callback = new MarshalledCallback(null, new object[] { buffer.ToArray() });
+                setPrinter.Invoke(null, new object[] { callback });
+                return callback.IsSuccess;
+            };
+            Assert.True(send(PrintSetFileTests.NewPrintSet(false).Printer));
+            Assert.False(send(new NotAPrinter()));
+            Assert.False(NotAPrinter.Made);
+        }
+
+        [Serializable]
+        public class NotAPrinter
+        {
+            internal static bool Made;
+
+            [OnDeserialized]
+            private void OnDeserialized(StreamingContext context)
+            {
+                Made = true;
+            }
         }
 
         internal static void ClosePrintSet(IPrintSet printSet)
