@@ -216,11 +216,11 @@ namespace Bentley
 					cmdline.Append(RegistryService.ExpandString(applSelectForm.ApplStartInfo.CommandLineArguments));
 				}
 			
-				// The location is quoted so a path with spaces stays one argument, e.g. C:\My
+				// The location is quoted (its own quotes escaped) so a path with spaces stays one argument, e.g. C:\My
 				// Files\a.dgn becomes "C:\My Files\a.dgn" after the arguments.
 				cmdline.Append(" ");
 				cmdline.Append("\"");
-				cmdline.Append(location);
+				cmdline.Append(RegistryService.EscapeArgument(location));
 				cmdline.Append("\"");
 			}			
 

@@ -12,7 +12,8 @@ namespace Bentley
     /// and builds their command lines. A command line value is named after the action ("EditCommandLine",
     /// "ViewCommandLine", "NewCommandLine"), else "CommandLine". In a command line, [SP:Column] stands for a column
     /// value of the document, $(DefaultSaveLocation) and $(Action) for the control's, and a switch "-x" or "/x"
-    /// followed by an empty "" value is removed.
+    /// followed by an empty "" value is removed. A value put in a command line (the document's location, a column value,
+    /// the default save location) has its quotes escaped, so that it stays the one argument its quotes make.
     /// </summary>
     public static class RegistryService
     {
@@ -63,12 +64,18 @@ namespace Bentley
 
         public static string ReplaceSPExpression(NameValueCollection paramList, string commandLine)
         {
-            return SPExpression.Replace(commandLine, m => paramList[m.Groups[1].Value] ?? "");
+            return SPExpression.Replace(commandLine, m => EscapeArgument(paramList[m.Groups[1].Value] ?? ""));
         }
 
         public static string ReplaceSystemMacro(string commandLine, OpenDocuments control)
         {
-            return commandLine.Replace("$(DefaultSaveLocation)", control.DefaultSaveLocation ?? "").Replace("$(Action)", control.strAction);
+            return commandLine.Replace("$(DefaultSaveLocation)", EscapeArgument(control.DefaultSaveLocation ?? "")).Replace("$(Action)", control.strAction);
+        }
+
+        /// <summary>A value to stand inside the quotes of a command line: its quotes, and the backslashes before them or at its end, escaped.</summary>
+        public static string EscapeArgument(string value)
+        {
+            return Regex.Replace(Regex.Replace(value, @"(\\*)""", @"$1$1\"""), @"(\\+)$", "$1$1");
         }
 
         public static string RemoveUnusedSwitch(string commandLine)

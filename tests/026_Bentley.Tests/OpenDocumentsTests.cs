@@ -21,6 +21,7 @@ namespace OpenDocumentsTests
         public readonly string Root;
         public bool Unauthorized;
         public bool NoWeb;
+        public string Title = "Bridge";
         public int Requests;
 
         public RpcServer()
@@ -48,7 +49,7 @@ namespace OpenDocumentsTests
                 else if (path.EndsWith("/_vti_rpc"))
                     body = "<html><head><title>vermeer RPC packet</title></head><body><p>method=url to web url:6.0.2.5523<p>webUrl=/sites/proj<p>fileUrl=Docs/plan.dgn</body></html>";
                 else if (path == "/sites/proj/_vti_bin/_vti_aut/author.dll")
-                    body = "<html><body><p>method=getDocsMetaInfo:6.0.2.5523<p>document_list=<ul><ul><li>document_name=Docs/plan.dgn<li>meta_info=<ul><li>Title<li>SW|Bridge<li>vti_author<li>SW|someone</ul></ul></ul></body></html>";
+                    body = "<html><body><p>method=getDocsMetaInfo:6.0.2.5523<p>document_list=<ul><ul><li>document_name=Docs/plan.dgn<li>meta_info=<ul><li>Title<li>SW|" + Title + "<li>vti_author<li>SW|someone</ul></ul></ul></body></html>";
                 else
                     context.Response.StatusCode = 404;
                 byte[] bytes = Encoding.UTF8.GetBytes(body);
@@ -120,6 +121,22 @@ namespace OpenDocumentsTests
                 string recorded = WaitFor(() => File.Exists(args) ? File.ReadAllText(args) : null);
                 // The empty -x "[SP:Missing]" switch is dropped.
                 Assert.Equal("-t|Bridge|" + location + "|", recorded);
+            }
+        }
+
+        // A column value with a quote in it (as the server sends it, HTML-encoded) reaches the program as the one argument
+        // its quotes in the command line make.
+        [Fact]
+        public void EditDocument2_PassesAColumnValueWithAQuoteAsOneArgument()
+        {
+            using (RpcServer server = new RpcServer { Title = "12&quot; Pipe" })
+            {
+                string args = RegisterRecorder();
+                string location = server.Root + "sites/proj/Docs/plan.dgn";
+
+                Assert.True(new OpenDocuments().EditDocument2("", location, ""));
+
+                Assert.Equal("-t|12\" Pipe|" + location + "|", WaitFor(() => File.Exists(args) ? File.ReadAllText(args) : null));
             }
         }
 
