@@ -521,11 +521,11 @@ namespace Bentley.DesignExplorer.ElementExplorer
         +---------------+---------------+---------------+---------------+---------------+------*/
         unsafe protected void ChangeTrackUpdateForDropAction (msElementDescr* newElem, msElementDescr* oldElem)
             {
-            if (null != newElem)
+            if (null != oldElem)
                 {
                 // Each descriptor chain is walked from its header's firstElem through h.next until
                 // null. Every element in the chain is handled, not just the head.
-                msElementDescr* current = newElem->h.firstElem;
+                msElementDescr* current = oldElem->h.firstElem;
                     
                 if (null != current)
                     {
@@ -538,9 +538,9 @@ namespace Bentley.DesignExplorer.ElementExplorer
                     }
                 }
                 
-            if (null != oldElem)
+            if (null != newElem)
                 {
-                msElementDescr* current = oldElem->h.firstElem;
+                msElementDescr* current = newElem->h.firstElem;
                     
                 if (null != current)
                     {

@@ -236,3 +236,48 @@ public class LinkTreeTests
         Assert.False (FindUsesForm.Process ("site.dgn", "Default", "Plan", "FINDUSES_TEST_UNDEFINED"));
     }
 }
+
+public class DropTests
+{
+    /// <summary>The model tree as 009 makes it, with the change tracking of a drop reachable.</summary>
+    private sealed class ModelTree : DgnModelProvider
+    {
+        public ModelTree (App app) : base (app, "Model", app, null)
+        {
+        }
+
+        public unsafe void Drop (msElementDescr* newElem, msElementDescr* oldElem)
+        {
+            ChangeTrackUpdateForDropAction (newElem, oldElem);
+        }
+    }
+
+    /// <summary>A descriptor chain of the one element.</summary>
+    private static unsafe void Describe (msElementDescr* descr, Element element)
+    {
+        descr->h.firstElem = descr;
+        descr->h.dgnModelRef = (Bentley.Ustn.DgnModelRef*) element.ModelRef.ToPointer ();
+        descr->h.elementRef = (IElementRef*) element.ElemRef.ToPointer ();
+    }
+
+    [Fact]
+    public unsafe void DropTakesTheReplacedElementOutOfTheTree ()
+    {
+        Explorer.Get ();
+        App app = new App ();
+        Element shape = new Element (ModelReference.Active, Element.ElementType.SHAPE);
+        ModelTree provider = new ModelTree (app);
+        provider.ModelHandle = new ModelHandle (ModelReference.Active);
+        NavigatorNode elements = provider.CreateRoot ().Children.Find (child => child.DomainAdapter is NavElementHeader);
+        Assert.Contains (elements.Children, child => shape == (child.DomainAdapter as NavElement)?.Element);
+
+        // The shape is dropped to a line, which replaces it.
+        Element line = new Element (ModelReference.Active, Element.ElementType.LINE);
+        msElementDescr dropped = new msElementDescr (), replaced = new msElementDescr ();
+        Describe (&dropped, line);
+        Describe (&replaced, shape);
+        provider.Drop (&dropped, &replaced);
+
+        Assert.DoesNotContain (elements.Children, child => shape == (child.DomainAdapter as NavElement)?.Element);
+    }
+}
