@@ -91,6 +91,23 @@ namespace StartPoint.Tests
         }
 
         [Fact]
+        public unsafe void PrintToFilePostUploadsTheTemporaryPrintDocumentSetThroughItsProperty()
+        {
+            StartPointUstationHooks.Login(m_library);
+            string printed = Path.Combine(m_library, "plan.plt");
+            File.WriteAllText(printed, "plot");
+            SPManagedDocument document = new SPManagedDocument();
+            document.ECDirNode = ECOMProvider.GetNodeByMoniker(m_library + "/Drawings");
+            document.LocalFilename = printed;
+            document.DocumentCreateState = MSDocumentState.NonEC;
+            StartPointUstationHooks.TempPrintSPManagedDocument = document;
+
+            Assert.Equal(0, StartPointUstationHooks.MSPrintToFilePost(0, null));
+            Assert.Equal("plot", File.ReadAllText(Path.Combine(m_library, "Drawings", "plan.plt")));
+            Assert.Null(StartPointUstationHooks.TempPrintSPManagedDocument);
+        }
+
+        [Fact]
         public void DownloadPerformanceTestStampsTheCheckOutOfItsFile()
         {
             string logDirectory = Path.Combine(m_library, "perf");

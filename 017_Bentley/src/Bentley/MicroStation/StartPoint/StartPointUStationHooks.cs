@@ -265,11 +265,11 @@ namespace Bentley.MicroStation.StartPoint
     {
       get
       {
-        return m_tempPrintDocument;
+        return m_tempPrintSPManagedDocument;
       }
       set
       {
-        m_tempPrintDocument = value;
+        m_tempPrintSPManagedDocument = value;
       }
     }
 

@@ -533,6 +533,7 @@ namespace Bentley.MicroStation.StartPoint
             string xpathExpr;
             Array spFileScopeNames;
             int maxSavedFiles;
+            string oldestSavedText;
             XmlNode fileInfoNode, UserPrefNode, newUserPrefNode;
             Exception exc = null;
 
@@ -555,16 +556,16 @@ namespace Bentley.MicroStation.StartPoint
                     xpathExpr = ".//" + fileInfoElement;
                     dialogXpathNode = fileInfoNode.SelectNodes(xpathExpr);
 
-                    // If the newest history entry already equals the previous value, the method
-                    // returns at once. Later history lists are not updated, and the save at the
-                    // end is skipped for that call.
+                    // If the newest history entry already equals the previous value, this
+                    // history list is left as it is and the next one is updated.
                     if ((0 < dialogXpathNode.Count) &&
                         (dialogXpathNode[0].InnerText.Equals(prevSPDefFileInfo[fileInfoElement])))
-                        return;
+                        continue;
 
                     // This shifts entries one place toward the end, starting from the last.
                     // Indices at or above the cap are never overwritten, and index 0 is left for
-                    // the new value.
+                    // the new value. The oldest entry is kept first, for the element appended below.
+                    oldestSavedText = (0 < dialogXpathNode.Count) ? dialogXpathNode[dialogXpathNode.Count - 1].InnerText : null;
                     for (i = dialogXpathNode.Count - 1; i > 0; i--)
                         if (i >= maxSavedFiles)
                             continue;
@@ -577,7 +578,7 @@ namespace Bentley.MicroStation.StartPoint
                     {
                         newFileInfoElement = UserPreferencesXmlDoc.CreateElement(fileInfoElement);
                         if (0 < dialogXpathNode.Count)
-                            newFileInfoElement.InnerText = dialogXpathNode[dialogXpathNode.Count - 1].InnerText;
+                            newFileInfoElement.InnerText = oldestSavedText;
                         else
                             newFileInfoElement.InnerText = prevSPDefFileInfo[fileInfoElement];
 
