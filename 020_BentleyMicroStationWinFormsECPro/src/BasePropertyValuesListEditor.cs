@@ -157,9 +157,9 @@ namespace Bentley.MicroStation.WinForms.ECPropertyPane
         {
             if (null == oSelected)
             {
-                // When nothing is selected, no write happens and no change events fire, but the
-                // empty string is still returned to the caller as the new value.
-                return string.Empty;
+                // When nothing is selected, no write happens and no change events fire, and null
+                // is returned so that the caller keeps the value it passed in.
+                return null;
             }
 
             string newValue;
@@ -249,9 +249,9 @@ namespace Bentley.MicroStation.WinForms.ECPropertyPane
                 edSvc.DropDownControl(listBox);
 
                 // Writes happen even if the user closes without changing anything. In that case
-                // the preselected item, or the empty string when nothing matched, is written
-                // again.
-                return UpdateToMatchSelectedListItem(propertyDescriptor, listBox.SelectedItem);
+                // the preselected item is written again; when nothing matched, nothing is written
+                // and the value passed in is returned.
+                return UpdateToMatchSelectedListItem(propertyDescriptor, listBox.SelectedItem) ?? value;
             }
             return null;
         }

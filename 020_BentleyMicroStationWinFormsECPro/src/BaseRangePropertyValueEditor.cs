@@ -174,7 +174,7 @@ namespace Bentley.MicroStation.WinForms.ECPropertyPane
                         IECValueContainer instance = propertyValue as IECValueContainer;
                         if (null != instance)
                         {
-                            pv = instance.GetPropertyValue(m_AccessString);
+                            pv = instance.GetPropertyValue(m_AccessString) ?? propertyValue;
                         }
                     }
                     // The stored value is clamped to Min..Max before being shown. For example,

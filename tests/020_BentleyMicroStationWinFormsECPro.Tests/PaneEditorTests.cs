@@ -127,4 +127,31 @@ public class PaneEditorTests
         key = Keys.Escape;
         Assert.Same (byLevel, new ColorEditor ().EditValue (null, service, byLevel, value, descriptor));
     }
+
+    private class NamesListEditor : BasePropertyValuesListEditor
+    {
+        public NamesListEditor () : base (null) { }
+
+        protected override void LoadPropertyList (System.ComponentModel.ITypeDescriptorContext context, object value, IECPropertyValue propertyValue, ECEnumerablePropertyDescriptor propertyDescriptor, IServiceProvider provider, ListBox pListBox)
+        {
+            pListBox.Items.Add ("Walls");
+            pListBox.Items.Add ("Doors");
+        }
+    }
+
+    private class MissingMemberRangeEditor : BaseRangePropertyValueEditor
+    {
+        public MissingMemberRangeEditor () : base ("Missing", 0, 255, 1, 10) { }
+    }
+
+    [Fact]
+    public void DropDownsClosedWithoutAPickKeepTheValue ()
+    {
+        DropDownService service = new DropDownService (control => { });
+        IECPropertyValue name = Value (ECObjects.StringType, "Roofs", null);
+        Assert.Equal ("Roofs", new NamesListEditor ().EditValue (null, service, name.NativeValue, name, new ECEnumerablePropertyDescriptor ("Value", name)));
+        Assert.Equal ("Roofs", name.StringValue);
+        IECPropertyValue number = Value (ECObjects.IntegerType, 300, null);
+        Assert.Equal (255, new MissingMemberRangeEditor ().EditValue (null, service, number.NativeValue, number, new ECEnumerablePropertyDescriptor ("Value", number)));
+    }
 }
