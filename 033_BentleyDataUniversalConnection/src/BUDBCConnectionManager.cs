@@ -866,7 +866,7 @@ namespace Bentley.Data.UniversalConnection
                 return maximumLength;
             }
 
-            tmpString = tmpCursor.cursorTable.Rows[tmpCursor.curRow][12].ToString();
+            tmpString = tmpCursor.cursorTable.Rows[tmpCursor.curRow][13].ToString();
             if("" != tmpString)
                 maximumLength = int.Parse(tmpString);
 

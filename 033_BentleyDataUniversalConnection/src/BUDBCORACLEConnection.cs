@@ -853,14 +853,14 @@ namespace Bentley.Data.UniversalConnection
                 case "DECIMAL":
 
                     {
-                        // A non-empty precision above 0 gives RealType. Otherwise a scale below 2
-                        // gives ShortType, so NUMBER(5,0) is RealType, while NUMBER with no
-                        // precision and scale 0 is ShortType.
-                        if ("" != dataPrec && int.Parse(dataPrec) > 0)
+                        // A non-empty scale above 0 gives RealType. Otherwise a precision below 2
+                        // gives ShortType, so NUMBER(5,2) is RealType, NUMBER(1,0) is ShortType,
+                        // and NUMBER(5,0), INTEGER or a plain NUMBER is IntegerType.
+                        if ("" != dataScale && int.Parse(dataScale) > 0)
                         {
                             retDb = BUDBCDBDataTypes.RealType;
                         }
-                        else if ("" != dataScale && int.Parse(dataScale) < 2)
+                        else if ("" != dataPrec && int.Parse(dataPrec) < 2)
                         {
                             retDb = BUDBCDBDataTypes.ShortType;
                         }

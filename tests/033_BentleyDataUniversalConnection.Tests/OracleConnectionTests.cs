@@ -119,7 +119,7 @@ namespace UniversalConnection.Tests
             m_conn.CloseQuery (column);
 
             Assert.Equal (BUDBCDBDataTypes.StringType, m_conn.GetColumnType ("parcel", "name "));
-            Assert.Equal (BUDBCDBDataTypes.ShortType, m_conn.GetColumnType ("parcel", "mslink"));
+            Assert.Equal (BUDBCDBDataTypes.IntegerType, m_conn.GetColumnType ("parcel", "mslink"));
             Assert.Equal (BUDBCDBDataTypes.RealType, m_conn.GetColumnType ("parcel", "area"));
             Assert.Equal (10, m_conn.GetColumnPrecision ("parcel", "area"));
             Assert.Equal (2, m_conn.GetColumnScale ("parcel", "area"));
@@ -134,6 +134,13 @@ namespace UniversalConnection.Tests
             Assert.Equal (BUDBCDBDataTypes.DecimalType, m_conn.GetDataColType (2, cursor));
             Assert.False (m_conn.GetDataColNullable (0, cursor));
             m_conn.CloseQuery (cursor);
+        }
+
+        [Fact]
+        public void NumericColumnWithPrecisionAndNoScaleIsInteger ()
+        {
+            m_conn.ExecuteQuery ("CREATE TABLE \"PARCEL\" (\"MSLINK\" numeric(10,0))");
+            Assert.Equal (BUDBCDBDataTypes.IntegerType, m_conn.GetColumnType ("parcel", "mslink"));
         }
 
         [Fact]
