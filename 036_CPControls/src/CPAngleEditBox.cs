@@ -20,6 +20,10 @@ namespace CPControls
 		/// </summary>
 		private double oldRadianValue;
 		private CPAngle angle;
+		/// <summary>
+		/// The text FormatValue last showed; Leave keeps the stored angle while the box still shows it.
+		/// </summary>
+		private string shownText = "";
 		[Browsable(false)]
 		public CPAngle Value
 		{
@@ -89,7 +93,7 @@ namespace CPControls
 			// empty Text.
 			if (angle.Radian==double.PositiveInfinity)
 			{
-				this.Text = "";
+				this.Text = shownText = "";
                 return;
             }
 			string format = "";
@@ -104,7 +108,7 @@ namespace CPControls
 			else format = "R";
 			// Decimals of zero or less adds no precision digit to the format.
 			if(Decimals>0) format += Decimals.ToString();
-            this.Text = angle.ToString(format);
+            this.Text = shownText = angle.ToString(format);
         }
 		private void CPAngleEditBox_KeyPress(object sender, KeyPressEventArgs e)
 		{
@@ -132,6 +136,12 @@ namespace CPControls
 			{
 				angle.Radian = double.PositiveInfinity;
                 return;
+			}
+			// Text left as shown (a mere focus change) keeps the angle at its full precision.
+			if (this.Text == shownText)
+			{
+				this.FormatValue();
+				return;
 			}
 			double value;
 			try 

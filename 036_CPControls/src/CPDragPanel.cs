@@ -494,10 +494,10 @@ namespace CPControls
                 if (CurrentControl is CPLabelReport)
                 {
                     
-                    // With Vertical only X changes; any other direction but Any changes only Y.
+                    // With Horizontal only X changes; any other direction but Any changes only Y.
                     if ((CurrentControl as ICPControlReport).MoveDirection == ControlReportMoveDirection.Any)
                         CurrentControl.Location = new Point(x, y);
-                    else if ((CurrentControl as ICPControlReport).MoveDirection == ControlReportMoveDirection.Vertical)
+                    else if ((CurrentControl as ICPControlReport).MoveDirection == ControlReportMoveDirection.Horizontal)
                         CurrentControl.Location = new Point(x, CurrentControl.Location.Y);
                     else
                         CurrentControl.Location = new Point(CurrentControl.Location.X, y);

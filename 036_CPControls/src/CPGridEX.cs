@@ -575,8 +575,8 @@ namespace CPControls
             }
 
             // Values are written straight into the bound objects' properties through reflection,
-            // so pasting applies only when BoundMode is not Bound.
-            if(this.BoundMode == BoundMode.Bound)
+            // so pasting applies only when BoundMode is not Unbound.
+            if(this.BoundMode == BoundMode.Unbound)
             {
                 return;
             }

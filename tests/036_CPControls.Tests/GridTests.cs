@@ -211,6 +211,19 @@ namespace CPControls.Tests
         }
 
         [Fact]
+        public void PasteFillsAGridInBoundMode()
+        {
+            using (TestGrid grid = new TestGrid { BoundMode = BoundMode.Bound })
+            {
+                Clipboard.SetText("zz");
+                grid.Row = 1;
+                grid.Col = 1;
+                grid.Press(Keys.Control | Keys.V);
+                Assert.Equal("zz", grid.Points[1].Code);
+            }
+        }
+
+        [Fact]
         public void PropertiesNotBrowsableMakeNoColumnsAndAreNotCopied()
         {
             using (CPGridEX grid = new CPGridEX())

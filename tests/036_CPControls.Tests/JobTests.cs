@@ -69,6 +69,19 @@ namespace CPControls.Tests
         }
 
         [Fact]
+        public void AngleBoxKeepsAFinerAngleSetFromCodeWhenOnlyFocusPasses()
+        {
+            CPAngleEditBox box = new CPAngleEditBox();
+            using (Show(box))
+            {
+                box.SetValue(0.123456789);
+                On(box, "OnEnter", EventArgs.Empty);
+                On(box, "OnLeave", EventArgs.Empty);
+                Assert.Equal(0.123456789, box.Value.Radian, 12);
+            }
+        }
+
+        [Fact]
         public void NumericBoxShowsItsUnitAndEmptyIsInfinity()
         {
             // as 097's designers set it up
@@ -128,6 +141,13 @@ namespace CPControls.Tests
                 header.EndDragging();
                 Assert.Equal(new Point(100, 20), label.Location);
                 Assert.False(header.Dragging);
+
+                // a label that moves vertically keeps its X
+                label.MoveDirection = ControlReportMoveDirection.Vertical;
+                header.InitDragging();
+                header.MoveControl(150, 40);
+                header.EndDragging();
+                Assert.Equal(new Point(100, 40), label.Location);
 
                 // written and read back as 040's report settings do: the type, then the control
                 label.ControlPosition = new CPPoint2D(25, 5);

@@ -37,6 +37,7 @@ namespace Janus.Windows.GridEX
             AllowDelete = InheritableBoolean.False;
             AllowAddNew = InheritableBoolean.False;
             SelectionMode = SelectionMode.SingleSelection;
+            BoundMode = BoundMode.Bound;
         }
 
         #region Settings
