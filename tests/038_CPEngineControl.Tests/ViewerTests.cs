@@ -402,6 +402,19 @@ namespace CPEngineControl.Tests
     public class DrawableRulesTests
     {
         [Fact]
+        public void TheAxesArrows_BaseCentresFaceDown()
+        {
+            // The axes gizmo builds its cylinder and cone with the base centre at the origin.
+            object axes = Activator.CreateInstance(typeof(CPOpenGLControl).Assembly.GetType("CPEngineControl.OpenGL.CPAxesGL"), new object[] { true });
+            foreach (string solid in new[] { "cylinder", "cone" })
+            {
+                object shape = axes.GetType().GetField(solid, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(axes);
+                object baseCentre = ((Array)shape.GetType().GetProperty("Vertices").GetValue(shape)).GetValue(0);
+                Assert.Equal(-OpenTK.Vector3.UnitZ, (OpenTK.Vector3)baseCentre.GetType().GetField("Normal").GetValue(baseCentre));
+            }
+        }
+
+        [Fact]
         public void TheCollection_RefusesInvalidItemsAndMovesOnlyPoints()
         {
             var d = new CPDrawableCollection();

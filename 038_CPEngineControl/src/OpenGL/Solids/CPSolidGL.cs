@@ -24,10 +24,10 @@ namespace CPEngineControl.OpenGL.Solids
         /// <param name="z">Z in world space</param>
         protected void SetVertex(int position, float x, float y, float z)
         {
-            // The normal points from the origin to the vertex, so a vertex at the origin gives an
-            // undefined normal.
+            // The normal points from the origin to the vertex. A vertex at the origin is the base
+            // centre of a solid built upward along +Z, so its normal points down.
             OpenTK.Vector3 pos = new OpenTK.Vector3(x, y, z);
-            OpenTK.Vector3 normal = OpenTK.Vector3.Normalize(pos);
+            OpenTK.Vector3 normal = pos == OpenTK.Vector3.Zero ? -OpenTK.Vector3.UnitZ : OpenTK.Vector3.Normalize(pos);
             Vertices[position] = new VertexP3N3T2 { Position = pos, Normal = normal };
         }
 
