@@ -168,6 +168,21 @@ namespace TortaTix.Tests
             Assert.Null(v.GetGradeElevationAt(20, CarriagewaySide.Left));
             Assert.Equal(100, so.GetStake(40).GetGrade(v.Guid, CarriagewaySide.Left).Value, 6);
         }
+
+        [Fact]
+        public void CopiedCurvePointKeepsItsOwnCurveLengths()
+        {
+            // A circular curve point of 100 m, copied as the superelevation records are, then the copy's lengths read again.
+            var info = new CPInfoPHISuper();
+            info.SetPhiType(PihType.Circular);
+            info.CurveLengths.Add(100);
+            var infos = new CPInfoPHISuperCollection { info };
+            var copy = new CPInfoPHISuperCollection(infos);
+            copy[0].CurveLengths.Clear();
+            copy[0].CurveLengths.Add(40);
+            Assert.Equal(100, infos[0].GetTotalLength(), 6);
+            Assert.Equal(40, copy[0].GetTotalLength(), 6);
+        }
     }
 
     public class SectionsAndVolumesTests
@@ -428,6 +443,16 @@ namespace TortaTix.Tests
         }
 
         [Fact]
+        public void ASavedSessionKeepsItsDate()
+        {
+            CPSurveyFieldbook book = Book();
+            book.SurveySessions[0].Date = new DateTime(2020, 5, 4);
+            var loaded = new CPSurveyFieldbook(null);
+            loaded.ReadFromMemory(book.SaveToMemory());
+            Assert.Equal(new DateTime(2020, 5, 4), loaded.SurveySessions[0].Date);
+        }
+
+        [Fact]
         public void RadialShotsFromAnInformedStation()
         {
             var station = new CPSurveyStation("E1", "", 1.5) { Point = new CPPoint3D(1000, 1000, 100), BackAzimuth = new CPAzimuth(0.0) };
@@ -639,6 +664,31 @@ namespace TortaTix.Tests
             datum.CartesianToGeodetic(x, y, z, ref lat, ref lon, ref h);
             Assert.Equal(10, lat, 6);
             Assert.Equal(-120, lon, 6);
+        }
+
+        [Fact]
+        public void UtmToGeodeticAnglesReportSuccess()
+        {
+            // The angle form, as the parcel and coordinate conversions call it.
+            CPDatumClass datum = Wgs84(-45);
+            double n = 0, e = 0;
+            datum.GeodeticToUtm(ref n, ref e, -23.5, -46.6, -45);
+            CPAngle lat = new CPAngle(), lon = new CPAngle();
+            Assert.True(datum.UTMToGeodetic(ref lat, ref lon, e, n));
+            Assert.Equal(-23.5, lat.Radian * 180 / Math.PI, 8);
+            Assert.Equal(-46.6, lon.Radian * 180 / Math.PI, 8);
+        }
+
+        [Fact]
+        public void MeridianConvergenceInAnotherZoneKeepsTheDatumMeridian()
+        {
+            // The convergence at 51.5° W works in that point's zone (meridian 51° W); the datum stays on 45° W.
+            CPDatumClass datum = Wgs84(-45);
+            datum.CalculateMeridianConvergence(-23.5 * Math.PI / 180, -51.5 * Math.PI / 180);
+            double n = 0, e = 0, lat = 0, lon = 0;
+            datum.GeodeticToUtm(ref n, ref e, -23.5, -46.6, -45);
+            datum.UTMToGeodetic(ref lat, ref lon, e, n);
+            Assert.Equal(-46.6, lon, 8);
         }
     }
 

@@ -30,6 +30,14 @@ namespace TortaTix.Tests
             Assert.Equal("1+250.500", name);
             Assert.Equal(1250.5, CPStakeFormatter.Parse(name, StakingNotation.Km1, 1000), 6);
         }
+
+        [Fact]
+        public void KilometricTenStationRoundTrips()
+        {
+            string name = CPStakeFormatter.ToString(1250.5, StakingNotation.Km2, 20);
+            Assert.Equal("12.0+50.500", name);
+            Assert.Equal(1250.5, CPStakeFormatter.Parse(name, StakingNotation.Km2, 20), 6);
+        }
     }
 
     public class StatisticsTests
@@ -56,6 +64,23 @@ namespace TortaTix.Tests
 
             // A segment that stops before the parabola gives nothing.
             Assert.Equal(0, parabola.Intersection(new CPLine(new CPPoint3D(-10, -1, 0), new CPPoint3D(10, -1, 0)), new Collection<CPPoint3D>()));
+        }
+
+        [Theory]
+        [InlineData(ClothoidSense.Left)]
+        [InlineData(ClothoidSense.Right)]
+        public void PointProjectsOntoSpiralOfEitherSense(ClothoidSense sense)
+        {
+            // A 100 m spiral (A 100 into R 100) heading north; a point 3 m off it at 10 m projects back there, and a point
+            // behind its start does not project.
+            var spiral = new CPClothoid(100, 100) { ClothoidSense = sense };
+            CPPoint3D onSpiral = spiral.GetPointAt(10);
+            CPPoint3D projected;
+            double length;
+            spiral.PointProjection(new CPPoint3D(onSpiral, spiral.GetAzimuthAt(10).Radian + Math.PI / 2, 3), out projected, out length);
+            Assert.Equal(10, length, 3);
+            Assert.True(projected.GetDistance(onSpiral) < 0.001);
+            Assert.Equal(double.PositiveInfinity, spiral.GetInteractiveLength(new CPPoint3D(1, -5, 0)));
         }
 
         [Fact]

@@ -1702,7 +1702,7 @@ namespace TortaTix.BasicObjects
             {
                 _tempResult2 = GetPointAt(L1);
                 coordCenter = GetCenterAt(L1);
-                angR = new CPAzimuth(coordCenter, _tempResult2);
+                angR = new CPAzimuth(_tempResult2, coordCenter);
                 angP = new CPAzimuth(_tempResult2, pt);
             }
             objSide = angR.CompareWith(angP, 5);
@@ -1710,7 +1710,7 @@ namespace TortaTix.BasicObjects
                 return L1;
 
             if ((ClothoidSense == ClothoidSense.Left && objSide == PointPosition.Left) ||
-                (ClothoidSense == ClothoidSense.Left && objSide == PointPosition.Right))
+                (ClothoidSense == ClothoidSense.Right && objSide == PointPosition.Right))
                 return double.PositiveInfinity;
 
             dLength = L1; //first limit L1
@@ -1723,7 +1723,7 @@ namespace TortaTix.BasicObjects
                 dInterval = (dResult + dLength) / 2.0; //middle of the interval
                 _tempResult2 = GetPointAt(dInterval);
                 coordCenter = GetCenterAt(dInterval);
-                angR = new CPAzimuth(coordCenter, _tempResult2);
+                angR = new CPAzimuth(_tempResult2, coordCenter);
                 angP = new CPAzimuth(_tempResult2, pt);
                 objSide = angR.CompareWith(angP, 5);
                 if (objSide == PointPosition.Aligned)

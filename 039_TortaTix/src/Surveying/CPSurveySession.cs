@@ -9,7 +9,7 @@ using TortaTix.Surveying.Coordinates;
 namespace TortaTix.Surveying
 {
   /// <summary>
-  /// Date is not serialized, so after loading it keeps the constructor's value of today.
+  /// Date is serialized from version 2; a session of an older stream keeps the constructor's value of today.
   /// </summary>
   public class CPSurveySession : CPNameable
   {
@@ -51,8 +51,8 @@ namespace TortaTix.Surveying
     }
 
     /// <summary>
-    /// Order: base, operator, equipment, theodolite, stations. It must stay in step with
-    /// SerializeOut.
+    /// Order: base, operator, equipment, theodolite, stations, then the date from version 2. It
+    /// must stay in step with SerializeOut.
     /// </summary>
     public override void SerializeIn(BinaryReader binaryStream)
     {
@@ -61,15 +61,20 @@ namespace TortaTix.Surveying
       this.Equipment.SerializeIn(binaryStream);
       this.Theodolite.SerializeIn(binaryStream);
       this.Stations.SerializeIn(binaryStream);
+      if (Version >= 2)
+        this.Date = new DateTime(binaryStream.ReadInt64());
     }
 
     public override void SerializeOut(BinaryWriter binaryStream)
     {
+      // The version is set before the base writes it, so readers expect the date.
+      Version = 2;
       base.SerializeOut(binaryStream);
       binaryStream.Write(this.OperatorName);
       this.Equipment.SerializeOut(binaryStream);
       this.Theodolite.SerializeOut(binaryStream);
       this.Stations.SerializeOut(binaryStream);
+      binaryStream.Write(this.Date.Ticks);
     }
 
     /// <summary>

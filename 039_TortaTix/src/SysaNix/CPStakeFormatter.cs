@@ -111,7 +111,7 @@ namespace SysaNix
                         progressive = stake * 1000 + rest;
                         break;
                     case StakingNotation.Km2:
-                        progressive = stake * 1000 + rest;
+                        progressive = stake * 100 + rest;
                         break;
                     case StakingNotation.Km3:
                         progressive = stake;

@@ -78,9 +78,7 @@ namespace TortaTix.Roads.Super
             TangentRunOut = info.TangentRunOut;
             TangentRunOutNeeded = info.TangentRunOutNeeded;
 
-            // The list is shared, not copied, so changing CurveLengths on the copy also changes
-            // the source.
-            CurveLengths = info.CurveLengths;
+            CurveLengths = new List<double>(info.CurveLengths);
         }
 
         public void SetPihName(string name)

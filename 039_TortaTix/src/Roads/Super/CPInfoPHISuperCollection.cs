@@ -18,8 +18,8 @@ namespace TortaTix.Roads.Super
             Version = 1;
         }
         /// <summary>
-        /// Deep copy: each record is cloned, though the clones still share their CurveLengths
-        /// lists; a null source gives an empty list.
+        /// Deep copy: each record is cloned with its own CurveLengths list; a null source gives
+        /// an empty list.
         /// </summary>
         public CPInfoPHISuperCollection(CPInfoPHISuperCollection infoArray)
         {

@@ -249,15 +249,15 @@ namespace TortaTix.Surveying.GeoDatum
 		/// <param name="longitudeRad"></param>
 		/// <returns></returns>
 		public double CalculateMeridianConvergence(double latitudeRad, double longitudeRad) {
-			// aux refers to the same object as centralMeridian, so setting Radian below also
-			// changes the value restored afterwards; only the hemisphere is truly saved and
-			// restored.
+			// The zone meridian below is set on a copy, so the meridian and hemisphere in use are
+			// restored afterwards unchanged.
 			CPAngle aux = centralMeridian;
+			centralMeridian = new CPAngle(aux);
 			Hemisphere auxHemisphere = hemisphere;
 			double longitudeDeg = longitudeRad / CPConstants.RADTODEGREE;
 			double signalAux = (longitudeDeg < 0.0 ? -1.0 : 1.0);
 			// Zone central meridian, 6° zones centred 3° in, for example longitude -45.5 gives
-			// (7 * 6 - 3) * -1 = -39 degrees, stored in radians.
+			// (8 * 6 - 3) * -1 = -45 degrees, stored in radians.
 			centralMeridian.Radian = (((int)(Math.Abs(longitudeDeg) / 6.0) + 1) * 6 - 3) * signalAux * CPConstants.RADTODEGREE;
 			hemisphere = (latitudeRad < 0.0 ? Hemisphere.Southern : Hemisphere.Northern);
 			double meridConv = CalculateConvergence(latitudeRad, longitudeRad);
@@ -463,6 +463,7 @@ namespace TortaTix.Surveying.GeoDatum
 				latitud.AcceptSign = longitud.AcceptSign = true;
 				latitud.Radian = latitudeDecimalDegree * CPConstants.RADTODEGREE;
 				longitud.Radian = longitudDecimalDegree * CPConstants.RADTODEGREE;
+				return true;
 			}
 			return false;
 		}
