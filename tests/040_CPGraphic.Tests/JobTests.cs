@@ -4,6 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using CPEngineControl.Drawable;
+using CPGraphic.Attribute;
 using CPGraphic.Document;
 using CPGraphic.Document.Settings;
 using CPGraphic.GraphObject;
@@ -235,6 +236,53 @@ namespace CPGraphic.Tests
         }
 
         [Fact]
+        public void CutAndFillOffsetsKeepEveryStakeAtItsElevation()
+        {
+            CPProjectDoc project = new CPProjectDoc("Road", "survey");
+            CPGraphDocRoad road = new CPGraphDocRoad(project, project.Settings, "R1", "");
+            CPVAlignment v = StraightRoadProfile(road);
+            CPStakeout stakeout = v.Stakeout;
+            string err = "";
+            v.LeftOrSinglePivs.Add(new CPPivPoint(0, 100, v));
+            v.LeftOrSinglePivs.Add(new CPPivPoint(stakeout.GetLastStakeProgressive(), 110, v));
+            Assert.True(v.LeftOrSinglePivs.Calculate(v.LeftOrSingleCurves, ref err), err);
+            foreach (CPStake s in stakeout.GetStakes())
+            {
+                var terrain = new CPSectionProfile(ProfileType.NaturalTerrain);
+                terrain.Points.Add(new CPSectionProfilePoint(-30, 105, TemplateCode.None));
+                terrain.Points.Add(new CPSectionProfilePoint(30, 105, TemplateCode.None));
+                s.ProfileCollection.AddProfile(terrain);
+            }
+            var sections = new CPSections(v, "S", "", DateTime.Now, "");
+            sections.AddInfo(new CPSectionProfileInfo(ProfileType.NaturalTerrain));
+            sections.AddInfo(new CPSectionProfileInfo(ProfileType.Project));
+            foreach (CPStake s in new[] { stakeout.GetStakes()[0], stakeout.GetStake(stakeout.GetLastStakeProgressive()) })
+                v.TemplateSequence.Steps.Add(new CPTemplateStep { Stake = s, Template = new CPTemplate { Name = "st 1" } });
+            string dir = Path.GetDirectoryName(typeof(RoadTests).Assembly.Location);
+            string missing = "";
+            Assert.Equal(CPTemplateObject.CodeError.Success, sections.CalculateProject(Path.GetFullPath(Path.Combine(dir, "..", "..", "..", "039_TortaTix", "src", "Data", "TG3D.tpl")), ref missing));
+
+            // The slopes meet the flat terrain at 105, so every stake's offset point lies at 105.
+            road.Settings.RoadSettings.SectionSettings.Platform = ShowPlatform.Design;
+            road.Settings.RoadSettings.SectionSettings.DiferentiateCutAndFill = true;
+            road.GenerateHAlignmentObjects(new CPObjectFilter(ObjectTypeFilter.HorizontalAlignment, road, false), 0, 200, sections);
+            CPLayer layer = road.LayerCollection.GetLayer("Offset", road.Guid);
+            List<CPGraphPolyline> offsets = layer.ObjectCollection.Cast<CPGraphPolyline>().ToList();
+            foreach (CPStake s in stakeout.GetStakes())
+                Assert.Equal(new[] { 105.0, 105.0 }, offsets.SelectMany(o => o.Polyline.Points).Where(p => Math.Abs(p.X - s.Position.X) < 1e-6).Select(p => Math.Round(p.Z, 6)).ToArray());
+
+            // Cut at the stakes 0 and 20, fill at 40 and 60: the fill part runs from the join at
+            // 30 through the stake at 40.
+            var offset = new List<CPSectionProfilePoint>();
+            for (int i = 0; i < 4; i++)
+                offset.Add(new CPSectionProfilePoint(5, 105, TemplateCode.EmbankmentOffset, i < 2 ? -1 : 1) { X = 20 * i, Y = 5 });
+            layer.ObjectCollection.Clear();
+            typeof(CPGraphDocRoad).GetMethod("GenerateDifferentiatedOffset", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(road, new object[] { layer, (CPStyleLine)offsets[0].Style, (CPStyleLine)offsets[1].Style, offset });
+            Assert.Equal(new[] { "0 20 30", "30 40 60" }, layer.ObjectCollection.Cast<CPGraphPolyline>().Select(o => string.Join(" ", o.Polyline.Points.Select(p => p.X))).ToArray());
+        }
+
+        [Fact]
         public void CrossSectionSkipsAProfileWhosePointsHaveNoElevation()
         {
             CPProjectDoc project = new CPProjectDoc("Road", "survey");
@@ -282,6 +330,40 @@ namespace CPGraphic.Tests
                 Assert.True(Math.Abs(points[0].X - first.X) < 0.01 && Math.Abs(points[0].Y - first.Y) < 0.01, spiral.CurveType + " starts at " + points[0]);
                 Assert.True(Math.Abs(points.Last().X - last.X) < 0.01 && Math.Abs(points.Last().Y - last.Y) < 0.01, spiral.CurveType + " ends at " + points.Last());
             }
+        }
+
+        [Fact]
+        public void TheAlignmentBandDrawsAClockwiseCompoundCurveOnOneSide()
+        {
+            CPProjectDoc project = new CPProjectDoc("Road", "survey");
+            CPGraphDocRoad road = new CPGraphDocRoad(project, project.Settings, "R1", "");
+            CPHAlignment h = road.HAlignment;
+            h.Phis.Add(new CPPhiPoint(new CPPoint3D(0, 0, 0), h));
+            h.Phis.Add(new CPPhiRoundedSpiral(PihType.CompoundRounded, new CPPoint3D(400, 0, 0), h, "V1") { Radius = 300, Radius2 = 150, A = 150, A2 = 100, Ai = 120, CentralAngle = new TortaTix.General.CPAngle(0.3) });
+            h.Phis.Add(new CPPhiPoint(new CPPoint3D(400, -400, 0), h));
+            string err = "";
+            Assert.True(h.Phis.CalculateCurves(0, ref err), err);
+            Assert.Contains(h.Curves.Cast<CPCurveH>(), c => c.CurveType == CurveHType.MiddleSpiral && c.CurveSense == CurveHSense.Right);
+            CPStakeout stakeout = new CPStakeout(h);
+            h.Stakeouts.Add(stakeout);
+            Assert.True(stakeout.CalculateStakes(double.PositiveInfinity, double.PositiveInfinity, 20, ref err), err);
+            CPVAlignment v = new CPVAlignment(stakeout, "V", "");
+            stakeout.VerticalAlignCollection.Add(v);
+            v.LeftOrSinglePivs.Add(new CPPivPoint(0, 100, v));
+            v.LeftOrSinglePivs.Add(new CPPivPoint(stakeout.GetLastStakeProgressive(), 110, v));
+            Assert.True(v.LeftOrSinglePivs.Calculate(v.LeftOrSingleCurves, ref err), err);
+            CPGraphDoc drawing = new CPGraphDoc(project, "Plan", "", project.Settings, GraphDocType.Base, "", 0L, true, true);
+            project.DefaultDrawingDoc = drawing;
+            CPStyleSheetStyle sheet = (CPStyleSheetStyle)drawing.StyleCollection.GetCurrentStyle(StyleType.SheetStyle);
+            Assert.NotNull(road.GenerateVerticalAlignmentObjects(new CPObjectFilter(ObjectTypeFilter.VerticalAlignment, v, false), CarriagewaySide.Left, sheet.GetSheetAttribute(0), null, null));
+
+            // Every element turns right, so each sheet's diagram stays between the tangent level
+            // and the level 3 below it.
+            List<CPGraphPolyline> band = road.LayerCollection.Layers.Cast<CPLayer>().SelectMany(l => l.ObjectCollection.Cast<CPGraphObject>())
+                .OfType<CPGraphPolyline>().Where(p => p.Style.Name == "Frame_marker_style Alignment").ToList();
+            Assert.NotEmpty(band);
+            foreach (CPGraphPolyline p in band)
+                Assert.InRange(p.Polyline.Points.Max(q => q.Y) - p.Polyline.Points.Min(q => q.Y), 0, 3.000001);
         }
 
         [Fact]
@@ -335,6 +417,56 @@ namespace CPGraphic.Tests
             Assert.NotNull(read.DrawingSettings.StyleCollection.GetStyle(StyleType.Line, "Kerb"));
             Assert.Equal("Kerb", read.DrawingSettings.StyleCollection.GetCurrentStyle(StyleType.Line).Name);
             Assert.Equal(stream.Length, stream.Position);
+        }
+    }
+
+    public class SettingsFieldsTests
+    {
+        [Fact]
+        public void ASheetWithTheMeshOffReadsBackWithoutIt()
+        {
+            CPSettings settings = new CPSettings(null);
+            CPAttributeSheet sheet = new CPAttributeSheet(settings.DrawingSettings) { ShowMesh = false };
+            MemoryStream stream = new MemoryStream();
+            sheet.SerializeOut(new BinaryWriter(stream));
+            stream.Position = 0;
+            CPAttributeSheet read = new CPAttributeSheet(settings.DrawingSettings);
+            read.SerializeIn(new BinaryReader(stream));
+            Assert.Equal(stream.Length, stream.Position);
+            Assert.True(sheet.Equals(read));
+
+            // As written before the flag was stored: version 1 and no flag at the end.
+            byte[] old = stream.ToArray();
+            old[0] = 1;
+            Array.Resize(ref old, old.Length - 1);
+            read = new CPAttributeSheet(settings.DrawingSettings);
+            read.SerializeIn(new BinaryReader(new MemoryStream(old)));
+            Assert.True(read.ShowMesh);
+            Assert.Equal("E=", read.VerticalLabel);
+        }
+
+        [Fact]
+        public void APointWithTheElevationSeparatorOffReadsBackWithoutIt()
+        {
+            CPSettings settings = new CPSettings(null);
+            CPPointProperties point = settings.SurveyingSettings.FieldbookSettings.StationPoint;
+            point.ShowSeparator = false;
+            MemoryStream stream = new MemoryStream();
+            point.SerializeOut(new BinaryWriter(stream));
+            stream.Position = 0;
+            CPPointProperties read = settings.SurveyingSettings.FieldbookSettings.AuxiliaryPoint;
+            read.SerializeIn(new BinaryReader(stream), settings.DrawingSettings.SymbolCollection);
+            Assert.Equal(stream.Length, stream.Position);
+            Assert.False(read.ShowSeparator);
+
+            // As written before the flag was stored: version 1 and no flag at the end.
+            byte[] old = stream.ToArray();
+            old[0] = 1;
+            Array.Resize(ref old, old.Length - 1);
+            read = new CPPointProperties(point, settings.DrawingSettings) { ShowSeparator = true, Decimals = 5 };
+            read.SerializeIn(new BinaryReader(new MemoryStream(old)), settings.DrawingSettings.SymbolCollection);
+            Assert.True(read.ShowSeparator);
+            Assert.Equal(point.Decimals, read.Decimals);
         }
     }
 

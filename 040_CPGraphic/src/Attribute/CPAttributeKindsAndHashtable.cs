@@ -615,7 +615,7 @@ namespace CPGraphic.Attribute
     {
       base.SerializeIn(binStream);
 
-      if (Version == 1)
+      if (Version >= 1)
       {
         Height = binStream.ReadDouble();
         Width = binStream.ReadDouble();
@@ -630,11 +630,17 @@ namespace CPGraphic.Attribute
         ShowRightLabel = binStream.ReadBoolean();
         HorizontalLabel = binStream.ReadString();
         VerticalLabel = binStream.ReadString();
+        // Version 1 streams end before ShowMesh, so it keeps its constructor value there.
+        if (Version >= 2)
+          ShowMesh = binStream.ReadBoolean();
       }
     }
 
     public override void SerializeOut(BinaryWriter binStream)
     {
+      // Version 2 adds ShowMesh at the end; stamping it before the header is written tells
+      // SerializeIn to read it.
+      Version = 2;
       base.SerializeOut(binStream);
 
       binStream.Write(Height);
@@ -648,6 +654,7 @@ namespace CPGraphic.Attribute
       binStream.Write(ShowRightLabel);
       binStream.Write(HorizontalLabel);
       binStream.Write(VerticalLabel);
+      binStream.Write(ShowMesh);
     }
 
     #endregion

@@ -384,9 +384,9 @@ namespace CPGraphic.Document
                         info.L = clot2.Length;
                         info.A = clot2.A;
                         if (clot2.CurveSense == CurveHSense.Right)
-                            info.PtStart = new CPPoint3D(clot2.StartProgressive, 0, h);
-                        else
                             info.PtStart = new CPPoint3D(clot2.StartProgressive, 0, -h);
+                        else
+                            info.PtStart = new CPPoint3D(clot2.StartProgressive, 0, h);
                         info.PtEnd = new CPPoint3D(clot2.StartProgressive + clot2.Length, 0, 0);
                         break;
                 }

@@ -392,6 +392,7 @@ namespace CPGraphic.Document
             bool sameSignal = true;
             CPStake stake;
             CPSectionProfilePoint point;
+            double? z;
 
             foreach(CPSectionProfileProject profile in profiles)
             {
@@ -425,15 +426,17 @@ namespace CPGraphic.Document
                     }
                 }
 
+                z = point.Elevation;
+
                 point.Position = new CPPoint3D(stake.Position, stake.Azimuth, -(double)point.Distance);
 
-                if (point.Elevation == null)
+                if (z == null)
                 {
                     sameSignal = false;
                 }
 
                 //Offset point
-                point.Position.Z = point.Elevation == null ? Double.PositiveInfinity : (double)point.Elevation;
+                point.Position.Z = z == null ? Double.PositiveInfinity : (double)z;
 
                 leftOffset.Add(point);
 
@@ -455,15 +458,17 @@ namespace CPGraphic.Document
                     }
                 }
 
+                z = point.Elevation;
+
                 point.Position = new CPPoint3D(stake.Position, stake.Azimuth, -(double)point.Distance);
 
-                if(point.Elevation == null)
+                if(z == null)
                 {
                     sameSignal = false;
                 }
 
                 //Offset point
-                point.Position.Z = point.Elevation == null ? Double.PositiveInfinity : (double)point.Elevation;
+                point.Position.Z = z == null ? Double.PositiveInfinity : (double)z;
 
                 rightOffset.Add(point);
             }
@@ -551,8 +556,9 @@ namespace CPGraphic.Document
             foreach (CPSectionProfilePoint point in offset)
             {
                 // When the sign flips, the segment is closed at the midpoint between the last
-                // point and the new one, and the next segment starts from that same midpoint so
-                // the two colours meet. Example: X values 10 and 14 give a join at 12.
+                // point and the new one, and the next segment starts from that same midpoint and
+                // goes on to the new point, so the two colours meet. Example: X values 10 and 14
+                // give a join at 12.
                 if (point.Signal != signal)
                 {
                     // This assumes the segment is not empty, which holds because the first point
@@ -574,6 +580,7 @@ namespace CPGraphic.Document
                     polyline = new CPPolyline();
 
                     polyline.Points.Add(new CPPoint3D(meanPoint));
+                    polyline.Points.Add(new CPPoint3D(point.X, point.Y, (double)point.Elevation));
 
                     signal = point.Signal;
                 }

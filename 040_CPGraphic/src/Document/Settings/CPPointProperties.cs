@@ -127,9 +127,9 @@ namespace CPGraphic.Document.Settings
         {
             base.SerializeIn(binStream);
 
-            // Fields are read only when the base Version is 1. Any other version leaves the
-            // constructor values and consumes none of this class's bytes.
-            if (this.Version == 1)
+            // Fields are read only when the base Version is 1 or later; version 2 adds
+            // ShowSeparator at the end.
+            if (this.Version >= 1)
             {
                 this.ShowSymbol = binStream.ReadBoolean();
                 this.SymbolProperties.SerializeIn(binStream, symbols);
@@ -141,10 +141,14 @@ namespace CPGraphic.Document.Settings
                 this.DescriptionAttributeFont.SerializeIn( binStream );
 
                 this.ShowElevationAttribute = binStream.ReadBoolean();
-                // ShowSeparator is not part of the stream. After loading it keeps its constructor
-                // value, which is true for new objects or the source's value for copies.
                 this.Decimals = binStream.ReadByte();
                 this.ElevationAttributeFont.SerializeIn( binStream );
+                // A version 1 stream has no ShowSeparator. After loading it keeps its constructor
+                // value, which is true for new objects or the source's value for copies.
+                if (this.Version >= 2)
+                {
+                    this.ShowSeparator = binStream.ReadBoolean();
+                }
             }
         }
         /// <summary>
@@ -158,6 +162,8 @@ namespace CPGraphic.Document.Settings
 
         public override void SerializeOut(System.IO.BinaryWriter binStream)
         {
+            // Version 2 adds ShowSeparator at the end; it is stamped before the header is written.
+            this.Version = 2;
             base.SerializeOut(binStream);
 
             binStream.Write(this.ShowSymbol);
@@ -172,6 +178,7 @@ namespace CPGraphic.Document.Settings
             binStream.Write(this.ShowElevationAttribute);
             binStream.Write(this.Decimals);
             this.ElevationAttributeFont.SerializeOut(binStream);
+            binStream.Write(this.ShowSeparator);
         }
 
         public override string ToString()
