@@ -201,12 +201,10 @@ namespace CPGraphic.Tests
             return v;
         }
 
-        [Fact]
-        public void CrossSectionOfTheCurrentStakeIsDrawn()
+        /// <summary>The profile graded from 100 to 110 over flat terrain at the given elevation, and its project sections
+        /// calculated with the shipped template library.</summary>
+        private static CPSections CalculatedSections(CPVAlignment v, double terrainElevation)
         {
-            CPProjectDoc project = new CPProjectDoc("Road", "survey");
-            CPGraphDocRoad road = new CPGraphDocRoad(project, project.Settings, "R1", "");
-            CPVAlignment v = StraightRoadProfile(road);
             CPStakeout stakeout = v.Stakeout;
             string err = "";
             v.LeftOrSinglePivs.Add(new CPPivPoint(0, 100, v));
@@ -215,8 +213,8 @@ namespace CPGraphic.Tests
             foreach (CPStake s in stakeout.GetStakes())
             {
                 var terrain = new CPSectionProfile(ProfileType.NaturalTerrain);
-                terrain.Points.Add(new CPSectionProfilePoint(-30, 101, TemplateCode.None));
-                terrain.Points.Add(new CPSectionProfilePoint(30, 101, TemplateCode.None));
+                terrain.Points.Add(new CPSectionProfilePoint(-30, terrainElevation, TemplateCode.None));
+                terrain.Points.Add(new CPSectionProfilePoint(30, terrainElevation, TemplateCode.None));
                 s.ProfileCollection.AddProfile(terrain);
             }
             var sections = new CPSections(v, "S", "", DateTime.Now, "");
@@ -227,6 +225,17 @@ namespace CPGraphic.Tests
             string dir = Path.GetDirectoryName(typeof(RoadTests).Assembly.Location);
             string missing = "";
             Assert.Equal(CPTemplateObject.CodeError.Success, sections.CalculateProject(Path.GetFullPath(Path.Combine(dir, "..", "..", "..", "039_TortaTix", "src", "Data", "TG3D.tpl")), ref missing));
+            return sections;
+        }
+
+        [Fact]
+        public void CrossSectionOfTheCurrentStakeIsDrawn()
+        {
+            CPProjectDoc project = new CPProjectDoc("Road", "survey");
+            CPGraphDocRoad road = new CPGraphDocRoad(project, project.Settings, "R1", "");
+            CPVAlignment v = StraightRoadProfile(road);
+            CPStakeout stakeout = v.Stakeout;
+            CPSections sections = CalculatedSections(v, 101);
 
             sections.CurrentStake = stakeout.GetStake(0);
             CPObjectFilter filter = new CPObjectFilter(ObjectTypeFilter.SectionStakeout, sections, false);
@@ -242,25 +251,7 @@ namespace CPGraphic.Tests
             CPGraphDocRoad road = new CPGraphDocRoad(project, project.Settings, "R1", "");
             CPVAlignment v = StraightRoadProfile(road);
             CPStakeout stakeout = v.Stakeout;
-            string err = "";
-            v.LeftOrSinglePivs.Add(new CPPivPoint(0, 100, v));
-            v.LeftOrSinglePivs.Add(new CPPivPoint(stakeout.GetLastStakeProgressive(), 110, v));
-            Assert.True(v.LeftOrSinglePivs.Calculate(v.LeftOrSingleCurves, ref err), err);
-            foreach (CPStake s in stakeout.GetStakes())
-            {
-                var terrain = new CPSectionProfile(ProfileType.NaturalTerrain);
-                terrain.Points.Add(new CPSectionProfilePoint(-30, 105, TemplateCode.None));
-                terrain.Points.Add(new CPSectionProfilePoint(30, 105, TemplateCode.None));
-                s.ProfileCollection.AddProfile(terrain);
-            }
-            var sections = new CPSections(v, "S", "", DateTime.Now, "");
-            sections.AddInfo(new CPSectionProfileInfo(ProfileType.NaturalTerrain));
-            sections.AddInfo(new CPSectionProfileInfo(ProfileType.Project));
-            foreach (CPStake s in new[] { stakeout.GetStakes()[0], stakeout.GetStake(stakeout.GetLastStakeProgressive()) })
-                v.TemplateSequence.Steps.Add(new CPTemplateStep { Stake = s, Template = new CPTemplate { Name = "st 1" } });
-            string dir = Path.GetDirectoryName(typeof(RoadTests).Assembly.Location);
-            string missing = "";
-            Assert.Equal(CPTemplateObject.CodeError.Success, sections.CalculateProject(Path.GetFullPath(Path.Combine(dir, "..", "..", "..", "039_TortaTix", "src", "Data", "TG3D.tpl")), ref missing));
+            CPSections sections = CalculatedSections(v, 105);
 
             // The slopes meet the flat terrain at 105, so every stake's offset point lies at 105.
             road.Settings.RoadSettings.SectionSettings.Platform = ShowPlatform.Design;
