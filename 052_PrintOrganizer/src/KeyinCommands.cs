@@ -470,12 +470,12 @@ namespace PrintOrganizer
                         // the shared style stays unchanged.
                         psTemp2.Type = PrintStyleType.psModelAttributes;
 
-                        // When the named style already has a CAD section, the model list on
-                        // psTemp, not on the clone, is cleared before the merge. The merge result
-                        // then carries no model names from psTemp.
+                        // When the named style already has a CAD section, its model list on the
+                        // clone is cleared before the merge, so the merge result carries the
+                        // model name from psTemp.
                         if (psTemp2.SectionExists (PrintStyleSectionType.CadPrintStyle) == true)
                             {
-                            cadPSTemp = (ICadPrintStyleSection)psTemp.GetSection (PrintStyleSectionType.CadPrintStyle);
+                            cadPSTemp = (ICadPrintStyleSection)psTemp2.GetSection (PrintStyleSectionType.CadPrintStyle);
                             cadPSTemp.ModelNames.Clear ();
                             cadPSTemp.SetModelNamesModified ();
                             }

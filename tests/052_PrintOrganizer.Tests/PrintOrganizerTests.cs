@@ -325,6 +325,20 @@ namespace PrintOrganizer.Tests
                 Assert.Contains (value, definition);
         }
 
+        // A model added with a print style that has CAD settings is the one definition of its file, with the style's settings.
+        [Fact]
+        public void ModelAddedWithStyleKeepsTheModel ()
+        {
+            string plan = Design ("models2.dgn"), pset = Path.Combine (Directory, "models2.pset");
+            Assert.True (HostSession.ProcessKeyin ("rd=" + plan));
+            new ModelReference ("Plot");
+            SaveStyle ("Framed", cad => cad.PrintBorder = true);
+            Run ("printorganizer new", "printorganizer addmodel " + plan + " Plot Framed", "printorganizer saveas " + pset);
+            string definition = Assert.Single (Parts (pset, "CadPrintDefinition"));
+            Assert.Equal ("models2-Plot", Name (definition));
+            Assert.Contains ("<PrintBorder>True<", definition);
+        }
+
         // In variable definition mode a file added with a print style is a query definition: saved as one; printed as a
         // separate job, its CAD definition's file is written.
         [Fact]
