@@ -354,7 +354,7 @@ namespace Bentley.Civil
 					out double a2,
 					out double b2,
 					out double c2,
-					ref double x1,
+					double x1,
 					double y1,
 					double X1,
 					double Y1,

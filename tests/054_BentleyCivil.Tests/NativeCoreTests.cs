@@ -40,6 +40,13 @@ namespace Civil.Base.Tests
             BCMath.CalculateIntersectionCircleCircle2d (out x1, out y1, out x2, out y2, out count, 0, 0, 5, 8, 0, 5, Tol);
             Assert.Equal (2, count);
             Assert.Equal (new[] { 4.0, 3.0, 4.0, -3.0 }, new[] { x1, y1, x2, y2 }, new Tolerance (Tol));
+            // the vector goes in and comes back normalized
+            double vx = 3, vy = 4, vz = 12;
+            Assert.Equal (0, BCMath.NormalizeVector2d (ref vx, ref vy));
+            Assert.Equal (new[] { 0.6, 0.8 }, new[] { vx, vy }, new Tolerance (Tol));
+            vx = 3; vy = 4;
+            Assert.Equal (0, BCMath.NormalizeVector3d (ref vx, ref vy, ref vz));
+            Assert.Equal (new[] { 3 / 13.0, 4 / 13.0, 12 / 13.0 }, new[] { vx, vy, vz }, new Tolerance (Tol));
         }
 
         [Fact]
@@ -139,6 +146,9 @@ namespace Civil.Base.Tests
             Assert.Equal (0, BCBestFit.Transform2d (out a, out b, out c, out d, out refVar, out rms, 3, pairs));
             BCBestFit.TransformPtBy2d (out x, out y, a, b, c, d, 2, 3);
             Assert.Equal (new[] { 7.0, 22.0, 0.0 }, new[] { x, y, rms }, new Tolerance (Tol));
+            double e, f;   // the same rotation from three constant point pairs
+            Assert.Equal (0, BCBestFit.TransformCalcParamAffine2d (out a, out b, out c, out d, out e, out f, 0, 0, 10, 20, 1, 0, 10, 21, 0, 1, 9, 20));
+            Assert.Equal (new[] { 0.0, -1.0, 10.0, 1.0, 0.0, 20.0 }, new[] { a, b, c, d, e, f }, new Tolerance (Tol));
         }
 
         [Fact]

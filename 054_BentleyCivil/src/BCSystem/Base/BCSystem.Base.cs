@@ -5,7 +5,7 @@ namespace Bentley.Civil.BCSystem.Base
 /// <summary>
 /// Static wrappers over native geometry routines. Each public method copies its arguments into
 /// locals and passes them by reference, so the native side can never change a caller's variables;
-/// only the out parameters come back.
+/// only the out parameters, and the vectors the Normalize methods take by ref, come back.
 /// </summary>
 public class BCMath
    {
@@ -87,9 +87,9 @@ public class BCMath
    [DllImport("bcivilcorewrapper.3.0.dll", EntryPoint = "__bcMath_getSweepAngleBetweenVectors2d", CallingConvention = CallingConvention.Cdecl)]
    private static extern void __bcMath_getSweepAngleBetweenVectors2d (ref double v1x, ref double v1y, ref double v2x, ref double v2y, out double resultP);
    [DllImport("bcivilcorewrapper.3.0.dll", EntryPoint = "__bcMath_normalizeVector2d", CallingConvention = CallingConvention.Cdecl)]
-   private static extern int __bcMath_normalizeVector2d (out double vxP, out double vyP);
+   private static extern int __bcMath_normalizeVector2d (ref double vxP, ref double vyP);
    [DllImport("bcivilcorewrapper.3.0.dll", EntryPoint = "__bcMath_normalizeVector3d", CallingConvention = CallingConvention.Cdecl)]
-   private static extern int __bcMath_normalizeVector3d (out double vxP, out double vyP, ref double vzP);
+   private static extern int __bcMath_normalizeVector3d (ref double vxP, ref double vyP, ref double vzP);
    [DllImport("bcivilcorewrapper.3.0.dll", EntryPoint = "__bcMath_arcGetRange2d", CallingConvention = CallingConvention.Cdecl)]
    private static extern int __bcMath_arcGetRange2d (out double xBLCornerP, out double yBLCornerP, out double xTRCornerP, out double yTRCornerP, ref double xCenter, ref double yCenter, ref double startDir, ref double sweepAngle, ref double radius);
 
@@ -371,21 +371,21 @@ public class BCMath
         }
 
         /// <summary>
-        /// Both parameters are out parameters, so the caller supplies no vector; the values
-        /// returned come from the native routine alone.
+        /// Both parameters are ref parameters: the caller supplies the vector and gets it back
+        /// normalized in place.
         /// </summary>
-        public static int NormalizeVector2d(out double vxP, out double vyP)
+        public static int NormalizeVector2d(ref double vxP, ref double vyP)
         {
-            return __bcMath_normalizeVector2d(out vxP, out vyP);
+            return __bcMath_normalizeVector2d(ref vxP, ref vyP);
         }
 
         /// <summary>
-        /// x and y are out parameters while z is passed in. The input is copied, so the normalized
-        /// z never reaches the caller.
+        /// All three parameters are ref parameters: the caller supplies the vector and gets it back
+        /// normalized in place.
         /// </summary>
-        public static int NormalizeVector3d(out double vxP, out double vyP, double vzP)
+        public static int NormalizeVector3d(ref double vxP, ref double vyP, ref double vzP)
         {
-            return __bcMath_normalizeVector3d(out vxP, out vyP, ref vzP);
+            return __bcMath_normalizeVector3d(ref vxP, ref vyP, ref vzP);
         }
 
         /// <summary>
