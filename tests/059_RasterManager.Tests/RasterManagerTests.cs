@@ -348,6 +348,12 @@ namespace RasterManagerTests
                 Assert.Equal (-64, native.contrast);
                 Assert.Equal (-50, options.Contrast);
                 Assert.True (options.get_Capability (GEOCAPABILITY.ATTACHMENT));
+
+                // A level name longer than the native name buffer is cut to fit it; the fields after it keep their values.
+                options.Style = 3;
+                options.LevelName = new string ('L', 520);
+                Assert.Equal (new string ('L', 511), options.LevelName);
+                Assert.Equal (3, native.display.style);
             }
         }
 

@@ -18,6 +18,9 @@ namespace Bentley.RasterManager
     /// </summary>
     defaultAttachOptions* m_pOpt;
 
+    /// <summary>The size of the native record's name buffer, in characters with the terminator.</summary>
+    private const int NameLength = 512;
+
     public MRasterAttachOptions (defaultAttachOptions* pOpt)
     {
       this.m_pOpt = pOpt;
@@ -498,9 +501,8 @@ namespace Bentley.RasterManager
             break;
           }
         }
-        // The copy is unbounded and includes the terminator, so a name longer than the native
-        // buffer writes past it.
-        IntPtr ptr = Marshal.StringToHGlobalUni(levelName);
+        // The copy includes the terminator; a name longer than the native buffer is cut to fit it.
+        IntPtr ptr = Marshal.StringToHGlobalUni(levelName.Length < NameLength ? levelName : levelName.Substring(0, NameLength - 1));
         char* source = (char*) ptr.ToPointer();
         char* target = this.m_pOpt->name;
         char ch;
