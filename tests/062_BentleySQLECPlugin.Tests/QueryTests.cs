@@ -170,6 +170,12 @@ namespace SQLECPlugin.Tests
             m_feeds.Source.Cardinality = new RelationshipCardinality (0, int.MaxValue);
             m_feeds.Target.Cardinality = new RelationshipCardinality (0, 1);
             Assert.Throws<Exception> (() => Run (query));
+
+            // Read from the pipes' side, pipes 10 and 11 both reach node 1.
+            ECQuery backward = new ECQuery (m_pipe);
+            backward.SelectClause.SelectedRelatedInstances.Add (new RelatedInstanceSelectCriteria (
+                new QueryRelatedClassSpecifier (m_feeds, RelatedInstanceDirection.Backward, m_node, false, false), true));
+            Assert.Throws<Exception> (() => Run (backward));
         }
     }
 }
