@@ -12,6 +12,7 @@ using CPGraphic.Document.Settings;
 using CPGraphic.Document.Structure;
 using CPGraphic.Font;
 using CPGraphic.GraphObject;
+using CPGraphic.GraphObject.CurveH;
 using CPGraphic.Layer;
 using CPGraphic.Style;
 using OpenTK.Graphics.OpenGL;
@@ -19,6 +20,7 @@ using SysaNix;
 using TortaTix;
 using TortaTix.Point;
 using TortaTix.General;
+using TortaTix.Roads.HorizontalAlignment;
 using TortaTix.Roads.Sections;
 using TortaTix.Roads.Sections.Template;
 using TortaTix.Surveying.Coordinates;
@@ -158,6 +160,7 @@ namespace CPGraphic.Tests
             CPGraphDoc drawing = new CPGraphDoc(null, "Plan");
             CPLayer layer = drawing.LayerCollection.CurrentLayer;
             CPGraphPolyline line = new CPGraphPolyline(layer, drawing.CurrentStyleCollection[StyleType.Line], new CPPoint3D(0, 0, 0), new CPPoint3D(10, 0, 0), true);
+            new CPGraphPhi(layer, drawing.CurrentStyleCollection[StyleType.Line], new CPPhiPoint(new CPPoint3D(5, 6, 0), null), 0, 1, true);
             new CPGraphPoint(layer, drawing.CurrentStyleCollection[StyleType.Point], new CPPoint3D(3, 4, 5), "P1", "tree", true);
             new CPGraphLabel(layer, drawing.CurrentStyleCollection[StyleType.Label], new CPPoint3D(1, 1, 0), "Hello", true);
 
@@ -173,8 +176,26 @@ namespace CPGraphic.Tests
             CPGraphObjCollection read = new CPGraphObjCollection(null);
             read.SerializeIn(new BinaryReader(stream), layer);
             Assert.Equal(stream.Length, stream.Position);
-            Assert.Equal(new[] { GraphType.Line, GraphType.Point, GraphType.Label }, read.Cast<CPGraphObject>().Select(g => g.GraphType).ToArray());
+            Assert.Equal(new[] { GraphType.Line, GraphType.PIH, GraphType.Point, GraphType.Label }, read.Cast<CPGraphObject>().Select(g => g.GraphType).ToArray());
+            Assert.Equal(6, read[1].PtOrigin.Y);
             Assert.Equal("P1", ((CPGraphPoint)read.Find(new CPPoint3D(3, 4, 5))).Name);
+        }
+
+        [Fact]
+        public void AChildPutInABlockLeavesTheLayerItWasOn()
+        {
+            CPGraphDoc drawing = new CPGraphDoc(null, "Plan");
+            CPLayer blocks = drawing.LayerCollection.CurrentLayer;
+            CPLayer kerbs = drawing.CreateNewLayer("Kerbs", "", drawing.Guid, Color.Red, 1);
+            CPStyle lineStyle = drawing.CurrentStyleCollection[StyleType.Line];
+            CPGraphPolyline line = new CPGraphPolyline(kerbs, lineStyle, new CPPoint3D(0, 0, 0), new CPPoint3D(10, 0, 0), true);
+            new CPGraphBlock(blocks, null, new CPPoint3D(0, 0, 0)).AddGraphObj(line);
+            Assert.DoesNotContain(line, kerbs.ObjectCollection);
+            Assert.Same(blocks, line.Layer);
+
+            CPGraphPolyline kerb = new CPGraphPolyline(kerbs, lineStyle, new CPPoint3D(0, 5, 0), new CPPoint3D(10, 5, 0), true);
+            Assert.Equal(CPStatus.OK, new CPGraphBlock(null, null, new CPPoint3D(0, 0, 0)).AddGraphObj(kerb));
+            Assert.DoesNotContain(kerb, kerbs.ObjectCollection);
         }
 
         [Fact]

@@ -263,9 +263,8 @@ namespace CPGraphic.GraphObject
                 return CPStatus.Generic;
             }
             
-            // The child takes the block as its owner and is taken off its layer. It is then put on
-            // the block's layer so that the layer holds only the block. The removal is done on
-            // this.Layer, even when the child came from another layer.
+            // The child takes the block as its owner and is taken off the layer it was on. It is
+            // then put on the block's layer so that the layer holds only the block.
             graphObject.Block = this;
             ObjCollection.Add(graphObject);
 
@@ -273,7 +272,7 @@ namespace CPGraphic.GraphObject
             CPLayer layerTmp = graphObject.Layer;
             if (layerTmp != null)
             {
-                this.Layer.RemoveGraphObject(graphObject);
+                layerTmp.RemoveGraphObject(graphObject);
             }
 
             //Nos aseguramos de que el elemento a añadir esté en la capa del bloque

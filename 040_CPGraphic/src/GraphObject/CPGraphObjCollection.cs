@@ -423,6 +423,11 @@ namespace CPGraphic.GraphObject
                         case GraphType.Block:
                             obj = new CPGraphBlock(null, null, null, 0, 1, GraphType.Block, true);
                             break;
+                        case GraphType.PIH:
+                            // The PI itself is not in the stream, so a PIH is read as a block
+                            // around a plain point PI, which takes the origin that was written.
+                            obj = new CPGraphPhi(null, null, new TortaTix.Roads.HorizontalAlignment.CPPhiPoint(new CPPoint3D(), null), 0, 1, true);
+                            break;
                         case GraphType.Clothoid:
                             obj = new CPGraphClothoid(null, null, null, true);
                             break;

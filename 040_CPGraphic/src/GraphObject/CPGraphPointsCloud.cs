@@ -104,19 +104,20 @@ namespace CPGraphic.GraphObject
         }
 
         /// <summary>
-        /// PointsCloud is still unset when this check runs, so the else branch always runs. Passing
-        /// a null pointsCloud makes the last line throw.
+        /// A passed cloud is used as it is and marked as not owned; with none, a new empty cloud is
+        /// made, as in the constructor above.
         /// </summary>
         public CPGraphPointsCloud(CPLayer layer, CPStyle style, CPPointsCloud pointsCloud = null, bool bAddToLayer = true)
             : base(layer, style, GraphType.PointCloud, bAddToLayer)
         {
-            if (PointsCloud != null)
+            if (pointsCloud != null)
             {
+                PointsCloud = pointsCloud;
                 OwnGeomObject = false;
             }
             else
             {
-                PointsCloud = pointsCloud;
+                PointsCloud = new CPPointsCloud();
             }
 
             Name = string.Empty;
