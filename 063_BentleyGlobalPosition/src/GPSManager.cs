@@ -482,8 +482,8 @@ namespace Bentley.GlobalPosition
                 if (GPSTypeChanged != null)
                 {
                     GPSTypeChanged(this, new EventArgs());
-                    RestartGPS();
                 }
+                RestartGPS();
             }
             // Every property change rewrites the whole settings instance to the file, not only
             // changes to GPSType.

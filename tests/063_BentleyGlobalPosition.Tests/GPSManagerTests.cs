@@ -65,6 +65,24 @@ namespace GlobalPosition.Tests
             }
         }
 
+        // Nothing listens for the type change: the device is restarted all the same.
+        [Fact]
+        public void ChangingTheGPSTypeRestartsTheDeviceWithNoTypeListener ()
+        {
+            List<IGPSDevice> changes = new List<IGPSDevice> ();
+            DeviceChangeHandler handler = (s, a) => changes.Add (a.Device);
+            GPSManager.Instance.GPSDeviceChanged += handler;
+            try
+            {
+                GPSManager.Instance.GetSettings ()[0]["GPSType"].IntValue = s_factory.DeviceId;
+                Assert.Single (changes);
+            }
+            finally
+            {
+                GPSManager.Instance.GPSDeviceChanged -= handler;
+            }
+        }
+
         [Fact]
         public void NMEAPlaybackReportsPositionsFromChecksummedSentences ()
         {
