@@ -99,7 +99,8 @@ namespace Bentley.WmsClient
       /// </summary>
       internal void RequestFinished(IAsyncResult result)
          {
-         if (null == m_currentRequest)
+         HttpWebRequest request = (HttpWebRequest)result.AsyncState;
+         if (request != m_currentRequest)
             return;
 
          try
@@ -111,7 +112,7 @@ namespace Bentley.WmsClient
             HaveAuthenticationError = false;
             HaveProxyAuthenticationError = false;
 
-            WebResponse response = m_currentRequest.EndGetResponse(result);
+            WebResponse response = request.EndGetResponse(result);
             Stream responseStream = response.GetResponseStream();
 
             // Any XML content type is treated as a server error document instead of an image.
@@ -204,7 +205,7 @@ namespace Bentley.WmsClient
                Retriever.AddProxyInfoToRequest(m_currentRequest);
                // If creating or starting the request throws, the error is swallowed and no
                // finished event is raised.
-               m_currentRequest.BeginGetResponse(new AsyncCallback(RequestFinished), this);
+               m_currentRequest.BeginGetResponse(new AsyncCallback(RequestFinished), m_currentRequest);
                }
             catch (Exception)
                {
