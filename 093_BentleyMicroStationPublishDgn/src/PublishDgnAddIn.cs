@@ -540,8 +540,7 @@ namespace Bentley.MicroStation.PublishDgn
         }
 
         /// <summary>
-        /// The caller's fileURL is always replaced, even when nobody handles the event, because
-        /// FileURL starts as null and the incoming value is never copied into the event args.
+        /// The caller's fileURL is replaced only when a handler sets FileURL; otherwise it is kept.
         /// </summary>
         unsafe public void OnOverrideProvenanceSource(ref string fileURL, string fileName)
         {
@@ -550,7 +549,8 @@ namespace Bentley.MicroStation.PublishDgn
             OverrideProvenanceEventArgs overrideProvenanceArgs = new OverrideProvenanceEventArgs(fileName);
             raise_OverrideProvenanceSource(this, overrideProvenanceArgs);
             // If several handlers are attached, the value set by the last one to run wins.
-            fileURL = overrideProvenanceArgs.FileURL;
+            if (overrideProvenanceArgs.FileURL != null)
+                fileURL = overrideProvenanceArgs.FileURL;
         }
 
         /// <summary>
@@ -573,14 +573,15 @@ namespace Bentley.MicroStation.PublishDgn
         }
 
         /// <summary>
-        /// Works the same way as OnOverrideProvenanceSource: with no handler, the target URL comes
-        /// back as null.
+        /// Works the same way as OnOverrideProvenanceSource: with no handler, the target URL is
+        /// kept.
         /// </summary>
         unsafe public void OnOverrideProvenanceTarget(ref string fileURL, string fileName)
         {
             OverrideProvenanceEventArgs overrideProvenanceArgs = new OverrideProvenanceEventArgs(fileName);
             raise_OverrideProvenanceTarget(this, overrideProvenanceArgs);
-            fileURL = overrideProvenanceArgs.FileURL;
+            if (overrideProvenanceArgs.FileURL != null)
+                fileURL = overrideProvenanceArgs.FileURL;
         }
 
         /// <summary>

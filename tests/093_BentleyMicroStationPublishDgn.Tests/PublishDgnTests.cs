@@ -138,9 +138,11 @@ namespace PublishDgn.Tests
                 }
                 Assert.Equal (new[] { "started a.dgn", "completed 1234", "package p.idgn", "packaged 0", "master a.dgn>p.idgn", "embed a.dgn" }, seen);
 
+                // No handler sets a URL: the caller's stays.
                 string url = "file://old";
                 addIn.OnOverrideProvenanceTarget (ref url, "a.dgn");
-                Assert.Null (url);
+                addIn.OnOverrideProvenanceSource (ref url, "a.dgn");
+                Assert.Equal ("file://old", url);
                 PublishDgnAddIn.OverrideProvenanceSourceEventHandler source = (s, e) => e.FileURL = "https://server/" + e.FileName;
                 addIn.OverrideProvenanceSource += source;
                 addIn.OnOverrideProvenanceSource (ref url, "a.dgn");
