@@ -1246,100 +1246,106 @@ namespace Bentley.topoGRAPH
             }
             TGApplicationBase.Instance.CommittingECChanges = true;
 
-            // Only hook code 1 of the instance-changed application is processed. Other hooks still
-            // pass through the re-entry flag and return the base result.
-            if (application.Equals(InstanceChangedEvent.ApplicationKey) &&
-                hookCode == 1)
+            try
             {
-                InstanceChangedEvent e = (InstanceChangedEvent)args;
+                // Only hook code 1 of the instance-changed application is processed. Other hooks still
+                // pass through the re-entry flag and return the base result.
+                if (application.Equals(InstanceChangedEvent.ApplicationKey) &&
+                    hookCode == 1)
+                {
+                    InstanceChangedEvent e = (InstanceChangedEvent)args;
 
-                // Only process changes if on the active model
-                if (!e.Arguments.Connection.DisplayLabel.Contains(Bentley.MicroStation.InteropServices.Utilities.ComApp.ActiveModelReference.Name))
-                {
-                    // The flag is cleared here too, because this early return skips the reset at
-                    // the end of the method.
-                    TGApplicationBase.Instance.CommittingECChanges = false;
-                    return handled;
-                }
-                foreach (InstanceChangeRecord instanceRecord in e.Arguments.InstanceChangeRecords)
-                {
-                    // Only expanded, modified records are acted on. Added or deleted instances are
-                    // left to the element change events.
-                    if (instanceRecord.ResourceChangeType == ChangeSetElementState.Expanded &&
-                        instanceRecord.InstanceChangeType == ChangeSetElementState.Modified)
+                    // Only process changes if on the active model
+                    if (!e.Arguments.Connection.DisplayLabel.Contains(Bentley.MicroStation.InteropServices.Utilities.ComApp.ActiveModelReference.Name))
                     {
-                        IECClass type = instanceRecord.ClassOfInstance;
-                        switch (type.Name)
+                        return handled;
+                    }
+                    foreach (InstanceChangeRecord instanceRecord in e.Arguments.InstanceChangeRecords)
+                    {
+                        // Only expanded, modified records are acted on. Added or deleted instances are
+                        // left to the element change events.
+                        if (instanceRecord.ResourceChangeType == ChangeSetElementState.Expanded &&
+                            instanceRecord.InstanceChangeType == ChangeSetElementState.Modified)
                         {
-                            case "Ramp":
-                                {
-                                    // Handled starts as true and becomes false when UpdateRamp
-                                    // returns true. For a property-only edit, that hands display
-                                    // of the element back to the host.
+                            IECClass type = instanceRecord.ClassOfInstance;
+                            switch (type.Name)
+                            {
+                                case "Ramp":
+                                    {
+                                        // Handled starts as true and becomes false when UpdateRamp
+                                        // returns true. For a property-only edit, that hands display
+                                        // of the element back to the host.
+                                        handled = true;
+                                        // Set around the redraw so the element change events raised by
+                                        // rewriting the cell are ignored by HandleElementChangedEvent.
+                                        // The catch below clears it also when the update throws.
+                                        inHandleElementChangedEvent = true;
+                                        if (UpdateRamp(instanceRecord, e.Arguments.Connection))
+                                            handled = false;
+                                        inHandleElementChangedEvent = false;
+                                    }
+
+                                    break;
+                                case "GraphicScale":
+                                    {
+                                        UpdateGraphicScale(instanceRecord, e.Arguments.Connection);
+                                        handled = true;
+                                    }
+                                    break;
+
+                                case "Sheet":
+                                    {
+                                        handled = true;
+                                        inHandleElementChangedEvent = true;
+                                        if (UpdateSheet(instanceRecord, e.Arguments.Connection))
+                                            handled = false;
+                                        inHandleElementChangedEvent = false;
+
+                                    }
+                                    break;
+                                case "Table":
+                                    {
+                                        handled = true;
+                                        inHandleElementChangedEvent = true;
+                                        if (UpdateTable(instanceRecord, e.Arguments.Connection))
+                                            handled = false;
+                                        inHandleElementChangedEvent = false;
+
+                                    }
+                                    break;
+                                case "Point":
+                                    // Records arriving while an undone modify is replayed are skipped,
+                                    // because the point's construction data was already restored from
+                                    // the element itself.
                                     handled = true;
-                                    // Set around the redraw so the element change events raised by
-                                    // rewriting the cell are ignored by HandleElementChangedEvent.
-                                    // No try/finally is used, so an exception inside the update
-                                    // leaves the flag set.
+                                    if (isUndoingAModify)
+                                        continue;
                                     inHandleElementChangedEvent = true;
-                                    if (UpdateRamp(instanceRecord, e.Arguments.Connection))
-                                        handled = false;
+                                    if (UpdatePoint(instanceRecord, e.Arguments.Connection) )
+                                            handled = false;
                                     inHandleElementChangedEvent = false;
-                                }
-
-                                break;
-                            case "GraphicScale":
-                                {
-                                    UpdateGraphicScale(instanceRecord, e.Arguments.Connection);
-                                    handled = true;
-                                }
-                                break;
-
-                            case "Sheet":
-                                {
-                                    handled = true;
-                                    inHandleElementChangedEvent = true;
-                                    if (UpdateSheet(instanceRecord, e.Arguments.Connection))
-                                        handled = false;
-                                    inHandleElementChangedEvent = false;
-
-                                }
-                                break;
-                            case "Table":
-                                {
-                                    handled = true;
-                                    inHandleElementChangedEvent = true;
-                                    if (UpdateTable(instanceRecord, e.Arguments.Connection))
-                                        handled = false;
-                                    inHandleElementChangedEvent = false;
-
-                                }
-                                break;
-                            case "Point":
-                                // Records arriving while an undone modify is replayed are skipped,
-                                // because the point's construction data was already restored from
-                                // the element itself.
-                                handled = true;
-                                if (isUndoingAModify)
-                                    continue;
-                                inHandleElementChangedEvent = true;
-                                if (UpdatePoint(instanceRecord, e.Arguments.Connection) )
-                                        handled = false;
-                                inHandleElementChangedEvent = false;
-                                break;
+                                    break;
                             
-                            // Only the calculation object is refreshed for a lot. Nothing is
-                            // redrawn and no construction data is written back.
-                            case "Lot":
-                                UpdateLot(instanceRecord, e.Arguments.Connection);
-                                handled = true;
-                                break;
+                                // Only the calculation object is refreshed for a lot. Nothing is
+                                // redrawn and no construction data is written back.
+                                case "Lot":
+                                    UpdateLot(instanceRecord, e.Arguments.Connection);
+                                    handled = true;
+                                    break;
+                            }
                         }
                     }
                 }
             }
-
-            TGApplicationBase.Instance.CommittingECChanges = false;
+            catch
+            {
+                inHandleElementChangedEvent = false;
+                throw;
+            }
+            finally
+            {
+                TGApplicationBase.Instance.CommittingECChanges = false;
+            }
             return handled;
 
         }

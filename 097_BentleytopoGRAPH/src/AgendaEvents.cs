@@ -89,12 +89,11 @@ namespace Bentley.topoGRAPH {
                 }
             }
             else if (opType != AgendaOperation.NotSpecified) {
-                return outIds.ToArray();
+                return elementIds.ToArray();
             }
 
-            // Delete, Unknown and every other operation all end here; for non-delete operations
-            // the list is still empty, and the summary above says an empty list vetoes the
-            // operation.
+            // Delete and NotSpecified end here; for NotSpecified the list is still empty, and the
+            // summary above says an empty list vetoes the operation.
             return outIds.ToArray();
         }/* DoModifyAgendaEntries() */
 

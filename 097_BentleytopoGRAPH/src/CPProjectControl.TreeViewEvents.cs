@@ -304,11 +304,8 @@ namespace Bentley.topoGRAPH
                 }
                 else
                 {
-                    // The UTM to Cartesian conversion falls through to the return below, which
-                    // also skips the common refresh.
                     CPUtmToCartesian utmCart = new CPUtmToCartesian(origin, (CPGraphDocCartesian)graphDocDest);
                 }
-                return;
             }// FIN UTM
             else if (graphDocOrigin.GraphDocType == GraphDocType.Geodetic)
             {

@@ -11,8 +11,9 @@ using Xunit;
 
 namespace Bentley.topoGRAPH.Tests
 {
-    /// <summary>The conversion of a cartesian document into a geodetic or a UTM one, as the project tree starts it (the tree
-    /// stays hidden behind the refused licence, so the conversion's class is called as the tree calls it).</summary>
+    /// <summary>The conversion of a cartesian document into a geodetic or a UTM one, and of a UTM one into a cartesian one, as
+    /// the project tree starts it (the tree stays hidden behind the refused licence, so the conversion is called as the tree
+    /// calls it).</summary>
     public class CartesianToGeodeticTests
     {
         [Fact]
@@ -60,6 +61,38 @@ namespace Bentley.topoGRAPH.Tests
             Assert.Equal (500000, point.Point.X, 2);
             Assert.Equal (Hemisphere.Northern, utm.Georreference.NSHemisphere);
             Assert.Equal (EWHemisphere.West, utm.Georreference.EWHemisphere);
+        }
+
+        [Fact]
+        public void AnOpenCartesianDocumentShowsTheGeoreferenceAUtmDocumentGaveIt ()
+        {
+            TGApplication app = TopoGraphSession.Load ();
+            TopoGraphSession.OpenNewDesignFile ("utm.dgn");
+            // Zone 23 south (45° W) on GRS80.
+            CPGraphDocUTM utm = new CPGraphDocUTM (null, "utm", "", null);
+            utm.Georreference.Datum = new CPDatum ("GRS80", "", 6378137.0, 298.257222101, 0, 0, 0);
+            utm.Georreference.CentralMeridian = new TortaTix.General.CPAngle (45 * Math.PI / 180);
+            utm.Georreference.EWHemisphere = EWHemisphere.West;
+            utm.Georreference.NSHemisphere = Hemisphere.Southern;
+            utm.CoordinatePoints.Add (new CPCoordinate ("P1", "", 500000, 7400000, 0));
+            // The project's cartesian document, its editor open as the project tree opens it.
+            CPGraphDocCartesian cartesian = new CPGraphDocCartesian (AppCfg.Instance.CurrentProjectDoc, "cartesian", "", null);
+            EngineViewer.CPDocView view = new EngineViewer.CPDocView (CPEngineControl.CPEngineType.OpenGL, cartesian,
+                new SysaNix.CPObjectFilter (SysaNix.ObjectTypeFilter.All, cartesian, true), CPEngineControl.CPPointOfView.Top, cartesian.Name, false);
+            app.ProjectControl.ControlToOpen = view;
+            TopoGraphSession.Keyins ("tg window docview");
+            view.CreateCartesianControls ();
+            try
+            {
+                // The UTM document dropped on it in the project tree.
+                typeof (CPProjectControl).GetMethod ("treeViewProject_CoordinateTransformation", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke (app.ProjectControl, new object[] { utm, cartesian });
+                Assert.Equal ((int)Hemisphere.Southern, TopoGraphSession.Find<Janus.Windows.EditControls.UIComboBox> (view, "comboHemisphere").SelectedIndex);
+            }
+            finally
+            {
+                app.WindowManager.CloseWindow (cartesian.Guid.ToString ());
+            }
         }
     }
 }

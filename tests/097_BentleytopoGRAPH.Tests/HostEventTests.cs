@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using Bentley.Internal.MicroStation;
+using Bentley.ECObjects.Instance;
 using Bentley.topoGRAPH.Core;
 using Bentley.topoGRAPH.ObjectCreation;
 using Xunit;
@@ -13,8 +14,9 @@ namespace Bentley.topoGRAPH.Tests
 {
     /// <summary>
     /// Host events on TG elements: a TG point's label changed through the host's own object model (edited, then
-    /// rewritten) and the point's data in the project following it; the design file the host starts with; the host's
-    /// locked snap in the locate commands.
+    /// rewritten) and the point's data in the project following it; a move or scale the host asks about; TG objects'
+    /// properties edited in the host's property pane; the design file the host starts with; the host's locked snap in
+    /// the locate commands.
     /// </summary>
     public class HostEventTests
     {
@@ -60,6 +62,46 @@ namespace Bentley.topoGRAPH.Tests
             Assert.Equal ("fence corner", edited.DescriptionText);
             Assert.Equal (1, edited.Origin.X, 6);
             Assert.Equal (2, edited.Origin.Y, 6);
+        }
+
+        [Fact]
+        public void AMoveOrAScaleOfThePointGoesAhead ()
+        {
+            CPTGPoint point = NewDesignFileWithPoint ();
+            List<ulong> ids = new List<ulong> { point.ElementId };
+            // As the host asks before it moves or scales the elements (its moved cell then updates the point).
+            AgendaEventsBase agenda = TGApplicationBase.Instance.AgendaEvents;
+            Assert.Equal (ids, agenda.DoModifyAgendaEntries (ids, AgendaEventsBase.AgendaOperation.Translate, AgendaEventsBase.AgendaModify.Orig));
+            Assert.Equal (ids, agenda.DoModifyAgendaEntries (ids, AgendaEventsBase.AgendaOperation.Scale, AgendaEventsBase.AgendaModify.Orig));
+        }
+
+        /// <summary>Commits the instance's changed properties, as the host's property pane does.</summary>
+        private static void Commit (ITGModel model, IECInstance instance)
+        {
+            Bentley.EC.Persistence.ChangeSet changes = new Bentley.EC.Persistence.ChangeSet ();
+            changes.Add (instance, Bentley.EC.Persistence.ChangeSetElementState.Modified);
+            Bentley.EC.Persistence.PersistenceServiceFactory.GetService ().CommitChangeSet (model.ECConnection, changes);
+        }
+
+        [Fact]
+        public void AnEditAfterAFailedOneStillUpdatesTheObject ()
+        {
+            TopoGraphSession.Load ();
+            TopoGraphSession.OpenNewDesignFile ("edits.dgn");
+            TopoGraphSession.Keyins ("tg sheet", "xy=0,0", "xy=100,0");
+            ITGModel model = TGApplicationBase.Instance.ModelManager.GenerateFromModelReference (ModelReference.Active);
+            ulong id = model.Elements.GetAllSheets ().Single ();
+            IECInstance sheet = TGECHelper.GetFirstInstanceOfClassOnElement (model, id, "Sheet");
+            string style = sheet.GetPropertyValue ("Style").StringValue;
+
+            // A style the drawing lacks: its update fails.
+            sheet.SetAsString ("Style", "No such style");
+            Assert.ThrowsAny<Exception> (() => Commit (model, sheet));
+            // The next edit (its style back, a new label) still reaches the sheet's data.
+            sheet.SetAsString ("Style", style);
+            sheet.SetAsString ("HorizontalLabel", "East");
+            Commit (model, sheet);
+            Assert.Equal ("East", CPTGSheet.ReadConstructionData (AppCfg.Instance.CurrentProjectDoc.DefaultDrawingDoc, model, id).HorizontalLabel);
         }
 
         [Fact]
