@@ -41,13 +41,27 @@ namespace GlobalPosition.Tests
             yield return Sentence ("$PGRME,15.0,M,45.0,M,25.0,M");
         }
 
-        [Fact]
-        public void FindGPSPicksTheFactoryByDriverNamePrefixAndRaisesDeviceChanged ()
+        /// <summary>The devices the manager tells of (DeviceChanged) while the action runs.</summary>
+        static List<IGPSDevice> DeviceChanges (Action action)
         {
             List<IGPSDevice> changes = new List<IGPSDevice> ();
             DeviceChangeHandler handler = (s, a) => changes.Add (a.Device);
             GPSManager.Instance.GPSDeviceChanged += handler;
             try
+            {
+                action ();
+            }
+            finally
+            {
+                GPSManager.Instance.GPSDeviceChanged -= handler;
+            }
+            return changes;
+        }
+
+        [Fact]
+        public void FindGPSPicksTheFactoryByDriverNamePrefixAndRaisesDeviceChanged ()
+        {
+            List<IGPSDevice> changes = DeviceChanges (() =>
             {
                 string file = Path.GetTempFileName ();
                 IGPSDevice device = GPSManager.Instance.FindGPS (new[] { "nmea", "FILE:" + file });
@@ -56,31 +70,16 @@ namespace GlobalPosition.Tests
                 Assert.IsType<NMEAGPSPlaybackDevice> (GPSManager.Instance.FindGPS (new[] { "FILE:" + file }));
                 // A missing playback file: no device, and DeviceChanged still tells of it.
                 Assert.Null (GPSManager.Instance.FindGPS (new[] { "NMEAGPS", "FILE:/nonexistent.nmea" }));
-                Assert.Equal (3, changes.Count);
-                Assert.Null (changes[2]);
-            }
-            finally
-            {
-                GPSManager.Instance.GPSDeviceChanged -= handler;
-            }
+            });
+            Assert.Equal (3, changes.Count);
+            Assert.Null (changes[2]);
         }
 
         // Nothing listens for the type change: the device is restarted all the same.
         [Fact]
         public void ChangingTheGPSTypeRestartsTheDeviceWithNoTypeListener ()
         {
-            List<IGPSDevice> changes = new List<IGPSDevice> ();
-            DeviceChangeHandler handler = (s, a) => changes.Add (a.Device);
-            GPSManager.Instance.GPSDeviceChanged += handler;
-            try
-            {
-                GPSManager.Instance.GetSettings ()[0]["GPSType"].IntValue = s_factory.DeviceId;
-                Assert.Single (changes);
-            }
-            finally
-            {
-                GPSManager.Instance.GPSDeviceChanged -= handler;
-            }
+            Assert.Single (DeviceChanges (() => GPSManager.Instance.GetSettings ()[0]["GPSType"].IntValue = s_factory.DeviceId));
         }
 
         [Fact]
