@@ -108,13 +108,8 @@ namespace Bentley.Civil.DTM
         /// </summary>
         protected virtual void Dispose(bool bDisposing)
             {
-            // Release runs only on the finalizer path; an explicit Dispose(true) call does not
-            // release the native feature here, so subclasses overriding this must decide where
-            // their own release happens.
-            if (!bDisposing)
-                {
-                Release ();
-                }
+            // Both paths release the native feature: an explicit Dispose(true) and the finalizer.
+            Release ();
             }
 
         /// <summary>
@@ -134,8 +129,7 @@ namespace Bentley.Civil.DTM
         public void Dispose()
             {
             Dispose(true);
-            // Dispose(true) already ran, so the finalizer path, the only one that calls Release in
-            // this class, is suppressed.
+            // Dispose(true) already released the native feature, so the finalizer is suppressed.
             GC.SuppressFinalize(this);
             }
         #endregion

@@ -123,6 +123,17 @@ namespace TerrainModel.Tests
         }
 
         [Fact]
+        public unsafe void ADisposedFeatureReleasesItsNativeFeature ()
+        {
+            // No public call hands out a feature: one is made as the library's internal constructor makes it.
+            object native = typeof (DTMFeature).GetMethod ("CreateNative", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke (null, new object[] { new[] { new DPoint3d (1, 2, 3) } });
+            DTMFeature spot = (DTMFeature)typeof (DTMSpot).GetConstructors (System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)[0].Invoke (new object[] { (IntPtr)System.Reflection.Pointer.Unbox (native) });
+            Assert.Single (spot.GetPoints ());
+            spot.Dispose ();
+            Assert.Empty (spot.GetPoints ());
+        }
+
+        [Fact]
         public void VolumesGiveCutAndFill ()
         {
             using (DTM low = Plane ())
