@@ -199,13 +199,9 @@ namespace Bentley.Properties.APProperties
                 do
                 {
                     IElementRef* elementRef = Module1.mdlDisplayPath_getElem (path, pathIndex);
-                    DgnModelRef* modelRef = Module1.mdlDisplayPath_getPathRoot (path);
-                    // Each handle is allocated in unmanaged memory and never released here. The
-                    // Contains check compares pointers, and a new allocation never matches one
-                    // already in the list.
-                    ElemHandle* elemHandle = (ElemHandle*) Marshal.AllocHGlobal (sizeof (ElemHandle));
-                    *elemHandle = new ElemHandle (elementRef, modelRef);
-                    IntPtr handle = (IntPtr) elemHandle;
+                    // The element's reference itself is listed, so an element already in the list
+                    // matches and nothing is allocated.
+                    IntPtr handle = (IntPtr) elementRef;
                     if ((IntPtr.Zero != handle) && !m_relatedElementsList.Contains (handle))
                         m_relatedElementsList.Add (handle);
                     pathIndex++;
