@@ -39,8 +39,8 @@ namespace Bentley.topoGRAPH.Core
                         && red <= 255 && green <= 255 && blue <= 255)
                     {
                         // Components above 255 are rejected above, so "[300, 0, 0]" falls back to the
-                        // stored value.
-                        return Color.FromArgb(red, green, blue);
+                        // stored value. The result is the integer the property stores, as below.
+                        return Color.FromArgb(red, green, blue).ToArgb();
                     }
                 }
             }

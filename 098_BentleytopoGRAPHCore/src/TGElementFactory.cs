@@ -745,14 +745,13 @@ namespace Bentley.topoGRAPH.Core
             // other than "Pé" as Head.
             if (rampStyle.RampType == RampType.Head)
             {
-                ecInst.SetAsString("Type", GetRampTypeString(GeomRampType.Foot));
+                ecInst.SetAsString("Type", GetRampTypeString(GeomRampType.Head));
             }
             else
             {
-                // Head style is written as the Foot label and any other style as the Head
-                // label. GetRampTypeString maps Foot to "Pé", and GetRampType reads "Pé" back as
-                // Foot.
-                ecInst.SetAsString("Type", GetRampTypeString(GeomRampType.Head));
+                // Any other style is written as the Foot label. GetRampTypeString maps Foot to
+                // "Pé", and GetRampType reads "Pé" back as Foot.
+                ecInst.SetAsString("Type", GetRampTypeString(GeomRampType.Foot));
             }
 
             ecInst.SetAsString("Space",

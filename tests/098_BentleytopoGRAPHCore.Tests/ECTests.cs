@@ -69,7 +69,7 @@ namespace CoreECTests
             ECCustomFormatTypeConverter colors = Converter (color), ramps = Converter (type);
             color.IntValue = Color.FromArgb (1, 2, 3).ToArgb ();
 
-            Assert.Equal (Color.FromArgb (10, 20, 30), colors.ConvertFromString (color, null, 0, CultureInfo.InvariantCulture, "[10, 20, 30]"));
+            Assert.Equal (Color.FromArgb (10, 20, 30).ToArgb (), colors.ConvertFromString (color, null, 0, CultureInfo.InvariantCulture, "[10, 20, 30]"));
             Assert.Equal (color.IntValue, colors.ConvertFromString (color, null, 0, CultureInfo.InvariantCulture, "[10,20,30]"));
             Assert.Equal ("[1, 2, 3]", colors.ConvertToString (color, null, 0, CultureInfo.InvariantCulture, null));
 

@@ -251,5 +251,21 @@ namespace CoreElementTests
             Assert.Equal (6, factory.ConvertTextAlignment (TextAlignment.MiddleCenter));
             Assert.Equal (-1, factory.ConvertTextAlignment (TextAlignment.Top));
         }
+
+        [Fact]
+        public void ARampStoresTheTypeOfItsStyle ()
+        {
+            TGModel model = SurveyModel.New ("Ramp");
+            Assert.True (model.InitECConnection ());
+            Bentley.ECObjects.Instance.IECInstance ramp = model.ECSchema[TGECHelper.ECRAMP_CLASS].CreateInstance ();
+            TGElementFactory factory = new TGElementFactory ();
+            CPStyleRampStyle style = new CPStyleRampStyle ("Talude", "", new CPDrawingSettings (null));
+
+            factory.UpdateStyleRamp (ramp, style);
+            Assert.Equal (GeomRampType.Head, factory.GetRampType (ramp["Type"].StringValue));
+            style.RampType = CPGraphic.Attribute.RampType.Foot;
+            factory.UpdateStyleRamp (ramp, style);
+            Assert.Equal (GeomRampType.Foot, factory.GetRampType (ramp["Type"].StringValue));
+        }
     }
 }
