@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Bentley.topoGRAPH.Tests
 {
-    /// <summary>The conversion of a cartesian document into a geodetic or a UTM one, and of a UTM one into a cartesian one, as
+    /// <summary>The conversion of a cartesian document into a geodetic or a UTM one, and of a UTM one into a cartesian or a geodetic one, as
     /// the project tree starts it (the tree stays hidden behind the refused licence, so the conversion is called as the tree
     /// calls it).</summary>
     public class CartesianToGeodeticTests
@@ -63,18 +63,40 @@ namespace Bentley.topoGRAPH.Tests
             Assert.Equal (EWHemisphere.West, utm.Georreference.EWHemisphere);
         }
 
+        /// <summary>A UTM document on GRS80 whose zone's meridian is 45° in the hemisphere given, holding P1 at (easting, 7400000).</summary>
+        private static CPGraphDocUTM SouthernUtm (EWHemisphere hemisphere, double easting)
+        {
+            CPGraphDocUTM utm = new CPGraphDocUTM (null, "utm", "", null);
+            utm.Georreference.Datum = new CPDatum ("GRS80", "", 6378137.0, 298.257222101, 0, 0, 0);
+            utm.Georreference.CentralMeridian = new TortaTix.General.CPAngle (45 * Math.PI / 180);
+            utm.Georreference.EWHemisphere = hemisphere;
+            utm.Georreference.NSHemisphere = Hemisphere.Southern;
+            utm.CoordinatePoints.Add (new CPCoordinate ("P1", "", easting, 7400000, 0));
+            return utm;
+        }
+
+        [Fact]
+        public void UtmPointsOfTheEasternHemisphereAreConvertedAboutAnEasternMeridian ()
+        {
+            TopoGraphSession.Load ();
+            // Zone 38 south (45° E): 100 km east of the central meridian.
+            CPGraphDocUTM utm = SouthernUtm (EWHemisphere.East, 600000);
+            CPGraphDocGeodetic geodetic = new CPGraphDocGeodetic (null, "geodetic", "", null);
+
+            new CPUtmToGeodetic (utm, geodetic);
+
+            CPGeodeticPoint point = geodetic.GeodeticPoints.Cast<CPGeodeticPoint> ().Single ();
+            Assert.Equal (23.5071, point.Latitude.Radian * 180 / Math.PI, 4);
+            Assert.Equal (45.97945, point.Longitude.Radian * 180 / Math.PI, 5);
+        }
+
         [Fact]
         public void AnOpenCartesianDocumentShowsTheGeoreferenceAUtmDocumentGaveIt ()
         {
             TGApplication app = TopoGraphSession.Load ();
             TopoGraphSession.OpenNewDesignFile ("utm.dgn");
-            // Zone 23 south (45° W) on GRS80.
-            CPGraphDocUTM utm = new CPGraphDocUTM (null, "utm", "", null);
-            utm.Georreference.Datum = new CPDatum ("GRS80", "", 6378137.0, 298.257222101, 0, 0, 0);
-            utm.Georreference.CentralMeridian = new TortaTix.General.CPAngle (45 * Math.PI / 180);
-            utm.Georreference.EWHemisphere = EWHemisphere.West;
-            utm.Georreference.NSHemisphere = Hemisphere.Southern;
-            utm.CoordinatePoints.Add (new CPCoordinate ("P1", "", 500000, 7400000, 0));
+            // Zone 23 south (45° W).
+            CPGraphDocUTM utm = SouthernUtm (EWHemisphere.West, 500000);
             // The project's cartesian document, its editor open as the project tree opens it.
             CPGraphDocCartesian cartesian = new CPGraphDocCartesian (AppCfg.Instance.CurrentProjectDoc, "cartesian", "", null);
             EngineViewer.CPDocView view = new EngineViewer.CPDocView (CPEngineControl.CPEngineType.OpenGL, cartesian,

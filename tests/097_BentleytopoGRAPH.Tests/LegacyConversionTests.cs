@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Bentley.topoGRAPH.Tests
 {
-    /// <summary>The legacy-import dialogs as the project panel's Convert opens them (the legacy engine here converts no file).</summary>
+    /// <summary>The legacy-import dialogs as the project panel's Convert opens them (the legacy engine here converts no file), and the datum check they call.</summary>
     public class LegacyConversionTests
     {
         [Fact]
@@ -29,6 +29,20 @@ namespace Bentley.topoGRAPH.Tests
             Directory.Delete (folder, true);
             Assert.Equal (DialogResult.OK, result);
             Assert.Equal ("road1", Assert.IsType<CPGraphic.Document.CPGraphDocRoad> (Assert.Single (dialog.CreatedObjects)).Name);
+        }
+
+        [Fact]
+        public void ALegacyDatumWhoseNameIsTakenIsAddedUnderANewNameWithItsOwnShifts ()
+        {
+            // The configuration's SAD-69 and a legacy one of the same name with other shifts.
+            TortaTix.Surveying.GeoDatum.CPDatumCollection datums = new TortaTix.Surveying.GeoDatum.CPDatumCollection ();
+            datums.AddDefaultData ();
+            TortaTix.Surveying.GeoDatum.CPDatum legacy = new TortaTix.Surveying.GeoDatum.CPDatum ("SAD-69", "", 6378160.0, 298.25000004356, -57.0, 1.0, -41.0);
+
+            TortaTix.Surveying.GeoDatum.CPDatum used = ConversionUtil.VerifyDatum (datums, legacy);
+
+            Assert.NotEqual ("SAD-69", used.Name);
+            Assert.Equal (new double?[] { -57.0, 1.0, -41.0 }, new[] { used.DeltaX, used.DeltaY, used.DeltaZ });
         }
     }
 }

@@ -233,6 +233,25 @@ namespace Bentley.topoGRAPH.Tests
             Assert.True (Directory.Exists (Path.Combine (folder, "Memoriais")));
         }
 
+        [Fact]
+        public void TheGeodeticVerticesOfAParcelSouthAndEastAreSouthernAndEastern ()
+        {
+            TopoGraphSession.Load ();
+            // The square of DrawSquare in zone 38 south (45° E), as the parcel dialog converts it.
+            CPTGParcel parcel = new CPTGParcel ();
+            parcel.Parcel.DatumName = "SIRGAS2000";
+            parcel.Parcel.CentralMeridian = 45;
+            parcel.Parcel.NSHemisphere = TortaTix.Surveying.GeoDatum.Hemisphere.Southern;
+            parcel.Parcel.EWHemisphere = TortaTix.Surveying.Configurations.EWHemisphere.East;
+            foreach (double[] xy in new[] { new[] { 500000.0, 7400000 }, new[] { 500100.0, 7400000 }, new[] { 500100.0, 7400100 }, new[] { 500000.0, 7400100 }, new[] { 500000.0, 7400000 } })
+                parcel.Parcel.TraversePoints.Add (new TortaTix.Surveying.CPTopographicPoint ("", "", new TortaTix.Point.CPPoint3D (xy[0], xy[1], 0)));
+            TortaTix.Surveying.CPTopographicPointCollection geodetic = new TortaTix.Surveying.CPTopographicPointCollection ();
+            parcel.ConvertToTopographical (ref geodetic);
+            // X holds the latitude, Y the longitude, in radians: south is negative, east positive.
+            Assert.Equal (-23.507, geodetic[0].X.Value * 180 / Math.PI, 2);
+            Assert.Equal (45, geodetic[0].Y.Value * 180 / Math.PI, 2);
+        }
+
         [Theory]
         [InlineData ("tg createmetesandbounds", "Owner1")]
         [InlineData ("tg createdatasheet", "Owner1")]

@@ -3233,11 +3233,11 @@ namespace Bentley.topoGRAPH.GeoReferencing
                 ptGeoPointGeodVertex.Y = longitudeVertex.Radian;
 
                 if (this.Parcel.NSHemisphere == Hemisphere.Southern) {
-                    ptGeoPointGeodVertex.Y = (-Math.Abs((double)ptGeoPointGeodVertex.Y));
+                    ptGeoPointGeodVertex.X = (-Math.Abs((double)ptGeoPointGeodVertex.X));
                 }
 
                 if (this.Parcel.EWHemisphere == EWHemisphere.West) {
-                    ptGeoPointGeodVertex.X = (-Math.Abs((double)ptGeoPointGeodVertex.X));
+                    ptGeoPointGeodVertex.Y = (-Math.Abs((double)ptGeoPointGeodVertex.Y));
                 }
 
                 // traverseGeodetic gets one entry per traverse point, in the same order.

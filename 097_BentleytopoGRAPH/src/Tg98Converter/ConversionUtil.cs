@@ -63,9 +63,8 @@ namespace Bentley.topoGRAPH.Tg98Converter
 				if (CompareDatums(d, datum))
 					return d;
 				// A name clash with different values keeps the stored entry and adds the incoming
-				// datum under a new name with zero shifts.
+				// datum under a new name with its own shifts.
 				datum.Name = GetNextName(data, datum.Name);
-				datum.DeltaX = datum.DeltaY = datum.DeltaZ = 0;
 				d = null;
 			}
 			data.Add(datum);

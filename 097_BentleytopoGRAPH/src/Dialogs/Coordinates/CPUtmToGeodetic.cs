@@ -27,9 +27,9 @@ namespace Bentley.topoGRAPH.Dialogs.Coordinates
             datumClass = new CPDatumClass();
 
             this.datumClass.Datum = DocOrigin.Georreference.Datum;
-            // The meridian is passed with an explicit sign: negative for the eastern hemisphere,
+            // The meridian is passed with an explicit sign: negative for the western hemisphere,
             // positive otherwise, whatever sign the stored meridian carries.
-            double ang = DocOrigin.Georreference.EWHemisphere == EWHemisphere.East ? Math.Abs(DocOrigin.Georreference.CentralMeridian.Radian) * (-1) : Math.Abs(DocOrigin.Georreference.CentralMeridian.Radian);
+            double ang = DocOrigin.Georreference.EWHemisphere == EWHemisphere.East ? Math.Abs(DocOrigin.Georreference.CentralMeridian.Radian) : Math.Abs(DocOrigin.Georreference.CentralMeridian.Radian) * (-1);
             CPAngle angul = new CPAngle();
             // Without AcceptSign the negative meridian would not keep its sign.
             angul.AcceptSign = true;
