@@ -521,6 +521,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
             string szData = string.Format("{0}.{1}.{2}", date.Day, date.Month, szAno);
             AdicionaObra(ref aDados, oszObra, oszOperador, szData, oszEquipamento, oszUnidadeMedida);
             AdicionaPrecisaoLinear(ref aDados, 4);
+            AdicionaDecimoSegundo(ref aDados);
             bool bExistemPVs = false;
 
             //     Faz a leitura dos dados do arquivo de texto (CadLeica)
@@ -577,6 +578,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                                 // A station with no readings produces no output.
                                 if (aoszLeiturasStation.Count > 0)
                                 {
+                                    bExistemPVs = true;
                                     if (dataType == ReceivingDataType.FIELDBOOK)
                                         FormataStationMedicao(ref aDados, oszLinhaStation, oszLinhaBackSight, ref aoszLeiturasStation);
                                     else

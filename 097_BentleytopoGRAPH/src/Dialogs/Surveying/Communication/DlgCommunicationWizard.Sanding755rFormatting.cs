@@ -316,7 +316,7 @@ public partial class DlgCommunicationWizard : DlgParent
 						}
 						// The first sight that carries word 88 supplies the station height if the
 						// station record did not.
-						if (ma_poEstacao.InstrumentHeight == double.PositiveInfinity && instrumentHeight != double.PositiveInfinity)
+						if (ma_poEstacao != null && ma_poEstacao.InstrumentHeight == double.PositiveInfinity && instrumentHeight != double.PositiveInfinity)
 						{
 							ma_poEstacao.InstrumentHeight = instrumentHeight;
 						}
@@ -432,7 +432,7 @@ public partial class DlgCommunicationWizard : DlgParent
 						{
 							instrumentHeight = Convert.ToDouble(field, doubleFormatProvider) / 1000.0;
 						}
-						if (ma_poEstacao.InstrumentHeight == double.PositiveInfinity && instrumentHeight != double.PositiveInfinity)
+						if (ma_poEstacao != null && ma_poEstacao.InstrumentHeight == double.PositiveInfinity && instrumentHeight != double.PositiveInfinity)
 						{
 							ma_poEstacao.InstrumentHeight = instrumentHeight;
 						}
@@ -530,7 +530,7 @@ public partial class DlgCommunicationWizard : DlgParent
 						{
 							instrumentHeight = Convert.ToDouble(field, doubleFormatProvider) / 1000.0;
 						}
-						if (ma_poEstacao.InstrumentHeight == double.PositiveInfinity && instrumentHeight != double.PositiveInfinity)
+						if (ma_poEstacao != null && ma_poEstacao.InstrumentHeight == double.PositiveInfinity && instrumentHeight != double.PositiveInfinity)
 						{
 							ma_poEstacao.InstrumentHeight = instrumentHeight;
 						}
@@ -745,7 +745,7 @@ public partial class DlgCommunicationWizard : DlgParent
 			{
 				sightInstrumentHeight = Convert.ToDouble(field, doubleFormatProvider) / 1000.0;
 			}
-			if (ma_poEstacao.InstrumentHeight == double.PositiveInfinity && sightInstrumentHeight != double.PositiveInfinity)
+			if (ma_poEstacao != null && ma_poEstacao.InstrumentHeight == double.PositiveInfinity && sightInstrumentHeight != double.PositiveInfinity)
 			{
 				ma_poEstacao.InstrumentHeight = sightInstrumentHeight;
 			}

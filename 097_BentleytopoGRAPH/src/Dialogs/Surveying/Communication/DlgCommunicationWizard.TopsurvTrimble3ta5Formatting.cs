@@ -397,6 +397,7 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying.Communication
                     oszUniDist = oszUniDist.Trim();
                     oszTexto = "";
                     var chTipo = oszUmaLinha[31];
+                    nTip = chTipo - '0';
                     oszOperador = oszUmaLinha.Substring(32, 4);
                     oszOperador = oszOperador.Trim();
                     oszNomeDaEstacao = oszUmaLinha.Substring(36, 6);
