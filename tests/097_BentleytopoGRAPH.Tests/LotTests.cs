@@ -277,8 +277,10 @@ namespace Bentley.topoGRAPH.Tests
             drawing.Changed = false; // as saved: the next file opens without the save question
         }
 
-        [Fact]
-        public void EditLotKeepsWhatItsDialogChangesOnOk ()
+        [Theory]
+        [InlineData ("tg editlot")]
+        [InlineData ("tg createlot")] // a pick in the lot's area, on no element, opens the lot to edit
+        public void EditLotKeepsWhatItsDialogChangesOnOk (string keyin)
         {
             CPLotPlan plan = CreateSquareLot ();
             // The fields the edit leaves open (the name, block and sizes are locked): the proprietor.
@@ -286,13 +288,27 @@ namespace Bentley.topoGRAPH.Tests
             {
                 TopoGraphSession.Find<Control> (form, "editProprietary").Text = "Silva";
                 TopoGraphSession.Find<Button> (form, "btOk").PerformClick ();
-            }, DialogResult.None, () => TopoGraphSession.Keyins ("tg editlot", "xy=30,60"));
+            }, DialogResult.None, () => TopoGraphSession.Keyins (keyin, "xy=30,60"));
             // The plan holds it, and the lot edited again shows it (read from its cell).
             Assert.Equal ("Silva", Assert.Single (plan.Blocks[0].Lots).Proprietary);
             string shown = null;
             TopoGraphSession.Answer ("DlgTGLot", f => shown = TopoGraphSession.Find<Control> (f, "editProprietary").Text, DialogResult.Cancel,
                 () => TopoGraphSession.Keyins ("tg editlot", "xy=30,60"));
             Assert.Equal ("Silva", shown);
+            DeletePlan ();
+        }
+
+        [Fact]
+        public void ALotAreaBoundedByASplineIsRefusedAtEachPick ()
+        {
+            CreateSquareLot ();
+            TopoGraphSession.Keyins ("tg command linec 200 0 300 0", "tg command linec 300 0 300 100", "tg command splinec 300 100 270 110 230 110 200 100",
+                "tg command linec 200 100 200 0", "tg createlot");
+            // The area's sides are found in turn up to the spline, which is no line or arc: told so, and the next pick in
+            // the area is flooded afresh rather than chained to the sides found before it.
+            for (int pick = 0; pick < 2; pick++)
+                TopoGraphSession.Answer ("MessageBoxForm", null, DialogResult.OK, () => TopoGraphSession.Keyins ("xy=250,50"));
+            TopoGraphSession.Keyins ("reset");
             DeletePlan ();
         }
 

@@ -113,6 +113,35 @@ namespace Bentley.topoGRAPH.Tests
         }
 
         [Fact]
+        public void ASheetWhoseLabelStyleIsNotInTheFileTakesItsLineTemplate ()
+        {
+            ITGModel model = TopoGraphSession.OpenNewModel ();
+            CPStyleSheetStyle style = (CPStyleSheetStyle)AppCfg.Instance.CurrentProjectDoc.GetDrawing (model.GetModelReference ().ID).Settings.DrawingSettings.StyleCollection.GetCurrentStyle (StyleType.SheetStyle);
+            string template = style.LineElementTemplate, textStyle = style.LabelTextStyleName;
+            // A template of the data file, and a label text style that the design file does not hold: the cell takes the template.
+            style.LineElementTemplate = "Survey\\Boundary";
+            style.LabelTextStyleName = "No such style";
+            int before = ModelReference.Active.Elements.Count;
+            TopoGraphSession.Keyins ("tg sheet", "xy=1000,1000", "xy=500,1000", "reset");
+            style.LineElementTemplate = template;
+            style.LabelTextStyleName = textStyle;
+            Assert.True (TGTemplateHelper.RemoveAnyFromElement ("Survey\\Boundary", ModelReference.Active.Elements.Skip (before).OfType<Cell> ().Single ()));
+        }
+
+        [Fact]
+        public void AParcelAreaBoundedByASplineIsRefusedAtEachPick ()
+        {
+            TopoGraphSession.OpenNewModel ();
+            TopoGraphSession.Keyins ("tg command linec 0 0 100 0", "tg command linec 100 0 100 100", "tg command splinec 100 100 70 110 30 110 0 100",
+                "tg command linec 0 100 0 0", "tg createparcel");
+            // The area's boundary runs up the east side, then along the spline, which is no line or arc: told so, and the
+            // next pick in the area is flooded afresh rather than chained to the east side.
+            for (int pick = 0; pick < 2; pick++)
+                TopoGraphSession.Answer ("MessageBoxForm", null, DialogResult.OK, () => TopoGraphSession.Keyins ("xy=50,50"));
+            TopoGraphSession.Keyins ("reset");
+        }
+
+        [Fact]
         public void RampIgnoresAShapePickedForItsCrest ()
         {
             TopoGraphSession.OpenNewModel ();

@@ -194,7 +194,7 @@ namespace Bentley.topoGRAPH.LotPlan
             
             DlgTGLot diaLot = new DlgTGLot(tgLot.Lot, CurrentDrawingDoc, true);
 
-            // Values are copied back only when the dialog is confirmed with OK.
+            // Values are copied back and stored only when the dialog is confirmed with OK.
             if (diaLot.ShowDialog() == DialogResult.OK)
             {
               tgLot.Lot.Name = diaLot.LotName;
@@ -207,6 +207,15 @@ namespace Bentley.topoGRAPH.LotPlan
               tgLot.Lot.PermanentPreservation = diaLot.PermanentPreservation;
               tgLot.Lot.NetArea = diaLot.NetArea;
               tgLot.Lot.Proprietary = diaLot.Proprietary;
+
+              // The edited lot is written back on its cell and takes the drawing plan's entry of that cell.
+              byte[] bytes = tgLot.SaveToMemory();
+              TGXAttribute.UpdateConstructionData(model, bytes, bytes.Length, eID, tgLot.ConstructionDataType);
+              CPLotCollection lots = CurrentDrawingDoc.LotPlans[tgLot.Lot.LotPlanIdx].Blocks[tgLot.Lot.BlockIdx].Lots;
+              for (int i = 0; i < lots.Count; i++)
+                if (lots[i].ElementId == eID)
+                  lots[i] = tgLot.Lot;
+              CurrentDrawingDoc.Changed = true;
             }
             return;
           }
@@ -225,9 +234,10 @@ namespace Bentley.topoGRAPH.LotPlan
               foreach (ulong cur_el in big_block_list)
               {
                 // A single unresolved id, invalid element or rejected element aborts the whole
-                // flood with a message, leaving any elements already added in the sequence.
+                // flood with a message, dropping any elements already added in the sequence.
                 if (cur_el == 0)
                 {
+                  LotSequence.Clear();
                   CPUserMessage.Show(LotPlanStrings.NotValidElement, MessageType.Warning);
                   return;
                 }
@@ -236,12 +246,14 @@ namespace Bentley.topoGRAPH.LotPlan
 
                 if (!this.ValidElement(pelCur))
                 {
+                  LotSequence.Clear();
                   CPUserMessage.Show(LotPlanStrings.ElementNotInSequence, MessageType.Warning);
                   return;
                 }
 
                 if (!this.AddLotSequence(pelCur))
                 {
+                  LotSequence.Clear();
                   CPUserMessage.Show(LotPlanStrings.NotValidElement, MessageType.Warning);
                   return;
                 }

@@ -208,12 +208,13 @@ namespace Bentley.topoGRAPH.ObjectCreation
                         }
 
                         // Elements found before an invalid one are already in ParcelSequence when
-                        // the loop breaks. They remain there after the early return.
+                        // the loop breaks. They are dropped again before the early return.
                         ParcelSequence.Add(element);
                     }
 
                     if (!foundInvalidElement)
                     {
+                        ParcelSequence.Clear();
                         CPUserMessage.Show(TGObjectCreationStrings.SequenceIsInvalid1, MessageType.Message);
                         return;
                     }

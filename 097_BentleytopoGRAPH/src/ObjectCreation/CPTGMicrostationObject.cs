@@ -314,8 +314,7 @@ namespace Bentley.topoGRAPH.ObjectCreation
             Cell cell = MSElement.FromElementID((ulong)elementId, currentModel.GetModelReference().DgnModelRefIntPtr) as Cell;
             TextStyle textStyle = null;
 
-            // With a style name given but not found, nothing is applied at all. The template-only
-            // path runs only when the name is empty.
+            // With a style name that is empty or not found, only the template is applied.
             if (textStyleName != "")
             {
                 textStyle = Support.TextStyleHelper.GetTextStyle(comApp.ActiveDesignFile, textStyleName);
@@ -325,10 +324,7 @@ namespace Bentley.topoGRAPH.ObjectCreation
                     return;
                 }
             }
-            else
-            {
-                TGTemplateHelper.AttachAndApplyAnyToElement(lineTemplateName, cell);
-            }
+            TGTemplateHelper.AttachAndApplyAnyToElement(lineTemplateName, cell);
         }
 
         public void SetTextStyle(long elementId, ITGModel currentModel, string textStyleName)

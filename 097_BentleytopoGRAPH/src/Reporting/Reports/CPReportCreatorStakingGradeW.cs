@@ -66,8 +66,8 @@ namespace Bentley.topoGRAPH.Reporting.Reports
                 nvpLef = string.Format("{0} - {1}", CPReportCreatorStrings.NVP, CPReportCreatorStrings.Left);
                 string gradeLeft = string.Format("{0} - {1}", CPReportCreatorStrings.Grade, CPReportCreatorStrings.Left);
                 nvpRight = string.Format("{0} - {1}", CPReportCreatorStrings.NVP, CPReportCreatorStrings.Right);
-                // For dual carriageways the stakes come from the left side; otherwise they come
-                // from the centre line.
+                // A dual carriageway takes its stakes from the right side and a single one from
+                // the left.
                 this.stakes = vAlignmet.Stakeout.GetStakesVerticalAlignment(vAlignmet.Guid, CarriagewaySide.Right);
             }
             else
