@@ -102,7 +102,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads
             {
                 InsertionListBak = new BindingList<CPInsertion>();
 
-                InsertionList = new BindingList<CPInsertion>();
+                InsertionList = Stakeout.Insertions = new BindingList<CPInsertion>();
             }
             RefreshGrid();
         }

@@ -69,7 +69,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
         {
             // The item values are the TemplateObject types, and SelectedValue is cast back to that
             // enum in the other handlers.
-            comboType.Items.Add(new UIComboBoxItem(DlgNewTemplateObjectStrings.String1, TemplateObject.Point));
+            comboType.Items.Add(new UIComboBoxItem(DlgNewTemplateObjectStrings.String1, TemplateObject.Element));
             comboType.Items.Add(new UIComboBoxItem(DlgNewTemplateObjectStrings.String2, TemplateObject.Platform));
             comboType.Items.Add(new UIComboBoxItem(DlgNewTemplateObjectStrings.String3, TemplateObject.Embankment));
             comboType.Items.Add(new UIComboBoxItem(DlgNewTemplateObjectStrings.String4, TemplateObject.Point));
@@ -142,7 +142,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
         {
             comboName.Items.Clear();
 
-            if ((TemplateObject)comboType.SelectedValue == TemplateObject.Point)
+            if ((TemplateObject)comboType.SelectedValue == TemplateObject.Element)
             {
                 #region Points
 
@@ -171,7 +171,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             {
                 #region plat
 
-                foreach (CPEmbankment el in TemplateLib.Embankments)
+                foreach (CPPlatform el in TemplateLib.Platforms)
                 {
                     comboName.Items.Add(new UIComboBoxItem(el.Name, el));
                 }
@@ -197,7 +197,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
             {
                 #region slope
 
-                foreach (CPPlatform el in TemplateLib.Platforms)
+                foreach (CPEmbankment el in TemplateLib.Embankments)
                 {
                     comboName.Items.Add(new UIComboBoxItem(el.Name, el));
                 }
@@ -279,7 +279,7 @@ namespace Bentley.topoGRAPH.Dialogs.Sections
                 return;
             }
 
-            if ((TemplateObject)comboType.SelectedValue == TemplateObject.Point ||
+            if ((TemplateObject)comboType.SelectedValue == TemplateObject.Element ||
                 (TemplateObject)comboType.SelectedValue == TemplateObject.Embankment||
                 (TemplateObject)comboType.SelectedValue == TemplateObject.Platform)
             {

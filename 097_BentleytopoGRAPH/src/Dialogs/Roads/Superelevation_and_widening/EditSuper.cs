@@ -1255,7 +1255,7 @@ namespace Bentley.topoGRAPH.Dialogs.Roads.Superelevation_and_widening
                 }
             }
             else if (data.Camber != PlatformCamber.Crowned && leftPCoupleData2.distance != double.PositiveInfinity
-                     && rightPCoupleData2.distance != double.PositiveInfinity && additionalPCoupleData2.distance != double.PositiveInfinity)
+                     && additionalPCoupleData2.distance != double.PositiveInfinity)
             {
                 if ((transversalSlope < Math.Abs(leftPCoupleData2.elevationLeft) && transversalSlope > Math.Abs(additionalPCoupleData2.elevationLeft))
                     || (transversalSlope > Math.Abs(leftPCoupleData2.elevationLeft) && transversalSlope < Math.Abs(additionalPCoupleData2.elevationLeft)))
