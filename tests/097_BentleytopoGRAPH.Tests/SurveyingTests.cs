@@ -289,6 +289,39 @@ namespace Bentley.topoGRAPH.Tests
             Assert.Equal (1.6, shot.SignalHeight.Value, 6);
         }
 
+        [Theory]
+        [InlineData (CoordinateSystem.Topographical)]
+        [InlineData (CoordinateSystem.UTM)]
+        public void TraverseWizardStepsBackWithNothingCalculatedWhenTheTraverseCannotBeInitialised (CoordinateSystem system)
+        {
+            TopoGraphSession.OpenNewModel ();
+            CPGraphic.Document.CPGraphDocSurveyFieldBook book = (CPGraphic.Document.CPGraphDocSurveyFieldBook)AppCfg.Instance.CurrentProjectDoc.CreateGraphDoc (CPGraphic.Document.GraphDocType.SurveyingFieldBook, "", "");
+            DlgTraverseWizard wizard = new DlgTraverseWizard (book, null);
+            Func<string, object> field = name => typeof (DlgTraverseWizard).GetField (name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue (wizard);
+            // As the earlier pages leave them: a sequence A-B-C (the empty field book holds no angle for it), the
+            // coordinate system, the conventional method chosen; the method page is the current one.
+            object reference = field ("collectedRefData");
+            CPStationInfoCollection sequence = (CPStationInfoCollection)reference.GetType ().GetProperty ("SequencePoints").GetValue (reference);
+            foreach (string station in new[] { "A", "B", "C" })
+                sequence.AddSequence (new CPStationSummary (null, station, null, 0));
+            object tolerances = field ("collectedToleranceData");
+            tolerances.GetType ().GetProperty ("CoordinateSystem").SetValue (tolerances, system);
+            ((Janus.Windows.EditControls.UIRadioButton)field ("radioCoventional")).Checked = true;
+            Janus.Windows.UI.Tab.UITab tabs = (Janus.Windows.UI.Tab.UITab)field ("uiTabTraverse");
+            // The tabs raise their events once their window is made (the wizard's Load, which needs stations, is not run).
+            Assert.NotEqual (IntPtr.Zero, tabs.Handle);
+            typeof (DlgTraverseWizard).GetField ("Forward", BindingFlags.NonPublic | BindingFlags.Instance).SetValue (wizard, false);
+            tabs.SelectedTab = (Janus.Windows.UI.Tab.UITabPage)field ("pageMethod");
+            Control misclosure = TopoGraphSession.Find<Control> (wizard, "lblAngularMisclosure");
+            string shown = misclosure.Text;
+            // Next (its handler: the wizard is not shown): the missing angle is reported, the wizard steps back and
+            // calculates no angular misclosure.
+            MethodInfo next = typeof (DlgTraverseWizard).GetMethod ("buttonNext_Click", BindingFlags.NonPublic | BindingFlags.Instance);
+            TopoGraphSession.Answer ("MessageBoxForm", null, DialogResult.OK, () => next.Invoke (wizard, new object[] { null, EventArgs.Empty }));
+            Assert.Equal (shown, misclosure.Text);
+            wizard.Dispose ();
+        }
+
         [Fact]
         public void AllStylesListsTheStylesOfTheTgObjectsAndOkRestylesThePoints ()
         {

@@ -174,12 +174,15 @@ namespace Bentley.topoGRAPH.Dialogs.Surveying
                 }
                 else if (uiTabTraverse.SelectedTab == pageAltimetricalError)
                 {
-                    // If the altimetric calculation cannot be initialised, the wizard steps back
-                    // to the previous page. The angular calculation below still runs on whatever
-                    // state traverseObj has.
+                    // If the altimetric calculation cannot be initialised, nothing on this page was
+                    // calculated: the wizard steps back to the previous page without the angular
+                    // calculation below, and without the Previous button's undo steps, which
+                    // restore from a rawTraverseObj this pass did not take.
                     if (!ExecuteAltimetricErrorPageOperation())
                     {
-                        buttonPrevious_Click(sender, new System.EventArgs());
+                        Forward = false;
+                        uiTabTraverse.SelectedTab = pageStack.Last();
+                        return;
                     }
                     // The angular misclosure is calculated and shown on the same page as the
                     // altimetric one, because both are checked before any coordinates are

@@ -453,8 +453,11 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers
                                     CPGraphPoint ngPoint = new CPGraphPoint(gPoint);
                                     // Each copy is first brought into distorted view space so the
                                     // offset, measured in that space, lines up with the preview.
+                                    // That space keeps no elevation and the offset's Z is the drag's
+                                    // length, so the copy takes back the point's own elevation.
                                     ngPoint.PtOrigin = this.GraphView.DistortWorldCoordinates(ngPoint.PtOrigin);
                                     ngPoint.PtOrigin.Move(realDistance);
+                                    ngPoint.PtOrigin.Z = gPoint.PtOrigin.Z;
                                     objs.Add(ngPoint);
                                 }
                                 this.ObjectMoved(objs);
@@ -465,10 +468,14 @@ namespace Bentley.topoGRAPH.EngineViewer.Managers
                     {
                         if (this.GraphView.CustomCursor.Operation == CursorOperation.MoveObject)
                         {
-                            // For a move the objects were already shifted, so they are only marked
-                            // for reload and their blips rebuilt at the new place.
+                            // The preview moved only the working copies, so the objects take the
+                            // total offset from the press point (only X and Y: CalculateDeltas puts
+                            // the drag's length in Z), are marked for reload and their blips rebuilt
+                            // at the new place.
+                            CPPoint3D realDistance = this.GraphView.CalculateDeltas(worldPt2.X - this.OriginPoint.X, worldPt2.Y - this.OriginPoint.Y, true);
                             foreach (CPGraphObject obj in this.OriginalSelecteds)
                             {
+                                obj.MoveObject(new CPPoint3D(realDistance.X, realDistance.Y, 0));
                                 obj.NeedReload = true;
                             }
                             this.GraphView.CurrentEngine.ClearBlips();
