@@ -207,15 +207,7 @@ namespace Bentley.topoGRAPH.LotPlan
               tgLot.Lot.PermanentPreservation = diaLot.PermanentPreservation;
               tgLot.Lot.NetArea = diaLot.NetArea;
               tgLot.Lot.Proprietary = diaLot.Proprietary;
-
-              // The edited lot is written back on its cell and takes the drawing plan's entry of that cell.
-              byte[] bytes = tgLot.SaveToMemory();
-              TGXAttribute.UpdateConstructionData(model, bytes, bytes.Length, eID, tgLot.ConstructionDataType);
-              CPLotCollection lots = CurrentDrawingDoc.LotPlans[tgLot.Lot.LotPlanIdx].Blocks[tgLot.Lot.BlockIdx].Lots;
-              for (int i = 0; i < lots.Count; i++)
-                if (lots[i].ElementId == eID)
-                  lots[i] = tgLot.Lot;
-              CurrentDrawingDoc.Changed = true;
+              TGLotEditionCmd.StoreEditedLot(model, CurrentDrawingDoc, tgLot, eID);
             }
             return;
           }

@@ -180,15 +180,23 @@ namespace Bentley.topoGRAPH.LotPlan
                 selectedTGLot.Lot.NetArea = dlgLot.NetArea;
 				selectedTGLot.Lot.Proprietary = dlgLot.Proprietary;
 
-                // The edited lot is written back on its cell and takes the drawing plan's entry of that cell.
-                byte[] bytes = selectedTGLot.SaveToMemory();
-                TGXAttribute.UpdateConstructionData(model, bytes, bytes.Length, (ulong)foundElement.ID, selectedTGLot.ConstructionDataType);
-                CPLotCollection lots = CurrentDrawingDoc.LotPlans[selectedTGLot.Lot.LotPlanIdx].Blocks[selectedTGLot.Lot.BlockIdx].Lots;
-                for (int i = 0; i < lots.Count; i++)
-                    if (lots[i].ElementId == (ulong)foundElement.ID)
-                        lots[i] = selectedTGLot.Lot;
-                CurrentDrawingDoc.Changed = true;
+                StoreEditedLot(model, CurrentDrawingDoc, selectedTGLot, (ulong)foundElement.ID);
             }
+        }
+
+        /// <summary>
+        /// The edited lot is written back on its cell and takes the drawing plan's entry of that cell (tg editlot, and
+        /// tg createlot's pick inside a lot).
+        /// </summary>
+        internal static void StoreEditedLot(Bentley.topoGRAPH.Core.ITGModel model, CPGraphDoc drawing, CPTGLot tgLot, ulong elementId)
+        {
+            byte[] bytes = tgLot.SaveToMemory();
+            TGXAttribute.UpdateConstructionData(model, bytes, bytes.Length, elementId, tgLot.ConstructionDataType);
+            CPLotCollection lots = drawing.LotPlans[tgLot.Lot.LotPlanIdx].Blocks[tgLot.Lot.BlockIdx].Lots;
+            for (int i = 0; i < lots.Count; i++)
+                if (lots[i].ElementId == elementId)
+                    lots[i] = tgLot.Lot;
+            drawing.Changed = true;
         }
 
        
