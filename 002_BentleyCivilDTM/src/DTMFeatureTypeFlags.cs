@@ -113,141 +113,139 @@ namespace Bentley.Civil.DTM
         /// </summary>
         FeaturePoints       = (1 << DTMFeatureType.FeaturePoints),
         /// <summary>
-        /// These composites OR the raw feature type values, not the shifted bits used by the single
-        /// flags above, so they need not contain those flags; compare with care when mixing the two
-        /// kinds.
+        /// These composites OR the single flags above.
         /// </summary>
-        AnyLinear           = DTMFeatureType.Hole |
-                              DTMFeatureType.Breakline |
-                              DTMFeatureType.HardBreakline |
-                              DTMFeatureType.SoftBreakline |
-                              DTMFeatureType.ConstructionLines |
-                              DTMFeatureType.Void |
-                              DTMFeatureType.Island |
-                              DTMFeatureType.Boundary |
-                              DTMFeatureType.Break |
-                              DTMFeatureType.FootPrint |
-                              DTMFeatureType.ToPolyline |
-                              DTMFeatureType.ConditionalMark |
-                              DTMFeatureType.UserDefined,
+        AnyLinear           = Hole |
+                              Breakline |
+                              HardBreakline |
+                              SoftBreakline |
+                              ConstructionLines |
+                              Void |
+                              Island |
+                              Boundary |
+                              Break |
+                              FootPrint |
+                              ToPolyline |
+                              ConditionalMark |
+                              UserDefined,
         /// <summary>
         /// Same members as AnyLinear with InsertPoint added.
         /// </summary>
-        AnyTIN              = DTMFeatureType.Hole |
-                              DTMFeatureType.Breakline |
-                              DTMFeatureType.HardBreakline |
-                              DTMFeatureType.SoftBreakline |
-                              DTMFeatureType.ConstructionLines |
-                              DTMFeatureType.Void |
-                              DTMFeatureType.Island |
-                              DTMFeatureType.Boundary |
-                              DTMFeatureType.Break |
-                              DTMFeatureType.FootPrint |
-                              DTMFeatureType.ToPolyline |
-                              DTMFeatureType.ConditionalMark |
-                              DTMFeatureType.UserDefined |
-                              DTMFeatureType.InsertPoint,
+        AnyTIN              = Hole |
+                              Breakline |
+                              HardBreakline |
+                              SoftBreakline |
+                              ConstructionLines |
+                              Void |
+                              Island |
+                              Boundary |
+                              Break |
+                              FootPrint |
+                              ToPolyline |
+                              ConditionalMark |
+                              UserDefined |
+                              InsertPoint,
         /// <summary>
         /// Same members as AnyLinear with Contour added.
         /// </summary>
-        AnyLinearObject     = DTMFeatureType.Hole |
-                              DTMFeatureType.Breakline |
-                              DTMFeatureType.HardBreakline |
-                              DTMFeatureType.SoftBreakline |
-                              DTMFeatureType.ConstructionLines |
-                              DTMFeatureType.Void |
-                              DTMFeatureType.Island |
-                              DTMFeatureType.Boundary |
-                              DTMFeatureType.Break |
-                              DTMFeatureType.FootPrint |
-                              DTMFeatureType.Contour |
-                              DTMFeatureType.ToPolyline |
-                              DTMFeatureType.ConditionalMark |
-                              DTMFeatureType.UserDefined,
+        AnyLinearObject     = Hole |
+                              Breakline |
+                              HardBreakline |
+                              SoftBreakline |
+                              ConstructionLines |
+                              Void |
+                              Island |
+                              Boundary |
+                              Break |
+                              FootPrint |
+                              Contour |
+                              ToPolyline |
+                              ConditionalMark |
+                              UserDefined,
         /// <summary>
         /// AnyLinearObject with Spot added.
         /// </summary>
-        AnyTINObject        = DTMFeatureType.Hole |
-                              DTMFeatureType.Breakline |
-                              DTMFeatureType.HardBreakline |
-                              DTMFeatureType.SoftBreakline |
-                              DTMFeatureType.ConstructionLines |
-                              DTMFeatureType.Void |
-                              DTMFeatureType.Island |
-                              DTMFeatureType.Boundary |
-                              DTMFeatureType.Break |
-                              DTMFeatureType.FootPrint |
-                              DTMFeatureType.Contour |
-                              DTMFeatureType.ToPolyline |
-                              DTMFeatureType.ConditionalMark |
-                              DTMFeatureType.UserDefined |
-                              DTMFeatureType.Spot,
+        AnyTINObject        = Hole |
+                              Breakline |
+                              HardBreakline |
+                              SoftBreakline |
+                              ConstructionLines |
+                              Void |
+                              Island |
+                              Boundary |
+                              Break |
+                              FootPrint |
+                              Contour |
+                              ToPolyline |
+                              ConditionalMark |
+                              UserDefined |
+                              Spot,
         /// <summary>
         /// Widest set: adds grid, random and group spots, graph lines and InsertPoint to
         /// AnyTINObject.
         /// </summary>
-        AnyFeatures         = DTMFeatureType.Hole |
-                              DTMFeatureType.Breakline |
-                              DTMFeatureType.HardBreakline |
-                              DTMFeatureType.SoftBreakline |
-                              DTMFeatureType.ConstructionLines |
-                              DTMFeatureType.Void |
-                              DTMFeatureType.Island |
-                              DTMFeatureType.Boundary |
-                              DTMFeatureType.Break |
-                              DTMFeatureType.FootPrint |
-                              DTMFeatureType.Contour |
-                              DTMFeatureType.ToPolyline |
-                              DTMFeatureType.ConditionalMark |
-                              DTMFeatureType.UserDefined |
-                              DTMFeatureType.Spot |
-                              DTMFeatureType.Grid |
-                              DTMFeatureType.RandomSpots |
-                              DTMFeatureType.GroupSpots |
-                              DTMFeatureType.GraphLines |
-                              DTMFeatureType.InsertPoint,
+        AnyFeatures         = Hole |
+                              Breakline |
+                              HardBreakline |
+                              SoftBreakline |
+                              ConstructionLines |
+                              Void |
+                              Island |
+                              Boundary |
+                              Break |
+                              FootPrint |
+                              Contour |
+                              ToPolyline |
+                              ConditionalMark |
+                              UserDefined |
+                              Spot |
+                              Grid |
+                              RandomSpots |
+                              GroupSpots |
+                              GraphLines |
+                              InsertPoint,
         /// <summary>
         /// AnyFeatures without InsertPoint.
         /// </summary>
-        AnyFeaturesObject   = DTMFeatureType.Hole |
-                              DTMFeatureType.Breakline |
-                              DTMFeatureType.HardBreakline |
-                              DTMFeatureType.SoftBreakline |
-                              DTMFeatureType.ConstructionLines |
-                              DTMFeatureType.Void |
-                              DTMFeatureType.Island |
-                              DTMFeatureType.Boundary |
-                              DTMFeatureType.Break |
-                              DTMFeatureType.FootPrint |
-                              DTMFeatureType.Contour |
-                              DTMFeatureType.ToPolyline |
-                              DTMFeatureType.ConditionalMark |
-                              DTMFeatureType.UserDefined |
-                              DTMFeatureType.Spot |
-                              DTMFeatureType.Grid |
-                              DTMFeatureType.RandomSpots |
-                              DTMFeatureType.GroupSpots |
-                              DTMFeatureType.GraphLines,
+        AnyFeaturesObject   = Hole |
+                              Breakline |
+                              HardBreakline |
+                              SoftBreakline |
+                              ConstructionLines |
+                              Void |
+                              Island |
+                              Boundary |
+                              Break |
+                              FootPrint |
+                              Contour |
+                              ToPolyline |
+                              ConditionalMark |
+                              UserDefined |
+                              Spot |
+                              Grid |
+                              RandomSpots |
+                              GroupSpots |
+                              GraphLines,
         /// <summary>
         /// Linear set without Contour, ConditionalMark or UserDefined.
         /// </summary>
-        BreakLines          = DTMFeatureType.Hole |
-                              DTMFeatureType.Breakline |
-                              DTMFeatureType.HardBreakline |
-                              DTMFeatureType.SoftBreakline |
-                              DTMFeatureType.ConstructionLines |
-                              DTMFeatureType.Void |
-                              DTMFeatureType.Island |
-                              DTMFeatureType.FootPrint |
-                              DTMFeatureType.Boundary |
-                              DTMFeatureType.Break |
-                              DTMFeatureType.ToPolyline,
+        BreakLines          = Hole |
+                              Breakline |
+                              HardBreakline |
+                              SoftBreakline |
+                              ConstructionLines |
+                              Void |
+                              Island |
+                              FootPrint |
+                              Boundary |
+                              Break |
+                              ToPolyline,
         /// <summary>
         /// Point-type features only.
         /// </summary>
-        AnyPoints           = DTMFeatureType.Spot |
-                              DTMFeatureType.InsertPoint |
-                              DTMFeatureType.RandomSpots,
+        AnyPoints           = Spot |
+                              InsertPoint |
+                              RandomSpots,
 		}
 
 

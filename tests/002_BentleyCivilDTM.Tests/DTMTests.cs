@@ -119,6 +119,10 @@ namespace TerrainModel.Tests
                 List<DTMDynamicFeatureType> kinds = new List<DTMDynamicFeatureType> ();
                 dtm.BrowseDynamicFeatures (new DynamicFeaturesBrowsingCriteria (), DTMDynamicFeatureType.BreakLine | DTMDynamicFeatureType.Island, (type, pts, arg) => { kinds.Add (type); return true; }, null);
                 Assert.Equal (new[] { DTMDynamicFeatureType.BreakLine }, kinds.ToArray ());
+
+                // A feature type's flag lies in the masks that name it.
+                Assert.True (DTMFeatureTypeFlag.AnyLinear.HasFlag (DTMFeatureTypeFlag.Breakline));
+                Assert.True (DTMFeatureTypeFlag.AnyPoints.HasFlag (DTMFeatureTypeFlag.Spot));
             }
         }
 
