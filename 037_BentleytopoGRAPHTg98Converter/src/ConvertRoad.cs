@@ -88,10 +88,10 @@ namespace Bentley.topoGRAPH.Tg98Converter
                             string valignFile = valignCol[j].Name;
                             foreach (ConvertSections.SectionFileInfo s in syfFilesInfo)
                             {
-                                // Matching is case-insensitive. A section file whose horizontal
-                                // name matches is converted once for each vertical alignment of
-                                // that document.
-                                if (s.HorizontalFile.Equals(halignName, StringComparison.OrdinalIgnoreCase))
+                                // Matching is case-insensitive. A section file is converted
+                                // against the vertical alignment whose horizontal and vertical
+                                // names it holds.
+                                if (s.HorizontalFile.Equals(halignName, StringComparison.OrdinalIgnoreCase) && s.VerticalFile.Equals(valignFile, StringComparison.OrdinalIgnoreCase))
                                 {
                                     convSec.ConvertFile(path, s.SectionFile, doc, valignCol[j]);
                                 }

@@ -98,6 +98,11 @@ namespace CPEngineControl.OpenGL.Solids
                     SetVertex(ij++, sin, cos, (float)z);
                 }
             }
+
+            // SetVertex points each normal from the world origin; a sphere's point out from its centre.
+            Vector3 centre = new Vector3(X, Y, Z);
+            for (int k = 0; k < Vertices.Length; k++)
+                Vertices[k].Normal = Vector3.Normalize(Vertices[k].Position - centre);
         }
 
         public override void Draw()
