@@ -717,6 +717,11 @@ namespace TortaTix.Tests
             parcel.Boundaries[0].CodeCNS = "123";
             parcel.Boundaries[0].Registry = "R-9";
             Assert.Equal(missing - 4, MessageCount(parcel));
+
+            // A copy of the boundaries, as the parcel dialog keeps one, moves its own points only.
+            var copy = new CPBoundaryCollection(parcel.Boundaries);
+            copy[0].Start.X = 5;
+            Assert.NotEqual(5, parcel.Boundaries[0].Start.X);
         }
 
         [Fact]

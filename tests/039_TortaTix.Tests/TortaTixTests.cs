@@ -100,6 +100,16 @@ namespace TortaTix.Tests
         }
 
         [Fact]
+        public void CrosshatchCopyKeepsItsParent()
+        {
+            var parent = new CPLine(new CPPoint3D(0, 0, 0), new CPPoint3D(1, 0, 0));
+            var hatch = new CPCrosshatch(new Collection<CPPoint3D> { new CPPoint3D(0, 0, 0) }) { Parent = parent, ParentGuid = parent.Guid };
+            var copy = (CPCrosshatch)hatch.Copy();
+            Assert.Same(parent, copy.Parent);
+            Assert.Equal(parent.Guid, copy.ParentGuid);
+        }
+
+        [Fact]
         public void ParabolaWithoutLengthIsRefused()
         {
             Assert.ThrowsAny<Exception>(() => new CPParabola(null, 0.02, 0.02, ParabolaParamType.Radius, 1000));

@@ -30,7 +30,7 @@ namespace TortaTix.BasicObjects
         /// Builds a crosshatch sharing the points of another crosshatch
         /// </summary>
         /// <param name="crosshatch"></param>
-        public CPCrosshatch(CPCrosshatch crosshatch) : base(GeometricType.Crosshatch, 1)
+        public CPCrosshatch(CPCrosshatch crosshatch) : base(crosshatch)
         {
             // Shares the same collection instance, so changes to one crosshatch's points show up
             // in the other.

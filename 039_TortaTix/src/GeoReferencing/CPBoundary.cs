@@ -80,11 +80,10 @@ namespace TortaTix.GeoReferencing
         public CPBoundary(CPBoundary bound) : base()
         {
             this.StartPoint = bound.StartPoint;
-            // Start and End are shared with the source boundary, so moving a point of one also
-            // moves it in the other.
-            this.Start = bound.Start;
+            // Start and End are copied, so moving a point of one leaves the other unchanged.
+            this.Start = new CPPoint3D(bound.Start);
             this.EndPoint = bound.EndPoint;
-            this.End = bound.End;
+            this.End = new CPPoint3D(bound.End);
             this.BoundType = bound.BoundType;
             this.AuxText = bound.AuxText;
             this.DistanceText = bound.DistanceText;

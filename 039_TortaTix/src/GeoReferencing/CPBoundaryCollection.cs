@@ -17,8 +17,7 @@ namespace TortaTix.GeoReferencing
         }
 
         /// <summary>
-        /// Copies each boundary, but the copies still share their Start and End points with the
-        /// originals.
+        /// Copies each boundary, with its own Start and End points.
         /// </summary>
         public CPBoundaryCollection(CPBoundaryCollection bounds)
         {
