@@ -199,6 +199,54 @@ namespace CPGraphic.Tests
         }
 
         [Fact]
+        public void ABlockTurnedOnceDrawsItsChildrenTurnedOnce()
+        {
+            CPGraphDoc drawing = new CPGraphDoc(null, "Plan");
+            CPGraphBlock block = new CPGraphBlock(drawing.LayerCollection.CurrentLayer, null, new CPPoint3D(0, 0, 0));
+            block.AddGraphObj(new CPGraphPolyline(drawing.LayerCollection.CurrentLayer, drawing.CurrentStyleCollection[StyleType.Line], new CPPoint3D(0, 0, 0), new CPPoint3D(10, 0, 0), true));
+            block.RotateObject(Math.PI / 2, new CPPoint3D(0, 0, 0));
+            List<CPDrawablePoint> points = block.PopulateDrawableCollection(null, false).OfType<CPDrawablePoint>().ToList();
+            Assert.Contains(points, p => Math.Abs(p.X) < 1e-6 && Math.Abs(p.Y - 10) < 1e-6);
+            Assert.DoesNotContain(points, p => p.X < -1e-6);
+        }
+
+        [Fact]
+        public void AHatchWithNoDistanceStillDrawsItsBorder()
+        {
+            CPGraphDoc drawing = new CPGraphDoc(null, "Plan");
+            var square = new System.Collections.ObjectModel.Collection<CPPoint3D> { new CPPoint3D(0, 0, 0), new CPPoint3D(10, 0, 0), new CPPoint3D(10, 10, 0), new CPPoint3D(0, 10, 0), new CPPoint3D(0, 0, 0) };
+            CPGraphCrosshatch hatch = new CPGraphCrosshatch(drawing.LayerCollection.CurrentLayer, drawing.CurrentStyleCollection[StyleType.Crosshatch], square, true);
+            hatch.Distance = 0;
+            var draw = System.Threading.Tasks.Task.Run(() => hatch.PopulateDrawableCollection(null, false));
+            Assert.True(draw.Wait(5000), "the hatch is still being drawn");
+            Assert.Contains(draw.Result.Cast<CPDrawable>(), d => d.DrawableType == DrawableType.Point);
+        }
+
+        [Fact]
+        public void AScaledEllipseGrowsAboutTheOrigin()
+        {
+            CPGraphDoc drawing = new CPGraphDoc(null, "Plan");
+            CPGraphEllipse ellipse = new CPGraphEllipse(drawing.LayerCollection.CurrentLayer, drawing.CurrentStyleCollection[StyleType.Line], new CPPoint3D(1, 0, 0), 2, 1, 0, true);
+            ellipse.ScaleObject(2, new CPPoint3D(0, 0, 0));
+            List<CPDrawablePoint> points = ellipse.PopulateDrawableCollection(null, false).OfType<CPDrawablePoint>().ToList();
+            Assert.Equal(6, points.Max(p => p.X), 6);
+            Assert.Equal(2, points.Max(p => p.Y), 6);
+        }
+
+        [Fact]
+        public void ASingleClosedPolylineIsAClosedSequence()
+        {
+            CPGraphDoc drawing = new CPGraphDoc(null, "Plan");
+            TortaTix.BasicObjects.CPPolyline square = new TortaTix.BasicObjects.CPPolyline();
+            foreach (CPPoint3D p in new[] { new CPPoint3D(0, 0, 0), new CPPoint3D(10, 0, 0), new CPPoint3D(10, 10, 0), new CPPoint3D(0, 0, 0) })
+                square.Points.Add(p);
+            CPGraphObjCollection one = new CPGraphObjCollection(null);
+            one.Add(new CPGraphPolyline(drawing.LayerCollection.CurrentLayer, drawing.CurrentStyleCollection[StyleType.Line], square, PolylineType.Polyline, false));
+            Assert.True(one.SequenceIsClosed(1e-6));
+            Assert.Equal(4, one.GetPoint3DList(1e-6).Count);
+        }
+
+        [Fact]
         public void LayersWithNoCurrentLayerReadBackWholeFromTheStream()
         {
             CPGraphDoc drawing = new CPGraphDoc(null, "Plan");

@@ -271,6 +271,14 @@ namespace CPGraphic.Tests
             typeof(CPGraphDocRoad).GetMethod("GenerateDifferentiatedOffset", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                 .Invoke(road, new object[] { layer, (CPStyleLine)offsets[0].Style, (CPStyleLine)offsets[1].Style, offset });
             Assert.Equal(new[] { "0 20 30", "30 40 60" }, layer.ObjectCollection.Cast<CPGraphPolyline>().Select(o => string.Join(" ", o.Polyline.Points.Select(p => p.X))).ToArray());
+
+            // An offset point with no elevation breaks the single-style line at its stake.
+            var designed = (CPSectionProfileProject)stakeout.GetStake(100).GetProfile(sections.GetProfileInfo(ProfileType.Project).Guid);
+            designed.References.Cast<CPTemplateObject>().SelectMany(r => r.Points).First(p => p.Code == TemplateCode.EmbankmentOffset && p.Distance < 0).Elevation = null;
+            road.GenerateHAlignmentObjects(new CPObjectFilter(ObjectTypeFilter.HorizontalAlignment, road, false), 0, 200, sections);
+            List<CPPoint3D> drawn = road.LayerCollection.GetLayer("Offset", road.Guid).ObjectCollection.Cast<CPGraphPolyline>().SelectMany(o => o.Polyline.Points).ToList();
+            Assert.NotEmpty(drawn);
+            Assert.DoesNotContain(drawn, p => double.IsInfinity(p.Z));
         }
 
         [Fact]

@@ -485,7 +485,7 @@ namespace CPGraphic.Document
             {
                 // Nulls, points without an elevation and placeholder points all end the current
                 // segment, so a gap is left instead of a line bridging it.
-                if (point == null || point.Elevation == Double.PositiveInfinity || point.Code != TemplateCode.EmbankmentOffset)
+                if (point == null || point.Elevation == null || point.Code != TemplateCode.EmbankmentOffset)
                 {
                     if (polyline.Points.Count >= 2)
                     {
@@ -509,7 +509,7 @@ namespace CPGraphic.Document
 
             foreach (CPSectionProfilePoint point in rightOffset)
             {
-                if (point == null || point.Elevation == Double.PositiveInfinity || point.Code != TemplateCode.EmbankmentOffset)
+                if (point == null || point.Elevation == null || point.Code != TemplateCode.EmbankmentOffset)
                 {
                     if (polyline.Points.Count >= 2)
                     {

@@ -373,11 +373,9 @@ namespace CPGraphic.GraphObject
         /// <param name="rotOrigin">Punto de rotación</param>
         public override void RotateObject(double rotRadian, CPPoint3D rotOrigin)
         {
-            // The origin, the rotation angle and every child are all turned.
-            // PopulateDrawableCollection then rotates the gathered points again by Rotation.
+            // The origin and every child are turned. Rotation is left as it is, as Scale is in
+            // ScaleObject, since PopulateDrawableCollection turns the children's points by it.
             this.PtOrigin = this.PtOrigin.Rotate(rotRadian, rotOrigin, AxisId.zAxis);
-
-            this.Rotation.Radian += rotRadian;
 
             foreach (CPGraphObject graphObject in ObjCollection)
             {

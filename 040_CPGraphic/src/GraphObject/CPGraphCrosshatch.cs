@@ -325,8 +325,8 @@ namespace CPGraphic.GraphObject
                 graphPolyline.Add3DPoint(p.X, p.Y, p.Z);
             }
 
-            // Draw crosshatch 
-            if (this.TurnedOnHatch)
+            // Draw crosshatch; a distance that is not positive would never reach the far bound.
+            if (this.TurnedOnHatch && this.Distance > 0)
             {
                 // With an empty outline the bounds stay infinite, and the loops below then do
                 // nothing or run forever, depending on the angle.
@@ -367,7 +367,6 @@ namespace CPGraphic.GraphObject
                     YInterval = (Xmax - Xmin) / Math.Cos(rotate) * Math.Sin(rotate);
 
                     YInterval = Ymin - YInterval;
-                    // If Distance is zero the step is zero and this loop never ends.
                     while (YInterval < Ymax)
                     {
                         CreateLine(Xmax, Ymax, Xmin, Ymin, ref YInterval, XInterval, rotate, graphPolyline, isLink);

@@ -252,12 +252,13 @@ namespace CPGraphic.GraphObject
         }
 
         /// <summary>
-        /// Only the centre is scaled; A and B stay the same, so the ellipse moves but keeps its
-        /// size.
+        /// The centre is scaled about origin, and A and B by the same factor.
         /// </summary>
         public override void ScaleObject(double scale, CPPoint3D origin)
         {
             PtOrigin = PtOrigin.Scale(scale, origin);
+            A *= scale;
+            B *= scale;
             Ellipse.CalculatePoints();
         }
 

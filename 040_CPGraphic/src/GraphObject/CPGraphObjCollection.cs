@@ -243,8 +243,8 @@ namespace CPGraphic.GraphObject
       /// <summary>
       /// Walks the items in order and collects their vertices into one chain, flipping an item when
       /// needed so that it continues from the previous one. Arcs also contribute their centre,
-      /// tagged with the direction of travel. The first item reads this[1], so at least two items
-      /// are required.
+      /// tagged with the direction of travel. The first item takes its direction from this[1]; a
+      /// single item keeps its own.
       /// </summary>
       public CPPoint3DCollection GetPoint3DList(double dTolerance)
       {
@@ -263,7 +263,7 @@ namespace CPGraphic.GraphObject
             // Items with no coordinates (parabola, label, spline, and any type not handled) are
             // skipped above without updating ptStart.
             var bIsReverted = false;
-            if (i == 0)
+            if (i == 0 && Count > 1)
             {
                 var oGraphObjPtsNext = GetGraphObjectCoordinateList((CPExtendedGraphObject) this[i + 1]);
                 var ptEndActual = oGraphObjPts[oGraphObjPts.Count - 1];
@@ -278,7 +278,7 @@ namespace CPGraphic.GraphObject
                     bIsReverted = true;
                 }
             }
-            else if (ReverseCoordinates(retPt3D[retPt3D.Count - 1], graphObj, dTolerance))
+            else if (i > 0 && ReverseCoordinates(retPt3D[retPt3D.Count - 1], graphObj, dTolerance))
             {
                 oGraphObjPts.Reverse();
                 bIsReverted = true;
