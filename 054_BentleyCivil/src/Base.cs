@@ -290,7 +290,7 @@ namespace Bentley.Civil
 				/// loaded into the process and never freed here.
 				/// </summary>
 				[DllImport("kernel32.dll", EntryPoint="LoadLibrary",
-					 CallingConvention=CallingConvention.Cdecl)] static extern IntPtr do_LoadLibrary (string dllName);
+					 CallingConvention=CallingConvention.StdCall)] static extern IntPtr do_LoadLibrary (string dllName);
 				/// <summary>
 				/// The handle is returned unchecked; IntPtr.Zero means the Win32 load failed.
 				/// </summary>

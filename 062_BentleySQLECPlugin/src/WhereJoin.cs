@@ -49,7 +49,7 @@ namespace Bentley.SQLECPlugin
         /// <returns></returns>
         public int CompareTo(object obj)
         {
-            // CompareTo treats a join and its reverse as equal: A-to-B compares as 0 with B-to-A.
+            // A join and its reverse are different joins: A-to-B does not compare as 0 with B-to-A.
             WhereJoin other = obj as WhereJoin;
 
             if (null == other)
@@ -60,8 +60,7 @@ namespace Bentley.SQLECPlugin
 
             // Identity of the classes is checked first. Name comparison runs only for different
             // class instances.
-            if ((object.ReferenceEquals(other.Source, Source) && object.ReferenceEquals(other.Target, Target)) ||
-                (object.ReferenceEquals(other.Source, Target) && object.ReferenceEquals(other.Target, Source)))
+            if (object.ReferenceEquals(other.Source, Source) && object.ReferenceEquals(other.Target, Target))
             {
                 return 0;
             }

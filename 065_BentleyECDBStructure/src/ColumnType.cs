@@ -201,12 +201,13 @@ namespace Bentley.EC.DBStructure
                 #endregion
 
                 /// <summary>
-                /// Only Decimal and Currency write precision and scale to XML. For every other
-                /// DbType those values are dropped when saving.
+                /// Only Decimal, VarNumeric and Currency write precision and scale to XML. For every
+                /// other DbType those values are dropped when saving.
                 /// </summary>
                 public bool HavePrecision()
                     {
                         if (DbType == DbType.Decimal ||
+                                DbType == DbType.VarNumeric ||
                                 DbType == DbType.Currency)
                             {
                                 return true;
@@ -318,8 +319,8 @@ namespace Bentley.EC.DBStructure
 
                 /// <summary>
                 /// Two types are equal when their XML forms match. Precision and scale therefore
-                /// count only for Decimal and Currency, and zero values match absent ones. Both
-                /// arguments must be non-null.
+                /// count only for Decimal, VarNumeric and Currency, and zero values match absent
+                /// ones. Both arguments must be non-null.
                 /// </summary>
                 public static bool Compare(ColumnType t1, ColumnType t2)
                     {

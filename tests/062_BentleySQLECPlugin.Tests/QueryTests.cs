@@ -27,6 +27,7 @@ namespace SQLECPlugin.Tests
         private readonly ECClass m_pipe = new ECClass ("Pipe");
         private readonly ECClass m_valve;
         private readonly ECRelationshipClass m_feeds = new ECRelationshipClass ("NodeFeedsPipe");
+        private readonly ECRelationshipClass m_links = new ECRelationshipClass ("NodeLinksNode");
         private readonly string m_mappingFile;
 
         public QueryTests ()
@@ -38,18 +39,22 @@ namespace SQLECPlugin.Tests
             m_valve.Add (new ECProperty ("Open", ECObjects.BooleanType));
             m_feeds.Source.Classes.Add (m_node);
             m_feeds.Target.Classes.Add (m_pipe);
-            foreach (IECClass ecClass in new IECClass[] { m_node, m_pipe, m_valve, m_feeds })
+            m_links.Source.Classes.Add (m_node);
+            m_links.Target.Classes.Add (m_node);
+            foreach (IECClass ecClass in new IECClass[] { m_node, m_pipe, m_valve, m_feeds, m_links })
                 m_schema.AddClass (ecClass);
 
             using (Bentley.EC.SQLAdapter.SQLAdapter adapter = new Bentley.EC.SQLAdapter.SQLAdapter (ConnectionString))
             {
-                adapter.ExecuteCommand ("DROP TABLE IF EXISTS q_node, q_pipe, q_valve");
+                adapter.ExecuteCommand ("DROP TABLE IF EXISTS q_node, q_pipe, q_valve, q_link");
                 adapter.ExecuteCommand ("CREATE TABLE q_node (id integer PRIMARY KEY, label varchar(20))");
                 adapter.ExecuteCommand ("CREATE TABLE q_pipe (id integer PRIMARY KEY, diameter numeric(8,2), speed integer, unit varchar(10), node_id integer)");
                 adapter.ExecuteCommand ("CREATE TABLE q_valve (id integer PRIMARY KEY, diameter numeric(8,2), speed integer, unit varchar(10), node_id integer, is_open boolean)");
                 adapter.ExecuteCommand ("INSERT INTO q_node VALUES (1, 'north'), (2, 'south'), (3, 'east')");
                 adapter.ExecuteCommand ("INSERT INTO q_pipe VALUES (10, 100, 200, 'km/h', 1), (11, 150, 50, 'km/h', 1), (12, 100, 20, 'm/s', 2)");
                 adapter.ExecuteCommand ("INSERT INTO q_valve VALUES (20, 100, 5, 'm/s', 2, true)");
+                adapter.ExecuteCommand ("CREATE TABLE q_link (id integer PRIMARY KEY, from_id integer, to_id integer)");
+                adapter.ExecuteCommand ("INSERT INTO q_link VALUES (1, 1, 2), (2, 2, 3)");
             }
 
             ECSchemaMap schemaMap = new ECSchemaMap { ECSchemaFullName = m_schema.FullName };
@@ -63,11 +68,15 @@ namespace SQLECPlugin.Tests
             feeds.SourceColumn = "node_id";
             feeds.TargetColumn = "id";
             schemaMap.Add (feeds);
+            ECClassMap links = ClassMap (m_links, "q_link");
+            links.SourceColumn = "from_id";
+            links.TargetColumn = "to_id";
+            schemaMap.Add (links);
 
             DatabaseCollection databases = new DatabaseCollection ();
             Database database = databases.Add ("net");
             database.ConnectionString = ConnectionString;
-            foreach (string table in new[] { "q_node", "q_pipe", "q_valve" })
+            foreach (string table in new[] { "q_node", "q_pipe", "q_valve", "q_link" })
                 database.Tables.Add (new DBSchemaProvider (ConnectionString).LoadTable (table, true));
 
             MappingManager.Instance.MappingFolder = Path.Combine (Path.GetTempPath (), "ec-mappings-" + Guid.NewGuid ().ToString ("N"));
@@ -155,6 +164,13 @@ namespace SQLECPlugin.Tests
                 }
                 Assert.Equal (node.InstanceId == "1" ? new[] { "Pipe10" } : new[] { "Pipe12" }, Ids (pipes));
             }
+
+            // A relationship from nodes to nodes: only node 2 links to the east node.
+            ECQuery linked = new ECQuery (m_node);
+            WhereCriteria east = new WhereCriteria ();
+            east.Add (new PropertyExpression (RelationalOperator.EQ, m_node["Label"], "east"));
+            linked.WhereClause.Add (new RelatedCriterion (new QueryRelatedClassSpecifier (m_links, RelatedInstanceDirection.Forward, m_node, false, false), east));
+            Assert.Equal (new[] { "Node2" }, Ids (Run (linked)));
         }
 
         [Fact]

@@ -49,13 +49,18 @@ namespace DBStructure.Tests
         [Fact]
         public void DatabaseReadsBackEqualThroughXmlSerializer ()
         {
-            string xml = Serialize (BuildPipes ());
+            Database db = BuildPipes ();
+            Column flow = db.Tables["pipe"].Columns.Add ("flow");
+            flow.Type.DbType = DbType.VarNumeric;
+            flow.Type.Precision = 9;
+            string xml = Serialize (db);
             Database read = (Database)new XmlSerializer (typeof (Database)).Deserialize (new StringReader (xml));
 
             Assert.Equal (xml, Serialize (read));
             Table pipe = read.Tables["pipe"];
             Assert.Equal ("Driver=x", read.ConnectionString);
             Assert.Equal (typeof (decimal), pipe.Columns["diameter"].Type.Type);
+            Assert.Equal (typeof (int), pipe.Columns["flow"].Type.Type);
             Assert.Same (read.Tables["node"], pipe.ForeignKeys["fk_pipe_node"].ParentTable);
             Assert.Same (read.Tables["node"].Columns["id"], pipe.ForeignKeys["fk_pipe_node"].ParentColumns[0]);
             Assert.Equal (ForeignKeyRule.CASCADE, pipe.ForeignKeys["fk_pipe_node"].DeleteRule);
@@ -81,7 +86,7 @@ namespace DBStructure.Tests
             other.Precision = 5;
             ColumnType plainInt = new Column ("e").Type;
             plainInt.DbType = DbType.Int32;
-            // Precision counts only for Decimal and Currency.
+            // Precision counts only for Decimal, VarNumeric and Currency.
             Assert.True (ColumnType.Compare (other, plainInt));
             Assert.False (ColumnType.Compare (type, plainInt));
             Assert.Equal (1, plainInt.ConvertValue (bool.TrueString));
