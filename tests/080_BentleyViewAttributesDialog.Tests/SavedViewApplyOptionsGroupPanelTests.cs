@@ -36,6 +36,11 @@ namespace Bentley.ViewAttributesDialog.Tests
                     toggles[i].Toggled = !toggles[i].Toggled;
                     Assert.Equal (toggles[i].Toggled ? 1 : 0, prefs[7 + i]);
                 }
+                // Hiding the panel raises its VisibleChanged event.
+                int visibleChanges = 0;
+                panel.VisibleChanged += (s, e) => visibleChanges++;
+                panel.Hide ();
+                Assert.Equal (1, visibleChanges);
             }
         }
     }

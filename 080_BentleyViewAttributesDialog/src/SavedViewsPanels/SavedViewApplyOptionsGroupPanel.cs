@@ -85,6 +85,8 @@ namespace Bentley.ViewAttributesDialog.SavedViewsPanels
         /// </summary>
         protected sealed override void OnVisibleChanged(EventArgs args)
             {
+            base.OnVisibleChanged(args);
+
             if (this.Visible)
                 UpdateControlValues();
             }
