@@ -131,97 +131,24 @@ namespace Bentley.Civil.DTM
         /// <summary>
         /// Same members as AnyLinear with InsertPoint added.
         /// </summary>
-        AnyTIN              = Hole |
-                              Breakline |
-                              HardBreakline |
-                              SoftBreakline |
-                              ConstructionLines |
-                              Void |
-                              Island |
-                              Boundary |
-                              Break |
-                              FootPrint |
-                              ToPolyline |
-                              ConditionalMark |
-                              UserDefined |
-                              InsertPoint,
+        AnyTIN              = AnyLinear | InsertPoint,
         /// <summary>
         /// Same members as AnyLinear with Contour added.
         /// </summary>
-        AnyLinearObject     = Hole |
-                              Breakline |
-                              HardBreakline |
-                              SoftBreakline |
-                              ConstructionLines |
-                              Void |
-                              Island |
-                              Boundary |
-                              Break |
-                              FootPrint |
-                              Contour |
-                              ToPolyline |
-                              ConditionalMark |
-                              UserDefined,
+        AnyLinearObject     = AnyLinear | Contour,
         /// <summary>
         /// AnyLinearObject with Spot added.
         /// </summary>
-        AnyTINObject        = Hole |
-                              Breakline |
-                              HardBreakline |
-                              SoftBreakline |
-                              ConstructionLines |
-                              Void |
-                              Island |
-                              Boundary |
-                              Break |
-                              FootPrint |
-                              Contour |
-                              ToPolyline |
-                              ConditionalMark |
-                              UserDefined |
-                              Spot,
+        AnyTINObject        = AnyLinearObject | Spot,
         /// <summary>
         /// Widest set: adds grid, random and group spots, graph lines and InsertPoint to
         /// AnyTINObject.
         /// </summary>
-        AnyFeatures         = Hole |
-                              Breakline |
-                              HardBreakline |
-                              SoftBreakline |
-                              ConstructionLines |
-                              Void |
-                              Island |
-                              Boundary |
-                              Break |
-                              FootPrint |
-                              Contour |
-                              ToPolyline |
-                              ConditionalMark |
-                              UserDefined |
-                              Spot |
-                              Grid |
-                              RandomSpots |
-                              GroupSpots |
-                              GraphLines |
-                              InsertPoint,
+        AnyFeatures         = AnyFeaturesObject | InsertPoint,
         /// <summary>
         /// AnyFeatures without InsertPoint.
         /// </summary>
-        AnyFeaturesObject   = Hole |
-                              Breakline |
-                              HardBreakline |
-                              SoftBreakline |
-                              ConstructionLines |
-                              Void |
-                              Island |
-                              Boundary |
-                              Break |
-                              FootPrint |
-                              Contour |
-                              ToPolyline |
-                              ConditionalMark |
-                              UserDefined |
-                              Spot |
+        AnyFeaturesObject   = AnyTINObject |
                               Grid |
                               RandomSpots |
                               GroupSpots |
@@ -229,17 +156,7 @@ namespace Bentley.Civil.DTM
         /// <summary>
         /// Linear set without Contour, ConditionalMark or UserDefined.
         /// </summary>
-        BreakLines          = Hole |
-                              Breakline |
-                              HardBreakline |
-                              SoftBreakline |
-                              ConstructionLines |
-                              Void |
-                              Island |
-                              FootPrint |
-                              Boundary |
-                              Break |
-                              ToPolyline,
+        BreakLines          = AnyLinear & ~(ConditionalMark | UserDefined),
         /// <summary>
         /// Point-type features only.
         /// </summary>
