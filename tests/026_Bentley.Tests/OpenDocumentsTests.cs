@@ -17,7 +17,7 @@ namespace OpenDocumentsTests
     /// <summary>A document-library site on loopback answering the two FrontPage RPC calls (or 401).</summary>
     public sealed class RpcServer : IDisposable
     {
-        private readonly HttpListener listener = new HttpListener();
+        private HttpListener listener;
         public readonly string Root;
         public bool Unauthorized;
         public bool NoWeb;
@@ -26,10 +26,15 @@ namespace OpenDocumentsTests
 
         public RpcServer()
         {
-            int port = new Random().Next(20000, 40000);
-            Root = "http://127.0.0.1:" + port + "/";
-            listener.Prefixes.Add(Root);
-            listener.Start();
+            // A port still held from an earlier run is passed over for another.
+            for (Random random = new Random(); listener == null; )
+            {
+                Root = "http://127.0.0.1:" + random.Next(20000, 40000) + "/";
+                listener = new HttpListener();
+                listener.Prefixes.Add(Root);
+                try { listener.Start(); }
+                catch (Exception) { listener.Close(); listener = null; }
+            }
             new Thread(Serve) { IsBackground = true }.Start();
         }
 
