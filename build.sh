@@ -22,17 +22,17 @@ display=()
 # Each test assembly runs in its own runner process: the parts keep process-wide state (the host session, native
 # stand-ins, GL contexts), and one runner for all of them trips Mono's type loader. Its HOME is a new, empty folder,
 # as on a machine where nothing ran before: no test reads what an earlier run left there.
-status=0
 failed=()
 rm -rf tests/results && mkdir -p tests/results
 for dll in tests/*/bin/*.Tests.dll; do
   name=$(basename "$dll" .dll)
   home=$(mktemp -d)
-  HOME="$home" timeout 900 "${display[@]}" mono "$runner" "$dll" -noshadow -xml "tests/results/$name.xml" || { failed+=("$name (exit $?)"); status=1; }
+  HOME="$home" timeout 900 "${display[@]}" mono "$runner" "$dll" -noshadow -xml "tests/results/$name.xml" || failed+=("$name (exit $?)")
   rm -rf "$home"
 done
 count () { cat tests/results/*.xml 2>/dev/null | grep -o '<assembly [^>]*' | grep -o " $1=\"[0-9]*\"" | grep -o '[0-9]*' | awk '{ n += $1 } END { print n + 0 }'; }
-# A run that ended without its results (a crash, or 124: the time ran out) is named here, as its tests are not counted.
+# Each run that did not pass is named with its exit code: a failed test, a crash, or 124 when its time ran out (the
+# tests of a run that wrote no results are not counted below).
 [ ${#failed[@]} -eq 0 ] || echo "Runs that did not pass: ${failed[*]}"
 echo "$(count passed) passed, $(count failed) failed"
-exit $status
+[ ${#failed[@]} -eq 0 ]
